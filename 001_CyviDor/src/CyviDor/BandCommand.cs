@@ -1,0 +1,33 @@
+using com.bridano.main.entry;
+using com.bridano.main.mode.user;
+using com.bridano.main.view;
+using com.bridano.main.vo;
+using com.bridano.main.mvc.model;
+using com.bridano.v2.character;
+using com.bridano.v2.common;
+using com.bridano.v2.player;
+using LitJson;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using System;
+using UnityEngine;
+
+namespace CyviDor
+{
+	public class BandCommand : SimpleCommand
+	{
+		public BandCommand() : base() {}
+        /**
+         * 执行命令
+         */
+		public override void Execute(INotification notification)
+		{
+			// The direct cast throws if BAND_PROXY is registered with another type. A missing
+			// proxy gives null here.
+			BandProxy proxy = (BandProxy)Facade.RetrieveProxy("BAND_PROXY");
+			if("BAND_LEADER_TRANSFER_DO".Equals(notification.Name))
+			{
+			}
+		}
+	}
+}

@@ -1,0 +1,38 @@
+namespace CyviDor
+{
+	/// <summary>
+	/// Prompt window whose level picks both its layer and which prompt slot shows it.
+	/// </summary>
+	public class BasePromptApplicationViewMediator : BaseAbstractWindowApplicationViewMediator
+	{
+		private CommonEnumDefine.PromptLevel m_promptLevel;
+
+		public BasePromptApplicationViewMediator(string mediatorName = "Mediator", string viewType = "",
+		 CommonEnumDefine.PromptLevel promptLevel = CommonEnumDefine.PromptLevel.None,
+		 int openSystemID = -1, bool ignoreTweenInOut = false,
+		 bool initLayout = false, bool showLoadUI = false, bool tweenIgnoreLock = false)
+		: base(mediatorName, viewType, promptLevel == CommonEnumDefine.PromptLevel.UnderEffect ? CommonEnumDefine.WindowLayerIndex.WindowLayerIndex_FullScreen :
+		promptLevel == CommonEnumDefine.PromptLevel.None ? CommonEnumDefine.WindowLayerIndex.WindowLayerIndex_SceneEffect :
+		CommonEnumDefine.WindowLayerIndex.WindowLayerIndex_Scene,
+		openSystemID, false, false, 0.5f, ignoreTweenInOut, initLayout, showLoadUI, false, tweenIgnoreLock)
+		{
+			m_promptLevel = promptLevel;
+		}
+
+		protected override void doAddDisplayChildInEditor()
+		{ }
+
+		protected override void doAddDisplayChildInGame()
+		{
+			if (m_promptLevel == CommonEnumDefine.PromptLevel.Upper) {
+				UIRootWrapper.instance.showUpPrompt(m_window, 0, 0);
+			} else if (m_promptLevel == CommonEnumDefine.PromptLevel.UnderEffect) {
+				UIRootWrapper.instance.showUnderPrompt(m_window, 0, 0);
+			} else {
+				// Any level other than Upper or UnderEffect, including None, uses the normal
+				// prompt slot.
+				UIRootWrapper.instance.showPrompt(m_window, 0, 0);
+			}
+		}
+	}
+}

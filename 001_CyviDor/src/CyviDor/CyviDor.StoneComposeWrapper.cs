@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Generic;
+using com.bridano.v2.item;
+using UnityEngine;
+
+namespace CyviDor
+{
+	/// <summary>
+	/// Gem merge window: shows the source gem and the next-grade gem and sends merge requests for
+	/// one or for as many as the owned stock allows.
+	/// </summary>
+	public class StoneComposeWrapper : UIParamWrapper, IUIButtonWrapperEventListener
+	{
+		public ButtonHookWrapper m_hookLeft;
+		public ButtonHookWrapper m_hookRight;
+		public UIImageButtonWrapper m_btnClose;
+		public UIImageButtonWrapper m_btnCompose;
+		public UIImageButtonWrapper m_btnMaxCompose;
+		private int m_targetItemID;
+		private MessageItemMergeReq msg;
+		protected override void onDispose (bool destroy)
+		{
+			base.onDispose (destroy);
+			UIWrapperHelper.instance.dispose (m_hookRight, false, destroy, true);
+			m_hookRight = null;
+			UIWrapperHelper.instance.dispose (m_hookLeft, false, destroy, true);
+			m_hookLeft = null;
+			UIWrapperHelper.instance.dispose (m_btnCompose, false, destroy, true);
+			m_btnCompose = null;
+			UIWrapperHelper.instance.dispose (m_btnClose, false, destroy, true);
+			m_btnClose = null;
+			UIWrapperHelper.instance.dispose (m_btnMaxCompose, false, destroy, true);
+			m_btnMaxCompose = null;
+		}
+
+		protected override void onInitWrapper ()
+		{
+			base.onInitWrapper ();
+			m_btnClose.addListener (this);
+			m_btnCompose.addListener (this);
+			m_btnMaxCompose.addListener (this);
+		}
+
+		public void reset ()
+		{
+			m_hookLeft.hide ();
+			m_hookRight.hide ();
+			m_btnCompose.hide ();
+		}
+
+		public void updateDetails ()
+		{
+			// m_targetItemID is the next-grade id, so stepping back one gives the source id again
+			// to redraw after inventory changes.
+			int itemID = m_targetItemID - 1;
+			setDetails (itemID);
+		}
+
+		public void setDetails (int itemID)
+		{
+			this.reset ();
+			// The next grade is taken to be the source id plus one; when either config is missing
+			// the window stays hidden.
+			int num = itemID + 1;
+			ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig (itemID);
+			ItemConfigData itemConfig2 = ConfigDataManagerCenter.getItemConfig (num);
+			if (itemConfig2 == null || itemConfig == null) {
+				return;
+			}
+			this.m_targetItemID = num;
+			this.m_hookLeft.show ();
+			this.m_hookRight.show ();
+			this.m_btnCompose.show ();
+			this.m_btnMaxCompose.show ();
+			int totalItemCount = AppCC.instance.itemController.getTotalItemCount (itemID);
+			UIUtility.hookLazyObjectWithWords (itemID, totalItemCount.ToString (), this.m_hookLeft);
+			UIUtility.hookLazyObjectWithWords (num, string.Empty, this.m_hookRight);
+			List<KeyValueVO> comsumeList = ConsumeUtility.getComsumeList (itemConfig2.getDiamondComposeConsume (), 1);
+			int count = 0;
+			int itemid = 0;
+			int num2 = 0;
+			foreach (KeyValueVO current in comsumeList) {
+				// Key 9 is the currency cost; any key within the item range is the gem that gets
+				// consumed, with its required amount.
+				if (current.m_key == 9) {
+					count = current.m_value;
+				} else if (ItemConfigData.isItemRange (current.m_key)) {
+					itemid = current.m_key;
+					num2 = current.m_value;
+				}
+			}
+			this.m_hookLeft.m_Txt.text = LanguageConfig.instance.getCommonString (2013, new object[]{
+				itemConfig.getHtmlName (1),
+				num2
+			});
+			this.m_hookRight.m_Txt.text = LanguageConfig.instance.getCommonString (2013, new object[]{
+				itemConfig2.getHtmlName (1),
+				1
+			});
+			// Maximum merges equals owned / required, for example 10 owned at 3 per merge gives 3.
+			// A cost list with no item entry leaves num2 at 0 and makes this division throw.
+			int num3 = totalItemCount / num2;
+			this.m_hookRight.m_labelTxt.text = num3.ToString ();
+			this.m_btnMaxCompose.setParam (num3);
+			int myCountBy = ConsumeUtility.getMyCountBy (9, string.Empty);
+			bool flag = false;
+			this.m_btnCompose.m_userLabel.text = count.ToString ();
+			if (myCountBy < count) {
+				this.m_btnCompose.m_userLabel.startErrorFlash ();
+			} else {
+				flag = true;
+				this.m_btnCompose.m_userLabel.setOrignalColor ();
+			}
+			int myCountBy2 = ConsumeUtility.getMyCountBy (itemid, string.Empty);
+			bool flag2 = false;
+			if (myCountBy2 >= num2) {
+				flag2 = true;
+			}
+			// Image param 1 means both costs are met; 0 means gems are enough but currency is
+			// short, and the button stays clickable so it can open the currency source; 2 means
+			// not enough gems.
+			if (flag2 && flag) {
+				this.m_btnCompose.m_imageLabel.setParam (1);
+				this.m_btnCompose.isEnabled = true;
+			} else if (!flag2 && flag) {
+				this.m_btnCompose.m_imageLabel.setParam (2);
+				this.m_btnCompose.isEnabled = false;
+			} else if (flag2 && !flag) {
+				this.m_btnCompose.m_imageLabel.setParam (0);
+				this.m_btnCompose.isEnabled = true;
+			} else {
+				this.m_btnCompose.m_imageLabel.setParam (2);
+				this.m_btnCompose.isEnabled = false;
+			}
+		}
+
+		public void onUIButtonWrapperClick (IUIButtonWrapper wrapper)
+		{
+			if (wrapper.Equals (this.m_btnCompose)) {
+				int num = (int)this.m_btnCompose.m_imageLabel.getParam ();
+				// With currency short, clicking opens the currency source instead of sending a
+				// merge.
+				if (num == 0) {
+					ApplicationFacade.getInstance ().SendNotification ("OPEN_ATTR_GET", 9);
+					return;
+				}
+				if (this.msg == null) {
+					this.msg = new MessageItemMergeReq ();
+				}
+				this.msg.itemid = this.m_targetItemID;
+				this.msg.count = 1;
+				this.msg.onekey = 0;
+				ApplicationFacade.getInstance ().SendNotification ("STONE_COMPOSE_DO", this.msg);
+				GameFunction.hideMediator ("STONE_WINDOW_MEDIATOR");
+			} else if (wrapper.Equals (this.m_btnMaxCompose)) {
+				int num2 = (int)this.m_btnCompose.m_imageLabel.getParam ();
+				if (num2 == 0) {
+					ApplicationFacade.getInstance ().SendNotification ("OPEN_ATTR_GET", 9);
+					return;
+				}
+				if (this.msg == null) {
+					this.msg = new MessageItemMergeReq ();
+				}
+				int num3 = (int)this.m_btnMaxCompose.getParam ();
+				this.msg.itemid = this.m_targetItemID;
+				this.msg.count = num3;
+				this.msg.onekey = 0;
+				ApplicationFacade.getInstance ().SendNotification ("STONE_COMPOSE_DO", this.msg);
+				GameFunction.hideMediator ("STONE_WINDOW_MEDIATOR");
+			} else if (wrapper.Equals (this.m_btnClose)) {
+				GameFunction.hideMediator ("STONE_WINDOW_MEDIATOR");
+			}
+		}
+
+		public void onUIButtonWrapperDoubleClick (IUIButtonWrapper wrapper)
+		{
+		}
+
+		public void onUIButtonWrapperPress (IUIButtonWrapper wrapper, bool pressed)
+		{
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+namespace CyviDor
+{
+    public interface ITerrainClickEventListener
+    {
+        /// <summary>
+        /// Receives the clicked point in world space.
+        /// </summary>
+        void onClickTerrain(Vector3 vec);
+    }
+}

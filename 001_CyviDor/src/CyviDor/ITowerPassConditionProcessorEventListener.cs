@@ -1,0 +1,9 @@
+namespace CyviDor
+{
+    public interface ITowerPassConditionProcessorEventListener
+    {
+        void onTowerCopyPlayerDead();
+
+        void onTowerCopyTimesOut();
+    }
+}

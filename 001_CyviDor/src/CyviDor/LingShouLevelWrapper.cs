@@ -1,0 +1,171 @@
+using System;
+using UnityEngine;
+using System.Collections.Generic;
+using com.bridano.v2.item;
+using com.bridano.v2.character;
+
+namespace CyviDor
+{
+	/// <summary>
+	/// Panel comparing a beast's stats and skill one level below its current level with the current
+	/// level.
+	/// </summary>
+	internal class LingShouLevelWrapper : UIWrapper, IUIButtonWrapperEventListener
+	{
+		public UIImageButtonWrapper m_btnClose;
+		public TextFieldWrapper m_levelNameTxt;
+		public TextFieldWrapper m_curHook;
+		public TextFieldWrapper m_nextHook;
+		public UIImageButtonWrapper m_btnLevelUp;
+		public List<TextFieldWrapper> m_attrList;
+		private List<int> m_typeList;
+		public LingShouLevelWrapper()
+		{
+		}
+
+		protected override void onDispose(bool destroy)
+		{
+			base.onDispose(destroy);
+			UIWrapperHelper.instance.dispose(this.m_levelNameTxt, false, destroy, true);
+			this.m_levelNameTxt = null;
+			UIWrapperHelper.instance.dispose<TextFieldWrapper>(this.m_attrList, false, destroy, true);
+			this.m_attrList = null;
+			UIWrapperHelper.instance.dispose(this.m_btnClose, false, destroy, true);
+			this.m_btnClose = null;
+			UIWrapperHelper.instance.dispose(this.m_curHook, false, destroy, true);
+			this.m_curHook = null;
+			UIWrapperHelper.instance.dispose(this.m_nextHook, false, destroy, true);
+			this.m_nextHook = null;
+			UIWrapperHelper.instance.dispose(this.m_btnLevelUp, false, destroy, true);
+			this.m_btnLevelUp = null;
+		}
+
+		protected override void onInitWrapperCreate()
+		{
+		}
+
+		public void onUIButtonWrapperClick(IUIButtonWrapper wrapper)
+		{
+			if (wrapper.Equals(this.m_btnLevelUp))
+			{
+				GameFunction.hideMediator("LING_SHOU_WINDOW_MEDIATOR");
+			}
+		}
+
+		public void onUIButtonWrapperDoubleClick(IUIButtonWrapper wrapper)
+		{
+		}
+
+		public void onUIButtonWrapperPress(IUIButtonWrapper wrapper, bool pressed)
+		{
+		}
+
+		protected override void onInitWrapper()
+		{
+			base.onInitWrapper();
+			this.m_btnLevelUp.addListener(this);
+		}
+
+		public void reset()
+		{
+			foreach (TextFieldWrapper current in this.m_attrList)
+			{
+				current.hide();
+			}
+		}
+
+		/// <summary>
+		/// Builds a copy of the beast one level lower and shows, for each attribute, the lower
+		/// value beside the current one.
+		/// </summary>
+		public void setDetails(int selectid)
+		{
+			ClientLingShouInfo lingShou = AppCC.instance.itemController.getLingShou(selectid);
+			ClientLingShouInfo targetData = new ClientLingShouInfo();
+			targetData.lingshou_id = lingShou.lingshou_id;
+			targetData.rank = lingShou.rank;
+			// For a beast at level 1 this asks for level 0, so the level config lookup just below
+			// must cope with it.
+			targetData.level = lingShou.level - 1;
+			targetData.status = lingShou.status;
+			LingShouLvConfigData lingShouLvConfigBy = ConfigDataManagerCenter.getLSLvConfigBy(lingShou.lingshou_id, targetData.level);
+			LingShouLvConfigData lingShouLvConfigBy2 = ConfigDataManagerCenter.getLSLvConfigBy(lingShou.lingshou_id, lingShou.level);
+			// The copy's equipment slots come from the lower level's item list, so its attributes
+			// are computed as at that level.
+			for (int i = 0; i < lingShouLvConfigBy.getItemList().Count; i++)
+			{
+				AttrKeyValue item = new AttrKeyValue
+				{
+					key = i,
+					value = lingShouLvConfigBy.getItemList()[i]
+				};
+				targetData.equip_infos.Add(item);
+			}
+			LingShouConfigData lingShouConfigData = CDMC.instance.getData(237, selectid) as LingShouConfigData;
+			Dictionary<int, int> lingShouAttrDic = AppCC.instance.itemController.getLingShouAttrDic(lingShou);
+			Dictionary<int, int> lingShouAttrDic2 = AppCC.instance.itemController.getLingShouAttrDic(targetData);
+			int num = 0;
+			// Only attributes present on the current beast are listed; one missing from the lower
+			// copy counts as 0 there.
+			foreach (int current in lingShouAttrDic.Keys)
+			{
+				int num2 = lingShouAttrDic[current];
+				int num3 = 0;
+				if (lingShouAttrDic2.ContainsKey(current))
+				{
+					num3 = lingShouAttrDic2[current];
+				}
+				int num4 = num2 - num3;
+				// Attributes that did not grow are skipped, so m_attrList must hold at least as
+				// many rows as attributes that can grow.
+				if (num4 <= 0)
+				{
+				}
+				else
+				{
+					// This only shows rows and never hides them, so reset() must run before it or
+					// rows from the last beast stay visible.
+					TextFieldWrapper textFieldWrapper = this.m_attrList[num];
+					textFieldWrapper.m_label.text = ConfigDataManagerCenter.getPkAttriName(current);
+					textFieldWrapper.m_SP.spriteName = "icon_pkAttr_" + current;
+					textFieldWrapper.m_content.text = num3.ToString();
+					textFieldWrapper.m_content2.text = num2.ToString();
+					textFieldWrapper.show();
+					num++;
+				}
+			}
+			int skill = lingShouConfigData.getSkill();
+			string color = lingShouLvConfigBy.getColor();
+			// Displayed suffix is level minus one, for example level 4 shows "+3" and level 1
+			// shows no suffix.
+			int num5 = targetData.level - 1;
+			string text = lingShouConfigData.getName();
+			if (num5 > 0)
+			{
+				text = text + "+" + num5;
+			}
+			this.m_levelNameTxt.m_label.text = ConfigDataUtility.getColorText(text, color);
+			color = lingShouLvConfigBy2.getColor();
+			num5 = lingShou.level - 1;
+			text = lingShouConfigData.getName();
+			if (num5 > 0)
+			{
+				text = text + "+" + num5;
+			}
+			this.m_levelNameTxt.m_content.text = ConfigDataUtility.getColorText(text, color);
+			string shouAttrStr = SkillAttriWrapper.getShouAttrStr(skill, targetData.level, targetData.rank, SkillAttriWrapper.NORMAL);
+			this.m_curHook.m_label.text = LanguageConfig.instance.getCommonString(1935, new object[]
+			{
+				shouAttrStr
+			});
+			shouAttrStr = SkillAttriWrapper.getShouAttrStr(skill, lingShou.level, lingShou.rank, SkillAttriWrapper.LEVEL);
+			this.m_nextHook.m_label.text = LanguageConfig.instance.getCommonString(1935, new object[]
+			{
+				shouAttrStr
+			});
+			// The button carries the current beast id, but the click handler here only closes the
+			// window and does not read it.
+			this.m_btnLevelUp.setParam(lingShou.lingshou_id);
+		}
+	}
+}

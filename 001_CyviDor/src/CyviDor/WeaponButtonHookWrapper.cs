@@ -1,0 +1,13 @@
+using com.bridano.v2.common;
+using com.bridano.v2.item;
+namespace CyviDor
+{
+    /// <summary>
+    /// Adds no members of its own.
+    /// </summary>
+    class WeaponButtonHookWrapper : ButtonHookWrapper
+    {
+
+    
+    }
+}

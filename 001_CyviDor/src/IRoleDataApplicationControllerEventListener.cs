@@ -1,0 +1,7 @@
+public interface IRoleDataApplicationControllerEventListener
+{
+    /// <summary>
+    /// Called for roles passed to notifyRoleDataUpdate.
+    /// </summary>
+    void onUpdateRoleData(RoleData roleData);
+}

@@ -1,0 +1,3 @@
+using UnityEngine;
+using com.bridano.v2.character;
+using com.bridano.v2.pkmatch;

@@ -1,0 +1,60 @@
+namespace CyviDor
+{
+    public class LanguageConfig
+    {
+        public static int TV_0;
+
+        public static int TV_1 = 1;
+
+        public static int TV_2 = 2;
+
+        private static LanguageConfig ms_singleton;
+
+        public static LanguageConfig instance
+        {
+            get
+            {
+                // Lazily created on first use, with no locking.
+                if (ms_singleton == null)
+                {
+                    ms_singleton = new LanguageConfig();
+                }
+                return ms_singleton;
+            }
+        }
+
+        //配置表格式化
+        public string getStringFormatValue(string value, params object[] paramName)
+        {
+            string parseValue = value;
+            // With no arguments, the text is returned unformatted, so braces in it are left as
+            // they are.
+            if (paramName.Length > 0)
+            {
+                try
+                {
+                    parseValue = string.Format(value, paramName);
+                }
+                catch (System.Exception)
+                {
+                    if (DebugInfo.DEBUG) DebugInfo.LogError(string.Format("{0} 需要的参数不匹配", value));
+                }
+            }
+            return parseValue;
+        }
+        //获取文字表内容
+        public string getCommonString(int key, params object[] paramName)
+        {
+            // Table 13 is read as the text table. A missing key, or a row of another type, gives
+            // "".
+            LanguageConfigData temp = ConfigDataManagerCenter.getInstance().getData(13, key) as LanguageConfigData;
+            if (temp != null)
+            {
+                return getStringFormatValue(temp.getValue(), paramName);
+            }
+            return string.Empty;
+        }
+
+    }
+
+}

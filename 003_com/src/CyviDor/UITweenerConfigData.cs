@@ -1,0 +1,160 @@
+using System.Security;
+using System.Security.Permissions;
+
+using System;
+using System.Collections.Generic;
+
+namespace CyviDor
+{
+    /// <summary>
+    /// One UI animation step, with its ordering key, delay, queue, language IDs, sounds and
+    /// notifications.
+    /// </summary>
+    public class UITweenerConfigData : BaseXmlConfigData
+    {
+        private string m_key = string.Empty;
+
+        private int m_type = -1;
+
+        private int m_index;
+
+        private float m_delay;
+
+        private string m_queue = string.Empty;
+
+        private int m_lanName;
+
+        private int m_lanHelp;
+
+        private string m_startAudio = string.Empty;
+
+        private string m_startNoti = string.Empty;
+
+        private string m_endNoti = string.Empty;
+
+        private List<string> m_stepNoti;
+
+        private List<string> m_stepAudio;
+
+        public UITweenerConfigData(SecurityElement xmlObj)
+            : base(xmlObj)
+        {
+        }
+
+        public override void initData(SecurityElement xmlObj)
+        {
+            this.m_id = int.Parse(xmlObj.Attribute("id"));
+            this.m_key = xmlObj.Attribute("key");
+            this.m_type = int.Parse(xmlObj.Attribute("type"));
+            this.m_index = int.Parse(xmlObj.Attribute("index"));
+            // float.Parse follows the current culture, so the decimal separator in "delay" must
+            // match it.
+            this.m_delay = float.Parse(xmlObj.Attribute("delay"));
+            this.m_queue = xmlObj.Attribute("queue");
+            // Language IDs are read through the utility helper instead of int.Parse, unlike type
+            // and index just above.
+            this.m_lanName = ConfigDataUtility.getIntXmlAttribute(xmlObj, "lanName");
+            this.m_lanHelp = ConfigDataUtility.getIntXmlAttribute(xmlObj, "lanHelp");
+            this.m_startAudio = xmlObj.Attribute("startAudio");
+            this.m_startNoti = xmlObj.Attribute("startNoti");
+            this.m_endNoti = xmlObj.Attribute("endNoti");
+            this.m_stepNoti = new List<string>();
+            // "stepNoti" and "stepAudio" are ','-separated lists. An absent or empty attribute
+            // leaves an empty list, and an empty entry such as in "a,,b" is kept as an empty
+            // string so positions still line up.
+            string text = xmlObj.Attribute("stepNoti");
+            if (!string.IsNullOrEmpty(text))
+            {
+                string[] array = text.Split(new char[]
+                {
+                    ','
+                });
+                if (array != null && array.Length > 0)
+                {
+                    int num = array.Length;
+                    for (int i = 0; i < num; i++)
+                    {
+                        this.m_stepNoti.Add(array[i]);
+                    }
+                }
+            }
+            this.m_stepAudio = new List<string>();
+            text = xmlObj.Attribute("stepAudio");
+            if (!string.IsNullOrEmpty(text))
+            {
+                string[] array2 = text.Split(new char[]
+                {
+                    ','
+                });
+                if (array2 != null && array2.Length > 0)
+                {
+                    int num2 = array2.Length;
+                    for (int j = 0; j < num2; j++)
+                    {
+                        this.m_stepAudio.Add(array2[j]);
+                    }
+                }
+            }
+        }
+
+        public string getKey()
+        {
+            return this.m_key;
+        }
+
+        public int getType()
+        {
+            return this.m_type;
+        }
+
+        public int getIndex()
+        {
+            return this.m_index;
+        }
+
+        public float getDelay()
+        {
+            return this.m_delay;
+        }
+
+        public string getQueue()
+        {
+            return this.m_queue;
+        }
+
+        public int getLanName()
+        {
+            return this.m_lanName;
+        }
+
+        public int getLanHelp()
+        {
+            return this.m_lanHelp;
+        }
+
+        public string getStartAudio()
+        {
+            return this.m_startAudio;
+        }
+
+        public string getStartNotification()
+        {
+            return this.m_startNoti;
+        }
+
+        public string getEndNotification()
+        {
+            return this.m_endNoti;
+        }
+
+        public List<string> getStepNotifications()
+        {
+            return this.m_stepNoti;
+        }
+
+        public List<string> getStepAudios()
+        {
+            return this.m_stepAudio;
+        }
+    }
+}

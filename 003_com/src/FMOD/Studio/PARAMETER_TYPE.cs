@@ -1,0 +1,16 @@
+namespace FMOD.Studio
+{
+	/// <summary>
+	/// GAME_CONTROLLED is 0; the automatic kinds are set by the engine.
+	/// </summary>
+	public enum PARAMETER_TYPE
+	{
+		GAME_CONTROLLED,
+		AUTOMATIC_DISTANCE,
+		AUTOMATIC_EVENT_CONE_ANGLE,
+		AUTOMATIC_EVENT_ORIENTATION,
+		AUTOMATIC_DIRECTION,
+		AUTOMATIC_ELEVATION,
+		AUTOMATIC_LISTENER_ORIENTATION
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Has no members, so it carries no state or behaviour.
+/// </summary>
+internal class GameResPlaceholder
+{
+
+}

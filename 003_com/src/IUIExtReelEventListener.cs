@@ -1,0 +1,7 @@
+public interface IUIExtReelEventListener
+{
+    /// <summary>
+    /// Called with the reel that finished.
+    /// </summary>
+    void onUIExtReelComplete(UIExtReel reel);
+}

@@ -1,0 +1,7 @@
+public interface IUIPageControlWrapperEventListener
+{
+    /// <summary>
+    /// Passes the wrapper together with its current page number.
+    /// </summary>
+    void onUIPageControlWrapperPageChange(UIPageControlWrapper wrapper, int currentPage);
+}

@@ -1,0 +1,13 @@
+namespace ProtoBuf.Serializers
+{
+	internal interface ISerializerProxy
+	{
+		/// <summary>
+		/// The serializer this proxy hands out in its own place.
+		/// </summary>
+		IProtoSerializer Serializer
+		{
+			get;
+		}
+	}
+}
