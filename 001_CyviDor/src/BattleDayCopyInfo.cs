@@ -1,5 +1,3 @@
-using DG.Tweening;
-using DG.Tweening.Plugins.Options;
 using CyviDor;
 using UnityEngine;
 /// <summary>

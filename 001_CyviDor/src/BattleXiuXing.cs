@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.bridano.v2.protocol;
 
 /// <summary>
 /// This view holds the next and select buttons and a wait label. It only releases them on dispose.

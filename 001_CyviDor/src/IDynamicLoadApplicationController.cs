@@ -3,7 +3,6 @@ using UnityEngine;
 
 using UIStatic;
 using System;
-using Hotfire;
 
 /// <summary>
 /// 动态加载应用控制器：动态创建多个角色控制器，用于PC大乱斗服务器传送。
@@ -15,7 +14,7 @@ public interface IDynamicLoadApplicationController : IApplicationController
     /// The callback receives three values: a string and two objects, with param passed in as one of
     /// them.
     /// </summary>
-    void startLoadPrefabAsync(global::LoadApplicationController.LoadAssetType assetType, string url, System.Object param, UIDelegate<string, object, object> callback);
+    void startLoadPrefabAsync(CyviDor.LoadApplicationController.LoadAssetType assetType, string url, System.Object param, UIDelegate<string, object, object> callback);
     #endregion
     #region 动态创建、动态删除
 

@@ -2,7 +2,6 @@
 * 战斗碰撞检测器。
 */
 using UnityEngine;
-using fogs.vfs;
 
 /// <summary>
 /// Checks hits in 2D rectangles, with an optional Z depth range; collideZ of 0 is the default.

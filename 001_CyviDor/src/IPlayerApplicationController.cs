@@ -18,12 +18,12 @@ public interface IPlayerApplicationController : IApplicationController
     /// key selects the role config. The role type defaults to TYPE_DUMMY, so pass the real type for
     /// anything other than a dummy.
     /// </summary>
-    IPlayer createPlayerWithKey(int key, int nSceneType, int nSceneMoveType,  int defaultBehavior = 1, RoleData.RoleType type = RoleData.RoleType.TYPE_DUMMY, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.NONE);
+    IPlayer createPlayerWithKey(int key, int nSceneType, int nSceneMoveType,  int defaultBehavior = 1, RoleData.RoleType type = RoleData.RoleType.TYPE_DUMMY, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON);
     /// <summary>
     /// The async form reports the created player through the callback together with a
     /// CreatePlayerAsyncVO. syncKey and ownerId come on top of what the sync form takes.
     /// </summary>
-    void createPlayerWithKeyAsync(int ownerId, int key, int nSceneType, int nSceneMoveType, string syncKey, int defaultBehavior = 1, RoleData.RoleType type = RoleData.RoleType.TYPE_DUMMY, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.NONE, UIDelegate<CreatePlayerAsyncVO, IPlayer> callback = null, System.Object param = null);
+    void createPlayerWithKeyAsync(int ownerId, int key, int nSceneType, int nSceneMoveType, string syncKey, int defaultBehavior = 1, RoleData.RoleType type = RoleData.RoleType.TYPE_DUMMY, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON, UIDelegate<CreatePlayerAsyncVO, IPlayer> callback = null, System.Object param = null);
 
     IPlayer createPlayerWithData(RoleData data, int nSceneType, int nSceneMoveType, int defaultBehavior = 1);
     void createPlayerWithDataAsync(RoleData data, int nSceneType, int nSceneMoveType, string syncKey, int defaultBehavior = 1, UIDelegate<CreatePlayerAsyncVO, IPlayer> callback = null, System.Object param = null);
@@ -46,18 +46,18 @@ public interface IPlayerApplicationController : IApplicationController
     /// The group defaults to 2 here and to 1 for pets, so the defaults tell monsters and pets
     /// apart.
     /// </summary>
-    IPlayer createMonster(int uniqueID, int key, int group = 2, int defaultBehavior = 1, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.NONE, int subGroup = 0);
+    IPlayer createMonster(int uniqueID, int key, int group = 2, int defaultBehavior = 1, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON, int subGroup = 0);
     IPlayer createMonsterWithGameobject(GameObject obj);
     /// <summary>
     /// realModelId defaults to -1.
     /// </summary>
     IPlayer createPlayerCommonWithGameobject(GameObject obj, RoleData.RoleType type, int nSceneType, int nSceneMoveType, int defaultBehavior = 1, int realModelId = -1);
-    IPlayer createPet(int uniqueID, int key, int group = 1, int defaultBehavior = 1, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.GUARD_PET);
-    void createPetAsync(int uniqueID, int petId, int ownerId, int key, string syncKey, int group = 1, int defaultBehavior = 1, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.GUARD_PET, UIDelegate<CreatePlayerAsyncVO, IPlayer> callback = null);
+    IPlayer createPet(int uniqueID, int key, int group = 1, int defaultBehavior = 1, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.ITEM_SUBTYPE_PET);
+    void createPetAsync(int uniqueID, int petId, int ownerId, int key, string syncKey, int group = 1, int defaultBehavior = 1, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.ITEM_SUBTYPE_PET, UIDelegate<CreatePlayerAsyncVO, IPlayer> callback = null);
     IPlayer createPetWithGameObject(GameObject obj);
 
-    IPlayer createDisplayPlayer(RoleData data, int defaultBehavior = 1, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.OFFICIAL_NPC);
-    IPlayer createDisplayPlayerWithGameObject(GameObject go, RoleData data, int defaultBehavior = 1, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.OFFICIAL_NPC);
+    IPlayer createDisplayPlayer(RoleData data, int defaultBehavior = 1, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.ITEM_SUBTYPE_DUMMY_PLAYER);
+    IPlayer createDisplayPlayerWithGameObject(GameObject go, RoleData data, int defaultBehavior = 1, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.ITEM_SUBTYPE_DUMMY_PLAYER);
 
     /// <summary>
     /// There are a simple and a full form of simulated role data. Both take the same arguments, and
@@ -71,14 +71,14 @@ public interface IPlayerApplicationController : IApplicationController
     /// <summary>
     /// Prefabs are keyed by model number, with a config id and a cache level alongside.
     /// </summary>
-    void addModelPrefab(int nModel, int roleConfigId, UnityEngine.Object src, CacheManager.CacheLevel cacheLevel = CacheManager.CacheLevel.NORMAL);
+    void addModelPrefab(int nModel, int roleConfigId, UnityEngine.Object src, CacheManager.CacheLevel cacheLevel = CacheManager.CacheLevel.None);
     bool containsModelPrefab(int nModel);
     /// <summary>
     /// getExistModelPrefab and getModelPrefab share one signature; the "Exist" name suggests it
     /// only reads what is already cached.
     /// </summary>
-    UnityEngine.Object getExistModelPrefab(int nModel, int roleConfigId, CacheManager.CacheLevel cacheLevel = CacheManager.CacheLevel.NORMAL);
-    UnityEngine.Object getModelPrefab(int nModel, int roleConfigId, CacheManager.CacheLevel cacheLevel = CacheManager.CacheLevel.NORMAL);
+    UnityEngine.Object getExistModelPrefab(int nModel, int roleConfigId, CacheManager.CacheLevel cacheLevel = CacheManager.CacheLevel.None);
+    UnityEngine.Object getModelPrefab(int nModel, int roleConfigId, CacheManager.CacheLevel cacheLevel = CacheManager.CacheLevel.None);
 
     /// <summary>
     /// Objects taken with getModelObjectByKey should be handed back here with the same model and
@@ -93,5 +93,5 @@ public interface IPlayerApplicationController : IApplicationController
     UnityEngine.GameObject getModelObjectByKey(int nModel, string sKey, ref bool sameKey);
     void clearPlayersPool();
 
-    AnimationClip getPlayerAnimationClip(int career, int behaviorType, string name, CacheManager.CacheLevel cacheLevel = CacheManager.CacheLevel.NORMAL);
+    AnimationClip getPlayerAnimationClip(int career, int behaviorType, string name, CacheManager.CacheLevel cacheLevel = CacheManager.CacheLevel.None);
 }

@@ -127,7 +127,7 @@ public interface IPromptApplicationController : IApplicationController
     /// <param name="param">原样传回监听器</param>
     /// <param name="listener">监听器</param>
     /// <param name="iconType">头像类型</param>
-    void showPromptAssistBox(string content, System.Object param, IPromptEventListener listener, GameCommonRes.IconType iconType = GameCommonRes.IconType.TYPE_PROGRAM, PromptDefine.AudioStyle audioStyle = PromptDefine.AudioStyle.Item);
+    void showPromptAssistBox(string content, System.Object param, IPromptEventListener listener, GameCommonRes.IconType iconType = GameCommonRes.IconType.None, PromptDefine.AudioStyle audioStyle = PromptDefine.AudioStyle.Item);
     /// <summary>
     /// This overload takes an atlas and sprite name in place of the icon type.
     /// </summary>
@@ -140,7 +140,7 @@ public interface IPromptApplicationController : IApplicationController
     /// <param name="param">原样传回监听器</param>
     /// <param name="listener">监听器</param>
     /// <param name="iconType">头像类型</param>
-    void showBottomPromptAssistBox(string content, System.Object param, IPromptEventListener listener, GameCommonRes.IconType iconType = GameCommonRes.IconType.TYPE_PROGRAM, PromptDefine.AudioStyle audioStyle = PromptDefine.AudioStyle.Item);
+    void showBottomPromptAssistBox(string content, System.Object param, IPromptEventListener listener, GameCommonRes.IconType iconType = GameCommonRes.IconType.None, PromptDefine.AudioStyle audioStyle = PromptDefine.AudioStyle.Item);
     /// <summary>
     /// Adds autoDisappear on top of the atlas and sprite form.
     /// </summary>

@@ -7,7 +7,7 @@ using com.bridano.v2.gang;
 using com.bridano.v2.pkmatch;
 using com.bridano.v2.copy;
 using com.bridano.v2.social;
-using CommonEnumDefine;
+using static CyviDor.CommonEnumDefine;
 
 using CyviDor;
 
@@ -57,11 +57,11 @@ public class MyBandMediator : BaseFullScreenApplicationViewMediator, IPromptEven
             if (type.Equals("kick"))
             {
                 // Sends the id stored when the prompt opened, not one taken from the response.
-                ApplicationFacade.getInstance().SendNotification(ApplicationFacade.KICK_BAND_DO, m_kickCharid);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.KICK_BAND_DO, m_kickCharid);
             }
             else if (type.Equals("replace"))
             {
-                ApplicationFacade.getInstance().SendNotification(ApplicationFacade.REPLACE_BAND_CAP_DO, m_replaceCharid);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.REPLACE_BAND_CAP_DO, m_replaceCharid);
             }
         }
     }
@@ -72,19 +72,19 @@ public class MyBandMediator : BaseFullScreenApplicationViewMediator, IPromptEven
     // 枚举每个mediator需要监听的事件ID
     protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
     {
-        listInnerNotifies.Add(ApplicationFacade.MY_BAND_INFO_CHANGE_NOTI);
-        listInnerNotifies.Add(ApplicationFacade.DESTORY_MY_BAND_NOTI);
-        listInnerNotifies.Add(ApplicationFacade.ONLINE_STATE_NOTI);
-        listInnerNotifies.Add(ApplicationFacade.MY_BAND_NOTI);
-        listInnerNotifies.Add(ApplicationFacade.CREATE_BAND_NOTI);
-        listInnerNotifies.Add(ApplicationFacade.SELECT_SIMPLE_FRIEND);
-        listInnerNotifies.Add(ApplicationFacade.PK_SCORE_LIST_NOTI);
-        listInnerNotifies.Add(ApplicationFacade.RECEIVE_CHAR_FIGHT_INFO);
-        listInnerNotifies.Add(ApplicationFacade.HIDE_CHECK_ROLE);
-        listInnerNotifies.Add(ApplicationFacade.TRY_KICK_BAND_MEMBER);
-        listInnerNotifies.Add(ApplicationFacade.TRY_REPLACE_BAND_CAPTAIN);
-        listInnerNotifies.Add(ApplicationFacade.GANG_MEMBER_NOTI);
-        listInnerNotifies.Add(ApplicationFacade.REPLACE_BAND_CAPTAIN_ERROR);
+        listInnerNotifies.Add(ApplicationNotificationCenter.MY_BAND_INFO_CHANGE_NOTI);
+        listInnerNotifies.Add(ApplicationNotificationCenter.DESTORY_MY_BAND_NOTI);
+        listInnerNotifies.Add(ApplicationNotificationCenter.ONLINE_STATE_NOTI);
+        listInnerNotifies.Add(ApplicationNotificationCenter.MY_BAND_NOTI);
+        listInnerNotifies.Add(ApplicationNotificationCenter.CREATE_BAND_NOTI);
+        listInnerNotifies.Add(ApplicationNotificationCenter.SELECT_SIMPLE_FRIEND);
+        listInnerNotifies.Add(ApplicationNotificationCenter.PK_SCORE_LIST_NOTI);
+        listInnerNotifies.Add(ApplicationNotificationCenter.RECEIVE_CHAR_FIGHT_INFO);
+        listInnerNotifies.Add(ApplicationNotificationCenter.HIDE_CHECK_ROLE);
+        listInnerNotifies.Add(ApplicationNotificationCenter.TRY_KICK_BAND_MEMBER);
+        listInnerNotifies.Add(ApplicationNotificationCenter.TRY_REPLACE_BAND_CAPTAIN);
+        listInnerNotifies.Add(ApplicationNotificationCenter.GANG_MEMBER_NOTI);
+        listInnerNotifies.Add(ApplicationNotificationCenter.REPLACE_BAND_CAPTAIN_ERROR);
     }
 
     // 处理每个事件，事件定义为 Notification
@@ -92,7 +92,7 @@ public class MyBandMediator : BaseFullScreenApplicationViewMediator, IPromptEven
     {
         // Most branches below return early while the window is hidden, so the view is touched only
         // when it is on screen.
-        if (notification.Name.Equals(ApplicationFacade.DESTORY_MY_BAND_NOTI))
+        if (notification.Name.Equals(ApplicationNotificationCenter.DESTORY_MY_BAND_NOTI))
         {
             if (!isWindowVisibled())
             {
@@ -100,7 +100,7 @@ public class MyBandMediator : BaseFullScreenApplicationViewMediator, IPromptEven
             }
             hideWindow();
         }
-        else if(notification.Name == ApplicationFacade.TRY_REPLACE_BAND_CAPTAIN)
+        else if(notification.Name == ApplicationNotificationCenter.TRY_REPLACE_BAND_CAPTAIN)
         {
             // Stored before the member lookup, so an unknown id still overwrites the previous
             // target even though no prompt opens.
@@ -118,7 +118,7 @@ public class MyBandMediator : BaseFullScreenApplicationViewMediator, IPromptEven
             ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(des, string.Empty, "replace"
                 , PromptDefine.ButtonStyle.OkAndCancel, this, PromptDefine.AudioStyle.Confirm);
         }
-        else if (notification.Name == ApplicationFacade.TRY_KICK_BAND_MEMBER)
+        else if (notification.Name == ApplicationNotificationCenter.TRY_KICK_BAND_MEMBER)
         {
             // The kick target is stored first; the prompt then warns about any score cost of
             // leaving.
@@ -142,7 +142,7 @@ public class MyBandMediator : BaseFullScreenApplicationViewMediator, IPromptEven
             ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(des, string.Empty, "kick"
                 , PromptDefine.ButtonStyle.OkAndCancel, this, PromptDefine.AudioStyle.Confirm);
         }
-        else if (notification.Name == ApplicationFacade.PK_SCORE_LIST_NOTI)
+        else if (notification.Name == ApplicationNotificationCenter.PK_SCORE_LIST_NOTI)
         {
             if (!isWindowVisibled())
             {
@@ -150,7 +150,7 @@ public class MyBandMediator : BaseFullScreenApplicationViewMediator, IPromptEven
             }
             m_view.m_TotleWrapper.setTianTi();
         }
-        else if (notification.Name.Equals(ApplicationFacade.HIDE_CHECK_ROLE))
+        else if (notification.Name.Equals(ApplicationNotificationCenter.HIDE_CHECK_ROLE))
         {
             if (!isWindowVisibled())
             {
@@ -158,7 +158,7 @@ public class MyBandMediator : BaseFullScreenApplicationViewMediator, IPromptEven
             }
             m_view.m_TotleWrapper.setMemberInfo();
         }
-        else if (notification.Name.Equals(ApplicationFacade.RECEIVE_CHAR_FIGHT_INFO))
+        else if (notification.Name.Equals(ApplicationNotificationCenter.RECEIVE_CHAR_FIGHT_INFO))
         {
             if (!isWindowVisibled())
             {
@@ -170,7 +170,7 @@ public class MyBandMediator : BaseFullScreenApplicationViewMediator, IPromptEven
             RoleData data = AppCC.instance.roleDataController.getFirstRole(noti.publicinfo.charid, 0);
             m_view.m_TotleWrapper.setRoleDate(data);
         }
-        else if (notification.Name == ApplicationFacade.SELECT_SIMPLE_FRIEND)
+        else if (notification.Name == ApplicationNotificationCenter.SELECT_SIMPLE_FRIEND)
         {
             if (!isWindowVisibled())
             {
@@ -178,9 +178,9 @@ public class MyBandMediator : BaseFullScreenApplicationViewMediator, IPromptEven
             }
             ClientFriendInfo fri = (ClientFriendInfo)notification.Body;
             // A friend picked while this window is open becomes a team invite.
-            this.sendNotification(ApplicationFacade.INVITE_JOIN_BAND_DO, fri.charid);
+            this.sendNotification(ApplicationNotificationCenter.INVITE_JOIN_BAND_DO, fri.charid);
         }
-        else if (notification.Name.Equals(ApplicationFacade.MY_BAND_NOTI))
+        else if (notification.Name.Equals(ApplicationNotificationCenter.MY_BAND_NOTI))
         {
             if (!isWindowVisibled())
             {
@@ -188,7 +188,7 @@ public class MyBandMediator : BaseFullScreenApplicationViewMediator, IPromptEven
             }
             m_view.reset();
         }
-        else if (notification.Name.Equals(ApplicationFacade.CREATE_BAND_NOTI))
+        else if (notification.Name.Equals(ApplicationNotificationCenter.CREATE_BAND_NOTI))
         {
             if (!isWindowVisibled())
             {
@@ -198,9 +198,9 @@ public class MyBandMediator : BaseFullScreenApplicationViewMediator, IPromptEven
 
             // A newly created team also needs the score list, as when the window is first
             // prepared.
-            SendNotification(ApplicationFacade.GET_PK_SCORE_LIST_DO);
+            SendNotification(ApplicationNotificationCenter.GET_PK_SCORE_LIST_DO);
         }
-        else if (notification.Name.Equals(ApplicationFacade.MY_BAND_INFO_CHANGE_NOTI))
+        else if (notification.Name.Equals(ApplicationNotificationCenter.MY_BAND_INFO_CHANGE_NOTI))
         {
             if (!isWindowVisibled())
             {
@@ -208,7 +208,7 @@ public class MyBandMediator : BaseFullScreenApplicationViewMediator, IPromptEven
             }
             m_view.updateDetails();
         }
-        else if (notification.Name.Equals(ApplicationFacade.ONLINE_STATE_NOTI))
+        else if (notification.Name.Equals(ApplicationNotificationCenter.ONLINE_STATE_NOTI))
         {
             if (!isWindowVisibled())
             {
@@ -216,7 +216,7 @@ public class MyBandMediator : BaseFullScreenApplicationViewMediator, IPromptEven
             }
             m_view.m_TotleWrapper.updateOnlineState();
         }
-        else if(notification.Name == ApplicationFacade.GANG_MEMBER_NOTI)
+        else if(notification.Name == ApplicationNotificationCenter.GANG_MEMBER_NOTI)
         {
             if (!isWindowVisibled())
             {
@@ -229,7 +229,7 @@ public class MyBandMediator : BaseFullScreenApplicationViewMediator, IPromptEven
                 m_view.m_TotleWrapper.updateCaptionState(list[0]);
             }
         }
-        else if (notification.Name == ApplicationFacade.REPLACE_BAND_CAPTAIN_ERROR)
+        else if (notification.Name == ApplicationNotificationCenter.REPLACE_BAND_CAPTAIN_ERROR)
         {
             if (!isWindowVisibled())
             {
@@ -237,7 +237,7 @@ public class MyBandMediator : BaseFullScreenApplicationViewMediator, IPromptEven
             }
             // After a failed handover the whole team is fetched again, so the view shows the
             // server's state.
-            SendNotification(ApplicationFacade.GET_MY_BAND_DO);
+            SendNotification(ApplicationNotificationCenter.GET_MY_BAND_DO);
         }
     }
     #endregion
@@ -251,8 +251,8 @@ public class MyBandMediator : BaseFullScreenApplicationViewMediator, IPromptEven
         RoleData selfRole = AppCC.instance.myPlayerController.getRoleData();
         if(selfRole.getBandID() > 0)
         {
-            SendNotification(ApplicationFacade.GET_MY_BAND_DO);
-            SendNotification(ApplicationFacade.GET_PK_SCORE_LIST_DO);
+            SendNotification(ApplicationNotificationCenter.GET_MY_BAND_DO);
+            SendNotification(ApplicationNotificationCenter.GET_PK_SCORE_LIST_DO);
         }
         else
         {

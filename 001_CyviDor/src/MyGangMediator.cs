@@ -5,9 +5,8 @@ using PureMVC.Patterns;
 
 using com.bridano.v2.gang;
 using com.bridano.v2.character;
-using com.bridano.v2.common;
 using com.bridano.v2.social;
-using CommonEnumDefine;
+using static CyviDor.CommonEnumDefine;
 
 using CyviDor;
 
@@ -51,7 +50,7 @@ public class MyGangMediator : BaseFullScreenApplicationViewMediator, IPromptEven
                 notice.char_id = m_transCharid;
                 // A transfer is sent as a position change that gives the target the Leader job.
                 notice.job = (int)kGangJobType.GangJob_Leader;
-                ApplicationFacade.getInstance().SendNotification(ApplicationFacade.CHANGE_CABIN_ROLE_DO, notice);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.CHANGE_CABIN_ROLE_DO, notice);
             }
             else if (type.Equals("replace"))
             {
@@ -63,25 +62,25 @@ public class MyGangMediator : BaseFullScreenApplicationViewMediator, IPromptEven
     // 枚举每个mediator需要监听的事件ID
     protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
     {
-        listInnerNotifies.Add(ApplicationFacade.MY_GANG_INFO_CHANGE_NOTI);
-        listInnerNotifies.Add(ApplicationFacade.MY_GANG_DESTORY_NOTI);
-        listInnerNotifies.Add(ApplicationFacade.APPLY_GANG_MEMBER_NOTI);
-        listInnerNotifies.Add(ApplicationFacade.ONLINE_STATE_NOTI);
-        listInnerNotifies.Add(ApplicationFacade.MY_GANG_NOTI);
-        listInnerNotifies.Add(ApplicationFacade.GANG_LOG_DO_NOTI);
-        listInnerNotifies.Add(ApplicationFacade.SELECT_SIMPLE_FRIEND);
-        listInnerNotifies.Add(ApplicationFacade.CHAR_NUM_VALUE_CHANGE);
-        listInnerNotifies.Add(ApplicationFacade.FIND_GANG_TASK_NPC);
-        listInnerNotifies.Add(ApplicationFacade.PLAYER_ME_JOIN_GANG_NOTI);
-        listInnerNotifies.Add(ApplicationFacade.CREATE_GANG_NOTI);
-        listInnerNotifies.Add(ApplicationFacade.DAY_LIMIT_NOTI);
-        listInnerNotifies.Add(ApplicationFacade.TRY_TRANS_GANG_CAPTAIN);
+        listInnerNotifies.Add(ApplicationNotificationCenter.MY_GANG_INFO_CHANGE_NOTI);
+        listInnerNotifies.Add(ApplicationNotificationCenter.MY_GANG_DESTORY_NOTI);
+        listInnerNotifies.Add(ApplicationNotificationCenter.APPLY_GANG_MEMBER_NOTI);
+        listInnerNotifies.Add(ApplicationNotificationCenter.ONLINE_STATE_NOTI);
+        listInnerNotifies.Add(ApplicationNotificationCenter.MY_GANG_NOTI);
+        listInnerNotifies.Add(ApplicationNotificationCenter.GANG_LOG_DO_NOTI);
+        listInnerNotifies.Add(ApplicationNotificationCenter.SELECT_SIMPLE_FRIEND);
+        listInnerNotifies.Add(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE);
+        listInnerNotifies.Add(ApplicationNotificationCenter.FIND_GANG_TASK_NPC);
+        listInnerNotifies.Add(ApplicationNotificationCenter.PLAYER_ME_JOIN_GANG_NOTI);
+        listInnerNotifies.Add(ApplicationNotificationCenter.CREATE_GANG_NOTI);
+        listInnerNotifies.Add(ApplicationNotificationCenter.DAY_LIMIT_NOTI);
+        listInnerNotifies.Add(ApplicationNotificationCenter.TRY_TRANS_GANG_CAPTAIN);
     }
 
     // 处理每个事件，事件定义为 Notification
     protected override void handleNotificationInner(INotification notification)
     {
-        if (notification.Name.Equals(ApplicationFacade.MY_GANG_DESTORY_NOTI))
+        if (notification.Name.Equals(ApplicationNotificationCenter.MY_GANG_DESTORY_NOTI))
         {
             if (!isWindowVisibled())
             {
@@ -89,7 +88,7 @@ public class MyGangMediator : BaseFullScreenApplicationViewMediator, IPromptEven
             }
             hideWindow();
         }
-        else if (notification.Name == ApplicationFacade.TRY_TRANS_GANG_CAPTAIN)
+        else if (notification.Name == ApplicationNotificationCenter.TRY_TRANS_GANG_CAPTAIN)
         {
             int tranid = (int)notification.Body;
             // Stored before the lookup, so an unknown member still replaces the previous target.
@@ -106,23 +105,23 @@ public class MyGangMediator : BaseFullScreenApplicationViewMediator, IPromptEven
             ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(des, string.Empty, "trans"
                 , PromptDefine.ButtonStyle.OkAndCancel, this, PromptDefine.AudioStyle.Confirm);
         }
-        else if(notification.Name == ApplicationFacade.PLAYER_ME_JOIN_GANG_NOTI || notification.Name == ApplicationFacade.CREATE_GANG_NOTI)
+        else if(notification.Name == ApplicationNotificationCenter.PLAYER_ME_JOIN_GANG_NOTI || notification.Name == ApplicationNotificationCenter.CREATE_GANG_NOTI)
         {
             // Runs even when the window is hidden, so the cached gang info is current before the
             // next open.
-            SendNotification(ApplicationFacade.GET_MY_GANG_DO);
+            SendNotification(ApplicationNotificationCenter.GET_MY_GANG_DO);
         }
-        else if(notification.Name == ApplicationFacade.FIND_GANG_TASK_NPC)
+        else if(notification.Name == ApplicationNotificationCenter.FIND_GANG_TASK_NPC)
         {
             // Reads config data 152/3 and uses its path only if it is above zero; the cast result
             // is not checked for null.
             GangActConfigData config = CDMC.instance.getData(152, 3) as GangActConfigData;
             if (config.getPath() > 0)
             {
-                ApplicationFacade.getInstance().SendNotification(ApplicationFacade.TRY_FIND_PATH_BY_PATHID, config.getPath());
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_FIND_PATH_BY_PATHID, config.getPath());
             }
         }
-        else if(notification.Name == ApplicationFacade.CHAR_NUM_VALUE_CHANGE)
+        else if(notification.Name == ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE)
         {
             if (!isWindowVisibled())
             {
@@ -130,7 +129,7 @@ public class MyGangMediator : BaseFullScreenApplicationViewMediator, IPromptEven
             }
             m_view.m_TotleWrapper.updateMy();
         }
-        else if(notification.Name == ApplicationFacade.DAY_LIMIT_NOTI)
+        else if(notification.Name == ApplicationNotificationCenter.DAY_LIMIT_NOTI)
         {
             if (!isWindowVisibled())
             {
@@ -138,16 +137,16 @@ public class MyGangMediator : BaseFullScreenApplicationViewMediator, IPromptEven
             }
             m_view.m_TotleWrapper.updateList();
         }
-        else if (notification.Name == ApplicationFacade.SELECT_SIMPLE_FRIEND)
+        else if (notification.Name == ApplicationNotificationCenter.SELECT_SIMPLE_FRIEND)
         {
             if (!isWindowVisibled())
             {
                 return;
             }
             ClientFriendInfo fri = (ClientFriendInfo)notification.Body;
-            this.sendNotification(ApplicationFacade.INVITE_JOIN_GANG_DO, fri.charid);
+            this.sendNotification(ApplicationNotificationCenter.INVITE_JOIN_GANG_DO, fri.charid);
         }
-        else if (notification.Name.Equals(ApplicationFacade.MY_GANG_NOTI))
+        else if (notification.Name.Equals(ApplicationNotificationCenter.MY_GANG_NOTI))
         {
             if (!isWindowVisibled())
             {
@@ -155,7 +154,7 @@ public class MyGangMediator : BaseFullScreenApplicationViewMediator, IPromptEven
             }
             m_view.reset();
         }
-        else if (notification.Name.Equals(ApplicationFacade.MY_GANG_INFO_CHANGE_NOTI))
+        else if (notification.Name.Equals(ApplicationNotificationCenter.MY_GANG_INFO_CHANGE_NOTI))
         {
             if (!isWindowVisibled())
             {
@@ -163,7 +162,7 @@ public class MyGangMediator : BaseFullScreenApplicationViewMediator, IPromptEven
             }
             m_view.updateDetails();
         }
-        else if (notification.Name.Equals(ApplicationFacade.ONLINE_STATE_NOTI))
+        else if (notification.Name.Equals(ApplicationNotificationCenter.ONLINE_STATE_NOTI))
         {
             if (!isWindowVisibled())
             {
@@ -171,7 +170,7 @@ public class MyGangMediator : BaseFullScreenApplicationViewMediator, IPromptEven
             }
             m_view.m_MemberWrapper.setOnlineInfo();
         }
-        else if (notification.Name.Equals(ApplicationFacade.APPLY_GANG_MEMBER_NOTI))
+        else if (notification.Name.Equals(ApplicationNotificationCenter.APPLY_GANG_MEMBER_NOTI))
         {
             if (!isWindowVisibled())
             {
@@ -180,7 +179,7 @@ public class MyGangMediator : BaseFullScreenApplicationViewMediator, IPromptEven
             m_view.setApplyList();
             m_view.setToggleState();
         }
-        else if(notification.Name.Equals(ApplicationFacade.GANG_LOG_DO_NOTI))
+        else if(notification.Name.Equals(ApplicationNotificationCenter.GANG_LOG_DO_NOTI))
         {
             if (!isWindowVisibled())
             {
@@ -203,7 +202,7 @@ public class MyGangMediator : BaseFullScreenApplicationViewMediator, IPromptEven
         ClientGangDetailInfo info = AppCC.instance.gangController.MyGangInfo();
         if(info == null)
         {
-            SendNotification(ApplicationFacade.GET_MY_GANG_DO);
+            SendNotification(ApplicationNotificationCenter.GET_MY_GANG_DO);
         }
         else
         {

@@ -27,7 +27,7 @@ public class Scene_02ChangeWeapon : MonoBehaviour
 	/// </summary>
 	void OnGUI()
 	{
-		CyviDor.IPlayer ipPlayer = CyviDor.ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer();
+		global::IPlayer ipPlayer = CyviDor.ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer();
 		
 		if(GUI.Button(new Rect(500, 350, 100, 50), "大宝剑1"))
 		{

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Xml.Serialization;
-using ArkCrossEngine;
 
 /// <summary>
 /// Editor-side form of RenderData: each value is a child property object, with a duration, delay

@@ -1,8 +1,5 @@
 using UnityEngine;
 
-using com.bridano.c4w.document.service;
-using com.bridano.c4w.document.resource;
-using com.bridano.util;
 
 public class TestMediator
 {

@@ -1312,7 +1312,7 @@ public class UITweenCreator {
 				value.x = (worldSpace ? target.position.x : target.localPosition.x);
 			}
 		}else if(applyX == UITweenData.TweenFromType.FROM_MY_POSITION || applyX == UITweenData.TweenFromType.FROM_MY_POSITION_APPLY_IN_SYNC){
-			CyviDor.IPlayer player = getHostPlayer();
+			global::IPlayer player = getHostPlayer();
 			value.x = (player != null ? player.getPosition3().x : 0);
 		}
 		
@@ -1335,7 +1335,7 @@ public class UITweenCreator {
 				value.z = (worldSpace ? target.position.z : target.localPosition.z);
 			}
 		}else if(applyZ == UITweenData.TweenFromType.FROM_MY_POSITION || applyZ == UITweenData.TweenFromType.FROM_MY_POSITION_APPLY_IN_SYNC){
-			CyviDor.IPlayer player = getHostPlayer();
+			global::IPlayer player = getHostPlayer();
 			value.z = (player != null ? player.getPosition3().z : 0);
 		}
 		
@@ -1358,10 +1358,10 @@ public class UITweenCreator {
 				value.y = (worldSpace ? target.position.y : target.localPosition.y);
 			}
 		}else if(applyY == UITweenData.TweenFromType.FROM_MY_POSITION){
-			CyviDor.IPlayer player = getHostPlayer();
+			global::IPlayer player = getHostPlayer();
 			value.y = (player != null ? player.getPosition3().y : 0);
 		}else if(applyY == UITweenData.TweenFromType.FROM_MY_POSITION_APPLY_IN_SYNC){
-			CyviDor.IPlayer player = getHostPlayer();
+			global::IPlayer player = getHostPlayer();
 			if(player != null){
 				if(player.getFighter().isGrounded()){
 					value.y = player.getPosition3().y;
@@ -1528,8 +1528,8 @@ public class UITweenCreator {
 	/// rather than the local player, so every client uses the same reference player. May return
 	/// null when neither can be found.
 	/// </summary>
-	protected CyviDor.IPlayer getHostPlayer(){
-		CyviDor.IPlayer player = CyviDor.ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer();
+	protected global::IPlayer getHostPlayer(){
+		global::IPlayer player = CyviDor.ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer();
 		if(CyviDor.ApplicationControllerCenter.getInstance().battleApplicationController().isSyncKeyMode()){
 			int teamCount = CyviDor.ApplicationControllerCenter.getInstance().teamController.getMyTeamMemberCount();
 			// teamCount > 1 already implies teamCount > 0.

@@ -63,7 +63,7 @@ public class UITweenHelper : ITrueUITweenController
 	public bool startTween(GameObject target, UITweenData tweenData,
 				object param = null, IUITweenWrapperEventListener listener = null,
 				bool reverse = false,
-				UITweenDefines.RecycleType recycleType = UITweenDefines.RecycleType.RESET_ON_PLAY,
+				UITweenDefines.RecycleType recycleType = UITweenDefines.RecycleType.Auto,
 				bool skip = false)
 	{
 		return startTweenWithAgent(target, tweenData, null, null, 
@@ -76,7 +76,7 @@ public class UITweenHelper : ITrueUITweenController
 				List<Transform> agentList = null, List<Transform> globalAgentList = null, 
 				object param = null, IUITweenWrapperEventListener listener = null,
 				bool reverse = false,
-				UITweenDefines.RecycleType recycleType = UITweenDefines.RecycleType.RESET_ON_PLAY,
+				UITweenDefines.RecycleType recycleType = UITweenDefines.RecycleType.Auto,
 				bool skip = false)
 	{
 		if(target == null || tweenData == null)
@@ -102,7 +102,7 @@ public class UITweenHelper : ITrueUITweenController
 				object param = null, IUITweenWrapperEventListener listener = null,
 				IUITweenWrapperNotificationEventListener notiListener = null,
 				bool reverse = false,
-				UITweenDefines.RecycleType recycleType = UITweenDefines.RecycleType.RESET_ON_PLAY,
+				UITweenDefines.RecycleType recycleType = UITweenDefines.RecycleType.Auto,
 				bool skip = false)
 	{
 		return startTweenWithAgent(target, tweenDataQueue,
@@ -116,7 +116,7 @@ public class UITweenHelper : ITrueUITweenController
 				object param = null, IUITweenWrapperEventListener listener = null,
 				IUITweenWrapperNotificationEventListener notiListener = null,
 				bool reverse = false,
-				UITweenDefines.RecycleType recycleType = UITweenDefines.RecycleType.RESET_ON_PLAY,
+				UITweenDefines.RecycleType recycleType = UITweenDefines.RecycleType.Auto,
 				bool skip = false)
 	{
 		if(target == null || tweenDataQueue == null)
@@ -149,7 +149,7 @@ public class UITweenHelper : ITrueUITweenController
 				object param = null, IUITweenWrapperEventListener listener = null,
 				IUITweenWrapperNotificationEventListener notiListener = null,
 				bool reverse = false,
-				UITweenDefines.RecycleType recycleType = UITweenDefines.RecycleType.RESET_ON_PLAY,
+				UITweenDefines.RecycleType recycleType = UITweenDefines.RecycleType.Auto,
 				bool skip = false,
 				bool canPause = false)
 	{
@@ -164,7 +164,7 @@ public class UITweenHelper : ITrueUITweenController
 				object param = null, IUITweenWrapperEventListener listener = null,
 				IUITweenWrapperNotificationEventListener notiListener = null,
 				bool reverse = false,
-				UITweenDefines.RecycleType recycleType = UITweenDefines.RecycleType.RESET_ON_PLAY,
+				UITweenDefines.RecycleType recycleType = UITweenDefines.RecycleType.Auto,
 				bool skip = false,
 				bool canPause = false)
 	{
@@ -196,7 +196,7 @@ public class UITweenHelper : ITrueUITweenController
 				object param = null, IUITweenWrapperEventListener listener = null,
 				IUITweenWrapperNotificationEventListener notiListener = null,
 				bool reverse = false,
-				UITweenDefines.RecycleType recycleType = UITweenDefines.RecycleType.RESET_ON_PLAY,
+				UITweenDefines.RecycleType recycleType = UITweenDefines.RecycleType.Auto,
 				bool skip = false,
 				bool canPause = false)
 	{
@@ -218,7 +218,7 @@ public class UITweenHelper : ITrueUITweenController
 				object param = null, IUITweenWrapperEventListener listener = null,
 				IUITweenWrapperNotificationEventListener notiListener = null,
 				bool reverse = false,
-				UITweenDefines.RecycleType recycleType = UITweenDefines.RecycleType.RESET_ON_PLAY,
+				UITweenDefines.RecycleType recycleType = UITweenDefines.RecycleType.Auto,
 				bool skip = false,
 				bool canPause = false)
 	{
@@ -387,7 +387,7 @@ public class UITweenHelper : ITrueUITweenController
 	public UITweenWrapper createTweenWrapper(GameObject target, UITweenData tweenData, 
 					List<Transform> agentList = null, List<Transform> globalAgentList = null, 
 					object param = null, IUITweenWrapperEventListener listener = null,
-					UITweenDefines.RecycleType recycleType = UITweenDefines.RecycleType.RESET_ON_PLAY)
+					UITweenDefines.RecycleType recycleType = UITweenDefines.RecycleType.Auto)
 	{
 		if(target == null || tweenData == null)
 		{
@@ -411,7 +411,7 @@ public class UITweenHelper : ITrueUITweenController
 	public UITweenQueueWrapper createTweenQueueWrapper(GameObject target, UITweenDataQueue tweenDataQueue, 
 					List<Transform> agentList = null, List<Transform> globalAgentList = null, 
 					object param = null, IUITweenWrapperEventListener listener = null,
-					UITweenDefines.RecycleType recycleType = UITweenDefines.RecycleType.RESET_ON_PLAY)
+					UITweenDefines.RecycleType recycleType = UITweenDefines.RecycleType.Auto)
 	{
 		if(target == null || tweenDataQueue == null)
 		{

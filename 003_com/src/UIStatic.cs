@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Shared generic callback signatures used by the UI layer.
 /// </summary>
-public class UIStatic
+namespace UIStatic
 {
     public delegate void UIDelegate<T>(T param);
     public delegate void UIDelegate<TA, TB>(TA paramA, TB paramB);

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using com.bridano.proto.common;
-using com.bridano.v2.role;
 using com.bridano.v2.mail;
 using com.bridano.v2.def;
 using com.bridano.v2.quest;

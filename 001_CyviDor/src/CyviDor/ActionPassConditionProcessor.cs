@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.jalrelor.pvp3d.proto;
 
 namespace CyviDor
 {

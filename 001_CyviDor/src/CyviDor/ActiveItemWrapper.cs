@@ -1,9 +1,5 @@
 using System;
-using com.bridano.v2.role;
-using com.bridano.v2.role.sys;
 using com.bridano.v2.quest;
-using com.bridano.proto.common;
-using com.bridano.v2.def;
 using UnityEngine;
 
 namespace CyviDor

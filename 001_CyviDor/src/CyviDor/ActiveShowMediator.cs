@@ -2,13 +2,8 @@ using System;
 using System.Collections.Generic;
 using com.bridano.v2.quest;
 using com.bridano.v2.item;
-using com.bridano.v2.role;
 using PureMVC.Interfaces;
-using com.bridano.v2.role.drop;
-using com.bridano.v2.role.sys;
 using com.bridano.v2.mail;
-using com.bridano.model.vo;
-using com.bridano.proto.common;
 using com.bridano.v2.Operating;
 using com.bridano.v2.activity;
 

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using com.mojang;
 using ICSharpCode.SharpZipLib.Zip;
-using com.bridano.v2.player;
 using LitJson;
 
 

@@ -2,8 +2,6 @@ namespace CyviDor
 {
     using com.bridano.v2.copy;
     using com.bridano.v2.shop;
-    using com.bridano.v2.task;
-    using lx;
     using PureMVC.Interfaces;
     using System;
     using System.Collections.Generic;

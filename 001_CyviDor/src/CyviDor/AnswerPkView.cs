@@ -1,6 +1,5 @@
 namespace CyviDor
 {
-    using com.bridano.v2.command;
     using com.bridano.v2.copy;
     using PureMVC.Interfaces;
     using System;

@@ -1,9 +1,6 @@
 using UnityEngine;
-using com.bridano.util;
 using PureMVC.Patterns;
 
-using com.bridano.main.patterns.command;
-using com.bridano.main.mvc.model;
 
 namespace CyviDor
 {

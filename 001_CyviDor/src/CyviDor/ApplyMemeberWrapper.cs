@@ -1,21 +1,11 @@
 using UnityEngine;
 using com.bridano.v2.character;
 using com.bridano.v2.copy;
-using com.bridano.v2.commands;
-using com.bridano.v2.constant;
 using com.bridano.v2.gang;
 using com.bridano.v2.item;
-using com.bridano.v2.net.protocols;
-using com.bridano.v2.net;
 using com.bridano.v2.Operating;
-using com.bridano.v2.pve;
-using com.bridano.v2.resource;
-using com.bridano.v2.role;
-using com.bridano.v2.services;
 using com.bridano.v2.shop;
 using com.bridano.v2.social;
-using com.bridano.v2.task;
-using com.bridano.v2.user;
 using com.bridano.v2;
 using PureMVC.Interfaces;
 

@@ -2,7 +2,6 @@ using System.IO;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using AppDto;
 using AnimationOrTween;
 using FMODUnity;
 
@@ -746,8 +745,8 @@ namespace CyviDor {
         }
 
         public void playBGMByScene(int sceneId,
-            AudioPlayer.StartMode startMode = AudioPlayer.StartMode.Force,
-            AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Delay,
+            AudioPlayer.StartMode startMode = AudioPlayer.StartMode.Immediate,
+            AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.FadeOut,
             float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f,
             bool stopPause = false) {
             if (GameCommonInfo.bGameEditor) {
@@ -763,8 +762,8 @@ namespace CyviDor {
         }
 
         public void playBGMByUI(int uiId,
-            AudioPlayer.StartMode startMode = AudioPlayer.StartMode.Force,
-            AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Delay,
+            AudioPlayer.StartMode startMode = AudioPlayer.StartMode.Immediate,
+            AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.FadeOut,
             float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f,
             bool stopPause = false) {
             if (GameCommonInfo.bGameEditor) {
@@ -782,8 +781,8 @@ namespace CyviDor {
         }
 
         public void playBGMByTrigger(int triggerId,
-            AudioPlayer.StartMode startMode = AudioPlayer.StartMode.Force,
-            AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Delay,
+            AudioPlayer.StartMode startMode = AudioPlayer.StartMode.Immediate,
+            AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.FadeOut,
             float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f,
             bool stopPause = false) {
             if (GameCommonInfo.bGameEditor) {
@@ -801,8 +800,8 @@ namespace CyviDor {
         }
 
         public void playBGM(int sceneId, int partIndex, int buildingType, int landingId,
-            AudioPlayer.StartMode startMode = AudioPlayer.StartMode.Force,
-            AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Delay,
+            AudioPlayer.StartMode startMode = AudioPlayer.StartMode.Immediate,
+            AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.FadeOut,
             float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f,
             bool stopPause = false) {
             if (GameCommonInfo.bGameEditor) {
@@ -818,8 +817,8 @@ namespace CyviDor {
         }
 
         public void playBGMCurrent(
-            AudioPlayer.StartMode startMode = AudioPlayer.StartMode.Force,
-            AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Delay,
+            AudioPlayer.StartMode startMode = AudioPlayer.StartMode.Immediate,
+            AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.FadeOut,
             float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f,
             bool stopPause = false) {
             if (GameCommonInfo.bGameEditor) {
@@ -835,8 +834,8 @@ namespace CyviDor {
         }
 
         public void playBGM(SoundBackgroundConfigData config,
-            AudioPlayer.StartMode startMode = AudioPlayer.StartMode.Force,
-            AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Delay,
+            AudioPlayer.StartMode startMode = AudioPlayer.StartMode.Immediate,
+            AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.FadeOut,
             float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f,
             bool stopPause = false,
             bool stopOnFailed = false) {
@@ -859,7 +858,7 @@ namespace CyviDor {
                 && doPrepareBank(bankID)
                 ) {
                 m_bgmSound.play(bankID, audioEvent,
-                    SoundLocation.Type.e2d,
+                    SoundLocation.Type.None,
                     null,
                     0f,
                     0,
@@ -888,7 +887,7 @@ namespace CyviDor {
                 && doPrepareBank(envBankID)
                 ) {
                 m_bgmEnvSound.play(bankID, envAudioEvent,
-                    SoundLocation.Type.e2d,
+                    SoundLocation.Type.None,
                     null,
                     0.5f,
                     0,
@@ -903,11 +902,11 @@ namespace CyviDor {
         }
 
         public void stopBGMByScene(int sceneId,
-            AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Delay,
+            AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.FadeOut,
             bool removeCache = false,
             float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f,
             bool stopPause = false, bool stopResume = false,
-            AudioPlayer.StartMode resumeMode = AudioPlayer.StartMode.Force,
+            AudioPlayer.StartMode resumeMode = AudioPlayer.StartMode.Immediate,
             bool includeEnv = true) {
             if (GameCommonInfo.bGameEditor) {
                 return;
@@ -922,11 +921,11 @@ namespace CyviDor {
         }
 
         public void stopBGMByUI(int uiId,
-            AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Delay,
+            AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.FadeOut,
             bool removeCache = false,
             float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f,
             bool stopPause = false, bool stopResume = false,
-            AudioPlayer.StartMode resumeMode = AudioPlayer.StartMode.Force,
+            AudioPlayer.StartMode resumeMode = AudioPlayer.StartMode.Immediate,
             bool includeEnv = true) {
             if (GameCommonInfo.bGameEditor) {
                 return;
@@ -941,11 +940,11 @@ namespace CyviDor {
         }
 
         public void stopBGMByTrigger(int triggerId,
-            AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Delay,
+            AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.FadeOut,
             bool removeCache = false,
             float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f,
             bool stopPause = false, bool stopResume = false,
-            AudioPlayer.StartMode resumeMode = AudioPlayer.StartMode.Force,
+            AudioPlayer.StartMode resumeMode = AudioPlayer.StartMode.Immediate,
             bool includeEnv = true) {
             if (GameCommonInfo.bGameEditor) {
                 return;
@@ -960,11 +959,11 @@ namespace CyviDor {
         }
 
         public void stopBGM(int sceneId, int partIndex, int buildingType, int landingId,
-            AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Delay,
+            AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.FadeOut,
             bool removeCache = false,
             float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f,
             bool stopPause = false, bool stopResume = false,
-            AudioPlayer.StartMode resumeMode = AudioPlayer.StartMode.Force,
+            AudioPlayer.StartMode resumeMode = AudioPlayer.StartMode.Immediate,
             bool includeEnv = true) {
             if (GameCommonInfo.bGameEditor) {
                 return;
@@ -979,11 +978,11 @@ namespace CyviDor {
         }
 
         public void stopBGM(
-            AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Delay,
+            AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.FadeOut,
             bool removeCache = false,
             float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f,
             bool stopPause = false, bool stopResume = false,
-            AudioPlayer.StartMode resumeMode = AudioPlayer.StartMode.Force,
+            AudioPlayer.StartMode resumeMode = AudioPlayer.StartMode.Immediate,
             bool includeEnv = true) {
             if (GameCommonInfo.bGameEditor) {
                 return;
@@ -1001,11 +1000,11 @@ namespace CyviDor {
         }
 
         public void stopBGM(SoundBackgroundConfigData config,
-            AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Delay,
+            AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.FadeOut,
             bool removeCache = false,
             float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f,
             bool stopPause = false, bool stopResume = false,
-            AudioPlayer.StartMode resumeMode = AudioPlayer.StartMode.Force,
+            AudioPlayer.StartMode resumeMode = AudioPlayer.StartMode.Immediate,
             bool includeEnv = true) {
             if (GameCommonInfo.bGameEditor) {
                 return;
@@ -1177,9 +1176,9 @@ namespace CyviDor {
                 // A config found in a table is played once, at full volume, with stopOnFailed. A
                 // null config falls through to the UI-sound path with looping.
                 if (config != null) {
-                    playSound(config, SoundLocation.Type.e2d, null, SoundTrack.PlayStyle.ToClear,
-                        0f, 0f, 1, 1f, 1f, AudioPlayer.StartMode.Force,
-                        AudioPlayer.StopMode.Force,
+                    playSound(config, SoundLocation.Type.None, null, SoundTrack.PlayStyle.Replace,
+                        0f, 0f, 1, 1f, 1f, AudioPlayer.StartMode.Immediate,
+                        AudioPlayer.StopMode.Immediate,
                         true);
                     return;
                 }
@@ -1241,7 +1240,7 @@ namespace CyviDor {
                     return;
                 }
                 if (config != null) {
-                    stopSound(config, AudioPlayer.StopMode.Force);
+                    stopSound(config, AudioPlayer.StopMode.Immediate);
                     return;
                 }
             }
@@ -1279,9 +1278,9 @@ namespace CyviDor {
             }
 
             // A loop value of 0 is passed for looping and 1 for a single play.
-            playSound(config, SoundLocation.Type.e2d, null, SoundTrack.PlayStyle.ToClear,
-                0f, 0f, loop ? 0 : 1, 1f, 1f, AudioPlayer.StartMode.Force,
-                        AudioPlayer.StopMode.Force,
+            playSound(config, SoundLocation.Type.None, null, SoundTrack.PlayStyle.Replace,
+                0f, 0f, loop ? 0 : 1, 1f, 1f, AudioPlayer.StartMode.Immediate,
+                        AudioPlayer.StopMode.Immediate,
                 stopOnFailed);
         }
 
@@ -1296,9 +1295,9 @@ namespace CyviDor {
                 return;
             }
 
-            playSound(config, key, SoundLocation.Type.e2d, null, SoundTrack.PlayStyle.ToClear,
-                0f, 0f, loop ? 0 : 1, 1f, 1f, AudioPlayer.StartMode.Force,
-                        AudioPlayer.StopMode.Force,
+            playSound(config, key, SoundLocation.Type.None, null, SoundTrack.PlayStyle.Replace,
+                0f, 0f, loop ? 0 : 1, 1f, 1f, AudioPlayer.StartMode.Immediate,
+                        AudioPlayer.StopMode.Immediate,
                 stopOnFailed);
         }
 
@@ -1314,7 +1313,7 @@ namespace CyviDor {
             }
 
             // Plays once, with the given value as the percent argument.
-            playSound(config, SoundLocation.Type.e2d, null, SoundTrack.PlayStyle.ToClear,
+            playSound(config, SoundLocation.Type.None, null, SoundTrack.PlayStyle.Replace,
                 0f, 0f, 1, 1f, percent);
         }
 
@@ -1330,9 +1329,9 @@ namespace CyviDor {
                 return;
             }
 
-            playSound(config, SoundLocation.Type.e2d, null, style,
-                0f, 0f, loop ? 0 : 1, 1f, 1f, AudioPlayer.StartMode.Force,
-                        AudioPlayer.StopMode.Force,
+            playSound(config, SoundLocation.Type.None, null, style,
+                0f, 0f, loop ? 0 : 1, 1f, 1f, AudioPlayer.StartMode.Immediate,
+                        AudioPlayer.StopMode.Immediate,
                 stopOnFailed);
         }
 
@@ -1348,9 +1347,9 @@ namespace CyviDor {
                 return;
             }
 
-            playSound(config, key, SoundLocation.Type.e2d, null, style,
-                0f, 0f, loop ? 0 : 1, 1f, 1f, AudioPlayer.StartMode.Force,
-                        AudioPlayer.StopMode.Force,
+            playSound(config, key, SoundLocation.Type.None, null, style,
+                0f, 0f, loop ? 0 : 1, 1f, 1f, AudioPlayer.StartMode.Immediate,
+                        AudioPlayer.StopMode.Immediate,
                 stopOnFailed);
         }
 
@@ -1365,7 +1364,7 @@ namespace CyviDor {
                 return;
             }
 
-            stopSound(config, AudioPlayer.StopMode.Force);
+            stopSound(config, AudioPlayer.StopMode.Immediate);
         }
 
         public void stopUISound(string audioId, string key) {
@@ -1379,12 +1378,12 @@ namespace CyviDor {
                 return;
             }
 
-            stopSound(config, key, AudioPlayer.StopMode.Force);
+            stopSound(config, key, AudioPlayer.StopMode.Immediate);
         }
 
         public void playEffectSound(string audioId, string key, SoundLocation.Type locType, object locParam,
             [Optional, DefaultParameterValue(null)] AudioEffectToken owner,
-            [Optional, DefaultParameterValue(SoundTrack.PlayStyle.ToClear)] SoundTrack.PlayStyle style,
+            [Optional, DefaultParameterValue(SoundTrack.PlayStyle.Replace)] SoundTrack.PlayStyle style,
             float wait = 0f, int loop = 1, bool stopOnFailed = false) {
             if (!enableAudio) {
                 return;
@@ -1428,12 +1427,12 @@ namespace CyviDor {
             }
 
             if (!m_cachedSoundGroup.play(config.getBankId(), audioEvent, key, locType, locParam,
-                style, wait, 0f, loop, 1f, 1f, AudioPlayer.StartMode.Force,
-                        AudioPlayer.StopMode.Force,
+                style, wait, 0f, loop, 1f, 1f, AudioPlayer.StartMode.Immediate,
+                        AudioPlayer.StopMode.Immediate,
                 config.isMultiSound())
                 ) {
                 if (stopOnFailed) {
-                    m_cachedSoundGroup.stop(audioEvent, AudioPlayer.StopMode.Force);
+                    m_cachedSoundGroup.stop(audioEvent, AudioPlayer.StopMode.Immediate);
                 }
 
                 // On a failed play the token is cleared, so it never points at a sound that did
@@ -1456,17 +1455,17 @@ namespace CyviDor {
                 return;
             }
 
-            stopSound(config, key, AudioPlayer.StopMode.Force);
+            stopSound(config, key, AudioPlayer.StopMode.Immediate);
         }
 
         public void playEnvironmentSound(string audioId, SoundLocation.Type locType, object locParam,
-            [Optional, DefaultParameterValue(SoundTrack.PlayStyle.ToClear)] SoundTrack.PlayStyle style,
+            [Optional, DefaultParameterValue(SoundTrack.PlayStyle.Replace)] SoundTrack.PlayStyle style,
             [Optional, DefaultParameterValue(0f)] float wait,
             [Optional, DefaultParameterValue(0f)] float delay,
             [Optional, DefaultParameterValue(1)] int loop,
             [Optional, DefaultParameterValue(1f)] float volume,
             [Optional, DefaultParameterValue(1f)] float percent,
-            [Optional, DefaultParameterValue(AudioPlayer.StartMode.Force)] AudioPlayer.StartMode startMode,
+            [Optional, DefaultParameterValue(AudioPlayer.StartMode.Immediate)] AudioPlayer.StartMode startMode,
             bool stopOnFailed = false) {
             if (!enableAudio) {
                 return;
@@ -1478,13 +1477,13 @@ namespace CyviDor {
         }
 
         public void playEnvironmentSound(string audioId, string key, SoundLocation.Type locType, object locParam,
-            [Optional, DefaultParameterValue(SoundTrack.PlayStyle.ToClear)] SoundTrack.PlayStyle style,
+            [Optional, DefaultParameterValue(SoundTrack.PlayStyle.Replace)] SoundTrack.PlayStyle style,
             [Optional, DefaultParameterValue(0f)] float wait,
             [Optional, DefaultParameterValue(0f)] float delay,
             [Optional, DefaultParameterValue(1)] int loop,
             [Optional, DefaultParameterValue(1f)] float volume,
             [Optional, DefaultParameterValue(1f)] float percent,
-            [Optional, DefaultParameterValue(AudioPlayer.StartMode.Force)] AudioPlayer.StartMode startMode,
+            [Optional, DefaultParameterValue(AudioPlayer.StartMode.Immediate)] AudioPlayer.StartMode startMode,
             bool stopOnFailed = false) {
             if (!enableAudio) {
                 return;
@@ -1498,12 +1497,12 @@ namespace CyviDor {
 
             playSound(config, key, locType, locParam, style, wait, delay, loop,
                 volume, percent, startMode,
-                AudioPlayer.StopMode.Force,
+                AudioPlayer.StopMode.Immediate,
                 stopOnFailed);
         }
 
         public void stopEnvironmentSound(string audioId,
-            [Optional, DefaultParameterValue(AudioPlayer.StopMode.Force)] AudioPlayer.StopMode stopMode) {
+            [Optional, DefaultParameterValue(AudioPlayer.StopMode.Immediate)] AudioPlayer.StopMode stopMode) {
             if (!enableAudio) {
                 return;
             }
@@ -1512,7 +1511,7 @@ namespace CyviDor {
         }
 
         public void stopEnvironmentSound(string audioId, string key,
-            [Optional, DefaultParameterValue(AudioPlayer.StopMode.Force)] AudioPlayer.StopMode stopMode) {
+            [Optional, DefaultParameterValue(AudioPlayer.StopMode.Immediate)] AudioPlayer.StopMode stopMode) {
             if (!enableAudio) {
                 return;
             }
@@ -1527,14 +1526,14 @@ namespace CyviDor {
         }
 
         public void playSound(SoundConfigData config, SoundLocation.Type locType, object locParam,
-            [Optional, DefaultParameterValue(SoundTrack.PlayStyle.ToClear)] SoundTrack.PlayStyle style,
+            [Optional, DefaultParameterValue(SoundTrack.PlayStyle.Replace)] SoundTrack.PlayStyle style,
             [Optional, DefaultParameterValue(0f)] float wait,
             [Optional, DefaultParameterValue(0f)] float delay,
             [Optional, DefaultParameterValue(1)] int loop,
             [Optional, DefaultParameterValue(1f)] float volume,
             [Optional, DefaultParameterValue(1f)] float percent,
-            [Optional, DefaultParameterValue(AudioPlayer.StartMode.Force)] AudioPlayer.StartMode startMode,
-            [Optional, DefaultParameterValue(AudioPlayer.StopMode.Force)] AudioPlayer.StopMode preStopMode,
+            [Optional, DefaultParameterValue(AudioPlayer.StartMode.Immediate)] AudioPlayer.StartMode startMode,
+            [Optional, DefaultParameterValue(AudioPlayer.StopMode.Immediate)] AudioPlayer.StopMode preStopMode,
             bool stopOnFailed = false) {
             if (!enableAudio) {
                 return;
@@ -1550,14 +1549,14 @@ namespace CyviDor {
         }
 
         public void playSound(SoundConfigData config, string key, SoundLocation.Type locType, object locParam,
-            [Optional, DefaultParameterValue(SoundTrack.PlayStyle.ToClear)] SoundTrack.PlayStyle style,
+            [Optional, DefaultParameterValue(SoundTrack.PlayStyle.Replace)] SoundTrack.PlayStyle style,
             [Optional, DefaultParameterValue(0f)] float wait,
             [Optional, DefaultParameterValue(0f)] float delay,
             [Optional, DefaultParameterValue(1)] int loop,
             [Optional, DefaultParameterValue(1f)] float volume,
             [Optional, DefaultParameterValue(1f)] float percent,
-            [Optional, DefaultParameterValue(AudioPlayer.StartMode.Force)] AudioPlayer.StartMode startMode,
-            [Optional, DefaultParameterValue(AudioPlayer.StopMode.Force)] AudioPlayer.StopMode preStopMode,
+            [Optional, DefaultParameterValue(AudioPlayer.StartMode.Immediate)] AudioPlayer.StartMode startMode,
+            [Optional, DefaultParameterValue(AudioPlayer.StopMode.Immediate)] AudioPlayer.StopMode preStopMode,
             bool stopOnFailed = false) {
             if (!enableAudio) {
                 return;
@@ -1592,7 +1591,7 @@ namespace CyviDor {
                     config.isMultiSound())
                 ) {
                 if (stopOnFailed) {
-                    m_cachedSoundGroup.stop(audioEvent, AudioPlayer.StopMode.Force);
+                    m_cachedSoundGroup.stop(audioEvent, AudioPlayer.StopMode.Immediate);
                 }
             }
         }
@@ -1640,7 +1639,7 @@ namespace CyviDor {
         }
 
         public void stopSound(SoundConfigData config,
-            [Optional, DefaultParameterValue(AudioPlayer.StopMode.Force)] AudioPlayer.StopMode stopMode) {
+            [Optional, DefaultParameterValue(AudioPlayer.StopMode.Immediate)] AudioPlayer.StopMode stopMode) {
             if (!enableAudio) {
                 return;
             }
@@ -1663,7 +1662,7 @@ namespace CyviDor {
         }
 
         public void stopSound(SoundConfigData config, string key,
-            [Optional, DefaultParameterValue(AudioPlayer.StopMode.Force)] AudioPlayer.StopMode stopMode) {
+            [Optional, DefaultParameterValue(AudioPlayer.StopMode.Immediate)] AudioPlayer.StopMode stopMode) {
             if (!enableAudio) {
                 return;
             }
@@ -1714,7 +1713,7 @@ namespace CyviDor {
                 // While a clear is pending, every group is force-stopped before its update. Tracks
                 // therefore end before the shared pools are emptied below.
                 if (m_clearSoundTracks) {
-                    m_soundGroupMap[m_cachedGroupName].stop(AudioPlayer.StopMode.Force);
+                    m_soundGroupMap[m_cachedGroupName].stop(AudioPlayer.StopMode.Immediate);
                 }
                 m_soundGroupMap[m_cachedGroupName].update(unscaledDeltaTime);
 
@@ -1967,7 +1966,7 @@ namespace CyviDor {
                 m_cachedGroupName = m_groupNames[m_cachedGroupIndex];
 
                 m_soundGroupMap[m_cachedGroupName].
-                    stop(AudioPlayer.StopMode.Force);
+                    stop(AudioPlayer.StopMode.Immediate);
                 m_soundGroupMap[m_cachedGroupName].
                     clear();
 
@@ -1975,10 +1974,10 @@ namespace CyviDor {
             }
 
             if (m_bgmSound != null) {
-                m_bgmSound.stop(AudioPlayer.StopMode.Force);
+                m_bgmSound.stop(AudioPlayer.StopMode.Immediate);
             }
             if (m_bgmEnvSound != null) {
-                m_bgmEnvSound.stop(AudioPlayer.StopMode.Force);
+                m_bgmEnvSound.stop(AudioPlayer.StopMode.Immediate);
             }
 
             // Pools are emptied only after every group and both background players have been
@@ -1998,7 +1997,7 @@ namespace CyviDor {
         /// </summary>
         public void playDefaultNumberSound() {
             this.playUISound(GameCommonRes.instance.audioId_uiNumber,
-                SoundTrack.PlayStyle.ToClear);
+                SoundTrack.PlayStyle.Replace);
         }
 
         /// <summary>

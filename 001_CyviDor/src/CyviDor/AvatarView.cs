@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using com.bridano.v2.character;
 using com.bridano.v2.item;
-using com.bridano.v2.data;
 
 namespace CyviDor
 {

@@ -3,9 +3,6 @@ using System;
 using UnityEngine;
 using com.bridano.v2.buff;
 using com.bridano.v2.item;
-using com.bridano.v2.partner;
-using com.bridano.v2.user;
-using Enum_SaftyLockType = com.bridano.v2.user.Enum_SaftyLockType;
 
 
 namespace CyviDor

@@ -1,6 +1,5 @@
 using UnityEngine;
 using com.bridano.v2.gang;
-using com.bridano.v2.vo;
 
 namespace CyviDor
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
-using SPELL.UI;
 using CyviDor;
 using com.bridano.v2.copy;
-using com.bridano.main.d;
 
 namespace CyviDor
 {

@@ -2,7 +2,6 @@ namespace CyviDor
 {
 	using System.Collections.Generic;
 	using PureMVC.Patterns;
-	using com.bridano.v2.folk;
 	using com.bridano.v2.character;
 	
 	

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SPELL.UI;
 using CyviDor;
 using com.bridano.v2.copy;
 

@@ -54,7 +54,7 @@ namespace CyviDor
 		#endregion
 
 		#region 初始化
-		public BaseAbstractWindowApplicationViewMediator(string mediatorName = "Mediator", string viewType = "", CommonEnumDefine.WindowLayerIndex layerIndex = CommonEnumDefine.WindowLayerIndex.GAME_WINDOW,
+		public BaseAbstractWindowApplicationViewMediator(string mediatorName = "Mediator", string viewType = "", CommonEnumDefine.WindowLayerIndex layerIndex = CommonEnumDefine.WindowLayerIndex.UI,
 			int openSystemID = -1, bool isFullScreen = false, bool modeWindow = false, float modeAlpha = 0f, bool ignoreTweenInOut = false, bool initLayout = false,
 			bool showLoadUI = false, bool ignoreVolumeDown = false, bool tweenIgnoreLock = false)
 			: base(mediatorName)

@@ -8,7 +8,7 @@ namespace CyviDor
 	IUITweenerWrapperQueuePlayerEventListener, ILoadAssetEventListener, IWindowApplicationControllerEventListener
 	{
 		public BaseFullScreenApplicationViewMediator(string mediatorName = "Mediator", string viewType = "",
-		 CommonEnumDefine.WindowLayerIndex layerIndex = CommonEnumDefine.WindowLayerIndex.WindowLayerIndex_Normal - 1,
+		 CommonEnumDefine.WindowLayerIndex layerIndex = CommonEnumDefine.WindowLayerIndex.UI - 1,
 		 int openSystemID = -1, bool modeWindow = false, float modeAlpha = 0, bool ignoreTweenInOut = false,
 		 bool showLoadUI = false, bool ignoreVolumeDown = false)
 		: base(mediatorName, viewType, layerIndex, openSystemID, true, modeWindow, modeAlpha, ignoreTweenInOut, true, showLoadUI,

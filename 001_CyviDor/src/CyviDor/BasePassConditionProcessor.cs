@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using com.jalrelor.pvp3d.proto;
 
 namespace CyviDor
 {

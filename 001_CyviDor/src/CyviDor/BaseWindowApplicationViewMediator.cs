@@ -15,7 +15,7 @@ namespace CyviDor
 		protected int m_offsetY;
 
 		public BaseWindowApplicationViewMediator(string mediatorName = "Mediator", string viewType = "",
-		 UIWidget.Pivot winArea = UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex layerIndex = CommonEnumDefine.WindowLayerIndex.WindowLayerIndex_Normal - 1,
+		 UIWidget.Pivot winArea = UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex layerIndex = CommonEnumDefine.WindowLayerIndex.UI - 1,
 		 int openSystemID = -1, bool modeWindow = false, GameObject displayObjectParent = null, int offsetX = 0, int offsetY = 0,
 		 bool ignoreTweenInOut = false, bool initLayout = false, bool showLoadUI = false, bool ignoreVolumeDown = false, bool tweenIgnoreLock = false)
 		: base(mediatorName, viewType, layerIndex, openSystemID, false, modeWindow, 0.5f, ignoreTweenInOut, initLayout,

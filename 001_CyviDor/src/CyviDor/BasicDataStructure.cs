@@ -3,7 +3,6 @@ using ProtoBuf;
 using System;
 using System.Net.Sockets;
 using LitJson;
-using ICSharpCode.SharpZipLib.Checksums;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace CyviDor

@@ -555,7 +555,7 @@ namespace CyviDor
 							}
 							else
 							{
-								tmpPlayer.getFighter().setProtectedStateKeep(RoleConfigData.ProtecType.Normal, false);
+								tmpPlayer.getFighter().setProtectedStateKeep(RoleConfigData.ProtecType.PROTECT_TYPE_NONE, false);
 							}
 						}
 					}
@@ -593,7 +593,7 @@ namespace CyviDor
 							}
 							else
 							{
-								tmpPlayer.getFighter().setProtectedStateKeep(RoleConfigData.ProtecType.Normal, false);
+								tmpPlayer.getFighter().setProtectedStateKeep(RoleConfigData.ProtecType.PROTECT_TYPE_NONE, false);
 							}
 						}
 					}
@@ -3536,7 +3536,7 @@ namespace CyviDor
 		/// cooldowns reset. Protection is applied only when it is not Normal. This client's player
 		/// gets key control switched off here.
 		/// </summary>
-		public void revivePlayer(int id, RoleConfigData.ProtecType reviveState = RoleConfigData.ProtecType.Normal, float reviveStateTime = 0f)
+		public void revivePlayer(int id, RoleConfigData.ProtecType reviveState = RoleConfigData.ProtecType.PROTECT_TYPE_NONE, float reviveStateTime = 0f)
 		{
 			IPlayer player = this.getPlayerByID(id);
 			if(player == null)
@@ -3567,7 +3567,7 @@ namespace CyviDor
 			
 			ApplicationFacade.getInstance().SendNotification("RESET_BATTLE_SKILL_VISUAL", isMissileSkillBtn);
 			this.onPlayerDataChange(player.getFighter());
-			if(reviveState != RoleConfigData.ProtecType.Normal)
+			if(reviveState != RoleConfigData.ProtecType.PROTECT_TYPE_NONE)
 			{
 				player.getFighter().setProtectedState(reviveState, reviveStateTime);
 			}

@@ -1147,7 +1147,7 @@ namespace CyviDor
 			return m_currentController.getPlayerByType(type, subType);
 		}
 
-		public void revivePlayer(int id, RoleConfigData.ProtecType reviveState = RoleConfigData.ProtecType.Normal, float reviveStateTime = 0)
+		public void revivePlayer(int id, RoleConfigData.ProtecType reviveState = RoleConfigData.ProtecType.PROTECT_TYPE_NONE, float reviveStateTime = 0)
 		{
 			m_currentController.revivePlayer(id, reviveState, reviveStateTime);
 		}

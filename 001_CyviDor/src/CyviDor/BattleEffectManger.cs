@@ -612,7 +612,7 @@ namespace CyviDor {
                 if (null != GameCommonRes.instance && null != player) {
                     ApplicationControllerCenter.getInstance().audioApplicationController().playEffectSound(
                         GameCommonRes.instance.audioId_effMonsterDie,
-                        string.Empty, SoundLocation.Type.E_3D, soundLoc);
+                        string.Empty, SoundLocation.Type.Location, soundLoc);
                 }
             }
 

@@ -1,23 +1,9 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.game.module.core;
-using com.game.module.map;
-using com.game.locale;
-using com.bridano.v2.protocol;
 using com.bridano.v2.character;
 using com.bridano.v2.scene;
-using com.game.module.fight;
-using com.game.module.fight.vo;
-using com.game.utils;
-using com.game.vo;
-using com.game.manager;
 using CyviDor;
-using com.game.module.effect;
-using com.game.module.map.camera;
-using com.game.module.config;
-using com.game.module.avatar;
-using com.game.module.jellyfish;
 namespace CyviDor
 {
 	/// <summary>

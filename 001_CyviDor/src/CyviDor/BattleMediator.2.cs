@@ -5,7 +5,6 @@ using UnityEngine;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 
-using AudioType = CyviDorAudioSys.AudioType;
 
 namespace CyviDor
 {

@@ -1,8 +1,6 @@
-using Cross;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.bridano.game;
 using proto = global::com.bridano.v2;
 using copy = global::com.bridano.v2.copy;
 

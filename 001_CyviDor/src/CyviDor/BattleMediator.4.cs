@@ -1,11 +1,6 @@
 using System;
 using System.Collections.Generic;
 using com.bridano;
-using com.bridano.effect;
-using com.bridano.game;
-using com.bridano.idip;
-using com.bridano.main.define;
-using com.bridano.utils;
 using com.bridano.v2;
 using UIStatic;
 using UnityEngine;

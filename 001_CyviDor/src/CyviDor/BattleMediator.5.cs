@@ -716,7 +716,7 @@ namespace CyviDor
 				return;
 			}
 
-			sendNotification(BattleMediator.OPEN_COPY_DEAD_LIFE, createEndNoti(m_currentCopyConfig.getCopyID(), BattleMediator.BATTLE_FAIL));
+			sendNotification(ApplicationNotificationCenter.OPEN_COPY_DEAD_LIFE, createEndNoti(m_currentCopyConfig.getCopyID(), BattleMediator.BATTLE_FAIL));
 		}
 
 		public void onTowerCopyTimesOut()
@@ -726,7 +726,7 @@ namespace CyviDor
 				return;
 			}
 
-			sendNotification(BattleMediator.OPEN_COPY_DEAD_TIME, createEndNoti(m_currentCopyConfig.getCopyID(), BattleMediator.BATTLE_FAIL));
+			sendNotification(ApplicationNotificationCenter.OPEN_COPY_DEAD_TIME, createEndNoti(m_currentCopyConfig.getCopyID(), BattleMediator.BATTLE_FAIL));
 		}
 
 		public void onSecretCopyBossCanShow()
@@ -770,7 +770,7 @@ namespace CyviDor
 			}
 
 			int copyID = AppCC.instance.copyController.getSecretCopyInfo().copyid;
-			sendNotification(BattleMediator.OPEN_COPY_DEAD_TIME, createEndNoti(copyID, BattleMediator.BATTLE_FAIL));
+			sendNotification(ApplicationNotificationCenter.OPEN_COPY_DEAD_TIME, createEndNoti(copyID, BattleMediator.BATTLE_FAIL));
 		}
 
 		public void onSecretMonsterDead(Vector3 pos, int oldProgress, int newProgress, int full)

@@ -1,13 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using com.bridano.v2.rank;
-using com.bridano.v2.basedata;
-using com.bridano.v2.move;
-using com.bridano.v2.room;
-using com.bridano.v2.team;
 using com.bridano.v2.achievement;
 using com.bridano.v2.copy;
-using RoleGrowUpDefine = com.bridano.v2.data.RoleGrowUpDefine;
 
 namespace CyviDor
 {

@@ -71,7 +71,7 @@ namespace CyviDor
         private List<GameObject> m_freeSecretKillEffects = new List<GameObject>();
         private List<GameObject> m_busySecretKillEffects = new List<GameObject>();
 
-        private BattleMediator.BattleUIState m_uiState = null;
+        private BattleMediator.BattleUIState m_uiState = BattleUIState.None;
 
         private Animation m_currenAnimation = null;
         private float m_animationEndDelay = 0f;

@@ -1,5 +1,4 @@
 using CyviDor;
-using com.jalrelor.pvp3d.logic;
 
 namespace CyviDor {
     /// <summary>

@@ -1,7 +1,5 @@
 using UnityEngine;
 using CyviDor;
-using LCommon;
-using LM;
 
 namespace CyviDor
 {

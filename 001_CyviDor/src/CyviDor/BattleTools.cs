@@ -1,5 +1,4 @@
 using UnityEngine;
-using LCommon;
 
 namespace CyviDor
 {

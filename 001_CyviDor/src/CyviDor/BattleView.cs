@@ -1,13 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using com.xyz.game.cinematics.runtime;
-using com.xyz.game.cinematics.data;
-using com.xyz.framework;
-using com.xyz.game.cinematics;
-using com.bridano.v2.data.copy;
 using com.bridano.v2.copy;
-using com.bridano.v2.character.define;
 using com.bridano.v2.character;
 using com.bridano.v2.chat;
 using com.bridano.v2.buff;
@@ -2355,7 +2349,7 @@ namespace CyviDor
 					{
 						continue;
 					}
-					if(players[i].getRoleData().getSubType() != CopyItemConfig.ItemSubType.NORMAL && players[i].getRoleData().getSubType() != CopyItemConfig.ItemSubType.SECRET)
+					if(players[i].getRoleData().getSubType() != CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON && players[i].getRoleData().getSubType() != CopyItemConfig.ItemSubType.SECRET)
 					{
 						continue;
 					}
@@ -2450,7 +2444,7 @@ namespace CyviDor
 			{
 				return;
 			}
-			if(player.getRoleData().getSubType() != CopyItemConfig.ItemSubType.NORMAL && player.getRoleData().getSubType() != CopyItemConfig.ItemSubType.SECRET)
+			if(player.getRoleData().getSubType() != CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON && player.getRoleData().getSubType() != CopyItemConfig.ItemSubType.SECRET)
 			{
 				return;
 			}
@@ -2504,7 +2498,7 @@ namespace CyviDor
 			{
 				return;
 			}
-			if(player.getRoleData().getSubType() != CopyItemConfig.ItemSubType.NORMAL && player.getRoleData().getSubType() != CopyItemConfig.ItemSubType.SECRET)
+			if(player.getRoleData().getSubType() != CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON && player.getRoleData().getSubType() != CopyItemConfig.ItemSubType.SECRET)
 			{
 				return;
 			}

@@ -2,7 +2,6 @@ using PureMVC.Interfaces;
 using System.Collections.Generic;
 using PureMVC.Patterns;
 using UnityEngine;
-using UI.Pet;
 
 namespace CyviDor
 {

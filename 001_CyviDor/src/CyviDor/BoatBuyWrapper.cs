@@ -1,7 +1,6 @@
 namespace CyviDor {
     using com.bridano.v2.item;
     using com.bridano.v2.mail;
-    using com.bridano.v2.mygame;
     using System;
     using System.Collections.Generic;
     using UnityEngine;

@@ -39,7 +39,7 @@ public class BoatMediator : BaseFullScreenApplicationViewMediator, IPromptEventL
 
         // The guide target handler registered here is removed in doDestroyWindowInner; registering
         // twice without destroying in between would depend on the guide controller's behaviour.
-        m_view.setSceneScript(m_scene);(ApplicationControllerCenter.instance as ApplicationControllerCenter).guideApplicationcontroller().registerGuideTargetHandler(GuideApplicationController.TARGET_BOAT_BUY_ITEM_BY_INDEX, onGetBoatBuyItemByIndex);
+        m_view.setSceneScript(m_scene);(ApplicationControllerCenter.instance as ApplicationControllerCenter).guideApplicationcontroller().registerGuideTargetHandler(GuideTargetHandlers.BOAT_BUY_ITEM_BY_INDEX, onGetBoatBuyItemByIndex);
     }
 
     protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
@@ -236,7 +236,7 @@ public class BoatMediator : BaseFullScreenApplicationViewMediator, IPromptEventL
             m_scene = null;
         }
         GuideApplicationController controller = ApplicationControllerCenter.getInstance().guideApplicationcontroller();
-        controller.unregisterGuideTargetHandler(GuideApplicationController.TARGET_BOAT_BUY_ITEM_BY_INDEX);
+        controller.unregisterGuideTargetHandler(GuideTargetHandlers.BOAT_BUY_ITEM_BY_INDEX);
 
         m_view = null;
     }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using CyviDor;
 using UnityEngine;
 using UnityEngine.UI;
-using StringDefine;
 using com.bridano.v2.character;
 
 namespace CyviDor
@@ -259,7 +258,7 @@ namespace CyviDor
         }
         protected void onMoveToBoatTriggerComplete(SceneTriggerPoint point, object param)
         {
-            (ApplicationControllerCenter.instance as ApplicationControllerCenter).guideApplicationcontroller().notifyGuideStart(GuideApplicationController.TARGET_BOAT_BUY_UI_PREPARED);
+            (ApplicationControllerCenter.instance as ApplicationControllerCenter).guideApplicationcontroller().notifyGuideStart(GuideNotifications.BOAT_BUY_UI_PREPARED);
         }
 
         public GameObject getBuyItemByIndex(int index)

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using com.bridano.v2.protocol.ai;
 
 namespace CyviDor{
 	public class BuffUIWrapper : UIWrapper

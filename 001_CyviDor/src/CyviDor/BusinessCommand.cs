@@ -1,11 +1,4 @@
-using com.bridano.main.entry;
-using com.bridano.main.mode.user;
-using com.bridano.main.view;
-using com.bridano.main.vo;
-using com.bridano.main.mvc.model;
 using com.bridano.v2.character;
-using com.bridano.v2.common;
-using com.bridano.v2.player;
 using LitJson;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;

@@ -1,8 +1,3 @@
-using com.bridano.main.entry;
-using com.bridano.main.mode.campus;
-using com.bridano.main.view;
-using com.bridano.main.vo;
-using com.bridano.main.mvc.model;
 using com.bridano.v2.campus;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;

@@ -1,37 +1,13 @@
 using System;
 using System.Collections.Generic;
-using com.bridano.v2.chapter;
 using com.bridano.v2.enm;
-using com.bridano.v2.map;
-using com.bridano.v2.serv.m;
-using com.bridano.v2.someThings;
-using com.bridano.v2.task;
-using com.bridano.v2.time;
-using com.bridano.v2.utils.proto;
-using com.bridano.v2.zip;
 using com.bridano.v2.character;
-using com.bridano.utils;
 using PureMVC.Interfaces;
 using UnityEngine;
-using com.bridano.v2.tower.config.state;
-using com.bridano.v2.tower.config;
 using com.bridano.v2.tower;
 using com.bridano.v2;
-using com.bridano.v2.demo;
-using com.bridano.v2.player;
-using com.bridano.v2.config;
-using com.bridano.v2.serialize;
-using com.bridano.main;
-using com.bravador;
-using com.bridano.v2.utils.net;
-using com.bridano.v2.sliderPuzzle;
-using com.google.proto_distribute;
-using com.bridano.v2.scene.config.sevent;
 using LitJson;
 using com.bridano.v2.shop;
-using com.bravador.schedule;
-using com.bridano.loadingscene;
-using com.bridano.v2.scene.config;
 
 namespace CyviDor
 {

@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 using CyviDor;
 using UnityEngine;
-using com.bridano.game;
-using com.bridano.main.state;
-using com.bridano.main.state.notifies;
-using com.bridano.main.state.stateProcess;
 using com.bridano.v2.character;
 
 namespace CyviDor

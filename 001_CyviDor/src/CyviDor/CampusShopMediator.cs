@@ -1,18 +1,8 @@
 using PureMVC.Interfaces;
 using System.Collections.Generic;
 
-using com.u3d.bases.consts;
-using com.u3d.bases.controller;
-using com.u3d.bases.display.widget;
-using com.u3d.bases.display.controler;
-using com.u3d.bases.loader;
-using com.u3d.bases.debug;
-using com.u3d.bases.display.character;
-using Mogo.Game;
-using com.game.module.test;
 
 using UnityEngine;
-using com.bridano.character.state;
 using PureMVC.Patterns;
 
 namespace CyviDor

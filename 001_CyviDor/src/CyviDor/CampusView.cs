@@ -3,8 +3,6 @@ using System;
 using com.bridano.v2.character;
 using System.Collections.Generic;
 using PureMVC.Interfaces;
-using com.bridano.v2.sliderPuzzle;
-using com.bridano.v2.demo;
 
 namespace CyviDor
 {

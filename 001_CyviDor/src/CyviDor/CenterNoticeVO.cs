@@ -362,11 +362,11 @@ namespace CyviDor
 				{
 					taskId = current.value;
 				}
-				else if (current.id == kParamID.kActivityId)
+				else if (current.id == kParamID.kParamID_ActivityID)
 				{
 					donateId = current.value;
 				}
-				else if (current.id == kParamID.kShopId)
+				else if (current.id == kParamID.kParamID_ShopID)
 				{
 					shopId = current.value;
 				}
@@ -391,7 +391,7 @@ namespace CyviDor
 				{
 					nickNameSimulateValue = current.value;
 				}
-				else if (current.id == kParamID.kVipLevel)
+				else if (current.id == kParamID.kParamID_VIPLevel)
 				{
 					level = current.value;
 				}

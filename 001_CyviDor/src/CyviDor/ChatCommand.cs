@@ -1,10 +1,4 @@
-using com.bridano.main.entry;
-using com.bridano.main.mode.chat;
-using com.bridano.main.view;
-using com.bridano.main.vo;
-using com.bridano.main.mvc.model;
 using com.bridano.v2.chat;
-using com.bridano.v2.common;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using System;

@@ -56,7 +56,7 @@ namespace CyviDor
 
                 // A confirmed private chat is stored locally here, since the sender's own message
                 // goes to the friend controller only on confirmation.
-                if (subData.channel == (int)kChatChannel.kPrivate)
+                if (subData.channel == (int)kChatChannel.kChatChannel_Private)
                 {
                     ApplicationControllerCenter.getInstance().friendController.addChatMsg(subData);
                     SendNotification("PRIVATE_CHAT_2_ClIENT_NOTI", subData);
@@ -282,7 +282,7 @@ namespace CyviDor
                 }
             }
 
-            if (msg.channel == (int)kChatChannel.kWorld)
+            if (msg.channel == (int)kChatChannel.kChatChannel_World)
             {
                 CenterNoticeVO vo = CenterNoticeVO.getChatVO(msg);
                 if (vo != null)
@@ -291,7 +291,7 @@ namespace CyviDor
                 }
                 SendNotification("CHAT_2_ClIENT_NOTI",msg);
             }
-            else if (msg.channel == (int)kChatChannel.kGang)
+            else if (msg.channel == (int)kChatChannel.kChatChannel_Gang)
             {
                 CenterNoticeVO vo = CenterNoticeVO.getChatVO(msg);
                 if (vo != null)
@@ -300,7 +300,7 @@ namespace CyviDor
                 }
 				SendNotification("CHAT_2_ClIENT_NOTI",msg);
 			}
-			else if(msg.channel==(int)kChatChannel.kPrivate)
+			else if(msg.channel==(int)kChatChannel.kChatChannel_Private)
 			{
 				ApplicationControllerCenter.getInstance().friendController.addChatMsg(msg);
                 ApplicationControllerCenter.getInstance().friendController.addNoticeOneNewPrivateChatMsg(msg.player_id);

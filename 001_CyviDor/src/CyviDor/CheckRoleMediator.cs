@@ -58,7 +58,7 @@ namespace CyviDor
 				m_charid = (int)notification.Body;
 				m_needShow = true;
 				m_compare = false;
-				GetCharVO param = new com.bridano.v2.gm.GetCharVO();
+				GetCharVO param = new GetCharVO();
 				param.charId = m_charid;
 				param.zoneId = AppCC.instance.myPlayerController.getMyZoneId();
 				SendNotification(NotificationName.GET_CHAR_FIGHT_INFO_DO, param);
@@ -68,7 +68,7 @@ namespace CyviDor
 				m_charid = (int)notification.Body;
 				m_needShow = true;
 				m_compare = true;
-				GetCharVO param = new com.bridano.v2.gm.GetCharVO();
+				GetCharVO param = new GetCharVO();
 				param.charId = m_charid;
 				param.zoneId = AppCC.instance.myPlayerController.getMyZoneId();
 				SendNotification(NotificationName.GET_CHAR_FIGHT_INFO_DO, param);

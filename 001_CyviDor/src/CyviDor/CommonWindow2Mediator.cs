@@ -5,7 +5,6 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using com.bridano.v2.item;
 using com.bridano.v2.copy;
-using com.bridano.v2.common;
 
 namespace CyviDor
 {

@@ -146,7 +146,7 @@ namespace CyviDor
 		/// </summary>
 		public void setNumDetails(int copyId)
 		{
-			ApplicationController app = ApplicationControllerCenter.getInstance();
+			ApplicationControllerCenter app = ApplicationControllerCenter.getInstance();
 			MyPlayerApplicationController myPlayerApplicationController = app.myPlayerApplicationController();
 			RoleData roleData = myPlayerApplicationController.getRoleData();
 			int level = roleData.getLevel();

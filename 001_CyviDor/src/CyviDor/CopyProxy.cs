@@ -83,51 +83,51 @@ namespace CyviDor
         protected override List<int> interestProtocolResponseIDs()
         {
             List<int> protocolIDList = new List<int>();
-            protocolIDList.Add(MessageMainCopyBagInfoNoti.id);
-            protocolIDList.Add(MessageCopyEndNoti.id);
-            protocolIDList.Add(MessageTeamListNoti.id);
-            protocolIDList.Add(MessageTeamListDelNoti.id);
-            protocolIDList.Add(MessageMyTeamInfoChangeNoti.id);
-            protocolIDList.Add(MessageExitTeam.id);
-            protocolIDList.Add(MessageEnterTeamCopyNoti.id);
-            protocolIDList.Add(MessageTeamCopyStartNoti.id);
+            protocolIDList.Add(MessageMainCopyBagInfoNoti.msgIdentifity);
+            protocolIDList.Add(MessageCopyEndNoti.msgIdentifity);
+            protocolIDList.Add(MessageTeamListNoti.msgIdentifity);
+            protocolIDList.Add(MessageTeamListDelNoti.msgIdentifity);
+            protocolIDList.Add(MessageMyTeamInfoChangeNoti.msgIdentifity);
+            protocolIDList.Add(MessageExitTeam.msgIdentifity);
+            protocolIDList.Add(MessageEnterTeamCopyNoti.msgIdentifity);
+            protocolIDList.Add(MessageTeamCopyStartNoti.msgIdentifity);
             protocolIDList.Add(4905);
-            protocolIDList.Add(MessageOtherIslandInfoNoti.id);
-            protocolIDList.Add(MessageWipeCopyEndExNoti.id);
-            protocolIDList.Add(MessageRandomSerialNoti.id);
-            protocolIDList.Add(MessageCharFightInfoNoti.id);
-            protocolIDList.Add(MessageSendExpeditionInfoNoti.id);
-            protocolIDList.Add(MessageOpenBoxResponse.id);
-            protocolIDList.Add(MessageSecretCopyNoti.id);
-            protocolIDList.Add(MessageDailyMaxScoreInfoNoti.id);
-            protocolIDList.Add(MessageCancelInvitePKNoti.id);
-            protocolIDList.Add(MessageInvitePKNoti.id);
-            protocolIDList.Add(MessageAnswerInvitePKNoti.id);
-            protocolIDList.Add(MessagePKServerReadyNoti.id);
-            protocolIDList.Add(MessageTeamPVECountNoti.id);
-            protocolIDList.Add(MessageBossCopyProgressNoti.id);
-            protocolIDList.Add(MessageBossCopyEnterNoti.id);
-            protocolIDList.Add(MessageTeamCopyReviveNoti.id);
-            protocolIDList.Add(MessageBattleFightInfoNoti.id);
-            protocolIDList.Add(MessageMyBattleFightInfoNoti.id);
-            protocolIDList.Add(MessageDrawTeamCopyAwardNoti.id);
-            protocolIDList.Add(MessageAnswerCopyEnterNoti.id);
-            protocolIDList.Add(MessageActivityCopyEnterNoti.id);
-            protocolIDList.Add(MessageAnswerCopyProgressNoti.id);
-            protocolIDList.Add(MessageAnswerMyDataNoti.id);
-            protocolIDList.Add(MessageXiuXingCopyInfoNoti.id);
-            protocolIDList.Add(MessageEnterSingleXXCopyNoti.id);
-            protocolIDList.Add(MessageEnterTeamXXCopyNoti.id);
-            protocolIDList.Add(MessagePetCopyInfoNoti.id);
-            protocolIDList.Add(MessageOfflinePKNoti.id);
-            protocolIDList.Add(MessageActivityCopyMyDataNoti.id);
-            protocolIDList.Add(MessageActivityCopyAllDataInfoNoti.id);
-            protocolIDList.Add(MessageCheckWaiGuaNoti.id);
-            protocolIDList.Add(MessageSecretTeamNoti.id);
-            protocolIDList.Add(MessageTellRelayServerInfo.id);
-            protocolIDList.Add(MessageLoadingProgressNoti.id);
-            protocolIDList.Add(MessageGetContestSingleInfoNoti.id);
-            protocolIDList.Add(MessageGetContestInfoNoti.id);
+            protocolIDList.Add(MessageOtherIslandInfoNoti.msgIdentifity);
+            protocolIDList.Add(MessageWipeCopyEndExNoti.msgIdentifity);
+            protocolIDList.Add(MessageRandomSerialNoti.msgIdentifity);
+            protocolIDList.Add(MessageCharFightInfoNoti.msgIdentifity);
+            protocolIDList.Add(MessageSendExpeditionInfoNoti.msgIdentifity);
+            protocolIDList.Add(MessageOpenBoxResponse.msgIdentifity);
+            protocolIDList.Add(MessageSecretCopyNoti.msgIdentifity);
+            protocolIDList.Add(MessageDailyMaxScoreInfoNoti.msgIdentifity);
+            protocolIDList.Add(MessageCancelInvitePKNoti.msgIdentifity);
+            protocolIDList.Add(MessageInvitePKNoti.msgIdentifity);
+            protocolIDList.Add(MessageAnswerInvitePKNoti.msgIdentifity);
+            protocolIDList.Add(MessagePKServerReadyNoti.msgIdentifity);
+            protocolIDList.Add(MessageTeamPVECountNoti.msgIdentifity);
+            protocolIDList.Add(MessageBossCopyProgressNoti.msgIdentifity);
+            protocolIDList.Add(MessageBossCopyEnterNoti.msgIdentifity);
+            protocolIDList.Add(MessageTeamCopyReviveNoti.msgIdentifity);
+            protocolIDList.Add(MessageBattleFightInfoNoti.msgIdentifity);
+            protocolIDList.Add(MessageMyBattleFightInfoNoti.msgIdentifity);
+            protocolIDList.Add(MessageDrawTeamCopyAwardNoti.msgIdentifity);
+            protocolIDList.Add(MessageAnswerCopyEnterNoti.msgIdentifity);
+            protocolIDList.Add(MessageActivityCopyEnterNoti.msgIdentifity);
+            protocolIDList.Add(MessageAnswerCopyProgressNoti.msgIdentifity);
+            protocolIDList.Add(MessageAnswerMyDataNoti.msgIdentifity);
+            protocolIDList.Add(MessageXiuXingCopyInfoNoti.msgIdentifity);
+            protocolIDList.Add(MessageEnterSingleXXCopyNoti.msgIdentifity);
+            protocolIDList.Add(MessageEnterTeamXXCopyNoti.msgIdentifity);
+            protocolIDList.Add(MessagePetCopyInfoNoti.msgIdentifity);
+            protocolIDList.Add(MessageOfflinePKNoti.msgIdentifity);
+            protocolIDList.Add(MessageActivityCopyMyDataNoti.msgIdentifity);
+            protocolIDList.Add(MessageActivityCopyAllDataInfoNoti.msgIdentifity);
+            protocolIDList.Add(MessageCheckWaiGuaNoti.msgIdentifity);
+            protocolIDList.Add(MessageSecretTeamNoti.msgIdentifity);
+            protocolIDList.Add(MessageTellRelayServerInfo.msgIdentifity);
+            protocolIDList.Add(MessageLoadingProgressNoti.msgIdentifity);
+            protocolIDList.Add(MessageGetContestSingleInfoNoti.msgIdentifity);
+            protocolIDList.Add(MessageGetContestInfoNoti.msgIdentifity);
             return protocolIDList;
         }
 
@@ -135,179 +135,179 @@ namespace CyviDor
         (IDomainMessageProtocolResponse response, IDomainMessageProtocolRequest request)
         {
             int messageID = response.getMessageID();
-            if (messageID == MessageMainCopyBagInfoNoti.id)
+            if (messageID == MessageMainCopyBagInfoNoti.msgIdentifity)
             {
                 onCopyRelateProgress(response.getResponseBody() as MessageMainCopyBagInfoNoti);
             }
-            else if (messageID == MessageCopyEndNoti.id)
+            else if (messageID == MessageCopyEndNoti.msgIdentifity)
             {
                 onCopyEnd(response.getResponseBody() as MessageCopyEndNoti);
             }
-            else if (messageID == MessageTeamListNoti.id)
+            else if (messageID == MessageTeamListNoti.msgIdentifity)
             {
                 onTeamList(response.getResponseBody() as MessageTeamListNoti);
             }
-            else if (messageID == MessageTeamListDelNoti.id)
+            else if (messageID == MessageTeamListDelNoti.msgIdentifity)
             {
                 onDeleteTeamList(response.getResponseBody() as MessageTeamListDelNoti);
             }
-            else if (messageID == MessageMyTeamInfoChangeNoti.id)
+            else if (messageID == MessageMyTeamInfoChangeNoti.msgIdentifity)
             {
                 onMyTeamNoti(response.getResponseBody() as MessageMyTeamInfoChangeNoti);
             }
-            else if (messageID == MessageExitTeam.id)
+            else if (messageID == MessageExitTeam.msgIdentifity)
             {
                 onMyTeamPlayerExit(response.getResponseBody() as MessageExitTeam);
             }
-            else if (messageID == MessageEnterTeamCopyNoti.id)
+            else if (messageID == MessageEnterTeamCopyNoti.msgIdentifity)
             {
                 onTeamCopyTryEnterAndLoad(response.getResponseBody() as MessageEnterTeamCopyNoti);
             }
-            else if (messageID == MessageTeamCopyStartNoti.id)
+            else if (messageID == MessageTeamCopyStartNoti.msgIdentifity)
             {
                 onTeamCopyStartFight(response.getResponseBody() as MessageTeamCopyStartNoti);
             }
-            else if (messageID == MessageOtherIslandInfoNoti.id)
+            else if (messageID == MessageOtherIslandInfoNoti.msgIdentifity)
             {
                 onSpeIslandCopyInfo(response.getResponseBody() as MessageOtherIslandInfoNoti);
             }
-            else if (messageID == MessageWipeCopyEndExNoti.id)
+            else if (messageID == MessageWipeCopyEndExNoti.msgIdentifity)
             {
                 onWipeCopyInfo(response.getResponseBody() as MessageWipeCopyEndExNoti);
             }
-            else if (messageID == MessageRandomSerialNoti.id)
+            else if (messageID == MessageRandomSerialNoti.msgIdentifity)
             {
                 onRandomSerialinfo(response.getResponseBody() as MessageRandomSerialNoti);
             }
-            else if (messageID == MessageCharFightInfoNoti.id)
+            else if (messageID == MessageCharFightInfoNoti.msgIdentifity)
             {
                 onReceiveCharFightInfo(response.getResponseBody() as MessageCharFightInfoNoti);
             }
-            else if (messageID == MessageSendExpeditionInfoNoti.id)
+            else if (messageID == MessageSendExpeditionInfoNoti.msgIdentifity)
             {
                 onExpeditionInfo(response.getResponseBody() as MessageSendExpeditionInfoNoti);
             }
-            else if (messageID == MessageOpenBoxResponse.id)
+            else if (messageID == MessageOpenBoxResponse.msgIdentifity)
             {
                 onOpenCopyBox(response.getResponseBody() as MessageOpenBoxResponse);
             }
-            else if (messageID == MessageSecretCopyNoti.id)
+            else if (messageID == MessageSecretCopyNoti.msgIdentifity)
             {
                 onSecretCopyInfo(response.getResponseBody() as MessageSecretCopyNoti);
             }
-            else if (messageID == MessageDailyMaxScoreInfoNoti.id)
+            else if (messageID == MessageDailyMaxScoreInfoNoti.msgIdentifity)
             {
                 onDayCopyInfo(response.getResponseBody() as MessageDailyMaxScoreInfoNoti);
             }
-            else if (messageID == MessageCancelInvitePKNoti.id)
+            else if (messageID == MessageCancelInvitePKNoti.msgIdentifity)
             {
                 onCancelInvitePkNoti(response.getResponseBody() as MessageCancelInvitePKNoti);
             }
-            else if (messageID == MessageInvitePKNoti.id)
+            else if (messageID == MessageInvitePKNoti.msgIdentifity)
             {
                 onInvitePkNoti(response.getResponseBody() as MessageInvitePKNoti);
             }
-            else if (messageID == MessageAnswerInvitePKNoti.id)
+            else if (messageID == MessageAnswerInvitePKNoti.msgIdentifity)
             {
                 onAnswerINvitePkNoti(response.getResponseBody() as MessageAnswerInvitePKNoti);
             }
-            else if (messageID == MessagePKServerReadyNoti.id)
+            else if (messageID == MessagePKServerReadyNoti.msgIdentifity)
             {
                 onReadyPkNoti(response.getResponseBody() as MessagePKServerReadyNoti);
             }
-            else if (messageID == MessageTeamPVECountNoti.id)
+            else if (messageID == MessageTeamPVECountNoti.msgIdentifity)
             {
                 onPveCount(response.getResponseBody() as MessageTeamPVECountNoti);
             }
-            else if (messageID == MessageBossCopyProgressNoti.id)
+            else if (messageID == MessageBossCopyProgressNoti.msgIdentifity)
             {
                 onBossCopyStatus(response.getResponseBody() as MessageBossCopyProgressNoti);
             }
-            else if (messageID == MessageBossCopyEnterNoti.id)
+            else if (messageID == MessageBossCopyEnterNoti.msgIdentifity)
             {
                 onBossCopyEnterNoti(response.getResponseBody() as MessageBossCopyEnterNoti);
             }
-            else if (messageID == MessageTeamCopyReviveNoti.id)
+            else if (messageID == MessageTeamCopyReviveNoti.msgIdentifity)
             {
                 onTeamCopyRevive(response.getResponseBody() as MessageTeamCopyReviveNoti);
             }
-            else if (messageID == MessageBattleFightInfoNoti.id)
+            else if (messageID == MessageBattleFightInfoNoti.msgIdentifity)
             {
                 onBattleFightInfo(response.getResponseBody() as MessageBattleFightInfoNoti);
             }
-            else if (messageID == MessageMyBattleFightInfoNoti.id)
+            else if (messageID == MessageMyBattleFightInfoNoti.msgIdentifity)
             {
                 onMyFightInfo(response.getResponseBody() as MessageMyBattleFightInfoNoti);
             }
-            else if (messageID == MessageDrawTeamCopyAwardNoti.id)
+            else if (messageID == MessageDrawTeamCopyAwardNoti.msgIdentifity)
             {
                 onTeamDrawAward(response.getResponseBody() as MessageDrawTeamCopyAwardNoti);
             }
-            else if (messageID == MessageAnswerCopyEnterNoti.id)
+            else if (messageID == MessageAnswerCopyEnterNoti.msgIdentifity)
             {
                 onEnterAnswerScene(response.getResponseBody() as MessageAnswerCopyEnterNoti);
             }
-            else if (messageID == MessageActivityCopyEnterNoti.id)
+            else if (messageID == MessageActivityCopyEnterNoti.msgIdentifity)
             {
                 onEnterActivityScene(response.getResponseBody() as MessageActivityCopyEnterNoti);
             }
-            else if (messageID == MessageAnswerCopyProgressNoti.id)
+            else if (messageID == MessageAnswerCopyProgressNoti.msgIdentifity)
             {
                 onAnswerProgress(response.getResponseBody() as MessageAnswerCopyProgressNoti);
             }
-            else if (messageID == MessageAnswerMyDataNoti.id)
+            else if (messageID == MessageAnswerMyDataNoti.msgIdentifity)
             {
                 onMyAnswerData(response.getResponseBody() as MessageAnswerMyDataNoti);
             }
-            else if (messageID == MessageXiuXingCopyInfoNoti.id)
+            else if (messageID == MessageXiuXingCopyInfoNoti.msgIdentifity)
             {
                 onXiuXingCopyInfoNoti(response.getResponseBody() as MessageXiuXingCopyInfoNoti);
             }
-            else if (messageID == MessageEnterSingleXXCopyNoti.id)
+            else if (messageID == MessageEnterSingleXXCopyNoti.msgIdentifity)
             {
                 onEnterSingleXXCopyNoti(response.getResponseBody() as MessageEnterSingleXXCopyNoti);
             }
-            else if (messageID == MessageEnterTeamXXCopyNoti.id)
+            else if (messageID == MessageEnterTeamXXCopyNoti.msgIdentifity)
             {
                 onEnterTeamXXCopyNoti(response.getResponseBody() as MessageEnterTeamXXCopyNoti);
             }
-            else if (messageID == MessagePetCopyInfoNoti.id)
+            else if (messageID == MessagePetCopyInfoNoti.msgIdentifity)
             {
                 onPetCopyInfoNoti(response.getResponseBody() as MessagePetCopyInfoNoti);
             }
-            else if (messageID == MessageOfflinePKNoti.id)
+            else if (messageID == MessageOfflinePKNoti.msgIdentifity)
             {
                 onOfflinePKNoti(response.getResponseBody() as MessageOfflinePKNoti);
             }
-            else if (messageID == MessageActivityCopyMyDataNoti.id)
+            else if (messageID == MessageActivityCopyMyDataNoti.msgIdentifity)
             {
                 onActivityMyData(response.getResponseBody() as MessageActivityCopyMyDataNoti);
             }
-            else if (messageID == MessageActivityCopyAllDataInfoNoti.id)
+            else if (messageID == MessageActivityCopyAllDataInfoNoti.msgIdentifity)
             {
                 onActivityData(response.getResponseBody() as MessageActivityCopyAllDataInfoNoti);
             }
-            else if (messageID == MessageCheckWaiGuaNoti.id)
+            else if (messageID == MessageCheckWaiGuaNoti.msgIdentifity)
             {
                 onCheckWaiGua(response.getResponseBody() as MessageCheckWaiGuaNoti);
             }
-            else if (messageID == MessageSecretTeamNoti.id)
+            else if (messageID == MessageSecretTeamNoti.msgIdentifity)
             {
                 onTeamSecret(response.getResponseBody() as MessageSecretTeamNoti);
             }
-            else if (messageID == MessageTellRelayServerInfo.id)
+            else if (messageID == MessageTellRelayServerInfo.msgIdentifity)
             {                
                 onTellRelayServerInfo(response.getResponseBody() as MessageTellRelayServerInfo);
             }
-            else if (messageID == MessageLoadingProgressNoti.id)
+            else if (messageID == MessageLoadingProgressNoti.msgIdentifity)
             {
                 onLoginProgressNoti(response.getResponseBody() as MessageLoadingProgressNoti);
             }
-            else if (messageID == MessageGetContestSingleInfoNoti.id)
+            else if (messageID == MessageGetContestSingleInfoNoti.msgIdentifity)
             {
                 onGBSingleList(response.getResponseBody() as MessageGetContestSingleInfoNoti);
             }
-            else if (messageID == MessageGetContestInfoNoti.id)
+            else if (messageID == MessageGetContestInfoNoti.msgIdentifity)
             {
                 onGBRankList(response.getResponseBody() as MessageGetContestInfoNoti);
             }
@@ -1105,7 +1105,7 @@ namespace CyviDor
         {
             MessageLoadingProgressNoti msg = new MessageLoadingProgressNoti();
             msg.progress = progress;
-            sendMessage(MessageLoadingProgressNoti.id, msg);
+            sendMessage(MessageLoadingProgressNoti.msgIdentifity, msg);
         }
 
         public void checkWaiGua(MessageCheckWaiGuaNoti message)
@@ -1868,32 +1868,32 @@ namespace CyviDor
         protected override List<int> interestNeedConformRequestIDs()
         {
             List<int> interestReqIDs = new List<int>();
-            interestReqIDs.Add(MessageEnterSingleCopyRequest.id);
-            interestReqIDs.Add(MessageTeamSingleCopySelfExit.id);
-            interestReqIDs.Add(MessageGetOtherIslandInfo.id);
-            interestReqIDs.Add(MessageStartWipeCopyExRequest.id);
-            interestReqIDs.Add(MessageCreateTeam.id);
-            interestReqIDs.Add(MessageInvitePKRequest.id);
-            interestReqIDs.Add(MessageOneKeyCompleteReq.id);
-            interestReqIDs.Add(MessageCopyRescureRequest.id);
-            interestReqIDs.Add(MessageGetDayCopyAwardReq.id);
-            interestReqIDs.Add(MessageMakeTeamInviteRequest.id);
-            interestReqIDs.Add(MessageMakeTeamInviteRequestEx.id);
-            interestReqIDs.Add(MessageChatBoxTeamInviteRequest.id);
-            interestReqIDs.Add(MessageGetIslandStarAwardReq.id);
-            interestReqIDs.Add(MessageDailyMaxScoreInfoReq.id);
-            interestReqIDs.Add(MessageEnterTeamCopyAwardRequest.id);
+            interestReqIDs.Add(MessageEnterSingleCopyRequest.msgIdentifity);
+            interestReqIDs.Add(MessageTeamSingleCopySelfExit.msgIdentifity);
+            interestReqIDs.Add(MessageGetOtherIslandInfo.msgIdentifity);
+            interestReqIDs.Add(MessageStartWipeCopyExRequest.msgIdentifity);
+            interestReqIDs.Add(MessageCreateTeam.msgIdentifity);
+            interestReqIDs.Add(MessageInvitePKRequest.msgIdentifity);
+            interestReqIDs.Add(MessageOneKeyCompleteReq.msgIdentifity);
+            interestReqIDs.Add(MessageCopyRescureRequest.msgIdentifity);
+            interestReqIDs.Add(MessageGetDayCopyAwardReq.msgIdentifity);
+            interestReqIDs.Add(MessageMakeTeamInviteRequest.msgIdentifity);
+            interestReqIDs.Add(MessageMakeTeamInviteRequestEx.msgIdentifity);
+            interestReqIDs.Add(MessageChatBoxTeamInviteRequest.msgIdentifity);
+            interestReqIDs.Add(MessageGetIslandStarAwardReq.msgIdentifity);
+            interestReqIDs.Add(MessageDailyMaxScoreInfoReq.msgIdentifity);
+            interestReqIDs.Add(MessageEnterTeamCopyAwardRequest.msgIdentifity);
 
 
-            interestReqIDs.Add(MessageGainExpeditionRewardRequest.id);
-            interestReqIDs.Add(com.bridano.v2.expedition.MessageStartExpeditionRequest.id);
-            interestReqIDs.Add(MessageCancelInvitePKRequest.id);
-            interestReqIDs.Add(MessageAnswerInvitePKRequest.id);
-            interestReqIDs.Add(MessageSingleCopyReviveRequest.id);
-            interestReqIDs.Add(MessageBuyCopyTypeCountRequet.id);
-            interestReqIDs.Add(MessageResetCopyRequest.id);
-            interestReqIDs.Add(MessageSetSecretTeamAwardRequest.id);
-            interestReqIDs.Add(MessageGetSecretCopyInfoReq.id);
+            interestReqIDs.Add(MessageGainExpeditionRewardRequest.msgIdentifity);
+            interestReqIDs.Add(com.bridano.v2.expedition.MessageStartExpeditionRequest.msgIdentifity);
+            interestReqIDs.Add(MessageCancelInvitePKRequest.msgIdentifity);
+            interestReqIDs.Add(MessageAnswerInvitePKRequest.msgIdentifity);
+            interestReqIDs.Add(MessageSingleCopyReviveRequest.msgIdentifity);
+            interestReqIDs.Add(MessageBuyCopyTypeCountRequet.msgIdentifity);
+            interestReqIDs.Add(MessageResetCopyRequest.msgIdentifity);
+            interestReqIDs.Add(MessageSetSecretTeamAwardRequest.msgIdentifity);
+            interestReqIDs.Add(MessageGetSecretCopyInfoReq.msgIdentifity);
             return interestReqIDs;
         }
         public void getGBSingle(int contest_id)
@@ -2084,7 +2084,7 @@ namespace CyviDor
         protected override void processReceiveNeedConformRequest(IDomainMessageProtocolRequest request)
         {
             int msgID = request.getMessageID();
-            if (msgID == MessageEnterSingleCopyRequest.id)
+            if (msgID == MessageEnterSingleCopyRequest.msgIdentifity)
             {
                 MessageEnterSingleCopyRequest msg = request.getRequestBody() as MessageEnterSingleCopyRequest;
                 CopyConfigData copyData = ConfigDataManagerCenter.getInstance().getData(9, msg.copyid) as CopyConfigData;
@@ -2122,22 +2122,22 @@ namespace CyviDor
                 vo.nValue = msg.copyid;
                 SendNotification("POST_STATISTICS_MESSAGE", vo);
             }
-            else if (msgID == MessageGetOtherIslandInfo.id)
+            else if (msgID == MessageGetOtherIslandInfo.msgIdentifity)
             {
                 SendNotification("GET_ELITE_COPY_END");
                 // The elite fetch flag is set only on server confirmation, so getEliteInfo keeps
                 // sending requests until the first reply arrives.
                 m_isFetchElite = true;
             }
-            else if (msgID == MessageStartWipeCopyExRequest.id)
+            else if (msgID == MessageStartWipeCopyExRequest.msgIdentifity)
             {
                 SendNotification("WIPE_COPY_END");
             }
-            else if (msgID == MessageGainExpeditionRewardRequest.id)
+            else if (msgID == MessageGainExpeditionRewardRequest.msgIdentifity)
             {
                 SendNotification("GAIN_EXPEDITION_AWARD_END");
             }
-            else if (msgID == MessageTeamSingleCopySelfExit.id)
+            else if (msgID == MessageTeamSingleCopySelfExit.msgIdentifity)
             {
                 MessageTeamSingleCopySelfExit msg = request.getRequestBody() as MessageTeamSingleCopySelfExit;
                 CopyConfigData copyData = ConfigDataManagerCenter.getInstance().getData(9, msg.copyid) as CopyConfigData;
@@ -2148,11 +2148,11 @@ namespace CyviDor
                 int copyBagType = copyBagData.getIsLandBag();
                 SendNotification("ENTER_ISLAND_BAG", copyBagType);
             }
-            else if (msgID == MessageOneKeyCompleteReq.id)
+            else if (msgID == MessageOneKeyCompleteReq.msgIdentifity)
             {
                 this.SendNotification("DAILY_COPY_ONE_KEY_END");
             }
-            else if (msgID == MessageCopyRescureRequest.id)
+            else if (msgID == MessageCopyRescureRequest.msgIdentifity)
             {
                 MessageCopyRescureRequest msg = request.getRequestBody() as MessageCopyRescureRequest;
                 // The local revive and extend counters are incremented only once the server
@@ -2173,32 +2173,32 @@ namespace CyviDor
                 SendNotification("COPY_RESCUE_END", msg);
                 sendNotification("COPY_RESCUE_REQUEST", msg);
             }
-            else if (msgID == MessageCreateTeam.id)
+            else if (msgID == MessageCreateTeam.msgIdentifity)
             {
                 MessageCreateTeam msg = request.getRequestBody() as MessageCreateTeam;
                 SendNotification("CREATE_TEAM_END", msg);
 
             }
-            else if (msgID == MessageGetDayCopyAwardReq.id)
+            else if (msgID == MessageGetDayCopyAwardReq.msgIdentifity)
             {
                 SendNotification("GET_DAY_COPY_AWARD_END");
             }
-            else if (msgID == MessageInvitePKRequest.id) //开始准备
+            else if (msgID == MessageInvitePKRequest.msgIdentifity) //开始准备
             {
                 MessageInvitePKRequest msg = request.getRequestBody() as MessageInvitePKRequest;
                 SendNotification("INVITE_PK_END", msg.inviteoid);
             }
-            else if (msgID == MessageSetSecretTeamAwardRequest.id)
+            else if (msgID == MessageSetSecretTeamAwardRequest.msgIdentifity)
             {
                 MessageSetSecretTeamAwardRequest msg = request.getRequestBody() as MessageSetSecretTeamAwardRequest;
                 GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.TEAM_SECRET_BEI, msg.multiple);
                 SendNotification("SET_TEAM_SECRET_BEI_END", msg.multiple);
             }
-            else if (msgID == MessageCancelInvitePKRequest.id)
+            else if (msgID == MessageCancelInvitePKRequest.msgIdentifity)
             {
                 SendNotification("CANCEL_INVITE_PK_END");
             }
-            else if (msgID == MessageAnswerInvitePKRequest.id) //开始准备
+            else if (msgID == MessageAnswerInvitePKRequest.msgIdentifity) //开始准备
             {
                 MessageAnswerInvitePKRequest msg = request.getRequestBody() as MessageAnswerInvitePKRequest;
                 // A refusal is confirmed by the server but raises no notification.
@@ -2207,21 +2207,21 @@ namespace CyviDor
                     SendNotification("ANSWER_INVITE_PK_END", msg.inviterid);
                 }
             }
-            else if (msgID == MessageSingleCopyReviveRequest.id)
+            else if (msgID == MessageSingleCopyReviveRequest.msgIdentifity)
             {
                 SendNotification("SINGLE_COPY_REVIVE_END", true);
             }
-            else if (msgID == MessageGetSecretCopyInfoReq.id)
+            else if (msgID == MessageGetSecretCopyInfoReq.msgIdentifity)
             {
                 m_isFetchSecretCopy = true;
                 SendNotification("GET_SECRET_COPY_END");
             }
-            else if (msgID == MessageBuyCopyTypeCountRequet.id)
+            else if (msgID == MessageBuyCopyTypeCountRequet.msgIdentifity)
             {
                 MessageBuyCopyTypeCountRequet msg = request.getRequestBody() as MessageBuyCopyTypeCountRequet;
                 SendNotification("BUY_COPY_COUNT_END", msg.copy_type);
             }
-            else if (msgID == MessageResetCopyRequest.id)
+            else if (msgID == MessageResetCopyRequest.msgIdentifity)
             {
                 MessageResetCopyRequest msg = request.getRequestBody() as MessageResetCopyRequest;
                 // Resetting copy type 13 uses one count of weak limit 1 on the client, once the
@@ -2234,37 +2234,37 @@ namespace CyviDor
                 }
                 SendNotification("DAY_LIMIT_NOTI");
             }
-            else if (msgID == MessageEnterTeamCopyAwardRequest.id)
+            else if (msgID == MessageEnterTeamCopyAwardRequest.msgIdentifity)
             {
                 AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(681));
             }
-            else if (msgID == MessageMakeTeamInviteRequestEx.id)
+            else if (msgID == MessageMakeTeamInviteRequestEx.msgIdentifity)
             {
                 AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(681));
             }
 
-            else if (msgID == MessageMakeTeamInviteRequest.id)
+            else if (msgID == MessageMakeTeamInviteRequest.msgIdentifity)
             {
                 AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(832));
                 SendNotification("COPY_TEAM_INVITE_END");
             }
 
-            else if (msgID == MessageChatBoxTeamInviteRequest.id)
+            else if (msgID == MessageChatBoxTeamInviteRequest.msgIdentifity)
             {
                 SendNotification("COPY_TEAM_INVITE_CHATBOX_END");
             }
 
-            else if (msgID == MessageGetIslandStarAwardReq.id)
+            else if (msgID == MessageGetIslandStarAwardReq.msgIdentifity)
             {
                 SendNotification("GAIN_COPY_STAR_AWARD_END");
             }
-            else if (msgID == MessageDailyMaxScoreInfoReq.id)
+            else if (msgID == MessageDailyMaxScoreInfoReq.msgIdentifity)
             {
                 // The daily-copy flag is set here and is not cleared by onSkipDay or doResetModel.
                 m_isFetchDayCopy = true;
                 SendNotification("GET_DAY_COPY_END");
             }
-            else if (msgID == com.bridano.v2.expedition.MessageStartExpeditionRequest.id)
+            else if (msgID == com.bridano.v2.expedition.MessageStartExpeditionRequest.msgIdentifity)
             {
                 SendNotification("EXPEDITION_START_PK_END");
             }

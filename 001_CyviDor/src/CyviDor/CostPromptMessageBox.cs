@@ -1,5 +1,4 @@
 using System;
-using com.game.data;
 using UnityEngine;
 
 namespace CyviDor

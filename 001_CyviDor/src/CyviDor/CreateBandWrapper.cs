@@ -148,7 +148,7 @@ namespace CyviDor
 
 
                 com.bridano.v2.gang.MessageCreateGangRequest t_data = new com.bridano.v2.gang.MessageCreateGangRequest();
-                t_data.create_type = com.bridano.v2.gang.kGangType.GangTypeBand;
+                t_data.create_type = com.bridano.v2.gang.kGangType.kGangType_Band;
                 t_data.gang_name = t_name;
                 t_data.gang_invitation = string.Empty;
 

@@ -193,7 +193,7 @@ namespace CyviDor
                     case kAnswerCopyProgressStatus.kAnswerCopyProgressStatusQuestion:
                         break;
 
-                    case kAnswerCopyProgressStatus.kAnswerCopyProgressStatusAnswer:
+                    case kAnswerCopyProgressStatus.kAnswerCopyProgressStatus_Answer:
                         if (msg.answerSpecified)
                         {
                             if (msg.answer == 1)
@@ -218,7 +218,7 @@ namespace CyviDor
                     // A step from question to answer closes the current question: the player's
                     // choice is sent and the result recorded before the next label and tween are
                     // shown.
-                    if ((this.m_msg.status == kAnswerCopyProgressStatus.kAnswerCopyProgressStatusQuestion) && (msg.status == kAnswerCopyProgressStatus.kAnswerCopyProgressStatusAnswer))
+                    if ((this.m_msg.status == kAnswerCopyProgressStatus.kAnswerCopyProgressStatusQuestion) && (msg.status == kAnswerCopyProgressStatus.kAnswerCopyProgressStatus_Answer))
                     {
                         this.m_curAnswer.m_key = msg.progress;
                         if (this.m_scene != null)
@@ -270,11 +270,11 @@ namespace CyviDor
                         }
                         UITweenerWrapperManager.instance.playTweenerQueue("DaTiPF", 5, null, false, null, null, true, false);
                     }
-                    else if ((this.m_msg.status == kAnswerCopyProgressStatus.kAnswerCopyProgressStatusAnswer) && (msg.status == kAnswerCopyProgressStatus.kAnswerCopyProgressStatusQuestion))
+                    else if ((this.m_msg.status == kAnswerCopyProgressStatus.kAnswerCopyProgressStatus_Answer) && (msg.status == kAnswerCopyProgressStatus.kAnswerCopyProgressStatusQuestion))
                     {
                         UITweenerWrapperManager.instance.playTweenerQueue("DaTiPF", 6, null, false, null, null, true, false);
                     }
-                    else if ((this.m_msg.status != kAnswerCopyProgressStatus.kAnswerCopyProgressStatusAnswer) || (msg.status != kAnswerCopyProgressStatus.kAnswerCopyProgressStatusEnd))
+                    else if ((this.m_msg.status != kAnswerCopyProgressStatus.kAnswerCopyProgressStatus_Answer) || (msg.status != kAnswerCopyProgressStatus.kAnswerCopyProgressStatusEnd))
                     {
                         this.m_view.setState(msg.status);
                     }

@@ -1,17 +1,10 @@
 namespace CyviDor
 {
-    using com.bridano.v2.cmd;
-    using com.bridano.v2.common;
     using com.bridano.v2.copy;
-    using com.bridano.v2.task;
     using com.bridano.v2.character;
-    using com.bridano.v2.command;
-    using com.bridano.v2.config;
-    using com.bridano.v2.character.task;
     using PureMVC.Interfaces;
     using System.Collections.Generic;
     using UnityEngine;
-    using StringUtility = U3D.StringUtility;
 
     /// <summary>
     /// This is the quiz scene. The left and right trigger points mark the two answer areas the

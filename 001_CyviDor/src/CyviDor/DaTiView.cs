@@ -82,7 +82,7 @@ namespace CyviDor
             {
                 this.m_answerCountDonw.m_label.text = cd.ToString();
             }
-            else if (status != kAnswerCopyProgressStatus.kAnswerCopyProgressStatusAnswer)
+            else if (status != kAnswerCopyProgressStatus.kAnswerCopyProgressStatus_Answer)
             {
                 if (status == kAnswerCopyProgressStatus.kAnswerCopyProgressStatusEnd)
                 {
@@ -102,7 +102,7 @@ namespace CyviDor
             {
                 UITweenerWrapperManager.instance.playTweenerQueue("DaTiPF", 2, null, false, null, null, true, false);
             }
-            else if (status == kAnswerCopyProgressStatus.kAnswerCopyProgressStatusAnswer)
+            else if (status == kAnswerCopyProgressStatus.kAnswerCopyProgressStatus_Answer)
             {
                 UITweenerWrapperManager.instance.playTweenerQueue("DaTiPF", 3, null, false, null, null, true, false);
             }
@@ -129,10 +129,10 @@ namespace CyviDor
             switch (msg.status)
             {
                 case kAnswerCopyProgressStatus.kAnswerCopyProgressStatusQuestion:
-                case kAnswerCopyProgressStatus.kAnswerCopyProgressStatusAnswer:
+                case kAnswerCopyProgressStatus.kAnswerCopyProgressStatus_Answer:
                 case kAnswerCopyProgressStatus.kAnswerCopyProgressStatusEnd:
                 {
-                    if (((msg.status == kAnswerCopyProgressStatus.kAnswerCopyProgressStatusQuestion) || (msg.status == kAnswerCopyProgressStatus.kAnswerCopyProgressStatusAnswer)) || (msg.status == kAnswerCopyProgressStatus.kAnswerCopyProgressStatusEnd))
+                    if (((msg.status == kAnswerCopyProgressStatus.kAnswerCopyProgressStatusQuestion) || (msg.status == kAnswerCopyProgressStatus.kAnswerCopyProgressStatus_Answer)) || (msg.status == kAnswerCopyProgressStatus.kAnswerCopyProgressStatusEnd))
                     {
                         // The results panel tween plays only while the panel is hidden, so it does
                         // not restart on every message.
@@ -183,7 +183,7 @@ namespace CyviDor
             }
             // The cell for the current question (progress - 1) is highlighted only in the question
             // and answer phases.
-            if (((num >= 0) && (num < this.m_resultList.Count)) && ((status == kAnswerCopyProgressStatus.kAnswerCopyProgressStatusQuestion) || (status == kAnswerCopyProgressStatus.kAnswerCopyProgressStatusAnswer)))
+            if (((num >= 0) && (num < this.m_resultList.Count)) && ((status == kAnswerCopyProgressStatus.kAnswerCopyProgressStatusQuestion) || (status == kAnswerCopyProgressStatus.kAnswerCopyProgressStatus_Answer)))
             {
                 TextFieldWrapper wrapper2 = this.m_resultList[num];
                 UIUtility.recoverColorUISprite(wrapper2.m_bgSP);

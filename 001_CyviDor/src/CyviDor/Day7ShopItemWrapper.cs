@@ -1,11 +1,9 @@
 namespace CyviDor
 {
     using com.bridano.v2.character;
-    using com.bridano.v2.command;
     using PureMVC.Interfaces;
     using System.Collections.Generic;
     using UnityEngine;
-    using StringUtility = U3D.StringUtility;
 
     /// <summary>
     /// This is one seven-day shop slot. Its param is the shop item's config key, and it shows the

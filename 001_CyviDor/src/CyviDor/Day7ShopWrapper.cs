@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using console;
 using com.bridano.v2.character;
 using com.bridano.v2.gmactivity;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using com.jalrelor.pvp3d.proto;
 
 namespace CyviDor
 {

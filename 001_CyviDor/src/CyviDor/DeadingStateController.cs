@@ -70,7 +70,7 @@ namespace CyviDor
                         {
                             ApplicationControllerCenter.getInstance().audioApplicationController().playEnvironmentSound(strDeadAudio,
                                 target.getPlayerData().getRoleConfig().getId().ToString(),
-                                SoundLocation.Type.ACTOR, m_activityVisualController.getSoundLocation());
+                                SoundLocation.Type.Location, m_activityVisualController.getSoundLocation());
                         }
                     }
                     else if (isBackBeAttack())

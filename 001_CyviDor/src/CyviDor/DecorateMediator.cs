@@ -2,8 +2,6 @@ using UnityEngine;
 using com.bridano.v2.enm;
 using System.Collections.Generic;
 using com.bridano.v2.item;
-using Mogo.Network;
-using com.bridano.v2.role;
 
 namespace CyviDor
 {

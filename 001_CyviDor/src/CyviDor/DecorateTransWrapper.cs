@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using com.bridano.v2.character;
+using com.bridano.v2.item;
 
 namespace CyviDor
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using com.bridano.v2.enm;
-using com.bridano.v2.iface;
 using com.bridano.v2.item;
-using com.bridano.v2.msgs.vo;
 using com.bridano.v2.utils;
 using UnityEngine;
 

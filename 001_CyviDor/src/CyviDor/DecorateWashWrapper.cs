@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using u3d_gen;
 using UnityEngine;
 
 namespace CyviDor

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using console;
 using UnityEngine;
 
 namespace CyviDor

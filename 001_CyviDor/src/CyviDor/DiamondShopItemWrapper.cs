@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using console;
 using com.bridano.v2.character;
 
 namespace CyviDor

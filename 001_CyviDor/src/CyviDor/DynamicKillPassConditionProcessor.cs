@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using com.jalrelor.pvp3d.proto;
 
 namespace CyviDor
 {

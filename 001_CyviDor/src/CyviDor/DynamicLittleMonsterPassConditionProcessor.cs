@@ -166,7 +166,7 @@ namespace CyviDor
         /// Creates an enemy monster at loc and scales its HP by 1.2 for every five monsters spawned
         /// so far. It joins the battle only when addToBattle is true.
         /// </summary>
-        protected IPlayer generateMonster2Battle(int uid, int monsterID, Transform loc, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.NONE, bool addToBattle = false)
+        protected IPlayer generateMonster2Battle(int uid, int monsterID, Transform loc, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON, bool addToBattle = false)
         {
             IPlayer monster = ApplicationControllerCenter.getInstance().playerApplicationController().createMonster(uid, monsterID, PlayerDefine.FORMATION_TYPE_ENEMY, 1, subType);
             monster.setInitPosition3(loc.position);
@@ -448,7 +448,7 @@ namespace CyviDor
             {
                 GenerateMonsterVO vo = m_cacheMonsters[0];
                 m_cacheMonsters.RemoveAt(0);
-                generateMonster2Battle(vo.uid, vo.configId, vo.loc, CopyItemConfig.ItemSubType.NONE, true);
+                generateMonster2Battle(vo.uid, vo.configId, vo.loc, CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON, true);
             }
             else
             {

@@ -3,7 +3,6 @@ namespace CyviDor
     using System;
     using System.Collections.Generic;
     using UnityEngine;
-    using xy;
 
     /// <summary>
     /// Elite-dungeon screen. Boss heads toggle through the "ElitePF" tween queue; heads use queue

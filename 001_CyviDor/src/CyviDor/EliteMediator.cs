@@ -4,9 +4,7 @@ using UnityEngine;
 
 using PureMVC.Interfaces;
 
-using com.bridano.game;
 using com.bridano.v2.character;
-using com.bridano.v2.filter;
 
 namespace CyviDor
 {

@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
-using walkwindow;
 using UnityEngine;
 using com.bridano.v2.character;
 using com.bridano.v2.copy;
 using CyviDor;
-using Com.Game.Data;
 
 namespace CyviDor
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using CyviDor;
 using com.bridano.v2.copy;
 using com.bridano.v2.character;
-using Com.Game.Data;
 
 namespace CyviDor
 {

@@ -2,12 +2,9 @@ using System;
 using com.bridano.v2.item;
 using System.Collections.Generic;
 using com.bridano.v2.character;
-using com.bridano.v2.common;
 using com.bridano.v2.copy;
-using Cross;
 namespace CyviDor
 {
-	using tellatra.resource;
 	
 	/// <summary>
 	/// Panel for re-running an already cleared elite stage: lists the expected drops, shows the

@@ -1,10 +1,5 @@
 using System;
 using System.Collections.Generic;
-using com.bridano.common;
-using com.bridano.main;
-using com.bridano.main.character;
-using com.bridano.main.territory;
-using com.bridano.v2.common;
 using UnityEngine;
 
 namespace CyviDor

@@ -1,8 +1,4 @@
 using UnityEngine;
-using LuaInterface;
-using com.bridano.v2.game;
-using com.bridano.v2.entities;
-using _UIEffect;
 using CyviDor;
 
 namespace CyviDor

@@ -868,11 +868,11 @@ namespace CyviDor
                         // instead.
                         if(hitVo.type != -1 && ApplicationControllerCenter.getInstance().battleApplicationController().existCopyLemma())
                         {
-                            bool attackIsNormalMonster = fighter.getPlayerData().getType() == RoleData.RoleType.TYPE_MONSTER && fighter.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.NORMAL;
+                            bool attackIsNormalMonster = fighter.getPlayerData().getType() == RoleData.RoleType.TYPE_MONSTER && fighter.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON;
                             bool attackIsBossMonster = fighter.getPlayerData().getType() == RoleData.RoleType.TYPE_MONSTER && fighter.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.BOSS;
                             if(fighter.getPlayerData().getType() == RoleData.RoleType.TYPE_MISSILE)
                             {
-                                attackIsNormalMonster = fighter.getPlayerData().getMissileOwnInfo().ownRoleData.getType() == RoleData.RoleType.TYPE_MONSTER && fighter.getPlayerData().getMissileOwnInfo().ownRoleData.getSubType() == CopyItemConfig.ItemSubType.NORMAL;
+                                attackIsNormalMonster = fighter.getPlayerData().getMissileOwnInfo().ownRoleData.getType() == RoleData.RoleType.TYPE_MONSTER && fighter.getPlayerData().getMissileOwnInfo().ownRoleData.getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON;
                                 attackIsBossMonster = fighter.getPlayerData().getMissileOwnInfo().ownRoleData.getType() == RoleData.RoleType.TYPE_MONSTER && fighter.getPlayerData().getMissileOwnInfo().ownRoleData.getSubType() == CopyItemConfig.ItemSubType.BOSS;
                             }
                             if (attackIsNormalMonster || attackIsBossMonster)
@@ -886,7 +886,7 @@ namespace CyviDor
                                 {
                                     if(ApplicationControllerCenter.getInstance().battleApplicationController().existCopyLemmaByType(7))
                                     {
-                                        int aliveNormalMonsterCount = ApplicationControllerCenter.getInstance().battleApplicationController().getAliveMonsterCountBySubType(CopyItemConfig.ItemSubType.NORMAL);
+                                        int aliveNormalMonsterCount = ApplicationControllerCenter.getInstance().battleApplicationController().getAliveMonsterCountBySubType(CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON);
                                         // This bonus scales with how many normal monsters are
                                         // alive. Example: 3 alive with a lemma value of 0.1 adds
                                         // 0.3.
@@ -942,8 +942,8 @@ namespace CyviDor
                             else if (destPlayer.getPlayerData().getType() == RoleData.RoleType.TYPE_MONSTER)
                             {
                                 //normal
-                                if (destPlayer.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.NORMAL
-                                    || (destPlayer.getPlayerData().getType() == RoleData.RoleType.TYPE_MISSILE && destPlayer.getPlayerData().getMissileOwnInfo().ownRoleData.getSubType() == CopyItemConfig.ItemSubType.NORMAL))
+                                if (destPlayer.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON
+                                    || (destPlayer.getPlayerData().getType() == RoleData.RoleType.TYPE_MISSILE && destPlayer.getPlayerData().getMissileOwnInfo().ownRoleData.getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON))
                                 {
                                     if (ApplicationControllerCenter.getInstance().battleApplicationController().existCopyLemmaByType(4)
                                         && ApplicationControllerCenter.getInstance().battleApplicationController().getAliveMonsterCountBySubType(CopyItemConfig.ItemSubType.BOSS) > 0)
@@ -955,7 +955,7 @@ namespace CyviDor
                                     || (destPlayer.getPlayerData().getType() == RoleData.RoleType.TYPE_MISSILE && destPlayer.getPlayerData().getMissileOwnInfo().ownRoleData.getSubType() == CopyItemConfig.ItemSubType.BOSS))
                                 {
                                     if (ApplicationControllerCenter.getInstance().battleApplicationController().existCopyLemmaByType(5)
-                                        && ApplicationControllerCenter.getInstance().battleApplicationController().getAliveMonsterCountBySubType(CopyItemConfig.ItemSubType.NORMAL) > 0)
+                                        && ApplicationControllerCenter.getInstance().battleApplicationController().getAliveMonsterCountBySubType(CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON) > 0)
                                     {
                                         invincible = true;
                                     }
@@ -2323,7 +2323,7 @@ namespace CyviDor
             {
                 if (m_fightPlayerList[i].getPlayerData().getType() == RoleData.RoleType.TYPE_MONSTER)
                 {
-                    if (m_fightPlayerList[i].getPlayerData().getSubType() == CopyItemConfig.ItemSubType.NORMAL ||
+                    if (m_fightPlayerList[i].getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON ||
                         m_fightPlayerList[i].getPlayerData().getSubType() == CopyItemConfig.ItemSubType.BOSS)
                     {
                         ++nCount;

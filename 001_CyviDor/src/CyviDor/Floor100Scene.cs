@@ -1,6 +1,5 @@
 namespace CyviDor
 {
-    using CyviDorBackbone;
     using PureMVC.Interfaces;
     using System.Collections.Generic;
 

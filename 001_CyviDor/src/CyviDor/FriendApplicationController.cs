@@ -1,12 +1,11 @@
 using UnityEngine;
-using KPLib;
 using com.bridano.v2.social;
 using com.bridano.v2.chat;
 using System.Collections.Generic;
 using System;
 using com.bridano.v2.character;
 using com.bridano.v2.daily;
-using com.bridano.v2.battle;
+using com.bridano.v2.copy;
 
 namespace CyviDor
 {
@@ -1245,31 +1244,31 @@ namespace CyviDor
         /// </summary>
         public List<ClientFriendInfo> getFriendListBy(kTargetStatusType status)
         {
-            if (status == kTargetStatusType.FRIEND)
+            if (status == kTargetStatusType.enmTargetStatusType_Friend)
             {
                 m_tempListFriend.Clear();
             }
-            else if (status == kTargetStatusType.BLACK)
+            else if (status == kTargetStatusType.enmTargetStatusType_Black)
             {
                 m_tempListBlack.Clear();
             }
             foreach (int charid in m_FriendDic.Keys)
             {
                 ClientFriendInfo info = m_FriendDic[charid];
-                if (info.status == (int)status && status == kTargetStatusType.FRIEND)
+                if (info.status == (int)status && status == kTargetStatusType.enmTargetStatusType_Friend)
                 {
                     m_tempListFriend.Add(info);
                 }
-                else if (info.status == (int)status && status == kTargetStatusType.BLACK)
+                else if (info.status == (int)status && status == kTargetStatusType.enmTargetStatusType_Black)
                 {
                     m_tempListBlack.Add(info);
                 }
             }
-            if (status == kTargetStatusType.FRIEND)
+            if (status == kTargetStatusType.enmTargetStatusType_Friend)
             {
                 return m_tempListFriend;
             }
-            else if (status == kTargetStatusType.BLACK)
+            else if (status == kTargetStatusType.enmTargetStatusType_Black)
             {
                 return m_tempListBlack;
             }

@@ -1,17 +1,8 @@
 using UnityEngine;
-using com.bridano.v2.net.protocols;
 using com.bridano.v2;
-using com.bridano.v2.net;
-using com.bridano.v2.user;
 using com.bridano.v2.character;
 using com.bridano.v2.item;
-using com.bridano.v2.resource;
-using com.bridano.v2.constant;
-using com.bridano.v2.role;
-using com.bridano.v2.services;
-using com.bridano.v2.pve;
 using com.bridano.v2.shop;
-using com.bridano.v2.task;
 using com.bridano.v2.social;
 
 namespace CyviDor {

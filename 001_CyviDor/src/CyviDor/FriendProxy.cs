@@ -4,12 +4,10 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using CyviDor;
-using com.xiang.map;
 using com.bridano.v2.mail;
 using com.bridano.v2.social;
 using com.bridano.v2.daily;
 using com.bridano.v2.character;
-using com.bridano.v2.roleplayguangdao;
 
 #endregion
 

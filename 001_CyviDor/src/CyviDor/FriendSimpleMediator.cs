@@ -60,7 +60,7 @@ namespace CyviDor
             {
                 // The body must be a boxed int; any other type throws here.
                 m_openType = (int)notification.Body;
-                List<ClientFriendInfo> list = ApplicationControllerCenter.instance.friendController.getFriendListBy(kTargetStatusType.FRIEND);
+                List<ClientFriendInfo> list = ApplicationControllerCenter.instance.friendController.getFriendListBy(kTargetStatusType.enmTargetStatusType_Friend);
                 // With no friends at all, the same prompt as "nobody fits" is shown and the window
                 // stays closed.
                 if(list.Count == 0)

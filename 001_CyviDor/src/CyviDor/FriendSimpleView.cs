@@ -117,7 +117,7 @@ namespace CyviDor
 
         public void createitem()
         {
-            List<ClientFriendInfo> list = ApplicationControllerCenter.instance.friendController.getFriendListBy(kTargetStatusType.FRIEND);
+            List<ClientFriendInfo> list = ApplicationControllerCenter.instance.friendController.getFriendListBy(kTargetStatusType.enmTargetStatusType_Friend);
             // Sort changes the list returned by the controller in place.
             list.Sort(compare);
 
@@ -238,7 +238,7 @@ namespace CyviDor
         public void setFriendList()
         {
             this.resetList();
-            List<ClientFriendInfo> list = ApplicationControllerCenter.instance.friendController.getFriendListBy(kTargetStatusType.FRIEND);
+            List<ClientFriendInfo> list = ApplicationControllerCenter.instance.friendController.getFriendListBy(kTargetStatusType.enmTargetStatusType_Friend);
             // The list is reused, not replaced, because the same instance is sent with
             // GET_ONLINE_STATE_DO.
             if (m_onlineList == null)

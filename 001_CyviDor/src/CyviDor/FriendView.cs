@@ -584,7 +584,7 @@ namespace CyviDor
             // The blacklist check comes first, so a blacklisted player stays locked even while
             // online. Each branch sets the send button, the input state and the hint text
             // together.
-            if (friend != null && friend.status == (int)kTargetStatusType.BLACK)
+            if (friend != null && friend.status == (int)kTargetStatusType.enmTargetStatusType_Black)
             {
                 this.m_btnSend.isEnabled = false;
                 this.m_chatInputWrapper.setDefaultText(LanguageConfig.instance.getCommonString(643));
@@ -626,7 +626,7 @@ namespace CyviDor
             this.setCurCharID(0);
             m_chatContainer.hide();
 			m_noFriendTxt.hide();
-            m_curTab = (int)kTargetStatusType.FRIEND;
+            m_curTab = (int)kTargetStatusType.enmTargetStatusType_Friend;
         }
 
         public void resetList()
@@ -652,7 +652,7 @@ namespace CyviDor
             this.m_toggleRecent.m_noticeSP.hide();
 
             //判断好友列表是否有新消息
-            List<ClientFriendInfo> flist = ApplicationControllerCenter.getInstance().friendController.getFriendListBy(kTargetStatusType.FRIEND);
+            List<ClientFriendInfo> flist = ApplicationControllerCenter.getInstance().friendController.getFriendListBy(kTargetStatusType.enmTargetStatusType_Friend);
             List<ClientRecentTalkInfo> rlist = ApplicationControllerCenter.getInstance().friendController.getRecentTalkInfo();
             foreach (ClientFriendInfo info in flist)
             {
@@ -681,8 +681,8 @@ namespace CyviDor
         public void updateOnlineState()
         {
             int friendCount = ApplicationControllerCenter.getInstance().friendController.getFriendCount();
-            List<ClientFriendInfo> list = ApplicationControllerCenter.getInstance().friendController.getFriendListBy(kTargetStatusType.FRIEND);
-            List<ClientFriendInfo> blacklist = ApplicationControllerCenter.getInstance().friendController.getFriendListBy(kTargetStatusType.BLACK);
+            List<ClientFriendInfo> list = ApplicationControllerCenter.getInstance().friendController.getFriendListBy(kTargetStatusType.enmTargetStatusType_Friend);
+            List<ClientFriendInfo> blacklist = ApplicationControllerCenter.getInstance().friendController.getFriendListBy(kTargetStatusType.enmTargetStatusType_Black);
             //统计在线人数
             int onlinecount = 0;
             foreach (ClientFriendInfo info in list)
@@ -762,11 +762,11 @@ namespace CyviDor
             kTargetStatusType status = (kTargetStatusType)0;
             if (this.m_toggleFriend.m_userWrapper.visible)
             {
-                status = kTargetStatusType.FRIEND;
+                status = kTargetStatusType.enmTargetStatusType_Friend;
             }
             else if (this.m_toggleBlack.m_userWrapper.visible)
             {
-                status = kTargetStatusType.BLACK;
+                status = kTargetStatusType.enmTargetStatusType_Black;
             }
             List<ClientFriendInfo> list = ApplicationControllerCenter.getInstance().friendController.getFriendListBy(status);
             List<ClientRecentTalkInfo> recent = ApplicationControllerCenter.getInstance().friendController.getRecentTalkInfo();
@@ -813,12 +813,12 @@ namespace CyviDor
             int status = 0;
             if (this.m_toggleFriend.m_userWrapper.visible)
             {
-                status = (int)kTargetStatusType.FRIEND;
+                status = (int)kTargetStatusType.enmTargetStatusType_Friend;
                 m_noFriendTxt.m_label.text = LanguageConfig.instance.getCommonString(635);
             }
             else if (this.m_toggleBlack.m_userWrapper.visible)
             {
-                status = (int)kTargetStatusType.BLACK;
+                status = (int)kTargetStatusType.enmTargetStatusType_Black;
                 m_noFriendTxt.m_label.text = LanguageConfig.instance.getCommonString(637);
             }
             else if (this.m_toggleRecent.m_userWrapper.visible)
@@ -835,7 +835,7 @@ namespace CyviDor
             if (status != -1)
             {
                 this.m_scrollView.show();
-                if (status == (int)kTargetStatusType.FRIEND || status == (int)kTargetStatusType.BLACK)
+                if (status == (int)kTargetStatusType.enmTargetStatusType_Friend || status == (int)kTargetStatusType.enmTargetStatusType_Black)
                 {
                     List<ClientFriendInfo> list = ApplicationControllerCenter.getInstance().friendController.getFriendListBy((kTargetStatusType)status);
                     list.Sort(new System.Comparison<ClientFriendInfo>(CompareFriend));

@@ -3,6 +3,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using com.bridano.v2.copy;
 using com.bridano.v2.activity;
+using com.bridano.v2.gmactivity;
 
 namespace CyviDor
 {

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.IO;
-using MobileCommon.Core;
 
 namespace CyviDor{
     /// <summary>

@@ -1,5 +1,3 @@
-using App;
-using App.Wrapper;
 
 
 namespace CyviDor {

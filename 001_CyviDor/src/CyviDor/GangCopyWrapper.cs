@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SPELL.UI;
 using UnityEngine;
 namespace CyviDor
 {

@@ -120,7 +120,7 @@ namespace CyviDor
 			
 			// Only a captain viewing a non-captain sees the job as a button that can change it.
 			// Everyone else sees plain text.
-			if(info.job==kGangJobType.Captain && member.job!=kGangJobType.Captain)
+			if(info.job==kGangJobType.GangJobType_Captain && member.job!=kGangJobType.GangJobType_Captain)
 			{
 				m_btnJob.show();
 				m_jobTxt.hide();

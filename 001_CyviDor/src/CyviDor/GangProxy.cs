@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using com.bridano.v2;
 using com.bridano.v2.character;
 using com.bridano.v2.gang;
-using puremvc.patterns.proxy;
 
 namespace CyviDor
 {
@@ -176,7 +175,7 @@ namespace CyviDor
                 // band list. Both record the kick in the same be-kick set. If the member is not
                 // found, the listed kick is left unchanged but the notification is still sent.
                 MessageKickMemberRequest kickMessage = request.getRequestBody() as MessageKickMemberRequest;
-                if(kickMessage.gang_type == kGangType.kGangTypeNormal)
+                if(kickMessage.gang_type == kGangType.kGangType_Normal)
                 {
                     ClientGangMemberInfo item = AppCC.instance.gangController.getGangMember(kickMessage.kickedid);
                     if (item != null)
@@ -233,7 +232,7 @@ namespace CyviDor
                 // Marks the apply list as cached once the server confirms the fetch. Any type
                 // other than normal counts as bandit.
                 MessageGetApplyInfoRequest message = request.getRequestBody() as MessageGetApplyInfoRequest;
-                if (message.gang_type == kGangType.kGangTypeNormal)
+                if (message.gang_type == kGangType.kGangType_Normal)
                 {
                     m_bfetchApply = true;
                 }
@@ -479,7 +478,7 @@ namespace CyviDor
         {
             // A message without gang_type is treated as a normal guild. A null result from the
             // controller means nothing needs reporting, so neither notification is sent.
-            if (!msg.gang_typeSpecified || msg.gang_type == kGangType.kGangTypeNormal)
+            if (!msg.gang_typeSpecified || msg.gang_type == kGangType.kGangType_Normal)
             {
                 KeyValueVO resultvo = AppCC.instance.gangController.updateMyGangInfo(msg);
                 if (resultvo == null)
@@ -533,7 +532,7 @@ namespace CyviDor
         {
             // ownDetailInfo is dereferenced before its null check, so that check can never catch a
             // null here.
-            if (msg.ownDetailInfo.general_info.gang_type == kGangType.kGangTypeNormal)
+            if (msg.ownDetailInfo.general_info.gang_type == kGangType.kGangType_Normal)
             {
                 ClientGangDetailInfo oldinfo = AppCC.instance.gangController.MyGangInfo();
                 // The invitation notice is shown only on the first guild info after having none,
@@ -610,7 +609,7 @@ namespace CyviDor
             MessageFetchListGangRequest messageGangList = new MessageFetchListGangRequest();
             messageGangList.start = 0;
             messageGangList.count = 50;
-            messageGangList.gang_type = kGangType.kGangTypeNormal;
+            messageGangList.gang_type = kGangType.kGangType_Normal;
             sendMessage(messageGangList.id, messageGangList);
         }
 
@@ -634,7 +633,7 @@ namespace CyviDor
             int index = UtilityFunction.rangeInt(0, invitationList.Count - 1);
             string invitation_msg = invitationList[index];
             message.gang_invitation = invitation_msg;
-            message.create_type = kGangType.kGangTypeNormal;
+            message.create_type = kGangType.kGangType_Normal;
             sendMessage(message.id, message);
         }
 
@@ -656,7 +655,7 @@ namespace CyviDor
             MessageApplyJoinGangRequest message = new MessageApplyJoinGangRequest();
             message.gang_id = gangid;
             message.type = 1;
-            message.gang_type = kGangType.kGangTypeNormal;
+            message.gang_type = kGangType.kGangType_Normal;
             sendMessage(message.id, message);
         }
 
@@ -676,7 +675,7 @@ namespace CyviDor
             MessageApplyJoinGangRequest message = new MessageApplyJoinGangRequest();
             message.gang_id = gangid;
             message.type = 2;
-            message.gang_type = kGangType.kGangTypeNormal;
+            message.gang_type = kGangType.kGangType_Normal;
             sendMessage(message.id, message);
         }
 
@@ -700,7 +699,7 @@ namespace CyviDor
                 return;
             }
             MessageGetApplyInfoRequest message = new MessageGetApplyInfoRequest();
-            message.gang_type = kGangType.kGangTypeNormal;
+            message.gang_type = kGangType.kGangType_Normal;
             sendMessage(message.id, message);
         }
 
@@ -730,7 +729,7 @@ namespace CyviDor
             // moment of agreeing. The band variant uses the same lookup.
             int emptyid = AppCC.instance.gangController.getEmptyCabinID();
             message.cabinid = emptyid;
-            message.gang_type = kGangType.kGangTypeNormal;
+            message.gang_type = kGangType.kGangType_Normal;
             sendMessage(message.id, message);
         }
 
@@ -761,7 +760,7 @@ namespace CyviDor
             MessageAgreeJoinGangRequest message = new MessageAgreeJoinGangRequest();
             message.role_id = charid;
             message.isAgree = false;
-            message.gang_type = kGangType.kGangTypeNormal;
+            message.gang_type = kGangType.kGangType_Normal;
             sendMessage(message.id, message);
         }
 
@@ -778,7 +777,7 @@ namespace CyviDor
         public void getMyApplyInfo()
         {
             MessageGetMyApplyInfoRequest message = new MessageGetMyApplyInfoRequest();
-            message.gang_type = kGangType.kGangTypeNormal;
+            message.gang_type = kGangType.kGangType_Normal;
             sendMessage(message.id, message);
         }
 
@@ -792,7 +791,7 @@ namespace CyviDor
         public void getBeKickedInfo()
         {
             MessageGetKickedInfoRequest message = new MessageGetKickedInfoRequest();
-            message.gang_type = kGangType.kGangTypeNormal;
+            message.gang_type = kGangType.kGangType_Normal;
             sendMessage(message.id, message);
         }
         public void getBandBeKickedInfo()
@@ -805,7 +804,7 @@ namespace CyviDor
         {
             MessageKickMemberRequest message = new MessageKickMemberRequest();
             message.kickedid = charid;
-            message.gang_type = kGangType.kGangTypeNormal;
+            message.gang_type = kGangType.kGangType_Normal;
             sendMessage(message.id, message);
         }
 
@@ -878,7 +877,7 @@ namespace CyviDor
         public void exitGang()
         {
             MessageExitGangRequest message = new MessageExitGangRequest();
-            message.gang_type = kGangType.kGangTypeNormal;
+            message.gang_type = kGangType.kGangType_Normal;
             sendMessage(message.id, message);
         }
 
@@ -899,7 +898,7 @@ namespace CyviDor
                 return;
             }
             MessageFetchMyGangInfoRequest message = new MessageFetchMyGangInfoRequest();
-            message.gang_type = kGangType.kGangTypeNormal;
+            message.gang_type = kGangType.kGangType_Normal;
             sendMessage(message.id, message);
         }
 
@@ -918,7 +917,7 @@ namespace CyviDor
 
         public void editGangBulletin(MessageEditBulletinRequest message)
         {
-            message.gang_type = kGangType.kGangTypeNormal;
+            message.gang_type = kGangType.kGangType_Normal;
             sendMessage(message.id, message);
         }
 

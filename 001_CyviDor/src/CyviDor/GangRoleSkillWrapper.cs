@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using com.bridano.v2.gang;
 using UnityEngine;
+using com.bridano.v2.enm;
 namespace CyviDor
 {
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityUtility;
 using com.bridano.v2.quest;
 
 

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using com.bridano.main.command;
 using System.Collections.Generic;
 using UnityEngine;
 using com.bridano.v2.quest;
-using strange.extensions.mediation.impl;
-using com.u3d.bases.display.character;
 using PureMVC.Interfaces;
 namespace CyviDor
 {

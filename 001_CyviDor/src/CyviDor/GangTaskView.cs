@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityUtility;
 using com.bridano.v2.quest;
-using com.bridano.v2.role;
 using PureMVC.Patterns;
-using MdfSys;
 using PureMVC.Interfaces;
 
 namespace CyviDor

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using com.bridano.v2.enm;
 using com.bridano.v2.gang;
-using com.bridano.v2.role;
 using com.bridano.v2.utils;
 using UnityEngine;
 namespace CyviDor

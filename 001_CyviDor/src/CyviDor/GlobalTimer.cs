@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Object = UnityEngine.Object;
-using EventDelegate = global::EventDelegate;
 using com.bridano.v2.scene;
 
 namespace CyviDor

@@ -1,6 +1,4 @@
 using UnityEngine;
-using App;
-using App.Wrapper;
 
 
 namespace CyviDor {

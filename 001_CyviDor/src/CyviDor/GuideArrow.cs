@@ -1,5 +1,4 @@
 using UnityEngine;
-using Zenvalor.Events;
 
 namespace CyviDor {
     /// <summary>

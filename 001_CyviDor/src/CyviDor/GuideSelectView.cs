@@ -1,4 +1,3 @@
-using com.bridano.v2.homeland;
 using com.bridano.v2.tower;
 using System.Collections.Generic;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using LuaInterface;
 
 namespace CyviDor{
     /// <summary>

@@ -19,24 +19,24 @@ namespace CyviDor
 		/// it all pass the same value. Omitting startMode gives RestartForced and omitting stopMode
 		/// gives Fade.
 		/// </summary>
-		void playBGMByScene(int sceneId, AudioPlayer.StartMode startMode = AudioPlayer.StartMode.RestartForced, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Fade, float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f, bool stopPause = false);
-		void playBGMByUI(int uiId, AudioPlayer.StartMode startMode = AudioPlayer.StartMode.RestartForced, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Fade, float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f, bool stopPause = false);
-		void playBGMByTrigger(int uiId, AudioPlayer.StartMode startMode = AudioPlayer.StartMode.RestartForced, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Fade, float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f, bool stopPause = false);
-		void playBGM(int sceneId, int partIndex, int buildingType, int landingId, AudioPlayer.StartMode startMode = AudioPlayer.StartMode.RestartForced, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Fade, float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f, bool stopPause = false);
-		void playBGMCurrent(AudioPlayer.StartMode startMode = AudioPlayer.StartMode.RestartForced, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Fade, float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f, bool stopPause = false);
+		void playBGMByScene(int sceneId, AudioPlayer.StartMode startMode = AudioPlayer.StartMode.Immediate, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.FadeOut, float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f, bool stopPause = false);
+		void playBGMByUI(int uiId, AudioPlayer.StartMode startMode = AudioPlayer.StartMode.Immediate, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.FadeOut, float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f, bool stopPause = false);
+		void playBGMByTrigger(int uiId, AudioPlayer.StartMode startMode = AudioPlayer.StartMode.Immediate, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.FadeOut, float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f, bool stopPause = false);
+		void playBGM(int sceneId, int partIndex, int buildingType, int landingId, AudioPlayer.StartMode startMode = AudioPlayer.StartMode.Immediate, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.FadeOut, float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f, bool stopPause = false);
+		void playBGMCurrent(AudioPlayer.StartMode startMode = AudioPlayer.StartMode.Immediate, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.FadeOut, float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f, bool stopPause = false);
 		/// <summary>
 		/// Unless a caller overrides them, stops fade, keep the cache, and include environment
 		/// sound, since includeEnv defaults to true.
 		/// </summary>
-		void stopBGMByScene(int sceneId, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Fade, bool removeCache = false, float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f, bool stopPause = false, bool stopResume = false, AudioPlayer.StartMode resumeMode = AudioPlayer.StartMode.RestartForced, bool includeEnv = true);
-		void stopBGMByUI(int uiId, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Fade, bool removeCache = false, float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f, bool stopPause = false, bool stopResume = false, AudioPlayer.StartMode resumeMode = AudioPlayer.StartMode.RestartForced, bool includeEnv = true);
-		void stopBGMByTrigger(int uiId, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Fade, bool removeCache = false, float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f, bool stopPause = false, bool stopResume = false, AudioPlayer.StartMode resumeMode = AudioPlayer.StartMode.RestartForced, bool includeEnv = true);
-		void stopBGM(int sceneId, int partIndex, int buildingType, int landingId, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Fade, bool removeCache = false, float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f, bool stopPause = false, bool stopResume = false, AudioPlayer.StartMode resumeMode = AudioPlayer.StartMode.RestartForced, bool includeEnv = true);
+		void stopBGMByScene(int sceneId, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.FadeOut, bool removeCache = false, float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f, bool stopPause = false, bool stopResume = false, AudioPlayer.StartMode resumeMode = AudioPlayer.StartMode.Immediate, bool includeEnv = true);
+		void stopBGMByUI(int uiId, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.FadeOut, bool removeCache = false, float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f, bool stopPause = false, bool stopResume = false, AudioPlayer.StartMode resumeMode = AudioPlayer.StartMode.Immediate, bool includeEnv = true);
+		void stopBGMByTrigger(int uiId, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.FadeOut, bool removeCache = false, float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f, bool stopPause = false, bool stopResume = false, AudioPlayer.StartMode resumeMode = AudioPlayer.StartMode.Immediate, bool includeEnv = true);
+		void stopBGM(int sceneId, int partIndex, int buildingType, int landingId, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.FadeOut, bool removeCache = false, float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f, bool stopPause = false, bool stopResume = false, AudioPlayer.StartMode resumeMode = AudioPlayer.StartMode.Immediate, bool includeEnv = true);
 		/// <summary>
 		/// This overload takes no key, so it is the only stop that does not name scene, UI, trigger
 		/// or the four-part tuple.
 		/// </summary>
-		void stopBGM(AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Fade, bool removeCache = false, float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f, bool stopPause = false, bool stopResume = false, AudioPlayer.StartMode resumeMode = AudioPlayer.StartMode.RestartForced, bool includeEnv = true);
+		void stopBGM(AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.FadeOut, bool removeCache = false, float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f, bool stopPause = false, bool stopResume = false, AudioPlayer.StartMode resumeMode = AudioPlayer.StartMode.Immediate, bool includeEnv = true);
 		void clearBGMCache();
 		void playTalkAudio(string name, bool stopOnFailed = true);
 		/// <summary>
@@ -60,15 +60,15 @@ namespace CyviDor
 		/// The loop argument here is an int count that defaults to 1, unlike the bool loop flag on
 		/// the UI sound overloads.
 		/// </summary>
-		void playEffectSound(string audioId, string key, SoundLocation.Type locType, object locParam, AudioEffectToken owner = null, SoundTrack.PlayStyle style = SoundTrack.PlayStyle.Normal, float wait = 0f, int loop = 1, bool stopOnFailed = false);
+		void playEffectSound(string audioId, string key, SoundLocation.Type locType, object locParam, AudioEffectToken owner = null, SoundTrack.PlayStyle style = SoundTrack.PlayStyle.Common, float wait = 0f, int loop = 1, bool stopOnFailed = false);
 		void stopEffectSound(string audioId, string key);
-		void playEnvironmentSound(string audioId, SoundLocation.Type locType, object locParam, SoundTrack.PlayStyle style = SoundTrack.PlayStyle.Normal, float wait = 0f, float delay = 0f, int loop = 1, float volume = 1f, float percent = 1f, AudioPlayer.StartMode startMode = AudioPlayer.StartMode.RestartForced, bool stopOnFailed = false);
-		void playEnvironmentSound(string audioId, string key, SoundLocation.Type locType, object locParam, SoundTrack.PlayStyle style = SoundTrack.PlayStyle.Normal, float wait = 0f, float delay = 0f, int loop = 1, float volume = 1f, float percent = 1f, AudioPlayer.StartMode startMode = AudioPlayer.StartMode.RestartForced, bool stopOnFailed = false);
+		void playEnvironmentSound(string audioId, SoundLocation.Type locType, object locParam, SoundTrack.PlayStyle style = SoundTrack.PlayStyle.Common, float wait = 0f, float delay = 0f, int loop = 1, float volume = 1f, float percent = 1f, AudioPlayer.StartMode startMode = AudioPlayer.StartMode.Immediate, bool stopOnFailed = false);
+		void playEnvironmentSound(string audioId, string key, SoundLocation.Type locType, object locParam, SoundTrack.PlayStyle style = SoundTrack.PlayStyle.Common, float wait = 0f, float delay = 0f, int loop = 1, float volume = 1f, float percent = 1f, AudioPlayer.StartMode startMode = AudioPlayer.StartMode.Immediate, bool stopOnFailed = false);
 		/// <summary>
 		/// Environment sounds default to StopMode.Once, whereas music stops default to Fade.
 		/// </summary>
-		void stopEnvironmentSound(string audioId, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Once);
-		void stopEnvironmentSound(string audioId, string key, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Once);
+		void stopEnvironmentSound(string audioId, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Immediate);
+		void stopEnvironmentSound(string audioId, string key, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Immediate);
 		/// <summary>
 		/// Both calls take the requesting object as user, so every volumeDown should be matched by
 		/// an unVolumeDown from the same object.

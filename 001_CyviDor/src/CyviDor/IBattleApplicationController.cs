@@ -98,7 +98,7 @@ namespace CyviDor
 		void tryProcessThrowDrop(IFightPlayer throwPlayer, ThrowParams throwInfo);
 		List<DropItemVO> getDropItemList();
 		IPlayer getPlayerByType(RoleData.RoleType type, CopyItemConfig.ItemSubType subType);
-		void revivePlayer(int id, RoleConfigData.ProtecType reviveState = RoleConfigData.ProtecType.PT_NO, float reviveStateTime = 0f);
+		void revivePlayer(int id, RoleConfigData.ProtecType reviveState = RoleConfigData.ProtecType.PROTECT_TYPE_NONE, float reviveStateTime = 0f);
 		/// <summary>
 		/// Variants with InSyncMode carry bFromThread, so implementations must tell off-thread
 		/// calls apart from main-thread calls.

@@ -1,4 +1,3 @@
-using GameProtocol;
 
 namespace CyviDor
 {

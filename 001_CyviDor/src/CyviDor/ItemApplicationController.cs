@@ -1,14 +1,9 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using GF.Common.Logging;
 
 using com.bridano.v2.character;
-using com.bridano.v2.common;
-using com.bridano.v2.common.vo;
 using com.bridano.v2.item;
-using com.bridano.v2.req;
-using com.bridano.v2.serverRsp;
 using com.bridano.v2.shop;
 using com.bridano.v2.enm;
 

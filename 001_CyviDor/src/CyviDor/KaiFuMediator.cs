@@ -5,7 +5,6 @@ namespace CyviDor
 
     using UnityEngine;
     using PureMVC.Interfaces;
-    using com.u3d.bases.display.character;
     using com.bridano.v2.item;
     /// <summary>
     /// Server-opening event window; most updates are ignored unless the window is visible and

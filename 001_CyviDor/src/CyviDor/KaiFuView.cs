@@ -1,21 +1,10 @@
 using System;
 using System.Collections.Generic;
-using com.bridano.v2.game;
-using com.bridano.v2.stage;
-using com.bridano.v2.game.gameinterface;
 using UnityEngine;
-using com.bridano.v2.network;
-using com.bridano.v2.@lock;
 using com.bridano.v2.character;
 using com.bridano.v2.item;
-using com.bridano.v2.pk;
-using com.bridano.v2.socialization;
-using com.bridano.v2.window;
-using com.bridano.v2.pet;
-using com.bridano.v2.stagegate;
 using CyviDor;
 using com.bridano.v2.mail;
-using com.bridano.v2.employment;
 
 namespace CyviDor
 {

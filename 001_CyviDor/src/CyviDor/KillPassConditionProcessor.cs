@@ -106,7 +106,7 @@ namespace CyviDor
         /// </summary>
         protected void addAliveMonster(RoleSpriteConfig monster)
         {
-            if (monster.subType != CopyItemConfig.ItemSubType.NONE && monster.subType != CopyItemConfig.ItemSubType.STATIC)
+            if (monster.subType != CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON && monster.subType != CopyItemConfig.ItemSubType.STATIC)
             {
                 // 动态生成的怪物不在此记录
                 return;

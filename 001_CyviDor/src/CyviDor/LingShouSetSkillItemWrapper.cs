@@ -1,10 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
-using com.bridano.v2.common;
 
 namespace CyviDor
 {
-	using Cross;
 	
 	/// <summary>
 	/// One companion skill-set slot: locked below the configured level, empty when no companion is

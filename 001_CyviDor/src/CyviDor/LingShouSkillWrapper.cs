@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using com.bridano.v2.item;
-using com.bridano.v2.relation;
 using com.bridano.v2.skill;
 using UnityEngine;
 

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using com.game.vo;
 using com.bridano.v2.skill;
 using UnityEngine;
 using com.bridano.v2.item;
-using com.fo2.protocol;
 namespace CyviDor
 {
     /// <summary>

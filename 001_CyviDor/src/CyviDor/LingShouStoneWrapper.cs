@@ -2,12 +2,6 @@ using System.Collections.Generic;
 using com.bridano.v2.character;
 using com.bridano.v2.item;
 using System;
-using com.bridano.v2.network;
-using com.bridano.v2.command;
-using com.bridano.main.protos;
-using com.bridano.utils;
-using com.bridano.v2.vo;
-using com.u3d.tool;
 namespace CyviDor
 {
 	class LingShouStoneWrapper : UIWrapper,IUIButtonWrapperEventListener

@@ -4,7 +4,7 @@ using CyviDor;
 using UnityEngine;
 using com.bridano.v2.character;
 using com.bridano.v2.item;
-using com.bridano.v2.old;
+using com.bridano.v2.copy;
 
 namespace CyviDor
 {

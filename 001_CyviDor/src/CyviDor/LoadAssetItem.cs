@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using ZalvetecSDK;
 using UnityEngine;
 
 namespace CyviDor

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using com.bridano.g2c;
 
 namespace CyviDor
 {

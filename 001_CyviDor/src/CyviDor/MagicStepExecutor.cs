@@ -4,8 +4,6 @@ namespace CyviDor
 
 	using UnityEngine;
 
-	using prompt;
-	using main.prompt;
 
 	using com.bridano.v2.character;
 

@@ -2,7 +2,6 @@ using System;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using com.bridano.v2.item;
-using com.bridano.v2.server;
 using com.bridano.v2.mail;
 using System.Collections.Generic;
 

@@ -1,7 +1,5 @@
 using UnityEngine;
-using com.bridano.v2.database;
 using com.bridano.v2.skill;
-using com.bridano.v2.cs;
 using PureMVC.Interfaces;
 using com.bridano.v2.item;
 

@@ -5,7 +5,6 @@ using UnityEngine;
 using com.bridano.v2.character;
 using com.bridano.v2.skill;
 using com.bridano.v2.item;
-using com.game.vo;
 
 namespace CyviDor
 {

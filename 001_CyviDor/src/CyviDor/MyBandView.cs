@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using com.bridano.v2.gang;
 
 namespace CyviDor
 {

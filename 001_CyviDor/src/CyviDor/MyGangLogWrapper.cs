@@ -46,7 +46,7 @@ namespace CyviDor
             {
                 int charid = (int)wrapper.getParam();
 
-                ApplicationFacade.getInstance().SendNotification(ApplicationFacade.AGREE_JOIN_CARGO_APPLY_DO, charid);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.AGREE_JOIN_CARGO_APPLY_DO, charid);
             }
         }
 
@@ -78,7 +78,7 @@ namespace CyviDor
 
             // The log arrives later through GANG_LOG_DO_NOTI, and the mediator passes it on only
             // while the log tab is open.
-            ApplicationFacade.getInstance().SendNotification(ApplicationFacade.GET_GANG_LOG_DO);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GET_GANG_LOG_DO);
         }
 
         public void setLog(List<GangMemberLog> logList)

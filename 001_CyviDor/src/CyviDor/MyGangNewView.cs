@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
+using com.bridano.v2.gang;
+using com.bridano.v2.character;
 
 namespace CyviDor
 {
@@ -268,7 +270,7 @@ namespace CyviDor
 
                     // The apply list is requested fresh, and setApplyList fills it when
                     // APPLY_GANG_MEMBER_NOTI arrives.
-                    ApplicationFacade.getInstance().SendNotification(ApplicationFacade.GET_APPLY_GANG_MEMBER_DO);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GET_APPLY_GANG_MEMBER_DO);
 
                 }
                 else if (m_showType == LOG)
@@ -306,7 +308,7 @@ namespace CyviDor
                 // Only the flag attribute is sent; the view updates once the server answers.
                 notice.gang_setting.Add(attr);
 
-                ApplicationFacade.getInstance().SendNotification(ApplicationFacade.SET_GANG_DO, notice);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.SET_GANG_DO, notice);
             }
 
         }

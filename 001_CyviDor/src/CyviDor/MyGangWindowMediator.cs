@@ -4,8 +4,6 @@ using PureMVC.Interfaces;
 using com.bridano.v2.gang;
 using System.Runtime.CompilerServices;
 using com.bridano.v2.social;
-using com.bridano.v2.misc;
-using com.u3d.bases.log;
 using LitJson;
 using com.bridano.v2.character;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System;
 using PureMVC.Interfaces;
-using UnityExtension;
 using UnityEngine;
 using System.Collections.Generic;
 using com.bridano.v2.item;

@@ -130,7 +130,7 @@ namespace CyviDor
            {
                return;
            }
-           List<ClientItem> sendList = AppCC.instance.itemController.getItemListBy(kPackageType.PET, config.getId());
+           List<ClientItem> sendList = AppCC.instance.itemController.getItemListBy(kPackageType.kPackageType_Pet, config.getId());
            ClientItem data = null;
            // Only the first owned item of this base id is shown.
            if (sendList.Count>0)

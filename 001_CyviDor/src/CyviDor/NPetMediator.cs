@@ -276,7 +276,7 @@ namespace CyviDor
                 }
                 else
                 {
-                    List<ClientItem> list = AppCC.instance.itemController.getItemListBy(kPackageType.PET, baseid);
+                    List<ClientItem> list = AppCC.instance.itemController.getItemListBy(kPackageType.kPackageType_Pet, baseid);
                     if (list.Count == 0)
                     {
                         return;

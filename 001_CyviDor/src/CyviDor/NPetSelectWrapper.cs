@@ -3,26 +3,13 @@ using System.Collections.Generic;
 using UnityEngine;
 using LitJson;
 
-using UNXLib;
-using UNXLib.Config;
-using UNXLib.Widget;
 using PureMVC;
 using PureMVC.Interfaces;
-using PureMVC.Utils;
 using PureMVC.Patterns;
 using PureMVC.Core;
 
-using com.bridano.v2.add;
-using com.bridano.v2.login;
-using com.u3d.bases.display.controler;
-using com.u3d.bases.display.character;
-using com.bridano.v2.fight.beans;
 using com.bridano.v2.character;
-using com.bridano.v2.sdata.update.client;
-using com.bridano.v2.androidUtil;
-using com.bridano.v2.game;
 using com.bridano.v2.item;
-using com.bridano.mobile.discount.client;
 
 namespace CyviDor
 {

@@ -3,20 +3,11 @@ using System.Collections.Generic;
 using UnityEngine;
 using PureMVC;
 using PureMVC.Interfaces;
-using PureMVC.Utils;
 using PureMVC.Patterns;
 using PureMVC.Core;
-using UNXLib.Config;
 using com.bridano.v2.character;
-using UNXLib.Widget;
-using com.bridano.v2.add;
-using com.u3d.bases.display.character;
-using com.bugsense.unity;
-using com.bridano.v2.fightSkill.beans;
 using com.bridano.v2.item;
-using com.bridano.v2.fight.beans;
 using CyviDor;
-using Mogo.Util;
 namespace CyviDor
 {
     /// <summary>

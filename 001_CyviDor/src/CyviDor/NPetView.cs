@@ -126,11 +126,11 @@ namespace CyviDor
 		{
 			int xWear = 0;
 			int yWear = 0;
-			List<ClientItem> listx = AppCC.instance.itemController.getItemListBy(kPackageType.PET, configx.getId());
+			List<ClientItem> listx = AppCC.instance.itemController.getItemListBy(kPackageType.kPackageType_Pet, configx.getId());
 			ClientItem itemx=null;
 			if(listx.Count>0)
 				itemx = listx[0];
-			List<ClientItem> listy = AppCC.instance.itemController.getItemListBy(kPackageType.PET, configy.getId());
+			List<ClientItem> listy = AppCC.instance.itemController.getItemListBy(kPackageType.kPackageType_Pet, configy.getId());
 			ClientItem itemy=null;
 			if(listy.Count>0)
 				itemy = listy[0];
@@ -357,7 +357,7 @@ namespace CyviDor
 			m_noticeFoster.hide();
 			m_noticeRank.hide();
 			NPetConfigData petData = ConfigDataManagerCenter.getInstance().getData(194,baseid) as NPetConfigData;
-			List<ClientItem> itemList = AppCC.instance.itemController.getItemListBy(kPackageType.PET, baseid);
+			List<ClientItem> itemList = AppCC.instance.itemController.getItemListBy(kPackageType.kPackageType_Pet, baseid);
 			ClientItem item=null;
 			if(itemList.Count>0)
 				item = itemList[0];

@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using com.bridano.v2.character;
 using com.bridano.v2.item;
-using com.bridano.v2.item.res;
 
 namespace CyviDor
 {

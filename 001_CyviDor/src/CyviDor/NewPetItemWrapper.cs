@@ -197,7 +197,7 @@ namespace CyviDor {
             }
 
             //这里是先从背包里读取，如果没有则新建一个，否则传过去图鉴界面会崩掉
-            List<ClientItem> tmpList = AppCC.instance.itemController.getItemListBy(kPackageType.PET, config.getId());
+            List<ClientItem> tmpList = AppCC.instance.itemController.getItemListBy(kPackageType.kPackageType_Pet, config.getId());
             ClientItem info = null;
             // Only the first matching bag entry is used.
             if (tmpList.Count > 0) {

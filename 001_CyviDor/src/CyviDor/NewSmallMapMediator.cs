@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using com.bridano.v2.character;
 using com.bridano.v2.gang;
-using com.bridano.v2.service;
 using com.bridano.v2.daily;
 using PureMVC.Patterns;
 

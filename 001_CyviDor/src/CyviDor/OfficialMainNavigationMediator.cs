@@ -3,24 +3,11 @@ namespace CyviDor
 	using System.Collections.Generic;
 	using PureMVC.Interfaces;
 	using UnityEngine;
-	using com.game.data;
-	using com.game.protocol;
-	using com.game.utils;
-	using copy.data;
 	using com.bridano.v2.gang;
 	using com.bridano.v2.mail;
-	using com.bridano.v2.friend;
 	using com.bridano.v2.host;
 	using com.bridano.v2.item;
-	using com.bridano.json;
-	using com.bridano.v2.main;
-	using com.bridano.v2.notice;
-	using com.bridano.v2.pet;
-	using com.bridano.v2.story;
 	using com.bridano.v2.utils;
-	using com.bridano.utils;
-	using copy.item;
-	using com.game.data.providers;
 
 	public class OfficialMainNavigationMediator : BaseNavigationApplicationViewMediator, IUIButtonWrapperEventListener
 	{

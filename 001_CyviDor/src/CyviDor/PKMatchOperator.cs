@@ -1,9 +1,4 @@
 using System.Collections.Generic;
-using com.bridano.common;
-using com.bridano.main;
-using com.bridano.main.character;
-using com.bridano.main.territory;
-using com.bridano.v2.common;
 using com.bridano.v2.pkmatch;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using com.talbera.mg.utility;
 using com.bridano.v2.pkmatch;
 using com.bridano.v2.character;
 namespace CyviDor

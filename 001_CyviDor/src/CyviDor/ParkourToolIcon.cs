@@ -2,7 +2,6 @@ using System;
 
 using UnityEngine;
 
-using LuaInterface;
 
 namespace CyviDor {
     /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using CyviDor;
 using com.bridano.v2.character;
-using com.bridano.v2.employment;
 using com.bridano.v2.mail;
 
 namespace CyviDor

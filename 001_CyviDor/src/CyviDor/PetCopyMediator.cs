@@ -7,7 +7,6 @@ namespace CyviDor
 	using com.bridano.v2.copy;
 	using com.bridano.v2.enm;
 	using com.bridano.v2.item;
-	using com.bridano.v2.proto;
 
 	public class PetCopyMediator : BaseFullScreenApplicationViewMediator,
 		IPromptEventListener, IMessageSendEventListener,

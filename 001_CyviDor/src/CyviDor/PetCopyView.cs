@@ -1,20 +1,12 @@
 namespace CyviDor
 {
-    using ArabicSupport;
     using com.bridano.v2.character;
-    using com.bridano.v2.common;
     using com.bridano.v2.copy;
     using com.bridano.v2.item;
-    using com.bridano.v2.pet;
-    using EveryPlayAPI;
     using LitJson;
     using PureMVC.Interfaces;
     using System.Collections.Generic;
     using UnityEngine;
-    using StringUtility = U3D.StringUtility;
-    using com.bridano.v2.command;
-    using com.bridano.v2.task;
-    using com.bridano.v2.cmd;
 
     public class PetCopyView : UIWindowWrapper
     {

@@ -1,5 +1,6 @@
 using PureMVC.Interfaces;
 using UnityEngine;
+using com.bridano.v2.pkmatch;
 
 
 namespace CyviDor

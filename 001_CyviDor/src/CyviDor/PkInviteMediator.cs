@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using com.bridano.v2.copy;
 using PureMVC.Interfaces;
-using com.bridano.v2.logic.equipment;
 
 namespace CyviDor
 {

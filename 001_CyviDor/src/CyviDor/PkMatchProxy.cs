@@ -1,12 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.bridano.v2.number;
-using com.bridano.v2.message;
-using com.bridano.v2.message.item;
-using pureMVCModule.domain;
 using com.bridano.v2.character;
-using com.bridano.v2.remote;
 using com.bridano.v2.pkmatch;
 
 namespace CyviDor

@@ -1,29 +1,12 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using CoClass;
-using Xys;
-using Xys.UI;
 using com.bridano.v2.character;
-using com.bridano.v2.character.realtime;
-using com.bridano.v2.character.rcinfo;
-using com.bridano.v2.effect;
-using com.bridano.v2.enhance;
-using com.bridano.v2.enhance.info;
 using com.bridano.v2.item;
-using com.bridano.v2.playerimage;
 using com.bridano.v2.skill;
-using com.bridano.v2.star;
-using com.bridano.v2.star.starinfo;
-using com.bridano.v2.vip;
-using com.bridano.v2.weapon;
 using CyviDor;
-using CyviDor.UI;
-using com.bridano.v2.talent;
 
 using HighlightingSystem;
-using UIControl;
-using Game.Role;
 using Object = UnityEngine.Object;
 
 namespace CyviDor
@@ -149,7 +132,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
     // group 怪物的分组信息 如果是小队怪）召唤怪 阵营是1
     // defaultBehavior 表示刚创建的角色默认状态是什么
     // subType 表示地图上物件的小类型 如果非物件为非 COPYITEM_NONE
-    protected IPlayer createPlayerCommon(int uniqueID, int key, RoleData.RoleType type, int nSceneType, int nSceneMoveType, int group = 0, int defaultBehavior = RoleData.DEFAULT_AI, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.COPYITEM_NONE, int subGroup = GameCommonInfo.RIDE_GROUP_NONE)
+    protected IPlayer createPlayerCommon(int uniqueID, int key, RoleData.RoleType type, int nSceneType, int nSceneMoveType, int group = 0, int defaultBehavior = 1, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON, int subGroup = 0)
     {
         RoleData player = new RoleData(type);
         player.uniqueID = uniqueID;
@@ -165,7 +148,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
     /// Async counterpart of createPlayerCommon. It also records ownerId, which
     /// createPlayerWithDataAsync uses to choose the follow-player queue for the local player.
     /// </summary>
-    protected void createPlayerCommonAsync(int uniqueID, int ownerId, int key, RoleData.RoleType type, int nSceneType, int nSceneMoveType, string asyncKey, int group = 0, int defaultBehavior = RoleData.DEFAULT_AI, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.COPYITEM_NONE, int subGroup = GameCommonInfo.RIDE_GROUP_NONE, UIStatic.UIDelegate<CreatePlayerAsyncVO, IPlayer> callback = null, object param = null)
+    protected void createPlayerCommonAsync(int uniqueID, int ownerId, int key, RoleData.RoleType type, int nSceneType, int nSceneMoveType, string asyncKey, int group = 0, int defaultBehavior = 1, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON, int subGroup = 0, UIStatic.UIDelegate<CreatePlayerAsyncVO, IPlayer> callback = null, object param = null)
     {
         RoleData player = new RoleData(type);
         player.uniqueID = uniqueID;
@@ -181,7 +164,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
     /**
      * 根据已有模型创建角色
     */
-    public IPlayer createPlayerCommonWithGameobject(GameObject obj, RoleData.RoleType type, int nSceneType, int nSceneMoveType, int defaultBehavior = RoleData.DEFAULT_AI, int realModelId = -1)
+    public IPlayer createPlayerCommonWithGameobject(GameObject obj, RoleData.RoleType type, int nSceneType, int nSceneMoveType, int defaultBehavior = 1, int realModelId = -1)
     {
         RoleSpriteConfig config = obj.GetComponent<RoleSpriteConfig>();
         
@@ -210,19 +193,19 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
         return player;
     }
 
-    public IPlayer createPlayerWithKey(int key, int nSceneType, int nSceneMoveType, int defaultBehavior = RoleData.DEFAULT_AI, RoleData.RoleType type = RoleData.RoleType.TYPE_DUMMY, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.COPYITEM_NONE)
+    public IPlayer createPlayerWithKey(int key, int nSceneType, int nSceneMoveType, int defaultBehavior = 1, RoleData.RoleType type = RoleData.RoleType.TYPE_DUMMY, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON)
     {
         // Auto ids count down from ms_autoRoleID. Each call takes the current value and decrements
         // it, so client-made dummies get ids distinct from one another.
         return createPlayerCommon(GenerateAutoIDDefine.ms_autoRoleID--, key, type, nSceneType, nSceneMoveType, 0, defaultBehavior, subType);
     }
 
-    public void createPlayerWithKeyAsync(int owenerId, int key, int nSceneType, int nSceneMoveType, string asyncKey, int defaultBehavior = RoleData.DEFAULT_AI, RoleData.RoleType type = RoleData.RoleType.TYPE_DUMMY, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.COPYITEM_NONE, UIStatic.UIDelegate<CreatePlayerAsyncVO, IPlayer> callback = null, object param = null)
+    public void createPlayerWithKeyAsync(int owenerId, int key, int nSceneType, int nSceneMoveType, string asyncKey, int defaultBehavior = 1, RoleData.RoleType type = RoleData.RoleType.TYPE_DUMMY, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON, UIStatic.UIDelegate<CreatePlayerAsyncVO, IPlayer> callback = null, object param = null)
     {
-        createPlayerCommonAsync(GenerateAutoIDDefine.ms_autoRoleID--, owenerId, key, type, nSceneType, nSceneMoveType, asyncKey, 0, defaultBehavior, subType, GameCommonInfo.RIDE_GROUP_NONE, callback, param);
+        createPlayerCommonAsync(GenerateAutoIDDefine.ms_autoRoleID--, owenerId, key, type, nSceneType, nSceneMoveType, asyncKey, 0, defaultBehavior, subType, 0, callback, param);
     }
 
-    public IPlayer createPlayerWithData(RoleData data, int nSceneType, int nSceneMoveType, int defaultBehavior = RoleData.DEFAULT_AI)
+    public IPlayer createPlayerWithData(RoleData data, int nSceneType, int nSceneMoveType, int defaultBehavior = 1)
     {
         BaseConfigData configData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManager.ROLE, data.getConfigID());
         data.setConfigData(configData);
@@ -234,7 +217,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
         return player;
     }
 
-    public void createPlayerWithDataAsync(RoleData data, int nSceneType, int nSceneMoveType, string asyncKey, int defaultBehavior = RoleData.DEFAULT_AI, UIStatic.UIDelegate<CreatePlayerAsyncVO, IPlayer> callback = null, object param = null)
+    public void createPlayerWithDataAsync(RoleData data, int nSceneType, int nSceneMoveType, string asyncKey, int defaultBehavior = 1, UIStatic.UIDelegate<CreatePlayerAsyncVO, IPlayer> callback = null, object param = null)
     {
         // In boat scenes the extra model passed to the loader depends on move type: 0 boat, 2
         // airship, 1 car; any other value or scene leaves it 0.
@@ -307,7 +290,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
     /// Builds a separate dummy copy of data for display scenes, so the display character shares no
     /// RoleData with the source. The unique id is borrowed from the source.
     /// </summary>
-    public IPlayer createDisplayPlayer(RoleData data, int defaultBehavior = RoleData.DEFAULT_AI, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.COPYITEM_PLAYER)
+    public IPlayer createDisplayPlayer(RoleData data, int defaultBehavior = 1, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.ITEM_SUBTYPE_DUMMY_PLAYER)
     {
         RoleData player = new RoleData(RoleData.RoleType.TYPE_DUMMY);
         player.uniqueID = data.uniqueID;     //临时设置一个
@@ -336,7 +319,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
     /// Returns null when go is null; otherwise the same copy as createDisplayPlayer, attached to
     /// the given object.
     /// </summary>
-    public IPlayer createDisplayPlayerWithGameObject(GameObject go, RoleData data, int defaultBehavior = RoleData.DEFAULT_AI, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.COPYITEM_PLAYER)
+    public IPlayer createDisplayPlayerWithGameObject(GameObject go, RoleData data, int defaultBehavior = 1, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.ITEM_SUBTYPE_DUMMY_PLAYER)
     {
         if (go != null)
         {
@@ -376,7 +359,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
         {
             return null;
         }
-        IPlayer player = createPlayerCommon(uniqueID, npcData.getRoleID(), RoleData.RoleType.TYPE_NPC, 1, GameCommonInfo.ROLE_ON_COPY_SCENE_MOVE, 0, GameCommonInfo.ROLE_DEFAULT_BEHAVIOR);
+        IPlayer player = createPlayerCommon(uniqueID, npcData.getRoleID(), RoleData.RoleType.TYPE_NPC, 1, GameCommonInfo.ROLE_ON_COPY_SCENE_MOVE, 0, 1);
      
         player.setNpcConfig(npcData);
         player.asDummy(true);   // NPC的状态是根据动画来控制的
@@ -388,7 +371,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
     /// <summary>
     /// Loads the model synchronously and returns null if it cannot be loaded.
     /// </summary>
-    public IPlayer createNPCPlayer(RoleData data, int defaultBehavior = RoleData.DEFAULT_AI)
+    public IPlayer createNPCPlayer(RoleData data, int defaultBehavior = 1)
     {
         GameObject go = ApplicationControllerCenter.getInstance().loadApplicationController().startLoadNow<GameObject>(LoadApplicationController.LoadAssetType.GameObject, ResourcePath.getModelPath(data.getRealModelIDByScene()), string.Empty, true, false, false);
         if (go != null)
@@ -492,7 +475,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
         return createPlayerCommonWithGameobject(obj, RoleData.RoleType.TYPE_NPC, nSceneType, GameCommonInfo.ROLE_ON_COPY_SCENE_MOVE);
     }
 
-    public IPlayer createMonster(int uniqueID, int key, int group = 2, int defaultBehavior = GameCommonInfo.ROLE_DEFAULT_BEHAVIOR, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.COPYITEM_NONE, int subGroup = GameCommonInfo.RIDE_GROUP_NONE)
+    public IPlayer createMonster(int uniqueID, int key, int group = 2, int defaultBehavior = 1, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON, int subGroup = 0)
     {
         return createPlayerCommon(uniqueID, key, RoleData.RoleType.TYPE_MONSTER, 2, GameCommonInfo.ROLE_ON_COPY_SCENE_MOVE, group, defaultBehavior, subType, subGroup);
     }
@@ -506,7 +489,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
     /// A key of -1 means no pet and returns null. The pet's max and current HP are pinned to 1, and
     /// it is made unclickable.
     /// </summary>
-    public IPlayer createPet(int uniqueID, int key, int group = 1, int defaultBehavior = GameCommonInfo.ROLE_DEFAULT_BEHAVIOR, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.COPYITEM_PET)
+    public IPlayer createPet(int uniqueID, int key, int group = 1, int defaultBehavior = 1, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.ITEM_SUBTYPE_PET)
     {
         if (key == -1)
         {
@@ -525,13 +508,13 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
     /// As createPet, but async. The pet id travels as the callback param so the callback can tell
     /// which pet finished loading.
     /// </summary>
-    public void createPetAsync(int uniqueID, int petId, int ownerId, int key, string asyncKey, int group = 1, int defaultBehavior = GameCommonInfo.ROLE_DEFAULT_BEHAVIOR, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.COPYITEM_PET, UIStatic.UIDelegate<CreatePlayerAsyncVO, IPlayer> callback = null)
+    public void createPetAsync(int uniqueID, int petId, int ownerId, int key, string asyncKey, int group = 1, int defaultBehavior = 1, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.ITEM_SUBTYPE_PET, UIStatic.UIDelegate<CreatePlayerAsyncVO, IPlayer> callback = null)
     {
         if (key == -1)
         {
             return;
         }
-        createPlayerCommonAsync(uniqueID, ownerId, key, RoleData.RoleType.TYPE_MONSTER, 1, GameCommonInfo.ROLE_ON_COPY_SCENE_MOVE, asyncKey, group, defaultBehavior, subType, GameCommonInfo.RIDE_GROUP_NONE, callback, petId);
+        createPlayerCommonAsync(uniqueID, ownerId, key, RoleData.RoleType.TYPE_MONSTER, 1, GameCommonInfo.ROLE_ON_COPY_SCENE_MOVE, asyncKey, group, defaultBehavior, subType, 0, callback, petId);
     }
 
     public IPlayer createPetWithGameObject(GameObject obj)
@@ -986,7 +969,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
 
 	// 将模型添加到游戏中
 	// nModel是模型id，roleConfigId是角色表id
-    public void addModelPrefab(int nModel, int roleConfigId, Object src, CacheManager.CacheLevel cacheLevel = CacheManager.CacheLevel.CITY_LEVEL )
+    public void addModelPrefab(int nModel, int roleConfigId, Object src, CacheManager.CacheLevel cacheLevel = CacheManager.CacheLevel.None )
     {
         if (!m_nModelPrefab.ContainsKey(nModel))
         {
@@ -1020,7 +1003,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
     }
 
     //获取模型资源
-    public Object getExistModelPrefab(int nModel, int roleConfigId, CacheManager.CacheLevel cacheLevel = CacheManager.CacheLevel.CITY_LEVEL)
+    public Object getExistModelPrefab(int nModel, int roleConfigId, CacheManager.CacheLevel cacheLevel = CacheManager.CacheLevel.None)
     {
         if (m_nModelPrefab.ContainsKey(nModel))
         {
@@ -1070,7 +1053,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
     /// <param name="nModel"></param>
     /// <param name="roleConfigId"></param>
     /// <returns></returns>
-    public Object getModelPrefab(int nModel, int roleConfigId, CacheManager.CacheLevel cacheLevel = CacheManager.CacheLevel.CITY_LEVEL)
+    public Object getModelPrefab(int nModel, int roleConfigId, CacheManager.CacheLevel cacheLevel = CacheManager.CacheLevel.None)
     {
         if (m_nModelPrefab.ContainsKey(nModel))
         {
@@ -1167,7 +1150,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
         return m_playerObjectPool.getModelObjectByKey(nModel, sKey, ref sameKey);
     }
     // 返回当前角色的动画
-    public AnimationClip getPlayerAnimationClip(int career, int behaviorType, string name, CacheManager.CacheLevel cacheLevel = CacheManager.CacheLevel.CITY_LEVEL)
+    public AnimationClip getPlayerAnimationClip(int career, int behaviorType, string name, CacheManager.CacheLevel cacheLevel = CacheManager.CacheLevel.None)
     {
         if (!m_playerAniMap.ContainsKey(career))
         {
@@ -1208,7 +1191,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
         }
     }
     // 加载角色动画
-    public bool loadPlayerAnimationClip(int career, int behaviorType, string name, CacheManager.CacheLevel cacheLevel = CacheManager.CacheLevel.CITY_LEVEL)
+    public bool loadPlayerAnimationClip(int career, int behaviorType, string name, CacheManager.CacheLevel cacheLevel = CacheManager.CacheLevel.None)
     {
 		AnimationClip clip = null;
 		Object obj = null;

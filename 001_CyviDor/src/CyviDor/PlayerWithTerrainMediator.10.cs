@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using org.puremvc.as3.interfaces;
-using org.puremvc.as3.patterns.mediator;
 
 /**
  * 场景控制PM
@@ -620,7 +618,7 @@ namespace CyviDor
 		}
 
 		// 坐标寻找过程
-		protected void findPosition(Vector3 destPos, bool transport)
+		protected void findPosition(Vector3 destPos, bool transport = false)
 		{
 			if (transport) {
 				ApplicationControllerCenter.getInstance().myPlayerApplicationController().setPositionDirectly(destPos);

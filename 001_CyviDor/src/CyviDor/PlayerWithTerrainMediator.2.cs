@@ -5,14 +5,11 @@ using System.Linq;
 using PureMVC.Interfaces;
 
 using UnityEngine;
-using DG.Tweening;
 
 using com.bridano.v2.character;
-using com.bridano.v2.game;
 using com.bridano.v2.scene;
 using com.bridano.v2.expedition;
 
-using FairyGUI;
 
 namespace CyviDor
 {

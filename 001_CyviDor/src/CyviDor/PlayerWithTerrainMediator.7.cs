@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using PureMVC.Patterns;
 using LitJson;
 using UnityEngine;
-using com.bridano.v2.region;
 using com.bridano.v2.character;
 using com.bridano.v2.expedition;
 namespace CyviDor

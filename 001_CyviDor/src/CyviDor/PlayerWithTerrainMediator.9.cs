@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LuaInterface;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
-using PureMVC.Observer;
-using PureMVC.Manager;
 using ProtoBuf;
 using CyviDor;
 
@@ -739,7 +736,7 @@ namespace CyviDor
         /// Follows the link chosen by the last step; when there is none, or the named step does not
         /// exist, the route completes and any chained route starts.
         /// </summary>
-        protected void tryFindPathNextStep(bool forSkip)
+        protected void tryFindPathNextStep(bool forSkip = false)
         {
             if (m_currentPathParams.startStep != null && string.IsNullOrEmpty(m_currentPathParams.startStep.nextStep) == false)
             {

@@ -1,21 +1,11 @@
 using System;
 using System.Collections.Generic;
 using PureMVC.Interfaces;
-using Cross;
 using com.bridano.v2.scene;
 using UnityEngine;
 using com.bridano.v2.character;
-using com.bridano.v2.npc;
-using ManagerAudio;
-using com.bridano.v2.core;
 using UIStatic;
-using com.bridano.v2.vo.magic;
-using com.bridano.v2.vo.magic.server;
-using com.bridano.v2.math;
-using com.bridano.v2.dao;
 using com.bridano.v2.utils;
-using com.bridano.v2.vo.task;
-using com.bridano.v2.task;
 using com.bridano.v2.copy;
 namespace CyviDor
 {

@@ -70,7 +70,7 @@ namespace CyviDor
             m_isPlay = false;
         }
 
-        public void onNumAnimationFinish(int finishNum, ImageNumberWrapper wrapper)
+        public void onNumAnimationFinish(int finishNum, IAnimationNumberWrapper wrapper)
         {
             if(finishNum==0)
             {

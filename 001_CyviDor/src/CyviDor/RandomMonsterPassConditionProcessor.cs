@@ -294,7 +294,7 @@ public class RandomMonsterPassConditionProcessor : KillPassConditionProcessor
             // Runtime ids count downward from the shared counter, so each generated monster gets a
             // fresh id.
             monsterID = GenerateAutoIDDefine.ms_autoRoleID--;
-            monster = generateMonster2Battle(monsterID, monsterType, trans, CopyItemConfig.ItemSubType.NORMAL_MONSTER);
+            monster = generateMonster2Battle(monsterID, monsterType, trans, CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON);
             if (monster != null)
             {
                 // Group 0 keeps the hidden preloaded monster out of the enemy group until
@@ -477,7 +477,7 @@ public class RandomMonsterPassConditionProcessor : KillPassConditionProcessor
     }
 
     protected IPlayer generateMonster2Battle(int uid, int monsterID, Transform loc, 
-        CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.NORMAL_MONSTER, bool addToBattle = false)
+        CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON, bool addToBattle = false)
     {
         IPlayer monster = ApplicationControllerCenter.getInstance().playerApplicationController().
             createMonster(uid, monsterID, 2, 1, subType, 0);
@@ -984,7 +984,7 @@ public class RandomMonsterPassConditionProcessor : KillPassConditionProcessor
                 m_cacheMonsters.RemoveAt(0);
 
                 generateMonster2Battle(vo.uid, vo.configId, vo.loc,
-                    CopyItemConfig.ItemSubType.NORMAL_MONSTER, true);
+                    CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON, true);
             }
         }
     }

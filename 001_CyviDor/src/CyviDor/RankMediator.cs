@@ -1,4 +1,3 @@
-using PMSG;
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 using com.bridano.v2.copy;

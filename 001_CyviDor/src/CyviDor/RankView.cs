@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using PMSG;
 using PureMVC.Interfaces;
 using LitJson;
 using com.bridano.v2.copy;

@@ -3,19 +3,11 @@ using System.Collections.Generic;
 using UnityEngine;
 
 
-using ObveRia.Common.Ini;
-using ObveRia.KOF;
-using ObveRia.KOF.Sound;
-using ObveRia.Utils.Values;
 
-using org.pelnerex.util;
 
-using com.bridano.main.info;
 
-using MuGameAccount;
 namespace CyviDor
 {
-    using com.bridano.main.state;
     using com.bridano.v2.item;
 
     /// <summary>

@@ -1,4 +1,4 @@
-using System;using System.Collections.Generic;using com.bridano.v2;using com.bridano.v2.copy;using com.bridano.v2.main;using com.bridano.v2.map;using PureMVC.Interfaces;using UnityEngine;using CyviDor;using logic;using com.bridano.v2.messages;using com.bridano.v2.enm;using com.ValsaTor.Unity2;using com.bridano.v2.sea;
+using System;using System.Collections.Generic;using com.bridano.v2;using com.bridano.v2.copy;using PureMVC.Interfaces;using UnityEngine;using CyviDor;using com.bridano.v2.enm;
 namespace CyviDor{/// <summary>/// 结算面板/// </summary>
 /// <summary>
 /// Only copy types 1, 11 and 15 open this panel; the ended-copy message is stored here because

@@ -1,9 +1,6 @@
 using PureMVC.Interfaces;
 using System.Collections.Generic;
 
-using com.u3d.bases.consts;
-using com.u3d.bases.display.controler;
-using com.u3d.bases.loader;
 using com.bridano.v2.enm;
 using UnityEngine;
 

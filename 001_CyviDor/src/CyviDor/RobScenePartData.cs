@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using com.bridano.v2.social;
-using com.bridano.v2.data;
 
 using LitJson;
 

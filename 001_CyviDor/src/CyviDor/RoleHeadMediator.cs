@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using PureMVC.Interfaces;
 using com.bridano.v2.character;
-using SdkLib;
 using com.bridano.v2.enm;
 using com.bridano.v2;
-using GameLoader.Utils;
 using System;
 
 namespace CyviDor

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using app.domain;
-using U3D_Render;
 using UnityEngine;
 using com.bridano.v2.enm;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using com.bridano.v2.item;
 using com.bridano.v2.social;
-using com.bridano.v2.battle;
 using com.bridano.v2.skill;
 using com.bridano.v2.enm;
 using com.bridano.v2.gm;

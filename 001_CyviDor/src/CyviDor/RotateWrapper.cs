@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using DG.Tweening;
 using com.bridano.v2.gmactivity;
 
 namespace CyviDor

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using ProtoBuf;
-using com.nucleus;
-using ProtoCfg;
 
 namespace CyviDor
 {

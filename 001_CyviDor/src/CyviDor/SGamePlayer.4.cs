@@ -1,18 +1,9 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using CyviDor.ActState;
 using CyviDor;
 using Object=UnityEngine.Object;
-using GameFramework;
-using GameFramework.Data;
-using CyviDor.GameCollider;
-using GameFramework.Action;
-using RPGCommon;
-using UI.Fight;
 
-using FruitCity;
-using CyviDor.ActBehavior;
 
 namespace CyviDor
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using com.bridano.v2.buff;
-using CyviDor.SceneMechanism;
 
 namespace CyviDor
 {

@@ -1,12 +1,7 @@
 using System;
 
-using com.bridano.v2.bag;
 using com.bridano.v2.copy;
 using com.bridano.v2.enm;
-using com.bridano.v2.vo;
-using com.bridano.v2.io;
-using ACT_RES;
-using SGE;
 using UnityEngine;
 
 namespace CyviDor
@@ -512,17 +507,17 @@ namespace CyviDor
                             HurtVO hurtVO = new HurtVO();
                             if (config.hurtType == SceneConfigEnums.TriggerHurtType.HP)
                             {
-                                hurtVO.attr = kPKAttr.HP;
+                                hurtVO.attr = kPKAttr.enmPKAttr_HP;
                                 hurtFrom = m_playerData.getHP();
                             }
                             else if (config.hurtType == SceneConfigEnums.TriggerHurtType.MP)
                             {
-                                hurtVO.attr = kPKAttr.MP;
+                                hurtVO.attr = kPKAttr.enmPKAttr_MP;
                                 hurtFrom = m_playerData.getMP();
                             }
                             else if (config.hurtType == SceneConfigEnums.TriggerHurtType.SP)
                             {
-                                hurtVO.attr = kPKAttr.SP;
+                                hurtVO.attr = kPKAttr.enmPKAttr_SP;
                                 hurtFrom = m_playerData.getSP();
                             }
                             if (config.isPercent)

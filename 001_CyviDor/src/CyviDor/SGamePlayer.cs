@@ -1,6 +1,5 @@
 namespace CyviDor
 {
-    using AISpace;
     using LitJson;
     using System;
     using System.Collections.Generic;

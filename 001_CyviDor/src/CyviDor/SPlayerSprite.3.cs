@@ -3,7 +3,6 @@ using UnityEngine;
 using System;
 
 using CyviDor;
-using ActNetwork;
 using System.Linq;
 
 namespace CyviDor
@@ -531,7 +530,7 @@ namespace CyviDor
                 return;
             }
 
-            ApplicationControllerCenter.getInstance().audioApplicationController().playEffectSound(cfgData.getAudioId(), getUniqueID().ToString(), SoundLocation.Type.CHARACTER, getSoundLocation(), null, (SoundTrack.PlayStyle)cfgData.getPlayStyle(), cfgData.getPlayWait(), cfgData.getLoop());
+            ApplicationControllerCenter.getInstance().audioApplicationController().playEffectSound(cfgData.getAudioId(), getUniqueID().ToString(), SoundLocation.Type.Location, getSoundLocation(), null, (SoundTrack.PlayStyle)cfgData.getPlayStyle(), cfgData.getPlayWait(), cfgData.getLoop());
         }
 
         public void playAudioEffect(string frameKey, Vector3 pos)
@@ -546,7 +545,7 @@ namespace CyviDor
                 return;
             }
 
-            ApplicationControllerCenter.getInstance().audioApplicationController().playEffectSound(cfgData.getAudioId(), getUniqueID().ToString(), SoundLocation.Type.MS_POSITION, getPosition(), null, (SoundTrack.PlayStyle)cfgData.getPlayStyle(), cfgData.getPlayWait(), cfgData.getLoop());
+            ApplicationControllerCenter.getInstance().audioApplicationController().playEffectSound(cfgData.getAudioId(), getUniqueID().ToString(), SoundLocation.Type.Vector, getPosition(), null, (SoundTrack.PlayStyle)cfgData.getPlayStyle(), cfgData.getPlayWait(), cfgData.getLoop());
         }
 
         /// <summary>
@@ -978,7 +977,7 @@ namespace CyviDor
             {
                 m_footLoc.setLocation(m_playerTransform, getHeight());
             }
-            ApplicationControllerCenter.getInstance().audioApplicationController().playEnvironmentSound(m_dataMediator.getFootStepAudio(), SoundLocation.Type.CHARACTER, m_footLoc, SoundTrack.PlayStyle.SPECIAL);
+            ApplicationControllerCenter.getInstance().audioApplicationController().playEnvironmentSound(m_dataMediator.getFootStepAudio(), SoundLocation.Type.Location, m_footLoc, SoundTrack.PlayStyle.SPECIAL);
         }
 
         /// <summary>
@@ -1028,11 +1027,11 @@ namespace CyviDor
                     // m_soundLoc.
                     if (cfgData.getStatic())
                     {
-                        ApplicationControllerCenter.getInstance().audioApplicationController().playEffectSound(cfgData.getAudioId(), getUniqueID().ToString(), SoundLocation.Type.MS_POSITION, getPosition(), kAudioToken, (SoundTrack.PlayStyle)cfgData.getPlayStyle(), cfgData.getPlayWait(), cfgData.getLoop());
+                        ApplicationControllerCenter.getInstance().audioApplicationController().playEffectSound(cfgData.getAudioId(), getUniqueID().ToString(), SoundLocation.Type.Vector, getPosition(), kAudioToken, (SoundTrack.PlayStyle)cfgData.getPlayStyle(), cfgData.getPlayWait(), cfgData.getLoop());
                     }
                     else
                     {
-                        ApplicationControllerCenter.getInstance().audioApplicationController().playEffectSound(cfgData.getAudioId(), getUniqueID().ToString(), SoundLocation.Type.CHARACTER, m_soundLoc, kAudioToken, (SoundTrack.PlayStyle)cfgData.getPlayStyle(), cfgData.getPlayWait(), cfgData.getLoop());
+                        ApplicationControllerCenter.getInstance().audioApplicationController().playEffectSound(cfgData.getAudioId(), getUniqueID().ToString(), SoundLocation.Type.Location, m_soundLoc, kAudioToken, (SoundTrack.PlayStyle)cfgData.getPlayStyle(), cfgData.getPlayWait(), cfgData.getLoop());
                     }
                 }
             }
@@ -1176,7 +1175,7 @@ namespace CyviDor
         {
             if (!string.IsNullOrEmpty(audio))
             {
-                ApplicationControllerCenter.getInstance().audioApplicationController().playEnvironmentSound(audio, SoundLocation.Type.CHARACTER, getSoundLocation());
+                ApplicationControllerCenter.getInstance().audioApplicationController().playEnvironmentSound(audio, SoundLocation.Type.Location, getSoundLocation());
             }
         }
 

@@ -1,8 +1,5 @@
 using System;
-using Loxodon.Framework.Services;
 using UnityEngine;
-using com.game.manager;
-using Loxodon.Framework.Messaging;
 
 namespace CyviDor
 {

@@ -1,11 +1,8 @@
 using System.Collections.Generic;
-using Loxodon.Framework.Binding.Contexts;
-using Loxodon.Framework.Services;
 
 namespace CyviDor
 {
     using UnityEngine;
-    using Loxodon.Framework.Triggers;
 
     /// <summary>
     /// Applies another player's server movement messages to its local fighter: key up, key down and

@@ -402,12 +402,12 @@ namespace CyviDor
 				}
 				else
 				{
-					if(audioLocType == SoundLocation.Type.EnvironmentalSound)
+					if(audioLocType == SoundLocation.Type.None)
 					{
 						// The loop argument is 0 when looping and 1 for a single play.
 						ApplicationControllerCenter.getInstance().audioApplicationController().playEnvironmentSound(audioId_self, string.Empty, audioLocType, null, audioPlayStyle, 0f, 0f, audioLoop ? 0 : 1, 1f, 1f, audioStartMode);
 					}
-					else if(audioLocType == SoundLocation.Type.Anchor)
+					else if(audioLocType == SoundLocation.Type.Location)
 					{
 						ApplicationControllerCenter.getInstance().audioApplicationController().playEnvironmentSound(audioId_self, string.Empty, audioLocType, transform.position, audioPlayStyle, 0f, 0f, audioLoop ? 0 : 1, 1f, 1f, audioStartMode);
 					}

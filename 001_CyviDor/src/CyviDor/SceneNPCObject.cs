@@ -1165,7 +1165,7 @@ namespace CyviDor
 
                     // The character's id string is passed as the sound owner, so sounds from
                     // different characters stay apart.
-                    ApplicationControllerCenter.getInstance().audioApplicationController().playEffectSound(config_data.getAudioId(), getNPCID().ToString(), SoundLocation.Type.TYPE_3D, getPosition(), null, (SoundTrack.PlayStyle)config_data.getPlayStyle(), config_data.getPlayWait(), config_data.getLoop(), false);
+                    ApplicationControllerCenter.getInstance().audioApplicationController().playEffectSound(config_data.getAudioId(), getNPCID().ToString(), SoundLocation.Type.Vector, getPosition(), null, (SoundTrack.PlayStyle)config_data.getPlayStyle(), config_data.getPlayWait(), config_data.getLoop(), false);
                 }
             }
         }

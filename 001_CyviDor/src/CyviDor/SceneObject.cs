@@ -39,11 +39,11 @@ namespace CyviDor
         [HideInInspector]
         public bool animateLocal;               // The localtion animation mode.
         public List<Transform> agentList = new List<Transform>();
-        public SoundLocation.Type audioLocType = SoundLocation.Type.Env;     // 音源类型，默认环境音
+        public SoundLocation.Type audioLocType = SoundLocation.Type.None;     // 音源类型，默认环境音
         public string audioId_self = string.Empty;
         public bool audioLoop;
-        public AudioPlayer.StartMode audioStartMode = AudioPlayer.StartMode.Force;
-        public AudioPlayer.StopMode audioStopMode = AudioPlayer.StopMode.Force;
+        public AudioPlayer.StartMode audioStartMode = AudioPlayer.StartMode.Immediate;
+        public AudioPlayer.StopMode audioStopMode = AudioPlayer.StopMode.Immediate;
         public SoundTrack.PlayStyle audioPlayStyle = SoundTrack.PlayStyle.Loop;
         [HideInInspector]
         public Transform m_transform;
@@ -227,12 +227,12 @@ namespace CyviDor
         {
             if (!string.IsNullOrEmpty(audioId_self))
             {
-                if (audioLocType == SoundLocation.Type.Env)
+                if (audioLocType == SoundLocation.Type.None)
                 {
                     ApplicationControllerCenter.getInstance().audioApplicationController().playEnvironmentSound(audioId_self, m_cachedObjectName, audioLocType
                         , null, audioPlayStyle, 0, 0, audioLoop ? 0 : 1, 1, 1, audioStartMode, false);
                 }
-                else if (audioLocType == SoundLocation.Type.Position)
+                else if (audioLocType == SoundLocation.Type.Vector)
                 {
                     ApplicationControllerCenter.getInstance().audioApplicationController().playEnvironmentSound(audioId_self, m_cachedObjectName, audioLocType
                         , m_transform.position, audioPlayStyle, 0, 0, audioLoop ? 0 : 1, 1, 1, audioStartMode, false);

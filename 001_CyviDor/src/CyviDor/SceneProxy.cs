@@ -261,7 +261,7 @@ namespace CyviDor
             // player removal.
             vo.type = (com.bridano.v2.scene.kEntityType)msg.entity_type;
             vo.id = msg.entity_id;
-            if (vo.type == com.bridano.v2.scene.kEntityType.ENTITY_NPC)
+            if (vo.type == com.bridano.v2.scene.kEntityType.kEntity_Npc)
             {
                 sendNotification("SCENE_REMOVE_NPC", vo, string.Empty);
             }

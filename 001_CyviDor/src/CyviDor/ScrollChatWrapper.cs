@@ -1,10 +1,8 @@
 namespace CyviDor
 {
-    using ApplicationCommon;
     using com.bridano.v2.chat;
     using System;
     using UnityEngine;
-    using xy;
 
     /// <summary>
     /// Chat panel with two parallel labels: titles on the left, wrapped message text on the right.

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-using LuaInterface;
 
-using GameManager;
 
 
 //第一人称摄像机

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
-using walkwindow;
 using UnityEngine;
 using com.bridano.v2.character;
 using com.bridano.v2.copy;

@@ -1,11 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Com.Game.Data;
 using CyviDor;
-using muu;
-using hero2login;
-using block;
 using com.bridano.v2.copy;
 
 namespace CyviDor

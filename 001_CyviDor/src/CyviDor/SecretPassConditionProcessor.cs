@@ -279,7 +279,7 @@ namespace CyviDor
 
                 Transform transform = m_subPart.randomMonsterBagList[bagIndex].gameObject.transform;
                 randomMonsterID = GenerateAutoIDDefine.ms_autoRoleID--;
-                monster = generateMonster2Battle(randomMonsterID, monsterId, transform, CopyItemConfig.ItemSubType.NORMAL);
+                monster = generateMonster2Battle(randomMonsterID, monsterId, transform, CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON);
 
                 if (monster != null)
                 {
@@ -461,7 +461,7 @@ namespace CyviDor
         /// <param name="loc">怪物坐标</param>
         /// <param name="subType">怪物类型，默认普通怪</param>
         /// <param name="addToBattle">是否立即加入战斗，默认否</param>
-        protected IPlayer generateMonster2Battle(int uid, int monsterID, Transform loc, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.NORMAL, bool addToBattle = false)
+        protected IPlayer generateMonster2Battle(int uid, int monsterID, Transform loc, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON, bool addToBattle = false)
         {
             // Every generated monster is created in GROUP_ID_MONSTER_2, which generateMonster
             // counts to cap the number of live monsters.
@@ -964,7 +964,7 @@ namespace CyviDor
             {
                 GenerateMonsterVO vo = m_cacheMonsters[0];
                 m_cacheMonsters.RemoveAt(0);
-                generateMonster2Battle(vo.uid, vo.configId, vo.loc, CopyItemConfig.ItemSubType.NORMAL, true);
+                generateMonster2Battle(vo.uid, vo.configId, vo.loc, CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON, true);
             }
 
             ApplicationControllerCenter.getInstance().uiController.judgeCopySecsWrong((int)m_haveTime);

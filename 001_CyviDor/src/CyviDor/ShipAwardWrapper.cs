@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 
-using com.landaLia.bridano;
 using UnityEngine;
 ///////////////shared
 using com.bridano.v2.def;
 using com.bridano.v2.item;
 using com.bridano.v2.mail;
-using com.bridano.main.main;
 using com.bridano.v2.character;
 
 namespace CyviDor

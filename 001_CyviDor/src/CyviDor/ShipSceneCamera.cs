@@ -4,8 +4,6 @@
 using System;
 using UnityEngine;
 
-using LuaInterface;
-using LuaMonoBehaviorBinder;
 
 namespace CyviDor{
     /// <summary>

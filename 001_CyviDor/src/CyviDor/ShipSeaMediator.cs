@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 
-using com.landaLia.bridano;
 using com.bridano.v2.social;
 using UnityEngine;
 ///////////////shared
 using com.bridano.v2.item;
 using com.bridano.v2.mail;
-using com.bridano.main.def;
 using PureMVC.Interfaces;
 using com.bridano.v2.character;
 

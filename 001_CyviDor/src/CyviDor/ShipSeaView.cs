@@ -4,7 +4,6 @@ using UnityEngine;
 using com.bridano.v2.item;
 using com.bridano.v2.social;
 using com.bridano.v2.character;
-using com.bridano.main.model;
 using com.bridano.v2.mail;
 
 namespace CyviDor

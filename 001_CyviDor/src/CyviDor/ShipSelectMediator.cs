@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using com.landaLia.bridano;
 using com.bridano.v2.item;
-using com.bridano.v2.pro;
 using PureMVC.Interfaces;
 using com.bridano.v2.mail;
-using com.bridano.v2.def;
 using com.bridano.v2.social;
 using com.bridano.v2.character;
 

@@ -2,25 +2,11 @@ using System;
 using System.Collections.Generic;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
-using com.xiy.firstnative;
-using muu;
 using UnityEngine;
 using CyviDor;
-using Com.Game.Data;
-using clientsocket;
-using block;
-using levelseal;
 using com.bridano.v2.skill;
-using com.bridano.v2.area;
 using com.bridano.v2.character;
-using com.bridano.v2.otherinfo;
 using com.bridano.v2.chat;
-using socioaffinity;
-using hero2reward;
-using com.bridano.main.command;
-using happyaward;
-using com.bridano.main;
-using QFSFW;
 
 namespace CyviDor
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using CyviDor;
-using muu;
-using hero2login;
 
 namespace CyviDor
 {

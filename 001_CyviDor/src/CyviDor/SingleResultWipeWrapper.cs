@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using com.bridano.v2.character;
 using com.bridano.v2.copy;
-using Cross;
 namespace CyviDor
 {
 	/// <summary>

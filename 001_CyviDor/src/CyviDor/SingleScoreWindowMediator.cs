@@ -4,7 +4,6 @@ using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using com.bridano.v2.pkmatch;
 using com.bridano.v2;
-using com.bridano.v2.pkmatch.result;
 
 namespace CyviDor {
     

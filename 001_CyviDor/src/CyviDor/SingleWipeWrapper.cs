@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Cross;
-using com.bridano.v2.common;
 using com.bridano.v2.character;
 using com.bridano.v2.buff;
 
 namespace CyviDor
 {
-	using Cross;
-	using com.bridano.v2.bag;
 	using com.bridano.v2.item;
 	using com.bridano.v2.copy;
 	/// <summary>

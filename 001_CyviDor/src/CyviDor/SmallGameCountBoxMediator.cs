@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CyviDor;
-using ralritra.net.framework.core.log;
 using PureMVC.Interfaces;
 using UnityEngine;
 

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ralritra.net.framework.core.log;
 using CyviDor;
 using UnityEngine;
-using CyviDor.communication;
 
 namespace CyviDor
 {

@@ -1,11 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using LivingObject;
-using UI;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
-using GameProtocol;
-using fichajson;
 
 namespace CyviDor
 {

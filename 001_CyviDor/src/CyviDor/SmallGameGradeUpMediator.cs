@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using LivingObject;
-using UI;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
-using GameProtocol;
-using fichajson;
 
 namespace CyviDor
 {

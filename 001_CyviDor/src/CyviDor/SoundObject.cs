@@ -17,7 +17,7 @@ namespace CyviDor
         public AudioPlayer.StopMode audioStopMode = AudioPlayer.StopMode.STOP_FADEOUT;
         public bool audioLoop = false;
         public SoundTrack.PlayStyle audioPlayStyle = SoundTrack.PlayStyle.Collide;
-        public SoundLocation.Type audioLocType = SoundLocation.Type.NONE;
+        public SoundLocation.Type audioLocType = SoundLocation.Type.None;
         protected SoundLocation m_soundLoc = null;
         private void OnEnable()
         {
@@ -42,12 +42,12 @@ namespace CyviDor
             }
             // NONE plays with no location, POSITION at the position this object has now, and any
             // other type follows this transform.
-            if(audioLocType == SoundLocation.Type.NONE)
+            if(audioLocType == SoundLocation.Type.None)
             {
                 // A play count of 0 is passed when looping and 1 otherwise.
                 ApplicationControllerCenter.getInstance().audioApplicationController().playEnvironmentSound(audioId_self, string.Empty,audioLocType,null, audioPlayStyle, 0, 0, audioLoop ? 0 : 1, 1, 1,audioStartMode);
             }
-            else if(audioLocType == SoundLocation.Type.POSITION)
+            else if(audioLocType == SoundLocation.Type.Vector)
             {
                 ApplicationControllerCenter.getInstance().audioApplicationController().playEnvironmentSound(audioId_self, string.Empty, audioLocType, this.transform.position, audioPlayStyle, 0, 0, audioLoop ? 0 : 1, 1, 1,audioStartMode);
             }

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.u3d.bases.consts;
-using com.u3d.bases.display.vo;
 using PureMVC.Interfaces;
 
 namespace CyviDor

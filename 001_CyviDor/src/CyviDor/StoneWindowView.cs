@@ -1,6 +1,4 @@
 using UnityEngine;
-using ResCacheRuntime;
-using com.u3d.bases.display.vo;
 
 namespace CyviDor
 {

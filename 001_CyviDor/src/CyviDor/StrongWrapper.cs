@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using CyviDor;
-using muu;
-using hero2login;
 
 namespace CyviDor
 {

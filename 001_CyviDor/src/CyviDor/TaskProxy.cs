@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using CyviDor;
-using org.puremvc.as3.multicore.interfaces;
 
 namespace CyviDor
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.u3d.bases.consts;
-using com.u3d.bases.debug;
-using com.u3d.bases.display.vo;
 using com.bridano.v2.item;
 
 namespace CyviDor

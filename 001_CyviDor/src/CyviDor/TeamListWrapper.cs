@@ -5,9 +5,7 @@ using System.Linq;
 using UnityEngine;
 using com.bridano.v2;
 using com.bridano.v2.copy;
-using com.bridano.v2.command;
 using com.bridano.v2.enm;
-using com.bridano.v2.vo;
 
 namespace CyviDor
 {

@@ -2,7 +2,6 @@ namespace CyviDor {
     using System.Collections.Generic;
     using com.bridano.v2.copy;
     using com.bridano.v2.item;
-    using com.bridano.v2.rps;
     using PureMVC.Interfaces;
     using UnityEngine;
     using GameFunction = GameFunction;

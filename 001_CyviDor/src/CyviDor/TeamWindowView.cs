@@ -1,16 +1,8 @@
 using UnityEngine;
-using com.xiy.firstnative;
-using hero2login;
-using hero2copyteam;
 using CyviDor;
-using Com.Game.Data;
-using levelseal;
 using com.bridano.v2.skill;
-using com.bridano.v2.area;
 using com.bridano.v2.character;
-using com.bridano.v2.otherinfo;
 using com.bridano.v2.chat;
-using socioaffinity;
 
 namespace  CyviDor
 {

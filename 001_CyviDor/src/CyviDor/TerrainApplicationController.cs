@@ -3,14 +3,9 @@ using System.Collections.Generic;
 
 
 using com.bridano.v2.character;
-using com.bridano.v2.equip;
 using com.bridano.v2.copy;
 using com.bridano.v2.pkmatch;
 using com.bridano.v2.scene;
-using CyviDor.FightPlayer;
-using CyviDor.FightPlayer.MonsterPlayer;
-using CyviDor.FightPlayer.NPCPlayer;
-using CyviDor.FightPlayer.PlayerPlayer;
 
 namespace CyviDor
 {

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using com.u3d.bases.consts;
-using com.u3d.bases.display.vo;
 
 namespace CyviDor
 {

@@ -5,7 +5,6 @@ using com.bridano.v2.copy;
 using PureMVC.Interfaces;
 using com.bridano.v2;
 using com.bridano.v2.item;
-using com.bridano.v2.backpack;
 using UnityEngine;
 
 namespace CyviDor

@@ -517,7 +517,7 @@ namespace CyviDor
             , point.endBgmStartMode ,point.endBgmStopMode);
         }
         
-        public void playTriggerAudio(SceneTriggerPoint point, string audioId, string key, float delay = 0.0f, bool loop = false, SoundTrack.PlayStyle style = SoundTrack.PlayStyle.Default, SoundLocation.Type locType = SoundLocation.Type.NO, Transform born = null )
+        public void playTriggerAudio(SceneTriggerPoint point, string audioId, string key, float delay = 0.0f, bool loop = false, SoundTrack.PlayStyle style = SoundTrack.PlayStyle.Common, SoundLocation.Type locType = SoundLocation.Type.None, Transform born = null )
         {
             if (point == null)
             {
@@ -530,14 +530,14 @@ namespace CyviDor
             // With no location the sound is global. FIXED_POINT takes a one-time snapshot of the
             // position. Other types pass the transform itself through SoundLocation, so the sound
             // can follow it.
-            if (locType == SoundLocation.Type.NO)
+            if (locType == SoundLocation.Type.None)
             {
                 // Loop maps to a count of 0, and a one-shot to 1.
                 ApplicationControllerCenter.getInstance().audioApplicationController()
                             .playEnvironmentSound(audioId, key, locType, null, 
                             style, 0.0f, delay, loop ? 0 : 1, 1.0f, 1.0f, AudioPlayer.StartMode.QUIET_START, false);
             }
-            else if (locType == SoundLocation.Type.FIXED_POINT)
+            else if (locType == SoundLocation.Type.Vector)
             {
                 // Without an explicit source, the sound is placed at the trigger point.
                 if(born == null) born = point.transform;

@@ -1608,15 +1608,15 @@ public class UIApplicationController : IApplicationController,
     {
         if (vo.m_bChatMsg)
         {
-            if (vo.m_chatMsg.channel == com.bridano.v2.chat.kChatChannel.world)
+            if (vo.m_chatMsg.channel == (int)com.bridano.v2.chat.kChatChannel.kChatChannel_World)
             {
                 removeOldestTypeBy(CenterNoticeVO.CHAT_WORLD,justCount);               
             }
-            else if (vo.m_chatMsg.channel == com.bridano.v2.chat.kChatChannel.user_faction)
+            else if (vo.m_chatMsg.channel == (int)com.bridano.v2.chat.kChatChannel.user_faction)
             {
                 removeOldestTypeBy(CenterNoticeVO.CHAT_BIG_COUNTRY,justCount);
             }
-            else if (vo.m_chatMsg.channel == com.bridano.v2.chat.kChatChannel.little_country)
+            else if (vo.m_chatMsg.channel == (int)com.bridano.v2.chat.kChatChannel.little_country)
             {
                 removeOldestTypeBy(CenterNoticeVO.CHAT_SMALL_COUNTRY, justCount);
             }
@@ -1641,7 +1641,7 @@ public class UIApplicationController : IApplicationController,
             for (int i = 0; i < m_noticeVOChatList.Count; i++)
             {
                 CenterNoticeVO vo = m_noticeVOChatList[i];
-                if (vo.m_bChatMsg && vo.m_chatMsg.channel == com.bridano.v2.chat.kChatChannel.world)
+                if (vo.m_bChatMsg && vo.m_chatMsg.channel == (int)com.bridano.v2.chat.kChatChannel.kChatChannel_World)
                 {
                     if (!justCount)
                     {
@@ -1662,7 +1662,7 @@ public class UIApplicationController : IApplicationController,
             for (int i = 0; i < m_noticeVOChatList.Count; i++)
             {
                 CenterNoticeVO vo = m_noticeVOChatList[i];
-                if (vo.m_bChatMsg && vo.m_chatMsg.channel == com.bridano.v2.chat.kChatChannel.user_faction)
+                if (vo.m_bChatMsg && vo.m_chatMsg.channel == (int)com.bridano.v2.chat.kChatChannel.user_faction)
                 {
                     if (!justCount)
                     {
@@ -1682,7 +1682,7 @@ public class UIApplicationController : IApplicationController,
             for (int i = 0; i < m_noticeVOChatList.Count; i++)
             {
                 CenterNoticeVO vo = m_noticeVOChatList[i];
-                if (vo.m_bChatMsg && vo.m_chatMsg.channel == com.bridano.v2.chat.kChatChannel.little_country)
+                if (vo.m_bChatMsg && vo.m_chatMsg.channel == (int)com.bridano.v2.chat.kChatChannel.little_country)
                 {
                     if (!justCount)
                     {
@@ -1757,7 +1757,7 @@ public class UIApplicationController : IApplicationController,
         }
         if (vo.m_bChatMsg)
         {
-            if (vo.m_chatMsg.channel == com.bridano.v2.chat.kChatChannel.world)
+            if (vo.m_chatMsg.channel == (int)com.bridano.v2.chat.kChatChannel.kChatChannel_World)
             {
                 int has = m_noticeTypeCountDic[CenterNoticeVO.CHAT_WORLD];
                 // Each chat channel keeps at most about 21 counted entries. When the count is
@@ -1769,7 +1769,7 @@ public class UIApplicationController : IApplicationController,
                 }
                 m_noticeTypeCountDic[CenterNoticeVO.CHAT_WORLD] = has + 1;
             }
-            else if (vo.m_chatMsg.channel == com.bridano.v2.chat.kChatChannel.user_faction)
+            else if (vo.m_chatMsg.channel == (int)com.bridano.v2.chat.kChatChannel.user_faction)
             {
                 int has = m_noticeTypeCountDic[CenterNoticeVO.CHAT_BIG_COUNTRY];
                 if (has > 20)
@@ -1778,7 +1778,7 @@ public class UIApplicationController : IApplicationController,
                 }
                 m_noticeTypeCountDic[CenterNoticeVO.CHAT_BIG_COUNTRY] = has + 1;
             }
-            else if (vo.m_chatMsg.channel == com.bridano.v2.chat.kChatChannel.little_country)
+            else if (vo.m_chatMsg.channel == (int)com.bridano.v2.chat.kChatChannel.little_country)
             {
                 int has = m_noticeTypeCountDic[CenterNoticeVO.CHAT_SMALL_COUNTRY];
                 if (has > 20)
@@ -3110,7 +3110,7 @@ public class UIApplicationController : IApplicationController,
         }
         // Units ready to activate always show the badge. Otherwise the next level's cost decides,
         // unless the unit is already at the top level.
-        if (status == com.bridano.v2.item.kTransportStatus.CAN_ACTIVE)
+        if (status == com.bridano.v2.item.kTransportStatus.kTransportStatus_CanActive)
         {
             return true;
         }

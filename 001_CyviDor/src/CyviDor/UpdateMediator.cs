@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 using UnityEngine;
-using UICodeExtract;
 
 namespace CyviDor
 {

@@ -6,7 +6,6 @@ using com.bridano.v2.host;
 using com.bridano.v2.item;
 using com.bridano.v2.enm;
 using com.bridano.v2.chat;
-using com.bridano.v2.common;
 using com.bridano.v2.buff;
 using com.bridano.v2.utils;
 using com.bridano.v2.ftsdk;

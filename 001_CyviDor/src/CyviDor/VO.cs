@@ -7,7 +7,6 @@ using System.Linq;
 using System;
 using com.bridano.v2.shop;
 using com.bridano.v2.skill;
-using com.bridano.v2.game;
 using com.bridano.v2.enm;
 using com.bridano.v2.social;
 

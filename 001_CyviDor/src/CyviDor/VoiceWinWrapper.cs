@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.u3d.bases.display.controler;
 
 namespace CyviDor
 {
-	public class VoiceWinWrapper : UIParamWrapper, com.u3d.bases.display.controler.IGlobalTimerLocalListener
+	public class VoiceWinWrapper : UIParamWrapper, IGlobalTimerLocalListener
 	{
 		public UILabelWrapper m_txt									= null;
 		public List<UISpriteWrapper> m_playSpList					= null;
@@ -55,7 +54,7 @@ namespace CyviDor
 			GlobalTimer.getInstance().removeGlobalTimerLocalListener(this);
 		}
 
-		public bool onGlobalTimerLocal(com.u3d.bases.display.controler.GlobalTimerParam param)
+		public bool onGlobalTimerLocal(GlobalTimerParam param)
 		{
 			m_curDelt += param.deltaTime;
 			// The accumulator is reset to 0 and not reduced by the interval, so any overshoot is

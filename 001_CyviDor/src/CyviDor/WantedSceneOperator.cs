@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using com.bridano.main;
-using com.bridano.main.territory;
-using com.bridano.v2.common;
 using UnityEngine;
 
 namespace CyviDor

@@ -1,4 +1,3 @@
-using com.bridano.v2.common;
 using com.bridano.v2.item;
 namespace CyviDor
 {

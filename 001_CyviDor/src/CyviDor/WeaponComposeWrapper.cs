@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using com.bridano.v2.item;
-using com.bridano.v2.role;
 
 
 namespace CyviDor

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using com.bridano.v2.item;
 using UnityEngine;
-using com.bridano.v2.player;
 
 namespace CyviDor
 {

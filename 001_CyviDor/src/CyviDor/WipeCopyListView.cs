@@ -1,6 +1,5 @@
 namespace CyviDor
 {
-    using com.bridano.v2.types;
     using System;
     using System.Collections.Generic;
     using UnityEngine;

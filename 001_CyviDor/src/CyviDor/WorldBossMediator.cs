@@ -5,7 +5,6 @@ using PureMVC.Interfaces;
 using UnityEngine;
 using com.bridano.v2.copy;
 using com.bridano.v2.scene;
-using com.bridano.v2.activity.mail;
 
 
 namespace CyviDor
@@ -369,7 +368,7 @@ namespace CyviDor
 
 				// If the boss stage moved on while the player was dead during Fighting, the skip
 				// trigger for the current stage runs now so the player catches up.
-				if (m_currentProgress != m_stayProgress && m_lastStatus == kBossCopyProgressStatus.Fighting)
+				if (m_currentProgress != m_stayProgress && m_lastStatus == kBossCopyProgressStatus.kBossCopyProgressStatus_Fighting)
 				{
 					m_stayProgress = m_currentProgress;
 					m_scene.doSkipTrigger(m_currentProgress);
@@ -594,7 +593,7 @@ namespace CyviDor
 			}
 			else if (m_currentActivityState == kActivityState.Run)
 			{
-				if (m_worldBossStatus == (int)kBossCopyProgressStatus.Fighting)
+				if (m_worldBossStatus == (int)kBossCopyProgressStatus.kBossCopyProgressStatus_Fighting)
 				{
 					m_view.setStateLabel(LanguageConfig.instance.getCommonString(1860), m_currentActivityCD);
 				}
@@ -808,7 +807,7 @@ namespace CyviDor
 					SendNotification("HIDE_BATTLE_CONTROL_RELATED");
 				}
 					break;
-				case kBossCopyProgressStatus.Fighting:
+				case kBossCopyProgressStatus.kBossCopyProgressStatus_Fighting:
 				{
 					m_lastStatus = status;
 					doUnlockBattle();

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using com.bridano.v2.activity;
 using com.bridano.v2.copy;
 using com.bridano.v2.scene;
-using com.bridano.v2.scene.template;
 using UnityEngine;
 
 namespace CyviDor

@@ -3,9 +3,6 @@ namespace CyviDor
     using System.Collections.Generic;
     using UnityEngine;
     using PureMVC.Interfaces;
-    using sydavan.tstd.lib.time.timer;
-    using com.bridano.game;
-    using com.bridano.tcp.common.vo;
     using com.bridano.v2.character;
     using com.bridano.v2.copy;
     using com.bridano.v2.mail;

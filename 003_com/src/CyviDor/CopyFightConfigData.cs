@@ -1,5 +1,4 @@
 using System;
-using ActUtility;
 
 namespace CyviDor
 {

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using UnityEngine.Rendering;
-using com.bridano.v2.project.avatar;
-using XI_HAIYUNJD_C;
 using ICSharpCode.SharpZipLib.GZip;
-using XUtiliyTool;
 
 namespace CyviDor
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Security;
 using UnityEngine;
 
-using ClientConstDefineSpace;
 namespace CyviDor
 {
     // 角色时装数据

@@ -231,7 +231,10 @@ namespace com.bridano.v2.character
     [global::ProtoBuf.ProtoEnum(Name=@"enmAvatar_DaiJi", Value=5)]
     enmAvatar_DaiJi = 5,
     [global::ProtoBuf.ProtoEnum(Name=@"enmAvatar_XiuXian", Value=6)]
-    enmAvatar_XiuXian = 6
+    enmAvatar_XiuXian = 6,
+    // Members the callers use that the first commit lacks (numbers follow the existing ones).
+    [global::ProtoBuf.ProtoEnum(Name=@"ITEM_WEAPON", Value=7)]
+    ITEM_WEAPON = 7
   }
   
 }

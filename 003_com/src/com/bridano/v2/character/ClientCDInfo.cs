@@ -10,6 +10,11 @@ namespace com.bridano.v2.character {
   /// </summary>
   [global::System.Serializable, pb::ProtoContract(Name=@"ClientCDInfo")]
   public class ClientCDInfo : pb::IExtensible {
+    [pb::ProtoContract(Name=@"cdType")]
+    public enum cdType {
+      [pb::ProtoEnum(Name=@"SHIP_STATE_END_RECOVER", Value=1)]
+      SHIP_STATE_END_RECOVER = 1
+    }
     private int _cdtype;
     private int _endtime;
     /// <summary>

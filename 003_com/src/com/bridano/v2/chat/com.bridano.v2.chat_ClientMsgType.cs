@@ -152,7 +152,76 @@ namespace com.bridano.v2.chat
     /// not know may be dropped or kept as an unknown field depending on the message schema.
     /// </summary>
     [global::ProtoBuf.ProtoEnum(Name=@"kClientMessageType_PKSingleScoreUp", Value=43)]
-    kClientMessageType_PKSingleScoreUp = 43
+    kClientMessageType_PKSingleScoreUp = 43,
+    // Members the callers use that the first commit lacks (numbers follow the existing ones).
+    [global::ProtoBuf.ProtoEnum(Name=@"MSG_TYPE_SYSTEM", Value=44)]
+    MSG_TYPE_SYSTEM = 44,
+    [global::ProtoBuf.ProtoEnum(Name=@"map_full", Value=45)]
+    map_full = 45,
+    [global::ProtoBuf.ProtoEnum(Name=@"team_full", Value=46)]
+    team_full = 46,
+    [global::ProtoBuf.ProtoEnum(Name=@"alert", Value=47)]
+    alert = 47,
+    [global::ProtoBuf.ProtoEnum(Name=@"CLIENT_LITTLE_SPEAKER", Value=48)]
+    CLIENT_LITTLE_SPEAKER = 48,
+    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_world", Value=49)]
+    kClientMsgType_world = 49,
+    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_pk_challeng", Value=50)]
+    kClientMsgType_pk_challeng = 50,
+    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_invite_gang", Value=51)]
+    kClientMsgType_invite_gang = 51,
+    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_AwardActivityLimitTimeTopOne", Value=52)]
+    kClientMsgType_AwardActivityLimitTimeTopOne = 52,
+    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_task", Value=53)]
+    kClientMsgType_task = 53,
+    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_gang_task", Value=54)]
+    kClientMsgType_gang_task = 54,
+    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_BattleResult", Value=55)]
+    kClientMsgType_BattleResult = 55,
+    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_shop", Value=56)]
+    kClientMsgType_shop = 56,
+    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_item", Value=57)]
+    kClientMsgType_item = 57,
+    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_openBox", Value=58)]
+    kClientMsgType_openBox = 58,
+    [global::ProtoBuf.ProtoEnum(Name=@"KClientmsgType_skill_upgrade", Value=59)]
+    KClientmsgType_skill_upgrade = 59,
+    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_role_rank", Value=60)]
+    kClientMsgType_role_rank = 60,
+    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_vip_upgrade", Value=61)]
+    kClientMsgType_vip_upgrade = 61,
+    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_item_strengthen", Value=62)]
+    kClientMsgType_item_strengthen = 62,
+    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_item_star", Value=63)]
+    kClientMsgType_item_star = 63,
+    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_item_refine", Value=64)]
+    kClientMsgType_item_refine = 64,
+    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_item_compose", Value=65)]
+    kClientMsgType_item_compose = 65,
+    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_item_upgrade", Value=66)]
+    kClientMsgType_item_upgrade = 66,
+    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_campsite", Value=67)]
+    kClientMsgType_campsite = 67,
+    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_role_grade", Value=68)]
+    kClientMsgType_role_grade = 68,
+    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_camp_title", Value=69)]
+    kClientMsgType_camp_title = 69,
+    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_role_lev", Value=70)]
+    kClientMsgType_role_lev = 70,
+    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_GANG_UPGRADE", Value=71)]
+    kClientMsgType_GANG_UPGRADE = 71,
+    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_arena_rank", Value=72)]
+    kClientMsgType_arena_rank = 72,
+    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_SimulateNPC_Rank", Value=73)]
+    kClientMsgType_SimulateNPC_Rank = 73,
+    [global::ProtoBuf.ProtoEnum(Name=@"CMT_ASKTEAM", Value=74)]
+    CMT_ASKTEAM = 74,
+    [global::ProtoBuf.ProtoEnum(Name=@"CMT_GANG_FRIGHT_INVATE", Value=75)]
+    CMT_GANG_FRIGHT_INVATE = 75,
+    [global::ProtoBuf.ProtoEnum(Name=@"CMT_bulletin", Value=76)]
+    CMT_bulletin = 76,
+    [global::ProtoBuf.ProtoEnum(Name=@"CLIENT_MSG_TYPE_SYSTEM", Value=77)]
+    CLIENT_MSG_TYPE_SYSTEM = 77
   }
   
 }

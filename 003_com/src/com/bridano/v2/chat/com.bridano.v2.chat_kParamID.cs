@@ -123,7 +123,44 @@ namespace com.bridano.v2.chat
     /// number.
     /// </summary>
     [global::ProtoBuf.ProtoEnum(Name=@"kParamID_TaskID", Value=34)]
-    kParamID_TaskID = 34
+    kParamID_TaskID = 34,
+    // Members the callers use that the first commit lacks (numbers follow the existing ones).
+    [global::ProtoBuf.ProtoEnum(Name=@"kParamID_PK_challenge_params", Value=35)]
+    kParamID_PK_challenge_params = 35,
+    [global::ProtoBuf.ProtoEnum(Name=@"kRoleCarrer", Value=36)]
+    kRoleCarrer = 36,
+    [global::ProtoBuf.ProtoEnum(Name=@"kMergeId", Value=37)]
+    kMergeId = 37,
+    [global::ProtoBuf.ProtoEnum(Name=@"kCampTitleId", Value=40)]
+    kCampTitleId = 40,
+    [global::ProtoBuf.ProtoEnum(Name=@"kSimulateNPCId", Value=41)]
+    kSimulateNPCId = 41,
+    [global::ProtoBuf.ProtoEnum(Name=@"kNickName", Value=42)]
+    kNickName = 42,
+    [global::ProtoBuf.ProtoEnum(Name=@"kSimulateNPC", Value=43)]
+    kSimulateNPC = 43,
+    [global::ProtoBuf.ProtoEnum(Name=@"kNickNameSimulate", Value=44)]
+    kNickNameSimulate = 44,
+    [global::ProtoBuf.ProtoEnum(Name=@"kLevel", Value=46)]
+    kLevel = 46,
+    [global::ProtoBuf.ProtoEnum(Name=@"kLev", Value=47)]
+    kLev = 47,
+    [global::ProtoBuf.ProtoEnum(Name=@"kGangid", Value=48)]
+    kGangid = 48,
+    [global::ProtoBuf.ProtoEnum(Name=@"kMode", Value=49)]
+    kMode = 49,
+    [global::ProtoBuf.ProtoEnum(Name=@"kCharid", Value=50)]
+    kCharid = 50,
+    [global::ProtoBuf.ProtoEnum(Name=@"kR", Value=51)]
+    kR = 51,
+    [global::ProtoBuf.ProtoEnum(Name=@"kG", Value=52)]
+    kG = 52,
+    [global::ProtoBuf.ProtoEnum(Name=@"kB", Value=53)]
+    kB = 53,
+    [global::ProtoBuf.ProtoEnum(Name=@"PARAM_PARAM3", Value=54)]
+    PARAM_PARAM3 = 54,
+    [global::ProtoBuf.ProtoEnum(Name=@"kParamID_Msg", Value=55)]
+    kParamID_Msg = 55
   }
   
 }

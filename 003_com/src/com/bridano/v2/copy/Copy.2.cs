@@ -7,6 +7,7 @@ namespace com.bridano.v2.copy
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MessageGetIslandStarAwardReq")]
   public class MessageGetIslandStarAwardReq : global::ProtoBuf.IExtensible
   {
+    public const int msgIdentifity = (int)kCopy.kMessageCopy_GetIslandStarAwardReq_C;
     /// <summary>
     /// A null here means "not set". The public id property hides that by returning this message's
     /// own constant, so read idSpecified to tell an unset id from one that was set.
@@ -208,6 +209,7 @@ namespace com.bridano.v2.copy
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MessageCopyRescureRequest")]
   public class MessageCopyRescureRequest : global::ProtoBuf.IExtensible
   {
+    public const int msgIdentifity = (int)kCopy.kMessageCopy_CopyRescureRequest_C;
     private kCopy? _id;
     private int _copytype;
     private int? _rescue_type;
@@ -502,6 +504,7 @@ namespace com.bridano.v2.copy
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MessageTeamListNoti")]
   public class MessageTeamListNoti : global::ProtoBuf.IExtensible
   {
+    public const int msgIdentifity = (int)kCopy.kMessageCopy_TeamListNoti_S;
     private kCopy? _id;
     /// <summary>
     /// Readonly and never null. Deserialisation adds items into this same list instance, and
@@ -546,6 +549,7 @@ namespace com.bridano.v2.copy
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MessageTeamListDelNoti")]
   public class MessageTeamListDelNoti : global::ProtoBuf.IExtensible
   {
+    public const int msgIdentifity = (int)kCopy.kMessageCopy_TeamListDelNoti_S;
     private kCopy? _id;
     private int _teamid;
     private global::ProtoBuf.IExtension extensionObject;

@@ -92,6 +92,7 @@ namespace com.bridano.v2.copy {
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MessageCharFightInfoNoti")]
   public class MessageCharFightInfoNoti : global::ProtoBuf.IExtensible
   {
+    public const int msgIdentifity = (int)kCopy.kMessageCopy_CharFightInfoNoti_S;
     private kCopy? _id;
     private com.bridano.v2.character.ClientCharPublicInfo _publicinfo;
     private com.bridano.v2.item.ClientWeapon _weapon;
@@ -326,6 +327,7 @@ namespace com.bridano.v2.copy {
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MessageGetSecretCopyInfoReq")]
   public class MessageGetSecretCopyInfoReq : global::ProtoBuf.IExtensible
   {
+    public const int msgIdentifity = (int)kCopy.kMessageCopy_GetSecretCopyInfoReq_C;
     private kCopy? _id;
 
     private global::ProtoBuf.IExtension extensionObject;
@@ -357,6 +359,7 @@ namespace com.bridano.v2.copy {
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MessageSecretCopyNoti")]
   public class MessageSecretCopyNoti : global::ProtoBuf.IExtensible
   {
+    public const int msgIdentifity = (int)kCopy.kMessageCopy_SendSecretCopyNoti_S;
     private kCopy? _id;
     private int _copyid;
     private int _maxhistcopyid = default(int);
@@ -410,6 +413,7 @@ namespace com.bridano.v2.copy {
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MessageResetCopyRequest")]
   public class MessageResetCopyRequest : global::ProtoBuf.IExtensible
   {
+    public const int msgIdentifity = (int)kCopy.kMessageCopy_ResetCopyReq_C;
     private kCopy? _id;
     private int _copytype = default(int);
     private int? _param;
@@ -499,6 +503,7 @@ namespace com.bridano.v2.copy {
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MessageDailyMaxScoreInfoReq")]
   public class MessageDailyMaxScoreInfoReq : global::ProtoBuf.IExtensible
   {
+    public const int msgIdentifity = (int)kCopy.kMessageCopy_DailyCopyMaxScoreReq_C;
     private kCopy? _id;
 
     private global::ProtoBuf.IExtension extensionObject;
@@ -529,6 +534,7 @@ namespace com.bridano.v2.copy {
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MessageDailyMaxScoreInfoNoti")]
   public class MessageDailyMaxScoreInfoNoti : global::ProtoBuf.IExtensible
   {
+    public const int msgIdentifity = (int)kCopy.kMessageCopy_DailyCopyMaxScoreNoti_S;
     private kCopy? _id;
 
     private global::ProtoBuf.IExtension extensionObject;

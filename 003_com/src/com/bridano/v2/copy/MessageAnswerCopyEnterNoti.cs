@@ -12,6 +12,7 @@ namespace com.bridano.v2.copy {
   [global::System.SerializableAttribute]
   [global::ProtoBuf.ProtoContractAttribute(Name = @"MessageAnswerCopyEnterNoti")]
   public class MessageAnswerCopyEnterNoti : pb::IExtensible {
+    public const int msgIdentifity = (int)global::com.bridano.v2.copy.kCopy.kMessageCopy_AnswerCopyEnterNoti_S;
     private global::com.bridano.v2.copy.kCopy? _id;
     private int _sceneid;
     private pb::IExtension extensionObject;

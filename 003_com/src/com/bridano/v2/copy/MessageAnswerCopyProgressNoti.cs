@@ -13,6 +13,7 @@ namespace com.bridano.v2.copy {
   [global::System.SerializableAttribute]
   [global::ProtoBuf.ProtoContractAttribute(Name = @"MessageAnswerCopyProgressNoti")]
   public class MessageAnswerCopyProgressNoti : pb::IExtensible {
+    public const int msgIdentifity = (int)global::com.bridano.v2.copy.kCopy.kMessageCopy_AnswerCopyProgressNoti_S;
     private global::com.bridano.v2.copy.kCopy? _id;
     private int _activityid;
     private global::com.bridano.v2.copy.kAnswerCopyProgressStatus _status;

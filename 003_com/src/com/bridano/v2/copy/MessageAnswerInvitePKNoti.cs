@@ -3,7 +3,6 @@ using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using com.bridano.v2.character;
-using com.bridano.v2.packet;
 
 namespace com.bridano.v2.copy	{
 	/// <summary>
@@ -13,6 +12,7 @@ namespace com.bridano.v2.copy	{
 	[global::System.Serializable, ProtoContract(Name=@"MessageAnswerInvitePKNoti")]
 	public class MessageAnswerInvitePKNoti : IExtensible
 	{
+		public const int msgIdentifity = (int)kCopy.kMessageCopy_Answer_Invite_PK_S;
 
 		private kCopy? _id;
 		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]

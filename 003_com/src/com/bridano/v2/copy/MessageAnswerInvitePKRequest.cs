@@ -3,12 +3,12 @@ using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using com.bridano.v2.character;
-using com.bridano.v2.packet;
 
 namespace com.bridano.v2.copy	{
 	[global::System.Serializable, ProtoContract(Name=@"MessageAnswerInvitePKRequest")]
 	public class MessageAnswerInvitePKRequest : IExtensible
 	{
+		public const int msgIdentifity = (int)kCopy.kMessageCopy_Answer_Invite_PK_C;
 
 		private kCopy? _id;
 		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]

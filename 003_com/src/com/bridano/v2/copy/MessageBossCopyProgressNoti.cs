@@ -13,6 +13,7 @@ namespace com.bridano.v2.copy {
   [global::System.SerializableAttribute]
   [global::ProtoBuf.ProtoContractAttribute(Name = @"MessageBossCopyProgressNoti")]
   public class MessageBossCopyProgressNoti : pb::IExtensible {
+    public const int msgIdentifity = (int)global::com.bridano.v2.copy.kCopy.kMessageCopy_BossCopyProgressNoti_S;
     private global::com.bridano.v2.copy.kCopy? _id;
     private int _activityid;
     private global::com.bridano.v2.copy.kBossCopyProgressStatus _status;

@@ -11,6 +11,7 @@ namespace com.bridano.v2.copy
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MessageBuyCopyTypeCountRequet")]
   public class MessageBuyCopyTypeCountRequet : global::ProtoBuf.IExtensible
   {
+    public const int msgIdentifity = (int)global::com.bridano.v2.copy.kCopy.kMessageCopy_BuyCopyTypeCount_C;
     
     public MessageBuyCopyTypeCountRequet() {}
     

@@ -3,7 +3,6 @@ using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using com.bridano.v2.character;
-using com.bridano.v2.packet;
 
 namespace com.bridano.v2.copy	{
 	/// <summary>
@@ -12,6 +11,7 @@ namespace com.bridano.v2.copy	{
 	[global::System.Serializable, ProtoContract(Name=@"MessageCancelInvitePKNoti")]
 	public class MessageCancelInvitePKNoti : IExtensible
 	{
+		public const int msgIdentifity = (int)kCopy.kMessageCopy_Cancel_Invite_PK_S;
 
 		private kCopy? _id;
 		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]

@@ -11,6 +11,7 @@ namespace com.bridano.v2.copy
     [global::System.Serializable]
     public class MessageCopyEndNoti : global::ProtoBuf.IExtensible
     {
+        public const int msgIdentifity = (int)kCopy.kMessageCopy_CopyEndNoti_CS;
         private kCopy? _id;
         private int _copyid;
         private int _sucess;

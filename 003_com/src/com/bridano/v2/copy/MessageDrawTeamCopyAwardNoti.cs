@@ -11,6 +11,7 @@ namespace com.bridano.v2.copy
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MessageDrawTeamCopyAwardNoti")]
   public class MessageDrawTeamCopyAwardNoti : global::ProtoBuf.IExtensible
   {
+    public const int msgIdentifity = (int)global::com.bridano.v2.copy.kCopy.kMessageCopy_DrawTeamCopyAwardNoti_S;
     
     public MessageDrawTeamCopyAwardNoti() {}
     

@@ -14,6 +14,7 @@ namespace com.bridano.v2.copy
     [Serializable, ProtoContract(Name = @"MessageGetContestInfoNoti")]
     public class MessageGetContestInfoNoti : IExtensible
     {
+        public const int msgIdentifity = (int)kCopy.kMessageCopy_GetContestInfoNoti_CS;
         public MessageGetContestInfoNoti() {}
         
         private kCopy? _id;

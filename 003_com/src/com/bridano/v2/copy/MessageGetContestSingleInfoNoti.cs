@@ -14,6 +14,7 @@ namespace com.bridano.v2.copy
     [Serializable, ProtoContract(Name = @"MessageGetContestSingleInfoNoti")]
     public class MessageGetContestSingleInfoNoti : IExtensible
     {
+        public const int msgIdentifity = (int)kCopy.kMessageCopy_GetContestSingleInfoNoti_CS;
         public MessageGetContestSingleInfoNoti() {}
         
         private kCopy? _id;

@@ -3,7 +3,6 @@ using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using com.bridano.v2.character;
-using com.bridano.v2.packet;
 //PK邀请
 
 namespace com.bridano.v2.copy	{
@@ -14,6 +13,7 @@ namespace com.bridano.v2.copy	{
 	[global::System.Serializable, ProtoContract(Name=@"MessageInvitePKRequest")]
 	public class MessageInvitePKRequest : IExtensible
 	{
+		public const int msgIdentifity = (int)kCopy.kMessageCopy_Invite_PK_C;
 
 		private kCopy? _id;
 		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]

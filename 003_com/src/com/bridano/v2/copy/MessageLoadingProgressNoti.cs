@@ -12,6 +12,7 @@ namespace com.bridano.v2.copy
     [Serializable, ProtoContract(Name = @"MessageLoadingProgressNoti")]
     public class MessageLoadingProgressNoti : IExtensible
     {
+        public const int msgIdentifity = (int)kCopy.kMessageCopy_LoadingProgressNoti_CS;
         public MessageLoadingProgressNoti() {}
         
         private kCopy? _id;

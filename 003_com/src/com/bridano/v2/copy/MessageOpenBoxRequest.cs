@@ -56,6 +56,7 @@ namespace com.bridano.v2.copy
     [global::System.Serializable]
     public class MessageOpenBoxResponse : global::ProtoBuf.IExtensible
     {
+        public const int msgIdentifity = (int)kCopy.kMessageCopy_OpenBoxResponse_S;
         private kCopy? _id;
         private int _copyid;
         private int _boxid;

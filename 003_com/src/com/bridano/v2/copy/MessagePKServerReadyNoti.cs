@@ -3,7 +3,6 @@ using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using com.bridano.v2.character;
-using com.bridano.v2.packet;
 //PK战斗开始通知客户端
 
 namespace com.bridano.v2.copy	{
@@ -14,6 +13,7 @@ namespace com.bridano.v2.copy	{
 	[global::System.Serializable, ProtoContract(Name=@"MessagePKServerReadyNoti")]
 	public class MessagePKServerReadyNoti : IExtensible
 	{
+		public const int msgIdentifity = (int)kCopy.kMessageCopy_PKServerReady_S;
 
 		private kCopy? _id;
 		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]

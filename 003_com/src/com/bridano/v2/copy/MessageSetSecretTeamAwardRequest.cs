@@ -12,6 +12,7 @@ namespace com.bridano.v2.copy
     [Serializable, ProtoContract(Name = @"MessageSetSecretTeamAwardRequest")]
     public class MessageSetSecretTeamAwardRequest : IExtensible
     {
+        public const int msgIdentifity = (int)kCopy.kMessageCopy_SetSecretTeamAward_C;
         public MessageSetSecretTeamAwardRequest() {}
         
         private kCopy? _id;

@@ -12,6 +12,7 @@ namespace com.bridano.v2.copy
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MessageSingleCopyReviveRequest")]
   public class MessageSingleCopyReviveRequest : global::ProtoBuf.IExtensible
   {
+    public const int msgIdentifity = (int)global::com.bridano.v2.copy.kCopy.kMessageCopy_SingleCopyReviveReq_C;
     
     public MessageSingleCopyReviveRequest() {}
     

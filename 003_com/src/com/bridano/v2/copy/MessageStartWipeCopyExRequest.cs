@@ -13,6 +13,7 @@ namespace com.bridano.v2.copy
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MessageStartWipeCopyExRequest")]
   public class MessageStartWipeCopyExRequest : global::ProtoBuf.IExtensible
   {
+    public const int msgIdentifity = (int)global::com.bridano.v2.copy.kCopy.kMessageCopy_StartWipeCopyEx_C;
     
     public MessageStartWipeCopyExRequest() {}
     

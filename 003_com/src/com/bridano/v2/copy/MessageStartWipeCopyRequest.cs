@@ -3,7 +3,6 @@ using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using com.bridano.v2.character;
-using com.bridano.v2.packet;
 
 namespace com.bridano.v2.copy	{
 	/// <summary>

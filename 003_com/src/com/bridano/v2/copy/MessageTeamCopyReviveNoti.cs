@@ -13,6 +13,7 @@ namespace com.bridano.v2.copy {
   [global::System.SerializableAttribute]
   [global::ProtoBuf.ProtoContractAttribute(Name = @"MessageTeamCopyReviveNoti")]
   public class MessageTeamCopyReviveNoti : pb::IExtensible {
+    public const int msgIdentifity = (int)global::com.bridano.v2.copy.kCopy.kMessageCopy_TeamCopyReviveNoti_CS;
     private global::com.bridano.v2.copy.kCopy? _id;
     private int _revivetimes;
     private int _cd;

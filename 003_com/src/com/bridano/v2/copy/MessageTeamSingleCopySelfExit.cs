@@ -10,6 +10,7 @@ namespace com.bridano.v2.copy
     [global::System.Serializable]
     public class MessageTeamSingleCopySelfExit : global::ProtoBuf.IExtensible
     {
+        public const int msgIdentifity = (int)kCopy.kMessageCopy_SingleCopySelfExit_C;
         private kCopy? _id;
         private int? _copyid;
         private global::ProtoBuf.IExtension extensionObject;

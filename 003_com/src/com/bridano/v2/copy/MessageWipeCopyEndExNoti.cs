@@ -13,6 +13,7 @@ namespace com.bridano.v2.copy
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MessageWipeCopyEndExNoti")]
   public class MessageWipeCopyEndExNoti : global::ProtoBuf.IExtensible
   {
+    public const int msgIdentifity = (int)global::com.bridano.v2.copy.kCopy.kMessageCopy_WipeCopyEndExNoti_S;
     
     public MessageWipeCopyEndExNoti() {}
     

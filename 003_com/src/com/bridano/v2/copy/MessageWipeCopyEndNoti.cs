@@ -4,7 +4,6 @@ using ProtoBuf;
 using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using com.bridano.v2.packet;
 
 using com.bridano.v2.character;
 

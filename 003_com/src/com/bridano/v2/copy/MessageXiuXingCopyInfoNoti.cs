@@ -13,6 +13,7 @@ namespace com.bridano.v2.copy
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MessageXiuXingCopyInfoNoti")]
   public class MessageXiuXingCopyInfoNoti : global::ProtoBuf.IExtensible
   {
+    public const int msgIdentifity = (int)global::com.bridano.v2.copy.kCopy.kMessageCopy_XiuXingCopyInfoNoti_S;
     
     public MessageXiuXingCopyInfoNoti() {}
     

@@ -13,6 +13,7 @@ namespace com.bridano.v2.copy
     [Serializable]
     public class MessageEnterTeamXXCopyNoti : IExtensible
     {
+        public const int msgIdentifity = (int)kCopy.kMessageCopy_EnterTeamXXCopyNoti_CS;
         /// <summary>
         /// A null id means the field was never set or was reset. The getter then returns the
         /// default message type, and field 1 is left out when serializing.
@@ -430,6 +431,7 @@ namespace com.bridano.v2.copy
     [Serializable]
     public class MessageTellRelayServerInfo : IExtensible
     {
+        public const int msgIdentifity = (int)kCopy.kMessageCopy_TellRelayServerInfo_S;
         private kCopy? _id;
         /// <summary>
         /// The address defaults to null and the numeric fields default to 0 until assigned.
@@ -579,6 +581,7 @@ namespace com.bridano.v2.copy
     [Serializable, ProtoContract(Name="MessageSecretTeamNoti")]
     public class MessageSecretTeamNoti : IExtensible
     {
+        public const int msgIdentifity = (int)kCopy.kMessageCopy_SecretTeam_S;
         private kCopy? _id;
         private int? _cur_floor;
         /// <summary>

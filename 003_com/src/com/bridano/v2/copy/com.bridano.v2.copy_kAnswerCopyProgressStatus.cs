@@ -24,7 +24,14 @@ namespace com.bridano.v2.copy
     kAnswerCopyProgressStatus_Stat = 3,
             
     [global::ProtoBuf.ProtoEnum(Name=@"kAnswerCopyProgressStatus_WaitEnding", Value=4)]
-    kAnswerCopyProgressStatus_WaitEnding = 4
+    kAnswerCopyProgressStatus_WaitEnding = 4,
+    // Members the callers use that the first commit lacks (numbers follow the existing ones).
+    [global::ProtoBuf.ProtoEnum(Name=@"kAnswerCopyProgressStatusQuestion", Value=5)]
+    kAnswerCopyProgressStatusQuestion = 5,
+    [global::ProtoBuf.ProtoEnum(Name=@"kAnswerCopyProgressStatusEnd", Value=7)]
+    kAnswerCopyProgressStatusEnd = 7,
+    [global::ProtoBuf.ProtoEnum(Name=@"kAnswerCopyProgressStatusStart", Value=8)]
+    kAnswerCopyProgressStatusStart = 8
   }
   
 }

@@ -18,7 +18,10 @@ namespace com.bridano.v2.copy
     kBagType_Island = 4,
             
     [global::ProtoBuf.ProtoEnum(Name=@"kBagType_SeaBag", Value=5)]
-    kBagType_SeaBag = 5
+    kBagType_SeaBag = 5,
+    // Members the callers use that the first commit lacks (numbers follow the existing ones).
+    [global::ProtoBuf.ProtoEnum(Name=@"PACK", Value=6)]
+    PACK = 6
   }
   
 }

@@ -53,7 +53,16 @@ namespace com.bridano.v2.copy
     /// Highest battle kind; the next kind in this group takes 110.
     /// </summary>
     [global::ProtoBuf.ProtoEnum(Name=@"kBattleType_MOBA", Value=109)]
-    kBattleType_MOBA = 109
+    kBattleType_MOBA = 109,
+    // Members the callers use that the first commit lacks (numbers follow the existing ones).
+    [global::ProtoBuf.ProtoEnum(Name=@"BATTLERS_KOF", Value=110)]
+    BATTLERS_KOF = 110,
+    [global::ProtoBuf.ProtoEnum(Name=@"ACTIVITY_WORLD_BOSS", Value=111)]
+    ACTIVITY_WORLD_BOSS = 111,
+    [global::ProtoBuf.ProtoEnum(Name=@"FP_PVP", Value=112)]
+    FP_PVP = 112,
+    [global::ProtoBuf.ProtoEnum(Name=@"MINI_GAME", Value=113)]
+    MINI_GAME = 113
   }
   
 }

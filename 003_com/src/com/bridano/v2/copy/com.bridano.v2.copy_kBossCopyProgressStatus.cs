@@ -21,7 +21,12 @@ namespace com.bridano.v2.copy
     kBossCopyProgressStatus_Skip = 2,
             
     [global::ProtoBuf.ProtoEnum(Name=@"kBossCopyProgressStatus_Fighting", Value=3)]
-    kBossCopyProgressStatus_Fighting = 3
+    kBossCopyProgressStatus_Fighting = 3,
+    // Members the callers use that the first commit lacks (numbers follow the existing ones).
+    [global::ProtoBuf.ProtoEnum(Name=@"Disable", Value=5)]
+    Disable = 5,
+    [global::ProtoBuf.ProtoEnum(Name=@"Enable", Value=6)]
+    Enable = 6
   }
   
 }

@@ -14,6 +14,7 @@ namespace com.bridano.v2.copy
     [ProtoContract(Name="MessageCheckWaiGuaNoti"), Serializable]
     public class MessageCheckWaiGuaNoti : IExtensible
     {
+        public const int msgIdentifity = (int)kCopy.kMessageCopy_CheckWaiGua_CS;
         /// <summary>
         /// Null until assigned or decoded. The getter then reports kMessageCopy_CheckWaiGua_CS, but
         /// ShouldSerializeid keeps field 1 off the wire, so a sender must assign id or set
@@ -431,6 +432,7 @@ namespace com.bridano.v2.copy
     [ProtoContract(Name="MessageOfflinePKNoti"), Serializable]
     public class MessageOfflinePKNoti : IExtensible
     {
+        public const int msgIdentifity = (int)kCopy.kMessageCopy_OfflinePKNoti_S;
         private System.Nullable<kCopy> _id;
         /// <summary>
         /// Null until assigned or decoded. An unset value reads as 0 and is not written.
@@ -680,6 +682,7 @@ namespace com.bridano.v2.copy
     [ProtoContract(Name="MessageEnterSingleXXCopyNoti"), Serializable]
     public class MessageEnterSingleXXCopyNoti : IExtensible
     {
+        public const int msgIdentifity = (int)kCopy.kMessageCopy_EnterSingleXXCopyNoti_CS;
         private System.Nullable<kCopy> _id;
         private System.Nullable<int> _copyid;
         private System.Nullable<int> _current_gate;
@@ -939,6 +942,7 @@ namespace com.bridano.v2.copy
     [ProtoContract(Name="MessagePetCopyInfoNoti"), Serializable]
     public class MessagePetCopyInfoNoti : IExtensible
     {
+        public const int msgIdentifity = (int)kCopy.kMessageCopy_PetCopyInfoNoti_S;
         private System.Nullable<kCopy> _id;
         /// <summary>
         /// Plain int, not Nullable: there is no way to leave copyid unset, and a new instance holds

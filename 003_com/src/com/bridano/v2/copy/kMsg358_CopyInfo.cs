@@ -323,6 +323,7 @@ namespace com.bridano.v2.copy
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MessageOneKeyCompleteReq")]
   public class MessageOneKeyCompleteReq : global::ProtoBuf.IExtensible
   {
+    public const int msgIdentifity = (int)com.bridano.v2.copy.kCopy.kMessageCopy_OneKeyComplete_C;
     public MessageOneKeyCompleteReq() {}
     
     private com.bridano.v2.copy.kCopy? _id;
@@ -492,6 +493,7 @@ namespace com.bridano.v2.copy
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"MessageGetOtherIslandInfo")]
   public class MessageGetOtherIslandInfo : global::ProtoBuf.IExtensible
   {
+      public const int msgIdentifity = (int)com.bridano.v2.copy.kCopy.kMessageCopy_GetOtherIslandInfo_C;
       public MessageGetOtherIslandInfo() { }
 
       private com.bridano.v2.copy.kCopy? _id;
@@ -533,6 +535,7 @@ namespace com.bridano.v2.copy
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"MessageOtherIslandInfoNoti")]
   public class MessageOtherIslandInfoNoti : global::ProtoBuf.IExtensible
   {
+      public const int msgIdentifity = (int)com.bridano.v2.copy.kCopy.kMessageCopy_OtherIslandInfoNoti_S;
       public MessageOtherIslandInfoNoti() { }
 
       private com.bridano.v2.copy.kCopy? _id;

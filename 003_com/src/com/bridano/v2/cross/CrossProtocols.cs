@@ -27,7 +27,7 @@ namespace com.bridano.v2.cross {
     /// instance. An empty list writes nothing, so on the receiving side an empty list and an absent
     /// field look the same.
     /// </summary>
-    private readonly global::System.Collections.Generic.List<com.bridano.v2.character.PlayerFullInfo> _infos = new global::System.Collections.Generic.List<com.bridano.v2.character.PlayerFullInfo>();
+    private readonly global::System.Collections.Generic.List<PlayerFullInfo> _infos = new global::System.Collections.Generic.List<PlayerFullInfo>();
     private int _enter_copyid;
     private int? _new_coming;
     private pb::IExtension extensionObject;
@@ -57,7 +57,7 @@ namespace com.bridano.v2.cross {
     private void Resetid() { idSpecified = false; }
 
     [global::ProtoBuf.ProtoMember(2, Name=@"infos", DataFormat = global::ProtoBuf.DataFormat.Default)]
-    public global::System.Collections.Generic.List<com.bridano.v2.character.PlayerFullInfo> infos {
+    public global::System.Collections.Generic.List<PlayerFullInfo> infos {
       get { return _infos; }
     }
 

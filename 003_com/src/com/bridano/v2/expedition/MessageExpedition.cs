@@ -13,6 +13,7 @@ namespace com.bridano.v2.expedition {
   /// </summary>
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"MessageSendExpeditionInfoNoti")]
   public class MessageSendExpeditionInfoNoti : global::ProtoBuf.IExtensible {
+    public const int msgIdentifity = (int)global::com.bridano.v2.expedition.kExpedition.kMessageExpedition_SendExpetionInfo_S;
     /// <summary>
     /// protobuf-net creates instances through this parameterless constructor before filling fields.
     /// </summary>
@@ -286,6 +287,7 @@ namespace com.bridano.v2.expedition {
   /// </summary>
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"MessageStartExpeditionRequest")]
   public class MessageStartExpeditionRequest : global::ProtoBuf.IExtensible {
+    public const int msgIdentifity = (int)global::com.bridano.v2.expedition.kExpedition.kMessageExpedition_StartExpetion_C;
     public MessageStartExpeditionRequest() {}
 
     #region Designer generated code

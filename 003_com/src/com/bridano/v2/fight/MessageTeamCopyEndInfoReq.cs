@@ -1,10 +1,4 @@
 using System;
-using PD.Foundation;
-using PD.Call;
-using PD.SDK;
-using PD.Services;
-using com.bridano.v2.bean;
-using PD;
 
 
 namespace com.bridano.v2.fight

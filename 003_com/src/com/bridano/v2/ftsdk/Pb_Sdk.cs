@@ -63,6 +63,7 @@ namespace com.bridano.v2.ftsdk
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MessageSdkAliPayNotiy")]
   public class MessageSdkAliPayNotiy : global::ProtoBuf.IExtensible
   {
+    public const int msgIdentifity = (int)kftsdk.kMessagesdk_ali_pay_S;
     public MessageSdkAliPayNotiy() {}
     
     private kftsdk? _id;

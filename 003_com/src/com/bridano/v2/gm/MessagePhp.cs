@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using System.Collections.Generic;
 using System.ComponentModel;
 using ProtoBuf;
-using com.bridano.v2.def;
 
 namespace com.bridano.v2.gm
 {

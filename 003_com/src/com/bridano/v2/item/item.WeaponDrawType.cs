@@ -13,7 +13,12 @@ namespace com.bridano.v2.item
       kWeaponDrawType_Item = 1,
             
       [global::ProtoBuf.ProtoEnum(Name=@"kWeaponDrawType_Diamond", Value=2)]
-      kWeaponDrawType_Diamond = 2
+      kWeaponDrawType_Diamond = 2,
+      // Members the callers use that the first commit lacks (numbers follow the existing ones).
+      [global::ProtoBuf.ProtoEnum(Name=@"Type_Ten", Value=3)]
+      Type_Ten = 3,
+      [global::ProtoBuf.ProtoEnum(Name=@"Type_Hot", Value=4)]
+      Type_Hot = 4
     }
 
 }

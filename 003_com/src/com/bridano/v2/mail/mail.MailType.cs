@@ -231,6 +231,55 @@ namespace com.bridano.v2.mail
       enmGiftType_XyMatchRankAward = 9013,
             
       [global::ProtoBuf.ProtoEnum(Name=@"enmGiftType_XyMatchBetAward", Value=9014)]
-      enmGiftType_XyMatchBetAward = 9014
+      enmGiftType_XyMatchBetAward = 9014,
+      // Members the callers use that the first commit lacks (numbers follow the existing ones).
+      [global::ProtoBuf.ProtoEnum(Name=@"Mail_PokerBottle", Value=9015)]
+      Mail_PokerBottle = 9015,
+      [global::ProtoBuf.ProtoEnum(Name=@"Mail_FriendBoxAward", Value=9016)]
+      Mail_FriendBoxAward = 9016,
+      [global::ProtoBuf.ProtoEnum(Name=@"Mail_Rise", Value=9017)]
+      Mail_Rise = 9017,
+      [global::ProtoBuf.ProtoEnum(Name=@"Mail_GameExpLogout", Value=9018)]
+      Mail_GameExpLogout = 9018,
+      [global::ProtoBuf.ProtoEnum(Name=@"Mail_SignAward", Value=9019)]
+      Mail_SignAward = 9019,
+      [global::ProtoBuf.ProtoEnum(Name=@"Mail_TeamAward", Value=9020)]
+      Mail_TeamAward = 9020,
+      [global::ProtoBuf.ProtoEnum(Name=@"Mail_LvAward", Value=9021)]
+      Mail_LvAward = 9021,
+      [global::ProtoBuf.ProtoEnum(Name=@"Mail_WingAward", Value=9022)]
+      Mail_WingAward = 9022,
+      [global::ProtoBuf.ProtoEnum(Name=@"Mail_RankAward", Value=9023)]
+      Mail_RankAward = 9023,
+      [global::ProtoBuf.ProtoEnum(Name=@"Mail_GuildFightAward", Value=9024)]
+      Mail_GuildFightAward = 9024,
+      [global::ProtoBuf.ProtoEnum(Name=@"Mail_SingleScoreLvAward", Value=9025)]
+      Mail_SingleScoreLvAward = 9025,
+      [global::ProtoBuf.ProtoEnum(Name=@"Mail_ExchangeAward", Value=9026)]
+      Mail_ExchangeAward = 9026,
+      [global::ProtoBuf.ProtoEnum(Name=@"Mail_TeamPkScoreLvAward", Value=9027)]
+      Mail_TeamPkScoreLvAward = 9027,
+      [global::ProtoBuf.ProtoEnum(Name=@"Mail_WorldBossKillAward", Value=9028)]
+      Mail_WorldBossKillAward = 9028,
+      [global::ProtoBuf.ProtoEnum(Name=@"Mail_FbShareAward", Value=9029)]
+      Mail_FbShareAward = 9029,
+      [global::ProtoBuf.ProtoEnum(Name=@"Mail_GuildLvAward", Value=9030)]
+      Mail_GuildLvAward = 9030,
+      [global::ProtoBuf.ProtoEnum(Name=@"Mail_GuildJoinOutTimedAward", Value=9031)]
+      Mail_GuildJoinOutTimedAward = 9031,
+      [global::ProtoBuf.ProtoEnum(Name=@"Mail_CornucopiaBreakEggAward", Value=9032)]
+      Mail_CornucopiaBreakEggAward = 9032,
+      [global::ProtoBuf.ProtoEnum(Name=@"Mail_LegionBattleKill", Value=9033)]
+      Mail_LegionBattleKill = 9033,
+      [global::ProtoBuf.ProtoEnum(Name=@"Mail_GotoZhaoHui", Value=9034)]
+      Mail_GotoZhaoHui = 9034,
+      [global::ProtoBuf.ProtoEnum(Name=@"Mail_ChangJiangChang", Value=9035)]
+      Mail_ChangJiangChang = 9035,
+      [global::ProtoBuf.ProtoEnum(Name=@"Mail_Refund", Value=9036)]
+      Mail_Refund = 9036,
+      [global::ProtoBuf.ProtoEnum(Name=@"Mail_RankActAward", Value=9037)]
+      Mail_RankActAward = 9037,
+      [global::ProtoBuf.ProtoEnum(Name=@"Mail_PayLoopAward", Value=9038)]
+      Mail_PayLoopAward = 9038
     }
 }

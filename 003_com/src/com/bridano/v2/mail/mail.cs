@@ -10,6 +10,12 @@ namespace com.bridano.v2.mail
     [global::System.Serializable]
     public class ClientMailInfo : global::ProtoBuf.IExtensible
     {
+        [global::ProtoBuf.ProtoContract(Name=@"kScope")]
+        public enum kScope
+        {
+            [global::ProtoBuf.ProtoEnum(Name=@"kScopeNormalPlayer", Value=1)]
+            kScopeNormalPlayer = 1
+        }
         private int _mailid;
         /// <summary>
         /// IsRequired makes protobuf-net write this field even when it holds 0. TwosComplement is a

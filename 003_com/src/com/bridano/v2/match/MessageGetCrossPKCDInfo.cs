@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using xy.protobuf;
 using ProtoBuf;
 
 namespace com.bridano.v2.match { 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using xy.protobuf;
 using ProtoBuf;
 
 namespace com.bridano.v2.match { 

@@ -1,7 +1,6 @@
 #pragma warning disable CS0612, CS0618, CS1591, CS1573
 #region Designer generated code
 
-using prop;
 using scg = global::System.Collections.Generic;
 namespace com.bridano.v2.property {
   #region Messages

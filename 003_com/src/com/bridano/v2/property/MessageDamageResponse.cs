@@ -1,9 +1,6 @@
 #pragma warning disable CS0612, CS0618, CS1591, CS1573
 #region Designer generated code
 
-using subproto.attack;
-using prop;
-using proto_common;
 using scg = global::System.Collections.Generic;
 namespace com.bridano.v2.property {
   #region Messages

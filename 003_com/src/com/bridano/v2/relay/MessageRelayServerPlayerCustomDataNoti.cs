@@ -11,6 +11,7 @@ namespace com.bridano.v2.relay
 	[Serializable, ProtoContract(Name="MessageRelayServerPlayerCustomDataNoti")]
 	public class MessageRelayServerPlayerCustomDataNoti : IExtensible
 	{
+		public const int msgIdentifity = (int)kRelay.kMessageRelayServer_PlayerCustomDataNoti_CS;
 		private kRelay? _id;
 		private int _charid;
 		private int? _state;

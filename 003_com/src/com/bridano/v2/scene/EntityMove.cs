@@ -14,6 +14,23 @@ namespace com.bridano.v2.scene
     [Serializable, ProtoContract(Name = @"EntityMove")]
     public class EntityMove : IExtensible
     {
+        // Values of keycode and move_type the callers compare with (assigned here in order of use).
+        public const int BIGSKILL_FLAG_KEYCODE_KEYDOWN = 1;
+        public const int SCENE_MOVE_KEYCODE_IN = 2;
+        public const int SCENE_MOVE_KEYCODE_OUT = 3;
+        public const int SCENE_MOVE_KEYCODE_CHANGE_SCENE = 4;
+        public const int CHANGE_CONFIG_AVATAR = 5;
+        public const int CHANGE_CONFIG_BOAT = 6;
+        public const int CHANGE_CONFIG_CAR = 7;
+        public const int CHANGE_CONFIG_AIRSHIP = 8;
+        public const int CHANGE_CONFIG_WEAPON = 9;
+        public const int CHANGE_CONFIG_CLOTH = 10;
+        [ProtoContract(Name=@"PlayerMove")]
+        public enum PlayerMove
+        {
+            [ProtoEnum(Name=@"SetAIState", Value=1)]
+            SetAIState = 1
+        }
         /// <summary>
         /// Each backing field is nullable so "never set" can be told apart from "set to zero". Null
         /// means the field is left off the wire entirely; every public getter hides that

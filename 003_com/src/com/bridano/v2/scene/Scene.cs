@@ -15,6 +15,7 @@ namespace com.bridano.v2.scene
 	[Serializable, ProtoContract(Name="MessageCityRegionNoti")]
 	public class MessageCityRegionNoti : IExtensible
 	{
+		public const int msgIdentifity = (int)kScene.kMessageScene_CityRegionNoti_S;
 		/// <summary>
 		/// Null means "not set", which is not the same as holding the default enum value. Only a
 		/// non-null value is written.

@@ -14,6 +14,7 @@ namespace com.bridano.v2.scene
     [Serializable, ProtoContract(Name="MessageEntityMove")]
     public class MessageEntityMove : IExtensible
     {
+        public const int msgIdentifity = (int)com.bridano.v2.scene.kScene.kMessageScene_Movement_CS;
         /// <summary>
         /// The nullable backing fields are the presence flags; null means the member is left out of
         /// the output.
@@ -255,6 +256,7 @@ namespace com.bridano.v2.scene
     [Serializable, ProtoContract(Name="MessageAddPlayer")]
     public class MessageAddPlayer : IExtensible
     {
+        public const int msgIdentifity = (int)com.bridano.v2.scene.kScene.kMessageScene_AddPlayer_S;
         private int? _id;
         private int _enter_copyid;
         private int? _new_coming;
@@ -394,6 +396,7 @@ namespace com.bridano.v2.scene
     [ProtoContract(Name="MessageAddNpc"), Serializable]
     public class MessageAddNpc : IExtensible
     {
+        public const int msgIdentifity = (int)com.bridano.v2.scene.kScene.kMessageScene_AddNpc_S;
         private int? _id;
         private IExtension extensionObject;
         private readonly List<SceneNpcInfo> _infos = new List<SceneNpcInfo>();
@@ -469,6 +472,7 @@ namespace com.bridano.v2.scene
     [Serializable, ProtoContract(Name="MessageRemoveEntity")]
     public class MessageRemoveEntity : IExtensible
     {
+        public const int msgIdentifity = (int)com.bridano.v2.scene.kScene.kMessageScene_RemoveEntity_S;
         private int? _id;
         private int? _entity_type;
         private int? _entity_id;
@@ -629,6 +633,7 @@ namespace com.bridano.v2.scene
     [Serializable, ProtoContract(Name="MessageEnterScene")]
     public class MessageEnterScene : IExtensible
     {
+        public const int msgIdentifity = (int)com.bridano.v2.scene.kScene.kMessageScene_EnterScene_C;
         private int? _id;
         private int? _sceneid;
         private IExtension extensionObject;

@@ -84,6 +84,7 @@ namespace com.bridano.v2.shop
   [Serializable, ProtoContract(Name=@"MessageShopInfoNoti")]
   public class MessageShopInfoNoti : IExtensible
   {
+    public const int msgIdentifity = (int)kShop.kMessageShop_ShowInfoNoti_S;
     private kShop? _id;
     private int _shoptype;
     private int? _refreshtime;
@@ -237,6 +238,7 @@ namespace com.bridano.v2.shop
   [Serializable, ProtoContract(Name=@"MessageBuyShopItem")]
   public class MessageBuyShopItem : IExtensible
   {
+    public const int msgIdentifity = (int)kShop.kMessageShop_BuyShopItem_C;
     private kShop? _id;
     private int _shoptype;
     private int _itemid;

@@ -1,0 +1,236 @@
+// Part of the project's config-table store (ConfigDataManagerCenter): the names callers use for table ids; each value is the id InfoConfigInitializer registers for that table.
+namespace CyviDor
+{
+	/// <summary>
+	/// Table ids by name (values as registered in InfoConfigInitializer).
+	/// </summary>
+	public enum ConfigDataType
+	{
+		CONFIG_DATA_SKILL = 1,
+		SKILLINFO = 1,
+		CONFIG_DATA_ROLE = 2,
+		CONFIG_NPC = 8,
+		NPC = 8,
+		TYPE_CONFIG_NPC = 8,
+		COPY = 9,
+		Copy = 9,
+		TYPE_COPY_CONFIG = 9,
+		SCENE = 10,
+		CONFIG_DATA_TYPE_SHAKE = 15,
+		CONFIG_COPY_BAG_SPOT = 17,
+		ISLAND_BAG = 18,
+		SEA_BAG = 19,
+		ROLE_TALANT = 27,
+		ROLE_TALANT_PAGE = 29,
+		CITY = 31,
+		CONFIG_DATA_MONSTER_AICONFIG = 52,
+		CONFIG_TASK = 53,
+		CONFIG_TASK_TARGET = 54,
+		VIP = 56,
+		TOWERCOPY = 66,
+		TYPE_CONFIG_TOWER_COPY = 66,
+		BATTLE = 82,
+		Battle = 82,
+		PET = 89,
+		ConfigDataTemplateTable = 94,
+		ConfigDataHatGameTable = 96,
+		PATH = 103,
+		QUEST = 105,
+		MAGIC_BOX = 121,
+		TYPE_MAGIC_BOX = 121,
+		CONFIG_TASK_NPC = 123,
+		SECRETCOPY = 127,
+		COPYMONSTERBAG = 129,
+		Boat = 133,
+		GANG_CONST = 136,
+		TYPE_CONFIG_SUMMON = 140,
+		NPET = 194,
+		RECHARGE_ACT = 201,
+		RECHARGE = 202,
+		RECHARGE_ID = 202,
+		ONLINE_DAY_ACT = 205,
+		VIP_LEVEL_ACT = 206,
+		MONTH_CARD = 208,
+		CONSUME_ACT = 209,
+		CONSUME_PAY_WELLFARE = 209,
+		LOGIN_AWRAD = 210,
+		LOOP_PAY = 211,
+		LOOP_PAY_ACT = 211,
+		KAIFU_DROP_ACT = 221,
+		GAME_URL_CONFIG_DATA = 228,
+		TYPE_CONFIG_COPY_LEMMA = 240,
+		Boat_Active = 244,
+		Xiuxing = 250,
+		PkScoreLvRule = 264,
+		PkScoreRankRule = 266,
+		TYPE_PK_SCORE_BAND_NPC = 268,
+		CONTEST = 276,
+
+		/// <summary>
+		/// Not a table: the const-table row of the daily sign-in (read with getConstConfig).
+		/// </summary>
+		CONST_CONFIG_DAY_SIGN = 151,
+	}
+
+	public partial class ConfigDataManagerCenter
+	{
+		public const int TaskConfig = 53;
+		public const int CONFIG_TYPE_NPC = 8;
+		public const int CONFIG_TYPE_COPY = 9;
+		public const int COPY_TABLE = 9;
+		public const int COPY_INFO = 9;
+		public const int COPYBAG_TABLE = 17;
+		public const int CONFIG_TYPE_COPY_BAG = 17;
+		public const int ISLAND_DATA_TABLE = 18;
+		public const int CONFIG_TYPE_CONSUME = 40;
+		public const int WEAPON_INFO = 48;
+		public const int GANG_TASK = 53;
+		public const int CONFIG_TYPE_TASK_TARGET = 54;
+		public const int VIP_CONFIG_DATA = 56;
+		public const int GROUP_CODE_PK_MATCH_RANK = 71;
+		public const int GROUP_CODE_LANG_MAIL = 80;
+		public const int CONFIG_TYPE_LANGUAGE_TASK = 105;
+		public const int CONFIG_TYPE_MAGICBOX = 121;
+		public const int GANG_DONATE = 145;
+		public const int CABIN_JOB_DESC = 153;
+		public const int COPYBOSS_TABLE = 168;
+		public const int GROUP_CODE_BOTTLE = 184;
+		public const int GANG_HOUSE_CONFIG = 212;
+		public const int CONFIG_TYPE_XIUXINGS_INFO = 250;
+
+		/// <summary>
+		/// Not a table: the open-system id (kSysID) of the merchant ("risks") tasks.
+		/// </summary>
+		public const int SYS_OPEN_TASK_WEISHANG = 37;
+
+		public enum ConfigType
+		{
+			CT_STR_SKILL = 1,
+			CT_STR_ROLE = 2,
+			CT_MISSILE = 3,
+			CT_MISSILEUPDATER = 5,
+			CT_STR_COPY = 9,
+			CopyConfig = 9,
+			CopyData = 9,
+			CT_STR_SCENE = 10,
+			CopyBagConfig = 17,
+			CT_Sound = 24,
+			CONFIG_ROLE_LEVEL = 25,
+			CT_ITEM_WEAPON = 48,
+			TaskData = 53,
+			CONFIG_VIP = 56,
+			CONFIG_TOWER_COPY = 66,
+			CT_ITEM_WEAPON_MODEL = 69,
+			MagicShopItemInfoData = 78,
+			CT_PET = 89,
+			CampusGameTempleteConfig = 94,
+			CT_ATTACK_EFFECT = 101,
+			CampusLangConfig = 111,
+			CT_STR_BUILDING = 114,
+			CT_MAGICBOX = 121,
+			CT_COPY_MONSTER_BAG = 129,
+			CT_SUMMON = 140,
+			CT_COPY_FIGHT = 161,
+			EliteFloorConfig = 166,
+			CT_COPY_BOSS = 168,
+			CT_SKILLEFFECT = 178,
+			CT_MONSTEREFFECT = 179,
+		}
+
+		public enum ConfigDataType
+		{
+			NPC = 8,
+			NpcConfigData = 8,
+			CONFIG_DATA_SCENE = 10,
+			Scene = 10,
+			SceneConfigData = 10,
+			CopyBag = 17,
+			IsLandBag = 18,
+			IslandConfigData = 18,
+			SeaBag = 19,
+			City = 31,
+			ITEM = 32,
+			CONFIG_DATA_CONST_VALUE = 43,
+			CONFIG_DATA_ROLE_MONSTER_AI = 52,
+			MapConfigData = 85,
+			MapNpcConfigData = 86,
+			ExpeditionConfigData = 91,
+			Path = 103,
+			PathConfigData = 103,
+			SecretCopyConfigData = 127,
+		}
+
+		public enum ConfigDataPath
+		{
+			COPY_CONFIG = 9,
+			COPY_BAG_CONFIG = 17,
+			ROLE_RANK_CONFIG = 26,
+			CHAR_SKILL_CONFIG = 45,
+		}
+
+		public enum CONFIG_DATA_TYPE
+		{
+			SCENE_TYPE = 10,
+			CONST_TYPE = 43,
+			MAP_TYPE = 85,
+			ALIVE_SHOW_TYPE = 156,
+			CONFIG_DATA_TITLE = 214,
+			POP_IMAGE_TYPE = 224,
+		}
+
+		public enum CONFIG_TYPE
+		{
+			UITWEENER = 81,
+		}
+
+		public enum TableFileEnum
+		{
+			COPY_TABLE = 9,
+			COPY_FIGHT_TABLE = 161,
+			REVIVE_ATTR_TABLE = 249,
+		}
+
+		public enum ConfigData
+		{
+			Copy_Bag_ConfigData = 17,
+			Language_Num_Attri_ConfigData = 38,
+			Weapon_ConfigData = 48,
+			Weapon_Buff_ConfigData = 49,
+			Path_ConfigData = 103,
+			NPET_ConfigData = 194,
+			Weapon_Templete_ConfigData = 246,
+		}
+
+		public enum ConfigDataId
+		{
+			configData_GuessShapesColorConfigData = 58,
+			configData_GuessShapesConfigData = 59,
+			configData_CampusGameTempleteConfigData = 94,
+			configData_GameShapeConfigData = 98,
+		}
+
+		public enum CONFIG_DATA_INDEX
+		{
+			ItemConfigData = 32,
+			DecorateTempleteConfigData = 233,
+		}
+
+		public enum UIType
+		{
+			WEAPON_BUFF = 49,
+		}
+
+		public enum DataType
+		{
+			cdTimeList = 44,
+		}
+
+		/// <summary>
+		/// Const-table row ids (read with getConstConfig).
+		/// </summary>
+		public enum ConstConfig
+		{
+			VIP_REMOVE_COST_DIAMOND = 150,
+		}
+	}
+}

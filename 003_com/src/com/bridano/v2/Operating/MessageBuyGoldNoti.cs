@@ -1,0 +1,41 @@
+// Protocol class written from its callers (missing from the first commit): com.bridano.v2.Operating.MessageBuyGoldNoti.
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace com.bridano.v2.Operating	{
+	[global::System.Serializable, ProtoContract(Name=@"MessageBuyGoldNoti")]
+	public class MessageBuyGoldNoti : IExtensible
+	{
+
+		private kOperating? _id;
+		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+		public kOperating id
+		{
+			get { return _id ?? kOperating.kMessageOperating_BuyGoldLogNoti_S; }
+			set { _id = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool idSpecified
+		{
+			get { return _id != null; }
+			set { if (value == (_id == null)) _id = value ? this.id : (kOperating?)null; }
+		}
+		private bool ShouldSerializeid() { return idSpecified; }
+		private void Resetid() { idSpecified = false; }
+
+		private readonly List<ClientBuyGoldLog> _logs = new List<ClientBuyGoldLog>();
+		[ProtoMember(2, Name=@"logs", DataFormat = DataFormat.Default)]
+		public List<ClientBuyGoldLog> logs
+		{
+			get { return _logs; }
+		}
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

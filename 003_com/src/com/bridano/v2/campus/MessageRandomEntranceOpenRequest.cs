@@ -1,0 +1,50 @@
+// Protocol class written from its callers (missing from the first commit): com.bridano.v2.campus.MessageRandomEntranceOpenRequest.
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace com.bridano.v2.campus	{
+	[global::System.Serializable, ProtoContract(Name=@"MessageRandomEntranceOpenRequest")]
+	public class MessageRandomEntranceOpenRequest : IExtensible
+	{
+
+		private kCampus? _id;
+		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+		public kCampus id
+		{
+			get { return _id ?? kCampus.kMessageCampus_RandomEntranceOpen_C; }
+			set { _id = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool idSpecified
+		{
+			get { return _id != null; }
+			set { if (value == (_id == null)) _id = value ? this.id : (kCampus?)null; }
+		}
+		private bool ShouldSerializeid() { return idSpecified; }
+		private void Resetid() { idSpecified = false; }
+
+		private int _grade;
+		[ProtoMember(2, IsRequired = true, Name=@"grade", DataFormat = DataFormat.TwosComplement)]
+		public int grade
+		{
+			get { return _grade; }
+			set { _grade = value; }
+		}
+
+		private int _entrance;
+		[ProtoMember(3, IsRequired = true, Name=@"entrance", DataFormat = DataFormat.TwosComplement)]
+		public int entrance
+		{
+			get { return _entrance; }
+			set { _entrance = value; }
+		}
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

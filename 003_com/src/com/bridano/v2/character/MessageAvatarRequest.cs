@@ -1,0 +1,50 @@
+// Protocol class written from its callers (missing from the first commit): com.bridano.v2.character.MessageAvatarRequest.
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace com.bridano.v2.character	{
+	[global::System.Serializable, ProtoContract(Name=@"MessageAvatarRequest")]
+	public class MessageAvatarRequest : IExtensible
+	{
+
+		private kChar? _id;
+		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+		public kChar id
+		{
+			get { return _id ?? kChar.kMessageChar_AvatarRequest_C; }
+			set { _id = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool idSpecified
+		{
+			get { return _id != null; }
+			set { if (value == (_id == null)) _id = value ? this.id : (kChar?)null; }
+		}
+		private bool ShouldSerializeid() { return idSpecified; }
+		private void Resetid() { idSpecified = false; }
+
+		private int _operate;
+		[ProtoMember(2, IsRequired = true, Name=@"operate", DataFormat = DataFormat.TwosComplement)]
+		public int operate
+		{
+			get { return _operate; }
+			set { _operate = value; }
+		}
+
+		private string _suniqueid = "";
+		[ProtoMember(3, IsRequired = true, Name=@"suniqueid", DataFormat = DataFormat.Default)]
+		public string suniqueid
+		{
+			get { return _suniqueid; }
+			set { _suniqueid = value; }
+		}
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

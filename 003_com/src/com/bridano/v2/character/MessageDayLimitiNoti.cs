@@ -1,0 +1,48 @@
+// Protocol class written from its callers (missing from the first commit): com.bridano.v2.character.MessageDayLimitiNoti.
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace com.bridano.v2.character	{
+	[global::System.Serializable, ProtoContract(Name=@"MessageDayLimitiNoti")]
+	public class MessageDayLimitiNoti : IExtensible
+	{
+
+		private kChar? _id;
+		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+		public kChar id
+		{
+			get { return _id ?? kChar.kMessageChar_DayLimitNoti_S; }
+			set { _id = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool idSpecified
+		{
+			get { return _id != null; }
+			set { if (value == (_id == null)) _id = value ? this.id : (kChar?)null; }
+		}
+		private bool ShouldSerializeid() { return idSpecified; }
+		private void Resetid() { idSpecified = false; }
+
+		private readonly List<AttrKeyValue> _vars = new List<AttrKeyValue>();
+		[ProtoMember(2, Name=@"vars", DataFormat = DataFormat.Default)]
+		public List<AttrKeyValue> vars
+		{
+			get { return _vars; }
+		}
+
+		private readonly List<AttrKeyValue> _week_vars = new List<AttrKeyValue>();
+		[ProtoMember(3, Name=@"week_vars", DataFormat = DataFormat.Default)]
+		public List<AttrKeyValue> week_vars
+		{
+			get { return _week_vars; }
+		}
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,42 @@
+// Protocol class written from its callers (missing from the first commit): com.bridano.v2.character.MessageFTLoginNoity.
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace com.bridano.v2.character	{
+	[global::System.Serializable, ProtoContract(Name=@"MessageFTLoginNoity")]
+	public class MessageFTLoginNoity : IExtensible
+	{
+
+		private kChar? _id;
+		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+		public kChar id
+		{
+			get { return _id ?? kChar.kMessageChar_FT_Login_S; }
+			set { _id = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool idSpecified
+		{
+			get { return _id != null; }
+			set { if (value == (_id == null)) _id = value ? this.id : (kChar?)null; }
+		}
+		private bool ShouldSerializeid() { return idSpecified; }
+		private void Resetid() { idSpecified = false; }
+
+		private int _ret;
+		[ProtoMember(2, IsRequired = true, Name=@"ret", DataFormat = DataFormat.TwosComplement)]
+		public int ret
+		{
+			get { return _ret; }
+			set { _ret = value; }
+		}
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,34 @@
+// Protocol class written from its callers (missing from the first commit): com.bridano.v2.character.MessageGetAllConjuredListRequest.
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace com.bridano.v2.character	{
+	[global::System.Serializable, ProtoContract(Name=@"MessageGetAllConjuredListRequest")]
+	public class MessageGetAllConjuredListRequest : IExtensible
+	{
+
+		private kChar? _id;
+		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+		public kChar id
+		{
+			get { return _id ?? kChar.kMessageChar_GetALLConjuredTimesList_C; }
+			set { _id = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool idSpecified
+		{
+			get { return _id != null; }
+			set { if (value == (_id == null)) _id = value ? this.id : (kChar?)null; }
+		}
+		private bool ShouldSerializeid() { return idSpecified; }
+		private void Resetid() { idSpecified = false; }
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,84 @@
+// Protocol class written from its callers (missing from the first commit): com.bridano.v2.character.MessageSendCanDrawPeriodEnergyInfo.
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace com.bridano.v2.character	{
+	[global::System.Serializable, ProtoContract(Name=@"MessageSendCanDrawPeriodEnergyInfo")]
+	public class MessageSendCanDrawPeriodEnergyInfo : IExtensible
+	{
+
+		private kChar? _id;
+		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+		public kChar id
+		{
+			get { return _id ?? kChar.kMessageChar_SendCanDrawPeriodEnergyInfo_S; }
+			set { _id = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool idSpecified
+		{
+			get { return _id != null; }
+			set { if (value == (_id == null)) _id = value ? this.id : (kChar?)null; }
+		}
+		private bool ShouldSerializeid() { return idSpecified; }
+		private void Resetid() { idSpecified = false; }
+
+		private bool _candraw;
+		[ProtoMember(2, IsRequired = true, Name=@"candraw", DataFormat = DataFormat.Default)]
+		public bool candraw
+		{
+			get { return _candraw; }
+			set { _candraw = value; }
+		}
+
+		private int? _starttime;
+		[ProtoMember(3, IsRequired = false, Name=@"starttime", DataFormat = DataFormat.TwosComplement)]
+		public int starttime
+		{
+			get { return _starttime ?? default(int); }
+			set { _starttime = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool starttimeSpecified
+		{
+			get { return _starttime != null; }
+			set { if (value == (_starttime == null)) _starttime = value ? this.starttime : (int?)null; }
+		}
+		private bool ShouldSerializestarttime() { return starttimeSpecified; }
+		private void Resetstarttime() { starttimeSpecified = false; }
+
+		private int? _endtime;
+		[ProtoMember(4, IsRequired = false, Name=@"endtime", DataFormat = DataFormat.TwosComplement)]
+		public int endtime
+		{
+			get { return _endtime ?? default(int); }
+			set { _endtime = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool endtimeSpecified
+		{
+			get { return _endtime != null; }
+			set { if (value == (_endtime == null)) _endtime = value ? this.endtime : (int?)null; }
+		}
+		private bool ShouldSerializeendtime() { return endtimeSpecified; }
+		private void Resetendtime() { endtimeSpecified = false; }
+
+		private int _energy;
+		[ProtoMember(5, IsRequired = true, Name=@"energy", DataFormat = DataFormat.TwosComplement)]
+		public int energy
+		{
+			get { return _energy; }
+			set { _energy = value; }
+		}
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,44 @@
+// Protocol class written from its callers (missing from the first commit): com.bridano.v2.copy.MessageEnterSingleCopyRequest.
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace com.bridano.v2.copy	{
+	[global::System.Serializable, ProtoContract(Name=@"MessageEnterSingleCopyRequest")]
+	public class MessageEnterSingleCopyRequest : IExtensible
+	{
+
+		private kCopy? _id;
+		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+		public kCopy id
+		{
+			get { return _id ?? kCopy.kMessageCopy_EnterSingleCopy_C; }
+			set { _id = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool idSpecified
+		{
+			get { return _id != null; }
+			set { if (value == (_id == null)) _id = value ? this.id : (kCopy?)null; }
+		}
+		private bool ShouldSerializeid() { return idSpecified; }
+		private void Resetid() { idSpecified = false; }
+
+		private int _copyid;
+		[ProtoMember(2, IsRequired = true, Name=@"copyid", DataFormat = DataFormat.TwosComplement)]
+		public int copyid
+		{
+			get { return _copyid; }
+			set { _copyid = value; }
+		}
+
+		public const int msgIdentifity = (int)kCopy.kMessageCopy_EnterSingleCopy_C;
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,43 @@
+// Protocol class written from its callers (missing from the first commit): com.bridano.v2.copy.MessageTeamPVECountNoti.
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace com.bridano.v2.copy	{
+	[global::System.Serializable, ProtoContract(Name=@"MessageTeamPVECountNoti")]
+	public class MessageTeamPVECountNoti : IExtensible
+	{
+
+		private kCopy? _id;
+		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+		public kCopy id
+		{
+			get { return _id ?? kCopy.kMessageCopy_TeamPVECount_S; }
+			set { _id = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool idSpecified
+		{
+			get { return _id != null; }
+			set { if (value == (_id == null)) _id = value ? this.id : (kCopy?)null; }
+		}
+		private bool ShouldSerializeid() { return idSpecified; }
+		private void Resetid() { idSpecified = false; }
+
+		private readonly List<com.bridano.v2.character.AttrKeyValue> _stars = new List<com.bridano.v2.character.AttrKeyValue>();
+		[ProtoMember(2, Name=@"stars", DataFormat = DataFormat.Default)]
+		public List<com.bridano.v2.character.AttrKeyValue> stars
+		{
+			get { return _stars; }
+		}
+
+		public const int msgIdentifity = (int)kCopy.kMessageCopy_TeamPVECount_S;
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,66 @@
+// Protocol class written from its callers (missing from the first commit): com.bridano.v2.gang.MessageAgreeJoinGangRequest.
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace com.bridano.v2.gang	{
+	[global::System.Serializable, ProtoContract(Name=@"MessageAgreeJoinGangRequest")]
+	public class MessageAgreeJoinGangRequest : IExtensible
+	{
+
+		private kGang? _id;
+		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+		public kGang id
+		{
+			get { return _id ?? kGang.kMessageGang_Agree_Join_Gang_C; }
+			set { _id = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool idSpecified
+		{
+			get { return _id != null; }
+			set { if (value == (_id == null)) _id = value ? this.id : (kGang?)null; }
+		}
+		private bool ShouldSerializeid() { return idSpecified; }
+		private void Resetid() { idSpecified = false; }
+
+		private int _role_id;
+		[ProtoMember(2, IsRequired = true, Name=@"role_id", DataFormat = DataFormat.TwosComplement)]
+		public int role_id
+		{
+			get { return _role_id; }
+			set { _role_id = value; }
+		}
+
+		private bool _isAgree;
+		[ProtoMember(3, IsRequired = true, Name=@"isAgree", DataFormat = DataFormat.Default)]
+		public bool isAgree
+		{
+			get { return _isAgree; }
+			set { _isAgree = value; }
+		}
+
+		private int _cabinid;
+		[ProtoMember(4, IsRequired = true, Name=@"cabinid", DataFormat = DataFormat.TwosComplement)]
+		public int cabinid
+		{
+			get { return _cabinid; }
+			set { _cabinid = value; }
+		}
+
+		private kGangType _gang_type;
+		[ProtoMember(5, IsRequired = true, Name=@"gang_type", DataFormat = DataFormat.TwosComplement)]
+		public kGangType gang_type
+		{
+			get { return _gang_type; }
+			set { _gang_type = value; }
+		}
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

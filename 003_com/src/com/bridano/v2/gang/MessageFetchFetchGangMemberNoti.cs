@@ -1,0 +1,41 @@
+// Protocol class written from its callers (missing from the first commit): com.bridano.v2.gang.MessageFetchFetchGangMemberNoti.
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace com.bridano.v2.gang	{
+	[global::System.Serializable, ProtoContract(Name=@"MessageFetchFetchGangMemberNoti")]
+	public class MessageFetchFetchGangMemberNoti : IExtensible
+	{
+
+		private kGang? _id;
+		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+		public kGang id
+		{
+			get { return _id ?? kGang.kMessageGang_Fetch_GangMember_S; }
+			set { _id = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool idSpecified
+		{
+			get { return _id != null; }
+			set { if (value == (_id == null)) _id = value ? this.id : (kGang?)null; }
+		}
+		private bool ShouldSerializeid() { return idSpecified; }
+		private void Resetid() { idSpecified = false; }
+
+		private readonly List<ClientGangMemberInfo> _gangmember = new List<ClientGangMemberInfo>();
+		[ProtoMember(2, Name=@"gangmember", DataFormat = DataFormat.Default)]
+		public List<ClientGangMemberInfo> gangmember
+		{
+			get { return _gangmember; }
+		}
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

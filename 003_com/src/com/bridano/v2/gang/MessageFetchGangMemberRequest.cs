@@ -1,0 +1,50 @@
+// Protocol class written from its callers (missing from the first commit): com.bridano.v2.gang.MessageFetchGangMemberRequest.
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace com.bridano.v2.gang	{
+	[global::System.Serializable, ProtoContract(Name=@"MessageFetchGangMemberRequest")]
+	public class MessageFetchGangMemberRequest : IExtensible
+	{
+
+		private kGang? _id;
+		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+		public kGang id
+		{
+			get { return _id ?? kGang.kMessageGang_Fetch_GangMember_C; }
+			set { _id = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool idSpecified
+		{
+			get { return _id != null; }
+			set { if (value == (_id == null)) _id = value ? this.id : (kGang?)null; }
+		}
+		private bool ShouldSerializeid() { return idSpecified; }
+		private void Resetid() { idSpecified = false; }
+
+		private int _gang_id;
+		[ProtoMember(2, IsRequired = true, Name=@"gang_id", DataFormat = DataFormat.TwosComplement)]
+		public int gang_id
+		{
+			get { return _gang_id; }
+			set { _gang_id = value; }
+		}
+
+		private int _memberid;
+		[ProtoMember(3, IsRequired = true, Name=@"memberid", DataFormat = DataFormat.TwosComplement)]
+		public int memberid
+		{
+			get { return _memberid; }
+			set { _memberid = value; }
+		}
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

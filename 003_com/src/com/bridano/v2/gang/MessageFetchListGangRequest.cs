@@ -1,0 +1,58 @@
+// Protocol class written from its callers (missing from the first commit): com.bridano.v2.gang.MessageFetchListGangRequest.
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace com.bridano.v2.gang	{
+	[global::System.Serializable, ProtoContract(Name=@"MessageFetchListGangRequest")]
+	public class MessageFetchListGangRequest : IExtensible
+	{
+
+		private kGang? _id;
+		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+		public kGang id
+		{
+			get { return _id ?? kGang.kMessageGang_Fetch_List_C; }
+			set { _id = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool idSpecified
+		{
+			get { return _id != null; }
+			set { if (value == (_id == null)) _id = value ? this.id : (kGang?)null; }
+		}
+		private bool ShouldSerializeid() { return idSpecified; }
+		private void Resetid() { idSpecified = false; }
+
+		private int _start;
+		[ProtoMember(2, IsRequired = true, Name=@"start", DataFormat = DataFormat.TwosComplement)]
+		public int start
+		{
+			get { return _start; }
+			set { _start = value; }
+		}
+
+		private int _count;
+		[ProtoMember(3, IsRequired = true, Name=@"count", DataFormat = DataFormat.TwosComplement)]
+		public int count
+		{
+			get { return _count; }
+			set { _count = value; }
+		}
+
+		private kGangType _gang_type;
+		[ProtoMember(4, IsRequired = true, Name=@"gang_type", DataFormat = DataFormat.TwosComplement)]
+		public kGangType gang_type
+		{
+			get { return _gang_type; }
+			set { _gang_type = value; }
+		}
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

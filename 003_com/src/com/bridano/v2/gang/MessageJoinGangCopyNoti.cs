@@ -1,0 +1,42 @@
+// Protocol class written from its callers (missing from the first commit): com.bridano.v2.gang.MessageJoinGangCopyNoti.
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace com.bridano.v2.gang	{
+	[global::System.Serializable, ProtoContract(Name=@"MessageJoinGangCopyNoti")]
+	public class MessageJoinGangCopyNoti : IExtensible
+	{
+
+		private kGang? _id;
+		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+		public kGang id
+		{
+			get { return _id ?? kGang.kMessageGang_JoinGangCopy_S; }
+			set { _id = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool idSpecified
+		{
+			get { return _id != null; }
+			set { if (value == (_id == null)) _id = value ? this.id : (kGang?)null; }
+		}
+		private bool ShouldSerializeid() { return idSpecified; }
+		private void Resetid() { idSpecified = false; }
+
+		private int _copyid;
+		[ProtoMember(2, IsRequired = true, Name=@"copyid", DataFormat = DataFormat.TwosComplement)]
+		public int copyid
+		{
+			get { return _copyid; }
+			set { _copyid = value; }
+		}
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,17 @@
+// Protocol class written from its callers (missing from the first commit): com.bridano.v2.general.ClientGameCenterInfo.
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace com.bridano.v2.general	{
+	[global::System.Serializable, ProtoContract(Name=@"ClientGameCenterInfo")]
+	public class ClientGameCenterInfo : IExtensible
+	{
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

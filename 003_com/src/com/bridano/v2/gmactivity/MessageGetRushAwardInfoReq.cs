@@ -1,0 +1,42 @@
+// Protocol class written from its callers (missing from the first commit): com.bridano.v2.gmactivity.MessageGetRushAwardInfoReq.
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace com.bridano.v2.gmactivity	{
+	[global::System.Serializable, ProtoContract(Name=@"MessageGetRushAwardInfoReq")]
+	public class MessageGetRushAwardInfoReq : IExtensible
+	{
+
+		private kGmActivity? _id;
+		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+		public kGmActivity id
+		{
+			get { return _id ?? kGmActivity.kMessageGmActivity_GetRushAwardInfo_C; }
+			set { _id = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool idSpecified
+		{
+			get { return _id != null; }
+			set { if (value == (_id == null)) _id = value ? this.id : (kGmActivity?)null; }
+		}
+		private bool ShouldSerializeid() { return idSpecified; }
+		private void Resetid() { idSpecified = false; }
+
+		private int _rushtype;
+		[ProtoMember(2, IsRequired = true, Name=@"rushtype", DataFormat = DataFormat.TwosComplement)]
+		public int rushtype
+		{
+			get { return _rushtype; }
+			set { _rushtype = value; }
+		}
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

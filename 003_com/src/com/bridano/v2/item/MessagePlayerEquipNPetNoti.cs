@@ -1,0 +1,41 @@
+// Protocol class written from its callers (missing from the first commit): com.bridano.v2.item.MessagePlayerEquipNPetNoti.
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace com.bridano.v2.item	{
+	[global::System.Serializable, ProtoContract(Name=@"MessagePlayerEquipNPetNoti")]
+	public class MessagePlayerEquipNPetNoti : IExtensible
+	{
+
+		private kItem? _id;
+		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+		public kItem id
+		{
+			get { return _id ?? kItem.kMessageItem_PlayerEquipNPet_S; }
+			set { _id = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool idSpecified
+		{
+			get { return _id != null; }
+			set { if (value == (_id == null)) _id = value ? this.id : (kItem?)null; }
+		}
+		private bool ShouldSerializeid() { return idSpecified; }
+		private void Resetid() { idSpecified = false; }
+
+		private readonly List<ClientItem> _infos = new List<ClientItem>();
+		[ProtoMember(2, Name=@"infos", DataFormat = DataFormat.Default)]
+		public List<ClientItem> infos
+		{
+			get { return _infos; }
+		}
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,50 @@
+// Protocol class written from its callers (missing from the first commit): com.bridano.v2.item.MessageTransferDecorationReq.
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace com.bridano.v2.item	{
+	[global::System.Serializable, ProtoContract(Name=@"MessageTransferDecorationReq")]
+	public class MessageTransferDecorationReq : IExtensible
+	{
+
+		private kItem? _id;
+		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+		public kItem id
+		{
+			get { return _id ?? kItem.kMessageItem_TransferDecoration_C; }
+			set { _id = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool idSpecified
+		{
+			get { return _id != null; }
+			set { if (value == (_id == null)) _id = value ? this.id : (kItem?)null; }
+		}
+		private bool ShouldSerializeid() { return idSpecified; }
+		private void Resetid() { idSpecified = false; }
+
+		private string _transfer_unique_id = "";
+		[ProtoMember(2, IsRequired = true, Name=@"transfer_unique_id", DataFormat = DataFormat.Default)]
+		public string transfer_unique_id
+		{
+			get { return _transfer_unique_id; }
+			set { _transfer_unique_id = value; }
+		}
+
+		private string _unique_id = "";
+		[ProtoMember(3, IsRequired = true, Name=@"unique_id", DataFormat = DataFormat.Default)]
+		public string unique_id
+		{
+			get { return _unique_id; }
+			set { _unique_id = value; }
+		}
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,42 @@
+// Protocol class written from its callers (missing from the first commit): com.bridano.v2.quest.MessageCommitQuest.
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace com.bridano.v2.quest	{
+	[global::System.Serializable, ProtoContract(Name=@"MessageCommitQuest")]
+	public class MessageCommitQuest : IExtensible
+	{
+
+		private kQuest? _id;
+		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+		public kQuest id
+		{
+			get { return _id ?? kQuest.kMessageQuest_CommitQuest_C; }
+			set { _id = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool idSpecified
+		{
+			get { return _id != null; }
+			set { if (value == (_id == null)) _id = value ? this.id : (kQuest?)null; }
+		}
+		private bool ShouldSerializeid() { return idSpecified; }
+		private void Resetid() { idSpecified = false; }
+
+		private int _questid;
+		[ProtoMember(2, IsRequired = true, Name=@"questid", DataFormat = DataFormat.TwosComplement)]
+		public int questid
+		{
+			get { return _questid; }
+			set { _questid = value; }
+		}
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

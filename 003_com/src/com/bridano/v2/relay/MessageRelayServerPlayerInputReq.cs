@@ -1,0 +1,42 @@
+// Protocol class written from its callers (missing from the first commit): com.bridano.v2.relay.MessageRelayServerPlayerInputReq.
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace com.bridano.v2.relay	{
+	[global::System.Serializable, ProtoContract(Name=@"MessageRelayServerPlayerInputReq")]
+	public class MessageRelayServerPlayerInputReq : IExtensible
+	{
+
+		private kRelay? _id;
+		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+		public kRelay id
+		{
+			get { return _id ?? kRelay.kMessageRelayServer_PlayerInputRequest_C; }
+			set { _id = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool idSpecified
+		{
+			get { return _id != null; }
+			set { if (value == (_id == null)) _id = value ? this.id : (kRelay?)null; }
+		}
+		private bool ShouldSerializeid() { return idSpecified; }
+		private void Resetid() { idSpecified = false; }
+
+		private PlayerInput _input;
+		[ProtoMember(2, IsRequired = true, Name=@"input", DataFormat = DataFormat.Default)]
+		public PlayerInput input
+		{
+			get { return _input; }
+			set { _input = value; }
+		}
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,43 @@
+// Protocol class written from its callers (missing from the first commit): com.bridano.v2.skill.MessageSetLingShouSkillsRequest.
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace com.bridano.v2.skill	{
+	[global::System.Serializable, ProtoContract(Name=@"MessageSetLingShouSkillsRequest")]
+	public class MessageSetLingShouSkillsRequest : IExtensible
+	{
+
+		private kSkill? _id;
+		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+		public kSkill id
+		{
+			get { return _id ?? kSkill.kMessageSkill_SetLingShouSkills_C; }
+			set { _id = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool idSpecified
+		{
+			get { return _id != null; }
+			set { if (value == (_id == null)) _id = value ? this.id : (kSkill?)null; }
+		}
+		private bool ShouldSerializeid() { return idSpecified; }
+		private void Resetid() { idSpecified = false; }
+
+		public const int msgIdentifity = (int)kSkill.kMessageSkill_SetLingShouSkills_C;
+
+		private readonly List<int> _lingshouids = new List<int>();
+		[ProtoMember(2, Name=@"lingshouids", DataFormat = DataFormat.TwosComplement)]
+		public List<int> lingshouids
+		{
+			get { return _lingshouids; }
+		}
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,41 @@
+// Protocol class written from its callers (missing from the first commit): com.bridano.v2.social.MessageFriendListNoti.
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace com.bridano.v2.social	{
+	[global::System.Serializable, ProtoContract(Name=@"MessageFriendListNoti")]
+	public class MessageFriendListNoti : IExtensible
+	{
+
+		private kSocial? _id;
+		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+		public kSocial id
+		{
+			get { return _id ?? kSocial.kMessageSocial_FriendListNoti_S; }
+			set { _id = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool idSpecified
+		{
+			get { return _id != null; }
+			set { if (value == (_id == null)) _id = value ? this.id : (kSocial?)null; }
+		}
+		private bool ShouldSerializeid() { return idSpecified; }
+		private void Resetid() { idSpecified = false; }
+
+		private readonly List<ClientFriendInfo> _friends = new List<ClientFriendInfo>();
+		[ProtoMember(2, Name=@"friends", DataFormat = DataFormat.Default)]
+		public List<ClientFriendInfo> friends
+		{
+			get { return _friends; }
+		}
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,41 @@
+// Protocol class written from its callers (missing from the first commit): com.bridano.v2.social.MessageGetOnlineStatueNoti.
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace com.bridano.v2.social	{
+	[global::System.Serializable, ProtoContract(Name=@"MessageGetOnlineStatueNoti")]
+	public class MessageGetOnlineStatueNoti : IExtensible
+	{
+
+		private kSocial? _id;
+		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+		public kSocial id
+		{
+			get { return _id ?? kSocial.kMessageSocail_OnlineStatusNoti_S; }
+			set { _id = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool idSpecified
+		{
+			get { return _id != null; }
+			set { if (value == (_id == null)) _id = value ? this.id : (kSocial?)null; }
+		}
+		private bool ShouldSerializeid() { return idSpecified; }
+		private void Resetid() { idSpecified = false; }
+
+		private readonly List<int> _statusinfolist = new List<int>();
+		[ProtoMember(2, Name=@"statusinfolist", DataFormat = DataFormat.TwosComplement)]
+		public List<int> statusinfolist
+		{
+			get { return _statusinfolist; }
+		}
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,50 @@
+// Protocol class written from its callers (missing from the first commit): com.bridano.v2.social.MessageSureOpenBottleRequest.
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace com.bridano.v2.social	{
+	[global::System.Serializable, ProtoContract(Name=@"MessageSureOpenBottleRequest")]
+	public class MessageSureOpenBottleRequest : IExtensible
+	{
+
+		private kSocial? _id;
+		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+		public kSocial id
+		{
+			get { return _id ?? kSocial.kMessageSocial_SureOpenBottle_C; }
+			set { _id = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool idSpecified
+		{
+			get { return _id != null; }
+			set { if (value == (_id == null)) _id = value ? this.id : (kSocial?)null; }
+		}
+		private bool ShouldSerializeid() { return idSpecified; }
+		private void Resetid() { idSpecified = false; }
+
+		private int _way;
+		[ProtoMember(2, IsRequired = true, Name=@"way", DataFormat = DataFormat.TwosComplement)]
+		public int way
+		{
+			get { return _way; }
+			set { _way = value; }
+		}
+
+		private int _bottleID;
+		[ProtoMember(3, IsRequired = true, Name=@"bottleID", DataFormat = DataFormat.TwosComplement)]
+		public int bottleID
+		{
+			get { return _bottleID; }
+			set { _bottleID = value; }
+		}
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,50 @@
+// Protocol class written from its callers (missing from the first commit): com.bridano.v2.tower.MessageGetTowerRankList.
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace com.bridano.v2.tower	{
+	[global::System.Serializable, ProtoContract(Name=@"MessageGetTowerRankList")]
+	public class MessageGetTowerRankList : IExtensible
+	{
+
+		private kTower? _id;
+		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+		public kTower id
+		{
+			get { return _id ?? kTower.kMessageTower_GetTowerRankList_C; }
+			set { _id = value; }
+		}
+		[XmlIgnore]
+		[Browsable(false)]
+		public bool idSpecified
+		{
+			get { return _id != null; }
+			set { if (value == (_id == null)) _id = value ? this.id : (kTower?)null; }
+		}
+		private bool ShouldSerializeid() { return idSpecified; }
+		private void Resetid() { idSpecified = false; }
+
+		private int _start;
+		[ProtoMember(2, IsRequired = true, Name=@"start", DataFormat = DataFormat.TwosComplement)]
+		public int start
+		{
+			get { return _start; }
+			set { _start = value; }
+		}
+
+		private int _count;
+		[ProtoMember(3, IsRequired = true, Name=@"count", DataFormat = DataFormat.TwosComplement)]
+		public int count
+		{
+			get { return _count; }
+			set { _count = value; }
+		}
+
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}
