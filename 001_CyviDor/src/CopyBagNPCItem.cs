@@ -41,28 +41,28 @@ public class CopyBagNPCItem : SceneNPCObject
         UITweenHelper.instance.killTween(m_myPlayerImage);
         UITweenHelper.instance.killTween(this.gameObject);
 
-        UIWrapperHelper.instance.dispose(m_needLvTxt);
+        UIWrapperHelper.instance.dispose(m_needLvTxt, false, true);
         m_needLvTxt = null;
 
-        UIWrapperHelper.instance.dispose(m_lockLvObj);
+        UIWrapperHelper.instance.dispose(m_lockLvObj, false, true);
         m_lockLvObj = null;
 
-        UIWrapperHelper.instance.dispose(m_passSpotImage);
+        UIWrapperHelper.instance.dispose(m_passSpotImage, false, true);
         m_passSpotImage = null;
-        UIWrapperHelper.instance.dispose(m_newSpotImage);
+        UIWrapperHelper.instance.dispose(m_newSpotImage, false, true);
         m_newSpotImage = null;
-        UIWrapperHelper.instance.dispose(m_myPlayerImage);
+        UIWrapperHelper.instance.dispose(m_myPlayerImage, false, true);
         m_myPlayerImage = null;
-        UIWrapperHelper.instance.dispose(m_qiZiImage);
+        UIWrapperHelper.instance.dispose(m_qiZiImage, false, true);
         m_qiZiImage = null;
-        UIWrapperHelper.instance.dispose(m_newZiImage);
+        UIWrapperHelper.instance.dispose(m_newZiImage, false, true);
         m_newZiImage = null;
-        UIWrapperHelper.instance.dispose(m_labelTxt);
+        UIWrapperHelper.instance.dispose(m_labelTxt, false, true);
         m_labelTxt = null;
 
-        UIWrapperHelper.instance.dispose(m_starContainer);
+        UIWrapperHelper.instance.dispose(m_starContainer, false, true);
         m_starContainer = null;
-        UIWrapperHelper.instance.dispose<GameObject>(m_starObjList);
+        UIWrapperHelper.instance.dispose<GameObject>(m_starObjList, false, true);
         m_starObjList = null;
 
         m_newOpenTeXiao = null;
@@ -137,14 +137,14 @@ public class CopyBagNPCItem : SceneNPCObject
     {
         UITweenData data = null;
         UITweenDataQueue queue1 = new UITweenDataQueue();
-        queue1.setQueueType(UITweenDataQueue.QueueType.IN_QUEUE_NORMAL);
+        queue1.setQueueType(UITweenDataQueue.QueueType.Order);
 
-        data = new UITweenData(UITweenData.TweenType.TIMER);
+        data = new UITweenData(UITweenData.TweenType.Pause);
         data.ignoreTimeScale = true;
         data.duration = 1f;
         queue1.addData(data);
 
-        data = new UITweenData(UITweenData.TweenType.SCALE);
+        data = new UITweenData(UITweenData.TweenType.Scale);
         data.ignoreTimeScale = true;
         data.duration = 0.5f;
         data.setFrom(Vector3.zero);
@@ -152,7 +152,7 @@ public class CopyBagNPCItem : SceneNPCObject
         data.replacedTarget = this.m_newSpotImage;
         queue1.addData(data);
 
-        data = new UITweenData(UITweenData.TweenType.SCALE);
+        data = new UITweenData(UITweenData.TweenType.Scale);
         data.ignoreTimeScale = true;
         data.duration = 0.5f;
         data.setFrom(Vector3.zero);
@@ -161,9 +161,9 @@ public class CopyBagNPCItem : SceneNPCObject
         queue1.addData(data);
 
         UITweenDataQueue queue2 = new UITweenDataQueue();
-        queue2.setQueueType(UITweenDataQueue.QueueType.IN_PARALLEL);
+        queue2.setQueueType(UITweenDataQueue.QueueType.Abreast);
         
-        data = new UITweenData(UITweenData.TweenType.POSITION);
+        data = new UITweenData(UITweenData.TweenType.Position);
         data.ignoreTimeScale = true;
         data.duration = 1f;
         data.delay = 0.1f;
@@ -172,7 +172,7 @@ public class CopyBagNPCItem : SceneNPCObject
         data.replacedTarget = this.m_qiZiImage;
         queue2.addData(data);
         
-        data = new UITweenData(UITweenData.TweenType.SCALE);
+        data = new UITweenData(UITweenData.TweenType.Scale);
         data.ignoreTimeScale = true;
         data.duration = 0.1f;
         data.setFrom(Vector3.zero);
@@ -200,24 +200,24 @@ public class CopyBagNPCItem : SceneNPCObject
         UITweenData data;
 
         UITweenDataQueue queue1 = new UITweenDataQueue();
-        queue1.setQueueType(UITweenDataQueue.QueueType.IN_QUEUE_NORMAL);
+        queue1.setQueueType(UITweenDataQueue.QueueType.Order);
         queue1.setStyle(UITweener.Style.Loop);
 
-    data = new UITweenData(UITweenData.TweenType.SCALE);
+    data = new UITweenData(UITweenData.TweenType.Scale);
     data.ignoreTimeScale = true;
     data.duration = 0.3f;
         data.setFrom(new Vector3(1f, 0f, 1f));
         data.setTo(new Vector3(1f, 1.2f, 1f));
     queue1.addData(data);
         
-    data = new UITweenData(UITweenData.TweenType.SCALE);
+    data = new UITweenData(UITweenData.TweenType.Scale);
     data.ignoreTimeScale = true;
     data.duration = 0.2f;
         data.setFrom(new Vector3(1f, 1.2f, 1f));
         data.setTo(new Vector3(1f, 1f, 1f));
     queue1.addData(data);
 
-    data = new UITweenData(UITweenData.TweenType.SCALE);
+    data = new UITweenData(UITweenData.TweenType.Scale);
     data.ignoreTimeScale = true;
     // A from-equals-to scale step acts as a pause between bounces.
     data.duration = 2.5f;

@@ -304,7 +304,7 @@ public interface IFightPlayer
     /// </summary>
     Bounds[] getDetaileAttackBoundes(ref int nCount);
     void setDynamicGround(bool activeOrNot, SceneDynamicGroundObject ground);
-    bool isOnDynamicGround(SceneDynamicGroundObject ground);
+    bool isOnDynamicGround(SceneDynamicGroundObject ground = null);
     void clearDynamicGround();
     Vector3 getDynamicGroundCenter();
     Vector3 getDynamicGroundSidesLeft();

@@ -98,7 +98,7 @@ public class LemmaListWrapperAssist : IDispose
 
     public void dispose(bool destroy = false)
     {
-        UIWrapperHelper.instance.dispose(m_wrappers);
+        UIWrapperHelper.instance.dispose(m_wrappers, false, destroy);
         // The list is null afterwards, so any further call on this object throws.
         m_wrappers = null;
     }

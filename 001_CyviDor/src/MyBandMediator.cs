@@ -34,7 +34,7 @@ public class MyBandMediator : BaseFullScreenApplicationViewMediator, IPromptEven
     public MyBandMediator()
         : base(ApplicationFacade.MY_BAND_MEDIATOR
         , "BandPF"
-        , WindowLayerIndex.EUILayer_SmaleWindow
+        , WindowLayerIndex.FullScreen
         , 186, false, 0, false, true, false)
     {
     }
@@ -116,7 +116,7 @@ public class MyBandMediator : BaseFullScreenApplicationViewMediator, IPromptEven
             string des = LanguageConfig.instance.getCommonString(2404, new object[]{replaceName});
 
             ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(des, string.Empty, "replace"
-                , PromptDefine.ButtonStyle.OkAndCancel, this, PromptDefine.AudioStyle.Confirm);
+                , PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
         }
         else if (notification.Name == ApplicationNotificationCenter.TRY_KICK_BAND_MEMBER)
         {
@@ -140,7 +140,7 @@ public class MyBandMediator : BaseFullScreenApplicationViewMediator, IPromptEven
             }
             
             ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(des, string.Empty, "kick"
-                , PromptDefine.ButtonStyle.OkAndCancel, this, PromptDefine.AudioStyle.Confirm);
+                , PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
         }
         else if (notification.Name == ApplicationNotificationCenter.PK_SCORE_LIST_NOTI)
         {

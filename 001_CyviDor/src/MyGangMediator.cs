@@ -26,7 +26,7 @@ public class MyGangMediator : BaseFullScreenApplicationViewMediator, IPromptEven
     public MyGangMediator()
         : base(ApplicationFacade.MY_GANG_MEDIATOR
         , "MyGangNewPF"
-        , WindowLayerIndex.EUILayer_SmaleWindow
+        , WindowLayerIndex.FullScreen
         , -1, false, 0, false, true, false)
     {
     }
@@ -103,7 +103,7 @@ public class MyGangMediator : BaseFullScreenApplicationViewMediator, IPromptEven
             string des = LanguageConfig.instance.getCommonString(2409, new object[]{transName});
 
             ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(des, string.Empty, "trans"
-                , PromptDefine.ButtonStyle.OkAndCancel, this, PromptDefine.AudioStyle.Confirm);
+                , PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
         }
         else if(notification.Name == ApplicationNotificationCenter.PLAYER_ME_JOIN_GANG_NOTI || notification.Name == ApplicationNotificationCenter.CREATE_GANG_NOTI)
         {

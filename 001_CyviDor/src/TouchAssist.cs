@@ -118,7 +118,7 @@ public class TouchAssist : MonoBehaviour
     {
         m_ignoreWindowShown = value;
     }
-    public static bool isTouchAvailable(bool ignoreUICover,bool ignoreJoystickState,bool ignoreWindowShown)
+    public static bool isTouchAvailable(bool ignoreUICover = false,bool ignoreJoystickState = false,bool ignoreWindowShown = false)
     {
         // Joystick use and UI cover block touch unless told to ignore them; scene lock, guide,
         // prompts and open windows are checked after.

@@ -134,7 +134,7 @@ public class UIAssetsManager
         }
 		
 		string vtpath = ResourcePath.getUIAtlasPath(name);
-		LoadApplicationController loader = ApplicationControllerCenter.getInstance().loadApplicationController();
+		ILoadApplicationController loader = ApplicationControllerCenter.getInstance().loadApplicationController();
 		// Loads on the spot; a failed load is not cached, so the next call tries again.
 		UIAtlas vt = loader.startLoadNow<UIAtlas>(LoadApplicationController.LoadAssetType.Atlas, vtpath, name, false, false, false);
         
@@ -174,7 +174,7 @@ public class UIAssetsManager
             return m_fonts[name];
         }
 
-        LoadApplicationController loader = ApplicationControllerCenter.getInstance().loadApplicationController();
+        ILoadApplicationController loader = ApplicationControllerCenter.getInstance().loadApplicationController();
 		// For fonts the name itself is passed as the load path.
 		UIFont vt = loader.startLoadNow<UIFont>(LoadApplicationController.LoadAssetType.UIFont, name, name, false, false, false);
         

@@ -409,7 +409,7 @@ public class UIRootWrapper : MonoBehaviour
         {
             blockPanel.usePanelPriority = true;
             // The block panel uses the Cover priority at depth 0 and starts hidden.
-            blockPanel.panelPriority = (int)CyviDor.CommonEnumDefine.SDKUIPriority.Cover;
+            blockPanel.panelPriority = (int)CyviDor.CommonEnumDefine.WindowLayerIndex.Block;
             blockPanel.localDepth = 0;
 
             blockPanel.gameObject.SetActive(false);
@@ -427,7 +427,7 @@ public class UIRootWrapper : MonoBehaviour
         if (loadingPanel != null)
         {
             loadingPanel.usePanelPriority = true;
-            loadingPanel.panelPriority = (int)(CyviDor.CommonEnumDefine.WindowLayerIndex.Max + 1);
+            loadingPanel.panelPriority = (int)(CyviDor.CommonEnumDefine.WindowLayerIndex.Quit + 1);
             loadingPanel.localDepth = UIPanel.PanelPriorityBase - 1;
         }
 
@@ -800,7 +800,7 @@ public class UIRootWrapper : MonoBehaviour
     {
         if (dynamicNumberPanel == null)
         {
-            dynamicNumberPanel = createLayer(false, (int)CyviDor.CommonEnumDefine.SDKUIPriority.DynamicNumber, 0, "DynamicNumber");
+            dynamicNumberPanel = createLayer(false, (int)CyviDor.CommonEnumDefine.WindowLayerIndex.Navigation, 0, "DynamicNumber");
         }
         showUI(ui, dynamicNumberPanel.gameObject, offsetX, offsetY);
     }
@@ -809,7 +809,7 @@ public class UIRootWrapper : MonoBehaviour
     {
         if (m_popupPanel == null)
         {
-            m_popupPanel = createLayer(false, (int)CyviDor.CommonEnumDefine.SDKUIPriority.PopUp, 0, "Popup");
+            m_popupPanel = createLayer(false, (int)CyviDor.CommonEnumDefine.WindowLayerIndex.Popup, 0, "Popup");
         }
         showUI(ui, m_popupPanel.gameObject, offsetX, offsetY);
     }
@@ -818,7 +818,7 @@ public class UIRootWrapper : MonoBehaviour
     {
         if (m_underPromptPanel == null)
         {
-            m_underPromptPanel = createLayer(false, (int)CyviDor.CommonEnumDefine.SDKUIPriority.UnderPrompt, 0, "UnderPrompt");
+            m_underPromptPanel = createLayer(false, (int)CyviDor.CommonEnumDefine.WindowLayerIndex.UnderPrompt, 0, "UnderPrompt");
         }
         return m_underPromptPanel;
     }
@@ -832,7 +832,7 @@ public class UIRootWrapper : MonoBehaviour
     {
         if (m_promptPanel == null)
         {
-            m_promptPanel = createLayer(false, (int)CyviDor.CommonEnumDefine.SDKUIPriority.Prompt, 0, "Prompt");
+            m_promptPanel = createLayer(false, (int)CyviDor.CommonEnumDefine.WindowLayerIndex.Prompt, 0, "Prompt");
         }
         return m_promptPanel;
     }
@@ -846,7 +846,7 @@ public class UIRootWrapper : MonoBehaviour
     {
         if (m_upPromptPanel == null)
         {
-            m_upPromptPanel = createLayer(false, (int)CyviDor.CommonEnumDefine.SDKUIPriority.UpPrompt, 0, "UpPrompt");
+            m_upPromptPanel = createLayer(false, (int)CyviDor.CommonEnumDefine.WindowLayerIndex.UpPrompt, 0, "UpPrompt");
         }
         return m_upPromptPanel;
     }
@@ -862,7 +862,7 @@ public class UIRootWrapper : MonoBehaviour
         {
             // The float prompt shares the Prompt priority at depth 50, so it draws above the
             // Prompt layer created at depth 0.
-            m_floatPromptPanel = createLayer(false, (int)CyviDor.CommonEnumDefine.SDKUIPriority.Prompt, 50, "FloatPrompt");
+            m_floatPromptPanel = createLayer(false, (int)CyviDor.CommonEnumDefine.WindowLayerIndex.Prompt, 50, "FloatPrompt");
         }
         return m_floatPromptPanel;
     }
@@ -876,7 +876,7 @@ public class UIRootWrapper : MonoBehaviour
     {
         if (m_guidePanel == null)
         {
-            m_guidePanel = createLayer(false, (int)CyviDor.CommonEnumDefine.SDKUIPriority.Guide, 0, "Guide");
+            m_guidePanel = createLayer(false, (int)CyviDor.CommonEnumDefine.WindowLayerIndex.Guide, 0, "Guide");
         }
         return m_guidePanel;
     }
@@ -890,7 +890,7 @@ public class UIRootWrapper : MonoBehaviour
     {
         if (m_backgroundPanel == null)
         {
-            m_backgroundPanel = createLayer(false, (int)CyviDor.CommonEnumDefine.SDKUIPriority.Background, 0, "Background");
+            m_backgroundPanel = createLayer(false, (int)CyviDor.CommonEnumDefine.WindowLayerIndex.Background, 0, "Background");
         }
         return m_backgroundPanel;
     }
@@ -1599,7 +1599,7 @@ public class UIRootWrapper : MonoBehaviour
     {
         //create drag layer
         if (m_dragPanel == null)
-            m_dragPanel = createLayer(false, (int)CyviDor.CommonEnumDefine.SDKUIPriority.Drag, 0, "DragDrop");
+            m_dragPanel = createLayer(false, (int)CyviDor.CommonEnumDefine.WindowLayerIndex.DragDrop, 0, "DragDrop");
 
         if (imageWrapper == null)
         {
@@ -1637,7 +1637,7 @@ public class UIRootWrapper : MonoBehaviour
     public Transform setDragData(GameObject go, bool clone)
     {
         if (m_dragPanel == null)
-            m_dragPanel = createLayer(false, (int)CyviDor.CommonEnumDefine.SDKUIPriority.Drag, 0, "DragDrop");
+            m_dragPanel = createLayer(false, (int)CyviDor.CommonEnumDefine.WindowLayerIndex.DragDrop, 0, "DragDrop");
 
         if (clone)
         {
@@ -1668,7 +1668,7 @@ public class UIRootWrapper : MonoBehaviour
     public void destroyDragData()
     {
         if (m_dragPanel == null)
-            m_dragPanel = createLayer(false, (int)CyviDor.CommonEnumDefine.SDKUIPriority.Drag, 0, "DragDrop");
+            m_dragPanel = createLayer(false, (int)CyviDor.CommonEnumDefine.WindowLayerIndex.DragDrop, 0, "DragDrop");
 
         if (null != imageWrapper)
         {
@@ -1809,9 +1809,9 @@ public class UIRootWrapper : MonoBehaviour
         {
             // Showing and then hiding the cover panel registers it in the COVER layer's depth
             // bookkeeping without leaving it visible.
-            showWindow(m_screenRenderPanel, this.centerArea, CyviDor.CommonEnumDefine.WindowLayerIndex.COVER, false);
+            showWindow(m_screenRenderPanel, this.centerArea, CyviDor.CommonEnumDefine.WindowLayerIndex.Block, false);
 
-            hideWindow(m_screenRenderPanel, CyviDor.CommonEnumDefine.WindowLayerIndex.COVER, false);
+            hideWindow(m_screenRenderPanel, CyviDor.CommonEnumDefine.WindowLayerIndex.Block, false);
         }
     }
 
@@ -1819,7 +1819,7 @@ public class UIRootWrapper : MonoBehaviour
     {
         if (m_screenRenderPanel == null)
         {
-            m_screenRenderPanel = createLayer(false, (int)CyviDor.CommonEnumDefine.SDKUIPriority.ScreenRender, 0, "screen_renderer");
+            m_screenRenderPanel = createLayer(false, (int)CyviDor.CommonEnumDefine.WindowLayerIndex.Block, 0, "screen_renderer");
             m_screenRenderer = NGUITools.AddChild<UIBlur>(m_screenRenderPanel.gameObject);
             m_screenRenderer.name = "blur_render";
             m_screenRenderer.activeBox();
@@ -1879,7 +1879,7 @@ public class UIRootWrapper : MonoBehaviour
                 uiCamera.camera.targetTexture = null;
 
                 m_screenRenderer.setSnapshot(m_screenRenderTexture, 0, 0);
-                showWindow(m_screenRenderPanel, this.centerArea, CyviDor.CommonEnumDefine.WindowLayerIndex.COVER, false);
+                showWindow(m_screenRenderPanel, this.centerArea, CyviDor.CommonEnumDefine.WindowLayerIndex.Block, false);
             }
         }
     }
@@ -2069,7 +2069,7 @@ public class UIRootWrapper : MonoBehaviour
         }
         if (m_screenRenderPanel != null)
         {
-            hideWindow(m_screenRenderPanel, CyviDor.CommonEnumDefine.WindowLayerIndex.COVER, false);
+            hideWindow(m_screenRenderPanel, CyviDor.CommonEnumDefine.WindowLayerIndex.Block, false);
         }
     }
 

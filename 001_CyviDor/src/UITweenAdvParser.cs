@@ -182,7 +182,7 @@ public class UITweenAdvParser
                     continue;
                 }
                 else if (m_scriptParser.parseSyntax(lines[i], globalVarMap,
-                    localVarMap, false, false, out scriptSyntax))
+                    localVarMap, false, false, ref scriptSyntax))
                 {
                     continue;
                 }
@@ -209,7 +209,7 @@ public class UITweenAdvParser
             Dictionary<string, UIVariable> localVarMap = UIVariablePool.instance.getLocalMap(varMapId);
             UITweenDataQueue queue = new UITweenDataQueue();
             queue.setVarMapId(varMapId);
-            queue.setQueueType(UITweenDataQueue.QueueType.SINGLE);
+            queue.setQueueType(UITweenDataQueue.QueueType.Order);
             queue.setCanPause(canPause);
 
             // Conditional blocks build a DOUBT queue holding one SINGLE sub-queue per branch.
@@ -242,7 +242,7 @@ public class UITweenAdvParser
                 //动画中变量定义解析模块
                 scriptSntax = string.Empty;
                 if (m_scriptParser.parseSyntax(lines[i], globalVarMap,
-                    localVarMap, ignoreDefines,true, out scriptSntax))
+                    localVarMap, ignoreDefines,true, ref scriptSntax))
                 {
                     if (!string.IsNullOrEmpty(scriptSntax))
                     {
@@ -289,7 +289,7 @@ public class UITweenAdvParser
                             }
                             queueForDoubtItems = new UITweenDataQueue();
                             queueForDoubtItems.setVarMapId(varMapId);
-                            queueForDoubtItems.setQueueType(UITweenDataQueue.QueueType.DOUBT);
+                            queueForDoubtItems.setQueueType(UITweenDataQueue.QueueType.Order);
                             queueForDoubtItems.setCanPause(canPause);
                         }
                         // A branch is created only the first time its id is seen. It records the
@@ -301,7 +301,7 @@ public class UITweenAdvParser
                             exprCollisionsFalseQueue.Add(exprCollision);
                             preQueueForDoubtItems = new UITweenDataQueue();
                             preQueueForDoubtItems.setVarMapId(varMapId);
-                            preQueueForDoubtItems.setQueueType(UITweenDataQueue.QueueType.SINGLE);
+                            preQueueForDoubtItems.setQueueType(UITweenDataQueue.QueueType.Order);
                             preQueueForDoubtItems.setCanPause(canPause);
                             preQueueForDoubtItems.setExpressionCondition(exprCollision);
                             queueForDoubtItems.addData(preQueueForDoubtItems);
@@ -380,7 +380,7 @@ public class UITweenAdvParser
             localVarMap);
         if (expr != null)
         {
-            UITweenData tweenData = new UITweenData(UITweenData.TweenType.TT_Collisions);
+            UITweenData tweenData = new UITweenData(UITweenData.TweenType.Expression);
             tweenData.setExpressionData(expr);
             return tweenData;
         }

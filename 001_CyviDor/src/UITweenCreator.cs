@@ -31,51 +31,51 @@ public class UITweenCreator {
 			return ;
 		}
 		switch(tweenData.type){
-			case UITweenData.TweenType.BEHAVIOR:{
+			case UITweenData.TweenType.Behavior:{
 				createBehaviorTween(ref tween, target, tweenData, reverse);
 				break;
 			}
-			case UITweenData.TweenType.POSITION:{
+			case UITweenData.TweenType.Position:{
 				createPositionTween(ref tween, target, tweenData, agentList, globalAgentList, reverse);
 				break;
 			}
-			case UITweenData.TweenType.SCALE:{
+			case UITweenData.TweenType.Scale:{
 				createScaleTween(ref tween, target, tweenData, agentList, globalAgentList, reverse);
 				break;
 			}
-			case UITweenData.TweenType.ROTATION:{
+			case UITweenData.TweenType.Rotation:{
 				createRotationTween(ref tween, target, tweenData, agentList, globalAgentList, reverse);
 				break;
 			}
-			case UITweenData.TweenType.ALPHA:{
+			case UITweenData.TweenType.Alpha:{
 				createAlphaTween(ref tween, target, tweenData, reverse);
 				break;
 			}
-			case UITweenData.TweenType.POSITIONCURVE:{
+			case UITweenData.TweenType.PositionCurve:{
 				createPositionCurveTween(ref tween, target, tweenData, agentList, globalAgentList, reverse);
 				break;
 			}
-			case UITweenData.TweenType.PAUSE:{
+			case UITweenData.TweenType.Pause:{
 				createPauseTween(ref tween, target, tweenData, reverse);
 				break;
 			}
-			case UITweenData.TweenType.POSITIONROUND:{
+			case UITweenData.TweenType.PositionCircle:{
 				createPositionCircleTween(ref tween, target, tweenData, reverse);
 				break;
 			}
-			case UITweenData.TweenType.SIZE:{
+			case UITweenData.TweenType.Size:{
 				createSizeTween(ref tween, target, tweenData, reverse);
 				break;
 			}
-			case UITweenData.TweenType.PERCENT:{
+			case UITweenData.TweenType.Percent:{
 				createPercentTween(ref tween, target, tweenData, reverse);
 				break;
 			}
-			case UITweenData.TweenType.AUDIO:{
+			case UITweenData.TweenType.Audio:{
 				createAudioTween(ref tween, target, tweenData, reverse);
 				break;
 			}
-			case UITweenData.TweenType.POSITIONSPEED:{
+			case UITweenData.TweenType.PositionSpeed:{
 				createPositionSpeedTween(ref tween, target, tweenData, agentList, globalAgentList, reverse);
 				break;
 			}
@@ -634,23 +634,23 @@ public class UITweenCreator {
 			if(reverse){
 				// Only the X mode matters for a scalar; any non-FROM_VALUE mode adds the offset to
 				// the current alpha, e.g. alpha 0.8 with offset -0.5 gives 0.3.
-				if(tweenData.fromCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+				if(tweenData.fromCurrentX != UITweenData.TweenFromType.None){
 					realTween.to = spriteComp.localAlpha + tweenData.getFloatFrom();
 				}else{
 					realTween.to = tweenData.getFloatFrom();
 				}
-				if(tweenData.toCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+				if(tweenData.toCurrentX != UITweenData.TweenFromType.None){
 					realTween.from = spriteComp.localAlpha + tweenData.getFloatTo();
 				}else{
 					realTween.from = tweenData.getFloatTo();
 				}
 			}else{
-				if(tweenData.fromCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+				if(tweenData.fromCurrentX != UITweenData.TweenFromType.None){
 					realTween.from = spriteComp.localAlpha + tweenData.getFloatFrom();
 				}else{
 					realTween.from = tweenData.getFloatFrom();
 				}
-				if(tweenData.toCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+				if(tweenData.toCurrentX != UITweenData.TweenFromType.None){
 					realTween.to = spriteComp.localAlpha + tweenData.getFloatTo();
 				}else{
 					realTween.to = tweenData.getFloatTo();
@@ -692,23 +692,23 @@ public class UITweenCreator {
 			applyRealTween(ref realTween, ref tween, target);
 			
 			if(reverse){
-				if(tweenData.fromCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+				if(tweenData.fromCurrentX != UITweenData.TweenFromType.None){
 					realTween.to = uiContainerComp.localAlpha + tweenData.getFloatFrom();
 				}else{
 					realTween.to = tweenData.getFloatFrom();
 				}
-				if(tweenData.toCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+				if(tweenData.toCurrentX != UITweenData.TweenFromType.None){
 					realTween.from = uiContainerComp.localAlpha + tweenData.getFloatTo();
 				}else{
 					realTween.from = tweenData.getFloatTo();
 				}
 			}else{
-				if(tweenData.fromCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+				if(tweenData.fromCurrentX != UITweenData.TweenFromType.None){
 					realTween.from = uiContainerComp.localAlpha + tweenData.getFloatFrom();
 				}else{
 					realTween.from = tweenData.getFloatFrom();
 				}
-				if(tweenData.toCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+				if(tweenData.toCurrentX != UITweenData.TweenFromType.None){
 					realTween.to = uiContainerComp.localAlpha + tweenData.getFloatTo();
 				}else{
 					realTween.to = tweenData.getFloatTo();
@@ -742,23 +742,23 @@ public class UITweenCreator {
 			applyRealTween(ref realTween, ref tween, target);
 			
 			if(reverse){
-				if(tweenData.fromCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+				if(tweenData.fromCurrentX != UITweenData.TweenFromType.None){
 					realTween.to = nguiRect.alpha + tweenData.getFloatFrom();
 				}else{
 					realTween.to = tweenData.getFloatFrom();
 				}
-				if(tweenData.toCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+				if(tweenData.toCurrentX != UITweenData.TweenFromType.None){
 					realTween.from = nguiRect.alpha + tweenData.getFloatTo();
 				}else{
 					realTween.from = tweenData.getFloatTo();
 				}
 			}else{
-				if(tweenData.fromCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+				if(tweenData.fromCurrentX != UITweenData.TweenFromType.None){
 					realTween.from = nguiRect.alpha + tweenData.getFloatFrom();
 				}else{
 					realTween.from = tweenData.getFloatFrom();
 				}
-				if(tweenData.toCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+				if(tweenData.toCurrentX != UITweenData.TweenFromType.None){
 					realTween.to = nguiRect.alpha + tweenData.getFloatTo();
 				}else{
 					realTween.to = tweenData.getFloatTo();
@@ -898,11 +898,11 @@ public class UITweenCreator {
 			
 			// Each direction picks the plane of the orbit; the reference vector for the angle sets
 			// where 0 degrees is.
-			if(realTween.dir == TweenPositionCircle.Direction.Xdirection){
+			if(realTween.dir == TweenPositionCircle.Direction.XY){
 				curDistance = Vector2.Distance(new Vector2(curVector3.x, curVector3.y), new Vector2(toVector3.x, toVector3.y));
 				curThird = curVector3.z;
 				
-				if(tweenData.fromCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+				if(tweenData.fromCurrentX != UITweenData.TweenFromType.None){
 					// Vector2.Angle gives only 0..180, so the side of the centre is used to extend
 					// it to 0..360; e.g. 90 on the far side becomes 270.
 					if(toVector3.x <= curVector3.x){
@@ -911,22 +911,22 @@ public class UITweenCreator {
 						curAngle = 360-Vector2.Angle(new Vector3(toVector3.x-curVector3.x, toVector3.y-curVector3.y, 0), Vector3.up);
 					}
 				}
-			}else if(realTween.dir == TweenPositionCircle.Direction.Ydirection){
+			}else if(realTween.dir == TweenPositionCircle.Direction.XZ){
 				curDistance = Vector2.Distance(new Vector2(curVector3.x, curVector3.z), new Vector2(toVector3.x, toVector3.z));
 				curThird = curVector3.y;
 				
-				if(tweenData.fromCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+				if(tweenData.fromCurrentX != UITweenData.TweenFromType.None){
 					if(toVector3.x <= curVector3.x){
 						curAngle = Vector2.Angle(new Vector3(toVector3.x-curVector3.x, toVector3.z-curVector3.z, 0), Vector3.forward);
 					}else{
 						curAngle = 360-Vector2.Angle(new Vector3(toVector3.x-curVector3.x, toVector3.z-curVector3.z, 0), Vector3.forward);
 					}
 				}
-			}else if(realTween.dir == TweenPositionCircle.Direction.Zdirection){
+			}else if(realTween.dir == TweenPositionCircle.Direction.YZ){
 				curDistance = Vector2.Distance(new Vector2(curVector3.y, curVector3.z), new Vector2(toVector3.y, toVector3.z));
 				curThird = curVector3.x;
 				
-				if(tweenData.fromCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+				if(tweenData.fromCurrentX != UITweenData.TweenFromType.None){
 					if(toVector3.y <= curVector3.y){
 						curAngle = Vector2.Angle(new Vector3(toVector3.y-curVector3.y, toVector3.z-curVector3.z, 0), Vector3.left);
 					}else{
@@ -939,17 +939,17 @@ public class UITweenCreator {
 			fromVector3 = tweenData.getVectorFrom();
 			// Current angle, radius and third coordinate act as bases; FROM_VALUE uses the
 			// configured value as is.
-			if(tweenData.fromCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+			if(tweenData.fromCurrentX != UITweenData.TweenFromType.None){
 				baseValue.x = fromVector3.x + curAngle;
 			}else{
 				baseValue.x = fromVector3.x;
 			}
-			if(tweenData.fromCurrentY != UITweenData.TweenFromType.FROM_VALUE){
+			if(tweenData.fromCurrentY != UITweenData.TweenFromType.None){
 				baseValue.y = fromVector3.y + curDistance;
 			}else{
 				baseValue.y = fromVector3.y;
 			}
-			if(tweenData.fromCurrentZ != UITweenData.TweenFromType.FROM_VALUE){
+			if(tweenData.fromCurrentZ != UITweenData.TweenFromType.None){
 				baseValue.z = fromVector3.z + curThird;
 			}else{
 				baseValue.z = fromVector3.z;
@@ -965,17 +965,17 @@ public class UITweenCreator {
 			}
 			
 			fromVector3 = tweenData.getVectorTo();
-			if(tweenData.toCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+			if(tweenData.toCurrentX != UITweenData.TweenFromType.None){
 				baseValue.x = fromVector3.x + curAngle;
 			}else{
 				baseValue.x = fromVector3.x;
 			}
-			if(tweenData.toCurrentY != UITweenData.TweenFromType.FROM_VALUE){
+			if(tweenData.toCurrentY != UITweenData.TweenFromType.None){
 				baseValue.y = fromVector3.y + curDistance;
 			}else{
 				baseValue.y = fromVector3.y;
 			}
-			if(tweenData.toCurrentZ != UITweenData.TweenFromType.FROM_VALUE){
+			if(tweenData.toCurrentZ != UITweenData.TweenFromType.None){
 				baseValue.z = fromVector3.z + curThird;
 			}else{
 				baseValue.z = fromVector3.z;
@@ -1036,12 +1036,12 @@ public class UITweenCreator {
 			
 			Vector2 tarSize = curSize;
 			Vector2 fromSize = tweenData.getVector2From();
-			if(tweenData.fromCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+			if(tweenData.fromCurrentX != UITweenData.TweenFromType.None){
 				tarSize.x = fromSize.x  + curSize.x;
 			}else{
 				tarSize.x = fromSize.x;
 			}
-			if(tweenData.fromCurrentY != UITweenData.TweenFromType.FROM_VALUE){
+			if(tweenData.fromCurrentY != UITweenData.TweenFromType.None){
 				tarSize.y = fromSize.y + curSize.y;
 			}else{
 				tarSize.y = fromSize.y;
@@ -1053,12 +1053,12 @@ public class UITweenCreator {
 			}
 			
 			fromSize = tweenData.getVector2To();
-			if(tweenData.toCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+			if(tweenData.toCurrentX != UITweenData.TweenFromType.None){
 				tarSize.x = fromSize.x + curSize.x;
 			}else{
 				tarSize.x = fromSize.x;
 			}
-			if(tweenData.toCurrentY != UITweenData.TweenFromType.FROM_VALUE){
+			if(tweenData.toCurrentY != UITweenData.TweenFromType.None){
 				tarSize.y = fromSize.y + curSize.y;
 			}else{
 				tarSize.y = fromSize.y;
@@ -1108,23 +1108,23 @@ public class UITweenCreator {
 			applyRealTween(ref realTween, ref tween, target);
 			
 			if(reverse){
-				if(tweenData.fromCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+				if(tweenData.fromCurrentX != UITweenData.TweenFromType.None){
 					realTween.to = nguiProgressBar.value + tweenData.getFloatFrom();
 				}else{
 					realTween.to = tweenData.getFloatFrom();
 				}
-				if(tweenData.toCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+				if(tweenData.toCurrentX != UITweenData.TweenFromType.None){
 					realTween.from = nguiProgressBar.value + tweenData.getFloatTo();
 				}else{
 					realTween.from = tweenData.getFloatTo();
 				}
 			}else{
-				if(tweenData.fromCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+				if(tweenData.fromCurrentX != UITweenData.TweenFromType.None){
 					realTween.from = nguiProgressBar.value + tweenData.getFloatFrom();
 				}else{
 					realTween.from = tweenData.getFloatFrom();
 				}
-				if(tweenData.toCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+				if(tweenData.toCurrentX != UITweenData.TweenFromType.None){
 					realTween.to = nguiProgressBar.value + tweenData.getFloatTo();
 				}else{
 					realTween.to = tweenData.getFloatTo();
@@ -1157,23 +1157,23 @@ public class UITweenCreator {
 			applyRealTween(ref realTween, ref tween, target);
 			
 			if(reverse){
-				if(tweenData.fromCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+				if(tweenData.fromCurrentX != UITweenData.TweenFromType.None){
 					realTween.to = nguiSprite.fillAmount + tweenData.getFloatFrom();
 				}else{
 					realTween.to = tweenData.getFloatFrom();
 				}
-				if(tweenData.toCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+				if(tweenData.toCurrentX != UITweenData.TweenFromType.None){
 					realTween.from = nguiSprite.fillAmount + tweenData.getFloatTo();
 				}else{
 					realTween.from = tweenData.getFloatTo();
 				}
 			}else{
-				if(tweenData.fromCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+				if(tweenData.fromCurrentX != UITweenData.TweenFromType.None){
 					realTween.from = nguiSprite.fillAmount + tweenData.getFloatFrom();
 				}else{
 					realTween.from = tweenData.getFloatFrom();
 				}
-				if(tweenData.toCurrentX != UITweenData.TweenFromType.FROM_VALUE){
+				if(tweenData.toCurrentX != UITweenData.TweenFromType.None){
 					realTween.to = nguiSprite.fillAmount + tweenData.getFloatTo();
 				}else{
 					realTween.to = tweenData.getFloatTo();
@@ -1282,14 +1282,14 @@ public class UITweenCreator {
 	                                bool worldSpace, ref Vector3 value){
 		value.Set(0f, 0f, 0f);
 		
-		if(applyX == UITweenData.TweenFromType.FROM_VALUE &&
-		   applyY == UITweenData.TweenFromType.FROM_VALUE &&
-		   	applyZ == UITweenData.TweenFromType.FROM_VALUE){
+		if(applyX == UITweenData.TweenFromType.None &&
+		   applyY == UITweenData.TweenFromType.None &&
+		   	applyZ == UITweenData.TweenFromType.None){
 			return ;
 		}
 		
 		Transform agent = null;
-		if(applyX == UITweenData.TweenFromType.FROM_CURRENT_POSITION){
+		if(applyX == UITweenData.TweenFromType.Current){
 			// Indices of 100 and above select globalAgentList[index-100]; e.g. 103 picks
 			// globalAgentList[3]. globalAgentList is read without a null check here, so it must be
 			// non-null whenever such an index is used.
@@ -1311,7 +1311,7 @@ public class UITweenCreator {
 			}else{
 				value.x = (worldSpace ? target.position.x : target.localPosition.x);
 			}
-		}else if(applyX == UITweenData.TweenFromType.FROM_MY_POSITION || applyX == UITweenData.TweenFromType.FROM_MY_POSITION_APPLY_IN_SYNC){
+		}else if(applyX == UITweenData.TweenFromType.Host || applyX == UITweenData.TweenFromType.HostGround){
 			global::IPlayer player = getHostPlayer();
 			value.x = (player != null ? player.getPosition3().x : 0);
 		}
@@ -1319,7 +1319,7 @@ public class UITweenCreator {
 		// Axes are resolved in X, Z, Y order; each axis resets agent so a lookup for one axis
 		// never leaks into the next.
 		agent = null;
-		if(applyZ == UITweenData.TweenFromType.FROM_CURRENT_POSITION){
+		if(applyZ == UITweenData.TweenFromType.Current){
 			if(zIndex >= 100){
 				int globalIndex = zIndex-100;
 				if(globalIndex >= 0 && globalIndex < globalAgentList.Count){
@@ -1334,7 +1334,7 @@ public class UITweenCreator {
 			}else{
 				value.z = (worldSpace ? target.position.z : target.localPosition.z);
 			}
-		}else if(applyZ == UITweenData.TweenFromType.FROM_MY_POSITION || applyZ == UITweenData.TweenFromType.FROM_MY_POSITION_APPLY_IN_SYNC){
+		}else if(applyZ == UITweenData.TweenFromType.Host || applyZ == UITweenData.TweenFromType.HostGround){
 			global::IPlayer player = getHostPlayer();
 			value.z = (player != null ? player.getPosition3().z : 0);
 		}
@@ -1342,7 +1342,7 @@ public class UITweenCreator {
 		agent = null;
 		// Y has extra modes the other axes lack: ground snapping for the player while airborne and
 		// a raycast to ground for the target.
-		if(applyY == UITweenData.TweenFromType.FROM_CURRENT_POSITION){
+		if(applyY == UITweenData.TweenFromType.Current){
 			if(yIndex >= 100){
 				int globalIndex = yIndex-100;
 				if(globalIndex >= 0 && globalIndex < globalAgentList.Count){
@@ -1357,10 +1357,10 @@ public class UITweenCreator {
 			}else{
 				value.y = (worldSpace ? target.position.y : target.localPosition.y);
 			}
-		}else if(applyY == UITweenData.TweenFromType.FROM_MY_POSITION){
+		}else if(applyY == UITweenData.TweenFromType.Host){
 			global::IPlayer player = getHostPlayer();
 			value.y = (player != null ? player.getPosition3().y : 0);
-		}else if(applyY == UITweenData.TweenFromType.FROM_MY_POSITION_APPLY_IN_SYNC){
+		}else if(applyY == UITweenData.TweenFromType.HostGround){
 			global::IPlayer player = getHostPlayer();
 			if(player != null){
 				if(player.getFighter().isGrounded()){
@@ -1371,7 +1371,7 @@ public class UITweenCreator {
 			}else{
 				value.y = 0;
 			}
-		}else if(applyY == UITweenData.TweenFromType.FROM_CURRENT_POSITION_ADJUST_TO_GROUND){
+		}else if(applyY == UITweenData.TweenFromType.Ground){
 			value.y = target.position.y;
 			RaycastHit hitInfo;
 			// Casts from 2.5 units above down through 5 units, so ground is found only within 2.5
@@ -1394,14 +1394,14 @@ public class UITweenCreator {
 	                                ref Vector3 value){
 		value.Set(0f, 0f, 0f);
 		
-		if(applyX == UITweenData.TweenFromType.FROM_VALUE &&
-		   applyY == UITweenData.TweenFromType.FROM_VALUE &&
-		   applyZ == UITweenData.TweenFromType.FROM_VALUE){
+		if(applyX == UITweenData.TweenFromType.None &&
+		   applyY == UITweenData.TweenFromType.None &&
+		   applyZ == UITweenData.TweenFromType.None){
 			return ;
 		}
 		
 		Transform agent = null;
-		if(applyX != UITweenData.TweenFromType.FROM_VALUE){
+		if(applyX != UITweenData.TweenFromType.None){
 			if(xIndex >= 100){
 				int globalIndex = xIndex-100;
 				if(globalIndex >= 0 && globalIndex < globalAgentList.Count){
@@ -1419,7 +1419,7 @@ public class UITweenCreator {
 		}
 		
 		agent = null;
-		if(applyY != UITweenData.TweenFromType.FROM_VALUE){
+		if(applyY != UITweenData.TweenFromType.None){
 			if(yIndex >= 100){
 				int globalIndex = yIndex-100;
 				if(globalIndex >= 0 && globalIndex < globalAgentList.Count){
@@ -1437,7 +1437,7 @@ public class UITweenCreator {
 		}
 		
 		agent = null;
-		if(applyZ != UITweenData.TweenFromType.FROM_VALUE){
+		if(applyZ != UITweenData.TweenFromType.None){
 			if(zIndex >= 100){
 				int globalIndex = zIndex-100;
 				if(globalIndex >= 0 && globalIndex < globalAgentList.Count){
@@ -1463,14 +1463,14 @@ public class UITweenCreator {
 	                                ref Vector3 value){
 		value.Set(0f, 0f, 0f);
 		
-		if(applyX == UITweenData.TweenFromType.FROM_VALUE &&
-		   applyY == UITweenData.TweenFromType.FROM_VALUE &&
-		   	applyZ == UITweenData.TweenFromType.FROM_VALUE){
+		if(applyX == UITweenData.TweenFromType.None &&
+		   applyY == UITweenData.TweenFromType.None &&
+		   	applyZ == UITweenData.TweenFromType.None){
 			return ;
 		}
 		
 		Transform agent = null;
-		if(applyX != UITweenData.TweenFromType.FROM_VALUE){
+		if(applyX != UITweenData.TweenFromType.None){
 			if(xIndex >= 100){
 				int globalIndex = xIndex-100;
 				if(globalIndex >= 0 && globalIndex < globalAgentList.Count){
@@ -1488,7 +1488,7 @@ public class UITweenCreator {
 		}
 		
 		agent = null;
-		if(applyY != UITweenData.TweenFromType.FROM_VALUE){
+		if(applyY != UITweenData.TweenFromType.None){
 			if(yIndex >= 100){
 				int globalIndex = yIndex-100;
 				if(globalIndex >= 0 && globalIndex < globalAgentList.Count){
@@ -1506,7 +1506,7 @@ public class UITweenCreator {
 		}
 		
 		agent = null;
-		if(applyZ != UITweenData.TweenFromType.FROM_VALUE){
+		if(applyZ != UITweenData.TweenFromType.None){
 			if(zIndex >= 100){
 				int globalIndex = zIndex-100;
 				if(globalIndex >= 0 && globalIndex < globalAgentList.Count){

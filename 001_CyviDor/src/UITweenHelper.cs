@@ -574,9 +574,6 @@ public class UITweenHelper : ITrueUITweenController
 		switch(data.type)
 		{
 		case UITweenData.TweenType.Position:
-		case UITweenData.TweenType.PositionOffset:
-		case UITweenData.TweenType.PositionV3:
-		case UITweenData.TweenType.PositionOffsetV3:
 			if(target == null)
 			{
 				return;
@@ -586,7 +583,7 @@ public class UITweenHelper : ITrueUITweenController
 			UITweenCreator.instance.applyTargetPosition(data.fromCurrentX, data.fromCurrentY, data.fromCurrentZ,
 													data.fromXIndex, data.fromYIndex, data.fromZIndex,
 													target.transform, agentList, globalAgentList, data.worldSpace,
-													out fromOffsetV3);
+													ref fromOffsetV3);
 			Vector3 positionFrom = data.getVectorFrom();
 			if(data.worldSpace)
 			{
@@ -607,7 +604,7 @@ public class UITweenHelper : ITrueUITweenController
 			UITweenCreator.instance.applyTargetRotation(data.fromCurrentX, data.fromCurrentY, data.fromCurrentZ,
 													data.fromXIndex, data.fromYIndex, data.fromZIndex,
 													target.transform, agentList, globalAgentList,
-													out offsetFromV3);
+													ref offsetFromV3);
 			Vector3 rotationFrom = data.getVectorFrom();
 			target.transform.localEulerAngles = rotationFrom + offsetFromV3;
 			break;
@@ -621,7 +618,7 @@ public class UITweenHelper : ITrueUITweenController
 			UITweenCreator.instance.applyTargetScale(data.fromCurrentX, data.fromCurrentY, data.fromCurrentZ,
 													data.fromXIndex, data.fromYIndex, data.fromZIndex,
 													target.transform, agentList, globalAgentList,
-													out scaleOffsetFromV3);
+													ref scaleOffsetFromV3);
 			Vector3 scaleFrom = data.getVectorFrom();
 			target.transform.localScale = scaleFrom + scaleOffsetFromV3;
 			break;
@@ -646,7 +643,7 @@ public class UITweenHelper : ITrueUITweenController
 				// The add-versus-set test reads toCurrentX even in the "from" path. When that
 				// field is not FIXED, the from value is added to the current alpha; for example,
 				// 0.8 plus -0.3 gives 0.5.
-				if(data.toCurrentX != UITweenData.TweenFromType.FIXED)
+				if(data.toCurrentX != UITweenData.TweenFromType.None)
 				{
 					gameUIWrapper.localAlpha += data.getFloatFrom();
 				}
@@ -672,7 +669,7 @@ public class UITweenHelper : ITrueUITweenController
 				}
 				if(meshUIWrapper != null)
 				{
-					if(data.toCurrentX != UITweenData.TweenFromType.FIXED)
+					if(data.toCurrentX != UITweenData.TweenFromType.None)
 					{
 						meshUIWrapper.localAlpha += data.getFloatFrom();
 					}
@@ -690,7 +687,7 @@ public class UITweenHelper : ITrueUITweenController
 					}
 					if(rect != null)
 					{
-						if(data.toCurrentX != UITweenData.TweenFromType.FIXED)
+						if(data.toCurrentX != UITweenData.TweenFromType.None)
 						{
 							rect.alpha += data.getFloatFrom();
 						}
@@ -723,11 +720,11 @@ public class UITweenHelper : ITrueUITweenController
 				Vector2 size = data.getVector2From();
 				// When not FIXED, the current size is added to the value and the sum is truncated
 				// to int. For example, a width of 100 plus 20.7 gives 120.
-				if(data.fromCurrentX != UITweenData.TweenFromType.FIXED)
+				if(data.fromCurrentX != UITweenData.TweenFromType.None)
 				{
 					size.x += sizeGameUIWrapper.width;
 				}
-				if(data.fromCurrentY != UITweenData.TweenFromType.FIXED)
+				if(data.fromCurrentY != UITweenData.TweenFromType.None)
 				{
 					size.y += sizeGameUIWrapper.height;
 				}
@@ -740,11 +737,11 @@ public class UITweenHelper : ITrueUITweenController
 				if(widget != null)
 				{
 					Vector2 size = data.getVector2From();
-					if(data.fromCurrentX != UITweenData.TweenFromType.FIXED)
+					if(data.fromCurrentX != UITweenData.TweenFromType.None)
 					{
 						size.x += widget.width;
 					}
-					if(data.fromCurrentY != UITweenData.TweenFromType.FIXED)
+					if(data.fromCurrentY != UITweenData.TweenFromType.None)
 					{
 						size.y += widget.height;
 					}
@@ -765,7 +762,7 @@ public class UITweenHelper : ITrueUITweenController
 				float percent = data.getFloatFrom();
 				// When not FIXED, the value is an offset on the current progress or fill. For
 				// example, 0.4 plus 0.25 gives 0.65. The sum is not clamped here.
-				if(data.fromCurrentX != (UITweenData.TweenFromType.FIXED))
+				if(data.fromCurrentX != (UITweenData.TweenFromType.None))
 				{
 					percent += progressBar.value;
 				}
@@ -777,7 +774,7 @@ public class UITweenHelper : ITrueUITweenController
 				if(sprite != null && sprite.type == UIBasicSprite.Type.Filled)
 				{
 					float percent = data.getFloatFrom();
-					if(data.fromCurrentX != (UITweenData.TweenFromType.FIXED))
+					if(data.fromCurrentX != (UITweenData.TweenFromType.None))
 					{
 						percent += sprite.fillAmount;
 					}
@@ -785,17 +782,17 @@ public class UITweenHelper : ITrueUITweenController
 				}
 			}
 			break;
-		case UITweenData.TweenType.AudioPlay:
+		case UITweenData.TweenType.Audio:
 			ApplicationControllerCenter.getInstance().audioApplicationController().playUISound(data.audioId, data.clipStyle, false, false);
 			break;
-		case UITweenData.TweenType.GenerateMonster:
+		case UITweenData.TweenType.Generate:
 			// This case has no null check on target, so a null target throws when target.transform
 			// is read.
 			Vector3 generateFromOffsetV3 = Vector3.zero;
 			UITweenCreator.instance.applyTargetPosition(data.fromCurrentX, data.fromCurrentY, data.fromCurrentZ,
 													data.fromXIndex, data.fromYIndex, data.fromZIndex,
 													target.transform, agentList, globalAgentList, data.worldSpace,
-													out generateFromOffsetV3);
+													ref generateFromOffsetV3);
 			Vector3 genereateFrom = data.getVectorFrom();
 			genereateFrom += generateFromOffsetV3;
 			Vector3 generateDirection = data.getVectorTo();
@@ -825,9 +822,6 @@ public class UITweenHelper : ITrueUITweenController
 		switch(data.type)
 		{
 		case UITweenData.TweenType.Position:
-		case UITweenData.TweenType.PositionOffset:
-		case UITweenData.TweenType.PositionV3:
-		case UITweenData.TweenType.PositionOffsetV3:
 			if(target == null)
 			{
 				return;
@@ -837,7 +831,7 @@ public class UITweenHelper : ITrueUITweenController
 			UITweenCreator.instance.applyTargetPosition(data.toCurrentX, data.toCurrentY, data.toCurrentZ,
 													data.toXIndex, data.toYIndex, data.toZIndex,
 													target.transform, agentList, globalAgentList, data.worldSpace,
-													out toOffsetV3);
+													ref toOffsetV3);
 			Vector3 positionTo = data.getVectorTo();
 			if(data.worldSpace)
 			{
@@ -858,7 +852,7 @@ public class UITweenHelper : ITrueUITweenController
 			UITweenCreator.instance.applyTargetRotation(data.toCurrentX, data.toCurrentY, data.toCurrentZ,
 													data.toXIndex, data.toYIndex, data.toZIndex,
 													target.transform, agentList, globalAgentList
-													, out offsetToV3);
+													, ref offsetToV3);
 			Vector3 rotationTo = data.getVectorTo();
 			target.transform.localEulerAngles = rotationTo + offsetToV3;
 			break;
@@ -872,7 +866,7 @@ public class UITweenHelper : ITrueUITweenController
 			UITweenCreator.instance.applyTargetScale(data.toCurrentX, data.toCurrentY, data.toCurrentZ,
 													data.toXIndex, data.toYIndex, data.toZIndex,
 													target.transform, agentList, globalAgentList,
-													out scaleOffsetToV3);
+													ref scaleOffsetToV3);
 			Vector3 scaleTo = data.getVectorTo();
 			target.transform.localScale = scaleTo + scaleOffsetToV3;
 			break;
@@ -894,7 +888,7 @@ public class UITweenHelper : ITrueUITweenController
 			
 			if(gameUIWrapper != null)
 			{
-				if(data.toCurrentX != UITweenData.TweenFromType.FIXED)
+				if(data.toCurrentX != UITweenData.TweenFromType.None)
 				{
 					gameUIWrapper.localAlpha += data.getFloatTo();
 				}
@@ -920,7 +914,7 @@ public class UITweenHelper : ITrueUITweenController
 				}
 				if(meshUIWrapper != null)
 				{
-					if(data.toCurrentX != UITweenData.TweenFromType.FIXED)
+					if(data.toCurrentX != UITweenData.TweenFromType.None)
 					{
 						meshUIWrapper.localAlpha += data.getFloatTo();
 					}
@@ -938,7 +932,7 @@ public class UITweenHelper : ITrueUITweenController
 					}
 					if(rect != null)
 					{
-						if(data.toCurrentX != UITweenData.TweenFromType.FIXED)
+						if(data.toCurrentX != UITweenData.TweenFromType.None)
 						{
 							rect.alpha += data.getFloatTo();
 						}
@@ -970,11 +964,11 @@ public class UITweenHelper : ITrueUITweenController
 			{
 				Vector2 size = data.getVector2To();
 				
-				if(data.toCurrentX != UITweenData.TweenFromType.FIXED)
+				if(data.toCurrentX != UITweenData.TweenFromType.None)
 				{
 					size.x += sizeGameUIWrapper.width;
 				}
-				if(data.toCurrentY != UITweenData.TweenFromType.FIXED)
+				if(data.toCurrentY != UITweenData.TweenFromType.None)
 				{
 					size.y += sizeGameUIWrapper.height;
 				}
@@ -989,11 +983,11 @@ public class UITweenHelper : ITrueUITweenController
 				{
 					Vector2 size = data.getVector2To();
 					
-					if(data.toCurrentX != UITweenData.TweenFromType.FIXED)
+					if(data.toCurrentX != UITweenData.TweenFromType.None)
 					{
 						size.x += widget.width;
 					}
-					if(data.toCurrentY != UITweenData.TweenFromType.FIXED)
+					if(data.toCurrentY != UITweenData.TweenFromType.None)
 					{
 						size.y += widget.height;
 					}
@@ -1014,7 +1008,7 @@ public class UITweenHelper : ITrueUITweenController
 			{
 				float percent = data.getFloatTo();
 				
-				if(data.toCurrentX != UITweenData.TweenFromType.FIXED)
+				if(data.toCurrentX != UITweenData.TweenFromType.None)
 				{
 					percent += progressBar.value;
 				}
@@ -1028,7 +1022,7 @@ public class UITweenHelper : ITrueUITweenController
 				{
 					float percent = data.getFloatTo();
 					
-					if(data.toCurrentX != UITweenData.TweenFromType.FIXED)
+					if(data.toCurrentX != UITweenData.TweenFromType.None)
 					{
 						percent += sprite.fillAmount;
 					}
@@ -1037,7 +1031,7 @@ public class UITweenHelper : ITrueUITweenController
 				}
 			}
 			break;
-		case UITweenData.TweenType.AudioPlay:
+		case UITweenData.TweenType.Audio:
 			ApplicationControllerCenter.getInstance().audioApplicationController().playUISound(data.audioId, data.clipStyle, false, false);
 			break;
 		}

@@ -48,7 +48,7 @@ public class UITweenParser{
 		string[] scripts = script.Split('\n');
 		if(scripts != null && scripts.Length > 0){
 			UITweenDataQueue ret = new UITweenDataQueue();
-			ret.setQueueType(UITweenDataQueue.QueueType.OneByOne);
+			ret.setQueueType(UITweenDataQueue.QueueType.Order);
 			ret.setCanPause(canPause);
 			int count = scripts.Length;
 			UITweenData commonData = null;
@@ -137,7 +137,7 @@ public class UITweenParser{
 		if(scripts != null && scripts.Length > 0){
 			if(scripts.Length > 1){
 				UITweenDataQueue ret = new UITweenDataQueue();
-				ret.setQueueType(UITweenDataQueue.QueueType.OneByOne);
+				ret.setQueueType(UITweenDataQueue.QueueType.Order);
 				int count = scripts.Length;
 				UITweenData temp = null;
 				for(int i = 0 ; i < count; i ++){

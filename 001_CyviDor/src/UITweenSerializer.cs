@@ -882,7 +882,7 @@ public class UITweenSerializer
                 if (int.TryParse(indexStr, out valueIndex))
                 {
                     index = valueIndex;
-                    from = UITweenData.TweenFromType.Value;
+                    from = UITweenData.TweenFromType.Current;
                 }
                 else if (indexStr.Equals("host"))
                 {
@@ -890,7 +890,7 @@ public class UITweenSerializer
                 }
                 else if (indexStr.Equals("host_g"))
                 {
-                    from = UITweenData.TweenFromType.HostGlobal;
+                    from = UITweenData.TweenFromType.HostGround;
                 }
                 else if (indexStr.Equals("ground"))
                 {
@@ -934,7 +934,7 @@ public class UITweenSerializer
                     }
                     // An index expression is still reported as Value, so callers tell it apart
                     // from a literal index only through indexExpression being non-null.
-                    return UITweenData.TweenFromType.Value;
+                    return UITweenData.TweenFromType.Current;
                 }
             }
         }

@@ -491,7 +491,7 @@ public class UITweenerWrapperQueuePlayerDX : IUITWeenerWrapperQueuePlayer
 	{
 		var ret = true;
 
-		if (data.compareType != UITweenerDefine.CompareType.NONE)
+		if (data.compareType != UITweenerDefine.CompareType.None)
 		{
 			var keyIndex = m_param.compareKeys.IndexOf(data.compareKey);
 			
@@ -506,26 +506,26 @@ public class UITweenerWrapperQueuePlayerDX : IUITWeenerWrapperQueuePlayer
 			{
 				switch (data.compareType)
 				{
-				case UITweenerDefine.CompareType.MATCH:
+				case UITweenerDefine.CompareType.ValueStringEqual:
 					ret = m_param.compareValues[keyIndex].ToString().Equals(data.compareValue);
 					break;
-				case UITweenerDefine.CompareType.LESS:
+				case UITweenerDefine.CompareType.ValueIntLessThan:
 					ret = (int)m_param.compareValues[keyIndex] < data.compareIntValue;
 					break;
-				case UITweenerDefine.CompareType.LESS_OR_EQUAL:
+				case UITweenerDefine.CompareType.ValueIntLessThanOrEqual:
 					ret = (int)m_param.compareValues[keyIndex] <= data.compareIntValue;
 					break;
-				case UITweenerDefine.CompareType.GREATER:
+				case UITweenerDefine.CompareType.ValueIntGreaterThan:
 					ret = (int)m_param.compareValues[keyIndex] > data.compareIntValue;
 					break;
-				case UITweenerDefine.CompareType.GREATER_OR_EQUAL:
+				case UITweenerDefine.CompareType.ValueIntGreaterThanOrEqual:
 					ret = (int)m_param.compareValues[keyIndex] >= data.compareIntValue;
 					break;
-				case UITweenerDefine.CompareType.WITHIN:
+				case UITweenerDefine.CompareType.ValueIntBetween:
 					ret = (int)m_param.compareValues[keyIndex] >= data.compareIntValue &&
 						(int)m_param.compareValues[keyIndex] <= data.compareIntValueEx;
 					break;
-				case UITweenerDefine.CompareType.WITHIN_LIST:
+				case UITweenerDefine.CompareType.ValueStringListContains:
 					// A WITHIN_LIST value may be a string list or an int list; ints are compared
 					// by their decimal text, so 12 matches compareValue "12".
 					var strValues = m_param.compareValues[keyIndex] as List<string>;
@@ -947,7 +947,7 @@ public class UITweenerWrapperQueuePlayerDX : IUITWeenerWrapperQueuePlayer
 			, (isAudioTweenOnly ? null : (needFinish ? this : null))
 			, null
 			, tweener.isReverseNow()
-			, UITweenDefines.RecycleType.NONE
+			, UITweenDefines.RecycleType.Dont
 			, false
 			, false
 			);
@@ -1092,7 +1092,7 @@ public class UITweenerWrapperQueuePlayerDX : IUITWeenerWrapperQueuePlayer
 
 			if (behavior != null)
 			{
-				if (tweener.behaviorActionType == UITweenerDefine.ActionType.ROLE_BEHAVIOR)
+				if (tweener.behaviorActionType == UITweenerDefine.ActionType.None)
 				{
 					behavior.setParam(tweener);
 					
@@ -1100,7 +1100,7 @@ public class UITweenerWrapperQueuePlayerDX : IUITWeenerWrapperQueuePlayer
 					
 					m_currentRoleHook = behavior;
 				}
-				else if (tweener.behaviorActionType == UITweenerDefine.ActionType.BATTLE_SKILL)
+				else if (tweener.behaviorActionType == UITweenerDefine.ActionType.Attack)
 				{
 					// Fight actions report back through onActionCompleted, which finds the tweener
 					// again from the "tweener" user object.
@@ -1112,7 +1112,7 @@ public class UITweenerWrapperQueuePlayerDX : IUITWeenerWrapperQueuePlayer
 					
 					behavior.doRoleAction(skill);
 				}
-				else if (tweener.behaviorActionType == UITweenerDefine.ActionType.BATTLE_BE_ATTACK)
+				else if (tweener.behaviorActionType == UITweenerDefine.ActionType.BeAttack)
 				{
 					var skill = new BeAttackAction();
 
@@ -1161,7 +1161,7 @@ public class UITweenerWrapperQueuePlayerDX : IUITWeenerWrapperQueuePlayer
 			, null
 			, null
 			, tweener.isReverseNow()
-			, UITweenDefines.RecycleType.NONE
+			, UITweenDefines.RecycleType.Dont
 			, true
 			, false
 			);

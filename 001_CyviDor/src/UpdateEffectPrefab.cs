@@ -27,7 +27,7 @@ public class UpdateEffectPrefab : MonoBehaviour
             GameObject effect = Instantiate(prefab) as GameObject;
             effect.SetActive(true);
             bool bReplacePerfab = false;
-            CyviDor.ParticleEffect pe = CyviDor.UtilityFunction.AddComponent2Perfab<CyviDor.ParticleEffect>(effect,prefab,ref bReplacePerfab);
+            CyviDor.ParticleEffect pe = CyviDor.UtilityFunction.AddComponent2Perfab<CyviDor.ParticleEffect>(effect,prefab,out bReplacePerfab);
             UpdateEffectPrefab.lEffects.RemoveAt(0);
             if (bReplacePerfab)
             {
@@ -132,7 +132,7 @@ public class UpdateEffectPrefab : MonoBehaviour
                             effect.SetActive(true);
                             // bReplacePerfab reports whether the stored prefab was replaced. Only
                             // those cases are counted.
-                            pe = CyviDor.UtilityFunction.AddComponent2Perfab<ParticleEffect>(effect,prefab,ref bReplacePerfab);
+                            pe = CyviDor.UtilityFunction.AddComponent2Perfab<ParticleEffect>(effect,prefab,out bReplacePerfab);
                             if (bReplacePerfab)
                             {
                                 nUpdateCount++;

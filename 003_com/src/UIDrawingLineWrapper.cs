@@ -462,7 +462,7 @@ public class UIDrawingLineWrapper : UIWrapper {
 		m_points.RemoveAt (index);
 		
 		if (destroy) {
-			UIWrapperHelper.instance.destroy (point);
+			UIWrapperHelper.instance.destroy (point, true);
 		}
 		point = null;
 	}

@@ -560,7 +560,7 @@ public class UIItemContainerWrapper<T> : UIPureEventWrapper<IUIItemContainerWrap
     {
         if (this.m_container is UIGrid)
         {
-            return ((this.m_container as UIGrid).arrangement == UIGrid.Arrangement.Horizontal ? UIWrapper.UILayout.Horizontal : UIWrapper.UILayout.Vertical);
+            return ((this.m_container as UIGrid).arrangement == UIGrid.Arrangement.Horizontal ? UIWrapper.UILayout.Horizon : UIWrapper.UILayout.Vertical);
         }
         return UIWrapper.UILayout.Vertical;
     }

@@ -103,14 +103,14 @@ public class UIProgressBarWrapper : UICollideWrapper
 		// Horizontal reverse also flips the foreground sprite, so sliced art mirrors with the
 		// fill.
 		if (m_reverse) {
-			if (m_layout == UIWrapper.UILayout.Horizontal) {
+			if (m_layout == UIWrapper.UILayout.Horizon) {
 				m_progress.fillDirection = UIProgressBar.FillDirection.RightToLeft;
 				m_foreground.flip = UIBasicSprite.Flip.Horizontally;
 			} else {
 				m_progress.fillDirection = UIProgressBar.FillDirection.BottomToTop;
 			}
 		} else {
-			if (m_layout == UIWrapper.UILayout.Horizontal) {
+			if (m_layout == UIWrapper.UILayout.Horizon) {
 				m_progress.fillDirection = UIProgressBar.FillDirection.LeftToRight;
 				m_foreground.flip = UIBasicSprite.Flip.Nothing;
 			} else {
@@ -511,7 +511,7 @@ public class UIProgressBarWrapper : UICollideWrapper
 			m_reverse = value;
 
 			if (m_reverse) {
-				if (m_layout == UIWrapper.UILayout.Horizontal) {
+				if (m_layout == UIWrapper.UILayout.Horizon) {
 					m_progress.fillDirection = UIProgressBar.FillDirection.RightToLeft;
 					if (m_foreground != null) {
 						m_foreground.flip = UIBasicSprite.Flip.Horizontally;
@@ -520,7 +520,7 @@ public class UIProgressBarWrapper : UICollideWrapper
 					m_progress.fillDirection = UIProgressBar.FillDirection.TopToBottom;
 				}
 			} else {
-				if (m_layout == UIWrapper.UILayout.Horizontal) {
+				if (m_layout == UIWrapper.UILayout.Horizon) {
 					m_progress.fillDirection = UIProgressBar.FillDirection.LeftToRight;
 					if (m_foreground != null) {
 						m_foreground.flip = UIBasicSprite.Flip.Nothing;

@@ -74,7 +74,7 @@ public class UIScrollBarWrapper : UIPureEventWrapper<IUIScrollBarWrapperEventLis
 			m_scrollBar.foregroundWidget = m_foreground;
 			// Direction is set only when the scroll bar is created here. Horizontal runs left to
 			// right, vertical top to bottom.
-			if (m_layout == UIWrapper.UILayout.Horizontal) {
+			if (m_layout == UIWrapper.UILayout.Horizon) {
 				m_scrollBar.fillDirection = UIProgressBar.FillDirection.LeftToRight;
 			} else {
 				m_scrollBar.fillDirection = UIProgressBar.FillDirection.TopToBottom;
@@ -98,12 +98,12 @@ public class UIScrollBarWrapper : UIPureEventWrapper<IUIScrollBarWrapperEventLis
 	{
 		if (m_topButton == null) {
 			m_topButton = UIWrapperCreator.instance.createUIImageButtonWrapper(base.gameObject, atlas, string.Empty, string.Empty, string.Empty, depth:2);
-			m_topButton.name = m_layout == UIWrapper.UILayout.Horizontal ? "LeftButton" : "TopButton";
+			m_topButton.name = m_layout == UIWrapper.UILayout.Horizon ? "LeftButton" : "TopButton";
 		}
 
 		if (m_bottomButton == null) {
 			m_bottomButton = UIWrapperCreator.instance.createUIImageButtonWrapper(base.gameObject, atlas, string.Empty, string.Empty, string.Empty, depth:3);
-			m_bottomButton.name = m_layout == UIWrapper.UILayout.Horizontal ? "RightButton" : "BottomButton";
+			m_bottomButton.name = m_layout == UIWrapper.UILayout.Horizon ? "RightButton" : "BottomButton";
 		}
 
 		m_topButton.addClickCallback(onTopButtonClick);

@@ -140,14 +140,14 @@ public class UIScrollViewWrapper : UIPureEventWrapper<IUIScrollViewWrapperEventL
         {
             initHorizonScrollBar();
             m_scrollView.verticalScrollBar = null;
-			UIWrapperHelper.instance.destroy(m_verticalScrollBar);
+			UIWrapperHelper.instance.destroy(m_verticalScrollBar, true);
 			m_verticalScrollBar = null;
         }
         else if (movement == UIScrollView.Movement.Vertical)
         {
             initVerticalScrollBar();
             m_scrollView.horizontalScrollBar = null;
-			UIWrapperHelper.instance.destroy(m_horizonScrollBar);
+			UIWrapperHelper.instance.destroy(m_horizonScrollBar, true);
 			m_horizonScrollBar = null;
         }
         else

@@ -47,7 +47,7 @@ public class UISliderWrapper : UICollideWrapper
 			m_slider.backgroundWidget = m_background;
 			m_slider.foregroundWidget = m_foreground;
 			
-			if(m_layout == UILayout.Horizontal)
+			if(m_layout == UILayout.Horizon)
 			{
 				m_slider.fillDirection = UIProgressBar.FillDirection.LeftToRight;
 			}
@@ -166,7 +166,7 @@ public class UISliderWrapper : UICollideWrapper
 			{
 				// A reversed vertical slider fills top to bottom, and a non-reversed one bottom to
 				// top.
-				if(m_layout == UILayout.Horizontal)
+				if(m_layout == UILayout.Horizon)
 				{
 					m_slider.fillDirection = UIProgressBar.FillDirection.RightToLeft;
 				}
@@ -177,7 +177,7 @@ public class UISliderWrapper : UICollideWrapper
 			}
 			else
 			{
-				if(m_layout == UILayout.Horizontal)
+				if(m_layout == UILayout.Horizon)
 				{
 					m_slider.fillDirection = UIProgressBar.FillDirection.LeftToRight;
 				}

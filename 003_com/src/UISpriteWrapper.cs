@@ -12,7 +12,7 @@ public class UISpriteWrapper : UISprite, IDispose, IUIWrapper, IUIWrapperInitial
 	[SerializeField][HideInInspector]
 	public bool enableFullScreenExtend = false;
 	[SerializeField][HideInInspector]
-	public UIWrapper.UILayout fullScreenExtendDirection = UIWrapper.UILayout.ALIGN_RIGHTINTOP;
+	public UIWrapper.UILayout fullScreenExtendDirection = UIWrapper.UILayout.Horizon;
 	[SerializeField][HideInInspector]
 	public float fullScreenExtendPadding = 0f;
 	[SerializeField][HideInInspector]
@@ -20,7 +20,7 @@ public class UISpriteWrapper : UISprite, IDispose, IUIWrapper, IUIWrapperInitial
 	[SerializeField][HideInInspector]
 	public bool enableFullScreenStretch = false;
 	[SerializeField][HideInInspector]
-	public UIWrapper.UIStretchDirection fullScreenStretchDirection = UIWrapper.UIStretchDirection.BOTH;
+	public UIWrapper.UIStretchDirection fullScreenStretchDirection = UIWrapper.UIStretchDirection.Full;
 	[HideInInspector][SerializeField]
 	public bool updateLayoutSelf = false;
 	[HideInInspector][SerializeField]public UIWidget.Pivot fullScreenLayout = UIWidget.Pivot.Center;
@@ -806,6 +806,18 @@ public class UISpriteWrapper : UISprite, IDispose, IUIWrapper, IUIWrapperInitial
 	}
 	#endregion
 
-
+	/// <summary>
+	/// Runs every enabled tweener on this sprite to its end at once, so its finish callbacks fire.
+	/// Looping tweeners have no end and keep running.
+	/// </summary>
+	public void forceEndTween() {
+		UITweener[] tweens = gameObject.GetComponents<UITweener>();
+		for (int i = 0; i < tweens.Length; i++) {
+			UITweener tween = tweens[i];
+			if (tween != null && tween.enabled) {
+				tween.updateInTime(tween.delay + tween.duration + 1f, float.MaxValue);
+			}
+		}
+	}
 
 }

@@ -163,12 +163,12 @@ public class UITweenWrapper : IUITweenerEventListener, IUITweenWrapper
             // changes the target.
             if (m_tweenData.duration < 0)
             {
-                TrueUITweenControllerCenter.instance.createPauseTweener(ref m_currentTween, m_target, m_tweenData, m_tweenData.delay);
+                TrueUITweenControllerCenter.instance.createPauseTweener(ref m_currentTween, m_target, m_tweenData, m_tweenData.delay, false);
             }
             else
             {
                 // this will cache the position or color or scale
-                TrueUITweenControllerCenter.instance.createTweener(ref m_currentTween, m_target, m_tweenData, m_agentList, m_globalAgentList);
+                TrueUITweenControllerCenter.instance.createTweener(ref m_currentTween, m_target, m_tweenData, m_agentList, m_globalAgentList, false);
             }
 
 			// add cache cant surely avoid the first flicker

@@ -28,7 +28,7 @@ public class UIWrapperCreator {
 	/// Sets the font before size, colour and alignment, then sets the text, and sets the pivot and
 	/// position last.
 	/// </summary>
-	public UILabelWrapper createUILabelWrapper(GameObject parent, string text, object font, int fontSize, Color32 fontColor, NGUIText.Alignment alignment, UILabel.Overflow overflow, UIWidget.Pivot pivot, int depth, float x, float y) {
+	public UILabelWrapper createUILabelWrapper(GameObject parent, string text, object font, int fontSize, Color32 fontColor, NGUIText.Alignment alignment, UILabel.Overflow overflow, UIWidget.Pivot pivot, int depth, float x = 0f, float y = 0f) {
 		UILabelWrapper widgetWrapper = NGUITools.AddChild<UILabelWrapper>(parent);
 		widgetWrapper.reset();
 		widgetWrapper.setFont(font);
@@ -54,7 +54,7 @@ public class UIWrapperCreator {
 	/// <summary>
 	/// The sprite type, atlas and sprite name are set before the optional snap.
 	/// </summary>
-	public UISpriteWrapper createUISpriteWrapper(GameObject parent, UIBasicSprite.Type type, UIAtlas atlas, string sprite, bool autoSize, UIWidget.Pivot pivot, int depth, float x, float y) {
+	public UISpriteWrapper createUISpriteWrapper(GameObject parent, UIBasicSprite.Type type, UIAtlas atlas, string sprite, bool autoSize, UIWidget.Pivot pivot, int depth = 0, float x = 0f, float y = 0f) {
 		UISpriteWrapper widgetWrapper = NGUITools.AddChild<UISpriteWrapper>(parent);
 		widgetWrapper.reset();
 		widgetWrapper.type = type;
@@ -142,8 +142,8 @@ public class UIWrapperCreator {
 		int depth,
 		float x,
 		float y,
-		int width,
-		int height) 
+		int width = 0,
+		int height = 0) 
 	{
 		UIBackgroundLabelWrapper widgetWrapper = NGUITools.AddChild<UIBackgroundLabelWrapper>(parent);
 		widgetWrapper.initImmediate();
@@ -268,7 +268,7 @@ public class UIWrapperCreator {
 	/// <summary>
 	/// Any sprite name may be null or empty. It is passed on as given.
 	/// </summary>
-	public UIImageButtonWrapper createUIImageButtonWrapper(GameObject parent, UIAtlas atlas, string normalSpt, string pressedSpt, string disabledSpt, UIBasicSprite.Type spriteType, int depth, float x, float y, int width, int height) {
+	public UIImageButtonWrapper createUIImageButtonWrapper(GameObject parent, UIAtlas atlas, string normalSpt, string pressedSpt, string disabledSpt, UIBasicSprite.Type spriteType = UIBasicSprite.Type.Simple, int depth = 0, float x = 0f, float y = 0f, int width = 0, int height = 0) {
 		UIImageButtonWrapper widgetWrapper = NGUITools.AddChild<UIImageButtonWrapper>(parent);
 		widgetWrapper.initImmediate();
 		widgetWrapper.atlas = atlas;

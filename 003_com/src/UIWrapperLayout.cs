@@ -418,7 +418,7 @@ public class UIWrapperLayout
         int screenW = TrueUIControllerCenter.instance.getUIWidth();
         int screenH = TrueUIControllerCenter.instance.getUIHeight();
         Vector3 originPixelPosition = globalToPixel(uiSprite.gameObject.transform.position);
-        if (direction == UIWrapper.UILayout.Horizontal)
+        if (direction == UIWrapper.UILayout.Horizon)
         {
             float distance = !reverse ? screenW / 2f - originPixelPosition.x : originPixelPosition.x - (-screenW / 2f);
             // The int cast truncates toward zero. A position beyond the edge gives a negative

@@ -140,7 +140,7 @@ namespace CyviDor
 			{
 				//consider the npc pet
 				if (player.getPlayerData().getType()==RoleData.RoleType.TYPE_MONSTER 
-				     && (player.getPlayerData().getSubType()==CopyItemConfig.ItemSubType.SUBTYPE_PET 
+				     && (player.getPlayerData().getSubType()==CopyItemConfig.ItemSubType.ITEM_SUBTYPE_PET 
 				    ||player.getPlayerData().getSubType()==CopyItemConfig.ItemSubType.SUBTYPE_SKILLPET))
 				{			
 					ai = ptObject.GetComponent<AIPet>();
@@ -160,14 +160,14 @@ namespace CyviDor
 				{
 					// These monster subtypes are static or handled elsewhere and receive no AI.
 					if (player.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.SUBTYPE_PLANT 
-						|| player.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.SUBTYPE_TRAP
+						|| player.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_TRAP
 						|| player.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.SUBTYPE_CALL
 						|| player.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.SUBTYPE_TEAMID
 						|| player.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.SUBTYPE_WORLD_PET)
 					{
 						return null;
 					}
-					else if (player.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.SUBTYPE_BOSS)
+					else if (player.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BOSS)
 					{
 						ai = ptObject.GetComponent<BossAI1>();
 
@@ -250,7 +250,7 @@ namespace CyviDor
 			//怪物类型
 			if (type == RoleData.RoleType.TYPE_MONSTER)
 			{
-				if (subType == CopyItemConfig.ItemSubType.SUBTYPE_PET || subType == CopyItemConfig.ItemSubType.SUBTYPE_SKILLPET)
+				if (subType == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_PET || subType == CopyItemConfig.ItemSubType.SUBTYPE_SKILLPET)
 				{
 					CityPetAI ai = go.GetComponent<CityPetAI>();
 					if (ai == null)

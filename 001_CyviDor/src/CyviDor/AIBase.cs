@@ -330,9 +330,9 @@ namespace CyviDor
                     // taking the whole monster group as a single list.
                     for (int i = 0; i <= 5; i++)
                     {
-                        if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCustomGroupSearchConnection(m_my_groupid, m_my_subGroupId, PlayerGroupDefine.ENUM_GROUP_MONSTER, i, isSyncKeyMode))
+                        if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCustomGroupSearchConnection(m_my_groupid, m_my_subGroupId, PlayerGroupDefine.ENEMY, i, isSyncKeyMode))
                         {
-                            tmplist = ApplicationControllerCenter.getInstance().battleApplicationController().getPlayerListByGroupDouble(PlayerGroupDefine.ENUM_GROUP_MONSTER, i);
+                            tmplist = ApplicationControllerCenter.getInstance().battleApplicationController().getPlayerListByGroupDouble(PlayerGroupDefine.ENEMY, i);
                             if (tmplist != null && tmplist.Count > 0 && m_enimy_lists.IndexOf(tmplist) == -1)
                             {
                                 m_enimy_lists.Add(tmplist);
@@ -340,9 +340,9 @@ namespace CyviDor
                         }
                     }
                 }
-                else if(ApplicationControllerCenter.getInstance().terrainApplicationController().getCustomGroupSearchConnection(m_my_groupid, m_my_subGroupId, PlayerGroupDefine.ENUM_GROUP_MONSTER, -1, isSyncKeyMode))
+                else if(ApplicationControllerCenter.getInstance().terrainApplicationController().getCustomGroupSearchConnection(m_my_groupid, m_my_subGroupId, PlayerGroupDefine.ENEMY, -1, isSyncKeyMode))
                 {
-                    tmplist = ApplicationControllerCenter.getInstance().battleApplicationController().getPlayerListByGroup(PlayerGroupDefine.ENUM_GROUP_MONSTER);
+                    tmplist = ApplicationControllerCenter.getInstance().battleApplicationController().getPlayerListByGroup(PlayerGroupDefine.ENEMY);
                     if (tmplist != null && tmplist.Count > 0)
                     {
                         m_enimy_lists.Add(tmplist);
@@ -366,9 +366,9 @@ namespace CyviDor
                 }
                 for (int i = 0; i <= 5; i++)
                 {
-                    if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCustomGroupSearchConnection(m_my_groupid, m_my_subGroupId, PlayerGroupDefine.ENUM_GROUP_FRIEND, i, isSyncKeyMode))
+                    if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCustomGroupSearchConnection(m_my_groupid, m_my_subGroupId, PlayerGroupDefine.FRIEND, i, isSyncKeyMode))
                     {
-                        tmplist = ApplicationControllerCenter.getInstance().battleApplicationController().getPlayerListByGroupDouble(PlayerGroupDefine.ENUM_GROUP_FRIEND, i);
+                        tmplist = ApplicationControllerCenter.getInstance().battleApplicationController().getPlayerListByGroupDouble(PlayerGroupDefine.FRIEND, i);
                         if (tmplist != null && tmplist.Count > 0 && m_enimy_lists.IndexOf(tmplist) == -1)
                         {
                             m_enimy_lists.Add(tmplist);
@@ -378,9 +378,9 @@ namespace CyviDor
             }
             else
             {
-                if (m_my_groupid == PlayerGroupDefine.ENUM_GROUP_MONSTER)
+                if (m_my_groupid == PlayerGroupDefine.ENEMY)
                 {
-                    tmplist = ApplicationControllerCenter.getInstance().battleApplicationController().getPlayerListByGroup(PlayerGroupDefine.ENUM_GROUP_FRIEND);
+                    tmplist = ApplicationControllerCenter.getInstance().battleApplicationController().getPlayerListByGroup(PlayerGroupDefine.FRIEND);
                     if (tmplist != null && tmplist.Count > 0)
                     {
                         m_enimy_lists.Add(tmplist);
@@ -388,9 +388,9 @@ namespace CyviDor
                 }
                 else
                 {
-                    tmplist = ApplicationControllerCenter.getInstance().battleApplicationController().getPlayerListByGroup(PlayerGroupDefine.ENUM_GROUP_MONSTER);
+                    tmplist = ApplicationControllerCenter.getInstance().battleApplicationController().getPlayerListByGroup(PlayerGroupDefine.ENEMY);
                     if (tmplist != null && tmplist.Count > 0) { m_enimy_lists.Add(tmplist); }
-                    if (m_my_groupid == PlayerGroupDefine.ENUM_GROUP_FRIEND)
+                    if (m_my_groupid == PlayerGroupDefine.FRIEND)
                     {
                         int[] enemy_team_list = PlayerGroupDefine.getEnemyTeamElse(m_my_subGroupId);
                         if (enemy_team_list != null)
@@ -503,7 +503,7 @@ namespace CyviDor
         {
             if (m_start_ai)
             {
-                if(GameStateCopyBattle.isSyncKeyMode)
+                if(ApplicationControllerCenter.getInstance().battleApplicationController().isSyncKeyMode())
                 {
                     // In sync-key mode the AI runs only on frames where frameCount % 12 equals
                     // this character's remainder, so characters are spread across 12 frames. With
@@ -543,7 +543,7 @@ namespace CyviDor
         {
             bool cannotMove = false;
             uint state = m_self.getState();
-            if (state == IFightPlayer.STATE_WALK || state == IFightPlayer.STATE_RUN)
+            if (state == PlayerStateDefine.WALK || state == PlayerStateDefine.RUN)
             {
                 Vector3 oldpos = m_self.getLastPosition();
                 CollisionFlags flags = m_self.getLastMoveCollisionFlags();
@@ -567,7 +567,7 @@ namespace CyviDor
                     m_last_face_right = true;
                 }
             }
-            else if (state == IFightPlayer.STATE_IDLE)
+            else if (state == PlayerStateDefine.IDLE)
             {
                 DoPatrol();
             }
@@ -1005,7 +1005,7 @@ namespace CyviDor
         public void Move2Pos(Vector3 v3, IFightPlayer target = null)
         {
             MoveAction action = new MoveAction();
-            action.moveState = IFightPlayer.STATE_WALK;
+            action.moveState = PlayerStateDefine.WALK;
             action.origin = this.getPosition();
             action.dest = v3;
             action.timeDelay = 0;
@@ -1024,11 +1024,11 @@ namespace CyviDor
             }
             if (nNowState == AIBase.STATE_RUN_TO_ATTACK)
             {
-                action.moveState = IFightPlayer.STATE_WALK;
+                action.moveState = PlayerStateDefine.WALK;
             }
             else if (nNowState == AIBase.STATE_RUSH_TO_ATTACK)
             {
-                action.moveState = IFightPlayer.STATE_RUN;
+                action.moveState = PlayerStateDefine.RUN;
             }
             else if (nNowState == AIBase.STATE_CHASE)
             {
@@ -1036,11 +1036,11 @@ namespace CyviDor
                 int rate = getRandomNumber();
                 if (rate < 50)
                 {
-                    action.moveState = IFightPlayer.STATE_WALK;
+                    action.moveState = PlayerStateDefine.WALK;
                 }
                 else
                 {
-                    action.moveState = IFightPlayer.STATE_RUN;
+                    action.moveState = PlayerStateDefine.RUN;
                 }
             }
             action.setActionEventListener(this);
@@ -1103,7 +1103,7 @@ namespace CyviDor
         public void Move2PosWithFaceTarget(Vector3 v3, IFightPlayer target)
         {
             MoveAction action = new MoveAction();
-            action.moveState = IFightPlayer.STATE_WALK;
+            action.moveState = PlayerStateDefine.WALK;
             action.origin = this.getPosition();
             action.dest = v3;
             action.timeDelay = 0;
@@ -1148,7 +1148,7 @@ namespace CyviDor
             }
             else
             {
-                if (m_self.getState() == IFightPlayer.STATE_IDLE)
+                if (m_self.getState() == PlayerStateDefine.IDLE)
                 {
                     SetState(AIBase.STATE_IDLE);
                     return;
@@ -1216,15 +1216,15 @@ namespace CyviDor
         public virtual void HandleAttackingState()
         {
             uint state = m_self.getState();
-            if(state == IFightPlayer.STATE_BEKO
-               || state == IFightPlayer.STATE_BE_ATTACK
-               || state == IFightPlayer.STATE_STUN
-               || state == IFightPlayer.STATE_STUCK)
+            if(state == PlayerStateDefine.BE_ATTACK_FALL
+               || state == PlayerStateDefine.BE_ATTACK
+               || state == PlayerStateDefine.BE_ATTACK_FLY
+               || state == PlayerStateDefine.BE_ATTACK_BOUNCE)
             {
                 SetState(AIBase.STATE_BE_ATTACK);
                 return;
             }
-            if (state != IFightPlayer.STATE_IDLE)
+            if (state != PlayerStateDefine.IDLE)
             {
                 return;
             }
@@ -1248,10 +1248,10 @@ namespace CyviDor
         public virtual void HandleBeAttackingState()
         {
             uint state = m_self.getState();
-            if (state == IFightPlayer.STATE_IDLE)
+            if (state == PlayerStateDefine.IDLE)
             {
-                if (m_self.getLastStateExceptNone() == IFightPlayer.STATE_BE_ATTACK
-                    || m_self.getLastStateExceptNone() == IFightPlayer.STATE_STUN)
+                if (m_self.getLastStateExceptNone() == PlayerStateDefine.BE_ATTACK
+                    || m_self.getLastStateExceptNone() == PlayerStateDefine.BE_ATTACK_FLY)
                 {
                     // A protect-type monster always strikes back after a hit or stun ends. Others
                     // strike back when the draw is below the configured rate, and otherwise dodge.

@@ -66,7 +66,7 @@ namespace CyviDor{
 			m_my_groupid = m_self.getPlayerData().groupID;
 			m_my_subGroupId = m_self.getPlayerData().subGroupID;
 			m_monster_ai = ConfigDataManagerCenter.getInstance().getData(
-				ConfigType.RoleMonsterAIConfigData,m_selfConfig.configID)
+				(int)ConfigDataType.CONFIG_DATA_MONSTER_AICONFIG,m_selfConfig.configID)
 				as RoleMonsterAIConfigData;
 			CheckRandomSerail();
 		}

@@ -371,11 +371,11 @@ namespace CyviDor
                 {
                     ProtoInfo item = m_sendqueue[0];
 
-                    if (item.m_msgid == (ushort)MESSAGE.MOVE)
+                    if (item.m_msgid == (ushort)MessageEntityMove.msgIdentifity)
                     {
                         MessageEntityMove msg = (MessageEntityMove)item.m_proto;
                     }
-                    else if (item.m_msgid == (ushort)MESSAGE.GET_TIME)
+                    else if (item.m_msgid == (ushort)com.bridano.v2.utils.kUtil.kMessageUntils_GetTime_CS)
                     {
                         MessageGetTime msg = (MessageGetTime)(item.m_proto);
                         msg.csendtime = (ulong)UtilityFunction.getTimeInMillis();
@@ -384,7 +384,7 @@ namespace CyviDor
                     byte[] body = SerializeProtobuf(item.m_proto);
                     AppendMessageBody2SendBuf(
                                 body, item.m_msgid, item.m_sessionid);
-                    if (item.m_msgid == (ushort)MESSAGE.MOVE)
+                    if (item.m_msgid == (ushort)MessageEntityMove.msgIdentifity)
                     {
                         MessageEntityMove msg = (MessageEntityMove)item.m_proto;
                     }

@@ -120,7 +120,7 @@ namespace CyviDor
         protected void addAliveMonster(RoleSpriteConfig monster)
         {
             if (monster.subType != CopyItemConfig.ItemSubType.SPRITE
-                && monster.subType != CopyItemConfig.ItemSubType.BOSS)
+                && monster.subType != CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BOSS)
             {
                 return;
             }

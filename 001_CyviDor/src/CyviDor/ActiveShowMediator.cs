@@ -20,7 +20,7 @@ namespace CyviDor
 		private int m_showType = ActiveShowView.ACHIEVE;
 		public ActiveShowMediator(): base( "ACT_SHOW_MEDIATOR", "ActiveShowPF",
 				UIWidget.Pivot.Center, 
-				CommonEnumDefine.WindowLayerIndex.SECOND_LAYER)
+				CommonEnumDefine.WindowLayerIndex.Popup)
 		{
 		}
 

@@ -18,7 +18,7 @@ namespace CyviDor
         private int m_signSingleDay;
         private int m_showType;
 
-        public AliveAwardMediator() : base("ALIVE_AWARD_MEDIATOR", "AliveAwardPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.HALFSCREEN_RIGHT, -1, true, null, 0, 0, false, false, false, false, false)
+        public AliveAwardMediator() : base("ALIVE_AWARD_MEDIATOR", "AliveAwardPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1, true, null, 0, 0, false, false, false, false, false)
         {
         }
 

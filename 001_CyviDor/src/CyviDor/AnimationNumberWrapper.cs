@@ -203,7 +203,7 @@ namespace CyviDor
             {
                 if (playDefaultAudio) 
                 {
-                    ApplicationControllerCenter.getInstance().audioApplicationController().playUISound(GameCommonRes.instance.audioId_uiNumber, SoundTrack.PlayStyle.Loop);
+                    ApplicationControllerCenter.getInstance().audioApplicationController().playUISound(GameCommonRes.instance.audioId_uiNumber, SoundTrack.PlayStyle.Common);
                 }
                 else
                 {

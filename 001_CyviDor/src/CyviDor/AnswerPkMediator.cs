@@ -16,7 +16,7 @@ namespace CyviDor
         private AnswerPkView m_view;
         protected int m_charid;
 
-        public AnswerPkMediator() : base("PK_ANSWER_MEDIATOR", "AnswerPkPF", CommonEnumDefine.PromptLevel.HIGH, -1, false, false, false, false)
+        public AnswerPkMediator() : base("PK_ANSWER_MEDIATOR", "AnswerPkPF", CommonEnumDefine.PromptLevel.Up, -1, false, false, false, false)
         {
         }
 

@@ -17,7 +17,7 @@ namespace CyviDor
         /// The popup is configured when the mediator is built; the prompt level and the flags are
         /// fixed here.
         /// </summary>
-        public AttrGetMediator() : base("ATTR_GET_MEDIATOR", "AttrGetPF", CommonEnumDefine.PromptLevel.level2, -1, false, false, false, false)
+        public AttrGetMediator() : base("ATTR_GET_MEDIATOR", "AttrGetPF", CommonEnumDefine.PromptLevel.Under, -1, false, false, false, false)
         {
         }
 

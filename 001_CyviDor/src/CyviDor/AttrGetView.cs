@@ -132,7 +132,7 @@ namespace CyviDor
             int j = 0;
             foreach (int pathId in m_realPathList)
             {
-                PathConfigData cfg = (ConfigDataManagerCenter.getInstance().getData(ConfigType.PATH_CFG, pathId) as PathConfigData);
+                PathConfigData cfg = (ConfigDataManagerCenter.getInstance().getData(ConfigDataType.PATH, pathId) as PathConfigData);
                 // Paths beyond the number of prefab buttons are dropped.
                 if (j >= m_pathList.Count)
                 {

@@ -232,7 +232,7 @@ namespace CyviDor {
 
                 //战斗资源，战斗是才能加载
                 if (config.getStartupType() == (int)
-                     SoundBankConfigData.StartupType.BattleStartup) {
+                     SoundBankConfigData.STARTUP_TYPE_BATTLE) {
                     m_battleLoadBankList.Add(config.getId());
                     continue;
                 }
@@ -240,7 +240,7 @@ namespace CyviDor {
                 // Only banks marked Startup are loaded now. Other types wait for doPrepareBank on
                 // first use.
                 if (config.getStartupType() != (int)
-                     SoundBankConfigData.StartupType.Startup) {
+                     SoundBankConfigData.STARTUP_TYPE_STARTUP) {
                     continue;
                 }
 
@@ -519,7 +519,7 @@ namespace CyviDor {
 
             SoundBankConfigData config = m_loadedBankMap[bankId];
             // For the pre-setup banks, config is null until setup() has filled it in.
-            if (config.getDisposeType() == (int)SoundBankConfigData.DisposeType.Never) {
+            if (config.getDisposeType() == (int)SoundBankConfigData.DISPOSE_TYPE_NEVER) {
                 return;
             }
 
@@ -626,12 +626,12 @@ namespace CyviDor {
 
             //ingore SoundBankConfigData.DisposeType.Never and use the following 
             //process to clear
-            if (config.getDisposeType() == (int)SoundBankConfigData.DisposeType.
-                    FromStartTask) {
+            if (config.getDisposeType() == SoundBankConfigData.
+                    DISPOSE_TYPE_LOAD) {
                 m_clearOnLoadBankList.Add(bankId);
             }
-            else if (config.getDisposeType() == (int)SoundBankConfigData.DisposeType.
-                    FromBattleStart) {
+            else if (config.getDisposeType() == SoundBankConfigData.
+                    DISPOSE_TYPE_BATTLE) {
                 m_clearOnBattleBankList.Add(bankId);
             }
 
@@ -720,8 +720,8 @@ namespace CyviDor {
                         getData((int)ConfigTypes.eConfigType.SndBank, bankId)
                         as SoundBankConfigData;
                 if (config != null) {
-                    if (config.getDisposeType() == (int)SoundBankConfigData.DisposeType.
-                            FromHandle) {
+                    if (config.getDisposeType() == SoundBankConfigData.
+                            DISPOSE_TYPE_UNUSE) {
                         unloadBank(config.getId(), true);
                     }
                 }
@@ -893,7 +893,7 @@ namespace CyviDor {
                     0,
                     1f,
                     1f,
-                    AudioPlayer.StartMode.Tag,
+                    AudioPlayer.StartMode.Immediate,
                     stopMode,
                     fadeOutSpeed,
                     fadeOutGradientSpeed,
@@ -2016,25 +2016,25 @@ namespace CyviDor {
             string customAudioId) {
             // eCustom falls back to the function-change sound when no custom id is given. Unlisted
             // button types play nothing.
-            if (buttonType == UIButtonWrapperDefine.ButtonType.eRedCross) {
+            if (buttonType == UIButtonWrapperDefine.ButtonType.Close) {
                 this.playUISound(GameCommonRes.instance.audioId_uiBtnClose);
             }
-            else if (buttonType == UIButtonWrapperDefine.ButtonType.eOk) {
+            else if (buttonType == UIButtonWrapperDefine.ButtonType.Ok) {
                 this.playUISound(GameCommonRes.instance.audioId_uiBtnOk);
             }
-            else if (buttonType == UIButtonWrapperDefine.ButtonType.eCancel) {
+            else if (buttonType == UIButtonWrapperDefine.ButtonType.Cancel) {
                 this.playUISound(GameCommonRes.instance.audioId_uiBtnCancel);
             }
-            else if (buttonType == UIButtonWrapperDefine.ButtonType.eEntry) {
+            else if (buttonType == UIButtonWrapperDefine.ButtonType.System) {
                 this.playUISound(GameCommonRes.instance.audioId_uiBtnSystemEntry);
             }
-            else if (buttonType == UIButtonWrapperDefine.ButtonType.eChange) {
+            else if (buttonType == UIButtonWrapperDefine.ButtonType.FuncChange) {
                 this.playUISound(GameCommonRes.instance.audioId_uiBtnFunctionChange);
             }
-            else if (buttonType == UIButtonWrapperDefine.ButtonType.eToggleClick) {
+            else if (buttonType == UIButtonWrapperDefine.ButtonType.TabChange) {
                 this.playUISound(GameCommonRes.instance.audioId_uiTabChange);
             }
-            else if (buttonType == UIButtonWrapperDefine.ButtonType.eCustom) {
+            else if (buttonType == UIButtonWrapperDefine.ButtonType.Custom) {
                 if (!string.IsNullOrEmpty(customAudioId)) {
                     this.playUISound(customAudioId);
                 }
@@ -2107,5 +2107,10 @@ namespace CyviDor {
                 }
             }
         }
+
+        /// <summary>
+        /// Part index of a scene's trigger-region background music in the background config map.
+        /// </summary>
+        public const int CHANGE_TRIGGER_BGM = -2;
     }
 }

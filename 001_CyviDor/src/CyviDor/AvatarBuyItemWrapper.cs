@@ -75,7 +75,7 @@ namespace CyviDor
                 {
                     // Unowned outfits show the first consume entry as price, with the currency
                     // icon named "attr" plus its key.
-                    MagicShopItemInfoConfigData magicShopConfig = ConfigDataManagerCenter.getInstance().getData(G.ConfigDataType.magicshopitemInfo, avatarItem.shopKv.key) as MagicShopItemInfoConfigData;
+                    MagicShopItemInfoConfigData magicShopConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigType.MagicShopItemInfoData, avatarItem.shopKv.key) as MagicShopItemInfoConfigData;
                     KeyValueVO kv = ConsumeUtility.getComsumeListFirstVO(magicShopConfig.getConsume().m_key, magicShopConfig.getConsume().m_value);
                     m_costTxt.m_label.text = kv.m_value.ToString();
                     m_costTxt.m_SP.spriteName = StringUtils.combine("attr", kv.m_key);

@@ -157,7 +157,7 @@ namespace CyviDor
             base.onInitWrapper();
             m_isOwn = false;
             resetWrapper();
-            MagicShopItemInfoConfigData magicShopItemInfo = ConfigDataManagerCenter.getInstance().getData(G.ConfigDataType.magicshopitemInfo, item.key) as MagicShopItemInfoConfigData;
+            MagicShopItemInfoConfigData magicShopItemInfo = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigType.MagicShopItemInfoData, item.key) as MagicShopItemInfoConfigData;
             setParam(item);
             m_itemID = magicShopItemInfo.getItemID();
             hookItemIcon();

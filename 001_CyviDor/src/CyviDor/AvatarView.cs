@@ -146,7 +146,7 @@ namespace CyviDor
 				{
 					continue;
 				}
-				if( l_configData2.getAvatarType() !=(int)GlobalDefine.Avatar_Type.type_Avatar)
+				if( l_configData2.getAvatarType() !=(int)kAvatarType.enmAvatar_Suit)
 				{
 					continue;
 				}
@@ -175,7 +175,7 @@ namespace CyviDor
 				RoleClothConfigData l_configData2 = ConfigDataManagerCenter.getInstance().getData(57, item.base_id) as RoleClothConfigData;
 				// Unlike the shop loops, this result is not null-checked, so every owned ModelItem
 				// is expected to have a table 57 entry.
-				if(l_configData2.getAvatarType() !=(int)GlobalDefine.Avatar_Type.type_Avatar)
+				if(l_configData2.getAvatarType() !=(int)kAvatarType.enmAvatar_Suit)
 				{
 					continue;
 				}
@@ -507,7 +507,7 @@ namespace CyviDor
 				{
 					continue;// 配错了,可能配成换装
 				}
-				if(clothConfig.getAvatarType()!=(int)GlobalDefine.Avatar_Type.type_Avatar)
+				if(clothConfig.getAvatarType()!=(int)kAvatarType.enmAvatar_Suit)
 				{
 					continue;
 				}
@@ -548,7 +548,7 @@ namespace CyviDor
 				{
 					continue;
 				}
-				if( l_configData2.getAvatarType() !=(int)GlobalDefine.Avatar_Type.type_Avatar)
+				if( l_configData2.getAvatarType() !=(int)kAvatarType.enmAvatar_Suit)
 				{
 					continue;
 				}
@@ -565,7 +565,7 @@ namespace CyviDor
 				{
 					continue;
 				}
-				if( l_configData2.getAvatarType() !=(int)GlobalDefine.Avatar_Type.type_Avatar)
+				if( l_configData2.getAvatarType() !=(int)kAvatarType.enmAvatar_Suit)
 				{
 					continue;
 				}

@@ -14,7 +14,7 @@ namespace CyviDor
     {
         private BagView m_view;
         public BagMediator()
-            : base("BAG_MEDIATOR", "bagPF", CommonEnumDefine.WindowLayerIndex.WINDOW_LAYER_UIMAIN, 32, true, 0.3f, false, true)
+            : base("BAG_MEDIATOR", "bagPF", CommonEnumDefine.WindowLayerIndex.FullScreen, 32, true, 0.3f, false, true)
         {
         }
 

@@ -127,7 +127,7 @@ namespace CyviDor
          }
          // getConstConfig is read without a null check. A missing MY_ITEM_SHOW_COUNT entry throws
          // here, and also for bag configs that have no MY_ITEM key.
-         ConstConfigData constData = ConfigDataManagerCenter.getConstConfig((int)Enum_ConstConfig.MY_ITEM_SHOW_COUNT);
+         ConstConfigData constData = ConfigDataManagerCenter.getConstConfig(ConstConfigData.MY_ITEM_SHOW_COUNT);
          int myCurMaxShow = constData.getFirstIntValue();
          foreach(int k in _dict.Keys)
          {
@@ -161,7 +161,7 @@ namespace CyviDor
             // visited before it only feed the unused maxLine. setShowLineCount and setVolume index
             // the dictionary by the current bag type, so any other type raises
             // KeyNotFoundException.
-            if(k == (int)Enum_Bag.BAG)
+            if(k == (int)kPackageType.kPackageType_MainPack)
             {
                m_bagShowLineDic[k] = _maxLine;
                break;
@@ -253,7 +253,7 @@ namespace CyviDor
             // empty throws here.
             int effectID = _itemConfig.getFunValueList()[0];
             int vipLevel = AppCC.instance.myPlayerController.getRoleData().getVipLevel();
-            VipConfigData vipInfo = ConfigDataManagerCenter.getInstance().getData((int)Enum_ConfigType.VIP, vipLevel) as VipConfigData;
+            VipConfigData vipInfo = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.VIP, vipLevel) as VipConfigData;
             int shenmoMax = vipInfo.getMaxBuffNormalCount();
             BuffConfigData curItemBuff = ConfigDataManagerCenter.getInstance().getData((int)Enum_ConfigType.BUFF, effectID) as BuffConfigData;
             Dictionary<int, ClientBuffInfo> existBuff = AppCC.instance.myPlayerController.getBuffList();
@@ -277,7 +277,7 @@ namespace CyviDor
                   if(param1.m_key == param2.m_key)
                   {
                      string extraTip = LanguageConfig.instance.getCommonString(611, new object[]{curItemBuff.getDesc(), data.getDesc()});
-                     ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(extraTip,string.Empty,"useItem" + iteminfo.item_id,(PromptDefine.ButtonStyle)PromptDefine.ButtonStyle.OkCancel,this);
+                     ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(extraTip,string.Empty,"useItem" + iteminfo.item_id,(PromptDefine.ButtonStyle)PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel,this);
                      existStauFun = true;
                   }
                }
@@ -607,7 +607,7 @@ namespace CyviDor
          List<int>pathList = _data.getPathList();
          foreach(int each in pathList)
          {
-            PathConfigData pathData = ConfigDataManagerCenter.getInstance().getData((int)Enum_ConfigType.PATH, each) as PathConfigData;
+            PathConfigData pathData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.PATH, each) as PathConfigData;
             if(pathData == null)
             {
                continue;
@@ -617,13 +617,13 @@ namespace CyviDor
             {
                continue;
             }
-            if(pathData.getType() != (int)Enum_Difb_path_open_type.BAG)
+            if(pathData.getType() != PathConfigData.TYPE_COPY_BAG)
             {//副本 迷宫 剧本
                m_realPathList.Add(each);
                continue;
             }
             //判断是否是单人宝藏副本
-            CopyBagConfigData copyData = ConfigDataManagerCenter.getInstance().getData((int)Enum_ConfigType.COPY_BAG, pathData.getParam1()) as CopyBagConfigData;
+            CopyBagConfigData copyData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONFIG_COPY_BAG_SPOT, pathData.getParam1()) as CopyBagConfigData;
             if(copyData == null)
             {
                continue;
@@ -635,7 +635,7 @@ namespace CyviDor
             else
             {
                int state = AppCC.instance.copyController.getCopyBagState(pathData.getParam1());
-               if(state != (int)Enum_CopyState.CLOSE && copyData != null)
+               if(state != CopyConfigData.NOT_START && copyData != null)
                {
                   m_singleOpenCopyBagID.Add(pathData);
                }
@@ -663,7 +663,7 @@ namespace CyviDor
          // whenever the path list is not empty, even if no button passed the second system check.
          foreach(int pathid in m_realPathList)
          {
-            PathConfigData pathData = ConfigDataManagerCenter.getInstance().getData((int)Enum_ConfigType.PATH, pathid) as PathConfigData;
+            PathConfigData pathData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.PATH, pathid) as PathConfigData;
             if(index >= m_pathList.Count)
             {
                break;
@@ -845,7 +845,7 @@ namespace CyviDor
          m_nameTxt.reset();
          m_contentTxt.m_content.text = string.Empty;
          m_btnUse.hide();
-         m_curBagType = (int)Enum_Bag.BAG;
+         m_curBagType = (int)kPackageType.kPackageType_MainPack;
          setToggleCheck();
          setVolume(0);
          m_myItemTxt.hide();
@@ -855,7 +855,7 @@ namespace CyviDor
 
       private void setToggleCheck()
       {
-         if(m_curBagType == (int)Enum_Bag.BAG)
+         if(m_curBagType == (int)kPackageType.kPackageType_MainPack)
          {
             m_titleTxt.text = LanguageConfig.instance.getCommonString(275);
          }
@@ -913,14 +913,14 @@ namespace CyviDor
             items = AppCC.instance.itemController.getPackageItemList((kPackageType)m_curBagType);
          }
          
-         if(m_curBagType == (int)Enum_Bag.BAG)
+         if(m_curBagType == (int)kPackageType.kPackageType_MainPack)
          {
             // The extra BAG item ids are read once and cached for the life of the view. LIFE-type
             // items are excluded from them.
             if(m_mainExtraIDs == null)
             {
                m_mainExtraIDs = new List<int>();
-               ConstConfigData _data = ConfigDataManagerCenter.getConstConfig((int)Enum_ConstConfig.BAG_CLASS_ITEM_IDS);
+               ConstConfigData _data = ConfigDataManagerCenter.getConstConfig(ConstConfigData.BAG_CLASS_ITEM_IDS);
                if(_data != null)
                {
                   m_mainExtraIDs.AddRange(_data.getValueList());
@@ -956,7 +956,7 @@ namespace CyviDor
          else if(m_curBagType == (int)Enum_Bag.MATERIAL)
          {
             items = new List<ClientItem>();
-            List<int> sendlist = ConfigDataManagerCenter.getConstConfig((int)Enum_ConstConfig.MATERIAL_BAG_SHOWITEM_IDS).getValueList();
+            List<int> sendlist = ConfigDataManagerCenter.getConstConfig(ConstConfigData.MATERIAL_BAG_SHOWITEM_IDS).getValueList();
             foreach(int allSendItemId in sendlist)
             {
                ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig(allSendItemId);
@@ -972,7 +972,7 @@ namespace CyviDor
          else if(m_curBagType == (int)Enum_Bag.MY_ITEM)
          {
             items = new List<ClientItem>();
-            List<int> sendlist = ConfigDataManagerCenter.getConstConfig((int)Enum_ConstConfig.MY_BAG_SHOWITEM_IDS).getValueList();
+            List<int> sendlist = ConfigDataManagerCenter.getConstConfig(ConstConfigData.MY_BAG_SHOWITEM_IDS).getValueList();
             foreach(int allSendItemId in sendlist)
             {
                ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig(allSendItemId);

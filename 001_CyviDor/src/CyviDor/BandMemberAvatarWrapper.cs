@@ -101,7 +101,7 @@ namespace CyviDor
             }
             if (m_ConstConfig == null)
             {
-                m_ConstConfig = ConfigDataManagerCenter.getConstConfig(ConstConfigData.PRESIDENT_CHANGE_SECOND);
+                m_ConstConfig = ConfigDataManagerCenter.getConstConfig(ConstConfigData.CAPTAIN_OUT);
 
                 m_descSecs = m_ConstConfig.getFirstIntValue();
             }

@@ -107,7 +107,7 @@ namespace CyviDor
 
             // If the max-member config is missing, the method returns before any slot button gets
             // a listener, so the slots stay inert and the count shows "/0".
-            GangConstConfigData t_constData = CDMC.instance.getData((int)ConfigDataType.GANG_CONST, (int)ConstData.GANG_MAX_MEMBER) as GangConstConfigData;
+            GangConstConfigData t_constData = CDMC.instance.getData((int)ConfigDataType.GANG_CONST, GangConstConfigData.BAND_MAX_MEMBER) as GangConstConfigData;
             if (t_constData == null)
             {
                 return;
@@ -420,7 +420,7 @@ namespace CyviDor
                     t_msg,
                     string.Empty,
                     "quit",
-                    PromptDefine.ButtonStyle.OkAndCancel, this,
+                    PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this,
                     PromptDefine.AudioStyle.Confirm);
             }
             else if (m_btnTianTi.Equals(wrapper))
@@ -462,7 +462,7 @@ namespace CyviDor
             else if (wrapper.buttonKey.Equals("member"))
             {
                 int t_roleID = (int)wrapper.getParam();
-                ApplicationControllerCenter.getInstance().popUpController.showPopupMenu(PopbtnsType.KICK_BAND, this, t_roleID.ToString());
+                ApplicationControllerCenter.getInstance().popUpController.showPopupMenu(3, this, t_roleID.ToString());
 
             }
 

@@ -149,7 +149,7 @@ namespace CyviDor
 
                 if (roleData != null)
                 {
-                    AppCC.instance.textureRenderApplicationController().tryReleaseRenderTextureByRoleData(roleData, memberItem.m_avatar);
+                    AppCC.instance.textureRenderApplicationController().tryReleaseRenderTextureByRoleData(roleData, memberItem.m_avatar, false);
                 }
             }
         }

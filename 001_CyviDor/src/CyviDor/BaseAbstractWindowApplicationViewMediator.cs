@@ -172,10 +172,10 @@ namespace CyviDor
 					// anything, so the state is reset so that a show can start from scratch.
 					if (m_window == null)
 					{
-						m_windowState = CommonEnumDefine.WindowState.NoneState;
+						m_windowState = CommonEnumDefine.WindowState.UNINIT;
 					}
 					m_hideOnShown = false;
-					if (m_windowState == CommonEnumDefine.WindowState.HidenState || m_windowState == CommonEnumDefine.WindowState.NoneState)
+					if (m_windowState == CommonEnumDefine.WindowState.HIDE || m_windowState == CommonEnumDefine.WindowState.UNINIT)
 					{
                         if (!vo.windowName.Equals("MAP_MEDIATOR"))
                         {
@@ -183,7 +183,7 @@ namespace CyviDor
                         }
 						showWindow (false);
 					}
-					else if (m_windowState == CommonEnumDefine.WindowState.BeHiding)
+					else if (m_windowState == CommonEnumDefine.WindowState.HIDE_WAIT)
 					{
                         if (!vo.windowName.Equals("MAP_MEDIATOR"))
                         {
@@ -204,11 +204,11 @@ namespace CyviDor
 					
 				case "WINDOW_DO_HIDE":
 					m_showOnHiden = false;
-					if (m_windowState == CommonEnumDefine.WindowState.ShownState)
+					if (m_windowState == CommonEnumDefine.WindowState.SHOW)
 					{
 						hideWindowInner (false);
 					}
-					else if (m_windowState == CommonEnumDefine.WindowState.BeShowing)
+					else if (m_windowState == CommonEnumDefine.WindowState.SHOW_WAIT)
 					{
 						// The window is still opening, so the hide is queued and tryHideOnShown
 						// runs it once the show completes.
@@ -221,7 +221,7 @@ namespace CyviDor
 					m_hideOnShown = false;
 					// Also interrupts a show or hide that is in progress, and finishes it at once
 					// as a forced hide.
-					if (m_windowState == CommonEnumDefine.WindowState.ShownState || m_windowState == CommonEnumDefine.WindowState.BeShowing || m_windowState == CommonEnumDefine.WindowState.BeHiding)
+					if (m_windowState == CommonEnumDefine.WindowState.SHOW || m_windowState == CommonEnumDefine.WindowState.SHOW_WAIT || m_windowState == CommonEnumDefine.WindowState.HIDE_WAIT)
 					{
 						hideWindowInner (true);
 					}
@@ -268,11 +268,11 @@ namespace CyviDor
 		{
 			if (null != m_window)
 			{
-				if(m_windowState == CommonEnumDefine.WindowState.ShownState)
+				if(m_windowState == CommonEnumDefine.WindowState.SHOW)
 				{
 					return true;
 				}
-				else if(m_windowState == CommonEnumDefine.WindowState.BeShowing && m_alreadyDoInitUIs)
+				else if(m_windowState == CommonEnumDefine.WindowState.SHOW_WAIT && m_alreadyDoInitUIs)
 				{
 					return true;
 				}
@@ -285,7 +285,7 @@ namespace CyviDor
 		/// </summary>
 		public bool isWindowWillBecomeVisible()
 		{
-			if (m_windowState == CommonEnumDefine.WindowState.BeShowing)
+			if (m_windowState == CommonEnumDefine.WindowState.SHOW_WAIT)
 			{
 				return true;
 			}
@@ -297,7 +297,7 @@ namespace CyviDor
 		/// </summary>
 		public bool isWindowWillBecomeInvisible()
 		{
-			if (m_windowState == CommonEnumDefine.WindowState.BeHiding)
+			if (m_windowState == CommonEnumDefine.WindowState.HIDE_WAIT)
 			{
 				return true;
 			}
@@ -309,7 +309,7 @@ namespace CyviDor
 		/// </summary>
 		public bool isWindowCompleteShown()
 		{
-			return CommonEnumDefine.WindowState.ShownState == m_windowState;
+			return CommonEnumDefine.WindowState.SHOW == m_windowState;
 		}
 
 		/// <summary>
@@ -317,7 +317,7 @@ namespace CyviDor
 		/// </summary>
 		public bool isWindowCompleteHiden()
 		{
-			return CommonEnumDefine.WindowState.HidenState == m_windowState;
+			return CommonEnumDefine.WindowState.HIDE == m_windowState;
 		}
 
 		protected virtual bool isWindowCanOpen()
@@ -364,14 +364,14 @@ namespace CyviDor
 
 			// A repeated show request while a show is in progress is dropped, so the window is not
 			// registered or tweened twice.
-			if (m_windowState == CommonEnumDefine.WindowState.BeShowing)
+			if (m_windowState == CommonEnumDefine.WindowState.SHOW_WAIT)
 				return;
 
 			ApplicationControllerCenter.getInstance().windowApplicationController().addAliveWindow(m_mediatorName);
 			if (null == m_window)
 			{
 				// 切换到显示中
-				m_windowState = CommonEnumDefine.WindowState.BeShowing;
+				m_windowState = CommonEnumDefine.WindowState.SHOW_WAIT;
 				
 				// 第一次加载界面
 				if (!m_firstLoadOn)
@@ -389,7 +389,7 @@ namespace CyviDor
 			else
 			{
 				// 直接切换到显示中
-				m_windowState = CommonEnumDefine.WindowState.BeShowing;
+				m_windowState = CommonEnumDefine.WindowState.SHOW_WAIT;
 
 				if (ApplicationControllerCenter.getInstance().windowApplicationController().requestWindowShow(m_mediatorName, m_isFullScreen))
 				{
@@ -404,7 +404,7 @@ namespace CyviDor
 		
 		public void hideWindow (bool forced = false)
 		{
-			if (m_windowState == CommonEnumDefine.WindowState.HidenState || m_windowState == CommonEnumDefine.WindowState.BeHiding)
+			if (m_windowState == CommonEnumDefine.WindowState.HIDE || m_windowState == CommonEnumDefine.WindowState.HIDE_WAIT)
 			{
 				return;
 			}
@@ -427,7 +427,7 @@ namespace CyviDor
 			if (!forced)
 			{
 				// 切换到隐藏中
-				m_windowState = CommonEnumDefine.WindowState.BeHiding;
+				m_windowState = CommonEnumDefine.WindowState.HIDE_WAIT;
 				if (ApplicationControllerCenter.getInstance().windowApplicationController().requestWindowHide(m_mediatorName, m_isFullScreen))
 				{
 					removeEvent ();
@@ -453,15 +453,15 @@ namespace CyviDor
 			ApplicationControllerCenter.getInstance().loadApplicationController().deactivePackageLoad(m_loadId);
 			// Only states that may have attached the window to the UI root are detached; for a
 			// hidden or never-shown window this step is skipped.
-			if (m_windowState == CommonEnumDefine.WindowState.ShownState || 
-			    m_windowState == CommonEnumDefine.WindowState.BeShowing ||
-			    m_windowState == CommonEnumDefine.WindowState.BeHiding)
+			if (m_windowState == CommonEnumDefine.WindowState.SHOW || 
+			    m_windowState == CommonEnumDefine.WindowState.SHOW_WAIT ||
+			    m_windowState == CommonEnumDefine.WindowState.HIDE_WAIT)
 			{
 				doRemoveDisplayChildFromParent ();
 			}
 
 			// 切换当前界面状态: 还未显示
-			m_windowState = CommonEnumDefine.WindowState.NoneState;
+			m_windowState = CommonEnumDefine.WindowState.UNINIT;
 			
 			if(null != m_window)
 			{
@@ -1016,7 +1016,7 @@ namespace CyviDor
             // Falls through when tweens are ignored or no open queue plays; each live, really
             // visible tweener is then snapped to its end state, and the show completes at once, as
             // the queue callback would have done.
-            if (m_ignoreTweenInOut || !UITweenerWrapperManager.instance.playTweenerQueue(m_tweenKey, 0, null, false, this, CommonEnumDefine.WindowState.ShownState))
+            if (m_ignoreTweenInOut || !UITweenerWrapperManager.instance.playTweenerQueue(m_tweenKey, 0, null, false, this, CommonEnumDefine.WindowState.SHOW))
             {
                 if (null != m_tweener)
                 {
@@ -1040,7 +1040,7 @@ namespace CyviDor
                 }
 				
                 ApplicationControllerCenter.getInstance().windowApplicationController().processWindowShow(m_mediatorName, m_isFullScreen);
-                m_windowState = CommonEnumDefine.WindowState.ShownState;
+                m_windowState = CommonEnumDefine.WindowState.SHOW;
                 addEvent();
                 doShowWindowInner();
                 doInitGuide();
@@ -1065,13 +1065,13 @@ namespace CyviDor
             // The same synchronous fallback for closing; the order matches
             // onUITweenerWrapperQueueComplete, with the window state set to HidenState before a
             // queued show is replayed.
-            if (m_ignoreTweenInOut || skip || !UITweenerWrapperManager.instance.playTweenerQueue(m_tweenKey, 1, null, false, this, CommonEnumDefine.WindowState.HidenState))
+            if (m_ignoreTweenInOut || skip || !UITweenerWrapperManager.instance.playTweenerQueue(m_tweenKey, 1, null, false, this, CommonEnumDefine.WindowState.HIDE))
             {
                 doHideWindowInner();
                 doRemoveDisplayChildFromParent();
                 doVolumeRestore();
                 ApplicationControllerCenter.getInstance().windowApplicationController().processWindowHide(m_mediatorName, m_isFullScreen);
-                m_windowState = CommonEnumDefine.WindowState.HidenState;
+                m_windowState = CommonEnumDefine.WindowState.HIDE;
                 doNotifyGuideOnClose();
                 tryShowOnHiden();
             }
@@ -1141,22 +1141,22 @@ namespace CyviDor
 			
 			// The queue player passes back the target state given to playTweenerQueue; queue index
 			// 0 is opening and 1 is closing.
-			if (param.Equals(CommonEnumDefine.WindowState.ShownState))
+			if (param.Equals(CommonEnumDefine.WindowState.SHOW))
 			{
 				ApplicationControllerCenter.getInstance().windowApplicationController().processWindowShow(m_mediatorName, m_isFullScreen);
-				m_windowState = CommonEnumDefine.WindowState.ShownState;
+				m_windowState = CommonEnumDefine.WindowState.SHOW;
 				addEvent ();
 				doShowWindowInner ();
 				doInitGuide ();
 				tryHideOnShown();
 			}
-			else if (param.Equals(CommonEnumDefine.WindowState.HidenState))
+			else if (param.Equals(CommonEnumDefine.WindowState.HIDE))
 			{
 				doHideWindowInner ();
 				doRemoveDisplayChildFromParent ();
                 doVolumeRestore();
 				ApplicationControllerCenter.getInstance().windowApplicationController().processWindowHide(m_mediatorName, m_isFullScreen);
-				m_windowState = CommonEnumDefine.WindowState.HidenState;
+				m_windowState = CommonEnumDefine.WindowState.HIDE;
 				doNotifyGuideOnClose();
 				tryShowOnHiden();
 			}

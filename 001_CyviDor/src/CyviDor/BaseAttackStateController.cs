@@ -462,7 +462,7 @@ namespace CyviDor
                         // Read after doBehavior so a fall-on state also puts the attack in the
                         // rising state.
                         m_lastState = m_activityDataMediator.getLastState();
-                        if (isLastState(EntityAnimState.kAniFallOn))
+                        if (isLastState(PlayerStateDefine.JUMP))
                         {
                             m_risingState = true;
                         }
@@ -655,7 +655,7 @@ namespace CyviDor
 
         protected virtual int getAttackKey()
         {
-            return CCActionManager.kActionA;
+            return PlayerControlKeyCodeDefine.ATTACK;
         }
 
         protected virtual bool tryDoNextAttack()
@@ -729,27 +729,27 @@ namespace CyviDor
         {
             // Any skill key pressed during an attack cancels a pending combo step and queues that
             // key instead; when several are held, the last one checked in the order below wins.
-            if (activityKeyStateObjectManager.isKeyPressed(CCActionManager.kActionX) || activityKeyStateObjectManager.isKeyPressed(CCActionManager.kActionC) ||
-                activityKeyStateObjectManager.isKeyPressed(CCActionManager.kActionV) || activityKeyStateObjectManager.isKeyPressed(CCActionManager.kActionB) ||
-                activityKeyStateObjectManager.isKeyPressed(CCActionManager.kActionS) || activityKeyStateObjectManager.isKeyPressed(CCActionManager.kActionD) ||
-                activityKeyStateObjectManager.isKeyPressed(CCActionManager.kActionF) || activityKeyStateObjectManager.isKeyPressed(CCActionManager.kActionG) ||
-                activityKeyStateObjectManager.isKeyPressed(CCActionManager.kActionSPACE) || activityKeyStateObjectManager.isKeyPressed(CCActionManager.kActionESC) ||
-                activityKeyStateObjectManager.isKeyPressed(CCActionManager.kActionZ) || activityKeyStateObjectManager.isKeyPressed(CCActionManager.kActionA))
+            if (activityKeyStateObjectManager.isKeyPressed(PlayerControlKeyCodeDefine.SKILL_01) || activityKeyStateObjectManager.isKeyPressed(PlayerControlKeyCodeDefine.SKILL_02) ||
+                activityKeyStateObjectManager.isKeyPressed(PlayerControlKeyCodeDefine.SKILL_03) || activityKeyStateObjectManager.isKeyPressed(PlayerControlKeyCodeDefine.SKILL_04) ||
+                activityKeyStateObjectManager.isKeyPressed(PlayerControlKeyCodeDefine.SKILL_05) || activityKeyStateObjectManager.isKeyPressed(PlayerControlKeyCodeDefine.SKILL_06) ||
+                activityKeyStateObjectManager.isKeyPressed(PlayerControlKeyCodeDefine.SKILL_07) || activityKeyStateObjectManager.isKeyPressed(PlayerControlKeyCodeDefine.SKILL_08) ||
+                activityKeyStateObjectManager.isKeyPressed(PlayerControlKeyCodeDefine.JUMP) || activityKeyStateObjectManager.isKeyPressed(PlayerControlKeyCodeDefine.DODGE) ||
+                activityKeyStateObjectManager.isKeyPressed(PlayerControlKeyCodeDefine.UNIQUE_SKILL) || activityKeyStateObjectManager.isKeyPressed(PlayerControlKeyCodeDefine.ATTACK))
 
             {
                 m_needDoNextAttack = false;
                 m_nAppendSkillKey = 0;
 
-                checkAppendSkill(activityKeyStateObjectManager, CCActionManager.kActionX);
-                checkAppendSkill(activityKeyStateObjectManager, CCActionManager.kActionC);
-                checkAppendSkill(activityKeyStateObjectManager, CCActionManager.kActionV);
-                checkAppendSkill(activityKeyStateObjectManager, CCActionManager.kActionB);
-                checkAppendSkill(activityKeyStateObjectManager, CCActionManager.kActionS);
-                checkAppendSkill(activityKeyStateObjectManager, CCActionManager.kActionD);
-                checkAppendSkill(activityKeyStateObjectManager, CCActionManager.kActionF);
-                checkAppendSkill(activityKeyStateObjectManager, CCActionManager.kActionG);
-                checkAppendSkill(activityKeyStateObjectManager, CCActionManager.kActionZ);
-                checkAppendSkill(activityKeyStateObjectManager, CCActionManager.kActionA);
+                checkAppendSkill(activityKeyStateObjectManager, PlayerControlKeyCodeDefine.SKILL_01);
+                checkAppendSkill(activityKeyStateObjectManager, PlayerControlKeyCodeDefine.SKILL_02);
+                checkAppendSkill(activityKeyStateObjectManager, PlayerControlKeyCodeDefine.SKILL_03);
+                checkAppendSkill(activityKeyStateObjectManager, PlayerControlKeyCodeDefine.SKILL_04);
+                checkAppendSkill(activityKeyStateObjectManager, PlayerControlKeyCodeDefine.SKILL_05);
+                checkAppendSkill(activityKeyStateObjectManager, PlayerControlKeyCodeDefine.SKILL_06);
+                checkAppendSkill(activityKeyStateObjectManager, PlayerControlKeyCodeDefine.SKILL_07);
+                checkAppendSkill(activityKeyStateObjectManager, PlayerControlKeyCodeDefine.SKILL_08);
+                checkAppendSkill(activityKeyStateObjectManager, PlayerControlKeyCodeDefine.UNIQUE_SKILL);
+                checkAppendSkill(activityKeyStateObjectManager, PlayerControlKeyCodeDefine.ATTACK);
             }
         }
 
@@ -985,7 +985,7 @@ namespace CyviDor
                     // The last state read after activation decides whether the first attack starts
                     // while falling.
                     m_lastState = m_activityDataMediator.getLastState();
-                    if (isLastState(EntityAnimState.kAniFallOn))
+                    if (isLastState(PlayerStateDefine.JUMP))
                     {
                         m_risingState = true;
                     }
@@ -1156,7 +1156,7 @@ namespace CyviDor
             // fall-on state, when a queued key can fire now, or when the skill is set to end with
             // its behavior; an airborne skill with none of these waits for lateUpdateStateInner to
             // see the landing.
-            if(!m_risingState || isLastState(EntityAnimState.kAniFallOn) || 
+            if(!m_risingState || isLastState(PlayerStateDefine.JUMP) || 
                 canReleasePendingKey() || m_currentSkillConfigData.getEndOnBehaviorEnd())
             {
                 startDoNextAttack();
@@ -1174,7 +1174,7 @@ namespace CyviDor
             if (0 != m_nAppendSkillKey)
             {
                 //攻击1可以随时释放
-                if (m_nAppendSkillKey == CCActionManager.kActionA)
+                if (m_nAppendSkillKey == PlayerControlKeyCodeDefine.ATTACK)
                 {
                     return true;
                 }

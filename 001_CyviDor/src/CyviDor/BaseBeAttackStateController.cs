@@ -83,11 +83,11 @@ namespace CyviDor {
                 PlayerDataMediator data = (PlayerDataMediator)m_activityDataMediator;
                 // A hit that lands while still in one of these hit-reaction states counts as a
                 // follow-up hit; the count is cleared on deactivation.
-                if (data.getLastState() == (uint)EnumStateID.ModernWarfare_Stick ||
-                    data.getLastState() == (uint)EnumStateID.ModernWarfare_Arrow ||
-                    data.getLastState() == (uint)EnumStateID.ModernWarfare_Hit ||
-                    data.getLastState() == (uint)EnumStateID.ModernWarfare_Defend ||
-                    data.getLastState() == (uint)EnumStateID.ModernWarfare_Fall) {
+                if (data.getLastState() == (uint)PlayerStateDefine.BE_ATTACK ||
+                    data.getLastState() == (uint)PlayerStateDefine.BE_ATTACK_FLY ||
+                    data.getLastState() == (uint)PlayerStateDefine.BE_ATTACK_INSKY ||
+                    data.getLastState() == (uint)PlayerStateDefine.BE_ATTACK_BOUNCE ||
+                    data.getLastState() == (uint)PlayerStateDefine.BE_ATTACK_FALL) {
                     data.addBeAttackCount();
                 }
                 // Per-hit counters are reset so a repeated hit during this state starts fresh.

@@ -22,16 +22,16 @@ namespace CyviDor {
         /// </summary>
         protected bool tryDoJumpBehavior() {
             if (((PlayerDataMediator)m_activityDataMediator).isWalkKeepState()) {
-                m_activityVisualController.doBehavior(BehaviorConstant.BE_HAVIOR_JUMP_4_WALK);
+                m_activityVisualController.doBehavior(PlayerBehaviorDefine.JUMP_RUN);
                 return true;
             } else {
-                m_activityVisualController.doBehavior(BehaviorConstant.BE_HAVIOR_JUMP);
+                m_activityVisualController.doBehavior(PlayerBehaviorDefine.JUMP);
                 return false;
             }
         }
 
         protected bool tryKeepJumpBehavior() {
-            m_activityVisualController.doBehavior(BehaviorConstant.BE_HAVIOR_JUMP);
+            m_activityVisualController.doBehavior(PlayerBehaviorDefine.JUMP);
             return false;
         }
     }

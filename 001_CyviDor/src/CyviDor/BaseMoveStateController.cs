@@ -697,7 +697,7 @@ namespace CyviDor
                 RoleData roleData = dataMediator.getPlayerData();
                 float scale = 1;
 
-                if (m_activityDataMediator.getState() == (uint)EnumStateID.Move_BaseState_Jog)
+                if (m_activityDataMediator.getState() == (uint)PlayerStateDefine.RUN)
                 {
                     m_vSpeed.x = m_activityDataMediator.getRunSpeed().x * scale * m_activityDataMediator.getSpeedScale();
                     m_vSpeed.z = m_activityDataMediator.getRunSpeed().y * scale * m_activityDataMediator.getSpeedScale();

@@ -14,7 +14,7 @@ namespace CyviDor
 		public BaseNavigationApplicationViewMediator(string mediatorName = "Mediator", string viewType = "",
 		 UIWidget.Pivot winArea = UIWidget.Pivot.Center, int openSystemID = -1, int offsetX = 0, int offsetY = 0,
 		 bool initLayout = false, bool tweenIgnoreLock = false)
-		: base(mediatorName, viewType, CommonEnumDefine.WindowLayerIndex.WindowLayerIndex_UI, openSystemID, false, false, 0,
+		: base(mediatorName, viewType, CommonEnumDefine.WindowLayerIndex.Navigation, openSystemID, false, false, 0,
 		false, initLayout, false, true, tweenIgnoreLock)
 		{
 			m_winArea = winArea;

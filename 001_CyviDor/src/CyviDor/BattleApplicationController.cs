@@ -274,7 +274,7 @@ namespace CyviDor
 				if(this.m_reviveReason == 0)
 				{
 					//副本内可复活，就无敌2秒
-					if(type == (int)(CopyConfigData.CopyType.NORMAL) || type == (int)(CopyConfigData.CopyType.DIABLO) || type == (int)(CopyConfigData.CopyType.ACTIVITY_TEAM_PVE) || type == (int)(CopyConfigData.CopyType.ACTIVITY_TEAM_PVE_HARD) || type == (int)(CopyConfigData.CopyType.DAY_COPY_TEAM) || type == (int)(CopyConfigData.CopyType.TEAM_COPY_DIABLO))
+					if(type == (int)(CopyDefine.COPY_TYPE_SINGLE) || type == (int)(CopyConfigData.COPY_TYPE_DIABLO) || type == (int)(CopyDefine.COPY_TYPE_TEAM_PVE) || type == (int)(CopyConfigData.COPY_TYPE_ACTIVITY_TEAM_PVE_HARD) || type == (int)(CopyConfigData.COPY_TYPE_DAY_COPY_TEAM) || type == (int)(CopyConfigData.COPY_TYPE_TEAM_COPY_DIABLO))
 					{
 						dataInvincible = ConfigDataManagerCenter.getConstConfig(104);
 					}
@@ -282,7 +282,7 @@ namespace CyviDor
 				this.m_reviveReason = 0;
 				if(dataInvincible != null)
 				{
-					this.revivePlayer(GameCommonInfo.MY_UID, RoleConfigData.ProtecType.Invincible, (float)dataInvincible.getFirstIntValue());
+					this.revivePlayer(GameCommonInfo.MY_UID, RoleConfigData.ProtecType.PROTECT_TYPE_WUDI, (float)dataInvincible.getFirstIntValue());
 				}
 				else
 				{
@@ -481,14 +481,14 @@ namespace CyviDor
 			bool curActive = false;
 			switch(config.getActiveCondition())
 			{
-			case CopyLemmaConfigData.CONDITION_ACTIVE_MONSTER:
-				curActive = this.getAliveMonsterCountBySubType(CopyItemConfig.ItemSubType.COPY_ITEM_TYPE_COMMON) > 0;
+			case CopyLemmaConfigData.ACTIVE_COND_HAS_MONSTER:
+				curActive = this.getAliveMonsterCountBySubType(CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON) > 0;
 				break;
-			case CopyLemmaConfigData.CONDITION_ACTIVE_BOSS:
-				curActive = this.getAliveMonsterCountBySubType(CopyItemConfig.ItemSubType.COPY_ITEM_TYPE_PLAYER_MONSTER) > 0;
+			case CopyLemmaConfigData.ACTIVE_COND_HAS_BOSS:
+				curActive = this.getAliveMonsterCountBySubType(CopyItemConfig.ItemSubType.ITEM_SUBTYPE_DUMMY_PLAYER) > 0;
 				break;
-			case CopyLemmaConfigData.CONDITION_ACTIVE_BOSS_MONSTER:
-				curActive = this.getAliveMonsterCountBySubType(CopyItemConfig.ItemSubType.COPY_ITEM_TYPE_COMMON) > 0 && this.getAliveMonsterCountBySubType(CopyItemConfig.ItemSubType.COPY_ITEM_TYPE_PLAYER_MONSTER) > 0;
+			case CopyLemmaConfigData.ACTIVE_COND_HAS_BOSS_AND_MONSTER:
+				curActive = this.getAliveMonsterCountBySubType(CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON) > 0 && this.getAliveMonsterCountBySubType(CopyItemConfig.ItemSubType.ITEM_SUBTYPE_DUMMY_PLAYER) > 0;
 				break;
 			}
 			if(active != curActive)
@@ -505,7 +505,7 @@ namespace CyviDor
 				}
 				
 				//处理
-				if(config.getType() == CopyLemmaConfigData.TYPE_STRONG_MONSTER)
+				if(config.getType() == CopyLemmaConfigData.TYPE_WUDI_MONSTER)
 				{
 					// Strong-monster lemma: while bosses are alive, common monsters are
 					// invincible. When it switches off, they drop to Recovery if the unyielding
@@ -523,33 +523,33 @@ namespace CyviDor
 						{
 							continue;
 						}
-						if(tmpPlayer.getRoleData().getSubType() != RoleData.ROLE_SUB_TYPE_MONSTER_COMMON)
+						if(tmpPlayer.getRoleData().getSubType() != CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON)
 						{
 							continue;
 						}
-						if(tmpPlayer.getRoleData().getSubType() == RoleData.ROLE_SUB_TYPE_ENERGYBALL)
+						if(tmpPlayer.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ROLE_SUB_TYPE_ENERGYBALL)
 						{
 							continue;
 						}
-						if(tmpPlayer.getRoleData().getSubType() == RoleData.ROLE_SUB_TYPE_MISSILE)
+						if(tmpPlayer.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ROLE_SUB_TYPE_MISSILE)
 						{
 							continue;
 						}
-						if(tmpPlayer.getRoleData().getSubType() == RoleData.ROLE_SUB_TYPE_SUMMON)
+						if(tmpPlayer.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_CHARSKILL_SUMMON)
 						{
 							continue;
 						}
-						if(tmpPlayer.getRoleData().getSubType() == RoleData.ROLE_SUB_TYPE_MONSTER_CLONE)
+						if(tmpPlayer.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ROLE_SUB_TYPE_MONSTER_CLONE)
 						{
 							continue;
 						}
 						if(curActive)
 						{
-							tmpPlayer.getFighter().setProtectedStateKeep(RoleConfigData.ProtecType.Invincible, false);
+							tmpPlayer.getFighter().setProtectedStateKeep(RoleConfigData.ProtecType.PROTECT_TYPE_WUDI, false);
 						}
 						else
 						{
-							if(this.existCopyLemmaByType(CopyLemmaConfigData.TYPE_UNYIELDING))
+							if(this.existCopyLemmaByType(CopyLemmaConfigData.TYPE_BATI))
 							{
 								tmpPlayer.getFighter().setProtectedStateKeep(RoleConfigData.ProtecType.Recovery, false);
 							}
@@ -560,7 +560,7 @@ namespace CyviDor
 						}
 					}
 				}
-				else if(config.getType() == CopyLemmaConfigData.TYPE_STRONG_BOSS)
+				else if(config.getType() == CopyLemmaConfigData.TYPE_WUDI_BOSS)
 				{
 					// Strong-boss lemma: the same rule the other way round, with bosses protected
 					// while common monsters are alive.
@@ -577,17 +577,17 @@ namespace CyviDor
 						{
 							continue;
 						}
-						if(tmpPlayer.getRoleData().getSubType() != RoleData.ROLE_SUB_TYPE_MONSTER_PLAYER)
+						if(tmpPlayer.getRoleData().getSubType() != CopyItemConfig.ItemSubType.ITEM_SUBTYPE_DUMMY_PLAYER)
 						{
 							continue;
 						}
 						if(curActive)
 						{
-							tmpPlayer.getFighter().setProtectedStateKeep(RoleConfigData.ProtecType.Invincible, false);
+							tmpPlayer.getFighter().setProtectedStateKeep(RoleConfigData.ProtecType.PROTECT_TYPE_WUDI, false);
 						}
 						else
 						{
-							if(this.existCopyLemmaByType(CopyLemmaConfigData.TYPE_UNYIELDING))
+							if(this.existCopyLemmaByType(CopyLemmaConfigData.TYPE_BATI))
 							{
 								tmpPlayer.getFighter().setProtectedStateKeep(RoleConfigData.ProtecType.Recovery, false);
 							}
@@ -930,7 +930,7 @@ namespace CyviDor
 			{//monitor player
 				//死亡状态（实际死亡，其他数据）
 				this.m_fightPlayerManager.killPlayer(player);
-				List<IPlayer> tmps = this.getPlayerListByGroup(player.getPlayerData().groupID == PlayerGroupDefine.GROUP_FRIEND ? PlayerGroupDefine.GROUP_ENEMY : PlayerGroupDefine.GROUP_FRIEND);
+				List<IPlayer> tmps = this.getPlayerListByGroup(player.getPlayerData().groupID == PlayerGroupDefine.FRIEND ? PlayerGroupDefine.ENEMY : PlayerGroupDefine.FRIEND);
 				IPlayer tmp = tmps != null && tmps.Count > 0 ? tmps[0] : null;
 				this.onPlayerIsDead(player, tmp != null ? tmp.getFighter() : null);
 			}
@@ -954,17 +954,17 @@ namespace CyviDor
 		public void onPlayerIsDead(IFightPlayer fightPlayer, IFightPlayer attacker)
 		{
 			//召唤物
-			if(fightPlayer.getPlayerData().getType() != RoleData.RoleType.TYPE_MISSILE && fightPlayer.getPlayerData().getSubType() != RoleData.ROLE_SUB_TYPE_SUMMON)
+			if(fightPlayer.getPlayerData().getType() != RoleData.RoleType.TYPE_MISSILE && fightPlayer.getPlayerData().getSubType() != CopyItemConfig.ItemSubType.ITEM_SUBTYPE_CHARSKILL_SUMMON)
 			{
 				this.killSummons(fightPlayer.getID());
 			}
 			
 			if(fightPlayer.getPlayerData().getType() == RoleData.RoleType.TYPE_MONSTER)
 			{
-				if(fightPlayer.getPlayerData().getSubType() == RoleData.ROLE_SUB_TYPE_MONSTER_COMMON || 
-				   fightPlayer.getPlayerData().getSubType() == RoleData.ROLE_SUB_TYPE_MONSTER_PLAYER || 
-				   fightPlayer.getPlayerData().getSubType() == RoleData.ROLE_SUB_TYPE_MONSTER_SUMMON ||
-				   fightPlayer.getPlayerData().getSubType() == RoleData.ROLE_SUB_TYPE_MONSTER_SLEEP)
+				if(fightPlayer.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON || 
+				   fightPlayer.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_DUMMY_PLAYER || 
+				   fightPlayer.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ROLE_SUB_TYPE_MONSTER_SUMMON ||
+				   fightPlayer.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ROLE_SUB_TYPE_MONSTER_SLEEP)
 				{
 					ApplicationControllerCenter.getInstance().aiApplicationController().destroyAI(fightPlayer);
 					int configID = fightPlayer.getPlayerData().getConfigID();
@@ -995,12 +995,12 @@ namespace CyviDor
 			}
 
 			// Last-hit slow motion is never used in these two copy types.
-			if(this.getCurrentCopyType() != (int)CopyConfigData.CopyType.CALAMITY_TOWER && this.getCurrentCopyType() != (int)CopyConfigData.CopyType.PVP_WCBT)
+			if(this.getCurrentCopyType() != (int)CopyConfigData.COPY_TYPE_CALAMITY_TOWER && this.getCurrentCopyType() != (int)CopyConfigData.COPY_TYPE_PVP_WCBT)
 			{
-				if(fightPlayer.getPlayerData().getSubType() == RoleData.ROLE_SUB_TYPE_MONSTER_PLAYER || ((this.m_currentPassProcessor is PKPassConditionProcessor) && (fightPlayer.getPlayerData().getType() == RoleData.RoleType.TYPE_PLAYER)))
+				if(fightPlayer.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_DUMMY_PLAYER || ((this.m_currentPassProcessor is PKPassConditionProcessor) && (fightPlayer.getPlayerData().getType() == RoleData.RoleType.TYPE_PLAYER)))
 				{
 					bool cond = true;
-					if(fightPlayer.getPlayerData().getSubType() == RoleData.ROLE_SUB_TYPE_MONSTER_PLAYER)
+					if(fightPlayer.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_DUMMY_PLAYER)
 					{
 						// A boss death slows time only when no other boss is still alive, so in
 						// multi-boss parts only the final boss triggers it.
@@ -1008,7 +1008,7 @@ namespace CyviDor
 						for(int i = 0; i < this.m_playerList.Count; i++)
 						{
 							IPlayer frdTarget = this.m_playerList[i];
-							if (frdTarget.getRoleData().getSubType() == RoleData.ROLE_SUB_TYPE_MONSTER_PLAYER && frdTarget.getFighter().isAlive())
+							if (frdTarget.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_DUMMY_PLAYER && frdTarget.getFighter().isAlive())
 							{
 								nTotalPassCount++;
 							}
@@ -1150,7 +1150,7 @@ namespace CyviDor
 				return;
 			}
 			int curScene = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene();
-			ApplicationControllerCenter.getInstance().guideApplicationcontroller().tryTriggerGuide(GuideConfigData.TYPE_TRIGGER_AC, curScene, id);
+			ApplicationControllerCenter.getInstance().guideApplicationcontroller().tryTriggerGuide(GuideTriggerConfigData.TRIGGER_TYPE_SCENETRIGGER, curScene, id);
 		}
 		
 		public void killPlayer(int id, bool ignoreAction = false, bool ignoreEffect = false)
@@ -1175,7 +1175,7 @@ namespace CyviDor
 				
 				IPlayer tmp = null;
 				
-				int killedGroup = targetToKill.getRoleData().groupID == PlayerGroupDefine.GROUP_FRIEND ? PlayerGroupDefine.GROUP_ENEMY : PlayerGroupDefine.GROUP_FRIEND;
+				int killedGroup = targetToKill.getRoleData().groupID == PlayerGroupDefine.FRIEND ? PlayerGroupDefine.ENEMY : PlayerGroupDefine.FRIEND;
 				List<IPlayer> tmps = this.getPlayerListByGroup(killedGroup);
 				if(tmps != null && tmps.Count > 0)
 				{
@@ -1214,11 +1214,11 @@ namespace CyviDor
 				CopyConfigData cconfig = this.m_currentCopyConfig as CopyConfigData;
 				if(cconfig != null)
 				{
-					if(cconfig.getCopyType() == (int)(CopyConfigData.CopyType.CHALLENGE))
+					if(cconfig.getCopyType() == (int)(CopyConfigData.COPY_TYPE_CHALLENGE))
 					{
 						return;
 					}
-					else if(cconfig.getCopyType() == (int)(CopyConfigData.CopyType.CALAMITY_TOWER))
+					else if(cconfig.getCopyType() == (int)(CopyConfigData.COPY_TYPE_CALAMITY_TOWER))
 					{
 						return;
 					}
@@ -1254,11 +1254,11 @@ namespace CyviDor
 				CopyConfigData cconfig = this.m_currentCopyConfig as CopyConfigData;
 				if(cconfig != null)
 				{
-					if(cconfig.getCopyType() == (int)(CopyConfigData.CopyType.CHALLENGE))
+					if(cconfig.getCopyType() == (int)(CopyConfigData.COPY_TYPE_CHALLENGE))
 					{
 						return;
 					}
-					else if(cconfig.getCopyType() == (int)(CopyConfigData.CopyType.CALAMITY_TOWER))
+					else if(cconfig.getCopyType() == (int)(CopyConfigData.COPY_TYPE_CALAMITY_TOWER))
 					{
 						return;
 					}
@@ -1381,7 +1381,7 @@ namespace CyviDor
 				//player MP bottle
 				ApplicationControllerCenter.getInstance().uiController.saveRoleCurMP((int)player.getRoleData().getCurrentMP(), player.getRoleData().uniqueID);
 			}
-			else if(player.getRoleData().getSubType() == RoleData.ROLE_SUB_TYPE_MONSTER_PLAYER)
+			else if(player.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_DUMMY_PLAYER)
 			{
 				ApplicationControllerCenter.getInstance().uiController.addJudgeUniqueID(player.getRoleData().uniqueID);
 				ApplicationControllerCenter.getInstance().uiController.saveRoleCurHP((int)player.getRoleData().getCurrentHP(), player.getRoleData().uniqueID);
@@ -1406,26 +1406,26 @@ namespace CyviDor
 			//战斗规则
 			if(player.getRoleData().getType() == RoleData.RoleType.TYPE_MONSTER)
 			{
-				if(player.getRoleData().getSubType() == RoleData.ROLE_SUB_TYPE_MONSTER_COMMON || player.getRoleData().getSubType() == RoleData.ROLE_SUB_TYPE_MONSTER_PLAYER)
+				if(player.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON || player.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_DUMMY_PLAYER)
 				{
 					bool cond = false;
-					if(player.getRoleData().getSubType() == RoleData.ROLE_SUB_TYPE_MONSTER_PLAYER && this.existCopyLemmaByType(CopyLemmaConfigData.TYPE_STRONG_BOSS))
+					if(player.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_DUMMY_PLAYER && this.existCopyLemmaByType(CopyLemmaConfigData.TYPE_WUDI_BOSS))
 					{
 						//存在怪物
-						cond = this.getAliveMonsterCountBySubType(CopyItemConfig.ItemSubType.COPY_ITEM_TYPE_COMMON) > 0;
+						cond = this.getAliveMonsterCountBySubType(CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON) > 0;
 					}
-					if(player.getRoleData().getSubType() == RoleData.ROLE_SUB_TYPE_MONSTER_COMMON && this.existCopyLemmaByType(CopyLemmaConfigData.TYPE_STRONG_MONSTER))
+					if(player.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON && this.existCopyLemmaByType(CopyLemmaConfigData.TYPE_WUDI_MONSTER))
 					{
 						//存在BOSS
-						cond = this.getAliveMonsterCountBySubType(CopyItemConfig.ItemSubType.COPY_ITEM_TYPE_PLAYER_MONSTER) > 0;
+						cond = this.getAliveMonsterCountBySubType(CopyItemConfig.ItemSubType.ITEM_SUBTYPE_DUMMY_PLAYER) > 0;
 					}
 					if(cond)
 					{
-						player.getFighter().setProtectedStateKeep(RoleConfigData.ProtecType.Invincible, false);
+						player.getFighter().setProtectedStateKeep(RoleConfigData.ProtecType.PROTECT_TYPE_WUDI, false);
 					}
 					else
 					{
-						if(this.existCopyLemmaByType(CopyLemmaConfigData.TYPE_UNYIELDING))
+						if(this.existCopyLemmaByType(CopyLemmaConfigData.TYPE_BATI))
 						{
 							player.getFighter().setProtectedStateKeep(RoleConfigData.ProtecType.Recovery, false);
 						}
@@ -1470,8 +1470,8 @@ namespace CyviDor
 
 				
 				//多人模式下，远征队伍中的导弹怪物是不会销毁的，要继续保留在战场中
-				if( getCurrentCopyType() == (int)CopyConfigData.CopyType.TEAM_COPY
-				  ||getCurrentCopyType() == (int)CopyConfigData.CopyType.ACTIVITY_TEAM_PVE)
+				if( getCurrentCopyType() == (int)CopyConfigData.COPY_TYPE_TEAM_COPY
+				  ||getCurrentCopyType() == (int)CopyDefine.COPY_TYPE_TEAM_PVE)
 				{
 					player.hide();
 					if((player is IMissile))
@@ -1485,11 +1485,11 @@ namespace CyviDor
 					bool recycle = fighterID != GameCommonInfo.MY_UID;
 					if(recycle)
 					{//已经被销毁不需要回收
-						if(player.getRoleData().getSubType() == RoleData.ROLE_SUB_TYPE_MONSTER_PLAYER && player.getRoleData().getConfigID() == 1501 && getCurrentCopyId() == 12031)
+						if(player.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_DUMMY_PLAYER && player.getRoleData().getConfigID() == 1501 && getCurrentCopyId() == 12031)
 						{//杀死牛爸爸的是牛妈妈
 							recycle = false;
 						}
-						else if(player.getRoleData().getSubType() == RoleData.ROLE_SUB_TYPE_MISSILE || player.getRoleData().getSubType() == RoleData.ROLE_SUB_TYPE_ENERGYBALL)
+						else if(player.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ROLE_SUB_TYPE_MISSILE || player.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ROLE_SUB_TYPE_ENERGYBALL)
 						{//友方的光球和导弹已经被销毁不需要回收
 							if(player.getRoleData().getOwnerId() == GameCommonInfo.MY_UID)
 							{
@@ -1604,7 +1604,7 @@ namespace CyviDor
 					{
 						if(player.getRoleData().getType() == RoleData.RoleType.TYPE_MONSTER)
 						{
-							if((player.getRoleData().getSubType() == RoleData.ROLE_SUB_TYPE_MISSILE || player.getRoleData().getSubType() == RoleData.ROLE_SUB_TYPE_ENERGYBALL)
+							if((player.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ROLE_SUB_TYPE_MISSILE || player.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ROLE_SUB_TYPE_ENERGYBALL)
 								&& player.getRoleData().getOwnerId() == GameCommonInfo.MY_UID)
 							{//友方的光球和导弹需要重玩才回收
 							}
@@ -1658,11 +1658,11 @@ namespace CyviDor
 		
 		public List<IPlayer> getPlayerListByGroupDouble(int group, int subGroup)
 		{
-			if(group == PlayerGroupDefine.GROUP_ENEMY)
+			if(group == PlayerGroupDefine.ENEMY)
 			{
 				return getPlayerListByEnemyTeam(PlayerGroupDefine.getEnemyTeam(subGroup));
 			}
-			if(group == PlayerGroupDefine.GROUP_FRIEND)
+			if(group == PlayerGroupDefine.FRIEND)
 			{
 				return getPlayerListByFriendTeam(PlayerGroupDefine.getFriendTeam(subGroup));
 			}
@@ -1712,11 +1712,11 @@ namespace CyviDor
 			}
 			// Enemies are always indexed by team. Friends are indexed by team only in sync-key
 			// mode, and removal must follow the same rule.
-			if(group == PlayerGroupDefine.GROUP_ENEMY)
+			if(group == PlayerGroupDefine.ENEMY)
 			{
 				this.addToEnemyTeamList(player, PlayerGroupDefine.getEnemyTeam(subGroup));
 			}
-			else if(group == PlayerGroupDefine.GROUP_FRIEND)
+			else if(group == PlayerGroupDefine.FRIEND)
 			{
 				if(this.isSyncKeyMode())
 				{
@@ -1773,11 +1773,11 @@ namespace CyviDor
 					this.m_playerListByGroup[group].RemoveAt(index);
 				}
 			}
-			if(group == PlayerGroupDefine.GROUP_ENEMY)
+			if(group == PlayerGroupDefine.ENEMY)
 			{
 				this.removeFromEnemyTeamList(player, PlayerGroupDefine.getEnemyTeam(subGroup));
 			}
-			else if(group == PlayerGroupDefine.GROUP_FRIEND)
+			else if(group == PlayerGroupDefine.FRIEND)
 			{
 				if(this.isSyncKeyMode())
 				{
@@ -2140,7 +2140,7 @@ namespace CyviDor
 					return resultConfig.getCopyType();
 				}
 			}
-			return (int)CopyConfigData.CopyType.NONE;
+			return (int)COPY_TYPE.NONE;
 		}
 		
 		public int getCurrentCopyId()
@@ -2397,7 +2397,7 @@ namespace CyviDor
 			this.m_freeReviveCount = 0;
 			// On this copy type the free revives are today's remaining daily count. addReviveCount
 			// spends those before counting paid revives.
-			if(ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentCopyType() == (int)CopyConfigData.CopyType.CALAMITY_TOWER)
+			if(ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentCopyType() == (int)CopyConfigData.COPY_TYPE_CALAMITY_TOWER)
 			{//厄难之塔每日免费复活 2
 				LimitInfo tmpInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getDayLimitInfo(ModelDefine.LIMIT_TOWER_RELIVE);
 				if(tmpInfo != null)
@@ -2780,7 +2780,7 @@ namespace CyviDor
 				{
 					if(fp.isDead() && !fp.hasClearOnDead())
 					{
-						fp.clearOnDead();
+						fp.clearOnDead(true);
 						IPlayer tmpPlayer = this.getPlayerByID(fp.getPlayerData().uniqueID);
 						tmpPlayer.updateBattleStatus(1);
 						// In PK mode the death of a player ends the last-hit slow motion at once,
@@ -2840,7 +2840,7 @@ namespace CyviDor
 					}
 					// The death of a boss, or of a player in PK mode, ends the slow motion that
 					// onPlayerIsDead started and restores time scale 1.
-					if(fp.getPlayerData().getSubType() == RoleData.ROLE_SUB_TYPE_MONSTER_PLAYER || ((this.m_currentPassProcessor is PKPassConditionProcessor) && (fp.getPlayerData().getType() == RoleData.RoleType.TYPE_PLAYER)))
+					if(fp.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_DUMMY_PLAYER || ((this.m_currentPassProcessor is PKPassConditionProcessor) && (fp.getPlayerData().getType() == RoleData.RoleType.TYPE_PLAYER)))
 					{//关底
 						this.m_timeScaleCount = -1f;
 						if(this.m_listener != null)
@@ -2848,9 +2848,9 @@ namespace CyviDor
 							this.m_listener.onLastHitPlayEnd();
 						}
 						ApplicationControllerCenter.getInstance().timerController.setTimeScale(1f, true);
-						if(fp.getPlayerData().getType() == RoleData.RoleType.TYPE_MONSTER && fp.getPlayerData().getSubType() == RoleData.ROLE_SUB_TYPE_MONSTER_PLAYER)
+						if(fp.getPlayerData().getType() == RoleData.RoleType.TYPE_MONSTER && fp.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_DUMMY_PLAYER)
 						{//Customer:杀BOSS
-							ApplicationControllerCenter.getInstance().guideApplicationcontroller().tryTriggerGuide(GuideConfigData.TYPE_CUSTOMIZE_COPY, (this.m_currentCopyConfig as BaseCopyConfigData).getId());
+							ApplicationControllerCenter.getInstance().guideApplicationcontroller().tryTriggerGuide(GuideTriggerConfigData.TRIGGER_TYPE_KILL_BOSS, (this.m_currentCopyConfig as BaseCopyConfigData).getId());
 						}
 					}
 					//drop
@@ -2931,7 +2931,7 @@ namespace CyviDor
 						}
 					}
 					//挂
-					if(fp.getPlayerData().getSubType() == RoleData.ROLE_SUB_TYPE_MONSTER_COMMON || fp.getPlayerData().getSubType() == RoleData.ROLE_SUB_TYPE_MONSTER_PLAYER)
+					if(fp.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON || fp.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_DUMMY_PLAYER)
 					{
 						this.msgWG.param1 = fp.getPlayerData().uniqueID;
 						ApplicationFacade.getInstance().SendNotification("CHECK_WAI_GUA_DO", this.msgWG);
@@ -3559,7 +3559,7 @@ namespace CyviDor
 			int copyType = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentCopyType();
 			// Only this copy type also resets the call skill cooldown, and the skill UI is told to
 			// show the missile button.
-			if(copyType == (int)CopyConfigData.CopyType.ACTIVITY_TEAM_PVE)
+			if(copyType == (int)CopyDefine.COPY_TYPE_TEAM_PVE)
 			{
 				isMissileSkillBtn = true;
 				player.getFighter().resetCallSkillCDInfo(true);
@@ -3615,20 +3615,20 @@ namespace CyviDor
 				}
 				int type = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentCopyType();
 				ConstConfigData dataInvincible = null;
-				if(type == (int)(CopyConfigData.CopyType.NORMAL) || type == (int)(CopyConfigData.CopyType.DIABLO) || type == (int)(CopyConfigData.CopyType.ACTIVITY_TEAM_PVE) || type == (int)(CopyConfigData.CopyType.ACTIVITY_TEAM_PVE_HARD) || type == (int)(CopyConfigData.CopyType.DAY_COPY_TEAM) || type == (int)(CopyConfigData.CopyType.TEAM_COPY_DIABLO))
+				if(type == (int)(CopyDefine.COPY_TYPE_SINGLE) || type == (int)(CopyConfigData.COPY_TYPE_DIABLO) || type == (int)(CopyDefine.COPY_TYPE_TEAM_PVE) || type == (int)(CopyConfigData.COPY_TYPE_ACTIVITY_TEAM_PVE_HARD) || type == (int)(CopyConfigData.COPY_TYPE_DAY_COPY_TEAM) || type == (int)(CopyConfigData.COPY_TYPE_TEAM_COPY_DIABLO))
 				{
 					dataInvincible = ConfigDataManagerCenter.getConstConfig(104);
 				}
 				if(dataInvincible != null)
 				{
-					this.revivePlayer(id, RoleConfigData.ProtecType.Invincible, (float)dataInvincible.getFirstIntValue());
+					this.revivePlayer(id, RoleConfigData.ProtecType.PROTECT_TYPE_WUDI, (float)dataInvincible.getFirstIntValue());
 				}
 				else
 				{
 					this.revivePlayer(id);
 				}
 				//连续战斗重启AI
-				if(restartAI && id != GameCommonInfo.MY_UID && type == (int)(CopyConfigData.CopyType.ACTIVITY_TEAM_PVE))
+				if(restartAI && id != GameCommonInfo.MY_UID && type == (int)(CopyDefine.COPY_TYPE_TEAM_PVE))
 				{
 					ApplicationControllerCenter.getInstance().aiApplicationController().createAI(this.m_fightPlayerManager.getFightPlayer(id));
 				}
@@ -3704,12 +3704,12 @@ namespace CyviDor
 					continue;
 				}
 				//将目标筛选成怪物和玩家
-				if(player.getRoleData().getSubType() == RoleData.ROLE_SUB_TYPE_MONSTER_SLEEP || 
-				   player.getRoleData().getSubType () == RoleData.ROLE_SUB_TYPE_MONSTER_SUMMON || 
-				   player.getRoleData().getSubType () == RoleData.ROLE_SUB_TYPE_DEFENSIVE ||
-				   player.getRoleData().getSubType () == RoleData.ROLE_SUB_TYPE_ENERGYBALL ||
-				   player.getRoleData().getSubType () == RoleData.ROLE_SUB_TYPE_MISSILE ||
-				   player.getRoleData().getSubType () == RoleData.ROLE_SUB_TYPE_SUMMON)
+				if(player.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ROLE_SUB_TYPE_MONSTER_SLEEP || 
+				   player.getRoleData().getSubType () == CopyItemConfig.ItemSubType.ROLE_SUB_TYPE_MONSTER_SUMMON || 
+				   player.getRoleData().getSubType () == CopyItemConfig.ItemSubType.ROLE_SUB_TYPE_DEFENSIVE ||
+				   player.getRoleData().getSubType () == CopyItemConfig.ItemSubType.ROLE_SUB_TYPE_ENERGYBALL ||
+				   player.getRoleData().getSubType () == CopyItemConfig.ItemSubType.ROLE_SUB_TYPE_MISSILE ||
+				   player.getRoleData().getSubType () == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_CHARSKILL_SUMMON)
 				{
 					continue;
 				}
@@ -3765,36 +3765,36 @@ namespace CyviDor
 				{
 					for(int i = 0; i <= 5; i++) //MAX TEAM
 					{
-						if(ApplicationControllerCenter.getInstance().terrainApplicationController().getCustomGroupSearchConnection(myGroup, mySubGroup, PlayerGroupDefine.GROUP_FRIEND, i, syncMode))
+						if(ApplicationControllerCenter.getInstance().terrainApplicationController().getCustomGroupSearchConnection(myGroup, mySubGroup, PlayerGroupDefine.FRIEND, i, syncMode))
 						{
-							list = this.getPlayerListByGroupDouble(PlayerGroupDefine.GROUP_FRIEND, i);
+							list = this.getPlayerListByGroupDouble(PlayerGroupDefine.FRIEND, i);
 							getNearestEnemyFrom(list, ref myPos, ref minPlayer, ref minDist);
 						}
 					}
 				}
 				else
 				{
-					if(ApplicationControllerCenter.getInstance().terrainApplicationController().getCustomGroupSearchConnection(myGroup, mySubGroup, PlayerGroupDefine.GROUP_FRIEND, (int)(-1), syncMode))
+					if(ApplicationControllerCenter.getInstance().terrainApplicationController().getCustomGroupSearchConnection(myGroup, mySubGroup, PlayerGroupDefine.FRIEND, (int)(-1), syncMode))
 					{
-						list = this.getPlayerListByGroup(PlayerGroupDefine.GROUP_FRIEND);
+						list = this.getPlayerListByGroup(PlayerGroupDefine.FRIEND);
 						getNearestEnemyFrom(list, ref myPos, ref minPlayer, ref minDist);
 					}
 				}
-				if(ApplicationControllerCenter.getInstance().terrainApplicationController().getCustomGroupSearchConnection(myGroup, mySubGroup, PlayerGroupDefine.GROUP_MONSTERANDOTHER, (int)(-1), syncMode))
+				if(ApplicationControllerCenter.getInstance().terrainApplicationController().getCustomGroupSearchConnection(myGroup, mySubGroup, PlayerGroupDefine.BOTH, (int)(-1), syncMode))
 				{
-					list = this.getPlayerListByGroup(PlayerGroupDefine.GROUP_MONSTERANDOTHER);
+					list = this.getPlayerListByGroup(PlayerGroupDefine.BOTH);
 					getNearestEnemyFrom(list, ref myPos, ref minPlayer, ref minDist);
 				}
-				if(ApplicationControllerCenter.getInstance().terrainApplicationController().getCustomGroupSearchConnection(myGroup, mySubGroup, PlayerGroupDefine.GROUP_NEUTRALITY, (int)(-1), syncMode))
+				if(ApplicationControllerCenter.getInstance().terrainApplicationController().getCustomGroupSearchConnection(myGroup, mySubGroup, PlayerGroupDefine.NEUTRAL, (int)(-1), syncMode))
 				{
-					list = this.getPlayerListByGroup(PlayerGroupDefine.GROUP_NEUTRALITY);
+					list = this.getPlayerListByGroup(PlayerGroupDefine.NEUTRAL);
 					getNearestEnemyFrom(list, ref myPos, ref minPlayer, ref minDist);
 				}
 				for(int i = 0; i <= 5; i++) //MAX TEAM
 				{
-					if(ApplicationControllerCenter.getInstance().terrainApplicationController().getCustomGroupSearchConnection(myGroup, mySubGroup, PlayerGroupDefine.GROUP_ENEMY, i, syncMode))
+					if(ApplicationControllerCenter.getInstance().terrainApplicationController().getCustomGroupSearchConnection(myGroup, mySubGroup, PlayerGroupDefine.ENEMY, i, syncMode))
 					{
-						list = this.getPlayerListByGroupDouble(PlayerGroupDefine.GROUP_ENEMY, i);
+						list = this.getPlayerListByGroupDouble(PlayerGroupDefine.ENEMY, i);
 						getNearestEnemyFrom(list, ref myPos, ref minPlayer, ref minDist);
 					}
 				}
@@ -3802,16 +3802,16 @@ namespace CyviDor
 			}
 			else
 			{
-				if(myGroup == PlayerGroupDefine.GROUP_FRIEND)
+				if(myGroup == PlayerGroupDefine.FRIEND)
 				{
-					list = this.getPlayerListByGroup(PlayerGroupDefine.GROUP_ENEMY);
+					list = this.getPlayerListByGroup(PlayerGroupDefine.ENEMY);
 					getNearestEnemyFrom(list, ref myPos, ref minPlayer, ref minDist);
 				}
 				else
 				{
-					list = this.getPlayerListByGroup(PlayerGroupDefine.GROUP_FRIEND);
+					list = this.getPlayerListByGroup(PlayerGroupDefine.FRIEND);
 					getNearestEnemyFrom(list, ref myPos, ref minPlayer, ref minDist);
-					if(myGroup == PlayerGroupDefine.GROUP_ENEMY)
+					if(myGroup == PlayerGroupDefine.ENEMY)
 					{
 						int[] arr = PlayerGroupDefine.getEnemyTeamElse(mySubGroup);
 						if(arr != null)
@@ -3844,12 +3844,12 @@ namespace CyviDor
 				}
 				if(list[i].getRoleData().getType() == RoleData.RoleType.TYPE_MONSTER)
 				{
-					if(list[i].getRoleData().getSubType() == RoleData.ROLE_SUB_TYPE_MONSTER_SLEEP || 
-					   list[i].getRoleData().getSubType () == RoleData.ROLE_SUB_TYPE_MONSTER_SUMMON || 
-					   list[i].getRoleData().getSubType () == RoleData.ROLE_SUB_TYPE_DEFENSIVE ||
-					   list[i].getRoleData().getSubType () == RoleData.ROLE_SUB_TYPE_ENERGYBALL ||
-					   list[i].getRoleData().getSubType () == RoleData.ROLE_SUB_TYPE_MISSILE ||
-					   list[i].getRoleData().getSubType () == RoleData.ROLE_SUB_TYPE_SUMMON)
+					if(list[i].getRoleData().getSubType() == CopyItemConfig.ItemSubType.ROLE_SUB_TYPE_MONSTER_SLEEP || 
+					   list[i].getRoleData().getSubType () == CopyItemConfig.ItemSubType.ROLE_SUB_TYPE_MONSTER_SUMMON || 
+					   list[i].getRoleData().getSubType () == CopyItemConfig.ItemSubType.ROLE_SUB_TYPE_DEFENSIVE ||
+					   list[i].getRoleData().getSubType () == CopyItemConfig.ItemSubType.ROLE_SUB_TYPE_ENERGYBALL ||
+					   list[i].getRoleData().getSubType () == CopyItemConfig.ItemSubType.ROLE_SUB_TYPE_MISSILE ||
+					   list[i].getRoleData().getSubType () == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_CHARSKILL_SUMMON)
 					{
 						continue;
 					}
@@ -3909,7 +3909,7 @@ namespace CyviDor
 			if(achieveId < 0)
 			{
 				CopyConfigData copyConfig = this.m_currentCopyConfig as CopyConfigData;
-				if(copyConfig != null && copyConfig.getCopyType() != (int)(CopyConfigData.CopyType.TOWER))
+				if(copyConfig != null && copyConfig.getCopyType() != (int)(CopyDefine.COPY_TYPE_TOWER))
 				{
 					return false;
 				}
@@ -3953,7 +3953,7 @@ namespace CyviDor
 			CopyConfigData copyConfig = this.m_currentCopyConfig as CopyConfigData;
 			if(copyConfig != null)
 			{
-				if(copyConfig.getCopyType() == (int)(CopyConfigData.CopyType.CHALLENGE))
+				if(copyConfig.getCopyType() == (int)(CopyConfigData.COPY_TYPE_CHALLENGE))
 				{
 					if(this.m_copyPartSuccess)
 					{
@@ -3964,7 +3964,7 @@ namespace CyviDor
 						this.m_battleResultInfo.bWin = false;
 					}
 				}
-				else if(copyConfig.getCopyType() == (int)(CopyConfigData.CopyType.CALAMITY_TOWER))
+				else if(copyConfig.getCopyType() == (int)(CopyConfigData.COPY_TYPE_CALAMITY_TOWER))
 				{
 					if(this.m_copyPartSuccess)
 					{
@@ -3975,7 +3975,7 @@ namespace CyviDor
 						this.m_battleResultInfo.bWin = false;
 					}
 				}
-				else if(copyConfig.getCopyType() == (int)(CopyConfigData.CopyType.ACTIVITY_DAY) || copyConfig.getCopyType() == (int)(CopyConfigData.CopyType.ACTIVITY_DAY_BONUS) || copyConfig.getCopyType() == (int)(CopyConfigData.CopyType.ACTIVITY_DAY_LEVEL))
+				else if(copyConfig.getCopyType() == (int)(CopyConfigData.COPY_TYPE_ACTIVITY_DAY) || copyConfig.getCopyType() == (int)(CopyConfigData.COPY_TYPE_ACTIVITY_DAY_BONUS) || copyConfig.getCopyType() == (int)(CopyConfigData.COPY_TYPE_ACTIVITY_DAY_LEVEL))
 				{
 					if(this.m_currentPassProcessor is DayCopyPassConditionProcessor)
 					{
@@ -3983,7 +3983,7 @@ namespace CyviDor
 						this.m_battleResultInfo.progressTotal = (this.m_currentPassProcessor as DayCopyPassConditionProcessor).getProgressTotal();
 					}
 				}
-				else if(copyConfig.getCopyType() == (int)(CopyConfigData.CopyType.TEAM_COPY_DIABLO) || copyConfig.getCopyType() == (int)(CopyConfigData.CopyType.DAY_COPY_TEAM))
+				else if(copyConfig.getCopyType() == (int)(CopyConfigData.COPY_TYPE_TEAM_COPY_DIABLO) || copyConfig.getCopyType() == (int)(CopyConfigData.COPY_TYPE_DAY_COPY_TEAM))
 				{
 					//多人模式调到结算说明已经成功了
 					this.m_battleResultInfo.bWin = true;
@@ -4004,65 +4004,65 @@ namespace CyviDor
 				for(int j = 0 ; j < countCondition; j++)
 				{
 					kvv = conditionList[j];
-					if(kvv.m_key == AchieveConfigData.TYPE_HP_REMAIN)
+					if(kvv.m_key == CopyDefine.PASS_LEFT_BLOOD)
 					{
 						// A condition value of 0 or less always grants the achievement.
 						if(kvv.m_value <= 0)
 						{
-							this.m_battleResultInfo.setAchieve(AchieveConfigData.TYPE_HP_REMAIN, (int)1);
+							this.m_battleResultInfo.setAchieve(CopyDefine.PASS_LEFT_BLOOD, (int)1);
 						}
 						else
 						{
-							this.m_battleResultInfo.setAchieve(AchieveConfigData.TYPE_HP_REMAIN, kvv.m_value <= this.m_battleResultInfo.hpRemain ? (int)1 : (int)0);
+							this.m_battleResultInfo.setAchieve(CopyDefine.PASS_LEFT_BLOOD, kvv.m_value <= this.m_battleResultInfo.hpRemain ? (int)1 : (int)0);
 						}
 					}
-					else if(kvv.m_key == AchieveConfigData.TYPE_COST_TIME)
+					else if(kvv.m_key == CopyDefine.PASS_IN_TIME)
 					{
 						if(kvv.m_value <= 0)
 						{
-							this.m_battleResultInfo.setAchieve(AchieveConfigData.TYPE_COST_TIME, (int)1);
+							this.m_battleResultInfo.setAchieve(CopyDefine.PASS_IN_TIME, (int)1);
 						}
 						else
 						{
-							this.m_battleResultInfo.setAchieve(AchieveConfigData.TYPE_COST_TIME, kvv.m_value >= this.m_costTime ? (int)1 : (int)0);
+							this.m_battleResultInfo.setAchieve(CopyDefine.PASS_IN_TIME, kvv.m_value >= this.m_costTime ? (int)1 : (int)0);
 						}
 					}
-					else if(kvv.m_key == AchieveConfigData.TYPE_COST_TIME_GT)
+					else if(kvv.m_key == CopyDefine.PASS_IN_TIME2)
 					{
-						this.m_battleResultInfo.setAchieve(AchieveConfigData.TYPE_COST_TIME_GT, kvv.m_value >= this.m_costTime ? (int)1 : (int)0);
+						this.m_battleResultInfo.setAchieve(CopyDefine.PASS_IN_TIME2, kvv.m_value >= this.m_costTime ? (int)1 : (int)0);
 					}
-					else if(kvv.m_key == AchieveConfigData.TYPE_COMBO)
+					else if(kvv.m_key == CopyDefine.PASS_COMBO)
 					{
-						this.m_battleResultInfo.setAchieve(AchieveConfigData.TYPE_COMBO, kvv.m_value <= this.m_maxCombo ? (int)1 : (int)0);
+						this.m_battleResultInfo.setAchieve(CopyDefine.PASS_COMBO, kvv.m_value <= this.m_maxCombo ? (int)1 : (int)0);
 					}
-					else if(kvv.m_key == AchieveConfigData.TYPE_OPEN_BOX)
+					else if(kvv.m_key == CopyDefine.PASS_ALL_TREASURE)
 					{
-						this.m_battleResultInfo.setAchieve(AchieveConfigData.TYPE_OPEN_BOX, this.m_treasureCount >= this.m_treasureTotal ? (int)1 : (int)0);
+						this.m_battleResultInfo.setAchieve(CopyDefine.PASS_ALL_TREASURE, this.m_treasureCount >= this.m_treasureTotal ? (int)1 : (int)0);
 					}
-					else if(kvv.m_key == AchieveConfigData.TYPE_NO_TRAP)
+					else if(kvv.m_key == CopyDefine.PASS_PASS_COPY)
 					{
-						this.m_battleResultInfo.setAchieve(AchieveConfigData.TYPE_NO_TRAP, this.m_battleResultInfo.bWin ? (int)1 : (int)0);
+						this.m_battleResultInfo.setAchieve(CopyDefine.PASS_PASS_COPY, this.m_battleResultInfo.bWin ? (int)1 : (int)0);
 					}
-					else if(kvv.m_key == AchieveConfigData.TYPE_NONE_HIT_COUNT)
+					else if(kvv.m_key == CopyDefine.PASS_LESS_BEATTACK)
 					{
-						this.m_battleResultInfo.setAchieve(AchieveConfigData.TYPE_NONE_HIT_COUNT, kvv.m_value >= this.m_beAttackCount ? (int)1 : (int)0);
+						this.m_battleResultInfo.setAchieve(CopyDefine.PASS_LESS_BEATTACK, kvv.m_value >= this.m_beAttackCount ? (int)1 : (int)0);
 					}
-					else if(kvv.m_key == AchieveConfigData.TYPE_LEFT_USE_HP_BOTTLE)
+					else if(kvv.m_key == CopyDefine.PASS_USE_HPBOTTLE)
 					{
-						this.m_battleResultInfo.setAchieve(AchieveConfigData.TYPE_LEFT_USE_HP_BOTTLE, kvv.m_value >= this.m_useHPBottle ? (int)1 : (int)0);
+						this.m_battleResultInfo.setAchieve(CopyDefine.PASS_USE_HPBOTTLE, kvv.m_value >= this.m_useHPBottle ? (int)1 : (int)0);
 					}
 				}
-				if(copyConfig.getCopyType() == (int)(CopyConfigData.CopyType.TOWER))
+				if(copyConfig.getCopyType() == (int)(CopyDefine.COPY_TYPE_TOWER))
 				{
-					if(!this.m_battleResultInfo.getCachedAchieve(AchieveConfigData.TOWER_10SEC_KILL_ALL, ref this.m_battleResultInfo.tensecAchieve))
+					if(!this.m_battleResultInfo.getCachedAchieve(CopyDefine.TOWER_PASS_IN_TIME, ref this.m_battleResultInfo.tensecAchieve))
 					{
 						this.m_battleResultInfo.tensecAchieve = this.m_costTime <= 10f ? (int)1 : (int)0;
 					}
-					if(!this.m_battleResultInfo.getCachedAchieve(AchieveConfigData.TOWER_NONE_HIT_KILL_ALL, ref this.m_battleResultInfo.nothitedAchieve))
+					if(!this.m_battleResultInfo.getCachedAchieve(CopyDefine.TOWER_PASS_NO_HIT, ref this.m_battleResultInfo.nothitedAchieve))
 					{
 						this.m_battleResultInfo.nothitedAchieve = this.m_beAttackCount == 0 ? (int)1 : (int)0;
 					}
-					if(!this.m_battleResultInfo.getCachedAchieve(AchieveConfigData.TOWER_CON_HIT_KILL_ALL, ref this.m_battleResultInfo.conhitAchieve))
+					if(!this.m_battleResultInfo.getCachedAchieve(CopyDefine.TOWER_PASS_COMBO, ref this.m_battleResultInfo.conhitAchieve))
 					{
 						this.m_battleResultInfo.conhitAchieve = this.m_comboKeep == 1 ? (int)1 : (int)0;
 					}
@@ -4145,11 +4145,11 @@ namespace CyviDor
 		{
 			foreach(KeyValuePair kv in info)
 			{
-				if(kv.key == AchieveConfigData.TYPE_NONE)
+				if(kv.key == CopyDefine.STAR_JUDGE_NONE)
 				{
 					return true;
 				}
-				if(kv.key == AchieveConfigData.TYPE_HP_REMAIN)
+				if(kv.key == CopyDefine.STAR_JUDGE_HP)
 				{
 					RoleData player = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
 					float hpPercent = player.getCurrentHP() / player.getHP();
@@ -4160,21 +4160,21 @@ namespace CyviDor
 						return false;
 					}
 				}
-				else if(kv.key == AchieveConfigData.TYPE_COMBO)
+				else if(kv.key == CopyDefine.STAR_JUDGE_COMBO)
 				{
 					if(kv.value > this.m_maxCombo)
 					{
 						return false;
 					}
 				}
-				else if(kv.key == AchieveConfigData.TYPE_COST_TIME)
+				else if(kv.key == CopyDefine.STAR_JUDGE_TIME)
 				{
 					if(this.m_costTime > kv.value)
 					{
 						return false;
 					}
 				}
-				else if(kv.key == AchieveConfigData.TYPE_FIGHT_POINT)
+				else if(kv.key == CopyDefine.STAR_JUDGE_SCORE)
 				{
 					if(this.getBattleScore() < kv.value)
 					{
@@ -4221,7 +4221,7 @@ namespace CyviDor
 				if(this.m_currentCopyConfig != null)
 				{
 					CopyConfigData copyConfig = this.m_currentCopyConfig as CopyConfigData;
-					if(copyConfig != null && copyConfig.getCopyType() == (int)(CopyConfigData.CopyType.TOWER))
+					if(copyConfig != null && copyConfig.getCopyType() == (int)(CopyDefine.COPY_TYPE_TOWER))
 					{
 						TowerCopyConfigData tower = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.TYPE_CONFIG_TOWER_COPY, copyConfig.getCopyID()) as TowerCopyConfigData;
 						if(tower != null)
@@ -4267,17 +4267,17 @@ namespace CyviDor
 				{
 					continue;
 				}
-				if(player.getRoleData().getSubType() == RoleData.ROLE_SUB_TYPE_MONSTER_SLEEP || 
-				   player.getRoleData().getSubType () == RoleData.ROLE_SUB_TYPE_ENERGYBALL ||
-				   player.getRoleData().getSubType () == RoleData.ROLE_SUB_TYPE_MISSILE ||
-				   player.getRoleData().getSubType () == RoleData.ROLE_SUB_TYPE_SUMMON)
+				if(player.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ROLE_SUB_TYPE_MONSTER_SLEEP || 
+				   player.getRoleData().getSubType () == CopyItemConfig.ItemSubType.ROLE_SUB_TYPE_ENERGYBALL ||
+				   player.getRoleData().getSubType () == CopyItemConfig.ItemSubType.ROLE_SUB_TYPE_MISSILE ||
+				   player.getRoleData().getSubType () == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_CHARSKILL_SUMMON)
 				{
 					continue;
 				}
 				// A target counts when it is in another group, or in the enemy group but on
 				// another enemy team. The overlap test compares center distance with summed full
 				// sizes on each axis.
-				if(player.getRoleData().groupID != myGroup || (player.getRoleData().groupID == PlayerGroupDefine.GROUP_ENEMY && !PlayerGroupDefine.isInSameEnemyTeam(player.getRoleData().subGroupID, mySubGroup)))
+				if(player.getRoleData().groupID != myGroup || (player.getRoleData().groupID == PlayerGroupDefine.ENEMY && !PlayerGroupDefine.isInSameEnemyTeam(player.getRoleData().subGroupID, mySubGroup)))
 				{
 					destbound = player.beBeattackBounds();
 					if(System.Math.Abs(bound.center.x - destbound.center.x) < (bound.size.x + destbound.size.x))
@@ -4438,11 +4438,11 @@ namespace CyviDor
 		{
 			if(groupID == 0)
 			{
-				groupID = PlayerGroupDefine.GROUP_ENEMY;
+				groupID = PlayerGroupDefine.ENEMY;
 			}
 			// Generated monsters take descending negative ids from the shared counter, which the
 			// reset methods clear.
-			IPlayer monster = ApplicationControllerCenter.getInstance().playerApplicationController().createMonster(--GenerateAutoIDDefine.ms_autoRoleID, configID, groupID, PlayerGroupDefine.TYPE_COMMON, RoleData.ROLE_SUB_TYPE_MONSTER_COMMON, subGroupID);
+			IPlayer monster = ApplicationControllerCenter.getInstance().playerApplicationController().createMonster(--GenerateAutoIDDefine.ms_autoRoleID, configID, groupID, PlayerBehaviorDefine.IDLE, CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON, subGroupID);
 			if(monster == null)
 			{
 				return;
@@ -4464,9 +4464,9 @@ namespace CyviDor
 			
 			// With the enemy-strengthen lemma, HP is recomputed from the initial HP and replaces
 			// the multiplier result. For example, 1000 × (1 + 0.5) = 1500.
-			if(ApplicationControllerCenter.getInstance().battleApplicationController().existCopyLemmaByType(CopyLemmaConfigData.TYPE_STREN_ENEMY))
+			if(ApplicationControllerCenter.getInstance().battleApplicationController().existCopyLemmaByType(CopyLemmaConfigData.TYPE_HP))
 			{
-				float finalHP = monster.getRoleData().getInitHP() * (1f + ApplicationControllerCenter.getInstance().battleApplicationController().getCopyLemmaValueByType(CopyLemmaConfigData.TYPE_STREN_ENEMY));
+				float finalHP = monster.getRoleData().getInitHP() * (1f + ApplicationControllerCenter.getInstance().battleApplicationController().getCopyLemmaValueByType(CopyLemmaConfigData.TYPE_HP));
 				monster.getRoleData().setHP((int)finalHP);
 				monster.getRoleData().setCurrentHP(monster.getRoleData().getHP());
 				monster.getRoleData().saveLastHP();

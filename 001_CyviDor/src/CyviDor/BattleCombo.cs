@@ -105,25 +105,25 @@ namespace CyviDor
             {
                 //initwrapper
                 UITweenDataQueue tweenQueue = new UITweenDataQueue();
-                tweenQueue.setQueueType(UITweenDataQueue.QueueType.SEQUENCE);
+                tweenQueue.setQueueType(UITweenDataQueue.QueueType.Order);
                 //xing-tu
-                UITweenData tweenData = new UITweenData(UITweenData.TweenType.TWEEN_POSITION);
-                tweenData.fromCurrentX = UITweenData.TweenFromType.TWEEN_ORIGINAL;
-                tweenData.fromCurrentY = UITweenData.TweenFromType.TWEEN_CURRENT;
-                tweenData.fromCurrentZ = UITweenData.TweenFromType.TWEEN_CURRENT;
+                UITweenData tweenData = new UITweenData(UITweenData.TweenType.Position);
+                tweenData.fromCurrentX = UITweenData.TweenFromType.None;
+                tweenData.fromCurrentY = UITweenData.TweenFromType.Current;
+                tweenData.fromCurrentZ = UITweenData.TweenFromType.Current;
                 tweenData.setFrom(new Vector3(-120, 0, 0));
-                tweenData.toCurrentX = UITweenData.TweenFromType.TWEEN_ORIGINAL;
-                tweenData.toCurrentY = UITweenData.TweenFromType.TWEEN_CURRENT;
-                tweenData.toCurrentZ = UITweenData.TweenFromType.TWEEN_CURRENT;
+                tweenData.toCurrentX = UITweenData.TweenFromType.None;
+                tweenData.toCurrentY = UITweenData.TweenFromType.Current;
+                tweenData.toCurrentZ = UITweenData.TweenFromType.Current;
                 tweenData.setTo(new Vector3(0, 0, 0));
                 tweenData.duration = 0.1f;
                 tweenData.ignoreTimeScale = false;
                 tweenQueue.addData(tweenData);
                 //jin-tu
-                tweenData = new UITweenData(UITweenData.TweenType.TWEEN_ALPHA);
-                tweenData.fromCurrentX = UITweenData.TweenFromType.TWEEN_ORIGINAL;
+                tweenData = new UITweenData(UITweenData.TweenType.Alpha);
+                tweenData.fromCurrentX = UITweenData.TweenFromType.None;
                 tweenData.setFrom(0f);
-                tweenData.toCurrentX = UITweenData.TweenFromType.TWEEN_ORIGINAL;
+                tweenData.toCurrentX = UITweenData.TweenFromType.None;
                 tweenData.setTo(1f);
                 tweenData.duration = 0.05f;
                 tweenData.ignoreTimeScale = false;
@@ -151,16 +151,16 @@ namespace CyviDor
             if (m_numberTweenWrappers[index] == null)
             {
                 UITweenDataQueue tweenQueue = new UITweenDataQueue();
-                tweenQueue.setQueueType(UITweenDataQueue.QueueType.PARALLEL);
+                tweenQueue.setQueueType(UITweenDataQueue.QueueType.Abreast);
 
-                UITweenData tweenData = new UITweenData(UITweenData.TweenType.TWEEN_SCALE);
+                UITweenData tweenData = new UITweenData(UITweenData.TweenType.Scale);
                 tweenData.setFrom(Vector3.one);
                 tweenData.setTo(new Vector3(1.5f, 1.5f, 1.5f));
                 tweenData.duration = 0.05f;
                 tweenData.ignoreTimeScale = false;
                 tweenQueue.addData(tweenData);
                 
-                tweenData = new UITweenData(UITweenData.TweenType.TWEEN_SCALE);
+                tweenData = new UITweenData(UITweenData.TweenType.Scale);
                 tweenData.setFrom(new Vector3(1.5f, 1.5f, 1.5f));
                 tweenData.setTo(Vector3.one);
                 tweenData.duration = 0.05f;

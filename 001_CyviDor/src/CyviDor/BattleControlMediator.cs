@@ -14,7 +14,7 @@ public class BattleControlMediator : BaseWindowApplicationViewMediator
 	public BattleControlMediator():base("BATTLE_CONTROL_MEDIATOR",
 		"battleControlPF",
 		UIWidget.Pivot.Center,
-		CommonEnumDefine.WindowLayerIndex.AwardBar,
+		CommonEnumDefine.WindowLayerIndex.Navigation,
 		-1,
 		false, 
 		null,

@@ -1102,9 +1102,9 @@ namespace CyviDor {
             if (m_dicOtherEffectPool.ContainsKey(effectId)) {
                 List<MonoBehaviour> pool = m_dicOtherEffectPool[effectId];
                 if (pool.Count > 0) {
-                    MonoBehaviour result = pool[pool.Count - 1];
+                    MonoBehaviour cached = pool[pool.Count - 1];
                     pool.RemoveAt(pool.Count - 1);
-                    return result;
+                    return cached;
                 }
             } else {
                 m_dicOtherEffectPool.Add(effectId, new List<MonoBehaviour>());

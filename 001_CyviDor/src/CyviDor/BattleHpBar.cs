@@ -402,12 +402,12 @@ namespace CyviDor
             // The alpha tween data is built once and reused for every flash.
             if (m_flashTweenData == null)
             {
-                m_flashTweenData = new UITweenData(UITweenData.TweenType.TweenTypeAlpha);
+                m_flashTweenData = new UITweenData(UITweenData.TweenType.Alpha);
                 m_flashTweenData.setFrom(1f);
                 m_flashTweenData.setTo(0f);
                 m_flashTweenData.duration = 0.5f;
             }
-            UITweenHelper.instance.startTween(this.m_flashContent.gameObject, m_flashTweenData, null, null, false, UITweenDefines.RecycleType.None, false);
+            UITweenHelper.instance.startTween(this.m_flashContent.gameObject, m_flashTweenData, null, null, false, UITweenDefines.RecycleType.Dont, false);
         }
         protected override void onDestroyInner()
         {

@@ -121,7 +121,7 @@ namespace CyviDor
                 return;
             }
 
-            if (player.getRoleData().getType() == RoleData.RoleType.TYPE_MONSTER && player.getRoleData().getSubType() == CopyItemConfig.ItemSubType.TYPE_BOSS)
+            if (player.getRoleData().getType() == RoleData.RoleType.TYPE_MONSTER && player.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BOSS)
             {
                 m_bossBattle = true;
                 if (m_battleView.monsterHpBarView == null)

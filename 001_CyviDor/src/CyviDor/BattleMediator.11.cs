@@ -59,12 +59,12 @@ namespace CyviDor
 						// WAR, STAR and SKY_TOWER copies use a prompt with an extra line and a
 						// title, then return. The TEAM_GVG/TEAM_ACTIVITY text override below
 						// therefore never applies to them.
-						if ((m_currentCopyConfig.getCopyType() == (int)CopyConfigData.CopyType.WAR) 
-							|| (m_currentCopyConfig.getCopyType() == (int)CopyConfigData.CopyType.STAR) 
-							|| (m_currentCopyConfig.getCopyType() == (int)CopyConfigData.CopyType.SKY_TOWER))
+						if ((m_currentCopyConfig.getCopyType() == (int)CopyConfigData.COPY_TYPE_WAR) 
+							|| (m_currentCopyConfig.getCopyType() == (int)CopyConfigData.COPY_TYPE_STAR) 
+							|| (m_currentCopyConfig.getCopyType() == (int)CopyConfigData.COPY_TYPE_SKY_TOWER))
 						{
 							text = StringUtils.combine(text, "\n");
-							ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(text, LanguageConfig.instance.getCommonString(1479), string.Empty, "quitcopy", PromptDefine.ButtonStyle.Yes | PromptDefine.ButtonStyle.No, this, PromptDefine.AudioStyle.Confirm);
+							ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(text, LanguageConfig.instance.getCommonString(1479), string.Empty, "quitcopy", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
 							return;
 						}
 					}
@@ -73,11 +73,11 @@ namespace CyviDor
 					// match the prompt above, so one handler serves both.
 					if (m_currentCopyConfig != null)
 					{
-						if (m_currentCopyConfig.getCopyType() == (int)CopyConfigData.CopyType.TEAM_GVG)
+						if (m_currentCopyConfig.getCopyType() == (int)CopyDefine.COPY_TYPE_TEAM_GVG)
 						{
 							text = LanguageConfig.instance.getCommonString(2003);
 						}
-						else if (m_currentCopyConfig.getCopyType() == (int)CopyConfigData.CopyType.TEAM_ACTIVITY)
+						else if (m_currentCopyConfig.getCopyType() == (int)CopyConfigData.COPY_TYPE_TEAM_ACTIVITY)
 						{
 							text = LanguageConfig.instance.getCommonString(2078);
 						}
@@ -85,7 +85,7 @@ namespace CyviDor
 					
 					
 					
-					ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(text, string.Empty, "quitcopy", PromptDefine.ButtonStyle.Yes | PromptDefine.ButtonStyle.No, this, PromptDefine.AudioStyle.Confirm);
+					ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(text, string.Empty, "quitcopy", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
 				}
 			}
 			else if (m_battleView.autoFightButton != null && wrapper.Equals(m_battleView.autoFightButton))
@@ -177,7 +177,7 @@ namespace CyviDor
 					// For copy type 13 and TEAM_GVG the chosen auto-fight state is stored globally
 					// so it can be continued later.
 					if (m_currentCopyConfig.getCopyType() == 13
-						|| m_currentCopyConfig.getCopyType() == (int)CopyConfigData.CopyType.TEAM_GVG)
+						|| m_currentCopyConfig.getCopyType() == (int)CopyDefine.COPY_TYPE_TEAM_GVG)
 					{
 						GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.CONTINUE_AUTO_FIGHT, selected);
 					}

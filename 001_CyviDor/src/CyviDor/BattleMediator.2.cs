@@ -45,7 +45,7 @@ namespace CyviDor
 					// Trophy and show stages do not tear the scene down. Instead they restore
 					// every player in place so the next part can start with everyone at full
 					// health.
-					if( currentCopy.getCopyType() == BattleStateDefine.COPY_TYPE_XIUXING_TROPHY || currentCopy.getCopyType() == BattleStateDefine.COPY_TYPE_SHOW )
+					if( currentCopy.getCopyType() == CopyDefine.COPY_TYPE_XIUXING || currentCopy.getCopyType() == BattleStateDefine.COPY_TYPE_SHOW )
 					{
 						ApplicationControllerCenter.getInstance().myPlayerApplicationController().disableMemberKeyControl();
 						ApplicationControllerCenter.getInstance().battleApplicationController().exitBattlePart();
@@ -100,7 +100,7 @@ namespace CyviDor
 						onBattleRoleDataUpdate(ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData());
 					}
 					
-					if( currentCopy.getCopyType() == BattleStateDefine.COPY_TYPE_XIUXING_TROPHY )
+					if( currentCopy.getCopyType() == CopyDefine.COPY_TYPE_XIUXING )
 					{
 						if( m_currentCopyEndNoti != null && m_currentCopyEndNoti.sucess == BattleStateDefine.COPY_PASS_SUCCESS )
 						{
@@ -142,7 +142,7 @@ namespace CyviDor
 							}
 						}
 					}
-					else if( currentCopy.getCopyType() == BattleStateDefine.COPY_TYPE_SECRET_1 )
+					else if( currentCopy.getCopyType() == CopyDefine.COPY_TYPE_SECRET )
 					{
 						//解密
 						if( m_currentCopyEndNoti != null && m_currentCopyEndNoti.sucess == BattleStateDefine.COPY_PASS_SUCCESS )
@@ -153,7 +153,7 @@ namespace CyviDor
 							showCopyEndAwards(m_currentCopyEndNoti);
 						}
 					}
-					else if( currentCopy.getCopyType() == BattleStateDefine.COPY_TYPE_TOWER )
+					else if( currentCopy.getCopyType() == CopyDefine.COPY_TYPE_TOWER )
 					{
 						//登仙塔
 						onWinTriggerComplete(false);
@@ -455,7 +455,7 @@ namespace CyviDor
 						else
 						{
 							int nCopyType = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentCopyType();
-							if( nCopyType == CopyType.COPY_STORY || nCopyType == 5 )
+							if( nCopyType == CopyDefine.COPY_TYPE_SINGLE || nCopyType == 5 )
 							{
 								ApplicationControllerCenter.getInstance().battleApplicationController().setBattleType(BattleStateDefine.BattleType.BATTLE_TYPE_SINGLE_COPY);
 								return;
@@ -502,7 +502,7 @@ namespace CyviDor
 					m_battleView.clearLocateIcons();
 					m_battleView.weaponBuffView.deactiveBuff();
 				}
-				GameFunction.hideMediator(AppMediatorType.CONTROL_PANEL_MEDIATOR);
+				GameFunction.hideMediator(WindowMediatorNameDefine.CONTROL_PANEL_MEDIATOR);
 			}
 			else if( notification.Name.Equals("START_TEAM_BATTLE_NOW") )
 			{
@@ -549,7 +549,7 @@ namespace CyviDor
 					m_battleView.m_eKillMode = BattleView.KillMode.eTouchMode;
 					// Touch mode lets the player aim the big skill. Sniper marks are placed on the
 					// left-side monster group.
-					m_battleView.initSnipers( ApplicationControllerCenter.getInstance().battleApplicationController().getPlayerListByGroup(BattleStateDefine.BATTLE_GROUP_LEFT_MONSTER) );
+					m_battleView.initSnipers( ApplicationControllerCenter.getInstance().battleApplicationController().getPlayerListByGroup(PlayerGroupDefine.ENEMY) );
 				}
 			}
 			else if( notification.Name.Equals("BIGSKILL_ATTACK_END") )
@@ -572,7 +572,7 @@ namespace CyviDor
 			{
 				// Box results that arrive outside a battle are ignored.
 				if( ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() !=
-					BattleStateDefine.BattleState.TYPE_NONE )
+					BattleStateDefine.BattleState.TYPE_OUT_OF_BATTLE )
 				{
 					global::com.bridano.v2.copy.MessageOpenBoxResponse openBoxResponse = notification.Body as global::com.bridano.v2.copy.MessageOpenBoxResponse;
 					if( openBoxResponse != null )
@@ -790,7 +790,7 @@ namespace CyviDor
 					//加载副本前引导 逻辑，进公会第一次比武会触发
 					if( (int)vo.floatParam == -1 )
 					{
-						if( m_currentCopyConfig.getCopyType() == CopyType.COPY_GANG_COMPETITION )
+						if( m_currentCopyConfig.getCopyType() == CopyDefine.COPY_TYPE_GANG_BATTLE )
 						{
 							ApplicationControllerCenter.getInstance().guideApplicationcontroller().tryActiveGuide(vo.intParam);
 						}
@@ -845,7 +845,7 @@ namespace CyviDor
 				// Battle teardown runs only if a battle is active. The icon atlases and key
 				// listener are always dropped, so they are rebuilt after the reset.
 				if( ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() !=
-					BattleStateDefine.BattleState.TYPE_NONE )
+					BattleStateDefine.BattleState.TYPE_OUT_OF_BATTLE )
 				{
 					ApplicationControllerCenter.getInstance().aiApplicationController().switchAI(false);
 					ApplicationControllerCenter.getInstance().battleApplicationController().pauseTime();
@@ -868,7 +868,7 @@ namespace CyviDor
 				if( ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING ||
 					ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() == BattleStateDefine.BattleState.TYPE_READY_FIGHT )
 				{
-					if( m_currentCopyConfig != null && m_currentCopyConfig.getCopyType() != CopyType.COPY_STORY &&
+					if( m_currentCopyConfig != null && m_currentCopyConfig.getCopyType() != CopyDefine.COPY_TYPE_SINGLE &&
 						m_currentCopyConfig.getCopyType() == CopyType.COPY_RANDOM_MONSTERS )
 					{
 					}
@@ -1025,7 +1025,7 @@ namespace CyviDor
 				if( m_battleView != null )
 				{
 					m_battleView.autoFightButton.hide();
-					m_battleView.setAutoFightState(false);
+					m_battleView.setAutoFightState(false, false);
 					m_battleView.toolsBar.hide();
 				}
 			}
@@ -1133,14 +1133,14 @@ namespace CyviDor
 				GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.SHOW_STRONG, false);
 				// With the rebirth constant present, the revive uses protection Type_3 with its
 				// first int value. Without it, the revive falls back to Type_1 with 0.
-				ConstConfigData constConfig = ConfigDataManagerCenter.getConstConfig(ConstConfigData.CONST_ID_CLIENT_REBIRTH);
+				ConstConfigData constConfig = ConfigDataManagerCenter.getConstConfig(ConstConfigData.REVIVE_WUDI_TIME);
 				if( constConfig != null )
 				{
-					ApplicationControllerCenter.getInstance().battleApplicationController().revivePlayer(GameCommonInfo.MY_UID, RoleConfigData.ProtecType.Type_3, constConfig.getFirstIntValue());
+					ApplicationControllerCenter.getInstance().battleApplicationController().revivePlayer(GameCommonInfo.MY_UID, RoleConfigData.ProtecType.PROTECT_TYPE_WUDI, constConfig.getFirstIntValue());
 				}
 				else
 				{
-					ApplicationControllerCenter.getInstance().battleApplicationController().revivePlayer(GameCommonInfo.MY_UID, RoleConfigData.ProtecType.Type_1, 0);
+					ApplicationControllerCenter.getInstance().battleApplicationController().revivePlayer(GameCommonInfo.MY_UID, RoleConfigData.ProtecType.PROTECT_TYPE_NONE, 0);
 				}
 							
 				// The revive comes first, then resume, state reset, AI and input, so the player is
@@ -1157,14 +1157,14 @@ namespace CyviDor
 			else if ( notification.Name.Equals("SINGLE_COPY_PART_REVIVE_FINISH") )//关卡复活重生
 			{
 				GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.SHOW_STRONG, false);
-				ConstConfigData constConfig = ConfigDataManagerCenter.getConstConfig(ConstConfigData.CONST_ID_CLIENT_REBIRTH);
+				ConstConfigData constConfig = ConfigDataManagerCenter.getConstConfig(ConstConfigData.REVIVE_WUDI_TIME);
 				if( constConfig != null )
 				{
-					ApplicationControllerCenter.getInstance().battleApplicationController().revivePlayer(GameCommonInfo.MY_UID, RoleConfigData.ProtecType.Type_3, constConfig.getFirstIntValue());
+					ApplicationControllerCenter.getInstance().battleApplicationController().revivePlayer(GameCommonInfo.MY_UID, RoleConfigData.ProtecType.PROTECT_TYPE_WUDI, constConfig.getFirstIntValue());
 				}
 				else
 				{
-					ApplicationControllerCenter.getInstance().battleApplicationController().revivePlayer(GameCommonInfo.MY_UID, RoleConfigData.ProtecType.Type_1, 0);
+					ApplicationControllerCenter.getInstance().battleApplicationController().revivePlayer(GameCommonInfo.MY_UID, RoleConfigData.ProtecType.PROTECT_TYPE_NONE, 0);
 				}
 							
 				ApplicationControllerCenter.getInstance().battleApplicationController().resumeBattle();
@@ -1199,14 +1199,14 @@ namespace CyviDor
 			{
 				// Each end notification passes the stage only when the current stage has the
 				// matching type.
-				if( m_currentCopyConfig != null && m_currentCopyConfig.getCopyType() == CopyType.COPY_TYPE_LEVEL_100 )
+				if( m_currentCopyConfig != null && m_currentCopyConfig.getCopyType() == CopyDefine.COPY_TYPE_100FLOOR )
 				{
 					onCopyPassSuccess(m_currentCopyConfig);
 				}
 			}
 			else if( notification.Name.Equals("METER_100_COPY_END") )
 			{
-			   if( m_currentCopyConfig != null && m_currentCopyConfig.getCopyType() == CopyType.COPY_TYPE_SECOND_100)
+			   if( m_currentCopyConfig != null && m_currentCopyConfig.getCopyType() == CopyDefine.COPY_TYPE_100METER)
 			   {
 			       onCopyPassSuccess(m_currentCopyConfig);
 			   }

@@ -620,7 +620,7 @@ namespace CyviDor
 
                     int nCopyType = m_currentCopyConfig.getCopyType();
 
-                    if (nCopyType == 1 && bsdBattleType == BattleStateDefine.BattleType.BATTLE_TYPE_NORMAL)
+                    if (nCopyType == 1 && bsdBattleType == BattleStateDefine.BattleType.BATTLE_TYPE_SINGLE_COPY)
                     {
                         int mapId = ApplicationControllerCenter.getInstance().terrainApplicationController()
                             .getCurrentScene();
@@ -697,7 +697,7 @@ namespace CyviDor
             if (!forced)
             {
                 //如果强制开启战斗，就表示已退出引导，不进行服务器同步
-                if (BattleSyncSettings.FrameSyncMode != BattleSyncSettings.SyncMode.Disable)
+                if (BattleSyncSettings.FrameSyncMode != BattleSyncSettings.SyncMode.None)
                 {
                     GlobalTimer.getInstance().turnOnSyncMode();
                     if (BattleSyncSettings.FrameSyncMode == BattleSyncSettings.SyncMode.Host)

@@ -36,8 +36,8 @@ namespace CyviDor
 				// PK, expedition and score-PK scenes only count as PK when the config is a copy
 				// part. For other parts, stale PK records and the current PK scene flag are
 				// cleared.
-				if(sceneType == SceneConfigEnums.SceneType.TYPE_PK || sceneType == SceneConfigEnums.SceneType.TYPE_EXPEDTION
-					|| sceneType == SceneConfigEnums.SceneType.TYPE_SCORE_PK)
+				if(sceneType == BaseCopyConfigData.TYPE_JJC || sceneType == BaseCopyConfigData.TYPE_EXPEDITION
+					|| sceneType == BaseCopyConfigData.TYPE_SCORE_PK)
 				{
 					if (partData is CopyPartConfigData)
 					{
@@ -65,7 +65,7 @@ namespace CyviDor
 
 					// The new-hand test copy skips remote preparation: success is false, so
 					// loading is told preparation ended straight away.
-					if (copyData.getCopyType() == TableCopy.COPY_TYPE_NEW_HAND_PLAYER_TEST)
+					if (copyData.getCopyType() == CopyConfigData.COPY_TYPE_NEW_HAND_PLAYER_TEST)
 					{
 						sucess = false;
 					}
@@ -90,7 +90,7 @@ namespace CyviDor
 				{
 					// On non-PK paths remote data preparation ends at once, because nothing has to
 					// be fetched or preloaded.
-					sendNotification(LoadingMediator.LOADING_REMOTE_DATA_PREPARE_END);
+					sendNotification(ApplicationNotificationCenter.LOADING_REMOTE_DATA_PREPARE_END);
 				}
 				else
 				{
@@ -123,7 +123,7 @@ namespace CyviDor
 							// Expedition scenes build the final boss as a monster from
 							// m_expeditionFinalBossID, with stats scaled to the local player's
 							// level; other scenes simulate a ladder NPC.
-							if(SceneConfigEnums.SceneType.TYPE_EXPEDTION == sceneType)
+							if(BaseCopyConfigData.TYPE_EXPEDITION == sceneType)
 							{
 								int bossID = m_expeditionFinalBossID;
 								IPlayer player = ApplicationControllerCenter.getInstance().playerApplicationController()
@@ -131,7 +131,7 @@ namespace CyviDor
 												   bossID,
 												   PlayerAppearanceDefine.APPEARANCE_ROLE_TYPE_MONSTER,
 												   PlayerAppearanceDefine.APPEARANCE_ROLE_DIR_RIGHT,
-												   CopyItemConfig.ItemSubType.OTHER,
+												   CopyItemConfig.ItemSubType.ITEM_SUBTYPE_OTHERS,
 												   0);
 
 								int mylv = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getLevel();
@@ -264,7 +264,7 @@ namespace CyviDor
 						// negated ID.
 						if(m_nChallengeBand < 0)
 						{
-							PkScoreBandNpcConfigData pknpcdata = ConfigDataManagerCenter.getInstance().getData(TableCopy.TABLE_PK_SCORE_BAND, -m_nChallengeBand) as PkScoreBandNpcConfigData;
+							PkScoreBandNpcConfigData pknpcdata = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.TYPE_PK_SCORE_BAND_NPC, -m_nChallengeBand) as PkScoreBandNpcConfigData;
 							if(null != pknpcdata)
 							{
 								int npcid = 0;
@@ -324,7 +324,7 @@ namespace CyviDor
 						int count = faxes.Count;
 						if(count > 0)
 						{
-							sendNotification(LoadingMediator.LOADING_ADD_APPEND_RES, faxes);
+							sendNotification(ApplicationNotificationCenter.LOADING_ADD_APPEND_RES, faxes);
 						}
 
 						if(sounds.Count > 0)
@@ -337,18 +337,18 @@ namespace CyviDor
 								banks.Add(LoadApplicationController.getPreloadPath(LoadApplicationController.LoadAssetType.Bank, sounds[i].ToString()));
 							}
 							
-							sendNotification(LoadingMediator.LOADING_ADD_APPEND_RES, banks);
+							sendNotification(ApplicationNotificationCenter.LOADING_ADD_APPEND_RES, banks);
 						}
 					}
 					else
 					{						
-						sendNotification(LoadingMediator.LOADING_REMOTE_DATA_PREPARE_END);
+						sendNotification(ApplicationNotificationCenter.LOADING_REMOTE_DATA_PREPARE_END);
 					}
 				}
 			}
 			else
 			{
-				sendNotification(LoadingMediator.LOADING_REMOTE_DATA_PREPARE_END);
+				sendNotification(ApplicationNotificationCenter.LOADING_REMOTE_DATA_PREPARE_END);
 			}
 		}
 
@@ -367,7 +367,7 @@ namespace CyviDor
 				}
 				else
 				{
-					sendNotification(LoadingMediator.LOADING_LOCAL_DATA_PREPARE_END);
+					sendNotification(ApplicationNotificationCenter.LOADING_LOCAL_DATA_PREPARE_END);
 				}
 			}
 			else
@@ -375,20 +375,20 @@ namespace CyviDor
 				CopyConfigData copyData = obj as CopyConfigData;
 				if(null == copyData)
 				{
-					sendNotification(LoadingMediator.LOADING_LOCAL_DATA_PREPARE_END);
+					sendNotification(ApplicationNotificationCenter.LOADING_LOCAL_DATA_PREPARE_END);
 					return;
 				}
 				else
 				{
-					if (copyData.getCopyType() == TableCopy.COPY_TYPE_NEW_HAND_COMPETITION)
+					if (copyData.getCopyType() == CopyConfigData.COPY_TYPE_NEW_HAND_COMPETITION)
 					{
 						// The new-hand competition copy opens the score battle mediator and does
 						// not send the local-prepare-end notification here.
 						GameFunction.showMediator(PkScoreBattleMediator.NAME);
 					}
-					else if(copyData.getCopyType() == TableCopy.COPY_TYPE_NEW_HAND_PLAYER_TEST)
+					else if(copyData.getCopyType() == CopyConfigData.COPY_TYPE_NEW_HAND_PLAYER_TEST)
 					{
-						sendNotification(LoadingMediator.LOADING_LOCAL_DATA_PREPARE_END);
+						sendNotification(ApplicationNotificationCenter.LOADING_LOCAL_DATA_PREPARE_END);
 					}
 					else
 					{
@@ -399,7 +399,7 @@ namespace CyviDor
 						}
 						else
 						{
-							sendNotification(LoadingMediator.LOADING_LOCAL_DATA_PREPARE_END);
+							sendNotification(ApplicationNotificationCenter.LOADING_LOCAL_DATA_PREPARE_END);
 						}
 					}
 				}
@@ -421,11 +421,11 @@ namespace CyviDor
 
 			if (isDown)
 			{
-				m_keyListener.onKeyDownEvent(VirtualKeyEvent.COMMON_CONTROL_BOMB, 0.0f, false);
+				m_keyListener.onKeyDownEvent(PlayerControlKeyCodeDefine.DO_ACTION, 0.0f, false);
 			}
 			else
 			{
-				m_keyListener.onKeyUpEvent(VirtualKeyEvent.COMMON_CONTROL_BOMB, false);
+				m_keyListener.onKeyUpEvent(PlayerControlKeyCodeDefine.DO_ACTION, false);
 			}
 		}
 
@@ -464,7 +464,7 @@ namespace CyviDor
 			switch(icon.getType())
 			{
 				case BattleTools.BattleToolType.Attack:
-					m_keyListener.onKeyDownEvent(VirtualKeyEvent.COMMON_CONTROL_ATTACK, 0.0f, false);
+					m_keyListener.onKeyDownEvent(PlayerControlKeyCodeDefine.ATTACK, 0.0f, false);
 
 					if(GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.FRESHMAN_GUIDE_MODE)
 						 && GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.FRESHMAN_GUIDE_ID) == GuideConfig.GUIDE_GROUP_FIRST_BATTLE_SKILL)
@@ -473,20 +473,20 @@ namespace CyviDor
 						ApplicationControllerCenter.getInstance().guideApplicationcontroller().tryHideCurrentGuide();
 					}
 
-					ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideComplete(GuideConfig.EVENT_CLICK_ATTACK);
+					ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideComplete(GuideNotifications.GUIDE_CLICK_ATTACK);
 					break;
 				case BattleTools.BattleToolType.Jump:
-					m_keyListener.onKeyDownEvent(VirtualKeyEvent.COMMON_CONTROL_JUMP, 0.0f, false);
+					m_keyListener.onKeyDownEvent(PlayerControlKeyCodeDefine.JUMP, 0.0f, false);
 					
-					ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideComplete(GuideConfig.EVENT_CLICK_JUMP);
+					ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideComplete(GuideNotifications.GUIDE_CLICK_JUMP);
 					break;
 				case BattleTools.BattleToolType.Skill1:
-					m_keyListener.onKeyDownEvent(VirtualKeyEvent.COMMON_CONTROL_SKILL1, 0.0f, false);
+					m_keyListener.onKeyDownEvent(PlayerControlKeyCodeDefine.SKILL_01, 0.0f, false);
 
 					if(GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.FRESHMAN_GUIDE_MODE)
 						 && GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.FRESHMAN_GUIDE_ID) == GuideConfig.GUIDE_GROUP_FIRST_BATTLE_SKILL)
 					{
-						ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideComplete(GuideConfig.EVENT_BATTLE_SKILL_1_CLICK);
+						ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideComplete(GuideNotifications.BATTLE_SKILL_1_CLICK);
 					}
 
 					if (SceneAchievementPoint.canTriggerAchieve(SceneConfigEnums.AchievementIDs.FirstSkill))
@@ -495,7 +495,7 @@ namespace CyviDor
 		            }
 					break;
 				case BattleTools.BattleToolType.Skill2:
-					m_keyListener.onKeyDownEvent(VirtualKeyEvent.COMMON_CONTROL_SKILL2, 0.0f, false);
+					m_keyListener.onKeyDownEvent(PlayerControlKeyCodeDefine.SKILL_02, 0.0f, false);
 
 					if (SceneAchievementPoint.canTriggerAchieve(SceneConfigEnums.AchievementIDs.FirstSkill))
 					{
@@ -503,7 +503,7 @@ namespace CyviDor
 					}
 					break;
 				case BattleTools.BattleToolType.Skill3:
-					m_keyListener.onKeyDownEvent(VirtualKeyEvent.COMMON_CONTROL_SKILL3, 0.0f, false);
+					m_keyListener.onKeyDownEvent(PlayerControlKeyCodeDefine.SKILL_03, 0.0f, false);
 
 					if (SceneAchievementPoint.canTriggerAchieve(SceneConfigEnums.AchievementIDs.FirstSkill))
 					{
@@ -513,21 +513,21 @@ namespace CyviDor
 				case BattleTools.BattleToolType.BigSkill:
 					if(GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.FRESHMAN_GUIDE_MODE))
 					{
-						ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideComplete(GuideConfig.EVENT_BATTLE_BIGSKILL_CLICK_BUTTON);
+						ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideComplete(GuideNotifications.BATTLE_BIGSKILL_CLICK_BUTTON);
 					}
 
-					m_keyListener.onKeyDownEvent(VirtualKeyEvent.COMMON_CONTROL_AWE, 0.0f, false);
+					m_keyListener.onKeyDownEvent(PlayerControlKeyCodeDefine.UNIQUE_SKILL, 0.0f, false);
 					break;
 				case BattleTools.BattleToolType.Call:
-					m_keyListener.onKeyDownEvent(VirtualKeyEvent.COMMON_CONTROL_CALL, 0.0f, false);
+					m_keyListener.onKeyDownEvent(PlayerControlKeyCodeDefine.CALL_SERVANT, 0.0f, false);
 
-					ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideComplete(GuideConfig.EVENT_BATTLE_CALLSKILL_CLICK_BUTTON);
+					ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideComplete(GuideNotifications.BATTLE_CALLSKILL_CLICK_BUTTON);
 					break;
                 case BattleTools.BattleToolType.MagicSkill:
-                    m_keyListener.onKeyDownEvent(VirtualKeyEvent.MAGIC_CURSE, 0.0f, false);
+                    m_keyListener.onKeyDownEvent(PlayerControlKeyCodeDefine.MAGIC_SKILL, 0.0f, false);
                     break;
                 case BattleTools.BattleToolType.Dodge:
-                    m_keyListener.onKeyDownEvent(VirtualKeyEvent.COMMON_CONTROL_AVOID, 0.0f, false);
+                    m_keyListener.onKeyDownEvent(PlayerControlKeyCodeDefine.DODGE, 0.0f, false);
                     break;
 			}
 		}
@@ -565,31 +565,31 @@ namespace CyviDor
 			switch(icon.getType())
 			{
 				case BattleTools.BattleToolType.Attack:
-					m_keyListener.onKeyUpEvent(VirtualKeyEvent.COMMON_CONTROL_ATTACK, false);
+					m_keyListener.onKeyUpEvent(PlayerControlKeyCodeDefine.ATTACK, false);
 					break;
 				case BattleTools.BattleToolType.Jump:
-					m_keyListener.onKeyUpEvent(VirtualKeyEvent.COMMON_CONTROL_JUMP, false);
+					m_keyListener.onKeyUpEvent(PlayerControlKeyCodeDefine.JUMP, false);
 					break;
 				case BattleTools.BattleToolType.Skill1:
-					m_keyListener.onKeyUpEvent(VirtualKeyEvent.COMMON_CONTROL_SKILL1, false);
+					m_keyListener.onKeyUpEvent(PlayerControlKeyCodeDefine.SKILL_01, false);
 					break;
 				case BattleTools.BattleToolType.Skill2:
-					m_keyListener.onKeyUpEvent(VirtualKeyEvent.COMMON_CONTROL_SKILL2, false);
+					m_keyListener.onKeyUpEvent(PlayerControlKeyCodeDefine.SKILL_02, false);
 					break;
 				case BattleTools.BattleToolType.Skill3:
-					m_keyListener.onKeyUpEvent(VirtualKeyEvent.COMMON_CONTROL_SKILL3, false);
+					m_keyListener.onKeyUpEvent(PlayerControlKeyCodeDefine.SKILL_03, false);
 					break;
 				case BattleTools.BattleToolType.BigSkill:
-					m_keyListener.onKeyUpEvent(VirtualKeyEvent.COMMON_CONTROL_AWE, false);
+					m_keyListener.onKeyUpEvent(PlayerControlKeyCodeDefine.UNIQUE_SKILL, false);
 					break;
 				case BattleTools.BattleToolType.Call:
-					m_keyListener.onKeyUpEvent(VirtualKeyEvent.COMMON_CONTROL_CALL, false);
+					m_keyListener.onKeyUpEvent(PlayerControlKeyCodeDefine.CALL_SERVANT, false);
 					break;
                 case BattleTools.BattleToolType.MagicSkill:
-                    m_keyListener.onKeyUpEvent(VirtualKeyEvent.MAGIC_CURSE, false);
+                    m_keyListener.onKeyUpEvent(PlayerControlKeyCodeDefine.MAGIC_SKILL, false);
                     break;
                 case BattleTools.BattleToolType.Dodge:
-                    m_keyListener.onKeyUpEvent(VirtualKeyEvent.COMMON_CONTROL_AVOID, false);
+                    m_keyListener.onKeyUpEvent(PlayerControlKeyCodeDefine.DODGE, false);
                     break;
 			}
 		}
@@ -695,7 +695,7 @@ namespace CyviDor
 
             sendNotification(TriggerEventPointMediator.HIDE_NPC_EVENT);
 
-            ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideComplete(GuideConfig.EVENT_MAGIC_TOOL_OPEN);
+            ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideComplete(GuideNotifications.MAGIC_TOOL_OPEN);
         }
 
         protected void closeMagicBook()
@@ -754,7 +754,7 @@ namespace CyviDor
 			if(leftSec > 0)
 			{
                 m_battleView.battleHintLabel.show();
-				m_battleView.battleHintLabel.setText(LanguageConfig.instance.getCommonString(LanguageConfigManager.COMMON_ID_08, leftSec));
+				m_battleView.battleHintLabel.setText(LanguageConfig.instance.getCommonString(LanguageConfig.COMMON_ID_08, leftSec));
 			}
 			else
 			{
@@ -830,7 +830,7 @@ namespace CyviDor
 					Vector3 rot = new Vector3(0.0f, 0.0f, UtilityFunction.getHorizonAngle(new Vector2(endPosition.x - uiPos.x, endPosition.y - uiPos.y)));
 					effect.transform.localEulerAngles = rot;
 
-					UITweenData data = new UITweenData(UITweenData.TweenType.TWEEN_POSITION);
+					UITweenData data = new UITweenData(UITweenData.TweenType.Position);
 					data.setFrom(uiPos);
 					data.setTo(endPosition);
 					data.worldSpace = true;
@@ -890,7 +890,7 @@ namespace CyviDor
 				// The time event is added once and reused, so the boss-coming event fires at
 				// BOSS_COMMING_EFFECT_EVENT_TIME on every later play.
 				m_battleView.secretBarWrapper.m_bossFullEffectEvent = m_battleView.secretBarWrapper.m_bossFullEffect.gameObject.AddComponent<TimeEventData>();
-				m_battleView.secretBarWrapper.m_bossFullEffectEvent.addEvent(SecretBarWrapper.BOSS_COMMING_EFFECT_EVENT_TIME, onSecretFullEffectEvent);
+				m_battleView.secretBarWrapper.m_bossFullEffectEvent.addEvent(SecretBarWrapper.BOSS_COMMING_EFFECT_EVENT_TIME, onSecretFullEffectEvent, null);
 			}
 
 			m_battleView.secretBarWrapper.m_bossFullEffect.play(string.Empty, onSecretFullEffectPlayComplete);

@@ -38,9 +38,9 @@ namespace CyviDor
             Vector3 uiPos = Vector3.zero;
             // The trail is spawned only if the world point maps onto the UI; otherwise the
             // progress change shows without animation.
-            if (UIUtility.worldToUIPosition (pos, ref uiPos, forModalUI : false, convertToPixel : true)) {
+            if (UIUtility.worldToUIPosition (pos, ref uiPos, false, true)) {
                 
-                GameObject trailObj = PrefabPoolManager.instance.uiStuff.request(GameCommonInfo.RES_PREFAB_BATTLE_DAY_COPY_TRAIL_UI_PORTAL);
+                GameObject trailObj = PrefabPoolManager.instance.uiStuff.request(UIStuffPool.STUFF_TYPE_TRAIL);
                 if (trailObj != null) {
 					Vector3 abuiPos = UIWrapperLayout.instance.globalToPixel (uiPos);
 					
@@ -69,7 +69,7 @@ namespace CyviDor
 						// prefab key and set to return the object to the ui pool when the tween
 						// finishes.
 						tweenEvent = trailObj.AddComponent<TweenEventData> ();
-						tweenEvent.setParam (GameCommonInfo.RES_PREFAB_BATTLE_DAY_COPY_TRAIL_UI_PORTAL);
+						tweenEvent.setParam (UIStuffPool.STUFF_TYPE_TRAIL);
 						
 						tweenPos = trailObj.GetComponent<TweenPosition> ();
 						// A default one-second tween that ignores time scale is added only when
@@ -160,7 +160,7 @@ namespace CyviDor
             if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleType() ==
                 BattleStateDefine.BattleType.BATTLE_TYPE_PK_SCORE)
             {
-                this.sendNotification (GameCommonInfo.NOTI_BATTLE_TIME_LEFT_COUNT_DOWN, (int)time, string.Empty);
+                this.sendNotification (ApplicationNotificationCenter.BATTLE_TIME_LEFT_COUNT_DOWN, (int)time, string.Empty);
             }
         }
         
@@ -291,13 +291,13 @@ namespace CyviDor
 			{
                 // Secret copies stop AI, input and the timer before checking the battle state, so
                 // the battle is frozen even when no message follows.
-                if (m_currentCopyConfig.getCopyType() == EntityDefine.COPY_TYPE_SECRET)
+                if (m_currentCopyConfig.getCopyType() == CopyDefine.COPY_TYPE_SECRET)
                 {
                     ApplicationControllerCenter.getInstance().aiApplicationController().switchAI(false);
                     ApplicationControllerCenter.getInstance().myPlayerApplicationController().disableKeyControl();
                     ApplicationControllerCenter.getInstance().battleApplicationController().endTime();
                     
-                    if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() == BattleStateDefine.BattleState.BATTLE_NONE)
+                    if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() == BattleStateDefine.BattleState.TYPE_OUT_OF_BATTLE)
                     {
                         return;
                     }
@@ -347,9 +347,9 @@ namespace CyviDor
                         }
                     }
                     
-                    ApplicationFacade.getInstance().SendNotification (GameCommonInfo.NOTI_COPY_END_DO, createEndNoti (copyId, equipItemList, ApplicationControllerCenter.getInstance().battleApplicationController().getKillMonsters()));
+                    ApplicationFacade.getInstance().SendNotification (ApplicationNotificationCenter.COPY_END_DO, createEndNoti (copyId, equipItemList, ApplicationControllerCenter.getInstance().battleApplicationController().getKillMonsters()));
                 }
-				else if (m_currentCopyConfig.getCopyType() == EntityDefine.COPY_TYPE_XIUXING)
+				else if (m_currentCopyConfig.getCopyType() == CopyDefine.COPY_TYPE_XIUXING)
 				{
 					ApplicationControllerCenter.getInstance().aiApplicationController().switchAI(false);
 					ApplicationControllerCenter.getInstance().myPlayerApplicationController().disableKeyControl();
@@ -358,7 +358,7 @@ namespace CyviDor
 					
 					// This copy type sends its own pass notification and then runs the normal
 					// success path.
-					this.sendNotification (GameCommonInfo.NOTI_XIUXING_COPY_PASS_SUCCESS);
+					this.sendNotification (ApplicationNotificationCenter.XIUXING_COPY_PASS_SUCCESS);
 					onCopyPassSuccess(m_currentCopyConfig);
 				}
 			}
@@ -368,13 +368,13 @@ namespace CyviDor
         {
 			if (m_currentCopyConfig != null)
 			{
-                if (m_currentCopyConfig.getCopyType() == EntityDefine.COPY_TYPE_SECRET)
+                if (m_currentCopyConfig.getCopyType() == CopyDefine.COPY_TYPE_SECRET)
                 {
                     ApplicationControllerCenter.getInstance().aiApplicationController().switchAI(false);
                     ApplicationControllerCenter.getInstance().myPlayerApplicationController().disableKeyControl();
                     ApplicationControllerCenter.getInstance().battleApplicationController().endTime();
                     
-                    if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() == BattleStateDefine.BattleState.BATTLE_NONE)
+                    if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() == BattleStateDefine.BattleState.TYPE_OUT_OF_BATTLE)
                     {
                         return;
                     }
@@ -383,9 +383,9 @@ namespace CyviDor
                     int copyId = secretCopyInfo.copyid;
                     
                     MessageCopyEndNoti endNoti = createFailedEndNoti (copyId, ApplicationControllerCenter.getInstance().battleApplicationController().getKillMonsters());
-                    ApplicationFacade.getInstance().SendNotification(GameCommonInfo.NOTI_COPY_END_DO, endNoti);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COPY_END_DO, endNoti);
                 }
-				else if (m_currentCopyConfig.getCopyType() == EntityDefine.COPY_TYPE_XIUXING)
+				else if (m_currentCopyConfig.getCopyType() == CopyDefine.COPY_TYPE_XIUXING)
 				{
 					ApplicationControllerCenter.getInstance().aiApplicationController().switchAI(false);
 					ApplicationControllerCenter.getInstance().myPlayerApplicationController().disableKeyControl();
@@ -401,7 +401,7 @@ namespace CyviDor
 						if (copyFightConfigData != null && copyFightConfigData.getCanRevive() && ApplicationControllerCenter.getInstance().battleApplicationController().getReviveCount() < copyFightConfigData.getTotalRevive())
 						{
 							ApplicationControllerCenter.getInstance().battleApplicationController().pauseBattle(GameCommonInfo.MY_UID);
-							GameFunction.showMediator(GameCommonInfo.MEDIATOR_NAME_REVIVE_MEDIATOR);
+							GameFunction.showMediator(WindowMediatorNameDefine.REVIVE_MEDIATOR);
 							return;
 						}
 					}
@@ -429,7 +429,7 @@ namespace CyviDor
             ApplicationControllerCenter.getInstance().myPlayerApplicationController().disableMemberKeyControl();
             ApplicationControllerCenter.getInstance().battleApplicationController().endTime();
             
-            if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() == BattleStateDefine.BattleState.BATTLE_NONE)
+            if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() == BattleStateDefine.BattleState.TYPE_OUT_OF_BATTLE)
             {
                 return;
             }
@@ -442,7 +442,7 @@ namespace CyviDor
             }
             
             MessageCopyEndNoti endNoti = createFailedEndNoti (m_currentCopyConfig.getCopyID(), ApplicationControllerCenter.getInstance().battleApplicationController().getKillMonsters());
-            ApplicationFacade.getInstance().SendNotification(GameCommonInfo.NOTI_COPY_END_DO, endNoti);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COPY_END_DO, endNoti);
             
             
         }
@@ -464,7 +464,7 @@ namespace CyviDor
             
             // BATTLE_NONE means the battle is already over; returning here stops a second
             // stage-end message after AI and key control are off.
-            if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() == BattleStateDefine.BattleState.BATTLE_NONE)
+            if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() == BattleStateDefine.BattleState.TYPE_OUT_OF_BATTLE)
             {
                 return;
             }
@@ -492,20 +492,20 @@ namespace CyviDor
                 // here leaves copy id and type at -1.
                 if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleType() == BattleStateDefine.BattleType.BATTLE_TYPE_PK_MATCH)
                 {
-                    if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == EntityDefine.MAP_TYPE_ARENA)
+                    if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.TYPE_JJC)
                     {
                         copyId = GameCommonInfo.JJC_SCENE;
-                        copyType = EntityDefine.COPY_TYPE_CHAIN_PK;
+                        copyType = CopyDefine.COPY_TYPE_TEAM_PK;
                     }
-                    else if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == EntityDefine.MAP_TYPE_YEZHANCHANG)
+                    else if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.TYPE_EXPEDITION)
                     {
                         copyId = GameCommonInfo.YZ_SCENE;
-                        copyType = EntityDefine.COPY_TYPE_CHAIN_PK;
+                        copyType = CopyDefine.COPY_TYPE_TEAM_PK;
                     }
-                    else if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == EntityDefine.MAP_TYPE_SHIP_FIGHT)
+                    else if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.TYPE_SHIP)
                     {
                         copyId = GameCommonInfo.SHIP_SCENE;
-                        copyType = EntityDefine.COPY_TYPE_CHAIN_PK;
+                        copyType = CopyDefine.COPY_TYPE_TEAM_PK;
                     }
                 }
                 else
@@ -519,7 +519,7 @@ namespace CyviDor
                 
                 // The local player is sent as the winner and the PK opponent as the loser.
                 MessageCopyEndNoti endNoti = createPkEndNoti(copyId, GameCommonInfo.MY_UID, (m_currentPassProcessor as PKPassConditionProcessor).getPkPlayer(), copyType);
-                ApplicationFacade.getInstance().SendNotification(GameCommonInfo.NOTI_COPY_END_DO, endNoti);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COPY_END_DO, endNoti);
             }
             else if (m_currentPassProcessor != null && m_currentPassProcessor is GVGCopyPassConditionProcessor)
             {
@@ -531,7 +531,7 @@ namespace CyviDor
                 if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleType() == BattleStateDefine.BattleType.BATTLE_TYPE_PK_SCORE)
                 {
                     copyId = GameCommonInfo.PK_SCORE_SCENE;
-                    copyType = EntityDefine.COPY_TYPE_CITYWAR;
+                    copyType = CopyDefine.COPY_TYPE_PK_SCORE;
                 }
                 else
                 {
@@ -545,12 +545,12 @@ namespace CyviDor
                 MessageCopyEndNoti endNoti = createPkEndNoti(copyId,
 				                                             ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer().getRoleData().getBandID(),
 				                                             (m_currentPassProcessor as GVGCopyPassConditionProcessor).getPkBandID(), copyType);
-                ApplicationFacade.getInstance().SendNotification(GameCommonInfo.NOTI_COPY_END_DO, endNoti);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COPY_END_DO, endNoti);
             }
             else if (m_currentPassProcessor != null && m_currentPassProcessor is DayCopyPassConditionProcessor)
             {
-                MessageCopyEndNoti dayCopyEndNoti = createDayCopyEndNoti(EntityDefine.DAY_COPY_RESULT_WIN, copy.getId(), ApplicationControllerCenter.getInstance().battleApplicationController().getKillMonsters());
-                ApplicationFacade.getInstance().SendNotification(GameCommonInfo.NOTI_COPY_END_DO, dayCopyEndNoti);
+                MessageCopyEndNoti dayCopyEndNoti = createDayCopyEndNoti(BattleStateDefine.COPY_PASS_SUCCESS, copy.getId(), ApplicationControllerCenter.getInstance().battleApplicationController().getKillMonsters());
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COPY_END_DO, dayCopyEndNoti);
             }
             else
             {
@@ -596,7 +596,7 @@ namespace CyviDor
                     }
                 }
 
-                ApplicationFacade.getInstance().SendNotification(GameCommonInfo.NOTI_COPY_END_DO, createEndNoti(copy.getId(), equipItemList, ApplicationControllerCenter.getInstance().battleApplicationController().getKillMonsters()));
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COPY_END_DO, createEndNoti(copy.getId(), equipItemList, ApplicationControllerCenter.getInstance().battleApplicationController().getKillMonsters()));
             }
         }
         
@@ -609,7 +609,7 @@ namespace CyviDor
             // the battle has already ended.
             updateBattleDeadRoleData(ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData());
             
-            if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() == BattleStateDefine.BattleState.BATTLE_NONE)
+            if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() == BattleStateDefine.BattleState.TYPE_OUT_OF_BATTLE)
             {
                 return;
             }
@@ -630,8 +630,8 @@ namespace CyviDor
             {
                 // For these copy types a loss still goes through the success path, which builds
                 // the end message from the current pass processor.
-                if (m_currentCopyConfig.getCopyType() == EntityDefine.COPY_TYPE_PVP_TOWER ||
-                    m_currentCopyConfig.getCopyType() == EntityDefine.COPY_TYPE_PVP_PEAK)
+                if (m_currentCopyConfig.getCopyType() == CopyDefine.COPY_TYPE_100FLOOR ||
+                    m_currentCopyConfig.getCopyType() == CopyDefine.COPY_TYPE_100METER)
                 {
                     onCopyPassSuccess (m_currentCopyConfig);
                     return;
@@ -644,13 +644,13 @@ namespace CyviDor
                     {
 						// For this copy type a revive is offered only on main copies; the
 						// team-single check in the other branch does not apply.
-						if (m_currentCopyConfig.getCopyType() == EntityDefine.COPY_TYPE_PVE)
+						if (m_currentCopyConfig.getCopyType() == CopyDefine.COPY_TYPE_SINGLE)
 						{
 							if (CopyConfigData.isMainCopy (m_currentCopyConfig.getCopyID()) && ApplicationControllerCenter.getInstance().battleApplicationController().getReviveCount() < copyFightConfigData.getTotalRevive())
 							{
 								ApplicationControllerCenter.getInstance().battleApplicationController().pauseBattle(GameCommonInfo.MY_UID);
 								
-								GameFunction.showMediator(GameCommonInfo.MEDIATOR_NAME_REVIVE_MEDIATOR);
+								GameFunction.showMediator(WindowMediatorNameDefine.REVIVE_MEDIATOR);
 								return;
 							}
 
@@ -660,7 +660,7 @@ namespace CyviDor
                         {
                             ApplicationControllerCenter.getInstance().battleApplicationController().pauseBattle(GameCommonInfo.MY_UID);
                             
-                            GameFunction.showMediator(GameCommonInfo.MEDIATOR_NAME_REVIVE_MEDIATOR);
+                            GameFunction.showMediator(WindowMediatorNameDefine.REVIVE_MEDIATOR);
                             return;
                         }
                     }
@@ -679,20 +679,20 @@ namespace CyviDor
                 
                 if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleType() == BattleStateDefine.BattleType.BATTLE_TYPE_PK_MATCH)
                 {
-                    if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == EntityDefine.MAP_TYPE_ARENA)
+                    if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.TYPE_JJC)
                     {
                         copyId = GameCommonInfo.JJC_SCENE;
-                        copyType = EntityDefine.COPY_TYPE_CHAIN_PK;
+                        copyType = CopyDefine.COPY_TYPE_TEAM_PK;
                     }
-                    else if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == EntityDefine.MAP_TYPE_YEZHANCHANG)
+                    else if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.TYPE_EXPEDITION)
                     {
                         copyId = GameCommonInfo.YZ_SCENE;
-                        copyType = EntityDefine.COPY_TYPE_CHAIN_PK;
+                        copyType = CopyDefine.COPY_TYPE_TEAM_PK;
                     }
-                    else if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == EntityDefine.MAP_TYPE_SHIP_FIGHT)
+                    else if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.TYPE_SHIP)
                     {
                         copyId = GameCommonInfo.SHIP_SCENE;
-                        copyType = EntityDefine.COPY_TYPE_CHAIN_PK;
+                        copyType = CopyDefine.COPY_TYPE_TEAM_PK;
                     }
                 }
                 else
@@ -707,7 +707,7 @@ namespace CyviDor
                 // The winner and loser ids are swapped relative to the success path: the opponent
                 // is passed first and the local player second.
                 MessageCopyEndNoti endNoti = createPkFailedEndNoti (copyId, (m_currentPassProcessor as PKPassConditionProcessor).getPkPlayer(), GameCommonInfo.MY_UID, copyType);
-                ApplicationFacade.getInstance().SendNotification(GameCommonInfo.NOTI_COPY_END_DO, endNoti);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COPY_END_DO, endNoti);
             }
             else if (m_currentPassProcessor != null && m_currentPassProcessor is GVGCopyPassConditionProcessor)
             {
@@ -717,7 +717,7 @@ namespace CyviDor
                 if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleType() == BattleStateDefine.BattleType.BATTLE_TYPE_PK_SCORE)
                 {
                     copyId = GameCommonInfo.PK_SCORE_SCENE;
-                    copyType = EntityDefine.COPY_TYPE_CITYWAR;
+                    copyType = CopyDefine.COPY_TYPE_PK_SCORE;
                 }
                 else
                 {
@@ -733,17 +733,17 @@ namespace CyviDor
                 MessageCopyEndNoti endNoti = createPkEndNoti (copyId, (m_currentPassProcessor as GVGCopyPassConditionProcessor).getPkBandID(),
 				                                              ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer().getRoleData().getBandID(), copyType);
                 
-                ApplicationFacade.getInstance().SendNotification(GameCommonInfo.NOTI_COPY_END_DO, endNoti);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COPY_END_DO, endNoti);
             }
             else if (m_currentPassProcessor != null && m_currentPassProcessor is DayCopyPassConditionProcessor)
             {
                 MessageCopyEndNoti dayCopyEndNoti = createDayCopyEndNoti(EntityDefine.DAY_COPY_RESULT_FAILED, copy.getId(), ApplicationControllerCenter.getInstance().battleApplicationController().getKillMonsters());
-                ApplicationFacade.getInstance().SendNotification(GameCommonInfo.NOTI_COPY_END_DO, dayCopyEndNoti);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COPY_END_DO, dayCopyEndNoti);
             }
             else
             {
                 MessageCopyEndNoti endNoti = createFailedEndNoti(copy.getId(), ApplicationControllerCenter.getInstance().battleApplicationController().getKillMonsters());
-                ApplicationFacade.getInstance().SendNotification(GameCommonInfo.NOTI_COPY_END_DO, endNoti);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COPY_END_DO, endNoti);
             }
         }
         #endregion
@@ -771,7 +771,7 @@ namespace CyviDor
                     pk_info.losecharid = 0;
                 }
                 info.pk_info = pk_info;
-                this.sendNotification(GameCommonInfo_Team.RELAY_SERVER_PLAYER_END_GAME_DO, info);
+                this.sendNotification(ApplicationNotificationCenter.RELAY_SERVER_PLAYER_END_GAME_DO, info);
 
                 return true;
             }
@@ -801,7 +801,7 @@ namespace CyviDor
                     pveInfo.stars.Add(achieveInfo);
                 }
                 info.mpve_info = pveInfo;
-                this.sendNotification(GameCommonInfo_Team.RELAY_SERVER_PLAYER_END_GAME_DO, info);
+                this.sendNotification(ApplicationNotificationCenter.RELAY_SERVER_PLAYER_END_GAME_DO, info);
 
                 return true;
             }
@@ -826,7 +826,7 @@ namespace CyviDor
                 }
                 pveInfo.left_time = resultInfo.timeSec;
                 info.battle_info = pveInfo;
-                this.sendNotification(GameCommonInfo_Team.RELAY_SERVER_PLAYER_END_GAME_DO, info);
+                this.sendNotification(ApplicationNotificationCenter.RELAY_SERVER_PLAYER_END_GAME_DO, info);
                 
                 return true;
             }
@@ -860,7 +860,7 @@ namespace CyviDor
                     pk_info.losecharid = 0;
                 }
                 info.pk_info = pk_info;
-                this.sendNotification(GameCommonInfo_Team.RELAY_SERVER_PLAYER_END_GAME_DO, info);
+                this.sendNotification(ApplicationNotificationCenter.RELAY_SERVER_PLAYER_END_GAME_DO, info);
                 
                 return true;
             }

@@ -385,7 +385,7 @@ namespace CyviDor
                     {
                         if (m_currentCopyConfig.getCopyType() == 1)
                         {                            
-                            m_bossBattle = ApplicationControllerCenter.getInstance().battleApplicationController().getPlayerByType(RoleData.RoleType.TYPE_MONSTER, CopyItemConfig.ItemSubType.SUB_TYPE_BOSS) == null ? false : true;
+                            m_bossBattle = ApplicationControllerCenter.getInstance().battleApplicationController().getPlayerByType(RoleData.RoleType.TYPE_MONSTER, CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BOSS) == null ? false : true;
 
                             SceneConfig currentScene = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneConfig();
                             // Scenes that show custom UI return before the battle UI tween, so

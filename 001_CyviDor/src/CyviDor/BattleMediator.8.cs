@@ -199,7 +199,7 @@ namespace CyviDor
 				}
 				updateSkillEnableState (roleData);
 
-			} else if (roleData.getType() == RoleData.RoleType.TYPE_MONSTER && roleData.getSubType() == CopyItemConfig.ItemSubType.ITEM_BOSS) {
+			} else if (roleData.getType() == RoleData.RoleType.TYPE_MONSTER && roleData.getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BOSS) {
 				if (m_battleView.monsterHpBarView == null) {
 					return;
 				}

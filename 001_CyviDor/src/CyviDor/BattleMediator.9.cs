@@ -79,16 +79,16 @@ namespace CyviDor
                 var temMyTeam = AppCC.instance.teamController.getMyTeam();
                 if (temMyTeam != null)
                 {
-                    var battleConfig = CDMC.instance.getData((int)BaseConfigData.DataEnumType.DATA_ENUM_TYPE_BATTLE_DATA, temMyTeam.battleid) as BattleConfigData;
+                    var battleConfig = CDMC.instance.getData((int)ConfigDataType.BATTLE, temMyTeam.battleid) as BattleConfigData;
                     if (battleConfig != null)
                     {
                         var fightType = battleConfig.getFightType();
                         // Speaker chat stays hidden for team PvE, tournament PvP and GVG fights.
                         // It is shown in every other case, including when there is no team or no
                         // battle config.
-                        if (fightType == (int)BattleConfigData.kFightType.kFightType_PVE_TEMA
-                            || fightType == (int)BattleConfigData.kFightType.kFightType_PVP_TOURNAMENT
-                            || fightType == (int)BattleConfigData.kFightType.kFightType_PVE_GVG)
+                        if (fightType == (int)BattleConfigData.FIGHT_TYPE_PVE
+                            || fightType == (int)BattleConfigData.FIGHT_TYPE_PVP
+                            || fightType == (int)BattleConfigData.FIGHT_TYPE_GVG)
                         {
                             showSpeaker = false;
                         }
@@ -112,8 +112,8 @@ namespace CyviDor
             // The copy is looked up again by id as a CopyConfigData, because the passed config is
             // only a base type. Expedition scenario copies hide the whole chat label container,
             // even when chat is open.
-            CopyConfigData newConfig = CDMC.instance.getData((int)BaseConfigData.DataEnumType.DATA_ENUM_TYPE_COPY_DATA, config.getId()) as CopyConfigData;
-            if (newConfig != null && newConfig.getCopyType() == (int)CopyConfigData.kCopyType.COPY_TYPE_EXPEDITION_SCENARIO)
+            CopyConfigData newConfig = CDMC.instance.getData((int)ConfigDataType.COPY, config.getId()) as CopyConfigData;
+            if (newConfig != null && newConfig.getCopyType() == (int)CopyConfigData.COPY_TYPE_EXPEDITION_SCENARIO)
             {
                 m_battleView.m_labelContainer.hide();
             }
@@ -140,7 +140,7 @@ namespace CyviDor
                 rskillConfig = ConfigDataManagerCenter.getInstance().getData((int)BaseConfigData.DataEnumType.DATA_ENUM_TYPE_REPLACE_SKILL_DATA, slot0.realSkillID) as ReplaceSkillConfigData;
                 if (rskillConfig != null)
                 {
-                    icon = StringUtils.combine<string, int>("skill_", rskillConfig.getIconID());
+                    icon = StringUtils.combine("skill_", rskillConfig.getIconID());
                     m_battleView.toolsBar.ToolSkill1.setIcon(getSkillIconAtlas(), icon);
                 }
             }
@@ -150,7 +150,7 @@ namespace CyviDor
                 rskillConfig = ConfigDataManagerCenter.getInstance().getData((int)BaseConfigData.DataEnumType.DATA_ENUM_TYPE_REPLACE_SKILL_DATA, slot1.realSkillID) as ReplaceSkillConfigData;
                 if (rskillConfig != null)
                 {
-                    icon = StringUtils.combine<string, int>("skill_", rskillConfig.getIconID());
+                    icon = StringUtils.combine("skill_", rskillConfig.getIconID());
                     m_battleView.toolsBar.ToolSkill2.setIcon(getSkillIconAtlas(), icon);
                 }
             }
@@ -160,7 +160,7 @@ namespace CyviDor
                 rskillConfig = ConfigDataManagerCenter.getInstance().getData((int)BaseConfigData.DataEnumType.DATA_ENUM_TYPE_REPLACE_SKILL_DATA, slot2.realSkillID) as ReplaceSkillConfigData;
                 if (rskillConfig != null)
                 {
-                    icon = StringUtils.combine<string, int>("skill_", rskillConfig.getIconID());
+                    icon = StringUtils.combine("skill_", rskillConfig.getIconID());
                     m_battleView.toolsBar.ToolSkill3.setIcon(getSkillIconAtlas(), icon);
                 }
             }
@@ -172,9 +172,9 @@ namespace CyviDor
                 rskillConfig = ConfigDataManagerCenter.getInstance().getData((int)BaseConfigData.DataEnumType.DATA_ENUM_TYPE_REPLACE_SKILL_DATA, slot3.realSkillID) as ReplaceSkillConfigData;
                 if (rskillConfig != null)
                 {
-                    icon = StringUtils.combine<string, int>("skill_", rskillConfig.getIconID());
+                    icon = StringUtils.combine("skill_", rskillConfig.getIconID());
                     m_battleView.toolsBar.ToolBigSkill.setIcon(getSkillIconAtlas(), icon);
-                    ConstConfigData constConfig = ConfigDataManagerCenter.getInstance().getData((int)BaseConfigData.DataEnumType.DATA_ENUM_TYPE_CONST_DATA, (int)ConstConfigData.Type.CONST_BATTLE_TOOLBIG_ICON_OFFSET) as ConstConfigData;
+                    ConstConfigData constConfig = ConfigDataManagerCenter.getInstance().getData((int)BaseConfigData.DataEnumType.DATA_ENUM_TYPE_CONST_DATA, (int)ConstConfigData.BIG_SKILL_ICON_SETTINGS) as ConstConfigData;
                     if (constConfig != null)
                     {
                         List<int> offsetList = constConfig.getValueList();
@@ -274,11 +274,11 @@ namespace CyviDor
 
                 int headType = -1;
                 // The head type stays -1 for any copy type other than PK, expedition or tower.
-                if (config.getType() == (int)BaseCopyConfigData.CopyType.COPY_TYPE_PK)
+                if (config.getType() == (int)BaseCopyConfigData.TYPE_JJC)
                 {
                     headType = BattleHeadContainer.BattleHeadType.PK_MODE_BATTLE_TYPE;
                 }
-                else if (config.getType() == (int)BaseCopyConfigData.CopyType.COPY_TYPE_EXPEDITION)
+                else if (config.getType() == (int)BaseCopyConfigData.TYPE_EXPEDITION)
                 {
                     headType = BattleHeadContainer.BattleHeadType.EXPEDITION_TYPE;
                     string avatarSpriteName = string.Empty;
@@ -299,7 +299,7 @@ namespace CyviDor
                         m_battleView.pvpHeadContainer.P2Info.m_headIconSP.spriteName = string.Empty;
                     }
                 }
-                else if (config.getType() == (int)BaseCopyConfigData.CopyType.COPY_TYPE_TOWERING)
+                else if (config.getType() == (int)CopyDefine.COPY_TYPE_TOWER)
                 {
                     headType = BattleHeadContainer.BattleHeadType.TOWER_TYPE;
                 }
@@ -319,7 +319,7 @@ namespace CyviDor
                     m_battleView.teamView.show();
                     // Star and time containers are shown for team PvE unless the copy is one of
                     // the expedition scenario types. When no copy config is set, they are shown.
-                    if (m_currentCopyConfig == null || (m_currentCopyConfig.getCopyType() != (int)BaseCopyConfigData.CopyType.COPY_TYPE_EXPEDITION_SCENARIO && m_currentCopyConfig.getCopyType() != (int)BaseCopyConfigData.CopyType.COPY_TYPE_EXPEDITION_SCENARIO_TRU3D))
+                    if (m_currentCopyConfig == null || (m_currentCopyConfig.getCopyType() != (int)CopyConfigData.COPY_TYPE_EXPEDITION_SCENARIO && m_currentCopyConfig.getCopyType() != (int)CopyConfigData.COPY_TYPE_EXPEDITION_SCENARIO_TRU3D))
                     {
                         m_battleView.teamView.teamStarContainer.show();
                         m_battleView.teamView.timeContainer.show();
@@ -411,9 +411,9 @@ namespace CyviDor
                 m_battleView.setSingleCopyStar(m_currentCopyConfig.getID(), type);
                 int copyType = m_currentCopyConfig.getCopyType();
 
-                if (copyType == (int)CopyConfigData.kCopyType.COPY_TYPE_TOWERING)
+                if (copyType == (int)CopyDefine.COPY_TYPE_TOWER)
                 {
-                    TowerCopyConfigData towerCopyConfigData = ConfigDataManagerCenter.getInstance().getData((int)BaseConfigData.DataEnumType.DATA_ENUM_TYPE_TOWER, m_currentCopyConfig.getCopyID()) as TowerCopyConfigData;
+                    TowerCopyConfigData towerCopyConfigData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.TOWERCOPY, m_currentCopyConfig.getCopyID()) as TowerCopyConfigData;
                     if (towerCopyConfigData != null)
                     {
                         if (m_battleView.towerView != null)
@@ -429,7 +429,7 @@ namespace CyviDor
                         m_battleView.towerView.hide();
                     }
                 }
-                else if (copyType == (int)CopyConfigData.kCopyType.COPY_TYPE_SECRET_COPY)
+                else if (copyType == (int)CopyDefine.COPY_TYPE_SECRET)
                 {
                     m_battleView.secretBarWrapper.show();
                     m_battleView.secretBarWrapper.showBoss();
@@ -437,9 +437,9 @@ namespace CyviDor
                     m_battleView.secretBarWrapper.setCopyID(copyID);
                     m_battleView.infoView.hidePropView();
                 }
-                else if (copyType == (int)CopyConfigData.kCopyType.COPY_TYPE_DAY ||
-                    copyType == (int)CopyConfigData.kCopyType.COPY_TYPE_WEEK ||
-                    copyType == (int)CopyConfigData.kCopyType.COPY_TYPE_MONTH)
+                else if (copyType == (int)CopyDefine.COPY_TYPE_DAY1 ||
+                    copyType == (int)CopyConfigData.COPY_TYPE_WEEK ||
+                    copyType == (int)CopyConfigData.COPY_TYPE_MONTH)
                 {
                     m_battleView.dayCopyInfo.show();
                     m_battleView.dayCopyInfo.clearItem();
@@ -465,14 +465,14 @@ namespace CyviDor
 
                     m_battleView.infoView.hidePropView();
                 }
-                else if (copyType == (int)CopyConfigData.kCopyType.COPY_TYPE_PVE_TEAM_COPY ||
-                    copyType == (int)CopyConfigData.kCopyType.COPY_TYPE_EXPEDITION_SCENARIO ||
-                    copyType == (int)CopyConfigData.kCopyType.COPY_TYPE_EXPEDITION_SCENARIO_TRU3D)
+                else if (copyType == (int)CopyDefine.COPY_TYPE_TEAM_PVE ||
+                    copyType == (int)CopyConfigData.COPY_TYPE_EXPEDITION_SCENARIO ||
+                    copyType == (int)CopyConfigData.COPY_TYPE_EXPEDITION_SCENARIO_TRU3D)
                 {
                     m_refreshStarState = true;
                     m_starConditions = m_currentCopyConfig.getPassConditionList();
                 }
-                else if (copyType == (int)CopyConfigData.kCopyType.COPY_TYPE_EXPEDITION_FINAL)
+                else if (copyType == (int)CopyConfigData.COPY_TYPE_EXPEDITION_FINAL)
                 {
                     string avatarSpriteName = string.Empty;
                     int atlasID = ApplicationControllerCenter.getInstance().copyApplicationController().getCopyBossAtlasID(m_expeditionFinalBossID, ref avatarSpriteName);
@@ -490,11 +490,11 @@ namespace CyviDor
                         m_battleView.pvpHeadContainer.P2Info.m_headIconSP.spriteName = string.Empty;
                     }
                 }
-                else if (copyType == (int)CopyConfigData.kCopyType.COPY_TYPE_TOMBED)
+                else if (copyType == (int)CopyConfigData.COPY_TYPE_TOMBED)
                 {
                     m_battleView.mainContainer.SetActive(false);
                 }
-                else if (copyType == (int)CopyConfigData.kCopyType.COPY_TYPE_PK_STAR)
+                else if (copyType == (int)CopyConfigData.COPY_TYPE_PK_STAR)
                 {
                     m_battleView.battleKillCount.show();
                     m_battleView.timeCountDownView.show();
@@ -519,7 +519,7 @@ namespace CyviDor
                         {
                             // Auto-fight type 1 always enables it. Any other non-zero type defers
                             // to the copy's own flag. A missing config or type 0 turns it off.
-                            if (copyFightConfig.getAutoFightType() == CopyFightConfigData.AutoFightType_1_OPEN)
+                            if (copyFightConfig.getAutoFightType() == CopyFightConfigData.AUTOFIGHT_AVAILABLE)
                             {
                                 m_cachedAutoFightState = true;
                             }
@@ -532,10 +532,10 @@ namespace CyviDor
                             {
                                 // Arena, ladder and the dynamic PK copies never allow auto-fight,
                                 // even when the config enables it.
-                                if (copyType == (int)CopyConfigData.kCopyType.COPY_TYPE_ARENA ||
-                                    copyType == (int)CopyConfigData.kCopyType.COPY_TYPE_LADDER ||
-                                    copyType == (int)CopyConfigData.kCopyType.COPY_TYPE_PK_DYMIC ||
-                                    copyType == (int)CopyConfigData.kCopyType.COPY_TYPE_PK_DYMIC_TEAM)
+                                if (copyType == (int)CopyConfigData.COPY_TYPE_ARENA ||
+                                    copyType == (int)CopyConfigData.COPY_TYPE_LADDER ||
+                                    copyType == (int)CopyConfigData.COPY_TYPE_PK_DYMIC ||
+                                    copyType == (int)CopyConfigData.COPY_TYPE_PK_DYMIC_TEAM)
                                 {
                                     m_cachedAutoFightState = false;
                                 }
@@ -566,8 +566,8 @@ namespace CyviDor
             bool forceFighting = false;
             if (m_currentCopyConfig != null)
             {
-                if (m_currentCopyConfig.getCopyType() == (int)CopyConfigData.kCopyType.COPY_TYPE_SECRET_COPY ||
-                    m_currentCopyConfig.getCopyType() == (int)CopyConfigData.kCopyType.COPY_TYPE_TEAM_EXPEDITION)
+                if (m_currentCopyConfig.getCopyType() == (int)CopyDefine.COPY_TYPE_SECRET ||
+                    m_currentCopyConfig.getCopyType() == (int)CopyConfigData.COPY_TYPE_TEAM_EXPEDITION)
                 {
                     if (GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.CONTINUE_AUTO_FIGHT))
                     {
@@ -579,8 +579,8 @@ namespace CyviDor
             //体验副本的屠怪任务
             if (m_currentCopyConfig != null)
             {
-                if (m_currentCopyConfig.getCopyType() == (int)CopyConfigData.kCopyType.COPY_TYPE_RANDOM_MONSTER ||
-                    m_currentCopyConfig.getCopyType() == (int)CopyConfigData.kCopyType.COPY_TYPE_TEAM_EXPEDITION)
+                if (m_currentCopyConfig.getCopyType() == (int)CopyType.COPY_RANDOM_MONSTERS ||
+                    m_currentCopyConfig.getCopyType() == (int)CopyConfigData.COPY_TYPE_TEAM_EXPEDITION)
                 {
                     m_battleView.killTargetCounter.show();
                     // The kill counter is shown for team expedition as well. Its numbers are
@@ -598,7 +598,7 @@ namespace CyviDor
             //刷新自动作战状态
             m_battleView.setAutoFightState(m_cachedAutoFightState, forceFighting);
 
-            IPlayer monsterPlayer = ApplicationControllerCenter.getInstance().battleApplicationController().getPlayerByType(RoleData.RoleType.TYPE_MONSTER, CopyItemConfig.ItemSubType.SUB_TYPE_BOSS);
+            IPlayer monsterPlayer = ApplicationControllerCenter.getInstance().battleApplicationController().getPlayerByType(RoleData.RoleType.TYPE_MONSTER, CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BOSS);
             // The boss HP bar is set up only for a boss in a non-zero group. Group 0 is treated as
             // not yet ready.
             if (monsterPlayer != null && monsterPlayer.getRoleData().groupID != 0)
@@ -649,7 +649,7 @@ namespace CyviDor
                     //不是PVP才检查
 
                     if (cdata != null &&
-                        cdata.getCopyType() == (int)CopyConfigData.kCopyType.COPY_TYPE_EXPEDITION)
+                        cdata.getCopyType() == (int)CopyDefine.COPY_TYPE_EXPEDITION)
                     {
                         timeVisible = true;
 
@@ -671,18 +671,18 @@ namespace CyviDor
                         }
                     }
                     else if (cdata != null &&
-                        cdata.getCopyType() == (int)CopyConfigData.kCopyType.COPY_TYPE_EXPEDITION_SCENARIO_TRU3D)
+                        cdata.getCopyType() == (int)CopyConfigData.COPY_TYPE_EXPEDITION_SCENARIO_TRU3D)
                     {
                         timeVisible = false;
                     }
                     else if (cdata != null &&
-                        cdata.getCopyType() == (int)CopyConfigData.kCopyType.COPY_TYPE_PVE_TEAM_COPY &&
+                        cdata.getCopyType() == (int)CopyDefine.COPY_TYPE_TEAM_PVE &&
                         type == BattleStateDefine.BattleType.BATTLE_TYPE_TEAM_SINGLE)
                     {
                         timeVisible = false;
                     }
                     else if (cdata != null &&
-                        cdata.getCopyType() == (int)CopyConfigData.kCopyType.COPY_TYPE_STORIES)
+                        cdata.getCopyType() == (int)CopyDefine.COPY_TYPE_SINGLE)
                     {
                         // Story copies hide all combat UI. Only jump and attack stay on the
                         // toolbar.
@@ -785,7 +785,7 @@ namespace CyviDor
             }
             
             if (m_currentCopyConfig != null &&
-                m_currentCopyConfig.getSubType() != (int)CopyItemConfig.ItemSubType.SUB_TYPE_COMMON)
+                m_currentCopyConfig.getSubType() != (int)CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON)
             {
                 m_battleView.toolsBar.ToolCall.hide();
                 return;
@@ -844,7 +844,7 @@ namespace CyviDor
             }
 
             if (m_currentCopyConfig != null &&
-                m_currentCopyConfig.getSubType() != (int)CopyItemConfig.ItemSubType.SUB_TYPE_COMMON)
+                m_currentCopyConfig.getSubType() != (int)CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON)
             {
                 m_battleView.toolsBar.ToolMagicSkill.hide();
                 return;
@@ -881,7 +881,7 @@ namespace CyviDor
             }
 
             if (m_currentCopyConfig != null &&
-                m_currentCopyConfig.getSubType() != (int)CopyItemConfig.ItemSubType.SUB_TYPE_COMMON)
+                m_currentCopyConfig.getSubType() != (int)CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON)
             {
                 m_battleView.toolsBar.ToolDodge.hide();
                 return;

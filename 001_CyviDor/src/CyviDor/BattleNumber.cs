@@ -249,7 +249,7 @@ namespace CyviDor
 
 					if (destroy)
 					{
-						UIWrapperHelper.instance.destroy(num);
+						UIWrapperHelper.instance.destroy(num, true);
 					}
 				}
 			}
@@ -266,7 +266,7 @@ namespace CyviDor
 
 					if (destroy)
 					{
-						UIWrapperHelper.instance.destroy(num);
+						UIWrapperHelper.instance.destroy(num, true);
 					}
 				}
 			}
@@ -421,18 +421,18 @@ namespace CyviDor
 		public static UITweenDataQueue createSelfBeAttackData()
 		{
 			UITweenDataQueue sequence = new UITweenDataQueue();
-			sequence.setQueueType(UITweenDataQueue.QueueType.SEQUENCE);
+			sequence.setQueueType(UITweenDataQueue.QueueType.Order);
 			
 			//上
 			UITweenData tween = null;
 			
-			tween = new UITweenData(UITweenData.TweenType.BEZIER);
-			tween.fromCurrentX = UITweenData.TweenFromType.FROM_CURRENT;
-			tween.fromCurrentY = UITweenData.TweenFromType.FROM_CURRENT;
-			tween.fromCurrentZ = UITweenData.TweenFromType.FROM_CURRENT;
-			tween.toCurrentX = UITweenData.TweenFromType.FROM_CURRENT;
-			tween.toCurrentY = UITweenData.TweenFromType.FROM_CURRENT;
-			tween.toCurrentZ = UITweenData.TweenFromType.FROM_CURRENT;
+			tween = new UITweenData(UITweenData.TweenType.PositionCurve);
+			tween.fromCurrentX = UITweenData.TweenFromType.Current;
+			tween.fromCurrentY = UITweenData.TweenFromType.Current;
+			tween.fromCurrentZ = UITweenData.TweenFromType.Current;
+			tween.toCurrentX = UITweenData.TweenFromType.Current;
+			tween.toCurrentY = UITweenData.TweenFromType.Current;
+			tween.toCurrentZ = UITweenData.TweenFromType.Current;
 			
 			tween.setFrom(new UnityEngine.Vector3(0,0,0));
 			tween.setTo(new UnityEngine.Vector3(80, -30, 0));
@@ -444,20 +444,20 @@ namespace CyviDor
 			
 			//下   放大然后跳动
 			UITweenDataQueue jumpGroup = new UITweenDataQueue();
-			tween = new UITweenData(UITweenData.TweenType.SCALE);
-			tween.fromCurrentX = UITweenData.TweenFromType.FROM_CURRENT;
-			tween.fromCurrentY = UITweenData.TweenFromType.FROM_CURRENT;
-			tween.fromCurrentZ = UITweenData.TweenFromType.FROM_CURRENT;
+			tween = new UITweenData(UITweenData.TweenType.Scale);
+			tween.fromCurrentX = UITweenData.TweenFromType.Current;
+			tween.fromCurrentY = UITweenData.TweenFromType.Current;
+			tween.fromCurrentZ = UITweenData.TweenFromType.Current;
 			tween.setFrom(new UnityEngine.Vector3(0,0,0));
 			tween.setTo(new UnityEngine.Vector3(1.5f,1.5f,1.5f));
 			tween.duration = (0.6f);
 			tween.ignoreTimeScale = false;
 			jumpGroup.addData(tween);
 			
-			tween = new UITweenData(UITweenData.TweenType.SCALE);
-			tween.fromCurrentX = UITweenData.TweenFromType.FROM_CURRENT;
-			tween.fromCurrentY = UITweenData.TweenFromType.FROM_CURRENT;
-			tween.fromCurrentZ = UITweenData.TweenFromType.FROM_CURRENT;
+			tween = new UITweenData(UITweenData.TweenType.Scale);
+			tween.fromCurrentX = UITweenData.TweenFromType.Current;
+			tween.fromCurrentY = UITweenData.TweenFromType.Current;
+			tween.fromCurrentZ = UITweenData.TweenFromType.Current;
 			tween.setFrom(new UnityEngine.Vector3(0,0,0));
 			tween.setTo(new UnityEngine.Vector3(1,1,1));
 			tween.duration = (0.4f);
@@ -466,8 +466,8 @@ namespace CyviDor
 			sequence.addData(jumpGroup);
 			
 			//Disappear
-			tween = new UITweenData(UITweenData.TweenType.ALPHA);
-			tween.fromCurrentX = UITweenData.TweenFromType.FROM_CURRENT;
+			tween = new UITweenData(UITweenData.TweenType.Alpha);
+			tween.fromCurrentX = UITweenData.TweenFromType.Current;
 			
 			tween.setFrom(0.0f);
 			tween.setTo(0.0f);
@@ -488,18 +488,18 @@ namespace CyviDor
 		public static UITweenDataQueue createSelfBeAttackData2()
 		{
 			UITweenDataQueue sequence = new UITweenDataQueue();
-			sequence.setQueueType(UITweenDataQueue.QueueType.PARALLEL);
+			sequence.setQueueType(UITweenDataQueue.QueueType.Abreast);
 			
 			//上
 			UITweenData tween = null;
 			
-			tween = new UITweenData(UITweenData.TweenType.POSITION);
-			tween.fromCurrentX = UITweenData.TweenFromType.FROM_CURRENT;
-			tween.fromCurrentY = UITweenData.TweenFromType.FROM_CURRENT;
-			tween.fromCurrentZ = UITweenData.TweenFromType.FROM_CURRENT;
-			tween.toCurrentX = UITweenData.TweenFromType.FROM_CURRENT;
-			tween.toCurrentY = UITweenData.TweenFromType.FROM_CURRENT;
-			tween.toCurrentZ = UITweenData.TweenFromType.FROM_CURRENT;
+			tween = new UITweenData(UITweenData.TweenType.Position);
+			tween.fromCurrentX = UITweenData.TweenFromType.Current;
+			tween.fromCurrentY = UITweenData.TweenFromType.Current;
+			tween.fromCurrentZ = UITweenData.TweenFromType.Current;
+			tween.toCurrentX = UITweenData.TweenFromType.Current;
+			tween.toCurrentY = UITweenData.TweenFromType.Current;
+			tween.toCurrentZ = UITweenData.TweenFromType.Current;
 			tween.setFrom(new UnityEngine.Vector3(0, 0, 0));
 			tween.setTo(new UnityEngine.Vector3(0, 40, 0));
 			tween.duration = (0.3f);
@@ -508,13 +508,13 @@ namespace CyviDor
 			
 			//下  然后直接消失
 			UITweenDataQueue second = new UITweenDataQueue();
-			tween = new UITweenData(UITweenData.TweenType.POSITION);
-			tween.fromCurrentX = UITweenData.TweenFromType.FROM_CURRENT;
-			tween.fromCurrentY = UITweenData.TweenFromType.FROM_CURRENT;
-			tween.fromCurrentZ = UITweenData.TweenFromType.FROM_CURRENT;
-			tween.toCurrentX = UITweenData.TweenFromType.FROM_CURRENT;
-			tween.toCurrentY = UITweenData.TweenFromType.FROM_CURRENT;
-			tween.toCurrentZ = UITweenData.TweenFromType.FROM_CURRENT;
+			tween = new UITweenData(UITweenData.TweenType.Position);
+			tween.fromCurrentX = UITweenData.TweenFromType.Current;
+			tween.fromCurrentY = UITweenData.TweenFromType.Current;
+			tween.fromCurrentZ = UITweenData.TweenFromType.Current;
+			tween.toCurrentX = UITweenData.TweenFromType.Current;
+			tween.toCurrentY = UITweenData.TweenFromType.Current;
+			tween.toCurrentZ = UITweenData.TweenFromType.Current;
 
 			tween.setFrom(new UnityEngine.Vector3(0, 0, 0));
 
@@ -525,8 +525,8 @@ namespace CyviDor
 			second.addData(tween);
 
 			//Disappear
-			tween = new UITweenData(UITweenData.TweenType.ALPHA);
-			tween.fromCurrentX = UITweenData.TweenFromType.FROM_CURRENT;
+			tween = new UITweenData(UITweenData.TweenType.Alpha);
+			tween.fromCurrentX = UITweenData.TweenFromType.Current;
 			tween.setFrom(0.0f);
 			tween.setTo(0.0f);
 			tween.duration = (0.5f);
@@ -547,18 +547,18 @@ namespace CyviDor
 		{
 			//附加飞升飘出，消失
 			UITweenDataQueue sequence = new UITweenDataQueue();
-			sequence.setQueueType(UITweenDataQueue.QueueType.SEQUENCE);
+			sequence.setQueueType(UITweenDataQueue.QueueType.Order);
 			
 			//上
 			UITweenData tween = null;
 			
-			tween = new UITweenData(UITweenData.TweenType.POSITION);
-			tween.fromCurrentX = UITweenData.TweenFromType.FROM_CURRENT;
-			tween.fromCurrentY = UITweenData.TweenFromType.FROM_CURRENT;
-			tween.fromCurrentZ = UITweenData.TweenFromType.FROM_CURRENT;
-			tween.toCurrentX = UITweenData.TweenFromType.FROM_CURRENT;
-			tween.toCurrentY = UITweenData.TweenFromType.FROM_CURRENT;
-			tween.toCurrentZ = UITweenData.TweenFromType.FROM_CURRENT;
+			tween = new UITweenData(UITweenData.TweenType.Position);
+			tween.fromCurrentX = UITweenData.TweenFromType.Current;
+			tween.fromCurrentY = UITweenData.TweenFromType.Current;
+			tween.fromCurrentZ = UITweenData.TweenFromType.Current;
+			tween.toCurrentX = UITweenData.TweenFromType.Current;
+			tween.toCurrentY = UITweenData.TweenFromType.Current;
+			tween.toCurrentZ = UITweenData.TweenFromType.Current;
 			tween.setFrom(new UnityEngine.Vector3(0, 0, 0));
 			tween.setTo(new UnityEngine.Vector3(0, 20, 0));
 			tween.duration = (0.8f);
@@ -566,8 +566,8 @@ namespace CyviDor
 			sequence.addData(tween);			
 			
 			//Disappear
-			tween = new UITweenData(UITweenData.TweenType.ALPHA);
-			tween.fromCurrentX = UITweenData.TweenFromType.FROM_CURRENT;
+			tween = new UITweenData(UITweenData.TweenType.Alpha);
+			tween.fromCurrentX = UITweenData.TweenFromType.Current;
 			tween.setFrom(0.0f);
 			tween.setTo(0.0f);
 			tween.duration = (0.5f);
@@ -695,7 +695,7 @@ namespace CyviDor
 				{
 					if (m_tweenWrappers[i] == null)
 					{
-						m_tweenWrappers[i] = UITweenHelper.instance.createTweenQueueWrapper(gameObject,m_tweenDataArr[i],null,null,null,this,UITweenDefines.RecycleType.HIDE);
+						m_tweenWrappers[i] = UITweenHelper.instance.createTweenQueueWrapper(gameObject,m_tweenDataArr[i],null,null,null,this,UITweenDefines.RecycleType.Kill);
 						m_tweenWrappers[i].preCreate();
 					}
 				}

@@ -82,5 +82,33 @@ namespace CyviDor {
             TYPE_BATTLE_LAST_HIT,			// 战斗收尾
             TYPE_BATTLE_WAIT_TO_NEXT_SUBCOPY,// 因为是连续副本，怪物已经全部死亡，只需要等待服务器第二次判断成功，进入下一个副本即可
         }
+
+        /// <summary>
+        /// MessageCopyEndNoti.sucess of a passed copy (the other files compare sucess with 1).
+        /// </summary>
+        public const int COPY_PASS_SUCCESS = 1;
+
+        /// <summary>
+        /// Copy type of the show stages; the next number after the last type in CopyDefine.
+        /// </summary>
+        public const int COPY_TYPE_SHOW = 37;
+
+        /// <summary>
+        /// Sub type of the multi-player copies where a magic book may be replaced.
+        /// </summary>
+        public const int MAGIC_BOOK_REPLACE_COPY_SUB_TYPE = 1;
+
+        /// <summary>
+        /// Guide ids 1 to this are marked used on the freshman stage: one per freshman guide
+        /// (GameCommonInfo.FRESHMAN_GUIDE_ID_MIN + 1 to FRESHMAN_GUIDE_ID_MAX).
+        /// </summary>
+        public const int FRESHMAN_GUIDE_COUNT = GameCommonInfo.FRESHMAN_GUIDE_ID_MAX - GameCommonInfo.FRESHMAN_GUIDE_ID_MIN;
+
+        /// <summary>
+        /// Near and far distances passed to setCustomHideDistance for PvP and arena players (near
+        /// infinite as WantedNPCObject passes it; far is GameCommonInfo.MaxAudioDistance's 20).
+        /// </summary>
+        public const float CUSTOM_PLAYER_HIDE_DISTANCE = float.PositiveInfinity;
+        public const float CUSTOM_PLAYER_SHOW_NAME_DISTANCE = 20f;
     }
 }

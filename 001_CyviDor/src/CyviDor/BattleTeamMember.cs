@@ -85,8 +85,8 @@ namespace CyviDor
 				return false;
 			}
 			
-			hpBar.setValue(roleData.getCurrentHP(), 0, roleData.getHP(), false);
-			mpBar.setValue(roleData.getCurrentMP(), 0, roleData.getMP(), false);
+			hpBar.setValue((int)roleData.getCurrentHP(), 0, roleData.getHP(), false);
+			mpBar.setValue((int)roleData.getCurrentMP(), 0, roleData.getMP(), false);
 			// A negative uniqueID resets the net icon to state 0.
 			if(roleData.uniqueID < 0)
 			{

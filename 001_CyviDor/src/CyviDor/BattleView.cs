@@ -1503,7 +1503,7 @@ namespace CyviDor
 			{
 				lemma = m_lemmas[m_lemmas.Count - 1];
 				m_lemmas.RemoveAt(m_lemmas.Count - 1);
-				UIWrapperHelper.instance.destroy(lemma);
+				UIWrapperHelper.instance.destroy(lemma, true);
 				lemma = null;
 			}
 		}
@@ -2226,7 +2226,7 @@ namespace CyviDor
 				{
 					ret = go.AddComponent < SPlayerSniper >();
 				}
-				UIWrapperHelper.instance.setDontDestroyOnDisable(ret.gameObject);
+				UIWrapperHelper.instance.setDontDestroyOnDisable(ret.gameObject, true);
 			}
 			// A sniper is moved to the busy list at most once. onSearchSniper returns busy[0], so
 			// the order of this list decides which target is reported.
@@ -2581,7 +2581,7 @@ namespace CyviDor
 			BattleLocateIcon ret = go.GetComponent < BattleLocateIcon >();
 			ret.id = ++BattleLocateIcon.locateIconIdCounter;
 			ret.initWrapperImmediate();
-			UIWrapperHelper.instance.setDontDestroyOnDisable(ret.gameObject);
+			UIWrapperHelper.instance.setDontDestroyOnDisable(ret.gameObject, true);
 			return ret;
 		}
 	}

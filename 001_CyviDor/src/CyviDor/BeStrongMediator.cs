@@ -13,7 +13,7 @@ namespace CyviDor
 		private BeStrongView m_view;
 		private int m_showType;
 
-		public BeStrongMediator() : base("BE_STRONG_MEDIATOR", "BeStrongPF", CommonEnumDefine.WindowLayerIndex.High, 
+		public BeStrongMediator() : base("BE_STRONG_MEDIATOR", "BeStrongPF", CommonEnumDefine.WindowLayerIndex.FullScreen, 
 				0, false, 0, false, true, false) {
 		}
 

@@ -66,27 +66,27 @@ namespace CyviDor
         private SecondPersonCamera cam;
 
         public BigSkillAttackStateController()
-            : base((uint)StateController.EStateControllerType.BIG_SKILL_ATTACK)
+            : base(PlayerStateDefine.UNIQUE_SKILLS)
         {
             m_fBackTime = -1;
             m_fAttackTime = -1;
             m_jumpTime = -1;
             m_isSettingDirty = true;
-            m_behaviors.Add((int)EActivityAction.Stand);
+            m_behaviors.Add((int)PlayerBehaviorDefine.IDLE);
 
-            m_behaviors.Add((int)EActivityAction.Walk);
-            m_behaviors.Add((int)EActivityAction.Run);
-            m_behaviors.Add((int)EActivityAction.Stop);
-            m_behaviors.Add((int)EActivityAction.RunStop);
+            m_behaviors.Add((int)PlayerBehaviorDefine.WALK);
+            m_behaviors.Add((int)PlayerBehaviorDefine.RUN);
+            m_behaviors.Add((int)PlayerBehaviorDefine.STAND);
+            m_behaviors.Add((int)PlayerBehaviorDefine.RUN);
 
-            m_behaviors.Add((int)BehaviorAction.UNIQUE_SKILL_START_1);
-            m_behaviors.Add((int)BehaviorAction.UNIQUE_SKILL_ATTACK_1);
-            m_behaviors.Add((int)BehaviorAction.UNIQUE_SKILL_ATTACK_2);
-            m_behaviors.Add((int)BehaviorAction.UNIQUE_SKILL_ATTACK_3);
-            m_behaviors.Add((int)BehaviorAction.UNIQUE_SKILL_ATTACK_4);
-            m_behaviors.Add((int)BehaviorAction.UNIQUE_SKILL_ATTACK_END);
-            m_behaviors.Add((int)BehaviorAction.BIG_SKILL_JUMP);
-            m_behaviors.Add((int)BehaviorAction.BIG_SKILL_TURN_SELECT);
+            m_behaviors.Add((int)PlayerBehaviorDefine.BIGSKILL_PRE);
+            m_behaviors.Add((int)PlayerBehaviorDefine.BIGSKILL_ATTACK_01);
+            m_behaviors.Add((int)PlayerBehaviorDefine.BIGSKILL_ATTACK_02);
+            m_behaviors.Add((int)PlayerBehaviorDefine.BIGSKILL_ATTACK_03);
+            m_behaviors.Add((int)PlayerBehaviorDefine.BIGSKILL_ATTACK_04);
+            m_behaviors.Add((int)PlayerBehaviorDefine.BIGSKILL);
+            m_behaviors.Add((int)PlayerBehaviorDefine.BIGSKILL_JUMP);
+            m_behaviors.Add((int)PlayerBehaviorDefine.BIGSKILL_IDLE);
         }
 
         public void flagSettingsDirty()
@@ -161,12 +161,12 @@ namespace CyviDor
                 }
                 if (m_activityDataMediator != null && m_needOffsetByCareer)
                 {
-                    if (((PlayerDataMediator)m_activityDataMediator).getPlayerData().getConfigID() == (int)ECareer.ARCHER)//Archer
+                    if (((PlayerDataMediator)m_activityDataMediator).getPlayerData().getConfigID() == (int)CareerDefine.CareerType.CAREER_3)//Archer
                     {
                         m_endCamoffset.y = m_endCamoffset.y + 0.1f;
                         m_playerJumpOffset.x = m_playerJumpOffset.x - 0.1f;
                     }
-                    else if (((PlayerDataMediator)m_activityDataMediator).getPlayerData().getConfigID() == (int)ECareer.CASTER)//Caster
+                    else if (((PlayerDataMediator)m_activityDataMediator).getPlayerData().getConfigID() == (int)CareerDefine.CareerType.CAREER_2)//Caster
                     {
                         m_endCamoffset.y = m_endCamoffset.y + 0.1f;
                     }
@@ -298,14 +298,14 @@ namespace CyviDor
                             m_currentAttackIndex = attackIndex;
                             // Blocks key handling until onEnterBigSkillMode clears the lock.
                             m_lockControl = true;
-                            m_activityVisualController.doBehavior((int)BehaviorAction.BIG_SKILL_TURN_SELECT, this);
+                            m_activityVisualController.doBehavior((int)PlayerBehaviorDefine.BIGSKILL_IDLE, this);
 							ApplicationControllerCenter.getInstance().battleApplicationController().enterBigSkillMode(onEnterBigSkillMode);
 						}
                         else
                         {
                             bFaceRight = m_activityVisualController.isFaceRight();
                             ((PlayerDataMediator)m_activityDataMediator).setCurrentSkillInfoID(skillID);
-                            m_activityVisualController.doBehavior((int)BehaviorAction.UNIQUE_SKILL_START_1, this);
+                            m_activityVisualController.doBehavior((int)PlayerBehaviorDefine.BIGSKILL_PRE, this);
                             m_skillAttackReceiver.onStartUniqueSkillAttackWithSection(EBigSkill.EBS_CHANGEINOUT, EBigSkill.EBSS_TRIKEIN);
 						}
                         return true;
@@ -330,12 +330,12 @@ namespace CyviDor
                     if (isHostBigSkill())
                     {
                         m_lockControl = true;
-                        m_activityVisualController.doBehavior((int)BehaviorAction.BIG_SKILL_TURN_SELECT, this);
+                        m_activityVisualController.doBehavior((int)PlayerBehaviorDefine.BIGSKILL_IDLE, this);
 						ApplicationControllerCenter.getInstance().battleApplicationController().enterBigSkillMode(onEnterBigSkillMode);
                     }
                     else
                     {
-                        m_activityVisualController.doBehavior((int)BehaviorAction.BIG_SKILL_TURN_SELECT, this);
+                        m_activityVisualController.doBehavior((int)PlayerBehaviorDefine.BIGSKILL_IDLE, this);
                     }
                     return true;
                 }
@@ -351,7 +351,7 @@ namespace CyviDor
             int skillID = getAttackSkillIDByIndex(m_currentAttackIndex);
             bFaceRight = m_activityVisualController.isFaceRight();
             ((PlayerDataMediator)m_activityDataMediator).setCurrentSkillInfoID(skillID);
-            m_activityVisualController.doBehavior((int)BehaviorAction.UNIQUE_SKILL_START_1, this);
+            m_activityVisualController.doBehavior((int)PlayerBehaviorDefine.BIGSKILL_PRE, this);
             m_skillAttackReceiver.onStartUniqueSkillAttackWithSection(EBigSkill.EBS_CHANGEINOUT, EBigSkill.EBSS_TRIKEIN);
         }
 
@@ -366,14 +366,14 @@ namespace CyviDor
                 if (m_activityVisualController != null && m_activityVisualController.isGrounded())
                 {
                     m_risingState = true;
-                    m_activityVisualController.doBehavior((int)EActivityAction.Stand);
+                    m_activityVisualController.doBehavior((int)PlayerBehaviorDefine.IDLE);
                 }
                 else
                 {
                     // When the fighter is in the air there is no Stand follow-up, so the state is
                     // dropped and the attack bookkeeping is cleared.
                     deactiveImmediately();
-                    m_lastState = (uint)StateController.EStateControllerType.NONE;
+                    m_lastState = PlayerStateDefine.NONE;
                     m_currentAttackIndex = 0;
                     m_currentSkillConfigData = null;
                 }
@@ -392,15 +392,15 @@ namespace CyviDor
             if (!this.isMyState())
             {
                 m_currentAttackIndex = -1;
-                if (activityKeyStateObjectManager.isKeyPressed((int)PlayerController.F1_CODE, true))
+                if (activityKeyStateObjectManager.isKeyPressed(PlayerControlKeyCodeDefine.BIG_SKILL_01, true))
                 {
                     m_currentAttackIndex = 0;
                 }
-                else if (activityKeyStateObjectManager.isKeyPressed((int)PlayerController.F2_CODE, true))
+                else if (activityKeyStateObjectManager.isKeyPressed(PlayerControlKeyCodeDefine.BIG_SKILL_02, true))
                 {
                     m_currentAttackIndex = 1;
                 }
-                else if (activityKeyStateObjectManager.isKeyPressed((int)PlayerController.F3_CODE, true))
+                else if (activityKeyStateObjectManager.isKeyPressed(PlayerControlKeyCodeDefine.BIG_SKILL_03, true))
                 {
                     m_currentAttackIndex = 2;
                 }
@@ -409,7 +409,7 @@ namespace CyviDor
                 if (m_currentAttackIndex != -1 && activeImmediately())
                 {
                     m_lastState = m_activityDataMediator.getLastState();
-                    if (isLastState((uint)StateController.EStateControllerType.JUMPING))
+                    if (isLastState(PlayerStateDefine.JUMP))
                     {
                         m_risingState = true;
                     }
@@ -421,15 +421,15 @@ namespace CyviDor
                 if (m_fAttackTime > 0)
                 {
                     m_currentAttackIndex = -1;
-                    if (activityKeyStateObjectManager.isKeyPressed((int)PlayerController.F1_CODE, true))
+                    if (activityKeyStateObjectManager.isKeyPressed(PlayerControlKeyCodeDefine.BIG_SKILL_01, true))
                     {
                         m_currentAttackIndex = 0;
                     }
-                    else if (activityKeyStateObjectManager.isKeyPressed((int)PlayerController.F2_CODE, true))
+                    else if (activityKeyStateObjectManager.isKeyPressed(PlayerControlKeyCodeDefine.BIG_SKILL_02, true))
                     {
                         m_currentAttackIndex = 1;
                     }
-                    else if (activityKeyStateObjectManager.isKeyPressed((int)PlayerController.F3_CODE, true))
+                    else if (activityKeyStateObjectManager.isKeyPressed(PlayerControlKeyCodeDefine.BIG_SKILL_03, true))
                     {
                         m_currentAttackIndex = 2;
                     }
@@ -441,7 +441,7 @@ namespace CyviDor
                         // Each press plays the next attack behavior. It assumes
                         // UNIQUE_SKILL_ATTACK_1..4 are consecutive values, so behIndex 0..3 maps
                         // onto them.
-                        int behaviorID = (int)BehaviorAction.UNIQUE_SKILL_ATTACK_1 + behIndex;
+                        int behaviorID = (int)PlayerBehaviorDefine.BIGSKILL_ATTACK_01 + behIndex;
                         behIndex++;
                         if (behIndex > 3) behIndex = 0;
                         m_activityVisualController.doBehavior(behaviorID, this);
@@ -504,10 +504,10 @@ namespace CyviDor
                     } else {
                         // For remote fighters, when the first attack animation finishes, the
                         // fighter goes back to the attack-end behavior.
-                        if (m_activityVisualController.getCurrentBehavior() == (int)BehaviorAction.UNIQUE_SKILL_ATTACK_1
+                        if (m_activityVisualController.getCurrentBehavior() == (int)PlayerBehaviorDefine.BIGSKILL_ATTACK_01
                             && m_activityVisualController.getAnimationProgress() >= 1)
                         {
-                            m_activityVisualController.doBehavior((int)BehaviorAction.UNIQUE_SKILL_ATTACK_END);
+                            m_activityVisualController.doBehavior((int)PlayerBehaviorDefine.BIGSKILL);
                         }
                         m_fAttackTime -= deltaTime;
                     }
@@ -551,7 +551,7 @@ namespace CyviDor
             re[0] = m_hostTrans.position;
             re[1] = new Vector3(re[0].x, re[0].y + 5f, (re[0].z + re[2].z) * 0.5f);
             iTween.MoveTo(m_activityVisualController.getVisualObject(), iTween.Hash("path", re, "time", m_fBackTime, "easetype", iTween.EaseType.linear));
-            m_activityVisualController.doBehavior((int)BehaviorAction.BIG_SKILL_JUMP);
+            m_activityVisualController.doBehavior((int)PlayerBehaviorDefine.BIGSKILL_JUMP);
             if (((PlayerDataMediator)m_activityDataMediator).isLeftPlayer())
             {
                 m_activityVisualController.turnRight();
@@ -579,7 +579,7 @@ namespace CyviDor
 					tempCam.bLockCameraDown = false;
                 }
             }
-            m_activityVisualController.doBehavior((int)BehaviorAction.UNIQUE_SKILL_ATTACK_END);
+            m_activityVisualController.doBehavior((int)PlayerBehaviorDefine.BIGSKILL);
             ((PlayerDataMediator)m_activityDataMediator).setBigSkillAttackMode(true);
             if (isHostBigSkill()) {
                 ApplicationFacade.getInstance().SendNotification("BIGSKILL_ATTACK_START");
@@ -628,7 +628,7 @@ namespace CyviDor
                 this.cam.bLockCameraLeftAndRight = true;
             }
             ((PlayerDataMediator)m_activityDataMediator).setIgnoreGravity(true, true);
-            m_activityVisualController.doBehavior((int)BehaviorAction.BIG_SKILL_JUMP);
+            m_activityVisualController.doBehavior((int)PlayerBehaviorDefine.BIGSKILL_JUMP);
             // The origin is captured again here, overwriting the one taken on activation, because
             // the fighter may have moved during the start animation.
             m_orginPosition = this.m_activityVisualController.getPosition();
@@ -676,7 +676,7 @@ namespace CyviDor
 
         public override void onBehaviorFinished(int behaviorName, IActivityVisualController visual)
         {
-            if (behaviorName == (int)BehaviorAction.UNIQUE_SKILL_START_1)
+            if (behaviorName == (int)PlayerBehaviorDefine.BIGSKILL_PRE)
             {
                 // The camera must be captured before startJump, because updateJump lerps from the
                 // values recorded here.
@@ -687,7 +687,7 @@ namespace CyviDor
                 // ends.
                 m_skillAttackReceiver.onStartUniqueSkillAttackWithSection(EBigSkill.EBS_ATTACK, EBigSkill.EBSS_ATTACK_INIT, m_fAttackTime);
             }
-            else if (behaviorName == (int)BehaviorAction.BIG_SKILL_TURN_SELECT)
+            else if (behaviorName == (int)PlayerBehaviorDefine.BIGSKILL_IDLE)
             {
                 // The local player continues through the enterBigSkillMode callback instead, so
                 // only remote fighters go on from here.
@@ -698,7 +698,7 @@ namespace CyviDor
             }
             else
             {
-                m_activityVisualController.doBehavior((int)BehaviorAction.UNIQUE_SKILL_ATTACK_END);
+                m_activityVisualController.doBehavior((int)PlayerBehaviorDefine.BIGSKILL);
             }
         }
 

@@ -63,15 +63,15 @@ namespace CyviDor
 
                 //功能开放ID
                 int nameTextId = 0;
-                if (id == (int)CommonEnumDefine.BoatSubType.CommonBoat)
+                if (id == (int)global::com.bridano.v2.character.kAvatarType.enmAvatar_Boat)
                 {
                     nameTextId = (int)CommonSubElementType.Single_Boat;
                 }
-                else if (id == (int)CommonEnumDefine.BoatSubType.CommonCar)
+                else if (id == (int)global::com.bridano.v2.character.kAvatarType.enmAvatar_Car)
                 {
                     nameTextId = (int)CommonSubElementType.Vehicles;
                 }   
-                else if (id == (int)CommonEnumDefine.BoatSubType.CommonAir)
+                else if (id == (int)global::com.bridano.v2.character.kAvatarType.enmAvatar_Fly)
                 {
                     nameTextId = (int)CommonSubElementType.AiBang;
                 } 

@@ -17,7 +17,7 @@ public class BoatMediator : BaseFullScreenApplicationViewMediator, IPromptEventL
     int m_addPower;
 
     public BoatMediator()
-        : base(BOAT_MEDIATOR, "BoatPF", CommonEnumDefine.WindowLayerIndex.Level2_5, -1, false, 0f, false, true, false)
+        : base(WindowMediatorNameDefine.BOAT_MEDIATOR, "BoatPF", CommonEnumDefine.WindowLayerIndex.FullScreen, -1, false, 0f, false, true, false)
     {
 
     }
@@ -47,8 +47,8 @@ public class BoatMediator : BaseFullScreenApplicationViewMediator, IPromptEventL
         listInnerNotifies.Add("BOAT_EQUIP_CHANGE");
         listInnerNotifies.Add(AppFacade.AVATAR_REQ_END);
         listInnerNotifies.Add((CyviDor.CommonConstant.CHAR_NUM_VALUE_CHANGE));
-        listInnerNotifies.Add((UIActionDefine.TRANSPORT_NOTI).ToString());
-        listInnerNotifies.Add((UIActionDefine.TRANSPORT_ADD_NOTI).ToString());
+        listInnerNotifies.Add((ApplicationNotificationCenter.TRANSPORT_NOTI).ToString());
+        listInnerNotifies.Add((ApplicationNotificationCenter.TRANSPORT_ADD_NOTI).ToString());
         listInnerNotifies.Add(CommonConstant.ROLE_ATTR_CHANGE);
     }
 
@@ -106,7 +106,7 @@ public class BoatMediator : BaseFullScreenApplicationViewMediator, IPromptEventL
             }
             m_view.m_buyWrapper.updateAvatarTap(m_view.m_buyWrapper.m_curBoatType);
         }
-        else if (notification.Name.Equals((UIActionDefine.TRANSPORT_NOTI).ToString()))
+        else if (notification.Name.Equals((ApplicationNotificationCenter.TRANSPORT_NOTI).ToString()))
         {
             if (!isWindowVisibled())
             {
@@ -114,7 +114,7 @@ public class BoatMediator : BaseFullScreenApplicationViewMediator, IPromptEventL
             }
             m_view.m_buyWrapper.updateAvatarTap(m_view.m_buyWrapper.m_curBoatType);
         }
-        else if (notification.Name.Equals((UIActionDefine.TRANSPORT_ADD_NOTI).ToString()))
+        else if (notification.Name.Equals((ApplicationNotificationCenter.TRANSPORT_ADD_NOTI).ToString()))
         {
             if (!isWindowVisibled())
             {
@@ -235,7 +235,7 @@ public class BoatMediator : BaseFullScreenApplicationViewMediator, IPromptEventL
             UIWrapperHelper.instance.destroy(m_scene, true, true);
             m_scene = null;
         }
-        GuideApplicationController controller = ApplicationControllerCenter.getInstance().guideApplicationcontroller();
+        IGuideApplicationController controller = ApplicationControllerCenter.getInstance().guideApplicationcontroller();
         controller.unregisterGuideTargetHandler(GuideTargetHandlers.BOAT_BUY_ITEM_BY_INDEX);
 
         m_view = null;

@@ -12,13 +12,13 @@ namespace CyviDor
         protected DirectionKeyStateHelper m_directionKeyStateHelper;
         protected bool m_isParamControlMove;
 
-        public BoatMoveStateController() : base(GameActivityStateDefine.STATE_BOAT_MOVE)
+        public BoatMoveStateController() : base(PlayerStateDefine.BOAT_MOVE)
         {
             m_isParamControlMove = false;
 
             m_directionKeyStateHelper = new DirectionKeyStateHelper();
 
-            m_behaviors.Add(GameActivityVisualController.BEHAVIOR_BOAT_MOVE);
+            m_behaviors.Add(PlayerBehaviorDefine.RUN);
         }
 
         public override void setKeyIndex(int value)
@@ -50,7 +50,7 @@ namespace CyviDor
                 return;
             }
 
-            m_activityVisualController.doBehavior(GameActivityVisualController.BEHAVIOR_BOAT_MOVE, null);
+            m_activityVisualController.doBehavior(PlayerBehaviorDefine.RUN, null);
         }
 
         /// <summary>

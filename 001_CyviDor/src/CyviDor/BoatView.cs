@@ -146,7 +146,7 @@ namespace CyviDor
             {
                 m_numVO = new KeyValueVO(0, 0);
             }
-            List<AttrKeyValue> idList = ApplicationControllerCenter.instance.itemController.getMgShopList((int)CommonEnumDefine.ShopType.Ship);
+            List<AttrKeyValue> idList = ApplicationControllerCenter.instance.itemController.getMgShopList((int)global::com.bridano.v2.shop.kShopType.kShoptType_Avatar);
             int ownNum = 0;
             int totleNum = 0;
             foreach (AttrKeyValue kv in idList)
@@ -182,7 +182,7 @@ namespace CyviDor
         public void defaultMoveIn()
         {
             m_buyWrapper.reset(); 
-            m_buyWrapper.updateAvatarTap((int)CommonEnumDefine.BoatSubType.CommonBoat);
+            m_buyWrapper.updateAvatarTap((int)global::com.bridano.v2.character.kAvatarType.enmAvatar_Boat);
             TriggerManager.instance.startTrigger((int)CommonEnumDefine.SceneCommonNPCType.Boat, m_scene.m_moveToBoatTrigger, onMoveToBoatTriggerComplete, null, false, false, false);
         }
 
@@ -193,7 +193,7 @@ namespace CyviDor
                 // The param was set from the button name in BoatMainWrapper and matches the
                 // BoatSubType values.
                 int i =(int)wrapper.getParam();
-                if (i == (int)CommonEnumDefine.BoatSubType.CommonBoat)
+                if (i == (int)global::com.bridano.v2.character.kAvatarType.enmAvatar_Boat)
                 {
 
                     bool isOpenBoat = AppCC.instance.myPlayerController.isSysOpen((int)CommonSubElementType.Single_Boat);
@@ -208,7 +208,7 @@ namespace CyviDor
                     // step fires for the boat tab alone.
                     TriggerManager.instance.startTrigger((int)CommonEnumDefine.SceneCommonNPCType.Boat, m_scene.m_moveToBoatTrigger, onMoveToBoatTriggerComplete, null, false, false, false);
                 }
-                else if (i == (int)CommonEnumDefine.BoatSubType.CommonCar)
+                else if (i == (int)global::com.bridano.v2.character.kAvatarType.enmAvatar_Car)
                 {
 
                     bool isOpenCar = AppCC.instance.myPlayerController.isSysOpen((int)CommonSubElementType.Vehicles);
@@ -222,7 +222,7 @@ namespace CyviDor
                     TriggerManager.instance.startTrigger((int)CommonEnumDefine.SceneCommonNPCType.Boat, m_scene.m_moveToCarTrigger, null, null, false, false, false);
 
                 }
-                else if (i == (int)CommonEnumDefine.BoatSubType.CommonAir)
+                else if (i == (int)global::com.bridano.v2.character.kAvatarType.enmAvatar_Fly)
                 {
 
                     bool isOpenAir = AppCC.instance.myPlayerController.isSysOpen((int)CommonSubElementType.AiBang);

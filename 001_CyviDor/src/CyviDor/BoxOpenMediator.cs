@@ -14,8 +14,8 @@ namespace CyviDor
         protected int m_boxID;
 
         public BoxOpenMediator() : base(NotificationName.BOX_OPEN_MEDIATOR,
-                                                UIPageName.BoxOpenPF,
-                                                CommonEnumDefine.PromptLevel.General,
+                                                WindowPrefabNameDefine.BOX_OPEN_PF,
+                                                CommonEnumDefine.PromptLevel.Common,
                                                 -1,
                                                 false,
                                                 false,

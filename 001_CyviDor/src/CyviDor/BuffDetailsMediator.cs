@@ -13,7 +13,7 @@ namespace CyviDor
         protected ClientBuffInfo m_buffInfo;
         private BuffDetailsView m_view;
         public BuffDetailsMediator() :
-            base("BUFF_DETAILS_MEDIATOR", "BuffDetailsPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.layerDialog)
+            base("BUFF_DETAILS_MEDIATOR", "BuffDetailsPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup)
         {
         }
 

@@ -159,7 +159,7 @@ namespace CyviDor
                 int itemID = int.Parse(m_key);
 				if (m_needShowItemTips) 
 				{
-					AppCC.instance.popUpController.showPopInfo(UIType.ITEM_INFO_POP,itemID);
+					AppCC.instance.popUpController.showPopInfo(PopInfoDefine.TYPE_ITEM,itemID);
 				}
                 // The chat request needs three things at once: an id in the item range, this
                 // button opted in, and the global click-to-get flag set.
@@ -170,7 +170,7 @@ namespace CyviDor
                     newMsg.name = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getName();
                     newMsg.channel = 1;
 
-                    global::ItemConfigData data = ConfigDataManagerCenter.getItemConfig(itemID);
+                    ItemConfigData data = ConfigDataManagerCenter.getItemConfig(itemID);
                     // An id with no config entry stops here, so no chat message is sent.
                     if (null == data)
                     {

@@ -14,8 +14,8 @@ namespace CyviDor
         protected int m_attrType;
 
         public BuyAttrMediator() : base(NotificationName.BUY_ATTR_MEDIATOR,
-                                                UIPageName.BuyAttrPF,
-                                                CommonEnumDefine.PromptLevel.General,
+                                                WindowPrefabNameDefine.BUY_ATTR_PF,
+                                                CommonEnumDefine.PromptLevel.Common,
                                                 -1,
                                                 false,
                                                 false,

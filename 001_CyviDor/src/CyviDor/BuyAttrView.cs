@@ -159,7 +159,7 @@ namespace CyviDor
 
             RoleData rd = AppCC.instance.myPlayerController.getRoleData();
             int vipLevel = rd.getVipLevel();
-            VipConfigData vipCfg = ConfigDataManagerCenter.getInstance().getData(ConfigType.VIP_CFG,
+            VipConfigData vipCfg = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.VIP,
                 vipLevel) as VipConfigData;
 
             if (m_curAttrType == (int)kValueType.E_ATTR_MAGIC)
@@ -187,7 +187,7 @@ namespace CyviDor
             else if (m_curAttrType == (int)kValueType.E_ATTR_ENERGY)
             {
                 // Energy checks the daily limit again on the client before sending the request.
-                LimitInfo info = AppCC.instance.myPlayerController.getDayLimitInfo((int)CommonEnumDefine.PreCostType.E_IT_DAY_BUY_ENERGY_LIMIT);
+                LimitInfo info = AppCC.instance.myPlayerController.getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_EnergyBuyTimes);
                 int iCanBuyCount = info.totleCount - info.doneCount;
 
                 if (iCanBuyCount <= 0)
@@ -232,7 +232,7 @@ namespace CyviDor
             
             int myVipLevel = myRoleData.getVipLevel();
             int myLevel = myRoleData.getLevel();
-            VipConfigData vipCfg = ConfigDataManagerCenter.getInstance().getData(ConfigType.VIP_CFG,
+            VipConfigData vipCfg = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.VIP,
                 myVipLevel) as VipConfigData;
 
             m_myGoldTxt.m_label.text = myGold.ToString();
@@ -251,7 +251,7 @@ namespace CyviDor
 
                 m_attrIconSP.spriteName = "magic";
                 
-                limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)CommonEnumDefine.PreCostType.E_IT_DAY_BUY_MAGIC_LIMIT);
+                limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_BuyMagicCount);
 
                 ConstConfigData constCfg = ConfigDataManagerCenter.getConstConfig(42);
 
@@ -272,7 +272,7 @@ namespace CyviDor
                 
                 m_myAttr9.m_label.text = myAOCount.ToString();
                 m_attrIconSP.spriteName = "attr8";
-                limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)CommonEnumDefine.PreCostType.E_IT_DAY_BUY_COIN_LIMIT);
+                limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_CoinBuyTimes);
 
                 RoleLevelConfigData roleLevelCfg = ConfigDataManagerCenter.getInstance().getData(
                   ConfigType.ROLE_LEVEL_CFG, myLevel) as RoleLevelConfigData;
@@ -291,7 +291,7 @@ namespace CyviDor
                 int myAOCount = ConsumeUtility.getMyCountBy((int)kValueType.E_ATTR_AO_YI);
                 m_myAttr13.m_label.text = myAOCount.ToString();
                 m_attrIconSP.spriteName = "attr13";
-                limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)CommonEnumDefine.PreCostType.E_IT_DAY_BUY_AO_YI_LIMIT);
+                limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_BuyAoyiCount);
 
                 ConstConfigData constCfg = ConfigDataManagerCenter.getConstConfig(41);
 
@@ -319,7 +319,7 @@ namespace CyviDor
                 int myMaxEnergy = cfg.getMaxEnergy();
                 m_myAttr11.m_label.text = myEnergy.ToString() + "/" + myMaxEnergy.ToString();
                 m_attrIconSP.spriteName = "attr11";
-                limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)CommonEnumDefine.PreCostType.E_IT_DAY_BUY_ENERGY_LIMIT);
+                limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_EnergyBuyTimes);
 
                 ConstConfigData constCfg = ConfigDataManagerCenter.getConstConfig(33);
 
@@ -370,7 +370,7 @@ namespace CyviDor
                 {
                     int j = i;
                     tmpVip = ConfigDataManagerCenter.getInstance().getData(
-                            ConfigType.VIP_CFG, j) as VipConfigData;
+                            (int)ConfigDataType.VIP, j) as VipConfigData;
                     if (tmpVip == null)
                     {
                         break;

@@ -84,8 +84,8 @@ namespace CyviDor {
 			reset();
 			RoleData myRoleData = AppCC.instance.myPlayerController.getRoleData();
 			int myBuy = myRoleData.getBuyGoldCount();
-			VipConfigData vipCfg = CDMC.instance.getData(kConfigDataType.kCT_Vip, myRoleData.getVipLevel()) as VipConfigData;
-			VipConfigData vipCfg2 = CDMC.instance.getData(kConfigDataType.kCT_Vip, myRoleData.getVipLevel()) as VipConfigData;
+			VipConfigData vipCfg = CDMC.instance.getData(ConfigDataType.VIP, myRoleData.getVipLevel()) as VipConfigData;
+			VipConfigData vipCfg2 = CDMC.instance.getData(ConfigDataType.VIP, myRoleData.getVipLevel()) as VipConfigData;
 			int maxNum = vipCfg.getBuyGoldCount();
 			// This scans the higher VIP levels for the first one whose buy limit is larger than
 			// the current one. The loop stops at id 19 or at the first missing config. vipCfg2
@@ -93,7 +93,7 @@ namespace CyviDor {
 			// allow more buys.
 			int idx  = vipCfg.getId()+1;
 			for(int i = idx; i < 20; i++) {
-				vipCfg2 = CDMC.instance.getData(kConfigDataType.kCT_Vip, i) as VipConfigData;
+				vipCfg2 = CDMC.instance.getData(ConfigDataType.VIP, i) as VipConfigData;
 				if(vipCfg2 == null){
 					break;
 				};

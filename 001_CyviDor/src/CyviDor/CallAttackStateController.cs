@@ -9,10 +9,10 @@ namespace CyviDor
     public class CallAttackStateController : BaseAttackStateController
     {
         public CallAttackStateController()
-            : base(GameActivityStateDefine.STATE_CALL_ATTACK)
+            : base(PlayerStateDefine.CALL_SERVANT)
         {
-            m_behaviors.Add(GameActivityVisualController.BEHAVIOR_CALL_SKILL);
-            m_behaviors.Add(GameActivityVisualController.BEHAVIOR_MAGIC_SKILL);
+            m_behaviors.Add(PlayerBehaviorDefine.CALL);
+            m_behaviors.Add(PlayerBehaviorDefine.CALL_1);
         }
 
         /// <summary>
@@ -28,9 +28,9 @@ namespace CyviDor
             processKeyStateInner(activityKeyStateObjectManager);
             if (!isMyState())
             {
-                if (activityKeyStateObjectManager.isKeyPressed(GameCommonInfo.KEYBOARD_J))
+                if (activityKeyStateObjectManager.isKeyPressed(PlayerControlKeyCodeDefine.CALL_SERVANT))
                 {
-                    m_currentAttackKey = GameCommonInfo.KEYBOARD_J;
+                    m_currentAttackKey = PlayerControlKeyCodeDefine.CALL_SERVANT;
                     m_currentAttackIndex = m_playerDataMediator.getCurrentCallSkill();
                     // A negative index means no skill is equipped for that key; the state is not
                     // entered.
@@ -40,9 +40,9 @@ namespace CyviDor
                     }
                     activeImmediately();
                 }
-                else if (activityKeyStateObjectManager.isKeyPressed(GameCommonInfo.KEYBOARD_K))
+                else if (activityKeyStateObjectManager.isKeyPressed(PlayerControlKeyCodeDefine.MAGIC_SKILL))
                 {
-                    m_currentAttackKey = GameCommonInfo.KEYBOARD_K;
+                    m_currentAttackKey = PlayerControlKeyCodeDefine.MAGIC_SKILL;
                     m_currentAttackIndex = m_playerDataMediator.getCurrentMagicSkill();
                     if (m_currentAttackIndex < 0)
                     {
@@ -94,7 +94,7 @@ namespace CyviDor
         {
             if (base.activeImmediatelyInner(parames))
             {
-                if (m_currentAttackKey == GameCommonInfo.KEYBOARD_J)
+                if (m_currentAttackKey == PlayerControlKeyCodeDefine.CALL_SERVANT)
                 {
                     // Advances the summon skill index only after a successful activation, so a
                     // failed activation does not consume it.
@@ -107,11 +107,11 @@ namespace CyviDor
 
         protected override int getAttackSkillIDByIndex(int index)
         {
-            if (m_currentAttackKey == GameCommonInfo.KEYBOARD_J)
+            if (m_currentAttackKey == PlayerControlKeyCodeDefine.CALL_SERVANT)
             {
                 return m_playerDataMediator.getCurrentCallSkill();
             }
-            else if (m_currentAttackKey == GameCommonInfo.KEYBOARD_K)
+            else if (m_currentAttackKey == PlayerControlKeyCodeDefine.MAGIC_SKILL)
             {
                 return m_playerDataMediator.getCurrentMagicSkill();
             }
@@ -163,14 +163,14 @@ namespace CyviDor
                     // directly.
                     if (m_skillAttackReceiver != null)
                     {
-                        if (m_currentAttackKey == GameCommonInfo.KEYBOARD_J)
+                        if (m_currentAttackKey == PlayerControlKeyCodeDefine.CALL_SERVANT)
                         {
                             if (m_skillAttackReceiver.canReleaseCallSkillAttack(skillID) == false)
                             {
                                 return false;
                             }
                         }
-                        else if (m_currentAttackKey == GameCommonInfo.KEYBOARD_K)
+                        else if (m_currentAttackKey == PlayerControlKeyCodeDefine.MAGIC_SKILL)
                         {
                             if (m_skillAttackReceiver.canReleaseMagicSkillAttack(skillID) == false)
                             {
@@ -191,13 +191,13 @@ namespace CyviDor
                         m_playerDataMediator.increaseMagicSkillInEditor();
                     }
 
-                    if (m_currentAttackKey == GameCommonInfo.KEYBOARD_J)
+                    if (m_currentAttackKey == PlayerControlKeyCodeDefine.CALL_SERVANT)
                     {
-                        m_activityVisualController.doBehavior(GameActivityVisualController.BEHAVIOR_CALL_SKILL, this);
+                        m_activityVisualController.doBehavior(PlayerBehaviorDefine.CALL, this);
                     }
-                    else if (m_currentAttackKey == GameCommonInfo.KEYBOARD_K)
+                    else if (m_currentAttackKey == PlayerControlKeyCodeDefine.MAGIC_SKILL)
                     {
-                        m_activityVisualController.doBehavior(GameActivityVisualController.BEHAVIOR_MAGIC_SKILL, this);
+                        m_activityVisualController.doBehavior(PlayerBehaviorDefine.CALL_1, this);
                     }
 
                     return true;
@@ -221,14 +221,14 @@ namespace CyviDor
                 }
                 if (m_skillAttackReceiver != null)
                 {
-                    if (m_currentAttackKey == GameCommonInfo.KEYBOARD_J)
+                    if (m_currentAttackKey == PlayerControlKeyCodeDefine.CALL_SERVANT)
                     {
                         if (m_skillAttackReceiver.canReleaseCallSkillAttack(skillID) == false)
                         {
                             return false;
                         }
                     }
-                    else if (m_currentAttackKey == GameCommonInfo.KEYBOARD_K)
+                    else if (m_currentAttackKey == PlayerControlKeyCodeDefine.MAGIC_SKILL)
                     {
                         if (m_skillAttackReceiver.canReleaseMagicSkillAttack(skillID) == false)
                         {
@@ -247,13 +247,13 @@ namespace CyviDor
                     m_playerDataMediator.increaseMagicSkillInEditor();
                 }
 
-                if (m_currentAttackKey == GameCommonInfo.KEYBOARD_J)
+                if (m_currentAttackKey == PlayerControlKeyCodeDefine.CALL_SERVANT)
                 {
-                    m_activityVisualController.doBehavior(GameActivityVisualController.BEHAVIOR_CALL_SKILL, this);
+                    m_activityVisualController.doBehavior(PlayerBehaviorDefine.CALL, this);
                 }
-                else if (m_currentAttackKey == GameCommonInfo.KEYBOARD_K)
+                else if (m_currentAttackKey == PlayerControlKeyCodeDefine.MAGIC_SKILL)
                 {
-                    m_activityVisualController.doBehavior(GameActivityVisualController.BEHAVIOR_MAGIC_SKILL, this);
+                    m_activityVisualController.doBehavior(PlayerBehaviorDefine.CALL_1, this);
                 }
 
                 return true;

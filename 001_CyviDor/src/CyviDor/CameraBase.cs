@@ -494,7 +494,7 @@ namespace CyviDor
         /// <summary>
         /// Equal priority may interrupt; only a strictly higher running priority blocks.
         /// </summary>
-        public bool moveTest(int movePriority)
+        public bool moveTest(int movePriority = 0)
         {
             if(isMoving() && m_currentMovePriority > movePriority)
             {

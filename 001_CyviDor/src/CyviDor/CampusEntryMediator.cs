@@ -60,7 +60,7 @@ namespace CyviDor
                 {
                     return;
                 }
-                int numPoint =AppCC.instance.myPlayerController.getRoleData().getNumAttriBy((kValueType)CommonEnumDefine.CharacterValueType.CampusPower);
+                int numPoint =AppCC.instance.myPlayerController.getRoleData().getNumAttriBy((kValueType)kValueType.enmValueType_CampusPoint);
                 m_view.pointLable.text = string.Format("{0}", numPoint);
             }
 			else if(notification.Name == "TRY_CAMPUS_SMALLGAME_OPEN_REQUEST")
@@ -156,7 +156,7 @@ namespace CyviDor
 
             updateLifeLimit();
 
-            int numPoint =AppCC.instance.myPlayerController.getRoleData().getNumAttriBy((kValueType)CommonEnumDefine.CharacterValueType.CampusPower);
+            int numPoint =AppCC.instance.myPlayerController.getRoleData().getNumAttriBy((kValueType)kValueType.enmValueType_CampusPoint);
             m_view.pointLable.text = string.Format("{0}", numPoint);
 
             // Camera.main must exist or this throws. Only the vertical position is locked, and

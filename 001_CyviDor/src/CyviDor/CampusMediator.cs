@@ -24,7 +24,7 @@ namespace CyviDor
 		private bool m_needShowAward = false;
 		private bool m_showRank = false; 
 
-		public CampusMediator():base("CAMPUS_MEDIATOR", "CampusPF", CommonEnumDefine.WindowLayerIndex.MainWindowLayerIndex, -1, false, 0f, false, false, false)
+		public CampusMediator():base("CAMPUS_MEDIATOR", "CampusPF", CommonEnumDefine.WindowLayerIndex.FullScreen, -1, false, 0f, false, false, false)
 		{ 
  
 		}

@@ -18,7 +18,7 @@ namespace CyviDor
         protected int m_serverToldCopyID;
 
         public CampusShopMediator()
-            : base("CAMPUS_SHOP_MEDIATOR", "RishShopPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Window, -1,true)
+            : base("CAMPUS_SHOP_MEDIATOR", "RishShopPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1,true)
         {
         }
 

@@ -136,11 +136,11 @@ namespace CyviDor
             }
             m_nextModelId = 0;
 
-            m_modelPlayer = new SPlayer(playerRoleData, (int)CommonEnumDefine.PlayerCommonAttrType.BeSelected, 0, null, null, true, modelId);
+            m_modelPlayer = new SPlayer(playerRoleData, GameCommonInfo.SCENE_TYPE_CONYERT, 0, null, null, true, modelId);
             m_modelPlayer.asDummy(true);
             m_modelPlayer.setIgnoreDistance(true);
 
-            m_modelPlayer.playBehavior((int)CommonEnumDefine.CharBehaviorCode.Stand, true);
+            m_modelPlayer.playBehavior(PlayerBehaviorDefine.IDLE, true);
             m_modelPlayer.setPosition3Directly(m_modelHook.position, 0, true);
             m_modelPlayer.turnRealDirectionByRotation(m_modelHook.eulerAngles);
 

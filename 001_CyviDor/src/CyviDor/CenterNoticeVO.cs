@@ -938,5 +938,18 @@ namespace CyviDor
 				vo = null;
 			}
 		}
+
+		/// <summary>
+		/// Notice kinds counted by UIApplicationController for the centre notice list.
+		/// </summary>
+		public static int CHAT_WORLD = 1;
+
+		public static int CHAT_BIG_COUNTRY = 2;
+
+		public static int CHAT_SMALL_COUNTRY = 3;
+
+		public static int CHAT_SYS_INVITE = 4;
+
+		public static int CHAT_SYS = 5;
 	}
 }

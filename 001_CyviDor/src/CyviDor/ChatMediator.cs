@@ -36,7 +36,7 @@ namespace CyviDor
 		private int m_needVip = 1;
 
 		public ChatMediator()
-			: base("CHAT_MEDIATOR", "ChatPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.ThreeLayerHigh1)
+			: base("CHAT_MEDIATOR", "ChatPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.UI)
 		{
 			this.m_chatDataList = new List<MessageChat>();
 

@@ -18,7 +18,7 @@ namespace CyviDor
 		public CheckRoleMediator()
 			: base("ROLE_CHECK_MEDIATOR",
 					"CheckRolePF",
-					CommonEnumDefine.PromptLevel.Level2)
+					CommonEnumDefine.PromptLevel.Under)
 		{
 
 		}

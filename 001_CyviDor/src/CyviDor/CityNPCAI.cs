@@ -466,11 +466,11 @@ namespace CyviDor
 			{
 				return;
 			}
-			if(behavior.behaviorStartParamType == CityAIBehavior.BehaviorStartParamType.Empty)
+			if(behavior.behaviorStartParamType == CityAIBehavior.BehaviorEndParamType.None)
 			{
 				ApplicationFacade.getInstance().SendNotification(behavior.behaviorStartNotification);
 			}
-			else if(behavior.behaviorStartParamType == CityAIBehavior.BehaviorStartParamType.Object)
+			else if(behavior.behaviorStartParamType == CityAIBehavior.BehaviorEndParamType.Object)
 			{
 				ApplicationFacade.getInstance().SendNotification(behavior.behaviorStartNotification, behavior.behaviorStartParamObject);
 			}
@@ -626,16 +626,16 @@ namespace CyviDor
 			// animation.
 			if(behavior.behavior == 3)
 			{
-				api.moveState = (uint)kEntityMoveState.ENTITY_STATE_MOVE_RUN;
+				api.moveState = (uint)PlayerStateDefine.RUN;
 			}
 			else if(behavior.behavior != 2)
 			{
 				api.replaceBehavior = behavior.behavior;
-				api.moveState = (uint)kEntityMoveState.ENTITY_STATE_MOVE_WALK;
+				api.moveState = (uint)PlayerStateDefine.WALK;
 			}
 			else
 			{
-				api.moveState = (uint)kEntityMoveState.ENTITY_STATE_MOVE_WALK;
+				api.moveState = (uint)PlayerStateDefine.WALK;
 			}
 			api.setActionEventListener(this);
 			m_player.getFighter().doAction(api);

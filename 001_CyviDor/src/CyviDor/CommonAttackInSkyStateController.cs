@@ -11,21 +11,21 @@ namespace CyviDor
     public class CommonAttackInSkyStateController : BaseAttackStateController
     {
         public CommonAttackInSkyStateController()
-            : base(GameActivityStateDefine.STATE_COMMON_ATTACK_IN_SKY)
+            : base(PlayerStateDefine.COMMON_ATTACK_IN_SKY)
         {
-            m_behaviors.Add(GameActivityVisualController.BEHAVIOR_SKY_ATTACK_1);
-            m_behaviors.Add(GameActivityVisualController.BEHAVIOR_SKY_ATTACK_2);
-            m_behaviors.Add(GameActivityVisualController.BEHAVIOR_SKY_ATTACK_3);
-            m_behaviors.Add(GameActivityVisualController.BEHAVIOR_SKY_ATTACK_4);
-            m_behaviors.Add(GameActivityVisualController.BEHAVIOR_SKY_ATTACK_5);
-            m_behaviors.Add(GameActivityVisualController.BEHAVIOR_SKY_ATTACK_6);
-            m_behaviors.Add(GameActivityVisualController.BEHAVIOR_SKY_ATTACK_7);
-            m_behaviors.Add(GameActivityVisualController.BEHAVIOR_SKY_ATTACK_8);
-            m_behaviors.Add(GameActivityVisualController.BEHAVIOR_SKY_ATTACK_9);
-            m_behaviors.Add(GameActivityVisualController.BEHAVIOR_SKY_ATTACK_10);
-            m_behaviors.Add(GameActivityVisualController.BEHAVIOR_SKY_ATTACK_11);
-            m_behaviors.Add(GameActivityVisualController.BEHAVIOR_SKY_ATTACK_12);
-            m_behaviors.Add(GameActivityVisualController.BEHAVIOR_JUMP_FALL);
+            m_behaviors.Add(PlayerBehaviorDefine.ATTACK_INSKY01);
+            m_behaviors.Add(PlayerBehaviorDefine.ATTACK_INSKY02);
+            m_behaviors.Add(PlayerBehaviorDefine.ATTACK_INSKY03);
+            m_behaviors.Add(PlayerBehaviorDefine.ATTACK_INSKY04);
+            m_behaviors.Add(PlayerBehaviorDefine.ATTACK_INSKY05);
+            m_behaviors.Add(PlayerBehaviorDefine.ATTACK_INSKY06);
+            m_behaviors.Add(PlayerBehaviorDefine.ATTACK_INSKY07);
+            m_behaviors.Add(PlayerBehaviorDefine.ATTACK_INSKY08);
+            m_behaviors.Add(PlayerBehaviorDefine.ATTACK_INSKY09);
+            m_behaviors.Add(PlayerBehaviorDefine.ATTACK_INSKY10);
+            m_behaviors.Add(PlayerBehaviorDefine.ATTACK_INSKY11);
+            m_behaviors.Add(PlayerBehaviorDefine.ATTACK_INSKY12);
+            m_behaviors.Add(PlayerBehaviorDefine.JUMP);
         }
 
         /// <summary>
@@ -64,8 +64,8 @@ namespace CyviDor
             {
                 // From idle, stand or an ongoing sky attack the only extra condition is being
                 // airborne.
-                if (m_activityDataMediator.getState() == GameActivityStateDefine.STATE_IDLE
-                    || m_activityDataMediator.getState() == GameActivityStateDefine.STATE_STAND
+                if (m_activityDataMediator.getState() == PlayerStateDefine.IDLE
+                    || m_activityDataMediator.getState() == PlayerStateDefine.STAND_UP
                     || isMyState())
                 {
                     // 空闲、站立、攻击中
@@ -74,10 +74,10 @@ namespace CyviDor
                 else
                 {
                     PlayerDataMediator playerDataMediator = (PlayerDataMediator)m_activityDataMediator;
-                    if (m_activityDataMediator.getState() == GameActivityStateDefine.STATE_SMALL_SKILL
-                        || m_activityDataMediator.getState() == GameActivityStateDefine.STATE_DIRECTION_SKILL
-                        || m_activityDataMediator.getState() == GameActivityStateDefine.STATE_SKILL_COMBO
-                        || m_activityDataMediator.getState() == GameActivityStateDefine.STATE_SKILL_COMBO_WAIT_INPUT)
+                    if (m_activityDataMediator.getState() == PlayerStateDefine.SKILLS
+                        || m_activityDataMediator.getState() == PlayerStateDefine.SKILLS
+                        || m_activityDataMediator.getState() == PlayerStateDefine.SKILLS
+                        || m_activityDataMediator.getState() == PlayerStateDefine.SKILLS)
                     {
                         // ◆小技能、方向技、技能连招流程、技能连招等待输入中
                         if (playerDataMediator.isLastSkillInList() && playerDataMediator.isAttackJumpState())

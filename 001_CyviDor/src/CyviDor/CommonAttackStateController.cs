@@ -39,38 +39,38 @@ namespace CyviDor
         /// step reaches this controller.
         /// </summary>
         public CommonAttackStateController()
-            : base((uint)State.eComAttack)
+            : base(PlayerStateDefine.COMMON_ATTACK)
         {
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A1);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A2);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A3);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A4);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A5);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A6);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A7);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A8);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A9);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A10);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A11);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A12);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A13);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A14);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A15);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A16);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A17);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A18);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A19);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A20);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A21);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A22);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A23);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A24);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A25);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A26);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A27);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A28);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A29);
-            m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_ATTACK_A30);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK01);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK02);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK03);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK04);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK05);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK06);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK07);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK08);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK09);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK10);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK11);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK12);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK13);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK14);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK15);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK16);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK17);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK18);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK19);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK20);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK21);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK22);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK23);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK24);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK25);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK26);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK27);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK28);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK29);
+            m_behaviors.Add((int)PlayerBehaviorDefine.ATTACK30);
         }
 
         protected override void processKeyStateEventInner(IActivityKeyStateObjectManager activityKeyStateObjectManager)
@@ -98,7 +98,7 @@ namespace CyviDor
                         activeImmediately(null);
                         // 通知Mediator进入下一个状态
                         m_lastState = m_activityDataMediator.getLastState();
-                        if (isLastState((uint)State.eFall))
+                        if (isLastState(PlayerStateDefine.JUMP))
                         {
                             m_risingState = true;
                         }
@@ -160,7 +160,7 @@ namespace CyviDor
                     activeImmediately(null);
                     // 通知Mediator进入下一个状态
                     m_lastState = m_activityDataMediator.getLastState();
-                    if (isLastState((uint)State.eFall))
+                    if (isLastState(PlayerStateDefine.JUMP))
                     {
                         m_risingState = true;
                     }
@@ -313,7 +313,7 @@ namespace CyviDor
 
                 // Outside walk-keep, a step begun while rising from a fall only chains when the
                 // last state was eFall.
-                if (!m_risingState || isLastState((uint)State.eFall))
+                if (!m_risingState || isLastState(PlayerStateDefine.JUMP))
                 {
                     startDoNextAttack();
                 }

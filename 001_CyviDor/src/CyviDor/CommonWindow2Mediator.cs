@@ -50,7 +50,7 @@ namespace CyviDor
 		/// Uid from the last OPEN_DIG; read only when m_index is INDEX_DIG.
 		/// </summary>
 		private string m_digUID=string.Empty;
-		public CommonWindow2Mediator () : base("COMMON_WINDOW2_MEDIATOR", "CommonWindowp2PF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Layer3, -1, true, null, 0)
+		public CommonWindow2Mediator () : base("COMMON_WINDOW2_MEDIATOR", "CommonWindowp2PF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1, true, null, 0)
 		{
 		}
 		/// <summary>

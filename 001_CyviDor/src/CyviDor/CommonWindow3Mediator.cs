@@ -35,7 +35,7 @@ namespace CyviDor
 		private KeyValueVO drawVO;
 
 		public CommonWindow3Mediator()
-			: base("COMMON_WINDOW3_MEDIATOR", "CommonWindowp3PF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.UI_Layer3_6, -1, true)
+			: base("COMMON_WINDOW3_MEDIATOR", "CommonWindowp3PF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1, true)
 		{
 		}
 

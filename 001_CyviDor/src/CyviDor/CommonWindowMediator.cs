@@ -28,7 +28,7 @@ namespace CyviDor
 		public static List<string> m_popImages = new List<string>();
 
       	public CommonWindowMediator() : base("COMMON_WINDOW_MEDIATOR", "CommonWindowpPF",
-			UIWidget.Pivot.Center,CommonEnumDefine.WindowLayerIndex.UI_Layer3_4 ,-1 , true)
+			UIWidget.Pivot.Center,CommonEnumDefine.WindowLayerIndex.Popup ,-1 , true)
    		{
 		}
 

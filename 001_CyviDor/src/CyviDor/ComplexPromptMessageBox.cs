@@ -250,7 +250,7 @@ namespace CyviDor
             }
             if(info is PromptMessageInfo)
             {
-                if((info as PromptMessageInfo).details == PromptDefine.DisplayDetails.Default)
+                if((info as PromptMessageInfo).details == PromptDefine.DisplayDetails.Simple)
                 {
                     return simpleBoxDecorator;
                 }

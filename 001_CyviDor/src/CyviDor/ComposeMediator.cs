@@ -18,7 +18,7 @@ namespace CyviDor
 		private KeyValueVO m_composeVO;
 
 		public ComposeMediator ()
-			: base("COMPOSE_MEDIATOR", "ComposePF", CommonEnumDefine.WindowLayerIndex.DefaultWindow, 61)
+			: base("COMPOSE_MEDIATOR", "ComposePF", CommonEnumDefine.WindowLayerIndex.FullScreen, 61)
 		{
 		}
 

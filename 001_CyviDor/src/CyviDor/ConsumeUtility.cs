@@ -214,7 +214,7 @@ namespace CyviDor
 		
 		//客户端的方法
 		//获取消耗包的第一个条目
-		public static KeyValueVO getComsumeListFirstVO(int consumeid,int count)
+		public static KeyValueVO getComsumeListFirstVO(int consumeid,int count = 1)
 		{
 			ConsumeConfigData consumeConfig = ConfigDataManagerCenter.getInstance ().getData (40, consumeid) as ConsumeConfigData;
 			
@@ -412,7 +412,7 @@ namespace CyviDor
 		}
 		
 		//客户端的方法，判断此次消耗是否满足,本地验证
-		public static bool isConsumeSatisfy(int consumeid, int count)
+		public static bool isConsumeSatisfy(int consumeid, int count = 1)
 		{
 			if (consumeid <= 0)
 			{

@@ -29,7 +29,7 @@ namespace CyviDor
         {
             // Once task 10000 is past the accepted state, m_openSystemID is reset to -1 before the
             // base check.
-            if (this.m_openSystemID != -1 && ApplicationControllerCenter.getInstance().taskController.getTaskState(10000) > (int)E_TaskState.TASK_STATE_ACCEPTED)
+            if (this.m_openSystemID != -1 && ApplicationControllerCenter.getInstance().taskController.getTaskState(10000) > TaskController.STATE_ACCEPTED)
             {
                 this.m_openSystemID = -1;
             }
@@ -42,9 +42,9 @@ namespace CyviDor
         /// </summary>
         protected override bool isWindowCanShow()
         {
-			 if(ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == GameCommonType.SCENE_TYPE_BATTLE)
+			 if(ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.TYPE_COPY)
 			 {
-			 	 if (ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen((int)GameCommonType.E_SonSystemId.SONSYSTEM_HOME))
+			 	 if (ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen((int)global::com.bridano.v2.enm.kSysID.enmSystemID_Joystick))
 	             {
 	                return true;
 	             }

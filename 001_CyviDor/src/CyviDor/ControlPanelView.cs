@@ -445,19 +445,19 @@ namespace CyviDor
 					{
 						// checkKeycode runs before the direction and press are pushed, so the
 						// stick shows the angle in the same frame as the press.
-						m_mainJoystick.checkKeycode(ControlKeyCode.JOYSTIC, keyAngle);
+						m_mainJoystick.checkKeycode(PlayerControlKeyCodeDefine.MOVE, keyAngle);
 						EasyJoystick.setKeyDirection(keyAngle);
-						EasyJoystick.setKeyPressed(ControlKeyCode.JOYSTIC);
+						EasyJoystick.setKeyPressed(PlayerControlKeyCodeDefine.MOVE);
 					}
 					else if (lastKeyNum > 0 && keyNum <= 0)
 					{
-						m_mainJoystick.uncheckKeycode(ControlKeyCode.JOYSTIC);
+						m_mainJoystick.uncheckKeycode(PlayerControlKeyCodeDefine.MOVE);
 						EasyJoystick.setKeyPressed(0);
 						EasyJoystick.setKeyDirection(0);
 					}
 					else if (lastKeyAngle != keyAngle)
 					{
-						m_mainJoystick.checkKeycode(ControlKeyCode.JOYSTIC, keyAngle);
+						m_mainJoystick.checkKeycode(PlayerControlKeyCodeDefine.MOVE, keyAngle);
 						EasyJoystick.setKeyDirection(keyAngle);
 					}
 					// Both last values are updated together here, so the next frame compares
@@ -473,7 +473,7 @@ namespace CyviDor
 					{
 						if (keyNum > 0)
 						{
-							m_mainJoystick.checkKeycode(ControlKeyCode.JOYSTIC, keyAngle);
+							m_mainJoystick.checkKeycode(PlayerControlKeyCodeDefine.MOVE, keyAngle);
 						}
 						EasyJoystick.setKeyDirection(keyAngle);
 						lastKeyAngle = keyAngle;
@@ -549,19 +549,19 @@ namespace CyviDor
 					{
 						if (lastSubKeyNum == 0 && keyNum > 0)
 						{
-							m_subJoystick.checkKeycode(ControlKeyCode.JOYSTIC, keyAngle);
+							m_subJoystick.checkKeycode(PlayerControlKeyCodeDefine.MOVE, keyAngle);
 							EasyJoystick.setKeyDirection(keyAngle);
-							EasyJoystick.setKeyPressed(ControlKeyCode.JOYSTIC);
+							EasyJoystick.setKeyPressed(PlayerControlKeyCodeDefine.MOVE);
 						}
 						else if (lastSubKeyNum > 0 && keyNum <= 0)
 						{
-							m_subJoystick.uncheckKeycode(ControlKeyCode.JOYSTIC);
+							m_subJoystick.uncheckKeycode(PlayerControlKeyCodeDefine.MOVE);
 							EasyJoystick.setKeyPressed(0);
 							EasyJoystick.setKeyDirection(0);
 						}
 						else if (lastSubKeyAngle != keyAngle)
 						{
-							m_subJoystick.checkKeycode(ControlKeyCode.JOYSTIC, keyAngle);
+							m_subJoystick.checkKeycode(PlayerControlKeyCodeDefine.MOVE, keyAngle);
 							EasyJoystick.setKeyDirection(keyAngle);
 						}
 						lastSubKeyNum = keyNum;
@@ -573,7 +573,7 @@ namespace CyviDor
 						{
 							if (keyNum > 0)
 							{
-								m_subJoystick.checkKeycode(ControlKeyCode.JOYSTIC, keyAngle);
+								m_subJoystick.checkKeycode(PlayerControlKeyCodeDefine.MOVE, keyAngle);
 							}
 							EasyJoystick.setKeyDirection(keyAngle);
 							
@@ -589,70 +589,70 @@ namespace CyviDor
 			// or move stays latched.
 			if (!ApplicationControllerCenter.getInstance().myPlayerApplicationController().isEnableKeyControl())
 			{
-				resetKeyCodeState(KeyCode.W, ControlKeyCode.W);
-				resetKeyCodeState(KeyCode.S, ControlKeyCode.S);
-				resetKeyCodeState(KeyCode.A, ControlKeyCode.A);
-				resetKeyCodeState(KeyCode.D, ControlKeyCode.D);
+				resetKeyCodeState(KeyCode.W, PlayerControlKeyCodeDefine.UP);
+				resetKeyCodeState(KeyCode.S, PlayerControlKeyCodeDefine.DOWN);
+				resetKeyCodeState(KeyCode.A, PlayerControlKeyCodeDefine.LEFT);
+				resetKeyCodeState(KeyCode.D, PlayerControlKeyCodeDefine.RIGHT);
 				if (m_subJoystick.isActivated())
 				{
-					resetKeyCodeState(KeyCode.UpArrow, ControlKeyCode.W);
-					resetKeyCodeState(KeyCode.DownArrow, ControlKeyCode.S);
-					resetKeyCodeState(KeyCode.LeftArrow, ControlKeyCode.A);
-					resetKeyCodeState(KeyCode.RightArrow, ControlKeyCode.D);
+					resetKeyCodeState(KeyCode.UpArrow, PlayerControlKeyCodeDefine.UP);
+					resetKeyCodeState(KeyCode.DownArrow, PlayerControlKeyCodeDefine.DOWN);
+					resetKeyCodeState(KeyCode.LeftArrow, PlayerControlKeyCodeDefine.LEFT);
+					resetKeyCodeState(KeyCode.RightArrow, PlayerControlKeyCodeDefine.RIGHT);
 				}
 				return;
 			}
-			checkKeyCodeState(KeyCode.W, ControlKeyCode.W);
-			checkKeyCodeState(KeyCode.S, ControlKeyCode.S);
-			checkKeyCodeState(KeyCode.A, ControlKeyCode.A);
-			checkKeyCodeState(KeyCode.D, ControlKeyCode.D);
+			checkKeyCodeState(KeyCode.W, PlayerControlKeyCodeDefine.UP);
+			checkKeyCodeState(KeyCode.S, PlayerControlKeyCodeDefine.DOWN);
+			checkKeyCodeState(KeyCode.A, PlayerControlKeyCodeDefine.LEFT);
+			checkKeyCodeState(KeyCode.D, PlayerControlKeyCodeDefine.RIGHT);
 			if (m_subJoystick.isActivated())
 			{
-				checkKeyCodeState(KeyCode.UpArrow, ControlKeyCode.W);
-				checkKeyCodeState(KeyCode.DownArrow, ControlKeyCode.S);
-				checkKeyCodeState(KeyCode.LeftArrow, ControlKeyCode.A);
-				checkKeyCodeState(KeyCode.RightArrow, ControlKeyCode.D);
+				checkKeyCodeState(KeyCode.UpArrow, PlayerControlKeyCodeDefine.UP);
+				checkKeyCodeState(KeyCode.DownArrow, PlayerControlKeyCodeDefine.DOWN);
+				checkKeyCodeState(KeyCode.LeftArrow, PlayerControlKeyCodeDefine.LEFT);
+				checkKeyCodeState(KeyCode.RightArrow, PlayerControlKeyCodeDefine.RIGHT);
 			}
 			// When battle UIs are locked, the skill keys are released instead of read. H is only
 			// ever reset, never checked.
 			if (GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.LOCK_BATTLE_UIS))
 			{
-				resetKeyCodeState(KeyCode.K, ControlKeyCode.K);
-				resetKeyCodeState(KeyCode.J, ControlKeyCode.J);
-				resetKeyCodeState(KeyCode.U, ControlKeyCode.U);
-				resetKeyCodeState(KeyCode.I, ControlKeyCode.I);
-				resetKeyCodeState(KeyCode.O, ControlKeyCode.O);
+				resetKeyCodeState(KeyCode.K, PlayerControlKeyCodeDefine.MAGIC_SKILL);
+				resetKeyCodeState(KeyCode.J, PlayerControlKeyCodeDefine.CALL_SERVANT);
+				resetKeyCodeState(KeyCode.U, PlayerControlKeyCodeDefine.ATTACK);
+				resetKeyCodeState(KeyCode.I, PlayerControlKeyCodeDefine.SKILL_01);
+				resetKeyCodeState(KeyCode.O, PlayerControlKeyCodeDefine.SKILL_02);
 				if (GameCommonInfo.bGameEditor)
 				{
-					resetKeyCodeState(KeyCode.P, ControlKeyCode.P);
-					resetKeyCodeState(KeyCode.B, ControlKeyCode.B);
-					resetKeyCodeState(KeyCode.N, ControlKeyCode.N);
-					resetKeyCodeState(KeyCode.M, ControlKeyCode.M);
-					resetKeyCodeState(KeyCode.L, ControlKeyCode.L);
+					resetKeyCodeState(KeyCode.P, PlayerControlKeyCodeDefine.SKILL_03);
+					resetKeyCodeState(KeyCode.B, PlayerControlKeyCodeDefine.BIG_SKILL_01);
+					resetKeyCodeState(KeyCode.N, PlayerControlKeyCodeDefine.BIG_SKILL_02);
+					resetKeyCodeState(KeyCode.M, PlayerControlKeyCodeDefine.BIG_SKILL_03);
+					resetKeyCodeState(KeyCode.L, PlayerControlKeyCodeDefine.SKILL_04);
 				}
-				resetKeyCodeState(KeyCode.H, ControlKeyCode.H);
-				resetKeyCodeState(KeyCode.Q, ControlKeyCode.Q);
-				resetKeyCodeState(KeyCode.E, ControlKeyCode.E);
-				resetKeyCodeState(KeyCode.Space, ControlKeyCode.SPACE);
+				resetKeyCodeState(KeyCode.H, PlayerControlKeyCodeDefine.UNIQUE_SKILL);
+				resetKeyCodeState(KeyCode.Q, PlayerControlKeyCodeDefine.DODGE);
+				resetKeyCodeState(KeyCode.E, PlayerControlKeyCodeDefine.DO_ACTION);
+				resetKeyCodeState(KeyCode.Space, PlayerControlKeyCodeDefine.JUMP);
 				
 				return;
 			}
-			checkKeyCodeState(KeyCode.K, ControlKeyCode.K);
-			checkKeyCodeState(KeyCode.J, ControlKeyCode.J);
-			checkKeyCodeState(KeyCode.U, ControlKeyCode.U);
-			checkKeyCodeState(KeyCode.I, ControlKeyCode.I);
-			checkKeyCodeState(KeyCode.O, ControlKeyCode.O);
+			checkKeyCodeState(KeyCode.K, PlayerControlKeyCodeDefine.MAGIC_SKILL);
+			checkKeyCodeState(KeyCode.J, PlayerControlKeyCodeDefine.CALL_SERVANT);
+			checkKeyCodeState(KeyCode.U, PlayerControlKeyCodeDefine.ATTACK);
+			checkKeyCodeState(KeyCode.I, PlayerControlKeyCodeDefine.SKILL_01);
+			checkKeyCodeState(KeyCode.O, PlayerControlKeyCodeDefine.SKILL_02);
 			if (GameCommonInfo.bGameEditor)
 			{
-				checkKeyCodeState(KeyCode.P, ControlKeyCode.P);
-				checkKeyCodeState(KeyCode.B, ControlKeyCode.B);
-				checkKeyCodeState(KeyCode.N, ControlKeyCode.N);
-				checkKeyCodeState(KeyCode.M, ControlKeyCode.M);
-				checkKeyCodeState(KeyCode.L, ControlKeyCode.L);
+				checkKeyCodeState(KeyCode.P, PlayerControlKeyCodeDefine.SKILL_03);
+				checkKeyCodeState(KeyCode.B, PlayerControlKeyCodeDefine.BIG_SKILL_01);
+				checkKeyCodeState(KeyCode.N, PlayerControlKeyCodeDefine.BIG_SKILL_02);
+				checkKeyCodeState(KeyCode.M, PlayerControlKeyCodeDefine.BIG_SKILL_03);
+				checkKeyCodeState(KeyCode.L, PlayerControlKeyCodeDefine.SKILL_04);
 			}
-			checkKeyCodeState(KeyCode.Q, ControlKeyCode.Q);
-			checkKeyCodeState(KeyCode.E, ControlKeyCode.E);
-			checkKeyCodeState(KeyCode.Space, ControlKeyCode.SPACE);
+			checkKeyCodeState(KeyCode.Q, PlayerControlKeyCodeDefine.DODGE);
+			checkKeyCodeState(KeyCode.E, PlayerControlKeyCodeDefine.DO_ACTION);
+			checkKeyCodeState(KeyCode.Space, PlayerControlKeyCodeDefine.JUMP);
 		}
 
 		/// <summary>
@@ -707,7 +707,7 @@ namespace CyviDor
 		/// </summary>
 		protected bool isInCity()
 		{
-			if (m_nSceneType == MapDefineConst.TYPE_CITY || m_nSceneType == MapDefineConst.TYPE_QUESTION || m_nSceneType == MapDefineConst.TYPE_QUESTIONCITY)
+			if (m_nSceneType == BaseCopyConfigData.TYPE_CITY || m_nSceneType == MapDefineConst.TYPE_QUESTION || m_nSceneType == MapDefineConst.TYPE_QUESTIONCITY)
 			{
 				return GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.IN_CITY);
 			}
@@ -717,7 +717,7 @@ namespace CyviDor
 				{
 					return true;
 				}
-				else if (m_nSceneType == MapDefineConst.TYPE_COPY)
+				else if (m_nSceneType == BaseCopyConfigData.TYPE_COPY)
 				{
 					if (m_nCopyType == 17)
 					{

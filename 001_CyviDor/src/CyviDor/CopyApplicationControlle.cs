@@ -614,7 +614,7 @@ public class CopyApplicationControlle : IApplicationController, ICopyApplication
                 }
 
                 CopyConfigData copyConfig = CDMC.instance.getData(
-                                                    CDMC.COPY_TABLE,
+                                                    (int)ConfigDataType.COPY,
                                                     ccd.copyid) as CopyConfigData;
                 if (copyConfig == null)
                 {
@@ -1517,7 +1517,7 @@ public class CopyApplicationControlle : IApplicationController, ICopyApplication
                 }
 
                 ApplicationFacade.getInstance().SendNotification(
-                    GameCommand.INVITE_PK_CD_COUNTDOWN, pkInfo);
+                    ApplicationNotificationCenter.INVITE_PK_CD_COUNTDOWN, pkInfo);
             }
         }
 
@@ -1603,7 +1603,7 @@ public class CopyApplicationControlle : IApplicationController, ICopyApplication
             if (pkInfo.inviterid == charid)
             {
                 m_invitePkDic.Remove(pkInfo);
-                ApplicationFacade.getInstance().SendNotification(GameCommand.REMOVE_INVITE_PK_NOTI, charid);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.REMOVE_INVITE_PK_NOTI, charid);
                 break;
             }
         }

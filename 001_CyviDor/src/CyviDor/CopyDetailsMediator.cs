@@ -15,7 +15,7 @@ namespace CyviDor
 		{
 			return m_copyid;
 		}
-		public CopyDetailsMediator() : base("COPY_DETAILS_MEDIATOR", "CopyDetailsPF", CommonEnumDefine.WindowLayerIndex.FullscreenLayer,
+		public CopyDetailsMediator() : base("COPY_DETAILS_MEDIATOR", "CopyDetailsPF", CommonEnumDefine.WindowLayerIndex.FullScreen,
 			-1, true, 0.3f, false, true, false)
 		{
 		}
@@ -24,7 +24,7 @@ namespace CyviDor
 			m_view = view.GetComponent<CopyDetailsView>();
 			// The fight button is tied to the battle-start request. It is unregistered in
 			// doDestroyWindowInner.
-			ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerBlockComponent(KeepConnectionDefine.MsgType.Request_COPY_BATTLE_START, m_view.m_btnFight);
+			ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerBlockComponent((int)com.bridano.v2.copy.kCopy.kMessageCopy_EnterSingleCopy_C, m_view.m_btnFight);
 		}
 
 		protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
@@ -68,10 +68,10 @@ namespace CyviDor
 		/// </summary>
 		public static bool isFightConditionAchieved(KeyValuePair kv, ref string errorStr)
 		{
-			if (kv.key == CopyConfigData.cBaseID)
+			if (kv.key == CopyConfigData.OPEN_TYPE_PRE_COPY)
 			{
 				int state = ApplicationControllerCenter.getInstance().copyApplicationController().getCopyState(kv.value);
-				if (state == CopyConfigData.cPassed && // 已完成
+				if (state == CopyConfigData.FINISH_CHALLENGE && // 已完成
 					ApplicationControllerCenter.getInstance().copyApplicationController().getCopyStar(kv.value)>= 3) // 三星通关
 				{
 					return true;
@@ -102,7 +102,7 @@ namespace CyviDor
 				// copy's open level return silently, without a prompt.
 				int copyID = (int)notification.Body;
 				CopyConfigData copyCfg = ConfigDataManagerCenter.getInstance().getData(ConfigDataConstance.COPY_CONFIG, copyID) as CopyConfigData;
-				if (copyCfg.getCopyType() != CopyConfigData.cBaseCopyType)
+				if (copyCfg.getCopyType() != CopyDefine.COPY_TYPE_SINGLE)
 				{
 					return;
 				}
@@ -188,7 +188,7 @@ namespace CyviDor
 		protected override void doDestroyWindowInner()
 		{
 			base.doDestroyWindowInner();
-			ApplicationControllerCenter.getInstance().keepConnectionApplicationController().unregisterBlockComponent(KeepConnectionDefine.MsgType.Request_COPY_BATTLE_START);
+			ApplicationControllerCenter.getInstance().keepConnectionApplicationController().unregisterBlockComponent((int)com.bridano.v2.copy.kCopy.kMessageCopy_EnterSingleCopy_C);
 
 			m_view = null;
 		}

@@ -109,14 +109,14 @@ namespace CyviDor
 			// m_rate is the team-energy multiplier, read as a percentage from config. A value of
 			// 50 gives 0.5, so a stage costing 12 energy costs 6 for the team button. If the
 			// config is missing, m_rate stays 0 and team entry always shows as affordable.
-			m_constConfig = ConfigDataManagerCenter.getConstConfig((int)ConstConfigData.kType.EnergyOfCopy);
+			m_constConfig = ConfigDataManagerCenter.getConstConfig((int)ConstConfigData.ENERGY);
 			if(m_constConfig != null)
 			{
 				m_rate = m_constConfig.getFirstIntValue() / 100f;
 			}
 			// The value list of this config holds the stage ids that use the single-fight layout
 			// even when they are elite stages.
-			m_constTeamConfig = ConfigDataManagerCenter.getConstConfig((int)ConstConfigData.kType.TeamEliteCopyCfg);
+			m_constTeamConfig = ConfigDataManagerCenter.getConstConfig((int)ConstConfigData.TEAM_CAPY_PERCENT_ENERGY);
 		}
 
 		public void setAwardEnergyState()
@@ -147,15 +147,15 @@ namespace CyviDor
 		public void setNumDetails(int copyId)
 		{
 			ApplicationControllerCenter app = ApplicationControllerCenter.getInstance();
-			MyPlayerApplicationController myPlayerApplicationController = app.myPlayerApplicationController();
+			IMyPlayerApplicationController myPlayerApplicationController = app.myPlayerApplicationController();
 			RoleData roleData = myPlayerApplicationController.getRoleData();
 			int level = roleData.getLevel();
 			int energy = roleData.getEnergy();
 			
-			RoleLevelConfigData roleLevelData = CDMC.instance.getData((int)ConstConfigData.kType.RoleExp,level) as RoleLevelConfigData;
+			RoleLevelConfigData roleLevelData = CDMC.instance.getData((int)ConfigDataType.ROLE_LEVEL,level) as RoleLevelConfigData;
 			int maxEnergy = roleLevelData.getMaxEnergy();
 			
-			CopyConfigData copyData = ConfigDataManagerCenter.getInstance().getData((int)ConstConfigData.kType.CopyCfg,copyId) as CopyConfigData;
+			CopyConfigData copyData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY,copyId) as CopyConfigData;
 			int needEnergy = copyData.needEnergy();
 			// Truncated toward zero: 5 energy at rate 0.5 gives 2.
 			int teamNeedEnergy = (int)(needEnergy * this.m_rate);
@@ -209,7 +209,7 @@ namespace CyviDor
 				return;
 			}
 			int id = (int)m_btnFight.getParam();
-			CopyConfigData copyData = ConfigDataManagerCenter.getInstance().getData((int)ConstConfigData.kType.CopyCfg,id) as CopyConfigData;
+			CopyConfigData copyData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY,id) as CopyConfigData;
 			int maxcount = copyData.getMaxcount();
 			// A max count at or above MAX_COUNT means unlimited attempts. The counter is hidden,
 			// but its param is still set to 1 so the fight click is not blocked.
@@ -253,13 +253,13 @@ namespace CyviDor
 		public void setDetails(int copyid)
 		{
 			reset();
-			CopyConfigData copyData = ConfigDataManagerCenter.getInstance().getData((int)ConstConfigData.kType.CopyCfg, copyid) as CopyConfigData;
+			CopyConfigData copyData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, copyid) as CopyConfigData;
 			m_nameTxt.m_label.text = copyData.getTitle();
 			m_nameTxt.m_content.text = copyData.getCopyName();
 
 			int island = copyData.getIslandID();
 			string iconName = string.Empty;
-			IsLandBagConfigData isLandData = ConfigDataManagerCenter.getInstance().getData((int)ConstConfigData.kType.IsLandBagCfg, island) as IsLandBagConfigData;
+			IsLandBagConfigData isLandData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ISLAND_BAG, island) as IsLandBagConfigData;
 			if(isLandData != null){
 				// An icon value of 0 or less means the island has no picture; the sprite is
 				// cleared rather than left showing the previous island.
@@ -405,7 +405,7 @@ namespace CyviDor
         public void setBtnState()
         {
             int copyid = (int)m_btnFight.getParam();
-            CopyConfigData copyData = ConfigDataManagerCenter.getInstance().getData((int)ConstConfigData.kType.CopyCfg, copyid) as CopyConfigData;
+            CopyConfigData copyData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, copyid) as CopyConfigData;
             int needEnergy = copyData.needEnergy();
             int teamNeedEnergy = (int)(needEnergy * this.m_rate);
 
@@ -524,7 +524,7 @@ namespace CyviDor
                 if (leftCount < m_leftBagCount)
                 {
                     string msg=LanguageConfig.instance.getCommonString(2151, m_leftBagCount);
-                    ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(msg, string.Empty, "bag", PromptDefine.ButtonStyle.OkCancel,this, PromptDefine.AudioStyle.Confirm);
+                    ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(msg, string.Empty, "bag", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel,this, PromptDefine.AudioStyle.Confirm);
                     return;
                 }
                 int copyid = (int)wrapper.getParam();

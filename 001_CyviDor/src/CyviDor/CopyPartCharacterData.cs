@@ -75,7 +75,7 @@ namespace CyviDor
              
                 // A trigger whose base is Invalid is fired and removed on the first event of any
                 // kind.
-                if (m_cachedSystemTriggerList[index].triggerBase == SceneConfigEnums.TriggerBase.Invalid)
+                if (m_cachedSystemTriggerList[index].triggerBase == SceneConfigEnums.TriggerBase.None)
                 {
                     isNeedDisableTrigger = true;
                 }
@@ -120,7 +120,7 @@ namespace CyviDor
                     {
                         disableTriggerBaseList.Add(m_cachedSystemTriggerList[index]);
 
-                        TriggerManager.instance.startTriggerWith(SceneConfigEnums.TriggerSpriteEvent.AllWaveMonsterClear,
+                        TriggerManager.instance.startTriggerWith(TriggerManager.TRIGGER_SRC_SYS_TRIGGER,
                             m_cachedSystemTriggerList[index] as SceneTriggerPoint, player);
                     }
 

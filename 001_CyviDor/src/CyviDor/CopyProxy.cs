@@ -1077,7 +1077,7 @@ namespace CyviDor
                     type == 9
                    )
                 {
-                    AppCC.instance.windowController.addSceneAppendNotification("OPEN_STRONG");
+                    AppCC.instance.windowController.addSceneAppendNotification("OPEN_STRONG", string.Empty, null);
                 }
                 else if (type == 8 || type == 18)
                 {

@@ -157,7 +157,7 @@ namespace CyviDor {
 				}
 			}
 
-			App.ApplicationFacade.instance.SendNotification("CAMPUS_COUNTBOX_INIT_BTN", m_minBoxNum);
+			ApplicationFacade.instance.SendNotification("CAMPUS_COUNTBOX_INIT_BTN", m_minBoxNum);
 			//横竖屏要适应下缩放比例
 			autoScaleBack();
 		}
@@ -214,8 +214,8 @@ namespace CyviDor {
 			}
 			
 			showBoxesList.Clear();
-			App.ApplicationFacade.instance.SendNotification("CAMPUS_COUNTBOX_RESET_BTN");
-			App.ApplicationFacade.instance.SendNotification("CAMPUS_COUNTBOX_UPDATE_BTN_LISTENER", true);
+			ApplicationFacade.instance.SendNotification("CAMPUS_COUNTBOX_RESET_BTN");
+			ApplicationFacade.instance.SendNotification("CAMPUS_COUNTBOX_UPDATE_BTN_LISTENER", true);
 			countSecs = m_countSecs;
 			answer = 0;
 			moveIndex = 0;
@@ -458,7 +458,7 @@ namespace CyviDor {
 			{
 				isStartCountTime = true;
 				showDoingState();
-				App.ApplicationFacade.instance.SendNotification("CAMPUS_COUNTBOX_UPDATE_BTN_LISTENER", false);
+				ApplicationFacade.instance.SendNotification("CAMPUS_COUNTBOX_UPDATE_BTN_LISTENER", false);
 				return;
 			}
 			UISpriteWrapper box = (UISpriteWrapper)showBoxesList[moveIndex];
@@ -511,7 +511,7 @@ namespace CyviDor {
 			UISpriteWrapper box = (UISpriteWrapper)showBoxesList[moveIndex];
 			moveBoxTween(box, startPos);
 			showCountBoxNum++;
-			App.ApplicationFacade.instance.SendNotification("CAMPUS_COUNTBOX_COUNT_NUM", showCountBoxNum);
+			ApplicationFacade.instance.SendNotification("CAMPUS_COUNTBOX_COUNT_NUM", showCountBoxNum);
 			Invoke("moveOutShowBox", 0.1f);
 			
 		}

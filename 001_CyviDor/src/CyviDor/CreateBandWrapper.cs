@@ -58,7 +58,7 @@ namespace CyviDor
             m_nameInputTxt.clearText();
 
             // 花费物品
-            GangConstConfigData t_constData = CDMC.instance.getData((int)ConfigDataType.GANG_CONST, (int)ConstData.OPEN_BAND_COST) as GangConstConfigData;
+            GangConstConfigData t_constData = CDMC.instance.getData((int)ConfigDataType.GANG_CONST, GangConstConfigData.BAND_CREATE) as GangConstConfigData;
 
            
 

@@ -59,7 +59,7 @@ namespace CyviDor
             
             m_btnCreate.addListener(this);
 
-            m_const = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.GANG_CONST, (int)ConstData.CREATE_GANG_COST) as GangConstConfigData;
+            m_const = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.GANG_CONST, GangConstConfigData.CREATE) as GangConstConfigData;
 
             if (m_const != null)
             {
@@ -79,7 +79,7 @@ namespace CyviDor
             m_costTxt.m_content.initOrigianColor();
 
             GangConstConfigData t_vipConst = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.GANG_CONST,
-                (int)ConstData.GANG_VIP) as GangConstConfigData;
+                GangConstConfigData.CREATE_NEED_VIP) as GangConstConfigData;
 
             m_vipTxt.m_label.text = 
                 LanguageConfig.instance.getCommonString((int)CommonStringData.STRING_1804,

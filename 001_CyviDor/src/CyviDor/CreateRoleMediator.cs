@@ -64,7 +64,7 @@ namespace CyviDor
 		public CreateRoleMediator()
 			: 
 			base("CREATE_ROLE_MEDIATOR", "CreateRolePF", 
-			     CommonEnumDefine.WindowLayerIndex.ALWAYS_COVER, -1, false, 0f, true, false, false)
+			     CommonEnumDefine.WindowLayerIndex.FullScreen, -1, false, 0f, true, false, false)
 		{
 		}
 
@@ -96,12 +96,12 @@ namespace CyviDor
 
 				string sureStr = languageNameConfigData.getSureByCareer(careerId);
 				List<string> surelist = new List<string>();
-				ConfigDataUtility.parseMultiValue(sureStr,out surelist);
+				ConfigDataUtility.parseMultiValue(sureStr,ref surelist);
 				m_careerSureDic[careerId] = surelist;
 
 				string nameStr = languageNameConfigData.getNameByCareer(careerId);
 				List<string> namelist = new List<string>();
-				ConfigDataUtility.parseMultiValue(nameStr,out namelist);
+				ConfigDataUtility.parseMultiValue(nameStr,ref namelist);
 				m_careeNameDic[careerId] = namelist;
 
 				string vocalKey = StringUtils.combine("line_c",new object[]{careerId,"_select"});
@@ -478,10 +478,10 @@ namespace CyviDor
 			m_view.m_btnRoleSelectGroup.clearSelection();
 
 			ApplicationControllerCenter.getInstance().audioApplicationController().stopBGMByScene(GameCommonRes.instance.audioId_bgmCreateSelectRole,
-			                                                                            AudioPlayer.StopMode.FADE,
+			                                                                            AudioPlayer.StopMode.FadeOut,
 			                                                                            true,-1f,-1f,false);
 			ApplicationControllerCenter.getInstance().audioApplicationController().stopBGMByScene(GameCommonRes.instance.audioId_bgmCreateRole,
-			                                                                                      AudioPlayer.StopMode.FADE,
+			                                                                                      AudioPlayer.StopMode.FadeOut,
 			                                                                                      true,-1f,-1f,false);
 		}
 
@@ -844,7 +844,7 @@ namespace CyviDor
 			                                    8.2f,
 			                                    Vector3.zero, 
 			                                    0f, 
-			                                    TweenPosition3.Method.Linear, 
+			                                    TweenPosition.Method.Linear, 
 			                                    TweenRotation.Method.Linear, 
 			                                    TweenFOV.Method.Linear, 
 			                                    TweenRotation.Method.Linear, 
@@ -1177,7 +1177,7 @@ namespace CyviDor
 				cpoint.getCameraPosition(), 
 				cpoint.getCameraRotation(), 
 				cpoint.getCameraFOV(),
-				TweenPosition3.Method.Linear, 
+				TweenPosition.Method.Linear, 
 				TweenRotation.Method.Linear, 
 				TweenFOV.Method.Linear, 
 				duration, 
@@ -1480,8 +1480,8 @@ namespace CyviDor
 
 			ApplicationControllerCenter.getInstance().audioApplicationController().playBGMByScene(
 				GameCommonRes.instance.audioId_bgmCreateRole,
-				AudioPlayer.StartMode.FADE_IMMINENTLY,
-				AudioPlayer.StopMode.COMPLETED,-1f,-1f,false);
+				AudioPlayer.StartMode.FadeIn,
+				AudioPlayer.StopMode.FadeOut,-1f,-1f,false);
 		}
 
 		protected void onCancelCreateButtonClicked()
@@ -1509,8 +1509,8 @@ namespace CyviDor
 
 			ApplicationControllerCenter.getInstance().audioApplicationController().playBGMByScene(
 				GameCommonRes.instance.audioId_bgmCreateSelectRole,
-				AudioPlayer.StartMode.FADE_IMMINENTLY,
-				AudioPlayer.StopMode.COMPLETED,-1f,-1f,false);
+				AudioPlayer.StartMode.FadeIn,
+				AudioPlayer.StopMode.FadeOut,-1f,-1f,false);
 		}
 
 		protected void onLoginButtonClicked()
@@ -2237,7 +2237,7 @@ namespace CyviDor
 					if(career == CareerDefine.careerIdList[CareerDefine.careerIdList.Length-1])
 					{
 						ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(
-							LanguageConfig.instance.getCommonString(2355));
+							LanguageConfig.instance.getCommonString(2355), string.Empty, null, PromptDefine.ButtonStyle.Ok, null);
 						return;
 					}
 				}
@@ -2252,7 +2252,7 @@ namespace CyviDor
 					if(career == CareerDefine.careerIdList[CareerDefine.careerIdList.Length-1])
 					{
 						ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(
-							LanguageConfig.instance.getCommonString(2355));
+							LanguageConfig.instance.getCommonString(2355), string.Empty, null, PromptDefine.ButtonStyle.Ok, null);
 						return;
 					}
 				}

@@ -78,7 +78,7 @@ namespace CyviDor
         /// </summary>
         void createList()
         {
-            Dictionary<int, BaseConfigData> datas = ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigData.BattleConfigData);
+            Dictionary<int, BaseConfigData> datas = ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigDataType.BATTLE);
 
             if (datas == null)
             {
@@ -160,7 +160,7 @@ namespace CyviDor
         /// </summary>
         private void setBtnState(BattleConfigData config)
         {
-            CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigData.CopyConfigData,
+            CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY,
 						config.getCopyList()[0]) as CopyConfigData;
             RoleData selfRoleData = AppCC.instance.myPlayerController.getRoleData();
             // Without role data the button is left in whatever state it already had.
@@ -199,7 +199,7 @@ namespace CyviDor
             }
 
             //当前战斗是否达到次数
-            BattleConfigData curConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigData.BattleConfigData,
+            BattleConfigData curConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.BATTLE,
                          m_curBattleID) as BattleConfigData;
             if (curConfig == null)
             {
@@ -267,7 +267,7 @@ namespace CyviDor
                 return;
             }
 
-            BattleConfigData curConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigData.BattleConfigData,
+            BattleConfigData curConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.BATTLE,
                          m_curBattleID) as BattleConfigData;
             // Unlike setBtnState, there is no null check on curConfig here, so m_curBattleID must
             // name an existing battle.
@@ -338,7 +338,7 @@ namespace CyviDor
                 }
 
                 BattleConfigData battleConfig = item.getParam() as BattleConfigData;
-                CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigData.CopyConfigData,
+                CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY,
 						battleConfig.getCopyList()[0]) as CopyConfigData;
 
                 if (selfLv < copyConfig.getOpenLevel())

@@ -12,7 +12,7 @@ namespace CyviDor {
         private Day7View m_view;
         private int m_showType;
 
-        public Day7Mediator() : base("DAY_7_MEDIATOR", "Day7PF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.layer_3, -1, true, null, 0, 0, false, false, true, false, false)
+        public Day7Mediator() : base("DAY_7_MEDIATOR", "Day7PF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1, true, null, 0, 0, false, false, true, false, false)
         {
             this.m_showType = ReChargeActConfigData.NONE;
         }

@@ -18,7 +18,7 @@ namespace CyviDor
         private int m_copyType;
         private int m_lastFightCopyID;
 
-        public DayCopyMediator() : base("DAY_COPY_MEDIATOR", "DayCopyPF", CommonEnumDefine.WindowLayerIndex.MIDDLE, -1, true, 0.3f, false, true, false)
+        public DayCopyMediator() : base("DAY_COPY_MEDIATOR", "DayCopyPF", CommonEnumDefine.WindowLayerIndex.FullScreen, -1, true, 0.3f, false, true, false)
         {
         }
 

@@ -18,7 +18,7 @@ namespace CyviDor
         protected int m_serverToldCopyID;
 
         public DayCopyShopMediator()
-            : base("DAYCOPY_SHOP_MEDIATOR", "DayCopyShopPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Window, -1,true)
+            : base("DAYCOPY_SHOP_MEDIATOR", "DayCopyShopPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1,true)
         {
         }
 

@@ -13,7 +13,7 @@ namespace CyviDor
       private DayFightView m_view;
       
       public DayFightMediator()
-            : base("DAY_FIGHT_MEDIATOR", "DayFightPF", CommonEnumDefine.WindowLayerIndex.WindowLayerIndex_10, -1, true, 0.3f, false, true, false)
+            : base("DAY_FIGHT_MEDIATOR", "DayFightPF", CommonEnumDefine.WindowLayerIndex.FullScreen, -1, true, 0.3f, false, true, false)
       {
       }
       

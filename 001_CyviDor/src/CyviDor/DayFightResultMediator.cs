@@ -25,7 +25,7 @@ namespace CyviDor
 
         private KeyValueVO m_levelVO;
 
-        public DayFightResultMediator() : base("DAY_FIGHT_RESULT_MEDIATOR", "DayFightResultPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.PopupLayer, -1, true, null, 0, 0)
+        public DayFightResultMediator() : base("DAY_FIGHT_RESULT_MEDIATOR", "DayFightResultPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1, true, null, 0, 0)
         {
         }
 

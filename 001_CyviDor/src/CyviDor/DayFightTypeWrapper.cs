@@ -60,7 +60,7 @@ namespace CyviDor
 			// Rebuilt on every init; keeps only configs of this card's copy type whose open level
 			// is 200 or below.
 			m_configList = new List<CopyConfigData>();
-			Dictionary<int, BaseConfigData> dict = CDMC.instance.getDataArray(CopyConfigData.serKey);
+			Dictionary<int, BaseConfigData> dict = CDMC.instance.getDataArray(ConfigDataType.COPY);
 			if (dict == null)
 			{
 				return;
@@ -312,7 +312,7 @@ namespace CyviDor
 
 				this.m_titleTxt.m_content2.text = string.Empty;
 				this.isEnabled = true;
-				ConstConfigData constConifg = ConfigDataManagerCenter.getConstConfig((int)kConstConfigType.DAY_FIGHT_ONE_KEY);
+				ConstConfigData constConifg = ConfigDataManagerCenter.getConstConfig(ConstConfigData.DAY_ONE_KEY);
 				int myLvl = AppCC.instance.myPlayerController.getRoleData().getLevel();
 				int needLvl = constConifg.getValueBy(0);
 				if (myLvl >= needLvl)

@@ -42,7 +42,7 @@ namespace CyviDor
 
 			// Without this config, or without role data, no rows are built and m_mySelectList
 			// stays empty.
-			m_conigAct =CDMC.instance.getData (eConfigDataTypeDefine.RechargeActData, ReChargeActConfigData.RE_DAY_ANY_PAY)as ReChargeActConfigData;
+			m_conigAct =CDMC.instance.getData (ConfigDataType.RECHARGE_ACT, ReChargeActConfigData.RE_DAY_ANY_PAY)as ReChargeActConfigData;
 			if(m_conigAct ==null)
 				return;
 
@@ -65,7 +65,7 @@ namespace CyviDor
 					wrapper.m_btnFun.addListener (this);
 					wrapper.m_btnFun.buttonKey = StringUtils.combine("award");
 				}	
-				ConsumePayActConfigData data = CDMC.instance.getData (eConfigDataTypeDefine.ConsumePayActData,id) as ConsumePayActConfigData;
+				ConsumePayActConfigData data = CDMC.instance.getData (ConfigDataType.CONSUME_ACT,id) as ConsumePayActConfigData;
 				if(data ==null)
 				continue;
 
@@ -92,7 +92,7 @@ namespace CyviDor
 				// shown id.
 				DayGiftItemWrapper btnHook = m_mySelectList[index];
 
-				ConsumePayActConfigData data = CDMC.instance.getData (eConfigDataTypeDefine.ConsumePayActData,id) as ConsumePayActConfigData;
+				ConsumePayActConfigData data = CDMC.instance.getData (ConfigDataType.CONSUME_ACT,id) as ConsumePayActConfigData;
 				if(data ==null)
 					continue;
 
@@ -156,7 +156,7 @@ namespace CyviDor
 				{
 					return;
 				}
-				ApplicationFacade.getInstance().SendNotification(GameCommand.READ_MAIL_DO, mailId);
+				ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.READ_MAIL_DO, mailId);
 				
 				wrapper.isEnabled = false;
 			}

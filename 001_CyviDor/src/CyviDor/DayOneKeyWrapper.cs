@@ -96,12 +96,12 @@ namespace CyviDor
 			if (m_copyType == 3)
 			{
 				limitType = kDayLimitType.TIAN_TA;
-				configData = ConfigDataManagerCenter.getConstConfig((int)kConstConfigType.DAY_TIATA_ONKEY);
+				configData = ConfigDataManagerCenter.getConstConfig(ConstConfigData.DAY_TIATA_ONKEY);
 			}
 			else if (m_copyType == 4)
 			{
 				limitType = kDayLimitType.VICTORY_ROAD;
-				configData = ConfigDataManagerCenter.getConstConfig((int)kConstConfigType.DAY_VICTORY_ONKEY);
+				configData = ConfigDataManagerCenter.getConstConfig(ConstConfigData.DAY_VICTORY_ONKEY);
 			}
 			LimitInfo limitInfo = ApplicationControllerCenter.instance.myPlayerApplicationController().getDayLimitInfo((int)limitType);
 			int leftCount = limitInfo.totleCount - limitInfo.doneCount;

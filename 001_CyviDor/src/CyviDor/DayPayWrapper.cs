@@ -49,7 +49,7 @@ namespace CyviDor
 		/// </summary>
 		protected override void onInitWrapperCreate ()
 		{
-			m_config= CDMC.instance.getData (eConfigDataTypeDefine.RechargeActData, ReChargeActConfigData.RE_DAYPAY)as ReChargeActConfigData;
+			m_config= CDMC.instance.getData (ConfigDataType.RECHARGE_ACT, ReChargeActConfigData.RE_DAYPAY)as ReChargeActConfigData;
 			if(m_config ==null)
 				return ;
 
@@ -62,7 +62,7 @@ namespace CyviDor
 			{
 				AwardTempleteWrapper wrapper = null;
 				GameObject clone = null;
-				ConsumePayActConfigData data = CDMC.instance.getData (eConfigDataTypeDefine.ConsumePayActData,id) as ConsumePayActConfigData;
+				ConsumePayActConfigData data = CDMC.instance.getData (ConfigDataType.CONSUME_ACT,id) as ConsumePayActConfigData;
 				if(data ==null)
 					continue;
 
@@ -166,13 +166,13 @@ namespace CyviDor
 				{
 					return;
 				}
-				ApplicationFacade.getInstance().SendNotification(GameCommand.READ_MAIL_DO, mailId);
+				ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.READ_MAIL_DO, mailId);
 				
 				wrapper.isEnabled = false;
 			}
 			else if(wrapper.Equals (m_btnPay))
 			{
-				ApplicationFacade.getInstance().SendNotification(GameCommand.OPEN_VIP);
+				ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_VIP);
 			}
 		}
 		

@@ -15,7 +15,7 @@ namespace CyviDor
         private DayResultView m_view;
 		protected MessageCopyEndNoti m_copyEndMsg;
         public DayResultMediator()
-            : base("DAY_RESULT_MEDIATOR", "DayResultPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Low)
+            : base("DAY_RESULT_MEDIATOR", "DayResultPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup)
         {
 
         }
@@ -40,31 +40,31 @@ namespace CyviDor
             if (notification.Name.Equals(NotiConst.COPY_END_END))
             {
 				MessageCopyEndNoti noti = (MessageCopyEndNoti)notification.Body;
-				CopyConfigData copyData = ConfigDataManagerCenter.getInstance().getData(kConfigDataType.Copy, noti.copyid) as CopyConfigData;
+				CopyConfigData copyData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.COPY, noti.copyid) as CopyConfigData;
 				if(copyData == null)
 				{
 					return;
 				}
 				//检测是否是日常副本的结算
-				if (copyData.getCopyType() == (int)kCopyType.TINA_TA ||
-					copyData.getCopyType() == (int)kCopyType.VICTORY ||
-					copyData.getCopyType() == (int)kCopyType.SPY_PLACE_COPY	||
-					copyData.getCopyType() == (int)kCopyType.DIVINE_PLACE_COPY)
+				if (copyData.getCopyType() == CopyDefine.COPY_TYPE_QIANGHUASHI ||
+					copyData.getCopyType() == CopyDefine.COPY_TYPE_GOLD ||
+					copyData.getCopyType() == CopyDefine.COPY_TYPE_DAY2	||
+					copyData.getCopyType() == CopyDefine.COPY_TYPE_DAY3)
 				{
 					// Keeps the end message so initData and goBack can read it once the window
 					// shows.
 					m_copyEndMsg = notification.Body as MessageCopyEndNoti;
-					GameFunction.showMediator(UIDefine.DAY_RESULT_MEDIATOR);
+					GameFunction.showMediator(WindowMediatorNameDefine.DAY_RESULT_MEDIATOR);
 				}
 				else
 				{
 					// Other copy types get the result window only if their id is in this const
 					// list.
-					ConstConfigData config = ConfigDataManagerCenter.getConstConfig((int)kConstConfigType.COPY_ID_LIST_DAY_RESULT_SHOW);
+					ConstConfigData config = ConfigDataManagerCenter.getConstConfig(ConstConfigData.DAY_RESULT_SHOW);
 					if (config.getValueList().Contains(noti.copyid))
 					{
 						m_copyEndMsg = notification.Body as MessageCopyEndNoti;
-						GameFunction.showMediator(UIDefine.DAY_RESULT_MEDIATOR);
+						GameFunction.showMediator(WindowMediatorNameDefine.DAY_RESULT_MEDIATOR);
 					}
 				}
             }
@@ -112,18 +112,18 @@ namespace CyviDor
 		protected void goBack()
 		{
 			// goBack assumes a copy-end message was stored before the window was shown.
-			CopyConfigData copyData = ConfigDataManagerCenter.getInstance().getData(kConfigDataType.Copy, m_copyEndMsg.copyid) as CopyConfigData;
+			CopyConfigData copyData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.COPY, m_copyEndMsg.copyid) as CopyConfigData;
 			bool isSingleCopy = false;
-			ConstConfigData config = ConfigDataManagerCenter.getConstConfig((int)kConstConfigType.COPY_ID_LIST_DAY_RESULT_SHOW);
+			ConstConfigData config = ConfigDataManagerCenter.getConstConfig(ConstConfigData.DAY_RESULT_SHOW);
 			// Ids in the result list, and types VICTORY, TINA_TA and EQUIP_LEVEL_COPY, take the
 			// single-copy path.
 			if (config.getValueList().Contains(copyData.getId()))
 			{
 				isSingleCopy = true;
 			}
-			else if (copyData.getCopyType() == (int)kCopyType.VICTORY || 
-				copyData.getCopyType() == (int)kCopyType.TINA_TA || 
-				copyData.getCopyType() == (int)kCopyType.EQUIP_LEVEL_COPY)
+			else if (copyData.getCopyType() == CopyDefine.COPY_TYPE_GOLD || 
+				copyData.getCopyType() == CopyDefine.COPY_TYPE_QIANGHUASHI || 
+				copyData.getCopyType() == CopyDefine.COPY_TYPE_DAY1)
 			{
 				isSingleCopy = true;
 			}
@@ -142,11 +142,11 @@ namespace CyviDor
 					this.hideWindow();
 				}
 			}
-			else if (copyData.getCopyType() == (int)kCopyType.DIVINE_PLACE_COPY)
+			else if (copyData.getCopyType() == CopyDefine.COPY_TYPE_DAY3)
 			{
 				this.processReturn21Copy(m_copyEndMsg.copyid);
 			}
-			else if (copyData.getCopyType() ==  (int)kCopyType.SPY_PLACE_COPY)
+			else if (copyData.getCopyType() ==  CopyDefine.COPY_TYPE_DAY2)
 			{
 				this.processReturn20Copy(m_copyEndMsg.copyid);
 			}
@@ -183,19 +183,19 @@ namespace CyviDor
 		{
 			//通知结束战斗
 			sendNotification(NotiConst.EXIT_BATTLE_COPY_NOTI, copyid);
-			CopyConfigData copyData = ConfigDataManagerCenter.getInstance().getData(kConfigDataType.Copy, copyid) as CopyConfigData;
-			if (copyData.getCopyType() == (int)kCopyType.VICTORY)
+			CopyConfigData copyData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.COPY, copyid) as CopyConfigData;
+			if (copyData.getCopyType() == CopyDefine.COPY_TYPE_GOLD)
 			{
 				// Queues the daily copy window to reopen once the city scene loads.
-				AppCC.instance.windowController.addSceneAppendNotification(NotiConst.OPEN_DAY_COPY, string.Empty, (int)kCopyType.VICTORY);
+				AppCC.instance.windowController.addSceneAppendNotification(NotiConst.OPEN_DAY_COPY, string.Empty, CopyDefine.COPY_TYPE_GOLD);
 			}
-			else if (copyData.getCopyType() == (int)kCopyType.TINA_TA)
+			else if (copyData.getCopyType() == CopyDefine.COPY_TYPE_QIANGHUASHI)
 			{
-				AppCC.instance.windowController.addSceneAppendNotification(NotiConst.OPEN_DAY_COPY, string.Empty, (int)kCopyType.TINA_TA);
+				AppCC.instance.windowController.addSceneAppendNotification(NotiConst.OPEN_DAY_COPY, string.Empty, CopyDefine.COPY_TYPE_QIANGHUASHI);
 			}
 
 
-            ConstConfigData configData = ConfigDataManagerCenter.getConstConfig((int)kConstConfigType.DAY_COPY_LIST);
+            ConstConfigData configData = ConfigDataManagerCenter.getConstConfig(ConstConfigData.DAY_COPY_LIST);
 			if (configData != null)
 			{
 				List<int> needReturCopylist = configData.getValueList();

@@ -11,16 +11,16 @@ namespace CyviDor
 	    private bool m_fallState;
         private bool m_bDead = false;
 
-		public DeadingStateController() : base((uint)State.eDeading, (int)Behavior.BEHAVIOR_DEFAULT_BEATTACK_A3)
+		public DeadingStateController() : base(PlayerStateDefine.DEADING, (int)PlayerBehaviorDefine.BE_ATTACK_FALL)
 		{
 		    m_fallState = false;
             m_bDead = false;
             // Forced end of a stuck death behavior, which runs onForcedEndBehaviorComplete.
             m_forceEndBehaviorTime = 3;
 			
-			m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_BEBACKATTACK_A3);
-			m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_Death);
-			m_behaviors.Add((int)Behavior.BEHAVIOR_DEFAULT_BEATTACK_A3);
+			m_behaviors.Add((int)PlayerBehaviorDefine.BE_ATTACK_FALL_BACK);
+			m_behaviors.Add((int)PlayerBehaviorDefine.DEADING);
+			m_behaviors.Add((int)PlayerBehaviorDefine.BE_ATTACK_FALL);
 		}
 
 	    protected override void tryDoWhenBehaviorCompleted()
@@ -34,7 +34,7 @@ namespace CyviDor
                 {
                     if (target0.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.RECRUIT || target0.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.RECRUIT_2)
                     {
-                        m_bDead = true; showDeadEffect(); m_activityDataMediator.setState((uint)State.eDead);
+                        m_bDead = true; showDeadEffect(); m_activityDataMediator.setState(PlayerStateDefine.DEAD);
                     }
                     else
                     {
@@ -78,48 +78,48 @@ namespace CyviDor
 
                         // Each default has a fallback to the A1 hit behavior for models without
                         // that animation.
-                        if (m_activityVisualController.hasAnimation((int)Behavior.BEHAVIOR_DEFAULT_BEBACKATTACK_A3))
+                        if (m_activityVisualController.hasAnimation((int)PlayerBehaviorDefine.BE_ATTACK_FALL_BACK))
                         {
-                            m_activityVisualController.doBehavior((int)Behavior.BEHAVIOR_DEFAULT_BEBACKATTACK_A3, this);
+                            m_activityVisualController.doBehavior((int)PlayerBehaviorDefine.BE_ATTACK_FALL_BACK, this);
                         }
                         else
                         {
-                            m_activityVisualController.doBehavior((int)Behavior.BEHAVIOR_DEFAULT_BEBACKATTACK_A1, this, true, 1, true);
+                            m_activityVisualController.doBehavior((int)PlayerBehaviorDefine.BE_ATTACK_BACK, this, true, 1, true);
                         }
                     }
                     else
                     {
-                        if (m_activityVisualController.hasAnimation((int)Behavior.BEHAVIOR_DEFAULT_Death))
+                        if (m_activityVisualController.hasAnimation((int)PlayerBehaviorDefine.DEADING))
                         {
-                            m_activityVisualController.doBehavior((int)Behavior.BEHAVIOR_DEFAULT_Death, this);
+                            m_activityVisualController.doBehavior((int)PlayerBehaviorDefine.DEADING, this);
                         }
                         else
                         {
-                            m_activityVisualController.doBehavior((int)Behavior.BEHAVIOR_DEFAULT_BEATTACK_A1, this, true, 1, true);
+                            m_activityVisualController.doBehavior((int)PlayerBehaviorDefine.BE_ATTACK, this, true, 1, true);
                         }  
                     }
                 }
                 else if (isBackBeAttack())
                 {
 
-                    if (m_activityVisualController.hasAnimation((int)Behavior.BEHAVIOR_DEFAULT_BEBACKATTACK_A3))
+                    if (m_activityVisualController.hasAnimation((int)PlayerBehaviorDefine.BE_ATTACK_FALL_BACK))
                     {
-                        m_activityVisualController.doBehavior((int)Behavior.BEHAVIOR_DEFAULT_BEBACKATTACK_A3, this);
+                        m_activityVisualController.doBehavior((int)PlayerBehaviorDefine.BE_ATTACK_FALL_BACK, this);
                     }
                     else
                     {
-                        m_activityVisualController.doBehavior((int)Behavior.BEHAVIOR_DEFAULT_BEBACKATTACK_A1, this, true, 1, true);
+                        m_activityVisualController.doBehavior((int)PlayerBehaviorDefine.BE_ATTACK_BACK, this, true, 1, true);
                     }
                 }
                 else
                 {
-                    if (m_activityVisualController.hasAnimation((int)Behavior.BEHAVIOR_DEFAULT_Death))
+                    if (m_activityVisualController.hasAnimation((int)PlayerBehaviorDefine.DEADING))
                     {
-                        m_activityVisualController.doBehavior((int)Behavior.BEHAVIOR_DEFAULT_Death, this);
+                        m_activityVisualController.doBehavior((int)PlayerBehaviorDefine.DEADING, this);
                     }
                     else
                     {
-                        m_activityVisualController.doBehavior((int)Behavior.BEHAVIOR_DEFAULT_BEATTACK_A1, this, true, 1, true);
+                        m_activityVisualController.doBehavior((int)PlayerBehaviorDefine.BE_ATTACK, this, true, 1, true);
                     }  
                 }                        
 	        }
@@ -133,7 +133,7 @@ namespace CyviDor
                     if (m_activityDataMediator.getRoleData().getNextRoleID() < 0)
                     {
                         showDeadEffect(); 
-                        m_activityDataMediator.setState((uint)State.eDead);
+                        m_activityDataMediator.setState(PlayerStateDefine.DEAD);
                     }
                     else
                     {
@@ -144,7 +144,7 @@ namespace CyviDor
                 {
                     // Players reach eDead without the dead effect.
                     m_bDead = true; 
-                    m_activityDataMediator.setState((uint)State.eDead);
+                    m_activityDataMediator.setState(PlayerStateDefine.DEAD);
                 }  
 	        }
 	    }
@@ -158,7 +158,7 @@ namespace CyviDor
             {
                 m_bDead = true;
                 showDeadEffect();
-                m_activityDataMediator.setState((uint)State.eDead);
+                m_activityDataMediator.setState(PlayerStateDefine.DEAD);
             }
         }
 
@@ -199,35 +199,35 @@ namespace CyviDor
                     // follows the airborne or grounded branches.
                     if (target0.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.RECRUIT || target0.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.RECRUIT_2)
                     {
-                        m_activityVisualController.doBehavior((int)Behavior.BEHAVIOR_DEFAULT_BEATTACK_A3, null, false);
+                        m_activityVisualController.doBehavior((int)PlayerBehaviorDefine.BE_ATTACK_FALL, null, false);
                         m_bDead = true;
                         return returnVal;
                     }
                 }
 	            
                 //direct dead
-                if (target0 != null && target0.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.BOSS)
+                if (target0 != null && target0.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BOSS)
                 {
                     m_bDead = true;
                     showDeadEffect();
-                    m_activityDataMediator.setState((uint)State.eDead);
+                    m_activityDataMediator.setState(PlayerStateDefine.DEAD);
                 }
                 else if (m_beAttackParams != null && m_beAttackParams.noAction)//direct dead
                 {
                     m_bDead = true;
-                    showDeadEffect(); m_activityDataMediator.setState((uint)State.eDead);
+                    showDeadEffect(); m_activityDataMediator.setState(PlayerStateDefine.DEAD);
                 }
                 else
                 {
                     if (isBackBeAttack())
                     {
-                        if (m_activityVisualController.hasAnimation((int)Behavior.BEHAVIOR_DEFAULT_BEBACKATTACK_A2))
+                        if (m_activityVisualController.hasAnimation((int)PlayerBehaviorDefine.BE_ATTACK_IN_SKY_BACK))
                         {
-                            m_activityVisualController.doBehavior((int)Behavior.BEHAVIOR_DEFAULT_BEBACKATTACK_A2, this, true, 1, false);
+                            m_activityVisualController.doBehavior((int)PlayerBehaviorDefine.BE_ATTACK_IN_SKY_BACK, this, true, 1, false);
                         }
                         else
                         {
-                            m_activityVisualController.doBehavior((int)Behavior.BEHAVIOR_DEFAULT_BEBACKATTACK_A1, this, true, 1, true);
+                            m_activityVisualController.doBehavior((int)PlayerBehaviorDefine.BE_ATTACK_BACK, this, true, 1, true);
                         }
                     }
                     else
@@ -240,7 +240,7 @@ namespace CyviDor
                         }
                         else
                         {
-                            m_activityVisualController.doBehavior((int)Behavior.BEHAVIOR_DEFAULT_BEATTACK_A1, this, true, 1, true);
+                            m_activityVisualController.doBehavior((int)PlayerBehaviorDefine.BE_ATTACK, this, true, 1, true);
                         }
                     }
                 }
@@ -261,7 +261,7 @@ namespace CyviDor
 	        PlayerDataMediator target0 = (PlayerDataMediator)m_activityDataMediator;
 
             // Boss and RECRUIT skip the base update; RECRUIT_2 still runs it.
-            if (target0 == null || (target0.getPlayerData().getSubType() != CopyItemConfig.ItemSubType.BOSS && target0.getPlayerData().getSubType() != CopyItemConfig.ItemSubType.RECRUIT))
+            if (target0 == null || (target0.getPlayerData().getSubType() != CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BOSS && target0.getPlayerData().getSubType() != CopyItemConfig.ItemSubType.RECRUIT))
 	        {
                 base.updateStateInner(deltaTime);
 	        }

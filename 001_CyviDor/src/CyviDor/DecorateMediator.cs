@@ -15,7 +15,7 @@ namespace CyviDor
         private List<KeyValueVO> m_attrvoList;
         private int m_addPower;
         public DecorateMediator()
-            : base("DECORATE_MEDIATOR", "DecoratePF", CommonEnumDefine.WindowLayerIndex.WEIGHT_20)
+            : base("DECORATE_MEDIATOR", "DecoratePF", CommonEnumDefine.WindowLayerIndex.FullScreen)
         {
         }
 

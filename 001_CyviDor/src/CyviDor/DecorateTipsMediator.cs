@@ -18,7 +18,7 @@ namespace CyviDor
         private int m_talantid;
 
         public DecorateTipsMediator()
-            : base("DECORATE_TIPS_MEDIATOR", "DecorateTipsPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.UISubPopup3)
+            : base("DECORATE_TIPS_MEDIATOR", "DecorateTipsPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup)
         {
             m_modeAlpha = 0.2f;
         }

@@ -535,7 +535,7 @@ namespace CyviDor
 				if(bconfig.getQuality()>=5)
 				{
 					ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(2092),
-					                                                                  string.Empty,(object)StringUtils.combine("sell"),PromptDefine.ButtonStyle.Cancel_Ok,this,PromptDefine.AudioStyle.Confirm);
+					                                                                  string.Empty,(object)StringUtils.combine("sell"),PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel,this,PromptDefine.AudioStyle.Confirm);
 					
 				}
 				else

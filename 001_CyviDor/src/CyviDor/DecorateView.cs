@@ -407,7 +407,7 @@ namespace CyviDor
 		/// that item applied. Label params must be set in the first loop before the second reads
 		/// them.
 		/// </summary>
-		public void updateAtrrState(ClientItem itemSelect)
+		public void updateAtrrState(ClientItem itemSelect = null)
 		{
 			List<ClientItem> equipDecorateList = AppCC.instance.itemController.getEquipDecorateList(null);
 			Dictionary<int, int> totleEquipDecorateAttrDic = AppCC.instance.itemController.getTotleEquipDecorateAttrDic(equipDecorateList);

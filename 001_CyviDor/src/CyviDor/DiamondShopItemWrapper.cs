@@ -94,7 +94,7 @@ namespace CyviDor
             bool isConsumeOpen = false;
             // The consume shop needs at least one of system 186 or 195 open; other shop types skip
             // this check.
-            if (m_curShopType == (int)CommonEnumDefine.MagicShopType.CONSUME_SHOP)
+            if (m_curShopType == (int)global::com.bridano.v2.shop.kShopType.Coupon_Shop_For_MG)
             {
                 bool equipGemOpen = AppCC.instance.myPlayerController.isSysOpen(186);
                 bool equipRefineOpen = AppCC.instance.myPlayerController.isSysOpen(195);
@@ -112,13 +112,13 @@ namespace CyviDor
 				m_btnBuy.hide();
 				m_Txt2.show();
 			}
-			else if ((m_curShopType == (int)CommonEnumDefine.MagicShopType.GANG_SHOP && gangId <= 0))
+			else if ((m_curShopType == (int)global::com.bridano.v2.shop.kShopType.Gang_Shop && gangId <= 0))
 			{
 				//公会商店没有公会
 				m_btnBuy.hide();
 				m_Txt2.show();
 			}
-			else if (m_curShopType == (int)CommonEnumDefine.MagicShopType.CONSUME_SHOP && !isConsumeOpen)
+			else if (m_curShopType == (int)global::com.bridano.v2.shop.kShopType.Coupon_Shop_For_MG && !isConsumeOpen)
 			{
 				m_btnBuy.hide();
 				m_Txt2.show();

@@ -22,7 +22,7 @@ namespace CyviDor
 		/// </summary>
 		public DiamondShopMediator()
 			: base("DIAMOND_SHOP_MEDIATOR", "DiamondShopPF",
-				UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.PopWindow2,
+				UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup,
 				18, true)
 		{
 

@@ -373,7 +373,7 @@ namespace CyviDor
         {
             if(m_vipDic == null)
             {
-                m_vipDic = CDMC.instance.getDataArray((int)DataCenterType.VIP);
+                m_vipDic = CDMC.instance.getDataArray((int)ConfigDataType.VIP);
             }
             if (!m_shopDic.ContainsKey((int)m_curShopType))
                 return;
@@ -405,7 +405,7 @@ namespace CyviDor
                 return;
             }
             int myvipLevel = AppCC.instance.myPlayerController.getRoleData().getVipLevel();
-            VipConfigData vipData = CDMC.instance.getData((int)DataCenterType.VIP, myvipLevel) as VipConfigData;
+            VipConfigData vipData = CDMC.instance.getData((int)ConfigDataType.VIP, myvipLevel) as VipConfigData;
             int allCount = vipData.getShopRefreshCountBy((int)m_curShopType);
             int addVipLevel = 0;
             // Finds the first VIP key whose restock allowance for this shop is above the player's

@@ -204,7 +204,7 @@ namespace CyviDor
 						m_totleCanDrawCount = itemConfigData.getExtra();
 						
 						//发送开始挖掘请求
-						ApplicationFacade.getInstance().SendNotification(GameCommand.START_DIG_DO, m_digUID);
+						ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.START_DIG_DO, m_digUID);
 					}
 				}
 			}
@@ -244,7 +244,7 @@ namespace CyviDor
 				
 				//最大额外翻牌
 				int vipLevel = AppCC.instance.myPlayerController.getRoleData().getVipLevel();
-				VipConfigData vipData = CDMC.instance.getData(eConfigDataTypeDefine.VIPInfoData, vipLevel) as VipConfigData;
+				VipConfigData vipData = CDMC.instance.getData(ConfigDataType.VIP, vipLevel) as VipConfigData;
 				int maxExtraCount = vipData.getTeamExtraDrawCount();
 				// Paid flips still allowed, capped by the cards left unturned; for example a VIP
 				// limit of 4 with 2 used and 3 cards left gives 2.
@@ -507,7 +507,7 @@ namespace CyviDor
 			if(m_btnStart.visible)
 			{
 				int id= int.Parse(wrapper.m_key );
-				AppCC.instance.popUpController.showPopInfo ((int)ClientPopUpController.Type.PT_ItemInfo,id);
+				AppCC.instance.popUpController.showPopInfo (PopInfoDefine.TYPE_ITEM,id);
 				return;
 			}
 			
@@ -516,7 +516,7 @@ namespace CyviDor
 			int i= (int)wrapper.m_Txt.getParam ();
 			if(i > 0)
 			{
-				AppCC.instance.popUpController.showPopInfo ((int)ClientPopUpController.Type.PT_ItemInfo,i);
+				AppCC.instance.popUpController.showPopInfo (PopInfoDefine.TYPE_ITEM,i);
 
 				return;
 			}
@@ -525,7 +525,7 @@ namespace CyviDor
 			if(0 == canOpen)
 			{   
 				string content = LanguageConfig.instance.getCommonString(CommonString.Tips_Content_3);
-				ApplicationFacade.getInstance().SendNotification(GameCommand.ASK_UP_VIP, content);
+				ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ASK_UP_VIP, content);
 				return ;
 			}
 			
@@ -535,7 +535,7 @@ namespace CyviDor
 			if(m_cardExtraCostTxt.visible)
 			{
 				string content = LanguageConfig.instance.getCommonString(CommonString.EndDig_Continue);
-				ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(content, string.Empty, StringUtils.combine("digextra") , PromptDefine.ButtonStyle.YesCancel, this, PromptDefine.AudioStyle.Confirm);
+				ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(content, string.Empty, StringUtils.combine("digextra") , PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
 			}
 			else
 			{
@@ -584,7 +584,7 @@ namespace CyviDor
 				msg.item_id =0;
 			}
 			msg.all = 0;
-			ApplicationFacade.getInstance().SendNotification(GameCommand.DIG_DO, msg);
+			ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.DIG_DO, msg);
 		}
 		/// <summary>
 		/// "digout" ends the dig and closes the window; "digextra" goes ahead with the paid flip
@@ -601,14 +601,14 @@ namespace CyviDor
 					if(m_digUID.Equals(DIG_BY_COPY_END))
 					{
 						string uid = (string)GlobalStateCenter.getInstance().getGlobalStateObject(GlobalStateCenter.StateType.COPY_END_DIG_UID);
-						ApplicationFacade.getInstance().SendNotification(GameCommand.END_DIG_DO, uid);
+						ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.END_DIG_DO, uid);
 					}
 					else
 					{
-						ApplicationFacade.getInstance().SendNotification(GameCommand.END_DIG_DO, m_digUID);
+						ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.END_DIG_DO, m_digUID);
 					}
 					
-					GameFunction.hideMediator(WindowConst.COMMON_WINDOW2_MEDIATOR);
+					GameFunction.hideMediator(WindowMediatorNameDefine.COMMON_WINDOW2_MEDIATOR);
 				}
 				else if(id.Contains("digextra"))
 				{
@@ -625,16 +625,16 @@ namespace CyviDor
 				if(action > 0)
 				{
 					string content = LanguageConfig.instance.getCommonString (CommonString.Dig_Out);
-					ApplicationControllerCenter.getInstance ().promptApplicationController ().showPromptMessageBox(content, string.Empty, "digout", PromptDefine.ButtonStyle.YesCancel,this, PromptDefine.AudioStyle.Confirm);
+					ApplicationControllerCenter.getInstance ().promptApplicationController ().showPromptMessageBox(content, string.Empty, "digout", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel,this, PromptDefine.AudioStyle.Confirm);
 
 				}
 				else
 				{
 					// This branch sends m_digUID unchanged, even when it holds the copy-end marker
 					// rather than a real unique id.
-					ApplicationFacade.getInstance().SendNotification(GameCommand.END_DIG_DO, m_digUID);
+					ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.END_DIG_DO, m_digUID);
 					
-					GameFunction.hideMediator(WindowConst.COMMON_WINDOW2_MEDIATOR);
+					GameFunction.hideMediator(WindowMediatorNameDefine.COMMON_WINDOW2_MEDIATOR);
 				}
 			}
 			else if(wrapper.Equals(m_btnStart))

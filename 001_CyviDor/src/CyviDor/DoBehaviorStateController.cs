@@ -1635,7 +1635,7 @@ namespace CyviDor
 					if (_doBehaviorParams.startBehavior == behaviorID)
 					{
 						this.sendNotifications(_doBehaviorParams.config.startEndNotifications);
-						if (_doBehaviorParams.config.triggerEndCond == global::SceneConfigEnums.TriggerEndCondition.AnimationEnd)
+						if (_doBehaviorParams.config.triggerEndCond == SceneConfigEnums.TriggerEndCondition.AnimationEnd)
 						{
 							// With the AnimationEnd end condition the start animation ending moves
 							// straight into the end state and skips Ing.

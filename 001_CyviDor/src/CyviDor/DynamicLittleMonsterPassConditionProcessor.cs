@@ -168,7 +168,7 @@ namespace CyviDor
         /// </summary>
         protected IPlayer generateMonster2Battle(int uid, int monsterID, Transform loc, CopyItemConfig.ItemSubType subType = CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON, bool addToBattle = false)
         {
-            IPlayer monster = ApplicationControllerCenter.getInstance().playerApplicationController().createMonster(uid, monsterID, PlayerDefine.FORMATION_TYPE_ENEMY, 1, subType);
+            IPlayer monster = ApplicationControllerCenter.getInstance().playerApplicationController().createMonster(uid, monsterID, PlayerGroupDefine.ENEMY, 1, subType);
             monster.setInitPosition3(loc.position);
             STerrainItemProcessor.initMonsterBattleInfoCommmon(monster, null, m_currentCopyConfigData as CopyConfigData, m_copyLevel, m_copyEnergyLevel);
 
@@ -194,14 +194,14 @@ namespace CyviDor
         protected void addMonster2Battle(IPlayer monster)
         {
             monster.show();
-            monster.getRoleData().groupID = PlayerDefine.FORMATION_TYPE_ENEMY;
-            monster.getFighter().doBehavior(RoleDefine.BEHAVIOR_STATE.IDLE);
+            monster.getRoleData().groupID = PlayerGroupDefine.ENEMY;
+            monster.getFighter().doBehavior(PlayerBehaviorDefine.IDLE);
 
-            if (ApplicationControllerCenter.getInstance().battleApplicationController().existCopyLemmaByType(BattleStateDefine.CopyLemma.INCREASE_ENEMY_HP))
+            if (ApplicationControllerCenter.getInstance().battleApplicationController().existCopyLemmaByType(CopyLemmaConfigData.TYPE_HP))
             {
                 // This recomputes from getInitHP, so it replaces the growth set in
                 // generateMonster2Battle rather than stacking on it.
-                float newHPf = monster.getRoleData().getInitHP() * (1 + ApplicationControllerCenter.getInstance().battleApplicationController().getCopyLemmaValueByType(BattleStateDefine.CopyLemma.INCREASE_ENEMY_HP));
+                float newHPf = monster.getRoleData().getInitHP() * (1 + ApplicationControllerCenter.getInstance().battleApplicationController().getCopyLemmaValueByType(CopyLemmaConfigData.TYPE_HP));
                 monster.getRoleData().setHP((int)newHPf);
                 monster.getRoleData().setCurrentHP(monster.getRoleData().getHP());
                 monster.getRoleData().saveLastHP();
@@ -293,7 +293,7 @@ namespace CyviDor
             }
 
             // 敌方已有的怪物
-            int myGroupCount = ApplicationControllerCenter.getInstance().battleApplicationController().getPlayerCountByGroup(PlayerDefine.FORMATION_TYPE_ENEMY);
+            int myGroupCount = ApplicationControllerCenter.getInstance().battleApplicationController().getPlayerCountByGroup(PlayerGroupDefine.ENEMY);
 
             int addCount = getRandomIn(m_subPart.minRandomCount, m_subPart.maxRandomCount);
 

@@ -102,7 +102,7 @@ namespace CyviDor
                 {
                     m_currentData.cacheLevel = CacheManager.CacheLevel.Player;
                 }
-                else if (m_currentData.asyncVo.roleData.getSubType() == CopyItemConfig.ItemSubType.TYPE_PET && m_currentData.asyncVo.roleData.getOwnerId() == GameCommonInfo.MY_UID)
+                else if (m_currentData.asyncVo.roleData.getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_PET && m_currentData.asyncVo.roleData.getOwnerId() == GameCommonInfo.MY_UID)
                 {
                     m_currentData.cacheLevel = CacheManager.CacheLevel.HostPet;
                 }

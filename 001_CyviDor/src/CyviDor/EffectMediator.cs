@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using StringUtils = global::StringUtils;
-using UIWrapperHelper = global::UIWrapperHelper;
 
 namespace CyviDor
 {

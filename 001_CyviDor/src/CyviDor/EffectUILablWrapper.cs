@@ -30,14 +30,14 @@ namespace CyviDor
             localDepth = 8;
 
             UITweenDataQueue queue1 = new UITweenDataQueue();
-            queue1.setQueueType(UITweenDataQueue.QueueType.QUEUE_PARALLEL);
-            UITweenData dataPosion = new UITweenData(UITweenData.TweenType.TYPE_POSITION);
-            dataPosion.fromCurrentX = UITweenData.TweenFromType.FROM_CURRENT;
-            dataPosion.fromCurrentY = UITweenData.TweenFromType.FROM_CURRENT;
-            dataPosion.fromCurrentZ = UITweenData.TweenFromType.FROM_CURRENT;
-            dataPosion.toCurrentX = UITweenData.TweenFromType.FROM_CURRENT;
-            dataPosion.toCurrentY = UITweenData.TweenFromType.FROM_CURRENT;
-            dataPosion.toCurrentZ = UITweenData.TweenFromType.FROM_CURRENT;
+            queue1.setQueueType(UITweenDataQueue.QueueType.Abreast);
+            UITweenData dataPosion = new UITweenData(UITweenData.TweenType.Position);
+            dataPosion.fromCurrentX = UITweenData.TweenFromType.Current;
+            dataPosion.fromCurrentY = UITweenData.TweenFromType.Current;
+            dataPosion.fromCurrentZ = UITweenData.TweenFromType.Current;
+            dataPosion.toCurrentX = UITweenData.TweenFromType.Current;
+            dataPosion.toCurrentY = UITweenData.TweenFromType.Current;
+            dataPosion.toCurrentZ = UITweenData.TweenFromType.Current;
             // With all axes FROM_CURRENT, the zero "from" and (addx, addy) "to" read as offsets
             // from the current spot; with the defaults the text rises 80 units over 0.5 seconds.
             dataPosion.setFrom(Vector3.zero);
@@ -50,10 +50,10 @@ namespace CyviDor
             // queue2 takes the default queue type; the grow and shrink steps are meant to run one
             // after the other while the move keeps going beside them.
             UITweenDataQueue queue2 = new UITweenDataQueue();
-            dataPosion = new UITweenData(UITweenData.TweenType.TYPE_SCALE);
-            dataPosion.fromCurrentX = UITweenData.TweenFromType.FROM_CURRENT;
-            dataPosion.fromCurrentY = UITweenData.TweenFromType.FROM_CURRENT;
-            dataPosion.fromCurrentZ = UITweenData.TweenFromType.FROM_CURRENT;
+            dataPosion = new UITweenData(UITweenData.TweenType.Scale);
+            dataPosion.fromCurrentX = UITweenData.TweenFromType.Current;
+            dataPosion.fromCurrentY = UITweenData.TweenFromType.Current;
+            dataPosion.fromCurrentZ = UITweenData.TweenFromType.Current;
             dataPosion.setFrom(Vector3.zero);
             dataPosion.setTo(new Vector3(1.5f, 1.5f, 1.5f));
             dataPosion.duration = zoneBigSecs;
@@ -61,10 +61,10 @@ namespace CyviDor
 
             queue2.addData(dataPosion);
 
-            dataPosion = new UITweenData(UITweenData.TweenType.TYPE_SCALE);
-            dataPosion.fromCurrentX = UITweenData.TweenFromType.FROM_CURRENT;
-            dataPosion.fromCurrentY = UITweenData.TweenFromType.FROM_CURRENT;
-            dataPosion.fromCurrentZ = UITweenData.TweenFromType.FROM_CURRENT;
+            dataPosion = new UITweenData(UITweenData.TweenType.Scale);
+            dataPosion.fromCurrentX = UITweenData.TweenFromType.Current;
+            dataPosion.fromCurrentY = UITweenData.TweenFromType.Current;
+            dataPosion.fromCurrentZ = UITweenData.TweenFromType.Current;
             dataPosion.setFrom(Vector3.zero);
             dataPosion.setTo(new Vector3(1.0f, 1.0f, 1.0f));
             dataPosion.duration = zoneSmallSecs;
@@ -77,8 +77,8 @@ namespace CyviDor
             // during the move.
             queue1.addData(queue2);
 
-            UITweenData dataAlpha = new UITweenData(UITweenData.TweenType.TYPE_ALPHA);
-            dataAlpha.fromCurrentX = UITweenData.TweenFromType.FROM_CURRENT;
+            UITweenData dataAlpha = new UITweenData(UITweenData.TweenType.Alpha);
+            dataAlpha.fromCurrentX = UITweenData.TweenFromType.Current;
             dataAlpha.setFrom(0);
             dataAlpha.setTo(0);
             dataAlpha.duration = secs;

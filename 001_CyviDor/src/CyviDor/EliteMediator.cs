@@ -467,8 +467,8 @@ namespace CyviDor
             
             TriggerManager.instance.startTrigger(9, m_scene.fightStopTrigger, onFightEnd);
 
-            ApplicationControllerCenter.getInstance().audioApplicationController().stopBGM(AudioPlayer.StopMode.Immediately);//更换背景音乐
-            ApplicationControllerCenter.getInstance().audioApplicationController().playBGMCurrent(AudioPlayer.StartMode.Asyn);
+            ApplicationControllerCenter.getInstance().audioApplicationController().stopBGM(AudioPlayer.StopMode.Immediate);//更换背景音乐
+            ApplicationControllerCenter.getInstance().audioApplicationController().playBGMCurrent(AudioPlayer.StartMode.Immediate);
 
             ApplicationControllerCenter.getInstance().aiApplicationController().switchHostAI(false);
             sendNotification("STOP_BATTLE_TWEEN_NOW", null);

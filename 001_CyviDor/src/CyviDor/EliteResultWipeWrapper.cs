@@ -99,7 +99,7 @@ namespace CyviDor
 		{
 			RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
 			int level = roleData.getLevel();
-			RoleLevelConfigData roleLevelData = ConfigDataManagerCenter.getInstance().getData((int)ConstConfigData.kType.RoleExp,level) as RoleLevelConfigData;
+			RoleLevelConfigData roleLevelData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ROLE_LEVEL,level) as RoleLevelConfigData;
 			int energy = roleData.getEnergy();
 			int maxEnergy = roleLevelData.getMaxEnergy();
 			m_energyTxt.m_label.text = StringUtils.combine(energy.ToString(),"/" , maxEnergy.ToString());
@@ -200,7 +200,7 @@ namespace CyviDor
 				m_btnCheck.m_noticeSP.show();
 			}
 			m_round = 1;
-			CopyConfigData copyData = ConfigDataManagerCenter.getInstance().getData((int)ConstConfigData.kType.CopyCfg, copyid) as CopyConfigData;
+			CopyConfigData copyData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, copyid) as CopyConfigData;
 			if(m_awardList == null)
 			{
 				m_awardList = new List<ClientWipeCopyInfoEx>();

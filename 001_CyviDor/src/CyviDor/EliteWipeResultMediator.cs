@@ -29,7 +29,7 @@ namespace CyviDor
         private bool m_hideForReturn = false;
 
         public EliteWipeResultMediator()
-            : base(GameFunction.ELITE_WIPE_RESULT_MEDIATOR_NAME, GameFunction.ELITE_WIPE_RESULT_PF_NAME, CommonEnumDefine.WindowLayerIndex.eWindowNormal)
+            : base(WindowMediatorNameDefine.ELITE_WIPE_RESULT_MEDIATOR, GameFunction.ELITE_WIPE_RESULT_PF_NAME, CommonEnumDefine.WindowLayerIndex.FullScreen)
         {
 
         }
@@ -64,7 +64,7 @@ namespace CyviDor
                     this.m_copyEndMsg = (MessageCopyEndNoti)notification.Body;
 
 
-                    GameFunction.showMediator(GameFunction.ELITE_WIPE_RESULT_MEDIATOR_NAME);
+                    GameFunction.showMediator(WindowMediatorNameDefine.ELITE_WIPE_RESULT_MEDIATOR);
                 }
             }
         }

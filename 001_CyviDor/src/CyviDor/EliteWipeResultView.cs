@@ -172,7 +172,7 @@ namespace CyviDor
             }
 
             // Relayout comes after the show calls so the 10-unit gaps only apply to visible rows.
-            m_layout.relayoutByGapWidth(10f);
+            m_layout.relayoutByGapWidth(10f, m_layout.m_pivot);
 
             if (endNoti.ballStarAttr.Count > 0)
             {

@@ -53,7 +53,7 @@ namespace CyviDor
 		public void setDetails(int spotID)
 		{
 			reset();
-			ExpeditionConfigData config = ConfigDataManagerCenter.instance.getData(CommonEnumDefine.CfgType_t.CMD_CACHE_TAG_EXPEDITION, spotID) as ExpeditionConfigData;
+			ExpeditionConfigData config = ConfigDataManagerCenter.instance.getData(ConfigDataManagerCenter.ConfigDataType.ExpeditionConfigData, spotID) as ExpeditionConfigData;
 			int state = AppCC.instance.copyController.getExpeditionSpotState(spotID);
 			// Unclaimed: claim enabled. Claimed: only the mark. Any other state shows claim
 			// disabled.

@@ -76,7 +76,7 @@ namespace CyviDor
 			// The total spot count is read from config once and cached; 0 means not yet loaded.
 			if (m_totleConfigCount == 0)
 			{
-				Dictionary<int, BaseConfigData> dic = ConfigDataManagerCenter.instance.getDataArray(CommonEnumDefine.CfgType_t.CMD_CACHE_TAG_EXPEDITION);
+				Dictionary<int, BaseConfigData> dic = ConfigDataManagerCenter.instance.getDataArray(ConfigDataManagerCenter.ConfigDataType.ExpeditionConfigData);
 				m_totleConfigCount = dic.Count;
 			}
 			m_view.setAward(curIndex);

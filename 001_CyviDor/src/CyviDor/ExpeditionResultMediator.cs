@@ -17,7 +17,7 @@ namespace CyviDor
         protected MessageCopyEndNoti m_copyEndMsg;
 
         private CopyConfigData m_config;
-        public ExpeditionResultMediator() : base("EXPEDITION_RESULT_MEDIATOR", "ExpeditionResultPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.PopupLayer, -1, true, null, 0, 0)
+        public ExpeditionResultMediator() : base("EXPEDITION_RESULT_MEDIATOR", "ExpeditionResultPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1, true, null, 0, 0)
         {
         }
 

@@ -193,7 +193,7 @@ namespace CyviDor
                 }
 
                 // These subtypes never move when hit. Only the y speed is kept from the template.
-                if (targetFighter.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.Pet ||
+                if (targetFighter.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_PET ||
                     targetFighter.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.Sanbing ||
                     targetFighter.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.Luopan)
                 {
@@ -498,7 +498,7 @@ namespace CyviDor
                     action.beAttackParams.ySpeed = 0;
                     action.beAttackParams.zSpeed = 0;
                 }
-                else if (target.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.Pet
+                else if (target.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_PET
                     || target.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.Sanbing
                         || target.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.Luopan)
                 {

@@ -204,7 +204,7 @@ namespace CyviDor
             {
                 // Outside show time, the local player standing idle cannot be hit unless magic is
                 // active.
-                if(destPlayer.getPlayerData().uniqueID == GameCommonInfo.MY_UID && destPlayer.getState() == PlayerState.STAND
+                if(destPlayer.getPlayerData().uniqueID == GameCommonInfo.MY_UID && destPlayer.getState() == PlayerStateDefine.STAND_UP
                     && !MagicState.instance.isMagicNow())
                 {
                     return false;
@@ -224,7 +224,7 @@ namespace CyviDor
             }
             // Dead targets are skipped, except OBJECT subtypes, which can still be hit after
             // death.
-            if (!destPlayer.isAlive() && destPlayer.getPlayerData().getSubType() != CopyItemConfig.ItemSubType.OBJECT)
+            if (!destPlayer.isAlive() && destPlayer.getPlayerData().getSubType() != CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BROKEN_THING)
             {
                 return false;
             }
@@ -242,7 +242,7 @@ namespace CyviDor
                 {
                     return false;
                 }
-                else if (destPlayer.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ORDINARY_TRAP)
+                else if (destPlayer.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_TRAP)
                 {
                     return false;
                 }
@@ -392,7 +392,7 @@ namespace CyviDor
             {
                 return false;
             }
-            if(destFighter.getState() == PlayerState.BATI_0 || destFighter.getState() == PlayerState.INVINCIBLE)
+            if(destFighter.getState() == PlayerState.SUPER_ARMOR || destFighter.getState() == PlayerState.INVINCIBLE)
             {
                 BeAttackAction beActionParam = action as BeAttackAction;
                 if(beActionParam != null)
@@ -713,7 +713,7 @@ namespace CyviDor
                             {
                                 if(destPlayer.getPlayerData().getType() == RoleData.RoleType.TYPE_PLAYER ||
                                     (destPlayer.getPlayerData().getType() == RoleData.RoleType.TYPE_MONSTER		
-                                    && destPlayer.getPlayerData().getSubType() != CopyItemConfig.ItemSubType.OBJECT 		
+                                    && destPlayer.getPlayerData().getSubType() != CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BROKEN_THING 		
                                     && destPlayer.getPlayerData().getSubType() != CopyItemConfig.ItemSubType.SEAL_BOSS 	
                                     && destPlayer.getPlayerData().getSubType() != CopyItemConfig.ItemSubType.MAGIC_SOURCE))
                                 {
@@ -731,7 +731,7 @@ namespace CyviDor
                             {
                                 if (destPlayer.getPlayerData().getType() == RoleData.RoleType.TYPE_PLAYER ||
                                     (destPlayer.getPlayerData().getType() == RoleData.RoleType.TYPE_MONSTER
-                                    && destPlayer.getPlayerData().getSubType() != CopyItemConfig.ItemSubType.OBJECT 		
+                                    && destPlayer.getPlayerData().getSubType() != CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BROKEN_THING 		
                                     && destPlayer.getPlayerData().getSubType() != CopyItemConfig.ItemSubType.SEAL_BOSS 	
                                     && destPlayer.getPlayerData().getSubType() != CopyItemConfig.ItemSubType.MAGIC_SOURCE))
                                 {
@@ -747,7 +747,7 @@ namespace CyviDor
                             {
                                 if (destPlayer.getPlayerData().getType() == RoleData.RoleType.TYPE_PLAYER ||
                                     (destPlayer.getPlayerData().getType() == RoleData.RoleType.TYPE_MONSTER
-                                    && destPlayer.getPlayerData().getSubType() != CopyItemConfig.ItemSubType.OBJECT 		
+                                    && destPlayer.getPlayerData().getSubType() != CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BROKEN_THING 		
                                     && destPlayer.getPlayerData().getSubType() != CopyItemConfig.ItemSubType.SEAL_BOSS 	
                                     && destPlayer.getPlayerData().getSubType() != CopyItemConfig.ItemSubType.MAGIC_SOURCE))
                                 {
@@ -762,14 +762,14 @@ namespace CyviDor
                             destPlayer.setBeAttackCount(1);
                             this.notifyListenerMyBeAttack();
                         }
-                        else if(destPlayer.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.BOSS)
+                        else if(destPlayer.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BOSS)
                         {
                             destPlayer.setHighlight();
                         }
                         //attacker
                         if(fighter.getPlayerData().getKeepProtectedState() != 2)//bati action
                         {
-                            if(destPlayer.getState() != PlayerState.DEAD
+                            if(destPlayer.getState() != PlayerStateDefine.DEAD
                                 && destPlayer.getState() != PlayerState.NEXT_ATTACK)
                             {
                                 fighter.setPauseTime(vo.nFrameData.nAttackPauseTime, vo.nFrameData.nAttackEffectPauseTime, vo.nFrameData.bLastAttackPause, true);
@@ -777,7 +777,7 @@ namespace CyviDor
                             
                         }
                         //fixing special monster hitback effect for monster.
-                        if (destPlayer.getState() != PlayerState.DEAD
+                        if (destPlayer.getState() != PlayerStateDefine.DEAD
                             && destPlayer.getState() != PlayerState.NEXT_ATTACK
                             && destPlayer.getPlayerData().getKeepProtectedState() != 2
                             && destPlayer.getPlayerData().getProtectedState() != RoleConfigData.ProtecType.Cannot_Be_Hit_By_Action
@@ -869,11 +869,11 @@ namespace CyviDor
                         if(hitVo.type != -1 && ApplicationControllerCenter.getInstance().battleApplicationController().existCopyLemma())
                         {
                             bool attackIsNormalMonster = fighter.getPlayerData().getType() == RoleData.RoleType.TYPE_MONSTER && fighter.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON;
-                            bool attackIsBossMonster = fighter.getPlayerData().getType() == RoleData.RoleType.TYPE_MONSTER && fighter.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.BOSS;
+                            bool attackIsBossMonster = fighter.getPlayerData().getType() == RoleData.RoleType.TYPE_MONSTER && fighter.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BOSS;
                             if(fighter.getPlayerData().getType() == RoleData.RoleType.TYPE_MISSILE)
                             {
                                 attackIsNormalMonster = fighter.getPlayerData().getMissileOwnInfo().ownRoleData.getType() == RoleData.RoleType.TYPE_MONSTER && fighter.getPlayerData().getMissileOwnInfo().ownRoleData.getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON;
-                                attackIsBossMonster = fighter.getPlayerData().getMissileOwnInfo().ownRoleData.getType() == RoleData.RoleType.TYPE_MONSTER && fighter.getPlayerData().getMissileOwnInfo().ownRoleData.getSubType() == CopyItemConfig.ItemSubType.BOSS;
+                                attackIsBossMonster = fighter.getPlayerData().getMissileOwnInfo().ownRoleData.getType() == RoleData.RoleType.TYPE_MONSTER && fighter.getPlayerData().getMissileOwnInfo().ownRoleData.getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BOSS;
                             }
                             if (attackIsNormalMonster || attackIsBossMonster)
                             {
@@ -897,7 +897,7 @@ namespace CyviDor
                                 {
                                     if (ApplicationControllerCenter.getInstance().battleApplicationController().existCopyLemmaByType(6))
                                     {
-                                        int bossCount = ApplicationControllerCenter.getInstance().battleApplicationController().getAliveMonsterCountBySubType(CopyItemConfig.ItemSubType.BOSS);
+                                        int bossCount = ApplicationControllerCenter.getInstance().battleApplicationController().getAliveMonsterCountBySubType(CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BOSS);
                                         if(bossCount > 0)
                                         {
                                             addPer += ApplicationControllerCenter.getInstance().battleApplicationController().getCopyLemmaValueByType(6);
@@ -946,13 +946,13 @@ namespace CyviDor
                                     || (destPlayer.getPlayerData().getType() == RoleData.RoleType.TYPE_MISSILE && destPlayer.getPlayerData().getMissileOwnInfo().ownRoleData.getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON))
                                 {
                                     if (ApplicationControllerCenter.getInstance().battleApplicationController().existCopyLemmaByType(4)
-                                        && ApplicationControllerCenter.getInstance().battleApplicationController().getAliveMonsterCountBySubType(CopyItemConfig.ItemSubType.BOSS) > 0)
+                                        && ApplicationControllerCenter.getInstance().battleApplicationController().getAliveMonsterCountBySubType(CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BOSS) > 0)
                                     {
                                         invincible = true;
                                     }
                                 }
-                                else if (destPlayer.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.BOSS
-                                    || (destPlayer.getPlayerData().getType() == RoleData.RoleType.TYPE_MISSILE && destPlayer.getPlayerData().getMissileOwnInfo().ownRoleData.getSubType() == CopyItemConfig.ItemSubType.BOSS))
+                                else if (destPlayer.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BOSS
+                                    || (destPlayer.getPlayerData().getType() == RoleData.RoleType.TYPE_MISSILE && destPlayer.getPlayerData().getMissileOwnInfo().ownRoleData.getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BOSS))
                                 {
                                     if (ApplicationControllerCenter.getInstance().battleApplicationController().existCopyLemmaByType(5)
                                         && ApplicationControllerCenter.getInstance().battleApplicationController().getAliveMonsterCountBySubType(CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON) > 0)
@@ -1209,7 +1209,7 @@ namespace CyviDor
                                 }
 
                                 //boss not show dmg number//special character ID
-                                if (destPlayer.getPlayerData().getSubType() != CopyItemConfig.ItemSubType.OBJECT //object
+                                if (destPlayer.getPlayerData().getSubType() != CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BROKEN_THING //object
                                     && destPlayer.getPlayerData().getSubType() != CopyItemConfig.ItemSubType.SEAL_BOSS
                                     && destPlayer.getPlayerData().getSubType() != CopyItemConfig.ItemSubType.MAGIC_SOURCE)
                                 {
@@ -1519,11 +1519,11 @@ namespace CyviDor
                                 }
                                 else//monster dead
                                 {
-                                    if (destPlayer.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.OBJECT)
+                                    if (destPlayer.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BROKEN_THING)
                                     {
                                         if (destPlayer.isDead() == false)
                                         {
-                                            destPlayer.setState(PlayerState.DEAD_ACTION);
+                                            destPlayer.setState(PlayerStateDefine.DEADING);
                                             BattleEffectManger.instance.showDeadEffect(destPlayer.getPlayerData().getRoleConfig().getDeadEffect(), destPlayer.getPlayerSprite().getVisualObject(), destPlayer.getPlayerSprite().getSoundLocation(), CacheManager.CacheLevel.None, 1);
                                         }
                                     }
@@ -1544,7 +1544,7 @@ namespace CyviDor
                         
                         if (doingMissileBeAttackAction)
                         {
-                            if(bBeAttackAction && destPlayer.getState() != PlayerState.DEAD && destPlayer.getState() != PlayerState.HURT_SPECIAL && destPlayer.getState() != PlayerState.NEXT_ATTACK)
+                            if(bBeAttackAction && destPlayer.getState() != PlayerStateDefine.DEAD && destPlayer.getState() != PlayerState.HURT_SPECIAL && destPlayer.getState() != PlayerState.NEXT_ATTACK)
                             {
                                 destPlayer.playHitVoice();
                             }
@@ -1554,7 +1554,7 @@ namespace CyviDor
                                 if (GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.FRESHMAN_GUIDE_MODE))
                                 {
                                     //get boss give sp
-                                    if(fighter.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.BOSS)
+                                    if(fighter.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BOSS)
                                     {
                                         if (destPlayer.getPlayerData().uniqueID == GameCommonInfo.MY_UID
                                         && GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.FRESHMAN_BOSS_GUIDE) <= 0)
@@ -1607,7 +1607,7 @@ namespace CyviDor
                                         
                                     }
                                     else if(fighter.getPlayerData().getType() == RoleData.RoleType.TYPE_MISSILE && 
-                                        fighter.getPlayerData().getMissileOwnInfo().parentOwnRoleData().getSubType() == CopyItemConfig.ItemSubType.BOSS && 
+                                        fighter.getPlayerData().getMissileOwnInfo().parentOwnRoleData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BOSS && 
                                         this.m_temp4FreshCopyState && !destPlayer.getPlayerDataMediator().getBigSkillMode())
                                     {
                                         bool changedFlag = false;
@@ -1665,7 +1665,7 @@ namespace CyviDor
                                 && destPlayer.getPlayerData().getType() == RoleData.RoleType.TYPE_MONSTER)
                             {
                                 bool syncFlag = false;
-                                if (destPlayer.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.BOSS)
+                                if (destPlayer.getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BOSS)
                                 {
                                     float hpPer = destPlayer.getPlayerData().getCurrentHP() / destPlayer.getPlayerData().getHP();
                                     if(hpPer <= 0.4f)
@@ -2324,7 +2324,7 @@ namespace CyviDor
                 if (m_fightPlayerList[i].getPlayerData().getType() == RoleData.RoleType.TYPE_MONSTER)
                 {
                     if (m_fightPlayerList[i].getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON ||
-                        m_fightPlayerList[i].getPlayerData().getSubType() == CopyItemConfig.ItemSubType.BOSS)
+                        m_fightPlayerList[i].getPlayerData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BOSS)
                     {
                         ++nCount;
                     }
@@ -2376,7 +2376,7 @@ namespace CyviDor
                 fightPlayer.update(deltaTime);
                 
                 // OBJECT subtypes and Hit_Completely fighters are never reported dead here.
-                if (fightPlayer.getPlayerData().getSubType() != CopyItemConfig.ItemSubType.OBJECT
+                if (fightPlayer.getPlayerData().getSubType() != CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BROKEN_THING
                   && fightPlayer.getPlayerData().getProtectedState() != RoleConfigData.ProtecType.Hit_Completely)
                 {
                     if (fightPlayer.isDead())

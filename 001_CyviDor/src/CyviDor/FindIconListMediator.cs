@@ -266,7 +266,7 @@ namespace CyviDor
                 this.showDoingState();
                 return;
             }
-            AppCC.instance.audioApplicationController().playUISound(audioId_animation, SoundTrack.PlayStyle.PlayStyle_Single, true, false);
+            AppCC.instance.audioApplicationController().playUISound(audioId_animation, SoundTrack.PlayStyle.Common, true, false);
             
             m_answer_animation_time--;
             int[] idList = {0, 1, 2, 3, 4, 5, 6, 7};

@@ -13,7 +13,7 @@ namespace CyviDor
 	{
 		private FirstPayConView m_view;
 		public static List<string> m_popImages = new List<string>();
-		public FirstPayMediator() : base("FIRST_PAY_MEDIATOR", "FirstPayPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Fourth, -1, true, null, 0, 0, false, false, true, false, false)
+		public FirstPayMediator() : base("FIRST_PAY_MEDIATOR", "FirstPayPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1, true, null, 0, 0, false, false, true, false, false)
 		{
 		}
 		protected override void doInitUIs(GameObject view)

@@ -184,7 +184,7 @@ namespace CyviDor
 			if( !string.IsNullOrEmpty( m_currentAudio ) )
 			{
 				// Only item notices set an audio id; attribute and message notices stay silent.
-				ApplicationControllerCenter.getInstance().audioApplicationController().playUISound( m_currentAudio, SoundTrack.PlayStyle.ONE_SHOT );
+				ApplicationControllerCenter.getInstance().audioApplicationController().playUISound( m_currentAudio, SoundTrack.PlayStyle.New );
 			}
 		}
 

@@ -16,7 +16,7 @@ namespace CyviDor
 		private MessageAwardDropNoti m_Msg;
 
 		public FlowerMediator():
-			base("FLOWER_MEDIATOR", "FlowerPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.CommonWindow)
+			base("FLOWER_MEDIATOR", "FlowerPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup)
 		{
 		}
 		

@@ -12,7 +12,7 @@ namespace CyviDor
 
 		public FlowerRankMediator() :
 			base("FLOWER_RANK_MEDIATOR", "FlowerRankPF", 
-			     UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.CommonWindow)
+			     UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup)
 		{
 		}
 		

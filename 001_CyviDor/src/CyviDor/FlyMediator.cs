@@ -25,7 +25,7 @@ namespace CyviDor
 		/// </summary>
 		private bool m_firstFly = true;
 		public static List<string> m_popImages = new List<string>();
-		public FlyMediator() : base("FLY_MEDIATOR", "FlyPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Fourth, -1, true, null, 0, 0, false, false, true, false, false)
+		public FlyMediator() : base("FLY_MEDIATOR", "FlyPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1, true, null, 0, 0, false, false, true, false, false)
 		{
 		}
 		protected override void doInitUIs(GameObject view)

@@ -308,7 +308,7 @@ namespace CyviDor
             // below get 0 and no desc.
             if (cargo.type == kInviteLogType.JoinInCampusIvite)
             {
-                CopyConfigData copy = (CopyConfigData)ConfigDataManagerCenter.getInstance().getData((int)kDataConfig.COPY_CSV, cargo.copy_id);
+                CopyConfigData copy = (CopyConfigData)ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, cargo.copy_id);
                 CampusGradeConfigData campusInfo = ConfigDataManagerCenter.getInstance().getData((int)kDataConfig.CAMPUSGRADE_CSV, cargo.target_campusgrade) as CampusGradeConfigData;
                 string campusName = string.Empty;
                 if (campusInfo != null)
@@ -331,7 +331,7 @@ namespace CyviDor
             else if (cargo.type == kInviteLogType.BattleAcceptIvite)
             {
                 cargo.systemid = 0;
-                BattleConfigData battleInfo = (BattleConfigData)ConfigDataManagerCenter.getInstance().getData((int)kDataConfig.BATTLE_CSV, cargo.battle_id);
+                BattleConfigData battleInfo = (BattleConfigData)ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.BATTLE, cargo.battle_id);
                 // KOF battles and battle type 5 use the battle's own name in the description.
                 // World boss and FP PvP battles use the copy name instead and are left without
                 // desc when the copy is missing.
@@ -342,7 +342,7 @@ namespace CyviDor
                 }
                 else if (battleInfo.getBattleType() == (int)kBattleType.ACTIVITY_WORLD_BOSS)
                 {
-                    CopyConfigData copy = (CopyConfigData)ConfigDataManagerCenter.getInstance().getData((int)kDataConfig.COPY_CSV, cargo.copy_id);
+                    CopyConfigData copy = (CopyConfigData)ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, cargo.copy_id);
 
                     if (copy != null)
                     {
@@ -355,7 +355,7 @@ namespace CyviDor
                 }
                 else if (battleInfo.getBattleType() == (int)kBattleType.FP_PVP)
                 {
-                    CopyConfigData copy = (CopyConfigData)ConfigDataManagerCenter.getInstance().getData((int)kDataConfig.COPY_CSV, cargo.copy_id);
+                    CopyConfigData copy = (CopyConfigData)ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, cargo.copy_id);
                     if (copy != null)
                     {
                         cargo.desc = LanguageConfig.instance.getCommonString(920, copy.getCopyName(), time);

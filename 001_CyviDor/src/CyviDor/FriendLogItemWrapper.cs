@@ -77,7 +77,7 @@ namespace CyviDor {
 				if(send != null){
 					flowername = send.getHtmName();
 				};
-				string dropstr = send != null ? ConsumeUtility.getDropBagStr(send.getFriDrop()) : string.Empty;
+				string dropstr = send != null ? ConsumeUtility.getDropBagStr(send.getFriDrop(), ",") : string.Empty;
 				m_logTxt.text = LanguageConfig.instance.getCommonString(1538,new object[]{name,flowername,dropstr});
 				ClientFriendInfo firend = ApplicationControllerCenter.getInstance().friendController.getFriend(log.target_charid);
 				bool isfriend = false;

@@ -21,7 +21,7 @@ namespace CyviDor
 
 		private bool m_bShowFlower;
 
-		public FriendMediator() : base("FriendMediator", "FriendPF", CommonEnumDefine.WindowLayerIndex.Normal, -1, false, 0f, false, true, false)
+		public FriendMediator() : base("FriendMediator", "FriendPF", CommonEnumDefine.WindowLayerIndex.FullScreen, -1, false, 0f, false, true, false)
 		{
 		}
 
@@ -241,7 +241,7 @@ namespace CyviDor
 			}
 			else if (wrapper.Equals(this.m_view.m_btnDelFriend))
 			{
-				ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(639, new object[0]), string.Empty, "delete", PromptDefine.ButtonStyle.OkCancel, this, PromptDefine.AudioStyle.Confirm);
+				ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(639, new object[0]), string.Empty, "delete", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
 			}
 		}
 

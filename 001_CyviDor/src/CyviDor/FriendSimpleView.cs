@@ -38,7 +38,7 @@ namespace CyviDor
 
         public void onClickPopUpMenu(PopbtnInfo info)
         {
-            if (info.m_type == RoleUtility.CHECK_BTN_TYPE)
+            if (info.m_type == 1)
             {
                 RoleUtility.processClickNickName(info);
             }
@@ -76,7 +76,7 @@ namespace CyviDor
             else if (wrapper.buttonKey.Equals("check"))
             {
                 ClientFriendInfo charInfo = wrapper.getParam() as ClientFriendInfo;
-                ApplicationControllerCenter.getInstance().popUpController.showPopupMenu(RoleUtility.CHECK_BTN_TYPE, this, charInfo.charid.ToString());
+                ApplicationControllerCenter.getInstance().popUpController.showPopupMenu(1, this, charInfo.charid.ToString());
             }
         }
 

@@ -109,7 +109,7 @@ namespace CyviDor
                 m_timer.Stop();
 
                 m_otherWrapper.m_infoTxt.text = string.Empty;
-                ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(2391), string.Empty, "invite", PromptDefine.ButtonStyle.Cancel_Ok, this);
+                ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(2391), string.Empty, "invite", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this);
             }
             m_countIndex--;
             if (m_countIndex >= 0)

@@ -13,7 +13,7 @@ namespace CyviDor
 	public class GBMediator : BaseFullScreenApplicationViewMediator, IUIButtonWrapperEventListener
 	{
 		private GBView m_view;
-		public GBMediator() : base("GB_MEDIATOR", "GBPF", CommonEnumDefine.WindowLayerIndex.Fourth, -1, true, 0.3f, false, true, false)
+		public GBMediator() : base("GB_MEDIATOR", "GBPF", CommonEnumDefine.WindowLayerIndex.FullScreen, -1, true, 0.3f, false, true, false)
 		{
 		}
 		protected override void doInitUIs(GameObject view)

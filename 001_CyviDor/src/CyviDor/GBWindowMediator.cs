@@ -29,7 +29,7 @@ namespace CyviDor
         private int m_awardType = GBAwardWrapper.GANG;
 
         public GBWindowMediator()
-            : base("GB_WINDOW_MEDIATOR", "GBWindowPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.SubMenu)
+            : base("GB_WINDOW_MEDIATOR", "GBWindowPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup)
         {
 
         }

@@ -30,7 +30,7 @@ namespace CyviDor
         public GVGCopyPassConditionProcessor()
         {
             // 类型
-            addCanProcessCopyType(COPY_TYPE.TEAM_BATTLE);// 组队
+            addCanProcessCopyType(CopyDefine.COPY_TYPE_TEAM_GVG);// 组队
             addCanProcessCopyType(COPY_TYPE.GANG_MATCH_F);// 帮派切磋
             addCanProcessCopyType(COPY_TYPE.BATTLE_35_4); // 35 挑衅
             addCanProcessCopyType(COPY_TYPE.BATTLE_35_2); // 35 应战
@@ -56,7 +56,7 @@ namespace CyviDor
             if (config is CopyConfigData)
             {
                 m_copyType = (config as CopyConfigData).getCopyType();
-                if (m_copyType == COPY_TYPE.TEAM_BATTLE || m_copyType == COPY_TYPE.BATTLE_35_2 || m_copyType == COPY_TYPE.BATTLE_35_4)
+                if (m_copyType == CopyDefine.COPY_TYPE_TEAM_GVG || m_copyType == COPY_TYPE.BATTLE_35_2 || m_copyType == COPY_TYPE.BATTLE_35_4)
                 {
                     TeamMemberInfo myTeamInfo = ApplicationControllerCenter.getInstance().teamController.getMyTeamMember(GameCommonInfo.MY_UID);
                     if (myTeamInfo != null)

@@ -44,7 +44,7 @@ namespace CyviDor
 			{
 				// Only summon, fire and helper monsters defer to their owner's skill. Other
 				// monsters report this skillID.
-				if (ownRoleData.getSubType() == CopyItemConfig.ItemSubType.Summon
+				if (ownRoleData.getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_CHARSKILL_SUMMON
 				    || ownRoleData.getSubType() == CopyItemConfig.ItemSubType.Fire
 				    || ownRoleData.getSubType() == CopyItemConfig.ItemSubType.Helper)
 				{

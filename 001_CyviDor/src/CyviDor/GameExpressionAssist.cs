@@ -23,29 +23,29 @@ public class GameExpressionAssist : UtilityExpressionAssist {
 			return ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen(int.Parse(exp.Substring("s".Length)));
 		}
 		else if (exp.IndexOf("td") == 0) {
-			return ApplicationControllerCenter.getInstance().taskController.getTaskState(int.Parse(exp.Substring("td".Length))) == TASK_CURR_STATE.COMPLETED;
+			return ApplicationControllerCenter.getInstance().taskController.getTaskState(int.Parse(exp.Substring("td".Length))) == TaskController.TASK_STATUS_COMMIT;
 		}
 		else if (exp.IndexOf("tf") == 0) {
-			return ApplicationControllerCenter.getInstance().taskController.getTaskState(int.Parse(exp.Substring("tf".Length))) == TASK_CURR_STATE.NOTGETDRAGON;
+			return ApplicationControllerCenter.getInstance().taskController.getTaskState(int.Parse(exp.Substring("tf".Length))) == TaskController.STATE_COMPLETED;
 		}
 		else if (exp.IndexOf("tc") == 0) {
-			return ApplicationControllerCenter.getInstance().taskController.getTaskState(int.Parse(exp.Substring("tc".Length))) == TASK_CURR_STATE.FINISH;
+			return ApplicationControllerCenter.getInstance().taskController.getTaskState(int.Parse(exp.Substring("tc".Length))) == TaskController.TASK_STATUS_FINISH;
 		}
 		else if (exp.IndexOf("task") == 0) {
 			int nTaskState = ApplicationControllerCenter.getInstance().taskController.getTaskState(int.Parse(exp.Substring("task".Length)));
-			return nTaskState == TASK_CURR_STATE.ACCEPTED || nTaskState == TASK_CURR_STATE.COMPLETED || nTaskState == TASK_CURR_STATE.NOTGETDRAGON;
+			return nTaskState == TaskController.STATE_ACCEPTED || nTaskState == TaskController.TASK_STATUS_COMMIT || nTaskState == TaskController.STATE_COMPLETED;
 		}
 		else if (exp.IndexOf("tj") == 0) {
-			return ApplicationControllerCenter.getInstance().taskController.getTaskState(int.Parse(exp.Substring("tj".Length))) == TASK_CURR_STATE.ACCEPTED;
+			return ApplicationControllerCenter.getInstance().taskController.getTaskState(int.Parse(exp.Substring("tj".Length))) == TaskController.STATE_ACCEPTED;
 		}
 		else if (exp.IndexOf("cno") == 0) {
-			return ApplicationControllerCenter.getInstance().copyApplicationController().getCopyBagState(int.Parse(exp.Substring("cno".Length))) == ActCopyModel.COPY_CURR_STATE.COPY_OPEN;
+			return ApplicationControllerCenter.getInstance().copyApplicationController().getCopyBagState(int.Parse(exp.Substring("cno".Length))) == CopyConfigData.NOT_FINISH;
 		}
 		else if (exp.IndexOf("cop") == 0) {
-			return ApplicationControllerCenter.getInstance().copyApplicationController().getCopyBagState(int.Parse(exp.Substring("cop".Length))) == ActCopyModel.COPY_CURR_STATE.COPY_PASS;
+			return ApplicationControllerCenter.getInstance().copyApplicationController().getCopyBagState(int.Parse(exp.Substring("cop".Length))) == CopyConfigData.FINISH_CHALLENGE;
 		}
 		else if (exp.IndexOf("cfi") == 0) {
-			return ApplicationControllerCenter.getInstance().copyApplicationController().getCopyBagState(int.Parse(exp.Substring("cfi".Length))) == ActCopyModel.COPY_CURR_STATE.COPY_FINISH;
+			return ApplicationControllerCenter.getInstance().copyApplicationController().getCopyBagState(int.Parse(exp.Substring("cfi".Length))) == CopyConfigData.FINISH_CHALLENGE;
 		}
 		else
 			return base.isExpressionParamRight(exp);

@@ -594,7 +594,7 @@ namespace CyviDor
             battleAhcheveInfo.copyID = copyId;
 
             int copyId2 = copyId;
-            CopyConfigData copyCfg = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_COPY, copyId) as CopyConfigData;
+            CopyConfigData copyCfg = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, copyId) as CopyConfigData;
             // For copy type 13, the report uses the copy id from the secret-copy info.
             if(copyCfg.getCopyType()==13)
             {
@@ -650,7 +650,7 @@ namespace CyviDor
             MessageCopyEndNoti copyEnd = new MessageCopyEndNoti();
             copyEnd.sucess = resultInfo.bWin ? 1 : 0;
            
-            CopyConfigData copyCfg = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_COPY, copyId) as CopyConfigData;
+            CopyConfigData copyCfg = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, copyId) as CopyConfigData;
             // Type 14 sends the copy the player actually entered, taken from the task controller,
             // not the configured id.
             if (copyCfg.getCopyType() == 14)
@@ -768,7 +768,7 @@ namespace CyviDor
                 copyEnd.stars.Add(atType);
             }
 
-            CopyConfigData copyCfg = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_COPY, copyId) as CopyConfigData;
+            CopyConfigData copyCfg = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, copyId) as CopyConfigData;
             if(copyCfg.getCopyType() == 5)
             {
                 List<int> copyList = AppCC.instance.copyController.getEliteEnterCopyList(copyId);
@@ -838,13 +838,13 @@ namespace CyviDor
 
         public static bool isPathNeedMagicEffect(int pathId)
         {
-            PathConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_PATH, pathId) as PathConfigData;
+            PathConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.PATH, pathId) as PathConfigData;
             if (config == null)
                 return false;
 
             // Every path type other than script and magic needs the effect. An unknown path id
             // returns false.
-            if (config.getType() != (int)PathType.SCRIPT && config.getType() != (int)PathType.MAGIC)
+            if (config.getType() != PathConfigData.TYPE_COPY_BAG && config.getType() != PathConfigData.TYPE_ISLAND)
                 return true;
             else
                 return false;
@@ -852,11 +852,11 @@ namespace CyviDor
 
         public static bool isPathNeedCompleteFunc(int pathId)
         {
-            PathConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_PATH, pathId) as PathConfigData;
+            PathConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.PATH, pathId) as PathConfigData;
             if (config == null)
                 return false;
 
-            if (config.getType() == (int)PathType.SCRIPT)
+            if (config.getType() == PathConfigData.TYPE_COPY_BAG)
                 return true;
             else
                 return false;
@@ -868,33 +868,33 @@ namespace CyviDor
         /// </summary>
         public static bool isPathComplete(int pathId)
         {
-            PathConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_PATH, pathId) as PathConfigData;
+            PathConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.PATH, pathId) as PathConfigData;
             if (config == null)
             {
                 return false;
             }
 
-            if (config.getType() == (int)PathType.MAGIC)
+            if (config.getType() == PathConfigData.TYPE_ISLAND)
             {
                 // Magic and script paths only count as complete in scene type 3.
                 if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == 3)
                 {
-                    IsLandBagConfigData config2 = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_ISLANDBAG, config.getParamIslandId()) as IsLandBagConfigData;
+                    IsLandBagConfigData config2 = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ISLAND_BAG, config.getParamIslandId()) as IsLandBagConfigData;
                     if (config2 != null &&  config2.getSceneID() == ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene())
                     {
                         return true;
                     }
                 }
             }
-            else if (config.getType() == (int)PathType.SCRIPT)
+            else if (config.getType() == PathConfigData.TYPE_COPY_BAG)
             {
                 //执行脚本的自动寻路
                 if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == 3)
                 {
-                    CopyBagConfigData bagConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_COPYBAG, config.getParamCopyBagId()) as CopyBagConfigData;
+                    CopyBagConfigData bagConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONFIG_COPY_BAG_SPOT, config.getParamCopyBagId()) as CopyBagConfigData;
                     if (bagConfig != null)
                     {
-                        IsLandBagConfigData islandBagConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_ISLANDBAG, bagConfig.getIsLandBag()) as IsLandBagConfigData;
+                        IsLandBagConfigData islandBagConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ISLAND_BAG, bagConfig.getIsLandBag()) as IsLandBagConfigData;
                         if (islandBagConfig != null && 
                             islandBagConfig.getSceneID() == ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene()
                             && CopyCamera.instance != null && CopyCamera.instance.isLookAtCopyItem(bagConfig.getId())   //道具要看着才执行
@@ -905,14 +905,14 @@ namespace CyviDor
                     }
                 }
             }
-            else if (config.getType() == (int)PathType.MAP_BORDER_TRANSPORT)
+            else if (config.getType() == PathConfigData.TYPE_CITY)
             {
                 if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene() == config.getParam1())
                 {
                     return true;
                 }
             }
-            else if (config.getType() == (int)PathType.PATH)
+            else if (config.getType() == PathConfigData.TYPE_BUILDING)
             {
                 if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene() == config.getSceneId() &&
                     ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentBuildingType() == config.getParam1())
@@ -921,7 +921,7 @@ namespace CyviDor
                     return true;
                 }
             }
-            else if (config.getType() == (int)PathType.NO_SCRIPT_NPC)  //单纯的NPC类型寻路点
+            else if (config.getType() == PathConfigData.TYPE_NPC)  //单纯的NPC类型寻路点
             {
                 if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene() == config.getSceneId() &&
                     ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentBuildingType() == config.getBuildingType())
@@ -932,10 +932,10 @@ namespace CyviDor
                     bool needCheckLand = (ApplicationControllerCenter.getInstance().myPlayerApplicationController().getMyLandingId() == config.getLandingId());
                     if (!needCheckLand)
                     {
-                        SceneConfigData sceneConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_SCENE, config.getSceneId()) as SceneConfigData;
+                        SceneConfigData sceneConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.SCENE, config.getSceneId()) as SceneConfigData;
                         if (sceneConfig != null && sceneConfig.getType() == 1)
                         {
-                            CityConfigData cityConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_CITY, sceneConfig.getSceneValue()) as CityConfigData;
+                            CityConfigData cityConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CITY, sceneConfig.getSceneValue()) as CityConfigData;
                             if (cityConfig != null && cityConfig.getUpScene() > 0)
                             {
                                 needCheckLand = (ApplicationControllerCenter.getInstance().myPlayerApplicationController().getMyLandingId() == cityConfig.getUpLand());
@@ -946,7 +946,7 @@ namespace CyviDor
                     if (needCheckLand)
                     {
                         //标准路径点
-                        NPCConfigData npcConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_NPC, config.getParamNPCId()) as NPCConfigData;
+                        NPCConfigData npcConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONFIG_NPC, config.getParamNPCId()) as NPCConfigData;
                         if (npcConfig != null)
                         {
                             // NPC type 1 always counts as reached. Any other NPC only counts while
@@ -965,7 +965,7 @@ namespace CyviDor
 
         public static bool isPathAvailable(int pathId)
         {
-            PathConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_PATH, pathId) as PathConfigData;
+            PathConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.PATH, pathId) as PathConfigData;
             if (config == null)
             {
                 return false;
@@ -976,7 +976,7 @@ namespace CyviDor
 
         public static bool isPathAvailable(int pathId, ref string promptMsg)
         {
-            PathConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_PATH, pathId) as PathConfigData;
+            PathConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.PATH, pathId) as PathConfigData;
             if (config == null)
             {
                 return false;
@@ -1099,7 +1099,7 @@ namespace CyviDor
                     int copyState = ApplicationControllerCenter.getInstance().copyApplicationController().getCopyState(conditions[condIndex].value);
                     if (copyState != 2)
                     {
-                        CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_COPY, conditions[condIndex].value) as CopyConfigData;
+                        CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, conditions[condIndex].value) as CopyConfigData;
                         if (copyConfig != null)
                         {
                             promptMsg = LanguageConfig.instance.getCommonString(1883, (object)StringUtils.combine(copyConfig.getTitle(), copyConfig.getCopyName()));
@@ -1133,10 +1133,10 @@ namespace CyviDor
         {
             if (vType == 3)
             {
-                CopyBagConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_COPYBAG, vParam) as CopyBagConfigData;
+                CopyBagConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONFIG_COPY_BAG_SPOT, vParam) as CopyBagConfigData;
                 if (config != null)
                 {
-                    CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_COPY, config.getFirstCopyID()) as CopyConfigData;
+                    CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, config.getFirstCopyID()) as CopyConfigData;
                     if (copyConfig != null)
                     {
                         // Type 14 copies name the copy actually entered for the wanted task, when
@@ -1144,7 +1144,7 @@ namespace CyviDor
                         if (copyConfig.getCopyType() == 14)
                         {
                             int challengeEnemyId = AppCC.instance.taskController.getWantedTaskRealEnterCopyID(config.getFirstCopyID());
-                            CopyConfigData copyConfig2 = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_COPY, challengeEnemyId) as CopyConfigData;
+                            CopyConfigData copyConfig2 = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, challengeEnemyId) as CopyConfigData;
 
                             if (copyConfig2 != null)
                             {
@@ -1158,7 +1158,7 @@ namespace CyviDor
             }
             else if (vType == 4)
             {
-                IsLandBagConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_ISLANDBAG, vParam) as IsLandBagConfigData;
+                IsLandBagConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ISLAND_BAG, vParam) as IsLandBagConfigData;
                 if (config != null)
                 {
                     return string.Format(vDesc, config.getName());
@@ -1166,12 +1166,12 @@ namespace CyviDor
             }
             else if (vType == 5)
             {
-                SceneConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_SCENE, vParam) as SceneConfigData;
+                SceneConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.SCENE, vParam) as SceneConfigData;
                 if (config != null)
                 {
                     if (config.getType() == 1)
                     {
-                        CityConfigData config2 = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_CITY, config.getSceneValue()) as CityConfigData;
+                        CityConfigData config2 = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CITY, config.getSceneValue()) as CityConfigData;
                         if (config2 != null)
                         {
                             return string.Format(vDesc, config2.getName());
@@ -1179,7 +1179,7 @@ namespace CyviDor
                     }
                     else if (config.getType() == 4)
                     {
-                        SeaBagConfigData config2 = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_SEABAG, config.getSceneValue()) as SeaBagConfigData;
+                        SeaBagConfigData config2 = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.SEA_BAG, config.getSceneValue()) as SeaBagConfigData;
                         if (config2 != null)
                         {
                             return string.Format(vDesc, config2.getName());
@@ -1187,7 +1187,7 @@ namespace CyviDor
                     }
                     else if (config.getType() == 3)
                     {
-                        IsLandBagConfigData config2 = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_ISLANDBAG, config.getSceneValue()) as IsLandBagConfigData;
+                        IsLandBagConfigData config2 = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ISLAND_BAG, config.getSceneValue()) as IsLandBagConfigData;
                         if (config2 != null)
                         {
                             return string.Format(vDesc, config2.getName());
@@ -1195,7 +1195,7 @@ namespace CyviDor
                     }
                     else if (config.getType() == 2)
                     {
-                        CopyConfigData config2 = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_COPY, config.getSceneValue()) as CopyConfigData;
+                        CopyConfigData config2 = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, config.getSceneValue()) as CopyConfigData;
                         if (config2 != null)
                         {
                             return string.Format(vDesc, config2.getCopyName());
@@ -1209,7 +1209,7 @@ namespace CyviDor
             }
             else if (vType == 1)
             {
-                NPCConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_NPC, vParam) as NPCConfigData;
+                NPCConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONFIG_NPC, vParam) as NPCConfigData;
                 if (config != null)
                 {
                     return string.Format(vDesc, config.getNpcName());
@@ -1221,7 +1221,7 @@ namespace CyviDor
 
         public static string getFindPathTextByNPCId(int npcId)
         {
-            NPCConfigData config2 = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_NPC, npcId) as NPCConfigData;
+            NPCConfigData config2 = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONFIG_NPC, npcId) as NPCConfigData;
             if (config2 != null)
             {
                 return getDefaultFindPathText(config2.getNpcName());
@@ -1234,7 +1234,7 @@ namespace CyviDor
             string sceneName = string.Empty;
             if (sceneConfig.getType() == 1)
             {
-                CityConfigData data = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_CITY, sceneConfig.getSceneValue()) as CityConfigData;
+                CityConfigData data = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CITY, sceneConfig.getSceneValue()) as CityConfigData;
                 if (data != null)
                 {
                     sceneName = data.getName();
@@ -1242,7 +1242,7 @@ namespace CyviDor
             }
             else if (sceneConfig.getType() == 4)
             {
-                SeaBagConfigData data = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_SEABAG, sceneConfig.getSceneValue()) as SeaBagConfigData;
+                SeaBagConfigData data = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.SEA_BAG, sceneConfig.getSceneValue()) as SeaBagConfigData;
                 if (data != null)
                 {
                     sceneName = data.getName();
@@ -1250,7 +1250,7 @@ namespace CyviDor
             }
             else if (sceneConfig.getType() == 3)
             {
-                IsLandBagConfigData data = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_ISLANDBAG, sceneConfig.getSceneValue()) as IsLandBagConfigData;
+                IsLandBagConfigData data = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ISLAND_BAG, sceneConfig.getSceneValue()) as IsLandBagConfigData;
                 if (data != null)
                 {
                     sceneName = data.getName();
@@ -1258,7 +1258,7 @@ namespace CyviDor
             }
             else if (sceneConfig.getType() == 2)
             {
-                CopyConfigData data = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_COPY, sceneConfig.getSceneValue()) as CopyConfigData;
+                CopyConfigData data = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, sceneConfig.getSceneValue()) as CopyConfigData;
                 if (data != null)
                 {
                     sceneName = data.getCopyName();
@@ -1356,7 +1356,7 @@ namespace CyviDor
                 int count = pathIds.Count;
                 for (int index = 0; index < count; ++index)
                 {
-                    pathConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_PATH, pathIds[index]) as PathConfigData;
+                    pathConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.PATH, pathIds[index]) as PathConfigData;
                     if (pathConfig == null)
                         continue;
 
@@ -1394,7 +1394,7 @@ namespace CyviDor
                 {
                     // For enter-function-magic paths, key 1 compares param1 instead of the landing
                     // id.
-                    if (pathParams.getConfigPathType() == (int)PathType.ENTER_FUNC_MAGIC)
+                    if (pathParams.getConfigPathType() == PathConfigData.TYPE_LANDING)
                     {
                         if (pathParams.getConfigPathParam1() != condition[condIndex].m_value)
                         {
@@ -1489,7 +1489,7 @@ namespace CyviDor
                 return true;
             }
 
-            SceneConfigData sceneConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_SCENE, sceneID) as SceneConfigData;
+            SceneConfigData sceneConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.SCENE, sceneID) as SceneConfigData;
             if (sceneConfig == null)
             {
                 return false;
@@ -1499,15 +1499,15 @@ namespace CyviDor
             IsLandBagConfigData islandBagConfig = null;
             if (sceneConfig.getSceneType() == 2)
             {
-                CopyConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_COPY, sceneConfig.getSceneValue()) as CopyConfigData;
+                CopyConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, sceneConfig.getSceneValue()) as CopyConfigData;
                 if (config != null)
                 {
-                    copyBagConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_COPYBAG, config.getCopyBag()) as CopyBagConfigData;
+                    copyBagConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONFIG_COPY_BAG_SPOT, config.getCopyBag()) as CopyBagConfigData;
                 }
             }
             else if (sceneConfig.getSceneType() == 3)
             {
-                islandBagConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_ISLANDBAG, sceneConfig.getSceneValue()) as IsLandBagConfigData;
+                islandBagConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ISLAND_BAG, sceneConfig.getSceneValue()) as IsLandBagConfigData;
             }
 
             int condCount = condition.Count;
@@ -1591,29 +1591,29 @@ namespace CyviDor
             IsLandBagConfigData islandBagConfig = null;
             CopyBagConfigData copyBagConfig = null;
 
-            if (pathParams.getConfigPathType() == (int)PathType.STD_PATH)
+            if (pathParams.getConfigPathType() == PathConfigData.TYPE_CITY)
             {
-                sceneConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_SCENE, pathParams.getConfigPathParam1()) as SceneConfigData;
+                sceneConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.SCENE, pathParams.getConfigPathParam1()) as SceneConfigData;
                 if (sceneConfig != null)
                 {
                     sceneType = sceneConfig.getSceneType();
                 }
             }
-            else if (pathParams.getConfigPathType() == (int)PathType.SCRIPT)
+            else if (pathParams.getConfigPathType() == PathConfigData.TYPE_COPY_BAG)
             {
                 sceneType = 3;
-                copyBagConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_COPYBAG, pathParams.getConfigPathParamCopyBagId()) as CopyBagConfigData;
+                copyBagConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONFIG_COPY_BAG_SPOT, pathParams.getConfigPathParamCopyBagId()) as CopyBagConfigData;
 
             }
-            else if (pathParams.getConfigPathType() == (int)PathType.MAGIC)
+            else if (pathParams.getConfigPathType() == PathConfigData.TYPE_ISLAND)
             {
                 sceneType = 3;
-                islandBagConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_ISLANDBAG, pathParams.getConfigPathParamIslandId()) as IsLandBagConfigData;
+                islandBagConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ISLAND_BAG, pathParams.getConfigPathParamIslandId()) as IsLandBagConfigData;
             }
-            else if (pathParams.getConfigPathType() == (int)PathType.NO_SCRIPT_NPC
-                || pathParams.getConfigPathType() == (int)PathType.PATH)
+            else if (pathParams.getConfigPathType() == PathConfigData.TYPE_NPC
+                || pathParams.getConfigPathType() == PathConfigData.TYPE_BUILDING)
             {
-                sceneConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_SCENE, pathParams.getConfigPathSceneId()) as SceneConfigData;
+                sceneConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.SCENE, pathParams.getConfigPathSceneId()) as SceneConfigData;
                 if (sceneConfig != null)
                 {
                     sceneType = sceneConfig.getSceneType();
@@ -1648,10 +1648,10 @@ namespace CyviDor
                     {
                         if (sceneType == 2)
                         {
-                            CopyConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_COPY, sceneConfig.getSceneValue()) as CopyConfigData;
+                            CopyConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, sceneConfig.getSceneValue()) as CopyConfigData;
                             if (config != null)
                             {
-                                copyBagConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_COPYBAG, config.getCopyBag()) as CopyBagConfigData;
+                                copyBagConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONFIG_COPY_BAG_SPOT, config.getCopyBag()) as CopyBagConfigData;
                                 if (copyBagConfig != null && copyBagConfig.getSeaBag() == vSeaBag)
                                 {
                                     return true;
@@ -1660,7 +1660,7 @@ namespace CyviDor
                         }
                         else if (sceneType == 1)
                         {
-                            CityConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_CITY, sceneConfig.getSceneValue()) as CityConfigData;
+                            CityConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CITY, sceneConfig.getSceneValue()) as CityConfigData;
                             if (config != null && config.getSeaBagId() == vSeaBag)
                             {
                                 return true;
@@ -1668,7 +1668,7 @@ namespace CyviDor
                         }
                         else if (sceneType == 3)
                         {
-                            islandBagConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_ISLANDBAG, sceneConfig.getSceneValue()) as IsLandBagConfigData;
+                            islandBagConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ISLAND_BAG, sceneConfig.getSceneValue()) as IsLandBagConfigData;
                             if (islandBagConfig != null && islandBagConfig.getSeaBagID() == vSeaBag)
                             {
                                 return true;
@@ -1701,33 +1701,33 @@ namespace CyviDor
         protected static bool matchPathSceneID(PathParams pathParams, int vSceneID)
         {
             int sceneID = -1;
-            if (pathParams.getConfigPathType() == (int)PathType.STD_PATH)
+            if (pathParams.getConfigPathType() == PathConfigData.TYPE_CITY)
             {
                 sceneID = pathParams.getConfigPathParam1();
 
             }
-            else if (pathParams.getConfigPathType() == (int)PathType.SCRIPT)
+            else if (pathParams.getConfigPathType() == PathConfigData.TYPE_COPY_BAG)
             {
-                CopyBagConfigData bagConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_COPYBAG, pathParams.getConfigPathParamCopyBagId()) as CopyBagConfigData;
+                CopyBagConfigData bagConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONFIG_COPY_BAG_SPOT, pathParams.getConfigPathParamCopyBagId()) as CopyBagConfigData;
                 if (bagConfig != null)
                 {
-                    CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_COPY, bagConfig.getFirstCopyID()) as CopyConfigData;
+                    CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, bagConfig.getFirstCopyID()) as CopyConfigData;
                     if (copyConfig != null)
                     {
                         sceneID = copyConfig.getSceneID();
                     }
                 }
             }
-            else if (pathParams.getConfigPathType() == (int)PathType.MAGIC)
+            else if (pathParams.getConfigPathType() == PathConfigData.TYPE_ISLAND)
             {
-                IsLandBagConfigData islandBagConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_ISLANDBAG, pathParams.getConfigPathParamIslandId()) as IsLandBagConfigData;
+                IsLandBagConfigData islandBagConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ISLAND_BAG, pathParams.getConfigPathParamIslandId()) as IsLandBagConfigData;
                 if (islandBagConfig != null)
                 {
                     sceneID = islandBagConfig.getSceneID();
                 }
             }
-            else if (pathParams.getConfigPathType() == (int)PathType.NO_SCRIPT_NPC
-                || pathParams.getConfigPathType() == (int)PathType.PATH)
+            else if (pathParams.getConfigPathType() == PathConfigData.TYPE_NPC
+                || pathParams.getConfigPathType() == PathConfigData.TYPE_BUILDING)
             {
                 sceneID = pathParams.getConfigPathSceneId();
             }
@@ -1789,7 +1789,7 @@ namespace CyviDor
             int curCount = AppCC.instance.taskController.getTargetFinishCount(questID, config.getId());
             if (config.getType() == TaskTargetConfigData.TYPE_KILL_MONSTER)
             {
-                RoleConfigData roleConfigData = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_ROLE, param1) as RoleConfigData;
+                RoleConfigData roleConfigData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONFIG_DATA_ROLE, param1) as RoleConfigData;
                 string name = StringUtils.combine("UnknownMonsterID", param1);
                 if (roleConfigData != null)
                     name = roleConfigData.getName();
@@ -1811,7 +1811,7 @@ namespace CyviDor
             else if (config.getType() == TaskTargetConfigData.TYPE_PASS_WORD)
             {
                 //对话
-                NPCConfigData npcConfigData = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_NPC, param1) as NPCConfigData;
+                NPCConfigData npcConfigData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONFIG_NPC, param1) as NPCConfigData;
 
                 if (npcConfigData == null)
                     return StringUtils.combine("UnknownNpcID", param1);
@@ -1863,7 +1863,7 @@ namespace CyviDor
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_PASS_COPY)
             {
-                CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_COPY, param1) as CopyConfigData;
+                CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, param1) as CopyConfigData;
 
                 // param1 of 0 means the wanted task's copy, resolved from the quest.
                 if (param1 == 0)
@@ -1872,7 +1872,7 @@ namespace CyviDor
                     if (config2 != null)
                     {
                         int enemyCopyId = AppCC.instance.taskController.getWantedTaskRealEnterCopyID(config2.copyid);
-                        copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_COPY, enemyCopyId) as CopyConfigData;
+                        copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, enemyCopyId) as CopyConfigData;
                     }
                 }
                 
@@ -2182,7 +2182,7 @@ namespace CyviDor
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_COPY_WIPE)
             {
-                CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_COPY, param1) as CopyConfigData;
+                CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, param1) as CopyConfigData;
                 string name = StringUtils.combine("UnknownCopyID", param1);
                 //任意副本
                 if (param1 == -1)
@@ -2366,7 +2366,7 @@ namespace CyviDor
             else if (config.getNpcTalkSubType() == TaskTargetConfigData.NPC_CAIJI )
             {
                 //扫雷 1/1
-                CopyConfigData _copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_COPY, npcConfig.getCaiJiCopyID()) as CopyConfigData;
+                CopyConfigData _copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, npcConfig.getCaiJiCopyID()) as CopyConfigData;
                 // This assumes the NPC's gathering copy exists in config.
                 str = LanguageConfig.instance.getCommonString(314, _copyConfig.getCopyName(), param3, name, curCount);
                 if (curCount >= param3 || param3 == 1)
@@ -2376,7 +2376,7 @@ namespace CyviDor
             }
             else if (config.getNpcTalkSubType() == TaskTargetConfigData.NPC_SUBMIT_CAIJI)
             {
-                CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_COPY, param2) as CopyConfigData;
+                CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, param2) as CopyConfigData;
                 str = LanguageConfig.instance.getCommonString(317, npcConfig.getNpcName());
                
             }
@@ -2481,5 +2481,10 @@ namespace CyviDor
             int ival = (int)(val2);
             return ival;
         }
+
+        // 预设名
+        public const string ELITE_WIPE_RESULT_PF_NAME = "EliteWipeResultPF";
+        public const string SECRET_EXTRA_PF_NAME = "SecretExtraPF";
+        public const string TEAM_WINDOW_PF_NAME = "TeamWindowPF";
     }
 }

@@ -264,50 +264,50 @@ namespace CyviDor{
             { // 1GB以下
                 UITextureRenderer.RenderDepth = 16;
                 UITextureRenderer.RenderFormat = RenderTextureFormat.ARGB4444;
-                GameCommonInfo.nMachineLevel = GameCommonInfo.MachineLevel.very_low;
-                GameCommonInfo.nMemoryLevel = GameCommonInfo.MachineLevel.very_low;
+                GameCommonInfo.nMachineLevel = GameCommonInfo.MachineLevel.POOR;
+                GameCommonInfo.nMemoryLevel = GameCommonInfo.MachineLevel.POOR;
                 return;
             }
             // Examples: 1536 MB grades low, 2048 MB grades normal, and 3072 MB grades high.
             if (SystemInfo.systemMemorySize <= 1024 + 512)
             {    // 1.5GB以下
-                GameCommonInfo.nMemoryLevel = GameCommonInfo.MachineLevel.low;
+                GameCommonInfo.nMemoryLevel = GameCommonInfo.MachineLevel.LOW;
             }
 			else if (SystemInfo.systemMemorySize <= 1024 + 1024) // 2G以下
             {	
-                GameCommonInfo.nMemoryLevel = GameCommonInfo.MachineLevel.normal;
+                GameCommonInfo.nMemoryLevel = GameCommonInfo.MachineLevel.MID;
             }
 			else
             {
-                GameCommonInfo.nMemoryLevel = GameCommonInfo.MachineLevel.high;
+                GameCommonInfo.nMemoryLevel = GameCommonInfo.MachineLevel.HIGH;
             }
 			
 			// The graphics memory grade also overwrites nMachineLevel. For example, 768 MB of
 			// video memory gives normal for both levels.
 			if (SystemInfo.graphicsMemorySize < 256)
             {
-                GameCommonInfo.nMachineLevel = GameCommonInfo.MachineLevel.low;
-                GameCommonInfo.nGraphicLevel = GameCommonInfo.MachineLevel.low;
+                GameCommonInfo.nMachineLevel = GameCommonInfo.MachineLevel.LOW;
+                GameCommonInfo.nGraphicLevel = GameCommonInfo.MachineLevel.LOW;
             }
             else if (SystemInfo.graphicsMemorySize < 512)
             { // 512以下
-                GameCommonInfo.nMachineLevel = GameCommonInfo.MachineLevel.medium_low;
-                GameCommonInfo.nGraphicLevel = GameCommonInfo.MachineLevel.medium_low;
+                GameCommonInfo.nMachineLevel = GameCommonInfo.MachineLevel.NORMAL;
+                GameCommonInfo.nGraphicLevel = GameCommonInfo.MachineLevel.NORMAL;
             }
             else if (SystemInfo.graphicsMemorySize < 1024)
             { // 1G以下
-                GameCommonInfo.nMachineLevel = GameCommonInfo.MachineLevel.normal;
-                GameCommonInfo.nGraphicLevel = GameCommonInfo.MachineLevel.normal;
+                GameCommonInfo.nMachineLevel = GameCommonInfo.MachineLevel.MID;
+                GameCommonInfo.nGraphicLevel = GameCommonInfo.MachineLevel.MID;
             }
             else if (SystemInfo.graphicsMemorySize < 2048)
             { // 2G以下
-                GameCommonInfo.nMachineLevel = GameCommonInfo.MachineLevel.medium_high;
-                GameCommonInfo.nGraphicLevel = GameCommonInfo.MachineLevel.medium_high;
+                GameCommonInfo.nMachineLevel = GameCommonInfo.MachineLevel.GOOD;
+                GameCommonInfo.nGraphicLevel = GameCommonInfo.MachineLevel.GOOD;
             }
             else
             {
-                GameCommonInfo.nMachineLevel = GameCommonInfo.MachineLevel.high;
-                GameCommonInfo.nGraphicLevel = GameCommonInfo.MachineLevel.high;
+                GameCommonInfo.nMachineLevel = GameCommonInfo.MachineLevel.HIGH;
+                GameCommonInfo.nGraphicLevel = GameCommonInfo.MachineLevel.HIGH;
             }
         }
 

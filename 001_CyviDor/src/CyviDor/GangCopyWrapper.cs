@@ -74,7 +74,7 @@ namespace CyviDor
             m_titleTxt.m_label.text = config.getName();
             m_titleTxt.m_content.text = config.getDesc();
             m_titleTxt.m_content2.text = config.getTimeDesc();
-            CopyConfigData copyConfig = CDMC.instance.getData((int)ConfigData.CopyConfigData, 
+            CopyConfigData copyConfig = CDMC.instance.getData((int)ConfigDataType.COPY, 
                 config.getFirstCopyId()) as CopyConfigData;
             int copyType =copyConfig.getCopyType();
             LimitInfo dayRremainee = AppCC.instance.myPlayerController.getDayLimitInfo(config.getDayLimitType());

@@ -13,7 +13,7 @@ namespace CyviDor
 	{
 		private GangView m_view;
 
-		public GangMediator():base("GANG_MEDIATOR", "GangPF",CommonEnumDefine.WindowLayerIndex.FullscreenElements) {}
+		public GangMediator():base("GANG_MEDIATOR", "GangPF",CommonEnumDefine.WindowLayerIndex.FullScreen) {}
 	
 		protected override void doInitUIs(GameObject view)
 		{

@@ -159,7 +159,7 @@ namespace CyviDor
 			int captainid=AppCC.instance.gangController.getCaptainID();
 			// Asks for online state of every listed member. The count is filled in later through
 			// setOnlineInfo.
-			ApplicationFacade.getInstance().SendNotification(ApplicationCommand.GET_ONLINE_STATE_DO,inServer);//获取在线
+			ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GET_ONLINE_STATE_DO,inServer);//获取在线
 			
 			int num=AppCC.instance.gangController.getCaptainTanHeMembers().Count;
 			// Only the captain is shown the invite button.
@@ -192,11 +192,11 @@ namespace CyviDor
 				string str=(string)param;
 				if(str.Equals("quit"))//退出
 				{
-					ApplicationFacade.getInstance().SendNotification(ApplicationCommand.EXIT_GANG_DO);
+					ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.EXIT_GANG_DO);
 				}
 				else if(str.Equals("dismiss"))//解散
 				{
-					ApplicationFacade.getInstance().SendNotification(ApplicationCommand.DISMISS_GANG_DO);
+					ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.DISMISS_GANG_DO);
 				}
 				
 			}
@@ -206,24 +206,24 @@ namespace CyviDor
 		{
 			if(wrapper.Equals(m_btnInvite))
 			{
-				ApplicationFacade.getInstance().SendNotification(ApplicationCommand.OPEN_SIMPLE_FRIEND,FriendSimpleMediator.GANG);
+				ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_SIMPLE_FRIEND,FriendSimpleMediator.GANG);
 			}
 			else if(wrapper.Equals(m_btnQuit))
 			{
 				string message=LanguageConfig.instance.getCommonString(404);	//确认退出家族？
-				ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(message,string.Empty,"quit",PromptDefine.ButtonStyle.OkAndCancel,this,PromptDefine.AudioStyle.Confirm);
+				ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(message,string.Empty,"quit",PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel,this,PromptDefine.AudioStyle.Confirm);
 			}
 			else if(wrapper.buttonKey.Equals("member"))//查看成员信息
 			{
 				int charid=(int)wrapper.getParam();
 				setCheck(charid);
-				ApplicationControllerCenter.getInstance().popUpController.showPopupMenu(PopupController.POP_UP_TARGET_GANG_MEMBER,this,charid.ToString());
+				ApplicationControllerCenter.getInstance().popUpController.showPopupMenu(2,this,charid.ToString());
 				
 			}
 			else if(wrapper.buttonKey.Equals("job"))//职位
 			{
 				int charid=(int)wrapper.getParam();
-				AppCC.instance.popUpController.showPopInfo(PopupController.POP_UP_CAPTAIN_JOB,charid);
+				AppCC.instance.popUpController.showPopInfo(PopInfoDefine.TYPE_GANG_JOB_SET,charid);
 			}
 		}
 		

@@ -52,7 +52,7 @@ namespace CyviDor
                 if (key.Equals("deltask"))
                 {
                     QuestInfoBase info = getParam() as QuestInfoBase;
-                    ApplicationFacade.getInstance().SendNotification(GameCommandConst.ABADON_TASK_DO, info.questid);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ABADON_TASK_DO, info.questid);
                 }
             }
         }
@@ -64,7 +64,7 @@ namespace CyviDor
             if (wrapper.Equals(m_btnDel))
             {
                 QuestInfoBase info = getParam() as QuestInfoBase;
-                ApplicationFacade.getInstance().SendNotification(GameCommandConst.ABADON_TASK_DO, info.questid);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ABADON_TASK_DO, info.questid);
             }
         }
 

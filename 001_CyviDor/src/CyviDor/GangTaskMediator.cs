@@ -16,7 +16,7 @@ namespace CyviDor
         protected KeyValueVO m_levelVO;
         protected int m_openTap;
         protected bool m_needOpenLevel;
-        public GangTaskMediator() : base(ApplicationConst.GANG_TASK_MEDIATOR, "GangTaskPF", CommonEnumDefine.WindowLayerIndex.WINDOW_LAYER_1, 0, true, 0.30f, false, true, false)
+        public GangTaskMediator() : base(ApplicationConst.GANG_TASK_MEDIATOR, "GangTaskPF", CommonEnumDefine.WindowLayerIndex.FullScreen, 0, true, 0.30f, false, true, false)
         {
             
         }

@@ -296,7 +296,7 @@ namespace CyviDor
                 if(key.Equals("reset"))
                 {
                     // Sent only after the player confirms the cost prompt keyed "reset".
-                    ApplicationFacade.getInstance().SendNotification(GameCommandConst.RESET_GANG_TASK_DO);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.RESET_GANG_TASK_DO);
                 }
             }
         }

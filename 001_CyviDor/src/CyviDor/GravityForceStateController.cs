@@ -23,7 +23,7 @@ namespace CyviDor
         private Vector3 m_cachedA = Vector3.zero;
 
         private bool bIgnoreGravity = false;
-        public GravityForceStateController() : base(ActivityStateController.ActivityState.NO_GRAVITY)
+        public GravityForceStateController() : base(PlayerStateDefine.GRAVITY_DUMMY)
         {
             m_velocityData = null;
         }

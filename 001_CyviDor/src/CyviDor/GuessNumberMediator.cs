@@ -313,7 +313,7 @@ namespace CyviDor
 			// current wait.
 			while (m_bRun)
 			{
-				AppCC.instance.audioApplicationController().playUISound(audioId_move, SoundTrack.PlayStyle.AUTO, false, false);
+				AppCC.instance.audioApplicationController().playUISound(audioId_move, SoundTrack.PlayStyle.Common, false, false);
 				int index = m_showNum % m_numSize;
 				m_guessNumberAry[2].spriteName = string.Format("number{0}", m_showNumAry2Exo[index]);
 				yield return new WaitForSeconds(m_shineTime);

@@ -503,7 +503,7 @@ namespace CyviDor
                 isCountStart = true;
                 return;
             }
-            AppCC.instance.audioApplicationController().playUISound(audioId_move, SoundTrack.PlayStyle.ONE_TIME, false, false);
+            AppCC.instance.audioApplicationController().playUISound(audioId_move, SoundTrack.PlayStyle.Common, false, false);
             tweenMove(showCells[moveColIndex, moveRowIndex].gameObject, cellPos[moveColIndex, moveRowIndex]);
             ++moveRowIndex;
             // Re-invokes itself every CELL_MOVE_SEC, so the full board takes about 50 * 0.05 = 2.5

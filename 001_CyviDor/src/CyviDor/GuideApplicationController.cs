@@ -161,7 +161,7 @@ namespace CyviDor
 
                     // Open-system triggers are rewritten into task triggers using the open
                     // condition, so the task maps below can index them.
-                    if (trigger.getType() == (int)GuideDefine.TRIGGER_TYPE_OPEN_SYS)
+                    if (trigger.getType() == (int)GuideTriggerConfigData.TRIGGER_TYPE_SYSTEM)
                     {
                         OpenSysConfigData openData = ConfigDataManagerCenter.getInstance().getData((int)DataConfigCenter.ID.OPEN_SYS, trigger.getIntValue1()) as OpenSysConfigData;
                         if (openData != null)
@@ -183,7 +183,7 @@ namespace CyviDor
                             }
                         }
                     }
-                    else if(trigger.getType() == (int)GuideDefine.TRIGGER_TYPE_OPEN_BOX_END)
+                    else if(trigger.getType() == (int)GuideTriggerConfigData.TRIGGER_TYPE_OPEN_BOX_END)
                     {
                         if (!m_guideBoxList.Contains(trigger.getIntValue1()))
                         {
@@ -321,7 +321,7 @@ namespace CyviDor
             else
             {
                 // Only one open-box-end trigger is kept per key. Later duplicates are dropped.
-                if (trigger.getType() == GuideDefine.TRIGGER_TYPE_OPEN_BOX_END)
+                if (trigger.getType() == GuideTriggerConfigData.TRIGGER_TYPE_OPEN_BOX_END)
                 {
                     if (m_guideTriggerMap[key].Count > 0)
                     {
@@ -345,11 +345,11 @@ namespace CyviDor
                 return type.ToString();
             }
             else if (type == GuideDefine.TRIGGER_TYPE_COPY_EVENT || 
-                     type == GuideDefine.TRIGGER_TYPE_TRIGGER_POINT || 
-                     type == GuideDefine.TRIGGER_TYPE_COPY_ENTER || 
+                     type == GuideTriggerConfigData.TRIGGER_TYPE_SCENETRIGGER || 
+                     type == GuideTriggerConfigData.TRIGGER_TYPE_PREPARELOADSCENE || 
                      type == GuideDefine.TRIGGER_TYPE_TERRAIN_EVENT ||
-                     type == GuideDefine.TRIGGER_TYPE_CITY_OPEN ||
-                     type == GuideDefine.TRIGGER_TYPE_CITY_EVENT)
+                     type == GuideTriggerConfigData.TRIGGER_TYPE_FIRST_ENTER_SCENE_1 ||
+                     type == GuideTriggerConfigData.TRIGGER_TYPE_ENTERSCENE)
             {
                 return type.ToString() + "_" + value1 + "_" + value2;
             }
@@ -569,7 +569,7 @@ namespace CyviDor
         {
             if (m_currentGuide != null)
             {
-                bool isStoryGuide = m_currentGuide.guideType == GuideDefine.STORY_GUIDE;
+                bool isStoryGuide = m_currentGuide.guideType == GuideStepConfigData.GUIDE_TYPE_STORY_TALK;
                 GuideStepConfigData currentStep = m_currentGuide.getCurrentStep();
                 if (m_listener != null)
                 {
@@ -678,11 +678,11 @@ namespace CyviDor
                     return false;
                 }
                 if (type == GuideDefine.TRIGGER_TYPE_COPY_EVENT || 
-                    type == GuideDefine.TRIGGER_TYPE_TRIGGER_POINT || 
-                    type == GuideDefine.TRIGGER_TYPE_COPY_ENTER || 
+                    type == GuideTriggerConfigData.TRIGGER_TYPE_SCENETRIGGER || 
+                    type == GuideTriggerConfigData.TRIGGER_TYPE_PREPARELOADSCENE || 
                     type == GuideDefine.TRIGGER_TYPE_TERRAIN_EVENT ||
-                    type == GuideDefine.TRIGGER_TYPE_CITY_OPEN ||
-                    type == GuideDefine.TRIGGER_TYPE_CITY_EVENT)
+                    type == GuideTriggerConfigData.TRIGGER_TYPE_FIRST_ENTER_SCENE_1 ||
+                    type == GuideTriggerConfigData.TRIGGER_TYPE_ENTERSCENE)
                 {
                     if (values.Length <= 1)
                     {
@@ -699,7 +699,7 @@ namespace CyviDor
                 if (!m_guideTriggerMap.TryGetValue(key, out list))
                 {
                     //兼容简易配置
-                    if (type == GuideDefine.TRIGGER_TYPE_CITY_EVENT)
+                    if (type == GuideTriggerConfigData.TRIGGER_TYPE_ENTERSCENE)
                     {
                         key = getGuideSimpleTriggerKey(type, values[0]);
                         if (!m_guideTriggerMap.TryGetValue(key, out list))
@@ -719,7 +719,7 @@ namespace CyviDor
                     if (judgeGuideConditions(list[i]))
                     {
                         //进入副本的引导延迟触发
-                        if (triggerGuide(list[i], type == GuideDefine.TRIGGER_TYPE_COPY_ENTER))
+                        if (triggerGuide(list[i], type == GuideTriggerConfigData.TRIGGER_TYPE_PREPARELOADSCENE))
                         {
                             ret = true;
                             break;
@@ -765,9 +765,9 @@ namespace CyviDor
             {
                 return true;
             }
-            int total = conditions.Count;
+            int count = conditions.Count;
             bool ret = true;
-            for (int i = 0; i < total; i++)
+            for (int i = 0; i < count; i++)
             {
                 switch(conditions[i].key)
                 {
@@ -820,7 +820,7 @@ namespace CyviDor
                     case GuideDefine.COND_COPY_COMPLETE:
                         {
                             int copyState = ApplicationControllerCenter.getInstance().copyApplicationController().getCopyState(conditions[i].value);
-                            if (copyState != CopyController.COPY_COMPLETE)
+                            if (copyState != CopyConfigData.FINISH_CHALLENGE)
                             {
                                 ret = false;
                             }
@@ -837,12 +837,12 @@ namespace CyviDor
                     case GuideDefine.COND_CAN_ISLAND_STAR_AWARD:
                         {
                             ret = false;
-                            if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == WorldController.TYPE_ISLAND)
+                            if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.TYPE_COPY_ISLAND)
                             {
                                 if (ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen(kSysID.SYS_ISLAND_STAR_AWARD_END))
                                 {
                                     int currentScene = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene();
-                                    SceneConfigData sceneConfig = ConfigDataManagerCenter.getInstance().getData((int)DataConfigCenter.ID.SCENE, currentScene) as SceneConfigData;
+                                    SceneConfigData sceneConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.SCENE, currentScene) as SceneConfigData;
                                     int islandScene = sceneConfig.getSceneValue();
                                     if (ApplicationControllerCenter.getInstance().uiController.canIslandStarAwardGet(islandScene, conditions[i].value))
                                     {
@@ -911,7 +911,7 @@ namespace CyviDor
                             }
                             else if (conditions[i].value == 43)
                             {
-                                ret = ApplicationControllerCenter.getInstance().uiController.canFreeNPetDraw(WishingController.WISHING_N_PET_BELIEVE_TYPE);
+                                ret = ApplicationControllerCenter.getInstance().uiController.canFreeNPetDraw((int)kWeaponDrawType.kWeaponDrawType_Item);
                             }
                             else if (conditions[i].value == 81)
                             {
@@ -973,7 +973,7 @@ namespace CyviDor
                                             ClientLingShouInfo finger = AppCC.instance.itemController.getLingShou(ItemController.MASTER_LING_SHOU_ID);
                                             if (finger != null)
                                             {
-                                                ret = finger.status == ItemController.LS_STATUS_COMPLETE;
+                                                ret = finger.status == kLingShouStatus.kLingShouStatus_Active;
                                             }
                                         }
                                     }
@@ -1040,7 +1040,7 @@ namespace CyviDor
                                         int total = petSortList.Count;
                                         for (int j = 0; j < total; j++)
                                         {
-                                            petConfig = ConfigDataManagerCenter.getInstance().getData((int)DataConfigCenter.ID.N_PET, petSortList[j].base_id) as NPetConfigData;
+                                            petConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.NPET, petSortList[j].base_id) as NPetConfigData;
                                             if (petConfig == null)
                                             {
                                                 continue;
@@ -1329,7 +1329,7 @@ namespace CyviDor
             {
                 // A delayed CG-scene guide is not shown now. It is parked in NEXT_SCENE_CG and
                 // m_currentGuide is cleared so the next scene can start it.
-                if (delay && currentStep.getGuideType() == GuideDefine.GUIDE_CG_SCENE)
+                if (delay && currentStep.getGuideType() == GuideStepConfigData.GUIDE_TYPE_CG)
                 {
                     GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.NEXT_SCENE_CG, guideBag.guideId);
                     m_currentGuide = null;
@@ -1352,7 +1352,7 @@ namespace CyviDor
                 }
 
                 sendStatistics(currentStep);
-                if (guideBag.guideType != GuideDefine.BOTTOM_PROMPT_MESSAGE)
+                if (guideBag.guideType != GuideStepConfigData.GUIDE_TYPE_SIMPLE_PROMPT)
                 {
                     ApplicationFacade.getInstance().SendNotification(NotifyConst.TRY_PAUSE_PATH_FIND);
                 }
@@ -1362,7 +1362,7 @@ namespace CyviDor
                 setGuidePause(currentStep.getPause(), false);
             }
 
-            if (guideBag.guideType == GuideDefine.AUTO_TRANSFER)
+            if (guideBag.guideType == GuideStepConfigData.GUIDE_TYPE_ENTERSCENE)
             {
                 //传送
                 int enterType = guideBag.getGuideValueIntAt(0);
@@ -1392,13 +1392,13 @@ namespace CyviDor
                 showNextGuideStep();
                 m_currentGuide = null;
             }
-            else if(guideBag.guideType == GuideDefine.HELP_TIP_GUIDE)
+            else if(guideBag.guideType == GuideStepConfigData.GUIDE_TYPE_GUIDEARROW)
             {
                 ApplicationFacade.getInstance().SendNotification(NotifyConst.TRY_SHOW_GUIDE_ARROW, guideBag.getGuideValueIntAt(0));
                 showNextGuideStep();
                 m_currentGuide = null;
             }
-            else if (guideBag.guideType == GuideDefine.TALK_GUIDE)
+            else if (guideBag.guideType == GuideStepConfigData.GUIDE_TYPE_TALK)
             {
                 lockOrUnlockUIEvent(currentStep, false);
                 if (doSkipTalkStep(currentStep))
@@ -1413,7 +1413,7 @@ namespace CyviDor
 
                 ApplicationFacade.getInstance().SendNotification(NotifyConst.GUIDE_TALK_START, guideBag);
             }
-            else if (guideBag.guideType == GuideDefine.NPC_TALK_GUIDE)
+            else if (guideBag.guideType == GuideStepConfigData.GUIDE_TYPE_NPC_TALK)
             {
                 lockOrUnlockUIEvent(currentStep, false);
                 if (doSkipTalkStep(currentStep))
@@ -1428,12 +1428,12 @@ namespace CyviDor
 
                 ApplicationFacade.getInstance().SendNotification(NotifyConst.NPC_GUIDE_TALK_START, guideBag);
             }
-            else if (guideBag.guideType == GuideDefine.AUTO_GUIDE)
+            else if (guideBag.guideType == GuideStepConfigData.GUIDE_TYPE_RECORD)
             {
                 showNextGuideStep();
                 m_currentGuide = null;
             }
-            else if (guideBag.guideType == GuideDefine.TRIGGER_GUIDE)
+            else if (guideBag.guideType == GuideStepConfigData.GUIDE_TYPE_TRIGGER)
             {
                 //子引导，无UI锁定
                 GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.FUNCTION_GUIDE_NOW, true);
@@ -1452,7 +1452,7 @@ namespace CyviDor
                 }
             }
             //引导类引导
-            else if (guideBag.guideType == GuideDefine.NEW_SYS_OPEN_ZERO)
+            else if (guideBag.guideType == GuideStepConfigData.GUIDE_TYPE_NEWSYSTEM)
             {
                 lockOrUnlockUIEvent(currentStep, true);
 
@@ -1460,14 +1460,14 @@ namespace CyviDor
                 sOpenVO.iconSpriteName = guideBag.getCurrentStep().getPlayName();
                 sOpenVO.content = guideBag.getCurrentStep().getText();
                 sOpenVO.type = int.Parse(guideBag.getCurrentStep().getGuildValueAt(0));
-                if(sOpenVO.type == ApplicationControllerCenter.SYS_OPEN_NEW_FUNCTION)
+                if(sOpenVO.type == NewSysOpenVO.TYPE_MAIN)
                 {
                     sOpenVO.systemID = int.Parse(guideBag.getCurrentStep().getPlayName());
                 }
 
                 ApplicationFacade.getInstance().SendNotification(NotifyConst.OPEN_NEW_SYS_OPEN, sOpenVO);
             }
-            else if (guideBag.guideType == GuideDefine.GUIDE_CG_SCENE)
+            else if (guideBag.guideType == GuideStepConfigData.GUIDE_TYPE_CG)
             {
                 if (string.IsNullOrEmpty(currentStep.getMovie()))
                 {
@@ -1480,7 +1480,7 @@ namespace CyviDor
                     }
                     else
                     {
-                        notifyGuideComplete(GuideDefine.NOTICATION_GUIDE_MOVIE_COMPLETE);
+                        notifyGuideComplete(GuideNotifications.GUIDE_MOVIE_NEXT);
                     }                    
                 }
                 else
@@ -1489,11 +1489,11 @@ namespace CyviDor
                     //CG类
                     if (!playMovie(currentStep.getMovie(), currentStep.getMovieSkip(), currentStep.getMovieLength()))
                     {
-                        notifyGuideComplete(GuideDefine.NOTICATION_GUIDE_MOVIE_COMPLETE);
+                        notifyGuideComplete(GuideNotifications.GUIDE_MOVIE_NEXT);
                     }
                 }
             }
-            else if (guideBag.guideType == GuideDefine.STORY_GUIDE)
+            else if (guideBag.guideType == GuideStepConfigData.GUIDE_TYPE_STORY_TALK)
             {
                 //剧情故事
                 if (doSkipStoryStep(currentStep))
@@ -1502,7 +1502,7 @@ namespace CyviDor
                 }
                 showStoryGuide(guideBag, currentStep,true);
             }
-            else if (guideBag.guideType == GuideDefine.PROMPT_MESSAGE)
+            else if (guideBag.guideType == GuideStepConfigData.GUIDE_TYPE_PROMPT)
             {
                 lockOrUnlockUIEvent(currentStep, true);
                 if (string.IsNullOrEmpty(currentStep.getAtlas()) || string.IsNullOrEmpty(currentStep.getSprite()))
@@ -1514,7 +1514,7 @@ namespace CyviDor
                     ApplicationControllerCenter.getInstance().promptApplicationController().showPromptAssistBox(currentStep.getText(), m_currentGuide.guideId, this, currentStep.getAtlas(), currentStep.getSprite(), PromptDefine.AudioStyle.Item);
                 }
             }
-            else if (guideBag.guideType == GuideDefine.BOTTOM_PROMPT_MESSAGE)
+            else if (guideBag.guideType == GuideStepConfigData.GUIDE_TYPE_SIMPLE_PROMPT)
             {
                 //底部提示，只是提示内容，不带提交
                 if (string.IsNullOrEmpty(currentStep.getAtlas()) || string.IsNullOrEmpty(currentStep.getSprite()))
@@ -1573,7 +1573,7 @@ namespace CyviDor
                 {
                     return false;
                 }
-                if (currentStep.getGuideType() != GuideDefine.TRIGGER_CONDITION_GUIDE)
+                if (currentStep.getGuideType() != GuideStepConfigData.GUIDE_TYPE_FUNCTION)
                 {
                     return false;
                 }
@@ -1695,7 +1695,7 @@ namespace CyviDor
                 }
             }
 
-            notifyGuideComplete(GuideDefine.NOTICATION_GUIDE_TRIGGER_COMPLETE);
+            notifyGuideComplete(GuideNotifications.GUIDE_TRIGGER_NEXT);
             return true;
         }
 
@@ -1732,11 +1732,11 @@ namespace CyviDor
             {
                 if (!m_currentGuide.isStepEnd())
                 {
-                    notifyGuideComplete(GuideDefine.NOTICATION_GUIDE_TALK_NEXT);
+                    notifyGuideComplete(GuideNotifications.GUIDE_TALK_NEXT);
                 }
                 else
                 {
-                    notifyGuideComplete(GuideDefine.NOTICATION_GUIDE_TALK_COMPLETE);
+                    notifyGuideComplete(GuideNotifications.GUIDE_TALK_COMPLETE);
                 }
             }
             return true;
@@ -1828,7 +1828,7 @@ namespace CyviDor
                     int starAwardIsland = 0;
                     if (int.TryParse(condValue, out starAwardIsland))
                     {
-                        IsLandBagConfigData isLandConfig = ConfigDataManagerCenter.getInstance().getData((int)DataConfigCenter.ID.ISLAND_BAG, starAwardIsland) as IsLandBagConfigData;
+                        IsLandBagConfigData isLandConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ISLAND_BAG, starAwardIsland) as IsLandBagConfigData;
                         if (isLandConfig != null)
                         {
                             List<KeyValueVO> starAwardList = isLandConfig.getStarAwardList();
@@ -1946,7 +1946,7 @@ namespace CyviDor
                             {
                                 continue;
                             }
-                            config = ConfigDataManagerCenter.getInstance().getData((int)DataConfigCenter.ID.N_PET, item.base_id) as NPetConfigData;
+                            config = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.NPET, item.base_id) as NPetConfigData;
                             if (config == null)
                             {
                                 continue;
@@ -2151,7 +2151,7 @@ namespace CyviDor
             if (m_currentGuide != null)
             {
                 GuideStepConfigData currentStep = m_currentGuide.getCurrentStep();
-                if (currentStep != null && currentStep.getGuideType() == GuideDefine.GUIDE_CG_SCENE)
+                if (currentStep != null && currentStep.getGuideType() == GuideStepConfigData.GUIDE_TYPE_CG)
                 {
                     string levelName = currentStep.getPlayName();
                     ApplicationControllerCenter.getInstance().loadApplicationController().startBackgroundLoad(LoadApplicationController.LoadAssetType.LevelPart,levelName, levelName);
@@ -2185,7 +2185,7 @@ namespace CyviDor
             else if (last)
             {
                 //判断一下是否需要黑场
-                if(currentStep.getEndNoti().Contains(GuideDefine.DO_BACK_CITY))
+                if(currentStep.getEndNoti().Contains(ApplicationNotificationCenter.GUIDE_BACK_MAIN_CITY))
                 {
                     showUITrigger((int)GuideDefine.TRIGGER_LAST_STORY_GUIDE_EXIT_WITH_BLACK, guideBag, onLastStoryUITriggerComplete, false);
                 }
@@ -2203,7 +2203,7 @@ namespace CyviDor
             //没有立绘时和黑场时 立绘不播放
             if (hasNoSkip)
             {
-                notifyGuideComplete(GuideDefine.NOTICATION_GUIDE_MOVIE_COMPLETE);
+                notifyGuideComplete(GuideNotifications.GUIDE_MOVIE_NEXT);
             }   
             else if (string.IsNullOrEmpty(currentStep.getMovie()))
             {
@@ -2214,14 +2214,14 @@ namespace CyviDor
                 }
                 else
                 {
-                    notifyGuideComplete(GuideDefine.NOTICATION_GUIDE_MOVIE_COMPLETE);
+                    notifyGuideComplete(GuideNotifications.GUIDE_MOVIE_NEXT);
                 }
             }
             else
             {                
                 if (!playMovie(currentStep.getMovie(), currentStep.getMovieSkip(), currentStep.getMovieLength()))
                 {
-                    notifyGuideComplete(GuideDefine.NOTICATION_GUIDE_MOVIE_COMPLETE);
+                    notifyGuideComplete(GuideNotifications.GUIDE_MOVIE_NEXT);
                 }
             }                
 
@@ -2230,13 +2230,13 @@ namespace CyviDor
             {
                 //最后一次的黑场恢复在UI_TRIGGER里完成
                 playTrigger(currentStep.getContainerName(), currentStep.getTargetName(), hasNoSkip);
-                notifyGuideComplete(GuideDefine.NOTICATION_GUIDE_TRIGGER_COMPLETE);
+                notifyGuideComplete(GuideNotifications.GUIDE_TRIGGER_NEXT);
             }
             else
             {
                 if (!playTrigger(currentStep.getContainerName(), currentStep.getTargetName(), hasNoSkip))
                 {
-                    notifyGuideComplete(GuideDefine.NOTICATION_GUIDE_TRIGGER_COMPLETE);
+                    notifyGuideComplete(GuideNotifications.GUIDE_TRIGGER_NEXT);
                 }
             }
 
@@ -2244,11 +2244,11 @@ namespace CyviDor
             if (hasNoSkip)
             {
                 ApplicationFacade.getInstance().SendNotification(NotifyConst.HIDE_STORY_TALK);
-                notifyGuideComplete(GuideDefine.NOTICATION_GUIDE_TALK_NEXT);
+                notifyGuideComplete(GuideNotifications.GUIDE_TALK_NEXT);
             }
             else if (!playTalk(currentStep.getNPCName(), currentStep.getText(), currentStep.getAudio(), currentStep.getNPCAtlasID(), currentStep.getTime()))
             {
-                notifyGuideComplete(GuideDefine.NOTICATION_GUIDE_TALK_NEXT);
+                notifyGuideComplete(GuideNotifications.GUIDE_TALK_NEXT);
             }
             else
             {
@@ -2265,7 +2265,7 @@ namespace CyviDor
                 {
                     m_listener.onGuideShowSkip(m_currentGuide.getCurrentStep(), "skip_talk");
                 }
-                notifyGuideComplete(GuideDefine.NOTICATION_GUIDE_FIRST_STORY_COMPLETE);
+                notifyGuideComplete(GuideNotifications.GUIDE_FIRST_STORY_NEXT);
             }
         }
 
@@ -2277,7 +2277,7 @@ namespace CyviDor
                 {
                     m_listener.onUITriggerClear();
                 }
-                notifyGuideComplete(GuideDefine.NOTICATION_GUIDE_FIRST_STORY_COMPLETE);
+                notifyGuideComplete(GuideNotifications.GUIDE_FIRST_STORY_NEXT);
             }
         }
 
@@ -2327,7 +2327,7 @@ namespace CyviDor
                 sendStatistics(currentStep);
 
                 //新快捷 故事流程简化
-                if (currentStep != null && currentStep.getGuideType() == GuideDefine.STORY_GUIDE)
+                if (currentStep != null && currentStep.getGuideType() == GuideStepConfigData.GUIDE_TYPE_STORY_TALK)
                 {
                     if (doSkipStoryStep(currentStep))
                     {
@@ -2431,13 +2431,13 @@ namespace CyviDor
                 return;
             }
             //不能跳过的
-            if (m_currentGuide.guideType == GuideDefine.AUTO_TRANSFER ||
-                m_currentGuide.guideType == GuideDefine.AUTO_GUIDE ||
-                m_currentGuide.guideType == GuideDefine.NEW_SYS_OPEN_ZERO ||
-                m_currentGuide.guideType == GuideDefine.GUIDE_CG_SCENE ||
-                m_currentGuide.guideType == GuideDefine.HELP_TIP_GUIDE ||
-                m_currentGuide.guideType == GuideDefine.PROMPT_MESSAGE||
-                m_currentGuide.guideType == GuideDefine.BOTTOM_PROMPT_MESSAGE)
+            if (m_currentGuide.guideType == GuideStepConfigData.GUIDE_TYPE_ENTERSCENE ||
+                m_currentGuide.guideType == GuideStepConfigData.GUIDE_TYPE_RECORD ||
+                m_currentGuide.guideType == GuideStepConfigData.GUIDE_TYPE_NEWSYSTEM ||
+                m_currentGuide.guideType == GuideStepConfigData.GUIDE_TYPE_CG ||
+                m_currentGuide.guideType == GuideStepConfigData.GUIDE_TYPE_GUIDEARROW ||
+                m_currentGuide.guideType == GuideStepConfigData.GUIDE_TYPE_PROMPT||
+                m_currentGuide.guideType == GuideStepConfigData.GUIDE_TYPE_SIMPLE_PROMPT)
             {
                 return;
             }
@@ -2453,15 +2453,15 @@ namespace CyviDor
 
             if (currentStep != null)
             {
-                if (currentStep.getGuideType() == GuideDefine.STORY_GUIDE)
+                if (currentStep.getGuideType() == GuideStepConfigData.GUIDE_TYPE_STORY_TALK)
                 {
                     doSkipAndBreakStroyStep(currentStep);
                 }
-                else if (currentStep.getGuideType() == GuideDefine.TALK_GUIDE || currentStep.getGuideType() == GuideDefine.NPC_TALK_GUIDE)
+                else if (currentStep.getGuideType() == GuideStepConfigData.GUIDE_TYPE_TALK || currentStep.getGuideType() == GuideStepConfigData.GUIDE_TYPE_NPC_TALK)
                 {
                     //直接跳对完成
                 }
-                else if (currentStep.getGuideType() == GuideDefine.TRIGGER_GUIDE)
+                else if (currentStep.getGuideType() == GuideStepConfigData.GUIDE_TYPE_TRIGGER)
                 {
                     doSkipTriggerStep(currentStep);
                 }
@@ -2495,13 +2495,13 @@ namespace CyviDor
                 return false;
             }
             //不能跳过的
-            if (guideBag.guideType == GuideDefine.AUTO_TRANSFER ||
-                guideBag.guideType == GuideDefine.AUTO_GUIDE ||
-                guideBag.guideType == GuideDefine.NEW_SYS_OPEN_ZERO ||
-                guideBag.guideType == GuideDefine.GUIDE_CG_SCENE ||
-                guideBag.guideType == GuideDefine.HELP_TIP_GUIDE ||
-                guideBag.guideType == GuideDefine.PROMPT_MESSAGE ||
-                guideBag.guideType == GuideDefine.BOTTOM_PROMPT_MESSAGE)
+            if (guideBag.guideType == GuideStepConfigData.GUIDE_TYPE_ENTERSCENE ||
+                guideBag.guideType == GuideStepConfigData.GUIDE_TYPE_RECORD ||
+                guideBag.guideType == GuideStepConfigData.GUIDE_TYPE_NEWSYSTEM ||
+                guideBag.guideType == GuideStepConfigData.GUIDE_TYPE_CG ||
+                guideBag.guideType == GuideStepConfigData.GUIDE_TYPE_GUIDEARROW ||
+                guideBag.guideType == GuideStepConfigData.GUIDE_TYPE_PROMPT ||
+                guideBag.guideType == GuideStepConfigData.GUIDE_TYPE_SIMPLE_PROMPT)
             {
                 return false;
             }
@@ -2528,7 +2528,7 @@ namespace CyviDor
             {
                 return;
             }
-            if (m_currentGuide.guideType != GuideDefine.TRIGGER_CONDITION_GUIDE && m_currentGuide.guideType != GuideDefine.STORY_GUIDE && m_currentGuide.guideType != GuideDefine.NEW_SYS_OPEN_ZERO)
+            if (m_currentGuide.guideType != GuideStepConfigData.GUIDE_TYPE_FUNCTION && m_currentGuide.guideType != GuideStepConfigData.GUIDE_TYPE_STORY_TALK && m_currentGuide.guideType != GuideStepConfigData.GUIDE_TYPE_NEWSYSTEM)
             {
                 return;
             }
@@ -2546,7 +2546,7 @@ namespace CyviDor
                         sendStatistics(currentStep);
                         sendGuideStepNoti(currentStep.getStartNoti());
 
-                        if (m_currentGuide.guideType == GuideDefine.NEW_SYS_OPEN_ZERO)
+                        if (m_currentGuide.guideType == GuideStepConfigData.GUIDE_TYPE_NEWSYSTEM)
                         {
                             lockOrUnlockUIEvent(currentStep, true);
 
@@ -2560,7 +2560,7 @@ namespace CyviDor
                                 sOpenVO.type = int.Parse(guideValue);
                             }
 
-                            if (sOpenVO.type == ApplicationControllerCenter.SYS_OPEN_NEW_FUNCTION)
+                            if (sOpenVO.type == NewSysOpenVO.TYPE_MAIN)
                             {
                                 string playName = m_currentGuide.getCurrentStep().getPlayName();
                                 if (!string.IsNullOrEmpty(playName))
@@ -2575,7 +2575,7 @@ namespace CyviDor
                         {
                             setGuidePause(currentStep.getPause(), false);
 
-                            if (currentStep.getGuideType() == GuideDefine.STORY_GUIDE)
+                            if (currentStep.getGuideType() == GuideStepConfigData.GUIDE_TYPE_STORY_TALK)
                             {
                                 if (doSkipStoryStep(currentStep))
                                 {
@@ -2610,9 +2610,9 @@ namespace CyviDor
             }
             GuideStepConfigData currentStep = m_currentGuide.getCurrentStep();
             //剧情对白的状态走这
-            if (m_currentGuide.guideType == GuideDefine.TALK_GUIDE || m_currentGuide.guideType == GuideDefine.NPC_TALK_GUIDE)
+            if (m_currentGuide.guideType == GuideStepConfigData.GUIDE_TYPE_TALK || m_currentGuide.guideType == GuideStepConfigData.GUIDE_TYPE_NPC_TALK)
             {
-                if (notification.Equals(GuideDefine.NOTICATION_GUIDE_TALK_NEXT))
+                if (notification.Equals(GuideNotifications.GUIDE_TALK_NEXT))
                 {
                     //FIX 特殊 直接停止
                     ApplicationControllerCenter.getInstance().audioApplicationController().stopTalkAudio(currentStep.getAudio(),false);
@@ -2621,7 +2621,7 @@ namespace CyviDor
                     m_currentGuide.currentStep++;
                     sendGuideStepNoti(currentStep.getStartNoti());  
                 }
-                else if (notification.Equals(GuideDefine.NOTICATION_GUIDE_TALK_COMPLETE))
+                else if (notification.Equals(GuideNotifications.GUIDE_TALK_COMPLETE))
                 {
                     //FIX 特殊 直接停止
                     ApplicationControllerCenter.getInstance().audioApplicationController().stopTalkAudio(currentStep.getAudio(), false);
@@ -2639,20 +2639,20 @@ namespace CyviDor
                     }
                 }
             }
-            else if (m_currentGuide.guideType == GuideDefine.GUIDE_CG_SCENE)
+            else if (m_currentGuide.guideType == GuideStepConfigData.GUIDE_TYPE_CG)
             {
                 //电影CG类
-                if (notification.Equals(GuideDefine.NOTICATION_GUIDE_MOVIE_COMPLETE))
+                if (notification.Equals(GuideNotifications.GUIDE_MOVIE_NEXT))
                 {
                     lockOrUnlockSceneEvent(currentStep, false);
                     lockOrUnlockJoystick(currentStep, false);
                     onGuideVisualComplete(currentStep);
                 }
             }
-            else if (m_currentGuide.guideType == GuideDefine.PROMPT_MESSAGE)
+            else if (m_currentGuide.guideType == GuideStepConfigData.GUIDE_TYPE_PROMPT)
             {
                 //提示类
-                if (notification.Equals(GuideDefine.NOTICATION_GUIDE_PROMPT_COMPLETE))
+                if (notification.Equals(GuideNotifications.GUIDE_PROMPT_NEXT))
                 {
                     lockOrUnlockSceneEvent(currentStep, false);
                     lockOrUnlockJoystick(currentStep, false);
@@ -2668,7 +2668,7 @@ namespace CyviDor
                 }
                 bool complete = false;
                 bool isAutoBreakStory = false;
-                if (currentStep.getGuideType() == GuideDefine.STORY_GUIDE)
+                if (currentStep.getGuideType() == GuideStepConfigData.GUIDE_TYPE_STORY_TALK)
                 {
                     bool hasStoryConsume = false;
                     isAutoBreakStory = true;
@@ -2731,16 +2731,16 @@ namespace CyviDor
                     }
                     else if (isAutoBreakStory)
                     {
-                        if (currentStep == null || !currentStep.getEndNoti().Contains(GuideDefine.DO_BACK_CITY))
+                        if (currentStep == null || !currentStep.getEndNoti().Contains(ApplicationNotificationCenter.GUIDE_BACK_MAIN_CITY))
                         {
                             ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer().showHeaderInfo(true);
                             ApplicationFacade.getInstance().SendNotification(NotifyConst.TRY_SHOW_OTHER_PLAYER);
                         }
                         //是否要唤起出战英雄头像
-                        if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == WorldController.TYPE_COPY)
+                        if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.TYPE_COPY)
                         {
-                            GameFunction.showMediator(GameDefine.BATTLE_MEDIATOR);
-                            GameFunction.showMediator(GameDefine.CONTROLPANEL_MEDIATOR_NAME);
+                            GameFunction.showMediator(WindowMediatorNameDefine.BATTLE_MEDIATOR);
+                            GameFunction.showMediator(WindowMediatorNameDefine.CONTROL_PANEL_MEDIATOR);
                         }
 
                         //FIX 特殊 故事是显示跳过 自然跳过时要通知去掉显示
@@ -2910,7 +2910,7 @@ namespace CyviDor
                 GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.LOCK_UI_EVENT, false);
                 UIRootWrapper.instance.enableGlobalEvent(this);
             }
-            else if (step.getGuideType() != GuideDefine.TRIGGER_CONDITION_GUIDE && step.getGuideType() != GuideDefine.STORY_GUIDE)
+            else if (step.getGuideType() != GuideStepConfigData.GUIDE_TYPE_FUNCTION && step.getGuideType() != GuideStepConfigData.GUIDE_TYPE_STORY_TALK)
             {
                 GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.LOCK_UI_EVENT, false);
                 UIRootWrapper.instance.enableGlobalEvent(this);
@@ -2936,7 +2936,7 @@ namespace CyviDor
             }//是不是结束步骤的回调，并判断是否还有后续步骤
             else if (step != null)
             {
-                if (step.getGuideType() != GuideDefine.TRIGGER_CONDITION_GUIDE && step.getGuideType() != GuideDefine.STORY_GUIDE)
+                if (step.getGuideType() != GuideStepConfigData.GUIDE_TYPE_FUNCTION && step.getGuideType() != GuideStepConfigData.GUIDE_TYPE_STORY_TALK)
                 {
                     GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.LOCK_JOYSTICK_STATE, false);
                     ApplicationFacade.getInstance().SendNotification(NotifyConst.ENABLE_CONTROLPANEL);
@@ -2981,12 +2981,12 @@ namespace CyviDor
             m_currentStoryTrigger = trigger;
             if (trigger is SceneCameraTriggerPoint)
             {
-                TriggerManager.instance.startTrigger(TriggerManager.TRIGGER_POINT, trigger as SceneCameraTriggerPoint, onTriggerComplete, m_currentStoryTrigger, skip);
+                TriggerManager.instance.startTrigger(TriggerManager.TRIGGER_SRC_GUIDE, trigger as SceneCameraTriggerPoint, onTriggerComplete, m_currentStoryTrigger, skip);
             }
             else
             {
                 IPlayer myPlayer = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer();
-                TriggerManager.instance.startTriggerWith(TriggerManager.TRIGGER_POINT, trigger, myPlayer.getFighter(), onTriggerComplete, m_currentStoryTrigger, skip);
+                TriggerManager.instance.startTriggerWith(TriggerManager.TRIGGER_SRC_GUIDE, trigger, myPlayer.getFighter(), onTriggerComplete, m_currentStoryTrigger, skip);
             }
             return true;
         }
@@ -3016,7 +3016,7 @@ namespace CyviDor
             if (m_currentStoryTrigger != null && m_currentStoryTrigger == param)
             {
                 m_currentStoryTrigger = null;                
-                notifyGuideComplete(GuideDefine.NOTICATION_GUIDE_TRIGGER_COMPLETE);
+                notifyGuideComplete(GuideNotifications.GUIDE_TRIGGER_NEXT);
             }
         }
         
@@ -3075,7 +3075,7 @@ namespace CyviDor
             }
             else
             {
-                if (currentStep == null || !currentStep.getEndNoti().Contains(GuideDefine.DO_BACK_CITY))
+                if (currentStep == null || !currentStep.getEndNoti().Contains(ApplicationNotificationCenter.GUIDE_BACK_MAIN_CITY))
                 {
                     ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer().showHeaderInfo(true);
                     ApplicationFacade.getInstance().SendNotification(NotifyConst.TRY_SHOW_OTHER_PLAYER);
@@ -3096,7 +3096,7 @@ namespace CyviDor
             GuideStepConfigData currentStep = m_currentGuide.getCurrentStep();
             if (currentStep != null && currentStep.getMovie().Equals(movieName))
             {
-                notifyGuideComplete(GuideDefine.NOTICATION_GUIDE_MOVIE_COMPLETE);
+                notifyGuideComplete(GuideNotifications.GUIDE_MOVIE_NEXT);
             }
         }
 
@@ -3195,7 +3195,7 @@ namespace CyviDor
                 int nextGuide = 0;
                 if (int.TryParse(noti, out nextGuide))
                 {
-                    if (m_guideMap.ContainsKey(nextGuide) && m_guideMap[nextGuide].guideType == GuideDefine.TRIGGER_CONDITION_GUIDE)
+                    if (m_guideMap.ContainsKey(nextGuide) && m_guideMap[nextGuide].guideType == GuideStepConfigData.GUIDE_TYPE_FUNCTION)
                     {
                         return true;
                     }
@@ -3420,12 +3420,12 @@ namespace CyviDor
         {
             if (recover)
             {
-                if (pauseType == GuideDefine.STOP_BATTLE)
+                if (pauseType == GuideStepConfigData.PAUSE_TYPE_ALL_PAUSE)
                 {
                     ApplicationControllerCenter.getInstance().myPlayerApplicationController().resetKeyState();
                     ApplicationControllerCenter.getInstance().battleApplicationController().resumeBattle();
                 }
-                else if (pauseType == GuideDefine.STOP_AI)
+                else if (pauseType == GuideStepConfigData.PAUSE_TYPE_PAUSE_AI_CTRL)
                 {
                     ApplicationControllerCenter.getInstance().aiApplicationController().switchAI(true);
                     ApplicationControllerCenter.getInstance().myPlayerApplicationController().enableKeyControl();
@@ -3433,30 +3433,30 @@ namespace CyviDor
             }
             else
             {
-                if (pauseType == GuideDefine.STOP_ALL)
+                if (pauseType == GuideStepConfigData.PAUSE_TYPE_NO_PAUSE)
                 {
                     ApplicationControllerCenter.getInstance().aiApplicationController().switchAI(true);
                     ApplicationControllerCenter.getInstance().myPlayerApplicationController().enableKeyControl();
                     ApplicationControllerCenter.getInstance().battleApplicationController().resumeBattle();
                 }
-                else if (pauseType == GuideDefine.STOP_BATTLE)
+                else if (pauseType == GuideStepConfigData.PAUSE_TYPE_ALL_PAUSE)
                 {
                     ApplicationControllerCenter.getInstance().aiApplicationController().switchAI(true);
                     ApplicationControllerCenter.getInstance().myPlayerApplicationController().enableKeyControl();
                     ApplicationControllerCenter.getInstance().myPlayerApplicationController().resetKeyState();
                     ApplicationControllerCenter.getInstance().battleApplicationController().pauseBattle(-1);
                 }
-                else if (pauseType == GuideDefine.STOP_AI)
+                else if (pauseType == GuideStepConfigData.PAUSE_TYPE_PAUSE_AI_CTRL)
                 {
                     ApplicationControllerCenter.getInstance().aiApplicationController().switchAI(false);
                     ApplicationControllerCenter.getInstance().myPlayerApplicationController().disableKeyControl();
                 }
-                else if (pauseType == GuideDefine.STOP_NONE)
+                else if (pauseType == GuideStepConfigData.PAUSE_TYPE_NONE)
                 {
                     ApplicationControllerCenter.getInstance().myPlayerApplicationController().disableKeyControl();
                     ApplicationControllerCenter.getInstance().myPlayerApplicationController().enableKeyControl();
                 }
-                else if (pauseType == GuideDefine.STOP_RESET_KEY)
+                else if (pauseType == GuideStepConfigData.PAUSE_TYPE_STOP_MOVE)
                 {
                     ApplicationControllerCenter.getInstance().myPlayerApplicationController().resetKeyState();
                     ApplicationControllerCenter.getInstance().myPlayerApplicationController().stopMove();
@@ -3664,7 +3664,7 @@ namespace CyviDor
                         }
                     }
 
-                    if (m_currentUITriggers[i].getEndCondition() != null && m_currentUITriggers[i].getEndCondition().key == GuideDefine.END_COND_TIME)
+                    if (m_currentUITriggers[i].getEndCondition() != null && m_currentUITriggers[i].getEndCondition().key == UITriggerConfigData.END_COND_TIME)
                     {
                         // The end time is configured in milliseconds. The longest entry wins, so
                         // 1500 and 800 give a 1.5 second cue.
@@ -3780,7 +3780,7 @@ namespace CyviDor
                     {
                         continue;
                     }
-                    if (m_currentUITriggers[i].getResType().key != GuideDefine.RES_TYPE_SUBTITLE)
+                    if (m_currentUITriggers[i].getResType().key != UITriggerConfigData.TRIGGER_RES_SUBTITLE)
                     {
                         needCancelAll = false;
                     }
@@ -3818,12 +3818,12 @@ namespace CyviDor
             {
                 if (point is SceneCameraTriggerPoint)
                 {
-                    TriggerManager.instance.startTrigger(TriggerManager.TRIGGER_POINT, point as SceneCameraTriggerPoint, null,null,true);
+                    TriggerManager.instance.startTrigger(TriggerManager.TRIGGER_SRC_GUIDE, point as SceneCameraTriggerPoint, null,null,true);
                 }
                 else
                 {
                     IPlayer myPlayer = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer();
-                    TriggerManager.instance.startTriggerWith(TriggerManager.TRIGGER_POINT, point, myPlayer.getFighter(),null,null,true);
+                    TriggerManager.instance.startTriggerWith(TriggerManager.TRIGGER_SRC_GUIDE, point, myPlayer.getFighter(),null,null,true);
                 }
             }
             else if (DebugInfo.DEBUG)
@@ -3838,7 +3838,7 @@ namespace CyviDor
             {
                 if (m_currentGuide != null && m_currentGuide.guideId == (int)param)
                 {
-                    notifyGuideComplete(GuideDefine.NOTICATION_GUIDE_PROMPT_COMPLETE);
+                    notifyGuideComplete(GuideNotifications.GUIDE_PROMPT_NEXT);
                 }
             }
         }

@@ -27,7 +27,7 @@ namespace CyviDor
         
         public GuideMediator() : base(NotifyDefine.GUIDE_MEDIATOR, "GuidePF",
                 UIWidget.Pivot.Center,
-                CommonEnumDefine.WindowLayerIndex.GUIDE, -1, false, null, 0, 0, true, true, false)
+                CommonEnumDefine.WindowLayerIndex.Guide, -1, false, null, 0, 0, true, true, false)
         {
             ApplicationControllerCenter.getInstance().guideApplicationcontroller().setListener(this);
         }
@@ -2250,11 +2250,11 @@ namespace CyviDor
                                 // The confirmation box is opened only under this prompt-state
                                 // condition. Its answer comes back through onPromptResponse with
                                 // this mediator as the listener.
-                                if (PromptMediator.CurrentPrompt != PromptDefine.Prompt.NONE)
+                                if (PromptMediator.CurrentPrompt != PromptDefine.DisplayType.Max)
                                 {
                                     ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(
                                         LanguageConfig.instance.getCommonString(2246), string.Empty, null,
-                                        PromptDefine.ButtonStyle.OkCancel, this, PromptDefine.AudioStyle.Confirm);
+                                        PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
                                 }
                             }
                             m_currentWaitSkipClickTime = 0;

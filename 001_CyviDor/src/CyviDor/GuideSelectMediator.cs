@@ -16,7 +16,7 @@ namespace CyviDor
 		private MessagePassContinueLayerNoti m_awardNoti;
 		private bool m_needShowAward;
 
-		public GuideSelectMediator() : base("GUIDE_SELECT_MEDIATOR", "GuideSelectPF", CommonEnumDefine.WindowLayerIndex.WINDOW_LAYER_MIDDLE, -1, false)
+		public GuideSelectMediator() : base("GUIDE_SELECT_MEDIATOR", "GuideSelectPF", CommonEnumDefine.WindowLayerIndex.Navigation, -1, false)
 		{
 
 		}

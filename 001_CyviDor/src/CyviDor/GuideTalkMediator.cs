@@ -41,7 +41,7 @@ namespace CyviDor
 		private string m_currentAudio = string.Empty;
 
 
-		public GuideTalkMediator() : base("GUIDE_TALK_MEDIATOR", "GuideTalkPF", CommonEnumDefine.WindowLayerIndex.WINDOW_LAYER_MIDDLE, -1, false)
+		public GuideTalkMediator() : base("GUIDE_TALK_MEDIATOR", "GuideTalkPF", CommonEnumDefine.WindowLayerIndex.Navigation, -1, false)
 		{
 
 		}

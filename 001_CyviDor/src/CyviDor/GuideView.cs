@@ -244,7 +244,7 @@ namespace CyviDor
         /// A null or empty key hides regardless of owner; a different non-empty key leaves the
         /// button shown.
         /// </summary>
-        public void hideSkip(IUIButtonWrapperEventListener listener, string key)
+        public void hideSkip(IUIButtonWrapperEventListener listener, string key = null)
         {
             if (null == skipButton)
             {

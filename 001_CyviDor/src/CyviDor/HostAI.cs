@@ -223,52 +223,52 @@ namespace CyviDor
 		{
 			if (xOffset > 0)
 			{
-				if (!m_keyController.containsDownKey(KEYCODE.RIGHT))
+				if (!m_keyController.containsDownKey(PlayerControlKeyCodeDefine.RIGHT))
 				{
-					m_keyController.removeDownKey(KEYCODE.LEFT);
-					m_keyController.addDownKey(KEYCODE.RIGHT, true);
+					m_keyController.removeDownKey(PlayerControlKeyCodeDefine.LEFT);
+					m_keyController.addDownKey(PlayerControlKeyCodeDefine.RIGHT, true);
 				}
 			}
 			else if (xOffset < 0)
 			{
-				if (!m_keyController.containsDownKey(KEYCODE.LEFT))
+				if (!m_keyController.containsDownKey(PlayerControlKeyCodeDefine.LEFT))
 				{
-					m_keyController.removeDownKey(KEYCODE.RIGHT);
-					m_keyController.addDownKey(KEYCODE.LEFT, true);
+					m_keyController.removeDownKey(PlayerControlKeyCodeDefine.RIGHT);
+					m_keyController.addDownKey(PlayerControlKeyCodeDefine.LEFT, true);
 				}
 			}
 			else
 			{
-				m_keyController.removeDownKey(KEYCODE.LEFT);
-				m_keyController.removeDownKey(KEYCODE.RIGHT);
+				m_keyController.removeDownKey(PlayerControlKeyCodeDefine.LEFT);
+				m_keyController.removeDownKey(PlayerControlKeyCodeDefine.RIGHT);
 			}
 			
 			if (zOffset > 0)
 			{
-				if (!m_keyController.containsDownKey(KEYCODE.UP))
+				if (!m_keyController.containsDownKey(PlayerControlKeyCodeDefine.UP))
 				{
-					m_keyController.removeDownKey(KEYCODE.DOWN);
-					m_keyController.addDownKey(KEYCODE.UP, true);
+					m_keyController.removeDownKey(PlayerControlKeyCodeDefine.DOWN);
+					m_keyController.addDownKey(PlayerControlKeyCodeDefine.UP, true);
 				}
 			}
 			else if (zOffset < 0)
 			{
-				if (!m_keyController.containsDownKey(KEYCODE.DOWN))
+				if (!m_keyController.containsDownKey(PlayerControlKeyCodeDefine.DOWN))
 				{
-					m_keyController.removeDownKey(KEYCODE.UP);
-					m_keyController.addDownKey(KEYCODE.DOWN, true);
+					m_keyController.removeDownKey(PlayerControlKeyCodeDefine.UP);
+					m_keyController.addDownKey(PlayerControlKeyCodeDefine.DOWN, true);
 				}
 			}
 			else
 			{
-				m_keyController.removeDownKey(KEYCODE.DOWN);
-				m_keyController.removeDownKey(KEYCODE.UP);
+				m_keyController.removeDownKey(PlayerControlKeyCodeDefine.DOWN);
+				m_keyController.removeDownKey(PlayerControlKeyCodeDefine.UP);
 			}
 			
 			// Example: step offset 0.3 and a rise of 0.5 taps M; a rise of 0.2 is walked up.
 			if (yOffset > 0 && yOffset > getStepOffset())
 			{
-				m_keyController.addDownKey(KEYCODE.M, false);
+				m_keyController.addDownKey(PlayerControlKeyCodeDefine.JUMP, false);
 			}
 		}
 		
@@ -279,46 +279,46 @@ namespace CyviDor
 		{
 			if (xOffset > 0)
 			{
-				if (!m_keyController.containsDownKey(KEYCODE.RIGHT))
+				if (!m_keyController.containsDownKey(PlayerControlKeyCodeDefine.RIGHT))
 				{
-					m_keyController.removeDownKey(KEYCODE.LEFT);
-					m_keyController.addDownKey(KEYCODE.RIGHT, !bOnce);
+					m_keyController.removeDownKey(PlayerControlKeyCodeDefine.LEFT);
+					m_keyController.addDownKey(PlayerControlKeyCodeDefine.RIGHT, !bOnce);
 				}
 			}
 			else if (xOffset < 0)
 			{
-				if (!m_keyController.containsDownKey(KEYCODE.LEFT))
+				if (!m_keyController.containsDownKey(PlayerControlKeyCodeDefine.LEFT))
 				{
-					m_keyController.removeDownKey(KEYCODE.RIGHT);
-					m_keyController.addDownKey(KEYCODE.LEFT, !bOnce);
+					m_keyController.removeDownKey(PlayerControlKeyCodeDefine.RIGHT);
+					m_keyController.addDownKey(PlayerControlKeyCodeDefine.LEFT, !bOnce);
 				}
 			}
 			else
 			{
-				m_keyController.removeDownKey(KEYCODE.LEFT);
-				m_keyController.removeDownKey(KEYCODE.RIGHT);
+				m_keyController.removeDownKey(PlayerControlKeyCodeDefine.LEFT);
+				m_keyController.removeDownKey(PlayerControlKeyCodeDefine.RIGHT);
 			}
 			
 			if (zOffset > 0)
 			{
-				if (!m_keyController.containsDownKey(KEYCODE.UP))
+				if (!m_keyController.containsDownKey(PlayerControlKeyCodeDefine.UP))
 				{
-					m_keyController.removeDownKey(KEYCODE.DOWN);
-					m_keyController.addDownKey(KEYCODE.UP, !bOnce);
+					m_keyController.removeDownKey(PlayerControlKeyCodeDefine.DOWN);
+					m_keyController.addDownKey(PlayerControlKeyCodeDefine.UP, !bOnce);
 				}
 			}
 			else if (zOffset < 0)
 			{
-				if (!m_keyController.containsDownKey(KEYCODE.DOWN))
+				if (!m_keyController.containsDownKey(PlayerControlKeyCodeDefine.DOWN))
 				{
-					m_keyController.removeDownKey(KEYCODE.UP);
-					m_keyController.addDownKey(KEYCODE.DOWN, !bOnce);
+					m_keyController.removeDownKey(PlayerControlKeyCodeDefine.UP);
+					m_keyController.addDownKey(PlayerControlKeyCodeDefine.DOWN, !bOnce);
 				}
 			}
 			else
 			{
-				m_keyController.removeDownKey(KEYCODE.DOWN);
-				m_keyController.removeDownKey(KEYCODE.UP);
+				m_keyController.removeDownKey(PlayerControlKeyCodeDefine.DOWN);
+				m_keyController.removeDownKey(PlayerControlKeyCodeDefine.UP);
 			}
 		}
 		protected float getStepOffset()
@@ -443,8 +443,8 @@ namespace CyviDor
 			
 			// Current held direction in cell terms: DOWN is +z, UP is -z, the reverse of how the
 			// move direction maps keys.
-			int calcXDir2 = m_keyController.containsDownKey(KEYCODE.RIGHT) ? 1 : (m_keyController.containsDownKey(KEYCODE.LEFT) ? -1 : 0);
-			int calcZDir2 = m_keyController.containsDownKey(KEYCODE.DOWN) ? 1 : (m_keyController.containsDownKey(KEYCODE.UP) ? -1 : 0);
+			int calcXDir2 = m_keyController.containsDownKey(PlayerControlKeyCodeDefine.RIGHT) ? 1 : (m_keyController.containsDownKey(PlayerControlKeyCodeDefine.LEFT) ? -1 : 0);
+			int calcZDir2 = m_keyController.containsDownKey(PlayerControlKeyCodeDefine.DOWN) ? 1 : (m_keyController.containsDownKey(PlayerControlKeyCodeDefine.UP) ? -1 : 0);
 			
 			Vector3 speed = Vector3.zero;
 			// Walk speed y is the z speed; scaled by deltaTime it becomes this frame's step, used
@@ -519,19 +519,19 @@ namespace CyviDor
 			{
 				if (calcXDir2 > 0 && calcXDir1 <= 0)
 				{
-					m_keyController.removeDownKey(KEYCODE.RIGHT);
+					m_keyController.removeDownKey(PlayerControlKeyCodeDefine.RIGHT);
 				}
 				else if (calcXDir2 < 0 && calcXDir1 >= 0)
 				{
-					m_keyController.removeDownKey(KEYCODE.LEFT);
+					m_keyController.removeDownKey(PlayerControlKeyCodeDefine.LEFT);
 				}
 				if (calcZDir2 > 0 && calcZDir1 <= 0)
 				{
-					m_keyController.removeDownKey(KEYCODE.UP);
+					m_keyController.removeDownKey(PlayerControlKeyCodeDefine.UP);
 				}
 				else if (calcZDir2 < 0 && calcZDir1 >= 0)
 				{
-					m_keyController.removeDownKey(KEYCODE.DOWN);
+					m_keyController.removeDownKey(PlayerControlKeyCodeDefine.DOWN);
 				}
 				calcXDir2 = calcXDir1;
 				calcZDir2 = calcZDir1;
@@ -580,7 +580,7 @@ namespace CyviDor
 				{
 					if (hasJumpGround || hasJumpHeight)
 					{
-						m_keyController.addDownKey(KEYCODE.M, false);
+						m_keyController.addDownKey(PlayerControlKeyCodeDefine.JUMP, false);
 					}
 				}
 				else
@@ -1045,7 +1045,7 @@ namespace CyviDor
 			{
 				if (m_currentXDir != 0 || m_currentZDir != 0)
 				{
-					m_keyController.addNextDownKey(KEYCODE.M, false);
+					m_keyController.addNextDownKey(PlayerControlKeyCodeDefine.JUMP, false);
 					return;
 				}
 			}
@@ -1053,20 +1053,20 @@ namespace CyviDor
 			// Otherwise taps the key opposite to the attempted motion to back off the wall.
 			if (toPosition.x > fromPosition.x)
 			{
-				m_keyController.addDownKey(KEYCODE.LEFT, false);
+				m_keyController.addDownKey(PlayerControlKeyCodeDefine.LEFT, false);
 			}
 			else if (toPosition.x < fromPosition.x)
 			{
-				m_keyController.addDownKey(KEYCODE.RIGHT, false);
+				m_keyController.addDownKey(PlayerControlKeyCodeDefine.RIGHT, false);
 			}
 			
 			if (toPosition.z > fromPosition.z)
 			{
-				m_keyController.addDownKey(KEYCODE.DOWN, false);
+				m_keyController.addDownKey(PlayerControlKeyCodeDefine.DOWN, false);
 			}
 			else if (toPosition.z < fromPosition.z)
 			{
-				m_keyController.addDownKey(KEYCODE.UP, false);
+				m_keyController.addDownKey(PlayerControlKeyCodeDefine.UP, false);
 			}
 		}
 	}

@@ -81,7 +81,7 @@ namespace CyviDor{
         /// Always applies follow-state rotation through doUpdateFollowStateRotation.
         /// </summary>
         protected override void onUpdateFollowStateRotation(ref Vector3 destRotation){
-            doUpdateFollowStateRotation(ref destRotation);
+            doUpdateFollowStateRotation(ref destRotation, true, true);
         }
 
         /****************************************************************** 区域摄影机 ******************************************************************/

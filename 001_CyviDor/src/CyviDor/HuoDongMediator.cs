@@ -14,7 +14,7 @@ namespace CyviDor
 
 		public HuoDongMediator() : base("HUO_DONG_MEDIATOR",
 		                                                  "HuoDongPF",
-		                                                  CommonEnumDefine.WindowLayerIndex.LAYER_ACTIVITY_INDEX,
+		                                                  CommonEnumDefine.WindowLayerIndex.FullScreen,
 		                                                  -1,
 		                                                  false)                         
 		{

@@ -38,7 +38,7 @@ namespace CyviDor
 		bool enterTheNextSubCopy();
 		BaseCopyConfigData getCurrentCopyConfig();
 		int getCurrentCopyId();
-		void enterCopy(BaseCopyConfigData copy, bool innerCopy);
+		void enterCopy(BaseCopyConfigData copy, bool innerCopy = false);
 		void leaveCopy(BaseCopyConfigData copy, bool innerCopy);
 		void enterSubCopy(BaseCopyConfigData copy);
 		void enterBattleByPartInScene(int which, CopyPartConfigData part);

@@ -24,7 +24,7 @@ namespace CyviDor
         /// Targets are looked up by container name plus target name; searchHandle narrows the
         /// search within that container.
         /// </summary>
-        GuideTarget getGuideTarget(string containerName, string targetName, string searchHandle);
+        GuideTarget getGuideTarget(string containerName, string targetName, string searchHandle = null);
         /// <summary>
         /// Handlers are keyed by string; unregistering by the same key removes the one handler.
         /// </summary>

@@ -246,7 +246,7 @@ namespace CyviDor
             {
                 if (playDefaultAudio)
                 {
-                    ApplicationControllerCenter.getInstance().audioApplicationController().playUISound(GameCommonRes.instance.audioId_uiNumber, SoundTrack.PlayStyle.PS_SINGLE);
+                    ApplicationControllerCenter.getInstance().audioApplicationController().playUISound(GameCommonRes.instance.audioId_uiNumber, SoundTrack.PlayStyle.Common);
                 }
                 else
                 {

@@ -151,12 +151,12 @@ namespace CyviDor
             {
                 // battleData is used without a null check, so every battle_id in a team invitation
                 // has to exist in the battle config.
-                BattleConfigData battleData = ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.TYPE_BATTLE, member.battle_id) as BattleConfigData;
+                BattleConfigData battleData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.BATTLE, member.battle_id) as BattleConfigData;
                 CopyConfigData copyData = null;
                 if (battleData.getFightType() == BattleFightDefine.TYPE_TASK_COOP)
                 {
                     // Only the first copy in the battle's copy list decides the required level.
-                    copyData = ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.TYPE_COPY, battleData.getCopyList()[0]) as CopyConfigData;
+                    copyData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.COPY, battleData.getCopyList()[0]) as CopyConfigData;
                     string levelSTR = LanguageConfig.instance.getCommonString(OrderDefine.COMMON_NEED_LEVEL_START, copyData.getOpenLevel());
                     m_bottomTxt.text = levelSTR;
                     int myRoleLV = AppCC.instance.myPlayerController.getRoleData().getLevel();
@@ -170,7 +170,7 @@ namespace CyviDor
                 }
                else if (battleData.getFightType() == BattleFightDefine.TYPE_SCRETE_COOP)
                 {
-                    copyData = ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.TYPE_COPY, battleData.getCopyList()[0]) as CopyConfigData;
+                    copyData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.COPY, battleData.getCopyList()[0]) as CopyConfigData;
                     m_bottomTxt.text = string.Empty;
 
                     m_btnOK.isEnabled = true;
@@ -193,7 +193,7 @@ namespace CyviDor
                 {
                     // Event co-op looks the copy up by the invitation's copy_id, not by the
                     // battle's copy list.
-                    copyData = ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.TYPE_COPY, member.copy_id) as CopyConfigData;
+                    copyData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.COPY, member.copy_id) as CopyConfigData;
                     int copyState =  AppCC.instance.copyController.getCopyState(member.copy_id);
                     if (copyState == CopyDefine.STATE_CLOSE) {
                         m_btnOK.isEnabled = false;

@@ -53,7 +53,7 @@ namespace CyviDor
         /// </summary>
         public void onClickPopUpMenu(PopbtnInfo info)
         {
-            if (info.m_type == PopUpMenuType.Look)
+            if (info.m_type == 1)
             {
                 RoleUtility.processClickNickName(info);
             }
@@ -92,11 +92,11 @@ namespace CyviDor
                 {
                     // Campus invitations go through a separate notification with the whole invite,
                     // not the accept reply.
-                    ApplicationFacade.getInstance().SendNotification(MessageDefineUI.TRY_ANSWER_INVITE_CAMPUS, invite);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_ANSWER_INVITE_CAMPUS, invite);
                 }
                 else if (invite.type == com.bridano.v2.social.kInviteLogType.TeamInvite)
                 {
-                    BattleConfigData battleData = ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.TYPE_BATTLE, invite.battle_id) as BattleConfigData;
+                    BattleConfigData battleData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.BATTLE, invite.battle_id) as BattleConfigData;
                     // Each check in these branches returns before the reply is sent, so a failed
                     // check leaves the invitation unanswered and still in the list.
                     if (battleData.getFightType() == BattleFightDefine.TYPE_EVENT_COOP){
@@ -109,7 +109,7 @@ namespace CyviDor
 
                         RoleData testrole = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
 
-                        CopyConfigData copyData = ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.TYPE_COPY, invite.copy_id) as CopyConfigData;
+                        CopyConfigData copyData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.COPY, invite.copy_id) as CopyConfigData;
                         int costEnergy = copyData.needEnergy();
                         int haveEnergy = testrole.getEnergy();
                         // Energy is only compared here. Nothing in this method spends it.
@@ -121,8 +121,8 @@ namespace CyviDor
                     }
                     else if (battleData.getFightType() == BattleFightDefine.TYPE_XIUXING_TEAM)
                     {
-                        isOpen   = AppCC.instance.myPlayerController.isSysOpen(SystemDefine.XIUXING);
-                        string tipStr = ConfigDataManagerCenter.getOpenConditonStr(SystemDefine.XIUXING);
+                        isOpen   = AppCC.instance.myPlayerController.isSysOpen((int)global::com.bridano.v2.enm.kSysID.enmSystemID_XiuXing);
+                        string tipStr = ConfigDataManagerCenter.getOpenConditonStr((int)global::com.bridano.v2.enm.kSysID.enmSystemID_XiuXing);
                         if (!isOpen)
                         {
                             AppCC.instance.promptController.showPromptGuideBox(tipStr, true, PromptDefine.AudioStyle.Common);
@@ -149,8 +149,8 @@ namespace CyviDor
                     else if (battleData.getFightType() == BattleFightDefine.TYPE_TASK_COOP)
                     {
                         //判断自己是否开启
-                        isOpen = AppCC.instance.myPlayerController.isSysOpen(SystemDefine.Open_SYS_STORE);
-                        string tipStr = ConfigDataManagerCenter.getOpenConditonStr(SystemDefine.Open_SYS_STORE);
+                        isOpen = AppCC.instance.myPlayerController.isSysOpen((int)global::com.bridano.v2.enm.kSysID.enmSystemID_MainCopyTeam);
+                        string tipStr = ConfigDataManagerCenter.getOpenConditonStr((int)global::com.bridano.v2.enm.kSysID.enmSystemID_MainCopyTeam);
                         if (!isOpen)
                         {
                             AppCC.instance.promptController.showPromptGuideBox(tipStr, true, PromptDefine.AudioStyle.Common);
@@ -161,8 +161,8 @@ namespace CyviDor
                     else if (battleData.getFightType() == BattleFightDefine.PLAY_FIGHT_SECRET)
                     {
                         //判断自己是否开启
-                        isOpen = AppCC.instance.myPlayerController.isSysOpen(SystemDefine.FIGHTTEAM);
-                        string tipStr = ConfigDataManagerCenter.getOpenConditonStr(SystemDefine.FIGHTTEAM);
+                        isOpen = AppCC.instance.myPlayerController.isSysOpen((int)global::com.bridano.v2.enm.kSysID.enmSystemID_TeamSecret);
+                        string tipStr = ConfigDataManagerCenter.getOpenConditonStr((int)global::com.bridano.v2.enm.kSysID.enmSystemID_TeamSecret);
                         if (!isOpen)
                         {
                             AppCC.instance.promptController.showPromptGuideBox(tipStr, true, PromptDefine.AudioStyle.Common);
@@ -184,7 +184,7 @@ namespace CyviDor
                     }
                     // Sent for every team fight type that gets through its checks, including types
                     // that have no branch above.
-                    ApplicationFacade.getInstance().SendNotification(MessageDefineUI.ANSWER_INVITE_LOG_DO, ackVO);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ANSWER_INVITE_LOG_DO, ackVO);
                 }
                 else if (invite.type == com.bridano.v2.social.kInviteLogType.PkInvite)
                 {
@@ -196,10 +196,10 @@ namespace CyviDor
                         AppCC.instance.promptController.showPromptGuideBox(errorStr, true, PromptDefine.AudioStyle.Common);
                         return;
                     }
-                    ApplicationFacade.getInstance().SendNotification(MessageDefineUI.ANSWER_INVITE_LOG_DO, (ackVO));
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ANSWER_INVITE_LOG_DO, (ackVO));
                 }
                 else {
-                    ApplicationFacade.getInstance().SendNotification(MessageDefineUI.ANSWER_INVITE_LOG_DO, ackVO);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ANSWER_INVITE_LOG_DO, ackVO);
                 }
 
 
@@ -213,7 +213,7 @@ namespace CyviDor
                 ackVO.m_value = 0;
                 // The refuse reply is sent first and the invitation is then removed locally at
                 // once, without waiting for the server.
-                ApplicationFacade.getInstance().SendNotification(MessageDefineUI.ANSWER_INVITE_LOG_DO, ackVO);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ANSWER_INVITE_LOG_DO, ackVO);
 
                 //移除
                 AppCC.instance.friendController.removeInviteLog(inviteid);
@@ -222,7 +222,7 @@ namespace CyviDor
             else if (wrapper.buttonKey.Equals(OrderDefine.OPRT_CHECK))
             {
                 int charid = (int)wrapper.getParam();
-                ApplicationControllerCenter.getInstance().popUpController.showPopupMenu(PopUpMenuType.Look, this, charid.ToString());
+                ApplicationControllerCenter.getInstance().popUpController.showPopupMenu(1, this, charid.ToString());
             }  
         }
 

@@ -146,7 +146,7 @@ namespace CyviDor
 			
 			foreach( ClientItem itemInfo in petList )
 			{
-				NPetConfigData tmpPetData = CDMC.instance.getData((int)kGameConfigType.CONFIG_TYPE_N_PET , itemInfo.base_id )as NPetConfigData ;
+				NPetConfigData tmpPetData = CDMC.instance.getData((int)ConfigDataType.NPET , itemInfo.base_id )as NPetConfigData ;
 				
 				if( tmpPetData.getPetType() != nType )
 				{                   
@@ -217,7 +217,7 @@ namespace CyviDor
 				
 				for( int i = 0; i < petListCount; i++ )
 				{
-					tmpPetData = CDMC.instance.getData((int)kGameConfigType.CONFIG_TYPE_N_PET , this.m_peUnEquipList[i].base_id ) as NPetConfigData ;
+					tmpPetData = CDMC.instance.getData((int)ConfigDataType.NPET , this.m_peUnEquipList[i].base_id ) as NPetConfigData ;
 					
 					if( tmpPetData == null )
 					{
@@ -245,7 +245,7 @@ namespace CyviDor
 			
 			for( int i = 0; i < petListCount; i++ )
 			{
-				tmpPetData = CDMC.instance.getData((int)kGameConfigType.CONFIG_TYPE_N_PET , petList[i].base_id ) as NPetConfigData ;
+				tmpPetData = CDMC.instance.getData((int)ConfigDataType.NPET , petList[i].base_id ) as NPetConfigData ;
 				
 				if( tmpPetData == null )
 				{
@@ -263,8 +263,8 @@ namespace CyviDor
 		
 		private int comparePet( ClientItem xPet , ClientItem yPet )
 		{
-			NPetConfigData xPetData = ConfigDataManagerCenter.getInstance().getData( (int)kGameConfigType.CONFIG_TYPE_N_PET , xPet.base_id ) as NPetConfigData ;
-			NPetConfigData yPetData = ConfigDataManagerCenter.getInstance().getData( (int)kGameConfigType.CONFIG_TYPE_N_PET , yPet.base_id ) as NPetConfigData ;
+			NPetConfigData xPetData = ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.NPET , xPet.base_id ) as NPetConfigData ;
+			NPetConfigData yPetData = ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.NPET , yPet.base_id ) as NPetConfigData ;
 			
 			// Arguments are swapped, so pets with a higher sort value come first.
 			return UtilityFunction.compareInt( yPetData.getSort() , xPetData.getSort() );
@@ -283,7 +283,7 @@ namespace CyviDor
 			}
 			
 			ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig( info.base_id );
-			NPetConfigData petConfig = ConfigDataManagerCenter.getInstance().getData( (int)kGameConfigType.CONFIG_TYPE_N_PET, info.base_id ) as NPetConfigData ;
+			NPetConfigData petConfig = ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.NPET, info.base_id ) as NPetConfigData ;
 			
 			NPetEnhanceConfigData enhance = ConfigDataManagerCenter.getConfigByExp( petConfig.getEnhanceID() , info.pet_exp );
 			
@@ -695,13 +695,13 @@ namespace CyviDor
 					
 					if( number > 0 )
 					{
-						ApplicationFacade.getInstance().SendNotification( NotifyComminuDefine.MG_COUNT_DOWN , i );
+						ApplicationFacade.getInstance().SendNotification( ApplicationNotificationCenter.MG_COUNT_DOWN , i );
 					}
 					else
 					{
 						//触发刷新数据
-						ApplicationFacade.getInstance().SendNotification( NotifyComminuDefine.GET_MG_SHOP_DO , i );
-						ApplicationFacade.getInstance().SendNotification( NotifyComminuDefine.MG_COUNT_END ,  i );
+						ApplicationFacade.getInstance().SendNotification( ApplicationNotificationCenter.GET_MG_SHOP_DO , i );
+						ApplicationFacade.getInstance().SendNotification( ApplicationNotificationCenter.MG_COUNT_END ,  i );
 					}
 				}
 			}
@@ -1516,7 +1516,7 @@ namespace CyviDor
 			//这里缩写：把原来的外部调用整合进这个接口中来了。
 			if( info.pet_expSpecified && itemConfig.getFuncType() == (int)kFunctionTypeEnum.FUNCTION_TYPE_NORMAL_PET /* 11 */ )
 			{
-				NPetConfigData tmpPetData = ConfigDataManagerCenter.getInstance().getData( (int)kGameConfigType.CONFIG_TYPE_N_PET , info.base_id ) as NPetConfigData ;
+				NPetConfigData tmpPetData = ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.NPET , info.base_id ) as NPetConfigData ;
 				
 				NPetEnhanceConfigData enhance = ConfigDataManagerCenter.getConfigByExp( tmpPetData.getEnhanceID() , info.pet_exp );
 				
@@ -1754,7 +1754,7 @@ namespace CyviDor
 			
 			if( itemConfig.getFuncType() == (int)kFunctionTypeEnum.FUNCTION_TYPE_NORMAL_PET )
 			{
-				NPetConfigData tmpPetData = CDMC.instance.getData( (int)kGameConfigType.CONFIG_TYPE_N_PET , info.base_id ) as NPetConfigData ;
+				NPetConfigData tmpPetData = CDMC.instance.getData( (int)ConfigDataType.NPET , info.base_id ) as NPetConfigData ;
 				//如果扔了的是攻击能力是真实宠物
 				if( tmpPetData.getPetType() == 1 )
 				{
@@ -1766,7 +1766,7 @@ namespace CyviDor
 					{
 						roleData.setFollowPet( string.Empty );
 						
-						ApplicationFacade.getInstance().SendNotification( NotifyComminuDefine.FOLLOW_PET_CHANCE_NOTI );
+						ApplicationFacade.getInstance().SendNotification( ApplicationNotificationCenter.FOLLOW_PET_CHANCE_NOTI );
 					}
 				}
 			}

@@ -363,7 +363,7 @@ namespace CyviDor
                         // check.
                         WeaponConfigData configData = ConfigDataManagerCenter.getInstance().getData(
                                48, v.weaponid) as WeaponConfigData;
-                        WeaponTempleteConfigData templet = CDMC.getInstance().getData(
+                        WeaponTempleteConfigData templet = CDMC.instance.getData(
                             246, configData.getTemplete())
                              as WeaponTempleteConfigData;
                         if (roleLevel >= templet.getLevel())

@@ -14,7 +14,7 @@ namespace CyviDor
         private LevelUpView m_view;
         protected KeyValueVO m_levelVO;
 
-        public LevelUpMediator() : base("LEVEL_UP_MEDIATOR", "LevelUpPF", CommonEnumDefine.PromptLevel.MainLevel, -1, false, false, false, false)
+        public LevelUpMediator() : base("LEVEL_UP_MEDIATOR", "LevelUpPF", CommonEnumDefine.PromptLevel.Common, -1, false, false, false, false)
         {
         }
 
@@ -144,7 +144,7 @@ namespace CyviDor
                 int count = resourceDownloadConfig.m_lAssetbundle.Count;
                 for (int i = 0; i < count; i++)
                 {
-                    updater.GetInstance().downloadAssetbundle(resourceDownloadConfig.m_lAssetbundle[i]);
+                    updater.GetInstance().downloadAssetbundle(resourceDownloadConfig.m_lAssetbundle[i], null);
                 }
             }
         }

@@ -19,7 +19,7 @@ namespace CyviDor
         /// 构造函数
         /// </summary>
         public LingQiMediator()
-            : base(MediatorName.LING_QI_MEDIATOR, "LingQiPF", UIWidget.Pivot.Center)
+            : base(WindowMediatorNameDefine.LING_QI_MEDIATOR, "LingQiPF", UIWidget.Pivot.Center)
         {
 
         }
@@ -43,7 +43,7 @@ namespace CyviDor
             {
                 if (m_view!= null &&m_view.m_isBigClick)
                 {
-                    ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideStart(GuideConstant.LING_QI_BIG_UPGRADE_COMPLETE);
+                    ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideStart(GuideNotifications.LING_QI_BIG_UPGRADE_COMPLETE);
                 }
                 if (!isWindowVisibled())
                 { return; }

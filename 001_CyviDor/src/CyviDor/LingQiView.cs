@@ -241,7 +241,7 @@ namespace CyviDor
             // then sets again if the chain goes on.
             updateDetails();
             this.judgeGoOnLianHun();
-            ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideStart(GuideConstant.LING_QI_EFFECT_COMPLETE);
+            ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideStart(GuideNotifications.LING_QI_EFFECT_COMPLETE);
         }
         private void resetList()
         {
@@ -467,7 +467,7 @@ namespace CyviDor
                 {
                     str = StringUtils.combine("totem_m_" , data1.getMindStrBy(i));
                 }
-                wrapper.m_SP.spriteName = str;
+                wrapper.spriteName = str;
                 wrapper.snap();
             }
             //大阶数

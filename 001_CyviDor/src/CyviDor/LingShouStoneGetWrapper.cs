@@ -437,7 +437,7 @@ namespace CyviDor
                         string msg = LanguageConfig.instance.getCommonString(2148);
                         // The prompt's param is "path" followed by the path id. onPromptResponse
                         // parses the id back from it.
-                        ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(msg, string.Empty, "path" + pathid, PromptDefine.ButtonStyle.Yes_No, this, PromptDefine.AudioStyle.Confirm);
+                        ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(msg, string.Empty, "path" + pathid, PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
 
                     }
                     else

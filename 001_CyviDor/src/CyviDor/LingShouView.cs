@@ -981,23 +981,23 @@ namespace CyviDor
 			List<int> pathList = itemConfig.getPathList();
 			foreach (int pathID in pathList)
 			{
-				PathConfigData pathConfig = (CDMC.instance.getData((int)DataType.Path, pathID)) as PathConfigData;
+				PathConfigData pathConfig = (CDMC.instance.getData((int)ConfigDataType.PATH, pathID)) as PathConfigData;
 				if (pathConfig == null)
 				{
 					continue;
 				}
-				if ((int)pathConfig.getType() != (int)kPathType.CopyBagDetail)
+				if ((int)pathConfig.getType() != PathConfigData.TYPE_COPY_BAG)
 				{
 					continue;
 				}
 				
-				CopyBagConfigData copyBagConfig = (CDMC.instance.getData((int)DataType.CopyBag, pathConfig.getParam1())) as CopyBagConfigData;
+				CopyBagConfigData copyBagConfig = (CDMC.instance.getData((int)ConfigDataType.CONFIG_COPY_BAG_SPOT, pathConfig.getParam1())) as CopyBagConfigData;
 				
 				if (copyBagConfig == null)
 				{
 					continue;
 				}
-				CopyConfigData copyConfig = (CDMC.instance.getData((int)DataType.Copy, copyBagConfig.getFirstCopyID())) as CopyConfigData;
+				CopyConfigData copyConfig = (CDMC.instance.getData((int)ConfigDataType.COPY, copyBagConfig.getFirstCopyID())) as CopyConfigData;
 				
 				if (copyConfig == null)
 				{
@@ -1012,11 +1012,11 @@ namespace CyviDor
 				int copyStar = AppCC.instance.copyController.getCopyStar(copyConfig.getId());
 				int copyState = AppCC.instance.copyController.getCopyState(copyConfig.getId());				
 				
-				if (copyState != (int)kCopyState.Locked && copyStar != 3)
+				if (copyState != CopyConfigData.NOT_START && copyStar != 3)
 				{
 					return CAN_FIGHT;
 				}
-				if (copyState != (int)kCopyState.Locked && copyStar == 3)
+				if (copyState != CopyConfigData.NOT_START && copyStar == 3)
 				{
 					return CAN_WIPE;
 				}

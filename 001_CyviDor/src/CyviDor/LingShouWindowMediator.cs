@@ -14,7 +14,7 @@ namespace CyviDor
         private LingShouWindowView m_view;
         private com.bridano.v2.item.MessageAwardDropNoti m_msg;
         public LingShouWindowMediator()
-            :base("LING_SHOU_WINDOW_MEDIATOR", "LingShouWindowPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Layer3, -1)
+            :base("LING_SHOU_WINDOW_MEDIATOR", "LingShouWindowPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1)
         {
             
         }

@@ -20,34 +20,34 @@ namespace CyviDor
 		{
 			switch(nNowState)
 			{
-			case GlobalDefine.FLAG_STATE_IDLE:
+			case AIBase.STATE_IDLE:
 				HandleIdleState();
 				break;
-			case GlobalDefine.FLAG_STATE_PATROL:
+			case AIBase.STATE_PATROL:
 				HandlePatrolState();
 				break;
-			case GlobalDefine.FLAG_STATE_PATROL_SEARCH:
+			case AIBase.STATE_PATROL_SEARCH:
 				HandlePatrolSearchState();
 				break;
-			case GlobalDefine.FLAG_STATE_CHASE:
+			case AIBase.STATE_CHASE:
 				HandleChaseState();
 				break;
-			case GlobalDefine.FLAG_STATE_WARNING_CHASE:
+			case AIBase.STATE_WARNING_CHASE:
 				HandleWarningChaseState();
 				break;
-			case GlobalDefine.FLAG_STATE_WARNING_SEARCH:
+			case AIBase.STATE_WARNING_SEARCH:
 				HandleWarningSearchState();
 				break;
-			case GlobalDefine.FLAG_STATE_ATTACK:
+			case AIBase.STATE_ATTACK:
 				HandleAttackState();
 				break;
-			case GlobalDefine.FLAG_STATE_ATTACKING:
+			case AIBase.STATE_ATTACKING:
 				HandleAttackingState();
 				break;
-			case GlobalDefine.FLAG_STATE_VOID_WARNING:
+			case AIBase.STATE_VOID_WARNING:
 				HandleVoidWarning();
 				break;
-			case GlobalDefine.FLAG_STATE_BEATTACKING:
+			case AIBase.STATE_BE_ATTACK:
                 HandleBeAttackingState();
                 break;
             default:
@@ -110,7 +110,7 @@ namespace CyviDor
 			// A missing or dead target sends the AI back to idle before any skill is chosen.
 			if(m_hero==null||m_hero.getFighter().isDead())
 			{
-				SetState(GlobalDefine.FLAG_STATE_IDLE);
+				SetState(AIBase.STATE_IDLE);
 				return;
 			}
 			// The skill is chosen first because NeedAttackWarning and the warning time read
@@ -121,7 +121,7 @@ namespace CyviDor
 			if(ret)
 			{
 				UpdateWaringChaseDestPos();
-				SetState(GlobalDefine.FLAG_STATE_WARNING_CHASE);
+				SetState(AIBase.STATE_WARNING_CHASE);
 				// The start time is stored before the move begins so HandleWarningChaseState can
 				// measure the warning time from now.
 				m_warning_start_time=GlobalTimer.time;
@@ -130,7 +130,7 @@ namespace CyviDor
 			}
 			else
 			{
-				DoAttack((uint)GlobalDefine.FLAG_ATTACK_COMMON);
+				DoAttack((uint)PlayerStateDefine.COMMON_ATTACK);
 			}
 		}
 
@@ -143,7 +143,7 @@ namespace CyviDor
 		{
 			if(m_hero==null||m_hero.getFighter().isDead())
 			{
-				SetState(GlobalDefine.FLAG_STATE_IDLE);
+				SetState(AIBase.STATE_IDLE);
 				return;
 			}
             Vector3 heroPos = m_hero.getPosition3();
@@ -203,7 +203,7 @@ namespace CyviDor
 		void EnterWarning(Vector3 v3)
 		{
 			MoveAction mvAction=new MoveAction();
-			mvAction.moveState= (uint)GlobalDefine.FLAG_FIGHT_RUN;
+			mvAction.moveState= (uint)ActivityStateDefine.STATE_RUN;
 			mvAction.origin=getPosition();
 			mvAction.dest=v3;
 			mvAction.timeDelay=0;
@@ -216,7 +216,7 @@ namespace CyviDor
             // The warning approach uses m_attack_warning_speed instead of the normal move speed.
             mvAction.replaceSpeed = m_attack_warning_speed;//替换移动速度
             mvAction.needReplaceSpeed();
-            mvAction.replaceBehavior = IPlayer.STATE_MOVE_IDLE;
+            mvAction.replaceBehavior = PlayerBehaviorDefine.IDLE;
             mvAction.setActionEventListener(this);
             m_self.doAction(mvAction);
 		}
@@ -236,19 +236,19 @@ namespace CyviDor
                     // retry count that HandleWarningSearchState limits.
                     if (!canAutoMoveTo(m_dest_pos))
                     {
-                        SetState(GlobalDefine.FLAG_STATE_WARNING_SEARCH);
+                        SetState(AIBase.STATE_WARNING_SEARCH);
                         m_search_patrol_pos_count++;
                     }
                     else
                     {
                         m_search_patrol_pos_count = 0;
-                        SetState(GlobalDefine.FLAG_STATE_VOID_WARNING);
+                        SetState(AIBase.STATE_VOID_WARNING);
                         Move2PosWithFaceTarget(m_dest_pos, m_hero.getFighter());
                     }
                 }
 				else
 				{
-					DoAttack((uint)GlobalDefine.FLAG_ATTACK_COMMON);
+					DoAttack((uint)PlayerStateDefine.COMMON_ATTACK);
 				}
 			}
 		}
@@ -258,7 +258,7 @@ namespace CyviDor
 		{
             if (m_hero == null || m_hero.getFighter().isDead())
             {
-                SetState(GlobalDefine.FLAG_STATE_IDLE);
+                SetState(AIBase.STATE_IDLE);
                 // Returns true when there is no target so the caller leaves the warning at once;
                 // the state has already been set to idle.
                 return true;
@@ -280,7 +280,7 @@ namespace CyviDor
 			m_dest_pos = GetVoidWarningDestPos();
 			if(canAutoMoveTo(m_dest_pos))
 			{
-				SetState(GlobalDefine.FLAG_STATE_VOID_WARNING);
+				SetState(AIBase.STATE_VOID_WARNING);
 				Move2PosWithFaceTarget(m_dest_pos,m_hero.getFighter());
 				m_search_patrol_pos_count=0;
 			}

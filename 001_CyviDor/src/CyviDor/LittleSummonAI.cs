@@ -36,7 +36,7 @@ namespace CyviDor
                 else if (!GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.APP_FOCUS_OUT)
                     && m_owner.getPlayerData().uniqueID == GameCommonInfo.MY_UID && !m_owner.isEnableKeyControl())
                 {
-                    if (nNowState != GlobalDefine.FLAG_STATE_IDLE)
+                    if (nNowState != AIBase.STATE_IDLE)
                     {
                         stopFollow();
                         ResetAIState();
@@ -120,7 +120,7 @@ namespace CyviDor
             {
                 MoveAction moveAction = new MoveAction();
                 moveAction.dest = m_followPos;
-                moveAction.moveState = (uint)GlobalDefine.FLAG_FIGHT_RUN;
+                moveAction.moveState = (uint)ActivityStateDefine.STATE_RUN;
                 moveAction.moveStraightly = m_self.isSyncKeyMode();
                 m_self.doAction(moveAction);
             }
@@ -143,34 +143,34 @@ namespace CyviDor
 		{
 			// Following is dropped as soon as the AI leaves idle, so a follow move cannot fight
 			// with a chase or attack.
-			if(nNowState!=GlobalDefine.FLAG_STATE_IDLE)
+			if(nNowState!=AIBase.STATE_IDLE)
 			{
 				stopFollow();
             }
             switch (nNowState)
             {
-                case GlobalDefine.FLAG_STATE_IDLE:
+                case AIBase.STATE_IDLE:
                     HandleIdleState();
                     break;
-                case GlobalDefine.FLAG_STATE_CHASE:
+                case AIBase.STATE_CHASE:
                     HandleChaseState();
                     break;
-                case GlobalDefine.FLAG_STATE_WARNING_CHASE:
+                case AIBase.STATE_WARNING_CHASE:
                     HandleWarningChaseState();
                     break;
-                case GlobalDefine.FLAG_STATE_WARNING_SEARCH:
+                case AIBase.STATE_WARNING_SEARCH:
                     HandleWarningSearchState();
                     break;
-                case GlobalDefine.FLAG_STATE_ATTACK:
+                case AIBase.STATE_ATTACK:
                     HandleAttackState();
                     break;
-                case GlobalDefine.FLAG_STATE_ATTACKING:
+                case AIBase.STATE_ATTACKING:
                     HandleAttackingState();
                     break;
-                case GlobalDefine.FLAG_STATE_VOID_WARNING:
+                case AIBase.STATE_VOID_WARNING:
                     HandleVoidWarning();
                     break;
-                case GlobalDefine.FLAG_STATE_BEATTACKING:
+                case AIBase.STATE_BE_ATTACK:
                     HandleBeAttackingState();
                     break;
                 // Unlike the base template, any state not listed here resets the AI.

@@ -598,6 +598,33 @@ namespace CyviDor
 			if(m_httpDown != null)
 				m_httpDown.Resume();
 		}
+
+		/// <summary>
+		/// Turns a loaded asset into the data callers get: an atlas or font type gives the UIAtlas/UIFont
+		/// on the loaded object, a GameObject type gives a new instance of the prefab, every other type
+		/// the asset itself.
+		/// </summary>
+		protected System.Object parseAssetData(UnityEngine.Object asset)
+		{
+			if(asset == null)
+			{
+				return null;
+			}
+			GameObject go = asset as GameObject;
+			if(m_type == LoadApplicationController.LoadAssetType.Atlas)
+			{
+				return go != null ? go.GetComponent<UIAtlas>() : asset as UIAtlas;
+			}
+			if(m_type == LoadApplicationController.LoadAssetType.UIFont)
+			{
+				return go != null ? go.GetComponent<UIFont>() : asset as UIFont;
+			}
+			if(go != null)
+			{
+				return UnityEngine.Object.Instantiate(go);
+			}
+			return asset;
+		}
 		
 		
 	}

@@ -82,7 +82,7 @@ namespace CyviDor
         private float fLastExitTime;
 
         public LoadMediator()
-             : base("LOAD_MEDIATOR", string.Empty, CommonEnumDefine.WindowLayerIndex.TopestLayer)
+             : base("LOAD_MEDIATOR", string.Empty, CommonEnumDefine.WindowLayerIndex.Loading)
         {
             ApplicationControllerCenter.getInstance().loadApplicationController().addListener(this);
         }
@@ -427,7 +427,7 @@ namespace CyviDor
                             // The prompt param is this notification's name. onPromptResponse uses
                             // it to choose between a reconnect on OK and a reset on Cancel.
                             ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(692),
-                                string.Empty, NotificationDefine.NOTIFICATION_SERVER_CONNECT_FAILED, PromptDefine.ButtonStyle.OkCancel, this, PromptDefine.AudioStyle.Confirm);
+                                string.Empty, NotificationDefine.NOTIFICATION_SERVER_CONNECT_FAILED, PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
                         }
                         else
                         {
@@ -439,7 +439,7 @@ namespace CyviDor
                     {
                         StatisticsVo.send(29);
                         ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(692),
-                            string.Empty, NotificationDefine.NOTIFICATION_SERVER_CONNECT_FAILED, PromptDefine.ButtonStyle.OkCancel, this, PromptDefine.AudioStyle.Confirm);
+                            string.Empty, NotificationDefine.NOTIFICATION_SERVER_CONNECT_FAILED, PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
                     }
                 }
             }
@@ -842,7 +842,7 @@ namespace CyviDor
                 model.doResetModel();
             }
 
-            model = Facade.RetrieveProxy(SceneInfoProxy.NAME) as IApplicationModel;
+            model = Facade.RetrieveProxy(ProxyNameDefine.SCENE_INFO_PROXY) as IApplicationModel;
             if (model != null)
             {
                 model.doResetModel();
@@ -914,7 +914,7 @@ namespace CyviDor
                 model.doResetModel();
             }
 
-            model = Facade.RetrieveProxy(ServerTimeProxy.NAME) as IApplicationModel;
+            model = Facade.RetrieveProxy(ProxyNameDefine.SERVERTIME_PROXY) as IApplicationModel;
             if (model != null)
             {
                 model.doResetModel();
@@ -929,7 +929,7 @@ namespace CyviDor
             if (model != null)
                 model.doResetModel();
 
-            model = Facade.RetrieveProxy(BandwagonProxy.NAME) as IApplicationModel;
+            model = Facade.RetrieveProxy(ProxyNameDefine.BAND_PROXY) as IApplicationModel;
             if (model != null)
                 model.doResetModel();
 
@@ -937,7 +937,7 @@ namespace CyviDor
             if (model != null)
                 model.doResetModel();
 
-            model = Facade.RetrieveProxy(RelayServerProxy.NAME) as IApplicationModel;
+            model = Facade.RetrieveProxy(ProxyNameDefine.RELAY_PROXY) as IApplicationModel;
             if (model != null)
                 model.doResetModel();
 
@@ -1665,13 +1665,13 @@ namespace CyviDor
             if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentCopyType() == 13) 
             {
                 ApplicationControllerCenter.getInstance().audioApplicationController().playBGM(
-                    GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.CURRENT_SECRET_COPY_SCENE_ID), 0, 0, 0, AudioPlayer.StartMode.PlayAll, AudioPlayer.StopMode.Normal,-1f,-1f,false);
+                    GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.CURRENT_SECRET_COPY_SCENE_ID), 0, 0, 0, AudioPlayer.StartMode.Immediate, AudioPlayer.StopMode.Immediate,-1f,-1f,false);
             }
             else
             if (m_loadData.config is CopyConfigData)
             {
                 ApplicationControllerCenter.getInstance().audioApplicationController().playBGM(
-                    (m_loadData.config as CopyConfigData).getId(), 0, 0, 0, AudioPlayer.StartMode.PlayAll, AudioPlayer.StopMode.Normal, -1f, -1f, true);
+                    (m_loadData.config as CopyConfigData).getId(), 0, 0, 0, AudioPlayer.StartMode.Immediate, AudioPlayer.StopMode.Immediate, -1f, -1f, true);
             }
             else if ((m_loadData.config as SceneConfigData) != null
                 && ApplicationControllerCenter.getInstance().terrainApplicationController().getLastSceneType() == 2)
@@ -1679,12 +1679,12 @@ namespace CyviDor
                 if ((m_loadData.config as SceneConfigData).getType() == 4)
                 {
                     ApplicationControllerCenter.getInstance().audioApplicationController().playBGM((m_loadData.config as SceneConfigData).getId(), 0, 0,
-                        ApplicationControllerCenter.getInstance().myPlayerApplicationController().getMyLandingId(), AudioPlayer.StartMode.PlayAll, AudioPlayer.StopMode.Normal,-1f,-1f,false);
+                        ApplicationControllerCenter.getInstance().myPlayerApplicationController().getMyLandingId(), AudioPlayer.StartMode.Immediate, AudioPlayer.StopMode.Immediate,-1f,-1f,false);
                 }
                 else
                 {
                     ApplicationControllerCenter.getInstance().audioApplicationController().playBGM((m_loadData.config as SceneConfigData).getId(), 0, 0, 0,
-                               AudioPlayer.StartMode.PlayAll, AudioPlayer.StopMode.Normal, -1f, -1f, false);
+                               AudioPlayer.StartMode.Immediate, AudioPlayer.StopMode.Immediate, -1f, -1f, false);
                 }
             }
 

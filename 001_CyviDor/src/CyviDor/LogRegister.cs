@@ -286,7 +286,7 @@ namespace CyviDor
 
 			// Nothing happens until onPromptResponse sets the flag and the next updateLogs acts on
 			// it.
-			ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox("是否上传报错日志文件", string.Empty, "upload", PromptDefine.ButtonStyle.OkCancel, this, PromptDefine.AudioStyle.Confirm);
+			ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox("是否上传报错日志文件", string.Empty, "upload", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
 			return true;
 		}
 
@@ -310,7 +310,7 @@ namespace CyviDor
 				return false;
 			}
 
-			ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox("是否清空日志文件", string.Empty, "clear", PromptDefine.ButtonStyle.OkCancel, this, PromptDefine.AudioStyle.Confirm);
+			ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox("是否清空日志文件", string.Empty, "clear", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
 			return true;
 		}
 

@@ -255,7 +255,7 @@ namespace CyviDor
             else if (wrapper.Equals(m_btnTips))
             {
                 int itemKey = (int)(wrapper.getParam());
-                AppCC.instance.popUpController.showPopInfo(PopInfoTips.PopInfoTipsType.ITEM_TIPS, itemKey);
+                AppCC.instance.popUpController.showPopInfo(PopInfoDefine.TYPE_ITEM, itemKey);
             }
         }
         public void onUIButtonWrapperDoubleClick(IUIButtonWrapper wrapper)

@@ -7,7 +7,7 @@ namespace CyviDor
 		public static string noticeTitle = string.Empty;
 		public static string noticeContent = string.Empty;
 		private global::LoginNoticeView m_view;
-		public LoginNoticeMediator() : base("LOGIN_NOTICE_MEDIATOR", "LoginNoticePF", CommonEnumDefine.PromptLevel.L1, -1, false, false, true, false)
+		public LoginNoticeMediator() : base("LOGIN_NOTICE_MEDIATOR", "LoginNoticePF", CommonEnumDefine.PromptLevel.Up, -1, false, false, true, false)
 		{
 		}
 		protected override void doInitUIs(GameObject view)

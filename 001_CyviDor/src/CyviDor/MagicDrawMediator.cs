@@ -14,7 +14,7 @@ namespace CyviDor
         private MagicDrawView m_view;
         private int m_magicID;
 
-        public MagicDrawMediator() : base("MAGIC_DRAW_MEDIATOR", "DrawMagicPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Hud, -1, true, null, 0, 0, false, false, false, false, false)
+        public MagicDrawMediator() : base("MAGIC_DRAW_MEDIATOR", "DrawMagicPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1, true, null, 0, 0, false, false, false, false, false)
         {
         }
 

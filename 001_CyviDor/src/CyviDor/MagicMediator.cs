@@ -21,7 +21,7 @@ namespace CyviDor
         public int m_talkNpcID;
 
         public MagicMediator()
-            : base("MAGIC_MEDIATOR", "MagicPF", CommonEnumDefine.WindowLayerIndex.TopLayer, -1, false)
+            : base("MAGIC_MEDIATOR", "MagicPF", CommonEnumDefine.WindowLayerIndex.FullScreen, -1, false)
         {
         }
 
@@ -364,7 +364,7 @@ namespace CyviDor
             else if (m_selectMgID == MagicConfigData.mg_unlock
                 && m_unlockMagicBoxID != 0)
             {
-                if (ApplicationControllerCenter.getInstance().taskController.getTaskState(10002) == (int)TASK.TaskState.Working
+                if (ApplicationControllerCenter.getInstance().taskController.getTaskState(10002) == TaskController.STATE_ACCEPTED
                     && ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene() == 11011)
                 {
                     ApplicationControllerCenter.getInstance().guideApplicationcontroller().tryActiveGuide(2023);

@@ -554,7 +554,7 @@ namespace CyviDor
 				} else {
 					m_soundLoc.setLocation (getTargetTransform (), audioHeight);
 				}
-				ApplicationControllerCenter.getInstance ().audioApplicationController ().playEnvironmentSound (GameCommonRes.instance. audioId_effectMagicMove, SoundLocation.Type.Location, m_soundLoc, SoundTrack.PlayStyle.Common, 0f, 0f, 1, 1f, 1f, AudioPlayer.StartMode.Default);
+				ApplicationControllerCenter.getInstance ().audioApplicationController ().playEnvironmentSound (GameCommonRes.instance. audioId_effectMagicMove, SoundLocation.Type.Location, m_soundLoc, SoundTrack.PlayStyle.Common, 0f, 0f, 1, 1f, 1f, AudioPlayer.StartMode.Immediate);
 			} else if (!string.IsNullOrEmpty (audioId_move)) {
 				m_audioPlaying = true;
 
@@ -563,7 +563,7 @@ namespace CyviDor
 				} else {
 					m_soundLoc.setLocation (getTargetTransform (), audioHeight);
 				}
-				ApplicationControllerCenter.getInstance ().audioApplicationController ().playEnvironmentSound (audioId_move, SoundLocation.Type.Location, m_soundLoc, SoundTrack.PlayStyle.Common, 0f, 0f, 1, 1f, 1f, AudioPlayer.StartMode.Default);
+				ApplicationControllerCenter.getInstance ().audioApplicationController ().playEnvironmentSound (audioId_move, SoundLocation.Type.Location, m_soundLoc, SoundTrack.PlayStyle.Common, 0f, 0f, 1, 1f, 1f, AudioPlayer.StartMode.Immediate);
 			}
 		}
 
@@ -576,11 +576,11 @@ namespace CyviDor
 			if (useDefaultAudio) {
 				m_audioPlaying = false;
 
-				ApplicationControllerCenter.getInstance ().audioApplicationController ().stopEnvironmentSound (GameCommonRes.instance. audioId_effectMagicMove, AudioPlayer.StopMode.NonUnload);
+				ApplicationControllerCenter.getInstance ().audioApplicationController ().stopEnvironmentSound (GameCommonRes.instance. audioId_effectMagicMove, AudioPlayer.StopMode.Immediate);
 			} else if (!string.IsNullOrEmpty (audioId_move)) {
 				m_audioPlaying = false;
 
-				ApplicationControllerCenter.getInstance ().audioApplicationController ().stopEnvironmentSound (audioId_move, AudioPlayer.StopMode.NonUnload);
+				ApplicationControllerCenter.getInstance ().audioApplicationController ().stopEnvironmentSound (audioId_move, AudioPlayer.StopMode.Immediate);
 			}
 		}
 	}

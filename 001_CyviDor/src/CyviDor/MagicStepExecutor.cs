@@ -775,7 +775,7 @@ namespace CyviDor
 
 			if(m_ts != null)
 			{
-				UIWrapperHelper.instance.destroy(m_ts);
+				UIWrapperHelper.instance.destroy(m_ts, false);
 				
 				m_ts = null;
 			}
@@ -1231,7 +1231,7 @@ namespace CyviDor
 		{
 			if(this.m_tp != null)
 			{
-				UIWrapperHelper.instance.destroy(m_tp);
+				UIWrapperHelper.instance.destroy(m_tp, false);
 				
 				m_tp = null;
 			}

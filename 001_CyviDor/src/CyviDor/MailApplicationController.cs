@@ -142,12 +142,12 @@ namespace CyviDor
             {
                 // The loop config is loaded only once, guarded by m_conigAct. If the recharge
                 // entry is missing, 0 is returned and the lookup is tried again on the next call.
-                m_conigAct = CDMC.instance.getData(CDMC.GROUP_POLO_RE_CHARGE_ACT_CONFIG, ReChargeActConfigData.RE_LOOP) as ReChargeActConfigData;
+                m_conigAct = CDMC.instance.getData(ConfigDataType.RECHARGE_ACT, ReChargeActConfigData.RE_LOOP) as ReChargeActConfigData;
                 if (m_conigAct == null)
                 {
                     return 0;
                 }
-                m_loopConfig = CDMC.instance.getData(CDMC.GROUP_LOOP_PAY_CONFIG, m_conigAct.getFirstParam()) as LoopPayConfigData;
+                m_loopConfig = CDMC.instance.getData(ConfigDataType.LOOP_PAY, m_conigAct.getFirstParam()) as LoopPayConfigData;
                 // m_loopDay is the divisor used below. It stays 0 until this line runs, so the
                 // fold further down depends on this lookup having succeeded.
                 m_loopDay = m_loopConfig.getLoopDay();
@@ -179,12 +179,12 @@ namespace CyviDor
             // the consume entry does not, both lookups are repeated on every call.
             if (m_conConfig == null)
             {
-                m_payConfig = CDMC.instance.getData(CDMC.GROUP_POLO_RE_CHARGE_ACT_CONFIG, ReChargeActConfigData.RE_PRAY) as ReChargeActConfigData;
+                m_payConfig = CDMC.instance.getData(ConfigDataType.RECHARGE_ACT, ReChargeActConfigData.RE_PRAY) as ReChargeActConfigData;
                 if (m_payConfig == null)
                 {
                     return;
                 }
-                m_conConfig = CDMC.instance.getData(CDMC.GROUP_POLO_CONSUME_PAY_ACT, m_payConfig.getFirstParam()) as ConsumePayActConfigData;
+                m_conConfig = CDMC.instance.getData(ConfigDataType.CONSUME_ACT, m_payConfig.getFirstParam()) as ConsumePayActConfigData;
             }
         }
 
@@ -352,7 +352,7 @@ namespace CyviDor
             m_actFunList.Clear();
             foreach (var tnode in m_activityDic.Values)
             {
-                ConsumePayActConfigData payAct = CDMC.instance.getData(CDMC.GROUP_POLO_CONSUME_PAY_ACT, tnode.actid) as ConsumePayActConfigData;
+                ConsumePayActConfigData payAct = CDMC.instance.getData(ConfigDataType.CONSUME_ACT, tnode.actid) as ConsumePayActConfigData;
                 if (payAct == null)
                 {
                     continue;
@@ -912,12 +912,12 @@ namespace CyviDor
                 else if (info.mailtype == (int)com.bridano.v2.mail.kMailType.Mail_WorldBossKillAward)
                 {
                     int idx = info.param2;
-                    string idxName = LanguageConfig.instance.getCommonString(CommonLanguageConfig.TYPE_RANK_NAME, idx);
+                    string idxName = LanguageConfig.instance.getCommonString(LanguageConfig.TYPE_RANK_NAME, idx);
                     // A rank index of 0 or below uses the fastest-kill text instead of a rank
                     // name.
                     if (idx <= 0)
                     {
-                        idxName = LanguageConfig.instance.getCommonString(CommonLanguageConfig.TYPE_RANK_BOSS_QUICKLY);
+                        idxName = LanguageConfig.instance.getCommonString(LanguageConfig.TYPE_RANK_BOSS_QUICKLY);
                     }
                     WorldBossRankAwardConfigData rankConfig = ConfigDataManagerCenter.getInstance().getData(CDMC.GROUP_POLO_WORLD_BOSS_RANK_AWARD, info.param1) as WorldBossRankAwardConfigData;
                     string name = string.Empty;
@@ -947,7 +947,7 @@ namespace CyviDor
                 {
                     int count = info.param2;
 
-                    RoleConfigData roleConfig = ConfigDataManagerCenter.getInstance().getData(RoleConfigData.GROUP_CODE_ROLE, info.param1) as RoleConfigData;
+                    RoleConfigData roleConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_DATA_ROLE, info.param1) as RoleConfigData;
                     string name = string.Empty;
                     if (roleConfig != null)
                     {
@@ -982,7 +982,7 @@ namespace CyviDor
                 {
                     // For rank activity mails, both title and content come from the KaiFu config.
                     // This overrides the title chosen above.
-                    KaiFuConfigData configData = ConfigDataManagerCenter.getInstance().getData(CDMC.GROUP_POLO_KAIFU, info.param1) as KaiFuConfigData;
+                    KaiFuConfigData configData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.KAIFU_DROP_ACT, info.param1) as KaiFuConfigData;
 
                     newInfo.content = configData.getDesc();
                     newInfo.title = configData.getName();

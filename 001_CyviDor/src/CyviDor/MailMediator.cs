@@ -11,7 +11,7 @@ namespace CyviDor {
     {
         private MailView m_view;
 
-        public MailMediator() : base("MAIL_MEDIATOR", "MailPF", CommonEnumDefine.WindowLayerIndex.layer_3, -1, true, 0.3f, false, false, false)
+        public MailMediator() : base("MAIL_MEDIATOR", "MailPF", CommonEnumDefine.WindowLayerIndex.FullScreen, -1, true, 0.3f, false, false, false)
         {
         }
 

@@ -54,7 +54,7 @@ namespace CyviDor
 			message = new MessageSendMail();
         	message.senderid = GameCommonInfo.MY_UID;
         	message.channel = IMChannel.IMChannel_World;
-       		message.mailtype = (int)Mail.MailType.MAIL_TYPE_NEW;
+       		message.mailtype = (int)com.bridano.v2.mail.kMailType.enmGiftType_UserSend;
         }
 		
 		/// <summary>

@@ -130,7 +130,7 @@ namespace CyviDor
                 this.m_actid = noti.activityid;
                 if (noti != null)
                 {
-                    CopyConfigData copyConfig = CDMC.instance.getData((int)CONFIG.COPY, noti.sceneid) as CopyConfigData;
+                    CopyConfigData copyConfig = CDMC.instance.getData((int)ConfigDataType.COPY, noti.sceneid) as CopyConfigData;
                     if (copyConfig == null)
                     {
                         Debug.LogError("onEnterActivityScene Copy ID Miss:" + noti.sceneid);

@@ -323,7 +323,7 @@ namespace CyviDor
                         }
 
                         ButtonHookWrapper petw = m_petList[index];
-                        UIUtility.hookPetData(vo.m_value, string.Empty, petw);
+                        UIUtility.hookPetData(vo.m_value, string.Empty, petw, 1);
 
                         ItemConfigData itemConfigData = ConfigDataManagerCenter.getItemConfig(vo.m_value);
                         petw.m_SP.spriteName = StringUtils.combine("bg_npet", itemConfigData.getQuality());

@@ -70,7 +70,7 @@ namespace CyviDor
         /// The second argument must match the prefab name that MyGangWindowView passes to
         /// playTweenerQueue.
         /// </summary>
-        public MyGangWindowMediator() : base("GANG_WINDOW_MEDIATOR", "MyGangWindowpPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Dialog)
+        public MyGangWindowMediator() : base("GANG_WINDOW_MEDIATOR", "MyGangWindowpPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup)
         {
         }
 

@@ -845,7 +845,7 @@ namespace CyviDor
                 }
                 // The companion's id is the negated unique id of the own role, which keeps it
                 // apart from the main character's id.
-                this.m_myPlayer2 = ApplicationControllerCenter.getInstance().playerApplicationController().createPet(-this.m_myRoleData.uniqueID, configId, 1, 1, CopyItemConfig.ItemSubType.ITEM_COPY_PET);
+                this.m_myPlayer2 = ApplicationControllerCenter.getInstance().playerApplicationController().createPet(-this.m_myRoleData.uniqueID, configId, 1, 1, CopyItemConfig.ItemSubType.ITEM_SUBTYPE_PET);
                 this.activeSecondPlayer(this.m_myPlayer2);
                 return this.m_myPlayer2;
             }
@@ -2020,7 +2020,7 @@ namespace CyviDor
             {
                 this.m_originPlayerPos = this.m_myPlayer.getPosition3();
                 list.Add(this.m_myPlayer);
-                List<IPlayer> followPlayers = this.m_myPlayer.getFollowPlayers();
+                List<IPlayer> followPlayers = this.m_myPlayer.getFollows();
                 if (followPlayers != null)
                 {
                     int count = followPlayers.Count;
@@ -2048,8 +2048,8 @@ namespace CyviDor
                     for (int j = 0; j < num3; j++)
                     {
                         player2 = list[j];
-                        player2.setEnableShow(false);
-                        player2.setVisible(false);
+                        player2.hide();
+                        player2.hideVisual();
                     }
                 }
                 Vector3 lhs = bornDir;
@@ -2066,10 +2066,10 @@ namespace CyviDor
                 for (int k = 0; k < num8; k++)
                 {
                     player3 = list[k];
-                    player3.getFighter().playID("Stand01", 0, 1f, 0, -1, IAnimatorCallback.iAnimationCallbackDefault);
+                    player3.playBehavior(PlayerBehaviorDefine.IDLE);
                     // With noMove only the companion walks; task followers never walk here. The
                     // main character, at index 0, walks to bornPos itself.
-                    if (!(((this.m_myPlayer2 != player3) && noMove) || player3.isTaskFollow()))
+                    if (!(((this.m_myPlayer2 != player3) && noMove) || (player3 != this.m_myPlayer && player3 != this.m_myPlayer2)))
                     {
                         Vector3 position = bornPos;
                         if (k != 0)
@@ -2079,7 +2079,7 @@ namespace CyviDor
                             float num10 = num7 * ((k % 2) - 0.5f);
                             position = position - ((lhs * (num5 + ((num6 * k) / 2f))) + (vector2 * num10));
                         }
-                        player3.gotoPosition(position, null, 2, "walk", ApplicationControllerCenter.getInstance().playerApplicationController().getTaskFollowPlayerMoveListener(player3), false, false);
+                        player3.gotoPosition(position, null, 2, "walk", null, false, false);
                     }
                 }
             }
@@ -2099,7 +2099,7 @@ namespace CyviDor
             if (this.m_myPlayer != null)
             {
                 list.Add(this.m_myPlayer);
-                List<IPlayer> followPlayers = this.m_myPlayer.getFollowPlayers();
+                List<IPlayer> followPlayers = this.m_myPlayer.getFollows();
                 if (followPlayers != null)
                 {
                     int count = followPlayers.Count;
@@ -2125,18 +2125,18 @@ namespace CyviDor
                     for (int j = 0; j < num3; j++)
                     {
                         player2 = list[j];
-                        player2.setEnableShow(true);
+                        player2.show();
                         // The companion's visibility is not restored here, only its show flag.
                         if (this.m_myPlayer2 != player2)
                         {
-                            player2.setVisible(true);
+                            player2.showVisual();
                         }
                     }
                 }
                 Vector3 originPlayerPos = this.m_originPlayerPos;
                 // Reads m_myPlayer without a null check, so this needs the main character to exist
                 // whenever the list is non-empty.
-                Vector3 lhs = Quaternion.Euler(0f, this.m_myPlayer.getRealRotationY(), 0f) * Vector3.forward;
+                Vector3 lhs = Quaternion.Euler(0f, this.m_myPlayer.getVisualObject().transform.eulerAngles.y, 0f) * Vector3.forward;
                 lhs.y = 0f;
                 lhs.Normalize();
                 Vector3 vector2 = Vector3.Cross(Vector3.up, lhs);
@@ -2148,7 +2148,7 @@ namespace CyviDor
                 for (int k = 0; k < num8; k++)
                 {
                     player3 = list[k];
-                    if (!(((this.m_myPlayer2 != player3) && noMove) || player3.isTaskFollow()))
+                    if (!(((this.m_myPlayer2 != player3) && noMove) || (player3 != this.m_myPlayer && player3 != this.m_myPlayer2)))
                     {
                         Vector3 position = originPlayerPos;
                         if (k != 0)
@@ -2156,7 +2156,7 @@ namespace CyviDor
                             float num10 = num7 * ((k % 2) - 0.5f);
                             position = position + ((lhs * (num5 + ((num6 * k) / 2f))) + (vector2 * num10));
                         }
-                        player3.gotoPosition(position, null, 2, "walk", ApplicationControllerCenter.getInstance().playerApplicationController().getTaskFollowPlayerMoveListener(player3), false, false);
+                        player3.gotoPosition(position, null, 2, "walk", null, false, false);
                     }
                 }
             }
@@ -2263,7 +2263,7 @@ namespace CyviDor
             {
                 return (this.m_myRoleData.getClientSysSetValue(12) == 1);
             }
-            return (GameCommonInfo.nGraphicLevel > GameCommonInfo.MachineLevel.MIDDLE);
+            return (GameCommonInfo.nGraphicLevel > GameCommonInfo.MachineLevel.MID);
         }
 
         public bool canShowFollowLingShou()

@@ -28,7 +28,7 @@ namespace CyviDor
 
 		public NPCEventMediator()
 			: base(
-				GameCommonInfo.WINDOW_MEDIATOR_NPC_EVENT, GameCommonInfo.WINDOW_PERFAB_NPC_EVENT,
+				WindowMediatorNameDefine.NPC_EVENT_MEDIATOR, WindowPrefabNameDefine.NPC_EVENT_PF,
 				UIWidget.Pivot.Center, -1, 0, 0, false, true)
 		{
 		}
@@ -47,28 +47,28 @@ namespace CyviDor
 
 		protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
 		{
-			listInnerNotifies.Add(GameCommonInfo.NOTIFY_NPC_EVENT_START);
-			listInnerNotifies.Add(GameCommonInfo.NOTIFY_NPC_EVENT_END);
-			listInnerNotifies.Add(GameCommonInfo.NOTIFY_ALL_NPC_EVENT_END);
-			listInnerNotifies.Add(GameCommonInfo.NOTIFY_NPC_TASK_EVENT_END);
-			listInnerNotifies.Add(GameCommonInfo.NOTIFY_EXPEDITION_AWARD_CLOSED);
-			listInnerNotifies.Add(GameCommonInfo.NOTIFY_EXPEDITION_FIGHT_CLOSED);
-			listInnerNotifies.Add(GameCommonInfo.NOTIFY_SHOW_NPC_EVENT);
-			listInnerNotifies.Add(GameCommonInfo.NOTIFY_HIDE_NPC_EVENT);
-			listInnerNotifies.Add(GameCommonInfo.NOTIFY_EXECUTE_NPC_EVENT);
-			listInnerNotifies.Add(GameCommonInfo.NOTIFY_ENTER_CAMPUS_GRADE_END);
-			listInnerNotifies.Add(GameCommonInfo.NOTIFY_TRIGGER_CUR_NPC_CLICK);
-			listInnerNotifies.Add(GameCommonInfo.NOTIFY_OPEN_COPY_BOX);
-			listInnerNotifies.Add(GameCommonInfo.NOTIFY_OLD_TERRAIN_REMOVED);
-			listInnerNotifies.Add(GameCommonInfo.NOTIFY_TASK_INFO_UPDATED);
-			listInnerNotifies.Add(GameCommonInfo.NOTIFY_SHOW_CAMPUS_NPC_EVENT);
-			listInnerNotifies.Add(GameCommonInfo.NOTIFY_SHOW_TRIGGER_KEY_MASK);
-			listInnerNotifies.Add(GameCommonInfo.NOTIFY_HIDE_TRIGGER_KEY_MASK);
-			listInnerNotifies.Add(GameCommonInfo.NOTIFY_RESET_GAME);
-			listInnerNotifies.Add(GameCommonInfo.NOTIFY_BACK_ONLINE);
+			listInnerNotifies.Add(ApplicationNotificationCenter.NPC_EVENT_START);
+			listInnerNotifies.Add(ApplicationNotificationCenter.NPC_EVENT_END);
+			listInnerNotifies.Add(ApplicationNotificationCenter.NPC_EVENT_ALL_END);
+			listInnerNotifies.Add(ApplicationNotificationCenter.NPC_TASK_EVENT_END);
+			listInnerNotifies.Add(ApplicationNotificationCenter.EXPEDITION_AWARD_CLOSED);
+			listInnerNotifies.Add(ApplicationNotificationCenter.EXPEDITION_FIGHT_CLOSED);
+			listInnerNotifies.Add(ApplicationNotificationCenter.SHOW_NPC_EVENT);
+			listInnerNotifies.Add(ApplicationNotificationCenter.HIDE_NPC_EVENT);
+			listInnerNotifies.Add(ApplicationNotificationCenter.EXECUTE_NPC_EVENT);
+			listInnerNotifies.Add(ApplicationNotificationCenter.ENTER_CAMPUS_GRADE_END);
+			listInnerNotifies.Add(ApplicationNotificationCenter.TRIGGER_CUR_NPC_CLICK);
+			listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_COPY_BOX_NOTI);
+			listInnerNotifies.Add(ApplicationNotificationCenter.REMOVE_OLD_TERRAIN_NOTI);
+			listInnerNotifies.Add(ApplicationNotificationCenter.TASK_INFO_NOTI);
+			listInnerNotifies.Add(ApplicationNotificationCenter.SHOW_CAMPUS_NPC_EVENT);
+			listInnerNotifies.Add(ApplicationNotificationCenter.SHOW_TRIGGER_KEY_MASK);
+			listInnerNotifies.Add(ApplicationNotificationCenter.HIDE_TRIGGER_KEY_MASK);
+			listInnerNotifies.Add(ApplicationNotificationCenter.RESET_GAME_NOTI);
+			listInnerNotifies.Add(ApplicationNotificationCenter.BACK_ONLINE_NOTI);
 			listInnerNotifies.Add("START_SHOW_NPC_TALK");
 			listInnerNotifies.Add("START_HIDE_NPC_TALK");
-			listInnerNotifies.Add(GameCommonInfo.NOTIFY_MAGIC_UNLOCK_BOX_FAILED);
+			listInnerNotifies.Add(ApplicationNotificationCenter.TRY_MAGIC_UNLOCK_BOX_FAILED);
 		}
 
 		protected override void handleNotificationInner(INotification notification)
@@ -83,10 +83,10 @@ namespace CyviDor
 				if (m_bTryShowMediator)
 				{
 					m_bTryShowMediator = false;
-					GameFunction.showMediator(GameCommonInfo.WINDOW_MEDIATOR_NPC_EVENT);
+					GameFunction.showMediator(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
 				}
 			}
-			else if (notification.Name.Equals(GameCommonInfo.NOTIFY_NPC_EVENT_START))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.NPC_EVENT_START))
 			{
 				// The body is either a scene NPC or a fight player. For a fight player,
 				// m_currentNpc keeps its previous value, and only the id, visual object, state and
@@ -139,7 +139,7 @@ namespace CyviDor
 						processPreNPCEvent(m_currentNpcConfig, m_currentNpc, ref npcInvalid, ref hideOld);
 						// The body sent is the scene object when there is one, otherwise the
 						// config.
-						this.sendNotification(GameCommonInfo.NOTIFY_NPC_EVENT_START_COMPLETE, m_currentNpc != null ? (object)m_currentNpc : (object)m_currentNpcConfig);
+						this.sendNotification(ApplicationNotificationCenter.NPC_EVENT_START_COMPLETE, m_currentNpc != null ? (object)m_currentNpc : (object)m_currentNpcConfig);
 					}
 					else
 					{
@@ -152,7 +152,7 @@ namespace CyviDor
 						{
 							reset();
 
-							GameFunction.hideMediator(GameCommonInfo.WINDOW_MEDIATOR_NPC_EVENT);
+							GameFunction.hideMediator(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
 						}
 					}
 					else
@@ -177,7 +177,7 @@ namespace CyviDor
 							// m_bTryShowMediator.
 							if (!m_bNPCTalkIsShow)
 							{
-								GameFunction.showMediator(GameCommonInfo.WINDOW_MEDIATOR_NPC_EVENT);
+								GameFunction.showMediator(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
 							}
 							else
 							{
@@ -187,11 +187,11 @@ namespace CyviDor
 					}
 				}
 			}
-			else if (notification.Name.Equals(GameCommonInfo.NOTIFY_TRIGGER_CUR_NPC_CLICK))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.TRIGGER_CUR_NPC_CLICK))
 			{
 				processMaskClick(null, true);
 			}
-			else if (notification.Name.Equals(GameCommonInfo.NOTIFY_NPC_EVENT_END))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.NPC_EVENT_END))
 			{
 				int npcID = -1;
 				// A scene-object body ends the event only when it is the same instance as the
@@ -205,7 +205,7 @@ namespace CyviDor
 						{
 							reset();
 
-							GameFunction.hideMediator(GameCommonInfo.WINDOW_MEDIATOR_NPC_EVENT);
+							GameFunction.hideMediator(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
 
 							GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.CURRENT_NPC_EVENT, 0);
 						}
@@ -225,20 +225,20 @@ namespace CyviDor
 				{
 					reset();
 
-					GameFunction.hideMediator(GameCommonInfo.WINDOW_MEDIATOR_NPC_EVENT);
+					GameFunction.hideMediator(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
 
 					GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.CURRENT_NPC_EVENT, 0);
 				}
 			}
-			else if (notification.Name.Equals(GameCommonInfo.NOTIFY_ALL_NPC_EVENT_END))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.NPC_EVENT_ALL_END))
 			{
 				reset();
 
-				GameFunction.hideMediator(GameCommonInfo.WINDOW_MEDIATOR_NPC_EVENT);
+				GameFunction.hideMediator(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
 
 				GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.CURRENT_NPC_EVENT, 0);
 			}
-			else if (notification.Name.Equals(GameCommonInfo.NOTIFY_NPC_TASK_EVENT_END)) // NPC触发的任务结束
+			else if (notification.Name.Equals(ApplicationNotificationCenter.NPC_TASK_EVENT_END)) // NPC触发的任务结束
 			{
 				// The body must be an int NPC id, and m_currentNpcConfig must be set whenever
 				// m_currentNpcId is positive, because getType is called without a null check.
@@ -257,21 +257,21 @@ namespace CyviDor
 
 						reset();
 
-						GameFunction.hideMediator(GameCommonInfo.WINDOW_MEDIATOR_NPC_EVENT);
+						GameFunction.hideMediator(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
 
 						GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.CURRENT_NPC_EVENT, 0);
 					}
 				}
 			}
-			else if (notification.Name.Equals(GameCommonInfo.NOTIFY_EXPEDITION_AWARD_CLOSED)) // 关闭宝箱奖励 
+			else if (notification.Name.Equals(ApplicationNotificationCenter.EXPEDITION_AWARD_CLOSED)) // 关闭宝箱奖励 
 			{
 				AppCC.instance.myPlayerApplicationController().enableKeyControl();
 			}
-			else if (notification.Name.Equals(GameCommonInfo.NOTIFY_EXPEDITION_FIGHT_CLOSED)) // 关闭战斗奖励
+			else if (notification.Name.Equals(ApplicationNotificationCenter.EXPEDITION_FIGHT_CLOSED)) // 关闭战斗奖励
 			{
 				AppCC.instance.myPlayerApplicationController().enableKeyControl();
 			}
-			else if (notification.Name.Equals(GameCommonInfo.NOTIFY_SHOW_NPC_EVENT))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.SHOW_NPC_EVENT))
 			{
 				if (m_view == null)
 				{
@@ -287,7 +287,7 @@ namespace CyviDor
 				{
 					if (!m_bNPCTalkIsShow)
 					{
-						GameFunction.showMediator(GameCommonInfo.WINDOW_MEDIATOR_NPC_EVENT);
+						GameFunction.showMediator(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
 					}
 					else
 					{
@@ -295,7 +295,7 @@ namespace CyviDor
 					}
 				}
 			}
-			else if (notification.Name.Equals(GameCommonInfo.NOTIFY_HIDE_NPC_EVENT))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.HIDE_NPC_EVENT))
 			{
 				if (m_view == null)
 				{
@@ -309,25 +309,25 @@ namespace CyviDor
 
 				if (isWindowVisibled())
 				{
-					GameFunction.hideMediator(GameCommonInfo.WINDOW_MEDIATOR_NPC_EVENT);
+					GameFunction.hideMediator(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
 				}
 			}
-			else if (notification.Name.Equals(GameCommonInfo.NOTIFY_EXECUTE_NPC_EVENT))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.EXECUTE_NPC_EVENT))
 			{
 				int npcId = (int)notification.Body;
 
 				executeNPCEvent(npcId, false);
 			}
-			else if (notification.Name.Equals(GameCommonInfo.NOTIFY_ENTER_CAMPUS_GRADE_END))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.ENTER_CAMPUS_GRADE_END))
 			{
 				int gradeId = (int)notification.Body;
 				AppCC.instance.campusApplicationcontroller().setCurGradeId(gradeId);
 				// Campus scene ids are offset by grade: base + grade, so grade 3 gives
 				// CAMPUS_SCENE_BASE + 3.
 				int sceneID = GameCommonInfo.CAMPUS_SCENE_BASE + gradeId;
-				this.SendNotification(GameServiceProxy.SERVER_ENTER_SCENE_DO, sceneID);
+				this.SendNotification(ApplicationNotificationCenter.REQ_SERVER_ENTER_SCENE_DO, sceneID);
 			}
-			else if (notification.Name.Equals(GameCommonInfo.NOTIFY_OPEN_COPY_BOX))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.OPEN_COPY_BOX_NOTI))
 			{
 				// Boxes are opened in the order they were clicked, because executeNPCEvent appends
 				// to dropNPCs and each response takes the oldest entry. The cast result tno is
@@ -359,16 +359,16 @@ namespace CyviDor
 
 					// OPEN_COPY_BOX_END is sent even when the box config or the response is
 					// missing, so listeners always see the dequeued object.
-					this.sendNotification(GameCommonInfo.NOTIFY_OPEN_COPY_BOX_END, npcObject);
+					this.sendNotification(ApplicationNotificationCenter.OPEN_COPY_BOX_END, npcObject);
 				}
 			}
-			else if (notification.Name.Equals(GameCommonInfo.NOTIFY_OLD_TERRAIN_REMOVED)) // 重置一个场景
+			else if (notification.Name.Equals(ApplicationNotificationCenter.REMOVE_OLD_TERRAIN_NOTI)) // 重置一个场景
 			{
 				// Queued boxes belong to the removed terrain, so stale entries must not pair with
 				// later open responses.
 				dropNPCs.Clear();
 			}
-			else if (notification.Name.Equals(GameCommonInfo.NOTIFY_TASK_INFO_UPDATED))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.TASK_INFO_NOTI))
 			{
 				if(!isWindowVisibled())
 				{
@@ -389,7 +389,7 @@ namespace CyviDor
 
 				processNPCEventShow();
 			}
-			else if (notification.Name.Equals(GameCommonInfo.NOTIFY_SHOW_CAMPUS_NPC_EVENT))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.SHOW_CAMPUS_NPC_EVENT))
 			{
 				int npc_campusEntryNPC = GameCommonInfo.CAMPUS_ENTRY_NPC_ID;
 				ISceneNPCObject npc = ApplicationControllerCenter.getInstance().terrainApplicationController().getStaticNPC(npc_campusEntryNPC);
@@ -400,10 +400,10 @@ namespace CyviDor
 					{
 						player.getFighter().showPrompt(PlayerPromptView.PROMPT_TYPE_LEAGUE, true, npc);
 					}
-					this.sendNotification(GameCommonInfo.NOTIFY_NPC_EVENT_START, npc);
+					this.sendNotification(ApplicationNotificationCenter.NPC_EVENT_START, npc);
 				}
 			}
-			else if (notification.Name.Equals(GameCommonInfo.NOTIFY_SHOW_TRIGGER_KEY_MASK))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.SHOW_TRIGGER_KEY_MASK))
 			{
 				if (GameCommonInfo.bGameEditor)
 				{
@@ -431,7 +431,7 @@ namespace CyviDor
 
 						if (!m_bNPCTalkIsShow)
 						{
-							GameFunction.showMediator(GameCommonInfo.WINDOW_MEDIATOR_NPC_EVENT);
+							GameFunction.showMediator(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
 						}
 						else
 						{
@@ -440,7 +440,7 @@ namespace CyviDor
 					}
 				}
 			}
-			else if (notification.Name.Equals(GameCommonInfo.NOTIFY_HIDE_TRIGGER_KEY_MASK))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.HIDE_TRIGGER_KEY_MASK))
 			{
 				if (GameCommonInfo.bGameEditor)
 				{
@@ -462,13 +462,13 @@ namespace CyviDor
 					}
 				}
 			}
-			else if (notification.Name.Equals(GameCommonInfo.NOTIFY_RESET_GAME))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.RESET_GAME_NOTI))
 			{
 				// A game reset is routed through the normal all-end path so that global state is
 				// cleared as well.
-				this.sendNotification(GameCommonInfo.NOTIFY_ALL_NPC_EVENT_END);
+				this.sendNotification(ApplicationNotificationCenter.NPC_EVENT_ALL_END);
 			}
-			else if (notification.Name.Equals(GameCommonInfo.NOTIFY_BACK_ONLINE))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.BACK_ONLINE_NOTI))
 			{
 				// After reconnecting, the wanted NPC AI is restarted so it picks up the new
 				// session.
@@ -479,7 +479,7 @@ namespace CyviDor
 					(m_currentNpc as WantedNPCObject).startNpcAI();
 				}
 			}
-			else if (notification.Name.Equals(GameCommonInfo.NOTIFY_MAGIC_UNLOCK_BOX_FAILED))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.TRY_MAGIC_UNLOCK_BOX_FAILED))
 			{
 				int boxId = (int)notification.Body;
 
@@ -601,7 +601,7 @@ namespace CyviDor
 			{
 				reset();
 
-				GameFunction.hideMediator(GameCommonInfo.WINDOW_MEDIATOR_NPC_EVENT);
+				GameFunction.hideMediator(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
 			}
 		}
 
@@ -690,7 +690,7 @@ namespace CyviDor
 
 				switch (m_currentNpcConfig.getType())
 				{
-					case NPCConfigData.TYPE_ENTITY_NPC_CAMPUS_ENTER:
+					case NPCConfigData.TYPE_ENTER_CAMPUS_SPOT:
 						// The campus entry NPC param selects its role: 0 is a mini-game entrance,
 						// 1 moves up a grade, 2 moves down a grade. executeNPCEvent uses the same
 						// mapping.
@@ -736,15 +736,15 @@ namespace CyviDor
 							}
 						}
 						break;
-					case NPCConfigData.TYPE_ENTITY_NPC_TASK_ENTER:
-					case NPCConfigData.TYPE_ENTITY_NPC_TASK_END:
+					case NPCConfigData.TYPE_TASK_NPC:
+					case NPCConfigData.TYPE_TASK_TALK:
 						TaskTargetNPCObject taskNPC = m_currentNpc as TaskTargetNPCObject;
 						if (null != taskNPC && taskNPC.getNPCState() == QuestInfoNPC.NPC_STATUS_GETTED)
 						{
 							str = m_currentNpcConfig.getUnEventText();
 						}
 						break;
-					case NPCConfigData.TYPE_ENTITY_NPC_ENTER_BAG:
+					case NPCConfigData.TYPE_COPYSPOT:
 						{
 							int bagId = m_currentNpcConfig.getCopyBagID();
 							CopyBagConfigData currentBagConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.CONFIG_TYPE_COPY_BAG, bagId) as CopyBagConfigData;
@@ -759,7 +759,7 @@ namespace CyviDor
 							}
 						}
 						break;
-					case NPCConfigData.TYPE_ENTITY_ISLAND_LANDING:
+					case NPCConfigData.TYPE_LANDING_ENTRY:
 						IslandLandingNPCObject islandLandingNPC = m_currentNpc as IslandLandingNPCObject;
 						if (islandLandingNPC != null)
 						{
@@ -796,7 +796,7 @@ namespace CyviDor
 				}
 				else if (npc_state == QuestInfoNPC.NPC_STATUS_CAN_HEAD && bPlayer_state != CrossPlayer.NPC_TASK_TRIGGER_NPC )
 				{
-					if(m_currentNpcConfig.getType() != NPCConfigData.TYPE_ENTITY_CAMPUS_GRADE_SCENE && m_currentNpcConfig.getType() != NPCConfigData.TYPE_ENTITY_PVP_ENTER)
+					if(m_currentNpcConfig.getType() != NPCConfigData.TYPE_CAMPUS_SPOT && m_currentNpcConfig.getType() != NPCConfigData.TYPE_JJC_SPOT)
 					{
 						int taskID = AppCC.instance.taskController.getNPCTaskID(m_currentNpcConfig.getId(), QuestInfoNPC.NPC_STATUS_CAN_HEAD);
 						LanguageTaskConfigData task = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.CONFIG_TYPE_LANGUAGE_TASK, taskID) as LanguageTaskConfigData;
@@ -849,12 +849,12 @@ namespace CyviDor
 			}
 			else if (npc_state == QuestInfoNPC.NPC_STATUS_CAN_HEAD && bPlayer_state != CrossPlayer.NPC_TASK_TRIGGER_NPC)
 			{
-				if(m_currentNpcConfig != null && m_currentNpcConfig.getType() != NPCConfigData.TYPE_ENTITY_CAMPUS_GRADE_SCENE && m_currentNpcConfig.getType() != NPCConfigData.TYPE_ENTITY_PVP_ENTER)
+				if(m_currentNpcConfig != null && m_currentNpcConfig.getType() != NPCConfigData.TYPE_CAMPUS_SPOT && m_currentNpcConfig.getType() != NPCConfigData.TYPE_JJC_SPOT)
 				{
 					return true;
 				}
 			}
-			else if (npcType == NPCConfigData.TYPE_ENTITY_NPC_TASK_ENTER || npcType == NPCConfigData.TYPE_ENTITY_NPC_TASK_END)
+			else if (npcType == NPCConfigData.TYPE_TASK_NPC || npcType == NPCConfigData.TYPE_TASK_TALK)
 			{
 				// The cast result is used without a null check, so the TASK_ENTER and TASK_END
 				// config types assume the scene object is a TaskTargetNPCObject.
@@ -893,26 +893,26 @@ namespace CyviDor
 				notifyVO.npcId = m_currentNpcId;
 				notifyVO.taskId = bTask.questid;
 
-				this.sendNotification(GameCommonInfo.NOTIFY_NPC_TALK_START, notifyVO);
+				this.sendNotification(ApplicationNotificationCenter.NPC_TALK_START, notifyVO);
 				return;
 			}
 			else if (npc_state == QuestInfoNPC.NPC_STATUS_CAN_HEAD && bPlayer_state != CrossPlayer.NPC_TASK_TRIGGER_NPC )
 			{
-				if(m_currentNpcConfig != null && m_currentNpcConfig.getType() != NPCConfigData.TYPE_ENTITY_CAMPUS_GRADE_SCENE && m_currentNpcConfig.getType() != NPCConfigData.TYPE_ENTITY_PVP_ENTER)
+				if(m_currentNpcConfig != null && m_currentNpcConfig.getType() != NPCConfigData.TYPE_CAMPUS_SPOT && m_currentNpcConfig.getType() != NPCConfigData.TYPE_JJC_SPOT)
 				{
 					int taskID = AppCC.instance.taskController.getNPCTaskID(m_currentNpcId, QuestInfoNPC.NPC_STATUS_CAN_HEAD);
 					NPCTalkVO notifyVO = new NPCTalkVO();
 					notifyVO.npcId = m_currentNpcId;
 					notifyVO.taskId = taskID;
 
-					this.sendNotification(GameCommonInfo.NOTIFY_NPC_TALK_START, notifyVO);
+					this.sendNotification(ApplicationNotificationCenter.NPC_TALK_START, notifyVO);
 
 					return;
 				}
 			}
 			else if (m_currentNpcConfig != null)
 			{
-				if (m_currentNpcConfig.getType() == NPCConfigData.TYPE_ENTITY_NPC_TASK_ENTER || m_currentNpcConfig.getType() == NPCConfigData.TYPE_ENTITY_NPC_TASK_END)
+				if (m_currentNpcConfig.getType() == NPCConfigData.TYPE_TASK_NPC || m_currentNpcConfig.getType() == NPCConfigData.TYPE_TASK_TALK)
 				{
 					TaskTargetNPCObject taskNPC = m_currentNpc as TaskTargetNPCObject;
 					bPlayer_state = taskNPC.getNPCState();
@@ -920,7 +920,7 @@ namespace CyviDor
 			}
 			if (bPlayer_state == CrossPlayer.NPC_TASK_TRIGGER_NPC )
 			{
-				this.SendNotification(GameCommonInfo.NOTIFY_TRIGGER_TASK_NPC_CLICK, m_currentNpcConfig.getId());
+				this.SendNotification(ApplicationNotificationCenter.TRIGGER_TASK_NPC_CLICK, m_currentNpcConfig.getId());
 				return;
 			}
 
@@ -971,59 +971,59 @@ namespace CyviDor
 		{
 			switch (npcConfig.getType())
 			{
-				case NPCConfigData.TYPE_ENTITY_NPC_TALK: // NPC talk
+				case NPCConfigData.TYPE_NORMAL: // NPC talk
 					{
 						NPCTalkVO notifyVO = new NPCTalkVO();
 						notifyVO.npcId = npcId;
                         notifyVO.taskId = -1;
 
-						this.sendNotification(GameCommonInfo.NOTIFY_NPC_TALK_START, notifyVO);
+						this.sendNotification(ApplicationNotificationCenter.NPC_TALK_START, notifyVO);
 					}
 					break;
-				case NPCConfigData.TYPE_ENTITY_NPC_ISLAND_ENTER: {
+				case NPCConfigData.TYPE_ISLAND_BAG_SPOT: {
 					// Input stays disabled until the request fails (see onMessageSendFailed) or
 					// the scene changes. This mediator is registered as the send listener for that
 					// reason.
-					global::UIRootWrapper.instance.disableGlobalEvent(GameCommonInfo.WINDOW_MEDIATOR_NPC_EVENT);
+					global::UIRootWrapper.instance.disableGlobalEvent(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
 					ApplicationControllerCenter.getInstance().myPlayerApplicationController().disableKeyControl();
 					// The param comes from m_currentNpcConfig, not npcConfig, so this reads the
 					// current NPC even when another id was executed.
 					int warp = m_currentNpcConfig.getNPCFuncParam();
-					ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerMsgSendEventListener(GameMessageID.CS_ND_INNERENTERPOSREQ, this);
-					ApplicationFacade.getInstance().SendNotification(GameCommonInfo.NOTIFY_ENTER_ISLAND_BAG, warp);
+					ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerMsgSendEventListener((int)com.bridano.v2.scene.kScene.kMessageScene_EnterScene_C, this);
+					ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ENTER_ISLAND_BAG, warp);
 	                }
 					break;
 				case 103:
 					int boxId = npcObject.getNPCParam();
-					this.sendNotification(GameCommonInfo.NOTIFY_TRY_OPEN_EXPEDITION, boxId);
+					this.sendNotification(ApplicationNotificationCenter.TRY_OPEN_EXPEDITION, boxId);
 					break;
-				case NPCConfigData.TYPE_ENTITY_MAGIC_METHOD_UNLOCK:
-					this.sendNotification(GameCommonInfo.NOTIFY_TRY_BREAK_PATH_FIND);
+				case NPCConfigData.TYPE_MAGIC_BOX:
+					this.sendNotification(ApplicationNotificationCenter.TRY_BREAK_PATH_FIND);
 					if (npcObject != null)
 						npcObject.hideAreas();
 					int nMagicBoxCfgID1 = npcConfig.getBoxID();
-					ApplicationFacade.getInstance().SendNotification(GameCommonInfo.NOTIFY_OPEN_MAGIC_BOX_DO, nMagicBoxCfgID1);
+					ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_MAGIC_BOX_DO, nMagicBoxCfgID1);
 					break;
-				case NPCConfigData.TYPE_ENTITY_MAGIC_METHOD_UNLOCK_UI:
-					this.sendNotification(GameCommonInfo.NOTIFY_TRY_BREAK_PATH_FIND);
+				case NPCConfigData.TYPE_MAGIC_BOX_TASK_NPC:
+					this.sendNotification(ApplicationNotificationCenter.TRY_BREAK_PATH_FIND);
 					int nMagicBoxCfgID = npcConfig.getBoxID();
-					ApplicationFacade.getInstance().SendNotification(GameCommonInfo.NOTIFY_OPEN_MAGIC_BOX_UI, nMagicBoxCfgID);
+					ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_MAGIC_BOX_UI, nMagicBoxCfgID);
 					break;
-				case NPCConfigData.TYPE_ENTITY_NPC_DRIFT_BOTTLE: // 漂流瓶
-					this.sendNotification(GameCommonInfo.NOTIFY_TRY_BREAK_PATH_FIND);
+				case NPCConfigData.TYPE_SEA_DRIFT_BOTTLE: // 漂流瓶
+					this.sendNotification(ApplicationNotificationCenter.TRY_BREAK_PATH_FIND);
 					GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.CURRENT_DRIFT_BOTTLE, npcConfig.getId());
-					ApplicationFacade.getInstance().SendNotification(GameCommonInfo.NOTIFY_OPEN_BOTTLE_DO);
+					ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_BOTTLE_DO);
 					break;
-				case NPCConfigData.TYPE_ENTITY_NPC_ENTER_BAG:
+				case NPCConfigData.TYPE_COPYSPOT:
 					int bagId = npcConfig.getCopyBagID();
 					CopyBagConfigData currentBagConfig = (CopyBagConfigData)ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.CONFIG_TYPE_COPY_BAG, bagId);
 
 					if(currentBagConfig.getBagType() == CopyBagConfigData.BAG_TYPE_WANTED)
 					{
-						ApplicationFacade.getInstance().SendNotification(GameCommonInfo.NOTIFY_OPEN_WANTED_COPY_DETAILS, currentBagConfig.getFirstCopyID());
+						ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_WANTED_COPY_DETAILS, currentBagConfig.getFirstCopyID());
 					}
 					break;
-				case NPCConfigData.TYPE_ENTITY_NPC_CAMPUS_ENTER:
+				case NPCConfigData.TYPE_ENTER_CAMPUS_SPOT:
 					if (npcConfig.getNPCFuncParam() == 0)
 					{
 						LimitInfo score1 = AppCC.instance.myPlayerApplicationController().getDayLimitInfo(LimitInfo.LIMIT_TYPE_CAMPUS_SINGLE_PLAY);
@@ -1041,7 +1041,7 @@ namespace CyviDor
 							CampusNPCObject campusNpc = npcObject as CampusNPCObject;
 							AppCC.instance.campusApplicationcontroller().setGameId(campusNpc.getCurGameId());
 							AppCC.instance.campusApplicationcontroller().setEntanceId(campusNpc.getNPCParam());
-                            ApplicationFacade.getInstance().SendNotification(GameCommonInfo.NOTIFY_TRY_CAMPUS_SMALLGAME_OPEN_REQUEST);
+                            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_CAMPUS_SMALLGAME_OPEN_REQUEST);
 							AppCC.instance.campusApplicationcontroller().setLastPlayedEntranceId(campusNpc.getNPCParam());
 						}
 					}
@@ -1055,7 +1055,7 @@ namespace CyviDor
 							return;
 						}
 						AppCC.instance.campusApplicationcontroller().setUpOrDownCampus(-1);
-						ApplicationFacade.instance.SendNotification(GameCommonInfo.NOTIFY_ENTER_CAMPUS_GRADE_DO, downGradeId);
+						ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.ENTER_CAMPUS_GRADE_DO, downGradeId);
 					}
 					else if (npcConfig.getNPCFuncParam() == 1)
 					{
@@ -1075,23 +1075,23 @@ namespace CyviDor
 							return;
 						}
 						AppCC.instance.campusApplicationcontroller().setUpOrDownCampus(1);
-						ApplicationFacade.instance.SendNotification(GameCommonInfo.NOTIFY_ENTER_CAMPUS_GRADE_DO, upGradeId);
+						ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.ENTER_CAMPUS_GRADE_DO, upGradeId);
 					}
 					break;
-				case NPCConfigData.TYPE_ENTITY_TRANSPORT_PATH:
+				case NPCConfigData.TYPE_TRANSPORT_SPOT:
 					TransportPathVO vo = new TransportPathVO();
 					vo.pathID = npcConfig.getNPCFuncParam();
-					this.sendNotification(GameCommonInfo.NOTIFY_TRANSPORT_WITH_GATE_NPC, vo);
+					this.sendNotification(ApplicationNotificationCenter.TRANSPORT_WITH_GATE_NPC, vo);
 					break;
-				case NPCConfigData.TYPE_ENTITY_CITY_CLOSE:
+				case NPCConfigData.TYPE_CITY_ENTER:
 					// The city is entered only after every window has closed, in
 					// onCloseAllWindows.
 					ApplicationControllerCenter.getInstance().windowApplicationController().hideAllWindows(onCloseAllWindows);
 					break;
-				case NPCConfigData.TYPE_ENTITY_NPC_LEAGUE_NAVIGATION:
-					this.sendNotification(GameCommonInfo.NOTIFY_ENTER_SEABAG,npcConfig.getNPCFuncParam());
+				case NPCConfigData.SEA_ENTER:
+					this.sendNotification(ApplicationNotificationCenter.ENTER_SEABAG,npcConfig.getNPCFuncParam());
 					break;
-				case NPCConfigData.TYPE_ENTITY_NPC_TRIGGER:
+				case NPCConfigData.TYPE_TRIGGER:
 					string funName = npcConfig.getNPCFuncParamStr();
 					if (npcConfig.getTriggerType() == NPCConfigData.TRIGGER_TYPE_NONE)
 					{
@@ -1103,7 +1103,7 @@ namespace CyviDor
 					}
 					else if(npcConfig.getTriggerType() == NPCConfigData.TRIGGER_TYPE_NOTI)
 					{
-						if(funName == GameCommonInfo.NOTIFY_ENTER_EXPEDITION_SCENE)
+						if(funName == ApplicationNotificationCenter.ENTER_EXPEDITION_SCENE)
 						{
 							ApplicationControllerCenter.getInstance().audioApplicationController().playUISound(GameCommonRes.instance.audioId_uiEnterDoctorX, false, false);
 						}
@@ -1112,15 +1112,15 @@ namespace CyviDor
 					break;
 				case NPCConfigData.TYPE_ENTITY_WANTED_COPY:
 					break;
-				case NPCConfigData.TYPE_ENTITY_NPC_FIGHT_ROOM_ENTER:
+				case NPCConfigData.TYPE_PK_FIGHT_NPC:
 					int roomid = npcObject.getNPCParam();
-					this.sendNotification(GameCommonInfo.NOTIFY_TRY_FIGHT_ROOM, roomid);
+					this.sendNotification(ApplicationNotificationCenter.TRY_FIGHT_ROOM, roomid);
 					break;
-				case NPCConfigData.TYPE_ENTITY_NPC_FIGHT_EXPEDITION_ENTER:
+				case NPCConfigData.TYPE_YZ_FIGHT_NPC:
 					int ledaerid = npcObject.getNPCParam();
-					this.sendNotification(GameCommonInfo.NOTIFY_TRY_FIGHT_EXPEDITION, ledaerid);
+					this.sendNotification(ApplicationNotificationCenter.TRY_FIGHT_EXPEDITION, ledaerid);
 					break;
-				case NPCConfigData.TYPE_ENTITY_MAGIC_TREASURE:
+				case NPCConfigData.TYPE_TREASURE:
 					TreasureNPCObject treasureNPCObject = npcObject as TreasureNPCObject;
 
 					if (treasureNPCObject != null)
@@ -1151,18 +1151,18 @@ namespace CyviDor
 									notiVo.m_key = ApplicationControllerCenter.getInstance().battleApplicationController().getCurrentCopyId();
 									notiVo.m_value = boxID;
 
-									sendNotification(GameCommonInfo.NOTIFY_OPEN_COPY_BOX_DO, notiVo);
+									sendNotification(ApplicationNotificationCenter.OPEN_COPY_BOX_DO, notiVo);
 								}
 								else
 								{
-									sendNotification(GameCommonInfo.NOTIFY_TRY_MAGIC_UNLOCK_BOX, boxID);
+									sendNotification(ApplicationNotificationCenter.TRY_MAGIC_UNLOCK_BOX, boxID);
 								}
 							}
 						}
 					}
 						
 					break;
-				case NPCConfigData.TYPE_ENTITY_MAGIC_TREASURE_TALK:
+				case NPCConfigData.TYPE_ONCE_TREASURE:
 					TreasureNPCObject treasureNPCObject1 = npcObject as TreasureNPCObject;
 
 					if (treasureNPCObject1 != null)
@@ -1175,11 +1175,11 @@ namespace CyviDor
 							notifyVO.npcId = npcId;
 							notifyVO.titleStr = AppCC.instance.myPlayerController.getRoleData().getName();
 							notifyVO.talkStr = LanguageConfig.instance.getCommonString(319);
-							notifyVO.clickBtnNotiy = GameCommonInfo.NOTIFY_TRY_MAGIC_UNLOCK_BOX;
+							notifyVO.clickBtnNotiy = ApplicationNotificationCenter.TRY_MAGIC_UNLOCK_BOX;
 							notifyVO.obj = npcId;
 							notifyVO.btnStr = LanguageConfig.instance.getCommonString(320);
 
-							this.sendNotification(GameCommonInfo.NOTIFY_NPC_FUNCTION_TALK_START, notifyVO);
+							this.sendNotification(ApplicationNotificationCenter.NPC_FUNCTION_TALK_START, notifyVO);
 						}
 					}
 					break;
@@ -1190,27 +1190,27 @@ namespace CyviDor
 						triggerNPC.start();
 					}
 					break;
-				case NPCConfigData.TYPE_ENTITY_PVP_ENTER:
-					sendNotification(GameCommonInfo.NOTIFY_ENTER_PK_MATCH_SCENE);
+				case NPCConfigData.TYPE_JJC_SPOT:
+					sendNotification(ApplicationNotificationCenter.ENTER_PK_MATCH_SCENE);
 					ApplicationControllerCenter.getInstance().audioApplicationController().playUISound(GameCommonRes.instance.audioId_uiEnterJJC, false, false);
 					break;
-				case NPCConfigData.TYPE_ENTITY_CAMPUS_GRADE_SCENE:
-					sendNotification(GameCommonInfo.NOTIFY_ENTER_CAMPUS_SCENE);
+				case NPCConfigData.TYPE_CAMPUS_SPOT:
+					sendNotification(ApplicationNotificationCenter.ENTER_CAMPUS_SCENE);
 					ApplicationControllerCenter.getInstance().audioApplicationController().playUISound(GameCommonRes.instance.audioId_uiEnterCampus, false, false);
 					break;
-				case NPCConfigData.TYPE_ENTITY_NOVICE_SCENE_ENTER:
-					sendNotification(GameCommonInfo.NOTIFY_ENTER_SINGLE_COPY_DO, GameCommonInfo.FRESHMAN_SCENE);
+				case NPCConfigData.TYPE_FRESHMAN_SPOT:
+					sendNotification(ApplicationNotificationCenter.ENTER_SINGLE_COPY_DO, GameCommonInfo.FRESHMAN_SCENE);
 					break;
-				case NPCConfigData.TYPE_ENTITY_NPC_TASK_ENTER:
-				case NPCConfigData.TYPE_ENTITY_NPC_TASK_END:
+				case NPCConfigData.TYPE_TASK_NPC:
+				case NPCConfigData.TYPE_TASK_TALK:
 					break;
-				case NPCConfigData.TYPE_ENTITY_MAIN_CITY_ENTER:
+				case NPCConfigData.TYPE_BUILDING_ENTRY:
                     ApplicationControllerCenter.getInstance().terrainApplicationController().enterSceneBuilding(npcConfig.getNPCFuncParam(), false);
 					break;
-				case NPCConfigData.TYPE_ENTITY_EX_CITY_ENTER:
+				case NPCConfigData.TYPE_BUILDING_EXIT:
                     ApplicationControllerCenter.getInstance().terrainApplicationController().enterSceneBuilding(npcConfig.getNPCFuncParam(), true);
 					break;
-				case NPCConfigData.TYPE_ENTITY_MAGIC_FINDPATH:
+				case NPCConfigData.TYPE_MAGIC_PATH_POINT:
 					MagicNPCObject magicNpcObj = npcObject as MagicNPCObject;
 					if (magicNpcObj != null && magicNpcObj.magicTrigger != null)
 					{
@@ -1218,10 +1218,10 @@ namespace CyviDor
 						notiVo.m_key = magicNpcObj.getNPCID();
 						notiVo.m_value = MagicConfigData.mg_findpath;
 
-						sendNotification(GameCommonInfo.NOTIFY_TRY_NPC_TALK_MAGIC, notiVo);
+						sendNotification(ApplicationNotificationCenter.TRY_NPC_TALK_MAGIC, notiVo);
 					}
 					break;
-				case NPCConfigData.TYPE_ENTITY_ISLAND_LANDING:
+				case NPCConfigData.TYPE_LANDING_ENTRY:
 					IslandLandingNPCObject islandLandingNPC = npcObject as IslandLandingNPCObject;
 					if (islandLandingNPC != null)
 					{
@@ -1236,7 +1236,7 @@ namespace CyviDor
 								if ( noticeShow )
 								{
 									ApplicationControllerCenter.getInstance().promptApplicationController().showPromptAssistBox(LanguageConfig.instance.getCommonString(665), "BrokenBoat", this, GameCommonRes.IconType.None, PromptDefine.AudioStyle.Error);
-									sendNotification(GameCommonInfo.NOTIFY_TRY_BREAK_PATH_FIND);
+									sendNotification(ApplicationNotificationCenter.TRY_BREAK_PATH_FIND);
 									return;
 								}
 
@@ -1253,7 +1253,7 @@ namespace CyviDor
 					}
 					// Island landing ends the NPC event after either action, so the hint
 					// disappears.
-					sendNotification(GameCommonInfo.NOTIFY_NPC_EVENT_END, npcObject);
+					sendNotification(ApplicationNotificationCenter.NPC_EVENT_END, npcObject);
 					break;
 				case NPCConfigData.TYPE_CAMPUS_SMALLGAME_NEW:
 					// New campus mini-games run only when not triggered by a click. Clicks are
@@ -1262,12 +1262,12 @@ namespace CyviDor
 					{
 						int gameId = npcConfig.getCopyID();
 						GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.CURRENT_NPC_EVENT, m_currentNpcId);
-						ApplicationFacade.getInstance().SendNotification(GameCommonInfo.NOTIFY_ENTER_SINGLE_COPY_DO, gameId);
+						ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ENTER_SINGLE_COPY_DO, gameId);
 					}
 					break;
 				default:
 					// Types without a handler end the event for this id at once.
-					this.sendNotification(GameCommonInfo.NOTIFY_NPC_EVENT_END, npcId);
+					this.sendNotification(ApplicationNotificationCenter.NPC_EVENT_END, npcId);
 					break;
 			}
 		}
@@ -1277,7 +1277,7 @@ namespace CyviDor
 		{
 			if (m_currentNpcConfig != null)
 			{
-				if (m_currentNpcConfig.getType() == NPCConfigData.TYPE_ENTITY_CITY_CLOSE)
+				if (m_currentNpcConfig.getType() == NPCConfigData.TYPE_CITY_ENTER)
 				{
 					int cityID = m_currentNpcConfig.getNPCFuncParam();
 
@@ -1299,7 +1299,7 @@ namespace CyviDor
 								// When a guide entry point exists, the player is first moved
 								// through it, and the city is entered in the callback. Otherwise
 								// the city is entered straight away.
-								TriggerManager.instance.startTriggerWith(TriggerManager.TRIGGER_TYPE_NPC,
+								TriggerManager.instance.startTriggerWith(TriggerManager.TRIGGER_SRC_NPC,
 								                                         trigger, ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer().getFighter(),
 								                                         onExecuteCityEntryNPC, cityID, false, false, false);
 								return;
@@ -1315,7 +1315,7 @@ namespace CyviDor
 		protected void onExecuteCityEntryNPC(SceneTriggerPoint point, object param)
 		{
 			int cityId = (int)param;
-			ApplicationFacade.getInstance().SendNotification(GameCommonInfo.NOTIFY_ENTER_MAIN_CITY, cityId);
+			ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ENTER_MAIN_CITY, cityId);
 		}
 
 		/// <summary>
@@ -1326,7 +1326,7 @@ namespace CyviDor
 		{
 			switch (npcConfig.getType())
 			{
-                case NPCConfigData.TYPE_ENTITY_MAIN_CITY_ENTER:
+                case NPCConfigData.TYPE_BUILDING_ENTRY:
                     // A trigger type of 0 or less means the city is entered on contact. Otherwise
                     // entry waits for a click.
                     if (npcConfig.getTriggerType() <= 0)
@@ -1335,38 +1335,38 @@ namespace CyviDor
                         bReturn = true;
                     }
                     break;
-                case NPCConfigData.TYPE_ENTITY_EX_CITY_ENTER:
+                case NPCConfigData.TYPE_BUILDING_EXIT:
                     if (npcConfig.getTriggerType() <= 0)
                     {
                         ApplicationControllerCenter.getInstance().terrainApplicationController().enterSceneBuilding(npcConfig.getNPCFuncParam(), true);
                         bReturn = true;
                     }
                     break;
-                case NPCConfigData.TYPE_ENTITY_NPC_TRIGGER:
+                case NPCConfigData.TYPE_TRIGGER:
                 {
                     break;
                 }
-                case NPCConfigData.TYPE_ENTITY_EXPEDITION_ENTER:
+                case NPCConfigData.TYPE_YZ_ENTER_NPC:
 					bReturn = true;
-					sendNotification(GameCommonInfo.NOTIFY_PLAY_EXPEDITION_ENTER_ANIMATION);
+					sendNotification(ApplicationNotificationCenter.PLAY_EXPEDITION_ENTER_ANIMATION);
 					break;
-				case NPCConfigData.TYPE_ENTITY_EXPEDITION_OPEN:
+				case NPCConfigData.TYPE_EXPEDITION_BOX:
 					bReturn = true;
-					sendNotification(GameCommonInfo.NOTIFY_PLAY_SHOW_EXPEDITION_BOX);
+					sendNotification(ApplicationNotificationCenter.PLAY_SHOW_EXPEDITION_BOX);
 					break;
-				case NPCConfigData.TYPE_ENTITY_NPC_ISLAND_ENTER:
+				case NPCConfigData.TYPE_ISLAND_BAG_SPOT:
 					if(npcObj.getIslandID() > 0)
 					{
 						bReturn = true;
 						bClose = false;
-						global::UIRootWrapper.instance.disableGlobalEvent(GameCommonInfo.WINDOW_MEDIATOR_NPC_EVENT);
+						global::UIRootWrapper.instance.disableGlobalEvent(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
 						ApplicationControllerCenter.getInstance().myPlayerApplicationController().disableKeyControl();
 						int warp = m_currentNpcConfig.getNPCFuncParam();
-						ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerMsgSendEventListener(GameMessageID.CS_ND_INNERENTERPOSREQ, this);
-						ApplicationFacade.getInstance().SendNotification(GameCommonInfo.NOTIFY_ENTER_ISLAND_BAG, warp);
+						ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerMsgSendEventListener((int)com.bridano.v2.scene.kScene.kMessageScene_EnterScene_C, this);
+						ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ENTER_ISLAND_BAG, warp);
 					}
 					break;
-				case NPCConfigData.TYPE_ENTITY_TASK_FOLLOW_ENDING:
+				case NPCConfigData.TYPE_TASK_FOLLOW_ENDING:
 					TaskFollowEndingNPCObject followEndingNPC = npcObj as TaskFollowEndingNPCObject;
 					if (followEndingNPC != null)
 					{
@@ -1382,10 +1382,10 @@ namespace CyviDor
 						bReturn = true;
 						int gameId = npcConfig.getCopyID();
 						GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.CURRENT_NPC_EVENT, m_currentNpcId);
-						ApplicationFacade.getInstance().SendNotification(GameCommonInfo.NOTIFY_ENTER_SINGLE_COPY_DO, gameId);
+						ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ENTER_SINGLE_COPY_DO, gameId);
 					}
 					break;
-				case NPCConfigData.TYPE_ENTITY_NPC_ENTER_BAG:
+				case NPCConfigData.TYPE_COPYSPOT:
 					CopyBagConfigData currentBagConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.CONFIG_TYPE_COPY_BAG, npcConfig.getCopyBagID()) as CopyBagConfigData;
 
 					if(currentBagConfig != null && currentBagConfig.getBagType() == CopyBagConfigData.BAG_TYPE_WANTED)
@@ -1398,7 +1398,7 @@ namespace CyviDor
 							// The copy id is saved before the camera pause, because
 							// onWantedPauseComplete reads it back once the camera finishes.
 							AppCC.instance.taskController.saveEnterServerCopy(copyId);
-							global::UIRootWrapper.instance.disableGlobalEvent(GameCommonInfo.WINDOW_MEDIATOR_NPC_EVENT);
+							global::UIRootWrapper.instance.disableGlobalEvent(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
 							ApplicationControllerCenter.getInstance().myPlayerApplicationController().disableKeyControl();
 							HostCameraBase camera = TriggerCamera.instance.getFirstAvailableCamera();
 							if (camera != null)
@@ -1426,7 +1426,7 @@ namespace CyviDor
 		{
 			// The snapshot cached here is cleared in onMessageSendFailed if the copy request
 			// fails.
-			global::UIRootWrapper.instance.preCacheScreenSnapShot();
+			global::UIRootWrapper.instance.preCacheScreenSnapShot(false);
 
 			// 将任务赏金转化为副本ID
 			int taskCopyId = AppCC.instance.taskController.getEnterServerCopy();
@@ -1434,8 +1434,8 @@ namespace CyviDor
 
 			AppCC.instance.taskController.saveLastWantedCopy(realCopyId);
 
-			ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerMsgSendEventListener(GameMessageID.CS_CLM_COPYENTERINGREQ, this);
-			ApplicationFacade.getInstance().SendNotification(GameCommonInfo.NOTIFY_ENTER_SINGLE_COPY_DO, realCopyId);
+			ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerMsgSendEventListener((int)com.bridano.v2.copy.kCopy.kMessageCopy_EnterSingleCopy_C, this);
+			ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ENTER_SINGLE_COPY_DO, realCopyId);
 		}
 
 		/// <summary>
@@ -1498,7 +1498,7 @@ namespace CyviDor
 			{
 				reset();
 
-				GameFunction.hideMediator(GameCommonInfo.WINDOW_MEDIATOR_NPC_EVENT);
+				GameFunction.hideMediator(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
 			}
 		}
 
@@ -1518,16 +1518,16 @@ namespace CyviDor
 		/// </summary>
 		public void onMessageSendFailed(int msgId)
 		{
-			if (msgId == GameMessageID.CS_ND_INNERENTERPOSREQ)
+			if (msgId == (int)com.bridano.v2.scene.kScene.kMessageScene_EnterScene_C)
 			{
-				global::UIRootWrapper.instance.enableGlobalEvent(GameCommonInfo.WINDOW_MEDIATOR_NPC_EVENT);
+				global::UIRootWrapper.instance.enableGlobalEvent(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
 				ApplicationControllerCenter.getInstance().myPlayerApplicationController().enableKeyControl();
 			}
-			else if (msgId == GameMessageID.CS_CLM_COPYENTERINGREQ)
+			else if (msgId == (int)com.bridano.v2.copy.kCopy.kMessageCopy_EnterSingleCopy_C)
 			{
 				global::UIRootWrapper.instance.clearScreenSnapShotPreCache();
 
-				global::UIRootWrapper.instance.enableGlobalEvent(GameCommonInfo.WINDOW_MEDIATOR_NPC_EVENT);
+				global::UIRootWrapper.instance.enableGlobalEvent(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
 				ApplicationControllerCenter.getInstance().myPlayerApplicationController().enableKeyControl();
 			}
 		}

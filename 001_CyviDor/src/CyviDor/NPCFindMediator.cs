@@ -24,7 +24,7 @@ namespace CyviDor
         private int m_endCachedContinuePathID = 0; //传送之后在触发寻路
 
         public NPCFindMediator()
-			: base("NPC_FIND_MEDIATOR", "NPCFindPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.PopupDefault)
+			: base("NPC_FIND_MEDIATOR", "NPCFindPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup)
         {
 
         }

@@ -48,7 +48,7 @@ namespace CyviDor
 		private List<object> m_waitQueue = new List<object>();// 等待队列信息，有对话需要忽略或者延迟操作时会存储
 		private bool m_bWait2TryHide;// 是否为等待tryHide状态
 		
-		public NPCTalkMediator() : base("NPC_TALK_MEDIATOR", "NPCTalkPF", CommonEnumDefine.WindowLayerIndex.HIGH, -1, false)
+		public NPCTalkMediator() : base("NPC_TALK_MEDIATOR", "NPCTalkPF", CommonEnumDefine.WindowLayerIndex.Navigation, -1, false)
 		{
 		}
 		

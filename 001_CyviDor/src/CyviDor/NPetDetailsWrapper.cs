@@ -367,7 +367,7 @@ namespace CyviDor
         {
             // Adds add-percent values by attribute key over all pets in the sort list, skipping
             // any pet whose rank row is missing.
-            List<ClientItem> list = AppCC.instance.itemController.getPetSortList();
+            List<ClientItem> list = AppCC.instance.itemController.getPetSortList(1);
             if (m_addDic == null)
             {
                 m_addDic = new Dictionary<int, int>();

@@ -1013,7 +1013,7 @@ namespace CyviDor
             }
             else if (flag && isAskQuality)
             {
-                ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(0x63c, new object[0]), string.Empty, "eat", PromptDefine.ButtonStyle.OkCancel, this, PromptDefine.AudioStyle.Confirm);
+                ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(0x63c, new object[0]), string.Empty, "eat", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
             }
             else
             {

@@ -14,7 +14,7 @@ namespace CyviDor
 	{
 		private NPetExchangeView m_view;
 
-		public NPetExchangeMediator () : base (BaseWindowMediatorNames.NPET_EXCHANGE_MEDIATOR, "NPetExchangePF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Level_1, 159, true, null, 0, 0, false, false, false, false, false)
+		public NPetExchangeMediator () : base (WindowMediatorNameDefine.NPET_EXCHANGE_MEDIATOR, "NPetExchangePF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, 159, true, null, 0, 0, false, false, false, false, false)
 		{
 			// Dims the background behind this window.
 			m_modeAlpha = 0.8f;

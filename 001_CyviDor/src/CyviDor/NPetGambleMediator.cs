@@ -31,7 +31,7 @@ namespace CyviDor
         private int m_addPower = 0;
 
         public NPetGambleMediator() : base("NPET_GAMBLE_MEDIATOR", "NPetGamblePF",
-            CommonEnumDefine.WindowLayerIndex.NORMAL, -1, false, 0, false, true, false)
+            CommonEnumDefine.WindowLayerIndex.FullScreen, -1, false, 0, false, true, false)
         {
         }
 
@@ -467,7 +467,7 @@ namespace CyviDor
             base.doDestroyWindowInner();
             if (m_scene != null)
             {
-                UIWrapperHelper.instance.destroy(m_scene);
+                UIWrapperHelper.instance.destroy(m_scene, true);
                 m_scene = null;
             }
             ApplicationControllerCenter.getInstance().guideApplicationcontroller().unregisterGuideTargetHandler("FIRST_CANEQUIP_AVATAR");

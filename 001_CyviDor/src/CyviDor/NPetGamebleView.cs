@@ -34,14 +34,14 @@ namespace CyviDor
         protected override void onDispose(bool destroy)
         {
             base.onDispose(destroy);
-            UIWrapperHelper.instance.dispose(ref m_btnClose, destroy);
-            UIWrapperHelper.instance.dispose(ref m_gambleList, destroy);
-            UIWrapperHelper.instance.dispose(ref m_myNumTxt, destroy);
-            UIWrapperHelper.instance.dispose(ref m_btnShop, destroy);
-            UIWrapperHelper.instance.dispose(ref m_LabelContain, destroy);
-            UIWrapperHelper.instance.dispose(ref m_LabelSystemContent, destroy);
-            UIWrapperHelper.instance.dispose(ref m_historyContain, destroy);
-            UIWrapperHelper.instance.dispose(ref m_btnOut, destroy);
+            UIWrapperHelper.instance.dispose(m_btnClose, false, destroy);
+            UIWrapperHelper.instance.dispose(m_gambleList, false, destroy);
+            UIWrapperHelper.instance.dispose(m_myNumTxt, false, destroy);
+            UIWrapperHelper.instance.dispose(m_btnShop, false, destroy);
+            UIWrapperHelper.instance.dispose(m_LabelContain, false, destroy);
+            UIWrapperHelper.instance.dispose(m_LabelSystemContent, false, destroy);
+            UIWrapperHelper.instance.dispose(m_historyContain, false, destroy);
+            UIWrapperHelper.instance.dispose(m_btnOut, false, destroy);
         }
         protected override void onInitWrapper()
         {

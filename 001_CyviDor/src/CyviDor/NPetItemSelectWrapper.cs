@@ -25,10 +25,10 @@ namespace CyviDor
        protected override void onDispose(bool destroy)
        {
             base.onDispose(destroy);
-            UIWrapperHelper.instance.dispose(ref m_equipSp, destroy);
-            UIWrapperHelper.instance.dispose(ref m_qualitySP, destroy);
-            UIWrapperHelper.instance.dispose(ref m_hookWrapper, destroy);
-            UIWrapperHelper.instance.dispose(ref m_canDOSP, destroy);
+            UIWrapperHelper.instance.dispose(m_equipSp, false, destroy);
+            UIWrapperHelper.instance.dispose(m_qualitySP, false, destroy);
+            UIWrapperHelper.instance.dispose(m_hookWrapper, false, destroy);
+            UIWrapperHelper.instance.dispose(m_canDOSP, false, destroy);
        }
        protected override void onInitWrapper()
        {

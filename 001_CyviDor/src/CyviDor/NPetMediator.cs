@@ -22,7 +22,7 @@ namespace CyviDor
         int m_addPower;
 
         public NPetMediator()
-            : base("NPET_MEDIATOR", "NPetPF", CommonEnumDefine.WindowLayerIndex.WINDOW_LAYER_3, 148) { }
+            : base("NPET_MEDIATOR", "NPetPF", CommonEnumDefine.WindowLayerIndex.FullScreen, 148) { }
         /// <summary>
         /// Set by OPEN_NPET and consumed once in doPrepareWindow, after which it is cleared so the
         /// next open selects nothing.
@@ -353,7 +353,7 @@ namespace CyviDor
                 // A model id of 0 or less means no avatar texture is held.
                 if (modelID > 0)
                 {
-                    ApplicationControllerCenter.getInstance().textureRenderApplicationController().tryReleaseRenderTextureByModelID(modelID, m_view.m_petAvatar);
+                    ApplicationControllerCenter.getInstance().textureRenderApplicationController().tryReleaseRenderTextureByModelID(modelID, m_view.m_petAvatar, true);
                 }
             }
         }

@@ -30,13 +30,13 @@ namespace CyviDor
         protected override void onDispose(bool destroy)
         {
             base.onDispose(destroy);
-            UIWrapperHelper.instance.dispose(ref m_btnClose, destroy);
-            UIWrapperHelper.instance.dispose(ref m_curHook, destroy);
-            UIWrapperHelper.instance.dispose(ref m_nextHook, destroy);
-            UIWrapperHelper.instance.dispose(ref m_needLvTxt, destroy);
-            UIWrapperHelper.instance.dispose(ref m_btnRankUp, destroy);
-            UIWrapperHelper.instance.dispose(ref m_notEnoughTxt, destroy);
-            UIWrapperHelper.instance.dispose(ref m_percenAddTxt, destroy);
+            UIWrapperHelper.instance.dispose(m_btnClose, false, destroy);
+            UIWrapperHelper.instance.dispose(m_curHook, false, destroy);
+            UIWrapperHelper.instance.dispose(m_nextHook, false, destroy);
+            UIWrapperHelper.instance.dispose(m_needLvTxt, false, destroy);
+            UIWrapperHelper.instance.dispose(m_btnRankUp, false, destroy);
+            UIWrapperHelper.instance.dispose(m_notEnoughTxt, false, destroy);
+            UIWrapperHelper.instance.dispose(m_percenAddTxt, false, destroy);
         }
         protected override void onInitWrapper()
         {

@@ -113,7 +113,7 @@ namespace CyviDor
                 wrap2.updateExpLeftCount();
                 // Throws if base_id has no NPetConfigData entry, because the result is used
                 // without a null check.
-                NPetConfigData p_npetVo = ConfigDataManagerCenter.getInstance().getData((int)CommonEnumDefine.GameCSVType.NPUPET, client2.base_id) as NPetConfigData;
+                NPetConfigData p_npetVo = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.NPET, client2.base_id) as NPetConfigData;
                 if (list.Contains(client2.item_id))
                 {
                     wrap2.m_userWrapper.show();
@@ -184,7 +184,7 @@ namespace CyviDor
             for (int i = 0; i < cList.Count; i++)
             {
                 ClientItem clientItem = cList[i];
-                NPetConfigData p_npetVo = CDMC.instance.getData((int)CommonEnumDefine.GameCSVType.NPUPET, clientItem.base_id) as NPetConfigData;
+                NPetConfigData p_npetVo = CDMC.instance.getData((int)ConfigDataType.NPET, clientItem.base_id) as NPetConfigData;
                 int equipSlot = p_npetVo.getEquipSlot();
                 if (equipSlot != slot)
                 {

@@ -20,11 +20,10 @@ namespace CyviDor
         public int m_shopType;
         public NPetShopMediator()
             : base(
-            mName: "NPET_SHOP_MEDIATOR"
-            , viewUrl: "NPetShopPF"
-            , winAlignType: UIWidget.Pivot.Center
-            , lyyerIndex: CommonEnumDefine.WindowLayerIndex.MID_LAYER
-            , mDepth: 160
+            mediatorName: "NPET_SHOP_MEDIATOR"
+            , viewType: "NPetShopPF"
+            , winArea: UIWidget.Pivot.Center
+            , layerIndex: CommonEnumDefine.WindowLayerIndex.Popup
         )
         {
 

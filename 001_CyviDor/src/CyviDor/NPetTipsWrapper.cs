@@ -70,7 +70,7 @@ public class NPetTipsWrapper : UIWrapper
         m_btnXieXIa.hide();
 
         // The model is chosen by rank, so the avatar changes as the pet ranks up.
-        NPetConfigData npc = ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.CDD_PET, item.base_id) as NPetConfigData;
+        NPetConfigData npc = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.NPET, item.base_id) as NPetConfigData;
         AppCC.instance.textureRenderApplicationController().trySetRenderTextureByModelID
             (npc.getConfigID((int)item.pet_rank), m_petAvatar, TextureRenderCameraPositionType.TRCPT_PET_TIPS);
 
@@ -140,7 +140,7 @@ public class NPetTipsWrapper : UIWrapper
             m_btnUnEquip.m_noticeSP.hide();
         }
 
-        NPetConfigData npc = ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.CDD_PET, item.base_id) as NPetConfigData;
+        NPetConfigData npc = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.NPET, item.base_id) as NPetConfigData;
         AppCC.instance.textureRenderApplicationController().trySetRenderTextureByModelID
             (npc.getConfigID((int)item.pet_rank), m_petAvatar, TextureRenderCameraPositionType.TRCPT_PET_TIPS);
 

@@ -271,7 +271,7 @@ namespace CyviDor {
             }
             // A button left without a type is given NormalPressed.
             if (this.buttonType == UIButtonWrapperDefine.ButtonType.None) {
-                this.buttonType = UIButtonWrapperDefine.ButtonType.NormalPressed;
+                this.buttonType = UIButtonWrapperDefine.ButtonType.Default;
             }
         }
 

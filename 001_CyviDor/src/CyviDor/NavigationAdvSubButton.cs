@@ -42,7 +42,7 @@ namespace CyviDor
             base.onInitWrapper();
             if (this.buttonType == UIButtonWrapperDefine.ButtonType.None)
             {
-                this.buttonType = UIButtonWrapperDefine.ButtonType.Navigation;
+                this.buttonType = UIButtonWrapperDefine.ButtonType.System;
             }
         }
 

@@ -190,7 +190,7 @@ namespace CyviDor
             }
             if (this.buttonType == UIButtonWrapperDefine.ButtonType.None)
             {
-                this.buttonType = UIButtonWrapperDefine.ButtonType.Navigation;
+                this.buttonType = UIButtonWrapperDefine.ButtonType.System;
             }
         }
 

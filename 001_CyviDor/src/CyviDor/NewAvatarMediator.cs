@@ -13,7 +13,7 @@ namespace CyviDor
 		//属性信息
 		private List<KeyValueVO> m_attrvoList = null;
 		private int m_addPower = 0;
-		public NewAvatarMediator () : base("NEW_AVATAR_MEDIATOR", "NewAvatarPF", CommonEnumDefine.WindowLayerIndex.LayerFullScreen, -1,false,0,false, true ,false)
+		public NewAvatarMediator () : base("NEW_AVATAR_MEDIATOR", "NewAvatarPF", CommonEnumDefine.WindowLayerIndex.FullScreen, -1,false,0,false, true ,false)
 		{
 			
 		}
@@ -202,7 +202,7 @@ namespace CyviDor
 
 		protected override void doShowWindowInner()
 		{
-			ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideStart(GuideDefine.AVATAR_MY_UI_PREPARED_S);			
+			ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideStart(GuideNotifications.AVATAR_MY_UI_PREPARED_S);			
 		}
 
 		//加载

@@ -49,7 +49,7 @@ namespace CyviDor
 		
 		private FtSdkLoginVo m_loginVo;
 
-		public NewLoginMediator() : base("NEW_LOGIN_MEDIATOR", "Login2PF", CommonEnumDefine.WindowLayerIndex.BaseFull, 0, false, 0.0f, false, false) { }
+		public NewLoginMediator() : base("NEW_LOGIN_MEDIATOR", "Login2PF", CommonEnumDefine.WindowLayerIndex.FullScreen, 0, false, 0.0f, false, false) { }
 		
 		protected void CheckAntiAddictionState()
 		{
@@ -225,7 +225,7 @@ namespace CyviDor
 					DebugInfo.Log("------------+++++++++++++++++++get list end noti ");
 				}
 
-				ApplicationControllerCenter.getInstance().audioApplicationController().stopBGMByScene(GameCommonRes.instance.audioId_bgmLogin, AudioPlayer.StopMode.Fadeout, true, 1.5f);
+				ApplicationControllerCenter.getInstance().audioApplicationController().stopBGMByScene(GameCommonRes.instance.audioId_bgmLogin, AudioPlayer.StopMode.FadeOut, true, 1.5f);
 
 				m_view.hideHintLabel();
 				m_view.showLoopEffect(false);
@@ -289,7 +289,7 @@ namespace CyviDor
 
 				GameFunction.showMediator(MediatorDefine.NEW_LOGIN_MEDIATOR);
 
-				ApplicationControllerCenter.getInstance().guideApplicationcontroller().showUITrigger((int)GuideTriggerDefine.Type.FirstSceneFirstPlay);
+				ApplicationControllerCenter.getInstance().guideApplicationcontroller().showUITrigger((int)GuideTriggerDefine.Type.FirstSceneFirstPlay, null, null);
 
 			}
 			else if (notification.Name == MediatorDefine.LOGIN_SCENE_PREPARED)
@@ -687,7 +687,7 @@ namespace CyviDor
 
 			doLoadLoginScene();
 			UIRootWrapper.instance.hideSimpleLoading();
-			ApplicationControllerCenter.getInstance().audioApplicationController().playBGMByScene(GameCommonRes.instance.audioId_bgmLogin, AudioPlayer.StartMode.DefaultCurrentTime, AudioPlayer.StopMode.Fadeout);
+			ApplicationControllerCenter.getInstance().audioApplicationController().playBGMByScene(GameCommonRes.instance.audioId_bgmLogin, AudioPlayer.StartMode.Immediate, AudioPlayer.StopMode.FadeOut);
 			
 		}
 
@@ -760,11 +760,11 @@ namespace CyviDor
 
 					if(GameCommonInfo.PLATFORM_MODE == (int)SdkName.QuickSdk || GameCommonInfo.PLATFORM_MODE == (int)SdkName.QuickAppStore)
 					{
-						ApplicationControllerCenter.getInstance().promptApplicationController().showFreePromptMessageBox(StringUtils.combine("檢測到新的遊戲版本，是否更新新", "\n"), "（需前往應用商店下載）", string.Empty, "newapk", PromptDefine.ButtonStyle.OkCancel, NGUIText.Alignment.Center, UILabel.Overflow.ResizeFreely, this, PromptDefine.AudioStyle.Confirm, true);
+						ApplicationControllerCenter.getInstance().promptApplicationController().showFreePromptMessageBox(StringUtils.combine("檢測到新的遊戲版本，是否更新新", "\n"), "（需前往應用商店下載）", string.Empty, "newapk", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, NGUIText.Alignment.Center, UILabel.Overflow.ResizeFreely, this, PromptDefine.AudioStyle.Confirm, true);
 					}
 					else
 					{
-						ApplicationControllerCenter.getInstance().promptApplicationController().showFreePromptMessageBox("檢測到新的遊戲版本，是否更新新", string.Empty, string.Empty, "newapk", PromptDefine.ButtonStyle.OkCancel, NGUIText.Alignment.Center, UILabel.Overflow.ResizeFreely, this, PromptDefine.AudioStyle.Confirm, true);
+						ApplicationControllerCenter.getInstance().promptApplicationController().showFreePromptMessageBox("檢測到新的遊戲版本，是否更新新", string.Empty, string.Empty, "newapk", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, NGUIText.Alignment.Center, UILabel.Overflow.ResizeFreely, this, PromptDefine.AudioStyle.Confirm, true);
 					}
 					return;
 				}
@@ -965,8 +965,8 @@ namespace CyviDor
 		{
 			base.doDestroyWindowInner();
 
-			UIWrapperHelper.instance.dispose(m_loginCamera);
-			UIWrapperHelper.instance.dispose(m_loginScene);
+			UIWrapperHelper.instance.dispose(m_loginCamera, false, true);
+			UIWrapperHelper.instance.dispose(m_loginScene, false, true);
 
 
 			m_preloadAssetList.Clear();
@@ -1246,7 +1246,7 @@ namespace CyviDor
 			m_view.showHintLabel("獲取角色列表");
 
 			ApplicationControllerCenter.getInstance().localinfoController.updateLocalInfo(m_curServer != null ? m_curServer.serverid : 0);//记录本次登录的服务器id
-			ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerMsgSendEventListener(PacketDefine.PACKET_16_ROLE_LIST_REQUEST, this);
+			ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerMsgSendEventListener((int)com.bridano.v2.character.kChar.kMessageChar_GetCharList_C, this);
 
 			sendNotification(MediatorDefine.GET_SERVER_ROLE_LIST_DO);
 		}
@@ -1453,11 +1453,11 @@ namespace CyviDor
 
 				if (ApplicationControllerCenter.getInstance().myPlayerApplicationController().getCharTotal() > 0)
 				{
-					ApplicationControllerCenter.getInstance().audioApplicationController().playBGMByScene(GameCommonRes.instance.audioId_bgmCreateSelectRole, AudioPlayer.StartMode.DefaultCurrentTime, AudioPlayer.StopMode.Fadeout);
+					ApplicationControllerCenter.getInstance().audioApplicationController().playBGMByScene(GameCommonRes.instance.audioId_bgmCreateSelectRole, AudioPlayer.StartMode.Immediate, AudioPlayer.StopMode.FadeOut);
 				}
 				else
 				{
-					ApplicationControllerCenter.getInstance().audioApplicationController().playBGMByScene(GameCommonRes.instance.audioId_bgmCreateRole, AudioPlayer.StartMode.DefaultCurrentTime, AudioPlayer.StopMode.Fadeout);
+					ApplicationControllerCenter.getInstance().audioApplicationController().playBGMByScene(GameCommonRes.instance.audioId_bgmCreateRole, AudioPlayer.StartMode.Immediate, AudioPlayer.StopMode.FadeOut);
 				}
 
 
@@ -1606,7 +1606,7 @@ namespace CyviDor
 			m_loginScenePreloadPkg = ApplicationControllerCenter.getInstance().loadApplicationController().activePackageLoad("LoginPreload", false);
 
 			ApplicationControllerCenter.getInstance().loadApplicationController().addPackageLoadAsset(m_loginScenePreloadPkg, LoadApplicationController.LoadAssetType.GameObject, string.Format("{0}.kassetbundle", "effect_CommonRes"), HEADER_LOAD_KEY, null, true);
-			ApplicationControllerCenter.getInstance().loadApplicationController().addPackageLoadAsset(m_loginScenePreloadPkg, LoadApplicationController.LoadAssetType.GameObject, ResourcePath.getUIPath(WindowMediatorNameDefine.getMediatorResByName(WindowMediatorNameDefine.CREATE_ROLE_MEDIATOR)));
+			ApplicationControllerCenter.getInstance().loadApplicationController().addPackageLoadAsset(m_loginScenePreloadPkg, LoadApplicationController.LoadAssetType.GameObject, ResourcePath.getUIPath(WindowMediatorNameDefine.getMediatorResByName(WindowMediatorNameDefine.CREATE_ROLE_MEDIATOR)), WindowMediatorNameDefine.getMediatorResByName(WindowMediatorNameDefine.CREATE_ROLE_MEDIATOR));
 			ApplicationControllerCenter.getInstance().loadApplicationController().addPackageLoadAsset(m_loginScenePreloadPkg, LoadApplicationController.LoadAssetType.GameObject, ResourcePath.getUIPath(HEADER_LOAD_KEY), HEADER_LOAD_KEY);
 
 
@@ -1948,7 +1948,7 @@ namespace CyviDor
 		}
 		public void onMessageSendFailed(int msgId)
 		{
-			if (msgId == PacketDefine.PACKET_16_ROLE_LIST_REQUEST)
+			if (msgId == (int)com.bridano.v2.character.kChar.kMessageChar_GetCharList_C)
 			{
 				doGetServerRoleList();
 			}

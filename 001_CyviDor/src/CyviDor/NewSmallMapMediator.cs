@@ -803,7 +803,7 @@ namespace CyviDor
                 }
                 // The guide step is completed before the map opens, including when this click
                 // closes the map.
-                ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideComplete(GuideDefine.DO_OPEN_MAP);
+                ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideComplete(GuideNotifications.DO_OPEN_MAP);
                 var mapMediator = (NewMapMediator)this.Facade.RetrieveMediator("NEW_MAP_MEDIATOR");
                 if (!mapMediator.isWindowVisibled())
                 {

@@ -235,7 +235,7 @@ namespace CyviDor
                 {
                     result = true;
                     m_btnActTaskDoingSp.show();
-                    ApplicationControllerCenter.getInstance().guideApplicationcontroller().tryTriggerGuide(800, (int)LockSystemType.GameAlive);
+                    ApplicationControllerCenter.getInstance().guideApplicationcontroller().tryTriggerGuide(800, GuideTriggerConfigData.TRIGGER_VALUE_OP_SYS_ACTIVITY_REACH);
                 }
             }
             return result;

@@ -14,7 +14,7 @@ namespace CyviDor
         private NewSysView m_view;
         protected NewSysOpenVO m_levelVO;
 
-        public NewSysMediator() : base("NEW_SYS_MEDIATOR", "NewSysPF", CommonEnumDefine.PromptLevel.MainLevel, -1, false, false, false, false)
+        public NewSysMediator() : base("NEW_SYS_MEDIATOR", "NewSysPF", CommonEnumDefine.PromptLevel.Common, -1, false, false, false, false)
         {
         }
 

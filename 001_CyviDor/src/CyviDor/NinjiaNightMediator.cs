@@ -109,7 +109,7 @@ namespace CyviDor
                 {
                     isCountStart = false;
                     isStart = false;
-                    m_gameResult = (int)GAME_RESULT.FAILED;
+                    m_gameResult = CyviDorDef.GAME_RESULT_FAILED;
                     callPlayTimeOverAnimator();
                     return;
                 }
@@ -134,11 +134,11 @@ namespace CyviDor
                     isStart = false;
                     if (board.hasNinjia)
                     {
-                        m_gameResult = (int)GAME_RESULT.WIN;
+                        m_gameResult = CyviDorDef.GAME_RESULT_SUCCESS;
                     }
                     else
                     {
-                        m_gameResult = (int)GAME_RESULT.FAILED;
+                        m_gameResult = CyviDorDef.GAME_RESULT_FAILED;
                     }
                     // The result is reported before any animation, so the outcome does not depend
                     // on the reveal finishing.
@@ -165,8 +165,8 @@ namespace CyviDor
             // The effect sits 10 units below the tapped board.
             ninjiaShootAnimator.transform.localPosition = new Vector3(pos.x, pos.y - 10, pos.z);
             ninjiaShootAnimator.localDepth = LAYER_ANIMATOR;
-            this.playAnimator(ninjiaShootAnimator, "01");
-            if (m_gameResult == (int)GAME_RESULT.WIN)
+            this.playAnimator(ninjiaShootAnimator, "01", 0f);
+            if (m_gameResult == CyviDorDef.GAME_RESULT_SUCCESS)
             {
                 Invoke("playAnswerNinjiaAnimation", SHOOT_SHOWNINJIA_TIME);
             }
@@ -215,7 +215,7 @@ namespace CyviDor
             // just lowered.
             ninjiaY.GetComponent<UISpriteWrapper>().localDepth = LAYER_NINJIA;
             ninjiaY.fadeShowNinjia(0.6f);
-            if (m_gameResult == (int)GAME_RESULT.WIN)
+            if (m_gameResult == CyviDorDef.GAME_RESULT_SUCCESS)
             {
                 AppCC.instance.audioApplicationController().playUISound(audioId_win, false);
             }

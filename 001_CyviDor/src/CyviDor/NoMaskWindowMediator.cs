@@ -21,7 +21,7 @@ namespace CyviDor {
 
         private NoMaskWindowView m_view;
         public NoMaskWindowMediator()
-            : base("NO_MASK_WINDOW_MEDIATOR", "NoMaskWindowPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.PREVIEW, -1, true) {
+            : base("NO_MASK_WINDOW_MEDIATOR", "NoMaskWindowPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Block, -1, true) {
             m_modeAlpha = 0;
         }
 

@@ -18,7 +18,7 @@ public class NoticeMediator : BaseWindowApplicationViewMediator, IUIButtonWrappe
 
 	private NoticeView m_view;
 	public NoticeMediator ()
-		: base ("NOTICE_MEDIATOR", "NoticePF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.FULL_SCREEN, -1, true, null, 0, 0, false, false, true, false, false)
+		: base ("NOTICE_MEDIATOR", "NoticePF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.FullScreen, -1, true, null, 0, 0, false, false, true, false, false)
 	{
 	}
 

@@ -1046,7 +1046,7 @@ namespace CyviDor
             if (ApplicationControllerCenter.getInstance().uiController.getRoleCurCanDoTalant())
             {
                 //开启引导
-                ApplicationControllerCenter.getInstance().guideApplicationcontroller().tryTriggerGuide(800, (int)GUIDE_TYPE.OPEN_SYSTEM_GUIDE);
+                ApplicationControllerCenter.getInstance().guideApplicationcontroller().tryTriggerGuide(800, GuideTriggerConfigData.TRIGGER_VALUE_OP_SYS_ROLE_TALENT);
             }
             NavigationButton roleBtn = m_view.m_btnContainer.getButtonByKey("role");
             bool judge = AppCC.instance.myPlayerController.isSysOpen((int)roleBtn.systemId);

@@ -140,14 +140,14 @@ namespace CyviDor
 				m_avatar.show ();
 				m_npCAvatar.hide ();
 				// 设置主角形象
-				AppCC.instance.textureRenderApplicationController ().trySetMyRenderTexture (m_avatar, (int)UIModelDisplayHookTypeDefine.model917, false);
+				AppCC.instance.textureRenderApplicationController ().trySetMyRenderTexture (m_avatar, 917, false);
 				
 			} else if (charid > 0 && charid != GameCommonInfo.MY_UID) {
 				m_avatar.show ();
 				m_npCAvatar.hide ();
 				RoleData queryRole = AppCC.instance.roleDataController.getFirstRole (charid, 0);
 				if (queryRole != null) {
-					AppCC.instance.textureRenderApplicationController ().trySetRenderTextureByRoleData (queryRole, m_avatar, (int)UIModelDisplayHookTypeDefine.model917);
+					AppCC.instance.textureRenderApplicationController ().trySetRenderTextureByRoleData (queryRole, m_avatar, 917);
 					
 				} else {
 					// 先通过getOtherplayer发到服务器取得玩家信息. 取得后会重走该方法
@@ -159,7 +159,7 @@ namespace CyviDor
 			} else if (npcModelid > 0) {
 				m_avatar.hide ();
 				m_npCAvatar.show ();
-				AppCC.instance.textureRenderApplicationController().trySetRenderTextureByModelID(npcModelid, m_npCAvatar, (int)UIModelDisplayHookTypeDefine.model917);
+				AppCC.instance.textureRenderApplicationController().trySetRenderTextureByModelID(npcModelid, m_npCAvatar, 917);
 			}
 		}
 	}

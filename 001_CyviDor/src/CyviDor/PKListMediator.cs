@@ -17,7 +17,7 @@ namespace CyviDor
 		private PKListView m_view;
 		public PKListMediator() : base("PK_LIST_MEDIATOR", "PkMatchListPF", 
 		                               UIWidget.Pivot.Center, 
-		                               CommonEnumDefine.WindowLayerIndex.Bottom, 
+		                               CommonEnumDefine.WindowLayerIndex.Popup, 
 		                               -1)
 		{
 			

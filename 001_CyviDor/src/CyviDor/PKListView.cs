@@ -145,8 +145,8 @@ namespace CyviDor
 		
 		public void setLimit()
 		{
-			LimitInfo info = ApplicationControllerCenter.instance.myPlayerApplicationController ().getDayLimitInfo ((int)CommonFunctionDefine.NetID.RANK);
-			LimitInfo infobuy = ApplicationControllerCenter.instance.myPlayerApplicationController ().getDayLimitInfo ((int)CommonFunctionDefine.NetID.RANK_BUY);
+			LimitInfo info = ApplicationControllerCenter.instance.myPlayerApplicationController ().getDayLimitInfo ((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_PKMatchTimes);
+			LimitInfo infobuy = ApplicationControllerCenter.instance.myPlayerApplicationController ().getDayLimitInfo ((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_BuyPKMatchTimes);
 			
 			// Remaining challenges are the daily total minus used plus purchased; for example 5
 			// total, 6 used, 2 bought leaves 1.

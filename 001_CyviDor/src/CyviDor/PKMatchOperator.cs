@@ -123,7 +123,7 @@ namespace CyviDor
 		{
 			if (m_loadAniData == null)
 			{
-				m_loadAniData = new UITweenData(UITweenData.TweenType.ALPHA);
+				m_loadAniData = new UITweenData(UITweenData.TweenType.Alpha);
 				m_loadAniData.setFrom(1);
 				m_loadAniData.setTo(0);
 				m_loadAniData.duration = 0.4f;
@@ -138,7 +138,7 @@ namespace CyviDor
 		{
 			if (m_loadAniDirectlyData == null)
 			{
-				m_loadAniDirectlyData = new UITweenData(UITweenData.TweenType.ALPHA);
+				m_loadAniDirectlyData = new UITweenData(UITweenData.TweenType.Alpha);
 				m_loadAniDirectlyData.setFrom(1);
 				m_loadAniDirectlyData.setTo(0);
 				// A near-zero duration that hides the labels effectively at once, while still
@@ -155,7 +155,7 @@ namespace CyviDor
 		{
 			if (m_loadRankAniData == null)
 			{
-				m_loadRankAniData = new UITweenData(UITweenData.TweenType.ALPHA);
+				m_loadRankAniData = new UITweenData(UITweenData.TweenType.Alpha);
 				m_loadRankAniData.setFrom(0);
 				m_loadRankAniData.setTo(1);
 				m_loadRankAniData.duration = 0.4f;

@@ -73,13 +73,13 @@ namespace CyviDor
 						// Pet ids below 2 create no pet.
 						if(petId >= 2)
 						{
-							PetConfigData petConfigdata = ConfigDataManagerCenter.getInstance().getData(ConfigType.PET, petId) as PetConfigData;
+							PetConfigData petConfigdata = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.PET, petId) as PetConfigData;
 							if(petConfigdata != null)
 							{
                                 int id = roleData.uniqueID;
                                 // The pet uses the negated NPC id so it has its own key, and
                                 // setOwnerId links it back to the NPC.
-                                m_pet = ApplicationControllerCenter.getInstance().playerApplicationController().createPet(-id, petConfigdata.getConfigId(), RoadLevel.NORMAL, 1, CopyItemConfig.ItemSubType.COMMON_PET);
+                                m_pet = ApplicationControllerCenter.getInstance().playerApplicationController().createPet(-id, petConfigdata.getConfigId(), RoadLevel.NORMAL, 1, CopyItemConfig.ItemSubType.ITEM_SUBTYPE_PET);
 								m_pet.setInCity();
 								m_pet.getRoleData().setOwnerId(roleData.uniqueID);
                                 m_pet.getFighter().getPlayerDataMediator().setIgnoreGravity(true, false);

@@ -17,7 +17,7 @@ namespace CyviDor
 		protected int m_rankType;
 
 		public PKRankMediator()
-			: base("PK_RANK_MEDIATOR", "PkRankPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Window, -1, true, null)
+			: base("PK_RANK_MEDIATOR", "PkRankPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1, true, null)
 		{
 		}
 

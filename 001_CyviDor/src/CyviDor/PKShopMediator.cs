@@ -19,7 +19,7 @@ namespace CyviDor
 		public int m_shopType;
 
 		public PKShopMediator()
-			: base("PK_SHOP_MEDIATOR", "PkShopPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Window, -1, true, null)
+			: base("PK_SHOP_MEDIATOR", "PkShopPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1, true, null)
 		{
 		}
 

@@ -24,7 +24,7 @@ namespace CyviDor
 		private CopyConfigData m_config;
 
         public PVPResultMediator()
-            : base(MediatorConstant.PVP_RESULT_MEDIATOR, "PvPResultPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.NET_LOADING) {
+            : base(MediatorConstant.PVP_RESULT_MEDIATOR, "PvPResultPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup) {
 
 		}
 		
@@ -67,16 +67,16 @@ namespace CyviDor
 				
 				// Only these copy types open the result window; BIANFENG has a return path in
 				// goBack but never opens this window.
-				if (copyCfg.getCopyType() == CopyConfigType.COPY_TYPE_PKMATCH 
-					|| copyCfg.getCopyType() == CopyConfigType.COPY_TYPE_PVP 
-					|| copyCfg.getCopyType() == CopyConfigType.COPY_TYPE_ROB_SHIP 
-					|| copyCfg.getCopyType() == CopyConfigType.COPY_TYPE_PK_SCORE 
-					|| copyCfg.getCopyType() == CopyConfigType.COPY_TYPE_GANG 
-					|| copyCfg.getCopyType() == CopyConfigType.COPY_TYPE_GANG_CITY 
-					|| copyCfg.getCopyType() == CopyConfigType.COPY_TYPE_ENERGY 
-					|| copyCfg.getCopyType() == CopyConfigType.COPY_TYPE_SINGLE_SCORE
-                    || copyCfg.getCopyType() == CopyConfigType.COPY_TYPE_BOAT_FIGHT
-                    || copyCfg.getCopyType() == CopyConfigType.COPY_TYPE_TVT
+				if (copyCfg.getCopyType() == CopyDefine.COPY_TYPE_TEAM_PK 
+					|| copyCfg.getCopyType() == CopyDefine.COPY_TYPE_TEAM_PVP 
+					|| copyCfg.getCopyType() == CopyDefine.COPY_TYPE_ROB_SHIP 
+					|| copyCfg.getCopyType() == CopyDefine.COPY_TYPE_PK_SCORE 
+					|| copyCfg.getCopyType() == CopyDefine.COPY_TYPE_GANG_BATTLE 
+					|| copyCfg.getCopyType() == CopyDefine.COPY_TYPE_TEAM_GVG 
+					|| copyCfg.getCopyType() == CopyDefine.COPY_TYPE_TEAM_PVE 
+					|| copyCfg.getCopyType() == CopyDefine.COPY_TYPE_SINGLE_SCORE
+                    || copyCfg.getCopyType() == CopyDefine.COPY_TYPE_BOAT
+                    || copyCfg.getCopyType() == CopyDefine.COPY_TYPE_TVT
 				)
 				{
 					// Must be set before showMediator, because showing the window runs initData,
@@ -138,47 +138,47 @@ namespace CyviDor
         public static void goBack(int copyid)
         {
 			CopyConfigData copyCfg = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.COPY,copyid) as CopyConfigData;
-			if (copyCfg.getCopyType() == CopyConfigType.COPY_TYPE_PKMATCH)
+			if (copyCfg.getCopyType() == CopyDefine.COPY_TYPE_TEAM_PK)
 			{
 				processReturnPkmatch(copyid);
 			}
-			else if (copyCfg.getCopyType() == CopyConfigType.COPY_TYPE_BIANFENG)
+			else if (copyCfg.getCopyType() == CopyDefine.COPY_TYPE_EXPEDITION)
 			{
 				processReturnExpedition(copyid);
 			}
-			else if (copyCfg.getCopyType() == CopyConfigType.COPY_TYPE_ENERGY)
+			else if (copyCfg.getCopyType() == CopyDefine.COPY_TYPE_TEAM_PVE)
 			{
 				processReturnTeamCopy(copyid);
 			}
-			else if (copyCfg.getCopyType() == CopyConfigType.COPY_TYPE_PVP)
+			else if (copyCfg.getCopyType() == CopyDefine.COPY_TYPE_TEAM_PVP)
 			{
 				processReturnPVP(copyid);
 			}
-			else if (copyCfg.getCopyType() == CopyConfigType.COPY_TYPE_ROB_SHIP)
+			else if (copyCfg.getCopyType() == CopyDefine.COPY_TYPE_ROB_SHIP)
 			{
 				processReturnRobShip(copyid);
 			}
-            else if (copyCfg.getCopyType() == CopyConfigType.COPY_TYPE_BOAT_FIGHT)
+            else if (copyCfg.getCopyType() == CopyDefine.COPY_TYPE_BOAT)
             {
                 processReturnBoat(copyid);
             }
-            else if (copyCfg.getCopyType() == CopyConfigType.COPY_TYPE_GANG_CITY)
+            else if (copyCfg.getCopyType() == CopyDefine.COPY_TYPE_TEAM_GVG)
             {
                 processReturnGangCopy(copyid);
             }
-			else if(copyCfg.getCopyType() == CopyConfigType.COPY_TYPE_PK_SCORE)
+			else if(copyCfg.getCopyType() == CopyDefine.COPY_TYPE_PK_SCORE)
 			{
 				processReturnPkScore(copyid);
 			}
-			else if(copyCfg.getCopyType() == CopyConfigType.COPY_TYPE_SINGLE_SCORE)
+			else if(copyCfg.getCopyType() == CopyDefine.COPY_TYPE_SINGLE_SCORE)
 			{
 				processReturnSingleScore(copyid);
 			}
-            else if (copyCfg.getCopyType() == CopyConfigType.COPY_TYPE_GANG)
+            else if (copyCfg.getCopyType() == CopyDefine.COPY_TYPE_GANG_BATTLE)
             {
                 processReturnGangBattle(copyid);
             }
-            else if (copyCfg.getCopyType() == CopyConfigType.COPY_TYPE_TVT)
+            else if (copyCfg.getCopyType() == CopyDefine.COPY_TYPE_TVT)
             {
                 processReturnTvT(copyid);
             }
@@ -239,7 +239,7 @@ namespace CyviDor
             int cid = 0;
             foreach (BattleConfigData battle in battelLst.Values)
             {
-                if (battle.getFightType() != CommonEnumDefine.FightType.GANG)
+                if (battle.getFightType() != BattleConfigData.FIGHT_TYPE_GANG_BATTLE)
                 {
                     continue;
                 }

@@ -22,7 +22,7 @@ namespace CyviDor
         private MessageChat m_labaMsg;
 
         public PaoMaDengMediator() : base("PAO_MA_DENG_MEDIATOR", "PaoMaDengPF",
-            CommonEnumDefine.PromptLevel.PRIORITY_NORMAL, -1, false, false, false, false)
+            CommonEnumDefine.PromptLevel.Common, -1, false, false, false, false)
         {
         }
 

@@ -147,7 +147,7 @@ namespace CyviDor
 			// Only the scene, building and character types supply an island id here. Other types
 			// leave it at -1 and skip the city path swap.
 			int tmpIslandId = -1;
-			if(pathParams.getConfigPathType() == PathConfigData.TYPE_SCENE)
+			if(pathParams.getConfigPathType() == PathConfigData.TYPE_CITY)
 			{
 				tmpIslandId = pathParams.getConfigPathParam1();
 			}else if(pathParams.getConfigPathType() == PathConfigData.TYPE_BUILDING
@@ -236,10 +236,10 @@ namespace CyviDor
 						// type uses the copy entry type.
 						if(tmpList.getType() == BaseCopyConfigData.TYPE_CITY)
 						{
-							tmpCurUpSceneEntryType = TerrainApplicationController.UP_SCENE_ENTRY_TYPE_SEA;
+							tmpCurUpSceneEntryType = BaseCopyConfigData.TYPE_SEA;
 						}else
 						{
-							tmpCurUpSceneEntryType = TerrainApplicationController.UP_SCENE_ENTRY_TYPE_COPY;
+							tmpCurUpSceneEntryType = BaseCopyConfigData.TYPE_COPY;
 						}
 						tmpCurUpSceneId = tmpCityConfigData.getUpScene();
 					}
@@ -318,7 +318,7 @@ namespace CyviDor
 					}
 				}
 				break;
-			case PathConfigData.TYPE_SCENE:
+			case PathConfigData.TYPE_CITY:
 				GameFunction.hideMediator(NewMapMediator.NAME);
 				int tmpToSceneId = pathParams.getConfigPathParam1();
 				tmpSceneConfig = ConfigDataManagerCenter.getInstance().getData(
@@ -328,7 +328,7 @@ namespace CyviDor
 				{
 					// Copy scenes are reached by a single transport with no sea, island or landing
 					// checks.
-					if(tmpSceneConfig.getSceneType() == ConfigData.SCENE_TYPE_COPY)
+					if(tmpSceneConfig.getSceneType() == BaseCopyConfigData.TYPE_COPY)
 					{
 						createGangFindStep(tmpToSceneId
 						                    , ref tmpStartStep
@@ -339,10 +339,10 @@ namespace CyviDor
 						int tmpEntryType = -1;
 						if(tmpSceneConfig.getType() == BaseCopyConfigData.TYPE_CITY)
 						{
-							tmpEntryType = TerrainApplicationController.UP_SCENE_ENTRY_TYPE_SEA;
+							tmpEntryType = BaseCopyConfigData.TYPE_SEA;
 						}else if(tmpSceneConfig.getType() == BaseCopyConfigData.TYPE_COPY)
 						{
-							tmpEntryType = TerrainApplicationController.UP_SCENE_ENTRY_TYPE_COPY;
+							tmpEntryType = BaseCopyConfigData.TYPE_COPY;
 						}
 						if(tmpSceneConfig.getType() == BaseCopyConfigData.TYPE_CITY)
 						{
@@ -363,10 +363,10 @@ namespace CyviDor
 									int tmpEntryId;
 									if(tmpList.getType() == BaseCopyConfigData.TYPE_CITY)
 									{
-										tmpEntryId = TerrainApplicationController.UP_SCENE_ENTRY_TYPE_SEA;
+										tmpEntryId = BaseCopyConfigData.TYPE_SEA;
 									}else
 									{
-										tmpEntryId = TerrainApplicationController.UP_SCENE_ENTRY_TYPE_COPY;
+										tmpEntryId = BaseCopyConfigData.TYPE_COPY;
 									}
 									
 									createSceneFindStep(tmpToSceneId
@@ -431,7 +431,7 @@ namespace CyviDor
 					int tmpUpSceneId = -1;
 					if(tmpSceneConfig.getType() == BaseCopyConfigData.TYPE_CITY)
 					{
-						tmpEntryType = TerrainApplicationController.UP_SCENE_ENTRY_TYPE_SEA;
+						tmpEntryType = BaseCopyConfigData.TYPE_SEA;
 						CityConfigData tmpCityConfig = ConfigDataManagerCenter.getInstance().getData(
 						    (int)ConfigDataManagerCenter.ConfigDataType.City, tmpSceneConfig.getSceneValue()) as CityConfigData;
 						if(null != tmpCityConfig)
@@ -440,7 +440,7 @@ namespace CyviDor
 						}
 					}else if(tmpSceneConfig.getType() == BaseCopyConfigData.TYPE_COPY)
 					{
-						tmpEntryType = TerrainApplicationController.UP_SCENE_ENTRY_TYPE_COPY;
+						tmpEntryType = BaseCopyConfigData.TYPE_COPY;
 					}
 					
 					createBuildingFindStep(tmpToBuildingSceneId
@@ -469,7 +469,7 @@ namespace CyviDor
 
 					// A copy scene ignores the configured landing. The id is zeroed so the
 					// character steps added below skip any landing boarding.
-					if(tmpSceneConfig.getSceneType() == ConfigData.SCENE_TYPE_COPY)
+					if(tmpSceneConfig.getSceneType() == BaseCopyConfigData.TYPE_COPY)
 					{
 						tmpLandingId = 0;
 						pathParams.landing = false;
@@ -483,7 +483,7 @@ namespace CyviDor
 						int tmpUpSceneId = -1;
 						if(tmpSceneConfig.getType() == BaseCopyConfigData.TYPE_CITY)
 						{
-							tmpEntryType = TerrainApplicationController.UP_SCENE_ENTRY_TYPE_SEA;
+							tmpEntryType = BaseCopyConfigData.TYPE_SEA;
 							CityConfigData tmpCityConfig = ConfigDataManagerCenter.getInstance().getData(
 							    (int)ConfigDataManagerCenter.ConfigDataType.City, tmpSceneConfig.getSceneValue()) as CityConfigData;
 							if(null != tmpCityConfig)
@@ -492,7 +492,7 @@ namespace CyviDor
 							}
 						}else if(tmpSceneConfig.getType() == BaseCopyConfigData.TYPE_COPY)
 						{
-							tmpEntryType = TerrainApplicationController.UP_SCENE_ENTRY_TYPE_COPY;
+							tmpEntryType = BaseCopyConfigData.TYPE_COPY;
 						}
 						// A positive building type means the character is inside a building, so
 						// the route goes into that building before the character steps. Otherwise
@@ -529,10 +529,10 @@ namespace CyviDor
 									int tmpEntryId;
 									if(tmpList.getType() == BaseCopyConfigData.TYPE_CITY)
 									{
-										tmpEntryId = TerrainApplicationController.UP_SCENE_ENTRY_TYPE_SEA;
+										tmpEntryId = BaseCopyConfigData.TYPE_SEA;
 									}else
 									{
-										tmpEntryId = TerrainApplicationController.UP_SCENE_ENTRY_TYPE_COPY;
+										tmpEntryId = BaseCopyConfigData.TYPE_COPY;
 									}
 									
 									createSceneFindStep(tmpToNPCSceneId
@@ -615,7 +615,7 @@ namespace CyviDor
 					}
 				}
 				break;
-			case PathConfigData.TYPE_LANDING_ISLANG:
+			case PathConfigData.TYPE_ISLAND:
 				GameFunction.hideMediator(NewMapMediator.NAME);
 				int tmpLandingToIslandId = pathParams.getConfigPathSceneId();
 				int tmpToLandingId = pathParams.getConfigPathParam1();

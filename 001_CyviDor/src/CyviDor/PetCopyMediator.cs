@@ -15,7 +15,7 @@ namespace CyviDor
 		public PetCopyMediator() : base(
 			"PET_COPY_MEDIATOR",
 			"PetCopyPF",
-			CommonEnumDefine.WindowLayerIndex.Top,
+			CommonEnumDefine.WindowLayerIndex.FullScreen,
 			-1,
 			true,
 			0.5f)
@@ -62,7 +62,7 @@ namespace CyviDor
 				NPetConfigData npetConfig = null;
 				int petCount = PetCopyMediator.m_petIDs.Count;
 				for (int i = 0; i < petCount; ++i) {
-					npetConfig = ConfigDataManagerCenter.getInstance().getData(NPetConfigData.DATA_TYPE_NAME, PetCopyMediator.m_petIDs[i]) as NPetConfigData;
+					npetConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.NPET, PetCopyMediator.m_petIDs[i]) as NPetConfigData;
 					if (npetConfig != null) {
 						UtilityFunction.insertList<int>(lemmas, npetConfig.getLemmas());
 					}
@@ -181,8 +181,8 @@ namespace CyviDor
 
 			// Listeners are registered only when a request is sent, so they are removed here in
 			// case the window closes before a reply arrives.
-			ApplicationControllerCenter.getInstance().keepConnectionApplicationController().unregisterMsgSendEventListener((int)MsgId.MSG_ACTION_COPY, this);
-			ApplicationControllerCenter.getInstance().keepConnectionApplicationController().unregisterMsgSendEventListener((int)MsgId.MSG_PET_COPY_RAISE, this);
+			ApplicationControllerCenter.getInstance().keepConnectionApplicationController().unregisterMsgSendEventListener((int)com.bridano.v2.copy.kCopy.kMessageCopy_EnterSingleCopy_C, this);
+			ApplicationControllerCenter.getInstance().keepConnectionApplicationController().unregisterMsgSendEventListener((int)com.bridano.v2.copy.kCopy.kMessageCopy_RefreshPetCopyReq_C, this);
 
 			if (m_view != null) {
 				ApplicationControllerCenter.getInstance().textureRenderApplicationController().tryReleaseRenderTextureByUID(m_modelID, m_view.petRender, false);
@@ -329,7 +329,7 @@ namespace CyviDor
 		/// </summary>
 		protected void showMainUIs(bool refreshOnly = false)
 		{
-			CopyConfigData copyData = ConfigDataManagerCenter.getInstance().getData(CopyConfigData.DATA_TYPE_NAME, PetCopyMediator.m_copyInfo.copyid) as CopyConfigData;
+			CopyConfigData copyData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.COPY, PetCopyMediator.m_copyInfo.copyid) as CopyConfigData;
 			if (copyData == null) {
 				return;
 			}
@@ -340,7 +340,7 @@ namespace CyviDor
 				m_copyIconID = copyData.getParam();
 
 				if (m_copyIconWrapper != null) {
-					UIWrapperHelper.instance.destroy(m_copyIconWrapper);
+					UIWrapperHelper.instance.destroy(m_copyIconWrapper, true);
 					m_copyIconWrapper = null;
 				}
 				
@@ -405,7 +405,7 @@ namespace CyviDor
 					else {
 						m_view.petItemHooks[i].backgroundSprite = "bg_item";
 					}
-					petData = ConfigDataManagerCenter.getInstance().getData(NPetConfigData.DATA_TYPE_NAME, PetCopyMediator.m_petIDs[i]) as NPetConfigData;
+					petData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.NPET, PetCopyMediator.m_petIDs[i]) as NPetConfigData;
 					if (petData == null) {
 						continue;
 					}
@@ -512,7 +512,7 @@ namespace CyviDor
 		{
 			int fightCount = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getNumAttriBy((kValueType)EValue.EValue_PetCopyLeftTimes);
 			int vipLevel = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getVipLevel();
-			VipConfigData vipData = ConfigDataManagerCenter.getInstance().getData(VipConfigData.DATA_TYPE_NAME, vipLevel) as VipConfigData;
+			VipConfigData vipData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.VIP, vipLevel) as VipConfigData;
 			int maxFightCount = (vipData != null) ? vipData.getPetCopyCount() : 5;
 
 			if (fightCount <= 9) {
@@ -599,7 +599,7 @@ namespace CyviDor
 					continue;
 				}
 
-				lemmaData = ConfigDataManagerCenter.getInstance().getData(CopyLemmaConfigData.DATA_TYPE_NAME, lemmas[i]) as CopyLemmaConfigData;
+				lemmaData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.TYPE_CONFIG_COPY_LEMMA, lemmas[i]) as CopyLemmaConfigData;
 				if (lemmaData == null) {
 					continue;
 				}
@@ -651,7 +651,7 @@ namespace CyviDor
 		{
 			int cItemID = itemID;
 			ItemConfigData itemConfigData = (ConfigDataManagerCenter.getInstance().getData(ItemConfigData.DATA_TYPE_NAME, cItemID) as ItemConfigData);
-			NPetConfigData npetConfig = (ConfigDataManagerCenter.getInstance().getData(NPetConfigData.DATA_TYPE_NAME, cItemID) as NPetConfigData);
+			NPetConfigData npetConfig = (ConfigDataManagerCenter.getInstance().getData(ConfigDataType.NPET, cItemID) as NPetConfigData);
 			if (itemConfigData == null) {
 				this.clearDetails();
 				return;
@@ -674,7 +674,7 @@ namespace CyviDor
 				(ConfigDataManagerCenter.getInstance().getData(ItemConfigData.DATA_TYPE_NAME, pieceItemID) as ItemConfigData) :
 				null;
 			RoleConfigData roleConfig = (roleID > 0) ?
-				(ConfigDataManagerCenter.getInstance().getData(RoleConfigData.DATA_TYPE_NAME, roleID) as RoleConfigData) :
+				(ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_DATA_ROLE, roleID) as RoleConfigData) :
 				null;
 
 			if (roleConfig != null) {
@@ -960,7 +960,7 @@ namespace CyviDor
 			if (m_view.freeRefreshContainer.visible) {
 				this.lockView();
 				
-				ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerMsgSendEventListener((int)MsgId.MSG_PET_COPY_RAISE, this);
+				ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerMsgSendEventListener((int)com.bridano.v2.copy.kCopy.kMessageCopy_RefreshPetCopyReq_C, this);
 				this.sendNotification("REFRESH_PET_COPY_DO", true);
 			}
 			else {
@@ -970,7 +970,7 @@ namespace CyviDor
 				
 				this.lockView();
 				
-				ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerMsgSendEventListener((int)MsgId.MSG_PET_COPY_RAISE, this);
+				ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerMsgSendEventListener((int)com.bridano.v2.copy.kCopy.kMessageCopy_RefreshPetCopyReq_C, this);
 				this.sendNotification("REFRESH_PET_COPY_DO", false);
 			}
 		}
@@ -1046,7 +1046,7 @@ namespace CyviDor
 							continue;
 						}
 						
-						petConfig = ConfigDataManagerCenter.getInstance().getData(NPetConfigData.DATA_TYPE_NAME, petItemConfig.getId()) as NPetConfigData;
+						petConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.NPET, petItemConfig.getId()) as NPetConfigData;
 						if (petConfig == null) {
 							continue;
 						}
@@ -1069,7 +1069,7 @@ namespace CyviDor
 			else if (notification.Name.Equals("BACK_ONLINE_NOTI")) {
 				// The cached offer is dropped after reconnecting unless the player is currently
 				// inside a pet dungeon, so it is fetched fresh on return.
-				if (GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.IN_CITY) || ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentCopyType() != (int)ECopyType.ECopyType_PetCopy) {
+				if (GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.IN_CITY) || ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentCopyType() != CopyDefine.COPY_TYPE_PET) {
 					PetCopyMediator.m_copyInfo = null;
 					if (isWindowVisibled()) {
 						this.clearDetails();
@@ -1127,7 +1127,7 @@ namespace CyviDor
 				NPetConfigData tempPetConfig = null;
 				int count = PetCopyMediator.m_petIDs.Count; 
 				for (int i = 0; i < count; ++i) {
-					tempPetConfig = ConfigDataManagerCenter.getInstance().getData(NPetConfigData.DATA_TYPE_NAME, PetCopyMediator.m_petIDs[i]) as NPetConfigData;
+					tempPetConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.NPET, PetCopyMediator.m_petIDs[i]) as NPetConfigData;
 					// Assumes every ID already in m_petIDs has an NPetConfigData;
 					// handleNotificationInner only adds pets whose config was found, so the cast
 					// is not null-checked.
@@ -1183,7 +1183,7 @@ namespace CyviDor
 				// or onMessageSendFailed.
 				this.lockView();
 				
-				ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerMsgSendEventListener((int)MsgId.MSG_ACTION_COPY, this);
+				ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerMsgSendEventListener((int)com.bridano.v2.copy.kCopy.kMessageCopy_EnterSingleCopy_C, this);
 				this.sendNotification("ENTER_SINGLE_COPY_DO", PetCopyMediator.m_copyInfo.copyid);
 			}
 			else if (wrapper.Equals(m_view.refreshButton)) {
@@ -1196,7 +1196,7 @@ namespace CyviDor
 						LanguageConfig.instance.getCommonString(2131),
 						string.Empty,
 						null,
-						PromptDefine.ButtonStyle.OkAndCancel,
+						PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel,
 						this,
 						PromptDefine.AudioStyle.Confirm);
 					return;
@@ -1245,19 +1245,19 @@ namespace CyviDor
 		// IMessageSendEventListener --------------------------
 		public void onMessageSendSuccess(int msgId)
 		{
-			if (msgId == (int)MsgId.MSG_ACTION_COPY) {
+			if (msgId == (int)com.bridano.v2.copy.kCopy.kMessageCopy_EnterSingleCopy_C) {
 				this.unlockView();
 			}
-			else if (msgId == (int)MsgId.MSG_PET_COPY_RAISE) {
+			else if (msgId == (int)com.bridano.v2.copy.kCopy.kMessageCopy_RefreshPetCopyReq_C) {
 				this.unlockView();
 			}
 		}
 		public void onMessageSendFailed(int msgId)
 		{
-			if (msgId == (int)MsgId.MSG_ACTION_COPY) {
+			if (msgId == (int)com.bridano.v2.copy.kCopy.kMessageCopy_EnterSingleCopy_C) {
 				this.unlockView();
 			}
-			else if (msgId == (int)MsgId.MSG_PET_COPY_RAISE) {
+			else if (msgId == (int)com.bridano.v2.copy.kCopy.kMessageCopy_RefreshPetCopyReq_C) {
 				this.unlockView();
 			}
 		}

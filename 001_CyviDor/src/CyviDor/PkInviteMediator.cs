@@ -22,7 +22,7 @@ namespace CyviDor
 		
 		private List<int> onlineList;
 		
-		public PkInviteMediator():base ("PK_INVITE_MEDIATOR","PkInvitePF",UIWidget.Pivot.Center,CommonEnumDefine.WindowLayerIndex.WINDOW_LAYER3,-1,true,null,0,0,false,true,false,false,false)
+		public PkInviteMediator():base ("PK_INVITE_MEDIATOR","PkInvitePF",UIWidget.Pivot.Center,CommonEnumDefine.WindowLayerIndex.Popup,-1,true,null,0,0,false,true,false,false,false)
 		{
 		}	
 		

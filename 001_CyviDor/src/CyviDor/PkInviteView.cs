@@ -25,10 +25,10 @@ namespace CyviDor
         protected override void onDispose(bool destroy)
         {
             base.onDispose(destroy);
-            UIWrapperHelper.instance.dispose(ref m_btnClose, false, destroy);
-			UIWrapperHelper.instance.dispose(ref m_countTxt, false, destroy);
-            UIWrapperHelper.instance.dispose(ref m_myWrapper, false, destroy);
-            UIWrapperHelper.instance.dispose(ref m_otherWrapper, false, destroy);
+            UIWrapperHelper.instance.dispose(m_btnClose, false, destroy);
+			UIWrapperHelper.instance.dispose(m_countTxt, false, destroy);
+            UIWrapperHelper.instance.dispose(m_myWrapper, false, destroy);
+            UIWrapperHelper.instance.dispose(m_otherWrapper, false, destroy);
             m_timer = null;
             m_waittimer = null;
         }
@@ -54,7 +54,7 @@ namespace CyviDor
                 m_otherWrapper.m_infoTxt.text = string.Empty;
 
                 ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(
-                    LanguageConfig.instance.getCommonString(797), string.Empty, "invite", PromptDefine.ButtonStyle.yes_no, this);
+                    LanguageConfig.instance.getCommonString(797), string.Empty, "invite", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this);
             }
 
             // The decrement after the zero check drives the index to -1 on the final tick, so the
@@ -109,7 +109,7 @@ namespace CyviDor
             if (myinfo != null && myinfo.isCaptain)
             {
                 
-                ApplicationFacade.getInstance().SendNotification(StringDefine.START_PK_DO, m_targetCharid);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.START_PK_DO, m_targetCharid);
             }
         }
 
@@ -117,7 +117,7 @@ namespace CyviDor
         {
             if (wrapper.Equals(m_btnClose))
             {
-                ApplicationFacade.getInstance().SendNotification(StringDefine.CANCEL_INVITE_PK_DO, m_targetCharid);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.CANCEL_INVITE_PK_DO, m_targetCharid);
             }
         }
 
@@ -243,12 +243,12 @@ namespace CyviDor
                 }
                 else
                 {
-                    ApplicationFacade.getInstance().SendNotification(StringDefine.CANCEL_INVITE_PK_DO, m_targetCharid);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.CANCEL_INVITE_PK_DO, m_targetCharid);
                 }
             }
             else if (p.Equals("cancel"))
             {
-                GameFunction.hideMediator(StringDefine.PK_INVITE_MEDIATOR);
+                GameFunction.hideMediator(WindowMediatorNameDefine.PK_INVITE_MEDIATOR);
             }
         }
     }

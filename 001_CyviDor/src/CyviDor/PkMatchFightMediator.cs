@@ -17,9 +17,9 @@ namespace CyviDor
 		private PkMatchFightView m_view;	
 		public int m_charid;
 		
-		public PKMatchFightMediator() : base(ModuleName.PK_MATCH_FIGHT_MEDIATOR, "pkmatchFightPF", 
+		public PKMatchFightMediator() : base(WindowMediatorNameDefine.PK_MATCH_FIGHT_MEDIATOR, "pkmatchFightPF", 
 		                                     UIWidget.Pivot.Center, 
-		                                     CommonEnumDefine.WindowLayerIndex.Bottom, 
+		                                     CommonEnumDefine.WindowLayerIndex.Popup, 
 		                                     -1, true,null,0,0,false,true)
 		{
 		}
@@ -40,8 +40,8 @@ namespace CyviDor
 		{
 			if (notification.Name.Equals ("OPEN_PK_MATCH_FIGHT_BY_CHAR_ID")) {
 				
-				LimitInfo info = ApplicationControllerCenter.instance.myPlayerApplicationController ().getDayLimitInfo ((int)CommonFunctionDefine.NetID.RANK);
-				LimitInfo infobuy = ApplicationControllerCenter.instance.myPlayerApplicationController ().getDayLimitInfo ((int)CommonFunctionDefine.NetID.RANK_BUY);
+				LimitInfo info = ApplicationControllerCenter.instance.myPlayerApplicationController ().getDayLimitInfo ((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_PKMatchTimes);
+				LimitInfo infobuy = ApplicationControllerCenter.instance.myPlayerApplicationController ().getDayLimitInfo ((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_BuyPKMatchTimes);
 				
 				// Same challenge count rule as the list view; the window is not opened when
 				// nothing remains.

@@ -21,13 +21,13 @@ namespace CyviDor
 		{
 			base.onDispose (destroy);
 
-            UIWrapperHelper.instance.dispose(ref m_btnLook, false, destroy);
-            UIWrapperHelper.instance.dispose(ref m_btnClose, false, destroy);
+            UIWrapperHelper.instance.dispose(m_btnLook, false, destroy);
+            UIWrapperHelper.instance.dispose(m_btnClose, false, destroy);
 
-			UIWrapperHelper.instance.dispose (ref m_btnFight, false, destroy);
+			UIWrapperHelper.instance.dispose (m_btnFight, false, destroy);
 
-			UIWrapperHelper.instance.dispose (ref m_myWrapper, false, destroy);
-			UIWrapperHelper.instance.dispose (ref m_otherWrapper, false, destroy);
+			UIWrapperHelper.instance.dispose (m_myWrapper, false, destroy);
+			UIWrapperHelper.instance.dispose (m_otherWrapper, false, destroy);
 		}
 
 		protected override void onInitWrapper ()
@@ -64,7 +64,7 @@ namespace CyviDor
             // Scans the whole list once, filling both entries. If charid equals the local player's
             // id, both entries end up pointing at the same record.
             PkMatchProxy pkmatchProxy = ApplicationFacade.getInstance().
-                RetrieveProxy(StringDefine.PKMATCH_PROXY) as PkMatchProxy;
+                RetrieveProxy(ProxyNameDefine.PKMATCH_PROXY) as PkMatchProxy;
             ClientPKMatchPlayerInfo myInfo = null;
             ClientPKMatchPlayerInfo otherInfo = null;
             MessagePKMatchListNoti info = pkmatchProxy.getPkMatchInfo();
@@ -85,7 +85,7 @@ namespace CyviDor
             if (otherInfo == null)
             {
                 AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(880), true);
-                GameFunction.hideMediator(StringDefine.PK_MATCH_FIGHT_MEDIATOR);
+                GameFunction.hideMediator(WindowMediatorNameDefine.PK_MATCH_FIGHT_MEDIATOR);
                 return;
             }
 

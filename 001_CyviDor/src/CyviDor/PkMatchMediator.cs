@@ -157,7 +157,7 @@ namespace CyviDor
 		public void onUIButtonWrapperClick (IUIButtonWrapper wrapper)
 		{
 			if (wrapper.Equals(m_view.m_btnClose)) {				
-				SendNotification (CommonNotiMap.GO_BACK_CITY);
+				SendNotification (ApplicationNotificationCenter.GO_BACK_CITY);
 			} else if(wrapper.Equals(m_view.m_btnAddCount)){
 				
 				LimitInfo playerInfo = (LimitInfo)((IUIParamWrapper)wrapper).getParam();

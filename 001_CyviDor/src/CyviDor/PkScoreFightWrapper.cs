@@ -182,7 +182,7 @@ namespace CyviDor
         /// </summary>
         public void setLimit()
         {
-            LimitInfo limit = ApplicationControllerCenter.instance.myPlayerApplicationController().getDayLimitInfo(LimitDefine.PkScore);
+            LimitInfo limit = ApplicationControllerCenter.instance.myPlayerApplicationController().getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_PKScoreTimes);
             if(limit == null)
             {
                 m_btnRefresh.hide();
@@ -216,7 +216,7 @@ namespace CyviDor
 
         public void onClickPopUpMenu(PopbtnInfo info)
         {
-            if (info.m_type == PopupMenu.MENU_TYPE.FRIEND)
+            if (info.m_type == 1)
             {
                 RoleUtility.processClickNickName(info);
             }
@@ -238,7 +238,7 @@ namespace CyviDor
                 {
                     return;
                 }
-                ApplicationControllerCenter.getInstance().popUpController.showPopupMenu(PopupMenu.MENU_TYPE.FRIEND, this, onlyId.ToString());
+                ApplicationControllerCenter.getInstance().popUpController.showPopupMenu(1, this, onlyId.ToString());
             }
             else if (wrapper.buttonKey.Equals("fight"))
             {

@@ -15,7 +15,7 @@ namespace CyviDor {
 		public static int INDEX_AWARD = 3;
 		public static int INDEX_HISTORY = 4;
 
-		public PkScoreWindowMediator() : base("PK_SCORE_WINDOW_MEDIATOR", "PkScoreWindowPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.WINDOW_2, -1, true, null, 0, 0, false, false, true, false, false) {
+		public PkScoreWindowMediator() : base("PK_SCORE_WINDOW_MEDIATOR", "PkScoreWindowPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1, true, null, 0, 0, false, false, true, false, false) {
 		}
 
 		protected override void doInitUIs(UnityEngine.GameObject view) {

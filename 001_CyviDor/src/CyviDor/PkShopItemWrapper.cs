@@ -23,11 +23,11 @@ namespace CyviDor
         {
             base.onDispose(destroy);
 
-            UIWrapperHelper.instance.dispose(ref m_sellMask, false, destroy);
-            UIWrapperHelper.instance.dispose(ref m_sellOutSP, false, destroy);
-            UIWrapperHelper.instance.dispose(ref m_sellTypeSP, false, destroy);
-            UIWrapperHelper.instance.dispose(ref m_LimitSP, false, destroy);
-            UIWrapperHelper.instance.dispose(ref m_qualitySP, false, destroy);
+            UIWrapperHelper.instance.dispose(m_sellMask, false, destroy);
+            UIWrapperHelper.instance.dispose(m_sellOutSP, false, destroy);
+            UIWrapperHelper.instance.dispose(m_sellTypeSP, false, destroy);
+            UIWrapperHelper.instance.dispose(m_LimitSP, false, destroy);
+            UIWrapperHelper.instance.dispose(m_qualitySP, false, destroy);
         }
 
 

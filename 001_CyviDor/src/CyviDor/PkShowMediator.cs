@@ -13,7 +13,7 @@ namespace CyviDor
 
 		private PkShowView m_view;
 		
-		public PkShowMediator() : base ("JINGJI_MEDIATOR", "PkShowPF", CommonEnumDefine.WindowLayerIndex.NORMAL) {
+		public PkShowMediator() : base ("JINGJI_MEDIATOR", "PkShowPF", CommonEnumDefine.WindowLayerIndex.FullScreen) {
 		}
 		
 		protected override void doInitUIs(GameObject view) {

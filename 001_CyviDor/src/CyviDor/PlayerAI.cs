@@ -24,21 +24,21 @@ namespace CyviDor
 		{
 			switch (nNowState)
 			{
-                case GlobalDefine.FLAG_STATE_IDLE:
+                case AIBase.STATE_IDLE:
                     HandleIdleState();
                     break;
-                case GlobalDefine.FLAG_STATE_CHASE:
-                case GlobalDefine.FLAG_STATE_CHASE_RUN:
-                case GlobalDefine.FLAG_STATE_CHASE_JUMPATTACK:
+                case AIBase.STATE_CHASE:
+                case AIBase.STATE_RUN_TO_ATTACK:
+                case AIBase.STATE_RUSH_TO_ATTACK:
                     HandleChaseState();
                     break;
-                case GlobalDefine.FLAG_STATE_ATTACKING:
+                case AIBase.STATE_ATTACKING:
                     HandleAttackingState();
                     break;
-                case GlobalDefine.FLAG_STATE_BEATTACKING:
+                case AIBase.STATE_BE_ATTACK:
                     HandleBeAttackingState();
                     break;
-                case GlobalDefine.FLAG_STATE_ESCAPE_FROM_BEATTACKED:
+                case AIBase.STATE_RUN_AWAY:
                     HandleRunAwayState();
                     break;
                 default:
@@ -54,7 +54,7 @@ namespace CyviDor
             float distance = Vector3.Distance(this.transform.position, m_dest_pos);
             if (distance <= 0.1f)
             {
-                SetState(GlobalDefine.FLAG_STATE_IDLE);
+                SetState(AIBase.STATE_IDLE);
                 DoStop(this.transform.position.x, this.transform.position.y, this.transform.position.z);
             }
         }
@@ -72,7 +72,7 @@ namespace CyviDor
             // Reacts only once the actor is back to idle after being hit: it uses a usable skill
             // if one exists, otherwise it flees.
             uint state = m_self.getState();
-            if (state == IPlayer.STATE_IDLE)
+            if (state == PlayerStateDefine.IDLE)
             {
                 int skillID = GetAttackSkillRandomly();
                 if (skillID > 0)
@@ -84,7 +84,7 @@ namespace CyviDor
                 else
                 {
                     GetRunAwayPosition();
-                    SetState(GlobalDefine.FLAG_STATE_ESCAPE_FROM_BEATTACKED);
+                    SetState(AIBase.STATE_RUN_AWAY);
                     Move2Pos(m_dest_pos, null);
                 }
             }
@@ -118,7 +118,7 @@ namespace CyviDor
 
 		public override void DoPatrol()
 		{
-			SetState(GlobalDefine.FLAG_STATE_IDLE);
+			SetState(AIBase.STATE_IDLE);
 		}	
 
 		/// <summary>
@@ -161,15 +161,15 @@ namespace CyviDor
 				else
 				{
                     attackList = m_self.getPlayerData().getCommonAttackList();
-                    m_attack_type = (uint)GlobalDefine.FLAG_ATTACK_COMMON;
+                    m_attack_type = (uint)PlayerStateDefine.COMMON_ATTACK;
 				}
 				
 				// The first skill of the list sets the reach; outside nAttackArea the actor chases
 				// first.
-				m_skillcfg=ConfigDataManagerCenter.getInstance().getData((int)ConfigData.TYPE.SKILL_INFO,attackList[0]) as SkillInfoConfigData ;
+				m_skillcfg=ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONFIG_DATA_SKILL,attackList[0]) as SkillInfoConfigData ;
 				if (!IsDistanceOK(m_hero.getRoleData().getConfigID(),herotransform.position, this.transform.position, m_skillcfg.nAttackArea) )//不在攻击距离内
 				{
-					DoChase(GlobalDefine.FLAG_STATE_CHASE);
+					DoChase(AIBase.STATE_CHASE);
 				}
 				else
 				{
@@ -191,13 +191,13 @@ namespace CyviDor
 				int random= getRandomNumber() ;
 				if(random<85)
 				{
-					state=GlobalDefine.FLAG_STATE_CHASE_RUN;
+					state=AIBase.STATE_RUN_TO_ATTACK;
 					int randomAttackSkill=-1;
 					random = getRandomNumber();
 					if (random < 60)//普通攻击
 					{
                         attackList = m_self.getPlayerData().getCommonAttackList();
-                        m_attack_type = (uint)GlobalDefine.FLAG_ATTACK_COMMON;
+                        m_attack_type = (uint)PlayerStateDefine.COMMON_ATTACK;
                     }
 					else 
 					{
@@ -210,13 +210,13 @@ namespace CyviDor
 						else//普通攻击
 						{
                             attackList = m_self.getPlayerData().getCommonAttackList();
-                            m_attack_type = (uint)GlobalDefine.FLAG_ATTACK_COMMON;
+                            m_attack_type = (uint)PlayerStateDefine.COMMON_ATTACK;
                         }
 					}
 				}
 				else
 				{
-					state=GlobalDefine.FLAG_STATE_CHASE_JUMPATTACK;
+					state=AIBase.STATE_RUSH_TO_ATTACK;
                     attackList = m_self.getPlayerData().getRunAttackList();
                     m_attack_type = 32u;
                 }
@@ -233,7 +233,7 @@ namespace CyviDor
                     m_chosed_skillid.Add(skill);
                 }
 
-                m_skillcfg = ConfigDataManagerCenter.getInstance().getData((int)ConfigData.TYPE.SKILL_INFO, m_chosed_skillid[0]) as SkillInfoConfigData;
+                m_skillcfg = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONFIG_DATA_SKILL, m_chosed_skillid[0]) as SkillInfoConfigData;
 				DoChase(state);
 			}
 		}
@@ -298,7 +298,7 @@ namespace CyviDor
             {
                 if (m_self.getPlayerDataMediator().getBigSkillAttackCDRemain() > 0)
                 {
-                    if (!m_self.getPlayerSprite().isAnimationPlaying(IPlayer.STATE_BIGSKILLPOSTURE_START))
+                    if (!m_self.getPlayerSprite().isAnimationPlaying(PlayerBehaviorDefine.BIGSKILL_PRE))
                     {
                         m_self.doBehavior(514);
                     }
@@ -318,10 +318,10 @@ namespace CyviDor
             SkillInfoConfigData skillcfg =  m_self.getCurrentSkillInfoConfig();
             if (skillcfg != null)
             {
-                AttackFrameData attackFrame = skillcfg.getAttackFrame(GlobalDefine.MISSILE_ID_AUTO);
+                AttackFrameData attackFrame = skillcfg.getAttackFrame(GameCommonInfo.BIG_SKILL_FRAME);
                 if (attackFrame != null)
                 {
-                    m_self.doBehavior(IPlayer.STATE_BIGSKILLPOSTURE_START);
+                    m_self.doBehavior(PlayerBehaviorDefine.BIGSKILL_PRE);
                     float radius = 1f;
                     Vector3 position = m_self.getPosition();
                     Vector3 forward = Vector3.zero;

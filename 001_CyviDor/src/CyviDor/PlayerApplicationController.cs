@@ -41,11 +41,11 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
 	{
 		if(GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.IN_CITY))
 		{
-			if(GameCommonInfo.nMemoryLevel <= 1)
+			if((int)GameCommonInfo.nMemoryLevel <= 1)
 			{
 				return 1;
 			}
-			else if(GameCommonInfo.nMemoryLevel <= 3)
+			else if((int)GameCommonInfo.nMemoryLevel <= 3)
 			{
 				return 5;
 			}
@@ -62,11 +62,11 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
 	{
 		if(GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.IN_CITY))
 		{
-			if(GameCommonInfo.nMemoryLevel <= 1)
+			if((int)GameCommonInfo.nMemoryLevel <= 1)
 			{
 				return 1;
 			}
-			else if(GameCommonInfo.nMemoryLevel <= 3)
+			else if((int)GameCommonInfo.nMemoryLevel <= 3)
 			{
 				return 5;
 			}
@@ -84,11 +84,11 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
 		{
 			if(ConfigDataManagerCenter.isRoleSuitModel(nModel))
 			{
-				if(GameCommonInfo.nMemoryLevel <= 1)
+				if((int)GameCommonInfo.nMemoryLevel <= 1)
 				{
 					return 1;
 				}
-				else if(GameCommonInfo.nMemoryLevel <= 3)
+				else if((int)GameCommonInfo.nMemoryLevel <= 3)
 				{
 					return 3;
 				}
@@ -176,7 +176,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
         data.setSubType(config.subType);
         data.setNpcID(config.npcID);
 
-        BaseConfigData configData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManager.ROLE, config.configID);
+        BaseConfigData configData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_DATA_ROLE, config.configID);
         data.setConfigData(configData);
         if (realModelId != -1)
         {
@@ -207,7 +207,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
 
     public IPlayer createPlayerWithData(RoleData data, int nSceneType, int nSceneMoveType, int defaultBehavior = 1)
     {
-        BaseConfigData configData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManager.ROLE, data.getConfigID());
+        BaseConfigData configData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_DATA_ROLE, data.getConfigID());
         data.setConfigData(configData);
         
         IPlayer player = null;
@@ -272,7 +272,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
             config.subGroupID = vo.roleData.subGroupID;
         }
 
-        BaseConfigData configData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManager.ROLE, vo.roleData.getConfigID());
+        BaseConfigData configData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_DATA_ROLE, vo.roleData.getConfigID());
         vo.roleData.setConfigData(configData);
 
         IPlayer player = null;
@@ -354,7 +354,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
     /// </summary>
     public IPlayer createNPC(int uniqueID, int key)
     {
-        NPCConfigData npcData = (ConfigDataManagerCenter.getInstance().getData(ConfigDataManager.NPC, key) as NPCConfigData);
+        NPCConfigData npcData = (ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_NPC, key) as NPCConfigData);
         if (npcData == null)
         {
             return null;
@@ -404,7 +404,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
     /// </summary>
     public ISceneNPCObject createNPC(int npcId)
     {
-        NPCConfigData npcConfig = (ConfigDataManagerCenter.getInstance().getData(ConfigDataManager.NPC, npcId) as NPCConfigData);
+        NPCConfigData npcConfig = (ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_NPC, npcId) as NPCConfigData);
         if (npcConfig == null)
         {
             return null;
@@ -545,17 +545,17 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
         clientCharPublicInfo.vValue.Clear();
         AttrKeyValue attrKeyValue = null;
         attrKeyValue = new AttrKeyValue();
-        attrKeyValue.key = RoleData.SERVER_ATTRIBUTE_CHAR_LEVEL;
+        attrKeyValue.key = (int)com.bridano.v2.enm.kValueType.kLevel;
         attrKeyValue.value = nLevel;            //CharLevel
         clientCharPublicInfo.vValue.Add(attrKeyValue);
 
         attrKeyValue = new AttrKeyValue();
-        attrKeyValue.key = RoleData.SERVER_ATTRIBUTE_ROLE_RANK;               
+        attrKeyValue.key = (int)com.bridano.v2.enm.kValueType.kRankLv;               
         attrKeyValue.value = nTitle;            //RoleRank
         clientCharPublicInfo.vValue.Add(attrKeyValue);
 
         attrKeyValue = new AttrKeyValue();
-        attrKeyValue.key = RoleData.SERVER_ATTRIBUTE_PK_VALUE;             //PkValue
+        attrKeyValue.key = (int)com.bridano.v2.enm.kValueType.kPkZhanli;             //PkValue
         attrKeyValue.value = nPkPower;
         clientCharPublicInfo.vValue.Add(attrKeyValue);
 
@@ -588,7 +588,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
         float nBaseAbilityLvl = 0;
         //取地图对应的能量等级
         int growID = 0;
-        RoleConfigData roleData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManager.ROLE, nCareer) as RoleConfigData;
+        RoleConfigData roleData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_DATA_ROLE, nCareer) as RoleConfigData;
         if (roleData != null)
         {
             growID = roleData.getGrowID();
@@ -624,14 +624,14 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
                 starLvl = vo.m_rate;
                 //强化属性
                 starKey = it * 1000 + pos;
-                enhanceConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataManager.EQUIIP_ENHANCE_DATA, starKey) as EquipEnhanceConfigData;
+                enhanceConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.TABLE_EQUIP_ENHANCE, starKey) as EquipEnhanceConfigData;
                 if (enhanceConfig != null)
                 {
                     ConfigDataUtility.addKeyValueToDict(enhanceConfig.getAttriList(strenLvl), attriDict);
                 }
                 //升星属性
                 starKey = it * 1000 + starLvl;
-                starConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataManager.EQUIIP_STAR_DATA, starKey) as EquipStarConfigData;
+                starConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.TABLE_EQUIP_STAR, starKey) as EquipStarConfigData;
                 if (starConfig != null)
                 {
                     ConfigDataUtility.addKeyValueToDict(starConfig.getAttriList(), attriDict);
@@ -702,17 +702,17 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
         clientCharPublicInfo.vValue.Add(attrKeyValue1);
         //level
         attrKeyValue1 = new AttrKeyValue();
-        attrKeyValue1.key = RoleData.SERVER_ATTRIBUTE_CHAR_LEVEL;
+        attrKeyValue1.key = (int)com.bridano.v2.enm.kValueType.kLevel;
         attrKeyValue1.value = nLevel;            //CharLevel
         clientCharPublicInfo.vValue.Add(attrKeyValue1);
         //quality
         attrKeyValue1 = new AttrKeyValue();
-        attrKeyValue1.key = RoleData.SERVER_ATTRIBUTE_ROLE_RANK;
+        attrKeyValue1.key = (int)com.bridano.v2.enm.kValueType.kRankLv;
         attrKeyValue1.value = nTitle;            //RoleRank
         clientCharPublicInfo.vValue.Add(attrKeyValue1);
         //pk
         attrKeyValue1 = new AttrKeyValue();
-        attrKeyValue1.key = RoleData.SERVER_ATTRIBUTE_PK_VALUE;
+        attrKeyValue1.key = (int)com.bridano.v2.enm.kValueType.kPkZhanli;
         attrKeyValue1.value = nPkPower;
         clientCharPublicInfo.vValue.Add(attrKeyValue1);
 
@@ -779,7 +779,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
         float nBaseAbilityLvl = 0;
         //取地图对应的能量等级
         int growID = 0;
-        RoleConfigData roleData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManager.ROLE, nCareer) as RoleConfigData;
+        RoleConfigData roleData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_DATA_ROLE, nCareer) as RoleConfigData;
         if (roleData != null)
         {
             growID = roleData.getGrowID();
@@ -818,17 +818,17 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
         clientCharPublicInfo.vValue.Add(attrKeyValue1);
         //level
         attrKeyValue1 = new AttrKeyValue();
-        attrKeyValue1.key = RoleData.SERVER_ATTRIBUTE_CHAR_LEVEL;
+        attrKeyValue1.key = (int)com.bridano.v2.enm.kValueType.kLevel;
         attrKeyValue1.value = nLevel;            //CharLevel
         clientCharPublicInfo.vValue.Add(attrKeyValue1);
         //quality
         attrKeyValue1 = new AttrKeyValue();
-        attrKeyValue1.key = RoleData.SERVER_ATTRIBUTE_ROLE_RANK;
+        attrKeyValue1.key = (int)com.bridano.v2.enm.kValueType.kRankLv;
         attrKeyValue1.value = nTitle;            //RoleRank
         clientCharPublicInfo.vValue.Add(attrKeyValue1);
         //pk
         attrKeyValue1 = new AttrKeyValue();
-        attrKeyValue1.key = RoleData.SERVER_ATTRIBUTE_PK_VALUE;
+        attrKeyValue1.key = (int)com.bridano.v2.enm.kValueType.kPkZhanli;
         attrKeyValue1.value = nPkPower;
         clientCharPublicInfo.vValue.Add(attrKeyValue1);
 

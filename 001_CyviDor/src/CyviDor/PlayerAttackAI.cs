@@ -254,16 +254,16 @@ namespace CyviDor
             CopyConfigData data = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentBaseCopyConfigData() as CopyConfigData;
             if (data != null)
             {
-                if ((data.getCopyType() == CopyConfigData.CopyType.COPY_TYPE_WANTED_ASSIGN)
-                    || (data.getCopyType() == CopyConfigData.CopyType.COPY_TYPE_WANTED_BACKFLOW)
-                    || (data.getCopyType() == CopyConfigData.CopyType.COPY_TYPE_WANTED_ENDLESS)
-                    || (data.getCopyType() == CopyConfigData.CopyType.COPY_TYPE_SPECIAL_HORROR))
+                if ((data.getCopyType() == CopyDefine.COPY_TYPE_WANTED)
+                    || (data.getCopyType() == CopyConfigData.COPY_TYPE_WANTED_BACKFLOW)
+                    || (data.getCopyType() == CopyConfigData.COPY_TYPE_WANTED_ENDLESS)
+                    || (data.getCopyType() == CopyConfigData.COPY_TYPE_SPECIAL_HORROR))
                 {
                     // These copy types make the AI re-search the nearest enemy every update and
                     // use the approach-and-stand logic in doAttackProtect.
                     m_alwaysFindNearestEnemy = true;
                 }
-                if (data.getCopyType() == CopyConfigData.CopyType.COPY_TYPE_SPECIAL_HORROR)
+                if (data.getCopyType() == CopyConfigData.COPY_TYPE_SPECIAL_HORROR)
                 {
                     // Only this copy type uses the monster AI config's attack distance box. If
                     // that config is missing, the flag is turned back off, so m_attackDistance is
@@ -274,7 +274,7 @@ namespace CyviDor
 
             if (m_useCommonAttackDistance)
             {
-                RoleMonsterAIConfigData cfg = ConfigDataManagerCenter.getInstance().getData((int)RoleMonsterAIConfigData.DataType, m_self.getRoleData().getConfigID()) as RoleMonsterAIConfigData;
+                RoleMonsterAIConfigData cfg = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONFIG_DATA_MONSTER_AICONFIG, m_self.getRoleData().getConfigID()) as RoleMonsterAIConfigData;
                 if (cfg != null)
                 {
                     if (m_attackDistance == null)
@@ -378,49 +378,49 @@ namespace CyviDor
         protected bool selfIsBusy()
         {
             // 正在释放CommonBeAttack技能
-            if (m_self.getFighter().getState() == (uint)RoleFighter.State.FIGHT_STATE_COMMON_BE_ATTACK)
+            if (m_self.getFighter().getState() == (uint)PlayerStateDefine.BE_ATTACK)
             {
                 return true;
             }
             // 跳入天空
-            if (m_self.getFighter().getState() == (uint)RoleFighter.State.FIGHT_STATE_FLY)
+            if (m_self.getFighter().getState() == (uint)PlayerStateDefine.JUMP)
             {
                 return true;
 
             }
             // 空中滞留
-            if (m_self.getFighter().getState() == (uint)RoleFighter.State.FIGHT_STATE_HOVERING)
+            if (m_self.getFighter().getState() == (uint)PlayerStateDefine.GRAVITY_DUMMY)
             {
                 return true;
             }
             // 受击浮空中
-            if (m_self.getFighter().getState() == (uint)RoleFighter.State.FIGHT_STATE_COLLAPSE)
+            if (m_self.getFighter().getState() == (uint)PlayerStateDefine.BE_ATTACK_FLY)
             {
                 return true;
             }
             // 受击浮空中空
-            if (m_self.getFighter().getState() == (uint)RoleFighter.State.FIGHT_STATE_COLLAPSE_INSKY)
+            if (m_self.getFighter().getState() == (uint)PlayerStateDefine.BE_ATTACK_INSKY)
             {
                 return true;
             }
             // 起身中
-            if (m_self.getFighter().getState() == (uint)RoleFighter.State.FIGHT_STATE_GET_UP)
+            if (m_self.getFighter().getState() == (uint)PlayerStateDefine.STAND_UP)
             {
                 return true;
             }
-            if (m_self.getFighter().getState() == (uint)RoleFighter.State.FIGHT_STATE_DOING_CUSTOM_ACTION)
+            if (m_self.getFighter().getState() == (uint)PlayerStateDefine.DO_BEHAVIOUR)
             {
                 return true;
             }
-            if (m_self.getFighter().getState() == (uint)RoleFighter.State.FIGHT_STATE_ENTERING)
+            if (m_self.getFighter().getState() == (uint)PlayerStateDefine.DO_BEHAVIOUR)
             {
                 return true;
             }
-            if (m_self.getFighter().getState() == (uint)RoleFighter.State.FIGHT_STATE_JUMP)
+            if (m_self.getFighter().getState() == (uint)PlayerStateDefine.JUMP)
             {
                 return true;
             }
-            if (m_self.getFighter().getState() == (uint)RoleFighter.State.FIGHT_STATE_ENTERING_COLLAPSE)
+            if (m_self.getFighter().getState() == (uint)PlayerStateDefine.BE_ATTACK_FALL)
             {
                 return true;
             }
@@ -429,27 +429,27 @@ namespace CyviDor
         protected bool selfIsBeAttack()
         {
             // 受击
-            if (m_self.getFighter().getState() == (uint)RoleFighter.State.FIGHT_STATE_BE_ATTACK)
+            if (m_self.getFighter().getState() == (uint)PlayerStateDefine.BE_ATTACK)
             {
                 return true;
             }
             // 受击空中
-            if (m_self.getFighter().getState() == (uint)RoleFighter.State.FIGHT_STATE_BE_ATTACK_INSKY)
+            if (m_self.getFighter().getState() == (uint)PlayerStateDefine.BE_ATTACK_INSKY)
             {
                 return true;
             }
             // 浮空受击
-            if (m_self.getFighter().getState() == (uint)RoleFighter.State.FIGHT_STATE_COLLAPSE_HIT)
+            if (m_self.getFighter().getState() == (uint)PlayerStateDefine.BE_ATTACK_BOUNCE)
             {
                 return true;
             }
             // 站立受击后摔倒
-            if (m_self.getFighter().getState() == (uint)RoleFighter.State.FIGHT_STATE_BE_ATTACK_COLLAPSE)
+            if (m_self.getFighter().getState() == (uint)PlayerStateDefine.BE_ATTACK_FALL)
             {
                 return true;
             }
             // 倒地受击
-            if (m_self.getFighter().getState() == (uint)RoleFighter.State.FIGHT_STATE_COLLAPSED)
+            if (m_self.getFighter().getState() == (uint)PlayerStateDefine.BE_ATTACK_FALL)
             {
                 return true;
             }
@@ -458,12 +458,12 @@ namespace CyviDor
 
         protected bool selfIsMoving()
         {
-            return ((m_self.getFighter().getState() == (uint)RoleFighter.State.FIGHT_STATE_MOVE_RUNNING) || (m_self.getFighter().getState() == (uint)RoleFighter.State.FIGHT_STATE_RUNNING));
+            return ((m_self.getFighter().getState() == (uint)PlayerStateDefine.RUN) || (m_self.getFighter().getState() == (uint)PlayerStateDefine.RUN));
         }
 
         protected bool selfIsJumping()
         {
-            return (m_self.getFighter().getState() == (uint)RoleFighter.State.FIGHT_STATE_JUMP);
+            return (m_self.getFighter().getState() == (uint)PlayerStateDefine.JUMP);
         }
 
         protected bool selfIsRunning()
@@ -605,7 +605,7 @@ namespace CyviDor
         {
             // The local player's own character never auto-casts summons. Non-player roles always
             // may. Other players may only in boss and wanted scenes.
-            if (m_self.getFighter().getID() == global::GameCommonInfo.MY_UID)
+            if (m_self.getFighter().getID() == GameCommonInfo.MY_UID)
             {
                 return false;
             }
@@ -731,7 +731,7 @@ namespace CyviDor
                     // 计算目标位置
                     Vector3 destDir = destPos - position;
 
-                    if (player.getRoleData().uniqueID == global::GameCommonInfo.MY_UID)
+                    if (player.getRoleData().uniqueID == GameCommonInfo.MY_UID)
                     {
                         // 统一主玩家发射大招坐标
                         if (player.getFighter().getPlayerData().getConfigID() == 1)
@@ -1042,7 +1042,7 @@ namespace CyviDor
             {
                 return;
             }
-            SkillInfoConfigData skillInfo = ConfigDataManagerCenter.getInstance().getData((int)SkillInfoConfigData.DataType, skillId) as SkillInfoConfigData;
+            SkillInfoConfigData skillInfo = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONFIG_DATA_SKILL, skillId) as SkillInfoConfigData;
             if (skillInfo == null)
             {
                 return;
@@ -1081,7 +1081,7 @@ namespace CyviDor
             {
                 return;
             }
-            SkillInfoConfigData skillInfo = ConfigDataManagerCenter.getInstance().getData((int)SkillInfoConfigData.DataType, skillIds[0]) as SkillInfoConfigData;
+            SkillInfoConfigData skillInfo = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONFIG_DATA_SKILL, skillIds[0]) as SkillInfoConfigData;
             if (skillInfo == null)
             {
                 return;
@@ -1109,7 +1109,7 @@ namespace CyviDor
             {
                 return;
             }
-            SkillInfoConfigData skillInfo = ConfigDataManagerCenter.getInstance().getData((int)SkillInfoConfigData.DataType, skillId) as SkillInfoConfigData;
+            SkillInfoConfigData skillInfo = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONFIG_DATA_SKILL, skillId) as SkillInfoConfigData;
             if (skillInfo == null)
             {
                 return;
@@ -1140,7 +1140,7 @@ namespace CyviDor
             }
             MoveAction act = new MoveAction();
             act.dest = dest;
-            act.moveState = (uint)RoleFighter.State.FIGHT_STATE_MOVE_RUN;
+            act.moveState = (uint)PlayerStateDefine.RUN;
             // In sync key mode every move goes straight, whatever the caller asked for.
             act.moveStraightly = m_self.getFighter().isSyncKeyMode() || straightly;
             m_self.getFighter().doAction(act);
@@ -1306,7 +1306,7 @@ namespace CyviDor
                     {
                         // Rigid protected enemies can still be chosen when they are the first
                         // valid one, but never replace a current candidate.
-                        if (m_enemies[i].getRoleData().getProtectedState() == RoleConfigData.ProtecType.PROTEC_TYPE_RIGIDITY)
+                        if (m_enemies[i].getRoleData().getProtectedState() == RoleConfigData.ProtecType.PROTECT_TYPE_BATI)
                         {
                             continue;
                         }

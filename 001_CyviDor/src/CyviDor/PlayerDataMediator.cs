@@ -1911,7 +1911,7 @@ public class PlayerDataMediator : IActivityDataMediator
     /// movement record. A near-zero update clears the record, but only from the controller that
     /// currently owns it, so another controller cannot cancel it.
     /// </summary>
-    public void updateVelocity(object controller, Vector3 v, Vector3 a, float fricition = 0, float totalTime = -1)
+    public void updateVelocity(object controller, Vector3 v, Vector3 a = default, float fricition = 0, float totalTime = -1)
     {
         if (controller is GravityForceStateController)
         {
@@ -2581,7 +2581,7 @@ public class PlayerDataMediator : IActivityDataMediator
             if (ApplicationControllerCenter.getInstance().battleApplicationController().existCopyLemma()
                 && RoleData.RoleType.TYPE_MONSTER == player.getPlayerData().getType())
             {
-                if (CopyItemConfig.ItemSubType.Ordinary == player.getPlayerData().getSubType())
+                if (CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON == player.getPlayerData().getSubType())
                 {
                     if (ApplicationControllerCenter.getInstance().battleApplicationController().existCopyLemmaByType(5)
                         && ApplicationControllerCenter.getInstance().battleApplicationController().getAliveMonsterCountBySubType(CopyItemConfig.ItemSubType.Strong) > 0)
@@ -2592,7 +2592,7 @@ public class PlayerDataMediator : IActivityDataMediator
                 else if (CopyItemConfig.ItemSubType.Strong == player.getPlayerData().getSubType())
                 {
                     if (ApplicationControllerCenter.getInstance().battleApplicationController().existCopyLemmaByType(4)
-                        && ApplicationControllerCenter.getInstance().battleApplicationController().getAliveMonsterCountBySubType(CopyItemConfig.ItemSubType.Ordinary) > 0)
+                        && ApplicationControllerCenter.getInstance().battleApplicationController().getAliveMonsterCountBySubType(CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON) > 0)
                     {
                         return;
                     }

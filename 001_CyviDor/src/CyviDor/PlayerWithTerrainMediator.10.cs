@@ -73,14 +73,14 @@ namespace CyviDor
 			// continuing travel only makes sense on the terrain.
 			int currentSceneType = ApplicationControllerCenter.getInstance().
 								   terrainApplicationController().getCurrentSceneType();
-			if (currentSceneType != GlobalDefine.SCENE_TYPE_BATTLE) {
+			if (currentSceneType != BaseCopyConfigData.TYPE_COPY) {
 				// 寻路逻辑准备好之后开始寻路
 				PathVO oldVO = m_currentNextPathVO;
 				m_currentNextPathVO = null;
 				// 将当前逻辑向前推进
 				moveOnNextStep();
 				if (ApplicationControllerCenter.getInstance().
-					terrainApplicationController().getCurrentBuildingType() > GlobalDefine.SCENE_BUILD_TYPE_NONE) {
+					terrainApplicationController().getCurrentBuildingType() > (int)SceneBuildingConfig.BuildingType.Unknown) {
 					// 如果下级任务禁止了之后的逻辑处理
 					if (tryContinueFindOnEnterSceneBuilding()) {
 						return;
@@ -111,24 +111,24 @@ namespace CyviDor
 				// to scene, unlock-island goes island to scene, type 5 uses param1 directly, and
 				// every other type uses the configured scene id. A missing config entry leaves the
 				// id at 0, which then fails the scene match and stops the route.
-				if (m_currentPathParams.getConfigPathType() == PathDefine.PATH_TYPE_UNLOCK_COPYBAG) {
+				if (m_currentPathParams.getConfigPathType() == PathConfigData.TYPE_COPY_BAG) {
 					// 目标副本激活
 					CopyBagConfigData nextCopyBag = ConfigDataManagerCenter.getInstance().
-						getData(ConfigManagerDefine.CONFIG_COPYBAG,
+						getData(ConfigDataType.CONFIG_COPY_BAG_SPOT,
 							m_currentPathParams.getConfigPathParamCopyBagId()) as CopyBagConfigData;
 	                if (nextCopyBag != null) {
 						IsLandBagConfigData mybagData = ConfigDataManagerCenter.getInstance().
-							getData(ConfigManagerDefine.CONFIG_ISLANDBAG,
+							getData(ConfigDataType.ISLAND_BAG,
 								nextCopyBag.getIsLandBag()) as IsLandBagConfigData;
 						// 得到副本对应的岛屿ID，取得岛屿对应的场景ID
 						if (mybagData != null) {
 							selectSceneID = mybagData.getSceneID();
 						}
 					}
-				} else if (m_currentPathParams.getConfigPathType() == PathDefine.PATH_TYPE_UNLOCK_ISLANDBAG) {
+				} else if (m_currentPathParams.getConfigPathType() == PathConfigData.TYPE_ISLAND) {
 					// 目标岛屿激活
 					IsLandBagConfigData mybagData = ConfigDataManagerCenter.getInstance().
-						getData(ConfigManagerDefine.CONFIG_ISLANDBAG,
+						getData(ConfigDataType.ISLAND_BAG,
 							m_currentPathParams.getConfigPathParamIslandId()) as IsLandBagConfigData;
 					// 得到副本对应的岛屿ID，取得岛屿对应的场景ID
 					if (mybagData != null) {
@@ -182,7 +182,7 @@ namespace CyviDor
 				// 使用参数指定的登陆点
 				if (myLandingId != m_currentPathParams.getConfigPathParam1()) {
 					// 先离开当前登陆点
-					if (myLandingId != PathDefine.PATH_LANDING_ID_NONE) {
+					if (myLandingId != CommonHead.ISLAND_LANDING_ID_INVALID) {
 						// 尝试获得当前登陆点NPC
 						lpObj = ApplicationControllerCenter.getInstance().terrainApplicationController().
 							getLandingNPC(myLandingId, myLandingIndex);
@@ -195,7 +195,7 @@ namespace CyviDor
 						}
 					}
 					// 只要是开始登陆点不是空登陆点，就一定执行登陆操作
-					if (m_currentPathParams.getConfigPathParam1() != PathDefine.PATH_LANDING_ID_NONE) {
+					if (m_currentPathParams.getConfigPathParam1() != CommonHead.ISLAND_LANDING_ID_INVALID) {
 						// 尝试获得开始登陆点NPC
 						if (m_currentPathParams.getConfigPathParam2() > 0) {
 							lpObj = ApplicationControllerCenter.getInstance().terrainApplicationController().
@@ -221,7 +221,7 @@ namespace CyviDor
 			} else {
 				if (myLandingId != m_currentPathParams.getConfigPathLandingId()) {
 					// 先离开当前登陆点
-					if (myLandingId != PathDefine.PATH_LANDING_ID_NONE) {
+					if (myLandingId != CommonHead.ISLAND_LANDING_ID_INVALID) {
 						// 尝试获得当前登陆点NPC
 						lpObj = ApplicationControllerCenter.getInstance().terrainApplicationController().
 							getLandingNPC(myLandingId, myLandingIndex);
@@ -234,7 +234,7 @@ namespace CyviDor
 						}
 					}
 					// 只要是开始登陆点不是空登陆点，就一定执行登陆操作
-					if (m_currentPathParams.getConfigPathLandingId() != PathDefine.PATH_LANDING_ID_NONE) {
+					if (m_currentPathParams.getConfigPathLandingId() != CommonHead.ISLAND_LANDING_ID_INVALID) {
 						// 尝试获得开始登陆点NPC
 						lpObj = ApplicationControllerCenter.getInstance().
 									terrainApplicationController().getMainLandingNPC(m_currentPathParams.getConfigPathLandingId());
@@ -250,10 +250,10 @@ namespace CyviDor
 					}
 				}
 				// 下级任务的加入
-				if (m_currentPathParams.getConfigPathType() == PathDefine.PATH_TYPE_FIND_NPCOBJECT) {
+				if (m_currentPathParams.getConfigPathType() == PathConfigData.TYPE_NPC) {
 					// 任务NPC寻路
 					findNPC(m_currentPathParams.getConfigPathParamNPCId(), true);
-				} else if (m_currentPathParams.getConfigPathType() == PathDefine.PATH_TYPE_UNLOCK_COPYBAG) {
+				} else if (m_currentPathParams.getConfigPathType() == PathConfigData.TYPE_COPY_BAG) {
 					// 任务NPC副本寻路
 					findCopyBag(m_currentPathParams.getConfigPathParamCopyBagId());
 				}
@@ -269,7 +269,7 @@ namespace CyviDor
 			if (m_currentPathParams.startStep != null) {
 				PathStepParams sp = m_currentPathParams.startStep;
 				// 下一步是出发地切换
-				if (sp.type == PathDefine.PATH_STEP_BEGIN_SCENE_ENTERCITY &&
+				if (sp.type == PathStepCreator.STEP_CONFIRM_ENTER_SCENE &&
         			sp.paramA == ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene()) {
 					// 取得下一步开始的任务链
         			tryFindPathByReCreate();
@@ -323,7 +323,7 @@ namespace CyviDor
 
 			if (m_currentPathParams.startStep != null) {
 				PathStepParams sp = m_currentPathParams.startStep;
-				if (sp.type == PathDefine.PATH_STEP_BEGIN_LANDING &&
+				if (sp.type == PathStepCreator.STEP_CONFIRM_LANDING_END &&
 					sp.paramA == npcObj.getLandingId()) {
 					// 取得下一步开始的任务链
 					sp.nextStep = sp.stepNextTo;
@@ -349,7 +349,7 @@ namespace CyviDor
 				PathStepParams sp = m_currentPathParams.startStep;
 				// A negative paramB accepts any index of the landing point; otherwise the index
 				// must match exactly.
-				if (sp.type == PathDefine.PATH_STEP_BEGIN_UNLANDING &&
+				if (sp.type == PathStepCreator.STEP_CONFIRM_UNLANDING_END &&
 					sp.paramA == npcObj.getLandingId() &&
 					(sp.paramB < 0 || sp.paramB == npcObj.getLandingIndex())) {
 					// 取得下一步开始的任务链
@@ -371,7 +371,7 @@ namespace CyviDor
 			int copyStage = ApplicationControllerCenter.getInstance().copyApplicationController().
 				getCopyBagState(copyBagId);
 			// 副本进度，0-锁定，1-激活，2-未通关，3-已通关
-			if (copyStage == GlobalDefine.COPY_BAG_STAGE_LOCK) {
+			if (copyStage == CopyConfigData.NOT_START) {
 				return;
 			}
 			List<ISceneNPCObject> statics = ApplicationControllerCenter.getInstance().terrainApplicationController().getStaticNPCs();
@@ -382,11 +382,11 @@ namespace CyviDor
 				int l = statics.Count;
 				for (i = 0; i < l; i++) {
 					npcData = ConfigDataManagerCenter.getInstance().
-						getData(ConfigManagerDefine.CONFIG_NPC, statics[i].getNPCID()) as NPCConfigData;
+						getData(ConfigDataType.CONFIG_NPC, statics[i].getNPCID()) as NPCConfigData;
 					if (npcData == null) {
 						continue;
 					}
-					if (npcData.getType() == GlobalDefine.NPC_TYPE_COPYBAG &&
+					if (npcData.getType() == NPCConfigData.TYPE_COPYSPOT &&
 						npcData.getCopyBagID() == copyBagId) {
 						// 必须是货核列表
 						huoheCopyBagItem = statics[i] as CopyBagNPCItem;
@@ -405,13 +405,13 @@ namespace CyviDor
 		protected bool tryFindNPC(int npcId, bool transport) {
 			// 特殊判断，直接执行
 			NPCConfigData find_npc_data = ConfigDataManagerCenter.
-										getInstance().getData(ConfigManagerDefine.CONFIG_NPC, npcId) as NPCConfigData;
+										getInstance().getData(ConfigDataType.CONFIG_NPC, npcId) as NPCConfigData;
 			if (find_npc_data == null) {
 				return false;
 			}
 			// 是传送点类型直接切换场景--特殊拦截处理
 			if (transport && find_npc_data.getNPCFuncParam() > 0) {
-				if (find_npc_data.getType() == GlobalDefine.NPC_TYPE_ENTERSCENEBUILD) {
+				if (find_npc_data.getType() == NPCConfigData.TYPE_BUILDING_ENTRY) {
 					if (ApplicationControllerCenter.getInstance().terrainApplicationController().
 						getCurrentBuildingType() == find_npc_data.getNPCFuncParam()) {
 						return false;
@@ -419,7 +419,7 @@ namespace CyviDor
 						// 进入场景建筑
 					ApplicationControllerCenter.getInstance().terrainApplicationController().
 						enterSceneBuilding(find_npc_data.getNPCFuncParam(), false);
-				} else if (find_npc_data.getType() == GlobalDefine.NPC_TYPE_EXITSCENEBUILDING) {
+				} else if (find_npc_data.getType() == NPCConfigData.TYPE_BUILDING_EXIT) {
 					if (ApplicationControllerCenter.getInstance().terrainApplicationController().
 						getCurrentBuildingType() == 0) {
 						return false;
@@ -482,9 +482,9 @@ namespace CyviDor
 					// 无参数的对象为缺省对象
 					if (typeVo.npcParam == PathDefine.PATH_NONE) {
 						defNpc = typeVo;
-					} else if (type == GlobalDefine.NPC_TYPE_ENTERSEABAG) {
+					} else if (type == NPCConfigData.SEA_ENTER) {
 						// 附带场景ID参数的对象需要解析场景参数
-						seaBagConfigData = ConfigDataManagerCenter.getInstance().getData (ConfigManagerDefine.CONFIG_SEABAG, typeVo.npcParam) as SeaBagConfigData;
+						seaBagConfigData = ConfigDataManagerCenter.getInstance().getData (ConfigDataType.SEA_BAG, typeVo.npcParam) as SeaBagConfigData;
 						if (seaBagConfigData != null && seaBagConfigData.getSceneID () == param) {
 							targetNpc = typeVo;
 						}
@@ -670,10 +670,10 @@ namespace CyviDor
 							}
 							// 航海值的判断
 							if (vo.npcParam > 0 && npcParam != PathDefine.PATH_NONE) {
-								if (npcType == GlobalDefine.NPC_TYPE_ENTERSEABAG) {
+								if (npcType == NPCConfigData.SEA_ENTER) {
 									// 进入航海值判断
 									SeaBagConfigData enterSeaBagData = ConfigDataManagerCenter.getInstance().
-										getData(ConfigManagerDefine.CONFIG_SEABAG, npcParam) as SeaBagConfigData;
+										getData(ConfigDataType.SEA_BAG, npcParam) as SeaBagConfigData;
 									if (enterSeaBagData != null) {
 										// 判断场景ID符合才可以
 										if (enterSeaBagData.getSceneID() != vo.npcParam) {
@@ -718,11 +718,11 @@ namespace CyviDor
 					}
 				} else if (m_currentPathParams.startStep != null) {
 					// 渐进式进入安全触发移动下一步
-					if (m_currentPathParams.startStep.type == PathDefine.PATH_STEP_ENTER_NPC) {
+					if (m_currentPathParams.startStep.type == PathStepCreator.STEP_FIND_NPC_ID) {
 						if (m_currentPathParams.startStep.paramA != npcId) {
 							return false;
 						}
-					} else if (m_currentPathParams.startStep.type == PathDefine.PATH_STEP_ENTER_NPCTYPE) {
+					} else if (m_currentPathParams.startStep.type == PathStepCreator.STEP_FIND_NPC_TYPE) {
 						if (m_currentPathParams.startStep.paramA != npcType) {
 							return false;
 						}
@@ -739,8 +739,8 @@ namespace CyviDor
 					}
 
 					// 进入和离开场景建筑需要手动触发
-					if (npcType != GlobalDefine.NPC_TYPE_ENTERSCENEBUILD
-					    && npcType != GlobalDefine.NPC_TYPE_EXITSCENEBUILDING) {
+					if (npcType != NPCConfigData.TYPE_BUILDING_ENTRY
+					    && npcType != NPCConfigData.TYPE_BUILDING_EXIT) {
 
 						// NPC寻找边过程结束
 						// 震动注视目标
@@ -787,8 +787,8 @@ namespace CyviDor
 					player.getFighter().onFindPath(Vector3.zero, PlayerFighter.FIND_PATH_ACTION_UPDATE_FIND_END);
 				} else if (m_currentPathParams.startStep != null) {
 					// 渐进式进入安全触发移动下一步
-					if (m_currentPathParams.startStep.type == PathDefine.PATH_STEP_ENTER_NPC ||
-					    m_currentPathParams.startStep.type == PathDefine.PATH_STEP_ENTER_NPCTYPE) {
+					if (m_currentPathParams.startStep.type == PathStepCreator.STEP_FIND_NPC_ID ||
+					    m_currentPathParams.startStep.type == PathStepCreator.STEP_FIND_NPC_TYPE) {
 
 						// 停止玩家移动
 						ApplicationControllerCenter.getInstance().myPlayerApplicationController().stopMove();

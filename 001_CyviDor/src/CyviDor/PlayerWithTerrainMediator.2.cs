@@ -84,7 +84,7 @@ namespace CyviDor
 								// fighting.
 								if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleType() == BattleStateDefine.BattleType.BATTLE_TYPE_TEAM_ACTIVITY)
 								{
-									if ( ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() != BattleStateDefine.BattleState.TYPE_PREPARE_FIGHT &&
+									if ( ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() != BattleStateDefine.BattleState.TYPE_READY_FIGHT &&
 									     ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() != BattleStateDefine.BattleState.TYPE_READY_FIGHT && 
 									     ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() != BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING )
 									{
@@ -420,7 +420,7 @@ namespace CyviDor
 						int currentSceneType_magicBox = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType();
 						// The magic box list is only applied in normal scenes and sea bags; in
 						// every other scene type it is ignored.
-						if (currentSceneType_magicBox == SceneConfigData.TYPE_SCENE || currentSceneType_magicBox == SceneConfigData.TYPE_SEA_BAG)
+						if (currentSceneType_magicBox == BaseCopyConfigData.TYPE_CITY || currentSceneType_magicBox == BaseCopyConfigData.TYPE_SEA)
 						{
 							// All chests are hidden first, so when the box system is locked they
 							// all stay hidden.
@@ -586,7 +586,7 @@ namespace CyviDor
 				//*********************************************
 				case ApplicationNotificationCenter.GANG_BUSINESS_NOTI:
 					// Gang business updates only change NPC states while in a sea bag.
-					if (m_curSceneType == SceneConfigData.TYPE_SEA_BAG)
+					if (m_curSceneType == BaseCopyConfigData.TYPE_SEA)
 						{
 						processSeaNPCStates();
 					}
@@ -660,7 +660,7 @@ namespace CyviDor
 					if (m_boatRoomOperator.getState() == PKMatchOperator.STATE_DATA_READY)
 					{
 						saveScenePosition(ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene(), 
-						                  SceneConfigData.TYPE_SHIP_ROB, 
+						                  BaseCopyConfigData.TYPE_SHIP, 
 						                  EntryPointConfigData.PK_MATCH_COPY_PART_ID, 
 						                  ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPosition(),
 						                  Vector3.zero,
@@ -1086,7 +1086,7 @@ namespace CyviDor
 				                                                                               ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentPartIndex(), 
 				                                                                               ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentBuildingType(), 
 				                                                                               0,
-																							   AudioPlayer.StopMode.All,
+																							   AudioPlayer.StopMode.Immediate,
 																							   false,
 																							   0.45f,
 																							   0,
@@ -1097,8 +1097,8 @@ namespace CyviDor
 					                                                                               ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentPartIndex(), 
 					                                                                               ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentBuildingType(), 
 					                                                                               bgmId,
-					                                                                               AudioPlayer.StartMode.Normal,
-					                                                                               AudioPlayer.StopMode.All,
+					                                                                               AudioPlayer.StartMode.Immediate,
+					                                                                               AudioPlayer.StopMode.Immediate,
 					                                                                               0.45f, 
 					                                                                               0,
 					                                                                               false);
@@ -1114,7 +1114,7 @@ namespace CyviDor
 					                                                                               ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentPartIndex(), 
 					                                                                               ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentBuildingType(), 
 					                                                                               sceneBgmId,
-					                                                                               AudioPlayer.StopMode.All,
+					                                                                               AudioPlayer.StopMode.Immediate,
 																								   false,
 																								   0.45f,
 																								   0,
@@ -1123,8 +1123,8 @@ namespace CyviDor
 					                                                                               ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentPartIndex(), 
 					                                                                               ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentBuildingType(), 
 					                                                                               0,
-					                                                                               AudioPlayer.StartMode.Normal,
-					                                                                               AudioPlayer.StopMode.All,
+					                                                                               AudioPlayer.StartMode.Immediate,
+					                                                                               AudioPlayer.StopMode.Immediate,
 					                                                                               0.45f, 
 					                                                                               0,
 					                                                                               false);
@@ -1552,7 +1552,7 @@ namespace CyviDor
 
 				//*********************************************
 				case ApplicationNotificationCenter.PLAY_SHOW_EXPEDITION_BOX:
-					m_expeditionOperator.showExpeditionBox();
+					m_expeditionOperator.showExpeditionBox(false);
 				break;
 				//*********************************************
 				
@@ -1654,7 +1654,7 @@ namespace CyviDor
 					
 					if (null != m_guideArrow)
 					{
-						m_guideArrow.cancelLookAt();
+						m_guideArrow.cancelLookAt(-1);
 					}
 
 				break;
@@ -1678,7 +1678,7 @@ namespace CyviDor
 						{
 							SceneConfigData gotoSceneConfigData = loadingBaseCopyConfigData as SceneConfigData;
 
-							if (gotoSceneConfigData.getType() == SceneConfigData.TYPE_SHIP_ROB) //舞台的情况下才设置
+							if (gotoSceneConfigData.getType() == BaseCopyConfigData.TYPE_SHIP) //舞台的情况下才设置
 							{
 
 							}
@@ -1708,7 +1708,7 @@ namespace CyviDor
 						// Part loads inside the arena or expedition switch between the copy and
 						// the scene part; returning to the scene part puts the player back into
 						// the city.
-						if (m_curSceneType == SceneConfigData.TYPE_SHIP_ROB)
+						if (m_curSceneType == BaseCopyConfigData.TYPE_SHIP)
 						{
 							IPlayer myPlayer = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer();
 							if (loadingScenePartConfigData is CopyPartConfigData)
@@ -1734,14 +1734,14 @@ namespace CyviDor
 								
 								m_expeditionOperator.leaveScene();
 								
-								m_expeditionOperator.showBattleBuilding();
+								m_expeditionOperator.showBattleBuilding(true);
 							}
 							else if (loadingScenePartConfigData is ScenePartConfigData)
 							{
 								removeAllSpecitiedPlayers (false);
 								m_expeditionOperator.enterScene();
 								
-								m_expeditionOperator.hideBattleBuilding();
+								m_expeditionOperator.hideBattleBuilding(true);
 																
 								myPlayer.setInCity();
 								ApplicationControllerCenter.getInstance().terrainApplicationController().addPlayer(myPlayer);
@@ -1763,7 +1763,7 @@ namespace CyviDor
 						{
 							SceneConfigData gotoSceneConfigData = lateDataBaseCopyConfigData as SceneConfigData;
 							
-							if (gotoSceneConfigData.getType() == SceneConfigData.TYPE_SHIP_ROB) //舞台的情况下才设置
+							if (gotoSceneConfigData.getType() == BaseCopyConfigData.TYPE_SHIP) //舞台的情况下才设置
 							{
 								// The fetch is guarded by state so repeated requests do not send
 								// duplicate data requests; LOADING_LATE_DATA_PREPARE_END is then
@@ -1796,7 +1796,7 @@ namespace CyviDor
 					}
 					else if (null != lateDataScenePartConfigData)
 					{
-						if (m_curSceneType == SceneConfigData.TYPE_SHIP_ROB)
+						if (m_curSceneType == BaseCopyConfigData.TYPE_SHIP)
 						{
 							if (lateDataScenePartConfigData is CopyPartConfigData)
 							{
@@ -1898,7 +1898,7 @@ namespace CyviDor
 								AppCC.instance.taskController.saveLastWantedCopy(0);
 							}
 						}
-						else if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() != SceneConfigData.TYPE_SEA_BAG)
+						else if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() != BaseCopyConfigData.TYPE_SEA)
 						{
 							AppCC.instance.taskController.saveLastWantedCopy(0);
 						}
@@ -1911,7 +1911,7 @@ namespace CyviDor
 					{
 						SceneConfigData gotoSceneConfigData = loadEndBaseCopyConfigData as SceneConfigData;
 
-						if (gotoSceneConfigData.getType() == SceneConfigData.TYPE_SHIP_ROB) //舞台的情况下才设置
+						if (gotoSceneConfigData.getType() == BaseCopyConfigData.TYPE_SHIP) //舞台的情况下才设置
 						{
 							if (m_boatRoomOperator.getState() == PKMatchOperator.STATE_DATA_READY)
 							{
@@ -1953,7 +1953,7 @@ namespace CyviDor
 					}
 					else if (null != loadEndScenePartConfigData)
 					{
-						if (m_curSceneType == SceneConfigData.TYPE_SHIP_ROB)
+						if (m_curSceneType == BaseCopyConfigData.TYPE_SHIP)
 						{
 							if (loadEndScenePartConfigData is CopyPartConfigData)
 							{
@@ -2242,8 +2242,8 @@ namespace CyviDor
                 case ApplicationNotificationCenter.BACK_ONLINE_NOTI:
                     // After reconnecting, sea progress is requested only in normal scenes or sea
                     // bags, while the newcomer copy progress is always requested.
-                    if (m_curSceneType == SceneConfigData.TYPE_SCENE ||
-							m_curSceneType == SceneConfigData.TYPE_SEA_BAG)
+                    if (m_curSceneType == BaseCopyConfigData.TYPE_CITY ||
+							m_curSceneType == BaseCopyConfigData.TYPE_SEA)
 					{
                         //后端断开从新连接的时候，发送两个数据请求
                         this.SendNotification(ApplicationNotificationCenter.GET_SEA_PROGRESS_DO);

@@ -288,7 +288,7 @@ namespace CyviDor
 
 		private void tryEnterCopy(int entercopyid)
 		{
-			CopyConfigData config = ConfigDataManagerCenter.getInstance().getData((int) ConfigData.DataType.CONFIG_COPY, entercopyid) as CopyConfigData;
+			CopyConfigData config = ConfigDataManagerCenter.getInstance().getData((int) ConfigDataType.COPY, entercopyid) as CopyConfigData;
 			if (config != null)
 			{
 				SendNotification("REQ_SERVER_ENTER_SCENE_DO", config.getSceneID());
@@ -360,7 +360,7 @@ namespace CyviDor
 				return false;
 			}
 
-			SceneConfigData scene = ConfigDataManagerCenter.getInstance().getData((int) ConfigData.DataType.CONFIG_SCENE, playerScene) as SceneConfigData;
+			SceneConfigData scene = ConfigDataManagerCenter.getInstance().getData((int) ConfigDataType.SCENE, playerScene) as SceneConfigData;
 			if (scene == null)
 			{
 				return false;
@@ -381,7 +381,7 @@ namespace CyviDor
 			}
 
 			// 有视线的玩家
-			if (sceneType == 1 || sceneType == 4 || sceneType == SceneConfigData.SCENE_TYPE_GANG)
+			if (sceneType == 1 || sceneType == 4 || sceneType == BaseCopyConfigData.TYPE_GANG)
 			{
 				// 设置中显示玩家
 				if (!GameCommonInfo.bShowOtherPlayers)
@@ -396,7 +396,7 @@ namespace CyviDor
 				}
 
 				// 帮派显示
-				if (sceneType == SceneConfigData.SCENE_TYPE_GANG)
+				if (sceneType == BaseCopyConfigData.TYPE_GANG)
 				{
 					// A gang id of 0 or below never matches, so such players are hidden in gang
 					// scenes.
@@ -406,16 +406,16 @@ namespace CyviDor
 					}
 				}
 			}
-			else if (sceneType == SceneConfigData.SCENE_TYPE_CITYCOPY)
+			else if (sceneType == BaseCopyConfigData.TYPE_COPY)
 			{
 				// 副本默认不显示其他玩家
-				CopyConfigData copy = ConfigDataManagerCenter.getInstance().getData((int) ConfigData.DataType.CONFIG_COPY, scene.getSceneValue()) as CopyConfigData;
+				CopyConfigData copy = ConfigDataManagerCenter.getInstance().getData((int) ConfigDataType.COPY, scene.getSceneValue()) as CopyConfigData;
 				if (copy == null)
 				{
 					return false;
 				}
 
-				if (copy.getCopyType() == CopyConfigData.TYPE_ELITE)
+				if (copy.getCopyType() == CopyDefine.COPY_TYPE_ELITE)
 				{
 					if (CopyConfigData.isEliteCopy(copy.getCopyID()) && ApplicationControllerCenter.getInstance().teamController.getMyTeamID() > 0 && ApplicationControllerCenter.getInstance().teamController.getMyTeamMember(playerUID) != null)
 					{
@@ -435,7 +435,7 @@ namespace CyviDor
 				}
 				else if (copy.getCopyType() == 14 ||
 				         copy.getCopyType() == 2 ||
-				         copy.getCopyType() == CopyConfigData.TYPE_ELITE ||
+				         copy.getCopyType() == CopyDefine.COPY_TYPE_ELITE ||
 				         copy.getCopyType() == 13 ||
 				         copy.getCopyType() == 3 ||
 				         copy.getCopyType() == 16 ||

@@ -52,7 +52,7 @@ namespace CyviDor
 						}
 						else
 						{
-							GlobalTimer.getInstance().setSyncFrameTo(moveData.framecount);
+							GlobalTimer.getInstance().setSyncFrameTo(moveData.framecount, true);
 						}
 					}
 					return ;
@@ -582,7 +582,7 @@ namespace CyviDor
 				entityMoveData.dest_z = (int)(currentPos.z * SGamePlayer.posRate);
 				// For the fixed skill key, current_hp carries a skill value and is rescaled by
 				// posRate along with the position.
-				if(moveData.keycode == SGamePlayer._FIXED_SKILL_KEYDOWN_ && moveData.param1 == SGamePlayer._FIXED_SKILL_KEYDOWN_)
+				if(moveData.keycode == PlayerControlKeyCodeDefine.BIG_SKILL_01 && moveData.param1 == PlayerControlKeyCodeDefine.BIG_SKILL_01)
 				{
 					entityMoveData.current_hp = (int)(moveData.current_hp * SGamePlayer.posRate);
 					entityMoveData.param1 = moveData.param1;
@@ -599,7 +599,7 @@ namespace CyviDor
 				entityMoveData.keycode = moveData.keycode;
 				entityMoveData.framecount = (int)GlobalTimer.frameCount;
 				// Key-up only carries position and random state for the fixed skill key.
-				if(moveData.keycode == SGamePlayer._FIXED_SKILL_KEYDOWN_ && moveData.param1 == SGamePlayer._FIXED_SKILL_KEYDOWN_)
+				if(moveData.keycode == PlayerControlKeyCodeDefine.BIG_SKILL_01 && moveData.param1 == PlayerControlKeyCodeDefine.BIG_SKILL_01)
 				{
 					entityMoveData.random = movePlayer.getFighter().getPlayerDataMediator().getRandomIndex();
 					Vector3 currentPos = movePlayer.getPosition3();
@@ -631,7 +631,7 @@ namespace CyviDor
 
 				int copyType = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentCopyType();
 				// The fake team copy type never toggles AI from this flag.
-				if(copyType != CopyItemConfig.CopyType.TYPE_TEAM_FAKE)
+				if(copyType != CopyConfigData.COPY_TYPE_TEAM_FAKE)
 				{
 					bool isEnable = (moveData.param1 == (int)AIController.State.Active);
 					if(isEnable == true)
@@ -717,12 +717,12 @@ namespace CyviDor
 			notify = true;
 			// The fixed skill key in big-skill mode does not notify. Non-mage attackers fire the
 			// missile on key-down.
-			if(moveData.keycode == SGamePlayer._FIXED_SKILL_KEYDOWN_
+			if(moveData.keycode == PlayerControlKeyCodeDefine.BIG_SKILL_01
 			  && movePlayer.getFighter().getPlayerDataMediator().getBigSkillMode() == true)
 			{
 				notify = false;
 				if(movePlayer.getFighter().getPlayerDataMediator().getBigSkillAttackMode() == true
-				  && movePlayer.getRoleData().getCareer() != RoleData.Career.MAGIC)
+				  && movePlayer.getRoleData().getCareer() != (int)CareerDefine.CareerType.CAREER_2)
 				{
 					PlayerAttackAI.doBigSkillMissileAction(movePlayer, serverPos, 0);
 				}
@@ -746,7 +746,7 @@ namespace CyviDor
 
 			
 			notify = true;
-			if(moveData.keycode == SGamePlayer._FIXED_SKILL_KEYDOWN_
+			if(moveData.keycode == PlayerControlKeyCodeDefine.BIG_SKILL_01
 			  && movePlayer.getFighter().getPlayerDataMediator().getBigSkillMode() == true)
 			{
 				notify = false;
@@ -755,7 +755,7 @@ namespace CyviDor
 				// key.
 				if(movePlayer.getFighter().getPlayerDataMediator().getBigSkillAttackMode() == true)
 				{
-					if(movePlayer.getRoleData().getCareer() == RoleData.Career.MAGIC)
+					if(movePlayer.getRoleData().getCareer() == (int)CareerDefine.CareerType.CAREER_2)
 					{
 						PlayerAttackAI.doBigSkillMissileAction(movePlayer, serverPos, moveData.current_hp * fPosRate);
 					}
@@ -793,7 +793,7 @@ namespace CyviDor
 			// duplicates. NPCs in other scenes go to the dynamic loader.
 			if(GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.LOADING) == true)
 			{
-				if(sceneConfigData.getType() == CopyItemConfig.CopyType.TYPE_WORLD || sceneConfigData.getType() == CopyItemConfig.CopyType.TYPE_TEAM || sceneConfigData.getType() == CopyItemConfig.CopyType.TYPE_COASTIAL)
+				if(sceneConfigData.getType() == BaseCopyConfigData.TYPE_CITY || sceneConfigData.getType() == BaseCopyConfigData.TYPE_GANG || sceneConfigData.getType() == BaseCopyConfigData.TYPE_SEA)
 				{
 					if(m_cachedAddNPCDataList.Contains(npcData) == false)
 					{
@@ -925,7 +925,7 @@ namespace CyviDor
 				else
 				{
 					// keycode 0 means facing right; otherwise keycode is the direction.
-					direction = (moveData.keycode == 0 ? SGamePlayer.DIRECTION_RIGHT: moveData.keycode);
+					direction = (moveData.keycode == 0 ? GamePlayerState.TURN_RIGHT: moveData.keycode);
 
 					if(directly == true || bForceSetPos == true)
 					{

@@ -35,7 +35,7 @@ namespace CyviDor
 			// cleared this uid, so the add cannot collide.
 			m_cachedPlayerDataMap.Add(roleData.uniqueID, roleData);
 
-			if (nSceneType != BaseCopyConfigData.COPY_TYPE_Battle && nSceneType != BaseCopyConfigData.COPY_TYPE_Arena && nSceneType != BaseCopyConfigData.COPY_TYPE_Guard && nSceneType != BaseCopyConfigData.COPY_TYPE_MudSlip)
+			if (nSceneType != BaseCopyConfigData.TYPE_COPY && nSceneType != BaseCopyConfigData.TYPE_JJC && nSceneType != BaseCopyConfigData.TYPE_SHIP && nSceneType != BaseCopyConfigData.TYPE_EXPEDITION)
 			{
 
 				if (!UtilityFunction.isVector3Zero(position))
@@ -65,7 +65,7 @@ namespace CyviDor
 			bool curJudgeTeam = false;
 			bool curJudgeBand = false;
 
-			if (nSceneType == BaseCopyConfigData.COPY_TYPE_Battle)
+			if (nSceneType == BaseCopyConfigData.TYPE_COPY)
 			{
                 BattleStateDefine.BattleType battleType = ApplicationControllerCenter.getInstance().battleApplicationController().getBattleType();
 				if (battleType == BattleStateDefine.BattleType.BATTLE_TYPE_PK_MATCH)
@@ -128,7 +128,7 @@ namespace CyviDor
                     }
                 }
 			}
-			else if (nSceneType == BaseCopyConfigData.COPY_TYPE_Arena || nSceneType == BaseCopyConfigData.COPY_TYPE_MudSlip || nSceneType == BaseCopyConfigData.COPY_TYPE_Guard)
+			else if (nSceneType == BaseCopyConfigData.TYPE_JJC || nSceneType == BaseCopyConfigData.TYPE_EXPEDITION || nSceneType == BaseCopyConfigData.TYPE_SHIP)
 			{
 				// Arena, mud slip and guard put every other player on side 2 facing left.
 				// addSpecitiedPlayer uses side 2 to decide whether to create AI.
@@ -216,23 +216,23 @@ namespace CyviDor
                     addPlayer.setInCopy();
                 }
 
-                addPlayer.playBehavior(IPlayer.BEHAVIOR_STATE_IDLE, true);
+                addPlayer.playBehavior(PlayerBehaviorDefine.IDLE, true);
 
                 // In arena, mud slip, guard, team and band fights, MP starts full and SP starts at
                 // zero.
-                if (nSceneType == BaseCopyConfigData.COPY_TYPE_Arena)
+                if (nSceneType == BaseCopyConfigData.TYPE_JJC)
                 {
                     addPlayer.getRoleData().setCurrentMP(addPlayer.getRoleData().getMP());
                     addPlayer.getRoleData().setCurrentSP(0);
                 }
-                else if (nSceneType == BaseCopyConfigData.COPY_TYPE_MudSlip)
+                else if (nSceneType == BaseCopyConfigData.TYPE_EXPEDITION)
                 { 
                     addPlayer.getRoleData().setCurrentMP(addPlayer.getRoleData().getMP());
                     addPlayer.getRoleData().setCurrentSP(0);
                     // 绑定消融Shader到头上UI的图片上去
                     bindExpeditionPlayerDissolveState(addPlayer, m_expeditionOperator.targetPlayerSliceTexture);
                 }
-                else if (nSceneType == BaseCopyConfigData.COPY_TYPE_Guard)
+                else if (nSceneType == BaseCopyConfigData.TYPE_SHIP)
                 {
                     // 护送别人
                     addPlayer.getRoleData().setCurrentMP(addPlayer.getRoleData().getMP());
@@ -252,7 +252,7 @@ namespace CyviDor
 
                 // A nonzero sync landing id on an island means the player is already on a landing
                 // NPC, so it is landed again without a move.
-                if (nSceneType == BaseCopyConfigData.COPY_TYPE_Island && roleData.getSyncLandingID() != 0)
+                if (nSceneType == BaseCopyConfigData.TYPE_COPY_ISLAND && roleData.getSyncLandingID() != 0)
                 {
                     IslandLandingNPCObject landingNPC = ApplicationControllerCenter.getInstance().terrainApplicationController().getLandingNPC(roleData.getSyncLandingID(), roleData.getSyncLandingIndex());
                     if (null != landingNPC)
@@ -331,7 +331,7 @@ namespace CyviDor
                 {
                     // Other players are hidden in town when the setting says not to show them. The
                     // arena, mud slip and guard scene types skip this check.
-                    if (nSceneType != BaseCopyConfigData.COPY_TYPE_Arena && nSceneType != BaseCopyConfigData.COPY_TYPE_MudSlip && nSceneType != BaseCopyConfigData.COPY_TYPE_Guard && !ApplicationControllerCenter.getInstance().myPlayerApplicationController().canShowOtherPlayer())
+                    if (nSceneType != BaseCopyConfigData.TYPE_JJC && nSceneType != BaseCopyConfigData.TYPE_EXPEDITION && nSceneType != BaseCopyConfigData.TYPE_SHIP && !ApplicationControllerCenter.getInstance().myPlayerApplicationController().canShowOtherPlayer())
                     {
                         addPlayer.hideVisual();
                     }
@@ -350,9 +350,9 @@ namespace CyviDor
 		{
 			// In arena, mud slip and guard, a player still held by the battle controller is kept,
 			// and the remove is ignored.
-			if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.COPY_TYPE_Arena ||
-			    ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.COPY_TYPE_MudSlip ||
-			    ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.COPY_TYPE_Guard)
+			if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.TYPE_JJC ||
+			    ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.TYPE_EXPEDITION ||
+			    ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.TYPE_SHIP)
 			{
 				if (null != ApplicationControllerCenter.getInstance().battleApplicationController().getPlayerByID(roleId))
 				{
@@ -439,7 +439,7 @@ namespace CyviDor
 			}
 
 			// These NPC types are added only if their config scene is the current scene.
-			if (cfg.getType() == NPCConfigData.NPC_TYPE_SCENE_TREASURE || cfg.getType() == NPCConfigData.NPC_TYPE_ONLOOK_CHEST || cfg.getType() == NPCConfigData.NPC_TYPE_HEAD_EFFECT)
+			if (cfg.getType() == NPCConfigData.TYPE_TREASURE || cfg.getType() == NPCConfigData.TYPE_ONCE_TREASURE || cfg.getType() == NPCConfigData.NPC_TYPE_HEAD_EFFECT)
 			{
 				// 这种npc得是要当前场景的
 				if (cfg.getSceneId() != ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene())
@@ -654,12 +654,12 @@ namespace CyviDor
 		{
 			// The battle check uses the passed scene type, but arena, mud slip and guard are
 			// checked against m_curSceneType.
-			if (nSceneType != BaseCopyConfigData.COPY_TYPE_Battle && m_curSceneType != BaseCopyConfigData.COPY_TYPE_Arena && m_curSceneType != BaseCopyConfigData.COPY_TYPE_MudSlip && m_curSceneType != BaseCopyConfigData.COPY_TYPE_Guard)
+			if (nSceneType != BaseCopyConfigData.TYPE_COPY && m_curSceneType != BaseCopyConfigData.TYPE_JJC && m_curSceneType != BaseCopyConfigData.TYPE_EXPEDITION && m_curSceneType != BaseCopyConfigData.TYPE_SHIP)
 			{
 				// Town players don't collide. They can be clicked only in city, island and gang
 				// scenes.
 				player.setEnableCollide(false);
-				player.setEnableMouseClick(nSceneType == BaseCopyConfigData.COPY_TYPE_City || nSceneType == BaseCopyConfigData.COPY_TYPE_Island || nSceneType == BaseCopyConfigData.COPY_TYPE_Gang);
+				player.setEnableMouseClick(nSceneType == BaseCopyConfigData.TYPE_CITY || nSceneType == BaseCopyConfigData.TYPE_COPY_ISLAND || nSceneType == BaseCopyConfigData.TYPE_GANG);
 				player.setInCity();
 
 				ApplicationControllerCenter.getInstance().terrainApplicationController().addPlayer(player);
@@ -680,19 +680,19 @@ namespace CyviDor
 				}
 				else
 				{
-					if (nSceneType == BaseCopyConfigData.COPY_TYPE_Battle)
+					if (nSceneType == BaseCopyConfigData.TYPE_COPY)
 					{
 						if (player.getRoleData().uniqueID != GameCommonInfo.MY_UID)
 						{
 							int copyType = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentCopyType();
-							if (copyType == (int)NPCConfigData.COPY_TYPE_Copy_Operate ||
-							    copyType == (int)NPCConfigData.COPY_TYPE_Opera_Mask_Operate)
+							if (copyType == CopyConfigData.COPY_TYPE_COPY_OPERATE ||
+							    copyType == CopyConfigData.COPY_TYPE_OPERA_MASK_OPERATE)
 							{
 								ApplicationControllerCenter.getInstance().aiApplicationController().createAI(player.getFighter());
 							}
 						}
 					}
-					else if (m_curSceneType == BaseCopyConfigData.COPY_TYPE_Arena || m_curSceneType == BaseCopyConfigData.COPY_TYPE_MudSlip || m_curSceneType == BaseCopyConfigData.COPY_TYPE_Guard)
+					else if (m_curSceneType == BaseCopyConfigData.TYPE_JJC || m_curSceneType == BaseCopyConfigData.TYPE_EXPEDITION || m_curSceneType == BaseCopyConfigData.TYPE_SHIP)
 					{
 						// 如果是竞技场的话，
 						if (player.getRoleData().groupID == 2)
@@ -779,9 +779,9 @@ namespace CyviDor
 
             // A non-normal change only refreshes the distance viewers and sends the success
             // notice. Caches and NPCs are left as they are.
-            if (changeType != CommonEnumDefine.SceneChangeType.Normal)
+            if (changeType != CommonEnumDefine.SceneChangeType.None)
             {
-                if (((BaseCopyConfigData)config).getType() == CopyConfigData.COPY_TYPE_Island && ApplicationControllerCenter.getInstance().myPlayerApplicationController().getMyLandingId() == 0)
+                if (((BaseCopyConfigData)config).getType() == BaseCopyConfigData.TYPE_COPY_ISLAND && ApplicationControllerCenter.getInstance().myPlayerApplicationController().getMyLandingId() == 0)
                 {
                     // 显示距离
                     DistanceViewerManagerCenter.instance.showDistanceViewers();
@@ -798,10 +798,10 @@ namespace CyviDor
 
             this.SendNotification("GET_ONCE_BOX_LIST_DO");
 
-            if (config.getSceneType() == ConfigDataDefine.SCENE_TYPE_ISLAND)
+            if (config.getSceneType() == BaseCopyConfigData.TYPE_COPY_ISLAND)
             {
                 //是否开启了捡瓶子
-                bool isSysOpenPickBottle = AppCC.instance.myPlayerController.isSysOpen(MySystemDefine.SYSTEM_PICK_BOTTLE);
+                bool isSysOpenPickBottle = AppCC.instance.myPlayerController.isSysOpen((int)global::com.bridano.v2.enm.kSysID.enmSystemID_Bottle);
                 if (isSysOpenPickBottle)
                     this.SendNotification("GET_BOTTLE_DO");
             }
@@ -834,10 +834,10 @@ namespace CyviDor
 				// 取得进度
 				if (!GameCommonInfo.bGameEditor)
 				{
-					if (sceneType == BaseCopyConfigData.COPY_TYPE_City || sceneType == BaseCopyConfigData.COPY_TYPE_Island)
+					if (sceneType == BaseCopyConfigData.TYPE_CITY || sceneType == BaseCopyConfigData.TYPE_COPY_ISLAND)
 						this.SendNotification("GET_SEA_PROGRESS_DO");
 
-					if (sceneType == BaseCopyConfigData.COPY_TYPE_Gang)
+					if (sceneType == BaseCopyConfigData.TYPE_GANG)
 						this.SendNotification("GET_GANG_MEMBER_AVATAR_DO");
 				}
 			}
@@ -853,7 +853,7 @@ namespace CyviDor
                 m_lastSceneVO.buildingType = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentBuildingType();
                 m_lastSceneVO.landingId = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getMyLandingId();
                 m_lastSceneVO.landingIndex = m_lastSceneVO.landingId != 0 ? ApplicationControllerCenter.getInstance().myPlayerApplicationController().getMyLandingIndex() : 0;
-                if (config.getSceneType() == ConfigDataDefine.SCENE_TYPE_CITY || config.getSceneType() == ConfigDataDefine.SCENE_TYPE_ISLAND)
+                if (config.getSceneType() == BaseCopyConfigData.TYPE_CITY || config.getSceneType() == BaseCopyConfigData.TYPE_COPY_ISLAND)
                 {
                     m_lastCityOrSeaVO.sceneId = m_lastSceneVO.sceneId;
                     m_lastCityOrSeaVO.buildingType = m_lastSceneVO.buildingType;
@@ -864,10 +864,10 @@ namespace CyviDor
 			
 
             // A non-normal change returns before caches, positions or players are touched.
-            if (changeType != CommonEnumDefine.SceneChangeType.Normal)
+            if (changeType != CommonEnumDefine.SceneChangeType.None)
             {
                 // 是选服的话不移除
-                if (((BaseCopyConfigData)config).getType() == CopyConfigData.COPY_TYPE_Island)
+                if (((BaseCopyConfigData)config).getType() == BaseCopyConfigData.TYPE_COPY_ISLAND)
                 {
                     // 隐藏距离
                     DistanceViewerManagerCenter.instance.hideDistanceViewers();
@@ -886,11 +886,11 @@ namespace CyviDor
                     else if (copyGoto != null && copyGoto.getIslandID() != config.getSceneValue())
                         bVersionNew = true;
                 }
-                else if (((BaseCopyConfigData)config).getType() == BaseCopyConfigData.COPY_TYPE_Arena || ((BaseCopyConfigData)config).getType() == BaseCopyConfigData.COPY_TYPE_MudSlip || ((BaseCopyConfigData)config).getType() == BaseCopyConfigData.COPY_TYPE_Guard)
+                else if (((BaseCopyConfigData)config).getType() == BaseCopyConfigData.TYPE_JJC || ((BaseCopyConfigData)config).getType() == BaseCopyConfigData.TYPE_EXPEDITION || ((BaseCopyConfigData)config).getType() == BaseCopyConfigData.TYPE_SHIP)
                 {
                     bVersionNew = true;
                 }  
-				else if (((BaseCopyConfigData)config).getType() == BaseCopyConfigData.COPY_TYPE_City && config.getSceneValue() == 2  && copyGoto == null)//从战斗切换到了主画面
+				else if (((BaseCopyConfigData)config).getType() == BaseCopyConfigData.TYPE_CITY && config.getSceneValue() == 2  && copyGoto == null)//从战斗切换到了主画面
                 {
                     bVersionNew = true;
                 }
@@ -904,14 +904,14 @@ namespace CyviDor
             }
 
             //根据离开地图类型判断是否移除能保留角色被代码销毁所引发的相关缓存
-            if (config.getSceneType() == ConfigDataDefine.SCENE_TYPE_ISLAND ||
+            if (config.getSceneType() == BaseCopyConfigData.TYPE_COPY_ISLAND ||
                 config.getSceneType() == 5 ||
-                config.getSceneType() == ConfigDataDefine.SCENE_TYPE_CITY ||
-                config.getSceneType() == ConfigDataDefine.SCENE_TYPE_GANG ||
-                config.getSceneType() == ConfigDataDefine.SCENE_TYPE_ARENA ||
-			    config.getSceneType() == ConfigDataDefine.SCENE_TYPE_MudSlip)
+                config.getSceneType() == BaseCopyConfigData.TYPE_CITY ||
+                config.getSceneType() == BaseCopyConfigData.TYPE_GANG ||
+                config.getSceneType() == BaseCopyConfigData.TYPE_JJC ||
+			    config.getSceneType() == BaseCopyConfigData.TYPE_EXPEDITION)
             {
-                if (config.getSceneType() == ConfigDataDefine.SCENE_TYPE_CITY)
+                if (config.getSceneType() == BaseCopyConfigData.TYPE_CITY)
                     GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.LAST_CITY_ID, config.getSceneValue());
 
                 int buildingType = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentBuildingType();
@@ -957,7 +957,7 @@ namespace CyviDor
                         // so that the next entry does not reuse it.
                         if (configGoto.getId() != seaBag.getSceneID())
                         {
-                            resetScenePosition(seaBag.getSceneID(), BaseCopyConfigData.COPY_TYPE_Island, 0);
+                            resetScenePosition(seaBag.getSceneID(), BaseCopyConfigData.TYPE_COPY_ISLAND, 0);
                         }
                     }
                 }
@@ -965,7 +965,7 @@ namespace CyviDor
 
             // 跳转场景判断用
             // 地图类型会变化
-            if (configGoto != null && configGoto.getSceneType() == ConfigDataDefine.SCENE_TYPE_GANG && config != null)
+            if (configGoto != null && configGoto.getSceneType() == BaseCopyConfigData.TYPE_GANG && config != null)
                 resetScenePosition(config.getId(), config.getSceneType(), 0);
 
 

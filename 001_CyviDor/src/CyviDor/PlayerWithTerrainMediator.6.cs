@@ -34,13 +34,13 @@ namespace CyviDor
             {
                 // Only leaving a unite city or an island map sets a type; any other source scene
                 // gives false.
-                if( ( config.getSceneType() == CommonHead.SCENE_TYPE_UNITE_CITY ) )
+                if( ( config.getSceneType() == BaseCopyConfigData.TYPE_CITY ) )
                 {
                     int lastBagID = 0;
 
                     // A missing city entry leaves lastBagID at 0, which turns off all the sea-bag
                     // clearing further down.
-                    CityConfigData cityConfig = ConfigDataManagerCenter.getInstance().getData( BaseConfigData.ConfigType.CITY, config.getSceneValue() ) as CityConfigData;
+                    CityConfigData cityConfig = ConfigDataManagerCenter.getInstance().getData( ConfigDataType.CITY, config.getSceneValue() ) as CityConfigData;
                     if( null != cityConfig )
                     {
                         lastBagID = cityConfig.getSeaBagId();
@@ -50,7 +50,7 @@ namespace CyviDor
                         {
                             // The upper scene entry is used without a null check, so a city whose
                             // up-scene id has no scene entry throws here.
-                            SceneConfigData upSceneCfg = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.ConfigType.SCENE, cityConfig.getUpScene()) as SceneConfigData ;
+                            SceneConfigData upSceneCfg = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.SCENE, cityConfig.getUpScene()) as SceneConfigData ;
                             // Clears the saved position in the upper scene so that arriving there
                             // does not restore an old spot.
                             resetScenePosition(upSceneCfg.getId(), upSceneCfg.getSceneType(), 0);
@@ -74,30 +74,30 @@ namespace CyviDor
 
                     // These branches overwrite any type and param set above, except where a branch
                     // leaves a field untouched.
-                    if ( configGoto.getSceneType() == CommonHead.SCENE_TYPE_UNITE_CITY )
+                    if ( configGoto.getSceneType() == BaseCopyConfigData.TYPE_CITY )
                     {
                         type = 98;
                         param = configGoto.getSceneValue();
 
                         // cityConfig is reused here and now refers to the destination city, not
                         // the city being left.
-                        cityConfig = ConfigDataManagerCenter.getInstance().getData( BaseConfigData.ConfigType.CITY, configGoto.getSceneValue() ) as CityConfigData;
+                        cityConfig = ConfigDataManagerCenter.getInstance().getData( ConfigDataType.CITY, configGoto.getSceneValue() ) as CityConfigData;
                         if( null != cityConfig )
                         {                            
                             // 进入小岛前，清除上一岛港口所在海域
                             // 当前可到达的海域只能是上一岛屿可到达的海域
                             if( (lastBagID > 0) && (lastBagID != cityConfig.getSeaBagId()) )
                             {
-                                SeaBagConfigData lastBagConfig = ConfigDataManagerCenter.getInstance().getData( BaseConfigData.ConfigType.SEA_BAG, lastBagID ) as SeaBagConfigData;
+                                SeaBagConfigData lastBagConfig = ConfigDataManagerCenter.getInstance().getData( ConfigDataType.SEA_BAG, lastBagID ) as SeaBagConfigData;
                                 if( null != lastBagConfig )
                                 {
-                                    resetScenePosition( lastBagConfig.getSceneID(), CommonHead.SCENE_TYPE_ISLAND_MAP, 0 );
+                                    resetScenePosition( lastBagConfig.getSceneID(), BaseCopyConfigData.TYPE_SEA, 0 );
                                 }
 
-                                SeaBagConfigData toPortBagConfig = ConfigDataManagerCenter.getInstance().getData( BaseConfigData.ConfigType.SEA_BAG, cityConfig.getSeaBagId() ) as SeaBagConfigData;
+                                SeaBagConfigData toPortBagConfig = ConfigDataManagerCenter.getInstance().getData( ConfigDataType.SEA_BAG, cityConfig.getSeaBagId() ) as SeaBagConfigData;
                                 if( null != toPortBagConfig )
                                 {
-                                    resetScenePosition( toPortBagConfig.getSceneID(), CommonHead.SCENE_TYPE_ISLAND_MAP, 0 );
+                                    resetScenePosition( toPortBagConfig.getSceneID(), BaseCopyConfigData.TYPE_SEA, 0 );
                                 }
                             }
 
@@ -106,7 +106,7 @@ namespace CyviDor
                             // to type 97; other types keep the type-98 city NPC chosen above.
                             if(cityConfig.getUpScene() > 0)
                             {
-                                SceneConfigData upSceneCfg = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.ConfigType.SCENE, cityConfig.getUpScene()) as SceneConfigData ;
+                                SceneConfigData upSceneCfg = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.SCENE, cityConfig.getUpScene()) as SceneConfigData ;
                                 if(null != upSceneCfg)
                                 {
                                     resetScenePosition(upSceneCfg.getId(), upSceneCfg.getSceneType(), 0);
@@ -119,7 +119,7 @@ namespace CyviDor
                             }
                         }
                     }
-                    else if ( configGoto.getSceneType() == CommonHead.SCENE_TYPE_ISLAND_MAP )
+                    else if ( configGoto.getSceneType() == BaseCopyConfigData.TYPE_SEA )
                     {
                         type = 97;
                         param = configGoto.getSceneValue();
@@ -129,10 +129,10 @@ namespace CyviDor
                         // leave back into the same sea keeps its position.
                         if( (lastBagID > 0) && (lastBagID != configGoto.getSceneValue()) )
                         {
-                            SeaBagConfigData lastBagConfig = ConfigDataManagerCenter.getInstance().getData( BaseConfigData.ConfigType.SEA_BAG, lastBagID ) as SeaBagConfigData;
+                            SeaBagConfigData lastBagConfig = ConfigDataManagerCenter.getInstance().getData( ConfigDataType.SEA_BAG, lastBagID ) as SeaBagConfigData;
                             if( null != lastBagConfig )
                             {
-                                resetScenePosition( lastBagConfig.getSceneID(), CommonHead.SCENE_TYPE_ISLAND_MAP, 0 );
+                                resetScenePosition( lastBagConfig.getSceneID(), BaseCopyConfigData.TYPE_SEA, 0 );
                             }
 
                             // Clears the destination island map's own saved position as well, so
@@ -140,16 +140,16 @@ namespace CyviDor
                             resetScenePosition( configGoto.getId(), configGoto.getSceneType(), 0 );
                         }
                     }
-                    else if( configGoto.getSceneType() == CommonHead.SCENE_TYPE_WILDS )
+                    else if( configGoto.getSceneType() == BaseCopyConfigData.TYPE_COPY_ISLAND )
                     {
                         // -1 means no sea scene was found; param then stays -1 and the lookup
                         // falls back to the first type-97 NPC.
                         int seaSceneId = -1;
 
-                        IsLandBagConfigData wildsBagConfig = ConfigDataManagerCenter.getInstance().getData( BaseConfigData.ConfigType.ISLAND_BAG, configGoto.getSceneValue() ) as IsLandBagConfigData;
+                        IsLandBagConfigData wildsBagConfig = ConfigDataManagerCenter.getInstance().getData( ConfigDataType.ISLAND_BAG, configGoto.getSceneValue() ) as IsLandBagConfigData;
                         if( (null != wildsBagConfig) && (wildsBagConfig.getSeaBagID() > 0) )
                         {
-                            SeaBagConfigData seaBagConfig = ConfigDataManagerCenter.getInstance().getData( BaseConfigData.ConfigType.SEA_BAG, wildsBagConfig.getSeaBagID() ) as SeaBagConfigData;
+                            SeaBagConfigData seaBagConfig = ConfigDataManagerCenter.getInstance().getData( ConfigDataType.SEA_BAG, wildsBagConfig.getSeaBagID() ) as SeaBagConfigData;
                             if( null != seaBagConfig )
                             {
                                 seaSceneId = seaBagConfig.getSceneID();
@@ -168,11 +168,11 @@ namespace CyviDor
                             param = seaSceneId;
                         }
                     }
-                    else if ( configGoto.getSceneType() == CommonHead.SCENE_TYPE_CAMPUS_MAIN )
+                    else if ( configGoto.getSceneType() == BaseCopyConfigData.TYPE_CAMPUS )
                     {
                         // Campus destinations set no param, so the first NPC of the matching type
                         // is used.
-                        type = CommonEnumDefine.NPCType.BATTLE_ENTER_CAMPUS;
+                        type = NPCConfigData.TYPE_ENTER_CAMPUS_SPOT;
                     }
                     else if ( configGoto.getSceneType() == CommonHead.SCENE_TYPE_CAMPUS_SUB )
                     {
@@ -183,16 +183,16 @@ namespace CyviDor
                         type = CommonEnumDefine.NPCType.BATTLE_ENTER_SMALL_GAME;
                     }
                 }
-                else if ( config.getSceneType() == CommonHead.SCENE_TYPE_ISLAND_MAP )
+                else if ( config.getSceneType() == BaseCopyConfigData.TYPE_SEA )
                 {
                     // From an island map, only wilds (type 100) and cities (type 98) have a leave
                     // NPC; other destinations give false.
-                    if ( configGoto.getSceneType() == CommonHead.SCENE_TYPE_WILDS )
+                    if ( configGoto.getSceneType() == BaseCopyConfigData.TYPE_COPY_ISLAND )
                     {
                         type = 100;
                         param = configGoto.getSceneValue();
                     }
-                    else if( configGoto.getSceneType() == CommonHead.SCENE_TYPE_UNITE_CITY )
+                    else if( configGoto.getSceneType() == BaseCopyConfigData.TYPE_CITY )
                     {
                         type = 98;
                         param = configGoto.getSceneValue();
@@ -239,7 +239,7 @@ namespace CyviDor
         {
             // Part changes that are not a full scene entry only refresh campus NPCs and the campus
             // arrival spot. The full NPC, transport and enter-scene processing is skipped.
-            if( changeType != CommonEnumDefine.SceneChangeType.EnterScene )
+            if( changeType != CommonEnumDefine.SceneChangeType.None )
             {
                 this.refreshCampusNPCStateAtSceneChangeType();
 
@@ -266,7 +266,7 @@ namespace CyviDor
         {
             // Only a full scene entry runs the copy setup below; part changes inside a copy do
             // nothing here.
-            if( changeType != CommonEnumDefine.SceneChangeType.EnterScene )
+            if( changeType != CommonEnumDefine.SceneChangeType.None )
             {
                 return;
             }
@@ -276,9 +276,9 @@ namespace CyviDor
             // The copy lemma's MP cost increase goes to every player-type fighter in a single-team
             // infinity battle, and only to the own player in any other battle. Skill cooldown info
             // is reset after each change.
-            if(ApplicationControllerCenter.getInstance().battleApplicationController().existCopyLemmaByType(CopyConfigData.CopyLemma.LIMIT_ALL_MP_COST) )
+            if(ApplicationControllerCenter.getInstance().battleApplicationController().existCopyLemmaByType(CopyLemmaConfigData.TYPE_MP_COST) )
             {
-                if( copyType == CopyConfigData.CopyType.INFINITY && ApplicationControllerCenter.getInstance().battleApplicationController().getBattleType() == BattleStateDefine.BattleType.BATTLE_TYPE_TEAM_SINGLE )
+                if( copyType == CopyConfigData.COPY_TYPE_INFINITY && ApplicationControllerCenter.getInstance().battleApplicationController().getBattleType() == BattleStateDefine.BattleType.BATTLE_TYPE_TEAM_SINGLE )
                 {
                     List<IPlayer> allPlayers = ApplicationControllerCenter.getInstance().battleApplicationController().getAllPlayer();
                     int btlTotal = allPlayers.Count;
@@ -288,7 +288,7 @@ namespace CyviDor
                         {
                             continue;
                         }
-                        allPlayers[j].getRoleData().mpCostInc = ApplicationControllerCenter.getInstance().battleApplicationController().getCopyLemmaValueByType( CopyConfigData.CopyLemma.LIMIT_ALL_MP_COST );
+                        allPlayers[j].getRoleData().mpCostInc = ApplicationControllerCenter.getInstance().battleApplicationController().getCopyLemmaValueByType( CopyLemmaConfigData.TYPE_MP_COST );
                         allPlayers[j].getFighter().resetSkillCDInfo( false );
                     }
                 }
@@ -297,7 +297,7 @@ namespace CyviDor
                     IPlayer ip = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer();
                     if(ip != null)
                     {
-                        ip.getRoleData().mpCostInc = ApplicationControllerCenter.getInstance().battleApplicationController().getCopyLemmaValueByType( CopyConfigData.CopyLemma.LIMIT_ALL_MP_COST );
+                        ip.getRoleData().mpCostInc = ApplicationControllerCenter.getInstance().battleApplicationController().getCopyLemmaValueByType( CopyLemmaConfigData.TYPE_MP_COST );
                         ip.getFighter().resetSkillCDInfo( false );
                     }
                 }
@@ -323,7 +323,7 @@ namespace CyviDor
                     myplayer.getFighter().flagDeadUpdate(true);
                 }
             }
-            else if (copyType == CopyConfigData.CopyType.NEW_HANDS_GUIDE) 
+            else if (copyType == CopyDefine.COPY_TYPE_FRESHMAN) 
             {
                 // In the newbie-guide copy, each pet in battle is shown as a model placed inside
                 // the next free static NPC, in order. Pets with id 0, no role entry or no model
@@ -351,7 +351,7 @@ namespace CyviDor
                             {
                                 continue;
                             }
-                            roleCfg = ConfigDataManagerCenter.getInstance().getData( BaseConfigData.ConfigType.ROLE, roleIDs[j_2] ) as RoleConfigData;
+                            roleCfg = ConfigDataManagerCenter.getInstance().getData( ConfigDataType.CONFIG_DATA_ROLE, roleIDs[j_2] ) as RoleConfigData;
                             if( null == roleCfg )
                             {
                                 continue;
@@ -429,7 +429,7 @@ namespace CyviDor
         /// </summary>
         private void processEnterCampusScene(int curSceneType)
         {
-            if (curSceneType == CommonHead.SCENE_TYPE_CAMPUS_MAIN)
+            if (curSceneType == BaseCopyConfigData.TYPE_CAMPUS)
             {
                 bool isLevel = AppCC.instance.campusApplicationcontroller().getIsGradeLevelUp();
                 if (isLevel == true)
@@ -470,20 +470,20 @@ namespace CyviDor
             // taken from the copy's own scene. The scene entry is used without a null check.
             if( m_curSceneType == 0 )
             {
-                SceneConfigData scene = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.ConfigType.SCENE, config.getSceneID()) as SceneConfigData;
+                SceneConfigData scene = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.SCENE, config.getSceneID()) as SceneConfigData;
                 m_curSceneType = scene.getSceneType();
                 m_curSceneMoveType = scene.getSceneMoveType();
             }
             
 
-            if( changeType != CommonEnumDefine.SceneChangeType.EnterScene )
+            if( changeType != CommonEnumDefine.SceneChangeType.None )
             {
                 return;
             }else
             {
                 // A boss copy only ends all NPC events. It keeps the NPC maps and the hidden list,
                 // and it sends no ENTER_COPY_SUCCESS.
-                if ( config.getCopyType() == CopyConfigData.CopyType.BOSS )
+                if ( config.getCopyType() == CopyDefine.COPY_TYPE_WORLD_BOSS )
                 {
                     sendNotification( NotificationName.NPC_EVENT_ALL_END, null, string.Empty );
                 }
@@ -495,7 +495,7 @@ namespace CyviDor
                     this.clearNPCsMap();
                     this.processCacheDatas( false );
 
-                    if ( config.getCopyType() == CopyConfigData.CopyType.SECRET )
+                    if ( config.getCopyType() == CopyDefine.COPY_TYPE_SECRET )
                     {
                         // For a secret copy, the scene part index is generated from the current
                         // scene config and stored globally.
@@ -521,7 +521,7 @@ namespace CyviDor
         public void onLeaveCopy(CopyConfigData config,SceneConfigData configGoto,CopyConfigData copyGoto,bool isInnerCopy,CommonEnumDefine.SceneChangeType changeType)
         {
             // Cache trimming, connection closing and cleanup run only on a full scene entry.
-            if ( changeType != CommonEnumDefine.SceneChangeType.EnterScene )
+            if ( changeType != CommonEnumDefine.SceneChangeType.None )
             {
                 return;
             }
@@ -544,7 +544,7 @@ namespace CyviDor
                 // moving from arena to arena reduces it.
                 if( (null != configGoto) && (null == copyGoto) )
                 {
-                    if ( configGoto.getType() != CommonHead.SCENE_TYPE_WILDS )
+                    if ( configGoto.getType() != BaseCopyConfigData.TYPE_COPY_ISLAND )
                     {
                         if( (config.getSubType() == 2)
                             || (config.getSubType() == 4)
@@ -552,7 +552,7 @@ namespace CyviDor
                         {
                             // Copies of sub type 2, 3 or 4 keep their caches only when they go to
                             // a unite city or to a scene with value 2.
-                            if( (configGoto.getType() != CommonHead.SCENE_TYPE_UNITE_CITY) && (configGoto.getSceneValue() != 2) )
+                            if( (configGoto.getType() != BaseCopyConfigData.TYPE_CITY) && (configGoto.getSceneValue() != 2) )
                             {
                                 bIsFlushAll = true;
                             }
@@ -573,16 +573,16 @@ namespace CyviDor
                 }
                 else if ( null != copyGoto )
                 {
-                    if ( copyGoto.getCopyType() == CopyConfigData.CopyType.PVE )
+                    if ( copyGoto.getCopyType() == CopyConfigData.COPY_TYPE_PVE )
                     {
                         if( config.getIslandID() != copyGoto.getIslandID() )
                         {
                             bIsFlushAll = true;
                         }
                     }
-                    else if( copyGoto.getCopyType() == CopyConfigData.CopyType.INFINITY )
+                    else if( copyGoto.getCopyType() == CopyConfigData.COPY_TYPE_INFINITY )
                     {
-                        if( config.getCopyType() == CopyConfigData.CopyType.INFINITY )
+                        if( config.getCopyType() == CopyConfigData.COPY_TYPE_INFINITY )
                         {
                             if((int)GameCommonInfo.nMemoryLevel <= (int)GameCommonInfo.MemorySetting.Level_1)
                             {
@@ -594,9 +594,9 @@ namespace CyviDor
                             }
                         }
                     }
-                    else if( copyGoto.getCopyType() == CopyConfigData.CopyType.ARENA )
+                    else if( copyGoto.getCopyType() == CopyConfigData.COPY_TYPE_ARENA )
                     {
-                        if( config.getCopyType() == CopyConfigData.CopyType.ARENA )
+                        if( config.getCopyType() == CopyConfigData.COPY_TYPE_ARENA )
                         {
                             bIsDecreace = true;
                         }
@@ -615,7 +615,7 @@ namespace CyviDor
                 // The relay connection stays open only when the next copy is an arena or an
                 // infinity copy. Leaving to a scene, or with no destination, closes it.
                 bool closeConnection = null == copyGoto;
-                if (!closeConnection && copyGoto.getCopyType() != CopyConfigData.CopyType.ARENA && copyGoto.getCopyType() != CopyConfigData.CopyType.INFINITY)
+                if (!closeConnection && copyGoto.getCopyType() != CopyConfigData.COPY_TYPE_ARENA && copyGoto.getCopyType() != CopyConfigData.COPY_TYPE_INFINITY)
                 {
                     closeConnection = true;
                 }
@@ -636,7 +636,7 @@ namespace CyviDor
         {
             // Non-entry changes still send ENTER_BUILDING_SUCCESS, so listeners always receive it,
             // but no NPC or position work is done.
-            if( changeType != CommonEnumDefine.SceneChangeType.EnterScene )
+            if( changeType != CommonEnumDefine.SceneChangeType.None )
             {
                 sendNotification( NotificationName.ENTER_BUILDING_SUCCESS, config, string.Empty );
                 return;
@@ -651,8 +651,8 @@ namespace CyviDor
             sendNotification( NotificationName.ENTER_BUILDING_SUCCESS, config, string.Empty );
 
             // On a city or island map the own position is synced after the building change.
-            if ( ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == CommonHead.SCENE_TYPE_UNITE_CITY
-                || ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == CommonHead.SCENE_TYPE_ISLAND_MAP )
+            if ( ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.TYPE_CITY
+                || ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.TYPE_SEA )
             {
                 IPlayer player = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer();
                 if ( null != player )
@@ -665,7 +665,7 @@ namespace CyviDor
         {
             // Non-entry changes still send LEAVE_BUILDING_SUCCESS, but the building's windows are
             // not hidden.
-            if( changeType != CommonEnumDefine.SceneChangeType.EnterScene )
+            if( changeType != CommonEnumDefine.SceneChangeType.None )
             {
                 sendNotification( NotificationName.LEAVE_BUILDING_SUCCESS, config, string.Empty );
                 return;
@@ -680,8 +680,8 @@ namespace CyviDor
 
             sendNotification( NotificationName.LEAVE_BUILDING_SUCCESS, config, string.Empty );
 
-            if ( ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == CommonHead.SCENE_TYPE_UNITE_CITY
-                || ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == CommonHead.SCENE_TYPE_ISLAND_MAP )
+            if ( ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.TYPE_CITY
+                || ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.TYPE_SEA )
             {
                 IPlayer player = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer();
                 if ( null != player )
@@ -697,8 +697,8 @@ namespace CyviDor
             //刷新静态NPC任务通知
             this.refreshTaskStaticNpcCity();
 
-            if ( ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == CommonHead.SCENE_TYPE_UNITE_CITY
-                || ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == CommonHead.SCENE_TYPE_ISLAND_MAP )
+            if ( ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.TYPE_CITY
+                || ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.TYPE_SEA )
             {
                 IPlayer player = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer();
                 if ( null != player )
@@ -722,7 +722,7 @@ namespace CyviDor
             {
                 return;
             }
-            NPCConfigData npcConfig = (NPCConfigData)ConfigDataManagerCenter.getInstance().getData( BaseConfigData.ConfigType.NPC, roleSpriteConfig.npcID );
+            NPCConfigData npcConfig = (NPCConfigData)ConfigDataManagerCenter.getInstance().getData( ConfigDataType.CONFIG_NPC, roleSpriteConfig.npcID );
             processClickNPC( npcConfig, player.getVisualObject() );          
         }
 
@@ -736,11 +736,11 @@ namespace CyviDor
             // handling.
             if(npcObj is SceneRobNPCObject)
             {
-                AppCC.instance.popUpController.showPopInfo(PopInfoConfig.PlayerType, (npcObj as SceneRobNPCObject).getId());
+                AppCC.instance.popUpController.showPopInfo(PopInfoDefine.TYPE_ROB_SHIP, (npcObj as SceneRobNPCObject).getId());
             }
             else
             {
-                NPCConfigData npcConfig = (NPCConfigData)ConfigDataManagerCenter.getInstance().getData( BaseConfigData.ConfigType.NPC, npcObj.getNPCID() );
+                NPCConfigData npcConfig = (NPCConfigData)ConfigDataManagerCenter.getInstance().getData( ConfigDataType.CONFIG_NPC, npcObj.getNPCID() );
                 processClickNPC( npcConfig, npcObj.getVisualObject() );  
             }
         }
@@ -752,7 +752,7 @@ namespace CyviDor
         /// </summary>
         private void onClickCopySpot( int copybagid )
         {
-            CopyBagConfigData bagConfigData = (CopyBagConfigData)ConfigDataManagerCenter.getInstance().getData( BaseConfigData.ConfigType.COPY_BAG, copybagid );
+            CopyBagConfigData bagConfigData = (CopyBagConfigData)ConfigDataManagerCenter.getInstance().getData( ConfigDataType.CONFIG_COPY_BAG_SPOT, copybagid );
             if ( null == bagConfigData )
             {
                 return;
@@ -775,7 +775,7 @@ namespace CyviDor
                 List<ISceneNPCObject> staticNpcs = ApplicationControllerCenter.getInstance().terrainApplicationController().getStaticNPCs();
                 for(int i = staticNpcs.Count ,j = 0; j < i; j++)
                 {
-                    NPCConfigData npcConfig = (NPCConfigData)(ConfigDataManagerCenter.getInstance().getData( BaseConfigData.ConfigType.NPC, staticNpcs[j].getNPCID() ) as NPCConfigData);
+                    NPCConfigData npcConfig = (NPCConfigData)(ConfigDataManagerCenter.getInstance().getData( ConfigDataType.CONFIG_NPC, staticNpcs[j].getNPCID() ) as NPCConfigData);
                     if(null == npcConfig)
                     {
                         continue;
@@ -814,11 +814,11 @@ namespace CyviDor
             }
 
             int type = cfg.getType();
-            if ( type == CommonEnumDefine.NPCType.COPY_BAG )
+            if ( type == NPCConfigData.TYPE_COPYSPOT )
             {
                 this.onClickCopySpot( cfg.getCopyBagID() );
             }
-            else if ( type == CommonEnumDefine.NPCType.ELITE )
+            else if ( type == NPCConfigData.TYPE_ELITE_SPOT )
             {
                 ApplicationFacade.getInstance().SendNotification( NotificationName.TRY_ENTER_ELITE_SCENE, cfg.getEliteSpot() );
             }
@@ -901,9 +901,9 @@ namespace CyviDor
         protected void processCityDatas(SceneConfigData config)
         {
             int sceneType = config.getSceneType();
-            if (sceneType == CommonHead.SCENE_TYPE_WILDS)
+            if (sceneType == BaseCopyConfigData.TYPE_COPY_ISLAND)
             {
-                IsLandBagConfigData tempBagConfigData = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.ConfigType.ISLAND_BAG, config.getSceneValue()) as IsLandBagConfigData;
+                IsLandBagConfigData tempBagConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.ISLAND_BAG, config.getSceneValue()) as IsLandBagConfigData;
 
                 // The bag entry is used without a null check, so wilds whose value has no island
                 // bag throw here.
@@ -912,7 +912,7 @@ namespace CyviDor
                     ApplicationFacade.getInstance().SendNotification(NotificationName.GET_ELITE_COPY_DO);
                 }
             }
-            else if (sceneType == CommonHead.SCENE_TYPE_ISLAND_MAP)
+            else if (sceneType == BaseCopyConfigData.TYPE_SEA)
             {
                 if (config.getSceneValue() == IsLandBagConfigData.ISLAND_OTHER)
                 {
@@ -965,7 +965,7 @@ namespace CyviDor
         /// </summary>
         protected void refreshCampusNPCStateAtSceneChangeType()
         {
-            if ( m_curSceneType == CommonHead.SCENE_TYPE_CAMPUS_MAIN )
+            if ( m_curSceneType == BaseCopyConfigData.TYPE_CAMPUS )
             {
                 List<ISceneNPCObject> staticNpcs = ApplicationControllerCenter.getInstance().terrainApplicationController().getStaticNPCs();
 
@@ -985,7 +985,7 @@ namespace CyviDor
         {
             switch ( m_curSceneType )
             {
-                case CommonHead.SCENE_TYPE_UNITE_CITY:
+                case BaseCopyConfigData.TYPE_CITY:
                 {
                     this.processCommonCityNPCStates();
 
@@ -997,18 +997,18 @@ namespace CyviDor
                     }
                 }
                 break;
-                case CommonHead.SCENE_TYPE_WILDS:
+                case BaseCopyConfigData.TYPE_COPY_ISLAND:
                 {
                     this.processIslandSingleCopyNPCStates();
                     this.processIslandEliteCopyBagStates();
                 }
                 break;
-                case CommonHead.SCENE_TYPE_ISLAND_MAP:
+                case BaseCopyConfigData.TYPE_SEA:
                 {
-                    int islandTaskState = ApplicationControllerCenter.getInstance().taskController.getTaskState( CommonHead.ISLAND_WANTED_TASK_ID );
+                    int islandTaskState = ApplicationControllerCenter.getInstance().taskController.getTaskState( GameCommonInfo.WANTED_TASK_ID );
                     // The wanted flag is 1 only after the island wanted task is complete. It is
                     // set before init because init reads the enemy born points.
-                    if ( islandTaskState == CommonEnumDefine.TaskState.COMPLETE )
+                    if ( islandTaskState == TaskController.STATE_COMPLETED )
                     {
                         m_wantedOpereator.wantedTaskFlag = 1;
                     }
@@ -1073,7 +1073,7 @@ namespace CyviDor
                     }
                 }
                 break;
-                case CommonHead.SCENE_TYPE_CAMPUS_MAIN:
+                case BaseCopyConfigData.TYPE_CAMPUS:
                 {
                     this.processCampusNPCStates();
                     this.loadScenePosition( ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene(), m_curSceneType );
@@ -1122,14 +1122,14 @@ namespace CyviDor
         {
             if( npcObj.getNPCID() > 0 )
             {
-                NPCConfigData npcConfig = ConfigDataManagerCenter.getInstance().getData( BaseConfigData.ConfigType.NPC, npcObj.getNPCID() ) as NPCConfigData;
+                NPCConfigData npcConfig = ConfigDataManagerCenter.getInstance().getData( ConfigDataType.CONFIG_NPC, npcObj.getNPCID() ) as NPCConfigData;
                 if( null == npcConfig )
                 {
                     return true;
                 }
 
                 bool npcActive = false;
-                if ( npcConfig.getType() == CommonEnumDefine.NPCType.BOX )
+                if ( npcConfig.getType() == NPCConfigData.TYPE_TREASURE )
                 {
                     CopyConfigData curConfig = ApplicationControllerCenter.getInstance().battleApplicationController().getCurrentCopyConfig() as CopyConfigData;
                     if ( null != curConfig )
@@ -1153,7 +1153,7 @@ namespace CyviDor
                             bozIndex = curConfig.getMagicBoxId( boxParam - 11 );
                             if ( bozIndex != -1 )
                             {
-                                CopyBagConfigData bagConfig = ConfigDataManagerCenter.getInstance().getData( BaseConfigData.ConfigType.COPY_BAG, curConfig.getCopyBag() ) as CopyBagConfigData;
+                                CopyBagConfigData bagConfig = ConfigDataManagerCenter.getInstance().getData( ConfigDataType.CONFIG_COPY_BAG_SPOT, curConfig.getCopyBag() ) as CopyBagConfigData;
                                 if ( null != bagConfig )
                                 {
                                     boxOpen = ApplicationControllerCenter.getInstance().copyApplicationController().isCopyMagicBoxOpen( bagConfig.getIsLandBag(), bozIndex );
@@ -1172,7 +1172,7 @@ namespace CyviDor
                         npcObj.hide();
                     }
                 }
-                else if ( npcConfig.getType() == CommonEnumDefine.NPCType.ELITE_NPC )
+                else if ( npcConfig.getType() == NPCConfigData.TYPE_ELITE_SPOT )
                 {
                     // These types start hidden. The show and hide conditions checked below decide
                     // their final visibility.
@@ -1180,13 +1180,13 @@ namespace CyviDor
 
                     npcActive = true;
                 }
-                else if ( npcConfig.getType() == CommonEnumDefine.NPCType.TRANSFER_NPC )
+                else if ( npcConfig.getType() == NPCConfigData.TYPE_TRANSPORT_SPOT )
                 {
                     npcObj.hide();
 
                     npcActive = true;
                 }
-                else if ( npcConfig.getType() == CommonEnumDefine.NPCType.PATH_FIND )
+                else if ( npcConfig.getType() == NPCConfigData.TYPE_MAGIC_PATH_POINT )
                 {
                     npcObj.hide();
 
@@ -1197,7 +1197,7 @@ namespace CyviDor
                     npcObj.setNPCState( 0, npcConfig.getNPCFuncParam() );
                     npcObj.show();
                 }
-                else if ( npcConfig.getType() == CommonEnumDefine.NPCType.TASK )
+                else if ( npcConfig.getType() == NPCConfigData.TYPE_TASK_NPC )
                 {
                     npcObj.hide();
                     

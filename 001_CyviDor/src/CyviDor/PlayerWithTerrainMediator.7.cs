@@ -93,7 +93,7 @@ namespace CyviDor
 				return;
 			}
 			
-			SceneConfigData lastSceneConfigData = ConfigDataManagerCenter.getInstance().getData(GameConstData.CONFIG_DATA_SCENE, lastSceneID) as SceneConfigData;
+			SceneConfigData lastSceneConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.SCENE, lastSceneID) as SceneConfigData;
 			if (lastSceneConfigData == null)
 			{
 				return;
@@ -102,17 +102,17 @@ namespace CyviDor
 			//北鹫炮台特殊处理
 			int realSceneType = 0;
 			int realKey = 0;
-			if (lastSceneType == GameConstData.SCENE_TYPE_CITY)
+			if (lastSceneType == BaseCopyConfigData.TYPE_CITY)
 			{
 				realSceneType = SceneConfigData.NPC_ENUM_WITH_NAME_CITY_DOOR;
 				realKey = lastSceneConfigData.getSceneValue();
 			}
-			else if (lastSceneType == GameConstData.SCENE_TYPE_SEA)
+			else if (lastSceneType == BaseCopyConfigData.TYPE_SEA)
 			{
 				realSceneType = SceneConfigData.NPC_ENUM_WITH_NAME_NORTH_CANNON;
 				realKey = lastSceneConfigData.getSceneValue();
 			}
-			else if (lastSceneType == GameConstData.SCENE_TYPE_PLATFORM)
+			else if (lastSceneType == BaseCopyConfigData.TYPE_COPY_ISLAND)
 			{
 				realSceneType = SceneConfigData.NPC_ENUM_WITH_NAME_COPY_EXIT;
 				realKey = lastSceneConfigData.getSceneValue();
@@ -180,7 +180,7 @@ namespace CyviDor
 					{
 						continue;
 					}
-					npcConfigData = ConfigDataManagerCenter.getInstance().getData(GameConstData.CONFIG_DATA_NPC, players[i].getRoleData().getNpcID()) as NPCConfigData;
+					npcConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.CONFIG_TYPE_NPC, players[i].getRoleData().getNpcID()) as NPCConfigData;
 					if (npcConfigData == null)
 					{
 						continue;
@@ -199,7 +199,7 @@ namespace CyviDor
 				int npcCount = npcs.Count;
 				for (int i = 0; i < npcCount; i++)
 				{
-					npcConfigData = ConfigDataManagerCenter.getInstance().getData(GameConstData.CONFIG_DATA_NPC, npcs[i].getNPCID()) as NPCConfigData;
+					npcConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.CONFIG_TYPE_NPC, npcs[i].getNPCID()) as NPCConfigData;
 					if (npcConfigData != null)
 					{
 						onAddNewNPCSuccess(npcConfigData, npcs[i].getAutoFindPosition(), npcs[i].getLeavePosition(), npcs[i].getLeaveRotation());
@@ -222,7 +222,7 @@ namespace CyviDor
 		{
 			switch (type)
 			{
-				case NPCConfigData.NPC_TYPE_NPC:
+				case NPCConfigData.TYPE_FUNCTION_NPC:
 				case NPCConfigData.NPC_TYPE_NPC_POP:
 				case NPCConfigData.NPC_TYPE_FAVOUR_NPC:
 				case NPCConfigData.NPC_TYPE_FAVOUR_NPC_POP:
@@ -252,7 +252,7 @@ namespace CyviDor
 				int npcCount = npcs.Count;
 				for (int i = 0; i < npcCount; i++)
 				{
-					npcConfigData = ConfigDataManagerCenter.getInstance().getData(GameConstData.CONFIG_DATA_NPC, npcs[i].getNPCID()) as NPCConfigData;
+					npcConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.CONFIG_TYPE_NPC, npcs[i].getNPCID()) as NPCConfigData;
 					if (npcConfigData != null)
 					{
 
@@ -306,7 +306,7 @@ namespace CyviDor
 		/// </summary>
 		protected bool processCommonSingleCityNPCState(ISceneNPCObject npcObj)
 		{
-			NPCConfigData npcConfig = ConfigDataManagerCenter.getInstance().getData(GameConstData.CONFIG_DATA_NPC, npcObj.getNPCID()) as NPCConfigData;
+			NPCConfigData npcConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.CONFIG_TYPE_NPC, npcObj.getNPCID()) as NPCConfigData;
 			if (npcConfig != null)
 			{
 				return processCommonSingleCityNPCStateInner(npcConfig, npcObj);
@@ -353,14 +353,14 @@ namespace CyviDor
 			int taskState = ApplicationControllerCenter.getInstance().taskController.getNPCTaskState(npcId);
 			if (taskState == GameConstData.NPC_TASK_STATE_NEW)
 			{
-				iNpcPlayer.showPrompt(PromptDefine.CityFuncEmblem.ActiveTask, true, null);
+				iNpcPlayer.showPrompt(NPCConfigData.PROMPT_TASK_COMMON, true, null);
 				iNpcPlayer.showAreas();
 			}
 			else if (taskState == GameConstData.NPC_TASK_STATE_DOING)
 			{
 				if (!activeCondDone)
 				{
-					iNpcPlayer.showPrompt(PromptDefine.CityFuncEmblem.Invisible, false, null);
+					iNpcPlayer.showPrompt(NPCConfigData.PROMPT_TASK_DOING, false, null);
 					if (npcConfigData.getType() != NPCConfigData.NPC_TYPE_CAMPUS_BROTHER && npcConfigData.getType() != NPCConfigData.NPC_TYPE_CAMPUS_DYNAMIC)
 					{
 						iNpcPlayer.hideAreas();
@@ -369,12 +369,12 @@ namespace CyviDor
 			}
 			else if (taskState == GameConstData.NPC_TASK_STATE_PENDING)
 			{
-				iNpcPlayer.showPrompt(PromptDefine.CityFuncEmblem.GetTask, true, null);
+				iNpcPlayer.showPrompt(NPCConfigData.PROMPT_TASK_FINISH, true, null);
 				iNpcPlayer.showAreas();
 			}
 			else if (!activeCondDone)
 			{
-				iNpcPlayer.showPrompt(PromptDefine.CityFuncEmblem.Invisible, false, null);
+				iNpcPlayer.showPrompt(NPCConfigData.PROMPT_TASK_DOING, false, null);
 				if (!npcConfigData.isFunNpc() && npcConfigData.getType() != NPCConfigData.NPC_TYPE_CAMPUS_BROTHER && npcConfigData.getType() != NPCConfigData.NPC_TYPE_CAMPUS_DYNAMIC)
 				{
 					iNpcPlayer.hideAreas();
@@ -382,7 +382,7 @@ namespace CyviDor
 			}
 			else
 			{
-				iNpcPlayer.showPrompt(PromptDefine.CityFuncEmblem.ActiveTask, true, null);
+				iNpcPlayer.showPrompt(NPCConfigData.PROMPT_TASK_COMMON, true, null);
 			}
 		}
 
@@ -405,7 +405,7 @@ namespace CyviDor
 				{
 					processState = true;
 				}
-				else if (npcConfig.getType() == NPCConfigData.NPC_TYPE_NPC)
+				else if (npcConfig.getType() == NPCConfigData.TYPE_FUNCTION_NPC)
 				{
 					processState = true;
 				}
@@ -417,7 +417,7 @@ namespace CyviDor
 				{
 					processState = true;
 				}
-				else if (npcConfig.getType() == NPCConfigData.NPC_TYPE_EVENT)
+				else if (npcConfig.getType() == NPCConfigData.TYPE_TRIGGER)
 				{
 					processState = true;
 				}
@@ -529,7 +529,7 @@ namespace CyviDor
 				int npcID = npcPlayer.getNPCID();
 				
 				// Execute the NPC logic
-				sendNotification(TaskCommandList.TALK_NPC_TASK_DO, npcID, string.Empty);
+				sendNotification(ApplicationNotificationCenter.TALK_NPC_TASK_DO, npcID, string.Empty);
 			}
 		}
 		
@@ -540,7 +540,7 @@ namespace CyviDor
 		/// </summary>
 		protected void processIslandWantedCopyBagStates(bool updateOnLoad)
 		{
-			if (m_curSceneType != GameConstData.SCENE_TYPE_SEA)
+			if (m_curSceneType != BaseCopyConfigData.TYPE_SEA)
 			{
 				return;
 			}
@@ -554,7 +554,7 @@ namespace CyviDor
 			int npcCount = npcs.Count;
 			for (int i = 0; i < npcCount; i++)
 			{
-				npcConfigData = ConfigDataManagerCenter.getInstance().getData(GameConstData.CONFIG_DATA_NPC, npcs[i].getNPCID()) as NPCConfigData;
+				npcConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.CONFIG_TYPE_NPC, npcs[i].getNPCID()) as NPCConfigData;
 				if (npcConfigData == null)
 				{
 					continue;
@@ -564,7 +564,7 @@ namespace CyviDor
 					continue;
 				}
 				int copyBagID = npcConfigData.getCopyBagID();
-				copyBagConfigData = ConfigDataManagerCenter.getInstance().getData(GameConstData.CONFIG_DATA_COPY_BAG, copyBagID) as CopyBagConfigData;
+				copyBagConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.CONFIG_TYPE_COPY_BAG, copyBagID) as CopyBagConfigData;
 				// The copy bag lookup result is used without a null check.
 				if (copyBagConfigData.getBagType() != CopyBagConfigData.BAG_TYPE_WANTED)
 				{
@@ -579,7 +579,7 @@ namespace CyviDor
 					// copy; other in-progress bags get the normal spawn.
 					if (updateOnLoad && lastWantedCopyID > 0 && lastWantedCopyID == AppCC.instance.taskController.getWantedTaskRealEnterCopyID(copyBagConfigData.getFirstCopyID()))
 					{
-						CopyConfigData copyConfigData = ConfigDataManagerCenter.getInstance().getData(GameConstData.CONFIG_DATA_COPY, lastWantedCopyID) as CopyConfigData;
+						CopyConfigData copyConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.CONFIG_TYPE_COPY, lastWantedCopyID) as CopyConfigData;
 						string promptContent = LanguageConfig.instance.getCommonString(601, copyConfigData != null ? copyConfigData.getCopyName() : "BOSS");
 						ApplicationControllerCenter.getInstance().promptApplicationController().showPromptGuideBox(promptContent, false, PromptDefine.AudioStyle.Common);
 						m_wantedOpereator.resetWantedMonsterBorn(npcs[i]);
@@ -608,7 +608,7 @@ namespace CyviDor
 		/// </summary>
 		protected void processIslandEliteCopyBagStates()
 		{
-			if (m_curSceneType != GameConstData.SCENE_TYPE_ISLAND_SNOW)
+			if (m_curSceneType != BaseCopyConfigData.TYPE_COPY_ISLAND)
 			{
 				return;
 			}
@@ -621,12 +621,12 @@ namespace CyviDor
 			int npcCount = npcs.Count;
 			for (int i = 0; i < npcCount; i++)
 			{
-				NPCConfigData npcConfigData = ConfigDataManagerCenter.getInstance().getData(GameConstData.CONFIG_DATA_NPC, npcs[i].getNPCID()) as NPCConfigData;
+				NPCConfigData npcConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.CONFIG_TYPE_NPC, npcs[i].getNPCID()) as NPCConfigData;
 				if (npcConfigData == null)
 				{
 					continue;
 				}
-				if (npcConfigData.getType() != NPCConfigData.NPC_TYPE_COPY_ELITE_BAG)
+				if (npcConfigData.getType() != NPCConfigData.TYPE_ELITE_SPOT)
 				{
 					continue;
 				}
@@ -648,12 +648,12 @@ namespace CyviDor
 			if (npcObjLastFight != null)
 			{
 				// 找到上一个副本, 直接看向他 
-				CopyCamera.tryLookAtCopyItem(npcObjLastFight as CopyBagNPCItem);
+				CopyCamera.tryLookAtCopyItem(npcObjLastFight as CopyBagNPCItem, null);
 			}
 			else if (npcObjLowest != null)
 			{
 				// 什么都没打过 看向最低的那个副本
-				CopyCamera.tryLookAtCopyItem(npcObjLowest as CopyBagNPCItem);
+				CopyCamera.tryLookAtCopyItem(npcObjLowest as CopyBagNPCItem, null);
 			}
 		}
 		
@@ -664,7 +664,7 @@ namespace CyviDor
 		/// </summary>
 		protected void processIslandSingleCopyNPCStates()
 		{
-			if (m_curSceneType != GameConstData.SCENE_TYPE_ISLAND_SNOW)
+			if (m_curSceneType != BaseCopyConfigData.TYPE_COPY_ISLAND)
 			{
 				return;
 			}
@@ -697,17 +697,17 @@ namespace CyviDor
 			
 			for (int i = 0; i < npcCount; i++)
 			{
-				npcConfigData = ConfigDataManagerCenter.getInstance().getData(GameConstData.CONFIG_DATA_NPC, npcs[i].getNPCID()) as NPCConfigData;
+				npcConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.CONFIG_TYPE_NPC, npcs[i].getNPCID()) as NPCConfigData;
 				if (npcConfigData == null)
 				{
 					continue;
 				}
-				if (npcConfigData.getType() != NPCConfigData.NPC_TYPE_COPY_BAG)
+				if (npcConfigData.getType() != NPCConfigData.TYPE_COPYSPOT)
 				{
 					continue;
 				}
 				bagId = npcConfigData.getCopyBagID();
-				copyBagConfigData = ConfigDataManagerCenter.getInstance().getData(GameConstData.CONFIG_DATA_COPY_BAG, bagId) as CopyBagConfigData;
+				copyBagConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.CONFIG_TYPE_COPY_BAG, bagId) as CopyBagConfigData;
 				if(copyBagConfigData == null)
 				{
 					continue;
@@ -728,12 +728,12 @@ namespace CyviDor
 					npcObjFirstNoActive = npcs[i];
 				}
 
-				if (state == GameConstData.COPY_SCROLL_STATE_CLOSED)
+				if (state == CopyConfigData.NOT_START)
 				{
 					npcs[i].setNPCState(state, null);
 					hasActive = false;
 				}
-				else if (state == GameConstData.COPY_SCROLL_STATE_OPENED)
+				else if (state == CopyConfigData.NOT_FINISH)
 				{
 					npcs[i].setNPCState(state, copyBagConfigData);
 					npcs[i].show();
@@ -769,7 +769,7 @@ namespace CyviDor
 						lastFightNpc = npcs[i];
 					}
 				}
-				else if (state == GameConstData.COPY_SCROLL_STATE_DONE_ON_OPENING)
+				else if (state == CopyConfigData.FINISH_CHALLENGE)
 				{
 					hasActive = false;
 					if (!copyBagConfigData.isSub() && CopyConfigData.isMainCopy(copyBagConfigData.getFirstCopyID()) && copyBagConfigData.getId() > lastLevel)
@@ -881,14 +881,14 @@ namespace CyviDor
 			SeaNPCObject npcObj = null;
 			for (int i = 0; i < npcCount; i++)
 			{
-				npcConfigData = ConfigDataManagerCenter.getInstance().getData(GameConstData.CONFIG_DATA_NPC, npcs[i].getNPCID()) as NPCConfigData;
+				npcConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.CONFIG_TYPE_NPC, npcs[i].getNPCID()) as NPCConfigData;
 				
 				if (npcConfigData != null)
 				{
 					onAddNewNPCSuccess(npcConfigData, npcs[i].getAutoFindPosition(), npcs[i].getLeavePosition(), npcs[i].getLeaveRotation());
-					if (npcConfigData.getType() == NPCConfigData.NPC_TYPE_ISLAND_LANDING)
+					if (npcConfigData.getType() == NPCConfigData.TYPE_LANDING_ENTRY)
 					{
-						IsLandBagConfigData islandBagConfigData = ConfigDataManagerCenter.getInstance().getData(GameConstData.CONFIG_DATA_ISLAND, npcConfigData.getNPCFuncParam()) as IsLandBagConfigData;
+						IsLandBagConfigData islandBagConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ISLAND_DATA_TABLE, npcConfigData.getNPCFuncParam()) as IsLandBagConfigData;
 						if (islandBagConfigData != null)
 						{
 							if (islandBagConfigData.getIslandType() == IsLandBagConfigData.ISLAND_TYPE_NEWBIE)
@@ -902,7 +902,7 @@ namespace CyviDor
 							else if (islandBagConfigData.getIslandType() == IsLandBagConfigData.ISLAND_TYPE_BIG)
 							{
 								int state=ApplicationControllerCenter.getInstance().copyApplicationController().getIslandState(npcConfigData.getNPCFuncParam());
-								if( state!= GameConstData.ISLAND_BAG_STATE_CLOSE)
+								if( state!= CopyConfigData.NOT_START)
 								{
 									npcs[i].show();
 									npcs[i].setNPCState(IslandNewbieNPCObject.NPC_STATE_ISLAND_NEWBIE, islandBagConfigData.getName());
@@ -915,7 +915,7 @@ namespace CyviDor
 						int newPlayerCopyBagID = npcConfigData.getNPCFuncParam();
 						if (newPlayerCopyBagID > 0)
 						{
-							IsLandBagConfigData islandBagConfigData = ConfigDataManagerCenter.getInstance().getData(GameConstData.CONFIG_DATA_ISLAND, newPlayerCopyBagID) as IsLandBagConfigData;
+							IsLandBagConfigData islandBagConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ISLAND_DATA_TABLE, newPlayerCopyBagID) as IsLandBagConfigData;
 							if (islandBagConfigData != null)
 							{
 								if (islandBagConfigData.getIslandType() == IsLandBagConfigData.ISLAND_TYPE_NEWBIE)
@@ -928,7 +928,7 @@ namespace CyviDor
 								else if (islandBagConfigData.getIslandType() == IsLandBagConfigData.ISLAND_TYPE_BIG)
 								{
 									int state=ApplicationControllerCenter.getInstance().copyApplicationController().getIslandState(npcConfigData.getNPCFuncParam());
-									if( state!= GameConstData.ISLAND_BAG_STATE_CLOSE)
+									if( state!= CopyConfigData.NOT_START)
 									{
 										npcs[i].show();
 									}
@@ -954,9 +954,9 @@ namespace CyviDor
 					else if (npcConfigData.getType() == NPCConfigData.NPC_TYPE_RESOURCE_ISLAND_GATE)
 					{
 					}
-					else if (npcConfigData.getType() == NPCConfigData.NPC_TYPE_CITY_GATE_POS)
+					else if (npcConfigData.getType() == NPCConfigData.TYPE_CITY_ENTER)
 					{
-						cityConfigData = ConfigDataManagerCenter.getInstance().getData(GameConstData.CONFIG_DATA_CITY, npcConfigData.getEnterCityID()) as CityConfigData;
+						cityConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CITY, npcConfigData.getEnterCityID()) as CityConfigData;
 						if (cityConfigData != null)
 						{
 							npcObj = npcs[i] as SeaNPCObject;
@@ -967,7 +967,7 @@ namespace CyviDor
 						}
 						processCommonSingleCityNPCStateInner(npcConfigData, npcs[i]);
 					}
-					else if (npcConfigData.getType() == NPCConfigData.NPC_TYPE_NPC || npcConfigData.getType() == NPCConfigData.NPC_TYPE_FAVOUR_NPC_POP_CAVE || npcConfigData.getType() == NPCConfigData.NPC_TYPE_EVENT || npcConfigData.getType() == NPCConfigData.NPC_TYPE_NORTH_CANNON)
+					else if (npcConfigData.getType() == NPCConfigData.TYPE_FUNCTION_NPC || npcConfigData.getType() == NPCConfigData.NPC_TYPE_FAVOUR_NPC_POP_CAVE || npcConfigData.getType() == NPCConfigData.TYPE_TRIGGER || npcConfigData.getType() == NPCConfigData.NPC_TYPE_NORTH_CANNON)
 					{
 						processCommonSingleCityNPCStateInner(npcConfigData, npcs[i]);
 					}
@@ -998,7 +998,7 @@ namespace CyviDor
 			CampusEntranceConfigData campusEntranceConfigData = null;
 			for (int i = 0; i < npcCount; i++)
 			{
-				npcConfigData = ConfigDataManagerCenter.getInstance().getData(GameConstData.CONFIG_DATA_NPC, npcs[i].getNPCID()) as NPCConfigData;
+				npcConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.CONFIG_TYPE_NPC, npcs[i].getNPCID()) as NPCConfigData;
 				if (npcConfigData != null)
 				{
 					onAddNewNPCSuccess(npcConfigData, npcs[i].getAutoFindPosition(), npcs[i].getLeavePosition(), npcs[i].getLeaveRotation());
@@ -1006,7 +1006,7 @@ namespace CyviDor
 					{
 						npcs[i].show();
 					}
-					else if (npcConfigData.getType() == NPCConfigData.NPC_TYPE_CAMPUS)
+					else if (npcConfigData.getType() == NPCConfigData.TYPE_CAMPUS_SPOT)
 					{
 						//校区传送门
 						if (npcConfigData.getNPCFuncParam() == 0)
@@ -1090,11 +1090,11 @@ namespace CyviDor
 			// stage that has a pass config.
 			if (m_expeditionOperator.whichGate != 1 && m_expeditionOperator.passConfig != null && (bool) m_expeditionOperator.passConfig.startRoadTrigger)
 			{
-				TriggerManager.instance.startTrigger(TriggerConstData.TRIGGER_TYPE_WORLD_EFFECT, m_expeditionOperator.passConfig.startRoadTrigger);
+				TriggerManager.instance.startTrigger(TriggerManager.TRIGGER_SRC_SCENE_SCRIPT, m_expeditionOperator.passConfig.startRoadTrigger);
 			}
 			if (m_expeditionOperator.passConfig != null && (bool) m_expeditionOperator.passConfig.endRoadTrigger)
 			{
-				TriggerManager.instance.startTrigger(TriggerConstData.TRIGGER_TYPE_WORLD_EFFECT, m_expeditionOperator.passConfig.endRoadTrigger);
+				TriggerManager.instance.startTrigger(TriggerManager.TRIGGER_SRC_SCENE_SCRIPT, m_expeditionOperator.passConfig.endRoadTrigger);
 			}
 		}
 		
@@ -1102,7 +1102,7 @@ namespace CyviDor
 		{
 			if (m_expeditionOperator.passConfig != null && (bool) m_expeditionOperator.passConfig.bossShowTrigger)
 			{
-				TriggerManager.instance.startTrigger(TriggerConstData.TRIGGER_TYPE_WORLD_EFFECT, m_expeditionOperator.passConfig.bossShowTrigger);
+				TriggerManager.instance.startTrigger(TriggerManager.TRIGGER_SRC_SCENE_SCRIPT, m_expeditionOperator.passConfig.bossShowTrigger);
 			}
 		}
 
@@ -1110,7 +1110,7 @@ namespace CyviDor
 		{
 			if ((bool) m_expeditionOperator.expeditionSceneConfig.bossDie)
 			{
-				TriggerManager.instance.startTrigger(TriggerConstData.TRIGGER_TYPE_WORLD_EFFECT, m_expeditionOperator.expeditionSceneConfig.bossDie);
+				TriggerManager.instance.startTrigger(TriggerManager.TRIGGER_SRC_SCENE_SCRIPT, m_expeditionOperator.expeditionSceneConfig.bossDie);
 			}
 		}
 

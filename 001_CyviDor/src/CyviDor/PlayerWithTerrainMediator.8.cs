@@ -12,20 +12,16 @@ namespace CyviDor
         
 		#region 特殊模式中的实用工具方法
 
-        protected PathParams m_currentBackPathParams = null;
 		
         #region 资源运镖
 
-        protected PKMatchOperator m_boatRoomOperator = null;
 
         #endregion
         #region 原野除恶
 
-        protected ExpeditionOperator m_expeditionOperator = null;
 
         #endregion
         #region 密室
-        protected SecretCopyOperator m_secretOperator = null;
 
         #endregion
         #endregion

@@ -23,7 +23,7 @@ namespace CyviDor
 
             if (vo.sceneId > 0)
             {
-                SceneConfigData sceneData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerConfig.ConfigDataType.TYPE_SCENE, vo.sceneId) as SceneConfigData;
+                SceneConfigData sceneData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.SCENE, vo.sceneId) as SceneConfigData;
                 if (sceneData != null && sceneData.getType() != 2)
                 {
                     // The back params object is reused across calls and created once; its pathID
@@ -71,7 +71,7 @@ namespace CyviDor
         private void tryfindMaxOpenCopyBag(int pathid)
         {
             // find max open bag
-            PathConfigData pathConfig = CDMC.instance.getData(ConfigDataManagerConfig.ConfigDataType.TYPE_PATHDATA, pathid) as PathConfigData;
+            PathConfigData pathConfig = CDMC.instance.getData(ConfigDataType.PATH, pathid) as PathConfigData;
             bool hasShowIslandBag = false;
             //当param1是2的时候需要判断岛屿浮现，当参数是1和3的时候不需判断这一项
 
@@ -82,7 +82,7 @@ namespace CyviDor
             
             int maxCanShootCopyBagID = AppCC.instance.copyController.getMaxCanFightCopyBag(hasShowIslandBag);
 
-            CopyBagConfigData maxOpenCopyBagConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerConfig.ConfigDataType.TYPE_COPYBAG, maxCanShootCopyBagID) as CopyBagConfigData;
+            CopyBagConfigData maxOpenCopyBagConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_COPY_BAG_SPOT, maxCanShootCopyBagID) as CopyBagConfigData;
             if (null == maxOpenCopyBagConfig)
             {
                 if (DebugInfo.DEBUG)
@@ -155,7 +155,7 @@ namespace CyviDor
             else
             {
                 m_currentPathParams.vo = findVO;
-                m_currentPathParams.setConfig(ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerConfig.ConfigDataType.TYPE_PATHDATA, findVO.pathID) as PathConfigData);
+                m_currentPathParams.setConfig(ConfigDataManagerCenter.getInstance().getData(ConfigDataType.PATH, findVO.pathID) as PathConfigData);
                 tryFindPathInner();
             }
         }
@@ -167,7 +167,7 @@ namespace CyviDor
         {
             if (pathID != int.MaxValue)
             {
-                PathConfigData pathData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerConfig.ConfigDataType.TYPE_PATHDATA, pathID) as PathConfigData;
+                PathConfigData pathData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.PATH, pathID) as PathConfigData;
                 if (pathData != null)
                 {
                     if (pathData.getType() == 6)
@@ -230,12 +230,12 @@ namespace CyviDor
                     // shows a prompt and stops.
                     if (m_currentPathParams.getConfigPathType() == 3)
                     {
-                        CopyBagConfigData bagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerConfig.ConfigDataType.TYPE_COPYBAG, m_currentPathParams.getConfigPathParam1()) as CopyBagConfigData;
+                        CopyBagConfigData bagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_COPY_BAG_SPOT, m_currentPathParams.getConfigPathParam1()) as CopyBagConfigData;
                         if (bagData == null)
                         {
                             return;
                         }
-                        IsLandBagConfigData islandBagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerConfig.ConfigDataType.TYPE_ISLANDBAG, bagData.getIsLandBag()) as IsLandBagConfigData;
+                        IsLandBagConfigData islandBagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.ISLAND_BAG, bagData.getIsLandBag()) as IsLandBagConfigData;
                         if (islandBagData == null)
                         {
                             return;
@@ -249,7 +249,7 @@ namespace CyviDor
                     }
                     if (m_currentPathParams.getConfigPathType() == 4)
                     {
-                        IsLandBagConfigData islandBagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerConfig.ConfigDataType.TYPE_ISLANDBAG, m_currentPathParams.getConfigPathParam1()) as IsLandBagConfigData;
+                        IsLandBagConfigData islandBagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.ISLAND_BAG, m_currentPathParams.getConfigPathParam1()) as IsLandBagConfigData;
                         if (islandBagData == null)
                         {
                             return;
@@ -303,7 +303,7 @@ namespace CyviDor
                     if (m_curSceneType == 3 && m_currentPathParams.getConfigPathType() == 3)
                     {
                         int copyBagID = m_currentPathParams.getConfigPathParamCopyBagId();
-                        CopyBagConfigData bagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerConfig.ConfigDataType.TYPE_COPYBAG, copyBagID) as CopyBagConfigData;
+                        CopyBagConfigData bagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_COPY_BAG_SPOT, copyBagID) as CopyBagConfigData;
                         if (bagData == null)
                         {
                             return;
@@ -337,7 +337,7 @@ namespace CyviDor
                             if (m_currentPathParams.vo.nextPathVO != null)
                             {
                                 m_currentPathParams.vo = m_currentPathParams.vo.nextPathVO;
-                                m_currentPathParams.setConfig(ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerConfig.ConfigDataType.TYPE_PATHDATA, m_currentPathParams.vo.pathID) as PathConfigData);
+                                m_currentPathParams.setConfig(ConfigDataManagerCenter.getInstance().getData(ConfigDataType.PATH, m_currentPathParams.vo.pathID) as PathConfigData);
                                 tryFindPathInner();
                             }
                             return;
@@ -373,10 +373,10 @@ namespace CyviDor
 
                         if (m_currentPathParams.getConfigPathType() == 3)
                         {
-                            CopyBagConfigData bagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerConfig.ConfigDataType.TYPE_COPYBAG, m_currentPathParams.getConfigPathParamCopyBagId()) as CopyBagConfigData;
+                            CopyBagConfigData bagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_COPY_BAG_SPOT, m_currentPathParams.getConfigPathParamCopyBagId()) as CopyBagConfigData;
                             if (bagData != null)
                             {
-                                IsLandBagConfigData islandBagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerConfig.ConfigDataType.TYPE_ISLANDBAG, bagData.getIsLandBag()) as IsLandBagConfigData;
+                                IsLandBagConfigData islandBagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.ISLAND_BAG, bagData.getIsLandBag()) as IsLandBagConfigData;
                                 if (islandBagData != null)
                                 {
                                     if (islandBagData.getSceneID() == ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene())
@@ -390,7 +390,7 @@ namespace CyviDor
                                     else
                                     {
                                         sceneId = islandBagData.getSceneID();
-                                        SeaBagConfigData seaBagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerConfig.ConfigDataType.TYPE_SEABAG, islandBagData.getSeaBagID()) as SeaBagConfigData;
+                                        SeaBagConfigData seaBagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.SEA_BAG, islandBagData.getSeaBagID()) as SeaBagConfigData;
                                         if (seaBagData != null)
                                         {
                                             // Sets the return position to the sea scene of the
@@ -404,7 +404,7 @@ namespace CyviDor
                         }
                         else if (m_currentPathParams.getConfigPathType() == 4)
                         {
-                            IsLandBagConfigData islandBagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerConfig.ConfigDataType.TYPE_ISLANDBAG, m_currentPathParams.getConfigPathParamIslandId()) as IsLandBagConfigData;
+                            IsLandBagConfigData islandBagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.ISLAND_BAG, m_currentPathParams.getConfigPathParamIslandId()) as IsLandBagConfigData;
                             if (islandBagData != null)
                             {
                                 if (islandBagData.getSceneID() == ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene())
@@ -415,7 +415,7 @@ namespace CyviDor
                                 else
                                 {
                                     sceneId = islandBagData.getSceneID();
-                                    SeaBagConfigData seaBagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerConfig.ConfigDataType.TYPE_SEABAG, islandBagData.getSeaBagID()) as SeaBagConfigData;
+                                    SeaBagConfigData seaBagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.SEA_BAG, islandBagData.getSeaBagID()) as SeaBagConfigData;
                                     if (seaBagData != null)
                                     {
                                         resetScenePosition(seaBagData.getSceneID(), 4, 0);
@@ -468,10 +468,10 @@ namespace CyviDor
                             {
                                 GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.NEXT_SCENE_BUILDING, m_currentPathParams.getConfigPathBuildingType());
                             }
-                            SceneConfigData scene = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerConfig.ConfigDataType.TYPE_SCENE, sceneId) as SceneConfigData;
+                            SceneConfigData scene = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.SCENE, sceneId) as SceneConfigData;
                             if (scene != null)
                             {
-                                CityConfigData cityConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerConfig.ConfigDataType.TYPE_CITY, scene.getSceneValue()) as CityConfigData;
+                                CityConfigData cityConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CITY, scene.getSceneValue()) as CityConfigData;
                                 // For a city with an upper scene, the landing and return position
                                 // are set to that upper scene before entering.
                                 if (cityConfigData != null && cityConfigData.getUpScene() > 0)
@@ -481,7 +481,7 @@ namespace CyviDor
                                         ApplicationControllerCenter.getInstance().myPlayerApplicationController().setMyLandingId(cityConfigData.getUpLand(), -1);
                                     }
 
-                                    SceneConfigData upscene = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerConfig.ConfigDataType.TYPE_SCENE, cityConfigData.getUpScene()) as SceneConfigData;
+                                    SceneConfigData upscene = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.SCENE, cityConfigData.getUpScene()) as SceneConfigData;
                                     if (upscene != null)
                                     {
                                         resetScenePosition(upscene.getId(), upscene.getType(), 0);
@@ -489,7 +489,7 @@ namespace CyviDor
                                 }
                             }
 
-                            SendNotification(Constant.Notification.REQ_SERVER_ENTER_SCENE_DO, sceneId);
+                            SendNotification(ApplicationNotificationCenter.REQ_SERVER_ENTER_SCENE_DO, sceneId);
                         }
                         return;
                     }
@@ -532,8 +532,8 @@ namespace CyviDor
                 if (m_currentPathParams.vo.transport == false)
                 {
                     string text = GameFunction.getFindPathText(m_currentPathParams.getConfigPathType(), m_currentPathParams.getConfigPathDesc(), m_currentPathParams.getConfigPathParam1());
-                    sendNotification(Constant.Notification.NPC_FIND_START, new PathHintVO(m_currentPathParams.getFinalConfig(), text));
-                    sendNotification(Constant.Notification.PLAYER_FIND_PATH_RUN_START);
+                    sendNotification(ApplicationNotificationCenter.NPC_FIND_START, new PathHintVO(m_currentPathParams.getFinalConfig(), text));
+                    sendNotification(ApplicationNotificationCenter.PLAYER_FIND_PATH_RUN_START);
 
                     ApplicationControllerCenter.getInstance().windowApplicationController().hideAllWindowAndFullScreen(onHideAllWindowAndFullScreen);
                 }
@@ -551,8 +551,8 @@ namespace CyviDor
         protected void onCallbackWhenFindCopyBagAtIslandBag()
         {
             int copyBagID = m_currentPathParams.getConfigPathParamCopyBagId();
-            CopyBagConfigData bagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerConfig.ConfigDataType.TYPE_COPYBAG, copyBagID) as CopyBagConfigData;
-            sendNotification(Constant.Notification.OPEN_COPY_DETAILS, bagData.getFirstCopyID());
+            CopyBagConfigData bagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_COPY_BAG_SPOT, copyBagID) as CopyBagConfigData;
+            sendNotification(ApplicationNotificationCenter.OPEN_COPY_DETAILS, bagData.getFirstCopyID());
         }
 
         protected bool tryInsertPrePath(int pathID, bool transport, PathVO nextVO, int sceneID, int type)
@@ -654,7 +654,7 @@ namespace CyviDor
 
             m_currentPausedPathVO = null;
             m_currentPathParams.vo = findVO;
-            m_currentPathParams.setConfig(ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerConfig.ConfigDataType.TYPE_PATHDATA, findVO.pathID) as PathConfigData);
+            m_currentPathParams.setConfig(ConfigDataManagerCenter.getInstance().getData(ConfigDataType.PATH, findVO.pathID) as PathConfigData);
             m_currentPathParams.startStep = null;
 
             stopFindNPC();
@@ -679,7 +679,7 @@ namespace CyviDor
             {
                 if (findVO.transport == false)
                 {
-                    sendNotification(Constant.Notification.NPC_FIND_START, new PathHintVO(m_currentPathParams.getFinalConfig(), GameFunction.getFindPathTextByNPCId(curNpcId)));
+                    sendNotification(ApplicationNotificationCenter.NPC_FIND_START, new PathHintVO(m_currentPathParams.getFinalConfig(), GameFunction.getFindPathTextByNPCId(curNpcId)));
                 }
             }
             else
@@ -719,7 +719,7 @@ namespace CyviDor
             if (m_currentPathParams.vo.transport == false)
             {
                 string text = GameFunction.getFindPathText(m_currentPathParams.getConfigPathType(), m_currentPathParams.getConfigPathDesc(), m_currentPathParams.getConfigPathParam1());
-                sendNotification(Constant.Notification.NPC_FIND_START, new PathHintVO(m_currentPathParams.getFinalConfig(), text));
+                sendNotification(ApplicationNotificationCenter.NPC_FIND_START, new PathHintVO(m_currentPathParams.getFinalConfig(), text));
             }
             m_pathStepCreator.createStepsByType(m_currentPathParams);
             if (m_currentPathParams.startStep != null)
@@ -743,7 +743,7 @@ namespace CyviDor
                 if (m_currentPathParams.vo.transport == false)
                 {
                     string text = GameFunction.getFindPathText(m_currentPathParams.getConfigPathType(), m_currentPathParams.getConfigPathDesc(), m_currentPathParams.getConfigPathParam1());
-                    sendNotification(Constant.Notification.NPC_FIND_START, new PathHintVO(m_currentPathParams.getFinalConfig(), text));
+                    sendNotification(ApplicationNotificationCenter.NPC_FIND_START, new PathHintVO(m_currentPathParams.getFinalConfig(), text));
                 }
 
                 string nextStepName = m_currentPathParams.startStep.nextStep;
@@ -913,7 +913,7 @@ namespace CyviDor
                             int enemyID = GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.CURRENT_NPC_EVENT);
                             if (enemyID > 0)
                             {
-                                NPCConfigData enemyDat = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerConfig.ConfigDataType.TYPE_NPC, enemyID) as NPCConfigData;
+                                NPCConfigData enemyDat = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_NPC, enemyID) as NPCConfigData;
                                 if (enemyDat != null && enemyDat.getType() == 16 && enemyDat.getNPCFuncParam() == step.paramB)
                                 {
                                     tryFindPathNextStep(false);
@@ -1001,7 +1001,7 @@ namespace CyviDor
                 // Scene enter waits for the server, so the chain is not advanced here.
                 case 13:
                     step.nextStep = step.stepNextTo;
-                    SendNotification(Constant.Notification.REQ_SERVER_ENTER_SCENE_DO, step.paramA);
+                    SendNotification(ApplicationNotificationCenter.REQ_SERVER_ENTER_SCENE_DO, step.paramA);
                     break;
 
                 case 14:
@@ -1009,11 +1009,11 @@ namespace CyviDor
 
                     if (step.paramA > 0)
                     {
-                        sendNotification(Constant.Notification.EXECUTE_NPC_EVENT, step.paramA);
+                        sendNotification(ApplicationNotificationCenter.EXECUTE_NPC_EVENT, step.paramA);
                     }
                     else
                     {
-                        sendNotification(Constant.Notification.TRIGGER_CUR_NPC_CLICK);
+                        sendNotification(ApplicationNotificationCenter.TRIGGER_CUR_NPC_CLICK);
                     }
 
                     // Only a step with no next link completes the route now; otherwise it waits
@@ -1152,8 +1152,8 @@ namespace CyviDor
                     m_currentNextPathVO = vo.nextPathVO;
                 }
 
-                sendNotification(Constant.Notification.NPC_FIND_END);
-                sendNotification(Constant.Notification.FIND_PATH_SUCCESS, vo);
+                sendNotification(ApplicationNotificationCenter.NPC_FIND_END);
+                sendNotification(ApplicationNotificationCenter.FIND_PATH_SUCCESS, vo);
 
                 if (!string.IsNullOrEmpty(vo.notification))
                 {

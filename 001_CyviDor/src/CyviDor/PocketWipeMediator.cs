@@ -15,7 +15,7 @@ namespace CyviDor
 /// </summary>
 public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPromptEventListener, IMessageSendEventListener, IUIButtonWrapperEventListener, IUIWindowWrapperEventListener, IGlobalTimerLocalListener
 {	
-	public PocketWipeMediator() : base("POCKET_WIPE_MEDIATOR", "PocketWipePF", CommonEnumDefine.WindowLayerIndex.ThreeLayer, -1, false, 0, false, true, false)
+	public PocketWipeMediator() : base("POCKET_WIPE_MEDIATOR", "PocketWipePF", CommonEnumDefine.WindowLayerIndex.FullScreen, -1, false, 0, false, true, false)
 	{
 		
 	}
@@ -364,7 +364,7 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
 	{
 		int totalMaxItemNum = 0;
 		int curLevel = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getMyLevel();
-		RoleLevelConfigData levelConfig = ConfigDataManagerCenter.getInstance().getData((int)CommonEnumDefine.ConfigDataType.role_level, curLevel) as RoleLevelConfigData;
+		RoleLevelConfigData levelConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataManagerCenter.ConfigType.CONFIG_ROLE_LEVEL, curLevel) as RoleLevelConfigData;
 		if(levelConfig != null)
 		{
 			totalMaxItemNum = levelConfig.getMaxWine();
@@ -603,20 +603,20 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
 			string numUnitStr = ConfigDataManagerCenter.getNumAttriName(keyValueVO.m_key);
 			string msgContent = LanguageConfig.instance.getCommonString(1977, keyValueVO.m_value + numUnitStr, doubleRate) + "\n";
 			string okString = LanguageConfig.instance.getCommonString(1978, leftCount);
-            ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(msgContent, okString, string.Empty, null, PromptDefine.ButtonStyle.Ok_Cancel, this, PromptDefine.AudioStyle.Confirm);
+            ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(msgContent, okString, string.Empty, null, PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
 		}
 		else
 		{
 			RoleData roleData = AppCC.instance.myPlayerController.getRoleData();
 			int curVipLevel = roleData.getVipLevel();
-			VipConfigData curVipConfig = ConfigDataManagerCenter.getInstance().getData((int)CommonEnumDefine.ConfigDataType.vip_attri, curVipLevel) as VipConfigData;
+			VipConfigData curVipConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataManagerCenter.ConfigType.CONFIG_VIP, curVipLevel) as VipConfigData;
 			int curVipCanBuy = curVipConfig.getWineBuy();
 			VipConfigData nextVipConfig = null;
 			// The loop ends on the first level allowing more buys or on a missing config. If it
 			// runs to MAX_VIP, nextVipConfig still holds the last config checked.
 			for(int i = curVipLevel + 1; i < VipConfigData.MAX_VIP; ++i)
 			{
-				nextVipConfig = ConfigDataManagerCenter.getInstance().getData((int)CommonEnumDefine.ConfigDataType.vip_attri, i) as VipConfigData;
+				nextVipConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataManagerCenter.ConfigType.CONFIG_VIP, i) as VipConfigData;
 				if(nextVipConfig == null)
 				{
 					break;
@@ -718,7 +718,7 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
 	{
 		if(index >= 0 && index < ItemConfigData.wipeDollItems.Count)
 		{
-			ItemConfigData itemConfig = ConfigDataManagerCenter.getInstance().getData((int)CommonEnumDefine.ConfigDataType.itemattri, ItemConfigData.wipeDollItems[index]) as ItemConfigData;
+			ItemConfigData itemConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataManagerCenter.ConfigDataType.ITEM, ItemConfigData.wipeDollItems[index]) as ItemConfigData;
 			if(itemConfig != null)
 			{
 				AppCC.instance.popUpController.showPopInfo(2, itemConfig.getId());

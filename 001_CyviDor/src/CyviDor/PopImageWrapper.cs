@@ -196,7 +196,7 @@ namespace CyviDor
                 btn.m_imageLabel.text = index.ToString();
             }
             setCheck(0);
-            m_layout.relayoutByGapWidth(2);
+            m_layout.relayoutByGapWidth(2, m_layout.m_pivot);
             m_ScrollWrapper.scrollToTop(true);
         }
 

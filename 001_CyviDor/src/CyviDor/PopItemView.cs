@@ -315,7 +315,7 @@ namespace CyviDor
                 {
                     continue;
                 }
-                if (pathConfig.getType() != (int)GlobalDefine.pathType.TYPE_COPY_BAG)
+                if (pathConfig.getType() != PathConfigData.TYPE_COPY_BAG)
                 {
                     m_realPathList.Add(pathId);
                 }

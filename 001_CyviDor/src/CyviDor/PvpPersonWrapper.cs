@@ -22,13 +22,13 @@ namespace CyviDor
         {
             base.onDispose(destroy);
 
-			UIWrapperHelper.instance.dispose (ref m_levelTxt, false, destroy);
-			UIWrapperHelper.instance.dispose (ref m_countTxt, false, destroy);
-			UIWrapperHelper.instance.dispose (ref m_rateTxt, false, destroy);
-            UIWrapperHelper.instance.dispose(ref m_nameLB, false, destroy);
-            UIWrapperHelper.instance.dispose(ref m_powerHooK, false, destroy);
-            UIWrapperHelper.instance.dispose(ref m_headSP, false, destroy);
-            UIWrapperHelper.instance.dispose(ref m_infoTxt, false, destroy);
+			UIWrapperHelper.instance.dispose (m_levelTxt, false, destroy);
+			UIWrapperHelper.instance.dispose (m_countTxt, false, destroy);
+			UIWrapperHelper.instance.dispose (m_rateTxt, false, destroy);
+            UIWrapperHelper.instance.dispose(m_nameLB, false, destroy);
+            UIWrapperHelper.instance.dispose(m_powerHooK, false, destroy);
+            UIWrapperHelper.instance.dispose(m_headSP, false, destroy);
+            UIWrapperHelper.instance.dispose(m_infoTxt, false, destroy);
 
         }
 

@@ -337,7 +337,7 @@ public class RandomMonsterPassConditionProcessor : KillPassConditionProcessor
         Transform trans = bossBag.gameObject.transform;
 
         int monsterID = GenerateAutoIDDefine.ms_autoRoleID--;
-        IPlayer monster = generateMonster2Battle(monsterID, monsterType, trans, CopyItemConfig.ItemSubType.BOSS);
+        IPlayer monster = generateMonster2Battle(monsterID, monsterType, trans, CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BOSS);
         if (monster != null)
         {
             if (SoundBankConfigData.isMonsterPreloadBank(monsterType))
@@ -519,7 +519,7 @@ public class RandomMonsterPassConditionProcessor : KillPassConditionProcessor
         ApplicationControllerCenter.getInstance().battleApplicationController().checkLemmaActiveStates();
         ApplicationControllerCenter.getInstance().aiApplicationController().createAI(monster.getFighter());
 
-        if (monster.getRoleData().getSubType() == CopyItemConfig.ItemSubType.BOSS)
+        if (monster.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BOSS)
         {
             SceneEffectObject event0 = getBossAppearEffect();
             if (event0 != null)
@@ -535,7 +535,7 @@ public class RandomMonsterPassConditionProcessor : KillPassConditionProcessor
                 // restores normal protection and AI, but only if the boss is still alive.
                 tData.addEvent(4.0f, onBossEffectEventComplete, monster);
                 ApplicationControllerCenter.getInstance().aiApplicationController().switchAI(monster.getFighter().getID(), false);
-                monster.getFighter().setProtectedState(RoleConfigData.ProtecType.INVINCIBLE_DAMAGE, 4);
+                monster.getFighter().setProtectedState(RoleConfigData.ProtecType.PROTECT_TYPE_WUDI, 4);
                 event0.play(onBossEffectComplete);
             }
         }
@@ -566,7 +566,7 @@ public class RandomMonsterPassConditionProcessor : KillPassConditionProcessor
         IPlayer monster = param as IPlayer;
         if (monster != null && monster.getFighter().isAlive())
         {
-            monster.getFighter().setProtectedState(RoleConfigData.ProtecType.INVINCIBLE_NORMAL, 0);
+            monster.getFighter().setProtectedState(RoleConfigData.ProtecType.PROTECT_TYPE_NONE, 0);
             ApplicationControllerCenter.getInstance().aiApplicationController().switchAI(monster.getFighter().getID(), true);
         }
     }

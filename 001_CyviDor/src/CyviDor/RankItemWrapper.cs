@@ -139,7 +139,7 @@ namespace CyviDor
             }
             else
             {
-                LimitInfo info= AppCC.instance.myPlayerController.getDayLimitInfo(LimitDefine.DAY_ZAN);
+                LimitInfo info= AppCC.instance.myPlayerController.getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_DianZang);
                 // Likes left today equal the total minus the used count. For example, 5 allowed
                 // and 5 used gives 0 and hides the button.
                 int leftCount = info.totleCount - info.doneCount;
@@ -219,7 +219,7 @@ namespace CyviDor
 
             // rankType is first tried as a copy id. If it matches an event or instance copy, param
             // is shown as a time, which takes precedence over the rank-type branches below.
-            CopyConfigData copyData= ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.TYPE_COPY, rankType) as CopyConfigData;
+            CopyConfigData copyData= ConfigDataManagerCenter.getInstance().getData(ConfigDataType.COPY, rankType) as CopyConfigData;
             if (copyData != null && (copyData.getCopyType()  == CopyDefine.TYPE_EVENT || copyData.getCopyType() == CopyDefine.TYPE_INSTANCE))
             {
                 m_titleTxt.text = LanguageConfig.instance.getCommonString(OrderDefine.COMMON_FIND_TIME);

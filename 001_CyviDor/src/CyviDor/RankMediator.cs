@@ -29,7 +29,7 @@ namespace CyviDor
        
 
         public RankMediator()
-            : base(NAME, "RankPF", CommonEnumDefine.WindowLayerIndex.WindowLayerIndex_Middle, -1)
+            : base(NAME, "RankPF", CommonEnumDefine.WindowLayerIndex.FullScreen, -1)
         {
         }
 

@@ -37,7 +37,7 @@ namespace CyviDor
 		/// </summary>
 		protected int slotID = 0;
 
-		public RankUpPromptMediator() : base("RANK_UP_PROMPT_MEDIATOR", "RankUpPromptPF", CommonEnumDefine.PromptLevel.Top, -1)
+		public RankUpPromptMediator() : base("RANK_UP_PROMPT_MEDIATOR", "RankUpPromptPF", CommonEnumDefine.PromptLevel.Up, -1)
 		{
 		}
 

@@ -15,7 +15,7 @@ namespace CyviDor
         private MessageAwardDropNoti m_awardMsg;
 
         public RechargeActMediator()
-            : base("RECHARGE_ACT_MEDIATOR", "RechargeActPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.PopupWindow)
+            : base("RECHARGE_ACT_MEDIATOR", "RechargeActPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup)
         {
         }
 

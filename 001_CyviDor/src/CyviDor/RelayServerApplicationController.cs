@@ -92,7 +92,7 @@ public class RelayServerApplicationController : IApplicationController, IPromptE
 		} else {
 			ApplicationControllerCenter.getInstance().promptApplicationController().setButtonLabel(PromptDefine.ButtonStyle.Ok, LanguageConfig.instance.getCommonString(2415));
 			ApplicationControllerCenter.getInstance().promptApplicationController().setButtonLabel(PromptDefine.ButtonStyle.Cancel, LanguageConfig.instance.getCommonString(1417));
-			ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(2414), string.Empty, null, PromptDefine.ButtonStyle.OkCancel, this, PromptDefine.AudioStyle.Confirm);
+			ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(2414), string.Empty, null, PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
 		}
 	}
 	
@@ -552,13 +552,13 @@ public class RelayServerApplicationController : IApplicationController, IPromptE
 		if (input.type == (int)RelayServerAppDefine.PlayerInputType.SYNC_FINISH) {
 		} else if (input.type == (int)RelayServerAppDefine.PlayerInputType.APPLY_INFO) {
 			//目前无需处理
-		} else if (input.type == (int)RelayServerAppDefine.PlayerInputType.KEYDOWN) {
+		} else if (input.type == (int)RelayServerAppDefine.PlayerInputType.KeyDown) {
 			int userKeycode = getUserKeycode((RelayServerAppDefine.PlayerInputKeycode)input.keycode);
 			if (userKeycode == 0) {
 				return;
 			}
 			player.getFighter().syncKeyDownEvent(userKeycode, true);
-		} else if (input.type == (int)RelayServerAppDefine.PlayerInputType.KEYUP) {
+		} else if (input.type == (int)RelayServerAppDefine.PlayerInputType.KeyUp) {
 			int userKeycode = getUserKeycode((RelayServerAppDefine.PlayerInputKeycode)input.keycode);
 			if (userKeycode == 0) {
 				return;

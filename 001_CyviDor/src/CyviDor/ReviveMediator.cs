@@ -26,7 +26,7 @@ namespace CyviDor
         private List<int> m_attrValues = new List<int>();
 
         public ReviveMediator()
-            : base("REVIVE_MEDIATOR", "RevivePF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Window, -1, true, null, 0, 0, false, false, true)
+            : base("REVIVE_MEDIATOR", "RevivePF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1, true, null, 0, 0, false, false, true)
         {
 
         }
@@ -238,7 +238,7 @@ namespace CyviDor
             if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentCopyType() == CopyTypeEnum.ANNIHILATION)
             {
                 int timesLeft = 0;
-                LimitInfo limitInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getDayLimitInfo((int)CommonEnumDefine.LimitTimes.ENUM_PART_DEATH_EVENT_LIFT);
+                LimitInfo limitInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_WeaponCopyFreeReviveCount);
                 if (limitInfo != null)
                     timesLeft = limitInfo.totleCount - limitInfo.doneCount;
                 if (timesLeft < 0)
@@ -426,7 +426,7 @@ namespace CyviDor
                 if (copyType == CopyTypeEnum.ANNIHILATION)
                 {
                     int timesLeft = 0;
-                    LimitInfo limitInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getDayLimitInfo((int)CommonEnumDefine.LimitTimes.ENUM_PART_DEATH_EVENT_LIFT);
+                    LimitInfo limitInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_WeaponCopyFreeReviveCount);
                     if (limitInfo != null)
                         timesLeft = limitInfo.totleCount - limitInfo.doneCount;
                     // While free revives remain, the paid button is hidden, and a click on it here
@@ -467,7 +467,7 @@ namespace CyviDor
                     return;
 
                 int timesLeft = 0;
-                LimitInfo limitInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getDayLimitInfo((int)CommonEnumDefine.LimitTimes.ENUM_PART_DEATH_EVENT_LIFT);
+                LimitInfo limitInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_WeaponCopyFreeReviveCount);
                 if (limitInfo != null)
                     timesLeft = limitInfo.totleCount - limitInfo.doneCount;
                 if (timesLeft <= 0)

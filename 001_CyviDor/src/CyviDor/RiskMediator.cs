@@ -23,7 +23,7 @@ namespace CyviDor
 
         private int showType = show_none;
 
-        public RiskMediator() : base("RISK_MEDIATOR", "RiskPF", CommonEnumDefine.WindowLayerIndex.WINDOW_LAYER3_FLOW, 0,
+        public RiskMediator() : base("RISK_MEDIATOR", "RiskPF", CommonEnumDefine.WindowLayerIndex.FullScreen, 0,
             false, 0f, false, true, false)
         {
         }

@@ -19,7 +19,7 @@ namespace CyviDor
 		public TextFieldWrapper m_energyTxt;
 		public UIImageButtonWrapper m_btnReset;
 		public UILabelWrapper m_notaskTxt;
-		protected int m_curSelectType = TaskCC.CATEGORY_RISK;
+		protected int m_curSelectType = TaskConfigData.TYPE_WANTED;
 		protected List<TaskItemWrapper> m_MySelectList;
 		protected int m_curTaskID = 0;
 		private bool m_bCanNotReset = false;
@@ -131,7 +131,7 @@ namespace CyviDor
 				}
 			}
 
-			LimitInfo riskLimit = AppCC.instance.myPlayerController.getDayLimitInfo( (int)LimitDefine.LIMIT_DEF.Risky_Excuting );
+			LimitInfo riskLimit = AppCC.instance.myPlayerController.getDayLimitInfo( (int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_FinishRoutineTaskCount );
             int curCanExecute = riskLimit.totleCount - riskLimit.doneCount;
 			// With no runs left and nothing in hand, the board shows as empty.
 			if ( curCanExecute == 0 && !haveDoing )
@@ -179,7 +179,7 @@ namespace CyviDor
 				// reset warning text.
 				if ( item.status == 1 )
 				{
-					TaskConfigData taskConfigData = ConfigDataManagerCenter.getInstance().getData( ConfigData.TASK, item.questid ) as TaskConfigData;
+					TaskConfigData taskConfigData = ConfigDataManagerCenter.getInstance().getData( ConfigDataType.CONFIG_TASK, item.questid ) as TaskConfigData;
 					int wantedStar = taskConfigData.getWantedRank();
 					if ( wantedStar > m_maxStarCanAcceptTask )
 					{
@@ -373,7 +373,7 @@ namespace CyviDor
 			RoleData cmd = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
 
             int vipLvl = cmd.getVipLevel();
-            VipConfigData vipData = ConfigDataManagerCenter.getInstance().getData( ConfigData.VIP, vipLvl ) as VipConfigData;
+            VipConfigData vipData = ConfigDataManagerCenter.getInstance().getData( ConfigDataType.VIP, vipLvl ) as VipConfigData;
 
 			string coinStr = GameFunction.formatNumberText( cmd.getCoin() );
 			string goldStr = GameFunction.formatNumberText( cmd.getGold() );
@@ -386,11 +386,11 @@ namespace CyviDor
 		/// </summary>
 		public void updateLimit()
 		{
-			LimitInfo cmd = AppCC.instance.myPlayerController.getDayLimitInfo( (int)LimitDefine.LIMIT_DEF.Risky_Excuting );
+			LimitInfo cmd = AppCC.instance.myPlayerController.getDayLimitInfo( (int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_FinishRoutineTaskCount );
             int restNum = cmd.totleCount - cmd.doneCount;
 			m_energyTxt.m_label.text = LanguageConfig.instance.getCommonString( 501, restNum );
             m_energyTxt.setParam( restNum );
-            LimitInfo cmd2 = AppCC.instance.myPlayerController.getDayLimitInfo( (int)LimitDefine.LIMIT_DEF.Risky_Reset );
+            LimitInfo cmd2 = AppCC.instance.myPlayerController.getDayLimitInfo( (int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_ResetRoutineTaskCount );
             int restNum2 = cmd2.totleCount - cmd2.doneCount;
             if ( restNum2 <= 0 )
             {
@@ -511,7 +511,7 @@ namespace CyviDor
             else if ( buttonKey.Equals( "doing" ) )
             {
                 int targetid = AppCC.instance.taskController.getCurShowTargetID( taskID );
-                TaskTargetConfigData configData = ConfigDataManagerCenter.getInstance().getData( ConfigData.TASK_TARGET, targetid ) as TaskTargetConfigData;
+                TaskTargetConfigData configData = ConfigDataManagerCenter.getInstance().getData( ConfigDataType.CONFIG_TASK_TARGET, targetid ) as TaskTargetConfigData;
                 ApplicationFacade.getInstance().SendNotification( "TRY_FIND_PATH", PathVO.createVO( configData.getPathID(), null ) );
             }
             else if ( buttonKey.Equals( "finish" ) )
@@ -553,8 +553,8 @@ namespace CyviDor
 						continue;
 					}
 
-					taskConfigData = ConfigDataManagerCenter.getInstance().getData( ConfigData.TASK, item.questid ) as TaskConfigData;
-					if ( taskConfigData.getType()==TaskCC.CATEGORY_RISK && taskConfigData.getWantedRank() > maxStar )
+					taskConfigData = ConfigDataManagerCenter.getInstance().getData( ConfigDataType.CONFIG_TASK, item.questid ) as TaskConfigData;
+					if ( taskConfigData.getType()==TaskConfigData.TYPE_WANTED && taskConfigData.getWantedRank() > maxStar )
 					{
 						maxStar = taskConfigData.getWantedRank();
 						firstItem = m_MySelectList[i].gameObject;

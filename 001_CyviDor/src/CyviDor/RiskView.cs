@@ -67,7 +67,7 @@ namespace CyviDor
 		//能否使用该界面限制
 		public void setLimit()
 		{
-            bool isSysOpen = AppCC.instance.myPlayerController.isSysOpen( (int)GameCommonDefine.GAME_MODULE.WantedQuest_Entrance );
+            bool isSysOpen = AppCC.instance.myPlayerController.isSysOpen( (int)global::com.bridano.v2.enm.kSysID.enmSystemID_Wanted );
             if ( !isSysOpen )
             {
                 m_btnWanted.m_noticeSP.hide();
@@ -75,8 +75,8 @@ namespace CyviDor
             }
             else
             {
-                LimitInfo wantLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo( (int)LimitDefine.LIMIT_DEF.Wanted_Excuting );
-                LimitInfo wantFreeInfo = AppCC.instance.myPlayerController.getDayLimitInfo( (int)LimitDefine.LIMIT_DEF.Wanted_Free );
+                LimitInfo wantLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo( (int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_FinishWantedTaskCount );
+                LimitInfo wantFreeInfo = AppCC.instance.myPlayerController.getDayLimitInfo( (int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_BuyWantedWantedTaskCount );
                 // Wanted count adds free runs used to the paid runs left; e.g. 2 free used, 5
                 // total, 3 done gives 4.
                 int num = wantFreeInfo.doneCount + wantLimitInfo.totleCount - wantLimitInfo.doneCount;
@@ -84,7 +84,7 @@ namespace CyviDor
                 m_btnWanted.m_noticeSP.show();
             }
 
-            isSysOpen = AppCC.instance.myPlayerController.isSysOpen( (int)GameCommonDefine.GAME_MODULE.RiskTask_Entrance );
+            isSysOpen = AppCC.instance.myPlayerController.isSysOpen( (int)global::com.bridano.v2.enm.kSysID.enmSystemID_RishTask );
             if ( !isSysOpen )
             {
                 m_btnTask.m_noticeSP.hide();
@@ -92,7 +92,7 @@ namespace CyviDor
             }
             else
             {
-                LimitInfo riskLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo( (int)LimitDefine.LIMIT_DEF.Risky_Excuting );
+                LimitInfo riskLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo( (int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_FinishRoutineTaskCount );
                 int num = riskLimitInfo.totleCount - riskLimitInfo.doneCount;
                 m_btnTask.m_userLabel.text = num.ToString();
                 m_btnTask.m_noticeSP.show();
@@ -118,10 +118,10 @@ namespace CyviDor
         {
             if ( wrapper.Equals( m_btnTask ) )
             {
-                bool isSysOpen = AppCC.instance.myPlayerController.isSysOpen(  (int)GameCommonDefine.GAME_MODULE.RiskTask_Entrance );
+                bool isSysOpen = AppCC.instance.myPlayerController.isSysOpen(  (int)global::com.bridano.v2.enm.kSysID.enmSystemID_RishTask );
                 if ( !isSysOpen )
                 {
-					string openCondition = ConfigDataManagerCenter.getOpenConditonStr( (int)GameCommonDefine.GAME_MODULE.RiskTask_Entrance, true );
+					string openCondition = ConfigDataManagerCenter.getOpenConditonStr( (int)global::com.bridano.v2.enm.kSysID.enmSystemID_RishTask, true );
 					AppCC.instance.promptController.showPromptGuideBox( openCondition, true, PromptDefine.AudioStyle.Common );
 					return;
                 }
@@ -136,10 +136,10 @@ namespace CyviDor
             }
             else if ( wrapper.Equals( m_btnWanted ) )
             {
-                bool isSysOpen = AppCC.instance.myPlayerController.isSysOpen( (int)GameCommonDefine.GAME_MODULE.WantedQuest_Entrance );
+                bool isSysOpen = AppCC.instance.myPlayerController.isSysOpen( (int)global::com.bridano.v2.enm.kSysID.enmSystemID_Wanted );
                 if ( !isSysOpen )
                 {
-					string openCondition = ConfigDataManagerCenter.getOpenConditonStr( (int)GameCommonDefine.GAME_MODULE.WantedQuest_Entrance, true );
+					string openCondition = ConfigDataManagerCenter.getOpenConditonStr( (int)global::com.bridano.v2.enm.kSysID.enmSystemID_Wanted, true );
 					AppCC.instance.promptController.showPromptGuideBox( openCondition, true, PromptDefine.AudioStyle.Common );
 					return;
                 }

@@ -123,7 +123,7 @@ namespace CyviDor
 		private int m_configEnergyLevel = -1;	// 如果是-1表示配置文件里的体力等级无效
 		private int m_configGrowID = -1;		// 如果是-1表示配置文件里的成长ID无效
 		private float m_protectedTime = 0;
-		private RoleConfigData.ProtecType m_protectedState = RoleConfigData.ProtecType.BaoHuAi;
+		private RoleConfigData.ProtecType m_protectedState = RoleConfigData.ProtecType.PROTECT_TYPE_BUBAOHU;
 
 		private string m_nickname = "NICK";
 		private int m_configWeaponID = -1;			// 如果是0或-1表示配置文件里的武器ID无效
@@ -272,7 +272,7 @@ namespace CyviDor
 			m_configGrowID = -1;
 
 			m_protectedTime = 0;
-			m_protectedState = RoleConfigData.ProtecType.BaoHuAi;
+			m_protectedState = RoleConfigData.ProtecType.PROTECT_TYPE_BUBAOHU;
 			m_keepProtectedState = 0;
 			m_missileOwnInfo = null;
 			m_summonOwnInfo = null;
@@ -324,12 +324,12 @@ namespace CyviDor
 			m_newopenSkillList = new List<int>();
 			m_actPayDic = new Dictionary<int, int>();
 			m_equipTitleList = new List<int>();
-			m_behaviorStates = new int[(int)BehaviorConfigData.BehaviorType.Num];
-			m_behaviorCfgs = new BehaviorConfigData[(int)BehaviorConfigData.BehaviorType.Num];
-			m_configBehaviorIDs = new int[(int)BehaviorConfigData.BehaviorType.Num];
+			m_behaviorStates = new int[(int)BehaviorConfigData.BEHAVIOR_TYPE_MAX];
+			m_behaviorCfgs = new BehaviorConfigData[(int)BehaviorConfigData.BEHAVIOR_TYPE_MAX];
+			m_configBehaviorIDs = new int[(int)BehaviorConfigData.BEHAVIOR_TYPE_MAX];
 			// Per-slot reset: -1 state (unresolved), no cached config, 0 editor override (0 means
 			// none).
-			for (int ii = (int)BehaviorConfigData.BehaviorType.Num, jj = 0; jj < ii; ++jj)
+			for (int ii = (int)BehaviorConfigData.BEHAVIOR_TYPE_MAX, jj = 0; jj < ii; ++jj)
 			{
 				m_behaviorStates[jj] = -1;
 				m_behaviorCfgs[jj] = null;
@@ -980,7 +980,7 @@ namespace CyviDor
 				}
 				return (RoleConfigData.ProtecType)m_mRoleConfigData.getProtectPair().key;
 			}
-			return RoleConfigData.ProtecType.BaoHuAi;
+			return RoleConfigData.ProtecType.PROTECT_TYPE_BUBAOHU;
 		}
 
 		/// <summary>
@@ -1724,7 +1724,7 @@ namespace CyviDor
 				m_currentSea = info.lastseaid;
 				// The city is derived from the sea's config; an unknown sea leaves the city
 				// unchanged.
-				SeaBagConfigData cfg = ConfigDataManagerCenter.getInstance().getData((int)ConfigType.TYPE_SEABAG, m_currentSea) as SeaBagConfigData;
+				SeaBagConfigData cfg = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.SEA_BAG, m_currentSea) as SeaBagConfigData;
 				if (cfg != null)
 				{
 					setCurrentCity(cfg.getCityID());
@@ -2135,22 +2135,22 @@ namespace CyviDor
 
 			kv = new com.bridano.v2.character.AttrKeyValue();
 			kv.key = 10;
-			kv.value = (GameCommonInfo.nGraphicLevel == GameCommonInfo.MachineLevel.Low)? 0 : 1;
+			kv.value = (GameCommonInfo.nGraphicLevel == GameCommonInfo.MachineLevel.LOW)? 0 : 1;
 			m_defaultSysSetClientKvList.Add(kv.key,kv.value);
 
 			kv = new com.bridano.v2.character.AttrKeyValue();
 			kv.key = 11;
-			kv.value = (GameCommonInfo.nGraphicLevel == GameCommonInfo.MachineLevel.Low)? 0 : 1;
+			kv.value = (GameCommonInfo.nGraphicLevel == GameCommonInfo.MachineLevel.LOW)? 0 : 1;
 			m_defaultSysSetClientKvList.Add(kv.key,kv.value);
 
 			kv = new com.bridano.v2.character.AttrKeyValue();
 			kv.key = 12;
-			kv.value = (GameCommonInfo.nGraphicLevel >= GameCommonInfo.MachineLevel.High)? 1 : 0;
+			kv.value = (GameCommonInfo.nGraphicLevel >= GameCommonInfo.MachineLevel.GOOD)? 1 : 0;
 			m_defaultSysSetClientKvList.Add(kv.key,kv.value);
 
 			kv = new com.bridano.v2.character.AttrKeyValue();
 			kv.key = 13;
-			kv.value = (GameCommonInfo.nGraphicLevel >= GameCommonInfo.MachineLevel.UltraHigh)? 1 : 0;
+			kv.value = (GameCommonInfo.nGraphicLevel >= GameCommonInfo.MachineLevel.HIGH)? 1 : 0;
 			m_defaultSysSetClientKvList.Add(kv.key,kv.value);
 		}
 
@@ -2274,7 +2274,7 @@ namespace CyviDor
 			// It is loaded only once; a later career change does not reload it.
 			if (m_mRoleConfigData == null)
 			{
-				m_mRoleConfigData = (RoleConfigData)ConfigDataManagerCenter.getInstance().getData((int)ConfigType.TYPE_ROLE_CONFIG, m_configID);
+				m_mRoleConfigData = (RoleConfigData)ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONFIG_DATA_ROLE, m_configID);
 			}
 		}
 		/// <summary>
@@ -3179,7 +3179,7 @@ namespace CyviDor
 					{
 						continue;
 					}
-					if (clothCfg.getAvatarType() != (int)RoleClothConfigData.AvatarType.AvatarType_Body)
+					if (clothCfg.getAvatarType() != (int)RoleClothConfigData.AVATAR)
 					{
 						continue;
 					}
@@ -3330,7 +3330,7 @@ namespace CyviDor
 		{
 			if (m_configBoatId > 0)
 			{
-				BoatModelConfigData boat = ConfigDataManagerCenter.getInstance().getData((int)ConfigType.TYPE_BOAT_MODEL,
+				BoatModelConfigData boat = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.Boat,
 																						 m_configBoatId) as BoatModelConfigData;
 				if (boat != null)
 				{
@@ -3357,14 +3357,14 @@ namespace CyviDor
 		public void setBoatInEditor(int boatId)
 		{
 			m_boatState = 1;
-			m_boatCfg = ConfigDataManagerCenter.getInstance().getData((int)ConfigType.TYPE_BOAT_MODEL, boatId) as BoatModelConfigData;
+			m_boatCfg = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.Boat, boatId) as BoatModelConfigData;
 		}
 
 		public bool getCarModel(ref int modelId)
 		{
 			if (m_configCarId > 0)
 			{
-				BoatModelConfigData ride = ConfigDataManagerCenter.getInstance().getData((int)ConfigType.TYPE_BOAT_MODEL, m_configCarId) as BoatModelConfigData;
+				BoatModelConfigData ride = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.Boat, m_configCarId) as BoatModelConfigData;
 				if (ride != null)
 				{
 					modelId = ride.getModel();
@@ -3388,7 +3388,7 @@ namespace CyviDor
 		{
 			if (m_configAirshipId > 0)
 			{
-				BoatModelConfigData ride = ConfigDataManagerCenter.getInstance().getData((int)ConfigType.TYPE_BOAT_MODEL, m_configAirshipId) as BoatModelConfigData;
+				BoatModelConfigData ride = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.Boat, m_configAirshipId) as BoatModelConfigData;
 				if (ride != null)
 				{
 					modelId = ride.getModel();
@@ -3513,7 +3513,7 @@ namespace CyviDor
 		}
 		protected void setBehaviorStatesTo(int value)
 		{
-			for (int cnt = (int)BehaviorConfigData.BehaviorType.Num, ii = 0; ii < cnt; ++ii)
+			for (int cnt = (int)BehaviorConfigData.BEHAVIOR_TYPE_MAX, ii = 0; ii < cnt; ++ii)
 			{	
 				m_behaviorStates[ii] = value;
 			}
@@ -3540,7 +3540,7 @@ namespace CyviDor
 			bool bBoat = false;
 			bool bCar = false;
             bool bAir = false;
-			bool[] arrBehavior = new bool[(int)BehaviorConfigData.BehaviorType.Num];
+			bool[] arrBehavior = new bool[(int)BehaviorConfigData.BEHAVIOR_TYPE_MAX];
 			// The local player resolves item unique ids through the item controller; other players
 			// already carry cloth ids.
 			if (uniqueID == GameCommonInfo.MY_UID && m_charBaseInfo != null)
@@ -3566,13 +3566,13 @@ namespace CyviDor
 					m_tempAvatarIDList.Add(avatarID);
 					// Each equipped piece fills exactly one kind. A later piece of the same kind
 					// overwrites an earlier one.
-					if (clothCfg.getAvatarType() == (int)RoleClothConfigData.AvatarType.AvatarType_Body)
+					if (clothCfg.getAvatarType() == (int)RoleClothConfigData.AVATAR)
 					{
 						m_suitState = 1;
 						m_suitCfg = clothCfg;
 						bSuit = true;
 					}
-					else if (clothCfg.getAvatarType() == (int)RoleClothConfigData.AvatarType.AvatarType_Vest)
+					else if (clothCfg.getAvatarType() == (int)RoleClothConfigData.VEST)
 					{
 						m_boatState = 1;
 						if (m_boatCfg == null || m_boatCfg.getId() != avatarID)
@@ -3581,7 +3581,7 @@ namespace CyviDor
 						}
 						bBoat = true;
 					}
-					else if (clothCfg.getAvatarType() == (int)RoleClothConfigData.AvatarType.AvatarType_Car)
+					else if (clothCfg.getAvatarType() == (int)RoleClothConfigData.CAR)
 					{
 						m_carState = 1;
 						if (m_carCfg == null || m_carCfg.getId() != avatarID)
@@ -3590,7 +3590,7 @@ namespace CyviDor
 						}
 						bCar = true;
 					}
-					else if (clothCfg.getAvatarType() == (int)RoleClothConfigData.AvatarType.AvatarType_Airship)
+					else if (clothCfg.getAvatarType() == (int)RoleClothConfigData.FLY)
 					{
 						m_airshipState = 1;
 						if (m_airshipCfg == null || m_airshipCfg.getId() != avatarID)
@@ -3625,13 +3625,13 @@ namespace CyviDor
 						continue;
 					}
 					m_tempAvatarIDList.Add(avatarID);
-					if (clothCfg.getAvatarType() == (int)RoleClothConfigData.AvatarType.AvatarType_Body)
+					if (clothCfg.getAvatarType() == (int)RoleClothConfigData.AVATAR)
 					{
 						m_suitState = 1;
 						m_suitCfg = clothCfg;
 						bSuit = true;
 					}
-					else if (clothCfg.getAvatarType() == (int)RoleClothConfigData.AvatarType.AvatarType_Vest)
+					else if (clothCfg.getAvatarType() == (int)RoleClothConfigData.VEST)
 					{
 						m_boatState = 1;
 						if (m_boatCfg == null || m_boatCfg.getId() != avatarID)
@@ -3640,7 +3640,7 @@ namespace CyviDor
 						}
 						bBoat = true;
 					}
-					else if (clothCfg.getAvatarType() == (int)RoleClothConfigData.AvatarType.AvatarType_Car)
+					else if (clothCfg.getAvatarType() == (int)RoleClothConfigData.CAR)
 					{
 						m_carState = 1;
 						if (m_carCfg == null || m_carCfg.getId() != avatarID)
@@ -3649,7 +3649,7 @@ namespace CyviDor
 						}
 						bCar = true;
 					}
-					else if (clothCfg.getAvatarType() == (int)RoleClothConfigData.AvatarType.AvatarType_Airship)
+					else if (clothCfg.getAvatarType() == (int)RoleClothConfigData.FLY)
 					{
 						m_airshipState = 1;
 						if (m_airshipCfg == null || m_airshipCfg.getId() != avatarID)
@@ -3686,7 +3686,7 @@ namespace CyviDor
 			{
 				m_airshipCfg = null;
 			}
-			for (int ii = 0; ii < (int)BehaviorConfigData.BehaviorType.Num; ++ii)
+			for (int ii = 0; ii < (int)BehaviorConfigData.BEHAVIOR_TYPE_MAX; ++ii)
 			{
 				if (!arrBehavior[ii])
 				{
@@ -3872,7 +3872,7 @@ namespace CyviDor
 		/// </summary>
 		public bool isTalantOpen(int talantid)
 		{
-			RoleTalantConfigData talantCfg = ConfigDataManagerCenter.getInstance().getData((int)ConfigType.TYPE_TALANT_CFG, talantid) as RoleTalantConfigData;
+			RoleTalantConfigData talantCfg = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ROLE_TALANT, talantid) as RoleTalantConfigData;
 			if (talantCfg == null)
 			{
 				return false;
@@ -3885,7 +3885,7 @@ namespace CyviDor
 			}
 			else
 			{
-				RoleTalantConfigData preTalant = (RoleTalantConfigData)ConfigDataManagerCenter.getInstance().getData((int)ConfigType.TYPE_TALANT_CFG, preid);
+				RoleTalantConfigData preTalant = (RoleTalantConfigData)ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ROLE_TALANT, preid);
 				int preMaxLv = preTalant.getMaxLv();
 				int preLv = getTalantValue(preid);
 				if (preLv >= preMaxLv)
@@ -4599,7 +4599,7 @@ namespace CyviDor
 				}
 				if (m_magicSkillListForEditor.IndexOf(cfg.getRealSkillID()) == -1)
 				{
-					configData = ConfigDataManagerCenter.getInstance().getData((int)ConfigType.TYPE_SKILL_INFO, cfg.getRealSkillID()) as SkillInfoConfigData;
+					configData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONFIG_DATA_SKILL, cfg.getRealSkillID()) as SkillInfoConfigData;
 					if (configData == null)
 					{
 						continue;
@@ -4642,7 +4642,7 @@ namespace CyviDor
 			foreach (com.bridano.v2.skill.ClientSkillInfo skillInfo in skillInfoList)
 			{
 				CharSkillConfigData charSkillCfg = CDMC.instance.getData(ConfigType.TYPE_CHAR_SKILL, skillInfo.id) as CharSkillConfigData;
-				if (charSkillCfg.getType() == (int)CharSkillConfigData.ESkillType.MagicSkillType)
+				if (charSkillCfg.getType() == (int)CharSkillConfigData.TYPE_MAGIC)
 				{
 					// 如果是法宝
 					CharSkillLevelConfigData levelConfig = ConfigDataManagerCenter.getSkillLevelConfig(skillInfo.id, skillInfo.level);
@@ -4689,7 +4689,7 @@ namespace CyviDor
 					}
 				}	
 				m_hostSkillList[oldSkillInfo.id] = oldSkillInfo;
-				if (charSkillCfg != null && charSkillCfg.getType() == (int)CharSkillConfigData.ESkillType.UniqueSkillType)
+				if (charSkillCfg != null && charSkillCfg.getType() == (int)CharSkillConfigData.TYPE_AOYI)
                 {
 					// Takes the unique skill id only from an explicitly specified real id. An
 					// unspecified one stores -1.
@@ -4714,7 +4714,7 @@ namespace CyviDor
 			{
 				com.bridano.v2.skill.ClientSkillInfo skill = m_hostSkillList[slotID];
 				skillConfigData = ConfigDataManagerCenter.getInstance().getData((int)ConfigType.TYPE_CHAR_SKILL, skill.id) as CharSkillConfigData;
-                if (skillConfigData != null && skillConfigData.getType() == (int)CharSkillConfigData.ESkillType.MagicSkillType)
+                if (skillConfigData != null && skillConfigData.getType() == (int)CharSkillConfigData.TYPE_MAGIC)
 				{
 					continue;
 				}
@@ -5580,6 +5580,36 @@ namespace CyviDor
 				return CacheManager.CacheLevel.NPC;
 			}
 			return CacheManager.CacheLevel.None;
+		}
+
+		/// <summary>
+		/// Player config ids below 10 are the player roles; ids above this one are configured
+		/// (monster-like) roles.
+		/// </summary>
+		public const int DEFAULT_ROLE_ID = 9;
+
+		/// <summary>
+		/// Key of the MP value in a public info value list built on the client.
+		/// </summary>
+		public const int SERVER_ATTRIBUTE_CHAR_MP = (int)com.bridano.v2.enm.kPKAttr.kEpMax;
+
+		/// <summary>
+		/// Keys of the client settings stored on the server (see initDefaultSysSetList; 8 and 9
+		/// hold weekdays).
+		/// </summary>
+		public enum ClientSysSetKeyDefine
+		{
+			MUSIC_VOLUM = 1,
+			ROLE_INWAR_ALLOW_REVIVE = 2,
+			EFFECT_VOLUM = 3,
+			SHOW_ROLE_BUFFER = 4,
+			IGNORE_STRANGER_SPEAK = 5,
+			SHOW_BOSS_EFFECT = 6,
+			IGNORE_TEAM_REQUEST = 7,
+			SHOW_ROLE = 10,
+			SHOW_ROLE_TITLE = 11,
+			SHOW_ROLE_FOLLOW_PET = 12,
+			SHOW_ROLE_FOLLOW_LINGSHOU = 13,
 		}
     }
 }

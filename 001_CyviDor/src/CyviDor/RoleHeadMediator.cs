@@ -18,7 +18,7 @@ namespace CyviDor
         private RoleHeadView m_view;
 
         public RoleHeadMediator()
-            : base(UINameConst.ROLE_HEAD_MEDIATOR, "RoleHeadPF", UIWidget.Pivot.TopLeft, 57, 2, -10, false, false)
+            : base(WindowMediatorNameDefine.ROLE_HEAD_MEDIATOR, "RoleHeadPF", UIWidget.Pivot.TopLeft, 57, 2, -10, false, false)
         {
         }
 
@@ -520,7 +520,7 @@ namespace CyviDor
             if (isNeedPao)
             {
                 GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.NEED_PAO_MA_DENG, false);
-                PaoMaDengMediator paoMaDengMediator = ApplicationFacade.getInstance().RetrieveMediator(UINameConst.PAO_MA_DENG_MEDIATOR) as PaoMaDengMediator;
+                PaoMaDengMediator paoMaDengMediator = ApplicationFacade.getInstance().RetrieveMediator(WindowMediatorNameDefine.PAO_MA_DENG_MEDIATOR) as PaoMaDengMediator;
                 if (!paoMaDengMediator.isWindowVisibled())
                 {
                     SendNotification(NotificationsEnum.SHOW_SPE_PAO_MA);
@@ -586,11 +586,11 @@ namespace CyviDor
             }
             else if (wrapper.buttonKey.Equals("laba"))
             {
-                GameFunction.showMediator(UINameConst.NPET_GAMBLE_MEDIATOR);
+                GameFunction.showMediator(WindowMediatorNameDefine.NPET_GAMBLE_MEDIATOR);
             }
             else if (wrapper.Equals(this.m_view.m_btnMagic))
             {
-                GameFunction.showMediator(UINameConst.MAGIC_MEDIATOR);
+                GameFunction.showMediator(WindowMediatorNameDefine.MAGIC_MEDIATOR);
             }
             else if (wrapper.Equals(this.m_view.m_btnPay))
             {
@@ -598,7 +598,7 @@ namespace CyviDor
             }
             else if (wrapper.buttonKey.Equals("task"))
             {
-                GameFunction.showMediator(UINameConst.TASK_PANEL_MEDIATOR);
+                GameFunction.showMediator(WindowMediatorNameDefine.TASK_PANEL_MEDIATOR);
             }
         }
 

@@ -18,7 +18,7 @@ namespace CyviDor
         private int m_addPower;            
         public RoleMediator() :
 			base ("ROLE_MEDIATOR", "RolePF",
-				CommonEnumDefine.WindowLayerIndex.ROLE_LAYER) {
+				CommonEnumDefine.WindowLayerIndex.FullScreen) {
 		}
 
         protected override bool showPromptIfSystenClosed()

@@ -13,7 +13,7 @@ namespace CyviDor
     {
         private RoleRankUpView m_view;
 
-        public RoleRankUpMediator() : base("ROLE_RANKUP_MEDIATOR", "RoleRankUpPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Pop, -1, true, null, 0, 0, false, false, false, false, false)
+        public RoleRankUpMediator() : base("ROLE_RANKUP_MEDIATOR", "RoleRankUpPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1, true, null, 0, 0, false, false, false, false, false)
         {
         }
 

@@ -229,7 +229,7 @@ namespace CyviDor
                 List<int> talantIDList = pageConfig.getTalantList();
                 foreach (int talantId in talantIDList)
                 {
-                    RoleTalantConfigData configt = ConfigDataManagerCenter.getInstance().getData((int)DataProto.ConfigDataType.kRoleTalantConfigData, talantId) as RoleTalantConfigData;
+                    RoleTalantConfigData configt = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ROLE_TALANT, talantId) as RoleTalantConfigData;
                     int talantValue = myData.getTalantValue(talantId);
                     int maxValue = configt.getMaxLv();
                     int preId = configt.getPreID();
@@ -241,7 +241,7 @@ namespace CyviDor
                     else
                     {
                         RoleTalantConfigData previousConfig = (RoleTalantConfigData)ConfigDataManagerCenter.getInstance().
-                            getData((int)DataProto.ConfigDataType.kRoleTalantConfigData, preId);
+                            getData((int)ConfigDataType.ROLE_TALANT, preId);
                         int previousMax = previousConfig.getMaxLv();
                         int preTalantValue = myData.getTalantValue(preId);
                         if (preTalantValue >= previousMax)
@@ -346,7 +346,7 @@ namespace CyviDor
             // page. If there is none, it stays 1 and the first talent is selected.
             foreach (var talentId in talaltIDs)
             {
-                RoleTalantConfigData configt = ConfigDataManagerCenter.getInstance().getData((int)DataProto.ConfigDataType.kRoleTalantConfigData, talentId) as RoleTalantConfigData;
+                RoleTalantConfigData configt = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ROLE_TALANT, talentId) as RoleTalantConfigData;
                 int talantValue = myData.getTalantValue(talentId);
                 int maxValue = configt.getMaxLv();
                 int preId = configt.getPreID();
@@ -411,7 +411,7 @@ namespace CyviDor
             for (int i = curPage - 1; i > 0; i--)
             {
                 RoleTalantPageConfigData cfg = ConfigDataManagerCenter.getInstance().
-                    getData((int)DataProto.ConfigDataType.kRoleTalantPageConfigData, i) as RoleTalantPageConfigData;
+                    getData((int)ConfigDataType.ROLE_TALANT_PAGE, i) as RoleTalantPageConfigData;
                 if (cfg == null)
                 {
                     break;
@@ -447,7 +447,7 @@ namespace CyviDor
             // positions.
             for (int i = curPage + 1; i <= m_openPageList.Count; i++)
             {
-                RoleTalantPageConfigData cfg = ConfigDataManagerCenter.getInstance().getData((int)DataProto.ConfigDataType.kRoleTalantPageConfigData, i) as RoleTalantPageConfigData;
+                RoleTalantPageConfigData cfg = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ROLE_TALANT_PAGE, i) as RoleTalantPageConfigData;
                 bool isOpened = AppCC.instance.uiController.isTalantPageOpen(i);
                 if (!isOpened)
                 {
@@ -565,7 +565,7 @@ namespace CyviDor
                     m_unlockIDList.Clear();
                     foreach (int configTalantID in configTalents)
                     {
-                        RoleTalantConfigData cfgb = ConfigDataManagerCenter.getInstance().getData((int)DataProto.ConfigDataType.kRoleTalantConfigData, configTalantID) as RoleTalantConfigData;
+                        RoleTalantConfigData cfgb = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ROLE_TALANT, configTalantID) as RoleTalantConfigData;
                         int preId = cfgb.getPreID();
                         int clientValue = myData.getTalantValue(configTalantID);
                         if (preId == talantid && clientValue == 0)
@@ -852,7 +852,7 @@ namespace CyviDor
             foreach (ButtonHookWrapper item in m_HeadList)
             {
                 item.reset();
-                item.m_Txt.m_label.text = string.Empty;
+                item.m_Txt.text = string.Empty;
             }
 
         }

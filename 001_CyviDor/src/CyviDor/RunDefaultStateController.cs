@@ -9,7 +9,7 @@ namespace CyviDor
         /// </summary>
         public int defaultBehavior = 2;
 
-		public RunDefaultStateController() : base(ActivityStateController.ActivityState.RUN_DEFAULT_STATE)
+		public RunDefaultStateController() : base(PlayerStateDefine.RUN)
 		{
         }
 

@@ -381,7 +381,7 @@ namespace CyviDor
         
         public bool isWalk()
         {
-            return getState() == PlayerDataMediator.DOSTATE_WALK;
+            return getState() == PlayerStateDefine.WALK;
         }
  
         public uint getSubState()
@@ -710,12 +710,12 @@ namespace CyviDor
                         getState() != DOSTATE_MAGIC_RUSH && 
                         getState() != DOSTATE_AUTO_RUNTO)
                     {
-                        m_aiReplaceExecutor.update((long)GlobalTimer.toMS(deltaTime));
+                        m_aiReplaceExecutor.update(GlobalTimer.toMS(deltaTime));
                     }
                 }
                 else 
                 {
-                    m_aiReplaceExecutor.update((long)GlobalTimer.toMS(deltaTime));
+                    m_aiReplaceExecutor.update(GlobalTimer.toMS(deltaTime));
                 }
             }
 
@@ -871,8 +871,8 @@ namespace CyviDor
 
             // Roles that cannot be hurt or are protected skip pause and freeze entirely and always
             // step by the full delta.
-            if(!(m_playerData.getProtectedState() == RoleConfigData.ProtecType.CANNOT_BE_HURT ||
-                 m_playerData.getProtectedState() == RoleConfigData.ProtecType.PROTECTED))
+            if(!(m_playerData.getProtectedState() == RoleConfigData.ProtecType.PROTECT_TYPE_WUDI ||
+                 m_playerData.getProtectedState() == RoleConfigData.ProtecType.PROTECT_TYPE_BATI))
             {
                 bool bResume = false;
     
@@ -1195,7 +1195,7 @@ namespace CyviDor
         {
             if (m_listener != null)
             {
-                m_listener.onAttackStart(this, skillID);
+                m_listener.onAttackStart(this, skillID, 0);
             }
         }
 
@@ -1378,7 +1378,7 @@ namespace CyviDor
                         // section index moves on. The cache is picked up later by
                         // notifySectionChange.
                         m_stateActivityController.cleanCurrentActveStateController();
-                        m_dataMediator.setState(PlayerDataMediator.DOSTATE_NONE);
+                        m_dataMediator.setState(PlayerStateDefine.NONE);
                         m_cacheMultiRoleConfigData = m_playerData.getNextMultiRoleSection();
                         ApplicationFacade.getInstance().SendNotification("MULTI_ROLE_SECTION_CHANGE_START", m_playerData);
 

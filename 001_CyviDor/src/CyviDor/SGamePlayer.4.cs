@@ -20,14 +20,14 @@ namespace CyviDor
 	{
 		protected bool isAttackState()
 		{
-			if (m_dataMediator.isKeepState(GamePlayerState.PS_COMMONATTACK)
-			    || m_dataMediator.isKeepState(GamePlayerState.PS_RUNATTACK)
-			    || m_dataMediator.isKeepState(GamePlayerState.PS_JUMPATTACK)
-			    || m_dataMediator.isKeepState(GamePlayerState.PS_SKILLATTACK)
-			    || m_dataMediator.isKeepState(GamePlayerState.PS_KILL_SKILL)
-			    || m_dataMediator.isKeepState(GamePlayerState.PS_COMMONATTACK_INSKY)
-			    || m_dataMediator.isKeepState(GamePlayerState.PS_SKILLATTACK_INSKY)
-			    || m_dataMediator.isKeepState(GamePlayerState.PS_SKILLATTACK_KILL))
+			if (m_dataMediator.isKeepState(PlayerStateDefine.COMMON_ATTACK)
+			    || m_dataMediator.isKeepState(PlayerStateDefine.RUN_ATTACK)
+			    || m_dataMediator.isKeepState(PlayerStateDefine.JUMP_ATTACK)
+			    || m_dataMediator.isKeepState(PlayerStateDefine.SKILLS)
+			    || m_dataMediator.isKeepState(PlayerStateDefine.UNIQUE_SKILLS)
+			    || m_dataMediator.isKeepState(PlayerStateDefine.COMMON_ATTACK_IN_SKY)
+			    || m_dataMediator.isKeepState(PlayerStateDefine.SKILLS_IN_SKY)
+			    || m_dataMediator.isKeepState(PlayerStateDefine.KILL_END_SKILL))
 			{
 				return true;
 			}
@@ -96,7 +96,7 @@ namespace CyviDor
 
 			// While a protected window is active, any protection type other than immortal gets
 			// BaTi state again after the hit.
-			if (m_playerData.isEnterProtectedState() && m_playerData.getProtectedState() != RoleConfigData.ProtecType.PT_IMMORTAL)
+			if (m_playerData.isEnterProtectedState() && m_playerData.getProtectedState() != RoleConfigData.ProtecType.PROTECT_TYPE_WUDI)
 			{
 				setBaTiState();
 			}
@@ -127,7 +127,7 @@ namespace CyviDor
 				// Triggers that need the ground or idle are deferred, not dropped. They are cached
 				// and queued for immediate retry. A state of 0 counts as idle here.
 				if ((action.point.config.startOnGround && !isGrounded())
-					|| (action.point.config.startOnIdle && getState() != GamePlayerState.PS_IDLE && getState() != 0))
+					|| (action.point.config.startOnIdle && getState() != PlayerStateDefine.IDLE && getState() != 0))
 				{
 					m_dataMediator.addActionTriggerToCache(action.point);
 					m_dataMediator.addActionTriggerToImmediateQueue(action.point.id);
@@ -136,8 +136,8 @@ namespace CyviDor
 
 				if (m_isPathMove)
 				{
-					if (getState() == GamePlayerState.PS_RUN
-					    || getState() == GamePlayerState.PS_FAKE_RUN)
+					if (getState() == PlayerStateDefine.RUN
+					    || getState() == PlayerStateDefine.WALK)
 					{
 						// Only one end action is kept. An end action that is already set is never
 						// overwritten. The cached move is marked unused so it can be replayed.
@@ -168,7 +168,7 @@ namespace CyviDor
 			
 			showPrompt(2, false, null);
 			
-			controller.activeStateImmediately(GamePlayerState.PS_WAIT_TRIGGER_DO, param);
+			controller.activeStateImmediately(PlayerStateDefine.DO_BEHAVIOUR, param);
 		}
 		
 		protected void processThrowAction(ThrowAction action, IActivityController controller)
@@ -268,7 +268,7 @@ namespace CyviDor
 		{
 			// While a trigger behavior is running, the move is parked as the trigger's end action.
 			// It runs after the trigger finishes and is not applied now.
-			if (getState() == GamePlayerState.PS_WAIT_TRIGGER_DO)
+			if (getState() == PlayerStateDefine.DO_BEHAVIOUR)
 			{
 				m_dataMediator.setNextTriggerEndAction(action);
 				return;
@@ -306,9 +306,9 @@ namespace CyviDor
 			{
 				param.doBehavior = false;
 				moveObjState = m_dataMediator.getState();
-				if (m_dataMediator.isKeepState(GamePlayerState.PS_IDLE))
+				if (m_dataMediator.isKeepState(PlayerStateDefine.IDLE))
 				{
-					moveObjState = GamePlayerState.PS_RUN;
+					moveObjState = PlayerStateDefine.RUN;
 				}
 			}
 
@@ -317,9 +317,9 @@ namespace CyviDor
 		
 		protected void processStopAction(StopAction action, IActivityController controller)
 		{
-			if (m_dataMediator.getState() == GamePlayerState.PS_FAKE_RUN
-			    || m_dataMediator.getState() == GamePlayerState.PS_RUN
-			    || m_dataMediator.getState() == GamePlayerState.PS_EXTERNAL_MOVE)
+			if (m_dataMediator.getState() == PlayerStateDefine.WALK
+			    || m_dataMediator.getState() == PlayerStateDefine.RUN
+			    || m_dataMediator.getState() == PlayerStateDefine.VELOCITY_MOVE)
 			{
 				controller.deactiveStateImmediately(m_dataMediator.getState(), null);
 			}
@@ -361,14 +361,14 @@ namespace CyviDor
 			bool forceExec = getPlayerData().getType() == RoleData.RoleType.TYPE_STORY_PLAYER;
 			if(skillConfig != null)
 			{
-				if(m_playerData.getProtectedState() == RoleConfigData.ProtecType.PT_IMMORTAL)
+				if(m_playerData.getProtectedState() == RoleConfigData.ProtecType.PROTECT_TYPE_WUDI)
 				{
 					return;
 				}
 
 				if (m_dataMediator.isCommonAttack(skillId))
 				{
-					if (m_dataMediator.canSetState(GamePlayerState.PS_COMMONATTACK)
+					if (m_dataMediator.canSetState(PlayerStateDefine.COMMON_ATTACK)
 					    || forceExec)
 					{
 						// If the skill aims, the main attack target is used. Otherwise the face
@@ -382,12 +382,12 @@ namespace CyviDor
 							skillAttackParams.targetID = action.faceTarget.getID();
 							skillAttackParams.aimTargetID = skillAttackParams.targetID;
 						}
-						controller.activeStateImmediately(GamePlayerState.PS_COMMONATTACK, skillAttackParams);
+						controller.activeStateImmediately(PlayerStateDefine.COMMON_ATTACK, skillAttackParams);
 					}
 				}
 				else if (m_dataMediator.isCommonAttackInSky(skillId))
 				{
-					if (m_dataMediator.canSetState(GamePlayerState.PS_COMMONATTACK_INSKY)
+					if (m_dataMediator.canSetState(PlayerStateDefine.COMMON_ATTACK_IN_SKY)
 					    || forceExec)
 					{
 						if (skillConfig.getAimTarget())
@@ -399,27 +399,27 @@ namespace CyviDor
 							skillAttackParams.targetID = action.faceTarget.getID();
 							skillAttackParams.aimTargetID = skillAttackParams.targetID;
 						}
-						controller.activeStateImmediately(GamePlayerState.PS_COMMONATTACK_INSKY, skillAttackParams);
+						controller.activeStateImmediately(PlayerStateDefine.COMMON_ATTACK_IN_SKY, skillAttackParams);
 					}
 				}
 				else if (m_dataMediator.isJumpAttack(skillId))
 				{
-					if (m_dataMediator.canSetState(GamePlayerState.PS_JUMPATTACK)
+					if (m_dataMediator.canSetState(PlayerStateDefine.JUMP_ATTACK)
 					    || forceExec)
 					{
-						controller.activeStateImmediately(GamePlayerState.PS_JUMPATTACK, skillAttackParams);
+						controller.activeStateImmediately(PlayerStateDefine.JUMP_ATTACK, skillAttackParams);
 					}
 				}
 				else if (m_dataMediator.isRunAttack(skillId))
 				{
 					// The run-attack type is recorded on the action even when the state cannot be
 					// entered.
-					attackAction.setAttackType(GamePlayerState.PS_RUNATTACK);
-					if (m_dataMediator.canSetState(GamePlayerState.PS_RUNATTACK)
+					attackAction.setAttackType(PlayerStateDefine.RUN_ATTACK);
+					if (m_dataMediator.canSetState(PlayerStateDefine.RUN_ATTACK)
 					    || forceExec)
 					{
 						resetZPosition();
-						controller.activeStateImmediately(GamePlayerState.PS_RUNATTACK, skillAttackParams);
+						controller.activeStateImmediately(PlayerStateDefine.RUN_ATTACK, skillAttackParams);
 					}
 				}
 				else if(m_dataMediator.isUniqueSkillAttack(skillId))
@@ -436,7 +436,7 @@ namespace CyviDor
 							skillAttackParams.targetID = action.faceTarget.getID();
 							skillAttackParams.aimTargetID = skillAttackParams.targetID;
 						}
-						controller.activeStateImmediately(GamePlayerState.PS_KILL_SKILL, skillAttackParams);
+						controller.activeStateImmediately(PlayerStateDefine.UNIQUE_SKILLS, skillAttackParams);
 					}
 				}
 				else if (canReleaseSkill(skillId) || forceExec)
@@ -453,15 +453,15 @@ namespace CyviDor
 
 					if (m_dataMediator.isSkillAttackInSky(skillId))
 					{
-						controller.activeStateImmediately(GamePlayerState.PS_SKILLATTACK_INSKY, skillAttackParams);
+						controller.activeStateImmediately(PlayerStateDefine.SKILLS_IN_SKY, skillAttackParams);
 					}
 					else if (m_dataMediator.isKillEndSkill(skillId))
 					{
-						controller.activeStateImmediately(GamePlayerState.PS_SKILLATTACK_KILL, skillAttackParams);
+						controller.activeStateImmediately(PlayerStateDefine.KILL_END_SKILL, skillAttackParams);
 					}
 					else
 					{
-						controller.activeStateImmediately(GamePlayerState.PS_SKILLATTACK, skillAttackParams);
+						controller.activeStateImmediately(PlayerStateDefine.SKILLS, skillAttackParams);
 					}
 				}
 			}
@@ -472,7 +472,7 @@ namespace CyviDor
 			JumpParams param = new JumpParams();
 			param.moveDir = action.moveDir;
 			param.userObject = action;
-			controller.activeStateImmediately(GamePlayerState.PS_DEFAULT_SKILL, param);
+			controller.activeStateImmediately(PlayerStateDefine.JUMP, param);
 		}
 
 		/// <summary>
@@ -678,9 +678,9 @@ namespace CyviDor
 							{
 								if (getPlayerData().getType() == RoleData.RoleType.TYPE_MONSTER)
 								{
-									if (getState() == GamePlayerState.PS_RUN
-										|| getState() == GamePlayerState.PS_FAKE_RUN
-										|| getState() == GamePlayerState.PS_EXTERNAL_MOVE)
+									if (getState() == PlayerStateDefine.RUN
+										|| getState() == PlayerStateDefine.WALK
+										|| getState() == PlayerStateDefine.VELOCITY_MOVE)
 									{
 										// Monsters that are still in a run state have their raw
 										// state cleared to 0 first, so the IDLE activation below
@@ -689,7 +689,7 @@ namespace CyviDor
 									}
 								}
 
-								m_stateActivityController.activeStateImmediately(GamePlayerState.PS_IDLE, null);
+								m_stateActivityController.activeStateImmediately(PlayerStateDefine.IDLE, null);
 								
 								if (m_moveAction.needBounce)
 								{
@@ -852,7 +852,7 @@ namespace CyviDor
 					// Invincible and flicker protection only count down after the protected state
 					// has been left. They use paused time, and end when the total reaches
 					// m_protectedTime.
-					if (m_playerData.getProtectedState() == RoleConfigData.ProtecType.PT_INVINCIBLE)
+					if (m_playerData.getProtectedState() == RoleConfigData.ProtecType.PROTECT_TYPE_WUDI)
 					{
 						if (!m_playerData.isEnterProtectedState())
 						{
@@ -863,7 +863,7 @@ namespace CyviDor
 							}
 						}
 					}
-					else if (m_playerData.getProtectedState() == RoleConfigData.ProtecType.PT_FLICKER)
+					else if (m_playerData.getProtectedState() == RoleConfigData.ProtecType.PROTECT_TYPE_BATI)
 					{
 						if (!m_playerData.isEnterProtectedState())
 						{
@@ -935,13 +935,13 @@ namespace CyviDor
 					bool isDirectlyDisplay = (BattleSyncSettings.SyncMode.Direct == BattleSyncSettings.PositionSyncMode);
 					// && binds tighter than ||. This runs on any state change in direct sync mode,
 					// or whenever the character is idle.
-					if (isDirectlyDisplay && getState() != nCurrentState || getState() == GamePlayerState.PS_IDLE)
+					if (isDirectlyDisplay && getState() != nCurrentState || getState() == PlayerStateDefine.IDLE)
 					{
 						if (canNotifyPosition())
 						{
-							if (nCurrentState > GamePlayerState.PS_IDLE)
+							if (nCurrentState > PlayerStateDefine.IDLE)
 							{
-								if (nCurrentState == GamePlayerState.PS_EXTERNAL_MOVE)
+								if (nCurrentState == PlayerStateDefine.VELOCITY_MOVE)
 								{
 									Vector3 facingDirection = this.m_playerSprite.getVisualObject().transform.right;
 									notifyPosition(getPosition(), true, true, false);
@@ -980,12 +980,12 @@ namespace CyviDor
 									MoveAction move = new MoveAction();
 									move.dest = m_pendingIdlePosition;
 									move.directions = 2;
-									move.moveState =(uint) GamePlayerState.PS_RUN;
+									move.moveState =(uint) PlayerStateDefine.RUN;
 									doAction(move);
 									m_pendingIdlePosition = Vector3.zero;
 								}
 							}
-							else if (m_pendingDirection != 0 && nCurrentState == GamePlayerState.PS_RUN)
+							else if (m_pendingDirection != 0 && nCurrentState == PlayerStateDefine.RUN)
 							{
 								if (m_pendingDirection == GamePlayerState.TURN_RIGHT)
 									turnRight();
@@ -1004,15 +1004,15 @@ namespace CyviDor
 						// the own player. Four samples in a row with no change count as stuck:
 						// path finding is stopped for the own player and other players stop
 						// moving.
-						if (nCurrentState == GamePlayerState.PS_RUN
-							|| nCurrentState == GamePlayerState.PS_FAKE_RUN
-							|| nCurrentState == GamePlayerState.PS_EXTERNAL_MOVE)
+						if (nCurrentState == PlayerStateDefine.RUN
+							|| nCurrentState == PlayerStateDefine.WALK
+							|| nCurrentState == PlayerStateDefine.VELOCITY_MOVE)
 						{
 							bUpdateIdleState = true;
 							fUpdateTime += deltaTime;
 							if (fUpdateTime >= 0.5f)
 							{
-								if (nCurrentState == GamePlayerState.PS_EXTERNAL_MOVE)
+								if (nCurrentState == PlayerStateDefine.VELOCITY_MOVE)
 								{
 									if (m_lastSyncPosition.x != getPosition().x || m_lastSyncPosition.z != getPosition().z ||
 										m_lastSyncPosition.y != getPosition().y)
@@ -1050,14 +1050,14 @@ namespace CyviDor
 					}
 					else
 					{
-						if (nCurrentState == GamePlayerState.PS_RUN
-							|| nCurrentState == GamePlayerState.PS_FAKE_RUN
-							|| nCurrentState == GamePlayerState.PS_EXTERNAL_MOVE)
+						if (nCurrentState == PlayerStateDefine.RUN
+							|| nCurrentState == PlayerStateDefine.WALK
+							|| nCurrentState == PlayerStateDefine.VELOCITY_MOVE)
 						{
 							fUpdateTime += deltaTime;
 							if (fUpdateTime >= 0.5f)
 							{
-								if (nCurrentState == GamePlayerState.PS_EXTERNAL_MOVE)
+								if (nCurrentState == PlayerStateDefine.VELOCITY_MOVE)
 								{
 									if (m_lastSyncPosition.x != getPosition().x || m_lastSyncPosition.z != getPosition().z ||
 										m_lastSyncPosition.y != getPosition().y)
@@ -1165,7 +1165,7 @@ namespace CyviDor
 			{
 					int moveType = replacedMoveType;
 					if (forStop)
-						moveType = ProtoCommandDef.Player_Move_Stop;
+						moveType = EntityMove_MoveType.MOVE_TYPE_SYNC_STOP_MOVE;
 					else if (directly)
 						moveType = ProtoCommandDef.Player_Move_Directly;
  
@@ -1179,7 +1179,7 @@ namespace CyviDor
 						}
 						Vector3 facingDirection = m_playerSprite.getVisualObject().transform.right;
 						if (moveType == -1)
-							moveType = ProtoCommandDef.Player_Move_Top;
+							moveType = EntityMove_MoveType.MOVE_TYPE_SYNC_WALK;
 
 						m_moveEventListener.onFightPlayerMove(this, nowPosition, GamePlayerState.TURN_RIGHT,
 						    moveType,(int)(facingDirection.x * 1000),(int)(facingDirection.y * 1000),(int)(facingDirection.z * 1000));
@@ -1191,7 +1191,7 @@ namespace CyviDor
 		{
 			if (m_moveEventListener != null && findType == 1)
 			{
-			m_moveEventListener.onFightPlayerMove(this, npcPos, findType, ProtoCommandDef.Player_Move_Findpath);
+			m_moveEventListener.onFightPlayerMove(this, npcPos, findType, EntityMove_MoveType.MOVE_TYPE_MOVE_TO);
 			}
 		}
 
@@ -1200,7 +1200,7 @@ namespace CyviDor
 			if (m_moveEventListener != null)
 			{
 			m_moveEventListener.onFightPlayerMove(this, getPosition(),
-		                                                      landingid, (bLand ? ProtoCommandDef.Player_Move_Landing_Nit : ProtoCommandDef.Player_Move_Landing_Out),
+		                                                      landingid, (bLand ? EntityMove_MoveType.MOVE_TYPE_IN_LANDING : EntityMove_MoveType.MOVE_TYPE_OUT_LANDING),
 		                                                      landingIndex);
 			}
 		}

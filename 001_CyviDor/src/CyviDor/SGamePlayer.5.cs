@@ -80,7 +80,7 @@ namespace CyviDor
 		protected void setBaTiState()
 		{
 			m_playerData.setProtectedTime(0);
-			m_playerData.setProtectedState(RoleConfigData.ProtecType.TYPE_PT_BATI);
+			m_playerData.setProtectedState(RoleConfigData.ProtecType.PROTECT_TYPE_BATI);
 			// Rage visuals take priority, so the red outline is not drawn while rage is shown. The
 			// protected state itself is still recorded.
 			if(isAngryState() && m_dataMediator.needShowAngryState()) 					
@@ -113,8 +113,8 @@ namespace CyviDor
 		{
 			m_playerData.setProtectedTime(0);
 
-			if(m_playerData.getProtectedState() == RoleConfigData.ProtecType.TYPE_PT_BATI) {
-				m_playerData.setProtectedState(RoleConfigData.ProtecType.TYPE_PT_NORMAL);
+			if(m_playerData.getProtectedState() == RoleConfigData.ProtecType.PROTECT_TYPE_BATI) {
+				m_playerData.setProtectedState(RoleConfigData.ProtecType.PROTECT_TYPE_NONE);
 				if(isDummy() == false) {
 					if(isAngryState() && m_dataMediator.needShowAngryState())		
 						return;
@@ -141,7 +141,7 @@ namespace CyviDor
 			// current state is not super armour.
 			if(force) {
 				m_playerData.setProtectedTime(0);
-				m_playerData.setProtectedState(RoleConfigData.ProtecType.TYPE_PT_NORMAL);
+				m_playerData.setProtectedState(RoleConfigData.ProtecType.PROTECT_TYPE_NONE);
 				if(isDummy() == false) {
 					if(isAngryState() && m_dataMediator.needShowAngryState())		
 						return;
@@ -169,7 +169,7 @@ namespace CyviDor
 		protected void setWuDiState()
 		{
 			m_playerData.setProtectedTime(0);
-			m_playerData.setProtectedState(RoleConfigData.ProtecType.TYPE_PT_WUDI);
+			m_playerData.setProtectedState(RoleConfigData.ProtecType.PROTECT_TYPE_WUDI);
 			// Invincibility shows no outline on dummies or during any rage, whether or not rage is
 			// displayed.
 			if(isDummy() || isAngryState())					
@@ -195,8 +195,8 @@ namespace CyviDor
 		protected void cancelWuDiState(bool force = false)
 		{
 			m_playerData.setProtectedTime(0);
-			if(m_playerData.getProtectedState() == RoleConfigData.ProtecType.TYPE_PT_WUDI) {
-				m_playerData.setProtectedState(RoleConfigData.ProtecType.TYPE_PT_NORMAL);
+			if(m_playerData.getProtectedState() == RoleConfigData.ProtecType.PROTECT_TYPE_WUDI) {
+				m_playerData.setProtectedState(RoleConfigData.ProtecType.PROTECT_TYPE_NONE);
 				// Restoring the default outline here is skipped for dummies and during rage, which
 				// handle visuals themselves.
 				if(isDummy() == false && isAngryState() == false) {
@@ -221,7 +221,7 @@ namespace CyviDor
 			
 			if(force) {
 				m_playerData.setProtectedTime(0);
-				m_playerData.setProtectedState(RoleConfigData.ProtecType.TYPE_PT_NORMAL);
+				m_playerData.setProtectedState(RoleConfigData.ProtecType.PROTECT_TYPE_NONE);
 				if(isDummy() == false && isAngryState() == false) {
 					if(null == m_playerSprite.getPlayerScript() || null == m_playerSprite.getPlayerScript().mainRender)
 						return;
@@ -246,25 +246,25 @@ namespace CyviDor
 		protected void setBrightState()
 		{
 			// Both bright-state methods return early in the CD state and otherwise do nothing.
-			if(m_playerData.getProtectedState() == RoleConfigData.ProtecType.TYPE_PT_CD)					
+			if(m_playerData.getProtectedState() == RoleConfigData.ProtecType.PROTECT_TYPE_CD)					
 				return;
 		}
 		protected void cancelBrightState()
 		{
-			if(m_playerData.getProtectedState() == RoleConfigData.ProtecType.TYPE_PT_CD)					
+			if(m_playerData.getProtectedState() == RoleConfigData.ProtecType.PROTECT_TYPE_CD)					
 				return;	
 		}
 		// CD saved...
 		public void setCDState()
 		{
 			m_playerData.setProtectedTime(0);
-			m_playerData.setProtectedState(RoleConfigData.ProtecType.TYPE_PT_CD);
+			m_playerData.setProtectedState(RoleConfigData.ProtecType.PROTECT_TYPE_CD);
 		}
 		public void cancelCDState()
 		{
 			m_playerData.setProtectedTime(0);
-			if(m_playerData.getProtectedState() == RoleConfigData.ProtecType.TYPE_PT_CD) {
-				m_playerData.setProtectedState(RoleConfigData.ProtecType.TYPE_PT_NORMAL);
+			if(m_playerData.getProtectedState() == RoleConfigData.ProtecType.PROTECT_TYPE_CD) {
+				m_playerData.setProtectedState(RoleConfigData.ProtecType.PROTECT_TYPE_NONE);
 			}
 		}
 		public float getAngryAttackAddi()
@@ -943,15 +943,15 @@ namespace CyviDor
 			m_protectedTime = time;
 			// Each branch clears the other two protections before setting its own, so only one
 			// protection state holds at a time.
-			if(state == RoleConfigData.ProtecType.TYPE_PT_BATI){
+			if(state == RoleConfigData.ProtecType.PROTECT_TYPE_BATI){
 				cancelWuDiState();
 				cancelCDState();
 				setBaTiState();
-			} else if(state == RoleConfigData.ProtecType.TYPE_PT_WUDI) {
+			} else if(state == RoleConfigData.ProtecType.PROTECT_TYPE_WUDI) {
 				cancelBaTiState();
 				cancelCDState();
 				setWuDiState();
-			} else if(state == RoleConfigData.ProtecType.TYPE_PT_CD) {
+			} else if(state == RoleConfigData.ProtecType.PROTECT_TYPE_CD) {
 				cancelBaTiState();
 				cancelWuDiState();
 				setCDState();
@@ -966,13 +966,13 @@ namespace CyviDor
 		{
 			// 相同状态不刷新.
 			if(!forced && m_playerData.getProtectedState() == state) {
-				if(state == RoleConfigData.ProtecType.TYPE_PT_BATI){
+				if(state == RoleConfigData.ProtecType.PROTECT_TYPE_BATI){
 					m_protectedStateKeep = true;
 					setBaTiState();
-				} else if(state == RoleConfigData.ProtecType.TYPE_PT_WUDI) {
+				} else if(state == RoleConfigData.ProtecType.PROTECT_TYPE_WUDI) {
 					m_protectedStateKeep = true;
 					setWuDiState();
-				} else if(state == RoleConfigData.ProtecType.TYPE_PT_CD) {
+				} else if(state == RoleConfigData.ProtecType.PROTECT_TYPE_CD) {
 					m_protectedStateKeep = true;
 					setCDState();
 				} else {
@@ -980,17 +980,17 @@ namespace CyviDor
 				}
 				return;
 			}
-			if(state == RoleConfigData.ProtecType.TYPE_PT_BATI){
+			if(state == RoleConfigData.ProtecType.PROTECT_TYPE_BATI){
 				m_protectedStateKeep = true;
 				cancelWuDiState();
 				cancelCDState();
 				setBaTiState();
-			} else if(state == RoleConfigData.ProtecType.TYPE_PT_WUDI) {
+			} else if(state == RoleConfigData.ProtecType.PROTECT_TYPE_WUDI) {
 				m_protectedStateKeep = true;
 				cancelBaTiState();
 				cancelCDState();
 				setWuDiState();
-			} else if(state == RoleConfigData.ProtecType.TYPE_PT_CD) {
+			} else if(state == RoleConfigData.ProtecType.PROTECT_TYPE_CD) {
 				m_protectedStateKeep = true;
 				cancelBaTiState();
 				cancelWuDiState();

@@ -21,17 +21,17 @@ namespace CyviDor
     {
         protected void setProtectedState(RoleConfigData.ProtecType state)
         {
-            if (state == RoleConfigData.ProtecType.BaTi)
+            if (state == RoleConfigData.ProtecType.PROTECT_TYPE_BATI)
             {
                 // 霸体状态
                 setBaTiState();
             }
-            else if (state == RoleConfigData.ProtecType.WuDi)
+            else if (state == RoleConfigData.ProtecType.PROTECT_TYPE_WUDI)
             {
                 // 无敌状态
                 setWuDiState();
             }
-            else if (state == RoleConfigData.ProtecType.CD)
+            else if (state == RoleConfigData.ProtecType.PROTECT_TYPE_CD)
             {
                 // CD
                 setCDState();
@@ -366,7 +366,7 @@ namespace CyviDor
             if (!m_lSyncKeydowns.Contains(userKeyCodes))
                 m_lSyncKeydowns.Add(userKeyCodes);
             if (notify)
-                m_stateActivityController.syncKeyDownEvent(userKeyCodes);
+                m_stateActivityController.syncKeyDownEvent(userKeyCodes, 0);
             return true;
         }
 
@@ -504,8 +504,8 @@ namespace CyviDor
             // Damage value decays only outside the accident, item and skill states. It drops by
             // the protected-resume rate times deltaTime; for example, a rate of 10 and a deltaTime
             // of 0.1 remove 1.
-            if (m_playerData.getDamageValue() > 0 && m_dataMediator.getState() != (uint)PlayerDataMediator.PLAYER_STATE.STATE_ACCIDENT &&
-                m_dataMediator.getState() != (uint)PlayerDataMediator.PLAYER_STATE.STATE_ITEM && m_dataMediator.getState() != (uint)PlayerDataMediator.PLAYER_STATE.STATE_SKILL)
+            if (m_playerData.getDamageValue() > 0 && m_dataMediator.getState() != PlayerStateDefine.BE_ATTACK &&
+                m_dataMediator.getState() != PlayerStateDefine.DO_BEHAVIOUR && m_dataMediator.getState() != PlayerStateDefine.SKILLS)
             {
                 m_playerData.setDamageValue(m_playerData.getDamageValue() - m_playerData.getRoleConfig().getProtectedResume() * deltaTime);
             }

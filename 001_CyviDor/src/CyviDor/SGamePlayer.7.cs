@@ -98,7 +98,7 @@ namespace CyviDor
                 // hidden here on every exit, whatever branch ran above.
                 if (this.getID() == GameCommonInfo.MY_UID)
                 {
-                    if (point.config.triggerStartCond == SceneConfigEnums.ActionTriggerStartCond.Key)
+                    if (point.config.triggerStartCond == SceneConfigEnums.TriggerStartCondition.KeyDown)
                     {
                         ApplicationFacade.getInstance().SendNotification("HIDE_TRIGGER_KEY_MASK", point);
                     }
@@ -172,7 +172,7 @@ namespace CyviDor
 
                     if (this.getID() == GameCommonInfo.MY_UID)
                     {
-                        if (point.config.triggerStartCond == SceneConfigEnums.ActionTriggerStartCond.Key)
+                        if (point.config.triggerStartCond == SceneConfigEnums.TriggerStartCondition.KeyDown)
                         {
                             ApplicationFacade.getInstance().SendNotification("SHOW_TRIGGER_KEY_MASK", point);
                         }
@@ -196,7 +196,7 @@ namespace CyviDor
             {
                 execute = false;
             }
-            else if (!execute && point.config.triggerStartCond == SceneConfigEnums.ActionTriggerStartCond.Key)
+            else if (!execute && point.config.triggerStartCond == SceneConfigEnums.TriggerStartCondition.KeyDown)
             {
                 int keyDownCodes = m_stateActivityController.getUserKeyDownCodes();
                 // All bits of the configured key mask must be held. For example, a mask of 6 needs
@@ -235,7 +235,7 @@ namespace CyviDor
             {
                 if (this.getID() == GameCommonInfo.MY_UID)
                 {
-                    if (point.config.triggerStartCond == SceneConfigEnums.ActionTriggerStartCond.Key)
+                    if (point.config.triggerStartCond == SceneConfigEnums.TriggerStartCondition.KeyDown)
                     {
                         ApplicationFacade.getInstance().SendNotification("SHOW_TRIGGER_KEY_MASK", point);
                     }
@@ -321,7 +321,7 @@ namespace CyviDor
             {
                 // Only points that start a new camera are run from this path. Other camera trigger
                 // types return without counting.
-                if (point.cameraTriggerType != SceneConfigEnums.CameraTriggerType.StartNewCamera)
+                if (point.cameraTriggerType != SceneConfigEnums.CameraTriggerCondition.Common)
                 {
                     return;
                 }
@@ -734,7 +734,7 @@ namespace CyviDor
             {
                 // Pausing and resuming only count as a valid trigger outside the idle battle
                 // state. When idle they neither act nor fire the completion effects below.
-                if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() != BattleSceneState.BATTLE_IDLE)
+                if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() != BattleStateDefine.BattleState.TYPE_OUT_OF_BATTLE)
                 {
                     isTriggerValid = true;
                     ApplicationControllerCenter.getInstance().battleApplicationController().pauseBattle(-1);
@@ -742,7 +742,7 @@ namespace CyviDor
             }
             else if (point.config.triggerType == SceneConfigEnums.StateTriggerType.ResumeBattle)
             {
-                if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() != BattleSceneState.BATTLE_IDLE)
+                if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() != BattleStateDefine.BattleState.TYPE_OUT_OF_BATTLE)
                 {
                     isTriggerValid = true;
                     ApplicationControllerCenter.getInstance().battleApplicationController().resumeBattle();
@@ -1013,14 +1013,14 @@ namespace CyviDor
             {
                 // Leaving a pause zone resumes the battle, and leaving a resume zone pauses it.
                 // Both are skipped when the battle is idle.
-                if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() != BattleSceneState.BATTLE_IDLE)
+                if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() != BattleStateDefine.BattleState.TYPE_OUT_OF_BATTLE)
                 {
                     ApplicationControllerCenter.getInstance().battleApplicationController().resumeBattle();
                 }
             }
             else if (point.config.triggerType == SceneConfigEnums.StateTriggerType.ResumeBattle)
             {
-                if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() != BattleSceneState.BATTLE_IDLE)
+                if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() != BattleStateDefine.BattleState.TYPE_OUT_OF_BATTLE)
                 {
                     ApplicationControllerCenter.getInstance().battleApplicationController().pauseBattle(-1);
                 }

@@ -667,7 +667,7 @@ namespace CyviDor
         {
             // SPECIAL_STATE checks only the append queue, every other state the common queue.
             // Returns whether a trigger started.
-            if (getState() == ActivityStateController.ActivityState.SPECIAL_STATE)
+            if (getState() == PlayerStateDefine.DO_BEHAVIOUR)
             {
                 return processAppendWaitTrigger(startCond, userKeyCode);
             }
@@ -683,7 +683,7 @@ namespace CyviDor
         protected void processImmediateWaitTrigger()
         {
             // Nothing runs in SPECIAL_STATE.
-            if (getState() == ActivityStateController.ActivityState.SPECIAL_STATE)
+            if (getState() == PlayerStateDefine.DO_BEHAVIOUR)
             {
                 return;
             }
@@ -737,7 +737,7 @@ namespace CyviDor
                     {
                         continue;
                     }
-                    if (point.config.startOnIdle && getState() != ActivityStateController.ActivityState.IDLE_STATE && getState()!= ActivityStateController.ActivityState.RUN_DEFAULT_STATE)
+                    if (point.config.startOnIdle && getState() != PlayerStateDefine.IDLE && getState()!= PlayerStateDefine.RUN)
                     {
                         continue;
                     }
@@ -746,7 +746,7 @@ namespace CyviDor
                     // behavior's triggers drain; an end action already queued is kept.
                     if(m_isPathMove)
                     {
-                        if(getState() == ActivityStateController.ActivityState.RUN_STATE || getState() == ActivityStateController.ActivityState.WALK_STATE)
+                        if(getState() == PlayerStateDefine.RUN || getState() == PlayerStateDefine.WALK)
                         {
                             if(m_dataMediator.getNextTriggerEndAction() == null && m_cachedMoveAction != null)
                             {

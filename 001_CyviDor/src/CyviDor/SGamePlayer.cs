@@ -479,7 +479,7 @@ namespace CyviDor
                         if (!this.m_protectedStateKeep)
                         {
                             this.cancelBaTiState(false);
-                            if (this.m_playerData.getCanProtectedType() == RoleConfigData.ProtecType.Invincible)
+                            if (this.m_playerData.getCanProtectedType() == RoleConfigData.ProtecType.PROTECT_TYPE_WUDI)
                             {
                                 this.m_protectedTime = this.m_playerData.getCanProtectedTime();
                                 // A protected time of 0 or less grants nothing, even though the
@@ -489,7 +489,7 @@ namespace CyviDor
                                     this.setWuDiState();
                                 }
                             }
-                            else if (this.m_playerData.getCanProtectedType() == RoleConfigData.ProtecType.Superarmor)
+                            else if (this.m_playerData.getCanProtectedType() == RoleConfigData.ProtecType.PROTECT_TYPE_BATI)
                             {
                                 this.m_protectedTime = this.m_playerData.getCanProtectedTime();
                                 if (this.m_protectedTime > 0f)

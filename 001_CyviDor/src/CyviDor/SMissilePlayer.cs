@@ -1622,7 +1622,7 @@ namespace CyviDor
                         m_playerSprite.turnOnSyncFrameMode();
                         RoleBehaviorXMLData roleBehaviorData = RoleConfigManager.instance.getFirstRoleBehavior(missileConfigData.getModelID());
                         m_playerSprite.recordAnimationTimes(roleBehaviorData);
-                        m_playerSprite.setSyncAnimationBehaviorData(roleBehaviorData);
+                        m_playerSprite.setSyncAnimationBehaviorData(roleBehaviorData, 1);
                     }
                 }
             }

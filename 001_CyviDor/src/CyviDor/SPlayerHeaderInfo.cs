@@ -445,7 +445,7 @@ namespace CyviDor
 						{
 							if (!m_roleHeaderSprite.isHpShown())
 							{
-								m_roleHeaderSprite.showRoleHp();
+								m_roleHeaderSprite.showRoleHp(true);
 								updateHeaderHP();
 							}
 						}
@@ -453,7 +453,7 @@ namespace CyviDor
 						{
 							m_judgeHpRecord = (int)roleData.getCurrentHP();
 							m_judgeHpTime = Time.time;
-							m_roleHeaderSprite.showRoleHp();
+							m_roleHeaderSprite.showRoleHp(true);
 							updateHeaderHP();
 						}
 						else if (m_roleHeaderSprite.isHpShown())

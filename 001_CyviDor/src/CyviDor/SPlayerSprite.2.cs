@@ -779,7 +779,7 @@ namespace CyviDor
 			CacheManager.CacheLevel none = CacheManager.CacheLevel.None;
 			if (this.m_pListener != null)
 			{
-				this.m_pListener.onRequestCacheLevel(this, out none);
+				this.m_pListener.onRequestCacheLevel(this, ref none);
 			}
 			return ApplicationControllerCenter.getInstance().playerApplicationController().getModelPrefab(nModel, num, none);
 		}
@@ -819,7 +819,7 @@ namespace CyviDor
 			// When it misses, the key falls back to the bare id, since a fresh instance has no
 			// weapon parts.
 			string text = (this.m_weaponModelCfg != null) ? string.Format("{0}_{1}", m, this.m_weaponModelCfg.getBehaviorAvatarsStr(this.m_nCurrentAction)) : string.Format("{0}", m);
-			GameObject gameObject = ApplicationControllerCenter.getInstance().playerApplicationController().getModelObjectByKey(m, text, out flag);
+			GameObject gameObject = ApplicationControllerCenter.getInstance().playerApplicationController().getModelObjectByKey(m, text, ref flag);
 			if (null == gameObject)
 			{
 				text = string.Format("{0}", m);
@@ -875,7 +875,7 @@ namespace CyviDor
 			}
 			bool flag = false;
 			string text = (this.m_weaponModelCfg != null) ? string.Format("{0}_{1}", m, this.m_weaponModelCfg.getBehaviorAvatarsStr(this.m_nCurrentAction)) : string.Format("{0}", m);
-			GameObject gameObject = ApplicationControllerCenter.getInstance().playerApplicationController().getModelObjectByKey(m, text, out flag);
+			GameObject gameObject = ApplicationControllerCenter.getInstance().playerApplicationController().getModelObjectByKey(m, text, ref flag);
 			if (null == gameObject)
 			{
 				text = string.Format("{0}", m);

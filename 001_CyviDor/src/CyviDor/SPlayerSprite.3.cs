@@ -223,7 +223,7 @@ namespace CyviDor
             {
                 return;
             }
-            SkillInfoConfigData cfgData = (SkillInfoConfigData)ConfigDataManagerCenter.getInstance().getData(ConfigManager.ConfigType.SKILL_INFO, nSkill);
+            SkillInfoConfigData cfgData = (SkillInfoConfigData)ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_DATA_SKILL, nSkill);
             if (cfgData != null)
             {
                 int behaviorName = cfgData.getBehaviorName();
@@ -273,7 +273,7 @@ namespace CyviDor
             }
             if (m_pListener != null)
             {
-                m_pListener.onAttackFrame(this, frameid);
+                m_pListener.onAttackFrame(this, frameid, null);
             }
         }
         public void onMoveFrame(int frameid, float frameTime)
@@ -977,7 +977,7 @@ namespace CyviDor
             {
                 m_footLoc.setLocation(m_playerTransform, getHeight());
             }
-            ApplicationControllerCenter.getInstance().audioApplicationController().playEnvironmentSound(m_dataMediator.getFootStepAudio(), SoundLocation.Type.Location, m_footLoc, SoundTrack.PlayStyle.SPECIAL);
+            ApplicationControllerCenter.getInstance().audioApplicationController().playEnvironmentSound(m_dataMediator.getFootStepAudio(), SoundLocation.Type.Location, m_footLoc, SoundTrack.PlayStyle.Replace);
         }
 
         /// <summary>

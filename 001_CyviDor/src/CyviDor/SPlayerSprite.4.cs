@@ -106,7 +106,7 @@ namespace CyviDor
 		{
 			if (m_funMoveEnd != null)
 			{
-				m_funMoveEnd(blSuccess: true, m_moveparam.destPoint());
+				m_funMoveEnd(bSuccess: true, m_moveparam.destPoint());
 			}
 			m_moveparam = null;
 		}
@@ -115,7 +115,7 @@ namespace CyviDor
 		{
 			if (m_funMoveEnd != null)
 			{
-				m_funMoveEnd(blSuccess: false, m_playerTransform.position);
+				m_funMoveEnd(bSuccess: false, m_playerTransform.position);
 			}
 			m_moveparam = null;
 		}
@@ -361,7 +361,7 @@ namespace CyviDor
 				{
 					m_pListener.onRequestCacheLevel(this, ref level2);
 				}
-				gameObject = ApplicationControllerCenter.getInstance().loadApplicationController().getLoadResult<GameObject>(LoadApplicationController.LoadAssetType.GameObject, ResourcePath.getWeaponPath(avatarConfigdata.m_sScrFile), blCanReturnNull: true);
+				gameObject = ApplicationControllerCenter.getInstance().loadApplicationController().getLoadResult<GameObject>(LoadApplicationController.LoadAssetType.GameObject, ResourcePath.getWeaponPath(avatarConfigdata.m_sScrFile));
 				if (null == gameObject)
 				{
 					// The host-level cache loads synchronously now. Other levels hide the part and

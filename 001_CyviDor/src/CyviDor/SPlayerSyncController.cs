@@ -116,11 +116,11 @@ namespace CyviDor
             int actionId = PlayerBehaviorDefine.getInstance().getActionIDyBehaviorName(behavior);
             if (actionId == 2)
             {
-                action.moveState = (uint)FighterMovingState.FIGHTER_MOVING_STATE_WALK;
+                action.moveState = (uint)PlayerStateDefine.WALK;
             }
             else
             {
-                action.moveState = (uint)FighterMovingState.FIGHTER_MOVING_STATE_RUN;
+                action.moveState = (uint)PlayerStateDefine.RUN;
             }
 
             action.setActionEventListener(this);
@@ -142,11 +142,11 @@ namespace CyviDor
             int actionId = PlayerBehaviorDefine.getInstance().getActionIDyBehaviorName(behavior);
             if (actionId == 2)
             {
-                action.moveState = (uint)FighterMovingState.FIGHTER_MOVING_STATE_WALK;
+                action.moveState = (uint)PlayerStateDefine.WALK;
             }
             else
             {
-                action.moveState = (uint)FighterMovingState.FIGHTER_MOVING_STATE_RUN;
+                action.moveState = (uint)PlayerStateDefine.RUN;
             }
 
             m_player.getFighter().flagPathMove(false);

@@ -121,7 +121,7 @@ namespace CyviDor
                 return;
             }
 
-            if (BattleSyncSettings.KeyCodeSyncMode != BattleSyncSettings.SyncMode.Exclusive)
+            if (BattleSyncSettings.KeyCodeSyncMode != BattleSyncSettings.SyncMode.None)
             {
                 bool isSync = false;
                 // In Host mode only a client that is not the sync host sets isSync. Such a client
@@ -178,7 +178,7 @@ namespace CyviDor
                 return;
             }
 
-            if (BattleSyncSettings.KeyCodeSyncMode != BattleSyncSettings.SyncMode.Exclusive)
+            if (BattleSyncSettings.KeyCodeSyncMode != BattleSyncSettings.SyncMode.None)
             {
                 bool isSync = false;
                 if (BattleSyncSettings.KeyCodeSyncMode == BattleSyncSettings.SyncMode.Host)

@@ -312,7 +312,7 @@ namespace CyviDor
 				nCount = m_buildingStaticNpcList.Count;
 				for (i = 0; i < nCount; i++)
 				{
-					npcData = ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.CONFIG_DATA_NPC, m_buildingStaticNpcList[i].getNPCID()) as NPCConfigData;
+					npcData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_NPC, m_buildingStaticNpcList[i].getNPCID()) as NPCConfigData;
 					if (npcData == null)
 						continue;
 					// Type 98 NPCs carry a city config ID in their function parameter. Only
@@ -320,7 +320,7 @@ namespace CyviDor
 					// duplicates.
 					if (npcData.getType() != 98)
 						continue;
-					cityData = ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.CONFIG_DATA_City, npcData.getNPCFuncParam()) as CityConfigData;
+					cityData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CITY, npcData.getNPCFuncParam()) as CityConfigData;
 					if (cityData == null)
 						continue;
 					if (cityData.getCityType() != 0)
@@ -337,12 +337,12 @@ namespace CyviDor
 				nCount = m_staticNpcList.Count;
 				for (i = 0; i < nCount; i++)
 				{
-					npcData = ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.CONFIG_DATA_NPC, m_staticNpcList[i].getNPCID()) as NPCConfigData;
+					npcData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_NPC, m_staticNpcList[i].getNPCID()) as NPCConfigData;
 					if (npcData == null)
 						continue;
 					if (npcData.getType() != 98)
 						continue;
-					cityData = ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.CONFIG_DATA_City, npcData.getNPCFuncParam()) as CityConfigData;
+					cityData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CITY, npcData.getNPCFuncParam()) as CityConfigData;
 					if (cityData == null)
 						continue;
 					if (cityData.getCityType() != 0)
@@ -370,13 +370,13 @@ namespace CyviDor
 				nCount = m_buildingStaticNpcList.Count;
 				for (i = 0; i < nCount; i++)
 				{
-					npcData = ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.CONFIG_DATA_NPC, m_buildingStaticNpcList[i].getNPCID()) as NPCConfigData;
+					npcData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_NPC, m_buildingStaticNpcList[i].getNPCID()) as NPCConfigData;
 					if (npcData == null)
 						continue;
 					// Type 97 NPCs carry a sea-bag config ID. Each scene ID is returned once.
 					if (npcData.getType() != 97)
 						continue;
-					seaBagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.CONFIG_DATA_SeaBag, npcData.getNPCFuncParam()) as SeaBagConfigData;
+					seaBagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.SEA_BAG, npcData.getNPCFuncParam()) as SeaBagConfigData;
 					if (seaBagData == null)
 						continue;
 					if (list.Contains(seaBagData.getSceneID()))
@@ -389,12 +389,12 @@ namespace CyviDor
 				nCount = m_staticNpcList.Count;
 				for (i = 0; i < nCount; i++)
 				{
-					npcData = ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.CONFIG_DATA_NPC, m_staticNpcList[i].getNPCID()) as NPCConfigData;
+					npcData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_NPC, m_staticNpcList[i].getNPCID()) as NPCConfigData;
 					if (npcData == null)
 						continue;
 					if (npcData.getType() != 97)
 						continue;
-					seaBagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.CONFIG_DATA_SeaBag, npcData.getNPCFuncParam()) as SeaBagConfigData;
+					seaBagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.SEA_BAG, npcData.getNPCFuncParam()) as SeaBagConfigData;
 					if (seaBagData == null)
 						continue;
 					if (list.Contains(seaBagData.getSceneID()))
@@ -425,7 +425,7 @@ namespace CyviDor
 				bool bInJumpCopy = m_currentScenePart is CopyPartConfigData;
 				if (bInJumpCopy)
 				{
-					bInJumpCopy = (m_currentCopyConfigData.getType() != BaseCopyConfigData.CopyType.COPY);
+					bInJumpCopy = (m_currentCopyConfigData.getType() != BaseCopyConfigData.TYPE_COPY);
 				}
 
 				bool bHasBronPoint = false;
@@ -481,7 +481,7 @@ namespace CyviDor
 					
 					Vector3 playerBornPos = Vector3.zero;
 					Vector3 playerBornAngles = Vector3.zero;
-					ApplicationControllerCenter.getInstance().terrainApplicationController().getPlayerBornPosition(ref playerBornPos,ref playerBornAngles,playerSelf.getRoleData().uniqueID,playerSelf.getRoleData().groupID,false);
+					ApplicationControllerCenter.getInstance().terrainApplicationController().getPlayerBornPosition(ref playerBornPos,ref playerBornAngles,playerSelf.getRoleData().uniqueID,playerSelf.getRoleData().groupID,false,null,null,null);
 					// The show-time born position takes precedence over the terrain controller's
 					// group-based spawn point.
 					playerSelf.setInitPosition3(isShowTimeBorn? position : playerBornPos, true, false);
@@ -499,7 +499,7 @@ namespace CyviDor
 
 				// In boss copies outside single-team battles, the local player is refilled and
 				// hidden. This matches hidePlayer in processEnterScene.
-				if (m_currentCopyConfigData != null && m_currentCopyConfigData.getType() == BaseCopyConfigData.CopyType.COPY && m_currentCopyConfigData is CopyConfigData && ((CopyConfigData)m_currentCopyConfigData).getCopyType() == CopyConfigData.COPY_TYPE_BOSS)
+				if (m_currentCopyConfigData != null && m_currentCopyConfigData.getType() == BaseCopyConfigData.TYPE_COPY && m_currentCopyConfigData is CopyConfigData && ((CopyConfigData)m_currentCopyConfigData).getCopyType() == CopyDefine.COPY_TYPE_WORLD_BOSS)
 				{
 					if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleType() != BattleStateDefine.BattleType.BATTLE_TYPE_TEAM_SINGLE)
 					{
@@ -663,16 +663,16 @@ namespace CyviDor
 			}
 			else
 			{
-				player = ApplicationControllerCenter.getInstance().myPlayerApplicationController().initPlayer(BaseCopyConfigData.CopyType.COPY,0);
+				player = ApplicationControllerCenter.getInstance().myPlayerApplicationController().initPlayer(BaseCopyConfigData.TYPE_COPY,0);
 			}
 
 			if (player == null)
 				return;			
 			// These copy types get a non-waiting game agent for the main player.
-			if (m_currentCopyConfigData.getType() == BaseCopyConfigData.CopyType.COPY
-			    || m_currentCopyConfigData.getType() == BaseCopyConfigData.CopyType.Direct
-			    || m_currentCopyConfigData.getType() == BaseCopyConfigData.CopyType.CamrpFires
-			    || m_currentCopyConfigData.getType() == BaseCopyConfigData.CopyType.CopyJump)
+			if (m_currentCopyConfigData.getType() == BaseCopyConfigData.TYPE_COPY
+			    || m_currentCopyConfigData.getType() == BaseCopyConfigData.TYPE_DIRECT
+			    || m_currentCopyConfigData.getType() == BaseCopyConfigData.TYPE_CAMP_FIRES
+			    || m_currentCopyConfigData.getType() == BaseCopyConfigData.TYPE_COPY_JUMP)
 			{
 				player.getFighter().initGameAgent(false);
 			}
@@ -698,7 +698,7 @@ namespace CyviDor
 			List<Transform> bornPositions = null;
 			// Any type other than COPY is treated as a city-like scene. Building exit points are
 			// indexed by type, and only the first point of each type is kept.
-			if (m_currentCopyConfigData.getType() != BaseCopyConfigData.CopyType.COPY)
+			if (m_currentCopyConfigData.getType() != BaseCopyConfigData.TYPE_COPY)
 			{
 				isInCity = true;
 				
@@ -719,7 +719,7 @@ namespace CyviDor
 					}
 				}
 				
-				if (m_currentCopyConfigData.getType() == BaseCopyConfigData.CopyType.CopyCity)
+				if (m_currentCopyConfigData.getType() == BaseCopyConfigData.TYPE_CITY)
 				{
 					isInBattle = true;
 				}
@@ -743,7 +743,7 @@ namespace CyviDor
 					{
 						hidePlayer = true;
 					}
-					else if (copyConfig.getCopyType() == CopyConfigData.COPY_TYPE_BOSS)
+					else if (copyConfig.getCopyType() == CopyDefine.COPY_TYPE_WORLD_BOSS)
 					{
 						if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleType() != BattleStateDefine.BattleType.BATTLE_TYPE_TEAM_SINGLE)
 						{
@@ -754,7 +754,7 @@ namespace CyviDor
 					{
 						if (copyConfig.getSubType() == CopyConfigData.COPY_SUB_TYPE_CAVE_II)
 						{
-							IPlayer playerNpc = ApplicationControllerCenter.getInstance().myPlayerApplicationController().initSecondPlayer(BaseCopyConfigData.CopyType.COPY,copyConfig.getSubType(),CopyConfigData.COPY_SESSION_ESCORTCHAR_MONSTER);
+							IPlayer playerNpc = ApplicationControllerCenter.getInstance().myPlayerApplicationController().initSecondPlayer(BaseCopyConfigData.TYPE_COPY,copyConfig.getSubType(),CopyConfigData.COPY_SESSION_ESCORTCHAR_MONSTER);
 							if (playerNpc != null)
 							{
 								playerNpc.getFighter().initGameAgent(false);
@@ -809,9 +809,9 @@ namespace CyviDor
 											// stays apart from configured uniques, and the pass
 											// condition lists this same value.
 											newRoleConfig.uniqueID = -roleId;
-											newRoleConfig.groupID = RoleData.ROLE_GROUP_MONSTER;
+											newRoleConfig.groupID = PlayerGroupDefine.ENEMY;
 											newRoleConfig.subGroupID = -1;
-											newRoleConfig.subType = CopyItemConfig.ItemSubType.MONSTER;
+											newRoleConfig.subType = CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON;
 											configPart.copyCharacterData.monsterList.Add(newRoleConfig);
 											configPart.passConditionValues.Add(newRoleConfig.uniqueID);
 										}
@@ -901,7 +901,7 @@ namespace CyviDor
 				// This is the default spawn when no guide or born lookup sets one.
 				Vector3 playerBornPos = new Vector3(1, 0, 3);
 				Vector3 playerBornAngles = Vector3.zero;
-				player.getRoleData().groupID = RoleData.ROLE_GROUP_SELF;
+				player.getRoleData().groupID = PlayerGroupDefine.FRIEND;
 				player.getRoleData().subGroupID = -1;
 				
 				// The guide position wins only when its condition expression holds. Only the plain
@@ -946,13 +946,13 @@ namespace CyviDor
 					}
 					else if (battleType == BattleStateDefine.BattleType.BATTLE_TYPE_PK_SCORE)
 					{
-						player.getRoleData().groupID = RoleData.ROLE_GROUP_SELF;
+						player.getRoleData().groupID = PlayerGroupDefine.FRIEND;
 						player.getRoleData().subGroupID = 0;
 						isTurnRight = true;
 						isSetPkScoreGourp = true;
 						enableAICreate = true;
 					}
-					if (player.getRoleData().groupID == RoleData.ROLE_GROUP_MONSTER)
+					if (player.getRoleData().groupID == PlayerGroupDefine.ENEMY)
 					{
 						isTurnRight = false;
 					}
@@ -976,7 +976,7 @@ namespace CyviDor
 					IPlayer playerNpc = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getSecondPlayer();
 					if (playerNpc != null)
 					{
-						playerNpc.setInitPosition3(ApplicationControllerCenter.getInstance().terrainApplicationController().getSceneBornPosition(RoleData.ROLE_GROUP_SELF),false,false);
+						playerNpc.setInitPosition3(ApplicationControllerCenter.getInstance().terrainApplicationController().getSceneBornPosition(PlayerGroupDefine.FRIEND),false,false);
 						ApplicationControllerCenter.getInstance().battleApplicationController().addPlayer(playerNpc,false);
 					}
 					if (m_currentCopyConfigData is CopyConfigData)
@@ -1047,11 +1047,11 @@ namespace CyviDor
 				
 				if (m_isInCity)
 				{
-					player.getFighter().doBehavior(FighterDefine.PlayerBehavior.PLAYER_BEHAVIOR_FLOATING);
+					player.getFighter().doBehavior(PlayerBehaviorDefine.CITY_IDLE);
 				}
 				else
 				{
-					player.getFighter().doBehavior(FighterDefine.PlayerBehavior.PLAYER_BEHAVIOR_IDLE);
+					player.getFighter().doBehavior(PlayerBehaviorDefine.IDLE);
 				}
 				
 				if (enableAICreate)
@@ -1061,7 +1061,7 @@ namespace CyviDor
 			}
 
 			// Only real copies drop the cached main-player prefab.
-			if (m_currentCopyConfigData.getType() == BaseCopyConfigData.CopyType.COPY)
+			if (m_currentCopyConfigData.getType() == BaseCopyConfigData.TYPE_COPY)
 			{
 				ApplicationControllerCenter.getInstance().playerApplicationController().clearMainPlayerPrefabCache();
 			}
@@ -1076,7 +1076,7 @@ namespace CyviDor
 			if (m_currentSceneConfig != null)
 			{
 				initMonstersAndNpcsInScene(m_currentSceneConfig);
-				IPlayer player = ApplicationControllerCenter.getInstance().myPlayerApplicationController().initPlayer(BaseCopyConfigData.CopyType.COPY,0);
+				IPlayer player = ApplicationControllerCenter.getInstance().myPlayerApplicationController().initPlayer(BaseCopyConfigData.TYPE_COPY,0);
 				Vector3 playerBornPos = new Vector3(1, 0, 3);
 				if (m_currentSceneConfig.bornPositions.Count <= 0)
 				{
@@ -1376,7 +1376,7 @@ namespace CyviDor
 				player = info.getNPCByID(sptConfig.uniqueID);
 				if (player != null)
 				{
-					roleConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.CONFIG_DATA_ROLE,sptConfig.configID) as RoleConfigData;
+					roleConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_DATA_ROLE,sptConfig.configID) as RoleConfigData;
 					if (roleConfigData != null)
 					{
 						player.getFighter().getPlayerSprite().setGameObjet(sptConfig.gameObject,roleConfigData.getModelID());
@@ -1390,7 +1390,7 @@ namespace CyviDor
 				else
 				{
 					player = ApplicationControllerCenter.getInstance().playerApplicationController().createNpcWithGameobject(list[i].gameObject,nSceneType);
-					if (nSceneType == BaseCopyConfigData.CopyType.COPY)
+					if (nSceneType == BaseCopyConfigData.TYPE_COPY)
 					{
 						player.setInCopy();
 					}
@@ -1423,7 +1423,7 @@ namespace CyviDor
 								{
 									info.configMap = new Dictionary<IPlayer, RoleSpriteConfig>();
 								}
-								player.playBehavior(FighterDefine.PlayerBehavior.PLAYER_BEHAVIOR_IDLE,true);
+								player.playBehavior(PlayerBehaviorDefine.IDLE,true);
 								info.waitNpcList.Add(player);
 								info.configMap.Add(player, sptConfig);
 							}
@@ -1455,7 +1455,7 @@ namespace CyviDor
 				player = info.getMonsterByID(sptConfig.uniqueID);
 				if (player != null)
 				{
-					roleConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.CONFIG_DATA_ROLE,sptConfig.configID) as RoleConfigData;
+					roleConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_DATA_ROLE,sptConfig.configID) as RoleConfigData;
 					if (roleConfigData != null)
 					{
 						player.getFighter().getPlayerSprite().setGameObjet(sptConfig.gameObject,roleConfigData.getModelID(),true);
@@ -1476,8 +1476,8 @@ namespace CyviDor
 					if (animation != null)
 					{
 						animation.playAutomatically = true;
-						animation.clip = animation.GetClip(PlayerBehaviorDefine.getInstance().getBehaviorNameByActionID(FighterDefine.PlayerBehavior.PLAYER_BEHAVIOR_IDLE));
-						animation.Play(PlayerBehaviorDefine.getInstance().getBehaviorNameByActionID(FighterDefine.PlayerBehavior.PLAYER_BEHAVIOR_IDLE));
+						animation.clip = animation.GetClip(PlayerBehaviorDefine.getInstance().getBehaviorNameByActionID(PlayerBehaviorDefine.IDLE));
+						animation.Play(PlayerBehaviorDefine.getInstance().getBehaviorNameByActionID(PlayerBehaviorDefine.IDLE));
 					}
 				}
 				player = ApplicationControllerCenter.getInstance().playerApplicationController().createMonsterWithGameobject(list[i].gameObject);
@@ -1512,8 +1512,8 @@ namespace CyviDor
 						}
 						// Waiting monsters are neutral until their show time.
 						// tryProcessAddTerrainItem later moves them back to their original group.
-						player.getRoleData().groupID = RoleData.ROLE_GROUP_NEUTRAL;
-						player.playBehavior(FighterDefine.PlayerBehavior.PLAYER_BEHAVIOR_IDLE,true);
+						player.getRoleData().groupID = PlayerGroupDefine.NEUTRAL;
+						player.playBehavior(PlayerBehaviorDefine.IDLE,true);
 						info.waitMonsterList.Add(player);
 						info.configMap.Add(player, sptConfig);
 					}
@@ -1637,11 +1637,11 @@ namespace CyviDor
 				if (animation != null)
 				{
 					animation.playAutomatically = true;
-					animation.clip = animation.GetClip(PlayerBehaviorDefine.getInstance().getBehaviorNameByActionID(FighterDefine.PlayerBehavior.PLAYER_BEHAVIOR_IDLE));
-					animation.Play(PlayerBehaviorDefine.getInstance().getBehaviorNameByActionID(FighterDefine.PlayerBehavior.PLAYER_BEHAVIOR_IDLE));
+					animation.clip = animation.GetClip(PlayerBehaviorDefine.getInstance().getBehaviorNameByActionID(PlayerBehaviorDefine.IDLE));
+					animation.Play(PlayerBehaviorDefine.getInstance().getBehaviorNameByActionID(PlayerBehaviorDefine.IDLE));
 				}
 			}
-			CopyConfigData copyConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.CONFIG_DATA_COPY,copyID) as CopyConfigData;
+			CopyConfigData copyConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.COPY,copyID) as CopyConfigData;
 			if (copyConfigData == null)
 				return null;
 
@@ -1696,8 +1696,8 @@ namespace CyviDor
 					else
 					{
 						player.getFighter().initGameAgent(true);
-						player.getRoleData().groupID = RoleData.ROLE_GROUP_NEUTRAL;
-						player.playBehavior(FighterDefine.PlayerBehavior.PLAYER_BEHAVIOR_IDLE,true);
+						player.getRoleData().groupID = PlayerGroupDefine.NEUTRAL;
+						player.playBehavior(PlayerBehaviorDefine.IDLE,true);
 						info.addMonsterToWaitList(player,roleConfig);
 						player.show();
 					}
@@ -1843,7 +1843,7 @@ namespace CyviDor
 			initMonsterBattleInfoCommmon(monster,sptConfig, copyConfigData, copyConfigData.getCopyLevel(), energyLevel,attrs);
 		}
 		
-		public static void initMonsterBattleInfoCommmon(IPlayer monster, RoleSpriteConfig sptConfig, CopyConfigData copyConfigData, int copyLevel, int energyLevel,List<AttrKeyValue> attrs)
+		public static void initMonsterBattleInfoCommmon(IPlayer monster, RoleSpriteConfig sptConfig, CopyConfigData copyConfigData, int copyLevel, int energyLevel,List<AttrKeyValue> attrs = null)
 		{
 			RoleConfigData configData = monster.getRoleData().getConfigData() as RoleConfigData;
 			if (configData == null)
@@ -1922,7 +1922,7 @@ namespace CyviDor
 			monster.getFighter().disableKeyControl(true);
 			monster.updateHeadHPInfo();
 			if (monster.getRoleData().getType() == RoleData.RoleType.TYPE_MONSTER
-			    && monster.getRoleData().getSubType() == CopyItemConfig.ItemSubType.MONSTER)
+			    && monster.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON)
 			{
 				monster.setIgnoreDistance(true);
 			}

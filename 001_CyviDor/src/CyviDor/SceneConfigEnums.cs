@@ -37,7 +37,8 @@ namespace CyviDor
             Climb,
             Fall,
             Move,
-            Custom
+            Custom,
+            Normal
         }
 
         public enum AgentState
@@ -154,7 +155,8 @@ namespace CyviDor
         {
             Transport,
             Move,
-            DoBehavior
+            DoBehavior,
+            None
         }
 
         /// <summary>
@@ -186,7 +188,8 @@ namespace CyviDor
             Environment,
             LockMagic,
             ChangeRoleGroup,
-            ResetRoleGroup
+            ResetRoleGroup,
+            Achievement
         }
 
         public enum StateTriggerType
@@ -235,7 +238,8 @@ namespace CyviDor
             KeyPressed,
             KeyReleased,
             IsGrounded,
-            Never
+            Never,
+            AnimationEnd
         }
 
         public enum TriggerFinishEvent

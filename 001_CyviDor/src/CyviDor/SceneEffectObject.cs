@@ -35,15 +35,15 @@ namespace CyviDor
 		/// <summary>
 		/// 声音播放方式
 		/// </summary>
-		public AudioPlayer.StartMode audioStartMode = AudioPlayer.StartMode.Alone;
+		public AudioPlayer.StartMode audioStartMode = AudioPlayer.StartMode.Immediate;
 		/// <summary>
 		/// 声音播放停止方式
 		/// </summary>
-		public AudioPlayer.StopMode audioStopMode = AudioPlayer.StopMode.Alone;
+		public AudioPlayer.StopMode audioStopMode = AudioPlayer.StopMode.Immediate;
 		/// <summary>
 		/// 声音播放风格
 		/// </summary>
-		public SoundTrack.PlayStyle audioPlayStyle = SoundTrack.PlayStyle.Play;
+		public SoundTrack.PlayStyle audioPlayStyle = SoundTrack.PlayStyle.Common;
 
 		[SerializeField]
 		private Transform m_cachedTransform;

@@ -573,7 +573,7 @@ namespace CyviDor
         {
             if (npcId>0 && m_npcConfig == null)
             {
-                m_npcConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataManager.ConfigDataType.TYPE_NPC, npcId) as NPCConfigData;
+                m_npcConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONFIG_NPC, npcId) as NPCConfigData;
             }
             return m_npcConfig;
         }
@@ -966,15 +966,15 @@ namespace CyviDor
 
                 // Mesh resources hold a numeric model id, so int.Parse throws on any value that is
                 // not an integer.
-                if (m_tmpResData.type == (int)NPCConfigData.ResType.RES_TYPE_MESH)
+                if (m_tmpResData.type == (int)NPCConfigData.RES_TYPE_MESH)
                 {
                     resPath = ResourcePath.getModelPath(int.Parse(m_tmpResData.res));
                 }
-                else if (m_tmpResData.type == (int)NPCConfigData.ResType.RES_TYPE_EFFECT)
+                else if (m_tmpResData.type == (int)NPCConfigData.RES_TYPE_EFFECT)
                 {
                     resPath = ResourcePath.getEffectPath(m_tmpResData.res);
                 }
-                else if (m_tmpResData.type == (int)NPCConfigData.ResType.RES_TYPE_PREFAB)
+                else if (m_tmpResData.type == (int)NPCConfigData.RES_TYPE_PREFAB)
                 {
                     resPath = ResourcePath.getNPCPath(m_tmpResData.res);
                 }
@@ -1307,7 +1307,7 @@ namespace CyviDor
                     return;
                 }
 
-                NPCConfigData npcConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataManager.ConfigDataType.TYPE_NPC, npcId) as NPCConfigData;
+                NPCConfigData npcConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONFIG_NPC, npcId) as NPCConfigData;
                 if (npcConfig == null)
                 {
                     return;
@@ -1385,7 +1385,7 @@ namespace CyviDor
                     return;
                 }
 
-                NPCConfigData npcConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataManager.ConfigDataType.TYPE_NPC, npcId) as NPCConfigData;
+                NPCConfigData npcConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONFIG_NPC, npcId) as NPCConfigData;
                 if (npcConfig == null)
                 {
                     return;

@@ -44,7 +44,7 @@ namespace CyviDor
         public bool audioLoop;
         public AudioPlayer.StartMode audioStartMode = AudioPlayer.StartMode.Immediate;
         public AudioPlayer.StopMode audioStopMode = AudioPlayer.StopMode.Immediate;
-        public SoundTrack.PlayStyle audioPlayStyle = SoundTrack.PlayStyle.Loop;
+        public SoundTrack.PlayStyle audioPlayStyle = SoundTrack.PlayStyle.Common;
         [HideInInspector]
         public Transform m_transform;
 
@@ -496,7 +496,7 @@ namespace CyviDor
             }
 
             UITweenHelper.instance.tryStartTweenWithAgent(realTarget, m_cachedAnimationData, agentList, scriptAgentList
-                , null, this, this, reverse, UITweenDefines.RecycleType.AfterFramePlay, skip, true);
+                , null, this, this, reverse, UITweenDefines.RecycleType.Auto, skip, true);
         }
         protected virtual void onStopMotionInner()
         {

@@ -581,7 +581,7 @@ namespace CyviDor
                         onTransitionStartComplete();
                     }
                 }
-                else if (currBattleType == BattleStateDefine.BattleType.BATTLE_TYPE_PVE)
+                else if (currBattleType == BattleStateDefine.BattleType.BATTLE_TYPE_SINGLE_COPY)
                 {
                     if (!checkMyPlayerBigSkillMode())
                     {

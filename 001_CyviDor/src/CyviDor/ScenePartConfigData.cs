@@ -10,6 +10,10 @@ namespace CyviDor
     /// </summary>
     public class ScenePartConfigData : UnityEngine.MonoBehaviour
     {
+        // gotoCurrentPart 的第几节 (从1开始)
+        public const int SCENE_PART_TYPE = 1;
+        public const int COPY_PART_TYPE = 1;
+
         /// <summary>
         /// 朝向
         /// </summary>

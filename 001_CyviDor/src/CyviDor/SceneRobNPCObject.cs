@@ -242,7 +242,7 @@ namespace CyviDor
         {
             if (m_header != null)
             {
-                UIWrapperHelper.instance.dispose(m_header.gameObject);
+                UIWrapperHelper.instance.dispose(m_header.gameObject, false, true);
                 m_header = null;
             }
         }

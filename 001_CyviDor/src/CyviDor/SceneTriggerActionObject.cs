@@ -274,7 +274,7 @@ namespace CyviDor
             }
 
             m_animationPlaying = true;
-            UITweenHelper.instance.startTween(target, animationScript, null, null, null, true, false, key, this, null, false, UITweenDefines.RecycleType.None, skip, false);
+            UITweenHelper.instance.startTween(target, animationScript, null, null, null, true, false, key, this, null, false, UITweenDefines.RecycleType.Dont, skip, false);
             return true;
         }
 

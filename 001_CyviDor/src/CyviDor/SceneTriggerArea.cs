@@ -130,7 +130,7 @@ namespace CyviDor
             {
                 if (m_rigidbody != null)
                 {
-                    UIWrapperHelper.instance.destroy(m_rigidbody);
+                    UIWrapperHelper.instance.destroy(m_rigidbody, false);
                     m_rigidbody = null;
                     ++m_initChangeCount;
                 }
@@ -228,7 +228,7 @@ namespace CyviDor
             {
                 if (m_rigidbody != null)
                 {
-                    UIWrapperHelper.instance.destroy(m_rigidbody);
+                    UIWrapperHelper.instance.destroy(m_rigidbody, false);
                     m_rigidbody = null;
                 }
             }
@@ -291,7 +291,7 @@ namespace CyviDor
 
                 if (m_rigidbody != null)
                 {
-                    UIWrapperHelper.instance.destroy(m_rigidbody);
+                    UIWrapperHelper.instance.destroy(m_rigidbody, false);
                     m_rigidbody = null;
                 }
             }

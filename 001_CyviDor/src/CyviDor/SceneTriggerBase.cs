@@ -103,7 +103,7 @@ namespace CyviDor
             {
                 if (m_rigidbody != null)
                 {
-                    UIWrapperHelper.instance.destroy(m_rigidbody);
+                    UIWrapperHelper.instance.destroy(m_rigidbody, false);
                     m_rigidbody = null;
                     ++m_initChangeCount;
                 }
@@ -139,7 +139,7 @@ namespace CyviDor
             {
                 if (m_rigidbody != null)
                 {
-                    UIWrapperHelper.instance.destroy(m_rigidbody);
+                    UIWrapperHelper.instance.destroy(m_rigidbody, false);
                     m_rigidbody = null;
                 }
             }

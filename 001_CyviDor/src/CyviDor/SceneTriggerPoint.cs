@@ -139,7 +139,7 @@ namespace CyviDor
         [HideInInspector]
         public AudioPlayer.StopMode startBgmStopMode;
         [HideInInspector]
-        public AudioPlayer.StartMode startBgmStartMode = AudioPlayer.StartMode.FADEOUT;
+        public AudioPlayer.StartMode startBgmStartMode = AudioPlayer.StartMode.FadeIn;
         [HideInInspector]
         public bool startBgmIsTrigger;
         [HideInInspector]
@@ -155,7 +155,7 @@ namespace CyviDor
         [HideInInspector]
         public AudioPlayer.StopMode endBgmStopMode;
         [HideInInspector]
-        public AudioPlayer.StartMode endBgmStartMode = AudioPlayer.StartMode.FADEOUT;
+        public AudioPlayer.StartMode endBgmStartMode = AudioPlayer.StartMode.FadeIn;
         [HideInInspector]
         public bool endBgmIsTrigger;
         [HideInInspector]
@@ -216,7 +216,7 @@ namespace CyviDor
         {
             // A magic execution always starts the trigger with the local player's fighter as the
             // source.
-            TriggerManager.instance.startTriggerWith(SceneConfigEnums.TriggerType.Magic, this, ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer().getFighter(), null, null, false, true, true);
+            TriggerManager.instance.startTriggerWith(TriggerManager.TRIGGER_SRC_MAGIC, this, ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer().getFighter(), null, null, false, true, true);
         }
 
         /// <summary>

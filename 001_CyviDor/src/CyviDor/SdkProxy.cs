@@ -10,7 +10,7 @@ namespace CyviDor
         /// <summary>
         /// 构造函数.
         /// </summary>
-        public SdkProxy(): base(ServiceNameCollection.SDK_PROXY)
+        public SdkProxy(): base(ProxyNameDefine.SDK_PROXY)
         {
             
         }

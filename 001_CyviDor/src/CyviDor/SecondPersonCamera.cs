@@ -155,7 +155,7 @@ namespace CyviDor{
 
         void OnDestroy() {
             if (m_helper != null) {
-                UIWrapperHelper.instance.destroy(m_helper);
+                UIWrapperHelper.instance.destroy(m_helper, true);
                 m_helper = null;
             }
 

@@ -10,6 +10,11 @@ public class SecretBarWrapper : UIWrapper
     /// </summary>
     public const float SP_AMOUNT_SPEED = 0.03f;
 
+    /// <summary>
+    /// Seconds into the boss-full effect at which the boss-coming event fires.
+    /// </summary>
+    public const float BOSS_COMMING_EFFECT_EVENT_TIME = 4.0f;
+
     public UISpriteWrapper m_background;
     public UISpriteWrapper m_spBar;
     public TextFieldWrapper m_centTxt;

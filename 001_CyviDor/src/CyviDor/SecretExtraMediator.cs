@@ -33,7 +33,7 @@ namespace CyviDor
         private bool m_processOnHide;
 
         public SecretExtraMediator()
-            : base(GameFunction.SECRET_EXTRA_MEDIATOR_NAME, GameFunction.SECRET_EXTRA_PF_NAME, UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.eWindowNormal, -1, true, null, 0, 0, false, false, false, false, false)
+            : base(WindowMediatorNameDefine.SECRET_EXTRA_MEDIATOR, GameFunction.SECRET_EXTRA_PF_NAME, UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1, true, null, 0, 0, false, false, false, false, false)
         {
 
         }
@@ -67,7 +67,7 @@ namespace CyviDor
                 this.m_bContinue = false;
                 m_endNoti = (MessageCopyEndNoti)notification.Body;
 
-                GameFunction.showMediator(GameFunction.SECRET_EXTRA_MEDIATOR_NAME);
+                GameFunction.showMediator(WindowMediatorNameDefine.SECRET_EXTRA_MEDIATOR);
                 
             }
             else if (notification.Name.Equals(ActiveDefine.OPEN_EXTRA_SECRET_CONTINUE))
@@ -82,7 +82,7 @@ namespace CyviDor
                 this.m_bContinue = true;
                 m_endNoti = (MessageCopyEndNoti)notification.Body;
                 
-                GameFunction.showMediator(GameFunction.SECRET_EXTRA_MEDIATOR_NAME);
+                GameFunction.showMediator(WindowMediatorNameDefine.SECRET_EXTRA_MEDIATOR);
 
             }
          

@@ -95,7 +95,7 @@ namespace CyviDor
         public SecretPassConditionProcessor()
             : base()
         {
-            addCanProcessCopyType((int)BaseCopyConfigData.CopyType.SECRET);
+            addCanProcessCopyType((int)CopyDefine.COPY_TYPE_SECRET);
             m_canProcessType = CopyPartConfigData.PassCondition.KILL;
             setSelfDeadEnd(false);
         }
@@ -285,7 +285,7 @@ namespace CyviDor
                 {
                     // Preloaded monsters keep the ENEMY group while hidden; addMonster2Battle
                     // switches them to SCRET_ENEMY when they enter the fight.
-                    monster.getRoleData().groupID = (int)GenerateAutoIDDefine.PLAYER_GROUP_ID.ENEMY;
+                    monster.getRoleData().groupID = (int)PlayerGroupDefine.ENEMY;
 
                     addRandomMonster(monster.getFighter().getID());
                     monster.hide();
@@ -330,7 +330,7 @@ namespace CyviDor
 
             Transform transform = m_subPart.randomBossBag.gameObject.transform;
             int randomMonsterId = GenerateAutoIDDefine.ms_autoRoleID--;
-            m_preloadBoss = generateMonster2Battle(randomMonsterId, monsterId, transform, CopyItemConfig.ItemSubType.BOSS);
+            m_preloadBoss = generateMonster2Battle(randomMonsterId, monsterId, transform, CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BOSS);
 
             // The boss's sound bank is loaded during preload so it is ready before the boss
             // appears.
@@ -486,14 +486,14 @@ namespace CyviDor
         protected void addMonster2Battle(IPlayer monster)
         {
             monster.show();
-            monster.getRoleData().groupID = (int)GenerateAutoIDDefine.PLAYER_GROUP_ID.SCRET_ENEMY;
+            monster.getRoleData().groupID = (int)PlayerGroupDefine.ENEMY;
             //处理AI
             monster.getFighter().doBehavior(1);
             // The ADD_MONSTER_LIFE lemma scales base HP by (1 + value). For example, 1000 HP with
             // 0.2 gives 1200, applied before the monster joins battle.
-            if (ApplicationControllerCenter.getInstance().battleApplicationController().existCopyLemmaByType((int)CopyLemmaConfigData.LemmaType.ADD_MONSTER_LIFE))
+            if (ApplicationControllerCenter.getInstance().battleApplicationController().existCopyLemmaByType((int)CopyLemmaConfigData.TYPE_HP))
             {
-                float monsterLifeValue = monster.getRoleData().getInitHP() * (1 + ApplicationControllerCenter.getInstance().battleApplicationController().getCopyLemmaValueByType((int)CopyLemmaConfigData.LemmaType.ADD_MONSTER_LIFE));
+                float monsterLifeValue = monster.getRoleData().getInitHP() * (1 + ApplicationControllerCenter.getInstance().battleApplicationController().getCopyLemmaValueByType((int)CopyLemmaConfigData.TYPE_HP));
                 monster.getRoleData().setHP((int)monsterLifeValue);
                 monster.getRoleData().setCurrentHP(monster.getRoleData().getHP());
                 monster.getRoleData().saveLastHP();
@@ -506,7 +506,7 @@ namespace CyviDor
             ApplicationControllerCenter.getInstance().aiApplicationController().createAI(monster.getFighter());
 
 
-            if (monster.getRoleData().getSubType() == CopyItemConfig.ItemSubType.BOSS)
+            if (monster.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BOSS)
             {
                 SceneEffectObject sceneEffect = getBossAppearEffect();
                 if (sceneEffect != null)
@@ -524,7 +524,7 @@ namespace CyviDor
                     timeEvent.addEvent(4f, onBossEffectEventComplete, monster);
                     ApplicationControllerCenter.getInstance().aiApplicationController().switchAI(monster.getFighter().getID(), false);
                     //boss在特效尚未结束前 不可操作
-                    monster.getFighter().setProtectedState(RoleConfigData.ProtecType.POLICE, 4);
+                    monster.getFighter().setProtectedState(RoleConfigData.ProtecType.PROTECT_TYPE_WUDI, 4);
                     sceneEffect.play(onBossEffectComplete);
                 }
             }
@@ -561,7 +561,7 @@ namespace CyviDor
             IPlayer monster = param as IPlayer;
             if (monster != null && monster.getFighter().isAlive())
             {
-                monster.getFighter().setProtectedState(RoleConfigData.ProtecType.NONE, 0);
+                monster.getFighter().setProtectedState(RoleConfigData.ProtecType.PROTECT_TYPE_NONE, 0);
                 ApplicationControllerCenter.getInstance().aiApplicationController().switchAI(monster.getFighter().getID(), true);
             }
         }
@@ -775,7 +775,7 @@ namespace CyviDor
                 int monsterId = getRandomMonsterIDByMonsterBagID(m_subPart.randomBossBag.getMonsterBagID());
                 Transform transform = m_subPart.randomBossBag.gameObject.transform;
                 int randomMonsterId = GenerateAutoIDDefine.ms_autoRoleID--;
-                monster = generateMonster2Battle(randomMonsterId, monsterId, transform, CopyItemConfig.ItemSubType.BOSS, true);
+                monster = generateMonster2Battle(randomMonsterId, monsterId, transform, CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BOSS, true);
             }
             // The boss UID is recorded so notifyRemoveFighter can recognise the kill that wins the
             // copy.
@@ -1072,7 +1072,7 @@ namespace CyviDor
 
             ApplicationControllerCenter.getInstance().aiApplicationController().switchAI(true);
             ApplicationControllerCenter.getInstance().myPlayerApplicationController().enableKeyControl();
-            ApplicationControllerCenter.getInstance().battleApplicationController().revivePlayer(GameCommonInfo.MY_UID, RoleConfigData.ProtecType.NONE, 0);
+            ApplicationControllerCenter.getInstance().battleApplicationController().revivePlayer(GameCommonInfo.MY_UID, RoleConfigData.ProtecType.PROTECT_TYPE_NONE, 0);
 
             m_imDead = false;
         }

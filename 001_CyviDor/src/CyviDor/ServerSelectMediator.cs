@@ -11,9 +11,9 @@ namespace CyviDor
     {
         protected ServerSelectView m_view;
         public ServerSelectMediator()
-            : base(ApplicationConstant.SERVER_SELECT_MEDIATOR, "SelectServerPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.WINDOW_MENU, CommonEnumDefine.WindowOpenLogicIndex.NONE, true, null
-            , CommonEnumDefine.WindowPopStyle.NONE
-            , CommonEnumDefine.WindowBlurStyle.BLUR, false, false, false)
+            : base(WindowMediatorNameDefine.SERVER_SELECT_MEDIATOR, "SelectServerPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1, true, null
+            , 0
+            , 0, false, false, false)
            
         {
            

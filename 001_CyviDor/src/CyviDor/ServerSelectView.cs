@@ -283,7 +283,7 @@ namespace CyviDor
                  {
                      DebugInfo.Log(string.Format("serverData serverName:{0}", serverData.serverName));
                  }
-                 m_mediator.SendNotification(ApplicationNotificationConstant.CHANGE_SELECT_SERVER, serverData);
+                 m_mediator.SendNotification(ApplicationNotificationCenter.CHANGE_SELECT_SERVER, serverData);
                  m_mediator.hideWindow(false);
              }
             else if(wrapper.buttonKey.Equals( "toggle"))

@@ -301,12 +301,12 @@ namespace CyviDor
                 int mailID = (int)wrapper.getParam();
                 ApplicationFacade.getInstance().SendNotification(ApplicationNotifications.READ_MAIL_DO, mailID);
 
-                GameFunction.hideMediator(ApplicationViewDefine.SHIP_SELECT_MEDIATOR);
+                GameFunction.hideMediator(WindowMediatorNameDefine.SHIP_SELECT_MEDIATOR);
 
             }
             else if (wrapper.Equals(m_btnClose))
             {
-                GameFunction.hideMediator(ApplicationViewDefine.SHIP_SELECT_MEDIATOR);
+                GameFunction.hideMediator(WindowMediatorNameDefine.SHIP_SELECT_MEDIATOR);
             }
         }
         #endregion

@@ -57,7 +57,7 @@ namespace CyviDor{
         }
 
         protected override void onDestroyInner(){
-            UIWrapperHelper.instance.destroy(m_focusDummy);
+            UIWrapperHelper.instance.destroy(m_focusDummy, true);
             m_focusDummy = null;
 
             // Only clears the singleton when it points to this object, so a newer camera's

@@ -21,7 +21,7 @@ namespace CyviDor
         private RobScenePartData m_partData;
 
         public ShipSeaMediator()
-            : base(ApplicationViewDefine.SHIP_SEA_MEDIATOR, "ShipSeaPF", UIWidget.Pivot.Center, -1, 0, 0, true, false)
+            : base(WindowMediatorNameDefine.SHIP_SEA_MEDIATOR, "ShipSeaPF", UIWidget.Pivot.Center, -1, 0, 0, true, false)
         {
         }
 

@@ -26,7 +26,7 @@ namespace CyviDor
         public static int AWARD = 3;
         private int m_index = 0;
         public ShipSelectMediator() : 
-            base(ApplicationViewDefine.SHIP_SELECT_MEDIATOR, "ShipSelectPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.MaxZ,
+            base(WindowMediatorNameDefine.SHIP_SELECT_MEDIATOR, "ShipSelectPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup,
              -1, true, null, 0, 0, false, false, false, true, false)
         {
             
@@ -56,7 +56,7 @@ namespace CyviDor
                 }
                 else
                 {
-                    GameFunction.showMediator(ApplicationViewDefine.SHIP_SELECT_MEDIATOR);
+                    GameFunction.showMediator(WindowMediatorNameDefine.SHIP_SELECT_MEDIATOR);
                 }
             }
             else if (notification.Name.Equals(ApplicationNotifications.OPEN_SHIP_AWARD))
@@ -68,7 +68,7 @@ namespace CyviDor
                 }
                 else
                 {
-                    GameFunction.showMediator(ApplicationViewDefine.SHIP_SELECT_MEDIATOR);
+                    GameFunction.showMediator(WindowMediatorNameDefine.SHIP_SELECT_MEDIATOR);
                 }
                 
             }
@@ -161,7 +161,7 @@ namespace CyviDor
                 string prefinish = (string)param;
                 if(prefinish.Equals("sea_select"))
                 {
-                    ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideStart(GuideAppController.SHIP_SEA_SELECT_UI_PREPARED);
+                    ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideStart(GuideNotifications.SHIP_SEA_SELECT_UI_PREPARED);
                     return;
                 }
             }

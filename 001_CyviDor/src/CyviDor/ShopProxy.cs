@@ -13,7 +13,7 @@ namespace CyviDor
     public class ShopProxy : BaseKeepConnectionProxy
     {
         public ShopProxy()
-            : base(ServiceNameCollection.SHOP_PROXY)
+            : base(ProxyNameDefine.SHOP_PROXY)
         {
         }
 

@@ -319,7 +319,7 @@ namespace CyviDor
 				if(effectID <= 0)
 					effectID = m_script.showTimeEffectID;
 				if(effectID > 0)
-					BattleEffectManger.instance.showHitEffect(effectID, m_player.getPosition(), false, (m_player.getID() == GameCommonInfo.MY_UID) ? CacheManager.CacheLevel.LEVEL_FIGHT : CacheManager.CacheLevel.LEVEL_ENEMY);
+					BattleEffectManger.instance.showHitEffect(effectID, m_player.getPosition(), false, (m_player.getID() == GameCommonInfo.MY_UID) ? CacheManager.CacheLevel.Host : CacheManager.CacheLevel.Player);
 			}
 		}
 		

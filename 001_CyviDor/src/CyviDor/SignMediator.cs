@@ -24,7 +24,7 @@ namespace CyviDor
         public static List<string> m_popImages = new List<string>();
 
         public SignMediator()
-            : base("SIGN_MEDIATOR", "SignPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.eWindowNormal, -1, true)
+            : base("SIGN_MEDIATOR", "SignPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1, true)
         {
 
         }
@@ -55,7 +55,7 @@ namespace CyviDor
             {
                 if (!this.isWindowVisibled())
                 {
-                    GameFunction.showMediator(GameFunction.SIGN_MEDIATOR_NAME);
+                    GameFunction.showMediator(WindowMediatorNameDefine.SIGN_MEDIATOR);
                 }
                 else
                 {

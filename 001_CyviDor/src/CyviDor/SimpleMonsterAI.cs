@@ -112,7 +112,7 @@ namespace CyviDor
                     float z = this.transform.position.z + UnityEngine.Random.Range(1, 4);
                     m_orgin_pos = this.transform.position;
                     MoveAction moveaction = new MoveAction();
-                    moveaction.moveState = (uint)GlobalDefine.FLAG_FIGHT_RUN;
+                    moveaction.moveState = (uint)ActivityStateDefine.STATE_RUN;
                     moveaction.origin = this.transform.position;
                     moveaction.dest.x = x;
                     moveaction.dest.y = 0;
@@ -148,7 +148,7 @@ namespace CyviDor
             else if (Vector3.Distance(this.transform.position,herotransform.position) >= AI_CHASE_DISTANCE)
             {
                 MoveAction moveaction = new MoveAction();
-                moveaction.moveState = (uint)GlobalDefine.FLAG_FIGHT_RUN;
+                moveaction.moveState = (uint)ActivityStateDefine.STATE_RUN;
                 moveaction.origin = this.transform.position;
                 moveaction.dest = m_orgin_pos;
                 moveaction.timeDelay = 0;
@@ -175,10 +175,10 @@ namespace CyviDor
             Transform herotransform = m_hero.getVisualObject().transform;
             uint state = m_hero.getFighter().getState();
             // An idle target makes the monster walk back to its stored origin.
-            if (state == IPlayer.STATE_IDLE)
+            if (state == PlayerStateDefine.IDLE)
             {
                 MoveAction moveaction = new MoveAction();
-                moveaction.moveState = (uint)GlobalDefine.FLAG_FIGHT_RUN;
+                moveaction.moveState = (uint)ActivityStateDefine.STATE_RUN;
                 moveaction.origin = this.transform.position;
                 moveaction.dest = m_orgin_pos;
                 moveaction.timeDelay = 0;
@@ -204,7 +204,7 @@ namespace CyviDor
                     {
 
                         AttackAction atkaction = new AttackAction();
-                        atkaction.setAttackType((uint)GlobalDefine.FLAG_ATTACK_COMMON);
+                        atkaction.setAttackType((uint)PlayerStateDefine.COMMON_ATTACK);
                         atkaction.m_skillIDList = new System.Collections.Generic.List<int>();
                         // Skill 101 is always the attack used.
                         atkaction.m_skillIDList.Add(101);
@@ -215,7 +215,7 @@ namespace CyviDor
                 else if (length >= AI_CHASE_DISTANCE)
                 {
                     MoveAction moveaction = new MoveAction();
-                    moveaction.moveState = (uint)GlobalDefine.FLAG_FIGHT_RUN;
+                    moveaction.moveState = (uint)ActivityStateDefine.STATE_RUN;
                     moveaction.origin = this.transform.position;
                     moveaction.dest = m_orgin_pos;
                     moveaction.timeDelay = 0;
@@ -240,7 +240,7 @@ namespace CyviDor
         {
             Transform herotransform = m_hero.getVisualObject().transform;
             MoveAction moveaction = new MoveAction();
-            moveaction.moveState = (uint)GlobalDefine.FLAG_FIGHT_RUN;
+            moveaction.moveState = (uint)ActivityStateDefine.STATE_RUN;
             moveaction.origin = this.transform.position;
             moveaction.dest = herotransform.position;
             // Aims one unit past the target on x and z so the monster does not stand on the

@@ -15,8 +15,8 @@ namespace CyviDor
         private SingleInviteView m_view = null;
 
         public SingleInviteMediator()
-            : base(StringDefine.SINGLE_INVITE_MEDIATOR, "SingleInvitePF", UIWidget.Pivot.Center,
-            CommonEnumDefine.WindowLayerIndex.LAYER_1_MIN)
+            : base(WindowMediatorNameDefine.SINGLE_INVITE_MEDIATOR, "SingleInvitePF", UIWidget.Pivot.Center,
+            CommonEnumDefine.WindowLayerIndex.Popup)
         {
         }
 
@@ -30,17 +30,17 @@ namespace CyviDor
 
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(StringDefine.OTHER_JOIN_TEAM_NOTI);
-            listInnerNotifies.Add(StringDefine.EXIT_TEAM_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.OTHER_JOIN_TEAM_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.EXIT_TEAM_NOTI);
 
-            listInnerNotifies.Add(StringDefine.BACK_ONLINE_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.BACK_ONLINE_NOTI);
 
-            listInnerNotifies.Add(StringDefine.PK_SCORE_JIE_SUAN);
+            listInnerNotifies.Add(ApplicationNotificationCenter.PK_SCORE_JIE_SUAN);
         }
 
         protected override void handleNotificationInner(INotification notification)
         {
-            if (notification.Name.Equals(StringDefine.OTHER_JOIN_TEAM_NOTI))
+            if (notification.Name.Equals(ApplicationNotificationCenter.OTHER_JOIN_TEAM_NOTI))
             {
                 if (!isWindowVisibled())
                     return;
@@ -48,21 +48,21 @@ namespace CyviDor
                 m_view.setFight();
 
             }
-            else if (notification.Name.Equals(StringDefine.BACK_ONLINE_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.BACK_ONLINE_NOTI))
             {
                 if (!isWindowVisibled())
                     return;
 
                 this.hideWindow(false);
             }
-            else if (notification.Name.Equals(StringDefine.EXIT_TEAM_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.EXIT_TEAM_NOTI))
             {
                 if (!isWindowVisibled())
                     return;
 
                 hideWindow(false);
             }
-            else if (notification.Name.Equals(StringDefine.PK_SCORE_JIE_SUAN))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.PK_SCORE_JIE_SUAN))
             {
                 if (!isWindowVisibled())
                     return;
@@ -71,8 +71,8 @@ namespace CyviDor
                 // matching and closes the window.
                 AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(2406), true);
 
-                ApplicationFacade.getInstance().SendNotification(StringDefine.START_SINGLE_SCORE_DO,false);
-                GameFunction.hideMediator(StringDefine.SINGLE_INVITE_MEDIATOR);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.START_SINGLE_SCORE_DO,false);
+                GameFunction.hideMediator(WindowMediatorNameDefine.SINGLE_INVITE_MEDIATOR);
             }
         }
         #endregion

@@ -114,7 +114,7 @@ namespace CyviDor
 				ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox
 					(LanguageConfig.instance.getCommonString(2391),
 					 string.Empty, "invite",
-					 PromptDefine.ButtonStyle.Yes_No, this, PromptDefine.AudioStyle.Confirm);
+					 PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
 			}
 			// The decrement comes after the zero check, so a request goes out on each tick whose
 			// new count is a multiple of the interval. With a total of 12 and an interval of 4,

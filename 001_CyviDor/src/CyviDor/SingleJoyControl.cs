@@ -37,7 +37,7 @@ namespace CyviDor
 		{
 			if (m_bKeydown && m_listener != null)
 			{
-				m_listener.onKeyUpEvent(ControlKeyCode.JOYSTIC);
+				m_listener.onKeyUpEvent(PlayerControlKeyCodeDefine.MOVE);
 			}
 		}
 
@@ -63,7 +63,7 @@ namespace CyviDor
 			if (m_listener != null)
 			{
 				m_bKeydown = true;
-				m_listener.onKeyDownEvent(ControlKeyCode.JOYSTIC, fAngle);
+				m_listener.onKeyDownEvent(PlayerControlKeyCodeDefine.MOVE, fAngle);
 			}
 		}
 		
@@ -72,7 +72,7 @@ namespace CyviDor
 			if (m_listener != null)
 			{
 				m_bKeydown = false;
-				m_listener.onKeyUpEvent(ControlKeyCode.JOYSTIC);
+				m_listener.onKeyUpEvent(PlayerControlKeyCodeDefine.MOVE);
 			}
 		}
 

@@ -23,7 +23,7 @@ namespace CyviDor
         private bool m_isFetch;
 
         public SingleScoreMediator()
-            : base("SINGLE_SCORE_MEDIATOR", "SingleScorePF", CommonEnumDefine.WindowLayerIndex.WindowLayerIndex_3,
+            : base("SINGLE_SCORE_MEDIATOR", "SingleScorePF", CommonEnumDefine.WindowLayerIndex.FullScreen,
             0, false, 0f, false, true, false)
         {
 

@@ -18,7 +18,7 @@ namespace CyviDor {
 		protected int  m_index;
 		public static int INDEX_AWARD = 3;
 		public static int INDEX_HISTORY = 4;
-		public SingleScoreWindowMediator() : base("SINGLE_SCORE_WINDOW_MEDIATOR","SingleScoreWindowPF",UIWidget.Pivot.Center,CommonEnumDefine.WindowLayerIndex.WindowLayerNormal) 
+		public SingleScoreWindowMediator() : base("SINGLE_SCORE_WINDOW_MEDIATOR","SingleScoreWindowPF",UIWidget.Pivot.Center,CommonEnumDefine.WindowLayerIndex.Popup) 
 		{
 
 		}

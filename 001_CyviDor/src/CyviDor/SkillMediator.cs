@@ -12,7 +12,7 @@ namespace CyviDor
     class SkillMediator : BaseFullScreenApplicationViewMediator, IPromptEventListener, IUIButtonWrapperEventListener
     {
         public SkillMediator()
-            : base(GlobalConstKeys.SKILL_MEDIATOR, "SkillPF", CommonEnumDefine.WindowLayerIndex.THIRD, 105)
+            : base(GlobalConstKeys.SKILL_MEDIATOR, "SkillPF", CommonEnumDefine.WindowLayerIndex.FullScreen, 105)
         {
         }
 
@@ -287,7 +287,7 @@ namespace CyviDor
                 }
                 // Unboxing cast; only an OK close continues on to the tween queue 11.
                 int eventCode = (int)notification.Body;
-                if (eventCode != (int)PromptDefine.PromptEventCode.OK)
+                if (eventCode != RankUpPromptMediator.TYPE_SKILL)
                 {
                     return;
                 }

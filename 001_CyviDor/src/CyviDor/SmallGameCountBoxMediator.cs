@@ -14,7 +14,7 @@ namespace CyviDor
         private int m_minNum = 0;//本轮游戏最小数字
 	
 	// constructors
-	public SmallGameCountBoxMediator():base("CAMPUS_COUNTBOX_MEDIATOR", "SmallGameCountBoxPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Window2)
+	public SmallGameCountBoxMediator():base("CAMPUS_COUNTBOX_MEDIATOR", "SmallGameCountBoxPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup)
         {
 			
 		}

@@ -25,7 +25,7 @@ namespace CyviDor
 
 
         public SmallGameCountDownMediator()
-            : base(MediatorName.CAMPUS_COUNTDOWN_MEDIATOR, "SmallGameCountDownPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.NULL_WINDOW_LAYER, -1, true)
+            : base(WindowMediatorNameDefine.CAMPUS_COUNTDOWN_MEDIATOR, "SmallGameCountDownPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1, true)
         {
             
         }
@@ -53,7 +53,7 @@ namespace CyviDor
             {
                 if (!isWindowVisibled())
                 {
-                    GameFunction.showMediator(MediatorName.CAMPUS_COUNTDOWN_MEDIATOR);
+                    GameFunction.showMediator(WindowMediatorNameDefine.CAMPUS_COUNTDOWN_MEDIATOR);
                 }
 
             }

@@ -16,7 +16,7 @@ namespace CyviDor
         private int m_grade;
 
         public SmallGameGradeUpMediator():
-            base(MediatorName.CAMPUS_GRADEUP_MEDIATOR, "SmallGameGradeUpPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.NULL_WINDOW_LAYER, -1, true)
+            base(WindowMediatorNameDefine.CAMPUS_GRADEUP_MEDIATOR, "SmallGameGradeUpPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1, true)
         {
 
         }
@@ -43,7 +43,7 @@ namespace CyviDor
                 // refreshed in place.
                 if (!isWindowVisibled())
                 {
-                    GameFunction.showMediator(MediatorName.CAMPUS_GRADEUP_MEDIATOR);
+                    GameFunction.showMediator(WindowMediatorNameDefine.CAMPUS_GRADEUP_MEDIATOR);
                 }
                 else
                 {

@@ -20,7 +20,7 @@ namespace CyviDor
 
 
         public SmallGameInviteWorldMediator():
-            base(MediatorName.CAMPUS_INVITEWORLD_MEDIATOR, "SmallGameInviteWorldPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.NULL_WINDOW_LAYER, -1, true)
+            base(WindowMediatorNameDefine.CAMPUS_INVITEWORLD_MEDIATOR, "SmallGameInviteWorldPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1, true)
         {
 
         }

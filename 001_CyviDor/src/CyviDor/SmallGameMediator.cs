@@ -20,9 +20,9 @@ namespace CyviDor
     class SmallGameMediator : BaseFullScreenApplicationViewMediator, IPromptEventListener, IUIButtonWrapperEventListener, IGlobalTimerEventListener
     {
         public SmallGameMediator()
-            : base(Mediators.MEDIATOR_CAMPUS_SMALLGAME,
+            : base(WindowMediatorNameDefine.CAMPUS_SMALLGAME_MEDIATOR,
             PrefabDefine.SmallGamePF,
-            CommonEnumDefine.WindowLayerIndex.Top,
+            CommonEnumDefine.WindowLayerIndex.FullScreen,
             -1,
             false,
             0.0f,
@@ -262,7 +262,7 @@ namespace CyviDor
                 if (msg.msgtype == (int)kSysMsgType.HINT_TYPE_BATTLE)
                 {
                     int battleId = msg.param1;
-                    BattleConfigData battleData = ConfigDataManagerCenter.getInstance().getData(ConfigType.Battle, battleId) as BattleConfigData;
+                    BattleConfigData battleData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.BATTLE, battleId) as BattleConfigData;
                     if (battleData == null || battleData.getBattleType() != (int)kBattleType.MINI_GAME)
                     {
                         return;
@@ -309,7 +309,7 @@ namespace CyviDor
                         // re-enters that scene after the dismiss prompt.
                         int sceneid = AppCC.instance.terrainApplicationController().getCurrentScene();
                         AppCC.instance.campusApplicationcontroller().setCurCityId(sceneid);
-                        GameFunction.showMediator(Mediators.MEDIATOR_CAMPUS_SMALLGAME);
+                        GameFunction.showMediator(WindowMediatorNameDefine.CAMPUS_SMALLGAME_MEDIATOR);
                         if (myTeam.battleid == GameCommonInfo.CAMPUS_BATTLE_ID)
                         {
                             AppCC.instance.campusApplicationcontroller().setActivityID(-1);
@@ -354,7 +354,7 @@ namespace CyviDor
                 // On success, the pass count is reset and the view animates. On failure, every
                 // life shows zero, and the flip-card step is started through
                 // END_CAMPUS_FANPAI_NOTI.
-                if (info.result == (int)CommonDefine.SUCESS)
+                if (info.result == CyviDorDef.GAME_RESULT_SUCCESS)
                 {
                     AppCC.instance.campusApplicationcontroller().setPassCount(0);
                     m_view.updatePassCount(m_curLoopId, true);
@@ -564,7 +564,7 @@ namespace CyviDor
                     }
                     int sceneid = AppCC.instance.terrainApplicationController().getCurrentScene();
                     AppCC.instance.campusApplicationcontroller().setCurCityId(sceneid);
-                    GameFunction.showMediator(Mediators.MEDIATOR_CAMPUS_SMALLGAME);
+                    GameFunction.showMediator(WindowMediatorNameDefine.CAMPUS_SMALLGAME_MEDIATOR);
                 }
             }
             else if (NotifyArgs.CAMPUS_SMALLGAME_INSTANCE_END == notification.Name)
@@ -605,12 +605,12 @@ namespace CyviDor
                 if (config is CopyConfigData)
                 {
                     CopyConfigData ccConfigData = (CopyConfigData)config;
-                    if (ccConfigData.getCopyType() == (int)CopyType.CAMPUS_SMALLGAME)
+                    if (ccConfigData.getCopyType() == CopyDefine.COPY_TYPE_CAMPUS)
                     {
                         m_view.playBackgroundMusic();
                         m_view.m_playWrapper.show();
                         m_view.hidePlayOther();
-                        GameFunction.showMediator(Mediators.MEDIATOR_CAMPUS_COUNTDOWN);
+                        GameFunction.showMediator(WindowMediatorNameDefine.CAMPUS_COUNTDOWN_MEDIATOR);
                     }
                 }
             }
@@ -693,7 +693,7 @@ namespace CyviDor
         /// </summary>
         private void sendCreateTeamRequest(int gameid)
         {
-            CampusGameTempleteConfigData cconfiguration = (CampusGameTempleteConfigData)(ConfigDataManagerCenter.getInstance().getData(ConfigType.CampusGameTemplete, gameid));
+            CampusGameTempleteConfigData cconfiguration = (CampusGameTempleteConfigData)(ConfigDataManagerCenter.getInstance().getData(ConfigDataType.ConfigDataTemplateTable, gameid));
             if (cconfiguration == null)
             {
                 return;
@@ -712,7 +712,7 @@ namespace CyviDor
         /// </summary>
         private void sendCreateTeamRequestWithActivity(int gameid)
         {
-            CampusGameTempleteConfigData cconfiguration = (CampusGameTempleteConfigData)(ConfigDataManagerCenter.getInstance().getData(ConfigType.CampusGameTemplete, gameid));
+            CampusGameTempleteConfigData cconfiguration = (CampusGameTempleteConfigData)(ConfigDataManagerCenter.getInstance().getData(ConfigDataType.ConfigDataTemplateTable, gameid));
             if (cconfiguration == null)
             {
                 return;
@@ -993,7 +993,7 @@ namespace CyviDor
         {
             m_countTime = 0f;
             int gameid = AppCC.instance.campusApplicationcontroller().getGameId();
-            CampusGameTempleteConfigData cconfiguration = (CampusGameTempleteConfigData)(ConfigDataManagerCenter.getInstance().getData(ConfigType.CampusGameTemplete, gameid));
+            CampusGameTempleteConfigData cconfiguration = (CampusGameTempleteConfigData)(ConfigDataManagerCenter.getInstance().getData(ConfigDataType.ConfigDataTemplateTable, gameid));
             m_countSecs = cconfiguration.getCountSecs();
             m_view.updateCountTime(m_countSecs, 0, false);
             m_view.reset();
@@ -1119,7 +1119,7 @@ namespace CyviDor
             // random and 0 otherwise.
             m_isRandom = (gametype == (int)com.bridano.v2.campus.campus_battle_type.CAMPUS_BATTLE_TYPE_RANDOM);
 
-            CampusGameTempleteConfigData cconfiguration = (CampusGameTempleteConfigData)(ConfigDataManagerCenter.getInstance().getData(ConfigType.CampusGameTemplete, gameid));
+            CampusGameTempleteConfigData cconfiguration = (CampusGameTempleteConfigData)(ConfigDataManagerCenter.getInstance().getData(ConfigDataType.ConfigDataTemplateTable, gameid));
             if (cconfiguration == null)
             {
                 return false;

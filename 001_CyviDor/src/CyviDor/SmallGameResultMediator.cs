@@ -26,9 +26,7 @@ namespace CyviDor
             : base("CAMPUS_RESULT_MEDIATOR",
                     "SmallGameResultPF",
                     UIWidget.Pivot.Center,
-                    CommonEnumDefine.WindowLayerIndex.SmallGame,
-                    windowCacheOptions: CommonEnumDefine.WindowCloseCacheOptions.ClearAtOnce,
-                    useFixSize: true)
+                    CommonEnumDefine.WindowLayerIndex.Popup)
         {
             
         }

@@ -19,9 +19,7 @@ namespace CyviDor
             : base(NotiConst.CAMPUS_SHAPE_MEDIATOR_NAME,
                     "SmallGameShapePF",
                     UIWidget.Pivot.Center,
-                    CommonEnumDefine.WindowLayerIndex.SmallGame,
-                    windowCacheOptions: CommonEnumDefine.WindowCloseCacheOptions.ClearAtOnce,
-                    useFixSize: false)
+                    CommonEnumDefine.WindowLayerIndex.Popup)
         {
 
         }

@@ -158,7 +158,7 @@ namespace CyviDor
 			this.m_playWrapper.hide();
 			// The start-screen music begins as soon as the window is initialised.
 			// playBackgroundMusic replaces it later.
-			AppCC.instance.audioApplicationController().playBGMByScene(this.audioBgmId_startGame, AudioPlayer.StartMode.ImmediateStart, AudioPlayer.StopMode.ImmediateStop, -1f, -1f, false);
+			AppCC.instance.audioApplicationController().playBGMByScene(this.audioBgmId_startGame, AudioPlayer.StartMode.Immediate, AudioPlayer.StopMode.Immediate, -1f, -1f, false);
 		}
 
 		public void reset()
@@ -653,7 +653,7 @@ namespace CyviDor
 			int count = this.audioId_bgmList.Count;
 			// One configured track is chosen at random each time this is called.
 			int index = UtilityFunction.rangeInt(0, count - 1);
-			AppCC.instance.audioApplicationController().playBGMByScene(this.audioId_bgmList[index], AudioPlayer.StartMode.ImmediateStart, AudioPlayer.StopMode.ImmediateStop, -1f, -1f, false);
+			AppCC.instance.audioApplicationController().playBGMByScene(this.audioId_bgmList[index], AudioPlayer.StartMode.Immediate, AudioPlayer.StopMode.Immediate, -1f, -1f, false);
 		}
 
 		private void completeTimeUpAnimation(UIAbstractEffectHookWrapper wrapper)

@@ -13,10 +13,10 @@ namespace CyviDor
         public bool uiAudio = false;
         public bool playOnShown = false;
         public string audioId_self = string.Empty;
-        public AudioPlayer.StartMode audioStartMode = AudioPlayer.StartMode.START_RIGHT_NOW;
-        public AudioPlayer.StopMode audioStopMode = AudioPlayer.StopMode.STOP_FADEOUT;
+        public AudioPlayer.StartMode audioStartMode = AudioPlayer.StartMode.Immediate;
+        public AudioPlayer.StopMode audioStopMode = AudioPlayer.StopMode.FadeOut;
         public bool audioLoop = false;
-        public SoundTrack.PlayStyle audioPlayStyle = SoundTrack.PlayStyle.Collide;
+        public SoundTrack.PlayStyle audioPlayStyle = SoundTrack.PlayStyle.Common;
         public SoundLocation.Type audioLocType = SoundLocation.Type.None;
         protected SoundLocation m_soundLoc = null;
         private void OnEnable()

@@ -37,7 +37,7 @@ namespace CyviDor
         public static int INDEX_PET_ITEM_TIPS = 6;
         public static int INDEX_TITLE_TIPS = 7;
 
-        public SpritePromptMediator() : base("SPRITE_PROMPT_MEDIATOR", "SpritePromptPF", CommonEnumDefine.PromptLevel.PL_2, -1, false, false, false, false)
+        public SpritePromptMediator() : base("SPRITE_PROMPT_MEDIATOR", "SpritePromptPF", CommonEnumDefine.PromptLevel.Under, -1, false, false, false, false)
         {
         }
 

@@ -18,7 +18,7 @@ namespace CyviDor
         public static int INDEX_POWER_DESC = 3;
         public static int INDEX_POWER_END = 4;
 
-        public StPopMediator() : base("ST_POP_MEDIATOR", "StPopPF", CommonEnumDefine.PromptLevel.PL_0, -1, false, false, false, false)
+        public StPopMediator() : base("ST_POP_MEDIATOR", "StPopPF", CommonEnumDefine.PromptLevel.Common, -1, false, false, false, false)
         {
         }
 

@@ -7,7 +7,7 @@ namespace CyviDor
 	 */
 	class StandUpStateController : BaseBeAttackStateController
 	{
-		public StandUpStateController() : base((uint)ActivityStateController.ActivityState.STAND_UP_STATE, 3025)
+		public StandUpStateController() : base(PlayerStateDefine.STAND_UP, 3025)
 		{
 		}
 		

@@ -313,7 +313,7 @@ namespace CyviDor{
                 return -1;
             }
             ItemConfigData stoneitem = ConfigDataManagerCenter.getItemConfig(curItemid);
-            NPetConfigData config = CDMC.instance.getData(kConfigDataType.kNPet, petitem.base_id) as NPetConfigData;
+            NPetConfigData config = CDMC.instance.getData(ConfigDataType.NPET, petitem.base_id) as NPetConfigData;
             int sameSlot = -1;
             for (int i = 0; i < config.getStoneCount(); i++)
             {
@@ -469,7 +469,7 @@ namespace CyviDor{
                 {
                     return;
                 }
-                NPetConfigData petconfig = CDMC.instance.getData(kConfigDataType.kNPet, petItem.base_id) as NPetConfigData;
+                NPetConfigData petconfig = CDMC.instance.getData(ConfigDataType.NPET, petItem.base_id) as NPetConfigData;
                 List<int> typeList = petconfig.getStoneTypeList();
                 // slot must be below the configured type list length, or this throws.
                 int curType = typeList[slot];
@@ -677,7 +677,7 @@ namespace CyviDor{
                 return;
             }
             ItemConfigData stoneConfig = ConfigDataManagerCenter.getItemConfig(clothItem.base_id);
-            NPetConfigData config = CDMC.instance.getData(kConfigDataType.kNPet, petItem.base_id) as NPetConfigData;
+            NPetConfigData config = CDMC.instance.getData(ConfigDataType.NPET, petItem.base_id) as NPetConfigData;
             int emptySlot = -1;
             int unEmptySlot = -1;
             for (int i = 0; i < config.getStoneCount(); ++i)
@@ -1674,7 +1674,7 @@ namespace CyviDor{
                 title.reset();
                 title.hide();
             }
-            NPetConfigData petConfig = CDMC.instance.getData(kConfigDataType.kNPet, item.base_id) as NPetConfigData;
+            NPetConfigData petConfig = CDMC.instance.getData(ConfigDataType.NPET, item.base_id) as NPetConfigData;
             for (int i = 0; i < petConfig.getStoneCount(); ++i)
             {
                 if (i >= m_diamondList.Count)
@@ -1700,7 +1700,7 @@ namespace CyviDor{
             {
                 return;
             }
-            NPetConfigData petConfig = CDMC.instance.getData(kConfigDataType.kNPet, item.base_id) as NPetConfigData;
+            NPetConfigData petConfig = CDMC.instance.getData(ConfigDataType.NPET, item.base_id) as NPetConfigData;
             for (int i = 0; i < petConfig.getStoneCount(); ++i)
             {
                 if (i >= m_diamondList.Count)
@@ -1833,7 +1833,7 @@ namespace CyviDor{
             LingShouConfigData lconfig = CDMC.instance.getData(kConfigDataType.kLingshou, m_selectID) as LingShouConfigData;
             if (petItem != null && m_curShowType == NPET)
             {
-                petConfig = CDMC.instance.getData(kConfigDataType.kNPet, petItem.base_id) as NPetConfigData;
+                petConfig = CDMC.instance.getData(ConfigDataType.NPET, petItem.base_id) as NPetConfigData;
             }
             List<ClientItem> itemList = ApplicationControllerCenter.getInstance().itemController.getItemListByFuncType(FuncItemType.KFuncItemTypeDiamond);
             itemList.Sort(Compare);

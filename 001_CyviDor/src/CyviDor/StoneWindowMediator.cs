@@ -26,7 +26,7 @@ namespace CyviDor
 		public StoneWindowMediator():base("STONE_WINDOW_MEDIATOR",
 			"StoneWindowPF",
 			UIWidget.Pivot.Center,
-			CommonEnumDefine.WindowLayerIndex.BottomController,
+			CommonEnumDefine.WindowLayerIndex.Popup,
 			-1,
 			true,
 			null,
@@ -72,7 +72,7 @@ namespace CyviDor
 				
 				if (!isWindowVisibled())
 				{
-					GameFunction.showMediator(WindowName.STONE_WINDOW_MEDIATOR);
+					GameFunction.showMediator(WindowMediatorNameDefine.STONE_WINDOW_MEDIATOR);
 				}
 				else
 				{
@@ -88,7 +88,7 @@ namespace CyviDor
 				
 				if (!isWindowVisibled())
 				{
-					GameFunction.showMediator(WindowName.STONE_WINDOW_MEDIATOR);
+					GameFunction.showMediator(WindowMediatorNameDefine.STONE_WINDOW_MEDIATOR);
 				}
 				else
 				{

@@ -75,7 +75,7 @@ namespace CyviDor
 
 		protected void onBackgroundClicked(GameObject go)
 		{
-			GameFunction.hideMediator(WindowName.STONE_WINDOW_MEDIATOR);
+			GameFunction.hideMediator(WindowMediatorNameDefine.STONE_WINDOW_MEDIATOR);
 		}
 	}
 }

@@ -54,28 +54,28 @@ namespace CyviDor
             if(wrapper.buttonKey.Equals("role"))
             {
 
-                GameFunction.showMediator(GameFunction.ROLE_MEDIATOR_NAME);
+                GameFunction.showMediator(WindowMediatorNameDefine.ROLE_MEDIATOR);
             }
             else if(wrapper.buttonKey.Equals("stone"))
             {
-                GameFunction.showMediator(GameFunction.STONE_MEDIATOR_NAME);
+                GameFunction.showMediator(WindowMediatorNameDefine.STONE_MEDIATOR);
             }
             else if (wrapper.buttonKey.Equals("pet"))
             {
-                GameFunction.showMediator(GameFunction.NPET_MEDIATOR_NAME);
+                GameFunction.showMediator(WindowMediatorNameDefine.NPET_MEDIATOR);
             }
             else if (wrapper.buttonKey.Equals("weapon"))
             {
-                GameFunction.showMediator(GameFunction.WEAPON_MEDIATOR_NAME);
+                GameFunction.showMediator(WindowMediatorNameDefine.WEAPON_MEDIATOR);
             }
             else if (wrapper.buttonKey.Equals("decorate"))
             {
-                GameFunction.showMediator(GameFunction.DECORATE_MEDIATOR_NAME);
+                GameFunction.showMediator(WindowMediatorNameDefine.DECORATE_MEDIATOR);
             }
             else if (wrapper.buttonKey.Equals("lingshou"))
             {
 
-                GameFunction.showMediator(GameFunction.LING_SHOU_MEDIATOR_NAME);
+                GameFunction.showMediator(WindowMediatorNameDefine.LING_SHOU_MEDIATOR);
             }
         }
 
@@ -174,7 +174,7 @@ namespace CyviDor
             
             // Relayout comes after the show and hide calls so the gaps only close over visible
             // buttons.
-            this.m_starLayout.relayoutByGapWidth(2f);
+            this.m_starLayout.relayoutByGapWidth(2f, this.m_starLayout.m_pivot);
             this.m_starLayout.show();
         }
     }

@@ -244,7 +244,7 @@ namespace CyviDor {
             }
             else
             {
-                UIWrapperHelper.instance.destroy(effect);
+                UIWrapperHelper.instance.destroy(effect, true);
             }
         }
 
@@ -280,7 +280,7 @@ namespace CyviDor {
 				// Sub types other than 1 to 3 leave the item sub type at zero.
 				CopyItemConfig.ItemSubType subType = 0;
 				if (config.getSubType() == 1) {
-					subType = CopyItemConfig.ItemSubType.SUMMON;
+					subType = CopyItemConfig.ItemSubType.ITEM_SUBTYPE_CHARSKILL_SUMMON;
 				} else if (config.getSubType() == 2) {
 					subType = CopyItemConfig.ItemSubType.IMMOLATION;
 				} else if (config.getSubType() == 3) {
@@ -297,7 +297,7 @@ namespace CyviDor {
 						// Summon, immolation and robot units record their owner and the summon
 						// skill, and never hit the owner. Other units record the owner only when
 						// hitOwner is set.
-						if (subType == CopyItemConfig.ItemSubType.SUMMON ||
+						if (subType == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_CHARSKILL_SUMMON ||
 						    subType == CopyItemConfig.ItemSubType.IMMOLATION ||
 						    subType == CopyItemConfig.ItemSubType.ROBOT)
 						{
@@ -323,7 +323,7 @@ namespace CyviDor {
 
 						// The same three sub types get the simple init: 1 HP, 1 MP and attack
 						// protection instead of grown stats.
-						initSummonPlayer(player, copyConfig, player.getRoleData().getSubType() == CopyItemConfig.ItemSubType.SUMMON || player.getRoleData().getSubType() == CopyItemConfig.ItemSubType.IMMOLATION || player.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ROBOT);
+						initSummonPlayer(player, copyConfig, player.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_CHARSKILL_SUMMON || player.getRoleData().getSubType() == CopyItemConfig.ItemSubType.IMMOLATION || player.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ROBOT);
 						ApplicationControllerCenter.getInstance().battleApplicationController().addPlayer(player, false);
 						createHandler(player);
 						

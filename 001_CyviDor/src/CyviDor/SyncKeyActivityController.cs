@@ -52,7 +52,7 @@ namespace CyviDor
 		/// </summary>
 		public override bool syncKeyDownEvent (int userKeyCode, float dir) {
 			if(userKeyCode != 0 && !m_activityKeyStateObjectManger.isKeyPressed(userKeyCode, false)) {
-				m_activityKeyStateObjectManger.addActivityKeyStateBy(userKeyCode, (int) ActivityKeyStateObject.ACTIVITYSTATE_KEYDOWN, dir);
+				m_activityKeyStateObjectManger.addActivityKeyStateBy(userKeyCode, ActivityKeyStateDefine.KEYSTATE_PRESSED, dir);
 				m_newKeyEventHappened = true;
 				m_newKeyStateObjectArray.Add(m_activityKeyStateObjectManger.getKeyStateObjectByCode(userKeyCode));
 				return true;
@@ -71,7 +71,7 @@ namespace CyviDor
 		/// </summary>
 		public override bool syncKeyUpEvent(int userKeyCode) {
 			if(userKeyCode != 0 && m_activityKeyStateObjectManger.isKeyPressed(userKeyCode, false)) {
-				m_activityKeyStateObjectManger.setActivityKeyState(userKeyCode, ActivityKeyStateObject.ACTIVITYSTATE_KEYUP);
+				m_activityKeyStateObjectManger.setActivityKeyState(userKeyCode, ActivityKeyStateDefine.KEYSTATE_RELEASED);
 				m_newKeyEventHappened = true;
 				m_newKeyStateObjectArray.Add(m_activityKeyStateObjectManger.getKeyStateObjectByCode(userKeyCode));
 				return true;
@@ -211,7 +211,7 @@ namespace CyviDor
 								// The replayed key is forced back to key-down for this frame. The
 								// lines at 223-225 release and remove it after the key controllers
 								// have seen it.
-								m_activityKeyStateObjectManger.setActivityKeyState(record.getKeyCode(), ActivityKeyStateObject.ACTIVITYSTATE_KEYDOWN);
+								m_activityKeyStateObjectManger.setActivityKeyState(record.getKeyCode(), ActivityKeyStateDefine.KEYSTATE_PRESSED);
 								tryRecordKeyObject = record;
 								tryRecordKeyObject.setKeepTime(0);
 								tryRecordKeyObject.setKeyDownKeepTime(0);
@@ -253,7 +253,7 @@ namespace CyviDor
 			}
 			
 			if(tryRecordKeyObject != null) {
-				m_activityKeyStateObjectManger.setActivityKeyState(tryRecordKeyObject.getKeyCode(), ActivityKeyStateObject.ACTIVITYSTATE_KEYUP);
+				m_activityKeyStateObjectManger.setActivityKeyState(tryRecordKeyObject.getKeyCode(), ActivityKeyStateDefine.KEYSTATE_RELEASED);
 				m_activityKeyStateObjectManger.removeActivityKeyState(tryRecordKeyObject.getKeyCode());
 				m_activityKeyStateObjectManger.removeStateObjectBeyondTime(ActivityCommonSetting.ms_keyResetTime(), 1);
 			}

@@ -11,7 +11,7 @@ namespace CyviDor
         SysSetView m_view = null;
 
         private MessageUpdateClientData m_msg = null;
-        public SysSetMediator() : base("SYS_SET_MEDIATOR", "SysSetPF", CommonEnumDefine.WindowLayerIndex.Depth_3, -1, true, 0.3f, false, false, false)
+        public SysSetMediator() : base("SYS_SET_MEDIATOR", "SysSetPF", CommonEnumDefine.WindowLayerIndex.FullScreen, -1, true, 0.3f, false, false, false)
         {
 
         }

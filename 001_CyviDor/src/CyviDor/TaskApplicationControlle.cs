@@ -135,7 +135,7 @@ namespace CyviDor
 					continue;
 				}
 				bool bMainTask = this.isMainTask(iTaskId);
-				if(taskType==(int)TASKTYPE.MAIN_TASK&&bMainTask)
+				if(taskType==TaskConfigData.TYPE_MAIN&&bMainTask)
 				{
 					return true;
 				}
@@ -714,7 +714,7 @@ namespace CyviDor
 					statVo.nValue = taskInfo.questid;
 					ApplicationFacade.getInstance().SendNotification("POST_STATISTICS_MESSAGE",statVo);
 					string str = string.Empty;
-					if(taskConfigData.getType()==(int)TASKTYPE.DAILY_TASK)
+					if(taskConfigData.getType()==TaskConfigData.TYPE_DAILY)
 					{
 						str = LanguageConfig.instance.getCommonString(355,taskConfigData.getName());
 					}
@@ -726,7 +726,7 @@ namespace CyviDor
 					{
 						str = LanguageConfig.instance.getCommonString(360,taskConfigData.getName());
 					}
-					else if(taskConfigData.getType()==(int)TASKTYPE.WANTED_TASK)
+					else if(taskConfigData.getType()==TaskConfigData.TYPE_WANTED)
 					{
 						isShowMsgInMsgBar = false;
 					}
@@ -1320,7 +1320,7 @@ namespace CyviDor
 				Dictionary<int,BaseConfigData> dic = ConfigDataManagerCenter.getInstance().getDataArray(ConfigDataType.CONFIG_TASK);
                 foreach(TaskConfigData config in dic.Values)
 				{
-					if(config.getType() != (int)TASKTYPE.SIDE_TASK)
+					if(config.getType() != TaskConfigData.TYPE_SUB)
 					{
 						continue;
 					}
@@ -1350,9 +1350,9 @@ namespace CyviDor
 			m_canAcceptList.Clear();
 			m_showList.Clear();
 			int _taskType = taskType;
-			if(taskType ==(int)TASKTYPE.MAIN_TASK)
+			if(taskType ==TaskConfigData.TYPE_MAIN)
 			{
-				_taskType = (int)TASKTYPE.SIDE_TASK;
+				_taskType = TaskConfigData.TYPE_SUB;
 			}
 			foreach(int taskid in m_TaskDic.Keys)
 			{
@@ -1364,7 +1364,7 @@ namespace CyviDor
 				}
 				if(taskConfigData.getType() == _taskType || _taskType ==0)
 				{
-					if(taskType == (int)TASKTYPE.MAIN_TASK)
+					if(taskType == TaskConfigData.TYPE_MAIN)
 					{
 						bool msb = this.isMainTask(taskid);
 						if(msb==false)
@@ -1372,7 +1372,7 @@ namespace CyviDor
 							continue ;
 						}
 					}
-					if(taskType == (int)TASKTYPE.SIDE_TASK)
+					if(taskType == TaskConfigData.TYPE_SUB)
 					{
 						bool realSub = taskConfigData.isRealSubTask();
 						if(realSub == false)
@@ -1413,11 +1413,11 @@ namespace CyviDor
 			m_tempList.InsertRange(m_tempList.Count,m_finsihList);
 			m_tempList.InsertRange(m_tempList.Count,m_canAcceptList);
 			m_tempList.InsertRange(m_tempList.Count,m_progressList);
-			if(taskType == (int)TASKTYPE.MAIN_TASK)
+			if(taskType == TaskConfigData.TYPE_MAIN)
 			{
 				m_tempList.InsertRange(m_tempList.Count,m_showList);
 			}
-			if(taskType != (int)TASKTYPE.DAILY_TASK)
+			if(taskType != TaskConfigData.TYPE_DAILY)
 			{
 				m_tempList.InsertRange(m_tempList.Count,m_commitList);
 			}
@@ -1457,7 +1457,7 @@ namespace CyviDor
 					continue ;
 				}
 				bool bMainTask = this.isMainTask(taskid);
-				if(taskType==(int)TASKTYPE.MAIN_TASK && bMainTask)
+				if(taskType==TaskConfigData.TYPE_MAIN && bMainTask)
 				{
 					if(questInfo.status!=TASK_GOING)
 					{
@@ -1498,7 +1498,7 @@ namespace CyviDor
 					continue ;
 				}
 				bool bMainTask = this.isMainTask(taskid);	
-				if(taskType==(int)TASKTYPE.MAIN_TASK && bMainTask)
+				if(taskType==TaskConfigData.TYPE_MAIN && bMainTask)
 				{
 					if(questInfo.status!=TASK_COMPLETE)
 					{
@@ -1534,7 +1534,7 @@ namespace CyviDor
 				QuestInfoBase questInfo = m_TaskDic[taskid];
 				TaskConfigData taskData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_TASK,taskid) as TaskConfigData;
 				
-				if(taskData.getType() != (int)TASKTYPE.WANTED_TASK)
+				if(taskData.getType() != TaskConfigData.TYPE_WANTED)
 				{
 					continue ;
 				}
@@ -1563,9 +1563,9 @@ namespace CyviDor
 		{
 			m_tempList.Clear();
 			int _taskType = taskType;
-			if(taskType ==(int)TASKTYPE.MAIN_TASK)
+			if(taskType ==TaskConfigData.TYPE_MAIN)
 			{
-				_taskType = (int)TASKTYPE.SIDE_TASK;
+				_taskType = TaskConfigData.TYPE_SUB;
 			}
 			foreach(int taskid in m_TaskDic.Keys)
 			{
@@ -1577,7 +1577,7 @@ namespace CyviDor
 				}
 				if(taskConfigData.getType() == _taskType && quest.status == state)
 				{
-					if(taskType==(int)TASKTYPE.MAIN_TASK)
+					if(taskType==TaskConfigData.TYPE_MAIN)
 					{
 						bool bMainTask = this.isMainTask(taskid);
 						if(bMainTask==false)
@@ -1585,7 +1585,7 @@ namespace CyviDor
 							continue;
 						}
 					}
-					else if(taskType==(int)TASKTYPE.SIDE_TASK)
+					else if(taskType==TaskConfigData.TYPE_SUB)
 					{
 						bool bSubTask = this.isMainTask(taskid);
 						if(bSubTask==true)

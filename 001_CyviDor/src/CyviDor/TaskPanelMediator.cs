@@ -9,7 +9,7 @@ namespace CyviDor
     class TaskPanelMediator : BaseFullScreenApplicationViewMediator, IUIButtonWrapperEventListener
     {
         public TaskPanelMediator()
-            : base("TASK_PANEL_MEDIATOR", "NewTaskPF",  CommonEnumDefine.WindowLayerIndex.popUpUI, 66, true, 0.3f,false, true)
+            : base("TASK_PANEL_MEDIATOR", "NewTaskPF",  CommonEnumDefine.WindowLayerIndex.FullScreen, 66, true, 0.3f,false, true)
         {
         }
 
@@ -76,7 +76,7 @@ namespace CyviDor
                 // The tab arrives as a string because mainTaskFindTarget sends it with ToString. A
                 // body that is not numeric throws here.
                 m_openTap = int.Parse(taskType);
-                GameFunction.showMediator(ModuleName.TASK_PANEL_MEDIATOR);
+                GameFunction.showMediator(WindowMediatorNameDefine.TASK_PANEL_MEDIATOR);
             }
             else if (notification.Name == NotificationNames.OPEN_LEVEL_UP)
             {
@@ -138,12 +138,12 @@ namespace CyviDor
         /// </summary>
         public static void mainTaskFindTarget(int taskid, bool directCommit=false)
         {
-            TaskPanelMediator mediator = ApplicationFacade.getInstance().RetrieveMediator(ModuleName.TASK_PANEL_MEDIATOR) as TaskPanelMediator;
+            TaskPanelMediator mediator = ApplicationFacade.getInstance().RetrieveMediator(WindowMediatorNameDefine.TASK_PANEL_MEDIATOR) as TaskPanelMediator;
 
             // Config is looked up before the quest state; an unknown task id stops here before
             // anything is sent or shown.
             TaskConfigData taskCfg = ConfigDataManagerCenter.getInstance().getData
-                (ConfigType.TASK, taskid) as TaskConfigData;
+                ((int)ConfigDataType.CONFIG_TASK, taskid) as TaskConfigData;
 
             if (taskCfg == null)
             {
@@ -163,13 +163,13 @@ namespace CyviDor
                     (taskid);
 
                 TaskTargetConfigData targetCfg = ConfigDataManagerCenter.getInstance().getData
-                    (ConfigType.TASK_TARGET, taskTargetID) as TaskTargetConfigData;
+                    ((int)ConfigDataType.CONFIG_TASK_TARGET, taskTargetID) as TaskTargetConfigData;
 
                 // Both quest kinds below hand over to the daily tab, even for a wanted-type
                 // target, as long as the player holds at least one accepted quest of that kind.
                 if (targetCfg.getType() == TaskTargetConfigData.TYPE_WANTED_TASK)
                 {
-                    List<QuestInfoBase> wantedQuestInfos = AppCC.instance.taskController.getTaskStateListBy(CommonEnumDefine.TASK_FUNCTION_TYPE_WANTED, TaskController.STATE_ACCEPTED); ;
+                    List<QuestInfoBase> wantedQuestInfos = AppCC.instance.taskController.getTaskStateListBy(TaskConfigData.TYPE_WANTED, TaskController.STATE_ACCEPTED); ;
                     if (wantedQuestInfos.Count > 0)
                     {
                         // With directCommit the panel is already open, so the list is switched in
@@ -177,11 +177,11 @@ namespace CyviDor
                         // the panel.
                         if (directCommit)
                         {
-                            mediator.getView().setTaskList(CommonEnumDefine.TASK_FUNCTION_TYPE_DAILY);
+                            mediator.getView().setTaskList(TaskConfigData.TYPE_DAILY);
                         }
                         else
                         {
-                            ApplicationFacade.getInstance().SendNotification(NotificationNames.TRY_OPEN_TASK_TAP, CommonEnumDefine.TASK_FUNCTION_TYPE_DAILY.ToString());
+                            ApplicationFacade.getInstance().SendNotification(NotificationNames.TRY_OPEN_TASK_TAP, TaskConfigData.TYPE_DAILY.ToString());
                         }
                         // Returning here means no path is sought while the daily tab is shown;
                         // with zero accepted quests of the kind, the code instead falls through to
@@ -192,16 +192,16 @@ namespace CyviDor
 
                 if (targetCfg.getType() == TaskTargetConfigData.TYPE_DAILY_TASK  )
                 {
-                    List<QuestInfoBase> dailyQuestInfos = AppCC.instance.taskController.getTaskStateListBy(CommonEnumDefine.TASK_FUNCTION_TYPE_DAILY, TaskController.STATE_ACCEPTED); ;
+                    List<QuestInfoBase> dailyQuestInfos = AppCC.instance.taskController.getTaskStateListBy(TaskConfigData.TYPE_DAILY, TaskController.STATE_ACCEPTED); ;
                     if (dailyQuestInfos.Count> 0 )
                     {
                         if (directCommit)
                         {
-                            mediator.getView().setTaskList( CommonEnumDefine.TASK_FUNCTION_TYPE_DAILY);
+                            mediator.getView().setTaskList( TaskConfigData.TYPE_DAILY);
                         }
                         else
                         {
-                            ApplicationFacade.getInstance().SendNotification(NotificationNames.TRY_OPEN_TASK_TAP, CommonEnumDefine.TASK_FUNCTION_TYPE_DAILY.ToString());
+                            ApplicationFacade.getInstance().SendNotification(NotificationNames.TRY_OPEN_TASK_TAP, TaskConfigData.TYPE_DAILY.ToString());
                         }
                         return;
                     }
@@ -228,7 +228,7 @@ namespace CyviDor
                     }
                     else
                     {
-                        GameFunction.showMediator(ModuleName.TASK_PANEL_MEDIATOR);
+                        GameFunction.showMediator(WindowMediatorNameDefine.TASK_PANEL_MEDIATOR);
                     }
                 }
                 else
@@ -250,7 +250,7 @@ namespace CyviDor
                     }
                     else
                     {
-                        GameFunction.showMediator(ModuleName.TASK_PANEL_MEDIATOR);
+                        GameFunction.showMediator(WindowMediatorNameDefine.TASK_PANEL_MEDIATOR);
                     }
                 }
                 else
@@ -279,7 +279,7 @@ namespace CyviDor
             int taskTargetID = AppCC.instance.taskController.getCurShowTargetID(taskID);
 
             TaskTargetConfigData targetCfg = ConfigDataManagerCenter.getInstance().getData
-                (ConfigType.TASK_TARGET, taskTargetID) as TaskTargetConfigData;
+                ((int)ConfigDataType.CONFIG_TASK_TARGET, taskTargetID) as TaskTargetConfigData;
 
 
             if (targetCfg.getNpcTalkSubType() == TaskTargetConfigData.NPC_JUST_TALK)
@@ -348,11 +348,11 @@ namespace CyviDor
             int taskTargetID = AppCC.instance.taskController.getCurShowTargetID(taskID);
 
             TaskTargetConfigData targetCfg = ConfigDataManagerCenter.getInstance().getData
-                (ConfigType.TASK_TARGET, taskTargetID) as TaskTargetConfigData;
+                ((int)ConfigDataType.CONFIG_TASK_TARGET, taskTargetID) as TaskTargetConfigData;
 
             // The NPC config is looked up here but never read below.
             NPCConfigData npcCfg = ConfigDataManagerCenter.getInstance().getData
-                (ConfigType.NPC, npcID) as NPCConfigData;
+                ((int)ConfigDataType.CONFIG_NPC, npcID) as NPCConfigData;
 
 
             NPCTalkVO vo = new NPCTalkVO();
@@ -415,11 +415,11 @@ namespace CyviDor
                 int sysID = 0;
                 if (m_openTap == 3)
                 {
-                    sysID = CommonEnumDefine.SYS_TASK_WANTED;
+                    sysID = (int)global::com.bridano.v2.enm.kSysID.enmSystemID_Wanted;
                 }
                 else if(m_openTap ==4)
                 {
-                    sysID = CommonEnumDefine.SYS_ID_DAILY_TASK;
+                    sysID = (int)global::com.bridano.v2.enm.kSysID.enmSystemID_RishTask;
                 }
                 bool isOpened = AppCC.instance.myPlayerController.isSysOpen(sysID);
                 if( isOpened == true )
@@ -485,7 +485,7 @@ namespace CyviDor
                 // taskCfg is not null-checked before getType is called in the "doing" and "finish"
                 // branches.
                 TaskConfigData taskCfg = ConfigDataManagerCenter.getInstance().getData
-                            (ConfigType.TASK, taskid) as TaskConfigData;
+                            ((int)ConfigDataType.CONFIG_TASK, taskid) as TaskConfigData;
 
                 // Main quests skip the per-action branches and always route through
                 // mainTaskFindTarget in direct mode.
@@ -503,7 +503,7 @@ namespace CyviDor
                 if (param.Equals("accept"))
                 {
                     // 接取的任务，前往
-                    if (m_view.getCurSelect() == CommonEnumDefine.TASK_FUNCTION_TYPE_DAILY)
+                    if (m_view.getCurSelect() == TaskConfigData.TYPE_DAILY)
                     {
                         ApplicationFacade.getInstance().SendNotification(NotificationNames.TRY_FIND_PATH, PathVO.createVO(PathConfigData.ID_RISK_BOARD, RiskMediator.show_none));
                     }
@@ -522,7 +522,7 @@ namespace CyviDor
                 else if (param.Equals("doing"))
                 {
                     // 进行中的任务，前往
-                    if (taskCfg.getType() == CommonEnumDefine.TASK_FUNCTION_TYPE_WANTED)
+                    if (taskCfg.getType() == TaskConfigData.TYPE_WANTED)
                     {
                         
                         WantedTaskItemWrapper.onClickWantedTask(taskid);
@@ -535,7 +535,7 @@ namespace CyviDor
                         int curShowTarget = AppCC.instance.taskController.getCurShowTargetID(taskid);
 
                         TaskTargetConfigData targetCfg = ConfigDataManagerCenter.getInstance().getData
-                            (ConfigType.TASK_TARGET, curShowTarget) as TaskTargetConfigData;
+                            ((int)ConfigDataType.CONFIG_TASK_TARGET, curShowTarget) as TaskTargetConfigData;
 
 
                         ApplicationFacade.getInstance().SendNotification(NotificationNames.TRY_FIND_PATH, PathVO.createVO(targetCfg.getPathID()));
@@ -544,13 +544,13 @@ namespace CyviDor
                 }
                 else if (param.Equals("finish"))
                 {
-                    if (taskCfg.getType() == CommonEnumDefine.TASK_FUNCTION_TYPE_DAILY)
+                    if (taskCfg.getType() == TaskConfigData.TYPE_DAILY)
                     {
                         // Daily quests are handed in at the risk board, and gang quests at the
                         // gang NPC; every other kind is committed right away.
                         ApplicationFacade.getInstance().SendNotification(NotificationNames.TRY_FIND_PATH, PathVO.createVO(PathConfigData.ID_RISK_BOARD, RiskMediator.show_task));
                     }
-                    else if( taskCfg.getType() == CommonEnumDefine.TASK_FUNCTION_TYPE_BANGHUI )
+                    else if( taskCfg.getType() == TaskConfigData.TYPE_GANG )
                     {
                         ApplicationFacade.getInstance().SendNotification(NotificationNames.FIND_GANG_TASK_NPC);
 
@@ -571,11 +571,11 @@ namespace CyviDor
             {
                 // Only the daily and gang tabs lead anywhere; on any other tab this button does
                 // nothing.
-                if (m_view.m_curSelectType == CommonEnumDefine.TASK_FUNCTION_TYPE_DAILY)
+                if (m_view.m_curSelectType == TaskConfigData.TYPE_DAILY)
                 {
                     ApplicationFacade.getInstance().SendNotification(NotificationNames.TRY_FIND_PATH, PathVO.createVO(PathConfigData.ID_RISK_BOARD, RiskMediator.show_none));
                 }
-                else if (m_view.m_curSelectType == CommonEnumDefine.TASK_FUNCTION_TYPE_BANGHUI )
+                else if (m_view.m_curSelectType == TaskConfigData.TYPE_GANG )
                 {
                     ApplicationFacade.getInstance().SendNotification(NotificationNames.FIND_GANG_TASK_NPC);
                    

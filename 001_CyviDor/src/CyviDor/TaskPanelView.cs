@@ -29,7 +29,7 @@ namespace CyviDor
         public UIImageButtonWrapper m_btnCoin;
         public UIImageButtonWrapper m_btnClose;
         [HideInInspector]
-        public int m_curSelectType = TaskConfigData.TASK_TYPE_MAIN;
+        public int m_curSelectType = TaskConfigData.TYPE_MAIN;
         protected int m_curTaskID = 0;
 
         protected int m_toggleDefaultLocalDepth = 5;
@@ -142,7 +142,7 @@ namespace CyviDor
         }
         public static string getTitle(int type)
         {
-            if (type == TaskConfigData.TASK_TYPE_MAIN)
+            if (type == TaskConfigData.TYPE_MAIN)
             {
                 return LanguageConfig.instance.getCommonString(339);
             }
@@ -235,19 +235,19 @@ namespace CyviDor
 
             foreach (QuestInfoBase item in list)
             {
-                if (item.status == (int)TASK_STATUS.PROGRESS)
+                if (item.status == TaskController.TASK_STATUS_DOING)
                 {
                     m_progressList.Add(item);
                 }
-                else if (item.status == (int)TASK_STATUS.ACHIVED)
+                else if (item.status == TaskController.TASK_STATUS_FINISH)
                 {
                     m_finsihList.Add(item);
                 }
-                else if (item.status == (int)TASK_STATUS.COMMIT)
+                else if (item.status == TaskController.TASK_STATUS_COMMIT)
                 {
                     m_commitList.Add(item);
                 }
-                else if (item.status == (int)TASK_STATUS.CANACCEPT)
+                else if (item.status == TaskController.TASK_STATUS_START)
                 {
                     m_canAcceptList.Add(item);
                 }
@@ -291,15 +291,15 @@ namespace CyviDor
                 {
 					// The risks tab also shows badges for gang tasks, because the risks list also
 					// contains gang quests.
-					hasCommitTask = AppCC.instance.taskController.hasCanCommitTaskBy (TaskConfigData.TASK_TYPE_GANG);	
+					hasCommitTask = AppCC.instance.taskController.hasCanCommitTaskBy (TaskConfigData.TYPE_GANG);	
                 }
                 if (!hasDoingTask && type == TaskConfigData.TASK_TYPE_RISKS)
                 {
-					hasDoingTask = AppCC.instance.taskController.hasDoingTaskBy (TaskConfigData.TASK_TYPE_GANG);	
+					hasDoingTask = AppCC.instance.taskController.hasDoingTaskBy (TaskConfigData.TYPE_GANG);	
 				}
                 if (!hasNotice && type == TaskConfigData.TASK_TYPE_RISKS)
                 {
-                    hasNotice = AppCC.instance.taskController.hasTaskNewNoticeBy(TaskConfigData.TASK_TYPE_GANG);
+                    hasNotice = AppCC.instance.taskController.hasTaskNewNoticeBy(TaskConfigData.TYPE_GANG);
                 }
 				item.m_userWrapper.hide();
 				item.m_userLabel.hide();
@@ -352,7 +352,7 @@ namespace CyviDor
             {
                 // Gang quests are merged into the risks tab, skipping status 1 and 4, and the
                 // merged list is then sorted by status group.
-                List<QuestInfoBase> rlist = ApplicationControllerCenter.getInstance().taskController.getTaskListBy(TaskConfigData.TASK_TYPE_GANG,true);
+                List<QuestInfoBase> rlist = ApplicationControllerCenter.getInstance().taskController.getTaskListBy(TaskConfigData.TYPE_GANG,true);
                 foreach (QuestInfoBase item in rlist)
                 {
                     if (item.status == 1 || item.status == 4)
@@ -363,7 +363,7 @@ namespace CyviDor
                 }                
                 sortedList = sortRiskList(m_taskList);			
             }
-            else if (m_curSelectType == TaskConfigData.TASK_TYPE_MAIN)
+            else if (m_curSelectType == TaskConfigData.TYPE_MAIN)
             {
                 this.m_taskList.Sort(Compare);
                 sortedList = m_taskList;
@@ -400,7 +400,7 @@ namespace CyviDor
                 }
 
                 String indexStr = string.Empty;
-                if (m_curSelectType == TaskConfigData.TASK_TYPE_MAIN)
+                if (m_curSelectType == TaskConfigData.TYPE_MAIN)
                 {
                     // Main quest numbers count down from the unfiltered list size. With 10 quests
                     // the first row shows the number for 10 and the last row the number for 1.

@@ -20,7 +20,7 @@ namespace CyviDor
         protected MessageAwardDropNoti m_taskAwardMsg;
         public static int INDEX_COMMIT_TASK = 2;
 
-        public TaskPromptMediator() : base("TASK_PROMPT_MEDIATOR", "TaskPromptPF", CommonEnumDefine.PromptLevel.PL_0, -1, false, false, false, false)
+        public TaskPromptMediator() : base("TASK_PROMPT_MEDIATOR", "TaskPromptPF", CommonEnumDefine.PromptLevel.Common, -1, false, false, false, false)
         {
         }
 

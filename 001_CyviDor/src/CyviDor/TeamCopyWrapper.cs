@@ -170,7 +170,7 @@ namespace CyviDor
 				}
 
 				//隐藏队系统
-				GameFunction.hideMediator(WindowName.TEAM_WINDOW_MEDIATOR);
+				GameFunction.hideMediator(WindowMediatorNameDefine.TEAM_WINDOW_MEDIATOR);
 			}
 		}
 

@@ -234,7 +234,7 @@ namespace CyviDor
         //进阶之路
         public void setEliteMainDetails(int copyID)
         {
-            CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigCategory.COPY, copyID) as CopyConfigData;
+            CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, copyID) as CopyConfigData;
             // Reset runs before the null check so an item reused for a missing copy ends up blank
             // rather than showing the previous entry.
             this.reset();
@@ -247,7 +247,7 @@ namespace CyviDor
 
             this.setParam(copyConfig);
 
-            IsLandBagConfigData bagConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigCategory.ISLAND, copyConfig.getIslandID()) as IsLandBagConfigData;
+            IsLandBagConfigData bagConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ISLAND_BAG, copyConfig.getIslandID()) as IsLandBagConfigData;
             setIcon(bagConfig.getTeamIcon());
 
             m_titleTxt.m_label.text = copyConfig.getCopyName();
@@ -356,7 +356,7 @@ namespace CyviDor
 
             // Only the first copy of the battle supplies the open level and drops for both fight
             // types.
-            CopyConfigData copyConfig = CDMC.instance.getData((int)ConfigCategory.COPY, config.getCopyList()[0]) as CopyConfigData;
+            CopyConfigData copyConfig = CDMC.instance.getData((int)ConfigDataType.COPY, config.getCopyList()[0]) as CopyConfigData;
             m_titleTxt.m_label.text = config.getBattleName();
 
             if (config.getFightType() == 2)

@@ -89,8 +89,8 @@ namespace CyviDor
             m_btnJoin.setParam(teamInfo.teamid);
 
             
-            BattleConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigCategory.BATTLE, teamInfo.battleid) as BattleConfigData;
-            CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigCategory.COPY, teamInfo.copyid) as CopyConfigData;
+            BattleConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.BATTLE, teamInfo.battleid) as BattleConfigData;
+            CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, teamInfo.copyid) as CopyConfigData;
             m_nameTxt.text = config.getBattleName();
             // Without a zone id, -1 is passed to build the captain name.
             int zoneValue = -1;
@@ -136,7 +136,7 @@ namespace CyviDor
                 }
 
                 // The open level comes from the battle's first copy, not from teamInfo.copyid.
-                CopyConfigData config2 = ConfigDataManagerCenter.getInstance().getData((int)ConfigCategory.COPY, config.getCopyList()[0]) as CopyConfigData;
+                CopyConfigData config2 = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, config.getCopyList()[0]) as CopyConfigData;
                 int playerLv = AppCC.instance.myPlayerController.getRoleData().getLevel();
                 int reqLv = config2.getOpenLevel();
                 m_noOpenTxt.text = LanguageConfig.instance.getCommonString(605, reqLv);
@@ -162,8 +162,8 @@ namespace CyviDor
                 }
 
                 int playerLv = AppCC.instance.myPlayerController.getRoleData().getLevel();
-                XiuXingInfoConfigData xxConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigCategory.XIUXING, modelID) as XiuXingInfoConfigData;
-                CopyConfigData realCopyConfig = xxConfig != null ? ConfigDataManagerCenter.getInstance().getData((int)ConfigCategory.COPY, xxConfig.getCopy()) as CopyConfigData : null;
+                XiuXingInfoConfigData xxConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.Xiuxing, modelID) as XiuXingInfoConfigData;
+                CopyConfigData realCopyConfig = xxConfig != null ? ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, xxConfig.getCopy()) as CopyConfigData : null;
                 // An unknown model leaves the join button hidden, so such teams cannot be joined
                 // from this row.
                 if (xxConfig != null)
@@ -209,7 +209,7 @@ namespace CyviDor
 
                 m_starCon.show();
 
-                CopyConfigData data = CDMC.instance.getData((int)ConfigCategory.COPY, teamInfo.copyid) as CopyConfigData; 
+                CopyConfigData data = CDMC.instance.getData((int)ConfigDataType.COPY, teamInfo.copyid) as CopyConfigData; 
 
                 List<KeyValueVO> clist = data.getPassConditionList();
                 int index = 0;

@@ -149,29 +149,29 @@ namespace CyviDor
                 // needs.
                 m_leftCount.hide();
                 m_energyTxt.hide();
-                if (m_fightType == (int)BattleConfigData.FightType.COPY)
+                if (m_fightType == (int)BattleConfigData.FIGHT_TYPE_PVE)
                 {
                     m_leftCount.show();
                     setLeftCount();
 
-                    m_teamTitleTxt.text = LanguageConfig.getInstance().getCommonString(2375);
+                    m_teamTitleTxt.text = LanguageConfig.instance.getCommonString(2375);
                 }
-                else if (m_fightType == (int)BattleConfigData.FightType.TEAM_SECRET)
+                else if (m_fightType == (int)BattleConfigData.FIGHT_TYPE_TEAM_SECRET)
                 {
                     m_btnCreate.isEnabled = true;
                     m_leftCount.hide();
 
-                    m_teamTitleTxt.text = LanguageConfig.getInstance().getCommonString(2376);
+                    m_teamTitleTxt.text = LanguageConfig.instance.getCommonString(2376);
                 }
-                else if (m_fightType == (int)BattleConfigData.FightType.XIUXING)
+                else if (m_fightType == (int)BattleConfigData.FIGHT_TYPE_XIUXING)
                 {
                     setXIuXingInfo();
-                    m_teamTitleTxt.text = LanguageConfig.getInstance().getCommonString(2418);
+                    m_teamTitleTxt.text = LanguageConfig.instance.getCommonString(2418);
                 }
-                else if (m_fightType == (int)BattleConfigData.FightType.ELITEMAIN)
+                else if (m_fightType == (int)BattleConfigData.FIGHT_TYPE_ELITE_MAIN)
                 {
                     setNumDetails();
-                    m_teamTitleTxt.text = LanguageConfig.getInstance().getCommonString(1087);
+                    m_teamTitleTxt.text = LanguageConfig.instance.getCommonString(1087);
                 }
 
 
@@ -193,7 +193,7 @@ namespace CyviDor
 
         public void setNumDetails()
         {
-            if (m_fightType == (int)BattleConfigData.FightType.ELITEMAIN)
+            if (m_fightType == (int)BattleConfigData.FIGHT_TYPE_ELITE_MAIN)
             {
                 m_energyTxt.show();
                 RoleData playerData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
@@ -216,7 +216,7 @@ namespace CyviDor
         public void setLeftCount(){
 
 
-            if(m_fightType == (int)BattleConfigData.FightType.COPY)
+            if(m_fightType == (int)BattleConfigData.FIGHT_TYPE_PVE)
             {
 
                 LimitInfo commonCopyInfo = AppCC.instance.myPlayerController.getDayLimitInfo(47);
@@ -234,7 +234,7 @@ namespace CyviDor
                     commonLeftCount = 0;
                 }
 
-                m_leftCount.m_label.text = LanguageConfig.getInstance().getCommonString(916, commonLeftCount);
+                m_leftCount.m_label.text = LanguageConfig.instance.getCommonString(916, commonLeftCount);
                 
                 // With no common runs left, creating an adventure team is blocked. Every other
                 // mode re-enables the button in its own branch of the fightType setter.
@@ -415,7 +415,7 @@ namespace CyviDor
             {
                 int myLevel = AppCC.instance.myPlayerController.getRoleData().getLevel();
                 battleData = ConfigDataManagerCenter.getInstance().getData(82, teamInfo.battleid) as BattleConfigData;
-                if (battleData.getFightType() == (int)BattleConfigData.FightType.COPY)
+                if (battleData.getFightType() == (int)BattleConfigData.FIGHT_TYPE_PVE)
                 {
                     // The adventure open level comes from the first copy in the battle's copy
                     // list. The level text flashes while the player is below it.
@@ -432,11 +432,11 @@ namespace CyviDor
 
                     m_createItemWrapper.setDetails(battleData);
                 }
-                else if (battleData.getFightType() == (int)BattleConfigData.FightType.ELITEMAIN)
+                else if (battleData.getFightType() == (int)BattleConfigData.FIGHT_TYPE_ELITE_MAIN)
                 {
                     m_createItemWrapper.setEliteMainDetails(teamInfo.copyid);
                 }
-                else if (battleData.getFightType() == (int)BattleConfigData.FightType.XIUXING)
+                else if (battleData.getFightType() == (int)BattleConfigData.FIGHT_TYPE_XIUXING)
                 {
                     // The option id defaults to 1 when vparam has no second entry.
                     int xiuXingID = 1;
@@ -447,7 +447,7 @@ namespace CyviDor
 
                     m_createItemWrapper.setXiuXingDetails(teamInfo.copyid, xiuXingID);
                 }
-                else if (battleData.getFightType() == (int)BattleConfigData.FightType.TEAM_SECRET)
+                else if (battleData.getFightType() == (int)BattleConfigData.FIGHT_TYPE_TEAM_SECRET)
                 {
                     m_createItemWrapper.setDetails(battleData);
 
@@ -500,7 +500,7 @@ namespace CyviDor
                 }
                 CopyConfigData copyConfigData = ConfigDataManagerCenter.getInstance().getData(9, copyID) as CopyConfigData;
 
-                if (battleData.getFightType() == (int)BattleConfigData.FightType.COPY)
+                if (battleData.getFightType() == (int)BattleConfigData.FIGHT_TYPE_PVE)
                 {
                     if (myLevel < copyConfigData.getOpenLevel())
                     {
@@ -517,7 +517,7 @@ namespace CyviDor
                         continue;
                     }
                 }
-                else if (battleData.getFightType() == (int)BattleConfigData.FightType.TEAM_SECRET)
+                else if (battleData.getFightType() == (int)BattleConfigData.FIGHT_TYPE_TEAM_SECRET)
                 {
                     int curDoneBattleID = AppCC.instance.teamController.getCurTeamSecretBattleID();
                     // A curDoneBattleID of zero or below means no limit. Otherwise teams whose
@@ -527,14 +527,14 @@ namespace CyviDor
                         continue;
                     }
                 }
-                else if (battleData.getFightType() == (int)BattleConfigData.FightType.ELITEMAIN)
+                else if (battleData.getFightType() == (int)BattleConfigData.FIGHT_TYPE_ELITE_MAIN)
                 {
                     int state = AppCC.instance.copyController.getCopyState(teamInfo.copyid);
                     // Elite teams whose copy state is 0 are skipped.
                     if (state == 0)
                         continue;
                 }
-                else if (battleData.getFightType() == (int)BattleConfigData.FightType.XIUXING)
+                else if (battleData.getFightType() == (int)BattleConfigData.FIGHT_TYPE_XIUXING)
                 {
                     int curXiuXingID = 0;
                     if (teamInfo.vparam.Count > 0)
@@ -569,7 +569,7 @@ namespace CyviDor
                     CopyConfigData lastMonsterTypeInfo = ConfigDataManagerCenter.getInstance().getData(9, lastBattleData.getCopyList()[0]) as CopyConfigData;
                     // Adventure prefers the highest open level. On a tie, the team with more
                     // members wins, and an equal count keeps the earlier team.
-                    if (battleData.getFightType() == (int)BattleConfigData.FightType.COPY) // 冒险 [怪物集合按等级排序]
+                    if (battleData.getFightType() == (int)BattleConfigData.FIGHT_TYPE_PVE) // 冒险 [怪物集合按等级排序]
                     {
 
                         int lastLevel = lastMonsterTypeInfo.getOpenLevel();
@@ -585,7 +585,7 @@ namespace CyviDor
                             }
                         }
                     }
-                    else if (battleData.getFightType() == (int)BattleConfigData.FightType.TEAM_SECRET) // 修罗
+                    else if (battleData.getFightType() == (int)BattleConfigData.FIGHT_TYPE_TEAM_SECRET) // 修罗
                     {
                         // Asura prefers the lowest battle id. On a tie, the team with more members
                         // wins.
@@ -602,7 +602,7 @@ namespace CyviDor
                         }
                        
                     }
-                    else if (battleData.getFightType() == (int)BattleConfigData.FightType.ELITEMAIN)//精英
+                    else if (battleData.getFightType() == (int)BattleConfigData.FIGHT_TYPE_ELITE_MAIN)//精英
                     {
                         // eliteTeamID is tracked apart from teamID. It moves only to a team with
                         // the same copy id and more members.
@@ -640,14 +640,14 @@ namespace CyviDor
             if (teamID != 0)
             {
                 // In elite mode, eliteTeamID replaces the ranked teamID whenever it is positive.
-                if (m_fightType == (int)BattleConfigData.FightType.ELITEMAIN)
+                if (m_fightType == (int)BattleConfigData.FIGHT_TYPE_ELITE_MAIN)
                 {
                     if (eliteTeamID > 0)
                     { 
                         teamID = eliteTeamID;
                     }
                 }
-                else if (m_fightType == (int)BattleConfigData.FightType.XIUXING)
+                else if (m_fightType == (int)BattleConfigData.FIGHT_TYPE_XIUXING)
                 {
                     // Training joins go through the extra checks, which may open a prompt and
                     // answer false. The join then continues from onPromptResponse.
@@ -662,7 +662,7 @@ namespace CyviDor
             else
             {
                 // No team passed the filters, so a hint is shown instead of joining.
-                AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.getInstance().getCommonString(923), true, PromptDefine.AudioStyle.Common);
+                AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(923), true, PromptDefine.AudioStyle.Common);
             }
         }
 
@@ -678,21 +678,21 @@ namespace CyviDor
             }
             else if (wrapper.Equals(m_btnCreate))
             {
-                if (m_fightType == (int)BattleConfigData.FightType.COPY)
+                if (m_fightType == (int)BattleConfigData.FIGHT_TYPE_PVE)
                 {
                     ApplicationFacade.getInstance().SendNotification("OPEN_TEAM_VIEW", TeamView.CREATE);
 
                 }
-                else if (m_fightType == (int)BattleConfigData.FightType.TEAM_SECRET)
+                else if (m_fightType == (int)BattleConfigData.FIGHT_TYPE_TEAM_SECRET)
                 {
                     ApplicationFacade.getInstance().SendNotification("SHOW_TEAM_SECRET");
 
                 }
-                else if (m_fightType == (int)BattleConfigData.FightType.XIUXING)
+                else if (m_fightType == (int)BattleConfigData.FIGHT_TYPE_XIUXING)
                 {
                     GameFunction.showMediator("XIUXING_MEDIATOR");
                 }
-                else if (m_fightType == (int)BattleConfigData.FightType.ELITEMAIN)
+                else if (m_fightType == (int)BattleConfigData.FIGHT_TYPE_ELITE_MAIN)
                 {
                     ApplicationFacade.getInstance().SendNotification("SHOW_TEAM_ELITE_MAIN");
                 }
@@ -725,7 +725,7 @@ namespace CyviDor
             {
                 int teamID = (int)wrapper.getParam();
 
-                if (m_fightType == (int)BattleConfigData.FightType.XIUXING)
+                if (m_fightType == (int)BattleConfigData.FIGHT_TYPE_XIUXING)
                 {
                     if (!canJoinWeaponCopy(teamID))
                     {
@@ -824,7 +824,7 @@ namespace CyviDor
 
             bool joinTeam = false;
 
-            if (p.type == XiuXingMediator.PromptParams.ParamType.CannotFullOnce)
+            if (p.type == XiuXingMediator.PromptParams.ParamType.PackCheck)
             {
                 if (buttonStyle == PromptDefine.ButtonStyle.Ok)
                 {

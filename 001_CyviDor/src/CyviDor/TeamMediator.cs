@@ -590,7 +590,7 @@ namespace CyviDor
                 {
                     ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(
                        LanguageConfig.instance.getCommonString(2387), string.Empty,
-                        "vipup", PromptDefine.ButtonStyle.BtnNO_BtnYes,
+                        "vipup", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel,
                         this, PromptDefine.AudioStyle.Confirm);
                 }
                
@@ -810,7 +810,7 @@ namespace CyviDor
                     string str = LanguageConfig.instance.getCommonString(917);
                     ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(
                         str, string.Empty,
-                        "quitteam", PromptDefine.ButtonStyle.BtnNO_BtnYes,
+                        "quitteam", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel,
                         this, PromptDefine.AudioStyle.Confirm);
                 }
                 else
@@ -858,7 +858,7 @@ namespace CyviDor
 
             bool needCreateTeam = false;
 
-            if (xiuxingParam.type == XiuXingMediator.PromptParams.ParamType.NoVIP)
+            if (xiuxingParam.type == XiuXingMediator.PromptParams.ParamType.PackCheck)
             {
                 if (buttonStyle == PromptDefine.ButtonStyle.Ok)
                 {
@@ -892,7 +892,7 @@ namespace CyviDor
             {//铜钱
                 if (buttonStyle == PromptDefine.ButtonStyle.Ok)
                 {
-                    ApplicationFacade.getInstance().SendNotification("OPEN_BUY_ATTRI", CC.Model.BuyWindow.BuyType.Coin);
+                    ApplicationFacade.getInstance().SendNotification("OPEN_BUY_ATTRI", (int)global::com.bridano.v2.enm.kValueType.enmValueType_Coin);
                 }
             }
             else if (xiuxingParam.type == XiuXingMediator.PromptParams.ParamType.NoGoldOnce ||
@@ -900,7 +900,7 @@ namespace CyviDor
             {//元宝
                 if (buttonStyle == PromptDefine.ButtonStyle.Ok)
                 {
-                    ApplicationFacade.getInstance().SendNotification("OPEN_BUY_ATTRI", CC.Model.BuyWindow.BuyType.Gold);
+                    ApplicationFacade.getInstance().SendNotification("OPEN_BUY_ATTRI", (int)global::com.bridano.v2.enm.kValueType.enmValueType_Gold);
                 }
             }
             else if(xiuxingParam.type == XiuXingMediator.PromptParams.ParamType.CannotFullCommonFight)

@@ -56,17 +56,17 @@ namespace CyviDor
         {
             base.onDispose(destroy);
 
-            UIWrapperHelper.instance.dispose(m_powerNumberWrapper);
+            UIWrapperHelper.instance.dispose(m_powerNumberWrapper, false, destroy);
             m_powerNumberWrapper = null;
-            UIWrapperHelper.instance.dispose(m_avatar);
+            UIWrapperHelper.instance.dispose(m_avatar, false, destroy);
             m_avatar = null;
-            UIWrapperHelper.instance.dispose(m_btnDel);
+            UIWrapperHelper.instance.dispose(m_btnDel, false, destroy);
             m_btnDel = null;
-            UIWrapperHelper.instance.dispose(m_captainSP);
+            UIWrapperHelper.instance.dispose(m_captainSP, false, destroy);
             m_captainSP = null;
-            UIWrapperHelper.instance.dispose(m_btnCheck);
+            UIWrapperHelper.instance.dispose(m_btnCheck, false, destroy);
             m_btnCheck = null;
-            UIWrapperHelper.instance.dispose(m_costTxt);
+            UIWrapperHelper.instance.dispose(m_costTxt, false, destroy);
             m_costTxt = null;
            
         }

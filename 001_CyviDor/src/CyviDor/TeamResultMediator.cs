@@ -4,7 +4,6 @@ namespace CyviDor {
     using com.bridano.v2.item;
     using PureMVC.Interfaces;
     using UnityEngine;
-    using GameFunction = GameFunction;
 
     /// <summary>
     /// Mediator for the team dungeon result screen. Closing either panel exits the battle copy and
@@ -18,7 +17,7 @@ namespace CyviDor {
 
         public TeamResultMediator()
             : base("TEAM_RESULT_MEDIATOR", "TeamResultPF",
-            CommonEnumDefine.WindowLayerIndex.Top1, -1, false, 0.0f, false, false, true) {
+            CommonEnumDefine.WindowLayerIndex.FullScreen, -1, false, 0.0f, false, false, true) {
         }
 
         protected override void doInitUIs(GameObject view) {

@@ -161,7 +161,7 @@ namespace CyviDor
 			if (this.m_cardExtraCostTxt.visible)
 			{
 				string commonString2 = LanguageConfig.instance.getCommonString(2532, new object[0]);
-				ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(commonString2, string.Empty, StringUtils.combine("digextra", new object[0]), PromptDefine.ButtonStyle.Ok_and_Cancel, this, PromptDefine.AudioStyle.Confirm);
+				ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(commonString2, string.Empty, StringUtils.combine("digextra", new object[0]), PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
 				return;
 			}
 			this.dig2Server();
@@ -215,7 +215,7 @@ namespace CyviDor
 				if (num > 0)
 				{
 					string commonString = LanguageConfig.instance.getCommonString(1855, new object[0]);
-					ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(commonString, string.Empty, "digout", PromptDefine.ButtonStyle.Ok_and_Cancel, this, PromptDefine.AudioStyle.Confirm);
+					ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(commonString, string.Empty, "digout", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
 				}
 				else
 				{

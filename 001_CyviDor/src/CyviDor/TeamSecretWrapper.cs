@@ -49,33 +49,33 @@ namespace CyviDor
         protected override void onDispose(bool destroy)
         {
             base.onDispose(destroy);
-            UIWrapperHelper.instance.dispose(m_cengEffectList);
+            UIWrapperHelper.instance.dispose(m_cengEffectList, false, destroy);
             m_cengEffectList = null;
-            UIWrapperHelper.instance.dispose(m_rightCon);
+            UIWrapperHelper.instance.dispose(m_rightCon, false, destroy);
             m_rightCon = null;
-            UIWrapperHelper.instance.dispose(m_btnCheck);
+            UIWrapperHelper.instance.dispose(m_btnCheck, false, destroy);
             m_btnCheck = null;
-            UIWrapperHelper.instance.dispose(m_costTxt);
+            UIWrapperHelper.instance.dispose(m_costTxt, false, destroy);
             m_costTxt = null;
 
-            UIWrapperHelper.instance.dispose(m_leftCon);
+            UIWrapperHelper.instance.dispose(m_leftCon, false, destroy);
             m_leftCon = null;
-            UIWrapperHelper.instance.dispose(m_cengList);
+            UIWrapperHelper.instance.dispose(m_cengList, false, destroy);
             m_cengList = null;
-            UIWrapperHelper.instance.dispose(m_curTxt);
+            UIWrapperHelper.instance.dispose(m_curTxt, false, destroy);
             m_curTxt = null;
-            UIWrapperHelper.instance.dispose(m_maxFloorTxt);
+            UIWrapperHelper.instance.dispose(m_maxFloorTxt, false, destroy);
             m_maxFloorTxt = null;
 
-            UIWrapperHelper.instance.dispose(m_secAwardList);
+            UIWrapperHelper.instance.dispose(m_secAwardList, false, destroy);
             m_secAwardList = null;
-            UIWrapperHelper.instance.dispose(m_btnClose);
+            UIWrapperHelper.instance.dispose(m_btnClose, false, destroy);
             m_btnClose = null;
-            UIWrapperHelper.instance.dispose(m_titleTxt);
+            UIWrapperHelper.instance.dispose(m_titleTxt, false, destroy);
             m_titleTxt = null;
-            UIWrapperHelper.instance.dispose(m_historyTxt);
+            UIWrapperHelper.instance.dispose(m_historyTxt, false, destroy);
             m_historyTxt = null;
-            UIWrapperHelper.instance.dispose(m_contentWrapper);
+            UIWrapperHelper.instance.dispose(m_contentWrapper, false, destroy);
             m_contentWrapper = null;
             m_contentTran = null;
         }
@@ -335,7 +335,7 @@ namespace CyviDor
             {
                 return;
             }
-            UIWrapperHelper.instance.destroy(ui);
+            UIWrapperHelper.instance.destroy(ui, true);
             ui = null;
         }
 

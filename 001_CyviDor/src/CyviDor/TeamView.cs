@@ -37,16 +37,16 @@ namespace CyviDor
         {
             base.onDispose(destroy);
 
-            UIWrapperHelper.instance.dispose(m_btnClose);
+            UIWrapperHelper.instance.dispose(m_btnClose, false, destroy);
             m_btnClose = null;
             
-            UIWrapperHelper.instance.dispose(m_teamListWrapper);
+            UIWrapperHelper.instance.dispose(m_teamListWrapper, false, destroy);
             m_teamListWrapper = null;
-            UIWrapperHelper.instance.dispose(m_helpLabel);
+            UIWrapperHelper.instance.dispose(m_helpLabel, false, destroy);
             m_helpLabel = null;
-            UIWrapperHelper.instance.dispose(m_myTeamWrapper);
+            UIWrapperHelper.instance.dispose(m_myTeamWrapper, false, destroy);
             m_myTeamWrapper = null;
-            UIWrapperHelper.instance.dispose(m_createWrapper);
+            UIWrapperHelper.instance.dispose(m_createWrapper, false, destroy);
             m_createWrapper = null;
         }
 

@@ -25,7 +25,7 @@ namespace CyviDor
         private int m_type = 0;
 
         public TeamWindowMediator()
-            : base("TEAM_WINDOW_MEDIATOR", GameFunction.TEAM_WINDOW_PF_NAME, UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.eWindowNormal, -1, true)
+            : base("TEAM_WINDOW_MEDIATOR", GameFunction.TEAM_WINDOW_PF_NAME, UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1, true)
         {
 
         }
@@ -61,7 +61,7 @@ namespace CyviDor
                 {
                     // When the window is not visible, opening it runs doShowWindowInner, which
                     // calls initData itself.
-                    GameFunction.showMediators(GameFunction.TEAM_WINDOW_MEDIATOR_NAME);
+                    GameFunction.showMediators(WindowMediatorNameDefine.TEAM_WINDOW_MEDIATOR);
                 }
                 else
                 {
@@ -75,7 +75,7 @@ namespace CyviDor
                 //打开队伍
                 if (!this.isWindowVisibled())
                 {
-                    GameFunction.showMediators(GameFunction.TEAM_WINDOW_MEDIATOR_NAME);
+                    GameFunction.showMediators(WindowMediatorNameDefine.TEAM_WINDOW_MEDIATOR);
                 }
                 else
                 {

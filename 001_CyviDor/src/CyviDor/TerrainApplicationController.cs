@@ -257,7 +257,7 @@ namespace CyviDor
                 m_terrainPlayers.Add(player.getRoleData().uniqueID, player);
             }
             //
-            if ((m_pCurrentBaseCopyConfigData.getType() != CopyConfigData.COPY_CONFIG_TYPE)
+            if ((m_pCurrentBaseCopyConfigData.getType() != BaseCopyConfigData.TYPE_COPY)
                 && m_pCurrentBaseCopyConfigData.getType() != 7
                 && m_pCurrentBaseCopyConfigData.getType() != 6)
             {
@@ -270,7 +270,7 @@ namespace CyviDor
                     ApplicationControllerCenter.getInstance().timerController.addPlayer(player);
                 }
             }
-            else if (m_pCurrentBaseCopyConfigData.getType() == CopyConfigData.COPY_CONFIG_TYPE
+            else if (m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_COPY
                     && ApplicationControllerCenter.getInstance().battleApplicationController().isSyncKeyMode()
                     && ApplicationControllerCenter.getInstance().battleApplicationController().getBattleType() != BattleStateDefine.BattleType.BATTLE_TYPE_TEAM_PVP
                     && player != m_pMainPlayer)
@@ -533,7 +533,7 @@ namespace CyviDor
             {
                 // A repeated request for the copy being loaded is ignored while loading is still
                 // in progress.
-                if (m_pCurrentBaseCopyConfigData.getId() == nCopy && m_pCurrentBaseCopyConfigData.getType() == CopyConfigData.COPY_CONFIG_TYPE)
+                if (m_pCurrentBaseCopyConfigData.getId() == nCopy && m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_COPY)
                 {
                     if (GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.LOADING))
                         return;
@@ -658,7 +658,7 @@ namespace CyviDor
                 if (m_pCurrentBaseCopyConfigData.getId() == scene)
                 {
                     if (m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_CITY
-                        || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_ISLAND
+                        || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_COPY_ISLAND
                         || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_BUILDING
                         || m_pCurrentBaseCopyConfigData.getType() == 11
                         )
@@ -782,9 +782,9 @@ namespace CyviDor
             {
                 // Leaving a pet copy marks the change as FromPetCopy. Entering one below overrides
                 // it with ToPetCopy.
-                if (oldConfig.getType() == BaseCopyConfigData.TYPE_COPY && oldConfig is CopyConfigData && (oldConfig as CopyConfigData).getCopyType() == CopyConfigData.COPY_TYPE_PET_COPY)
+                if (oldConfig.getType() == BaseCopyConfigData.TYPE_COPY && oldConfig is CopyConfigData && (oldConfig as CopyConfigData).getCopyType() == CopyDefine.COPY_TYPE_PET)
                 {
-                     m_sceneChangeType = CommonEnumDefine.SceneChangeType.FromPetCopy;
+                     m_sceneChangeType = CommonEnumDefine.SceneChangeType.FromPrefabScene;
                 }
             }
             //
@@ -797,10 +797,10 @@ namespace CyviDor
                     if (pCopyConfigData != null)
                     {
                         // 进入宠物副本
-                        if (pCopyConfigData.getCopyType() == CopyConfigData.COPY_TYPE_PET_COPY)
+                        if (pCopyConfigData.getCopyType() == CopyDefine.COPY_TYPE_PET)
                         {
                             //
-                            m_sceneChangeType = CommonEnumDefine.SceneChangeType.ToPetCopy;
+                            m_sceneChangeType = CommonEnumDefine.SceneChangeType.ToPrefabScene;
                             // A non-empty prefix makes loading use the small-game prefab path
                             // instead of a regular scene.
                             m_scenePrefabPrefix = ResourcePath.getSmallGamePrefabPathRoot();
@@ -828,7 +828,7 @@ namespace CyviDor
 
             processSceneLeaveBGM(m_pLastBaseCopyConfigData, m_pCurrentBaseCopyConfigData);
 
-            if (m_sceneChangeType == CommonEnumDefine.SceneChangeType.ToPetCopy)
+            if (m_sceneChangeType == CommonEnumDefine.SceneChangeType.ToPrefabScene)
             {
                 //这个地方不应该close Window,应该是renew,兼容上一帧加载的界面还没有执行预设关闭动作的情况,降低出现界面闪退的情况
                 if (!string.IsNullOrEmpty(m_scenePrefabPrefix))
@@ -841,7 +841,7 @@ namespace CyviDor
                     ApplicationControllerCenter.getInstance().windowApplicationController().closeShownWindows(startLoadScene);
                 }
             }
-            else if (m_sceneChangeType == CommonEnumDefine.SceneChangeType.FromPetCopy)
+            else if (m_sceneChangeType == CommonEnumDefine.SceneChangeType.FromPrefabScene)
             {
                 ApplicationControllerCenter.getInstance().windowApplicationController().closeShownWindows(startLoadScene);
             }
@@ -915,7 +915,7 @@ namespace CyviDor
 
                 m_showTimeFlag = false;
             }
-            else if (m_pCurrentBaseCopyConfigData.getType() == CopyConfigData.COPY_CONFIG_TYPE)
+            else if (m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_COPY)
             {
                 bool canpreload = true;
 
@@ -943,7 +943,7 @@ namespace CyviDor
 
                 List<int> audioBanks = new List<int>();
                 CopyConfigData copyCfg = (CopyConfigData)m_pCurrentBaseCopyConfigData;
-                if (copyCfg.getCopyType() == CopyConfigData.COPY_TYPE_BOSSCOPY)
+                if (copyCfg.getCopyType() == CopyDefine.COPY_TYPE_WORLD_BOSS)
                 {
                     vo.loaderStyle = FullScreenLoaderView.LoaderStyle.Absorb;
                 }
@@ -1069,7 +1069,7 @@ namespace CyviDor
                     }
                 }
                 //
-                if (copyCfg.getCopyType() == CopyConfigData.COPY_TYPE_BOSSCOPY)
+                if (copyCfg.getCopyType() == CopyDefine.COPY_TYPE_WORLD_BOSS)
                 {
                     int bossid = copyCfg.getBossID();
                     CopyBossConfigData bosscfg = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigType.CT_COPY_BOSS, bossid) as CopyBossConfigData;
@@ -1112,7 +1112,7 @@ namespace CyviDor
                 {
                     if (m_pLastBaseCopyConfigData != null)
                     {
-                        if (m_pLastBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_ISLAND)
+                        if (m_pLastBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_COPY_ISLAND)
                         {
                             vo.loaderStyle = FullScreenLoaderView.LoaderStyle.Cloud;
                         }
@@ -1209,7 +1209,7 @@ namespace CyviDor
                     }
                     //
                 }
-                else if (m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_ISLAND)
+                else if (m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_COPY_ISLAND)
                 {
                     RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
                     if (roleData != null)
@@ -2613,7 +2613,7 @@ namespace CyviDor
             processPartAllComplete();
             // When show time completes synchronously, completion runs now. Otherwise it runs from
             // the show-time or trigger callbacks.
-            if (processCurrentPartShowTime(getCurrentSceneType()) == UIResult.Completed)
+            if (processCurrentPartShowTime(getCurrentSceneType()) == UIResult.Continue)
             {
                 processShowTimeAllComplete();
             }
@@ -2777,31 +2777,31 @@ namespace CyviDor
         {
             if (isEmpty)
             {
-                notifyEnter(CommonEnumDefine.SceneChangeType.FromPetCopy);
+                notifyEnter(CommonEnumDefine.SceneChangeType.FromPrefabScene);
                 // An empty prefab means returning from a pet copy. The enter notices and AI and
                 // key control are restored here, because no load completion follows.
                 if (m_currentPart != null)
                 {
                     if (m_currentPart is CopyPartConfigData)
                     {
-                        notifyListenersEnterCopyPart(m_currentPart.partIndex, m_currentPart as CopyPartConfigData, CommonEnumDefine.SceneChangeType.FromPetCopy);
+                        notifyListenersEnterCopyPart(m_currentPart.partIndex, m_currentPart as CopyPartConfigData, CommonEnumDefine.SceneChangeType.FromPrefabScene);
                     }
                     else
                     {
-                        notifyListenersEnterCityPart(m_currentPart.partIndex, m_currentPart, CommonEnumDefine.SceneChangeType.FromPetCopy);
+                        notifyListenersEnterCityPart(m_currentPart.partIndex, m_currentPart, CommonEnumDefine.SceneChangeType.FromPrefabScene);
                     }
                 }
 
-                if (m_pCurrentBaseCopyConfigData.getType() == CityConfigData.CITY_CONFIG_TYPE
-                    || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_ISLAND
+                if (m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_CITY
+                    || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_COPY_ISLAND
                     || m_pCurrentBaseCopyConfigData.getType() == 11
                     || m_pCurrentBaseCopyConfigData.getType() == 7)
                 {
                     ApplicationControllerCenter.getInstance().aiApplicationController().switchAI(true);
                 }
 
-                if (m_pCurrentBaseCopyConfigData.getType() == CityConfigData.CITY_CONFIG_TYPE
-                    || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_ISLAND
+                if (m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_CITY
+                    || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_COPY_ISLAND
                     || m_pCurrentBaseCopyConfigData.getType() == 11
                     || m_pCurrentBaseCopyConfigData.getType() == 7
                     || m_pCurrentBaseCopyConfigData.getType() == 6
@@ -2813,7 +2813,7 @@ namespace CyviDor
                 if (m_currentBuildingConfig != null)
                 {
                     processBuildingBGM(m_currentBuildingConfig.getType(), false);
-                    notifyEnterBuilding(m_currentBuildingConfig, m_currentSceneBuildingConfig, CommonEnumDefine.SceneChangeType.FromPetCopy);
+                    notifyEnterBuilding(m_currentBuildingConfig, m_currentSceneBuildingConfig, CommonEnumDefine.SceneChangeType.FromPrefabScene);
                 }
                 else
                 {
@@ -2891,7 +2891,7 @@ namespace CyviDor
             BaseCopyConfigData config = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigType.CT_STR_SCENE, m_pCurrentBaseCopyConfigData.getId()) as BaseCopyConfigData;
             SceneConfig.defaultFootStep = m_pCurrentBaseCopyConfigData.getFootStep(config);
 
-            if (this.getCurrentCopyType() == CopyConfigData.COPY_TYPE_SECRET_COPY)
+            if (this.getCurrentCopyType() == CopyDefine.COPY_TYPE_SECRET)
             {
                 int field = GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.CURRENT_SECRET_COPY_SCENE_ID);
                 SceneConfigData cfg = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigType.CT_STR_SCENE, field) as SceneConfigData;
@@ -2938,8 +2938,8 @@ namespace CyviDor
                 {
                     m_pathFinder = new PathFinder();
                 }
-                if (m_pCurrentBaseCopyConfigData.getType() == CityConfigData.CITY_CONFIG_TYPE
-                    || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_ISLAND
+                if (m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_CITY
+                    || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_COPY_ISLAND
                     || m_pCurrentBaseCopyConfigData.getType() == 11)
                 {
                     PathPointManager.loadPathPoints(m_pCurrentBaseCopyConfigData.resID(), onPathPointLoadComplete);
@@ -2986,7 +2986,7 @@ namespace CyviDor
             initTerrainWithCurrentBaseCopy();
 
             //非平台类副本预初始化特效
-            if (m_pCurrentBaseCopyConfigData.getType() == CopyConfigData.COPY_CONFIG_TYPE
+            if (m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_COPY
                 && (m_pCurrentBaseCopyConfigData as CopyConfigData).getSubType() != CopyConfigData.COPY_SUBTYPE_PLATFORM
                 && (m_pCurrentBaseCopyConfigData as CopyConfigData).getSubType() != CopyConfigData.COPY_SUBTYPE_PLATFORM_MOVEUP
                 && (m_pCurrentBaseCopyConfigData as CopyConfigData).getCopyType() != 31
@@ -3011,7 +3011,7 @@ namespace CyviDor
             //
 
             //
-            if (this.getCurrentCopyType() != CopyConfigData.COPY_TYPE_SECRET_COPY && this.getCurrentCopyType() != CopyConfigData.COPY_TYPE_XIUXING_COPY)
+            if (this.getCurrentCopyType() != CopyDefine.COPY_TYPE_SECRET && this.getCurrentCopyType() != CopyDefine.COPY_TYPE_XIUXING)
             {
                 // Secret and xiuxing copies choose their starting part from global state. A part
                 // value that is not set skips the part switch.
@@ -3020,7 +3020,7 @@ namespace CyviDor
             }
             else
             {
-                if (this.getCurrentCopyType() == CopyConfigData.COPY_TYPE_XIUXING_COPY)
+                if (this.getCurrentCopyType() == CopyDefine.COPY_TYPE_XIUXING)
                 {
                     int part = GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.XIUXING_COPY_PART_ID);
                     if (part > 0)
@@ -3053,14 +3053,14 @@ namespace CyviDor
             // Late callbacks for a scene no longer current are ignored by comparing res ids.
             if (m_pathFinder != null && m_pCurrentBaseCopyConfigData.resID() == id)
             {
-                if (m_pCurrentBaseCopyConfigData.getType() == CityConfigData.CITY_CONFIG_TYPE
-                     || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_ISLAND
+                if (m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_CITY
+                     || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_COPY_ISLAND
                     || m_pCurrentBaseCopyConfigData.getType() == 11)
                 {
                     List<IPathPointData> points = null;
                     // Landed islands use island path points when they exist, and fall back to the
                     // normal ones.
-                    if (m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_ISLAND && ApplicationControllerCenter.getInstance().myPlayerApplicationController().getMyLandingId() != 0)
+                    if (m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_COPY_ISLAND && ApplicationControllerCenter.getInstance().myPlayerApplicationController().getMyLandingId() != 0)
                     {
                         points = PathPointManager.getIslandPathPoints();
                     }
@@ -3091,7 +3091,7 @@ namespace CyviDor
                     if (m_mainSceneConfig != null)
                     {
                         regions = m_mainSceneConfig.regions;
-                        if (m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_ISLAND)
+                        if (m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_COPY_ISLAND)
                         {
                             bool shipOrAirShip = false;
                             SceneConfigData data = m_pCurrentBaseCopyConfigData as SceneConfigData;
@@ -3228,7 +3228,7 @@ namespace CyviDor
                     m_buildingOpeingTriggerCount = num;
                     for (int i = 0; i < num; i++)
                     {
-                        TriggerManager.instance.startTriggerWith(SceneConfigEnums.TriggerType.BUILDING_OPENING,
+                        TriggerManager.instance.startTriggerWith(TriggerManager.TRIGGER_SRC_PART_OPENING,
                             m_currentSceneBuildingConfig.openingTriggers[i], 
                             ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer().getFighter(),
                             onBuildingOpeningTriggerComplete);
@@ -3262,7 +3262,7 @@ namespace CyviDor
                 return;
 
             // Music already playing for the target is kept instead of stopped.
-            if (currentScene.getType() == BaseCopyConfigData.TYPE_ISLAND)
+            if (currentScene.getType() == BaseCopyConfigData.TYPE_COPY_ISLAND)
             {
                 if (ApplicationControllerCenter.getInstance().myPlayerApplicationController().getMyLandingId() == 0)
                 {
@@ -3290,7 +3290,7 @@ namespace CyviDor
                 if (cfg != null)
                 {
                     //boss暂时不对外提供停止
-                    if (cfg.getCopyType() == CopyConfigData.COPY_TYPE_BOSSCOPY)
+                    if (cfg.getCopyType() == CopyDefine.COPY_TYPE_WORLD_BOSS)
                     {
                         if (ApplicationControllerCenter.getInstance().audioApplicationController().isCurrentBGM(currentScene.getId(), 0, 0, 0))
                         {
@@ -3310,7 +3310,7 @@ namespace CyviDor
             }
 
 
-            ApplicationControllerCenter.getInstance().audioApplicationController().stopBGM(AudioPlayer.StopMode.naturalStop, false);
+            ApplicationControllerCenter.getInstance().audioApplicationController().stopBGM(AudioPlayer.StopMode.FadeOut, false);
         }
 
         protected void processSceneEnterBGM(BaseCopyConfigData lastScene, BaseCopyConfigData currentScene, bool copyPart, int partIndex)
@@ -3331,7 +3331,7 @@ namespace CyviDor
                 if (copyPart)
                 {
                     ApplicationControllerCenter.getInstance().audioApplicationController().playBGM(currentScene.getId(), partIndex, getCurrentBuildingType(), 0,
-                        AudioPlayer.StartMode.fadeStart, AudioPlayer.StopMode.naturalStop, -1, -1, true);
+                        AudioPlayer.StartMode.FadeIn, AudioPlayer.StopMode.FadeOut, -1, -1, true);
                 }
                 else
                 {
@@ -3347,7 +3347,7 @@ namespace CyviDor
                     ApplicationControllerCenter.getInstance().audioApplicationController().clearBGMCache();
                 }
 
-                if (currentScene.getType() == BaseCopyConfigData.TYPE_ISLAND)
+                if (currentScene.getType() == BaseCopyConfigData.TYPE_COPY_ISLAND)
                 {
                     if (ApplicationControllerCenter.getInstance().myPlayerApplicationController().getMyLandingId() == 0)
                     {
@@ -3373,7 +3373,7 @@ namespace CyviDor
             if (back)
             {
                 // The landing id counts only on islands.
-                int landingId = getCurrentSceneType() == BaseCopyConfigData.TYPE_ISLAND ? ApplicationControllerCenter.getInstance().myPlayerApplicationController().getMyLandingId() : 0;
+                int landingId = getCurrentSceneType() == BaseCopyConfigData.TYPE_COPY_ISLAND ? ApplicationControllerCenter.getInstance().myPlayerApplicationController().getMyLandingId() : 0;
                 ApplicationControllerCenter.getInstance().audioApplicationController().playBGM(getCurrentScene(), 
                                                                         getCurrentPartIndex(), 0, landingId);
             }
@@ -4270,7 +4270,7 @@ namespace CyviDor
                                 bornPosition.x += UtilityFunction.rangeInt(-2000, 2000) * 0.001f;
                                 bornPosition.z += UtilityFunction.rangeInt(-2000, 2000) * 0.001f;
                             }
-                            else if (getCurrentSceneType() == BaseCopyConfigData.TYPE_ISLAND)
+                            else if (getCurrentSceneType() == BaseCopyConfigData.TYPE_COPY_ISLAND)
                             {
                                 // On islands the jitter for other players is wider, ±5 units.
                                 bornPosition.x += UtilityFunction.rangeInt(-5000, 5000) * 0.001f;
@@ -4837,16 +4837,16 @@ namespace CyviDor
         {
             // City-like scenes, team battles and secret copies skip show time entirely. Each step
             // below runs only while the result is still Undo.
-            UIResult result = UIResult.Undo;
+            UIResult result = UIResult.Wait;
             if (sceneType == BaseCopyConfigData.TYPE_CITY
-                || sceneType == BaseCopyConfigData.TYPE_ISLAND
+                || sceneType == BaseCopyConfigData.TYPE_COPY_ISLAND
                 || sceneType == BaseCopyConfigData.TYPE_BUILDING
                 || sceneType == 11)
             {
-                result = UIResult.Completed;
+                result = UIResult.Continue;
             }
 
-            if (result == UIResult.Undo)
+            if (result == UIResult.Wait)
             {
                 BattleStateDefine.BattleType battleType = ApplicationControllerCenter.getInstance().battleApplicationController().getBattleType();
                 if (battleType == BattleStateDefine.BattleType.BATTLE_TYPE_TEAM_PVE
@@ -4854,20 +4854,20 @@ namespace CyviDor
                   || battleType == BattleStateDefine.BattleType.BATTLE_TYPE_TEAM_PVP
                   || battleType == BattleStateDefine.BattleType.BATTLE_TYPE_TEAM_GVG)
                 {
-                    result = UIResult.Completed;
+                    result = UIResult.Continue;
                 }
             }
 
-            if (result == UIResult.Undo)
+            if (result == UIResult.Wait)
             {
                 int copyType = getCurrentCopyType();
-                if (copyType == CopyConfigData.COPY_TYPE_SECRET_COPY)
+                if (copyType == CopyDefine.COPY_TYPE_SECRET)
                 {
-                    result = UIResult.Completed;
+                    result = UIResult.Continue;
                 }
             }
 
-            if (result == UIResult.Undo)
+            if (result == UIResult.Wait)
             {
                 // In PK scene types the opponent's show time is forced. The opponent is the first
                 // player of group 2, if any.
@@ -4883,7 +4883,7 @@ namespace CyviDor
                 }
                 
                 result = processPlayerShowTime(myPlayer, pkPlayers != null && pkPlayers.Count > 0 ? pkPlayers[0] : null, isPk);
-                if (result == UIResult.Completed)
+                if (result == UIResult.Continue)
                 {
                     result = processPartOpeningTriggers(myPlayer);
                 }
@@ -4891,7 +4891,7 @@ namespace CyviDor
 
             // Once show time is done here, the global counter is reset and the camera lock set
             // during loading is lifted.
-            if (result == UIResult.Completed)
+            if (result == UIResult.Continue)
             {
                 GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.PLAYER_SHOWTIME, 0);
                 CameraBase cam = Camera.main.GetComponent<CameraBase>();
@@ -4914,17 +4914,17 @@ namespace CyviDor
                 m_opeingTriggerCount = num;
                 for (int i = 0; i < num; i++)
                 {
-                    TriggerManager.instance.startTriggerWith(SceneConfigEnums.TriggerType.NORMAL,
+                    TriggerManager.instance.startTriggerWith(TriggerManager.TRIGGER_SRC_PHYSICAL,
                         m_currentPart.openingTriggers[i], 
                         myPlayer.getFighter(), 
                         onScenePartOpeingTriggerComplete,
                         null);
                 }
-                return UIResult.Undo;
+                return UIResult.Wait;
             }
             else
             {
-                return UIResult.Completed;
+                return UIResult.Continue;
             }
         }
 
@@ -5064,7 +5064,7 @@ namespace CyviDor
             }
             if (open)
             {
-                if (getCurrentSceneType() != BaseCopyConfigData.TYPE_ISLAND)
+                if (getCurrentSceneType() != BaseCopyConfigData.TYPE_COPY_ISLAND)
                 {
                     return;
                 }
@@ -5093,7 +5093,7 @@ namespace CyviDor
                 HostCameraBase camera = Camera.main.GetComponent<HostCameraBase>();
                 if (camera != null)
                 {
-                    if (getCurrentSceneType() == BaseCopyConfigData.TYPE_ISLAND)
+                    if (getCurrentSceneType() == BaseCopyConfigData.TYPE_COPY_ISLAND)
                     {
                         camera.deactiveKeepFaceCamera();
                         camera.activeFollowState(updateCamera);
@@ -5298,7 +5298,7 @@ namespace CyviDor
                     // PK scene parts that are copy parts start a PK match battle with the battle
                     // camera. Other parts use the city camera.
                     change2BattleCamera();
-                    ApplicationControllerCenter.getInstance().battleApplicationController().enterBattleByPartInScene(BattleStateDefine.BattleType.BATTLE_TYPE_PK_MATCH,
+                    ApplicationControllerCenter.getInstance().battleApplicationController().enterBattleByPartInScene(m_currentPart.partId,
                         m_currentPart as CopyPartConfigData);
                     ApplicationControllerCenter.getInstance().battleApplicationController().prepareBattleData(m_pCurrentBaseCopyConfigData);
                     notifyListenersEnterCopyPart(m_currentPart.partId, m_currentPart as CopyPartConfigData, CommonEnumDefine.SceneChangeType.None);
@@ -5312,7 +5312,7 @@ namespace CyviDor
             else
             {
                 notifyListenersEnterCityPart(m_currentPart.partId, m_currentPart, CommonEnumDefine.SceneChangeType.None);
-                if (sceneType == BaseCopyConfigData.TYPE_CITY || sceneType == BaseCopyConfigData.TYPE_ISLAND || sceneType == 11)
+                if (sceneType == BaseCopyConfigData.TYPE_CITY || sceneType == BaseCopyConfigData.TYPE_COPY_ISLAND || sceneType == 11)
                 {
                     ApplicationControllerCenter.getInstance().aiApplicationController().switchAI(true);
                 }
@@ -5368,7 +5368,7 @@ namespace CyviDor
 
             if (getCurrentSceneType() == BaseCopyConfigData.TYPE_COPY)
             {
-                if (getCurrentCopyType() == CopyConfigData.COPY_TYPE_XIUXING_COPY || getCurrentCopyType() == CopyConfigData.COPY_TYPE_SECRET_COPY)
+                if (getCurrentCopyType() == CopyDefine.COPY_TYPE_XIUXING || getCurrentCopyType() == CopyDefine.COPY_TYPE_SECRET)
                 {
                     ApplicationControllerCenter.getInstance().battleApplicationController().prepareBattleStart(m_pCurrentBaseCopyConfigData);
                 }
@@ -5447,7 +5447,7 @@ namespace CyviDor
                 }
                 // Undo means show time is in progress and completion is driven by
                 // onPlayerShowTimeComplete.
-                return UIResult.Undo;
+                return UIResult.Wait;
             }
             else
             {
@@ -5463,7 +5463,7 @@ namespace CyviDor
                     if (this.tryGetSceneEnemyBornPosition(ref pos,0))
                         pkPlayer.setInitPosition3(pos);
                 }
-                return UIResult.Completed;
+                return UIResult.Continue;
             }
         }
 
@@ -5529,7 +5529,7 @@ namespace CyviDor
                     processNearestMouseHit(Input.mousePosition, 1 << GameCommonInfo.GAME_LAYER_DEFINE_RoleHost);
                 }
             }
-            else if (getCurrentSceneType() == BaseCopyConfigData.TYPE_ISLAND)
+            else if (getCurrentSceneType() == BaseCopyConfigData.TYPE_COPY_ISLAND)
             {
                 if (Input.GetMouseButtonUp(0) && TouchAssist.isTouchAvailable())
                 {
@@ -5592,14 +5592,14 @@ namespace CyviDor
                                     ApplicationControllerCenter.getInstance().audioApplicationController().playBGM(getCurrentScene(),
                                                    AudioApplicationController.CHANGE_TRIGGER_BGM,
                                            curRg.audioKeyBuilding,
-                                           curRg.audioKeyLanding, AudioPlayer.StartMode.fadeStart, AudioPlayer.StopMode.naturalStop, -1, -1, true);
+                                           curRg.audioKeyLanding, AudioPlayer.StartMode.FadeIn, AudioPlayer.StopMode.FadeOut, -1, -1, true);
                                 }
                                 else
                                 {
                                     ApplicationControllerCenter.getInstance().audioApplicationController().playBGM(curRg.audioKeySceneId,
                                         curRg.audioKeyPart, 
                                         curRg.audioKeyBuilding, 
-                                        curRg.audioKeyLanding, AudioPlayer.StartMode.fadeStart, AudioPlayer.StopMode.naturalStop, -1, -1, true);
+                                        curRg.audioKeyLanding, AudioPlayer.StartMode.FadeIn, AudioPlayer.StopMode.FadeOut, -1, -1, true);
                                 }
                                 m_curSoundRegion = curRg;
                             }
@@ -5611,7 +5611,7 @@ namespace CyviDor
                                                                                                                   AudioApplicationController.CHANGE_TRIGGER_BGM,
                                                                                                                   m_curSoundRegion.audioKeyBuilding,
                                                                                                                   m_curSoundRegion.audioKeyLanding,
-                                                                                                                  AudioPlayer.StopMode.naturalStop,
+                                                                                                                  AudioPlayer.StopMode.FadeOut,
                                                                                                                   false);
                                 }
                                 else
@@ -5674,7 +5674,7 @@ namespace CyviDor
             GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.PLAYER_SHOWTIME, showTimeCount);
             // The opening triggers start here, after the last show time. If the part has none,
             // completion runs at once; otherwise onScenePartOpeingTriggerComplete finishes it.
-            if (showTimeCount <= 0 && processPartOpeningTriggers(player) == UIResult.Completed)
+            if (showTimeCount <= 0 && processPartOpeningTriggers(player) == UIResult.Continue)
             {
                 processShowTimeAllComplete();
             }
@@ -5705,7 +5705,7 @@ namespace CyviDor
                 }
             }
             else if (m_pCurrentBaseCopyConfigData.getType() != BaseCopyConfigData.TYPE_CITY && 
-                m_pCurrentBaseCopyConfigData.getType() != BaseCopyConfigData.TYPE_ISLAND
+                m_pCurrentBaseCopyConfigData.getType() != BaseCopyConfigData.TYPE_COPY_ISLAND
                 && m_pCurrentBaseCopyConfigData.getType() != 11)
             {
                 return;
@@ -5817,5 +5817,13 @@ namespace CyviDor
                 }
             }
         }
+
+        /// <summary>
+        /// Scene types (getCurrentSceneType) of the boss and wanted scenes, where the AI keeps
+        /// attacking. They follow the types BaseCopyConfigData and CommonHead name (up to 13).
+        /// </summary>
+        public const int SCENE_TYPE_MULTI_BOSS = 14;
+        public const int SCENE_TYPE_TEAM_BOSS = 15;
+        public const int SCENE_TYPE_WANTED = 16;
     }
 }

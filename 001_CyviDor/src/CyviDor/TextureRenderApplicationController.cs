@@ -938,11 +938,11 @@ namespace CyviDor
             // The number of url types cached depends on memory level: level 1 or below keeps 1,
             // levels 2 and 3 keep 5, higher levels keep MAX_GO_TYPE_CACHE_COUNT (10).
             int maxCacheTypeCount = MAX_GO_TYPE_CACHE_COUNT;
-            if (GameCommonInfo.nMemoryLevel <= 1)
+            if ((int)GameCommonInfo.nMemoryLevel <= 1)
             {
                 maxCacheTypeCount = 1;
             }
-            else if (GameCommonInfo.nMemoryLevel <= 3)
+            else if ((int)GameCommonInfo.nMemoryLevel <= 3)
             {
                 maxCacheTypeCount = 5;
             }

@@ -51,7 +51,7 @@ namespace CyviDor
             m_totalHaveTime = config.getCopyLimitTime();
 
             CopyConfigData copyConfigData = config as CopyConfigData;
-            if (copyConfigData != null && copyConfigData.getCopyType() == (int)BaseCopyConfigData.CopyType.TOWER)
+            if (copyConfigData != null && copyConfigData.getCopyType() == (int)CopyDefine.COPY_TYPE_TOWER)
             {
                 TowerCopyConfigData towerCopyConfigData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.TOWERCOPY, copyConfigData.getCopyID()) as TowerCopyConfigData;
                 if (towerCopyConfigData != null)
@@ -59,7 +59,7 @@ namespace CyviDor
                     m_totalHaveTime = towerCopyConfigData.getNeedTime();
                 }
             }
-            else if (copyConfigData != null && copyConfigData.getCopyType() == (int)BaseCopyConfigData.CopyType.SECRET)
+            else if (copyConfigData != null && copyConfigData.getCopyType() == (int)CopyDefine.COPY_TYPE_SECRET)
             {
                 SecretCopyConfigData secretCopyConfigData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.SECRETCOPY, copyConfigData.getCopyID()) as SecretCopyConfigData;
                 if (secretCopyConfigData != null)
@@ -95,7 +95,7 @@ namespace CyviDor
             base.releaseCopyPart(part);
         }
 
-        public virtual double getHaveTime()
+        public virtual float getHaveTime()
         {
             return m_haveTime;
         }

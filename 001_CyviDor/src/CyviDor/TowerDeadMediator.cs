@@ -24,7 +24,7 @@ public class TowerDeadMediator : BaseWindowApplicationViewMediator, IUIButtonWra
     int m_type;//1-胜利    2-失败
     int m_copyType;
     public TowerDeadMediator()
-        : base("TOWER_DEAD_MEDIATOR", "TowerDeadPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Layer3)
+        : base("TOWER_DEAD_MEDIATOR", "TowerDeadPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup)
     {
 
     }

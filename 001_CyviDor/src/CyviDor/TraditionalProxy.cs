@@ -60,7 +60,7 @@ namespace CyviDor
         private void OnSdk1LoginSuccess(string info)
         {
             {
-                GameUrlConfig urlConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataName.GAME_URL_CONFIG, GameUrlConfig.getConfigKey()) as GameUrlConfig;
+                GameUrlConfig urlConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.GAME_URL_CONFIG_DATA, GameUrlConfig.getConfigKey()) as GameUrlConfig;
                 if (urlConfig == null)
                 {
                     return;
@@ -339,14 +339,14 @@ namespace CyviDor
         private void OnSdk360LoginSuccuss(string token)
         {
             {
-                GameUrlConfig urlConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataName.GAME_URL_CONFIG, GameUrlConfig.getConfigKey()) as GameUrlConfig;
+                GameUrlConfig urlConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.GAME_URL_CONFIG_DATA, GameUrlConfig.getConfigKey()) as GameUrlConfig;
                 if (urlConfig != null)
                 {
                     Dictionary<string, string> p = new Dictionary<string, string>();
                     p.Add("token", token);
                     p.Add("a", "auth");
 
-                    GameUrlConfig GameUrl = ConfigDataManagerCenter.getInstance().getData(ConfigDataName.GAME_URL_CONFIG, GameUrlConfig.getConfigKey()) as GameUrlConfig;
+                    GameUrlConfig GameUrl = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.GAME_URL_CONFIG_DATA, GameUrlConfig.getConfigKey()) as GameUrlConfig;
 
                     try
                     {
@@ -532,7 +532,7 @@ namespace CyviDor
             string token = (string)jd["token"];
             GameCommonInfo.TOKEN = token;
 
-            GameUrlConfig urlConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataName.GAME_URL_CONFIG, GameUrlConfig.getConfigKey()) as GameUrlConfig;
+            GameUrlConfig urlConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.GAME_URL_CONFIG_DATA, GameUrlConfig.getConfigKey()) as GameUrlConfig;
 
             string urlStr = urlConfig.sLoginUrl;
 
@@ -571,18 +571,18 @@ namespace CyviDor
                 {
                     if ((int)jResult["is_adult"] == 1)
                     {
-                        GameCommonInfo.AntiAddictionState = (int)AntiAddictionDefine.AddicationConfirmResultEnum.Adult;
+                        GameCommonInfo.AntiAddictionState = GameCommonInfo.AntiAddictionadult;
                     }
                     else
                     {
-                        GameCommonInfo.AntiAddictionState = (int)AntiAddictionDefine.AddicationConfirmResultEnum.NoAdult;
+                        GameCommonInfo.AntiAddictionState = GameCommonInfo.AntiAddictionImmaturity;
                     }
                 }
                 else if (jResult.Keys.Contains("is_certified"))
                 {
                     if ((int)jResult["is_certified"] != 1)
                     {
-                        GameCommonInfo.AntiAddictionState = (int)AntiAddictionDefine.AddicationConfirmResultEnum.NoNeedConfirm;
+                        GameCommonInfo.AntiAddictionState = GameCommonInfo.AntiAddictionUnkonwn;
                     }
                 }
 
@@ -664,7 +664,7 @@ namespace CyviDor
                 GameCommonInfo.ACCOUNT_ID = vo.pid;
                 GameCommonInfo.TOKEN = vo.token;
 
-                GameUrlConfig urlConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataName.GAME_URL_CONFIG, GameUrlConfig.getConfigKey()) as GameUrlConfig;
+                GameUrlConfig urlConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.GAME_URL_CONFIG_DATA, GameUrlConfig.getConfigKey()) as GameUrlConfig;
 
                 string urlStr = urlConfig.sLoginUrl;
 
@@ -762,7 +762,7 @@ namespace CyviDor
 
         public void OnCoolpadLoginSuccess(string token)
         {
-            GameUrlConfig urlConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataName.GAME_URL_CONFIG, GameUrlConfig.getConfigKey()) as GameUrlConfig;
+            GameUrlConfig urlConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.GAME_URL_CONFIG_DATA, GameUrlConfig.getConfigKey()) as GameUrlConfig;
 
             Dictionary<string, string> p = new Dictionary<string, string>();
             p.Add("token", token);

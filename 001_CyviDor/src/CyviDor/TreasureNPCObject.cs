@@ -328,7 +328,7 @@ namespace CyviDor
 			this.m_currentBehavior = behavior;
 			if (this.m_currentBehavior == 914)
 			{
-				ApplicationControllerCenter.getInstance().audioApplicationController().playEnvironmentSound(GameCommonRes.instance.audioId_effectOpenBox, this.m_curBoxId.ToString(), SoundLocation.Type.Vector, this.getPosition(), SoundTrack.PlayStyle.ALL_4, 0f, 0f, 1, 1f, 1f, AudioPlayer.StartMode.NORMAL, false);
+				ApplicationControllerCenter.getInstance().audioApplicationController().playEnvironmentSound(GameCommonRes.instance.audioId_effectOpenBox, this.m_curBoxId.ToString(), SoundLocation.Type.Vector, this.getPosition(), SoundTrack.PlayStyle.New, 0f, 0f, 1, 1f, 1f, AudioPlayer.StartMode.Immediate, false);
 				// The drop waits until the open animation finishes. onGlobalTimerLocal polls for
 				// that.
 				this.listen();
@@ -374,21 +374,21 @@ namespace CyviDor
 		{
 			if (this.m_drops != null)
 			{
-				ApplicationControllerCenter.getInstance().audioApplicationController().playEnvironmentSound(GameCommonRes.instance.audioId_effectOpenBoxAward, SoundLocation.Type.Vector, this.getPosition(), SoundTrack.PlayStyle.ALL_4, 0f, 0f, 1, 1f, 1f, AudioPlayer.StartMode.NORMAL, false);
+				ApplicationControllerCenter.getInstance().audioApplicationController().playEnvironmentSound(GameCommonRes.instance.audioId_effectOpenBoxAward, SoundLocation.Type.Vector, this.getPosition(), SoundTrack.PlayStyle.New, 0f, 0f, 1, 1f, 1f, AudioPlayer.StartMode.Immediate, false);
 				ApplicationControllerCenter.getInstance().battleApplicationController().tryProcessPositionDrop(base.transform.position, this.m_drops, this.m_dropBoxId, false);
 				this.m_drops = null;
 				this.m_dropBoxId = -1;
 			}
 			else if (this.m_dropId != -1)
 			{
-				ApplicationControllerCenter.getInstance().audioApplicationController().playEnvironmentSound(GameCommonRes.instance.audioId_effectOpenBoxAward, SoundLocation.Type.Vector, this.getPosition(), SoundTrack.PlayStyle.ALL_4, 0f, 0f, 1, 1f, 1f, AudioPlayer.StartMode.NORMAL, false);
+				ApplicationControllerCenter.getInstance().audioApplicationController().playEnvironmentSound(GameCommonRes.instance.audioId_effectOpenBoxAward, SoundLocation.Type.Vector, this.getPosition(), SoundTrack.PlayStyle.New, 0f, 0f, 1, 1f, 1f, AudioPlayer.StartMode.Immediate, false);
 				ApplicationControllerCenter.getInstance().battleApplicationController().tryProcessPositionDropByDropID(base.transform.position, this.m_dropId, this.m_dropBoxId, false);
 				this.m_dropId = -1;
 				this.m_dropBoxId = -1;
 			}
 			else if (!string.IsNullOrEmpty(this.m_dropAtlas) && !string.IsNullOrEmpty(this.m_dropSprite))
 			{
-				ApplicationControllerCenter.getInstance().audioApplicationController().playEnvironmentSound(GameCommonRes.instance.audioId_effectOpenBoxAward, SoundLocation.Type.Vector, this.getPosition(), SoundTrack.PlayStyle.ALL_4, 0f, 0f, 1, 1f, 1f, AudioPlayer.StartMode.NORMAL, false);
+				ApplicationControllerCenter.getInstance().audioApplicationController().playEnvironmentSound(GameCommonRes.instance.audioId_effectOpenBoxAward, SoundLocation.Type.Vector, this.getPosition(), SoundTrack.PlayStyle.New, 0f, 0f, 1, 1f, 1f, AudioPlayer.StartMode.Immediate, false);
 				ApplicationControllerCenter.getInstance().battleApplicationController().tryProcessPositionDropCustom(base.transform.position, this.m_dropAtlas, this.m_dropSprite, this.m_dropDesc, this.m_dropBoxId);
 				this.m_dropAtlas = string.Empty;
 				this.m_dropSprite = string.Empty;

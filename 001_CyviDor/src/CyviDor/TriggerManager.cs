@@ -292,7 +292,7 @@ namespace CyviDor
             }
             else if (point is SceneObjectTriggerPoint)
             {
-                (point as SceneObjectTriggerPoint).autoSkipTrigger();
+                (point as SceneObjectTriggerPoint).autoSkipTrigger(null);
                 if (applyToNextTriggers)
                 {
                     skipNextTrigger(point);
@@ -535,7 +535,7 @@ namespace CyviDor
                 // Loop maps to a count of 0, and a one-shot to 1.
                 ApplicationControllerCenter.getInstance().audioApplicationController()
                             .playEnvironmentSound(audioId, key, locType, null, 
-                            style, 0.0f, delay, loop ? 0 : 1, 1.0f, 1.0f, AudioPlayer.StartMode.QUIET_START, false);
+                            style, 0.0f, delay, loop ? 0 : 1, 1.0f, 1.0f, AudioPlayer.StartMode.FadeIn, false);
             }
             else if (locType == SoundLocation.Type.Vector)
             {
@@ -543,14 +543,14 @@ namespace CyviDor
                 if(born == null) born = point.transform;
                 ApplicationControllerCenter.getInstance().audioApplicationController()
                             .playEnvironmentSound(audioId, key, locType, (born.transform.position), 
-                            style, 0.0f, delay, loop ? 0 : 1, 1.0f, 1.0f, AudioPlayer.StartMode.QUIET_START, false);
+                            style, 0.0f, delay, loop ? 0 : 1, 1.0f, 1.0f, AudioPlayer.StartMode.FadeIn, false);
             }
             else
             {
                 if(born == null) born = point.transform;
                 ApplicationControllerCenter.getInstance().audioApplicationController()
                             .playEnvironmentSound(audioId, key, locType, (new SoundLocation(born, 0.0f)), 
-                            style, 0.0f, delay, loop ? 0 : 1, 1.0f, 1.0f, AudioPlayer.StartMode.QUIET_START, false);
+                            style, 0.0f, delay, loop ? 0 : 1, 1.0f, 1.0f, AudioPlayer.StartMode.FadeIn, false);
             }
         }
         
@@ -565,7 +565,7 @@ namespace CyviDor
                 return;
             }
             ApplicationControllerCenter.getInstance().audioApplicationController()
-                .stopEnvironmentSound(audioId, key, AudioPlayer.StopMode.QUIET_STOP);
+                .stopEnvironmentSound(audioId, key, AudioPlayer.StopMode.FadeOut);
         }
         
         protected void processBGMAudio(SceneConfigEnums.BgmCtrlType bgmCtrlType, bool bgmIsTrigger, 

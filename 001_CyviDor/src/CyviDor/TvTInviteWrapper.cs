@@ -489,7 +489,7 @@ namespace CyviDor
 					// 弹一个框
 					ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox
 						(LanguageConfig.instance.getCommonString(2671), 
-						string.Empty, "quit", PromptDefine.ButtonStyle.Yes_No, this, PromptDefine.AudioStyle.Confirm);
+						string.Empty, "quit", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
 				} else {
 					// 通知组队管理器
 					ApplicationFacade.getInstance().SendNotification(MutingNotificationConst.EXIT_TEAM_DO);

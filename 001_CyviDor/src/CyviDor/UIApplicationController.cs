@@ -749,7 +749,7 @@ public class UIApplicationController : IApplicationController,
     }
     public bool canVipAwardCanGet(int vip)
     {
-        VipConfigData vipConfg = CDMC.instance.getData(BaseConfigData.Vip, vip) as VipConfigData;
+        VipConfigData vipConfg = CDMC.instance.getData(ConfigDataType.VIP, vip) as VipConfigData;
         int rechargeid = vipConfg.getRechargeID();
         if (rechargeid == 0)
         {
@@ -778,7 +778,7 @@ public class UIApplicationController : IApplicationController,
     {
         if (m_dicVip == null)
         {
-            m_dicVip = CDMC.instance.getDataArray(BaseConfigData.Vip);
+            m_dicVip = CDMC.instance.getDataArray(ConfigDataType.VIP);
         }
         foreach (VipConfigData vo in m_dicVip.Values)
         {
@@ -1048,7 +1048,7 @@ public class UIApplicationController : IApplicationController,
                 return true;
             }
         }
-        if (m_openGangActIDs.Contains(GangActConfigData.FACTION_BOSS))
+        if (m_openGangActIDs.Contains(GangActConfigData.ACT_BOSS))
         {
             LimitInfo kepuCount = AppCC.instance.myPlayerController.getDayLimitInfo(LimitInfo.GANG_BOSS);
             if (kepuCount.doneCount < kepuCount.totleCount)
@@ -1056,7 +1056,7 @@ public class UIApplicationController : IApplicationController,
                 return true;
             }
         }
-        if (m_openGangActIDs.Contains(GangActConfigData.FULI))
+        if (m_openGangActIDs.Contains(GangActConfigData.ACT_SALARY))
         {
             RoleData roleData = AppCC.instance.myPlayerController.getRoleData();
             com.bridano.v2.gang.MessageSendCanDrawGangFuLiInfo canDraw = roleData.getAwardGangMsg();
@@ -1214,7 +1214,7 @@ public class UIApplicationController : IApplicationController,
     {        
         if (m_dic == null)
         {
-            m_dic = CDMC.instance.getDataArray(BaseConfigData.ReChargeAct);
+            m_dic = CDMC.instance.getDataArray(ConfigDataType.RECHARGE_ACT);
         }
         foreach (ReChargeActConfigData vo in m_dic.Values)
         {
@@ -1229,7 +1229,7 @@ public class UIApplicationController : IApplicationController,
     }
     public bool canKaiFuTypeCanGain(int rankType)
     {
-        Dictionary<int, BaseConfigData> config = CDMC.instance.getDataArray(BaseConfigData.KaiFu);
+        Dictionary<int, BaseConfigData> config = CDMC.instance.getDataArray(ConfigDataType.KAIFU_DROP_ACT);
         foreach (KaiFuConfigData vo in config.Values)
         {
             if (vo.getFunType() != rankType)
@@ -1247,7 +1247,7 @@ public class UIApplicationController : IApplicationController,
     }
     public bool canRechargeActGainAwardBy(int configid)
     {
-        ReChargeActConfigData config = CDMC.instance.getData(BaseConfigData.ReChargeAct, configid) as ReChargeActConfigData;
+        ReChargeActConfigData config = CDMC.instance.getData(ConfigDataType.RECHARGE_ACT, configid) as ReChargeActConfigData;
         if (config == null)
         {
             return false;
@@ -1274,7 +1274,7 @@ public class UIApplicationController : IApplicationController,
             {
                 return false;
             }
-            DayOnlineAwardConfigData dayConfig = CDMC.instance.getData(BaseConfigData.DayOnlineAward, onlineproto.current_day) as DayOnlineAwardConfigData;
+            DayOnlineAwardConfigData dayConfig = CDMC.instance.getData(ConfigDataType.ONLINE_DAY_ACT, onlineproto.current_day) as DayOnlineAwardConfigData;
             if (dayConfig == null)
             {
                 return false;
@@ -1322,7 +1322,7 @@ public class UIApplicationController : IApplicationController,
         }
         else if (config.getId() == ReChargeActConfigData.RE_KAI_FU)
         {
-            Dictionary<int, BaseConfigData> gConfig = CDMC.instance.getDataArray(BaseConfigData.KaiFu);
+            Dictionary<int, BaseConfigData> gConfig = CDMC.instance.getDataArray(ConfigDataType.KAIFU_DROP_ACT);
             foreach (KaiFuConfigData vo in gConfig.Values)
             {
                 // This searches mail by the activity config's id, unlike canKaiFuTypeCanGain,
@@ -1336,7 +1336,7 @@ public class UIApplicationController : IApplicationController,
         }
         else if (config.getId() == ReChargeActConfigData.RE_VIPLVAWARD)
         {
-            Dictionary<int, BaseConfigData> gConfig = CDMC.instance.getDataArray(BaseConfigData.VipAward);
+            Dictionary<int, BaseConfigData> gConfig = CDMC.instance.getDataArray(ConfigDataType.VIP_LEVEL_ACT);
             foreach (VipAwardConfigData vo in gConfig.Values)
             {
                 com.bridano.v2.mail.ClientMailInfo mailInfo = AppCC.instance.mailController.getActMailBy(vo.getMailType(), vo.getId());
@@ -1349,7 +1349,7 @@ public class UIApplicationController : IApplicationController,
         }
         else if (config.getId() == ReChargeActConfigData.RE_LOOP)
         {
-            LoopPayConfigData loopConfig = CDMC.instance.getData(BaseConfigData.LoopPay, config.getFirstParam()) as LoopPayConfigData;
+            LoopPayConfigData loopConfig = CDMC.instance.getData(ConfigDataType.LOOP_PAY, config.getFirstParam()) as LoopPayConfigData;
             if (loopConfig == null)
             {
                 return false;
@@ -1357,7 +1357,7 @@ public class UIApplicationController : IApplicationController,
             List<int> paylist = loopConfig.getPayList();
             foreach(int payid in paylist)
             {
-                ConsumePayActConfigData payConfig = CDMC.instance.getData(BaseConfigData.ConsumePayAct, payid) as ConsumePayActConfigData;
+                ConsumePayActConfigData payConfig = CDMC.instance.getData(ConfigDataType.CONSUME_ACT, payid) as ConsumePayActConfigData;
                 if (payConfig == null)
                 {
                     continue;
@@ -1382,7 +1382,7 @@ public class UIApplicationController : IApplicationController,
             List<int> first = config.getParamList();
             foreach (int payid in first)
             {
-                ConsumePayActConfigData payConfig = CDMC.instance.getData(BaseConfigData.ConsumePayAct, payid) as ConsumePayActConfigData;
+                ConsumePayActConfigData payConfig = CDMC.instance.getData(ConfigDataType.CONSUME_ACT, payid) as ConsumePayActConfigData;
                 if (payConfig == null)
                 {
                     continue;
@@ -1399,7 +1399,7 @@ public class UIApplicationController : IApplicationController,
             List<int> first = config.getParamList();
             foreach (int payid in first)
             {
-                ConsumePayActConfigData payConfig = CDMC.instance.getData(BaseConfigData.ConsumePayAct, payid) as ConsumePayActConfigData;
+                ConsumePayActConfigData payConfig = CDMC.instance.getData(ConfigDataType.CONSUME_ACT, payid) as ConsumePayActConfigData;
                 if (payConfig == null)
                 {
                     continue;
@@ -1420,7 +1420,7 @@ public class UIApplicationController : IApplicationController,
             List<int> first = config.getParamList();
             foreach (int payid in first)
             {
-                ConsumePayActConfigData payConfig = CDMC.instance.getData(BaseConfigData.ConsumePayAct, payid) as ConsumePayActConfigData;
+                ConsumePayActConfigData payConfig = CDMC.instance.getData(ConfigDataType.CONSUME_ACT, payid) as ConsumePayActConfigData;
                 if (payConfig == null)
                 {
                     continue;
@@ -1451,7 +1451,7 @@ public class UIApplicationController : IApplicationController,
                 {
                     continue;
                 }
-                TaskConfigData tConfig = CDMC.instance.getData(BaseConfigData.Task, acInfo.getTaskID()) as TaskConfigData;
+                TaskConfigData tConfig = CDMC.instance.getData(ConfigDataType.CONFIG_TASK, acInfo.getTaskID()) as TaskConfigData;
                 if (tConfig == null)
                 {
                     continue;
@@ -1472,7 +1472,7 @@ public class UIApplicationController : IApplicationController,
             {
                 return false;
             }
-            Dictionary<int, BaseConfigData> mconfigs = ConfigDataManagerCenter.getInstance().getDataArray(BaseConfigData.MonthCard);
+            Dictionary<int, BaseConfigData> mconfigs = ConfigDataManagerCenter.getInstance().getDataArray(ConfigDataType.MONTH_CARD);
             foreach (int key in mconfigs.Keys)
             {
                 MonthCardConfigData config1 = mconfigs[key] as MonthCardConfigData;
@@ -2200,7 +2200,7 @@ public class UIApplicationController : IApplicationController,
         Dictionary<int, BaseConfigData> configDic = ConfigDataManagerCenter.getInstance().getDataArray(BaseConfigData.CharSkill);
         foreach (CharSkillConfigData vo in configDic.Values)
         {
-            if (vo.getType() != CharSkillConfigData.PU_GONG)
+            if (vo.getType() != CharSkillConfigData.TYPE_NORMAL)
             {
                 continue;
             }
@@ -2534,11 +2534,11 @@ public class UIApplicationController : IApplicationController,
         if (m_roleTalantDic == null)
         {
             m_canJudgeTalantList = new List<RoleTalantConfigData>();
-            m_roleTalantDic = ConfigDataManagerCenter.getInstance().getDataArray(BaseConfigData.RoleTalant);
+            m_roleTalantDic = ConfigDataManagerCenter.getInstance().getDataArray(ConfigDataType.ROLE_TALANT);
 
             foreach (RoleTalantConfigData vo in m_roleTalantDic.Values)
             {
-                RoleTalantPageConfigData pageConfig = CDMC.instance.getData(BaseConfigData.RoleTalantPage, vo.getPage()) as RoleTalantPageConfigData;
+                RoleTalantPageConfigData pageConfig = CDMC.instance.getData(ConfigDataType.ROLE_TALANT_PAGE, vo.getPage()) as RoleTalantPageConfigData;
                 if (!pageConfig.isOpen())
                 {
                     continue;
@@ -2558,7 +2558,7 @@ public class UIApplicationController : IApplicationController,
     }
     public bool isTalantPageOpen(int talantPage)
     {
-        RoleTalantPageConfigData pageConfig = CDMC.instance.getData(BaseConfigData.RoleTalantPage, talantPage) as RoleTalantPageConfigData;
+        RoleTalantPageConfigData pageConfig = CDMC.instance.getData(ConfigDataType.ROLE_TALANT_PAGE, talantPage) as RoleTalantPageConfigData;
         if (!pageConfig.isOpen())
         {
             return false;
@@ -2571,7 +2571,7 @@ public class UIApplicationController : IApplicationController,
         {
             return true;
         }
-        RoleTalantPageConfigData preConfig = CDMC.instance.getData(BaseConfigData.RoleTalantPage, preTalant) as RoleTalantPageConfigData;
+        RoleTalantPageConfigData preConfig = CDMC.instance.getData(ConfigDataType.ROLE_TALANT_PAGE, preTalant) as RoleTalantPageConfigData;
         if (preConfig == null)
         {
             return true;
@@ -2580,7 +2580,7 @@ public class UIApplicationController : IApplicationController,
         List<int> preConfigList = preConfig.getTalantList();
         foreach (int value in preConfigList)
         {
-            RoleTalantConfigData config = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.RoleTalant , value) as RoleTalantConfigData;
+            RoleTalantConfigData config = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.ROLE_TALANT , value) as RoleTalantConfigData;
             int curValue = roleData.getTalantValue(value);
             int maxValue = config.getMaxLv();
             if (curValue < maxValue)
@@ -2608,9 +2608,9 @@ public class UIApplicationController : IApplicationController,
             return false;
         }
 
-        RoleTalantConfigData talantConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.RoleTalant, talant) as RoleTalantConfigData;
+        RoleTalantConfigData talantConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.ROLE_TALANT, talant) as RoleTalantConfigData;
         int pageID = talantConfig.getPage();
-        RoleTalantPageConfigData pageConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.RoleTalantPage , pageID) as RoleTalantPageConfigData;
+        RoleTalantPageConfigData pageConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.ROLE_TALANT_PAGE , pageID) as RoleTalantPageConfigData;
         bool isOpen = isTalantPageOpen(pageID);
         if (isOpen == false)
         {
@@ -2635,7 +2635,7 @@ public class UIApplicationController : IApplicationController,
     public void addNewGetCanUseItem(int itembaseID)
     {
         // The experience item set in const config is never marked as newly usable.
-        int circle = ConfigDataManagerCenter.getConstConfig(ConstConfig.EXP_ITEM).getFirstIntValue();
+        int circle = ConfigDataManagerCenter.getConstConfig(ConstConfigData.EXP_ITEM).getFirstIntValue();
         if (circle == itembaseID)
         {
             return;
@@ -2774,7 +2774,7 @@ public class UIApplicationController : IApplicationController,
         }
         CharSkillConfigData config = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.CharSkill, slotID) as CharSkillConfigData;
         // Skills of this type are left out of the level-up badge.
-        if (config.getType() == CharSkillConfigData.JU_XU)//如果是绝学 不能预升级
+        if (config.getType() == CharSkillConfigData.TYPE_AOYI)//如果是绝学 不能预升级
         {
             return false;
         }
@@ -2870,7 +2870,7 @@ public class UIApplicationController : IApplicationController,
             return false;
         }
        
-        NPetConfigData equipConfig = CDMC.instance.getData(BaseConfigData.NPET , curNPet.base_id) as NPetConfigData;
+        NPetConfigData equipConfig = CDMC.instance.getData(ConfigDataType.NPET , curNPet.base_id) as NPetConfigData;
         for (int i = 0; i < equipConfig.getStoneCount() ; i ++)
         {
             bool hasBetter = this.canNPetHasBetterStoneOrCanEquipStone(uid, i);
@@ -2910,7 +2910,7 @@ public class UIApplicationController : IApplicationController,
             return false;
         }
         ItemConfigData curPetItem = ConfigDataManagerCenter.getItemConfig(curPetInfo.base_id);
-        NPetConfigData curPetEquip = CDMC.instance.getData(BaseConfigData.NPET , curPetInfo.base_id) as NPetConfigData;
+        NPetConfigData curPetEquip = CDMC.instance.getData(ConfigDataType.NPET , curPetInfo.base_id) as NPetConfigData;
 
         int equipSlot = curPetEquip.getEquipSlot();
         int curPetQuality = curPetItem.getQuality();
@@ -2920,7 +2920,7 @@ public class UIApplicationController : IApplicationController,
         foreach (com.bridano.v2.item.ClientItem petInstance in totleBagPets)
         {
             ItemConfigData petItem = ConfigDataManagerCenter.getItemConfig(petInstance.base_id);
-            NPetConfigData petEquip = CDMC.instance.getData(BaseConfigData.NPET , petInstance.base_id) as NPetConfigData;
+            NPetConfigData petEquip = CDMC.instance.getData(ConfigDataType.NPET , petInstance.base_id) as NPetConfigData;
 
             int curSlot = petEquip.getEquipSlot();
             if (equipSlot != curSlot)
@@ -2955,7 +2955,7 @@ public class UIApplicationController : IApplicationController,
             return false;
         }
         ItemConfigData curEquipItem = ConfigDataManagerCenter.getItemConfig(curEquipInfo.base_id);
-        NPetConfigData curEquip = CDMC.instance.getData(BaseConfigData.NPET , curEquipInfo.base_id) as NPetConfigData;
+        NPetConfigData curEquip = CDMC.instance.getData(ConfigDataType.NPET , curEquipInfo.base_id) as NPetConfigData;
 
 
         com.bridano.v2.item.ClientItem equipPetInfo = AppCC.instance.itemController.getItem(equipPetUID);
@@ -2964,7 +2964,7 @@ public class UIApplicationController : IApplicationController,
             return false;
         }
         ItemConfigData equipPetItem = ConfigDataManagerCenter.getItemConfig(equipPetInfo.base_id);
-        NPetConfigData equipPetEquip = CDMC.instance.getData(BaseConfigData.NPET , equipPetInfo.base_id) as NPetConfigData;
+        NPetConfigData equipPetEquip = CDMC.instance.getData(ConfigDataType.NPET , equipPetInfo.base_id) as NPetConfigData;
         int slot1 = equipPetEquip.getEquipSlot();
         int slot2 = curEquip.getEquipSlot();
         if (slot1 != slot2)
@@ -3027,7 +3027,7 @@ public class UIApplicationController : IApplicationController,
             {
                 continue;
             }
-            NPetConfigData equipData = CDMC.instance.getData(BaseConfigData.NPET , vo.base_id) as NPetConfigData;
+            NPetConfigData equipData = CDMC.instance.getData(ConfigDataType.NPET , vo.base_id) as NPetConfigData;
             if (equipData.getEquipSlot() == curSlot)
             {
                 return true;
@@ -3061,11 +3061,11 @@ public class UIApplicationController : IApplicationController,
     {
         if (m_boatConfigList == null)
         {
-            m_boatConfigList = ConfigDataManagerCenter.getInstance().getDataArray(BaseConfigData.BoatModel);
+            m_boatConfigList = ConfigDataManagerCenter.getInstance().getDataArray(ConfigDataType.Boat);
         }
         foreach (BoatModelConfigData vo in m_boatConfigList.Values)
         {
-            if (vo.getType() != BoatModelConfigData.AGV)
+            if (vo.getType() != BoatModelConfigData.TYPE_CAR)
             {
                 continue;
             }
@@ -3085,12 +3085,12 @@ public class UIApplicationController : IApplicationController,
     }
     public bool canBoatDoSomeThingBy(int boatID)
     {
-        BoatModelConfigData bmConfig = CDMC.instance.getData(BaseConfigData.BoatModel, boatID) as BoatModelConfigData;
+        BoatModelConfigData bmConfig = CDMC.instance.getData(ConfigDataType.Boat, boatID) as BoatModelConfigData;
         if (bmConfig == null)
         {
             return false;
         }
-        if (bmConfig.getType() != BoatModelConfigData.AGV)
+        if (bmConfig.getType() != BoatModelConfigData.TYPE_CAR)
         {
             return false;
         }
@@ -3144,7 +3144,7 @@ public class UIApplicationController : IApplicationController,
         {
             return false;
         }
-        NPetConfigData equipConfig = CDMC.instance.getData(BaseConfigData.NPET , curNPet.base_id) as NPetConfigData;
+        NPetConfigData equipConfig = CDMC.instance.getData(ConfigDataType.NPET , curNPet.base_id) as NPetConfigData;
         //level 
         NPetEnhanceConfigData curLevelConfig = ConfigDataManagerCenter.getConfigByExp(equipConfig.getEnhanceID(), curNPet.pet_exp);
 
@@ -3169,7 +3169,7 @@ public class UIApplicationController : IApplicationController,
         int netAddExp = 0;
         RoleData roleData = AppCC.instance.myPlayerController.getRoleData();
         List<com.bridano.v2.item.ClientItem> totleBagNpetList = AppCC.instance.itemController.getPetSortList(2);
-        int maxCount = ConfigDataManagerCenter.getConstConfig(ConstConfig.PET_CIRCLE).getFirstIntValue();
+        int maxCount = ConfigDataManagerCenter.getConstConfig(ConstConfigData.PET_CIRCLE).getFirstIntValue();
         int perCircle = ConsumeUtility.getMyCountBy(ConsumeUtility.TYPE_WJ_DIAMOND, string.Empty) ;
         bool hasReachModNextLevel = false;
         // Walks the bag from the end, skipping equipped and simple pets, and adds feed exp until
@@ -3183,9 +3183,9 @@ public class UIApplicationController : IApplicationController,
             {
                 continue;
             }
-            NPetConfigData equipData = CDMC.instance.getData(BaseConfigData.NPET , vo.base_id) as NPetConfigData;
+            NPetConfigData equipData = CDMC.instance.getData(ConfigDataType.NPET , vo.base_id) as NPetConfigData;
             ItemConfigData tempItemConfig = ConfigDataManagerCenter.getItemConfig(vo.base_id);
-            if (equipData.getPetType() == NPetConfigData.SIMPLE)
+            if (equipData.getPetType() == NPetConfigData.NORMAL)
             {
                 continue;
             }
@@ -3211,7 +3211,7 @@ public class UIApplicationController : IApplicationController,
         {
             return false;
         }
-        int constCount = ConfigDataManagerCenter.getConstConfig(ConstConfig.PET_EXP_OVER).getFirstIntValue();
+        int constCount = ConfigDataManagerCenter.getConstConfig(ConstConfigData.PET_EXP_OVER).getFirstIntValue();
         
         int curRoleLevel = AppCC.instance.myPlayerController.getRoleData().getLevel();
         int gapSuggest = targetLevel.getLevel() - curRoleLevel;
@@ -3261,7 +3261,7 @@ public class UIApplicationController : IApplicationController,
         {
             return false;
         }
-        NPetConfigData vo = CDMC.instance.getData(BaseConfigData.NPET , curInstance.base_id) as NPetConfigData;
+        NPetConfigData vo = CDMC.instance.getData(ConfigDataType.NPET , curInstance.base_id) as NPetConfigData;
       
         NPetRankConfigData curConfig = ConfigDataManagerCenter.getNpetConfigBy(vo.getRankID(), curInstance.pet_rank);
         NPetRankConfigData config = ConfigDataManagerCenter.getNpetConfigBy(vo.getRankID(), curInstance.pet_rank + 1);
@@ -3295,7 +3295,7 @@ public class UIApplicationController : IApplicationController,
     //1 get Stone by id
     public string getBestStoneBy(int curStoneID)
     {        
-        List<com.bridano.v2.item.ClientItem> ccList = AppCC.instance.itemController.getItemListByFuncType(BaseConfigData.FUNC_DIAMOND);
+        List<com.bridano.v2.item.ClientItem> ccList = AppCC.instance.itemController.getItemListByFuncType(ItemConfigData.FUN_TYPE_DIAMOND);
 
         if (ccList.Count == 0)
         {
@@ -3399,7 +3399,7 @@ public class UIApplicationController : IApplicationController,
         foreach (com.bridano.v2.item.ClientItem vo in totleBagItems)
         {
             ItemConfigData config = ConfigDataManagerCenter.getItemConfig(vo.base_id);
-            if (config == null || config.getFuncType() != BaseConfigData.FUNC_WUJIA)
+            if (config == null || config.getFuncType() != ItemConfigData.FUN_TYPE_WUJIA)
 	        {
                
 		        continue;	 
@@ -3449,7 +3449,7 @@ public class UIApplicationController : IApplicationController,
         foreach (com.bridano.v2.item.ClientItem vo in totleBagItems)
         {
             ItemConfigData config = ConfigDataManagerCenter.getItemConfig(vo.base_id);
-            if (config == null || config.getFuncType() != BaseConfigData.FUNC_WUJIA)
+            if (config == null || config.getFuncType() != ItemConfigData.FUN_TYPE_WUJIA)
 	        {
 
 		        continue;	 
@@ -3478,7 +3478,7 @@ public class UIApplicationController : IApplicationController,
         foreach (com.bridano.v2.item.ClientItem vo in totleBagItems)
         {
             ItemConfigData config = ConfigDataManagerCenter.getItemConfig(vo.base_id);
-            if (config == null || config.getFuncType() != BaseConfigData.FUNC_WUJIA)
+            if (config == null || config.getFuncType() != ItemConfigData.FUN_TYPE_WUJIA)
 	        {
 
 		        continue;	 
@@ -3653,7 +3653,7 @@ public class UIApplicationController : IApplicationController,
             return false;
         }
 
-        List<com.bridano.v2.item.ClientItem> ccList = AppCC.instance.itemController.getItemListByFuncType(BaseConfigData.FUNC_DIAMOND);
+        List<com.bridano.v2.item.ClientItem> ccList = AppCC.instance.itemController.getItemListByFuncType(ItemConfigData.FUN_TYPE_DIAMOND);
 
         if (ccList.Count == 0)
         {
@@ -3818,7 +3818,7 @@ public class UIApplicationController : IApplicationController,
         }
 
    
-        List<com.bridano.v2.item.ClientItem> ccList = AppCC.instance.itemController.getItemListByFuncType(BaseConfigData.FUNC_DIAMOND);
+        List<com.bridano.v2.item.ClientItem> ccList = AppCC.instance.itemController.getItemListByFuncType(ItemConfigData.FUN_TYPE_DIAMOND);
 
         if (ccList.Count == 0)
         {
@@ -3943,7 +3943,7 @@ public class UIApplicationController : IApplicationController,
             return false;
         }
 
-        List<com.bridano.v2.item.ClientItem> ccList = AppCC.instance.itemController.getItemListByFuncType(BaseConfigData.FUNC_DIAMOND);
+        List<com.bridano.v2.item.ClientItem> ccList = AppCC.instance.itemController.getItemListByFuncType(ItemConfigData.FUN_TYPE_DIAMOND);
 
         if (ccList.Count == 0)
         {
@@ -4077,14 +4077,14 @@ public class UIApplicationController : IApplicationController,
             return false;
         }
 
-        List<com.bridano.v2.item.ClientItem> ccList = AppCC.instance.itemController.getItemListByFuncType(BaseConfigData.FUNC_DIAMOND);
+        List<com.bridano.v2.item.ClientItem> ccList = AppCC.instance.itemController.getItemListByFuncType(ItemConfigData.FUN_TYPE_DIAMOND);
 
         if (ccList.Count == 0)
         {
             return false;
         }
 
-        NPetConfigData wearConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.NPET , cInstance.base_id) as NPetConfigData;
+        NPetConfigData wearConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.NPET , cInstance.base_id) as NPetConfigData;
         foreach (com.bridano.v2.item.ClientItem vo in ccList)
         {
             ItemConfigData ccconfig = ConfigDataManagerCenter.getItemConfig(vo.base_id);
@@ -4275,7 +4275,7 @@ public class UIApplicationController : IApplicationController,
             return false;
         }        
         int leftCanFeed = totle - done;
-        List<com.bridano.v2.item.ClientItem> totleFood = AppCC.instance.itemController.getItemListByFuncType(BaseConfigData.FUNC_PET_ADD);
+        List<com.bridano.v2.item.ClientItem> totleFood = AppCC.instance.itemController.getItemListByFuncType(ItemConfigData.FUN_TYPE_PET_FOOD);
         foreach (com.bridano.v2.item.ClientItem vo in totleFood)
         {
             ItemConfigData config = ConfigDataManagerCenter.getItemConfig(vo.base_id);
@@ -4429,7 +4429,7 @@ public class UIApplicationController : IApplicationController,
                 return true;
             }
         }
-        List<com.bridano.v2.item.ClientItem> stoneList = AppCC.instance.itemController.getItemListByFuncType(BaseConfigData.FUNC_WEAPON_ADD);
+        List<com.bridano.v2.item.ClientItem> stoneList = AppCC.instance.itemController.getItemListByFuncType(ItemConfigData.FUN_TYPE_REFINE_STONE);
         foreach (com.bridano.v2.item.ClientItem vo in stoneList)
         {
             bool canEat = AppCC.instance.itemController.canStoneBeEat(vo.base_id, attrIndex);
@@ -4564,7 +4564,7 @@ public class UIApplicationController : IApplicationController,
         foreach (int k in itemConfigDic.Keys)
         {
             ItemConfigData vo = (ItemConfigData)itemConfigDic[k];
-            if (vo.getFuncType() != BaseConfigData.FUNC_WEAPON_UNLOCK)
+            if (vo.getFuncType() != ItemConfigData.FUN_TYPE_WEAPON)
             {
                 continue;
             }
@@ -4599,7 +4599,7 @@ public class UIApplicationController : IApplicationController,
             foreach (int k in itemConfigDic.Keys)
             {
                 ItemConfigData vo = (ItemConfigData)itemConfigDic[k];
-                if (vo.getFuncType() != BaseConfigData.FUNC_NPET)
+                if (vo.getFuncType() != ItemConfigData.FUN_TYPE_PET)
                 {
                     continue;
                 }
@@ -4633,7 +4633,7 @@ public class UIApplicationController : IApplicationController,
         foreach (ItemConfigData vo in m_NPetConfigList)
         {
            
-            NPetConfigData npetconfig = CDMC.instance.getData(BaseConfigData.NPET, vo.getId()) as NPetConfigData;
+            NPetConfigData npetconfig = CDMC.instance.getData(ConfigDataType.NPET, vo.getId()) as NPetConfigData;
             if (npetconfig == null)
             {
                 continue;
@@ -4735,7 +4735,7 @@ public class UIApplicationController : IApplicationController,
         foreach (int k in itemConfigDic.Keys)
         {
             ItemConfigData vo = (ItemConfigData)itemConfigDic[k];
-            if (vo.getFuncType() != BaseConfigData.FUNC_DIAMOND)
+            if (vo.getFuncType() != ItemConfigData.FUN_TYPE_DIAMOND)
             {
                 continue;
             }
@@ -4756,7 +4756,7 @@ public class UIApplicationController : IApplicationController,
         foreach (int k in itemConfigDic.Keys)
         {
             ItemConfigData vo = (ItemConfigData)itemConfigDic[k];
-            if (vo.getFuncType() != BaseConfigData.FUNC_PET_ADD)
+            if (vo.getFuncType() != ItemConfigData.FUN_TYPE_PET_FOOD)
             {
                 continue;
             }
@@ -4846,7 +4846,7 @@ public class UIApplicationController : IApplicationController,
         {
             return false;
         }
-        ConstConfigData constConfig = ConfigDataManagerCenter.getConstConfig(ConstConfig.COMPOSUE_STONE_MAX_LEVEL);
+        ConstConfigData constConfig = ConfigDataManagerCenter.getConstConfig(ConstConfigData.COMPOSUE_STONE_MAX_LEVEL);
         int maxStone = constConfig.getFirstIntValue();
         if (m_stoneList == null)
         {
@@ -4966,7 +4966,7 @@ public class UIApplicationController : IApplicationController,
         }
 
         int copyid = med.getCurCopyID();
-        CopyConfigData config = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.Copy , copyid) as CopyConfigData;
+        CopyConfigData config = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.COPY , copyid) as CopyConfigData;
         if (config == null)
         {
             return false;
@@ -4989,7 +4989,7 @@ public class UIApplicationController : IApplicationController,
             return false;
         }
         int viplevel = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getVipLevel();
-        VipConfigData vipConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.Vip , viplevel) as VipConfigData;
+        VipConfigData vipConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.VIP , viplevel) as VipConfigData;
         int curUsed = AppCC.instance.myPlayerController.getMagicUseTime(MagicConfigData.mg_buycoin);
         int totle = vipConfig.getBuyCoinCount();
         int left = totle - curUsed;
@@ -5066,7 +5066,7 @@ public class UIApplicationController : IApplicationController,
             float curCoin = roleData.getCoin();
             int curReput = roleData.getReputation();
             int curLevel = roleData.getLevel();
-            ConstConfigData con = CDMC.instance.getData(BaseConfigData.ConstConfig , ConstConfig.LINGQI_JINGJIE) as ConstConfigData;
+            ConstConfigData con = CDMC.instance.getData(BaseConfigData.ConstConfig , ConstConfigData.LINGQI_JINGJIE) as ConstConfigData;
 
             int needCoin = 0;
             int needRep = 0;
@@ -5443,7 +5443,7 @@ public class UIApplicationController : IApplicationController,
             ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig(iid);
             if (itemConfig != null)
             {
-                if (itemConfig.getFuncType() == BaseConfigData.FUNC_AVATAR)
+                if (itemConfig.getFuncType() == ItemConfigData.FUN_TYPE_AVATAR)
                 {
                     RoleClothConfigData config = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.RoleCloth, itemConfig.getId()) as RoleClothConfigData;
 
@@ -5462,7 +5462,7 @@ public class UIApplicationController : IApplicationController,
                         url = string.Format(ResourcePath.BOAT_ICON_TYPE_ATLAS_PATH, boattype);
                     }
                 }
-                else if (itemConfig.getFuncType() == BaseConfigData.FUNC_WEAPON)//weapon chip
+                else if (itemConfig.getFuncType() == ItemConfigData.FUN_TYPE_WEAPON_CHIP)//weapon chip
                 {
                     url =ResourcePath.getWeaponChipIconAtlasPath(ConfigDataManagerCenter.getWeaponCareer(itemConfig.getFunSubType()));
                 }
@@ -5507,7 +5507,7 @@ public class UIApplicationController : IApplicationController,
         {
             int iid = int.Parse(spriteName);
             ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig(iid);
-            NPetConfigData npetConfig = CDMC.instance.getData(BaseConfigData.NPET, iid) as NPetConfigData;
+            NPetConfigData npetConfig = CDMC.instance.getData(ConfigDataType.NPET, iid) as NPetConfigData;
             if (npetConfig != null)
             {
                 // Pet icons change with pet_rank, and 1 is used when the caller gives none.

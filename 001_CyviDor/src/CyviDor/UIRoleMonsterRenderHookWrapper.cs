@@ -12,7 +12,7 @@ namespace CyviDor
 		/// Monster slot, facing left; the meaning of the numeric arguments rests on
 		/// UIRoleRenderHookComponent.
 		/// </summary>
-		private UIRoleRenderHookComponent m_monsterComponent = new UIRoleRenderHookComponent(CopyItemConfig.ItemSubType.Monster, 2, SceneConfigEnums.RoleFace.Left, 1, 0);
+		private UIRoleRenderHookComponent m_monsterComponent = new UIRoleRenderHookComponent(CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON, 2, SceneConfigEnums.RoleFace.Left, 1, 0);
 		
 		public UIRoleMonsterRenderHookWrapper()
 		{

@@ -11,7 +11,7 @@ namespace CyviDor
 		/// <summary>
 		/// Pet slot, facing right, the mirror of the monster slot.
 		/// </summary>
-		private UIRoleRenderHookComponent m_petComponent = new UIRoleRenderHookComponent(CopyItemConfig.ItemSubType.Pet, 1, SceneConfigEnums.RoleFace.Right, 1, 0);
+		private UIRoleRenderHookComponent m_petComponent = new UIRoleRenderHookComponent(CopyItemConfig.ItemSubType.ITEM_SUBTYPE_PET, 1, SceneConfigEnums.RoleFace.Right, 1, 0);
 		
 		public UIRolePetRenderHookWrapper()
 		{

@@ -15,7 +15,7 @@ public class UIRoleRenderHookWrapper : UIRenderHookWrapper
     /// <summary>
     /// This is one component per wrapper, always created as a player role in group 1 facing right.
     /// </summary>
-    protected CyviDor.UIRoleRenderHookComponent m_roleComponent = new CyviDor.UIRoleRenderHookComponent(CopyItemConfig.ItemSubType.PLAYER_ROLE, 1, SceneConfigEnums.RoleFace.Right, 1, 0);
+    protected CyviDor.UIRoleRenderHookComponent m_roleComponent = new CyviDor.UIRoleRenderHookComponent(CopyItemConfig.ItemSubType.ITEM_SUBTYPE_DUMMY_PLAYER, 1, SceneConfigEnums.RoleFace.Right, 1, 0);
     
 	protected override void onDispose(bool destroy)
 	{

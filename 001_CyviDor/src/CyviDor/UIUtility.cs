@@ -30,10 +30,10 @@ namespace CyviDor
             m_newZiImage.SetActive(true);
             UITweenData chcheData = null;
             UITweenDataQueue dataQueue = new UITweenDataQueue();
-            dataQueue.setQueueType(UITweenDataQueue.QueueType.AUTO);
+            dataQueue.setQueueType(UITweenDataQueue.QueueType.Order);
             dataQueue.setStyle(UITweener.Style.Loop);
 
-            chcheData = new UITweenData(UITweenData.TweenType.TT_SCALE);
+            chcheData = new UITweenData(UITweenData.TweenType.Scale);
             chcheData.ignoreTimeScale = true;
             chcheData.duration = 0.3f;
             // The scale runs from zero height up to 1.2, settles back to 1, then holds for 2.5 s
@@ -43,14 +43,14 @@ namespace CyviDor
             chcheData.setTo(new Vector3(1.0f, 1.2f, 1.0f));
             dataQueue.addData(chcheData);
 
-            chcheData = new UITweenData(UITweenData.TweenType.TT_SCALE);
+            chcheData = new UITweenData(UITweenData.TweenType.Scale);
             chcheData.ignoreTimeScale = true;
             chcheData.duration = 0.2f;
             chcheData.setFrom(new Vector3(1.0f, 1.2f, 1.0f));
             chcheData.setTo(new Vector3(1.0f, 1.0f, 1.0f));
             dataQueue.addData(chcheData);
 
-            chcheData = new UITweenData(UITweenData.TweenType.TT_SCALE);
+            chcheData = new UITweenData(UITweenData.TweenType.Scale);
             chcheData.ignoreTimeScale = true;
             chcheData.duration = 2.5f;
             chcheData.setFrom(new Vector3(1.0f, 1.0f, 1.0f));
@@ -225,7 +225,7 @@ namespace CyviDor
 		 * 正常属性拥有的属性+比较属性附加的属性；必须要显示；
 		 * 正常属性拥有+比较属性附加的属性；showZero要显示；
 		 * */
-		public static string getCurAndAddonStrBy(string cur, string addon, bool showZero, string fuhaoTitle = "+")
+		public static string getCurAndAddonStrBy(string cur, string addon, bool showZero = false, string fuhaoTitle = "+")
 		{
 			string curColor = getNorAttriColor();
 			string addonColor = getNextAttriColor();
@@ -250,7 +250,7 @@ namespace CyviDor
 
 		}
 
-		public static string getCurAndAddonStr(int cur, int addon, bool showZero, string fuhaoTitle = "+")
+		public static string getCurAndAddonStr(int cur, int addon, bool showZero = false, string fuhaoTitle = "+")
 		{
             // Despite the names, current values use the normal attribute colour and the addon uses
             // the next (green) colour.
@@ -380,7 +380,7 @@ namespace CyviDor
 			{
 				userValue = GameFunction.formatNumberText(value);
 			}
-            hookWrapper.setHookData(resourcePath, key.ToString(), (int)CyviDor.ResourcePath.HookIconType.ICON);
+            hookWrapper.setHookData(resourcePath, key.ToString());
 
 			if (hookWrapper.m_labelTxt != null)
 			{
@@ -397,7 +397,7 @@ namespace CyviDor
 		{
 			string resourcePath = getResoucePath(key);   //资源路径打表
 			
-			hookWrapper.setHookData(resourcePath, key.ToString(), (int)CyviDor.ResourcePath.HookIconType.ICON);
+			hookWrapper.setHookData(resourcePath, key.ToString());
 		}
 		
 		public static void setNumIconValue(int key, int value, TextFieldWrapper wrapper, bool needTitle)
@@ -417,7 +417,7 @@ namespace CyviDor
 		 * 关键辅助函数 2015/6/16
 		 * 挂接资源--带类型 小图标 101
 		 * */
-		public static bool hookLazyObject(int key, int value, ButtonHookWrapper hookWrapper, bool showMyCount)
+		public static bool hookLazyObject(int key, int value, ButtonHookWrapper hookWrapper, bool showMyCount = false)
 		{
 			bool isOpen = true;
 			string resourcePath = getResoucePath(key);   //资源路径
@@ -433,7 +433,7 @@ namespace CyviDor
 			{
 				userValue = GameFunction.formatNumberText(value);
 			}
-			hookWrapper.setHookData(resourcePath, key.ToString(), (int)CyviDor.ResourcePath.HookIconType.ICON);
+			hookWrapper.setHookData(resourcePath, key.ToString());
 
 			if (hookWrapper.m_labelTxt != null)
 			{
@@ -491,7 +491,7 @@ namespace CyviDor
 			resourcePath = getResoucePath(key);   //资源路径打表
 
 			string userValue = userValueStr;
-			hookWrapper.setHookData(resourcePath, key.ToString(), (int)CyviDor.ResourcePath.HookIconType.ICON);
+			hookWrapper.setHookData(resourcePath, key.ToString());
 			if (hookWrapper.m_labelTxt != null)
 			{
 				hookWrapper.m_labelTxt.text = userValue;   //这个是具体的数据
@@ -504,7 +504,7 @@ namespace CyviDor
 			
 			resourcePath = CyviDor.ResourcePath.LING_ICON_SHOU_ATLAS;   //资源路径打表
 
-			hookWrapper.setHookData(resourcePath, lingshouid.ToString(), (int)CyviDor.ResourcePath.HookIconType.ICON);
+			hookWrapper.setHookData(resourcePath, lingshouid.ToString());
 		}
 
 		/**
@@ -514,7 +514,7 @@ namespace CyviDor
 		{
 			string resourcePath = null;
 			resourcePath = CyviDor.ResourcePath.MG_SKILL_ICON_ATLAS;   //资源路径打表
-			hookWrapper.setHookData(resourcePath, mgskillid.ToString(), (int)CyviDor.ResourcePath.HookIconType.ICON);
+			hookWrapper.setHookData(resourcePath, mgskillid.ToString());
 		}
 
 		public static void hookLazyObjectWithWords(int key, string userValueStr, ButtonHookWrapper hookWrapper)
@@ -524,7 +524,7 @@ namespace CyviDor
             resourcePath = getResoucePath(key);   //资源路径打表
 
 			string userValue = userValueStr;
-			hookWrapper.setHookData(resourcePath, key.ToString(), (int)CyviDor.ResourcePath.HookIconType.ICON);
+			hookWrapper.setHookData(resourcePath, key.ToString());
 			if (hookWrapper.m_labelTxt != null)
 			{
 				hookWrapper.m_labelTxt.text = userValue;   //这个是具体的数据

@@ -18,7 +18,7 @@ namespace CyviDor
 		/// </summary>
 		public const int CHANGE_INTERVAL = 30;
 		public UpdateMediator()
-			: base("UPDATE_MEDIATOR",string.Empty,CommonEnumDefine.WindowLayerIndex.UI_WindowLayerLoading,-1,false,0)
+			: base("UPDATE_MEDIATOR",string.Empty,CommonEnumDefine.WindowLayerIndex.Loading,-1,false,0)
 		{}
 		
 		protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
@@ -135,7 +135,7 @@ namespace CyviDor
                 // onLoadAssetComplete uses that name to tell the pack completion apart from the
                 // startup load.
                 ApplicationControllerCenter.getInstance().loadApplicationController()
-                    .startBackgroundLoad(LoadApplicationController.LoadAssetType.GameObject, "{0}.kassetbundle".Format("assetbundle_CommonRes"), ASSETBUNDLE_COMMON_RES_INGAME, this);
+                    .startBackgroundLoad(LoadApplicationController.LoadAssetType.GameObject, string.Format("{0}.kassetbundle", "assetbundle_CommonRes"), ASSETBUNDLE_COMMON_RES_INGAME, this);
 			}
             else if (notification.Name.Equals("COMMON_SDK_OPEN_APP_MARKET_DO"))
             {
@@ -204,11 +204,11 @@ namespace CyviDor
 
                 if(GameCommonInfo.PLATFORM_MODE == 1 || GameCommonInfo.PLATFORM_MODE == 2)
                 {
-                    ApplicationControllerCenter.getInstance().promptApplicationController().showFreePromptMessageBox("檢測到新的遊戲版本，是否更新新".Combine("\n"), "（需前往應用商店下載）", string.Empty, promptType, PromptDefine.ButtonStyle.OkAndCancel, NGUIText.Alignment.Center, UILabel.Overflow.ResizeFreely, this, PromptDefine.AudioStyle.Confirm, true, 2);
+                    ApplicationControllerCenter.getInstance().promptApplicationController().showFreePromptMessageBox(StringUtils.combine("檢測到新的遊戲版本，是否更新新", "\n"), "（需前往應用商店下載）", string.Empty, promptType, PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, NGUIText.Alignment.Center, UILabel.Overflow.ResizeFreely, this, PromptDefine.AudioStyle.Confirm, true, 2);
                 }
                 else
                 {
-                    ApplicationControllerCenter.getInstance().promptApplicationController().showFreePromptMessageBox("檢測到新的遊戲版本，是否更新新", string.Empty, string.Empty, promptType, PromptDefine.ButtonStyle.OkAndCancel, NGUIText.Alignment.Center, UILabel.Overflow.ResizeFreely, this, PromptDefine.AudioStyle.Confirm, true, 2);
+                    ApplicationControllerCenter.getInstance().promptApplicationController().showFreePromptMessageBox("檢測到新的遊戲版本，是否更新新", string.Empty, string.Empty, promptType, PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, NGUIText.Alignment.Center, UILabel.Overflow.ResizeFreely, this, PromptDefine.AudioStyle.Confirm, true, 2);
                 }   
 
             }
@@ -219,9 +219,9 @@ namespace CyviDor
                 ApplicationControllerCenter.getInstance().promptApplicationController().setButtonLabel(PromptDefine.ButtonStyle.Ok, "繼續下載");
 				ApplicationControllerCenter.getInstance().promptApplicationController().setButtonLabel(PromptDefine.ButtonStyle.Cancel, "退出遊戲");
 				ApplicationControllerCenter.getInstance().promptApplicationController().showFreePromptMessageBox(
-									"有新資源包更新({0})，是否繼續下載".Format(getSizeStr(totalSize)).Combine("\n"),
+									StringUtils.combine(string.Format("有新資源包更新({0})，是否繼續下載", getSizeStr(totalSize)), "\n"),
 									"（友情提示：建議在Wifi環境下繼續）",
-									string.Empty, promptType, PromptDefine.ButtonStyle.OkAndCancel, NGUIText.Alignment.Center, UILabel.Overflow.ResizeFreely, this, PromptDefine.AudioStyle.Confirm,true,2);
+									string.Empty, promptType, PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, NGUIText.Alignment.Center, UILabel.Overflow.ResizeFreely, this, PromptDefine.AudioStyle.Confirm,true,2);
 			}
 			else if (promptType == UpdatePromptType.StartupDownloadCheckFailed)
 			{
@@ -430,7 +430,7 @@ namespace CyviDor
 			}
 
             ApplicationControllerCenter.getInstance().loadApplicationController()
-                .startBackgroundLoad(LoadApplicationController.LoadAssetType.GameObject, "{0}.kassetbundle".Format("assetbundle_CommonRes"), "assetbundle_CommonRes", this);
+                .startBackgroundLoad(LoadApplicationController.LoadAssetType.GameObject, string.Format("{0}.kassetbundle", "assetbundle_CommonRes"), "assetbundle_CommonRes", this);
 		}
 
 		protected void loadCommonResComplete()

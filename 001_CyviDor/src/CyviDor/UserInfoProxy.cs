@@ -251,7 +251,7 @@ namespace CyviDor
                         // "changeName".
                         string msg = LanguageConfig.instance.getCommonString(1819);
                         ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(msg, string.Empty, "changeName",
-                            PromptDefine.ButtonStyle.OkCancel, this, PromptDefine.AudioStyle.Confirm);
+                            PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
                         break;
                     }
             }
@@ -1186,7 +1186,7 @@ namespace CyviDor
 			}
 			// Message handling blocked while the character list was requested is resumed here,
 			// before the list is rebuilt.
-			ApplicationControllerCenter.getInstance().keepConnectionApplicationController().unBlockMsg(CommandConst.MSG_0x1200);
+			ApplicationControllerCenter.getInstance().keepConnectionApplicationController().unBlockMsg((int)com.bridano.v2.character.kChar.kMessageChar_GetCharList_C);
 			// The character list is replaced as a whole, not merged.
 			ApplicationControllerCenter.getInstance().myPlayerApplicationController().clearCharList();
 			foreach (CharInfo info in msg.infos)

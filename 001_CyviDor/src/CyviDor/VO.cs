@@ -625,7 +625,7 @@ namespace CyviDor
             }
             else if(key == 2)
             {
-				GangConstConfigData bossData = (CDMC.instance.getData((int)Table.TABLE_GANG_CONST , (int)GangConstConfigData.Param.BOSS) as GangConstConfigData);
+				GangConstConfigData bossData = (CDMC.instance.getData((int)ConfigDataType.GANG_CONST , (int)GangConstConfigData.BOSS_RESET) as GangConstConfigData);
 				
 				// If the boss constant row is missing, the allowed count stays at its old value, 0
 				// from the constructor.
@@ -660,7 +660,7 @@ namespace CyviDor
             }
             else if (key == 80)//剿匪奖励
             {
-                GangConstConfigData normalLimit = (CDMC.instance.getData((int)Table.TABLE_GANG_CONST , (int)GangConstConfigData.Param.NORMAL_LIMIT) as GangConstConfigData);
+                GangConstConfigData normalLimit = (CDMC.instance.getData((int)ConfigDataType.GANG_CONST , (int)GangConstConfigData.NORMAL_LIMIT) as GangConstConfigData);
 
                 // Index 1 of the same constant row is the reward limit and index 0 is the count
                 // limit.
@@ -668,7 +668,7 @@ namespace CyviDor
             }
 			else if (key == 81)//剿匪次数
             {
-				GangConstConfigData normalLimit = (CDMC.instance.getData((int)Table.TABLE_GANG_CONST , (int)GangConstConfigData.Param.NORMAL_LIMIT) as GangConstConfigData);
+				GangConstConfigData normalLimit = (CDMC.instance.getData((int)ConfigDataType.GANG_CONST , (int)GangConstConfigData.NORMAL_LIMIT) as GangConstConfigData);
 				totleCount = normalLimit.getValueBy(0);
 			}
             else if (key == 79)//增加帮战buff
@@ -802,13 +802,13 @@ namespace CyviDor
             {
                 totleCount = rolelevelcfg.getWantedTotleCount();
             }
-            else if (key == EnmStrengthenType.DonateMax.GetHashCode())//捐献
+            else if (key == (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_GangDonateTotle)//捐献
                 totleCount = vipcfg.getMaxDonate();
-            else if (key == EnmStrengthenType.DonateMax1.GetHashCode())//帮捐
+            else if (key == (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_GangDonate1)//帮捐
                 totleCount = vipcfg.getGangDnoateMaxCountBy(1);
-            else if (key == EnmStrengthenType.DonateMax2.GetHashCode())//帮捐
+            else if (key == (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_GangDonate2)//帮捐
                 totleCount = vipcfg.getGangDnoateMaxCountBy(1);
-            else if (key == EnmStrengthenType.DonateMax3.GetHashCode())//帮捐
+            else if (key == (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_GangDonate3)//帮捐
             {
                 totleCount = vipcfg.getGangDnoateMaxCountBy(1);
             }
@@ -816,15 +816,15 @@ namespace CyviDor
             {
                 totleCount = vipcfg.getRiskDayCount();
             }
-            else if (key == EnmStrengthenType.GangTaskCount.GetHashCode())//帮贡献
+            else if (key == (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_GangTaskCount)//帮贡献
             {
                 totleCount = vipcfg.getGangTaskCount();
             }
-            else if (key == EnmStrengthenType.SReset.GetHashCode())//秘境重置
+            else if (key == (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_ResetSecretCopyCount)//秘境重置
             {
                 totleCount = vipcfg.getSecretReset();
             }
-            else if (key == EnmStrengthenType.SOneKey.GetHashCode())//秘境扫荡
+            else if (key == (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_OneKeyFinisSecretCopyCount)//秘境扫荡
             {
                 totleCount = vipcfg.getSecretOneKey();
             }
@@ -832,35 +832,35 @@ namespace CyviDor
             {
                 totleCount = vipcfg.getRiskResetCount();
             }
-            else if (key == EnmStrengthenType.CampusDayTotalBuy.GetHashCode())//校园购买
+            else if (key == (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_BuyCampusGameCount)//校园购买
             {
                 totleCount = vipcfg.getCampusDayTotalBuy();
             }
-            else if (key == EnmStrengthenType.COPY1.GetHashCode())//英雄副本次数
+            else if (key == (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_DayCopy1)//英雄副本次数
             {
                 totleCount = vipcfg.getDayCopy1();
             }
-            else if (key == EnmStrengthenType.COPY2.GetHashCode())//英雄副本次数
+            else if (key == (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_DayCopy2)//英雄副本次数
             {
                 totleCount = vipcfg.getDayCopy2();
             }
-            else if (key == EnmStrengthenType.COPY3.GetHashCode())//英雄副本次数
+            else if (key == (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_DayCopy3)//英雄副本次数
             {
                 totleCount = vipcfg.getDayCopy3();
             }
-            else if (key == EnmStrengthenType.BUY1.GetHashCode())//秘卷次数
+            else if (key == (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_BuyDayCopy1)//秘卷次数
             {
                totleCount=vipcfg.getDayBuy1();
             }
-            else if (key == EnmStrengthenType.BUY2.GetHashCode())
+            else if (key == (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_BuyDayCopy2)
             {
                 totleCount = vipcfg.getDayBuy2();
             }
-            else if (key == EnmStrengthenType.BUY3.GetHashCode())//副本洗点
+            else if (key == (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_BuyDayCopy3)//副本洗点
             {
                 totleCount = vipcfg.getDayBuy3();
             }
-            else if (key == EnmStrengthenType.WINEBUY.GetHashCode())//美酒卷轴次数
+            else if (key == (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_WineBuyCount)//美酒卷轴次数
             {
                 totleCount = vipcfg.getWineBuy();
             }
@@ -873,7 +873,7 @@ namespace CyviDor
                     totleCount =  keliValue.getFirstIntValue();
                 }
             }
-            else if (key == EnmStrengthenType.COPY5.GetHashCode())//勇闯阴间录重置次数
+            else if (key == (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_WeaponCopyFreeReviveCount)//勇闯阴间录重置次数
             {
                 // The free revive count comes from the copy fight row with id 26.
                 CopyFightConfigData copyFightData = ConfigDataManagerCenter.getInstance().getData((int)Table.TABLE_COPY_FIGHT, 26) as CopyFightConfigData;
@@ -894,12 +894,12 @@ namespace CyviDor
                     totleCount = keliValue.getFirstIntValue();
                 }
             }
-            else if (key == EnmStrengthenType.PET_COPY_COUNT.GetHashCode())//宠物副本次数
+            else if (key == (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_RefreshPetCopyCount)//宠物副本次数
             {
                 totleCount = vipcfg.getPetCopyRefresh();
                
             }
-            else if (key == EnmStrengthenType.COPY6.GetHashCode())//宠物副本次数
+            else if (key == (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_PetCopyFightCount)//宠物副本次数
             {
                 totleCount = vipcfg.getPetCopyCount();
             }
@@ -1216,7 +1216,7 @@ namespace CyviDor
         public bool   additiveLoad = false;
 
         //原来的canvasType ，现在等同于第几张底图
-        public FullScreenLoaderView.LoaderStyle loaderStyle = FullScreenLoaderView.LoaderStyle.Level;
+        public FullScreenLoaderView.LoaderStyle loaderStyle = FullScreenLoaderView.LoaderStyle.Normal;
         public object config;
 		
 		

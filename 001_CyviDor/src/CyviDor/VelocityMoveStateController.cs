@@ -59,17 +59,17 @@ namespace CyviDor
 			// velocity is nonzero. Otherwise ground movement is used.
 			if(pM.existFlyUpSpeed() || m_velocity.y != 0)
 			{
-				if(pM.getState() == (uint)PlayerDataMediator.StateType.FORCE_FLY
-					|| pM.getState() == (uint)PlayerDataMediator.StateType.FORCE_FLY_DOWN
-					|| pM.getState() == (uint)PlayerDataMediator.StateType.BEATTACK_FLY
-					|| pM.getState() == (uint)PlayerDataMediator.StateType.BEATTACK_FLY_DOWN
-					|| pM.getState() == (uint)PlayerDataMediator.StateType.ATTACKED_THROWER_BODY)
+				if(pM.getState() == PlayerStateDefine.BE_ATTACK_BOUNCE
+					|| pM.getState() == PlayerStateDefine.BE_ATTACK_FALL
+					|| pM.getState() == PlayerStateDefine.BE_ATTACK_FLY
+					|| pM.getState() == PlayerStateDefine.BE_ATTACK_INSKY
+					|| pM.getState() == PlayerStateDefine.GRAVITY_DUMMY)
 				{
 					// Knock-up and thrown states advance on time scaled by a shared factor. Jumps
 					// use their own factor.
 					updateFly(deltaTime * PlayerDataMediator.ms_beattackFlyDelayTime);
 				}
-				else if(pM.getState() == (uint)PlayerDataMediator.StateType.JUMP)
+				else if(pM.getState() == PlayerStateDefine.JUMP)
 				{
 					updateFly(deltaTime * PlayerDataMediator.ms_jumpDelayTime);
 				}
@@ -104,11 +104,11 @@ namespace CyviDor
 				// Auto-stop is requested only when the slide has a vertical component and the
 				// state is not one of the listed jump or knock-up states.
 				bool autostop = slideSpeed.y != 0 &&
-					(m_activityDataMediator.getState() != (uint)PlayerDataMediator.StateType.JUMP &&
-					m_activityDataMediator.getState() != (uint)PlayerDataMediator.StateType.TILT_UP &&
-					m_activityDataMediator.getState() != (uint)PlayerDataMediator.StateType.FORCE_FLY_DOWN &&
-					m_activityDataMediator.getState() != (uint)PlayerDataMediator.StateType.BEATTACK_FLY_DOWN &&
-					m_activityDataMediator.getState() != (uint)PlayerDataMediator.StateType.BEATTACK_FLY);
+					(m_activityDataMediator.getState() != PlayerStateDefine.JUMP &&
+					m_activityDataMediator.getState() != PlayerStateDefine.BE_ATTACK_BOUNCE &&
+					m_activityDataMediator.getState() != PlayerStateDefine.BE_ATTACK_FALL &&
+					m_activityDataMediator.getState() != PlayerStateDefine.BE_ATTACK_INSKY &&
+					m_activityDataMediator.getState() != PlayerStateDefine.BE_ATTACK_FLY);
 				pM.updatePlayerVelocity(deltaTime, 0, autostop);
 			}
 			else

@@ -62,9 +62,9 @@ namespace CyviDor
 			int roleCreateTime = roleData.getRoleCreateTime();
 			// Day-based activities count from midnight of the creation day, not from the creation
 			// instant.
-			int zeorDateSecs = UtilityFunction.getZeorDateSecs((long)roleCreateTime);
+			int zeorDateSecs = UtilityFunction.getZeorDateSecs(roleCreateTime);
 			int serverStartTime = roleData.getServerStartTime();
-			int zeorDateSecs2 = UtilityFunction.getZeorDateSecs((long)serverStartTime);
+			int zeorDateSecs2 = UtilityFunction.getZeorDateSecs(serverStartTime);
 			foreach (int current in paramList)
 			{
 				ConsumePayActConfigData data2 = CDMC.instance.getData(209, (long)current) as ConsumePayActConfigData;
@@ -126,8 +126,8 @@ namespace CyviDor
 					}
 				}
 			}
-			string dataWithYMDHMS = GameFunction.getDataWithYMDHMS((long)num, false);
-			string dataWithYMDHMS2 = GameFunction.getDataWithYMDHMS((long)num2, false);
+			string dataWithYMDHMS = GameFunction.getDataWithYMDHMS(num, false);
+			string dataWithYMDHMS2 = GameFunction.getDataWithYMDHMS(num2, false);
 			this.m_timeTxt.m_content.text = LanguageConfig.instance.getCommonString(1630, new object[]
 			{
 				dataWithYMDHMS,

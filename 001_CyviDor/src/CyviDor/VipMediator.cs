@@ -13,7 +13,7 @@ namespace CyviDor
 
 		private bool m_showTeQuan;
 
-		public VipMediator() : base("VIP_MEDIATOR", "VipPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Level_1_3, -1, true, null, 0, 0, false, false, false, false, false)
+		public VipMediator() : base("VIP_MEDIATOR", "VipPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1, true, null, 0, 0, false, false, false, false, false)
 		{
 		}
 
@@ -104,20 +104,20 @@ namespace CyviDor
 			}
 			else if (notification.Name.Equals("ASK_UP_VIP_GET_MORE_COUNT"))
 			{
-				ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(1741, new object[0]), string.Empty, "vip", PromptDefine.ButtonStyle.OkFollowerCancel, this, PromptDefine.AudioStyle.Confirm);
+				ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(1741, new object[0]), string.Empty, "vip", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
 			}
 			else if (notification.Name.Equals("ASK_UP_VIP"))
 			{
 				string msg = (string)notification.Body;
-				ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(msg, string.Empty, "vip", PromptDefine.ButtonStyle.OkFollowerCancel, this, PromptDefine.AudioStyle.Confirm);
+				ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(msg, string.Empty, "vip", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
 			}
 			else if (notification.Name.Equals("ASK_OPEN_VIP"))
 			{
-				ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(1594, new object[0]), string.Empty, "vip", PromptDefine.ButtonStyle.OkFollowerCancel, this, PromptDefine.AudioStyle.Confirm);
+				ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(1594, new object[0]), string.Empty, "vip", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
 			}
 			else if (notification.Name.Equals("ASK_UPGRADE_VIP"))
 			{
-				ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(1635, new object[0]), string.Empty, "vip", PromptDefine.ButtonStyle.OkFollowerCancel, this, PromptDefine.AudioStyle.Confirm);
+				ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(1635, new object[0]), string.Empty, "vip", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
 			}
 			else if (notification.Name.Equals("ASK_UPGRADE_VIP_BY"))
 			{
@@ -126,11 +126,11 @@ namespace CyviDor
 				ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(1661, new object[]
 				{
 					vip
-				}), string.Empty, "vip", PromptDefine.ButtonStyle.OkFollowerCancel, this, PromptDefine.AudioStyle.Confirm);
+				}), string.Empty, "vip", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
 			}
 			else if (notification.Name.Equals("ASK_OPEN_MAGIC_GET"))
 			{
-				ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(1597, new object[0]), string.Empty, "flower", PromptDefine.ButtonStyle.OkFollowerCancel, this, PromptDefine.AudioStyle.Confirm);
+				ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(1597, new object[0]), string.Empty, "flower", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
 			}
 			else if (notification.Name.Equals("PAY_LIMIT_NOTI") || notification.Name.Equals("SDK_COMMON_PAY_CANCEL") || notification.Name.Equals("SDK_COMMON_PAY_FAILED") || notification.Name.Equals("SDK_COMMON_PAY_SUCCESS"))
 			{

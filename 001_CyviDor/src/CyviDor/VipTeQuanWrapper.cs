@@ -381,7 +381,7 @@ namespace CyviDor
                 int num2 = (int) this.m_discountTxt.m_label.getParam();
                 if (num2 == 0)
                 {
-                    ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(0x63a, new object[0]), string.Empty, "vip", PromptDefine.ButtonStyle.Ok_Cancel, this, PromptDefine.AudioStyle.Confirm);
+                    ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(0x63a, new object[0]), string.Empty, "vip", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
                 }
                 else
                 {

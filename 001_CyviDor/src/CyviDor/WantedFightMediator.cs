@@ -10,7 +10,7 @@ namespace CyviDor
         private WantedFightView m_view;
         protected int m_serverToldCopyID;
 
-        public WantedFightMediator() : base("WANTED_FIGHT_MEDIATOR", "WantedFightPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Window_Layer_3, -1, true, null, 0, 0, false, false, false, false, false)
+        public WantedFightMediator() : base("WANTED_FIGHT_MEDIATOR", "WantedFightPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1, true, null, 0, 0, false, false, false, false, false)
         {
         }
 

@@ -83,7 +83,7 @@ namespace CyviDor
             int copyID = AppCC.instance.taskController.getWantedTaskRealEnterCopyID(serverToldCopyID);
             CopyConfigData data = ConfigDataManagerCenter.getInstance().getData(9, copyID) as CopyConfigData;
             string spriteNameOut = string.Empty;
-            int atlasId = ApplicationControllerCenter.getInstance().copyApplicationController().getWantedBossAtlasID(data.getBossID(), out spriteNameOut);
+            int atlasId = ApplicationControllerCenter.getInstance().copyApplicationController().getWantedBossAtlasID(data.getBossID(), ref spriteNameOut);
             // A negative atlas ID means no boss art, so the sprite is cleared.
             if (atlasId >= 0)
             {

@@ -44,7 +44,7 @@ namespace CyviDor
 			
 			if (m_wantedAi != null)
 			{
-				for (var i = 0, icnt = m_wantedAi.behaviors.Count; i < icnt; ++i)
+				for (int i = 0, icnt = m_wantedAi.behaviors.Count; i < icnt; ++i)
 				{
 					// Only RunAway behaviours get these notifications; the start and end events
 					// carry this object so listeners can switch the header marker.
@@ -63,7 +63,7 @@ namespace CyviDor
 
 		override protected void onDestroyInner()
 		{
-			UIWrapperHelper.instance.dispose(m_wantedWarningSp);
+			UIWrapperHelper.instance.dispose(m_wantedWarningSp, false, true);
 			m_wantedWarningSp = null;
 			m_wantedAi = null;
 			m_wantedRole = null;
@@ -307,7 +307,7 @@ namespace CyviDor
 							AIBase ab = m_wantedRole.gameObject.GetComponent<AIBase>();
 							if (ab != null)
 							{
-								UIWrapperHelper.instance.destroy(ab);
+								UIWrapperHelper.instance.destroy(ab, false);
 								ab = null;
 							}
 

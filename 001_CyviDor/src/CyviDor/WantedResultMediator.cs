@@ -19,7 +19,7 @@ namespace CyviDor
 
 		private CopyConfigData m_config;
 
-		public WantedResultMediator() : base("WANTED_RESULT_MEDIATOR", "WantedResultPF", CommonEnumDefine.WindowLayerIndex.SUBMAX, -1, false, 0f, false, false, true)
+		public WantedResultMediator() : base("WANTED_RESULT_MEDIATOR", "WantedResultPF", CommonEnumDefine.WindowLayerIndex.FullScreen, -1, false, 0f, false, false, true)
 		{
 		}
 

@@ -111,8 +111,8 @@ namespace CyviDor
 		/// </summary>
 		public void updateLimit()
 		{
-			LimitInfo level1LimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)CommonEnumDefine.OPERATETYPE.WantedLevel1);
-			LimitInfo vipaddCountlimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)CommonEnumDefine.OPERATETYPE.WantedVipAddCount);
+			LimitInfo level1LimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_FinishWantedTaskCount);
+			LimitInfo vipaddCountlimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_BuyWantedWantedTaskCount);
 
 			// Remaining = bought extra attempts + base daily total - base done. Example: base
 			// total 5, done 5, bought 2 gives 2.
@@ -271,8 +271,8 @@ namespace CyviDor
 				int realleftcount = (int)m_btnFun.m_imageLabel.getParam();
 				if (realleftcount <= 0)
 				{
-					LimitInfo level1LimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)CommonEnumDefine.OPERATETYPE.WantedLevel1);
-					LimitInfo vipaddCountlimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)CommonEnumDefine.OPERATETYPE.WantedVipAddCount);
+					LimitInfo level1LimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_FinishWantedTaskCount);
+					LimitInfo vipaddCountlimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_BuyWantedWantedTaskCount);
 					
 					int totalmax = vipaddCountlimitInfo.doneCount + level1LimitInfo.totleCount;
 					int canbuycount = vipaddCountlimitInfo.totleCount - vipaddCountlimitInfo.doneCount;

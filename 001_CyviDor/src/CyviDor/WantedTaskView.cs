@@ -201,8 +201,8 @@ namespace CyviDor
 
 		public void setLimitInfo()
 		{
-            LimitInfo level1LimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)CommonEnumDefine.OPERATETYPE.WantedLevel1);
-			LimitInfo vipaddCountlimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)CommonEnumDefine.OPERATETYPE.WantedVipAddCount);
+            LimitInfo level1LimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_FinishWantedTaskCount);
+			LimitInfo vipaddCountlimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_BuyWantedWantedTaskCount);
 
 			// Same formula as WantedTaskItemWrapper.updateLimit; both must change together.
 			int totalmax = vipaddCountlimitInfo.doneCount + level1LimitInfo.totleCount;
@@ -226,7 +226,7 @@ namespace CyviDor
 				}
 			}
 
-			LimitInfo resetconsumeLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)CommonEnumDefine.OPERATETYPE.WantedResetConsume);
+			LimitInfo resetconsumeLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_ResetWantedTaskCount);
 			int resetconsumelimit = resetconsumeLimitInfo.totleCount - resetconsumeLimitInfo.doneCount;
 			if (resetconsumelimit <= 0)
 			{
@@ -363,8 +363,8 @@ namespace CyviDor
 					return;
 				}
 
-                LimitInfo level1LimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)CommonEnumDefine.OPERATETYPE.WantedLevel1);
-				LimitInfo vipaddCountlimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)CommonEnumDefine.OPERATETYPE.WantedVipAddCount);
+                LimitInfo level1LimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_FinishWantedTaskCount);
+				LimitInfo vipaddCountlimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_BuyWantedWantedTaskCount);
 
 				int totalmax = vipaddCountlimitInfo.doneCount + level1LimitInfo.totleCount;
 				int realleftcount = totalmax - level1LimitInfo.doneCount;
@@ -374,7 +374,7 @@ namespace CyviDor
                     return;
                 }
 
-				LimitInfo resetLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)CommonEnumDefine.OPERATETYPE.WantedResetConsume);
+				LimitInfo resetLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_ResetWantedTaskCount);
 				int alreadycomsumeflushcount = resetLimitInfo.totleCount - resetLimitInfo.doneCount;
 				if (alreadycomsumeflushcount <= 0)
 				{
@@ -390,7 +390,7 @@ namespace CyviDor
 			}
 			else if (wrapper.Equals(m_btnBuy))
 			{
-				LimitInfo vipaddCountlimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)CommonEnumDefine.OPERATETYPE.WantedVipAddCount);
+				LimitInfo vipaddCountlimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_BuyWantedWantedTaskCount);
                 int canbuycount = vipaddCountlimitInfo.totleCount - vipaddCountlimitInfo.doneCount;
                 // Only exactly zero is caught here; setLimitInfo and the item wrapper use > 0
                 // checks.

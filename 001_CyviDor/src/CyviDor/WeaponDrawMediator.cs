@@ -11,8 +11,8 @@ namespace CyviDor
     class WeaponDrawMediator : BaseFullScreenApplicationViewMediator, IUIButtonWrapperEventListener
     {
         WeaponDrawView m_view;
-        public WeaponDrawMediator() : base(MN.WEAPON_DRAW_MEDIATOR, "WeaponDrawPF",
-            CommonEnumDefine.WindowLayerIndex.NORMAL, -1, false, 0, false, true, false)
+        public WeaponDrawMediator() : base(WindowMediatorNameDefine.WEAPON_DRAW_MEDIATOR, "WeaponDrawPF",
+            CommonEnumDefine.WindowLayerIndex.FullScreen, -1, false, 0, false, true, false)
         {
         }
         protected override void doInitUIs(GameObject view)
@@ -21,20 +21,20 @@ namespace CyviDor
         }
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(MN.WEAPON_DRAW_INFO_NOTI);
-            listInnerNotifies.Add(MN.WEAPON_DRAW_CD_COUNTDOWN);
-            listInnerNotifies.Add(MN.WEAPON_DRAW_CD_END);
-            listInnerNotifies.Add(MN.ITEM_CHANGE_SHOW_NOTI);
-            listInnerNotifies.Add(MN.WEAPON_DRAW_END);
-            listInnerNotifies.Add(MN.ITEM_INFO_NOTI);
-            listInnerNotifies.Add(MN.BACK_ONLINE_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.WEAPON_DRAW_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.WEAPON_DRAW_CD_COUNTDOWN);
+            listInnerNotifies.Add(ApplicationNotificationCenter.WEAPON_DRAW_CD_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ITEM_CHANGE_SHOW_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.WEAPON_DRAW_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ITEM_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.BACK_ONLINE_NOTI);
         }
 
         protected override void handleNotificationInner(INotification notification)
         {
             // Every handler does nothing while the window is hidden, so the view must refresh
             // itself through doPrepareWindow on the next open.
-            if (notification.Name.Equals(MN.WEAPON_DRAW_INFO_NOTI))
+            if (notification.Name.Equals(ApplicationNotificationCenter.WEAPON_DRAW_INFO_NOTI))
             {
                 if (!isWindowVisibled())
                     return;
@@ -42,21 +42,21 @@ namespace CyviDor
                 m_view.setBtnState();
                 m_view.autoSwitchMode();            
             }
-            else if (notification.Name.Equals(MN.WEAPON_DRAW_CD_COUNTDOWN))               //倒计时
+            else if (notification.Name.Equals(ApplicationNotificationCenter.WEAPON_DRAW_CD_COUNTDOWN))               //倒计时
             {
                 if (!isWindowVisibled())
                     return;
 
                 m_view.setFreeCdTxt();             
             }
-            else if (notification.Name.Equals(MN.WEAPON_DRAW_CD_END))            //倒计时结束
+            else if (notification.Name.Equals(ApplicationNotificationCenter.WEAPON_DRAW_CD_END))            //倒计时结束
             {
                 if (!isWindowVisibled())
                     return;
    			
                 m_view.setBtnState();        
             }
-            else if (notification.Name.Equals(MN.BACK_ONLINE_NOTI))      //重连成功
+            else if (notification.Name.Equals(ApplicationNotificationCenter.BACK_ONLINE_NOTI))      //重连成功
             {
                 if(!isWindowVisibled())
                     return;
@@ -65,7 +65,7 @@ namespace CyviDor
                 // stale.
                 initData();
             }
-            else if (notification.Name.Equals(MN.ITEM_INFO_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.ITEM_INFO_NOTI))
             {
                 if (!isWindowVisibled())
                     return;
@@ -73,11 +73,11 @@ namespace CyviDor
                 m_view.setBtnState();
                 m_view.autoSwitchMode();
             }
-            else if (notification.Name.Equals(MN.WEAPON_DRAW_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.WEAPON_DRAW_END))
             {
 
             }
-            else if (notification.Name.Equals(MN.ITEM_CHANGE_SHOW_NOTI))  //获取道具提示
+            else if (notification.Name.Equals(ApplicationNotificationCenter.ITEM_CHANGE_SHOW_NOTI))  //获取道具提示
             {
                 if (!isWindowVisibled())
                     return;
@@ -107,7 +107,7 @@ namespace CyviDor
             roleData.uniqueID = -npcId;
             roleData.setConfigID(npcId);
             roleData.setNpcID(npcId);
-            var npcConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerDefine.ROLE_CONFIG_TYPE, npcId) as RoleConfigData;
+            var npcConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_DATA_ROLE, npcId) as RoleConfigData;
             roleData.setConfigData(npcConfigData);
             ApplicationControllerCenter.getInstance().textureRenderApplicationController().trySetRenderTextureByRoleData(roleData, m_view.m_avatar, ConfigDataManagerDefine.ACTION_N_IDLE);
             m_view.m_avatar.setRoleRotation(new Vector3(0, 90, 0));
@@ -123,7 +123,7 @@ namespace CyviDor
         /// </summary>
         protected void initData()
         {
-            this.SendNotification(MN.GET_WEAPON_DRAW_DO);
+            this.SendNotification(ApplicationNotificationCenter.GET_WEAPON_DRAW_DO);
         }
         protected override void addEvent()
         {

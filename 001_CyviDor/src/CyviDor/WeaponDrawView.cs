@@ -412,7 +412,7 @@ namespace CyviDor
 						{
 							String msg = LanguageConfig.instance.getCommonString(819, new object[]{needGold});
 							ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(msg,string.Empty,
-							                                                                                             "startGoldGoOn",PromptDefine.ButtonStyle.OkCancelButton,this,PromptDefine.AudioStyle.Confirm);
+							                                                                                             "startGoldGoOn",PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel,this,PromptDefine.AudioStyle.Confirm);
 						}
 						else
 						{
@@ -621,7 +621,7 @@ namespace CyviDor
 		
 		private void switchToNormalMode()
 		{
-			ApplicationControllerCenter.getInstance().audioApplicationController().playBGMByUI(11,AudioPlayer.StartMode.PlayNow,AudioPlayer.StopMode.Normal);
+			ApplicationControllerCenter.getInstance().audioApplicationController().playBGMByUI(11,AudioPlayer.StartMode.Immediate,AudioPlayer.StopMode.Immediate);
 			
 
 			stopLights(m_lightAnimationList,true);	
@@ -639,8 +639,8 @@ namespace CyviDor
 		private void switchToFastMode()
 		{
 			ApplicationControllerCenter.getInstance().audioApplicationController().playBGMByUI(12,
-			                                                                                  AudioPlayer.StartMode.PlayNow,
-			                                                                                  AudioPlayer.StopMode.Normal);
+			                                                                                  AudioPlayer.StartMode.Immediate,
+			                                                                                  AudioPlayer.StopMode.Immediate);
 			
 			
 			stopLights(m_lightList,true);
@@ -1385,7 +1385,7 @@ namespace CyviDor
 					int needGold = (int)m_btnGold.m_userLabel.getParam();
 					String msg = LanguageConfig.instance.getCommonString(819, new object[]{needGold});
 					ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(msg,string.Empty,
-					                                                                                             "startGoldGoOn",PromptDefine.ButtonStyle.OkCancelButton,this,PromptDefine.AudioStyle.Confirm);
+					                                                                                             "startGoldGoOn",PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel,this,PromptDefine.AudioStyle.Confirm);
 				}
 				else
 				{

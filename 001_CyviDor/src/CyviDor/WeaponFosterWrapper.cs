@@ -139,7 +139,7 @@ namespace CyviDor
                         string name = ConfigDataManagerCenter.getPkAttriName(m_addVO.m_key);
                         string showDesc = LanguageConfig.instance.getCommonString(2101, m_addVO.m_value2, name);
                         ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(showDesc, string.Empty,
-                            "refine", PromptDefine.ButtonStyle.OKCancel, this, PromptDefine.AudioStyle.Confirm);
+                            "refine", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
                     }
                     else
                     {

@@ -19,7 +19,7 @@ namespace CyviDor
         private HighlightingSystem.HighlightingMobile m_cameraEffect;
 
         public WeaponGambleMediator()
-            : base("WEAPON_GAMBLE_MEDIATOR", "WeaponGamblePF", CommonEnumDefine.WindowLayerIndex.Five, -1, false, 0)
+            : base("WEAPON_GAMBLE_MEDIATOR", "WeaponGamblePF", CommonEnumDefine.WindowLayerIndex.FullScreen, -1, false, 0)
         {
         }
 

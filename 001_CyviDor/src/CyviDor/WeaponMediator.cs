@@ -24,7 +24,7 @@ namespace CyviDor
 
 		private com.bridano.v2.item.MessageAwardDropNoti m_msg;
 		
-		public WeaponMediator( ):base(MTConstants.g_WEAPON_MEDIATOR, "WeaponPF", CommonEnumDefine.WindowLayerIndex.WindowLayerFullScreenPanel, 104)
+		public WeaponMediator( ):base(MTConstants.g_WEAPON_MEDIATOR, "WeaponPF", CommonEnumDefine.WindowLayerIndex.FullScreen, 104)
 		{
 
 		}

@@ -223,10 +223,10 @@ namespace CyviDor
             // Parallel, so the weapon and the bottle move and scale together over the same 0.5
             // seconds.
             m_centerOnTweenData = new UITweenDataQueue();
-            m_centerOnTweenData.setQueueType(UITweenDataQueue.QueueType.PARALLEL);
+            m_centerOnTweenData.setQueueType(UITweenDataQueue.QueueType.Abreast);
             UITweenData tweenData = null;
 
-            tweenData = new UITweenData(UITweenData.TweenType.POSITION);
+            tweenData = new UITweenData(UITweenData.TweenType.Position);
             tweenData.replacedTarget = this.centerWeapon.gameObject;
             tweenData.duration = 0.5f;
             tweenData.worldSpace = true;
@@ -234,7 +234,7 @@ namespace CyviDor
             tweenData.reverseMark = true;
             m_centerOnTweenData.addData(tweenData);
 
-            tweenData = new UITweenData(UITweenData.TweenType.POSITION);
+            tweenData = new UITweenData(UITweenData.TweenType.Position);
             tweenData.replacedTarget = this.centerBottle.gameObject;
             tweenData.duration = 0.5f;
             tweenData.worldSpace = true;
@@ -242,14 +242,14 @@ namespace CyviDor
             tweenData.reverseMark = true;
             m_centerOnTweenData.addData(tweenData);
             
-            tweenData = new UITweenData(UITweenData.TweenType.SCALE);
+            tweenData = new UITweenData(UITweenData.TweenType.Scale);
             tweenData.replacedTarget = this.centerWeapon.gameObject;
             tweenData.duration = 0.5f;
             tweenData.ignoreTimeScale = true;
             tweenData.reverseMark = true;
             m_centerOnTweenData.addData(tweenData);
 
-            tweenData = new UITweenData(UITweenData.TweenType.SCALE);
+            tweenData = new UITweenData(UITweenData.TweenType.Scale);
             tweenData.replacedTarget = this.centerBottle.gameObject;
             tweenData.duration = 0.5f;
             tweenData.ignoreTimeScale = true;
@@ -295,7 +295,7 @@ namespace CyviDor
                 listen ? this : null,
                 null,
                 false,
-                UITweenDefines.RecycleType.NONE,
+                UITweenDefines.RecycleType.Dont,
                 false
             );
         }
@@ -340,7 +340,7 @@ namespace CyviDor
                 listen ? this : null,
                 null,
                 false,
-                UITweenDefines.RecycleType.NONE,
+                UITweenDefines.RecycleType.Dont,
                 false
             );
         }

@@ -93,7 +93,7 @@ namespace CyviDor
 
             // Runs after the show calls, so the gap layout counts only the visible tips, one or
             // two.
-            m_tipsLayout.relayoutByGapWidth();
+            m_tipsLayout.relayoutByGapWidth(m_tipsLayout.m_gapWidth, m_tipsLayout.m_pivot);
         }
     }
 }

@@ -23,7 +23,7 @@ namespace CyviDor
         private string m_weaponuid;
         private List<string> sellList;
         private int sellType;
-        public WeaponTipsMediator() : base("WEAPON_TIPS_MEDIATOR", "WeaponTipsPF", UIWidget.Pivot.Center, CommonEnumDefine.LayerIndex_Window, -1)
+        public WeaponTipsMediator() : base("WEAPON_TIPS_MEDIATOR", "WeaponTipsPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1)
         {
             m_modeAlpha = 0.2f;
         }

@@ -102,8 +102,8 @@ namespace CyviDor
 		{
 			reset();
 			m_curWeapon = AppCC.instance.itemController.getWeaponInfo(uid);
-			WeaponConfigData curWeaponCD = ConfigDataManagerCenter.getInstance().getData(CommonEnumDefine.CfgType_t.CMD_CACHE_TAG_WEAPON, m_curWeapon.weaponid) as WeaponConfigData;
-			WeaponTempleteConfigData	tempCD	= ConfigDataManagerCenter.instance.getData(CommonEnumDefine.CfgType_t.CMD_CACHE_TAG_WEAPON_TEMPLETE, curWeaponCD.getTemplete()) as WeaponTempleteConfigData;
+			WeaponConfigData curWeaponCD = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigData.Weapon_ConfigData, m_curWeapon.weaponid) as WeaponConfigData;
+			WeaponTempleteConfigData	tempCD	= ConfigDataManagerCenter.instance.getData(ConfigDataManagerCenter.ConfigData.Weapon_Templete_ConfigData, curWeaponCD.getTemplete()) as WeaponTempleteConfigData;
 			WeaponDuanZaoConfigData	duanData = ConfigDataManagerCenter.getWeaponDuanConfigBy(tempCD.getEnhanceTemplete(), m_curWeapon.enhance_level);
 
 			UIUtility.hookLazyObjectWithWords(curWeaponCD.getId(), string.Empty, m_hookWrapper);
@@ -253,7 +253,7 @@ namespace CyviDor
 			List<int> buffs = m_curWeapon.buffs;
 			// Only the first buff is shown, so the list must hold at least one entry.
 			int buffid = buffs[0];
-			WeaponBuffConfigData buffData = ConfigDataManagerCenter.instance.getData(CommonEnumDefine.CfgType_t.CMD_CACHE_TAG_BUFF, buffid) as WeaponBuffConfigData;
+			WeaponBuffConfigData buffData = ConfigDataManagerCenter.instance.getData(ConfigDataManagerCenter.ConfigData.Weapon_Buff_ConfigData, buffid) as WeaponBuffConfigData;
 			if (buffData != null)
 			{
 				m_buffTxt.m_SP.spriteName = StringUtils.combine("weapon-buff", buffData.getIcon());
@@ -328,14 +328,14 @@ namespace CyviDor
 					MessageWeaponEatReq vo = new MessageWeaponEatReq();
 					vo.eatids.Add(m_curWeapon.uniqueid);
 					vo.type = 0;
-					WeaponConfigData wcd = CDMC.instance.getData(CommonEnumDefine.CfgType_t.CMD_CACHE_TAG_WEAPON, m_curWeapon.weaponid) as WeaponConfigData;
+					WeaponConfigData wcd = CDMC.instance.getData(ConfigDataManagerCenter.ConfigData.Weapon_ConfigData, m_curWeapon.weaponid) as WeaponConfigData;
 					// Quality 5 and above asks for confirmation first; the break-down is then sent
 					// from onPromptResponse under key "fenjie".
 					if (wcd.getQuality() >= 5)
 					{
 						ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox
 							(LanguageConfig.instance.getCommonString(2091), string.Empty, StringUtils.combine("fenjie"),
-							PromptDefine.ButtonStyle.Ok_Cancel, this, PromptDefine.AudioStyle.Confirm);
+							PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
 					}
 					else
 					{

@@ -50,7 +50,7 @@ namespace CyviDor
 		{
 			get
 			{
-				return GameCommonInfo.nMemoryLevel <= GameCommonInfo.MachineLevel.Middle;
+				return GameCommonInfo.nMemoryLevel <= GameCommonInfo.MachineLevel.MID;
 			}
 		}
 
@@ -58,7 +58,7 @@ namespace CyviDor
 		{
 			get
 			{
-				if (GameCommonInfo.nMemoryLevel == GameCommonInfo.MachineLevel.Low)
+				if (GameCommonInfo.nMemoryLevel == GameCommonInfo.MachineLevel.LOW)
 				{
 					return 5;
 				}
@@ -174,7 +174,7 @@ namespace CyviDor
 			m_alwaysAliveWindowList.Add("CONTROL_PANEL_MEDIATOR");
 			// The always-alive set grows with memory level: on Low, the main HUD panels can be
 			// destroyed as well.
-			if (GameCommonInfo.nMemoryLevel > GameCommonInfo.MachineLevel.Low)
+			if (GameCommonInfo.nMemoryLevel > GameCommonInfo.MachineLevel.LOW)
 			{
 				m_alwaysAliveWindowList.Add("OFFICIAL_MAIN_NAVIGATION_MEDIATOR");
 				m_alwaysAliveWindowList.Add("TOP_MEDIATOR");
@@ -184,7 +184,7 @@ namespace CyviDor
 			}
 			m_alwaysAliveWindowList.Add("NPC_FIND_MEDIATOR");
 			m_alwaysAliveWindowList.Add("NPC_EVENT_MEDIATOR");
-			if (GameCommonInfo.nMemoryLevel > GameCommonInfo.MachineLevel.Middle)
+			if (GameCommonInfo.nMemoryLevel > GameCommonInfo.MachineLevel.MID)
 			{
 				m_alwaysAliveWindowList.Add("ROLE_MEDIATOR");
 				m_alwaysAliveWindowList.Add("SKILL_MEDIATOR");
@@ -943,7 +943,7 @@ namespace CyviDor
 				guideList.Add(string.Format("{0}{1}", "@@", getPreloadPath("NPC_TALK_MEDIATOR")));
 				guideList.Add(string.Format("{0}{1}", "@@", getPreloadPath("GUIDE_TALK_MEDIATOR")));
 				guideList.Add(string.Format("{0}{1}", "@@", getPreloadPath("LEVEL_UP_MEDIATOR")));
-				if (GameCommonInfo.nMemoryLevel != GameCommonInfo.MachineLevel.Low)
+				if (GameCommonInfo.nMemoryLevel != GameCommonInfo.MachineLevel.LOW)
 				{
 					guideList.Add(getPreloadPath("MAP_MEDIATOR"));
 				}
@@ -951,7 +951,7 @@ namespace CyviDor
 			}
 			List<string> list = new List<string>();
 			list.Add(getPreloadPath("NPC_EVENT_MEDIATOR"));
-			if (GameCommonInfo.nMemoryLevel != GameCommonInfo.MachineLevel.Low)
+			if (GameCommonInfo.nMemoryLevel != GameCommonInfo.MachineLevel.LOW)
 			{
 				list.Add(getPreloadPath("CONTROL_PANEL_MEDIATOR"));
 				list.Add(getPreloadPath("OFFICIAL_MAIN_NAVIGATION_MEDIATOR"));

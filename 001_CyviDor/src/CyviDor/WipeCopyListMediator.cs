@@ -13,7 +13,7 @@ namespace CyviDor
 	{
 		private WipeCopyListView m_view;
 
-		public WipeCopyListMediator() : base("WIPE_COPY_LIST_MEDIATOR", "WipeCopyListPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.NormalLayer, -1, true, null, 0, 0, false, false, false, false, false)
+		public WipeCopyListMediator() : base("WIPE_COPY_LIST_MEDIATOR", "WipeCopyListPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1, true, null, 0, 0, false, false, false, false, false)
 		{
 			// Makes the backdrop behind the window mostly transparent.
 			this.m_modeAlpha = 0.2f;

@@ -26,7 +26,7 @@ namespace CyviDor
         protected KeyValueVO m_levelVO;
         protected bool m_needOpenLevelUp;
 
-        public WipeWindowMediator() : base("WIPE_MEDIATOR", "WipeWindowPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.layerNormalWindow, -1, true, null, 0, 0, false, false, false, false, false)
+        public WipeWindowMediator() : base("WIPE_MEDIATOR", "WipeWindowPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup, -1, true, null, 0, 0, false, false, false, false, false)
         {
             this.m_vo = new KeyValueVO(0, 0);
             // Alpha of the modal background behind the window.

@@ -17,7 +17,7 @@ namespace CyviDor
 		/// <summary>
 		/// Full-screen result window on layer 3, registered as WORLD_BOSS_RESULT_MEDIATOR.
 		/// </summary>
-		public WorldBossResultMediator () : base("WORLD_BOSS_RESULT_MEDIATOR", "WorldBossResultPF", CommonEnumDefine.WindowLayerIndex.Layer3, -1, false)
+		public WorldBossResultMediator () : base("WORLD_BOSS_RESULT_MEDIATOR", "WorldBossResultPF", CommonEnumDefine.WindowLayerIndex.FullScreen, -1, false)
 		{
 		}
 		

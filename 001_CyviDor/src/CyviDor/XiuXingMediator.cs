@@ -284,7 +284,7 @@ namespace CyviDor
         public XiuXingMediator()
             : base("XIUXING_MEDIATOR",
                 "XiuXingPF",
-                CommonEnumDefine.WindowLayerIndex.WINDOW_LAYER_THIRD_INDEX,
+                CommonEnumDefine.WindowLayerIndex.FullScreen,
                 -1,
                 true,
                 0.5f,
@@ -405,9 +405,9 @@ namespace CyviDor
             m_isInTeamUI = false;
             // Send-event listeners are registered only when a request is sent. They are dropped
             // here so a reply arriving after hiding does not touch the hidden view.
-            ApplicationControllerCenter.getInstance().keepConnectionApplicationController().unregisterMsgSendEventListener(ProtInfoManager.PROT_FID_GET_XIUXING_COPY_INFO, this);
-            ApplicationControllerCenter.getInstance().keepConnectionApplicationController().unregisterMsgSendEventListener(ProtInfoManager.PROT_FID_START_XIUXING_COPY, this);
-            ApplicationControllerCenter.getInstance().keepConnectionApplicationController().unregisterMsgSendEventListener(ProtInfoManager.PROT_FID_READ_MAIL, this);
+            ApplicationControllerCenter.getInstance().keepConnectionApplicationController().unregisterMsgSendEventListener((int)com.bridano.v2.copy.kCopy.kMessageCopy_GetXiuXingCopyReq_C, this);
+            ApplicationControllerCenter.getInstance().keepConnectionApplicationController().unregisterMsgSendEventListener((int)com.bridano.v2.copy.kCopy.kMessageCopy_EnterXiuXingCopyReq_C, this);
+            ApplicationControllerCenter.getInstance().keepConnectionApplicationController().unregisterMsgSendEventListener((int)com.bridano.v2.mail.kMail.kMessageMail_ReadMail_C, this);
         }
 
         /// <summary>
@@ -419,9 +419,9 @@ namespace CyviDor
 
             ApplicationControllerCenter.getInstance().guideApplicationcontroller().unregisterGuideTargetHandler("SELECT_XIUXING_COPY_BY_INDEX");
 
-            ApplicationControllerCenter.getInstance().keepConnectionApplicationController().unregisterMsgSendEventListener(ProtInfoManager.PROT_FID_GET_XIUXING_COPY_INFO, this);
-            ApplicationControllerCenter.getInstance().keepConnectionApplicationController().unregisterMsgSendEventListener(ProtInfoManager.PROT_FID_START_XIUXING_COPY, this);
-            ApplicationControllerCenter.getInstance().keepConnectionApplicationController().unregisterMsgSendEventListener(ProtInfoManager.PROT_FID_READ_MAIL, this);
+            ApplicationControllerCenter.getInstance().keepConnectionApplicationController().unregisterMsgSendEventListener((int)com.bridano.v2.copy.kCopy.kMessageCopy_GetXiuXingCopyReq_C, this);
+            ApplicationControllerCenter.getInstance().keepConnectionApplicationController().unregisterMsgSendEventListener((int)com.bridano.v2.copy.kCopy.kMessageCopy_EnterXiuXingCopyReq_C, this);
+            ApplicationControllerCenter.getInstance().keepConnectionApplicationController().unregisterMsgSendEventListener((int)com.bridano.v2.mail.kMail.kMessageMail_ReadMail_C, this);
 
             // The assist lists bind view wrappers, so they are disposed before m_view is cleared.
             UIWrapperHelper.instance.dispose(m_lemmaAssists, false, false);
@@ -554,7 +554,7 @@ namespace CyviDor
                             }
                         }
                     }
-                    else if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentCopyType() == (int)COPY_TYPE.COPY_XIUXING)
+                    else if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentCopyType() == CopyDefine.COPY_TYPE_XIUXING)
                     {
                         if (m_copyInfo.field_id == 0)
                         {
@@ -1096,7 +1096,7 @@ namespace CyviDor
         {
             // Training rewards arrive as mail from the copy sender. The first mail becomes the
             // button's param, and when there is none the button holds "tips".
-            List<ClientMailInfo> mails = ApplicationControllerCenter.getInstance().mailController.getMailListBy((int)MAIL_SENDER.COPY_ID);
+            List<ClientMailInfo> mails = ApplicationControllerCenter.getInstance().mailController.getMailListBy((int)com.bridano.v2.mail.kMailType.enmGiftType_XiuXingPassAward);
             if (mails!=null&&mails.Count > 0)
             {
                 m_view.copyAwardButton.m_noticeSP.show();
@@ -1135,7 +1135,7 @@ namespace CyviDor
 
                 // The listener is registered before sending, so the success or failure callback is
                 // not missed.
-                ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerMsgSendEventListener(ProtInfoManager.PROT_FID_READ_MAIL, this);
+                ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerMsgSendEventListener((int)com.bridano.v2.mail.kMail.kMessageMail_ReadMail_C, this);
                 sendNotification(NotifyConsts.READ_MAIL_DO, (param as ClientMailInfo).mailid);
             }
             else if(param is string && "tips".Equals((string)param))
@@ -2213,7 +2213,7 @@ namespace CyviDor
             doResetCopyInfos();
 
             //Note:存储有时发会apply controller会刷新界面锁定，会自动解锁
-            ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerMsgSendEventListener(ProtInfoManager.PROT_FID_GET_XIUXING_COPY_INFO, this);
+            ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerMsgSendEventListener((int)com.bridano.v2.copy.kCopy.kMessageCopy_GetXiuXingCopyReq_C, this);
 
             KeyValuePair kv = new KeyValuePair();
             kv.key = fieldID;
@@ -2737,7 +2737,7 @@ namespace CyviDor
 
         public void onMessageSendSuccess(int msgId)
         {
-            if (msgId == ProtInfoManager.PROT_FID_GET_XIUXING_COPY_INFO)
+            if (msgId == (int)com.bridano.v2.copy.kCopy.kMessageCopy_GetXiuXingCopyReq_C)
             {
                 // Both success and failure unlock the same controls, so the view never stays
                 // locked whatever the result.
@@ -2746,14 +2746,14 @@ namespace CyviDor
                     unlockDifficultyUIs();
                 }
             }
-            else if (msgId == ProtInfoManager.PROT_FID_START_XIUXING_COPY)
+            else if (msgId == (int)com.bridano.v2.copy.kCopy.kMessageCopy_EnterXiuXingCopyReq_C)
             {
                 if (this.isWindowVisibled() && m_view != null)
                 {
                     unlockPartsUIs();
                 }
             }
-            else if (msgId == ProtInfoManager.PROT_FID_READ_MAIL)
+            else if (msgId == (int)com.bridano.v2.mail.kMail.kMessageMail_ReadMail_C)
             {
                 if (this.isWindowVisibled() && m_view != null)
                 {
@@ -2764,21 +2764,21 @@ namespace CyviDor
 
         public void onMessageSendFailed(int msgId)
         {
-            if (msgId == ProtInfoManager.PROT_FID_GET_XIUXING_COPY_INFO)
+            if (msgId == (int)com.bridano.v2.copy.kCopy.kMessageCopy_GetXiuXingCopyReq_C)
             {
                 if (this.isWindowVisibled() && m_view != null)
                 {
                     unlockDifficultyUIs();
                 }
             }
-            else if (msgId == ProtInfoManager.PROT_FID_START_XIUXING_COPY)
+            else if (msgId == (int)com.bridano.v2.copy.kCopy.kMessageCopy_EnterXiuXingCopyReq_C)
             {
                 if (this.isWindowVisibled() && m_view != null)
                 {
                     unlockPartsUIs();
                 }
             }
-            else if (msgId == ProtInfoManager.PROT_FID_READ_MAIL)
+            else if (msgId == (int)com.bridano.v2.mail.kMail.kMessageMail_ReadMail_C)
             {
                 if (this.isWindowVisibled() && m_view != null)
                 {

@@ -15,7 +15,7 @@ namespace CyviDor
 
 
 		public XiuXingResultMediator()
-			: base("XIUXING_RESULT_MEDIATOR", "XiuXingResultPF", CommonEnumDefine.WindowLayerIndex.TipIndex, -1, true, 0.5f, false, true, false)
+			: base("XIUXING_RESULT_MEDIATOR", "XiuXingResultPF", CommonEnumDefine.WindowLayerIndex.FullScreen, -1, true, 0.5f, false, true, false)
 		{
 
 		}
@@ -50,7 +50,7 @@ namespace CyviDor
 
 			// A missing config row takes the pet branch, so an unknown copy shows no retry button
 			// and no awards.
-			if(tmpCopyConfigData == null || tmpCopyConfigData.getCopyType() == CopyType.PetCopy)
+			if(tmpCopyConfigData == null || tmpCopyConfigData.getCopyType() == CopyDefine.COPY_TYPE_PET)
 			{ // 是宠物副本 不显示 重新挑战按钮 也没有奖励
 				this.m_view.fightAgainButton.hide();
 
@@ -59,7 +59,7 @@ namespace CyviDor
 
 				this.m_view.awardsContainer.hide();
 
-				if(this.m_copyEndNoti.sucess != (int)BattleStateDefine.FightResult.VICTORY)
+				if(this.m_copyEndNoti.sucess != BattleStateDefine.COPY_PASS_SUCCESS)
 				{
 					this.m_view.petLoseZiCon.show();
 				}
@@ -96,7 +96,7 @@ namespace CyviDor
 		protected override void doShowWindowInner()
 		{
 			base.doShowWindowInner();
-			if(this.m_copyEndNoti.sucess == (int)BattleStateDefine.FightResult.VICTORY)
+			if(this.m_copyEndNoti.sucess == BattleStateDefine.COPY_PASS_SUCCESS)
 			{
 				this.m_view.titleLoseImage.hide();
 				this.m_view.titleLoseBackground.hide();
@@ -282,13 +282,13 @@ namespace CyviDor
 					this.m_copyEndNoti = null;
 					return;
 				}
-				if(tmpCopyConfigData.getCopyType() == CopyType.XiuXingTa) 
+				if(tmpCopyConfigData.getCopyType() == CopyDefine.COPY_TYPE_XIUXING) 
 				{
 					GameFunction.showMediator("XIUXING_RESULT_MEDIATOR");
 				} 
-				else if(tmpCopyConfigData.getCopyType() == CopyType.PetCopy)
+				else if(tmpCopyConfigData.getCopyType() == CopyDefine.COPY_TYPE_PET)
 				{
-					if(this.m_copyEndNoti.sucess != (int)BattleStateDefine.FightResult.VICTORY) 
+					if(this.m_copyEndNoti.sucess != BattleStateDefine.COPY_PASS_SUCCESS) 
 					{
 						GameFunction.showMediator("XIUXING_RESULT_MEDIATOR");
 					} 
@@ -310,7 +310,7 @@ namespace CyviDor
 			}
 			else if(notification.Name.Equals("END_DIG_END"))
 			{
-				if(ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentCopyType() == (int)CopyType.PetCopy)
+				if(ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentCopyType() == CopyDefine.COPY_TYPE_PET)
 				{
 					GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.COPY_END_DIG_UID, string.Empty);
 					goBack();
@@ -346,13 +346,13 @@ namespace CyviDor
 			CopyConfigData tmpCopyConfigData = ConfigDataManagerCenter.getInstance().getData(9, tmpCopyId) as CopyConfigData;
 			if(tmpCopyConfigData != null) 
 			{
-				if(tmpCopyConfigData.getCopyType() == CopyType.XiuXingTa) 
+				if(tmpCopyConfigData.getCopyType() == CopyDefine.COPY_TYPE_XIUXING) 
 				{
 					sendNotification("CLEAR_XIUXING_COPY_REWARD");
 					sendNotification("CLEAR_XIUXING_COPY_RECORDS");
 					ApplicationControllerCenter.getInstance().windowApplicationController().addSceneAppendWindow("XIUXING_MEDIATOR");
 				} 
-				else if(tmpCopyConfigData.getCopyType() == CopyType.PetCopy)
+				else if(tmpCopyConfigData.getCopyType() == CopyDefine.COPY_TYPE_PET)
 				{
 					ApplicationControllerCenter.getInstance().windowApplicationController().addSceneAppendWindow("PET_COPY_MEDIATOR");
 				}
@@ -379,7 +379,7 @@ namespace CyviDor
 				CopyConfigData tmpCopyConfigData = ConfigDataManagerCenter.getInstance().getData(9, this.m_copyEndNoti.copyid) as CopyConfigData;
 				// For a pet copy no restart is sent, and both buttons stay locked until the window
 				// is hidden.
-				if (tmpCopyConfigData == null || tmpCopyConfigData.getCopyType () != CopyType.PetCopy) {
+				if (tmpCopyConfigData == null || tmpCopyConfigData.getCopyType () != CopyDefine.COPY_TYPE_PET) {
 					sendNotification("RESTART_XIUXING_COPY");
 				}
 

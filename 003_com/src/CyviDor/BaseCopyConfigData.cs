@@ -44,6 +44,11 @@ namespace CyviDor
         public const int TYPE_SECRET = 8;
         public const int TYPE_SHIP = 9;
         public const int TYPE_GANG = 11;
+        public const int TYPE_BUILDING = 12;
+        public const int TYPE_DIRECT = 13;
+        public const int TYPE_CAMP_FIRES = 14;
+        public const int TYPE_COPY_JUMP = 15;
+        public const int TYPE_SCORE_PK = 16;
 
         public const int STYLE_DEFAULT = 0;//主城进入
         public const int STYLE_GLASSES = 1;//镜头拉远再近 -->最多

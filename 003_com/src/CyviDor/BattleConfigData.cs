@@ -21,6 +21,7 @@ namespace CyviDor
         public const int FIGHT_TYPE_GROUP = 8;//群岛
         public const int FIGHT_TYPE_GANG_BATTLE = 9;//仙盟战
         public const int FIGHT_TYPE_TEMP_GROUP = 10;//临时群岛
+        public const int FIGHT_TYPE_XIUXING = 11;//修行
 
         //具体的副本内部类型
         public const int BATTLE_TYPE_CAMPUS = 1;

@@ -13,6 +13,7 @@ namespace CyviDor
         public const int BUILDING_TYPE_BAR = 1;                        // 酒馆
         public const int BUILDING_TYPE_BOATROOM = 2;                   // 船舱
         public const int BUILDING_TYPE_SECRET = 3;                     // 宝库
+        public const int TYPE_PORTAL = 4;                          // 传送门
 
         private int m_type = 0;                                        // 建筑物的类型
         private string m_res = string.Empty;                                  // 建筑物的资源

@@ -13,6 +13,7 @@ namespace CyviDor
         //城镇类别.
         public const int CITY_TYPE_MAIN = 0;                        // 大世界.
         public const int CITY_TYPE_INNER = 1;                       // 城镇未细分之前的地图. 
+        public const int CITY_TYPE_WUDAO = 2;
 
 
         private List<int> m_scendidList = null;                          // 城镇中的地图.一个城镇中可能有多个地图.

@@ -130,5 +130,27 @@ namespace CyviDor
 			Up,
 			Under,
 		};
+
+        /// <summary>
+        /// Table ids without a name in ConfigDataManagerCenter (the id it builds the rows with).
+        /// </summary>
+        public enum CfgType_t
+        {
+            CMD_CACHE_TAG_EXPEDITION_AWARD = 95,
+        };
+
+        public enum ConfigDataType
+        {
+            buy_attri = 55,
+        };
+
+        /// <summary>
+        /// Trigger source of scene UI triggers (TriggerManager.startTrigger); the other callers pass
+        /// the same 9.
+        /// </summary>
+        public enum SceneCommonNPCType
+        {
+            Boat = 9,
+        };
     };
 }

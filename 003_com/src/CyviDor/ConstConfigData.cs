@@ -267,6 +267,21 @@ namespace CyviDor
 		public const int PVP_QIECUO_WIN_COUNT = 148;
 
 		public const int EXTRA_BAG_IDS = 149;
+		public const int NO_end_COPY_ID = 152;
+		public const int UNLOCK_COPY_BAG = 153;
+		public const int UNLOCK_CITY_COPY = 154;
+		public const int DAY_COPY_LIST = 155;
+		public const int DAY_TIATA_ONKEY = 156;
+		public const int DAY_VICTORY_ONKEY = 157;
+		public const int MY_ITEM_SHOW_COUNT = 158;
+		public const int BAG_CLASS_ITEM_IDS = 159;
+		public const int MATERIAL_BAG_SHOWITEM_IDS = 160;
+		public const int MY_BAG_SHOWITEM_IDS = 161;
+		public const int EXP_ITEM = 162;
+		public const int PET_CIRCLE = 163;
+		public const int PET_EXP_OVER = 164;
+		public const int COMPOSUE_STONE_MAX_LEVEL = 165;
+		public const int LINGQI_JINGJIE = 166;
 		private int m_constType;
 		private List<int> m_valueList;
 

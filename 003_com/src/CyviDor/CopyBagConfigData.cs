@@ -10,6 +10,8 @@ namespace CyviDor
     public class CopyBagConfigData : BaseXmlConfigData
     {
         public static int XIN_SHOU_SHI_LIAN = 1000000;
+        public const int BAG_TYPE_NORMAL = 1;   // 单人
+        public const int BAG_TYPE_WANTED = 4;
         private int m_islandbag;
         private int m_seabag;
         private int m_sub;

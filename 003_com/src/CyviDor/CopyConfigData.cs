@@ -23,6 +23,68 @@ namespace CyviDor
 		public const int SUBTYPE_BALANCE = 2;     // 走钢丝
 		public const int SUBTYPE_PARKOUR = 3;     // 跑酷
 		public const int SUBTYPE_BALANCE_DOUBLE = 4;  // 攻平衡
+		public const int COPY_SUBTYPE_PLATFORM = 5;
+		public const int COPY_SUBTYPE_PLATFORM_MOVEUP = 6;
+		public const int COPY_SUB_TYPE_ARENA = 7;
+		public const int COPY_SUB_TYPE_BOAT = 8;
+		public const int COPY_SUB_TYPE_CAVE_II = 9;
+
+		//关卡状态
+		public const int NOT_START = 0;
+		public const int NOT_FINISH = 1;
+		public const int FINISH_CHALLENGE = 2;
+
+		public const int COPY_PARAM_CAN_SELECT = 1;
+		public const int COPY_SESSION_ESCORTCHAR_MONSTER = 2;
+
+		//副本类型 (getCopyType) 中 CopyDefine 没有的
+		public const int COPY_TYPE_CALAMITY_TOWER = 60;
+		public const int COPY_TYPE_CHALLENGE = 61;
+		public const int COPY_TYPE_DIABLO = 62;
+		public const int COPY_TYPE_TEAM_COPY_DIABLO = 63;
+		public const int COPY_TYPE_DAY_COPY_TEAM = 64;
+		public const int COPY_TYPE_ACTIVITY_TEAM_PVE_HARD = 65;
+		public const int COPY_TYPE_ACTIVITY_DAY = 66;
+		public const int COPY_TYPE_ACTIVITY_DAY_BONUS = 67;
+		public const int COPY_TYPE_ACTIVITY_DAY_LEVEL = 68;
+		public const int COPY_TYPE_PVP_WCBT = 69;
+		public const int COPY_TYPE_WAR = 70;
+		public const int COPY_TYPE_STAR = 71;
+		public const int COPY_TYPE_SKY_TOWER = 72;
+		public const int COPY_TYPE_TEAM_ACTIVITY = 73;
+		public const int COPY_TYPE_TEAM_COPY = 74;
+		public const int COPY_TYPE_WANTED_BACKFLOW = 75;
+		public const int COPY_TYPE_WANTED_ENDLESS = 76;
+		public const int COPY_TYPE_SPECIAL_HORROR = 77;
+		public const int COPY_TYPE_INFINITY = 78;
+		public const int COPY_TYPE_PVE = 79;
+		public const int COPY_TYPE_ARENA = 80;
+		public const int COPY_TYPE_EXPEDITION_SCENARIO = 81;
+		public const int COPY_TYPE_EXPEDITION_SCENARIO_TRU3D = 82;
+		public const int COPY_TYPE_WEEK = 83;
+		public const int COPY_TYPE_MONTH = 84;
+		public const int COPY_TYPE_EXPEDITION_FINAL = 85;
+		public const int COPY_TYPE_TOMBED = 86;
+		public const int COPY_TYPE_PK_STAR = 87;
+		public const int COPY_TYPE_LADDER = 88;
+		public const int COPY_TYPE_PK_DYMIC = 89;
+		public const int COPY_TYPE_PK_DYMIC_TEAM = 90;
+		public const int COPY_TYPE_TEAM_EXPEDITION = 91;
+		public const int COPY_TYPE_ESCORT = 92;
+		public const int COPY_TYPE_ESCORTCHAR = 93;
+		public const int COPY_TYPE_FALLEN = 94;
+		public const int COPY_TYPE_NEW_FALLEN = 95;
+		public const int COPY_TYPE_NEXT_FALLEN = 96;
+		public const int COPY_TYPE_HUNT_MONSTER = 97;
+		public const int COPY_TYPE_TRANSPORT = 98;
+		public const int COPY_TYPE_GANG_CITY = 99;
+		public const int COPY_TYPE_ENERGY = 100;
+		public const int COPY_TYPE_BIANFENG = 101;
+		public const int COPY_TYPE_TEAM_FAKE = 102;
+		public const int COPY_TYPE_COPY_OPERATE = 103;
+		public const int COPY_TYPE_OPERA_MASK_OPERATE = 104;
+		public const int COPY_TYPE_NEW_HAND_COMPETITION = 105;
+		public const int COPY_TYPE_NEW_HAND_PLAYER_TEST = 106;
 	
 		private string	m_name;          
 		private string	m_title;		 

@@ -863,6 +863,47 @@ namespace CyviDor
         /// Stays null until it is assigned. isAntiAddictionPay treats null and empty the same way.
         /// </summary>
         public static List<int> AntiAddictionPayTypes = null; 
+
+        // 场景名(Application.LoadLevel)
+        public static string LvNameLogin = "LoginScene";
+        public static string LvAniNameOpen = "OpenAniScene";
+        public static string LvAniNameStormOpen = "StormOpenAniScene";
+
+        // 职业表id上限(不含)：职业 1 到 4
+        public const int MAX_CAREER = 5;
+
+        // 主城id(引导回主城)
+        public const int WANSH_CITY_ID = 1;
+
+        /// <summary>
+        /// Chat channel ids of campus invites: the campus channel (kChannelType_Campus).
+        /// </summary>
+        public const int MIN_CAMPUS_CHANNEL_ID = (int)com.bridano.v2.s2s.kChannelType.kChannelType_Campus;
+        public const int MAX_CAMPUS_CHANNEL_ID = (int)com.bridano.v2.s2s.kChannelType.kChannelType_Campus;
+
+        // 邀请回复：同意(answerInvite 的 agree 为 1)
+        public const int SCENE_FRIEND_LIST = 1;
+
+        // 连连看随机方向(rand_look_to)：行、列、列反向
+        public const int RANDOM_LIST_TYPE_LINE = 1;
+        public const int RANDOM_LIST_TYPE_COL = 3;
+        public const int RANDOM_LIST_TYPE_COL_SAME = 4;
+
+        /// <summary>
+        /// Scene types and scene move types passed to SPlayer: 4 is the sea (boat) scene; converted
+        /// dummies take no scene type; copies and converts move without a carrier (0).
+        /// </summary>
+        public const int SCENE_TYPE_BOAT = 4;
+        public const int SCENE_TYPE_CONYERT = 0;
+        public const int ROLE_ON_COPY_SCENE_MOVE = 0;
+        public const int ROLE_ON_CONVERT_SCENE_MOVE = 0;
+
+        // 内存级别(与 MachineLevel 数值比较)
+        public enum MemorySetting
+        {
+            Level_1 = 1,
+            Level_3 = 3,
+        }
     }
 
     //////////////////////////////////////////////////////////////////////////

@@ -171,7 +171,7 @@ namespace CyviDor
     /// <summary>
     /// The simulateMobile argument is ignored; the result is always 3.
     /// </summary>
-    public static int getConfigKey(bool simulateMobile)
+    public static int getConfigKey(bool simulateMobile = false)
     {
       // The first assignment is overwritten at once, so only the second value is returned.
       int sdk = 5;

@@ -17,6 +17,9 @@ namespace CyviDor
 		public const int ACT_COPY = 8;
 		public const int ACT_FLY = 9;
 		public const int ACT_BOSS = 10;		
+		public const int XIANSHOU = 11;
+		public const int DAOCHANG = 12;
+		public const int YANWU = 13;
 		
 		private String name;
 		private String desc;

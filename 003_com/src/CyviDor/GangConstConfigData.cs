@@ -23,6 +23,7 @@ namespace CyviDor
         public const int BAND_CREATE = 12;
         public const int FLY = 13;
 		public const int BOSS_RESET = 14;
+		public const int NORMAL_LIMIT = 15;
 		
 		
 		

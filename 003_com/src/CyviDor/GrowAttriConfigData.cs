@@ -8,6 +8,8 @@ namespace CyviDor
   /// </summary>
   public class GrowAttriConfigData : BaseXmlConfigData
   {
+    public const int COLUMN_HP = 1;
+    public const int COLUMN_MP = 2;
 
     /// <summary>
     /// 回蓝

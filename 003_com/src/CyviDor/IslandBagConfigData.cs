@@ -14,6 +14,8 @@ namespace CyviDor
         /// Leading zeros have no meaning in a C# integer literal, so this value is 71.
         /// </summary>
         public static int ISLAND_OTHER = 00071;
+        public static int ISLAND_TYPE_BIG = 1;
+        public static int ISLAND_TYPE_NEWBIE = 2;
         #endregion
 
         #region star rank

@@ -29,6 +29,8 @@ public class ItemConfigData : BaseXmlConfigData
 		public const int FUN_TYPE_REFINE_STONE=17;
 		public const int FUN_TYPE_PICK_INDEX=18;
 		public const int FUN_TYPE_TITLE=19;
+		public const int FUN_TYPE_PET_FOOD=8;
+		public const int FUN_TYPE_WUJIA=20;
 		
 		private string m_name;
 		private string m_htmName;

@@ -55,6 +55,30 @@ namespace CyviDor
             return string.Empty;
         }
 
+        // Text table ids named by callers.
+        public static int LIVE_CLIENT_NOTI_FIRST = 2720;
+
+        public static int TYPE_RANK_NAME = 2721;
+
+        public static int TYPE_RANK_BOSS_QUICKLY = 2722;
+
+        public static int COMMON_ID_08 = 2723;
+
+        public static int ERROR_MSG_2447 = 2447;
+
+        public static int ERROR_MSG_2448 = 2448;
+
+        public static int ERROR_MSG_2449 = 2449;
+
+        public static int ERROR_MSG_2450 = 2450;
+
+        public class HtmlKeys
+        {
+            public static int LoopPayDesc = 2724;
+
+            public static int LoopPayDesc2 = 2725;
+        }
+
     }
 
 }

@@ -12,6 +12,7 @@ namespace CyviDor
 		public const int TYPE_MAGIC = 1;
 		public const int TYPE_COMMON = 2;
 		public const int TYPE_ONCE = 3;
+		public const int BOX_TYPE_COPY_BULIN_CASTLE = 4;
 		
 		public MagicBoxConfigData(SecurityElement xmlObj)
 		: base(xmlObj)

@@ -57,6 +57,37 @@ namespace CyviDor
         //觉醒福地判断
         public const int TYPE_JJC_SPOT = 200301;
         public const int TYPE_ENTER_CAMPUS_SPOT = 200401; 
+        public const int TYPE_CAMPUS_SMALLGAME_NEW = 200501;
+        public const int TYPE_ENTITY_WANTED_COPY = 116;
+        public const int TYPE_ENTITY_NPC_TRIGGER_ENTER = 117;
+        public const int NPC_TYPE_NPC_POP = 301;
+        public const int NPC_TYPE_FAVOUR_NPC = 302;
+        public const int NPC_TYPE_FAVOUR_NPC_POP = 303;
+        public const int NPC_TYPE_FAVOUR_NPC_POP_DISAPPEAR = 304;
+        public const int NPC_TYPE_FAVOUR_NPC_POP_CAVE = 305;
+        public const int NPC_TYPE_ONLY_TO_NPC = 306;
+        public const int NPC_TYPE_ONLY_TO_NPC_POP = 307;
+        public const int NPC_TYPE_CAMPUS_BROTHER = 308;
+        public const int NPC_TYPE_CAMPUS_DYNAMIC = 309;
+        public const int NPC_TYPE_CAMPUS_ENTRY_EXIT_CITY = 310;
+        public const int NPC_TYPE_DYNAMIC = 311;
+        public const int NPC_TYPE_HEAD_EFFECT = 312;
+        public const int NPC_TYPE_ISLAND_LAND_NEWPLAYER = 313;
+        public const int NPC_TYPE_KAICHENG_CAMPUS_GATE = 314;
+        public const int NPC_TYPE_KAICHENG_ENTRANCE = 315;
+        public const int NPC_TYPE_KAICHENG_EXIT = 316;
+        public const int NPC_TYPE_KAICHENG_GATE_NORTH = 317;
+        public const int NPC_TYPE_KAICHENG_STAR_GATE = 318;
+        public const int NPC_TYPE_LIMITED_TIME_NPC = 319;
+        public const int NPC_TYPE_NORTH_CANNON = 320;
+        public const int NPC_TYPE_RESOURCE_ISLAND_GATE = 321;
+        public const int NPC_TYPE_WANTED = 322;
+        public const int TYPE_YUN_BIAO = 323;
+
+        // 资源类型
+        public const int RES_TYPE_MESH = 1;
+        public const int RES_TYPE_EFFECT = 2;
+        public const int RES_TYPE_PREFAB = 3;
         //功能ID
         public const int PARAM_SHOP = 1;
         public const int PARAM_EQUIPWARE = 2;       //炼化，附魂

@@ -28,6 +28,8 @@ public class PathConfigData : BaseXmlConfigData
     /// TYPE_LANDING.
     /// </summary>
     public const int    TYPE_MAX_COPY_BAG = 10;
+    public const int    TYPE_OFFICIAL = 11;
+    public const int    FIND_TYPE_TRANSPORT_VO = 12;
 
     public static int ID_SEA_ENTER = 5097001;
     public static int ID_CITY_ENTER = 5098003;

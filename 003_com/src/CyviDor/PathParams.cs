@@ -94,7 +94,7 @@ namespace CyviDor {
 		/// </summary>
 		public void setCustomConfig(int vId, int vType, int vParam1, int vParam2, int vSceneId, 
 									int vBuildingType, int vLandingId,
-									string vDesc, string vNotification, string vNotifyParam) {
+									string vDesc, string vNotification = "", string vNotifyParam = "") {
 			m_config = null;
 			m_useCustomConfig = true;
 			m_customConfigPathId = vId;

@@ -8,6 +8,13 @@ namespace CyviDor
     // 角色时装数据
     public class RoleClothConfigData : BaseXmlConfigData
     {
+        // 时装类型 (type): 1 时装, 2 船, 3 车, 4 飞艇, 5/6 行为
+        public const int AVATAR = 1;
+        public const int TRION = 2;
+        public const int CAR = 3;
+        public const int FLY = 4;
+        public const int VEST = 6;
+
         private int m_career;       // 时装职业
         private int m_type;         // 时装类型
         private int m_avatarID;     // 时装id,所属职业性别的时装avatar不同,部件相同

@@ -915,7 +915,15 @@ namespace CyviDor
             PROTECT_TYPE_NONE,
             PROTECT_TYPE_BATI,
             PROTECT_TYPE_WUDI,
-            PROTECT_TYPE_CD
+            PROTECT_TYPE_CD,
+            TYPE_FREEZE,
+            Recovery,
+            Cannot_Be_Hit_By_Action,
+            ProtecType_Dogde,
+            Hit_Completely,
+            Null_Damage,
+            PROTEC_MONSTER,
+            PROTEC_TYPE_AWE
         }
     }
 

@@ -7,6 +7,12 @@ public class SceneConfigData : BaseCopyConfigData
 {
 	public static int CITY_SCENE_ID = 1;
 	public static int SEA_SCENE_ID	= 100001;
+	// 海域移动方式 (getSceneMoveType): 0 船, 1 车, 2 飞艇
+	public const int MOVE_MODE_BOAT = 0;
+	public const int MOVE_MODE_AIRBOAT = 2;
+	public const int NPC_ENUM_WITH_NAME_CITY_DOOR = 1;
+	public const int NPC_ENUM_WITH_NAME_NORTH_CANNON = 2;
+	public const int NPC_ENUM_WITH_NAME_COPY_EXIT = 3;
 	
 	protected int m_nSceneType;
 	protected int m_nSceneValue;

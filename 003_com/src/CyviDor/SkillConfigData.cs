@@ -60,6 +60,7 @@ public class CharSkillConfigData : BaseXmlConfigData
 	public const int TYPE_AOYI = 2;
 	public const int TYPE_BIANSHEN = 3;
 	public const int TYPE_MAGIC = 4;
+	public const int MING_GE = 5;
 
 	private int m_activeType = 0;
 	private string m_name;

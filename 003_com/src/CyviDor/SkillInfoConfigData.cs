@@ -185,6 +185,7 @@ namespace CyviDor
 		public const int MISSILE_TYPE_SKILL = 0;
 		public const int MISSILE_TYPE_UNIQUE = 1;
 		public const int MISSILE_TYPE_COMMON = 2;
+		public const int SKILL_INFO_BASE_SKILL_ID = 100;  // 小于该值的受击类型不是子弹id
 		public int m_nMissileType;
 		//技能伤害系数
 		public float m_skillFactor;

@@ -28,6 +28,14 @@ namespace CyviDor
 
         public const int TYPE_ACHIEVE = 21;
 
+        public const int TASK_TYPE_JUQING = 7;
+
+        public const int TASK_TYPE_TIME = 8;
+
+        public const int TASK_TYPE_RISKS = 9;
+
+        public const int TASK_TYPE_ZHIYIN = 10;
+
         public const int SHOW_KEY_TASK = 1;
 
         public const int SHOW_KEY_LEVEL = 2;

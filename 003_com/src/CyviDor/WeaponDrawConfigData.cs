@@ -8,6 +8,8 @@ namespace CyviDor
     // 命运之轮数据
     public class WeaponDrawConfigData : BaseXmlConfigData
     {
+        public const int RAW_TYPE_STONE = 2;
+
         private int cd;
         public KeyValueVO consume;
         private KeyValueVO consume_ten;     // 10点奖励消耗

@@ -95,20 +95,21 @@ public class EventDelegate
         mCachedCallback = null;
     }
 
+    /// <summary>Same callback: equal delegates (same target object and method), or the same target and method name.</summary>
     public override bool Equals(object obj)
     {
         if (obj == null) return !isValid;
         if (obj is Callback)
         {
             Callback callback = obj as Callback;
-            if (mCachedCallback != null && mCachedCallback.Equals(callback)) return true;
-            return mTarget == (callback.Target as MonoBehaviour) && mMethodName == callback.Method.Name;
+            if (mCachedCallback != null) return mCachedCallback.Equals(callback);
+            return mTarget != null && ReferenceEquals(mTarget, callback.Target) && mMethodName == callback.Method.Name;
         }
         if (obj is EventDelegate)
         {
             EventDelegate del = obj as EventDelegate;
             if (mCachedCallback != null && del.mCachedCallback != null) return mCachedCallback.Equals(del.mCachedCallback);
-            return mTarget == del.mTarget && mMethodName == del.mMethodName;
+            return mTarget != null && ReferenceEquals(mTarget, del.mTarget) && mMethodName == del.mMethodName;
         }
         return false;
     }

@@ -23,8 +23,6 @@ public class UISpriteData
 
     public bool hasBorder { get { return (borderLeft | borderRight | borderTop | borderBottom) != 0; } }
 
-    public bool hasPadding { get { return (paddingLeft | paddingRight | paddingTop | paddingBottom) != 0; } }
-
     public void SetRect(int x, int y, int width, int height)
     {
         this.x = x;
@@ -33,46 +31,6 @@ public class UISpriteData
         this.height = height;
     }
 
-    public void SetPadding(int left, int bottom, int right, int top)
-    {
-        paddingLeft = left;
-        paddingBottom = bottom;
-        paddingRight = right;
-        paddingTop = top;
-    }
-
-    public void SetBorder(int left, int bottom, int right, int top)
-    {
-        borderLeft = left;
-        borderBottom = bottom;
-        borderRight = right;
-        borderTop = top;
-    }
-
-    public void CopyFrom(UISpriteData sd)
-    {
-        name = sd.name;
-        x = sd.x;
-        y = sd.y;
-        width = sd.width;
-        height = sd.height;
-        borderLeft = sd.borderLeft;
-        borderRight = sd.borderRight;
-        borderTop = sd.borderTop;
-        borderBottom = sd.borderBottom;
-        paddingLeft = sd.paddingLeft;
-        paddingRight = sd.paddingRight;
-        paddingTop = sd.paddingTop;
-        paddingBottom = sd.paddingBottom;
-    }
-
-    public void CopyBorderFrom(UISpriteData sd)
-    {
-        borderLeft = sd.borderLeft;
-        borderRight = sd.borderRight;
-        borderTop = sd.borderTop;
-        borderBottom = sd.borderBottom;
-    }
 }
 
 public class UIAtlas : MonoBehaviour
@@ -193,12 +151,6 @@ public class UIAtlas : MonoBehaviour
             UISpriteData s = mSprites[i];
             if (s != null && s.name != null) mSpriteIndices[s.name] = i;
         }
-    }
-
-    public void SortAlphabetically()
-    {
-        mSprites.Sort(delegate(UISpriteData s1, UISpriteData s2) { return string.CompareOrdinal(s1.name, s2.name); });
-        MarkSpriteListAsChanged();
     }
 
     public List<string> GetListOfSprites()

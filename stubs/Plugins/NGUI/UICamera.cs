@@ -18,14 +18,6 @@ public class UICamera : MonoBehaviour
         BasedOnDelta,
     }
 
-    public enum EventType : int
-    {
-        World_3D,
-        UI_3D,
-        World_2D,
-        UI_2D,
-    }
-
     /// <summary>State of one touch (or the mouse).</summary>
     public class MouseOrTouch
     {
@@ -47,7 +39,6 @@ public class UICamera : MonoBehaviour
 
         public float deltaTime { get { return Time.realtimeSinceStartup - pressTime; } }
 
-        public bool isOverUI { get { return current != null && NGUITools.FindInParents<UIRoot>(current) != null; } }
     }
 
     static public List<UICamera> list = new List<UICamera>();
@@ -69,24 +60,6 @@ public class UICamera : MonoBehaviour
     static GameObject mHover;
     static GameObject mSelected;
     static Dictionary<int, MouseOrTouch> mTouches = new Dictionary<int, MouseOrTouch>();
-
-    public EventType eventType = EventType.UI_3D;
-    public bool debug = false;
-    public bool useMouse = true;
-    public bool useTouch = true;
-    public bool allowMultiTouch = true;
-    public bool useKeyboard = true;
-    public bool useController = true;
-    public bool stickyTooltip = true;
-    public float tooltipDelay = 1f;
-    public float mouseDragThreshold = 4f;
-    public float mouseClickThreshold = 10f;
-    public float touchDragThreshold = 40f;
-    public float touchClickThreshold = 40f;
-    public float rangeDistance = -1f;
-    public string scrollAxisName = "Mouse ScrollWheel";
-    public string verticalAxisName = "Vertical";
-    public string horizontalAxisName = "Horizontal";
 
     Camera mCam = null;
 

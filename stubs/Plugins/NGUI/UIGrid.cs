@@ -28,7 +28,6 @@ public class UIGrid : UIWidgetContainer
     public int maxPerLine = 0;
     public float cellWidth = 200f;
     public float cellHeight = 200f;
-    public bool animateSmoothly = false;
     public bool hideInactive = false;
     public bool keepWithinPanel = false;
     public OnReposition onReposition;
@@ -94,8 +93,6 @@ public class UIGrid : UIWidgetContainer
         return (index < list.Count) ? list[index] : null;
     }
 
-    public int GetIndex(Transform trans) { return GetChildList().IndexOf(trans); }
-
     public void AddChild(Transform trans) { AddChild(trans, true); }
 
     public void AddChild(Transform trans, bool sort)
@@ -105,17 +102,6 @@ public class UIGrid : UIWidgetContainer
             trans.parent = transform;
             ResetPosition(GetChildList());
         }
-    }
-
-    public bool RemoveChild(Transform t)
-    {
-        List<Transform> list = GetChildList();
-        if (list.Remove(t))
-        {
-            ResetPosition(list);
-            return true;
-        }
-        return false;
     }
 
     static public int SortByName(Transform a, Transform b) { return string.Compare(a.name, b.name); }

@@ -71,18 +71,6 @@ public class UIInput : MonoBehaviour
         Name,
     }
 
-    public enum KeyboardType
-    {
-        Default = 0,
-        ASCIICapable = 1,
-        NumbersAndPunctuation = 2,
-        URL = 3,
-        NumberPad = 4,
-        PhonePad = 5,
-        NamePhonePad = 6,
-        EmailAddress = 7,
-    }
-
     public delegate char OnValidate(string text, int charIndex, char addedChar);
     public delegate void OnSelectCallback();
 
@@ -91,15 +79,8 @@ public class UIInput : MonoBehaviour
 
     public UILabel label;
     public InputType inputType = InputType.Standard;
-    public KeyboardType keyboardType = KeyboardType.Default;
-    public bool hideInput = false;
     public Validation validation = Validation.None;
     public int characterLimit = 0;
-    public string savedAs;
-    public GameObject selectOnTab;
-    public Color activeTextColor = Color.white;
-    public Color caretColor = new Color(1f, 1f, 1f, 0.8f);
-    public Color selectionColor = new Color(1f, 223f / 255f, 141f / 255f, 0.5f);
 
     public List<EventDelegate> onSubmit = new List<EventDelegate>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
@@ -237,8 +218,6 @@ public class UIInput : MonoBehaviour
         else label.text = v;
     }
 
-    public void RemoveFocus() { isSelected = false; }
-
     protected virtual void Start()
     {
         if (label != null && string.IsNullOrEmpty(mDefaultText)) mDefaultText = label.text;
@@ -279,9 +258,7 @@ public class UIToggle : UIWidgetContainer
 
     public int group = 0;
     public UIWidget activeSprite;
-    public Animation activeAnimation;
     public bool startsActive = false;
-    public bool instantTween = false;
     public bool optionCanBeNone = false;
     public List<EventDelegate> onChange = new List<EventDelegate>();
     public Validate validator;
@@ -416,8 +393,6 @@ public class UIButtonColor : UIWidgetContainer
     }
 
     public virtual bool isEnabled { get { return enabled; } set { enabled = value; } }
-
-    public void ResetDefaultColor() { defaultColor = mStartingColor; }
 
     protected virtual void OnInit()
     {
@@ -616,7 +591,6 @@ public class UIPlaySound : MonoBehaviour
         Custom,
     }
 
-    public AudioClip audioClip;
     public Trigger trigger = Trigger.OnClick;
     [Range(0f, 1f)] public float volume = 1f;
     [Range(0f, 2f)] public float pitch = 1f;
@@ -646,13 +620,9 @@ public class UIDragObject : MonoBehaviour
     }
 
     public Transform target;
-    public UIPanel panelRegion;
-    public Vector3 scrollMomentum = Vector3.zero;
     public bool restrictWithinPanel = false;
-    public UIRect contentRect = null;
     public DragEffect dragEffect = DragEffect.MomentumAndSpring;
     public float momentumAmount = 35f;
-    public Vector3 dragMovement { get { return scale; } set { scale = value; } }
     [SerializeField] protected Vector3 scale = new Vector3(1f, 1f, 0f);
 
     protected bool mPressed = false;
@@ -677,7 +647,6 @@ public class UIDragObject : MonoBehaviour
 [RequireComponent(typeof(Camera))]
 public class UIDraggableCamera : MonoBehaviour
 {
-    public Transform rootForBounds;
     public Vector2 scale = Vector2.one;
     public float scrollWheelFactor = 0f;
     public UIDragObject.DragEffect dragEffect = UIDragObject.DragEffect.MomentumAndSpring;
@@ -762,7 +731,6 @@ public class UITextList : MonoBehaviour
     /// <summary>Called when the list is clicked.</summary>
     public OnClickCallback onClick;
 
-    protected char[] mSeparator = new char[] { '\n' };
     protected float mScroll = 0f;
     protected int mTotalLines = 0;
     protected int mLastWidth = 0;

@@ -20,15 +20,6 @@ public class UILabel : UIWidget
         ResizeHeight,
     }
 
-    public enum Crispness
-    {
-        Never,
-        OnDesktop,
-        Always,
-    }
-
-    public Crispness keepCrispWhenShrunk = Crispness.OnDesktop;
-
     [HideInInspector][SerializeField] Font mTrueTypeFont;
     [HideInInspector][SerializeField] UIFont mFont;
     [HideInInspector][SerializeField] string mText = "";
@@ -253,12 +244,6 @@ public class UILabel : UIWidget
         set { if (mSpacingY != value) { mSpacingY = value; MarkAsChanged(); } }
     }
 
-    public bool supportEncoding
-    {
-        get { return mEncoding; }
-        set { if (mEncoding != value) { mEncoding = value; shouldBeProcessed = true; } }
-    }
-
     public NGUIText.SymbolStyle symbolStyle
     {
         get { return mSymbols; }
@@ -273,19 +258,6 @@ public class UILabel : UIWidget
             if (mOverflow != value)
             {
                 mOverflow = value;
-                shouldBeProcessed = true;
-            }
-        }
-    }
-
-    public bool multiLine
-    {
-        get { return mMaxLineCount != 1; }
-        set
-        {
-            if ((mMaxLineCount != 1) != value)
-            {
-                mMaxLineCount = (value ? 0 : 1);
                 shouldBeProcessed = true;
             }
         }

@@ -11,15 +11,10 @@ public class UIDrawCall : MonoBehaviour
         SoftClip = 3,
         ConstrainButDontClip = 4,
     }
-
-    static List<UIDrawCall> mActiveList = new List<UIDrawCall>();
-
-    static public List<UIDrawCall> activeList { get { return mActiveList; } }
 }
 
 public class UIPanel : UIRect
 {
-    public delegate void OnGeometryUpdated();
     public delegate void OnClippingMoved(UIPanel panel);
 
     /// <summary>Size of one priority band: a panel's depth is panelPriority * PanelPriorityBase + localDepth when usePanelPriority is set.</summary>
@@ -27,17 +22,10 @@ public class UIPanel : UIRect
 
     static public List<UIPanel> list = new List<UIPanel>();
 
-    public OnGeometryUpdated onGeometryUpdated;
     public OnClippingMoved onClipMove;
 
-    public bool showInPanelTool = true;
-    public bool generateNormals = false;
-    public bool widgetsAreStatic = false;
     public bool cullWhileDragging = true;
-    public bool alwaysOnScreen = false;
-    public bool anchorOffset = false;
     public bool softBorderPadding = true;
-    public int startingRenderQueue = 3000;
 
     /// <summary>Sort by priority band (panelPriority) instead of the plain depth.</summary>
     [HideInInspector] public bool usePanelPriority = false;
@@ -48,7 +36,6 @@ public class UIPanel : UIRect
     [HideInInspector] public int originLocalDepth = 0;
 
     [System.NonSerialized] public List<UIWidget> widgets = new List<UIWidget>();
-    [System.NonSerialized] public List<UIDrawCall> drawCalls = new List<UIDrawCall>();
 
     [HideInInspector][SerializeField] float mAlpha = 1f;
     [HideInInspector][SerializeField] UIDrawCall.Clipping mClipping = UIDrawCall.Clipping.None;
@@ -102,10 +89,6 @@ public class UIPanel : UIRect
 
     public float height { get { return GetViewSize().y; } }
 
-    public bool halfPixelOffset { get { return false; } }
-
-    public bool usedForUI { get { return true; } }
-
     public UIDrawCall.Clipping clipping
     {
         get { return mClipping; }
@@ -113,8 +96,6 @@ public class UIPanel : UIRect
     }
 
     public bool hasClipping { get { return mClipping == UIDrawCall.Clipping.SoftClip || mClipping == UIDrawCall.Clipping.TextureMask; } }
-
-    public bool hasCumulativeClipping { get { return hasClipping; } }
 
     public Texture2D clipTexture
     {
@@ -290,8 +271,6 @@ public class UIPanel : UIRect
     public void Refresh() { }
 
     public void SetDirty() { }
-
-    public void RebuildAllDrawCalls() { }
 
     static public void RebuildAll() { }
 

@@ -125,16 +125,6 @@ public abstract class UIRect : MonoBehaviour
         mRootSet = false;
     }
 
-    public void SetAnchor(Transform t)
-    {
-        leftAnchor.target = t;
-        rightAnchor.target = t;
-        topAnchor.target = t;
-        bottomAnchor.target = t;
-        ResetAnchors();
-        UpdateAnchors();
-    }
-
     public void ResetAnchors()
     {
         leftAnchor.rect = leftAnchor.target ? leftAnchor.target.GetComponent<UIRect>() : null;

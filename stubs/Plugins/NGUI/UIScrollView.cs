@@ -25,13 +25,6 @@ public class UIScrollView : MonoBehaviour
         MomentumAndSpring,
     }
 
-    public enum ShowCondition
-    {
-        Always,
-        OnlyIfNeeded,
-        WhenDragging,
-    }
-
     public delegate void OnDragNotification();
 
     public Movement movement = Movement.Horizontal;
@@ -39,12 +32,10 @@ public class UIScrollView : MonoBehaviour
     public bool restrictWithinPanel = true;
     public bool disableDragIfFits = false;
     public bool smoothDragStart = true;
-    public bool iOSDragEmulation = true;
     public float scrollWheelFactor = 0.25f;
     public float momentumAmount = 35f;
     public UIProgressBar horizontalScrollBar;
     public UIProgressBar verticalScrollBar;
-    public ShowCondition showScrollBars = ShowCondition.OnlyIfNeeded;
     public Vector2 customMovement = new Vector2(1f, 0f);
     public UIWidget.Pivot contentPivot = UIWidget.Pivot.TopLeft;
 
@@ -62,7 +53,6 @@ public class UIScrollView : MonoBehaviour
     protected bool mCalculatedBounds = false;
     protected bool mShouldMove = false;
     protected bool mIgnoreCallbacks = false;
-    protected int mDragID = -10;
     protected bool mDragStarted = false;
 
     public UIPanel panel { get { if (mPanel == null) mPanel = GetComponent<UIPanel>(); return mPanel; } }
@@ -149,8 +139,6 @@ public class UIScrollView : MonoBehaviour
             return false;
         }
     }
-
-    public Vector3 currentMomentum { get { return mMomentum; } set { mMomentum = value; mShouldMove = true; } }
 
     /// <summary>Where the view is inside the content: 0..1 on each axis (0 = left / top).</summary>
     public Vector2 scrollPercent
@@ -301,8 +289,6 @@ public class UIScrollView : MonoBehaviour
         if (updateScrollbars) UpdateScrollbars(false);
     }
 
-    public void InvalidateBounds() { mCalculatedBounds = false; }
-
     /// <summary>Moves the content back to its start (top-left of the content at the top-left of the view).</summary>
     public void ResetPosition()
     {
@@ -351,13 +337,6 @@ public class UIScrollView : MonoBehaviour
         co.y -= relative.y;
         mPanel.clipOffset = co;
         UpdateScrollbars(false);
-    }
-
-    public void MoveAbsolute(Vector3 absolute)
-    {
-        Vector3 a = mTrans.InverseTransformPoint(absolute);
-        Vector3 b = mTrans.InverseTransformPoint(Vector3.zero);
-        MoveRelative(a - b);
     }
 
     /// <summary>Start or end of a drag (sent by UIDragScrollView).</summary>
@@ -576,7 +555,6 @@ public class SpringPosition : MonoBehaviour
     public float strength = 10f;
     public bool worldSpace = false;
     public bool ignoreTimeScale = false;
-    public bool updateScrollView = false;
     public OnFinished onFinished;
 
     Transform mTrans;
@@ -639,7 +617,6 @@ public class UICenterOnChild : MonoBehaviour
     public delegate void OnCenterCallback(GameObject centeredObject);
 
     public float springStrength = 8f;
-    public float nextPageThreshold = 0f;
     public SpringPanel.OnFinished onFinished;
     public OnCenterCallback onCenter;
 

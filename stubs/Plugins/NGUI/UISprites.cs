@@ -24,13 +24,6 @@ public abstract class UIBasicSprite : UIWidget
         Radial360,
     }
 
-    public enum AdvancedType
-    {
-        Invisible,
-        Sliced,
-        Tiled,
-    }
-
     public enum Flip
     {
         Nothing,
@@ -53,11 +46,6 @@ public abstract class UIBasicSprite : UIWidget
     /// <summary>Whether a sliced sprite keeps its borders' total as its minimum size (false lets it shrink below).</summary>
     [HideInInspector] public bool allowSlicedMinWidth = true;
 
-    public AdvancedType centerType = AdvancedType.Sliced;
-    public AdvancedType leftType = AdvancedType.Sliced;
-    public AdvancedType rightType = AdvancedType.Sliced;
-    public AdvancedType bottomType = AdvancedType.Sliced;
-    public AdvancedType topType = AdvancedType.Sliced;
 
     public virtual Type type
     {
@@ -185,7 +173,6 @@ public class UISprite : UIBasicSprite
 {
     [HideInInspector][SerializeField] UIAtlas mAtlas;
     [HideInInspector][SerializeField] string mSpriteName;
-    [HideInInspector][SerializeField] bool mFillCenter = true;
 
     /// <summary>Extra padding (pixels) around each piece of a Puzzle sprite.</summary>
     [HideInInspector] public int halfPadding = 0;
@@ -265,19 +252,6 @@ public class UISprite : UIBasicSprite
 
     public bool isValid { get { return GetAtlasSprite() != null; } }
 
-    public bool fillCenter
-    {
-        get { return mFillCenter; }
-        set
-        {
-            if (value != mFillCenter)
-            {
-                mFillCenter = value;
-                MarkAsChanged();
-            }
-        }
-    }
-
     public override Vector4 border
     {
         get
@@ -346,21 +320,10 @@ public class UISprite : UIBasicSprite
             }
         }
     }
-
-    protected override void OnInit()
-    {
-        if (!mFillCenter)
-        {
-            mFillCenter = true;
-            centerType = AdvancedType.Invisible;
-        }
-        base.OnInit();
-    }
 }
 
 public class UITexture : UIBasicSprite
 {
-    [HideInInspector][SerializeField] Rect mRect = new Rect(0f, 0f, 1f, 1f);
     [HideInInspector][SerializeField] Texture mTexture;
     [HideInInspector][SerializeField] Material mMaterial;
     [HideInInspector][SerializeField] Shader mShaderField;
@@ -409,19 +372,6 @@ public class UITexture : UIBasicSprite
             if (mShaderField != value)
             {
                 mShaderField = value;
-                MarkAsChanged();
-            }
-        }
-    }
-
-    public Rect uvRect
-    {
-        get { return mRect; }
-        set
-        {
-            if (mRect != value)
-            {
-                mRect = value;
                 MarkAsChanged();
             }
         }

@@ -25,8 +25,6 @@ public class UIWidget : UIRect
     }
 
     public delegate void OnDimensionsChanged();
-    public delegate void OnPostFillCallback(UIWidget widget, int bufferOffset, BetterList<Vector3> verts, BetterList<Vector2> uvs, BetterList<Color32> cols);
-    public delegate bool HitCheck(Vector3 worldPos);
 
     [HideInInspector][SerializeField] protected Color mColor = Color.white;
     [HideInInspector][SerializeField] protected Pivot mPivot = Pivot.Center;
@@ -35,16 +33,12 @@ public class UIWidget : UIRect
     [HideInInspector][SerializeField] protected int mDepth = 0;
 
     public OnDimensionsChanged onChange;
-    public OnPostFillCallback onPostFill;
-    public HitCheck hitCheck;
 
     public bool autoResizeBoxCollider = false;
-    public bool hideIfOffScreen = false;
     public AspectRatioSource keepAspectRatio = AspectRatioSource.Free;
     public float aspectRatio = 1f;
 
     [System.NonSerialized] public UIPanel panel;
-    [System.NonSerialized] public UIDrawCall drawCall;
 
     protected bool mChanged = true;
     protected bool mIsVisible = true;
@@ -103,8 +97,6 @@ public class UIWidget : UIRect
 
     public bool isVisible { get { return mIsVisible && finalAlpha > 0.001f && NGUITools.GetActive(this); } }
 
-    public bool hasVertices { get { return false; } }
-
     public virtual Pivot pivot
     {
         get { return mPivot; }
@@ -127,20 +119,6 @@ public class UIWidget : UIRect
                 pos.y = Mathf.Round(pos.y);
                 pos.z = z;
                 cachedTransform.localPosition = pos;
-            }
-        }
-    }
-
-    /// <summary>Changes the pivot without moving the widget's position.</summary>
-    public Pivot rawPivot
-    {
-        get { return mPivot; }
-        set
-        {
-            if (mPivot != value)
-            {
-                mPivot = value;
-                mChanged = true;
             }
         }
     }
@@ -209,16 +187,6 @@ public class UIWidget : UIRect
         set { mDepthSize = value; }
     }
 
-    public int raycastDepth
-    {
-        get { return (panel != null) ? mDepth + panel.depth * 1000 : mDepth; }
-    }
-
-    public Vector2 localSize
-    {
-        get { return new Vector2(mWidth, mHeight); }
-    }
-
     public override Vector3[] localCorners
     {
         get
@@ -255,11 +223,6 @@ public class UIWidget : UIRect
             Vector3[] cr = localCorners;
             return Vector3.Lerp(cr[0], cr[2], 0.5f);
         }
-    }
-
-    public Vector3 worldCenter
-    {
-        get { return cachedTransform.TransformPoint(localCenter); }
     }
 
     /// <summary>The drawn area in local space: x, y the bottom-left corner, z, w the top-right.</summary>
@@ -330,18 +293,6 @@ public class UIWidget : UIRect
         set { mShader = value; MarkAsChanged(); }
     }
 
-    public void SetDimensions(int w, int h)
-    {
-        if (mWidth != w || mHeight != h)
-        {
-            mWidth = w;
-            mHeight = h;
-            MarkAsChanged();
-            if (autoResizeBoxCollider) ResizeCollider();
-            if (onChange != null) onChange();
-        }
-    }
-
     public void SetRect(float x, float y, float width, float height)
     {
         Vector2 po = pivotOffset;
@@ -403,12 +354,6 @@ public class UIWidget : UIRect
     public void setCachedPanel(UIPanel value)
     {
         panel = value;
-    }
-
-    public void CheckLayer()
-    {
-        if (panel != null && panel.gameObject.layer != gameObject.layer)
-            gameObject.layer = panel.gameObject.layer;
     }
 
     public override void ParentHasChanged()

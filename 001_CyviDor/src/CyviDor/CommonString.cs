@@ -1,0 +1,19 @@
+// Project class (written from its callers): ids of common language strings (LanguageConfig.getCommonString); numbered names carry their id, the named ones take free ids after the highest id the files use.
+namespace CyviDor
+{
+    public class CommonString
+    {
+        public const int COMMON_175 = 175;
+        public const int Common1779 = 1779;
+        public const int Common1781 = 1781;
+        public const int Common1789 = 1789;
+
+        public const int Content_ByDay = 2801;
+        public const int CostForDrawEx = 2802;
+        public const int Dig_Out = 2803;
+        public const int EndDig_Continue = 2804;
+        public const int Tips_Content_3 = 2805;
+        public const int Titile_Any_Money = 2806;
+        public const int Titile_Money = 2807;
+    }
+}
