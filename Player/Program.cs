@@ -32,7 +32,7 @@ namespace Player
             return new GameObject("GameIndex").AddComponent<CyviDor.GameIndex>();
         }
 
-        static string FindRoot(string dir)
+        public static string FindRoot(string dir)
         {
             for (DirectoryInfo d = new DirectoryInfo(dir); d != null; d = d.Parent)
             {

@@ -32,7 +32,7 @@ public class MyBandMediator : BaseFullScreenApplicationViewMediator, IPromptEven
 
 
     public MyBandMediator()
-        : base(ApplicationFacade.MY_BAND_MEDIATOR
+        : base(WindowMediatorNameDefine.MY_BAND_MEDIATOR
         , "BandPF"
         , WindowLayerIndex.FullScreen
         , 186, false, 0, false, true, false)

@@ -24,7 +24,7 @@ public class MyGangMediator : BaseFullScreenApplicationViewMediator, IPromptEven
     int m_transCharid;
 
     public MyGangMediator()
-        : base(ApplicationFacade.MY_GANG_MEDIATOR
+        : base(WindowMediatorNameDefine.MY_GANG_MEDIATOR
         , "MyGangNewPF"
         , WindowLayerIndex.FullScreen
         , -1, false, 0, false, true, false)

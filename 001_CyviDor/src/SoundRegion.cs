@@ -117,7 +117,7 @@ public class SoundRegion : MonoBehaviour {
         {
             return false;
         }
-        if (m_type == SceneRegionData.RegionType.Square)
+        if (m_type == SceneRegionData.RegionType.Box)
         {
             // Square: start is the corner with min x and max z, end the corner with max x and min
             // z. Example: start (0,0,10), end (5,0,2) covers x 0..5, z 2..10.

@@ -80,7 +80,7 @@ namespace CyviDor
 				// Config layout is five values per tier in order: percent (0-100, scaled to 0-1),
 				// hp, mp, big and none weights; three tiers make 15 values.
 				ConstConfigData config_dll = 
-					ConfigDataManagerCenter.getConstConfig(ConstConfigDataConfigID.ConstConfigDataConfigID_PetAIDropPercent);
+					ConfigDataManagerCenter.getConstConfig(ConstConfigData.PET_AI_DROP_PERCENT);
 				int count = 0;
 				m_drop1.percent = config_dll.getValueBy(count++) * 0.01f;
 				m_drop1.hpP = config_dll.getValueBy(count++);
@@ -100,7 +100,7 @@ namespace CyviDor
 			}
 			{
 				ConstConfigData config_dll = 
-					ConfigDataManagerCenter.getConstConfig(ConstConfigDataConfigID.ConstConfigDataConfigID_PetAIDropEachCount);
+					ConfigDataManagerCenter.getConstConfig(ConstConfigData.PET_AI_DROP_EACH_COUNT);
 				int count = 0;
 				m_hpTotalCount = config_dll.getValueBy(count++);
 				m_mpTotalCount = config_dll.getValueBy(count++);
@@ -108,7 +108,7 @@ namespace CyviDor
 			}
 			{
 				ConstConfigData config_dll = 
-					ConfigDataManagerCenter.getConstConfig(ConstConfigDataConfigID.ConstConfigDataConfigID_PetAIDropTime);
+					ConfigDataManagerCenter.getConstConfig(ConstConfigData.PET_AI_DROP_TIME);
 				int count = 0;
 				m_minTime = config_dll.getValueBy(count++);
 				m_maxTime = config_dll.getValueBy(count++);
@@ -285,19 +285,19 @@ namespace CyviDor
 			{
 				case PetAISkillType.PetAISkillType_HP:
 				{	
-					action.item = (int)ItemConfig.Item.Hp;
+					action.item = (int)ItemsManager.HP_ID;
 					m_last_hp_skill_time = fTime;
 				}
 				break;
 				case PetAISkillType.PetAISkillType_MP:
 				{
-					action.item = (int)ItemConfig.Item.Mp;
+					action.item = (int)ItemsManager.MP_ID;
 					m_last_mp_skill_time = fTime;
 				}
 				break;
 				case PetAISkillType.PetAISkillType_BIG:
 				{
-					action.item = (int)ItemConfig.Item.Big;
+					action.item = (int)ItemsManager.THROW_GAS_ID;
 					m_last_big_skill_time = fTime;
 				}
 				break;
@@ -416,19 +416,19 @@ namespace CyviDor
 			{
 				case PetAISkillType.PetAISkillType_HP:
 				{	
-					action.item = (int)ItemConfig.Item.Hp;
+					action.item = (int)ItemsManager.HP_ID;
 					m_last_hp_skill_time = fTime;
 				}
 				break;
 				case PetAISkillType.PetAISkillType_MP:
 				{
-					action.item = (int)ItemConfig.Item.Mp;
+					action.item = (int)ItemsManager.MP_ID;
 					m_last_mp_skill_time = fTime;
 				}
 				break;
 				case PetAISkillType.PetAISkillType_BIG:
 				{
-					action.item = (int)ItemConfig.Item.Big;
+					action.item = (int)ItemsManager.THROW_GAS_ID;
 					m_last_big_skill_time = fTime;
 				}
 				break;

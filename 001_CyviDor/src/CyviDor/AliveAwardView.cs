@@ -100,7 +100,7 @@ namespace CyviDor
                     continue;
                 }
                 ButtonHookWrapper hook = m_awardList[index];
-                UIUtility.hookLazyObjectWithWords(elem.m_key, StringUtils.combine(StringUtils.EMPTY, elem.m_value), hook);
+                UIUtility.hookLazyObjectWithWords(elem.m_key, StringUtils.combine(string.Empty, elem.m_value), hook);
                 index++;
             }
             int state = AppCC.instance.myPlayerController.getRoleData().getAliveState(awardid);

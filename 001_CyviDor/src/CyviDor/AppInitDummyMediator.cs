@@ -323,7 +323,7 @@ namespace CyviDor
             SendNotification("GET_ROTATE_DO"); //幸运转盘状态
             SendNotification("GET_ACT_DO"); //活动领取状态
             SendNotification("GET_PRAY_DO"); //祈愿状态
-            SendNotification("GET_LAST_50_CHAT_LIST_DO", (int)ChatPageType.NEIGHBOUR);
+            SendNotification("GET_LAST_50_CHAT_LIST_DO", (int)com.bridano.v2.chat.kChatChannel.kChatChannel_World);
             SendNotification("GET_MG_SHOP_DO", (int)0x0B); //开服冲钻
 
             SendNotification("GET_LOOP_PAY_DO");//充值回馈

@@ -178,7 +178,7 @@ namespace CyviDor
             // The param holds the path config id set in setDetails.
             int targetId = (int)wrapper.getParam();
 
-            ApplicationFacade.getInstance().SendNotification(NotificationName.TRY_FIND_PATH, PathVO.createVO(targetId, null));
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_FIND_PATH, PathVO.createVO(targetId, null));
 
 
         }

@@ -186,7 +186,7 @@ namespace CyviDor {
             this.setListenerLocation(Vector3.zero, Vector3.zero);
 
             Dictionary<int, BaseConfigData> soundBankConfigMap =
-                ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigTypes.eConfigType.SndBank);
+                ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigDataType.SOUND_BANK);
             SoundBankConfigData config = null;
             string bankName = string.Empty;
 
@@ -382,7 +382,7 @@ namespace CyviDor {
             m_bgmConfigMap = new Dictionary<string, SoundBackgroundConfigData>();
 
             Dictionary<int, BaseConfigData> soundBgmConfigMap =
-                ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigTypes.eConfigType.SndBgm);
+                ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigDataType.SOUND_BACKGROUND);
             SoundBackgroundConfigData config = null;
             string key = string.Empty;
 
@@ -607,7 +607,7 @@ namespace CyviDor {
             }
 
             SoundBankConfigData config = ConfigDataManagerCenter.getInstance().
-                getData((int)ConfigTypes.eConfigType.SndBank,
+                getData((int)ConfigDataType.SOUND_BANK,
                 bankId) as SoundBankConfigData;
 
             if (config == null) {
@@ -717,7 +717,7 @@ namespace CyviDor {
         protected void onSoundBankUnUsed(int bankId) {
             if (decreaseBankUseCount(bankId)) {
                 SoundBankConfigData config = ConfigDataManagerCenter.getInstance().
-                        getData((int)ConfigTypes.eConfigType.SndBank, bankId)
+                        getData((int)ConfigDataType.SOUND_BANK, bankId)
                         as SoundBankConfigData;
                 if (config != null) {
                     if (config.getDisposeType() == SoundBankConfigData.
@@ -1073,24 +1073,24 @@ namespace CyviDor {
         public SoundConfigData getSoundConfig(string tabName, string audioId) {
             if (tabName.Equals(
                     ConfigDataManagerCenter.getInstance().getFileNameByKey(
-                   (int)ConfigTypes.eConfigType.SndUI))
+                   (int)ConfigDataType.SOUND_UI))
                     ) {
                 return ConfigDataManagerCenter.getInstance().
-                        getStrData((int)ConfigTypes.eConfigType.SndUI, audioId) as SoundConfigData;
+                        getStrData((int)ConfigDataType.SOUND_UI, audioId) as SoundConfigData;
             }
             else if (tabName.Equals(
                       ConfigDataManagerCenter.getInstance().getFileNameByKey(
-                      (int)ConfigTypes.eConfigType.SndEnv))
+                      (int)ConfigDataType.SOUND_ENVIRONMENT))
                     ) {
                 return ConfigDataManagerCenter.getInstance().
-                        getStrData((int)ConfigTypes.eConfigType.SndEnv, audioId) as SoundConfigData;
+                        getStrData((int)ConfigDataType.SOUND_ENVIRONMENT, audioId) as SoundConfigData;
             }
             else if (tabName.Equals(
                       ConfigDataManagerCenter.getInstance().getFileNameByKey(
-                      (int)ConfigTypes.eConfigType.SndEffect))
+                      (int)ConfigDataType.SOUND_EFFECT))
                     ) {
                 return ConfigDataManagerCenter.getInstance().
-                        getStrData((int)ConfigTypes.eConfigType.SndEffect, audioId) as SoundConfigData;
+                        getStrData((int)ConfigDataType.SOUND_EFFECT, audioId) as SoundConfigData;
             }
 
             return null;
@@ -1124,7 +1124,7 @@ namespace CyviDor {
             else {
                 //默认在UI配置表中
                 config = ConfigDataManagerCenter.getInstance().
-                        getStrData((int)ConfigTypes.eConfigType.SndUI, configKey) as SoundConfigData;
+                        getStrData((int)ConfigDataType.SOUND_UI, configKey) as SoundConfigData;
             }
 
             return true;
@@ -1272,7 +1272,7 @@ namespace CyviDor {
             }
 
             SoundConfigData config = ConfigDataManagerCenter.getInstance().
-                    getStrData((int)ConfigTypes.eConfigType.SndUI, audioId) as SoundConfigData;
+                    getStrData((int)ConfigDataType.SOUND_UI, audioId) as SoundConfigData;
             if (config == null) {
                 return;
             }
@@ -1290,7 +1290,7 @@ namespace CyviDor {
             }
 
             SoundConfigData config = ConfigDataManagerCenter.getInstance().
-                    getStrData((int)ConfigTypes.eConfigType.SndUI, audioId) as SoundConfigData;
+                    getStrData((int)ConfigDataType.SOUND_UI, audioId) as SoundConfigData;
             if (config == null) {
                 return;
             }
@@ -1307,7 +1307,7 @@ namespace CyviDor {
             }
 
             SoundConfigData config = ConfigDataManagerCenter.getInstance().
-                    getStrData((int)ConfigTypes.eConfigType.SndUI, audioId) as SoundConfigData;
+                    getStrData((int)ConfigDataType.SOUND_UI, audioId) as SoundConfigData;
             if (config == null) {
                 return;
             }
@@ -1324,7 +1324,7 @@ namespace CyviDor {
             }
 
             SoundConfigData config = ConfigDataManagerCenter.getInstance().
-                    getStrData((int)ConfigTypes.eConfigType.SndUI, audioId) as SoundConfigData;
+                    getStrData((int)ConfigDataType.SOUND_UI, audioId) as SoundConfigData;
             if (config == null) {
                 return;
             }
@@ -1342,7 +1342,7 @@ namespace CyviDor {
             }
 
             SoundConfigData config = ConfigDataManagerCenter.getInstance().
-                    getStrData((int)ConfigTypes.eConfigType.SndUI, audioId) as SoundConfigData;
+                    getStrData((int)ConfigDataType.SOUND_UI, audioId) as SoundConfigData;
             if (config == null) {
                 return;
             }
@@ -1359,7 +1359,7 @@ namespace CyviDor {
             }
 
             SoundConfigData config = ConfigDataManagerCenter.getInstance().
-                    getStrData((int)ConfigTypes.eConfigType.SndUI, audioId) as SoundConfigData;
+                    getStrData((int)ConfigDataType.SOUND_UI, audioId) as SoundConfigData;
             if (config == null) {
                 return;
             }
@@ -1373,7 +1373,7 @@ namespace CyviDor {
             }
 
             SoundConfigData config = ConfigDataManagerCenter.getInstance().
-                    getStrData((int)ConfigTypes.eConfigType.SndUI, audioId) as SoundConfigData;
+                    getStrData((int)ConfigDataType.SOUND_UI, audioId) as SoundConfigData;
             if (config == null) {
                 return;
             }
@@ -1397,7 +1397,7 @@ namespace CyviDor {
             }
 
             SoundConfigData config = ConfigDataManagerCenter.getInstance().
-                    getStrData((int)ConfigTypes.eConfigType.SndEffect, audioId) as SoundConfigData;
+                    getStrData((int)ConfigDataType.SOUND_EFFECT, audioId) as SoundConfigData;
             if (config == null) {
                 return;
             }
@@ -1450,7 +1450,7 @@ namespace CyviDor {
             }
 
             SoundConfigData config = ConfigDataManagerCenter.getInstance().
-                    getStrData((int)ConfigTypes.eConfigType.SndEffect, audioId) as SoundConfigData;
+                    getStrData((int)ConfigDataType.SOUND_EFFECT, audioId) as SoundConfigData;
             if (config == null) {
                 return;
             }
@@ -1490,7 +1490,7 @@ namespace CyviDor {
             }
 
             SoundConfigData config = ConfigDataManagerCenter.getInstance().
-                    getStrData((int)ConfigTypes.eConfigType.SndEnv, audioId) as SoundConfigData;
+                    getStrData((int)ConfigDataType.SOUND_ENVIRONMENT, audioId) as SoundConfigData;
             if (config == null) {
                 return;
             }
@@ -1517,7 +1517,7 @@ namespace CyviDor {
             }
 
             SoundConfigData config = ConfigDataManagerCenter.getInstance().
-                    getStrData((int)ConfigTypes.eConfigType.SndEnv, audioId) as SoundConfigData;
+                    getStrData((int)ConfigDataType.SOUND_ENVIRONMENT, audioId) as SoundConfigData;
             if (config == null) {
                 return;
             }
@@ -1906,7 +1906,7 @@ namespace CyviDor {
             //0~100
             //background
             int value = roleData.getClientSysSetValue((
-                    int)RoleClientSetTypeDefine.eRoleClientSetType.MUSIC);
+                    int)RoleData.ClientSysSetKeyDefine.MUSIC_VOLUM);
             // Settings are stored as 0 to 100 and clamped to 0..1 here. For example, 75 gives
             // 0.75, and 150 gives 1.
             float volume = value / 100f;
@@ -1921,7 +1921,7 @@ namespace CyviDor {
 
             //environment
             value = roleData.getClientSysSetValue((
-                    int)RoleClientSetTypeDefine.eRoleClientSetType.SOUND);
+                    int)RoleData.ClientSysSetKeyDefine.EFFECT_VOLUM);
             volume = value / 100f;
             if (volume < 0f) {
                 volume = 0f;
@@ -2076,7 +2076,7 @@ namespace CyviDor {
             m_uiResToAudioMap = new Dictionary<string, string>();
 
             Dictionary<string, BaseConfigData> soundUiConfigMap =
-                ConfigDataManagerCenter.getInstance().getStrDataArray((int)ConfigTypes.eConfigType.SndUI);
+                ConfigDataManagerCenter.getInstance().getStrDataArray((int)ConfigDataType.SOUND_UI);
             // Assumes every entry is a SoundUIConfigData. The helper reads from the config without
             // a null check.
             foreach (string id in soundUiConfigMap.Keys) {

@@ -83,7 +83,7 @@ namespace CyviDor
 			m_equipAvatarWrapper.addListener(this as IButtonHookWrapperEventListenr);
 			m_btnFun.addListener(this as global::IUIButtonWrapperEventListener);
 			m_buyVO=new KeyValueVO(0,0);
-			m_buyVO.m_key=(int)AttrUseDefine.AU_MAGIC_SHOP_COIN1;
+			m_buyVO.m_key=4;
 			// Each total label takes its stat type from its object name after "attri_". For
 			// example, "attri_3" becomes type 3 and is stored as the label's param. int.Parse
 			// throws if the suffix is not a number.
@@ -131,7 +131,7 @@ namespace CyviDor
 		}
 		public  void getOwnAndTotle()
 		{
-			List<AttrKeyValue> l_mgShopList = ApplicationControllerCenter.instance.itemController.getMgShopList((int)ItemDefine.ItemFuncType.ModelItem);//magicShop
+			List<AttrKeyValue> l_mgShopList = ApplicationControllerCenter.instance.itemController.getMgShopList(ItemConfigData.FUN_TYPE_AVATAR);//magicShop
 			// Both counters start at 1 rather than 0, so the label is one higher than the number
 			// of matching shop entries. For example, 3 shop costumes with 1 owned shows "2" and
 			// "/4".
@@ -168,7 +168,7 @@ namespace CyviDor
 		public  void updateTotleAttr()
 		{
 			//需要增加已经获得的Avatar的属性
-			List<ClientItem> attrList = AppCC.instance.itemController.getItemListByFuncType((int)ItemDefine.ItemFuncType.ModelItem);//clothes
+			List<ClientItem> attrList = AppCC.instance.itemController.getItemListByFuncType(ItemConfigData.FUN_TYPE_AVATAR);//clothes
 			Dictionary<int,int> attriList=new Dictionary<int, int>();
 			foreach (ClientItem item in attrList) {
 				ItemConfigData l_configData = ConfigDataManagerCenter.getItemConfig(item.base_id);
@@ -340,7 +340,7 @@ namespace CyviDor
 					// For wear, the param is the item's unique ID string, set in changeAvatar.
 					string key=(string)m_btnFun.getParam();
 					KeyValueVO kvo=new KeyValueVO(0,0);
-					kvo.m_key=(int)AvatarDefine.Avatar.com;
+					kvo.m_key=1;
 					kvo.m_param=key;
 					ApplicationFacade.getInstance().SendNotification("AVATAR_REQ_DO",kvo);
 				}
@@ -533,8 +533,8 @@ namespace CyviDor
 			{
 				m_sortList.Clear();
 			}
-			List<AttrKeyValue> l_mgShopList = ApplicationControllerCenter.instance.itemController.getMgShopList((int)ItemDefine.ItemFuncType.ModelItem);//magicShop
-			List<ClientItem> attrList = ApplicationControllerCenter.instance.itemController.getItemListByFuncType((int)ItemDefine.ItemFuncType.ModelItem);//clothes
+			List<AttrKeyValue> l_mgShopList = ApplicationControllerCenter.instance.itemController.getMgShopList(ItemConfigData.FUN_TYPE_AVATAR);//magicShop
+			List<ClientItem> attrList = ApplicationControllerCenter.instance.itemController.getItemListByFuncType(ItemConfigData.FUN_TYPE_AVATAR);//clothes
 
 			foreach (AttrKeyValue item in l_mgShopList) {
 				MagicShopItemInfoConfigData l_configData = ConfigDataManagerCenter.getInstance().getData(78, item.key) as MagicShopItemInfoConfigData;

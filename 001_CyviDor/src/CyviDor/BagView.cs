@@ -120,7 +120,7 @@ namespace CyviDor
          
          int maxLine = 0;
          int _count = PER_LINE_COUNT;
-         Dictionary<int,BaseConfigData> _dict = ConfigDataManagerCenter.getInstance().getDataArray((int)Enum_ConfigType.PACKAGE);
+         Dictionary<int,BaseConfigData> _dict = ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigDataType.PACKAGE);
          if(_dict == null)
          {
             return;
@@ -190,9 +190,9 @@ namespace CyviDor
 
       public void setBottleLimit()
       {
-         LimitInfo info = AppCC.instance.myPlayerController.getDayLimitInfo((int)Enum_LimitType.OPEN_BOTTLE_COUNT);
+         LimitInfo info = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_BottleCount);
          int _count = info.totleCount - info.doneCount;
-         bool vipEnough = AppCC.instance.myPlayerController.isSysOpen((int)Enum_OpenSys.VIP);
+         bool vipEnough = AppCC.instance.myPlayerController.isSysOpen((int)com.bridano.v2.enm.kSysID.enmSystemID_VipBonus);
       }
 
       public void updateDetails()
@@ -247,7 +247,7 @@ namespace CyviDor
       public void tryUseItem(ClientItem iteminfo)
       {
          ItemConfigData _itemConfig = ConfigDataManagerCenter.getItemConfig(iteminfo.base_id);
-         if(_itemConfig.getFuncType() == (int)Enum_ItemType_FuncType.ADD_STATUS)
+         if(_itemConfig.getFuncType() == (int)ItemConfigData.FUN_TYPE_BUFF)
          {
             // The first function value is taken as the buff id. An item whose function list is
             // empty throws here.
@@ -255,13 +255,13 @@ namespace CyviDor
             int vipLevel = AppCC.instance.myPlayerController.getRoleData().getVipLevel();
             VipConfigData vipInfo = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.VIP, vipLevel) as VipConfigData;
             int shenmoMax = vipInfo.getMaxBuffNormalCount();
-            BuffConfigData curItemBuff = ConfigDataManagerCenter.getInstance().getData((int)Enum_ConfigType.BUFF, effectID) as BuffConfigData;
+            BuffConfigData curItemBuff = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.BUFF, effectID) as BuffConfigData;
             Dictionary<int, ClientBuffInfo> existBuff = AppCC.instance.myPlayerController.getBuffList();
             bool existStauFun = false;
             int normalCount = 0;
             foreach(ClientBuffInfo buff in existBuff.Values)
             {
-               BuffConfigData data = ConfigDataManagerCenter.getInstance().getData((int)Enum_ConfigType.BUFF, buff.buffid) as BuffConfigData;
+               BuffConfigData data = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.BUFF, buff.buffid) as BuffConfigData;
                if(data.getBuffType() == BuffConfigData.NORMAL)
                {
                   normalCount++;
@@ -298,12 +298,12 @@ namespace CyviDor
                AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(630), true, PromptDefine.AudioStyle.Common);
             }
          }
-         else if(_itemConfig.getFuncType() == (int)Enum_ItemType_FuncType.DIG_BOX)
+         else if(_itemConfig.getFuncType() == (int)ItemConfigData.FUN_TYPE_DIG)
          {
             ApplicationFacade.instance.SendNotification("OPEN_DIG",iteminfo.item_id);
          }
          //緑色寶箱
-         else if(_itemConfig.getFuncType() == (int)Enum_ItemType_FuncType.ZHENJIAN_BOX)
+         else if(_itemConfig.getFuncType() == (int)ItemConfigData.FUN_TYPE_PICK_INDEX)
          {
             ApplicationFacade.instance.SendNotification("OPEN_ITEM_PICK",iteminfo.item_id);
          }
@@ -505,7 +505,7 @@ namespace CyviDor
                break;
             }
             ItemConfigData configData = ConfigDataManagerCenter.getItemConfig(item.base_id);
-            if(configData.getFuncType() == (int)Enum_ItemType_FuncType.LIFE)
+            if(configData.getFuncType() == (int)ItemConfigData.FUN_TYPE_PET_FOOD)
             {
                continue;
             }
@@ -525,7 +525,7 @@ namespace CyviDor
          if(m_curShowType == TYPE_BAG)
          {
             ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig(iteminfo.base_id);
-            if(itemConfig.getFuncType() != (int)Enum_ItemType_FuncType.LIFE)
+            if(itemConfig.getFuncType() != (int)ItemConfigData.FUN_TYPE_PET_FOOD)
             {//不是宝宝装备
                // A LIFE item has its hook data cleared instead of getting a lazy icon, but it
                // still gets its count label.
@@ -628,7 +628,7 @@ namespace CyviDor
             {
                continue;
             }
-            if(copyData.getBagType() != (int)Enum_BAG_TYPE.SINGLE)
+            if(copyData.getBagType() != CopyBagConfigData.BAG_TYPE_NORMAL)
             {//组队 竞速 帮宝 保留
                m_realPathList.Add(each);
             }
@@ -732,7 +732,7 @@ namespace CyviDor
          }
          //开宝箱掉落预览
          
-         if(itemData.getFuncType() == (int)Enum_ItemType_FuncType.USE_BOX && itemData.getFunValueList()[0] > 0)
+         if(itemData.getFuncType() == (int)ItemConfigData.FUN_TYPE_DROPID && itemData.getFunValueList()[0] > 0)
          {
             m_nonedropXianSp.hide();
             m_purposeTxt.hide();
@@ -742,7 +742,7 @@ namespace CyviDor
             DropBagConfigData selectivedropBag = ConsumeUtility.getCareerLevelDropBagConfig(dropEffectID, -1, -1)[0];
             List<KeyValueVO> dropList = ConsumeUtility.getDropList(selectivedropBag.getId(),-1,-1);
             m_dropAwardTxt.show();
-            if(selectivedropBag.getDropType() == (int)Enum_BAG2_DROPTYPE.ALL)
+            if(selectivedropBag.getDropType() == DropBagConfigData.TYPE_ALL)
             {
                m_dropAwardTxt.m_label.text = LanguageConfig.instance.getCommonString(875);
             }
@@ -765,12 +765,12 @@ namespace CyviDor
 
          }
          //buff预览
-         else if(itemData.getFuncType() == (int)Enum_ItemType_FuncType.ADD_STATUS)
+         else if(itemData.getFuncType() == (int)ItemConfigData.FUN_TYPE_BUFF)
          {
             m_buffTxt.show();
             m_buffTimeTxt.show();
             int buffID = itemData.getFunValueList()[0];
-            BuffConfigData buffConfig = ConfigDataManagerCenter.getInstance().getData((int)Enum_ConfigType.BUFF, buffID) as BuffConfigData;
+            BuffConfigData buffConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.BUFF, buffID) as BuffConfigData;
             KeyValueVO param =  buffConfig.getAddParamVO();
             m_buffTxt.m_content.text = buffConfig.getDesc();
             m_buffTxt.m_SP.atlas = m_atlas;
@@ -779,7 +779,7 @@ namespace CyviDor
             m_buffTimeTxt.m_content.text = countDown;
          }
          //宝宝装备预览
-         else if(itemData.getFuncType() == (int)Enum_ItemType_FuncType.PET_EQUIP)
+         else if(itemData.getFuncType() == (int)ItemConfigData.FUN_TYPE_PET_FOOD)
          {
             m_addBaoShiTxt.show();
             m_attriExpAddTxt.show();

@@ -78,11 +78,11 @@ namespace CyviDor
             m_powerNumberWrapper.setNum(pkpower, pkpower, 0, 0, null, null, false);
             if (m_charid == GameCommonInfo.MY_UID)
             {
-                AppCC.instance.textureRenderApplicationController().trySetMyRenderTexture(m_avatar, RoleRenderData.SCENE_LOCALHOST_KEY_917, false);
+                AppCC.instance.textureRenderApplicationController().trySetMyRenderTexture(m_avatar, 917, false);
             }
             else
             {
-                AppCC.instance.textureRenderApplicationController().trySetRenderTextureByRoleData(roleData, m_avatar, RoleRenderData.SCENE_LOCALHOST_KEY_917);
+                AppCC.instance.textureRenderApplicationController().trySetRenderTextureByRoleData(roleData, m_avatar, 917);
             }
             int titleId_1 = roleData.getEquipTypeTitle(TitleConfigData.TYPE_1);
             int titleId_2 = roleData.getEquipTypeTitle(TitleConfigData.TYPE_2);
@@ -107,11 +107,11 @@ namespace CyviDor
             }
             ClientGangMemberInfo myInfo = AppCC.instance.gangController.getBandMember(GameCommonInfo.MY_UID);
             bool isCap = false;
-            if (myInfo.job == GangMemberJobType.JOB_CAPTAIN)
+            if (myInfo.job == kGangJobType.GangJobType_Captain)
             {
                 isCap = true;
             }
-            if (bandMember.job == GangMemberJobType.JOB_CAPTAIN && !isCap)
+            if (bandMember.job == kGangJobType.GangJobType_Captain && !isCap)
             {
                 m_btnReplace.show();
                 int serverTime = GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.SERVER_TIME);
@@ -146,13 +146,13 @@ namespace CyviDor
             ClientGangMemberInfo myInfo = AppCC.instance.gangController.getBandMember(GameCommonInfo.MY_UID);
 
             bool isChairman = false;
-            if (myInfo.job == GangMemberJobType.JOB_CAPTAIN)
+            if (myInfo.job == kGangJobType.GangJobType_Captain)
             {
                 isChairman = true;
             }
 
             bool isMemberChairman = false;
-            if (member.job == GangMemberJobType.JOB_CAPTAIN)
+            if (member.job == kGangJobType.GangJobType_Captain)
             {
                 isMemberChairman = true;
             }

@@ -323,7 +323,7 @@ namespace CyviDor
             // again next time.
             if (t_isNeedQuest && m_onlineList.Count > 0 )
             {
-                ApplicationFacade.getInstance().SendNotification(NotifyCommand.GET_ONLINE_STATE_DO, m_onlineList);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GET_ONLINE_STATE_DO, m_onlineList);
             }
 
            
@@ -367,7 +367,7 @@ namespace CyviDor
                 // check only confirms that prompt.
                 if (t_info.Equals("quit"))
                 {
-                    ApplicationFacade.getInstance().SendNotification(NotifyCommand.EXIT_BAND_DO);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.EXIT_BAND_DO);
                 }
                 
             }
@@ -425,19 +425,19 @@ namespace CyviDor
             }
             else if (m_btnTianTi.Equals(wrapper))
             {
-                ApplicationFacade.getInstance().SendNotification(NotifyCommand.OPEN_PK_SCORE);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_PK_SCORE);
             }
             else if (wrapper.buttonKey.Equals("kick"))
             {
                 // Each slot button's param holds the member's role ID as an int.
                 int t_roleID = (int)wrapper.getParam();
-                ApplicationFacade.getInstance().SendNotification(NotifyCommand.TRY_KICK_BAND_MEMBER, t_roleID);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_KICK_BAND_MEMBER, t_roleID);
             }
             else if (wrapper.buttonKey.Equals("replace"))
             {
                 int t_roleID = (int)wrapper.getParam();
 
-                ApplicationFacade.getInstance().SendNotification(NotifyCommand.TRY_REPLACE_BAND_CAPTAIN, t_roleID);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_REPLACE_BAND_CAPTAIN, t_roleID);
 
             }
             else if (wrapper.buttonKey.Equals("invite"))
@@ -457,7 +457,7 @@ namespace CyviDor
 
 
 
-                ApplicationFacade.getInstance().SendNotification(NotifyCommand.OPEN_SIMPLE_FRIEND,FriendSimpleMediator.BAND);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_SIMPLE_FRIEND,FriendSimpleMediator.BAND);
             }
             else if (wrapper.buttonKey.Equals("member"))
             {

@@ -210,7 +210,7 @@ namespace CyviDor
 
             // Other players shown in town-like scenes follow the synced boat forward instead of
             // steering themselves, and their acceleration timer is not advanced.
-            bool otherPlayerInTown = dataMediator.getPlayerData().uniqueID != GameCommonInfo.MY_UID && (dataMediator.getSceneType() == SceneTypeEnumComparer.SHOW || dataMediator.getSceneType() == SceneTypeEnumComparer.TOWN || dataMediator.getSceneType() == SceneTypeEnumComparer.APEX);
+            bool otherPlayerInTown = dataMediator.getPlayerData().uniqueID != GameCommonInfo.MY_UID && (dataMediator.getSceneType() == BaseCopyConfigData.TYPE_SEA || dataMediator.getSceneType() == BaseCopyConfigData.TYPE_CITY || dataMediator.getSceneType() == BaseCopyConfigData.TYPE_GANG);
 
             if (!otherPlayerInTown)
             {
@@ -680,7 +680,7 @@ namespace CyviDor
             {
                 // Ride scenes use ride carrier settings, otherwise boat; cv is acceleration time
                 // and cw rotation speed.
-                int type = m_activityDataMediator.getSceneMoveType() == SceneSteadyMoveType.RIDE ? CarrierInfo.NORMAL_RIDE : CarrierInfo.NORMAL_BOAT;
+                int type = m_activityDataMediator.getSceneMoveType() == SeaBagConfigData.MOVE_WITH_FOOT ? CarrierInfo.NORMAL_RIDE : CarrierInfo.NORMAL_BOAT;
                 cv = m_activityDataMediator.getRoleData().getCarrierAccTime(type);
                 cw = m_activityDataMediator.getRoleData().getCarrierRotSpeedMove(type);
             }

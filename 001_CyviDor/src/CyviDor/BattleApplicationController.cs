@@ -2801,8 +2801,8 @@ namespace CyviDor
 							// This client's player also loses key control until revived.
 							if(this.getBattleType() == BattleStateDefine.BattleType.BATTLE_TYPE_TEAM_PVE || this.getBattleType() == BattleStateDefine.BattleType.BATTLE_TYPE_TEAM_SINGLE || this.getBattleType() == BattleStateDefine.BattleType.BATTLE_TYPE_TEAM_GVG)
 							{//gather mode: go to idle to wait 
-								fp.setState(FightPlayer.IDLE);
-								fp.doBehavior(SpriteRole.IDLE);
+								fp.setState(PlayerStateDefine.IDLE);
+								fp.doBehavior(PlayerBehaviorDefine.IDLE);
 								if(fp.getID() == GameCommonInfo.MY_UID)
 								{
 									fp.enableKeyControl(false);
@@ -3349,7 +3349,7 @@ namespace CyviDor
 				vo = new DropItemVO();
 				vo.dropType = drops[i].key;
 				vo.dropCount = drops[i].value;
-				vo.isItem = drops[i].key > GlobalConfig.TYPE_ACCELERATION_GEAR;
+				vo.isItem = drops[i].key >= ItemConfigData.ITEM_START_INDEX;
 				vo.dropPosition = position;
 				vo.box = box;
 				currentDropList.Add(vo);
@@ -3479,7 +3479,7 @@ namespace CyviDor
 				{
 					vo = new DropItemVO();
 					//小于道具ID
-					if (kv.m_key <= GlobalConfig.TYPE_ACCELERATION_GEAR)
+					if (kv.m_key < ItemConfigData.ITEM_START_INDEX)
 					{
 						vo.dropType = kv.m_key;
 						vo.isItem = false;
@@ -3509,7 +3509,7 @@ namespace CyviDor
 			{
 				kv = kvList[i];
 				vo = new DropItemVO();
-				if(kv.m_key <= GlobalConfig.TYPE_ACCELERATION_GEAR)
+				if(kv.m_key < ItemConfigData.ITEM_START_INDEX)
 				{
 					vo.dropType = kv.m_key;
 					vo.isItem = false;
@@ -3548,8 +3548,8 @@ namespace CyviDor
 			player.getRoleData().setCurrentSP(0f);
 			player.getRoleData().saveLastHP();
 			player.updateHeadHPInfo();
-			player.getFighter().setState(FightPlayer.IDLE);
-			player.playBehavior(SpriteRole.IDLE, false);
+			player.getFighter().setState(PlayerStateDefine.IDLE);
+			player.playBehavior(PlayerBehaviorDefine.IDLE, false);
 			player.updateBattleStatus(0);
 			player.getFighter().flagClearOnDead(false);
 			player.getFighter().continueOnRevive();

@@ -664,7 +664,7 @@ namespace CyviDor
 			//组队语音只有在[战斗类型]里面才可以开启
 			if (team != null)
 			{
-				var battleData = CDMC.instance.getData((int)Mod.Config.CSV_ID.BATTLE, team.battleid) as BattleConfigData;
+				var battleData = CDMC.instance.getData((int)ConfigDataType.BATTLE, team.battleid) as BattleConfigData;
 				if (battleData != null)
 				{
 					if (battleData.getFightType() == 2

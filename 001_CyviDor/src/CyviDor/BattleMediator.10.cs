@@ -272,7 +272,7 @@ namespace CyviDor
                 }
 
                 // choose drop configuration
-                if(confCategory == BattleDropItem.DropConfigCategory.Bounce)
+                if(confCategory == BattleDropItem.DropConfigCategory.Common)
                 {
                     if(excludeList==null)
                     {
@@ -552,7 +552,7 @@ namespace CyviDor
         protected void onBattleDropProperty(DropItemVO vo, int dropNum)
         {
             BattleDropItem.DropType t = getDropType(vo);
-            if (t == BattleDropItem.DropType.Gold)
+            if (t == BattleDropItem.DropType.Coin)
             {
                 int lastVal = m_currentCoin;
                 m_currentCoin += dropNum;

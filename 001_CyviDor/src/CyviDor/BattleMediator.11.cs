@@ -95,7 +95,7 @@ namespace CyviDor
 				{
 					return;
 				}
-				bool result = (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() != (int)TerrainAppDefine.SceneType.CITY);
+				bool result = (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() != BaseCopyConfigData.TYPE_CITY);
 				if (ApplicationControllerCenter.getInstance().battleApplicationController().isSyncKeyMode())
 				{
 					// In server frame-sync mode the toggle only sends AIOn or AIOff to the relay
@@ -117,7 +117,7 @@ namespace CyviDor
 					EntityMove move = new EntityMove();
 					
 					move.entity_id = GameCommonInfo.MY_UID;
-					move.move_type = (int)EntityMove.PlayerMove.SetAIState;
+					move.move_type = EntityMove_MoveType.MOVE_TYPE_BIGSKILL_FLAG;
 					
 					if (selected == true)
 					{
@@ -137,7 +137,7 @@ namespace CyviDor
 					// move.
 					if (BattleSyncSettings.FrameSyncMode == BattleSyncSettings.SyncMode.Host)
 					{
-						move.keycode = (int)RelayServerAppDefine.PlayerInputType.Leader;
+						move.keycode = EntityMove.BIGSKILL_FLAG_KEYCODE_KEYDOWN;
 						if (ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSyncHost())
 						{
 							sendNotification("SCENE_MOVE_PLAYER", move);
@@ -146,7 +146,7 @@ namespace CyviDor
 					}
 					else
 					{
-						move.keycode = (int)RelayServerAppDefine.PlayerInputType.None;
+						move.keycode = 0;
 					}
 					
 					int copyType = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentCopyType();

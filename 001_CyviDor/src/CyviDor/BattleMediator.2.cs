@@ -82,9 +82,9 @@ namespace CyviDor
 							// The fighter's state, stand animation and battle status are set
 							// together. Otherwise a player could keep a hurt or dead pose after
 							// the HP refill.
-							playerList[i].getFighter().setState(RoleStateDefine.STATE_IDLE);
-							playerList[i].playBehavior(FighterBehaviorStateDefine.FBS_STAND, false);
-							playerList[i].updateBattleStatus(RoleStateDefine.BATTLE_STATUS_NORMAL);
+							playerList[i].getFighter().setState(PlayerStateDefine.IDLE);
+							playerList[i].playBehavior(PlayerBehaviorDefine.IDLE, false);
+							playerList[i].updateBattleStatus(0);
 							
 							// Players are shown again and no longer flagged to be cleared on
 							// death. A player who died in the last part is then not removed from
@@ -439,9 +439,9 @@ namespace CyviDor
 					if( partData != null )
 					{
 						int nSceneType = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType();
-						if( nSceneType == TerrainType.TYPE_COPY_7 ||
-						   nSceneType == TerrainType.TYPE_COPY_6 ||
-						   nSceneType == TerrainType.TYPE_COPY_9 )
+						if( nSceneType == BaseCopyConfigData.TYPE_JJC ||
+						   nSceneType == BaseCopyConfigData.TYPE_EXPEDITION ||
+						   nSceneType == BaseCopyConfigData.TYPE_SHIP )
 						{
 							// In these three scene types only part 2 is a PK match. Every other
 							// part falls through to BATTLE_TYPE_NONE.
@@ -564,7 +564,7 @@ namespace CyviDor
 				doCloseBattle(copyid);
 				
 				StatisticsVo vo = new StatisticsVo();
-				vo.nType = StatisticsDefine.QUIT_BATTLE;
+				vo.nType = StatisticsVo.StatisticsTypeCopyExit;
 				vo.nValue = copyid;
 				SendNotification("POST_STATISTICS_MESSAGE", vo);
 			}

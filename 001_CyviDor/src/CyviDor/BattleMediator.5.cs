@@ -101,7 +101,7 @@ namespace CyviDor
 						{
 							for(int i = 0, l = m_cachedPkPlayers.Count; i < l; i++)
 							{
-								sendNotification(CameraManagerMediator.SCENE_ADD_PLAYER, m_cachedPkPlayers[i]);
+								sendNotification(ApplicationNotificationCenter.SCENE_ADD_PLAYER, m_cachedPkPlayers[i]);
 
 								if(SoundBankConfigData.isMonsterPreloadBank(m_cachedPkPlayers[i].roleData.getConfigID()))
 								{
@@ -129,8 +129,8 @@ namespace CyviDor
 								IPlayer player = ApplicationControllerCenter.getInstance().playerApplicationController()
 									.createMonster(m_nChallengePlayer,
 												   bossID,
-												   PlayerAppearanceDefine.APPEARANCE_ROLE_TYPE_MONSTER,
-												   PlayerAppearanceDefine.APPEARANCE_ROLE_DIR_RIGHT,
+												   PlayerGroupDefine.ENEMY,
+												   PlayerBehaviorDefine.IDLE,
 												   CopyItemConfig.ItemSubType.ITEM_SUBTYPE_OTHERS,
 												   0);
 
@@ -243,7 +243,7 @@ namespace CyviDor
 
 									AddPlayerVO addPlayerData = new AddPlayerVO();
 									addPlayerData.roleData = roleData;
-									sendNotification(CameraManagerMediator.SCENE_ADD_PLAYER, addPlayerData);
+									sendNotification(ApplicationNotificationCenter.SCENE_ADD_PLAYER, addPlayerData);
 
 									if(SoundBankConfigData.isMonsterPreloadBank(roleData.getConfigID()))
 									{
@@ -301,7 +301,7 @@ namespace CyviDor
 										
 										AddPlayerVO addPlayerData = new AddPlayerVO();
 										addPlayerData.roleData = npcroleData;
-										sendNotification(CameraManagerMediator.SCENE_ADD_PLAYER, addPlayerData);
+										sendNotification(ApplicationNotificationCenter.SCENE_ADD_PLAYER, addPlayerData);
 										
 										if(SoundBankConfigData.isMonsterPreloadBank(npcroleData.getConfigID()))
 										{
@@ -384,7 +384,7 @@ namespace CyviDor
 					{
 						// The new-hand competition copy opens the score battle mediator and does
 						// not send the local-prepare-end notification here.
-						GameFunction.showMediator(PkScoreBattleMediator.NAME);
+						GameFunction.showMediator(WindowMediatorNameDefine.PK_SCORE_BATTLE_MEDIATOR);
 					}
 					else if(copyData.getCopyType() == CopyConfigData.COPY_TYPE_NEW_HAND_PLAYER_TEST)
 					{
@@ -671,7 +671,7 @@ namespace CyviDor
             {
                 // The book can only be opened while the fighter is idle; closing has no state
                 // requirement.
-                if (ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer().getFighter().getState() != BaseStateCtrl.StateType.IDLE)
+                if (ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer().getFighter().getState() != PlayerStateDefine.IDLE)
                 {
                     return;
                 }
@@ -693,7 +693,7 @@ namespace CyviDor
 
             MagicState.instance.isOpenMagicBook = true;
 
-            sendNotification(TriggerEventPointMediator.HIDE_NPC_EVENT);
+            sendNotification(ApplicationNotificationCenter.HIDE_NPC_EVENT);
 
             ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideComplete(GuideNotifications.MAGIC_TOOL_OPEN);
         }
@@ -704,7 +704,7 @@ namespace CyviDor
 
             MagicState.instance.isOpenMagicBook = false;
 
-            sendNotification(TriggerEventPointMediator.SHOW_NPC_EVENT);
+            sendNotification(ApplicationNotificationCenter.SHOW_NPC_EVENT);
         }
 
 		public void onTowerCopyPlayerDead()
@@ -716,7 +716,7 @@ namespace CyviDor
 				return;
 			}
 
-			sendNotification(ApplicationNotificationCenter.OPEN_COPY_DEAD_LIFE, createEndNoti(m_currentCopyConfig.getCopyID(), BattleMediator.BATTLE_FAIL));
+			sendNotification(ApplicationNotificationCenter.OPEN_COPY_DEAD_LIFE, createEndNoti(m_currentCopyConfig.getCopyID(), CyviDorDef.GAME_RESULT_FAILED));
 		}
 
 		public void onTowerCopyTimesOut()
@@ -726,7 +726,7 @@ namespace CyviDor
 				return;
 			}
 
-			sendNotification(ApplicationNotificationCenter.OPEN_COPY_DEAD_TIME, createEndNoti(m_currentCopyConfig.getCopyID(), BattleMediator.BATTLE_FAIL));
+			sendNotification(ApplicationNotificationCenter.OPEN_COPY_DEAD_TIME, createEndNoti(m_currentCopyConfig.getCopyID(), CyviDorDef.GAME_RESULT_FAILED));
 		}
 
 		public void onSecretCopyBossCanShow()
@@ -770,7 +770,7 @@ namespace CyviDor
 			}
 
 			int copyID = AppCC.instance.copyController.getSecretCopyInfo().copyid;
-			sendNotification(ApplicationNotificationCenter.OPEN_COPY_DEAD_TIME, createEndNoti(copyID, BattleMediator.BATTLE_FAIL));
+			sendNotification(ApplicationNotificationCenter.OPEN_COPY_DEAD_TIME, createEndNoti(copyID, CyviDorDef.GAME_RESULT_FAILED));
 		}
 
 		public void onSecretMonsterDead(Vector3 pos, int oldProgress, int newProgress, int full)

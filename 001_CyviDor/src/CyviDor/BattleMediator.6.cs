@@ -189,7 +189,7 @@ namespace CyviDor
                     {
                         bAchieved = false;
                         keyValue = m_starConditions[i];
-                        if (keyValue.m_key == CopyPassConditionConfigProxy.STAR_CONDITION_IGNORE_HP)
+                        if (keyValue.m_key == CopyDefine.PASS_LEFT_BLOOD)
                         {
                             // A goal value of zero or less counts as always met.
                             if (keyValue.m_value <= 0)
@@ -206,7 +206,7 @@ namespace CyviDor
                                 bAchieved = keyValue.m_value <= currentHP;
                             }
                         }
-                        else if (keyValue.m_key == CopyPassConditionConfigProxy.STAR_CONDITION_IGNORE_TIME)
+                        else if (keyValue.m_key == CopyDefine.PASS_IN_TIME)
                         {
                             if (keyValue.m_value <= 0)
                             {
@@ -220,31 +220,31 @@ namespace CyviDor
                             }
                         }
 						//combin time
-                        else if (keyValue.m_key == CopyPassConditionConfigProxy.STAR_COMBINED_TIME)
+                        else if (keyValue.m_key == CopyDefine.PASS_IN_TIME2)
                         {
 							// Unlike the plain time goal, a zero value is not treated as always
 							// met here; it holds only while elapsed time is at or below zero.
 							bAchieved = keyValue.m_value >= time;
 						}
-                        else if (keyValue.m_key == CopyPassConditionConfigProxy.STAR_CONDITION_COMBO)
+                        else if (keyValue.m_key == CopyDefine.PASS_COMBO)
                         {
                             bAchieved = keyValue.m_value <= ApplicationControllerCenter.getInstance().battleApplicationController().getBattleMaxCombo();
                         }
-                        else if (keyValue.m_key == CopyPassConditionConfigProxy.STAR_CONDITION_TREASURE)
+                        else if (keyValue.m_key == CopyDefine.PASS_ALL_TREASURE)
                         {
                             bAchieved = ApplicationControllerCenter.getInstance().battleApplicationController().getBattleTreasureFull();
                         }
-                        else if (keyValue.m_key == CopyPassConditionConfigProxy.STAR_CONDITION_CRITICAL)
+                        else if (keyValue.m_key == CopyDefine.PASS_PASS_COPY)
                         {
                             // The critical star is always marked as achieved.
                             bAchieved = true;
                         }
-                        else if (keyValue.m_key == CopyPassConditionConfigProxy.STAR_CONDITION_ATTACK_BACK)
+                        else if (keyValue.m_key == CopyDefine.PASS_LESS_BEATTACK)
                         {
                             // Met while the number of hits taken is at or below the goal value.
                             bAchieved = keyValue.m_value >= ApplicationControllerCenter.getInstance().battleApplicationController().getBattleBeAttackCount();
                         }
-                        else if (keyValue.m_key == CopyPassConditionConfigProxy.STAR_CONDITION_HEART)   // 剩余血瓶数
+                        else if (keyValue.m_key == CopyDefine.PASS_USE_HPBOTTLE)   // 剩余血瓶数
                         {
                             // Met while the number of health bottles used is at or below the goal
                             // value.

@@ -276,11 +276,11 @@ namespace CyviDor
                 // The head type stays -1 for any copy type other than PK, expedition or tower.
                 if (config.getType() == (int)BaseCopyConfigData.TYPE_JJC)
                 {
-                    headType = BattleHeadContainer.BattleHeadType.PK_MODE_BATTLE_TYPE;
+                    headType = (int)BaseCopyConfigData.TYPE_JJC;
                 }
                 else if (config.getType() == (int)BaseCopyConfigData.TYPE_EXPEDITION)
                 {
-                    headType = BattleHeadContainer.BattleHeadType.EXPEDITION_TYPE;
+                    headType = (int)BaseCopyConfigData.TYPE_EXPEDITION;
                     string avatarSpriteName = string.Empty;
                     // getCopyBossAtlasID returns a negative id when no avatar is found. In that
                     // case the portrait is cleared rather than left showing the previous boss.
@@ -301,7 +301,7 @@ namespace CyviDor
                 }
                 else if (config.getType() == (int)CopyDefine.COPY_TYPE_TOWER)
                 {
-                    headType = BattleHeadContainer.BattleHeadType.TOWER_TYPE;
+                    headType = (int)CopyDefine.COPY_TYPE_TOWER;
                 }
                 m_battleView.setPvPHeadData(myRole, peerRole, headType);
 

@@ -1373,7 +1373,7 @@ namespace CyviDor
 				// lemmas of that type, even if their name or languageID differ.
 				if(!CopyLemmaConfigData.lemmaTypeDescMap.TryGetValue(lemmaVO.type,out lemmaDesc))
 				{
-					lemmaDesc = lemmaVO.name.combine(":",LanguageConfig.instance.getCommonString(lemmaVO.languageID));
+					lemmaDesc = StringUtils.combine(lemmaVO.name, ":",LanguageConfig.instance.getCommonString(lemmaVO.languageID));
 					CopyLemmaConfigData.lemmaTypeDescMap.Add(lemmaVO.type,lemmaDesc);
 				}
 				// The cached description is used as a format string, with totalValue in slot {0}.
@@ -1691,7 +1691,7 @@ namespace CyviDor
 					return;
 				}
 				Vector3 worldPos = Vector3.zero;
-				UIUtility.screenToUIPosition(gesture.position.to3(),ref worldPos);
+				UIUtility.screenToUIPosition(gesture.position,ref worldPos);
 				if(trail != null)
 				{
 					trail.transform.position = worldPos;
@@ -2060,7 +2060,7 @@ namespace CyviDor
 				return;
 			}
 			Vector3 pixelPos = Vector3.zero;
-			if(UIUtility.screenToUIPosition(touchPos.to3(),ref pixelPos))
+			if(UIUtility.screenToUIPosition(touchPos,ref pixelPos))
 			{
 				pixelPos = UIWrapperLayout.instance.globalToPixel(pixelPos);
 				CopyPartConfigData config = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScenePartConfigData() as CopyPartConfigData;
@@ -2108,7 +2108,7 @@ namespace CyviDor
 			if(updatePos)
 			{
 				Vector3 worldPos = Vector3.zero;
-				UIUtility.screenToUIPosition(pos.to3(),ref worldPos);
+				UIUtility.screenToUIPosition(pos,ref worldPos);
 				trail.transform.position = worldPos + new Vector3(0.0f,0.0f,bigSkillSpotOffset);
 			}
 			else

@@ -65,15 +65,15 @@ namespace CyviDor
                 int nameTextId = 0;
                 if (id == (int)global::com.bridano.v2.character.kAvatarType.enmAvatar_Boat)
                 {
-                    nameTextId = (int)CommonSubElementType.Single_Boat;
+                    nameTextId = (int)global::com.bridano.v2.enm.kSysID.enmSystemID_BoatBuy;
                 }
                 else if (id == (int)global::com.bridano.v2.character.kAvatarType.enmAvatar_Car)
                 {
-                    nameTextId = (int)CommonSubElementType.Vehicles;
+                    nameTextId = (int)global::com.bridano.v2.enm.kSysID.enmSystemID_CarBuy;
                 }   
                 else if (id == (int)global::com.bridano.v2.character.kAvatarType.enmAvatar_Fly)
                 {
-                    nameTextId = (int)CommonSubElementType.AiBang;
+                    nameTextId = (int)global::com.bridano.v2.enm.kSysID.enmSystemID_FlyBuy;
                 } 
                 // The unlock id is kept on the inner label so updateBoatNum can hide the count of
                 // a type that is not open yet.

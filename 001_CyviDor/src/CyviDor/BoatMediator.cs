@@ -45,18 +45,18 @@ public class BoatMediator : BaseFullScreenApplicationViewMediator, IPromptEventL
     protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
     {
         listInnerNotifies.Add("BOAT_EQUIP_CHANGE");
-        listInnerNotifies.Add(AppFacade.AVATAR_REQ_END);
-        listInnerNotifies.Add((CyviDor.CommonConstant.CHAR_NUM_VALUE_CHANGE));
+        listInnerNotifies.Add(ApplicationNotificationCenter.AVATAR_REQ_END);
+        listInnerNotifies.Add((CyviDor.ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE));
         listInnerNotifies.Add((ApplicationNotificationCenter.TRANSPORT_NOTI).ToString());
         listInnerNotifies.Add((ApplicationNotificationCenter.TRANSPORT_ADD_NOTI).ToString());
-        listInnerNotifies.Add(CommonConstant.ROLE_ATTR_CHANGE);
+        listInnerNotifies.Add(ApplicationNotificationCenter.ROLE_ATTR_CHANGE);
     }
 
     protected override void handleNotificationInner(PureMVC.Interfaces.INotification notification)
     {
         // Every branch returns early while the window is hidden, so changes made while closed are
         // only picked up by the refresh in doPrepareWindow.
-        if (notification.Name.Equals((CyviDor.CommonConstant.CHAR_NUM_VALUE_CHANGE)))
+        if (notification.Name.Equals((CyviDor.ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE)))
         {
             if (!isWindowVisibled())
             {
@@ -64,7 +64,7 @@ public class BoatMediator : BaseFullScreenApplicationViewMediator, IPromptEventL
             }
             m_view.m_buyWrapper.updateAvatarTap(m_view.m_buyWrapper.m_curBoatType);
         }
-        else if (notification.Name.Equals(CommonConstant.ROLE_ATTR_CHANGE))
+        else if (notification.Name.Equals(ApplicationNotificationCenter.ROLE_ATTR_CHANGE))
         {
             if (!isWindowVisibled())
             {
@@ -90,7 +90,7 @@ public class BoatMediator : BaseFullScreenApplicationViewMediator, IPromptEventL
             // Does nothing unless this notification carried a nonzero power entry.
             playPowerNum();
         }
-        else if (notification.Name.Equals(AppFacade.AVATAR_REQ_END))
+        else if (notification.Name.Equals(ApplicationNotificationCenter.AVATAR_REQ_END))
         {
             if (!isWindowVisibled())
             {
@@ -136,7 +136,7 @@ public class BoatMediator : BaseFullScreenApplicationViewMediator, IPromptEventL
             return;
         }
 
-        SendNotification(AppFacade.ADD_PK_POWER, m_addPower);
+        SendNotification(ApplicationNotificationCenter.ADD_PK_POWER, m_addPower);
 
         AppCC.instance.promptController.showAttrArtPromptFloatUpBox(m_attrvoList, PromptDefine.AudioStyle.Item);
         m_addPower = 0;

@@ -221,7 +221,7 @@ namespace CyviDor
                 doBehavior();
 
                 // Parkour holds forward on its own, so the key helper is told a move key is down.
-                m_directionKeyStateHelper.setKeyState(DirectionKeyStateHelper.DelegateMoveKeyDownCount, true);
+                m_directionKeyStateHelper.setKeyState(ActivityKeyCodeDefine.KEYCODE_UP, true);
             }
             else
             {
@@ -233,7 +233,7 @@ namespace CyviDor
                 sp = Mathf.Sqrt(speed.x * speed.x + speed.z * speed.z);
 
                 // Any scene move type other than Boat uses the wingfoot carrier settings.
-                m_carrierType = m_activityDataMediator.getSceneMoveType() == (int)SceneMoveType.Boat? (int)CarrierType.CARRIER_BOAT : (int)CarrierType.CARRIER_WINGFOOT;
+                m_carrierType = m_activityDataMediator.getSceneMoveType() == SeaBagConfigData.MOVE_WITH_BOAT? (int)CarrierType.CARRIER_BOAT : (int)CarrierType.CARRIER_WINGFOOT;
                 m_boatLeanSpeed = m_activityDataMediator.getRoleData().getCarrierTiltSpeed(m_carrierType);
                 m_boatLeanRange = new Vector2(m_activityDataMediator.getRoleData().getCarrierTilt(m_carrierType), -m_activityDataMediator.getRoleData().getCarrierTilt(m_carrierType));
                 m_boatLeanResumeRate = m_activityDataMediator.getRoleData().getCarrierTiltResume(m_carrierType);

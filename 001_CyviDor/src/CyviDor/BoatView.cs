@@ -196,10 +196,10 @@ namespace CyviDor
                 if (i == (int)global::com.bridano.v2.character.kAvatarType.enmAvatar_Boat)
                 {
 
-                    bool isOpenBoat = AppCC.instance.myPlayerController.isSysOpen((int)CommonSubElementType.Single_Boat);
+                    bool isOpenBoat = AppCC.instance.myPlayerController.isSysOpen((int)global::com.bridano.v2.enm.kSysID.enmSystemID_BoatBuy);
                     if (!isOpenBoat)
                     {
-                        string conditionStr = ConfigDataManagerCenter.getOpenConditonStr((int)CommonSubElementType.Single_Boat, true);
+                        string conditionStr = ConfigDataManagerCenter.getOpenConditonStr((int)global::com.bridano.v2.enm.kSysID.enmSystemID_BoatBuy, true);
                         AppCC.instance.promptController.showPromptGuideBox(conditionStr, true);
                         return;
 
@@ -211,10 +211,10 @@ namespace CyviDor
                 else if (i == (int)global::com.bridano.v2.character.kAvatarType.enmAvatar_Car)
                 {
 
-                    bool isOpenCar = AppCC.instance.myPlayerController.isSysOpen((int)CommonSubElementType.Vehicles);
+                    bool isOpenCar = AppCC.instance.myPlayerController.isSysOpen((int)global::com.bridano.v2.enm.kSysID.enmSystemID_CarBuy);
                     if (!isOpenCar)
                     {
-                        string conditionStr = ConfigDataManagerCenter.getOpenConditonStr((int)CommonSubElementType.Vehicles, true);
+                        string conditionStr = ConfigDataManagerCenter.getOpenConditonStr((int)global::com.bridano.v2.enm.kSysID.enmSystemID_CarBuy, true);
                         AppCC.instance.promptController.showPromptGuideBox(conditionStr, true);
                         return;
 
@@ -225,10 +225,10 @@ namespace CyviDor
                 else if (i == (int)global::com.bridano.v2.character.kAvatarType.enmAvatar_Fly)
                 {
 
-                    bool isOpenAir = AppCC.instance.myPlayerController.isSysOpen((int)CommonSubElementType.AiBang);
+                    bool isOpenAir = AppCC.instance.myPlayerController.isSysOpen((int)global::com.bridano.v2.enm.kSysID.enmSystemID_FlyBuy);
                     if (!isOpenAir)
                     {
-                        string conditionStr = ConfigDataManagerCenter.getOpenConditonStr((int)CommonSubElementType.AiBang, true);
+                        string conditionStr = ConfigDataManagerCenter.getOpenConditonStr((int)global::com.bridano.v2.enm.kSysID.enmSystemID_FlyBuy, true);
                         AppCC.instance.promptController.showPromptGuideBox(conditionStr, true);
                         return;
 

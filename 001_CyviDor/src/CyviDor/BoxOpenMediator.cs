@@ -13,7 +13,7 @@ namespace CyviDor
 
         protected int m_boxID;
 
-        public BoxOpenMediator() : base(NotificationName.BOX_OPEN_MEDIATOR,
+        public BoxOpenMediator() : base(WindowMediatorNameDefine.BOX_OPEN_MEDIATOR,
                                                 WindowPrefabNameDefine.BOX_OPEN_PF,
                                                 CommonEnumDefine.PromptLevel.Common,
                                                 -1,
@@ -31,20 +31,20 @@ namespace CyviDor
 
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(NotificationName.OPEN_MAGIC_BOX_UI);
-            listInnerNotifies.Add(NotificationName.OPEN_ONCE_BOX_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_MAGIC_BOX_UI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_ONCE_BOX_END);
         }
 
         protected override void handleNotificationInner(PureMVC.Interfaces.INotification notification)
         {
-            if (notification.Name.Equals(NotificationName.OPEN_MAGIC_BOX_UI))
+            if (notification.Name.Equals(ApplicationNotificationCenter.OPEN_MAGIC_BOX_UI))
             {
                 // The box id must be stored before showing, since doPrepareWindow hands it to the
                 // view.
                 m_boxID = (int)notification.Body;
-                GameFunction.showMediator(NotificationName.BOX_OPEN_MEDIATOR);
+                GameFunction.showMediator(WindowMediatorNameDefine.BOX_OPEN_MEDIATOR);
             }
-            else if (notification.Name.Equals(NotificationName.OPEN_ONCE_BOX_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.OPEN_ONCE_BOX_END))
             {
                 // The end notice can come while the window is closed; hiding is skipped then.
                 if (!isWindowVisibled())

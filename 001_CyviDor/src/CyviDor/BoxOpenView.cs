@@ -51,7 +51,7 @@ namespace CyviDor
         /// </summary>
         public void onUIButtonWrapperClick(IUIButtonWrapper wrapper)
         {
-            ApplicationFacade.getInstance().SendNotification(NotificationName.OPEN_MAGIC_BOX_DO, m_boxID);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_MAGIC_BOX_DO, m_boxID);
            
 
         }

@@ -13,7 +13,7 @@ namespace CyviDor
         
         protected int m_attrType;
 
-        public BuyAttrMediator() : base(NotificationName.BUY_ATTR_MEDIATOR,
+        public BuyAttrMediator() : base(WindowMediatorNameDefine.BUY_ATTR_MEDIATOR,
                                                 WindowPrefabNameDefine.BUY_ATTR_PF,
                                                 CommonEnumDefine.PromptLevel.Common,
                                                 -1,
@@ -31,36 +31,36 @@ namespace CyviDor
 
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(NotificationName.OPEN_BUY_COIN);
-            listInnerNotifies.Add(NotificationName.OPEN_BUY_ATTRI);
-            listInnerNotifies.Add(NotificationName.CHAR_NUM_VALUE_CHANGE);
-            listInnerNotifies.Add(NotificationName.AWARD_ENTERY_INFO_NOTI);
-            listInnerNotifies.Add(NotificationName.GAIN_AWARD_ENTERY_END);
-            listInnerNotifies.Add(NotificationName.DAY_LIMIT_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_BUY_COIN);
+            listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_BUY_ATTRI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.AWARD_ENTERY_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.GAIN_AWARD_ENTERY_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.DAY_LIMIT_NOTI);
         }
 
         protected override void handleNotificationInner(PureMVC.Interfaces.INotification notification)
         {
-            if (notification.Name.Equals(NotificationName.OPEN_BUY_ATTRI))
+            if (notification.Name.Equals(ApplicationNotificationCenter.OPEN_BUY_ATTRI))
             {
                 m_attrType = (int)notification.Body;
                 // Type 8 does not open this window; the request is sent on to the VIP screen.
                 if (m_attrType == 8)
                 {
-                    ApplicationFacade.getInstance().SendNotification(NotificationName.OPEN_VIP);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_VIP);
                     return;
                 }
 
 
-                GameFunction.showMediator(NotificationName.BUY_ATTR_MEDIATOR);
+                GameFunction.showMediator(WindowMediatorNameDefine.BUY_ATTR_MEDIATOR);
             }
-            else if (notification.Name.Equals(NotificationName.OPEN_BUY_COIN))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.OPEN_BUY_COIN))
             {
                 // The coin shortcut always uses type 9.
                 m_attrType = 9;
-                GameFunction.showMediator(NotificationName.BUY_ATTR_MEDIATOR);
+                GameFunction.showMediator(WindowMediatorNameDefine.BUY_ATTR_MEDIATOR);
             }
-            else if (notification.Name.Equals(NotificationName.CHAR_NUM_VALUE_CHANGE))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE))
             {
                 // Value and daily-limit changes only refresh the view while it is shown, because
                 // m_view may be null before it is created.
@@ -71,7 +71,7 @@ namespace CyviDor
                 
                 m_view.updateMyNum();
             }
-            else if (notification.Name.Equals(NotificationName.DAY_LIMIT_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.DAY_LIMIT_NOTI))
             {
                 if (!isWindowVisibled())
                 {
@@ -79,8 +79,8 @@ namespace CyviDor
                 }
                 m_view.updateMyNum();
             }
-            else if (notification.Name.Equals(NotificationName.AWARD_ENTERY_INFO_NOTI) ||
-                notification.Name.Equals(NotificationName.GAIN_AWARD_ENTERY_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.AWARD_ENTERY_INFO_NOTI) ||
+                notification.Name.Equals(ApplicationNotificationCenter.GAIN_AWARD_ENTERY_END))
             {
                 if (!isWindowVisibled())
                 {

@@ -91,7 +91,7 @@ namespace CyviDor
             }
             else if (wrapper.Equals(m_btnEnergy))
             {
-                ApplicationFacade.getInstance().SendNotification(NotificationName.OPEN_AWARD_ENERGY);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_AWARD_ENERGY);
             }
            
         }
@@ -144,15 +144,15 @@ namespace CyviDor
             int canBuy = (int)(m_btnBuy.m_userLabel.getParam());
             if (canBuy == 0)
             {
-                ApplicationFacade.getInstance().SendNotification(NotificationName.ASK_OPEN_VIP);
-                GameFunction.hideMediator(NotificationName.BUY_ATTR_MEDIATOR);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ASK_OPEN_VIP);
+                GameFunction.hideMediator(WindowMediatorNameDefine.BUY_ATTR_MEDIATOR);
                 return;
             }
             else if (canBuy == 2)
             {
                 string msg = LanguageConfig.instance.getCommonString(1741);
-                ApplicationFacade.getInstance().SendNotification(NotificationName.ASK_UP_VIP, msg);
-                GameFunction.hideMediator(NotificationName.BUY_ATTR_MEDIATOR);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ASK_UP_VIP, msg);
+                GameFunction.hideMediator(WindowMediatorNameDefine.BUY_ATTR_MEDIATOR);
                 return;
             }
 
@@ -172,16 +172,16 @@ namespace CyviDor
 
                 int myMagic = ConsumeUtility.getMyCountBy((int)kValueType.E_ATTR_MAGIC);
 
-                ApplicationFacade.getInstance().SendNotification(NotificationName.BUY_MAGIC_DO);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.BUY_MAGIC_DO);
             }
             else if (m_curAttrType == (int)kValueType.E_ATTR_COIN)
             {
-                ApplicationFacade.getInstance().SendNotification(NotificationName.BUY_COIN_DO);    
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.BUY_COIN_DO);    
 
             }
             else if (m_curAttrType == (int)kValueType.E_ATTR_AO_YI)
             {
-                ApplicationFacade.getInstance().SendNotification(NotificationName.BUY_AO_YI_DO);  
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.BUY_AO_YI_DO);  
 
             }
             else if (m_curAttrType == (int)kValueType.E_ATTR_ENERGY)
@@ -196,7 +196,7 @@ namespace CyviDor
                     return;
                 }
 
-                ApplicationFacade.getInstance().SendNotification(NotificationName.BUY_ENERGY_DO);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.BUY_ENERGY_DO);
 
             }
 

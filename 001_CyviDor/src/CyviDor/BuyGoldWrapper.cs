@@ -110,7 +110,7 @@ namespace CyviDor {
 			};
 			// Buy costs are keyed by the ordinal of the next buy, so after 3 buys the config with
 			// id 4 is used.
-			BuyGoldConfigData buyCfg = CDMC.instance.getData(kConfigDataType.kCT_BuyGold, (myBuy + 1)) as BuyGoldConfigData;
+			BuyGoldConfigData buyCfg = CDMC.instance.getData(ConfigDataType.BUY_GOLD, (myBuy + 1)) as BuyGoldConfigData;
 			if(sub > 0) {
 				m_goldTxt.m_content.text = LanguageConfig.instance.getCommonString(2457, new object[]{(sub)});
 				m_btnPray.show();

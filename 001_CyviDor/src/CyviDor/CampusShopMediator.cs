@@ -32,17 +32,17 @@ namespace CyviDor
 
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(NotificationName.CHAR_NUM_VALUE_CHANGE);
-            listInnerNotifies.Add(NotificationName.ITEM_INFO_NOTI);
-            listInnerNotifies.Add(NotificationName.MG_SHOP_NOTI);
-            listInnerNotifies.Add(NotificationName.MG_SHOP_ITEM_REFREASH_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ITEM_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.MG_SHOP_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.MG_SHOP_ITEM_REFREASH_NOTI);
         }
 
         protected override void handleNotificationInner(INotification notification)
         {
             // All handlers skip work while the window is hidden; doPrepareWindow reloads
             // everything on the next open.
-            if (notification.Name == NotificationName.MG_SHOP_ITEM_REFREASH_NOTI)
+            if (notification.Name == ApplicationNotificationCenter.MG_SHOP_ITEM_REFREASH_NOTI)
             {
                 if (!isWindowVisibled())
                 {
@@ -51,13 +51,13 @@ namespace CyviDor
                 // The body is the shop type as an int; replies for other shops share these
                 // notification names and are ignored.
                 int model = (int)notification.Body;
-                if (model != (int)ShopTypeEnum.MING_GAN)
+                if (model != (int)2)
                 {
                     return;
                 }
                 m_view.refreshList();
             }
-            else if (notification.Name == NotificationName.CHAR_NUM_VALUE_CHANGE)
+            else if (notification.Name == ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE)
             {
                 if (!isWindowVisibled())
                 {
@@ -66,20 +66,20 @@ namespace CyviDor
                 // Currency values changed, so only the shown points are refreshed.
                 m_view.updateMyPoint();
             }
-            else if (notification.Name.Equals(NotificationName.MG_SHOP_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.MG_SHOP_NOTI))
             {
                 if (!isWindowVisibled())
                 {
                     return;
                 }
                 int model = (int)notification.Body;
-                if (model != (int)ShopTypeEnum.MING_GAN)
+                if (model != (int)2)
                 {
                     return;
                 }
                 m_view.setShopList();
             }
-            else if (notification.Name == NotificationName.ITEM_INFO_NOTI)
+            else if (notification.Name == ApplicationNotificationCenter.ITEM_INFO_NOTI)
             {
                 if (!isWindowVisibled())
                 {
@@ -118,7 +118,7 @@ namespace CyviDor
             m_view.reset();
             m_view.updateMyPoint();
             // The list arrives later through MG_SHOP_NOTI, which fills it by calling setShopList.
-            ApplicationFacade.getInstance().SendNotification(NotificationName.GET_MG_SHOP_DO, ShopTypeEnum.MING_GAN);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GET_MG_SHOP_DO, 2);
         }
 
         protected override void addEvent()

@@ -45,15 +45,15 @@ namespace CyviDor
 
 		protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
 		{
-			listInnerNotifies.Add(NotificationName.TRY_CHECK_ROLE_INFO);
-			listInnerNotifies.Add(NotificationName.TRY_CHECK_ROLE_COMPARE);
-			listInnerNotifies.Add(NotificationName.RECEIVE_CHAR_FIGHT_INFO);
-			listInnerNotifies.Add(NotificationName.OTHER_EQUIP_PET_NOTI);
+			listInnerNotifies.Add(ApplicationNotificationCenter.TRY_CHECK_ROLE_INFO);
+			listInnerNotifies.Add(ApplicationNotificationCenter.TRY_CHECK_ROLE_COMPARE);
+			listInnerNotifies.Add(ApplicationNotificationCenter.RECEIVE_CHAR_FIGHT_INFO);
+			listInnerNotifies.Add(ApplicationNotificationCenter.OTHER_EQUIP_PET_NOTI);
 		}
 
 		protected override void handleNotificationInner(PureMVC.Interfaces.INotification notification)
 		{
-			if (notification.Name.Equals(NotificationName.TRY_CHECK_ROLE_INFO))
+			if (notification.Name.Equals(ApplicationNotificationCenter.TRY_CHECK_ROLE_INFO))
 			{
 				m_charid = (int)notification.Body;
 				m_needShow = true;
@@ -61,9 +61,9 @@ namespace CyviDor
 				GetCharVO param = new GetCharVO();
 				param.charId = m_charid;
 				param.zoneId = AppCC.instance.myPlayerController.getMyZoneId();
-				SendNotification(NotificationName.GET_CHAR_FIGHT_INFO_DO, param);
+				SendNotification(ApplicationNotificationCenter.GET_CHAR_FIGHT_INFO_DO, param);
 			}
-			else if (notification.Name.Equals(NotificationName.TRY_CHECK_ROLE_COMPARE))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.TRY_CHECK_ROLE_COMPARE))
 			{
 				m_charid = (int)notification.Body;
 				m_needShow = true;
@@ -71,9 +71,9 @@ namespace CyviDor
 				GetCharVO param = new GetCharVO();
 				param.charId = m_charid;
 				param.zoneId = AppCC.instance.myPlayerController.getMyZoneId();
-				SendNotification(NotificationName.GET_CHAR_FIGHT_INFO_DO, param);
+				SendNotification(ApplicationNotificationCenter.GET_CHAR_FIGHT_INFO_DO, param);
 			}
-			else if (notification.Name.Equals(NotificationName.RECEIVE_CHAR_FIGHT_INFO))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.RECEIVE_CHAR_FIGHT_INFO))
 			{
 				if (!m_needShow)
 				{
@@ -84,7 +84,7 @@ namespace CyviDor
 				m_msg = (MessageCharFightInfoNoti)notification.Body;
 				GameFunction.showMediator("ROLE_CHECK_MEDIATOR");
 			}
-			else if (notification.Name.Equals(NotificationName.OTHER_EQUIP_PET_NOTI))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.OTHER_EQUIP_PET_NOTI))
 			{
 				// Equipment/pet updates are ignored while the window is hidden, since m_view may
 				// be absent.
@@ -103,7 +103,7 @@ namespace CyviDor
 
 			// Equipment and pets come in a separate request; the answer arrives as
 			// OTHER_EQUIP_PET_NOTI.
-			SendNotification(NotificationName.OTHER_EQUIP_PET_DO, m_charid);
+			SendNotification(ApplicationNotificationCenter.OTHER_EQUIP_PET_DO, m_charid);
 
 			m_view.saveCharInfo(m_msg);
 		}
@@ -137,7 +137,7 @@ namespace CyviDor
 				m_view.hideAvatars();
 			}
 
-			SendNotification(NotificationName.HIDE_CHECK_ROLE);
+			SendNotification(ApplicationNotificationCenter.HIDE_CHECK_ROLE);
 		}
 
 		protected void initData()

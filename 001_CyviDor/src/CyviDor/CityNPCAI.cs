@@ -495,7 +495,7 @@ namespace CyviDor
 			{
 				return;
 			}
-			if(behavior.behaviorEndParamType == CityAIBehavior.BehaviorEndParamType.Empty)
+			if(behavior.behaviorEndParamType == CityAIBehavior.BehaviorEndParamType.None)
 			{
 				ApplicationFacade.getInstance().SendNotification(behavior.behaviorEndNotification);
 			}

@@ -12,7 +12,7 @@ namespace CyviDor
 	{
 		private ControlPanelDoubleView m_view;
 		public ControlPanelDoubleMediator() :
-			base(CustomNotes.CONTROL_PANEL_DOUBLE_MEDIATOR, "ControlPanelDouble", UIWidget.Pivot.Center,
+			base(WindowMediatorNameDefine.CONTROL_PANEL_DOUBLE_MEDIATOR, "ControlPanelDouble", UIWidget.Pivot.Center,
                 59 , 
                  0, 0, false, false)
 		{
@@ -37,16 +37,16 @@ namespace CyviDor
 		
 		protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
 		{
-			listInnerNotifies.Add(CustomNotes.SHOW_CONTROLPANEL);
-			listInnerNotifies.Add(CustomNotes.HIDE_CONTROLPANEL);
-			listInnerNotifies.Add(CustomNotes.RESET_CONTROLPANEL_LISTENER);
+			listInnerNotifies.Add(ApplicationNotificationCenter.SHOW_CONTROLPANEL);
+			listInnerNotifies.Add(ApplicationNotificationCenter.HIDE_CONTROLPANEL);
+			listInnerNotifies.Add(ApplicationNotificationCenter.RESET_CONTROLPANEL_LISTENER);
 		}
 		
 		protected override void handleNotificationInner(INotification notification)
 		{
 			switch ( notification.Name )
 			{
-				case CustomNotes.SHOW_CONTROLPANEL:
+				case ApplicationNotificationCenter.SHOW_CONTROLPANEL:
 				{
 					// Notifications can arrive before doInitUIs has set m_view, so each case
 					// checks for null.
@@ -57,7 +57,7 @@ namespace CyviDor
 					}
 					break;
 				}
-				case CustomNotes.HIDE_CONTROLPANEL:
+				case ApplicationNotificationCenter.HIDE_CONTROLPANEL:
 				{
 					if (this.m_view != null)
 					{
@@ -66,7 +66,7 @@ namespace CyviDor
 					}
 					break;
 				}
-				case CustomNotes.RESET_CONTROLPANEL_LISTENER:
+				case ApplicationNotificationCenter.RESET_CONTROLPANEL_LISTENER:
 				{
 					if (this.m_view != null)
 					{

@@ -18,7 +18,7 @@ namespace CyviDor
 		private bool m_cachedActiveSubControl = false;
 		
 		public ControlPanelMediator() :
-			base(CustomNotes.CONTROL_PANEL_MEDIATOR, "ControlPanelPF", UIWidget.Pivot.Center,
+			base(WindowMediatorNameDefine.CONTROL_PANEL_MEDIATOR, "ControlPanelPF", UIWidget.Pivot.Center,
                 59 , 
                  0, 0, false, false)
 		{
@@ -83,34 +83,34 @@ namespace CyviDor
 		
 		protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
 		{
-			listInnerNotifies.Add(CustomNotes.BIGSKILL_START);
-			listInnerNotifies.Add(CustomNotes.BIGSKILL_END);
-			listInnerNotifies.Add(CustomNotes.SHOW_CONTROLPANEL);
-			listInnerNotifies.Add(CustomNotes.HIDE_CONTROLPANEL);
-			listInnerNotifies.Add(CustomNotes.ENABLE_CONTROLPANEL);
-			listInnerNotifies.Add(CustomNotes.DISABLE_CONTROLPANEL);
-			listInnerNotifies.Add(CustomNotes.RESET_CONTROLPANEL);
-			listInnerNotifies.Add(CustomNotes.ACTIVE_SUB_CONTROLPANEL);
-			listInnerNotifies.Add(CustomNotes.DEACTIVE_SUB_CONTROLPANEL);
-			listInnerNotifies.Add(CustomNotes.RESET_GAME_NOTI);
-			listInnerNotifies.Add(CustomNotes.SCREEN_RESIZE_NOTI);
+			listInnerNotifies.Add(ApplicationNotificationCenter.BIGSKILL_START);
+			listInnerNotifies.Add(ApplicationNotificationCenter.BIGSKILL_END);
+			listInnerNotifies.Add(ApplicationNotificationCenter.SHOW_CONTROLPANEL);
+			listInnerNotifies.Add(ApplicationNotificationCenter.HIDE_CONTROLPANEL);
+			listInnerNotifies.Add(ApplicationNotificationCenter.ENABLE_CONTROLPANEL);
+			listInnerNotifies.Add(ApplicationNotificationCenter.DISABLE_CONTROLPANEL);
+			listInnerNotifies.Add(ApplicationNotificationCenter.RESET_CONTROLPANEL);
+			listInnerNotifies.Add(ApplicationNotificationCenter.ACTIVE_SUB_CONTROLPANEL);
+			listInnerNotifies.Add(ApplicationNotificationCenter.DEACTIVE_SUB_CONTROLPANEL);
+			listInnerNotifies.Add(ApplicationNotificationCenter.RESET_GAME_NOTI);
+			listInnerNotifies.Add(ApplicationNotificationCenter.SCREEN_RESIZE_NOTI);
 		}
 		
 		protected override void handleNotificationInner(INotification notification)
 		{
 			switch ( notification.Name )
 			{
-				case CustomNotes.BIGSKILL_START:
+				case ApplicationNotificationCenter.BIGSKILL_START:
 				{
 					this.m_view.hideJoystick();
 					break;
 				}
-				case CustomNotes.BIGSKILL_END:
+				case ApplicationNotificationCenter.BIGSKILL_END:
 				{
 				    this.m_view.showJoystick();
 					break;
 				}
-				case CustomNotes.SHOW_CONTROLPANEL:
+				case ApplicationNotificationCenter.SHOW_CONTROLPANEL:
 				{
 					if (this.m_view != null)
 					{
@@ -120,7 +120,7 @@ namespace CyviDor
 					}
 					break;
 				}
-				case CustomNotes.HIDE_CONTROLPANEL:
+				case ApplicationNotificationCenter.HIDE_CONTROLPANEL:
 				{
 					if (this.m_view != null)
 					{
@@ -128,7 +128,7 @@ namespace CyviDor
 					}
 					break;
 				}
-				case CustomNotes.DISABLE_CONTROLPANEL:
+				case ApplicationNotificationCenter.DISABLE_CONTROLPANEL:
 				{
 					// While the lock flag is set, enable and disable requests are ignored so the
 					// current state is kept.
@@ -142,7 +142,7 @@ namespace CyviDor
 					}
 					break;
 				}
-				case CustomNotes.ENABLE_CONTROLPANEL:
+				case ApplicationNotificationCenter.ENABLE_CONTROLPANEL:
 				{
 					if (GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.LOCK_JOYSTICK_STATE))
 					{
@@ -154,7 +154,7 @@ namespace CyviDor
 					}
 					break;
 				}
-				case CustomNotes.RESET_CONTROLPANEL:
+				case ApplicationNotificationCenter.RESET_CONTROLPANEL:
 				{
 					if (this.m_view != null)
 					{
@@ -168,7 +168,7 @@ namespace CyviDor
 					EasyJoystick.setKeyDirection(0, GameCommonType.JOYSTICK_TYPE_Sub);
 					break;
 				}
-				case CustomNotes.ACTIVE_SUB_CONTROLPANEL:
+				case ApplicationNotificationCenter.ACTIVE_SUB_CONTROLPANEL:
 				{
 					if (this.m_view != null)
 					{
@@ -180,7 +180,7 @@ namespace CyviDor
 					}
 					break;
 				}
-				case CustomNotes.DEACTIVE_SUB_CONTROLPANEL:
+				case ApplicationNotificationCenter.DEACTIVE_SUB_CONTROLPANEL:
 				{
 					if (this.m_view != null)
 					{
@@ -188,7 +188,7 @@ namespace CyviDor
 					}
 					break;
 				}
-				case CustomNotes.RESET_GAME_NOTI :
+				case ApplicationNotificationCenter.RESET_GAME_NOTI :
 				{
 					if (this.m_view != null)
 					{
@@ -197,7 +197,7 @@ namespace CyviDor
 					}
 					break;
 				}
-				case CustomNotes.SCREEN_RESIZE_NOTI:
+				case ApplicationNotificationCenter.SCREEN_RESIZE_NOTI:
 				{
 				   // With a fixed UI width the layout does not depend on screen size, so resize is
 				   // skipped.

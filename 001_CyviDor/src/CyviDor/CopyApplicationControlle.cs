@@ -590,7 +590,7 @@ public class CopyApplicationControlle : IApplicationController, ICopyApplication
             openList = m_copyOpenList[copybagid];
         }
 
-        openList.insertList(curOpenID);
+        UtilityFunction.insertList(openList, curOpenID);
         m_copyOpenList[copybagid] = openList;
 
         if (!m_copyFinishList.ContainsKey(copybagid))
@@ -697,7 +697,7 @@ public class CopyApplicationControlle : IApplicationController, ICopyApplication
 			drwaList = new List<int>();
 		}
 		
-		drwaList.insertList(drawlist);
+		UtilityFunction.insertList(drwaList, drawlist);
 		m_landDrawDic[islandBagID] = drwaList;
 		
 		List<int> openList = null;
@@ -710,7 +710,7 @@ public class CopyApplicationControlle : IApplicationController, ICopyApplication
 			openList = m_copyBagOpenList[islandBagID];
 		}
 		
-		openList.insertList(curOpenID);
+		UtilityFunction.insertList(openList, curOpenID);
         m_copyBagOpenList[islandBagID] = openList;
 
 		int count = 0;
@@ -818,7 +818,7 @@ public class CopyApplicationControlle : IApplicationController, ICopyApplication
             openList = m_isLandOpenList[seaid];
         }
 
-        openList.insertList(curOpenID);
+        UtilityFunction.insertList(openList, curOpenID);
         m_isLandOpenList[seaid] = openList;
 
         if (!m_isLandFinishList.ContainsKey(seaid))
@@ -828,14 +828,14 @@ public class CopyApplicationControlle : IApplicationController, ICopyApplication
         else
         {
             List<int> oldAccount = m_isLandFinishList[seaid];
-            oldAccount.insertList(list);
+            UtilityFunction.insertList(oldAccount, list);
         }
     }
 
     public void addFinishSeaProgress(List<int> list, List<int> curOpenID)
     {
-        m_SeaOpenID.insertList(curOpenID);
-        m_SeaFinishList.insertList(list);
+        UtilityFunction.insertList(m_SeaOpenID, curOpenID);
+        UtilityFunction.insertList(m_SeaFinishList, list);
     }
 
     /// <summary>

@@ -29,19 +29,19 @@ namespace CyviDor
 
 		protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
 		{
-			listInnerNotifies.Add(NotificationDefineConst.OPEN_COPY_DETAILS);
-			listInnerNotifies.Add(NotificationDefineConst.CHAR_NUM_VALUE_CHANGE);
-			listInnerNotifies.Add(NotificationDefineConst.ENERGY_CHANGE);
-			listInnerNotifies.Add(NotificationDefineConst.AWARD_ENTERY_INFO_NOTI);
-			listInnerNotifies.Add(NotificationDefineConst.GAIN_AWARD_ENTERY_END);
-		    listInnerNotifies.Add(NotificationDefineConst.COPY_PROGRESS_NOTI);
+			listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_COPY_DETAILS);
+			listInnerNotifies.Add(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE);
+			listInnerNotifies.Add(ApplicationNotificationCenter.ENERGY_CHANGE);
+			listInnerNotifies.Add(ApplicationNotificationCenter.AWARD_ENTERY_INFO_NOTI);
+			listInnerNotifies.Add(ApplicationNotificationCenter.GAIN_AWARD_ENTERY_END);
+		    listInnerNotifies.Add(ApplicationNotificationCenter.COPY_PROGRESS_NOTI);
 		}
 
 		// 检查是否满足开始战斗条件,仅支持关卡战斗
 		public static bool isFightConditionAchieved(int copyID, ref string errorStr)
 		{
 			errorStr = string.Empty;
-			CopyConfigData copyCfg = ConfigDataManagerCenter.getInstance().getData(ConfigDataConstance.COPY_CONFIG, copyID) as CopyConfigData;
+			CopyConfigData copyCfg = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.COPY, copyID) as CopyConfigData;
 			if (copyCfg == null)
 			{
 				return false;
@@ -81,7 +81,7 @@ namespace CyviDor
 					// If the required copy has no config, the message is built with an empty name.
 					string strCopyName = string.Empty;
 					
-					CopyConfigData copyCfg = ConfigDataManagerCenter.getInstance().getData(ConfigDataConstance.COPY_CONFIG, kv.value) as CopyConfigData;
+					CopyConfigData copyCfg = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.COPY, kv.value) as CopyConfigData;
 					if (copyCfg != null)
 					{
 						strCopyName = StringUtils.combine(copyCfg.getTitle(), copyCfg.getCopyName());
@@ -96,12 +96,12 @@ namespace CyviDor
 		
 		protected override void handleNotificationInner(INotification notification)
 		{
-			if (notification.Name.Equals(NotificationDefineConst.OPEN_COPY_DETAILS))
+			if (notification.Name.Equals(ApplicationNotificationCenter.OPEN_COPY_DETAILS))
 			{
 				// copyCfg is used without a null check. Non-base copies and a level below the
 				// copy's open level return silently, without a prompt.
 				int copyID = (int)notification.Body;
-				CopyConfigData copyCfg = ConfigDataManagerCenter.getInstance().getData(ConfigDataConstance.COPY_CONFIG, copyID) as CopyConfigData;
+				CopyConfigData copyCfg = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.COPY, copyID) as CopyConfigData;
 				if (copyCfg.getCopyType() != CopyDefine.COPY_TYPE_SINGLE)
 				{
 					return;
@@ -133,8 +133,8 @@ namespace CyviDor
 
 				GameFunction.showMediator("COPY_DETAILS_MEDIATOR");
 			}
-			else if (notification.Name.Equals(NotificationDefineConst.AWARD_ENTERY_INFO_NOTI) || 
-				notification.Name.Equals(NotificationDefineConst.GAIN_AWARD_ENTERY_END))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.AWARD_ENTERY_INFO_NOTI) || 
+				notification.Name.Equals(ApplicationNotificationCenter.GAIN_AWARD_ENTERY_END))
 			{
 				// Updates are skipped while the window is hidden, because doPrepareWindow
 				// refreshes everything when it opens.
@@ -144,7 +144,7 @@ namespace CyviDor
 				}
 				m_view.setAwardEnergyState();
 			}
-			else if(notification.Name.Equals(NotificationDefineConst.CHAR_NUM_VALUE_CHANGE))
+			else if(notification.Name.Equals(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE))
 			{
 				if(!isWindowVisibled())
 				{
@@ -152,7 +152,7 @@ namespace CyviDor
 				}
 				m_view.setNumDetails(m_copyid);
 			}
-			else if(notification.Name.Equals(NotificationDefineConst.ENERGY_CHANGE))
+			else if(notification.Name.Equals(ApplicationNotificationCenter.ENERGY_CHANGE))
 			{
 				if(!isWindowVisibled())
 				{
@@ -160,7 +160,7 @@ namespace CyviDor
 				}
 				m_view.setBtnState();
 			}
-            else if (notification.Name.Equals(NotificationDefineConst.COPY_PROGRESS_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.COPY_PROGRESS_NOTI))
             {
                 if (!isWindowVisibled())
                 {
@@ -181,7 +181,7 @@ namespace CyviDor
 			bool bOpen = AppCC.instance.myPlayerController.isSysOpen(FunctionOpenConfigure.RewardCarrier);
 			if(bOpen)
 			{
-				SendNotification(NotificationDefineConst.GET_AWARD_ENTERY_INFO_DO);
+				SendNotification(ApplicationNotificationCenter.GET_AWARD_ENTERY_INFO_DO);
 			}
 		}
 

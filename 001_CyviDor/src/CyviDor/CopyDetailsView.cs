@@ -121,7 +121,7 @@ namespace CyviDor
 
 		public void setAwardEnergyState()
 		{
-			bool sysOpen = AppCC.instance.myPlayerController.isSysOpen((int)OpenAndClose.powerdraw);
+			bool sysOpen = AppCC.instance.myPlayerController.isSysOpen((int)com.bridano.v2.enm.kSysID.enmSystemID_SysDeliverEnergy);
 			if(!sysOpen)
 			{
 				m_btnAwardEnergy.hide();
@@ -442,7 +442,7 @@ namespace CyviDor
                 m_btnWipe.hide();
             }
 
-			bool sysOpen = AppCC.instance.myPlayerController.isSysOpen((int)OpenAndClose.new_battle_team);
+			bool sysOpen = AppCC.instance.myPlayerController.isSysOpen((int)com.bridano.v2.enm.kSysID.enmSystemID_MainCopyTeam);
 			bool isTeamCopy = false;
 			if(m_constTeamConfig != null)
 			{
@@ -459,7 +459,7 @@ namespace CyviDor
 				m_btnFight.show();
 				m_teamCon.hide();
 
-				bool copyWipeOpen = AppCC.instance.myPlayerController.isSysOpen((int)OpenAndClose.copyWipe);
+				bool copyWipeOpen = AppCC.instance.myPlayerController.isSysOpen((int)com.bridano.v2.enm.kSysID.enmSystemID_Wipe);
 				if(!copyWipeOpen)
 				{
 					m_canWipeTxt.hide();

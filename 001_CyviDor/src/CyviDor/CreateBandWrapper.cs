@@ -114,7 +114,7 @@ namespace CyviDor
                 {
                     string t_tip = LanguageConfig.instance.getCommonString((int)CommonStringData.STRING_1818);
 
-                    ApplicationFacade.getInstance().SendNotification(NotifyCommand.ASK_UP_VIP, t_tip);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ASK_UP_VIP, t_tip);
                     return;
                 }
 
@@ -123,7 +123,7 @@ namespace CyviDor
 
                 if (t_cost == 0)
                 {
-                    ApplicationFacade.getInstance().SendNotification(NotifyCommand.ASK_OPEN_VIP);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ASK_OPEN_VIP);
                     return;
                 }
 
@@ -153,7 +153,7 @@ namespace CyviDor
                 t_data.gang_invitation = string.Empty;
 
 
-                ApplicationFacade.getInstance().SendNotification(NotifyCommand.CREATE_BAND_DO, t_data);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.CREATE_BAND_DO, t_data);
             }
 
 

@@ -150,7 +150,7 @@ namespace CyviDor
 
                 if (t_cost == 0)
                 {
-                    ApplicationFacade.getInstance().SendNotification(NotifyCommand.ASK_OPEN_VIP);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ASK_OPEN_VIP);
                     return;
                 }
 
@@ -159,7 +159,7 @@ namespace CyviDor
                 {
                     string t_tip = LanguageConfig.instance.getCommonString((int)CommonStringData.STRING_1818);
 
-                    ApplicationFacade.getInstance().SendNotification(NotifyCommand.ASK_UP_VIP, t_tip);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ASK_UP_VIP, t_tip);
                     return;
                 }
 
@@ -198,7 +198,7 @@ namespace CyviDor
                 
 
 
-                ApplicationFacade.getInstance().SendNotification(NotifyCommand.CREATE_GANG_DO, t_data);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.CREATE_GANG_DO, t_data);
             }else if (wrapper.Equals(m_btnCheckNotice))
             {
                 if (this.m_btnCheckNotice.m_noticeSP.visible)

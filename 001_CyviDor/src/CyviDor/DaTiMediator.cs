@@ -475,7 +475,7 @@ namespace CyviDor
             // Any running battle is left first; after that either the server is asked to leave the
             // activity, whose LEAVE_ACITIVITY_END reply goes back through goBackInner, or the
             // screen goes back at once when there is no activity.
-            if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() != BattleApplicationController.BattleState.None)
+            if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() != BattleStateDefine.BattleState.TYPE_OUT_OF_BATTLE)
             {
                 this.doCloseBattle();
                 base.SendNotification("EXIT_BATTLE_COPY_NOTI", ApplicationControllerCenter.getInstance().battleApplicationController().getCurrentCopyId());

@@ -29,15 +29,15 @@ namespace CyviDor
 
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(NotificationName.CHAR_NUM_VALUE_CHANGE);
-            listInnerNotifies.Add(NotificationName.ITEM_INFO_NOTI);
-            listInnerNotifies.Add(NotificationName.MG_SHOP_NOTI);
-            listInnerNotifies.Add(NotificationName.MG_SHOP_ITEM_REFREASH_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ITEM_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.MG_SHOP_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.MG_SHOP_ITEM_REFREASH_NOTI);
         }
 
         protected override void handleNotificationInner(INotification notification)
         {
-            if (notification.Name == NotificationName.MG_SHOP_ITEM_REFREASH_NOTI)
+            if (notification.Name == ApplicationNotificationCenter.MG_SHOP_ITEM_REFREASH_NOTI)
             {
                 if (!isWindowVisibled())
                 {
@@ -46,13 +46,13 @@ namespace CyviDor
                 // The body is the shop type as an int; replies meant for other shop windows are
                 // ignored.
                 int model = (int)notification.Body;
-                if (model != (int)ShopTypeEnum.DIBINGSHANGDIAN)
+                if (model != (int)5)
                 {
                     return;
                 }
                 m_view.refreshList();
             }
-            else if (notification.Name == NotificationName.CHAR_NUM_VALUE_CHANGE)
+            else if (notification.Name == ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE)
             {
                 if (!isWindowVisibled())
                 {
@@ -60,20 +60,20 @@ namespace CyviDor
                 }
                 m_view.updateMyPoint();
             }
-            else if (notification.Name.Equals(NotificationName.MG_SHOP_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.MG_SHOP_NOTI))
             {
                 if (!isWindowVisibled())
                 {
                     return;
                 }
                 int model = (int)notification.Body;
-                if (model != (int)ShopTypeEnum.DIBINGSHANGDIAN)
+                if (model != (int)5)
                 {
                     return;
                 }
                 m_view.setShopList();
             }
-            else if (notification.Name == NotificationName.ITEM_INFO_NOTI)
+            else if (notification.Name == ApplicationNotificationCenter.ITEM_INFO_NOTI)
             {
                 if (!isWindowVisibled())
                 {
@@ -113,7 +113,7 @@ namespace CyviDor
             m_view.reset();
             m_view.updateMyPoint();
             // The goods arrive later through MG_SHOP_NOTI, and only while the window is visible.
-            ApplicationFacade.getInstance().SendNotification(NotificationName.GET_MG_SHOP_DO, ShopTypeEnum.DIBINGSHANGDIAN);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GET_MG_SHOP_DO, 5);
         }
 
         protected override void addEvent()

@@ -74,11 +74,11 @@ namespace CyviDor
                 // limit. A done count above zero marks the item as already claimed.
                 if(index==0)
                 {
-                    t_limit = AppCC.instance.myPlayerController.getDayLimitInfo((int)LimitActType.SIGN_GANG_SALARY_DONE);
+                    t_limit = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_Energy1Accept);
                 }
                 else
                 {
-                    t_limit = AppCC.instance.myPlayerController.getDayLimitInfo((int)LimitActType.SIGN_GANG_ENERGY);
+                    t_limit = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_Energy2Accept);
                 }
 
                 bool t_isGain = false;
@@ -108,7 +108,7 @@ namespace CyviDor
             {
                 // If the drop has several energy entries, the last one wins. If it has none, the
                 // label shows "x0".
-                if (item.m_key == (int)ResurceType.ENERGY)
+                if (item.m_key == (int)com.bridano.v2.enm.kValueType.enmValueType_Energy)
                 {
                     t_count = item.m_value;
                 }
@@ -129,7 +129,7 @@ namespace CyviDor
         {
             if (m_btnSalary.Equals(wrapper))
             {
-                ApplicationFacade.getInstance().SendNotification(NotifyCommand.GAIN_AWARD_ENTERY_DO);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GAIN_AWARD_ENTERY_DO);
 
                 // The button is hidden right away so it cannot be claimed twice while the server
                 // reply is pending.

@@ -62,19 +62,19 @@ namespace CyviDor
       
       protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
       {
-         listInnerNotifies.Add(NotifyConsts.DAY_LIMIT_NOTI);
-         listInnerNotifies.Add(NotifyConsts.OPEN_DAY_FIGHT);
-         listInnerNotifies.Add(NotifyConsts.OPEN_DAY_FIGHT_LIST);
-         listInnerNotifies.Add(NotifyConsts.OPEN_DAY_FIGHT_ONE_KEY);
-         listInnerNotifies.Add(NotifyConsts.CD_COUNT_DONW);
-         listInnerNotifies.Add(NotifyConsts.END_CD_COUNT_DONW);
-         listInnerNotifies.Add(NotifyConsts.VIP_LEVEL_UP);
-         listInnerNotifies.Add(NotifyConsts.CHAR_NUM_VALUE_CHANGE);
+         listInnerNotifies.Add(ApplicationNotificationCenter.DAY_LIMIT_NOTI);
+         listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_DAY_FIGHT);
+         listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_DAY_FIGHT_LIST);
+         listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_DAY_FIGHT_ONE_KEY);
+         listInnerNotifies.Add(ApplicationNotificationCenter.CD_COUNT_DONW);
+         listInnerNotifies.Add(ApplicationNotificationCenter.END_CD_COUNT_DONW);
+         listInnerNotifies.Add(ApplicationNotificationCenter.VIP_LEVEL_UP);
+         listInnerNotifies.Add(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE);
       }
 
       protected override void handleNotificationInner(INotification notification)
       {
-         if (notification.Name == NotifyConsts.DAY_LIMIT_NOTI)
+         if (notification.Name == ApplicationNotificationCenter.DAY_LIMIT_NOTI)
          {
             if (!isWindowVisibled()) 
             {
@@ -82,7 +82,7 @@ namespace CyviDor
             }
             m_view.updateDetails();
          }
-         else if (notification.Name.Equals(NotifyConsts.CD_COUNT_DONW) || notification.Name.Equals(NotifyConsts.END_CD_COUNT_DONW))
+         else if (notification.Name.Equals(ApplicationNotificationCenter.CD_COUNT_DONW) || notification.Name.Equals(ApplicationNotificationCenter.END_CD_COUNT_DONW))
          {
             if (!isWindowVisibled()) 
             {
@@ -103,7 +103,7 @@ namespace CyviDor
                m_view.updateCD();
             }
          }
-         else if (notification.Name.Equals(NotifyConsts.VIP_LEVEL_UP) || notification.Name.Equals(NotifyConsts.CHAR_NUM_VALUE_CHANGE))
+         else if (notification.Name.Equals(ApplicationNotificationCenter.VIP_LEVEL_UP) || notification.Name.Equals(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE))
          {
             if (!isWindowVisibled()) 
             {
@@ -116,7 +116,7 @@ namespace CyviDor
                m_view.m_oneWrapper.setCostAndVip();
             }
          }
-         else if (notification.Name == NotifyConsts.OPEN_DAY_FIGHT_ONE_KEY)
+         else if (notification.Name == ApplicationNotificationCenter.OPEN_DAY_FIGHT_ONE_KEY)
          {
             if (!isWindowVisibled()) 
             {
@@ -127,7 +127,7 @@ namespace CyviDor
             m_view.m_oneWrapper.show();
             m_view.m_oneWrapper.setDetails(copyid);
          }
-         else if (notification.Name == NotifyConsts.OPEN_DAY_FIGHT)
+         else if (notification.Name == ApplicationNotificationCenter.OPEN_DAY_FIGHT)
          {
             // When the window is hidden this opens it, and doPrepareWindow then loads the data;
             // when it is visible the data is refreshed in place.
@@ -140,7 +140,7 @@ namespace CyviDor
                initData();
             }
          }
-         else if (notification.Name.Equals(NotifyConsts.OPEN_DAY_FIGHT_LIST))
+         else if (notification.Name.Equals(ApplicationNotificationCenter.OPEN_DAY_FIGHT_LIST))
          {
             if (!isWindowVisibled()) 
             {

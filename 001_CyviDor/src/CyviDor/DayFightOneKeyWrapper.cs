@@ -63,15 +63,15 @@ namespace CyviDor
             int count = (int)m_goldTxt.m_label.getParam();
             if(count == 0)
             {
-               ApplicationFacade.getInstance().SendNotification(NotifyConsts.ASK_OPEN_VIP);
+               ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ASK_OPEN_VIP);
                return;
             }
-            ApplicationFacade.getInstance().SendNotification(NotifyConsts.DAILY_COPY_ONE_KEY_DO,m_copyType);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.DAILY_COPY_ONE_KEY_DO,m_copyType);
             hide();
          }
          else if(wrapper.Equals(m_btnFree))
          {
-            ApplicationFacade.getInstance().SendNotification(NotifyConsts.DAILY_COPY_ONE_KEY_DO, m_copyType);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.DAILY_COPY_ONE_KEY_DO, m_copyType);
             hide();
          }
          else if(wrapper.Equals(m_btnClose))

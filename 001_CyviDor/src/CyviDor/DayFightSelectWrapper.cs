@@ -79,7 +79,7 @@ namespace CyviDor
             string tar =(string)param;
             if(tar.Equals("buy"))//购买
             {
-               ApplicationFacade.getInstance().SendNotification(NotifyConsts.BUY_COPY_COUNT_DO,m_copyType);
+               ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.BUY_COPY_COUNT_DO,m_copyType);
             }
          }
       }
@@ -154,7 +154,7 @@ namespace CyviDor
                return;
             }
             int copyid = (int)((IUIParamWrapper)wrapper).getParam();
-            ApplicationFacade.getInstance().SendNotification(NotifyConsts.ENTER_SINGLE_COPY_DO, copyid);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ENTER_SINGLE_COPY_DO, copyid);
          }
          else if(wrapper.Equals(m_btnBuy))
          {

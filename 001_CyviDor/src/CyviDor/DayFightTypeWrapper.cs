@@ -179,7 +179,7 @@ namespace CyviDor
 					maxId = data.getId();
 				}
 			}
-			ApplicationFacade.getInstance().SendNotification(NotiConst.OPEN_DAY_FIGHT_ONE_KEY, maxId);
+			ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_DAY_FIGHT_ONE_KEY, maxId);
 		}
 
 		public void onPromptResponse(PromptDefine.ButtonStyle buttonStyle, object param)
@@ -190,7 +190,7 @@ namespace CyviDor
 				string key = (string)param;
 				if (key.Equals("buy"))
 				{
-					ApplicationFacade.getInstance().SendNotification(NotiConst.BUY_COPY_COUNT_DO, this.m_copyType);
+					ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.BUY_COPY_COUNT_DO, this.m_copyType);
 				}
 			}
 		}
@@ -234,7 +234,7 @@ namespace CyviDor
 					AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(1454), true);
 					return;
 				}
-				ApplicationFacade.getInstance().SendNotification(NotiConst.OPEN_DAY_FIGHT_LIST, m_configList);
+				ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_DAY_FIGHT_LIST, m_configList);
 			}
 		}
 
@@ -272,22 +272,22 @@ namespace CyviDor
 			{
 				limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)kDayLimitType.WASHI);
 				buyInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)kDayLimitType.WASHI_BUY);
-				openId = (int)kSystemId.WASHI;
-				buyCountId = (int)kConsumeType.FIGHT_WASHI_BUY;
+				openId = (int)com.bridano.v2.enm.kSysID.enmSystemID_DayCopy1;
+				buyCountId = WantedComsumeConfigData.TYPE_DAY_1;
 			}
 			else if (this.m_copyType == 20)
 			{
 				limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)kDayLimitType.SPY);
 				buyInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)kDayLimitType.SPY_BUY);
-				openId = (int)kSystemId.SPY;
-				buyCountId = (int)kConsumeType.FIGHT_SPY_BUY;
+				openId = (int)com.bridano.v2.enm.kSysID.enmSystemID_DayCopy2;
+				buyCountId = WantedComsumeConfigData.TYPE_DAY_2;
 			}
 			else if (this.m_copyType == 21)
 			{
 				limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)kDayLimitType.MOSHI);
 				buyInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)kDayLimitType.MOSHI_BUY);
-				openId = (int)kSystemId.DIVINE;
-				buyCountId = (int)kConsumeType.FIGHT_DIVINE_BUY;
+				openId = (int)com.bridano.v2.enm.kSysID.enmSystemID_DayCopy3;
+				buyCountId = WantedComsumeConfigData.TYPE_DAY_3;
 			}
 
 			// Clamps the used count into range. This writes into the shared LimitInfo object, so

@@ -52,7 +52,7 @@ namespace CyviDor
 				cost = (int)m_costTxt.m_label.getParam();
 			}
 
-			int my = ConsumeUtility.getMyCountBy((int)kResourceType.BIND_COIN);
+			int my = ConsumeUtility.getMyCountBy((int)com.bridano.v2.enm.kValueType.enmValueType_Coin);
 
 			UIUtility.setOwnFormat(m_costTxt.m_content, my);
 
@@ -151,7 +151,7 @@ namespace CyviDor
 			}
 			else if (wrapper.Equals(m_btnStart))
 			{
-				ApplicationFacade.getInstance().SendNotification(NotiConst.DAILY_COPY_ONE_KEY_DO, m_copyType);
+				ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.DAILY_COPY_ONE_KEY_DO, m_copyType);
 			}
 			else if (wrapper.buttonKey.Equals("item"))
 			{
@@ -191,7 +191,7 @@ namespace CyviDor
 					ApplicationControllerCenter.instance.promptApplicationController().showSimplePromptMessageBox(LanguageConfig.instance.getCommonString(158));
 					return;
 				}
-				ApplicationFacade.getInstance().SendNotification(NotiConst.ENTER_SINGLE_COPY_DO, configData.getID());
+				ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ENTER_SINGLE_COPY_DO, configData.getID());
 			}
 		}
 

@@ -29,15 +29,15 @@ namespace CyviDor
         {
             // Besides copy end, three process-end notifications let other code trigger the return
             // flows directly.
-            listInnerNotifies.Add(NotiConst.COPY_END_END);
-			listInnerNotifies.Add(NotiConst.PROCESS_END_DAY_COPY);
-			listInnerNotifies.Add(NotiConst.PROCESS_END_20_COPY);
-			listInnerNotifies.Add(NotiConst.PROCESS_END_21_COPY);
+            listInnerNotifies.Add(ApplicationNotificationCenter.COPY_END_END);
+			listInnerNotifies.Add(ApplicationNotificationCenter.PROCESS_END_DAY_COPY);
+			listInnerNotifies.Add(ApplicationNotificationCenter.PROCESS_END_20_COPY);
+			listInnerNotifies.Add(ApplicationNotificationCenter.PROCESS_END_21_COPY);
         }
 
         protected override void handleNotificationInner(INotification notification)
         {
-            if (notification.Name.Equals(NotiConst.COPY_END_END))
+            if (notification.Name.Equals(ApplicationNotificationCenter.COPY_END_END))
             {
 				MessageCopyEndNoti noti = (MessageCopyEndNoti)notification.Body;
 				CopyConfigData copyData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.COPY, noti.copyid) as CopyConfigData;
@@ -68,17 +68,17 @@ namespace CyviDor
 					}
 				}
             }
-			else if (notification.Name.Equals(NotiConst.PROCESS_END_DAY_COPY))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.PROCESS_END_DAY_COPY))
 			{
 				int copyid = (int)notification.Body;
 				this.processReturnDayCopy(copyid);
 			}
-			else if (notification.Name.Equals(NotiConst.PROCESS_END_20_COPY))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.PROCESS_END_20_COPY))
 			{
 				int copyid = (int)notification.Body;
 				this.processReturn20Copy(copyid);
 			}
-			else if (notification.Name.Equals(NotiConst.PROCESS_END_21_COPY))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.PROCESS_END_21_COPY))
 			{
 				int copyid = (int)notification.Body;
 				this.processReturn21Copy(copyid);
@@ -159,39 +159,39 @@ namespace CyviDor
 			ClientActivityInfo info = AppCC.instance.mailController.getAliveActivityBy(kActivityType.SPY);
 			if (info != null)
 			{
-				this.SendNotification(NotiConst.LEAVE_ACITIVITY_DO, new KeyValueVO(info.activityid, 0));
+				this.SendNotification(ApplicationNotificationCenter.LEAVE_ACITIVITY_DO, new KeyValueVO(info.activityid, 0));
 			}
 			this.goBackInner(copyid);
 		}
 		protected void goBackInner(int copyid)
 		{
 			//通知结束战斗
-			sendNotification(NotiConst.EXIT_BATTLE_COPY_NOTI, copyid);
+			sendNotification(ApplicationNotificationCenter.EXIT_BATTLE_COPY_NOTI, copyid);
 			// Sent after the exit-battle notice, so the battle is ended before the scene switches.
-			this.SendNotification(NotiConst.GO_BACK_LAST_SCENE);
+			this.SendNotification(ApplicationNotificationCenter.GO_BACK_LAST_SCENE);
 		}
 		protected void processReturn21Copy(int copyid)
 		{
 			ClientActivityInfo info = AppCC.instance.mailController.getAliveActivityBy(kActivityType.DEVINE);
 			if (info != null)
 			{
-				this.SendNotification(NotiConst.LEAVE_ACITIVITY_DO, new KeyValueVO(info.activityid, 0));
+				this.SendNotification(ApplicationNotificationCenter.LEAVE_ACITIVITY_DO, new KeyValueVO(info.activityid, 0));
 			}
 			this.goBackInner(copyid);
 		}
 		protected void processReturnDayCopy(int copyid)
 		{
 			//通知结束战斗
-			sendNotification(NotiConst.EXIT_BATTLE_COPY_NOTI, copyid);
+			sendNotification(ApplicationNotificationCenter.EXIT_BATTLE_COPY_NOTI, copyid);
 			CopyConfigData copyData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.COPY, copyid) as CopyConfigData;
 			if (copyData.getCopyType() == CopyDefine.COPY_TYPE_GOLD)
 			{
 				// Queues the daily copy window to reopen once the city scene loads.
-				AppCC.instance.windowController.addSceneAppendNotification(NotiConst.OPEN_DAY_COPY, string.Empty, CopyDefine.COPY_TYPE_GOLD);
+				AppCC.instance.windowController.addSceneAppendNotification(ApplicationNotificationCenter.OPEN_DAY_COPY, string.Empty, CopyDefine.COPY_TYPE_GOLD);
 			}
 			else if (copyData.getCopyType() == CopyDefine.COPY_TYPE_QIANGHUASHI)
 			{
-				AppCC.instance.windowController.addSceneAppendNotification(NotiConst.OPEN_DAY_COPY, string.Empty, CopyDefine.COPY_TYPE_QIANGHUASHI);
+				AppCC.instance.windowController.addSceneAppendNotification(ApplicationNotificationCenter.OPEN_DAY_COPY, string.Empty, CopyDefine.COPY_TYPE_QIANGHUASHI);
 			}
 
 
@@ -206,18 +206,18 @@ namespace CyviDor
                     int oldCityId = GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.LAST_CITY_ID);
 					if (oldCityId > 0)
 					{
-						this.SendNotification(NotiConst.ENTER_MAIN_CITY, oldCityId);
+						this.SendNotification(ApplicationNotificationCenter.ENTER_MAIN_CITY, oldCityId);
 					}
 					else
 					{
 						int currCityId = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getCurrentCity();
-						this.SendNotification(NotiConst.ENTER_MAIN_CITY, currCityId);
+						this.SendNotification(ApplicationNotificationCenter.ENTER_MAIN_CITY, currCityId);
 					}
 					return;
 				}
 			}
 			int cityId = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getCurrentCity();
-			this.SendNotification(NotiConst.ENTER_MAIN_CITY, cityId);
+			this.SendNotification(ApplicationNotificationCenter.ENTER_MAIN_CITY, cityId);
 		}
         public void onUIButtonWrapperClick(IUIButtonWrapper wrapper)
         {

@@ -169,14 +169,14 @@ namespace CyviDor
                 if (enough == 0)
                 {
                     string spendVip = LanguageConfig.instance.getCommonString(1853);
-                    ApplicationFacade.getInstance().SendNotification(NotificationDefine.ASK_UP_VIP, spendVip);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ASK_UP_VIP, spendVip);
                     return;
                 }
 
 
                 m_req.unique_id = m_equipUID;
                 m_req.slot = m_selectSlot;
-                ApplicationFacade.getInstance().SendNotification(NotificationDefine.DECO_RECOVER_DO, m_req);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.DECO_RECOVER_DO, m_req);
                 // The tips window closes right after the restore request is sent.
                 GameFunction.hideMediator("DECORATE_TIPS_MEDIATOR");
             }

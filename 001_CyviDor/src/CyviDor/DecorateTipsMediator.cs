@@ -36,12 +36,12 @@ namespace CyviDor
 
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(NotificationDefine.OPEN_BOAT_TALANT_TIPS);
-            listInnerNotifies.Add(NotificationDefine.OPEN_DECO_TIPS);
-            listInnerNotifies.Add(NotificationDefine.DECO_WASH_NOTI);
-            listInnerNotifies.Add(NotificationDefine.CHAR_NUM_VALUE_CHANGE);
-            listInnerNotifies.Add(NotificationDefine.DECO_TRANSFER_END);
-            listInnerNotifies.Add(NotificationDefine.DECO_EQUIP_CHANGE_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_BOAT_TALANT_TIPS);
+            listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_DECO_TIPS);
+            listInnerNotifies.Add(ApplicationNotificationCenter.DECO_WASH_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.DECO_TRANSFER_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.DECO_EQUIP_CHANGE_NOTI);
             
         }
 
@@ -51,7 +51,7 @@ namespace CyviDor
         /// </summary>
         protected override void handleNotificationInner(INotification notification)
         {
-            if (notification.Name.Equals(NotificationDefine.OPEN_DECO_TIPS))
+            if (notification.Name.Equals(ApplicationNotificationCenter.OPEN_DECO_TIPS))
             {
                 m_index = INDEX_DECORATE;
                 string uid = (string)notification.Body;
@@ -70,7 +70,7 @@ namespace CyviDor
                     initData();
                 }
             }
-            else if (notification.Name.Equals(NotificationDefine.OPEN_BOAT_TALANT_TIPS))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.OPEN_BOAT_TALANT_TIPS))
             {
                 m_index = INDEX_BOAT;
                 m_talantid = (int)notification.Body;
@@ -83,7 +83,7 @@ namespace CyviDor
                     initData();
                 }
             }
-            else if (NotificationDefine.DECO_WASH_NOTI == notification.Name)
+            else if (ApplicationNotificationCenter.DECO_WASH_NOTI == notification.Name)
             {
                 // Follow-up notifications are ignored unless the window is visible in accessory
                 // mode, because only that mode has the wash, transfer and recover panels filled
@@ -104,7 +104,7 @@ namespace CyviDor
 
                 }
             }
-            else if (notification.Name.Equals(NotificationDefine.CHAR_NUM_VALUE_CHANGE))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE))
             {
                 if (!isWindowVisibled())
                 {
@@ -129,7 +129,7 @@ namespace CyviDor
                     m_view.m_recoverWrapper.updateBtnState();
                 }
             }
-            else if (notification.Name.Equals(NotificationDefine.DECO_EQUIP_CHANGE_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.DECO_EQUIP_CHANGE_NOTI))
             {
                 if (!isWindowVisibled())
                 {
@@ -144,7 +144,7 @@ namespace CyviDor
                     m_view.m_transWrapper.updateDetails(false);
                 }
             }
-            else if (notification.Name.Equals(NotificationDefine.DECO_TRANSFER_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.DECO_TRANSFER_END))
             {
                 if (!isWindowVisibled())
                 {
@@ -203,7 +203,7 @@ namespace CyviDor
             // HIDE_DECO_TIPS is sent only when accessory tips are closed, not boat tips.
             if (m_index == INDEX_DECORATE)
             {
-                SendNotification(NotificationDefine.HIDE_DECO_TIPS);
+                SendNotification(ApplicationNotificationCenter.HIDE_DECO_TIPS);
             }
             m_charid = 0;
             AppCC.instance.audioApplicationController().playUISound(GameCommonRes.instance.audioId_uiBtnCancel);

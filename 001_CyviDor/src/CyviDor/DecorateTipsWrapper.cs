@@ -179,7 +179,7 @@ namespace CyviDor
 		{
 			RoleData roleData = AppCC.instance.myPlayerApplicationController().getRoleData();
 			int currentID = config.getId();
-			DecorateTaoZhuangConfigData taoData = CDMC.instance.getData(EKeyString.decorate_taozhuang,config.getExtra()) as DecorateTaoZhuangConfigData;
+			DecorateTaoZhuangConfigData taoData = CDMC.instance.getData(234,config.getExtra()) as DecorateTaoZhuangConfigData;
 
 			if(taoData==null)
 			{
@@ -287,8 +287,8 @@ namespace CyviDor
 
 			RoleData roleData = AppCC.instance.myPlayerController.getRoleData();
 			
-			ItemConfigData bconfig = ConfigDataManagerCenter.getInstance().getData(EKeyString.item,info.base_id) as ItemConfigData;
-			DecorateTempleteConfigData config = ConfigDataManagerCenter.getInstance().getData(EKeyString.decorate_templete,bconfig.getDecorateTemplete()) as DecorateTempleteConfigData;
+			ItemConfigData bconfig = ConfigDataManagerCenter.getInstance().getData(32,info.base_id) as ItemConfigData;
+			DecorateTempleteConfigData config = ConfigDataManagerCenter.getInstance().getData(233,bconfig.getDecorateTemplete()) as DecorateTempleteConfigData;
 
 			// A negative slot means the item is not equipped; this drives the equipped mark and
 			// the button branch below.
@@ -357,7 +357,7 @@ namespace CyviDor
 			if(slot_pos<0)
 			{
 				// With no slot config the open level stays 0, so any role level can equip.
-				NPetSlotConfigData sloteConfig = CDMC.instance.getData(EKeyString.decorate_npet_slot,config.getDeType()) as NPetSlotConfigData;
+				NPetSlotConfigData sloteConfig = CDMC.instance.getData(198,config.getDeType()) as NPetSlotConfigData;
 				int decase = 0;
 				if(sloteConfig!=null)
 				{
@@ -417,8 +417,8 @@ namespace CyviDor
 			{
 				bool t1 = AppCC.instance.itemController.canTransfer(slot_pos,compareItem.item_id);
 				bool t2 = AppCC.instance.itemController.canWash(slot_pos,compareItem.item_id);
-				ItemConfigData cbconfig = ConfigDataManagerCenter.getInstance().getData(EKeyString.item,compareItem.base_id) as ItemConfigData;
-				DecorateTempleteConfigData cconfig = ConfigDataManagerCenter.getInstance().getData(EKeyString.decorate_templete,cbconfig.getDecorateTemplete()) as DecorateTempleteConfigData;
+				ItemConfigData cbconfig = ConfigDataManagerCenter.getInstance().getData(32,compareItem.base_id) as ItemConfigData;
+				DecorateTempleteConfigData cconfig = ConfigDataManagerCenter.getInstance().getData(233,cbconfig.getDecorateTemplete()) as DecorateTempleteConfigData;
 			
 				bool canWash = true;
 				// Washing needs both templates to allow it.

@@ -164,8 +164,8 @@ namespace CyviDor
 
 			RoleData roleData = AppCC.instance.myPlayerController.getRoleData();
 			
-			ItemConfigData bconfig = ConfigDataManagerCenter.getInstance().getData(EKeyString.item,info.base_id) as ItemConfigData;
-			DecorateTempleteConfigData config = ConfigDataManagerCenter.getInstance().getData(EKeyString.decorate_templete,bconfig.getDecorateTemplete()) as DecorateTempleteConfigData;
+			ItemConfigData bconfig = ConfigDataManagerCenter.getInstance().getData(32,info.base_id) as ItemConfigData;
+			DecorateTempleteConfigData config = ConfigDataManagerCenter.getInstance().getData(233,bconfig.getDecorateTemplete()) as DecorateTempleteConfigData;
 
 			m_hookLeft.m_Txt.text = LanguageConfig.instance.getCommonString(1900,new object[]{config.getLevel()});
 
@@ -208,8 +208,8 @@ namespace CyviDor
 			
 			
 			
-			ItemConfigData bconfigB = ConfigDataManagerCenter.getInstance().getData(EKeyString.item,compareItem.base_id) as ItemConfigData;
-			DecorateTempleteConfigData configB = ConfigDataManagerCenter.getInstance().getData(EKeyString.decorate_templete,bconfigB.getDecorateTemplete()) as DecorateTempleteConfigData;
+			ItemConfigData bconfigB = ConfigDataManagerCenter.getInstance().getData(32,compareItem.base_id) as ItemConfigData;
+			DecorateTempleteConfigData configB = ConfigDataManagerCenter.getInstance().getData(233,bconfigB.getDecorateTemplete()) as DecorateTempleteConfigData;
 			// The cost comes from the compare item's template, not the equipped one.
 			KeyValueVO cv = ConsumeUtility.getComsumeListFirstVO( configB.getTransConsume().m_key ,configB.getTransConsume().m_value);
 			m_btnWash.setParam(cv);

@@ -321,7 +321,7 @@ namespace CyviDor
                 // source screen opens instead of the cost prompt.
                 if (type == 0)
                 {
-                    ApplicationFacade.getInstance().SendNotification("OPEN_ATTR_GET", (int)kNumericType.GOLD);
+                    ApplicationFacade.getInstance().SendNotification("OPEN_ATTR_GET", (int)com.bridano.v2.enm.kValueType.enmValueType_Gold);
                     return;
                 }
                 // The button param holds the first cost entry, set at the end of setLimit.
@@ -480,7 +480,7 @@ namespace CyviDor
             m_myScoreTxt.m_label.text = myPointstr;
             m_myScoreTxt.m_SP.spriteName = StringUtils.combine("attr", attrType);
             m_myScoreTxt.m_SP.snap();
-            if(attrType == (int)kNumericType.GOLD)
+            if(attrType == (int)com.bridano.v2.enm.kValueType.enmValueType_Gold)
             {
                 m_myScoreTxt.hide();
             }
@@ -488,7 +488,7 @@ namespace CyviDor
             {
                 m_myScoreTxt.show();
             }
-            int hasGold = ConsumeUtility.getMyCountBy((int)kNumericType.GOLD);
+            int hasGold = ConsumeUtility.getMyCountBy((int)com.bridano.v2.enm.kValueType.enmValueType_Gold);
             string gold = GameFunction.formatNumberText(hasGold);
             m_goldTxt.m_label.text = gold;
             
@@ -732,8 +732,8 @@ namespace CyviDor
             if (m_curShopType == kShopType.Band_Shop)
             {
                 Boolean open = false;
-                Boolean karelia_Shop_open = AppCC.instance.myPlayerController.isSysOpen((int)kOpenSysType.BandShop);
-                Boolean androids_Shop_open = AppCC.instance.myPlayerController.isSysOpen((int)kOpenSysType.AndroidShop);
+                Boolean karelia_Shop_open = AppCC.instance.myPlayerController.isSysOpen((int)com.bridano.v2.enm.kSysID.enmSystemID_Band);
+                Boolean androids_Shop_open = AppCC.instance.myPlayerController.isSysOpen((int)com.bridano.v2.enm.kSysID.enmSystemID_BandScore);
                 if (karelia_Shop_open || androids_Shop_open)
                 {
                     open = true;

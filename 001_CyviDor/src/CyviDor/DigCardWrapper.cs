@@ -199,7 +199,7 @@ namespace CyviDor
 				
 				if(null != itemConfigData)
 				{
-					if(FuncTypeConst.ITEM_TREASURE == itemConfigData.getFuncType())
+					if(ItemConfigData.FUN_TYPE_DIG == itemConfigData.getFuncType())
 						{
 						m_totleCanDrawCount = itemConfigData.getExtra();
 						

@@ -72,7 +72,7 @@ namespace CyviDor
                     IPlayer myPlayer = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer();
                     for (int j = 0, length = m_subPart.startTriggers.Count; j < length; ++j)
                     {
-                        TriggerManager.instance.startTriggerWith(TriggerEvent.GEN_RANDOM_MONSTER, m_subPart.startTriggers[j], myPlayer.getFighter());
+                        TriggerManager.instance.startTriggerWith(TriggerManager.TRIGGER_SRC_SCENE_SCRIPT, m_subPart.startTriggers[j], myPlayer.getFighter());
                     }
                 }
             }

@@ -42,14 +42,14 @@ namespace CyviDor
 
         protected override void listNotificationInterestsInner(System.Collections.Generic.List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(ActiveDefine.WIPE_COPY_AWARD_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.WIPE_COPY_AWARD_NOTI);
 
-            listInnerNotifies.Add(ActiveDefine.COPY_END_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.COPY_END_END);
         }
 
         protected override void handleNotificationInner(PureMVC.Interfaces.INotification notification)
         {
-            if (notification.Name.Equals(ActiveDefine.COPY_END_END))
+            if (notification.Name.Equals(ApplicationNotificationCenter.COPY_END_END))
             {
                 MessageCopyEndNoti msgCopyEnd = (MessageCopyEndNoti)notification.Body;
 
@@ -114,7 +114,7 @@ namespace CyviDor
             {
                 m_hideForReturn = false;
 
-                sendNotification(ActiveDefine.TRY_EXIT_REAL_ELITE_COPY);
+                sendNotification(ApplicationNotificationCenter.TRY_EXIT_REAL_ELITE_COPY);
             }
 
         }

@@ -10,7 +10,7 @@ namespace CyviDor
 	public class ExpeditionAwardMediator : BaseWindowApplicationViewMediator,
 		IUIButtonWrapperEventListener
 	{
-		public ExpeditionAwardMediator():base (WindowsMediatorNames.EXPEDITION_AWARD_MEDIATOR,
+		public ExpeditionAwardMediator():base (WindowMediatorNameDefine.EXPEDITION_AWARD_MEDIATOR,
 			"ExpeditionAwardPF")
 		{
 		}
@@ -22,20 +22,20 @@ namespace CyviDor
 
 		protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
 		{
-			listInnerNotifies.Add(NotificationDefine.OPEN_EXPEDITION_AWARD);
-			listInnerNotifies.Add(NotificationDefine.GAIN_EXPEDITION_AWARD_END);
+			listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_EXPEDITION_AWARD);
+			listInnerNotifies.Add(ApplicationNotificationCenter.GAIN_EXPEDITION_AWARD_END);
 		}
 
 		protected override void handleNotificationInner(PureMVC.Interfaces.INotification notification)
 		{
-			if (notification.Name.Equals(NotificationDefine.OPEN_EXPEDITION_AWARD))
+			if (notification.Name.Equals(ApplicationNotificationCenter.OPEN_EXPEDITION_AWARD))
 			{
 				// Body must be a boxed int spot id; it is stored before showing because showing
 				// runs initData with it.
 				m_spotID = (int)notification.Body;
-				GameFunction.showMediator(WindowsMediatorNames.EXPEDITION_AWARD_MEDIATOR);
+				GameFunction.showMediator(WindowMediatorNameDefine.EXPEDITION_AWARD_MEDIATOR);
 			}
-			else if (notification.Name.Equals(NotificationDefine.GAIN_EXPEDITION_AWARD_END))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.GAIN_EXPEDITION_AWARD_END))
 			{
 				// The claim result is ignored when this window was not open, so no stray "drawn"
 				// event fires.

@@ -9,7 +9,7 @@ namespace CyviDor
 	public class ExpeditionEntryMediator : BaseNavigationApplicationViewMediator, IPromptEventListener,
 		IUIButtonWrapperEventListener
 	{
-		public ExpeditionEntryMediator():base (WindowsMediatorNames.EXPEDITION_ENTRY_MEDIATOR,
+		public ExpeditionEntryMediator():base (WindowMediatorNameDefine.EXPEDITION_ENTRY_MEDIATOR,
 			"ExpeditionEntryPF")
 		{
 		}
@@ -21,14 +21,14 @@ namespace CyviDor
 
 		protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
 		{
-			listInnerNotifies.Add(NotificationDefine.EXPEDITION_INFO_NOTI);
-			listInnerNotifies.Add(NotificationDefine.CHAR_NUM_VALUE_CHANGE);
-			listInnerNotifies.Add(NotificationDefine.SKIP_DAY_NOTI);//过了一天
+			listInnerNotifies.Add(ApplicationNotificationCenter.EXPEDITION_INFO_NOTI);
+			listInnerNotifies.Add(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE);
+			listInnerNotifies.Add(ApplicationNotificationCenter.SKIP_DAY_NOTI);//过了一天
 		}
 
 		protected override void handleNotificationInner(PureMVC.Interfaces.INotification notification)
 		{						
-			if (notification.Name.Equals(NotificationDefine.EXPEDITION_INFO_NOTI))
+			if (notification.Name.Equals(ApplicationNotificationCenter.EXPEDITION_INFO_NOTI))
 			{
 				// Updates are skipped while hidden; doPrepareWindow refreshes everything when it
 				// opens again.
@@ -38,7 +38,7 @@ namespace CyviDor
 				}
 				setProgress();
 			}
-			else if (notification.Name.Equals(NotificationDefine.CHAR_NUM_VALUE_CHANGE))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE))
 			{
 				if (!isWindowVisibled())
 				{
@@ -46,7 +46,7 @@ namespace CyviDor
 				}
 				m_view.updateMyValue();
 			}
-			else if (notification.Name.Equals(NotificationDefine.SKIP_DAY_NOTI))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.SKIP_DAY_NOTI))
 			{
 				if (!isWindowVisibled())
 				{

@@ -9,7 +9,7 @@ namespace CyviDor
 	public class ExpeditionFightMediator : BaseWindowApplicationViewMediator,
 		IUIButtonWrapperEventListener
 	{
-		public ExpeditionFightMediator():base (WindowsMediatorNames.EXPEDITION_FIGHT_MEDIATOR,
+		public ExpeditionFightMediator():base (WindowMediatorNameDefine.EXPEDITION_FIGHT_MEDIATOR,
 			"ExpeditionFightPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup,
 			-1, true, null, 0, 0, false, true)
 		{
@@ -22,21 +22,21 @@ namespace CyviDor
 
 		protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
 		{
-			listInnerNotifies.Add(NotificationDefine.OPEN_EXPEDITION_FIGHT);
-			listInnerNotifies.Add(NotificationDefine.CHAR_PUBLIC_INFO_NOTI);
+			listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_EXPEDITION_FIGHT);
+			listInnerNotifies.Add(ApplicationNotificationCenter.CHAR_PUBLIC_INFO_NOTI);
 		}
 
 		protected override void handleNotificationInner(PureMVC.Interfaces.INotification notification)
 		{
-			if (notification.Name.Equals(NotificationDefine.OPEN_EXPEDITION_FIGHT))
+			if (notification.Name.Equals(ApplicationNotificationCenter.OPEN_EXPEDITION_FIGHT))
 			{
 				m_spotID = (int)notification.Body;
                 // The target id is read from the expedition info when opened, not from the
                 // notification.
                 m_charId = AppCC.instance.copyController.getExpeditionInfo().targetcharid;
-				GameFunction.showMediator(WindowsMediatorNames.EXPEDITION_FIGHT_MEDIATOR);
+				GameFunction.showMediator(WindowMediatorNameDefine.EXPEDITION_FIGHT_MEDIATOR);
 			}
-			else if (notification.Name.Equals(NotificationDefine.CHAR_PUBLIC_INFO_NOTI))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.CHAR_PUBLIC_INFO_NOTI))
 			{
 				// Character info arriving while hidden is ignored.
 				if (!isWindowVisibled())

@@ -326,7 +326,7 @@ namespace CyviDor
                 }
                 string copyName = copy.getCopyName();
                 cargo.desc = LanguageConfig.instance.getCommonString(825, copyName, time);
-                cargo.systemid = (int)kSystemType.CAMPUSGRADE;
+                cargo.systemid = (int)com.bridano.v2.enm.kSysID.enmSystemID_Campus;
             }
             else if (cargo.type == kInviteLogType.BattleAcceptIvite)
             {
@@ -368,22 +368,22 @@ namespace CyviDor
             }
             else if (cargo.type == kInviteLogType.JoinTeam)
             {
-                cargo.systemid = (int)kSystemType.TEAM;
+                cargo.systemid = (int)com.bridano.v2.enm.kSysID.enmSystemID_Team;
                 cargo.desc = LanguageConfig.instance.getCommonString(826, time);
             }
             else if (cargo.type == kInviteLogType.EnterDialogMode)
             {
-                cargo.systemid = (int)kSystemType.COMMON_BATTLE;
+                cargo.systemid = (int)com.bridano.v2.enm.kSysID.enmSystemID_Pk;
                 cargo.desc = LanguageConfig.instance.getCommonString(827, time);
             }
             else if (cargo.type == kInviteLogType.BaiZhan)
             {
-                cargo.systemid = (int)kSystemType.COMMON_BATTLE;
+                cargo.systemid = (int)com.bridano.v2.enm.kSysID.enmSystemID_Pk;
                 cargo.desc = LanguageConfig.instance.getCommonString(828, time);
             }
             else if (cargo.type == kInviteLogType.TopGroup)
             {
-                cargo.systemid = (int)kSystemType.TOPGROUP;
+                cargo.systemid = (int)com.bridano.v2.enm.kSysID.enmSystemID_Band;
                 cargo.desc = LanguageConfig.instance.getCommonString(2181, time);
             }
             else

@@ -72,7 +72,7 @@ namespace CyviDor {
 				m_btnFun.setParam(log.target_charid);
 				// A missing flower config still shows the line, with an empty flower name and
 				// empty drop text.
-				FlowerConfigData send = CDMC.instance.getData(kConfigDataType.kCT_Flower, log.param) as FlowerConfigData;
+				FlowerConfigData send = CDMC.instance.getData(ConfigDataType.FLOWER, log.param) as FlowerConfigData;
 				string flowername = string.Empty;
 				if(send != null){
 					flowername = send.getHtmName();

@@ -80,7 +80,7 @@ namespace CyviDor {
 			reset();
 			m_scoreTxt.show();
 			// There is no null check, so an unknown id throws here.
-			GBScoreConfigData cfg = CDMC.instance.getData(kConfigDataType.kCT_GBScore, (id)) as GBScoreConfigData;
+			GBScoreConfigData cfg = CDMC.instance.getData(ConfigDataType.GB_SCORE, (id)) as GBScoreConfigData;
 			
 			// An upper bound of 99999 or more is treated as open-ended, so only the lower bound is
 			// shown.
@@ -96,7 +96,7 @@ namespace CyviDor {
 		public void setRankDetails(int id){
 			reset();
 			m_rankTxt.show();
-			GBRankConfigData cfg = CDMC.instance.getData(kConfigDataType.kCT_GBRank, (id)) as GBRankConfigData;
+			GBRankConfigData cfg = CDMC.instance.getData(ConfigDataType.GB_RANK, (id)) as GBRankConfigData;
 			// A range like 3..3 is a single rank, so it uses the single-rank text.
 			if(cfg.getRange().m_key == cfg.getRange().m_value){
 				m_rankTxt.m_label.text = LanguageConfig.instance.getCommonString(2478,cfg.getRange().m_key.ToString());

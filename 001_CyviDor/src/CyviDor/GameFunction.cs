@@ -558,7 +558,7 @@ namespace CyviDor
             if (m_cachedMapConfig == null || m_cachedMapConfig.getId() != ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene())
             {
                 m_cachedMapConfig = ConfigDataManagerCenter.getInstance().
-                    getData((int)ConfigLibrary.CONFIG_MAP, 
+                    getData((int)ConfigDataType.MAP, 
                     ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene()) as MapConfigData;
             }
 
@@ -1844,7 +1844,7 @@ namespace CyviDor
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_COLLECT_ITEM_ID)
             {
-                ItemConfigData itemConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_ITEM, param1) as ItemConfigData;
+                ItemConfigData itemConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ITEM, param1) as ItemConfigData;
                 string name = StringUtils.combine("UnknwonItemID", param1);
                 if(itemConfig != null)
                     name = itemConfig.getName();
@@ -1932,7 +1932,7 @@ namespace CyviDor
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_UP_SKILL)
             {
-                CharSkillConfigData skillConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_SKILL, param1) as CharSkillConfigData;
+                CharSkillConfigData skillConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CHAR_SKILL, param1) as CharSkillConfigData;
                 string name = StringUtils.combine("UnknwonSkillID", param1);
                 if(skillConfig != null)
                     name = skillConfig.getName();
@@ -1950,7 +1950,7 @@ namespace CyviDor
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_USE_ITEM)
             {
-                ItemConfigData itemConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_ITEM, param1) as ItemConfigData;
+                ItemConfigData itemConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ITEM, param1) as ItemConfigData;
                 string name = StringUtils.combine("UnknownItemID", param1);
                 if (itemConfig != null)
                     name = itemConfig.getName();
@@ -2306,7 +2306,7 @@ namespace CyviDor
                     magicId == MagicConfigData.mg_use_line ||
                     magicId == MagicConfigData.mg_treasure_hunt)
                 {
-                    MagicConfigData magicConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigLibrary.CONFIG_MAGIC, magicId) as MagicConfigData;
+                    MagicConfigData magicConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.MAGIC, magicId) as MagicConfigData;
                     // This assumes the magic config exists for these ids.
                     str = LanguageConfig.instance.getCommonString(644, name, param3, curCount, magicConfig.getName());
                     if (curCount >= param3 || param3 == 1)

@@ -11,7 +11,7 @@ namespace CyviDor
     public class GangEntryMediator : BaseNavigationApplicationViewMediator, IUIButtonWrapperEventListener
     {
         public GangEntryMediator()
-            : base("GANG_ENTRY_MEDIATOR", "GangEntryPF", UIWidget.Pivot.Center, -1, (int)UILayerType.LAYER_WINDOW)
+            : base("GANG_ENTRY_MEDIATOR", "GangEntryPF", UIWidget.Pivot.Center, -1, 0)
         {
         }
 
@@ -83,7 +83,7 @@ namespace CyviDor
         {
             if(wrapper.Equals(m_view.backButton))
             {
-                sendNotification(NotifyCommand.GO_BACK_LAST_SCENE, null, string.Empty);
+                sendNotification(ApplicationNotificationCenter.GO_BACK_LAST_SCENE, null, string.Empty);
             }
         }
 

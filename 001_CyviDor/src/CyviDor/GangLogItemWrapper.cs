@@ -91,7 +91,7 @@ namespace CyviDor
 				// list has none.
 				foreach(KeyValueVO vo in drops)
 				{
-					if(vo.m_key==ConsumeUtility.BANGGONG)
+					if(vo.m_key==(int)com.bridano.v2.enm.kValueType.enmValueType_GangContribute)
 					{
 						coinCount=vo.m_value;
 						break;
@@ -139,7 +139,7 @@ namespace CyviDor
 					// Unlike the altar branch, this loop keeps the last guild-merit entry found.
 					foreach(KeyValueVO vo in drops)
 					{
-						if(vo.m_key==ConsumeUtility.BANGGONG)
+						if(vo.m_key==(int)com.bridano.v2.enm.kValueType.enmValueType_GangContribute)
 						{
 							addCoin=vo.m_value;
 						}

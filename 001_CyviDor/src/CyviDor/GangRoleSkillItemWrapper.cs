@@ -139,9 +139,9 @@ namespace CyviDor
 			m_attr30Txt.m_label.text=needBangGong.ToString();
 			foreach(KeyValueVO  kv in values)
 			{
-				if(kv.m_key==ConsumeUtility.COIN){
+				if(kv.m_key==(int)com.bridano.v2.enm.kValueType.enmValueType_Coin){
 					needCoin=kv.m_value;
-				}else if(kv.m_key==ConsumeUtility.BANGGONG){
+				}else if(kv.m_key==(int)com.bridano.v2.enm.kValueType.enmValueType_GangContribute){
 					needBangGong=kv.m_value;
 				}
 			}

@@ -98,8 +98,8 @@ namespace CyviDor
         public void reset()
         {
             resetHook();
-            m_taskNameTxt.m_label.text = StringUtils.EMPTY;
-            m_taskNameTxt.m_content.text = StringUtils.EMPTY;
+            m_taskNameTxt.m_label.text = string.Empty;
+            m_taskNameTxt.m_content.text = string.Empty;
             m_killSP.hide();
             foreach (UISpriteWrapper sp in m_starList)
             {
@@ -169,7 +169,7 @@ namespace CyviDor
                 
 
             }
-            string otherTip = StringUtils.EMPTY;
+            string otherTip = string.Empty;
             int curTarget = AppCC.instance.taskController.getCurShowTargetID(taskInfo.questid);
             TaskTargetConfigData targetData = ConfigDataManagerCenter.getInstance().getData(54, curTarget) as TaskTargetConfigData;   
             int value = AppCC.instance.taskController.getTargetFinishCount(taskInfo.questid, curTarget);

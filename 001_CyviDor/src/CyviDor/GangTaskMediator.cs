@@ -16,7 +16,7 @@ namespace CyviDor
         protected KeyValueVO m_levelVO;
         protected int m_openTap;
         protected bool m_needOpenLevel;
-        public GangTaskMediator() : base(ApplicationConst.GANG_TASK_MEDIATOR, "GangTaskPF", CommonEnumDefine.WindowLayerIndex.FullScreen, 0, true, 0.30f, false, true, false)
+        public GangTaskMediator() : base(WindowMediatorNameDefine.GANG_TASK_MEDIATOR, "GangTaskPF", CommonEnumDefine.WindowLayerIndex.FullScreen, 0, true, 0.30f, false, true, false)
         {
             
         }
@@ -33,9 +33,9 @@ namespace CyviDor
         // interest notification
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(ApplicationConst.TASK_INFO_NOTI);
-            listInnerNotifies.Add(ApplicationConst.DAY_LIMIT_NOTI);
-            listInnerNotifies.Add(ApplicationConst.OPEN_GANG_TASK);
+            listInnerNotifies.Add(ApplicationNotificationCenter.TASK_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.DAY_LIMIT_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_GANG_TASK);
         }
 
         //handle notification
@@ -43,16 +43,16 @@ namespace CyviDor
         {
             // Opening is gated by the business house check; if it fails the notification does
             // nothing.
-            if (notification.Name.Equals(ApplicationConst.OPEN_GANG_TASK))
+            if (notification.Name.Equals(ApplicationNotificationCenter.OPEN_GANG_TASK))
             {
                 bool canOpen = MyGangWindowMediator.judegeOpen(GangHouseConfigData.HOUSE_BUSINESS);
                 if (!canOpen)
                 {
                     return;
                 }
-                GameFunction.showMediator(ApplicationConst.GANG_TASK_MEDIATOR);
+                GameFunction.showMediator(WindowMediatorNameDefine.GANG_TASK_MEDIATOR);
             }
-            else if (notification.Name.Equals(ApplicationConst.TASK_INFO_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.TASK_INFO_NOTI))
             {
                 if (!isWindowVisibled())
                 {
@@ -61,7 +61,7 @@ namespace CyviDor
                 m_view.refreshTaskList();
                 return;
             }
-            else if(notification.Name.Equals(ApplicationConst.DAY_LIMIT_NOTI))
+            else if(notification.Name.Equals(ApplicationNotificationCenter.DAY_LIMIT_NOTI))
             {
                 if (!isWindowVisibled())
                 {
@@ -133,7 +133,7 @@ namespace CyviDor
                         AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(1707), true, PromptDefine.AudioStyle.Common);
                         return;
                     }
-                    this.SendNotification(ApplicationConst.ACCEPT_TASK_DO, questid);
+                    this.SendNotification(ApplicationNotificationCenter.ACCEPT_TASK_DO, questid);
                 }
                 else if (buttonKey.Equals("doing"))
                 {
@@ -141,11 +141,11 @@ namespace CyviDor
                     // matches the latest progress.
                     int curTarget = AppCC.instance.taskController.getCurShowTargetID(questid);
                     TaskTargetConfigData targetData = ConfigDataManagerCenter.getInstance().getData(54, curTarget) as TaskTargetConfigData;
-                    ApplicationFacade.getInstance().SendNotification(ApplicationConst.TRY_FIND_PATH, PathVO.createVO(targetData.getPathID()));
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_FIND_PATH, PathVO.createVO(targetData.getPathID()));
                 }
                 else if (buttonKey.Equals("finish"))
                 {
-                    this.SendNotification(ApplicationConst.COMMIT_TASK_DO, questid);
+                    this.SendNotification(ApplicationNotificationCenter.COMMIT_TASK_DO, questid);
                 }
             }else if(wrapper.Equals(m_view.m_btnClose))
             {

@@ -194,7 +194,7 @@ namespace CyviDor
                                 if (selectedAnswerMap.Count == m_questionNum)
                                 {
                                     this.isCountStart = false;
-                                    m_gameResult = ModuleOutcome_Evaluation.OUTCOME_SUCCESS;
+                                    m_gameResult = CyviDorDef.GAME_RESULT_SUCCESS;
                                     this.canChooseCell = false;
                                     // The end delay is longer when a final answer reveal follows,
                                     // leaving time for the animations before endGame.
@@ -213,7 +213,7 @@ namespace CyviDor
                         //没有在正确结果里找到，说明选择错误
                         if (!isFound)
                         {
-                            m_gameResult = ModuleOutcome_Evaluation.OUTCOME_FAIL;
+                            m_gameResult = CyviDorDef.GAME_RESULT_FAILED;
                             // A wrong tap first spins the tapped shape; its scale effect then
                             // reveals all unfound answers via playAllRightShapeAnimation.
                             playShapeRotateAnimation(this.cells[selectX, selectY], false); //图片选中时错误结果动画
@@ -261,7 +261,7 @@ namespace CyviDor
                 if (countTime <= 0f)
                 {
                     isCountStart = false;
-                    m_gameResult = ModuleOutcome_Evaluation.OUTCOME_FAIL;
+                    m_gameResult = CyviDorDef.GAME_RESULT_FAILED;
                     canChooseCell = false;
                     callPlayTimeOverAnimator();
                     return;
@@ -643,7 +643,7 @@ namespace CyviDor
         private void playAudioSound()
         {
             //点击结果是成功时候的播放
-            if (m_gameResult == ModuleOutcome_Evaluation.OUTCOME_SUCCESS)
+            if (m_gameResult == CyviDorDef.GAME_RESULT_SUCCESS)
             {
                 AppCC.instance.audioApplicationController().playUISound(audioId_win);
             }

@@ -654,5 +654,28 @@ namespace CyviDor
             }
             Invoke("playAudioSound", 0.5f);
         }
+
+        private void playQuestionRun()
+        {
+            // Rotates the question one word to the left every WORDS_TIME seconds, moving the first
+            // word to the end to make a marquee.
+            if (questionAry == null || questionAry.Length == 0)
+            {
+                return;
+            }
+            if (UnityEngine.Time.time - moveWordsTime > WORDS_TIME)
+            {
+                moveWordsTime = UnityEngine.Time.time;
+                int length = questionAry.Length;
+                string firstWord = questionAry[0];
+                for (int i = 0; i < length - 1; i++)
+                {
+                    questionAry[i] = questionAry[i + 1];
+                }
+                questionAry[length - 1] = firstWord;
+                string quesText = string.Join(string.Empty, questionAry);
+                setQuestionText(quesText);
+            }
+        }
     }
 }

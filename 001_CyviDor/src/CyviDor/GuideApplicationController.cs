@@ -122,7 +122,7 @@ namespace CyviDor
 
             //解析引导步骤数据
             m_guideMap = new Dictionary<int, GuideBag>();
-            Dictionary<int, BaseConfigData> guideSteps = ConfigDataManagerCenter.getInstance().getDataArray((int)DataConfigCenter.ID.GUIDE_STEP);
+            Dictionary<int, BaseConfigData> guideSteps = ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigDataType.GUIDE_STEP);
             if (guideSteps != null)
             {
                 m_initConfig = true;
@@ -147,7 +147,7 @@ namespace CyviDor
             m_completeTaskGuideMap = new Dictionary<int, int>();
             m_commitTaskGuideMap = new Dictionary<int, int>();
             m_progressTaskGuideMap = new Dictionary<int, int>();
-            Dictionary<int, BaseConfigData> guideTriggers = ConfigDataManagerCenter.getInstance().getDataArray((int)DataConfigCenter.ID.GUIDE_TRIGGER);
+            Dictionary<int, BaseConfigData> guideTriggers = ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigDataType.GUIDE_TRIGGER);
             if (guideTriggers != null)
             {
                 GuideTriggerConfigData trigger = null;
@@ -163,7 +163,7 @@ namespace CyviDor
                     // condition, so the task maps below can index them.
                     if (trigger.getType() == (int)GuideTriggerConfigData.TRIGGER_TYPE_SYSTEM)
                     {
-                        OpenSysConfigData openData = ConfigDataManagerCenter.getInstance().getData((int)DataConfigCenter.ID.OPEN_SYS, trigger.getIntValue1()) as OpenSysConfigData;
+                        OpenSysConfigData openData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.OPEN_SYS, trigger.getIntValue1()) as OpenSysConfigData;
                         if (openData != null)
                         {
                             if (openData.getCondition() == OpenSysConfigData.ACCEPT_TASK)
@@ -256,7 +256,7 @@ namespace CyviDor
 
             //UI对白初始化
             m_uiTriggerMap = new Dictionary<int, List<UITriggerConfigData>>();
-            Dictionary<int, BaseConfigData> uiTriggers = ConfigDataManagerCenter.getInstance().getDataArray((int)DataConfigCenter.ID.UI_TRIGGER);
+            Dictionary<int, BaseConfigData> uiTriggers = ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigDataType.UI_TRIGGER);
             if (uiTriggers != null)
             {
                 UITriggerConfigData trigger = null;
@@ -964,7 +964,7 @@ namespace CyviDor
                                 RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
                                 if (roleData != null)
                                 {
-                                    LingQLvConfigData levelConfig = ConfigDataManagerCenter.getInstance().getData((int)DataConfigCenter.ID.LING_Q_LEVEL, roleData.getLingQiLevel()) as LingQLvConfigData;
+                                    LingQLvConfigData levelConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.LINGQI_LEVEL, roleData.getLingQiLevel()) as LingQLvConfigData;
                                     if (levelConfig != null)
                                     {
                                         if (levelConfig.getRank() >= 2)
@@ -1064,7 +1064,7 @@ namespace CyviDor
                                 RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
                                 if (roleData != null)
                                 {
-                                    LingQLvConfigData levelConfig = ConfigDataManagerCenter.getInstance().getData((int)DataConfigCenter.ID.LING_Q_LEVEL, roleData.getLingQiLevel()) as LingQLvConfigData;
+                                    LingQLvConfigData levelConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.LINGQI_LEVEL, roleData.getLingQiLevel()) as LingQLvConfigData;
                                     if (levelConfig != null)
                                     {
                                         if (levelConfig.getRank() < 2)
@@ -1273,9 +1273,9 @@ namespace CyviDor
             if (step.getStatic() != 0)
             {
                 StatisticsVo vo = new StatisticsVo();
-                vo.nType = StatisticsController.GUIDE_MSG;
+                vo.nType = StatisticsVo.StatisticsTypeGuide;
                 vo.nValue = step.getStatic();
-                ApplicationFacade.getInstance().SendNotification(NotifyConst.POST_STATISTICS_MESSAGE, vo);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.POST_STATISTICS_MESSAGE, vo);
             }
         }
 
@@ -1354,7 +1354,7 @@ namespace CyviDor
                 sendStatistics(currentStep);
                 if (guideBag.guideType != GuideStepConfigData.GUIDE_TYPE_SIMPLE_PROMPT)
                 {
-                    ApplicationFacade.getInstance().SendNotification(NotifyConst.TRY_PAUSE_PATH_FIND);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_PAUSE_PATH_FIND);
                 }
 
                 sendGuideStepNoti(currentStep.getStartNoti());
@@ -1377,7 +1377,7 @@ namespace CyviDor
                         {
                             GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.NEXT_SCENE_BUILDING, enterValue2);
                         }
-                        ApplicationFacade.getInstance().SendNotification(NotifyConst.ENTER_SCENE, enterValue);
+                        ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ENTER_SCENE, enterValue);
                     }
                 }
                 else if (enterType == 1)
@@ -1394,7 +1394,7 @@ namespace CyviDor
             }
             else if(guideBag.guideType == GuideStepConfigData.GUIDE_TYPE_GUIDEARROW)
             {
-                ApplicationFacade.getInstance().SendNotification(NotifyConst.TRY_SHOW_GUIDE_ARROW, guideBag.getGuideValueIntAt(0));
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_SHOW_GUIDE_ARROW, guideBag.getGuideValueIntAt(0));
                 showNextGuideStep();
                 m_currentGuide = null;
             }
@@ -1411,7 +1411,7 @@ namespace CyviDor
                     m_listener.onGuideShowSkip(currentStep,"skip_talk");
                 }
 
-                ApplicationFacade.getInstance().SendNotification(NotifyConst.GUIDE_TALK_START, guideBag);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GUIDE_TALK_START, guideBag);
             }
             else if (guideBag.guideType == GuideStepConfigData.GUIDE_TYPE_NPC_TALK)
             {
@@ -1426,7 +1426,7 @@ namespace CyviDor
                     m_listener.onGuideShowSkip(currentStep, "skip_talk");
                 }
 
-                ApplicationFacade.getInstance().SendNotification(NotifyConst.NPC_GUIDE_TALK_START, guideBag);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.NPC_GUIDE_TALK_START, guideBag);
             }
             else if (guideBag.guideType == GuideStepConfigData.GUIDE_TYPE_RECORD)
             {
@@ -1437,7 +1437,7 @@ namespace CyviDor
             {
                 //子引导，无UI锁定
                 GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.FUNCTION_GUIDE_NOW, true);
-                ApplicationFacade.getInstance().SendNotification(NotifyConst.HIDE_CONTROLPANEL);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.HIDE_CONTROLPANEL);
                 ApplicationControllerCenter.getInstance().myPlayerApplicationController().resetKeyState();
                 ApplicationControllerCenter.getInstance().myPlayerApplicationController().stopMove();
 
@@ -1465,7 +1465,7 @@ namespace CyviDor
                     sOpenVO.systemID = int.Parse(guideBag.getCurrentStep().getPlayName());
                 }
 
-                ApplicationFacade.getInstance().SendNotification(NotifyConst.OPEN_NEW_SYS_OPEN, sOpenVO);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_NEW_SYS_OPEN, sOpenVO);
             }
             else if (guideBag.guideType == GuideStepConfigData.GUIDE_TYPE_CG)
             {
@@ -1534,7 +1534,7 @@ namespace CyviDor
                     //引导步骤里显示控制摇杆
                     if (ApplicationControllerCenter.getInstance().windowApplicationController().isControlCanShow())
                     {
-                        ApplicationFacade.getInstance().SendNotification(NotifyConst.SHOW_CONTROLPANEL);
+                        ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.SHOW_CONTROLPANEL);
                         lockOrUnlockJoystick(currentStep, false, true);
                     }
                 }
@@ -1543,7 +1543,7 @@ namespace CyviDor
                     //引导类步骤执行时，无屏蔽但锁摇杆
                     //子引导
                     GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.FUNCTION_GUIDE_NOW, true);
-                    ApplicationFacade.getInstance().SendNotification(NotifyConst.HIDE_CONTROLPANEL);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.HIDE_CONTROLPANEL);
                     ApplicationControllerCenter.getInstance().myPlayerApplicationController().resetKeyState();
                     ApplicationControllerCenter.getInstance().myPlayerApplicationController().stopMove();
                 }
@@ -1897,7 +1897,7 @@ namespace CyviDor
                         {
                             int cnt = 0;
                             string petUID = string.Empty;
-                            Dictionary<int, BaseConfigData> slots = ConfigDataManagerCenter.getInstance().getDataArray((int)DataConfigCenter.ID.N_PET_SLOT);
+                            Dictionary<int, BaseConfigData> slots = ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigDataType.NPET_SLOT);
                             foreach (NPetSlotConfigData slot in slots.Values)
                             {
                                 petUID = roleData.getEquipPetUID(slot.getId());
@@ -2000,7 +2000,7 @@ namespace CyviDor
                         int value = 0;
                         if (int.TryParse(condValue, out value))
                         {
-                            LingQLvConfigData levelConfig = ConfigDataManagerCenter.getInstance().getData((int)DataConfigCenter.ID.LING_Q_LEVEL, roleData.getLingQiLevel()) as LingQLvConfigData;
+                            LingQLvConfigData levelConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.LINGQI_LEVEL, roleData.getLingQiLevel()) as LingQLvConfigData;
                             if (levelConfig != null)
                             {
                                 if (levelConfig.getRank() >= value)
@@ -2020,10 +2020,10 @@ namespace CyviDor
                         int level = player.getRoleData().getLingQiLevel();
                         int exp = player.getRoleData().getLingQiExp();
 
-                        LingQLvConfigData levelConfig = ConfigDataManagerCenter.getInstance().getData((int)DataConfigCenter.ID.LING_Q_LEVEL, level) as LingQLvConfigData;
+                        LingQLvConfigData levelConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.LINGQI_LEVEL, level) as LingQLvConfigData;
                         if (levelConfig != null)
                         {
-                            LingQLvConfigData nextConfig = ConfigDataManagerCenter.getInstance().getData((int)DataConfigCenter.ID.LING_Q_LEVEL, level + 1) as LingQLvConfigData;
+                            LingQLvConfigData nextConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.LINGQI_LEVEL, level + 1) as LingQLvConfigData;
                             if (nextConfig != null)
                             {
                                 int levelRank = levelConfig.getRank();
@@ -2046,7 +2046,7 @@ namespace CyviDor
                         if (lsInfo != null)
                         {
                             //活力经验满
-                            LingShouConfigData config = ConfigDataManagerCenter.getInstance().getData((int)DataConfigCenter.ID.LING_SHOU, typeId) as LingShouConfigData;
+                            LingShouConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.LINGSHOU, typeId) as LingShouConfigData;
                             if (config != null && lsInfo.active_exp >= config.getActiveExp())
                             {
                                 ++result;
@@ -2139,7 +2139,7 @@ namespace CyviDor
                 int blackEnd = (int)param;
                 if (blackEnd == 1)
                 {
-                    ApplicationFacade.getInstance().SendNotification(NotifyConst.LOADING_HIDE);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.LOADING_HIDE);
                 }
             }            
             ApplicationControllerCenter.getInstance().windowApplicationController().hideAllWindows(onCGSceneWindowHideComplete);
@@ -2166,7 +2166,7 @@ namespace CyviDor
             lockOrUnlockSceneEvent(currentStep, true);
 
             ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer().showHeaderInfo(false);
-            ApplicationFacade.getInstance().SendNotification(NotifyConst.TRY_HIDE_OTHER_PLAYER);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_HIDE_OTHER_PLAYER);
 
             GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.STORY_MODE, true);
 
@@ -2243,7 +2243,7 @@ namespace CyviDor
             //对话
             if (hasNoSkip)
             {
-                ApplicationFacade.getInstance().SendNotification(NotifyConst.HIDE_STORY_TALK);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.HIDE_STORY_TALK);
                 notifyGuideComplete(GuideNotifications.GUIDE_TALK_NEXT);
             }
             else if (!playTalk(currentStep.getNPCName(), currentStep.getText(), currentStep.getAudio(), currentStep.getNPCAtlasID(), currentStep.getTime()))
@@ -2338,7 +2338,7 @@ namespace CyviDor
                     {
                         showStoryGuide(m_currentGuide, currentStep, false, true);
                         GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.STORY_MODE, false);
-                        ApplicationFacade.getInstance().SendNotification(NotifyConst.HIDE_ALL_STORY_TALK);
+                        ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.HIDE_ALL_STORY_TALK);
                     }
                     else
                     {
@@ -2569,7 +2569,7 @@ namespace CyviDor
                                 }
                             }
 
-                            ApplicationFacade.getInstance().SendNotification(NotifyConst.OPEN_NEW_SYS_OPEN, sOpenVO);
+                            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_NEW_SYS_OPEN, sOpenVO);
                         }
                         else
                         {
@@ -2734,7 +2734,7 @@ namespace CyviDor
                         if (currentStep == null || !currentStep.getEndNoti().Contains(ApplicationNotificationCenter.GUIDE_BACK_MAIN_CITY))
                         {
                             ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer().showHeaderInfo(true);
-                            ApplicationFacade.getInstance().SendNotification(NotifyConst.TRY_SHOW_OTHER_PLAYER);
+                            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_SHOW_OTHER_PLAYER);
                         }
                         //是否要唤起出战英雄头像
                         if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.TYPE_COPY)
@@ -2780,12 +2780,12 @@ namespace CyviDor
             GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.FUNCTION_GUIDE_NOW, false);
             if (ApplicationControllerCenter.getInstance().windowApplicationController().isControlCanShow())
             {
-                ApplicationFacade.getInstance().SendNotification(NotifyConst.SHOW_CONTROLPANEL);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.SHOW_CONTROLPANEL);
             }
 
             if (!step.skipFindPath())
             {
-                ApplicationFacade.getInstance().SendNotification(NotifyConst.TRY_RESUME_PATH_FIND);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_RESUME_PATH_FIND);
             }
 
             // The first-guide mode shows the scene UI only when no non-function guide is chained
@@ -2823,7 +2823,7 @@ namespace CyviDor
                 if (GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.FIRST_GUIDE_MODE))
                 {
                     GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.FIRST_GUIDE_MODE, false);
-                    ApplicationFacade.getInstance().SendNotification(NotifyConst.GUIDE_SHOW_SCENE_UI);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GUIDE_SHOW_SCENE_UI);
                 }
             }
         }
@@ -2838,7 +2838,7 @@ namespace CyviDor
             GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.FUNCTION_GUIDE_NOW, false);
             if (ApplicationControllerCenter.getInstance().windowApplicationController().isControlCanShow())
             {
-                ApplicationFacade.getInstance().SendNotification(NotifyConst.SHOW_CONTROLPANEL);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.SHOW_CONTROLPANEL);
             }
 
             bool showUI = GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.FIRST_GUIDE_MODE);
@@ -2926,25 +2926,25 @@ namespace CyviDor
         {
             if (lockOrNot)
             {
-                ApplicationFacade.getInstance().SendNotification(NotifyConst.DISABLE_CONTROLPANEL);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.DISABLE_CONTROLPANEL);
                 GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.LOCK_JOYSTICK_STATE, true);
             }
             else if (clear)
             {
                 GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.LOCK_JOYSTICK_STATE, false);
-                ApplicationFacade.getInstance().SendNotification(NotifyConst.ENABLE_CONTROLPANEL);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ENABLE_CONTROLPANEL);
             }//是不是结束步骤的回调，并判断是否还有后续步骤
             else if (step != null)
             {
                 if (step.getGuideType() != GuideStepConfigData.GUIDE_TYPE_FUNCTION && step.getGuideType() != GuideStepConfigData.GUIDE_TYPE_STORY_TALK)
                 {
                     GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.LOCK_JOYSTICK_STATE, false);
-                    ApplicationFacade.getInstance().SendNotification(NotifyConst.ENABLE_CONTROLPANEL);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ENABLE_CONTROLPANEL);
                 }
                 else if (!hasNextGuide(step))
                 {
                     GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.LOCK_JOYSTICK_STATE, false);
-                    ApplicationFacade.getInstance().SendNotification(NotifyConst.ENABLE_CONTROLPANEL);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ENABLE_CONTROLPANEL);
                 }
             }
         }
@@ -2996,7 +2996,7 @@ namespace CyviDor
         {
             if (string.IsNullOrEmpty(text))
             {
-                ApplicationFacade.getInstance().SendNotification(NotifyConst.HIDE_STORY_TALK);  
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.HIDE_STORY_TALK);  
                 return false;
             }
 
@@ -3006,7 +3006,7 @@ namespace CyviDor
             storyVO.audio = audio;
             storyVO.time = time;
             storyVO.npcTalkSpID = npctalkatlasID;
-            ApplicationFacade.getInstance().SendNotification(NotifyConst.SHOW_STORY_TALK, storyVO);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.SHOW_STORY_TALK, storyVO);
 
             return true;
         }
@@ -3078,7 +3078,7 @@ namespace CyviDor
                 if (currentStep == null || !currentStep.getEndNoti().Contains(ApplicationNotificationCenter.GUIDE_BACK_MAIN_CITY))
                 {
                     ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer().showHeaderInfo(true);
-                    ApplicationFacade.getInstance().SendNotification(NotifyConst.TRY_SHOW_OTHER_PLAYER);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_SHOW_OTHER_PLAYER);
                 }
                 //FIX 特殊 故事是显示跳过 自然跳过时要通知去掉显示
                 if (m_listener != null)
@@ -3240,7 +3240,7 @@ namespace CyviDor
                             if (index != -1)
                             {
                                 param = notisArr[i].Substring(index + DO_COMMIT_TASK_NOTI.Length + 1);
-                                ApplicationFacade.getInstance().SendNotification(NotifyConst.NOTIFY_COMMIT_TASK, int.Parse(param));
+                                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COMMIT_TASK_DO, int.Parse(param));
                             }
                             else
                             {
@@ -3248,7 +3248,7 @@ namespace CyviDor
                                 if (index != -1)
                                 {
                                     param = notisArr[i].Substring(index + DO_ACCEPT_TASK_NOTI.Length + 1);
-                                    ApplicationFacade.getInstance().SendNotification(NotifyConst.NOTIFY_ACCEPT_TASK, int.Parse(param));
+                                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ACCEPT_TASK_DO, int.Parse(param));
                                 }
                                 else
                                 {
@@ -3288,7 +3288,7 @@ namespace CyviDor
                                                     if (index != -1)
                                                     {
                                                         param = notisArr[i].Substring(index + DO_START_GUIDE_TRIGGER.Length + 1);
-                                                        GuideTriggerConfigData trigger = ConfigDataManagerCenter.getInstance().getData((int)DataConfigCenter.ID.GUIDE_TRIGGER, int.Parse(param)) as GuideTriggerConfigData;
+                                                        GuideTriggerConfigData trigger = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.GUIDE_TRIGGER, int.Parse(param)) as GuideTriggerConfigData;
                                                         if (trigger != null)
                                                         {
                                                             tryTriggerGuide(trigger.getType(), trigger.getValue1(), trigger.getValue2());
@@ -3363,7 +3363,7 @@ namespace CyviDor
                      if(int.TryParse(paramArr[i],out sysId))
                      {
                          ApplicationControllerCenter.getInstance().myPlayerApplicationController().addOpenID(sysId);
-                         ApplicationFacade.getInstance().SendNotification(NotifyConst.POP_SYSTEM_ICON, sysId);
+                         ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.POP_SYSTEM_ICON, sysId);
                      }
                  }                            
             }
@@ -3382,16 +3382,16 @@ namespace CyviDor
                 {
                     roleData.setUsedGuideID(-guideId);
                 }
-                ApplicationFacade.getInstance().SendNotification(NotifyConst.NOTIFY_GUIDE_COMPLETE, -guideId);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GUIDE_COMPLETE_NOTI, -guideId);
             }
             else if (guideId == 0)
             {
-                ApplicationFacade.getInstance().SendNotification(NotifyConst.NOTIFY_GUIDE_COMPLETE, -guideId);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GUIDE_COMPLETE_NOTI, -guideId);
             }
             else
             {
-                ApplicationFacade.getInstance().SendNotification(NotifyConst.NOTIFY_SET_USED_GUIDE_ID, guideId);
-                ApplicationFacade.getInstance().SendNotification(NotifyConst.NOTIFY_GUIDE_COMPLETE, guideId);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.SET_USED_GUIDE_ID_DO, guideId);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GUIDE_COMPLETE_NOTI, guideId);
             }
         }
 
@@ -3576,7 +3576,7 @@ namespace CyviDor
             {
                 if (!GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.IN_CITY))
                 {
-                    ApplicationFacade.getInstance().SendNotification(NotifyConst.WINDOW_DO_SHOW_VISUAL);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.WINDOW_DO_SHOW_VISUAL);
                 }
                 else
                 {
@@ -3589,7 +3589,7 @@ namespace CyviDor
             {
                 if (!GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.IN_CITY))
                 {
-                    ApplicationFacade.getInstance().SendNotification(NotifyConst.WINDOW_DO_HIDE_VISUAL);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.WINDOW_DO_HIDE_VISUAL);
                 }
                 else
                 {

@@ -25,7 +25,7 @@ namespace CyviDor
         public const string KEY_BORDER = "kbod";
         //////////////////////////////////////
         
-        public GuideMediator() : base(NotifyDefine.GUIDE_MEDIATOR, "GuidePF",
+        public GuideMediator() : base(WindowMediatorNameDefine.GUIDE_MEDIATOR, "GuidePF",
                 UIWidget.Pivot.Center,
                 CommonEnumDefine.WindowLayerIndex.Guide, -1, false, null, 0, 0, true, true, false)
         {
@@ -68,7 +68,7 @@ namespace CyviDor
             // LOAD_SCENE_PREPARED is sent only in the game and never in the editor.
             if (!GameCommonInfo.bGameEditor)
             {
-                ApplicationFacade.getInstance().SendNotification(NotifyDefine.LOAD_SCENE_PREPARED);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.LOAD_SCENE_PREPARED);
             }
         }
         protected override void doAddDisplayChildInEditor()
@@ -80,33 +80,33 @@ namespace CyviDor
         }
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(NotifyDefine.LOADING_BEFORE_START);
-            listInnerNotifies.Add(NotifyDefine.LOADING_END);
-            listInnerNotifies.Add(NotifyDefine.ACCEPT_TASK_END);
-            listInnerNotifies.Add(NotifyDefine.COMPLETE_TASK_END);
-            listInnerNotifies.Add(NotifyDefine.COMMIT_TASK_END);
-            listInnerNotifies.Add(NotifyDefine.ROLE_LEVEL_UP);
-            listInnerNotifies.Add(NotifyDefine.FIRST_SCENE_RETURN);
-            listInnerNotifies.Add(NotifyDefine.REFRESH_COMON_ATTACK_GUIDE_INTRO);
-            listInnerNotifies.Add(NotifyDefine.HIDE_ALL_UI);
-            listInnerNotifies.Add(NotifyDefine.RESUME_ALL_UI);
-            listInnerNotifies.Add(NotifyDefine.NEW_SYS_OPEN_END);
-            listInnerNotifies.Add(NotifyDefine.GUIDE_BATTLE_BOSS_SP_END);
-            listInnerNotifies.Add(NotifyDefine.GUIDE_BATTLE_BIG_SKILL);
-            listInnerNotifies.Add(NotifyDefine.GUIDE_BATTLE_BIG_SKILL_ATTACK);
-            listInnerNotifies.Add(NotifyDefine.SCENE_WINDOW_SHOWN);
-            listInnerNotifies.Add(NotifyDefine.MULTI_ROLE_SECTION_CHANGE_START);
+            listInnerNotifies.Add(ApplicationNotificationCenter.LOADING_BEFORE_START);
+            listInnerNotifies.Add(ApplicationNotificationCenter.LOADING_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ACCEPT_TASK_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.COMPLETE_TASK_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.COMMIT_TASK_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ROLE_LEVEL_UP);
+            listInnerNotifies.Add(ApplicationNotificationCenter.FIRST_SCENE_RETURN);
+            listInnerNotifies.Add(ApplicationNotificationCenter.REFRESH_COMON_ATTACK_GUIDE_INTRO);
+            listInnerNotifies.Add(ApplicationNotificationCenter.HIDE_ALL_UI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.RESUME_ALL_UI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.NEW_SYS_OPEN_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.GUIDE_BATTLE_BOSS_SP_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.GUIDE_BATTLE_BIG_SKILL);
+            listInnerNotifies.Add(ApplicationNotificationCenter.GUIDE_BATTLE_BIG_SKILL_ATTACK);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SCENE_WINDOW_SHOWN);
+            listInnerNotifies.Add(ApplicationNotificationCenter.MULTI_ROLE_SECTION_CHANGE_START);
             listInnerNotifies.Add("MRSCE");
-            listInnerNotifies.Add(NotifyDefine.TRY_SEND_GUIDE_START_COND);
-            listInnerNotifies.Add(NotifyDefine.TRY_SEND_GUIDE_END_COND);
-            listInnerNotifies.Add(NotifyDefine.CG_CAN_COMPLETE);
-            listInnerNotifies.Add(NotifyDefine.CG_SKIP_SHOW);
-            listInnerNotifies.Add(NotifyDefine.CG_SKIP_HIDE);
-            listInnerNotifies.Add(NotifyDefine.CG_SKIP_RESTART);
-            listInnerNotifies.Add(NotifyDefine.RESET_GAME_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.TRY_SEND_GUIDE_START_COND);
+            listInnerNotifies.Add(ApplicationNotificationCenter.TRY_SEND_GUIDE_END_COND);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CG_CAN_COMPLETE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CG_SKIP_SHOW);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CG_SKIP_HIDE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CG_SKIP_RESTART);
+            listInnerNotifies.Add(ApplicationNotificationCenter.RESET_GAME_NOTI);
             //在某些情况下由于载入顺序的原因，可能会错过LOADING_END的通知而错失第一个引导
-            listInnerNotifies.Add(NotifyDefine.GUIDE_TRIGGER_TYPE_FIRST_ENTER_SCENE_1);
-            listInnerNotifies.Add(NotifyDefine.GUIDE_TRIGGER_TYPE_ISLAND_SCENE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.GUIDE_TRIGGER_TYPE_FIRST_ENTER_SCENE_1);
+            listInnerNotifies.Add(ApplicationNotificationCenter.GUIDE_TRIGGER_TYPE_ISLAND_SCENE);
         }
         /// <summary>
         /// 这里一律是异步消息
@@ -116,7 +116,7 @@ namespace CyviDor
         {
             // Every notification here is handled asynchronously. The trigger arguments are the
             // scene id followed by a second value that is 0 unless set per branch.
-            if (notification.Name.Equals(NotifyDefine.LOADING_BEFORE_START))
+            if (notification.Name.Equals(ApplicationNotificationCenter.LOADING_BEFORE_START))
             {
                 SceneConfigData targetData = notification.Body as SceneConfigData;
                 if (targetData == null)
@@ -126,16 +126,16 @@ namespace CyviDor
                 ApplicationControllerCenter.getInstance().guideApplicationcontroller().tryTriggerGuide(505,
                         new object[] { targetData.getId(), 0 });
             }
-            else if (notification.Name.Equals(NotifyDefine.FIRST_SCENE_RETURN))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.FIRST_SCENE_RETURN))
             {
                                
             }
-            else if (notification.Name.Equals(NotifyDefine.REFRESH_COMON_ATTACK_GUIDE_INTRO))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.REFRESH_COMON_ATTACK_GUIDE_INTRO))
             {
                 int section = (int)notification.Body;
                 refreshCommonAttack100001GuideTips(section);
             }
-            else if (notification.Name.Equals(NotifyDefine.LOADING_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.LOADING_END))
             {
                 CopyConfigData tmpCopy = notification.Body as CopyConfigData;
                 if (tmpCopy != null)
@@ -206,9 +206,9 @@ namespace CyviDor
                                     }
                                     else
                                     {
-                                        UIRootWrapper.instance.disableGlobalEvent(NotifyDefine.GUIDE_TRIGGER_TYPE_ISLAND_SCENE);
+                                        UIRootWrapper.instance.disableGlobalEvent(ApplicationNotificationCenter.GUIDE_TRIGGER_TYPE_ISLAND_SCENE);
                                         GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.LOCK_SCENE_EVENT, true);
-                                        CopyBagNPCItem.animationEndNoti = NotifyDefine.GUIDE_TRIGGER_TYPE_ISLAND_SCENE;
+                                        CopyBagNPCItem.animationEndNoti = ApplicationNotificationCenter.GUIDE_TRIGGER_TYPE_ISLAND_SCENE;
                                     }
                                 }
                                 else
@@ -260,36 +260,36 @@ namespace CyviDor
 				    }
 			    }
             }
-            else if (notification.Name.Equals(NotifyDefine.ACCEPT_TASK_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.ACCEPT_TASK_END))
             {
                 ApplicationControllerCenter.getInstance().guideApplicationcontroller().tryTriggerGuide(
                     5, new object[] { (int)notification.Body });
             }
-            else if (notification.Name.Equals(NotifyDefine.COMPLETE_TASK_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.COMPLETE_TASK_END))
             {
                 ApplicationControllerCenter.getInstance().guideApplicationcontroller().tryTriggerGuide(
                     7, new object[] { (int)notification.Body });
             }
-            else if (notification.Name.Equals(NotifyDefine.COMMIT_TASK_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.COMMIT_TASK_END))
             {
                 ApplicationControllerCenter.getInstance().guideApplicationcontroller().tryTriggerGuide(
                     6, new object[] { (int)notification.Body });
             }
-            else if (notification.Name.Equals(NotifyDefine.ROLE_LEVEL_UP))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.ROLE_LEVEL_UP))
             {
                 KeyValueVO levelNotify = (KeyValueVO)notification.Body;
                 ApplicationControllerCenter.getInstance().guideApplicationcontroller().tryTriggerGuide(
                     1, new object[] { levelNotify.m_value });
             }
-            else if (notification.Name.Equals(NotifyDefine.HIDE_ALL_UI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.HIDE_ALL_UI))
             {
                 ApplicationControllerCenter.getInstance().windowApplicationController().switchAllWindows(false);
             }
-            else if (notification.Name.Equals(NotifyDefine.RESUME_ALL_UI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.RESUME_ALL_UI))
             {
                 ApplicationControllerCenter.getInstance().windowApplicationController().switchAllWindows(true);
             }
-            else if (notification.Name.Equals(NotifyDefine.NEW_SYS_OPEN_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.NEW_SYS_OPEN_END))
             {
                 int systemId = (int)notification.Body;
                 // Outside a city, opened system ids are queued without duplicates and shown later.
@@ -305,23 +305,23 @@ namespace CyviDor
                     notifySystemOpen(systemId);
                 }
             }
-            else if (notification.Name.Equals(NotifyDefine.GUIDE_BATTLE_BOSS_SP_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.GUIDE_BATTLE_BOSS_SP_END))
             {
                 ApplicationControllerCenter.getInstance().guideApplicationcontroller().tryActiveGuide(
                     100015, false);
             }
-            else if (notification.Name.Equals(NotifyDefine.GUIDE_BATTLE_BIG_SKILL))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.GUIDE_BATTLE_BIG_SKILL))
             {
-                sendNotification(NotifyDefine.SHOW_BIG_SKILL_BUTTON);
+                sendNotification(ApplicationNotificationCenter.SHOW_BIG_SKILL_BUTTON);
                 ApplicationControllerCenter.getInstance().guideApplicationcontroller().tryActiveGuide(
                     100016, false);
             }
-            else if (notification.Name.Equals(NotifyDefine.GUIDE_BATTLE_BIG_SKILL_ATTACK))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.GUIDE_BATTLE_BIG_SKILL_ATTACK))
             {
                 ApplicationControllerCenter.getInstance().guideApplicationcontroller().tryActiveGuide(
                     100017, false);
             }
-            else if (notification.Name.Equals(NotifyDefine.SCENE_WINDOW_SHOWN))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.SCENE_WINDOW_SHOWN))
             {
                 int sceneType = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType();
                 // Queued system openings are not shown in scene types 2, 6 and 7. They stay queued
@@ -333,7 +333,7 @@ namespace CyviDor
                     processCachedSystemIds();
                 }
             }
-            else if (notification.Name.Equals(NotifyDefine.MULTI_ROLE_SECTION_CHANGE_START))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.MULTI_ROLE_SECTION_CHANGE_START))
             {
                 m_currentMultiRoleData = notification.Body as RoleData;
                 // A hide guide on the current section wins over a show guide on the next section.
@@ -370,7 +370,7 @@ namespace CyviDor
                     m_currentMultiRoleData = null;
                 }
             }
-            else if (notification.Name.Equals(NotifyDefine.TRY_SEND_GUIDE_START_COND))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.TRY_SEND_GUIDE_START_COND))
             {
                 string startCondActive = (string)notification.Body;
                 if (!string.IsNullOrEmpty(startCondActive))
@@ -378,7 +378,7 @@ namespace CyviDor
                     ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideStart(startCondActive);
                 }
             }
-            else if (notification.Name.Equals(NotifyDefine.TRY_SEND_GUIDE_END_COND))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.TRY_SEND_GUIDE_END_COND))
             {
                 string endCondActive = (string)notification.Body;
                 if (!string.IsNullOrEmpty(endCondActive))
@@ -386,11 +386,11 @@ namespace CyviDor
                     ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideComplete(endCondActive);
                 }
             }
-            else if (notification.Name.Equals(NotifyDefine.CG_CAN_COMPLETE))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.CG_CAN_COMPLETE))
             {
                 CGScene.completeNext = true;
             }
-            else if (notification.Name.Equals(NotifyDefine.CG_SKIP_SHOW))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.CG_SKIP_SHOW))
             {
                 if (m_view != null)
                 {
@@ -398,7 +398,7 @@ namespace CyviDor
                     m_view.showSkipMask();
                 }
             }
-            else if (notification.Name.Equals(NotifyDefine.CG_SKIP_HIDE))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.CG_SKIP_HIDE))
             {
                 if (m_view != null)
                 {
@@ -407,7 +407,7 @@ namespace CyviDor
                     m_view.hideSkip(this, "skip_cg");
                 }
             }
-            else if (notification.Name.Equals(NotifyDefine.CG_SKIP_RESTART))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.CG_SKIP_RESTART))
             {
                 // The skip mask is reset to its hidden state before it is shown again, so its
                 // callback is attached only once.
@@ -420,13 +420,13 @@ namespace CyviDor
                     m_view.showSkipMask();
                 }
             }
-            else if (notification.Name.Equals(NotifyDefine.RESET_GAME_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.RESET_GAME_NOTI))
             {
                 // After a game reset, the first-entry rules apply again.
                 m_firstEnterAnyCity = true;
                 m_firstEnterSceneMain = true;
             }
-            else if (notification.Name.Equals(NotifyDefine.GUIDE_TRIGGER_TYPE_FIRST_ENTER_SCENE_1))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.GUIDE_TRIGGER_TYPE_FIRST_ENTER_SCENE_1))
             {
                 // This handler catches the first scene trigger even when LOADING_END was missed
                 // because of load order. Scene type 2 gets no trigger here.
@@ -443,9 +443,9 @@ namespace CyviDor
                                  }
                                  else
                                  {
-                                     UIRootWrapper.instance.disableGlobalEvent(NotifyDefine.GUIDE_TRIGGER_TYPE_ISLAND_SCENE);
+                                     UIRootWrapper.instance.disableGlobalEvent(ApplicationNotificationCenter.GUIDE_TRIGGER_TYPE_ISLAND_SCENE);
                                      GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.LOCK_SCENE_EVENT, true);
-                                     CopyBagNPCItem.animationEndNoti = NotifyDefine.GUIDE_TRIGGER_TYPE_ISLAND_SCENE;
+                                     CopyBagNPCItem.animationEndNoti = ApplicationNotificationCenter.GUIDE_TRIGGER_TYPE_ISLAND_SCENE;
                                  }
                              }
                              else if (tmpSceneType != 2)
@@ -479,11 +479,11 @@ namespace CyviDor
                              }
                          }
             }
-            else if (notification.Name.Equals(NotifyDefine.GUIDE_TRIGGER_TYPE_ISLAND_SCENE))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.GUIDE_TRIGGER_TYPE_ISLAND_SCENE))
             {
                 //理论上讲孤岛的中间的场景资源不会收到反常的UI消息影响（锁定输入什么的）
                 //但是为了防止预料之外的场景载入顺序变化而导致孤岛NPC设定的一些反常状态无后续恢复而清理
-                UIRootWrapper.instance.enableGlobalEvent(NotifyDefine.GUIDE_TRIGGER_TYPE_ISLAND_SCENE);
+                UIRootWrapper.instance.enableGlobalEvent(ApplicationNotificationCenter.GUIDE_TRIGGER_TYPE_ISLAND_SCENE);
                 // Scene events are unlocked before the deferred island trigger is fired.
                 GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.LOCK_SCENE_EVENT, false);
                 int tmpSceneType = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType();
@@ -531,7 +531,7 @@ namespace CyviDor
         }
         protected void notifySystemOpen(int systemId)
         {
-            sendNotification(NotifyDefine.NEW_SYS_OPEN_NOTI, systemId);
+            sendNotification(ApplicationNotificationCenter.NEW_SYS_OPEN_NOTI, systemId);
             ApplicationControllerCenter.getInstance().guideApplicationcontroller().tryTriggerGuide(
                                         501, new object[] { systemId });
         }
@@ -659,7 +659,7 @@ namespace CyviDor
                 m_view.tips.playShowAudio();
                 // The sectioned text is used only when guide 100001 also ends on the attack-all
                 // notification. Otherwise the step text is shown as is.
-                if (m_currentStep.getGuideId() == 100001 && m_currentStep.getEndNoti().Equals(NotifyDefine.GUIDE_BATTLE_ATTACK_ALL_END))
+                if (m_currentStep.getGuideId() == 100001 && m_currentStep.getEndNoti().Equals(ApplicationNotificationCenter.GUIDE_BATTLE_ATTACK_ALL_END))
                 {
                     refreshCommonAttack100001GuideTips();
                 }
@@ -1732,7 +1732,7 @@ namespace CyviDor
                     CopyBagNPCItem tmpSpot = m_currentTarget.GetComponent<CopyBagNPCItem>();
                     if (tmpSpot != null)
                     {
-                        sendNotification(NotifyDefine.NOTI_COPYSPOT_CLICK, tmpSpot);
+                        sendNotification(ApplicationNotificationCenter.NOTI_COPYSPOT_CLICK, tmpSpot);
                         ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideComplete("GUIDE_STEP_NEXT_TEST");
                         return;
                     }
@@ -1761,7 +1761,7 @@ namespace CyviDor
             {
                 if (m_view == null)
                 {
-                    GameFunction.showMediator(NotifyDefine.GUIDE_MEDIATOR);
+                    GameFunction.showMediator(WindowMediatorNameDefine.GUIDE_MEDIATOR);
                 }
                 else
                 {
@@ -1891,7 +1891,7 @@ namespace CyviDor
             {
                 if (m_view == null)
                 {
-                    GameFunction.showMediator(NotifyDefine.GUIDE_MEDIATOR);
+                    GameFunction.showMediator(WindowMediatorNameDefine.GUIDE_MEDIATOR);
                 }
                 else
                 {
@@ -1969,7 +1969,7 @@ namespace CyviDor
             if (m_view == null)
             {
                 m_currentGuideType = GuildeType.None;
-                GameFunction.showMediator(NotifyDefine.GUIDE_MEDIATOR);
+                GameFunction.showMediator(WindowMediatorNameDefine.GUIDE_MEDIATOR);
             }
             else
             {

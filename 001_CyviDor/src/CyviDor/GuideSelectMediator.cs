@@ -32,7 +32,7 @@ namespace CyviDor
 
 		protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
 		{
-			listInnerNotifies.Add(NotificationNames.TOWER_HISTORY_NOTI);
+			listInnerNotifies.Add(ApplicationNotificationCenter.TOWER_HISTORY_NOTI);
 		}
 
 		/// <summary>
@@ -43,7 +43,7 @@ namespace CyviDor
 		{
 			// TOWER_HISTORY_NOTI is ignored while the window is hidden; when visible nothing
 			// further is done with it either.
-			if (notification.Name == NotificationNames.TOWER_HISTORY_NOTI && !isWindowVisibled())
+			if (notification.Name == ApplicationNotificationCenter.TOWER_HISTORY_NOTI && !isWindowVisibled())
 			{
 				return;
 			}

@@ -96,15 +96,15 @@ namespace CyviDor
 
 		protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
 		{
-			listInnerNotifies.Add(NotificationNames.GUIDE_TALK_START);
-			listInnerNotifies.Add(NotificationNames.GUIDE_DETAIL_0_PREPARE);
-			listInnerNotifies.Add(NotificationNames.GUIDE_DETAIL_1_PREPARE);
+			listInnerNotifies.Add(ApplicationNotificationCenter.GUIDE_TALK_START);
+			listInnerNotifies.Add(ApplicationNotificationCenter.GUIDE_DETAIL_0_PREPARE);
+			listInnerNotifies.Add(ApplicationNotificationCenter.GUIDE_DETAIL_1_PREPARE);
 		}
 
 
 		protected override void handleNotificationInner(PureMVC.Interfaces.INotification notification)
 		{
-			if (notification.Name.Equals(NotificationNames.GUIDE_TALK_START))
+			if (notification.Name.Equals(ApplicationNotificationCenter.GUIDE_TALK_START))
 			{
 				// A body that is not a GuideBag hides the window.
 				m_currentGuideBag = notification.Body as GuideBag;
@@ -132,7 +132,7 @@ namespace CyviDor
 					GameFunction.hideMediator("GUIDE_TALK_MEDIATOR");
 				}
 			}
-			else if (notification.Name.Equals(NotificationNames.GUIDE_DETAIL_0_PREPARE))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.GUIDE_DETAIL_0_PREPARE))
 			{
 				// The view is not built yet, so the id is cached. Only the last detail id is kept.
 				if (m_view == null)
@@ -144,7 +144,7 @@ namespace CyviDor
 					m_view.updateDetails(0);
 				}
 			}
-			else if (notification.Name.Equals(NotificationNames.GUIDE_DETAIL_1_PREPARE))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.GUIDE_DETAIL_1_PREPARE))
 			{
 				if (m_view == null)
 				{
@@ -215,7 +215,7 @@ namespace CyviDor
 			else
 			{
 				// Sent before the next step is shown, and only when another step exists.
-				ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideComplete(NotificationNames.GUIDE_TALK_NEXT);
+				ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideComplete(GuideNotifications.GUIDE_TALK_NEXT);
 
 				updateGuide();
 			}
@@ -281,7 +281,7 @@ namespace CyviDor
 			{
 				m_hideNoti = false;
 
-				ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideComplete(NotificationNames.GUIDE_TALK_COMPLETE);
+				ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideComplete(GuideNotifications.GUIDE_TALK_COMPLETE);
 			}
 
 			m_currentAudio = string.Empty;

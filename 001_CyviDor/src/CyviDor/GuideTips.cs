@@ -258,7 +258,7 @@ namespace CyviDor
 				// Without m_needClick, a tap after typing does nothing.
 				if (m_needClick)
 				{
-					ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideComplete(NotificationNames.GUIDE_STEP_NEXT);
+					ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideComplete(GuideNotifications.GUIDE_STEP_NEXT);
 				}
 			}
 		}

@@ -438,7 +438,7 @@ namespace CyviDor
             }
             if (m_host != null)
             {
-                return m_host.getFighter().getState() == (uint)FighterData.STATE.CINEMATIC;
+                return m_host.getFighter().getState() == PlayerStateDefine.DO_BEHAVIOUR;
             }
             return false;
         }

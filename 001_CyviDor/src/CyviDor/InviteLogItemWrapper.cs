@@ -139,7 +139,7 @@ namespace CyviDor
             if (member.type == com.bridano.v2.social.kInviteLogType.CampusInvite)
             {
                 // A grade missing from config leaves gradeName empty instead of failing.
-                CampusGradeConfigData gradeInfo = ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.TYPE_CAMPUSGRADE, member.target_campusgrade) as CampusGradeConfigData;
+                CampusGradeConfigData gradeInfo = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CAMPUS_GRADE, member.target_campusgrade) as CampusGradeConfigData;
                 string gradeName = string.Empty;
                 if(gradeInfo!=null){
                     gradeName = gradeInfo.getName();
@@ -153,7 +153,7 @@ namespace CyviDor
                 // has to exist in the battle config.
                 BattleConfigData battleData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.BATTLE, member.battle_id) as BattleConfigData;
                 CopyConfigData copyData = null;
-                if (battleData.getFightType() == BattleFightDefine.TYPE_TASK_COOP)
+                if (battleData.getFightType() == BattleConfigData.FIGHT_TYPE_ELITE_MAIN)
                 {
                     // Only the first copy in the battle's copy list decides the required level.
                     copyData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.COPY, battleData.getCopyList()[0]) as CopyConfigData;
@@ -168,7 +168,7 @@ namespace CyviDor
                         m_bottomTxt.startErrorFlash();
                     }
                 }
-               else if (battleData.getFightType() == BattleFightDefine.TYPE_SCRETE_COOP)
+               else if (battleData.getFightType() == BattleConfigData.FIGHT_TYPE_TEAM_SECRET)
                 {
                     copyData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.COPY, battleData.getCopyList()[0]) as CopyConfigData;
                     m_bottomTxt.text = string.Empty;
@@ -176,7 +176,7 @@ namespace CyviDor
                     m_btnOK.isEnabled = true;
 
                 }
-                else if (battleData.getFightType() == BattleFightDefine.PLAY_FIGHT_SECRET)
+                else if (battleData.getFightType() == BattleConfigData.FIGHT_TYPE_TEAM_SECRET)
                 {
                     int id= AppCC.instance.teamController.getCurTeamSecretBattleID();
                     // -1 means the team has no current secret battle, and then the invite stays
@@ -189,13 +189,13 @@ namespace CyviDor
                     }
 
                 }
-                else if (battleData.getFightType() == BattleFightDefine.TYPE_EVENT_COOP)
+                else if (battleData.getFightType() == BattleConfigData.FIGHT_TYPE_PVE)
                 {
                     // Event co-op looks the copy up by the invitation's copy_id, not by the
                     // battle's copy list.
                     copyData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.COPY, member.copy_id) as CopyConfigData;
                     int copyState =  AppCC.instance.copyController.getCopyState(member.copy_id);
-                    if (copyState == CopyDefine.STATE_CLOSE) {
+                    if (copyState == CopyConfigData.NOT_START) {
                         m_btnOK.isEnabled = false;
                         string errorStr = LanguageConfig.instance.getCommonString(OrderDefine.COMMON_CF_NO_OPEN);
                         m_bottomTxt.text = errorStr;
@@ -203,7 +203,7 @@ namespace CyviDor
                     }
 
                 }
-                else if (battleData.getFightType() == BattleFightDefine.TYPE_XIUXING_TEAM)
+                else if (battleData.getFightType() == BattleConfigData.FIGHT_TYPE_XIUXING)
                 {
                     // Here copy_id selects the XiuXing config. No null check is made, unlike the
                     // accept handler, which returns on null.
@@ -231,7 +231,7 @@ namespace CyviDor
 
 
                 m_gangTxt.m_content.text = ConfigDataManagerCenter.getServerMergeGangName(member.gangname, member.gangid);
-                BoatLvConfigData gangLvData=  ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.TYPE_BOAT_LV,member.ganglevel) as BoatLvConfigData;
+                BoatLvConfigData gangLvData=  ConfigDataManagerCenter.getInstance().getData(ConfigDataType.BOAT_LEVEL,member.ganglevel) as BoatLvConfigData;
 
             }
             else if (member.type == com.bridano.v2.social.kInviteLogType.BandInvite)

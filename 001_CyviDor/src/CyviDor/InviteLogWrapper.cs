@@ -99,9 +99,9 @@ namespace CyviDor
                     BattleConfigData battleData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.BATTLE, invite.battle_id) as BattleConfigData;
                     // Each check in these branches returns before the reply is sent, so a failed
                     // check leaves the invitation unanswered and still in the list.
-                    if (battleData.getFightType() == BattleFightDefine.TYPE_EVENT_COOP){
+                    if (battleData.getFightType() == BattleConfigData.FIGHT_TYPE_PVE){
                         int copyState = AppCC.instance.copyController.getCopyState(invite.copy_id);
-                        if (copyState == CopyDefine.STATE_CLOSE)
+                        if (copyState == CopyConfigData.NOT_START)
                         {
                             AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(OrderDefine.COMMON_CF_NO_OPEN), true, PromptDefine.AudioStyle.Common);
                             return;
@@ -119,7 +119,7 @@ namespace CyviDor
                             return;
                         }
                     }
-                    else if (battleData.getFightType() == BattleFightDefine.TYPE_XIUXING_TEAM)
+                    else if (battleData.getFightType() == BattleConfigData.FIGHT_TYPE_XIUXING)
                     {
                         isOpen   = AppCC.instance.myPlayerController.isSysOpen((int)global::com.bridano.v2.enm.kSysID.enmSystemID_XiuXing);
                         string tipStr = ConfigDataManagerCenter.getOpenConditonStr((int)global::com.bridano.v2.enm.kSysID.enmSystemID_XiuXing);
@@ -146,7 +146,7 @@ namespace CyviDor
                         }
                         
                     }
-                    else if (battleData.getFightType() == BattleFightDefine.TYPE_TASK_COOP)
+                    else if (battleData.getFightType() == BattleConfigData.FIGHT_TYPE_ELITE_MAIN)
                     {
                         //判断自己是否开启
                         isOpen = AppCC.instance.myPlayerController.isSysOpen((int)global::com.bridano.v2.enm.kSysID.enmSystemID_MainCopyTeam);
@@ -158,7 +158,7 @@ namespace CyviDor
                             return;
                         }
                     }
-                    else if (battleData.getFightType() == BattleFightDefine.PLAY_FIGHT_SECRET)
+                    else if (battleData.getFightType() == BattleConfigData.FIGHT_TYPE_TEAM_SECRET)
                     {
                         //判断自己是否开启
                         isOpen = AppCC.instance.myPlayerController.isSysOpen((int)global::com.bridano.v2.enm.kSysID.enmSystemID_TeamSecret);

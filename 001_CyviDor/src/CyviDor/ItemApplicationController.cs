@@ -104,7 +104,7 @@ namespace CyviDor
 		{
 			// petList is the shared m_tempList. Nothing below may call a method that clears it
 			// while the loop is running.
-			List<ClientItem> petList = this.getItemListByFuncType( (int)kFunctionTypeEnum.FUNCTION_TYPE_NORMAL_PET );
+			List<ClientItem> petList = this.getItemListByFuncType( (int)ItemConfigData.FUN_TYPE_PET );
 
 			if( m_petSortList == null )
 			{
@@ -237,7 +237,7 @@ namespace CyviDor
 		
 		public bool hasExpPet()
 		{
-			List<ClientItem> petList = this.getItemListByFuncType( (int)kFunctionTypeEnum.FUNCTION_TYPE_NORMAL_PET );
+			List<ClientItem> petList = this.getItemListByFuncType( (int)ItemConfigData.FUN_TYPE_PET );
 			
 			NPetConfigData tmpPetData = null ;
 			
@@ -514,7 +514,7 @@ namespace CyviDor
 			//装备上面的附魔
 			foreach( int embedsID in equipInfo.embeds )
 			{
-				ItemConfigData itemConfig = ConfigDataManagerCenter.getInstance().getData( (int)kGameConfigType.CONFIG_TYPE_ITEM , embedsID ) as ItemConfigData ;
+				ItemConfigData itemConfig = ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.ITEM , embedsID ) as ItemConfigData ;
 				
 				if( itemConfig == null )
 				{
@@ -607,7 +607,7 @@ namespace CyviDor
 			this.m_itemCountDic = new Dictionary<int, int>();
 			this.m_packVolomeList = new Dictionary<kPackageType, PackageVolomeVO>();
 			this.m_equipList = new Dictionary<kEquipType, ClientEquip>();
-			Dictionary<int, BaseConfigData> packConfigList = ConfigDataManagerCenter.getInstance().getDataArray((int)kGameConfigType.CONFIG_TYPE_PACKAGE);
+			Dictionary<int, BaseConfigData> packConfigList = ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigDataType.PACKAGE);
 			
 			foreach (KeyValuePair<int, BaseConfigData> item in packConfigList)
 			{
@@ -649,7 +649,7 @@ namespace CyviDor
 			m_funTypePackageDic = new Dictionary<int, int>();
 			// Only the first item of each function type sets its pack. This assumes every item
 			// with the same function type lives in the same pack.
-			Dictionary<int, BaseConfigData> itemInfoConfig = ConfigDataManagerCenter.getInstance().getDataArray((int)kGameConfigType.CONFIG_TYPE_ITEM);
+			Dictionary<int, BaseConfigData> itemInfoConfig = ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigDataType.ITEM);
 			foreach (KeyValuePair<int, BaseConfigData> item in itemInfoConfig)
 			{
 				ItemConfigData currData = (ItemConfigData)item.Value;
@@ -782,7 +782,7 @@ namespace CyviDor
 			foreach( AttrKeyValue itemInfo in newHistList.items )
 			{
 				MagicShopItemInfoConfigData tmpConfig = ConfigDataManagerCenter.getInstance().getData( 
-					(int)kGameConfigType.CONFIG_TYPE_MAGIC_SHOP_ITEM , itemInfo.key ) as MagicShopItemInfoConfigData ;
+					(int)ConfigDataType.MAGIC_SHOP_ITEM , itemInfo.key ) as MagicShopItemInfoConfigData ;
 				
 				if( tmpConfig == null )
 				{
@@ -914,7 +914,7 @@ namespace CyviDor
 				}
 
 				if( itemConfig.getFuncType() !=
-				   ( (int)kFunctionTypeEnum.FUNCTION_TYPE_LINGSHOUEQUIP ))
+				   ( (int)ItemConfigData.FUN_TYPE_LS_STONE ))
 				{
 					continue;
 				}
@@ -984,7 +984,7 @@ namespace CyviDor
 			{
 				// The talent config is loaded once, on first use, and cached for the life of the
 				// controller.
-				this.m_talantDic = CDMC.instance.getDataArray( (int)kGameConfigType.CONFIG_TYPE_BOAT_TALANT ) ;
+				this.m_talantDic = CDMC.instance.getDataArray( (int)ConfigDataType.BOAT_TALENT ) ;
 			}
 			
 			foreach( BoatTalantConfigData talantConfig in this.m_talantDic.Values )
@@ -1074,7 +1074,7 @@ namespace CyviDor
 			{
 				m_avatarConfigList = new List<RoleClothConfigData>();
 				
-				Dictionary<int , BaseConfigData> componentConfigList = CDMC.instance.getDataArray( (int)kGameConfigType.CONFIG_TYPE_AVATAR_COMPONENT );
+				Dictionary<int , BaseConfigData> componentConfigList = CDMC.instance.getDataArray( (int)ConfigDataType.AVATAR );
 				
 				int myCareer = AppCC.instance.myPlayerController.getRoleData().getCareer();
 				
@@ -1217,7 +1217,7 @@ namespace CyviDor
 			foreach( int itemID in m_equipStoneDic.Keys )
 			{
 				ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig( itemID );
-				if( itemConfig == null || itemConfig.getFuncType() != ( int )kFunctionTypeEnum.FUNCTION_TYPE_DIAMOND )
+				if( itemConfig == null || itemConfig.getFuncType() != ( int )ItemConfigData.FUN_TYPE_DIAMOND )
 				{
 					continue;
 				}
@@ -1302,7 +1302,7 @@ namespace CyviDor
 			int retNumber = int.MaxValue ;
 					 
 					
-			Dictionary<int , BaseConfigData> lsConfigDic = CDMC.instance.getDataArray( (int)kGameConfigType.CONFIG_TYPE_LING_SHOU );
+			Dictionary<int , BaseConfigData> lsConfigDic = CDMC.instance.getDataArray( (int)ConfigDataType.LINGSHOU );
 			
 			foreach( LingShouConfigData lsConfig in lsConfigDic.Values )
 			{
@@ -1514,7 +1514,7 @@ namespace CyviDor
 			info.positon.pack_type = itemConfig.getPackType();
 			
 			//这里缩写：把原来的外部调用整合进这个接口中来了。
-			if( info.pet_expSpecified && itemConfig.getFuncType() == (int)kFunctionTypeEnum.FUNCTION_TYPE_NORMAL_PET /* 11 */ )
+			if( info.pet_expSpecified && itemConfig.getFuncType() == (int)ItemConfigData.FUN_TYPE_PET /* 11 */ )
 			{
 				NPetConfigData tmpPetData = ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.NPET , info.base_id ) as NPetConfigData ;
 				
@@ -1531,7 +1531,7 @@ namespace CyviDor
 					for( int slotIndex = 0; slotIndex < info.vStone.Count; slotIndex++ )
 					{
 						NPetSlotConfigData petSlotConfigData = CDMC.instance.getData( 
-							(int)kGameConfigType.CONFIG_TYPE_N_PET_SLOT , slotIndex ) as NPetSlotConfigData ;
+							(int)ConfigDataType.NPET_SLOT , slotIndex ) as NPetSlotConfigData ;
 						
 						if( petSlotConfigData == null )
 						{
@@ -1752,7 +1752,7 @@ namespace CyviDor
 			
 			ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig( info.base_id );
 			
-			if( itemConfig.getFuncType() == (int)kFunctionTypeEnum.FUNCTION_TYPE_NORMAL_PET )
+			if( itemConfig.getFuncType() == (int)ItemConfigData.FUN_TYPE_PET )
 			{
 				NPetConfigData tmpPetData = CDMC.instance.getData( (int)ConfigDataType.NPET , info.base_id ) as NPetConfigData ;
 				//如果扔了的是攻击能力是真实宠物
@@ -1833,7 +1833,7 @@ namespace CyviDor
 		{
 			this.m_tempList.Clear();
 			
-			int curPackType = this.m_funTypePackageDic[(int)kFunctionTypeEnum.FUNCTION_TYPE_AVATAR];
+			int curPackType = this.m_funTypePackageDic[(int)ItemConfigData.FUN_TYPE_AVATAR];
 
 			List<ClientItem> list = this.m_itemPackList[ (kPackageType)curPackType ];
 			
@@ -1841,12 +1841,12 @@ namespace CyviDor
 			{
 				ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig( itemInfo.base_id );
 				
-				if( itemConfig.getFuncType() != ( int )kFunctionTypeEnum.FUNCTION_TYPE_AVATAR )
+				if( itemConfig.getFuncType() != ( int )ItemConfigData.FUN_TYPE_AVATAR )
 				{
 					continue;
 				}
 				
-				RoleClothConfigData clothConfig = ConfigDataManagerCenter.getInstance().getData( ( int )kGameConfigType.CONFIG_TYPE_AVATAR_COMPONENT , itemInfo.base_id ) as RoleClothConfigData ;
+				RoleClothConfigData clothConfig = ConfigDataManagerCenter.getInstance().getData( ( int )ConfigDataType.AVATAR , itemInfo.base_id ) as RoleClothConfigData ;
 				
 				if( clothConfig.getAvatarType() == avatarType )
 				{
@@ -2050,7 +2050,7 @@ namespace CyviDor
 			//所有宠物阶数中的最低阶数
 			EquipRankConfigData equipRank = ConfigDataManagerCenter.getEquipRankConfig( lowestType , lowestRank );
 			
-			EquipConfigData equipConfig = CDMC.instance.getData( (int)kGameConfigType.CONFIG_TYPE_EQUIP , lowestType ) as EquipConfigData ;
+			EquipConfigData equipConfig = CDMC.instance.getData( (int)ConfigDataType.EQUIP , lowestType ) as EquipConfigData ;
 			
 			int nowQuaility = equipRank.getQuailty() ;
 			
@@ -2130,7 +2130,7 @@ namespace CyviDor
 		public int getDiamondEquipPosBy( int itembaseid , kEquipType equipid )
 		{
 			int targetDiamondType = 0 ;
-			ItemConfigData itemConfig = ConfigDataManagerCenter.getInstance().getData( (int)kGameConfigType.CONFIG_TYPE_ITEM , itembaseid ) as ItemConfigData ;
+			ItemConfigData itemConfig = ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.ITEM , itembaseid ) as ItemConfigData ;
 			
 			if( itemConfig == null )
 			{
@@ -2149,7 +2149,7 @@ namespace CyviDor
 			for( int i = 0; i < info.embeds.Count ; i++ )
 			{
 				int embedsID = info.embeds[i];
-				itemConfig = ConfigDataManagerCenter.getInstance().getData( (int)kGameConfigType.CONFIG_TYPE_ITEM , embedsID ) as ItemConfigData ;
+				itemConfig = ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.ITEM , embedsID ) as ItemConfigData ;
 				
 				if( itemConfig == null )
 				{
@@ -2175,11 +2175,11 @@ namespace CyviDor
 			{
 				//以图索骥
 				ItemConfigData itemConfig = 
-					ConfigDataManagerCenter.getInstance().getData( (int)kGameConfigType.CONFIG_TYPE_ITEM , info.base_id ) as ItemConfigData ;
+					ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.ITEM , info.base_id ) as ItemConfigData ;
 				
 				int itemFuncType = itemConfig.getFuncType();
 				
-				if( itemFuncType != (int)kFunctionTypeEnum.FUNCTION_TYPE_DIAMOND )
+				if( itemFuncType != (int)ItemConfigData.FUN_TYPE_DIAMOND )
 				{
 					continue;
 				}
@@ -2209,7 +2209,7 @@ namespace CyviDor
 		
 		private bool isDiamondUpgradeSatisfy( int diamonid  , int equipDiamondID )
 		{
-			ItemConfigData itemConfig = ConfigDataManagerCenter.getInstance().getData( (int)kGameConfigType.CONFIG_TYPE_ITEM , diamonid ) as ItemConfigData ;
+			ItemConfigData itemConfig = ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.ITEM , diamonid ) as ItemConfigData ;
 			
 			if( itemConfig == null )
 			{
@@ -2230,7 +2230,7 @@ namespace CyviDor
 			if( equipDiamondID > 0 )
 			{
 				ConsumeConfigData consumeConfig = 
-					ConfigDataManagerCenter.getInstance().getData( (int)kGameConfigType.CONFIG_TYPE_CONSUME , consumeID ) as ConsumeConfigData ;
+					ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.CONSUME , consumeID ) as ConsumeConfigData ;
 				
 				if( itemConfig == null )
 				{
@@ -2369,7 +2369,7 @@ namespace CyviDor
 			}
 			
 			EquipConfigData equipConfig = 
-				ConfigDataManagerCenter.getInstance().getData( (int)kGameConfigType.CONFIG_TYPE_EQUIP , equipType ) as EquipConfigData ;
+				ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.EQUIP , equipType ) as EquipConfigData ;
 			
 			int needRank = equipConfig.getJewelNeedRank();
 			
@@ -2416,7 +2416,7 @@ namespace CyviDor
 			}
 			
 			EquipConfigData equipConfig = 
-				ConfigDataManagerCenter.getInstance().getData( (int)kGameConfigType.CONFIG_TYPE_EQUIP , equipType ) as EquipConfigData ;
+				ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.EQUIP , equipType ) as EquipConfigData ;
 			
 			int needRank = equipConfig.getStarNeedRank();
 			
@@ -2470,11 +2470,11 @@ namespace CyviDor
 				
 				DecorateTempleteConfigData curDeConfig =
 					(DecorateTempleteConfigData)ConfigDataManagerCenter.getInstance().getData(
-						(int)kGameConfigType.CONFIG_TYPE_DECORATION_TEMPLETE , 
+						(int)ConfigDataType.DECORATION_TEMPLETE , 
 						curItemConfig.getDecorateTemplete() );
 				DecorateTempleteConfigData transDeConfig =
 					(DecorateTempleteConfigData)ConfigDataManagerCenter.getInstance().getData(
-						(int)kGameConfigType.CONFIG_TYPE_DECORATION_TEMPLETE , 
+						(int)ConfigDataType.DECORATION_TEMPLETE , 
 						transItemConfig.getDecorateTemplete() );
 
 				// A transfer counts as "better" only when the target has a higher self attribute
@@ -2524,11 +2524,11 @@ namespace CyviDor
 			
 			DecorateTempleteConfigData curDeConfig =
 				(DecorateTempleteConfigData)ConfigDataManagerCenter.getInstance().getData(
-					(int)kGameConfigType.CONFIG_TYPE_DECORATION_TEMPLETE , 
+					(int)ConfigDataType.DECORATION_TEMPLETE , 
 					curItemConfig.getDecorateTemplete() );
 			DecorateTempleteConfigData transDeConfig =
 				(DecorateTempleteConfigData)ConfigDataManagerCenter.getInstance().getData(
-					(int)kGameConfigType.CONFIG_TYPE_DECORATION_TEMPLETE , 
+					(int)ConfigDataType.DECORATION_TEMPLETE , 
 					transItemConfig.getDecorateTemplete() );
 			
 			//如果两个装饰品类型不一致，则直接否定
@@ -2655,7 +2655,7 @@ namespace CyviDor
 				ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig( info.base_id );
 				DecorateTempleteConfigData deConfig = 
 					(DecorateTempleteConfigData)CDMC.instance.getData( 
-						(int)kGameConfigType.CONFIG_TYPE_DECORATION_TEMPLETE ,
+						(int)ConfigDataType.DECORATION_TEMPLETE ,
 						itemConfig.getDecorateTemplete() );
 				
 				//需要知道所有装饰品的套装情况
@@ -2718,7 +2718,7 @@ namespace CyviDor
 
 				DecorateTaoZhuangConfigData taoConfig = 
 					(DecorateTaoZhuangConfigData)CDMC.instance.getData(
-						(int) kGameConfigType.CONFIG_TYPE_DECORATION_SUIT , taoKey);
+						(int) ConfigDataType.DECORATION_SUIT , taoKey);
 			
 				if (taoConfig == null)
 				{
@@ -2761,7 +2761,7 @@ namespace CyviDor
 				ConfigDataManagerCenter.getItemConfig( item.base_id );
 			DecorateTempleteConfigData deConfig =
 				(DecorateTempleteConfigData)CDMC.instance.getData(
-					(int)kGameConfigType.CONFIG_TYPE_DECORATION_TEMPLETE , 
+					(int)ConfigDataType.DECORATION_TEMPLETE , 
 					itemConfig.getDecorateTemplete() );
 			//装饰品是哪里的
 			int type = deConfig.getDeType();
@@ -2801,11 +2801,11 @@ namespace CyviDor
 			
 			DecorateTempleteConfigData curDeConfig =
 				(DecorateTempleteConfigData)ConfigDataManagerCenter.getInstance().getData(
-					(int)kGameConfigType.CONFIG_TYPE_DECORATION_TEMPLETE , 
+					(int)ConfigDataType.DECORATION_TEMPLETE , 
 					curItemConfig.getDecorateTemplete() );
 			DecorateTempleteConfigData transDeConfig =
 				(DecorateTempleteConfigData)ConfigDataManagerCenter.getInstance().getData(
-					(int)kGameConfigType.CONFIG_TYPE_DECORATION_TEMPLETE , 
+					(int)ConfigDataType.DECORATION_TEMPLETE , 
 					transItemConfig.getDecorateTemplete() );
 			
 			
@@ -2890,7 +2890,7 @@ namespace CyviDor
 				ConfigDataManagerCenter.getItemConfig( item.base_id );
 			DecorateTempleteConfigData deConfig =
 				(DecorateTempleteConfigData)CDMC.instance.getData(
-					(int)kGameConfigType.CONFIG_TYPE_DECORATION_TEMPLETE , 
+					(int)ConfigDataType.DECORATION_TEMPLETE , 
 					itemConfig.getDecorateTemplete() );
 			
 			//装饰品是哪里的
@@ -2905,7 +2905,7 @@ namespace CyviDor
 			// level.
 			NPetSlotConfigData slotConfig = 
 				(NPetSlotConfigData)CDMC.instance.getData( 
-					(int)kGameConfigType.CONFIG_TYPE_N_PET_SLOT , type ) ;
+					(int)ConfigDataType.NPET_SLOT , type ) ;
 			
 			int needLv = slotConfig.getDecorateOpenLv();
 			
@@ -2937,7 +2937,7 @@ namespace CyviDor
 				ConfigDataManagerCenter.getItemConfig( itemInfo.base_id );
 			DecorateTempleteConfigData curDeConfig =
 				(DecorateTempleteConfigData)CDMC.instance.getData(
-					(int)kGameConfigType.CONFIG_TYPE_DECORATION_TEMPLETE , 
+					(int)ConfigDataType.DECORATION_TEMPLETE , 
 					curItemConfig.getDecorateTemplete() );
 			
 			//3、如果自带属性比已穿戴的大，则可以穿戴(套装属性不计入)
@@ -2959,7 +2959,7 @@ namespace CyviDor
 		//通过武器buff相关方法
 		public bool addWeaponBuffInfo( ClientWeaponBuff info )
 		{
-			WeaponBuffConfigData tComponent = ConfigDataManagerCenter.getInstance().getData( (int)kGameConfigType.CONFIG_TYPE_WEAPON_BUFF , info.buffid ) as WeaponBuffConfigData;
+			WeaponBuffConfigData tComponent = ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.WEAPON_BUFF , info.buffid ) as WeaponBuffConfigData;
 
 			bool newLv = false;
 
@@ -3071,7 +3071,7 @@ namespace CyviDor
 			
 			
 			Dictionary<int , BaseConfigData> refineConfigList = 
-				CDMC.instance.getDataArray( (int)kGameConfigType.CONFIG_TYPE_WEAPON_REFINE ) ;
+				CDMC.instance.getDataArray( (int)ConfigDataType.WEAPON_REFINE ) ;
 			
 			foreach( WeaponRefineConfigData refineConfig in refineConfigList.Values )
 			{
@@ -3112,7 +3112,7 @@ namespace CyviDor
 			// pkConfig causes both to be reloaded on the next call.
 			if( pkConfig == null )
 			{
-				pkConfig = CDMC.instance.getData( (int)kGameConfigType._CONFIG_TYPE_PK_POWER , 1 ) as PkPowerConfigData;
+				pkConfig = CDMC.instance.getData( (int)ConfigDataType.PK_POWER , 1 ) as PkPowerConfigData;
 				
 				configConst = ConfigDataManagerCenter.getConstConfig( 92 ) ; 
 			}
@@ -3180,10 +3180,10 @@ namespace CyviDor
 			}
 			
 			WeaponConfigData weaponConfig = 
-				ConfigDataManagerCenter.getInstance().getData( (int)kGameConfigType.CONFIG_TYPE_WEAPON , weapon.weaponid ) as WeaponConfigData;
+				ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.WEAPON , weapon.weaponid ) as WeaponConfigData;
 			
 			WeaponTempleteConfigData tmpConfig = ConfigDataManagerCenter.getInstance().getData( 
-				(int)kGameConfigType.CONFIG_TYPE_WEAPON_TEMPLETE , weaponConfig.getTemplete() ) as WeaponTempleteConfigData;
+				(int)ConfigDataType.WEAPON_TEMPLETE , weaponConfig.getTemplete() ) as WeaponTempleteConfigData;
 			
 			WeaponDuanZaoConfigData duanCofnig = 
 				ConfigDataManagerCenter.getWeaponDuanConfigBy( tmpConfig.getEnhanceTemplete() , weapon.enhance_level );
@@ -3251,10 +3251,10 @@ namespace CyviDor
 			}
 			
 			WeaponConfigData weaponConfig = 
-				ConfigDataManagerCenter.getInstance().getData( (int)kGameConfigType.CONFIG_TYPE_WEAPON , weapon.weaponid ) as WeaponConfigData;
+				ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.WEAPON , weapon.weaponid ) as WeaponConfigData;
 			
 			WeaponTempleteConfigData tmpConfig = ConfigDataManagerCenter.getInstance().getData( 
-				(int)kGameConfigType.CONFIG_TYPE_WEAPON_TEMPLETE , weaponConfig.getTemplete() ) as WeaponTempleteConfigData;
+				(int)ConfigDataType.WEAPON_TEMPLETE , weaponConfig.getTemplete() ) as WeaponTempleteConfigData;
 			
 			WeaponDuanZaoConfigData duanCofnig = 
 				ConfigDataManagerCenter.getWeaponDuanConfigBy( tmpConfig.getEnhanceTemplete() , weapon.enhance_level );
@@ -3311,10 +3311,10 @@ namespace CyviDor
 			int level = weapon.enhance_level;
 
 			WeaponConfigData weaponConfig = 
-				ConfigDataManagerCenter.getInstance().getData( (int)kGameConfigType.CONFIG_TYPE_WEAPON , weapon.weaponid ) as WeaponConfigData;
+				ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.WEAPON , weapon.weaponid ) as WeaponConfigData;
 
 			WeaponTempleteConfigData tmpConfig = ConfigDataManagerCenter.getInstance().getData( 
-				(int)kGameConfigType.CONFIG_TYPE_WEAPON_TEMPLETE , weaponConfig.getTemplete() ) as WeaponTempleteConfigData;
+				(int)ConfigDataType.WEAPON_TEMPLETE , weaponConfig.getTemplete() ) as WeaponTempleteConfigData;
 			
 			
 			WeaponDuanZaoConfigData curLvDuanConfig = 
@@ -3399,10 +3399,10 @@ namespace CyviDor
 			int level = weapon.enhance_level;
 
 			WeaponConfigData weaponConfig = 
-				ConfigDataManagerCenter.getInstance().getData( (int)kGameConfigType.CONFIG_TYPE_WEAPON , weapon.weaponid ) as WeaponConfigData;
+				ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.WEAPON , weapon.weaponid ) as WeaponConfigData;
 
 			WeaponTempleteConfigData tmpConfig = ConfigDataManagerCenter.getInstance().getData( 
-				(int)kGameConfigType.CONFIG_TYPE_WEAPON_TEMPLETE , weaponConfig.getTemplete() ) as WeaponTempleteConfigData;
+				(int)ConfigDataType.WEAPON_TEMPLETE , weaponConfig.getTemplete() ) as WeaponTempleteConfigData;
 			
 			WeaponDuanZaoConfigData curLvDuanConfig = 
 				ConfigDataManagerCenter.getWeaponDuanConfigBy( tmpConfig.getEnhanceTemplete() , level );
@@ -3492,7 +3492,7 @@ namespace CyviDor
 		public bool canStoneBeEat( int itemID , int attrIndex )
 		{
 			ItemConfigData itemConfig = 
-				(ItemConfigData)CDMC.instance.getData( (int)kGameConfigType.CONFIG_TYPE_ITEM , itemID );
+				(ItemConfigData)CDMC.instance.getData( (int)ConfigDataType.ITEM , itemID );
 			
 			//神器物品的类型
 			int itemFunType = itemConfig.getFunSubType();//attr-type
@@ -3551,10 +3551,10 @@ namespace CyviDor
 			}
 			
 			WeaponConfigData weaponConfig = 
-				ConfigDataManagerCenter.getInstance().getData( (int)kGameConfigType.CONFIG_TYPE_WEAPON , info.weaponid ) as WeaponConfigData;
+				ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.WEAPON , info.weaponid ) as WeaponConfigData;
 			
 			WeaponTempleteConfigData tmpConfig = CDMC.instance.getData( 
-				(int)kGameConfigType.CONFIG_TYPE_WEAPON_TEMPLETE , weaponConfig.getTemplete() ) as WeaponTempleteConfigData;
+				(int)ConfigDataType.WEAPON_TEMPLETE , weaponConfig.getTemplete() ) as WeaponTempleteConfigData;
 			
 			WeaponDuanZaoConfigData duanConfig = 
 				ConfigDataManagerCenter.getWeaponDuanConfigBy( tmpConfig.getEnhanceTemplete() , info.enhance_level );
@@ -3576,10 +3576,10 @@ namespace CyviDor
 			}
 			
 			WeaponConfigData tmpWeaponConfig = 
-				ConfigDataManagerCenter.getInstance().getData( (int)kGameConfigType.CONFIG_TYPE_WEAPON , weapon.weaponid ) as WeaponConfigData;
+				ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.WEAPON , weapon.weaponid ) as WeaponConfigData;
 			
 			WeaponTempleteConfigData tmpWeaponTmpConfig = CDMC.instance.getData( 
-				(int)kGameConfigType.CONFIG_TYPE_WEAPON_TEMPLETE , tmpWeaponConfig.getTemplete() ) as WeaponTempleteConfigData;
+				(int)ConfigDataType.WEAPON_TEMPLETE , tmpWeaponConfig.getTemplete() ) as WeaponTempleteConfigData;
 			
 			//品质类型相同
 			if( tmpConfig.getLevel() != tmpWeaponTmpConfig.getLevel() )
@@ -3614,10 +3614,10 @@ namespace CyviDor
 		public void addWeapon( ClientWeapon info )
 		{
 			WeaponConfigData weaponConfig = 
-				ConfigDataManagerCenter.getInstance().getData( (int)kGameConfigType.CONFIG_TYPE_WEAPON , info.weaponid ) as WeaponConfigData;
+				ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.WEAPON , info.weaponid ) as WeaponConfigData;
 			
 			WeaponTempleteConfigData tmpConfig = CDMC.instance.getData( 
-				(int)kGameConfigType.CONFIG_TYPE_WEAPON_TEMPLETE , weaponConfig.getTemplete() ) as WeaponTempleteConfigData;
+				(int)ConfigDataType.WEAPON_TEMPLETE , weaponConfig.getTemplete() ) as WeaponTempleteConfigData;
 			
 			// enhance_level is copied from enhance before the merge, so both stored and new
 			// entries carry the copied value.
@@ -3751,7 +3751,7 @@ namespace CyviDor
 				}
 				
 				WeaponConfigData weaponConfig = 
-					ConfigDataManagerCenter.getInstance().getData( (int)kGameConfigType.CONFIG_TYPE_WEAPON , info.weaponid ) as WeaponConfigData;
+					ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.WEAPON , info.weaponid ) as WeaponConfigData;
 				
 				if( info.weaponid == weaponID )
 				{
@@ -3783,7 +3783,7 @@ namespace CyviDor
 				if( unFoster )
 				{
 					WeaponConfigData weaponConfig = 
-						ConfigDataManagerCenter.getInstance().getData( (int)kGameConfigType.CONFIG_TYPE_WEAPON , info.weaponid ) as WeaponConfigData;
+						ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.WEAPON , info.weaponid ) as WeaponConfigData;
 					
 					if(	info.advanced > 0 || info.enhance > 0 )
 					{
@@ -3855,7 +3855,7 @@ namespace CyviDor
 					{
 						continue;
 					}
-					WeaponConfigData config = ConfigDataManagerCenter.getInstance().getData( (int)kGameConfigType.CONFIG_TYPE_WEAPON , tmpInfo.weaponid ) as WeaponConfigData;
+					WeaponConfigData config = ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.WEAPON , tmpInfo.weaponid ) as WeaponConfigData;
 
 					//吞噬条件
 					int checkQuality = config.getQuality() ;

@@ -678,7 +678,7 @@ namespace CyviDor
                 MessageUseItem msg = request.getRequestBody() as MessageUseItem;
                 ItemConfigData useItemCfg = ConfigDataManagerCenter.getItemConfig(msg.itemID);
                 // Clears the can-use hint for the used item. The config is assumed to exist.
-                AppCC.getInstance().uiController.clearCanUseItem(useItemCfg.getId());
+                AppCC.instance.uiController.clearCanUseItem(useItemCfg.getId());
                 // Function type 9 items give a buff. The first function value is the buff id in
                 // table 117, and its name goes into prompt 631.
                 if (useItemCfg.getFuncType() == 9)

@@ -31,15 +31,15 @@ namespace CyviDor
         }
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(NotificationName.LINGQI_NOTI);
-            listInnerNotifies.Add(NotificationName.CHAR_NUM_VALUE_CHANGE);
-            listInnerNotifies.Add(NotificationName.ROLE_ATTR_CHANGE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.LINGQI_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ROLE_ATTR_CHANGE);
         }
         protected override void handleNotificationInner(PureMVC.Interfaces.INotification notification)
         {
             // Handles the reply to an upgrade request. The guide step is raised before the
             // visibility check, so it fires even when the window is hidden.
-            if (notification.Name.Equals(NotificationName.LINGQI_NOTI))
+            if (notification.Name.Equals(ApplicationNotificationCenter.LINGQI_NOTI))
             {
                 if (m_view!= null &&m_view.m_isBigClick)
                 {
@@ -71,7 +71,7 @@ namespace CyviDor
                     m_view.updateDetails();
                 }
             }
-            else if (notification.Name.Equals(NotificationName.CHAR_NUM_VALUE_CHANGE))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE))
             {
                 if (!isWindowVisibled())
                 { return; }
@@ -83,7 +83,7 @@ namespace CyviDor
                 { return; }
                 m_view.updateDetails();
             }
-            else if (notification.Name.Equals(NotificationName.ROLE_ATTR_CHANGE))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.ROLE_ATTR_CHANGE))
             {
                 return;
             }
@@ -93,7 +93,7 @@ namespace CyviDor
             if (m_addPower == 0)
             { return; }
 
-            SendNotification(NotificationName.ADD_PK_POWER, m_addPower);
+            SendNotification(ApplicationNotificationCenter.ADD_PK_POWER, m_addPower);
             AppCC.instance.promptController.showAttrArtPromptFloatUpBox(m_attrvoList,
                     PromptDefine.AudioStyle.Item);
             m_addPower = 0;
@@ -124,7 +124,7 @@ namespace CyviDor
                 m_view.m_btnCheck.m_noticeSP.hide();
             }
 
-            SendNotification(NotificationName.GET_LINGQI_DO);
+            SendNotification(ApplicationNotificationCenter.GET_LINGQI_DO);
         }
         protected override void addEvent()
         {

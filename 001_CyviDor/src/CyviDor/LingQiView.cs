@@ -144,7 +144,7 @@ namespace CyviDor
         protected override void onInitWrapper()
         {
             base.onInitWrapper();
-            m_Dic = CDMC.instance.getDataArray(ConfigName.LINGSHOU);
+            m_Dic = CDMC.instance.getDataArray(ConfigDataType.LINGSHOU);
             foreach (TextFieldWrapper wrapper in m_spotList)
             {
                 // Spot objects must be named with their integer type; a non-numeric name throws
@@ -285,10 +285,10 @@ namespace CyviDor
                 }
 
             }
-            LingQLvConfigData configData = CDMC.instance.getData(ConfigName.LING_QI_LV, level) as LingQLvConfigData;
+            LingQLvConfigData configData = CDMC.instance.getData(ConfigDataType.LINGQI_LEVEL, level) as LingQLvConfigData;
             // Null at the highest level. Below, null turns off cost checks, hides the cost area
             // and ends the chain.
-            LingQLvConfigData nextLvData = CDMC.instance.getData(ConfigName.LING_QI_LV, level + 1) as LingQLvConfigData;
+            LingQLvConfigData nextLvData = CDMC.instance.getData(ConfigDataType.LINGQI_LEVEL, level + 1) as LingQLvConfigData;
             // Must come after oldExp is read, because reset overwrites the stored exp with -1.
             reset();
             // The exp range is inclusive. Example: range 100..199 and exp 150 give cur 50 and
@@ -312,12 +312,12 @@ namespace CyviDor
                 if (lsLevel <= level)//排除已经开启的灵兽
                 { continue; }
                 id = data.getId();
-                lingshouLv = CDMC.instance.getData(ConfigName.LING_QI_LV,lsLevel) as LingQLvConfigData;
+                lingshouLv = CDMC.instance.getData(ConfigDataType.LINGQI_LEVEL,lsLevel) as LingQLvConfigData;
                 break;
             }
             if (lingshouLv != null)//下个灵兽开启条件
             {
-                LingQConfigData nextRankData = CDMC.instance.getData(ConfigName.LING_QI, lingshouLv.getRank()) as LingQConfigData;
+                LingQConfigData nextRankData = CDMC.instance.getData(ConfigDataType.LINGQI, lingshouLv.getRank()) as LingQConfigData;
                 int innerRank = lingshouLv.getInnerRank();
                 int innerlevel = lingshouLv.getInnerLevel();
                 string innerRankStr = ConfigDataManagerCenter.getChinaNum(innerRank);
@@ -439,7 +439,7 @@ namespace CyviDor
             { m_needContain.show(); }
 
             //頭部內容
-            LingQConfigData data1 = CDMC.instance.getData(ConfigName.LING_QI,curRank) as LingQConfigData;
+            LingQConfigData data1 = CDMC.instance.getData(ConfigDataType.LINGQI,curRank) as LingQConfigData;
             m_nameTxt.m_label.text = data1.getName();
             int lightCount = configData.getLightCount();
             for (int i = 0; i < m_SpList.Count; i++)
@@ -561,18 +561,18 @@ namespace CyviDor
             m_curTimes++;
             if (m_curTimes >= MAX_COUNT)
             {
-                UIRootWrapper.instance.enableGlobalEvent(MediatorName.LING_QI_MEDIATOR);
+                UIRootWrapper.instance.enableGlobalEvent(WindowMediatorNameDefine.LING_QI_MEDIATOR);
                 return false;
             }
             RoleData roleData = AppCC.instance.myPlayerController.getRoleData();
             int slot = roleData.getLingQiSlot();
             int level = roleData.getLingQiLevel();
             int exp = roleData.getLingQiExp();
-            LingQLvConfigData configData = CDMC.instance.getData(ConfigName.LING_QI_LV, level) as LingQLvConfigData;
-            LingQLvConfigData nextLvData = CDMC.instance.getData(ConfigName.LING_QI_LV, level + 1) as LingQLvConfigData;
+            LingQLvConfigData configData = CDMC.instance.getData(ConfigDataType.LINGQI_LEVEL, level) as LingQLvConfigData;
+            LingQLvConfigData nextLvData = CDMC.instance.getData(ConfigDataType.LINGQI_LEVEL, level + 1) as LingQLvConfigData;
             if (nextLvData == null)
             {
-                UIRootWrapper.instance.enableGlobalEvent(MediatorName.LING_QI_MEDIATOR);
+                UIRootWrapper.instance.enableGlobalEvent(WindowMediatorNameDefine.LING_QI_MEDIATOR);
                 return false;
             }
             int curRank = configData.getRank();
@@ -583,7 +583,7 @@ namespace CyviDor
             int oldTotal = configData.getExpRange().m_value - configData.getExpRange().m_key ;
             if (nextRank > curRank && cur >= oldTotal)//只是灵力不满足	进阶不消耗物品
             {
-                UIRootWrapper.instance.enableGlobalEvent(MediatorName.LING_QI_MEDIATOR);
+                UIRootWrapper.instance.enableGlobalEvent(WindowMediatorNameDefine.LING_QI_MEDIATOR);
                 return false;
             }
 
@@ -591,7 +591,7 @@ namespace CyviDor
             bool isSatisfy = ConsumeUtility.isConsumeListSatisfy(consumeList);
             if (isSatisfy == false)
             {
-                UIRootWrapper.instance.enableGlobalEvent(MediatorName.LING_QI_MEDIATOR);
+                UIRootWrapper.instance.enableGlobalEvent(WindowMediatorNameDefine.LING_QI_MEDIATOR);
                 return false;
             }
             // Buttons are locked and the flags set before sending, because the reply handler reads
@@ -601,7 +601,7 @@ namespace CyviDor
             m_btnRankUp.isEnabled = false;
             m_isClick = true;
             m_isBigClick = false;
-            ApplicationFacade.getInstance().SendNotification(NotificationName.START_LINGQI_DO,0);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.START_LINGQI_DO,0);
             return true;
         }
         /// <summary>
@@ -616,7 +616,7 @@ namespace CyviDor
             int targetLv = level + 1;//要提升到的等级
             if (m_lsDic == null)
             {
-                m_lsDic = CDMC.instance.getDataArray(ConfigName.LINGSHOU);
+                m_lsDic = CDMC.instance.getDataArray(ConfigDataType.LINGSHOU);
 
             }
             foreach (BaseConfigData data in m_lsDic.Values)
@@ -633,7 +633,7 @@ namespace CyviDor
 					break;
                 }
             }
-            ApplicationFacade.getInstance().SendNotification(NotificationName.START_LINGQI_DO,0);//继续强化
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.START_LINGQI_DO,0);//继续强化
         }
         /// <summary>
         /// param must be a non-null string, since Contains is called on it. Any button on the
@@ -644,7 +644,7 @@ namespace CyviDor
             string str = param as string;
             if (str.Contains("shenghua"))
             {
-                GameFunction.hideMediator(MediatorName.LING_QI_MEDIATOR);
+                GameFunction.hideMediator(WindowMediatorNameDefine.LING_QI_MEDIATOR);
             }
         }
         public void onUIButtonWrapperClick(IUIButtonWrapper wrapper)
@@ -655,12 +655,12 @@ namespace CyviDor
                 // coin screen opens first.
                 if (this.isCoinEnough == false)
                 {
-                    ApplicationFacade.getInstance().SendNotification(NotificationName.OPEN_ATTR_GET, 9);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_ATTR_GET, 9);
                     return;
                 }
                 if (is33Enough == false)
                 {
-                    ApplicationFacade.getInstance().SendNotification(NotificationName.OPEN_ATTR_GET, 33);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_ATTR_GET, 33);
                     return;
                 }
                 m_isClick = true;
@@ -669,7 +669,7 @@ namespace CyviDor
                 // request.
                 m_curTimes= MAX_COUNT;
                 wrapper.isEnabled = false;
-                ApplicationFacade.getInstance().SendNotification(NotificationName.START_LINGQI_DO,0);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.START_LINGQI_DO,0);
             }
             else if (wrapper.Equals(m_btnCheck))
             {
@@ -686,22 +686,22 @@ namespace CyviDor
             }
             else if (wrapper.Equals(m_btn33))
             {
-                ApplicationFacade.getInstance().SendNotification(NotificationName.OPEN_ATTR_GET, 33);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_ATTR_GET, 33);
             }
             else if (wrapper.Equals(m_btnCoin))
             {
-                ApplicationFacade.getInstance().SendNotification(NotificationName.OPEN_GET_COIN);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_GET_COIN);
             }
             else if (wrapper.Equals(m_btnTen))
             {
                 if (this.isCoinEnough == false)
                 {
-                    ApplicationFacade.getInstance().SendNotification(NotificationName.OPEN_ATTR_GET, 9);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_ATTR_GET, 9);
                     return;
                 }
                 if (is33Enough == false)
                 {
-                    ApplicationFacade.getInstance().SendNotification(NotificationName.OPEN_ATTR_GET, 33);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_ATTR_GET, 33);
                     return;
                 }
                 m_isBigClick = false;
@@ -720,19 +720,19 @@ namespace CyviDor
                 }
                 // Blocks other input during the chain. Every stop path in judgeGoOnLianHun
                 // re-enables it.
-                UIRootWrapper.instance.disableGlobalEvent(MediatorName.LING_QI_MEDIATOR);
-                ApplicationFacade.getInstance().SendNotification(NotificationName.START_LINGQI_DO,m_curTimes);
+                UIRootWrapper.instance.disableGlobalEvent(WindowMediatorNameDefine.LING_QI_MEDIATOR);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.START_LINGQI_DO,m_curTimes);
             }
             else if (wrapper.Equals(m_btnRankUp))
             {
                 if (this.isCoinEnough == false)
                 {
-                    ApplicationFacade.getInstance().SendNotification(NotificationName.OPEN_ATTR_GET, 9);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_ATTR_GET, 9);
                     return;
                 }
                 if (is33Enough == false)
                 {
-                    ApplicationFacade.getInstance().SendNotification(NotificationName.OPEN_ATTR_GET, 33);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_ATTR_GET, 33);
                     return;
                 }
                 m_isBigClick = true;

@@ -167,7 +167,7 @@ namespace CyviDor
 		public void setDetails(int selectid ,int slot,bool isUpdateGet)
 		{
 			ClientLingShouInfo lingshou_temp = AppCC.instance.itemController.getLingShou(selectid);
-			LingShouConfigData m_lsData = CDMC.instance.getData(ModelType.LING_SHOU, selectid) as LingShouConfigData;
+			LingShouConfigData m_lsData = CDMC.instance.getData(237, selectid) as LingShouConfigData;
 			LingShouLvConfigData lsConfig=ConfigDataManagerCenter.getLSLvConfigBy(lingshou_temp.lingshou_id,
 			                                                                      lingshou_temp.level);
 			int itemId=lsConfig.getItemID(slot);

@@ -169,7 +169,7 @@ namespace CyviDor
 			m_actMsg = new MessageActiveLingShouReq();
 			
 			m_mySelectList = new List<ButtonHookWrapper>();
-			m_Dic = CDMC.instance.getDataArray((int)DataType.LingShou);
+			m_Dic = CDMC.instance.getDataArray((int)ConfigDataType.LINGSHOU);
 			// Without LingShou config data, initialisation stops here, before the grid, slots and
 			// button listeners are set up.
 			if (m_Dic == null)
@@ -529,7 +529,7 @@ namespace CyviDor
 			
 			
 			ClientLingShouInfo info = AppCC.instance.itemController.getLingShou(selectid);
-			LingShouConfigData config = (CDMC.instance.getData((int)DataType.LingShou, selectid)) as LingShouConfigData;
+			LingShouConfigData config = (CDMC.instance.getData((int)ConfigDataType.LINGSHOU, selectid)) as LingShouConfigData;
 			// A pet the player does not own gets a temporary info built from config level and
 			// rank, with status UNKNOW. Skill text, attributes and stars then show base values.
 			if (info == null)
@@ -643,7 +643,7 @@ namespace CyviDor
 			m_notOpenTxt.hide();
 			
 			
-			LingShouConfigData config = (CDMC.instance.getData((int)DataType.LingShou, selectid)) as LingShouConfigData;
+			LingShouConfigData config = (CDMC.instance.getData((int)ConfigDataType.LINGSHOU, selectid)) as LingShouConfigData;
 			if (config.getActiveType() == LingShouConfigData.VIP)
 			{
 				m_vipNeedTxt.show();
@@ -698,8 +698,8 @@ namespace CyviDor
 			{
 				m_notOpenTxt.show();
 				int needRankLv = config.getActiveNeedLv();
-				LingQLvConfigData lvConfig = (CDMC.instance.getData((int)DataType.LingQLevel, needRankLv)) as LingQLvConfigData;
-				LingQConfigData rankConfig = (CDMC.instance.getData((int)DataType.LingQRank, lvConfig.getRank())) as LingQConfigData;
+				LingQLvConfigData lvConfig = (CDMC.instance.getData((int)ConfigDataType.LINGQI_LEVEL, needRankLv)) as LingQLvConfigData;
+				LingQConfigData rankConfig = (CDMC.instance.getData((int)ConfigDataType.LINGQI, lvConfig.getRank())) as LingQConfigData;
 				int id = AppCC.instance.itemController.getCurUnAcitveLingShou();
 				
 				// Only the pet returned by getCurUnAcitveLingShou gets the go-to button and the
@@ -719,7 +719,7 @@ namespace CyviDor
 		
 		void setSkillInfo(ClientLingShouInfo info)
 		{
-			LingShouConfigData config = (CDMC.instance.getData((int)DataType.LingShou, info.lingshou_id)) as LingShouConfigData;
+			LingShouConfigData config = (CDMC.instance.getData((int)ConfigDataType.LINGSHOU, info.lingshou_id)) as LingShouConfigData;
 			int skillID = config.getSkill();
 			
 			// The name colour comes from the level config. The "+n" suffix is level - 1 and is
@@ -734,7 +734,7 @@ namespace CyviDor
 			}
 			
 			m_nameTxt.text = ConfigDataUtility.getColorText(colorName, nameColor);
-			ShouSkillConfigData skillData = (CDMC.instance.getData((int)DataType.ShouSkill, skillID)) as ShouSkillConfigData;
+			ShouSkillConfigData skillData = (CDMC.instance.getData((int)ConfigDataType.SHOU_SKILL, skillID)) as ShouSkillConfigData;
 			m_skillInfoTxt.m_label.text = skillData.getName();
 			m_skillInfoTxt.m_content2.text = LanguageConfig.instance.getCommonString(873, info.level);
 			string skillValue = SkillAttriWrapper.getShouAttrStr(skillID, info.level, info.rank, SkillAttriWrapper.NORMAL);
@@ -749,7 +749,7 @@ namespace CyviDor
 				m_skillIconAtlas = UIUtility.getAtlas(ResourcePath.LING_SHOU_SKILL_ICON_ATLAS);
 			}
 
-			ShouSkillConfigData data = (CDMC.instance.getData((int)DataType.ShouSkill, skillID)) as ShouSkillConfigData;
+			ShouSkillConfigData data = (CDMC.instance.getData((int)ConfigDataType.SHOU_SKILL, skillID)) as ShouSkillConfigData;
 			if (m_skillIconAtlas != null && data != null)
 			{	
 				m_skillInfoTxt.m_SP.atlas = m_skillIconAtlas;
@@ -776,7 +776,7 @@ namespace CyviDor
 			m_vipNeedTxt.hide();
 			
 			ClientLingShouInfo info = AppCC.instance.itemController.getLingShou(selectid);
-			LingShouConfigData config = (CDMC.instance.getData((int)DataType.LingShou, selectid)) as LingShouConfigData;
+			LingShouConfigData config = (CDMC.instance.getData((int)ConfigDataType.LINGSHOU, selectid)) as LingShouConfigData;
 			LingShouLvConfigData levelConfig = ConfigDataManagerCenter.getLSLvConfigBy(selectid, info.level);
 			LingShouRankConfigData rankConfig = ConfigDataManagerCenter.getLSRankConfigBy(selectid, info.rank);
 			string redColorStr = UIUtility.getRedAttriColor();

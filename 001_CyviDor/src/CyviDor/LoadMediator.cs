@@ -89,57 +89,57 @@ namespace CyviDor
 
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_PRE_ENTER_SCENE_NOTI);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_PRE_ENTER_SCENE_BACK_NOTI);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_SCENE_PART_LOAD_COMPLETE);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_TRY_QUIT_GAME);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_ENTER_BUILDING_REQUEST);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_LEAVE_BUILDING_REQUEST);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_BUILDING_DATA_PREPARED);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_BUILDING_LOAD_COMPLETE);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_LOADING_START_REQUEST);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_LOADING_LOCAL_DATA_PREPARE_END);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_LOADING_REMOTE_DATA_PREPARE_END);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_LOADING_LATE_DATA_PREPARE_END);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_EMPTY_SCENE_PREPARED);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_LOADING_HIDE);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_LOADING_SHOW);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_SHOW_BUSY_UI);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_HIDE_BUSY_UI);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_LOADING_ADD_APPEND_RES);
+            listInnerNotifies.Add(ApplicationNotificationCenter.PRE_ENTER_SCENE_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.PRE_ENTER_SCENE_BACK_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SCENE_PART_LOAD_COMPLETE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.TRY_QUIT_GAME);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ENTER_BUILDING_REQUEST);
+            listInnerNotifies.Add(ApplicationNotificationCenter.LEAVE_BUILDING_REQUEST);
+            listInnerNotifies.Add(ApplicationNotificationCenter.BUILDING_DATA_PREPARED);
+            listInnerNotifies.Add(ApplicationNotificationCenter.BUILDING_LOAD_COMPLETE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.LOADING_REQUEST);
+            listInnerNotifies.Add(ApplicationNotificationCenter.LOADING_LOCAL_DATA_PREPARE_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.LOADING_REMOTE_DATA_PREPARE_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.LOADING_LATE_DATA_PREPARE_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.EMPTY_SCENE_PREPARED);
+            listInnerNotifies.Add(ApplicationNotificationCenter.LOADING_HIDE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.LOADING_SHOW);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SHOW_BUSY_UI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.HIDE_BUSY_UI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.LOADING_ADD_APPEND_RES);
             
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_SERVER_CONNECT_FAILED);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_SERVER_DISCONNECT);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_SERVER_RECONNECTED);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_KICKED_OUT);
+            listInnerNotifies.Add(ApplicationNotificationCenter.NOTI_SERVER_CONNECT_FAILED);
+            listInnerNotifies.Add(ApplicationNotificationCenter.NOTI_SERVER_DISCONNECT);
+            listInnerNotifies.Add(ApplicationNotificationCenter.NOTI_SERVER_RECONNECTED);
+            listInnerNotifies.Add(ApplicationNotificationCenter.NOTI_KICKED_OUT);
 
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_CHAR_RELOGIN_SUCCESS);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_RESET_GAME);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_SYSTEM_MUSIC_CHANGE);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_SYSTEM_VOLUME_CHANGE);
-            listInnerNotifies.Add(NotificationDefine.NotificationAddPreEnterScene);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_RESOURCE_UPDATE_CHANGE_LOADING_BG);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_RESOURCE_UPDATE_CHANGE_LOADING_TIPS);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CHAR_RELOGIN_SUCCESS);
+            listInnerNotifies.Add(ApplicationNotificationCenter.RESET_GAME);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SYSTEM_MUSIC_CHANGE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SYSTEM_VOLUME_CHANGE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ADD_PREENTERSCENE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.RESOURCE_UPDATE_CHANGE_LOADING_BG);
+            listInnerNotifies.Add(ApplicationNotificationCenter.RESOURCE_UPDATE_CHANGE_LOADING_TIPS);
 
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_SDK_EXIT_GAME);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_SDK_USE_GAME_EXIT);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_SDK_COMMON_PAY_CANCEL);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_SDK_COMMON_PAY_FAILED);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_SDK_COMMON_PAY_SUCCESS);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_COMMON_SDK_LOGIN_SUCCESS);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_COMMON_SDK_LOGIN_FAILED);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_COMMON_SDK_LOGIN_OUT);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_COMMON_SDK_LOGIN_OUT_FAILED);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_COMMON_SDK_RELOGIN_SUCCESS);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_COMMON_SDK_RELOGIN_BACK_SUCCESS);
-            listInnerNotifies.Add(NotificationDefine.NOTIFICATION_ANTI_ADDICTION_STATE_CHANGE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SDK_EXIT_GAME);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SDK_USE_GAME_EXIT);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SDK_COMMON_PAY_CANCEL);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SDK_COMMON_PAY_FAILED);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SDK_COMMON_PAY_SUCCESS);
+            listInnerNotifies.Add(ApplicationNotificationCenter.COMMON_SDK_LOGIN_SUCCESS);
+            listInnerNotifies.Add(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED);
+            listInnerNotifies.Add(ApplicationNotificationCenter.COMMON_SDK_LOGIN_OUT);
+            listInnerNotifies.Add(ApplicationNotificationCenter.COMMON_SDK_LOGIN_OUT_FAILED);
+            listInnerNotifies.Add(ApplicationNotificationCenter.COMMON_SDK_RELOGIN_SUCCESS);
+            listInnerNotifies.Add(ApplicationNotificationCenter.COMMON_SDK_RELOGIN_BACK_SUCCESS);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ANTI_ADDICTION_STATE_CHANGE);
 
-            listInnerNotifies.Add(NotificationDefine.TEAM_COPY_LOADING_PROGRESS_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.TEAM_COPY_LOADING_PROGRESS_NOTI);
         }
 		
         public override void HandleNotification(INotification notification)
         {
-            if (notification.Name == NotificationDefine.NOTIFICATION_PRE_ENTER_SCENE_NOTI)
+            if (notification.Name == ApplicationNotificationCenter.PRE_ENTER_SCENE_NOTI)
             {
                 m_preLoadingList = notification.Body as List<PreEnterSceneVO>;
 
@@ -165,7 +165,7 @@ namespace CyviDor
                     processPreLoadingProgress(-1);
                 }
             }
-            else if (notification.Name == NotificationDefine.NOTIFICATION_PRE_ENTER_SCENE_BACK_NOTI)
+            else if (notification.Name == ApplicationNotificationCenter.PRE_ENTER_SCENE_BACK_NOTI)
             {
                 // A step completion advances the sequence only if its name is one of the listed
                 // pre-enter steps.
@@ -189,7 +189,7 @@ namespace CyviDor
                     }
                 }
             }
-            else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_LOADING_START_REQUEST))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.LOADING_REQUEST))
             {
                 LoadSceneVo vo = notification.Body as LoadSceneVo;
                 if (m_preLoadingList == null || m_preLoadingList.Count <= 0)
@@ -210,31 +210,31 @@ namespace CyviDor
                 {
                     if (vo.sceneResId == -1)
                     {
-                        doStart(vo, NotificationDefine.NOTIFICATION_LEAVE_BUILDING_START, vo.config);
+                        doStart(vo, ApplicationNotificationCenter.LEAVE_BUILDING_START, vo.config);
                     }
                     else
                     {
-                        doStart(vo, NotificationDefine.NOTIFICATION_ENTER_BUILDING_START, vo.config);
+                        doStart(vo, ApplicationNotificationCenter.ENTER_BUILDING_START, vo.config);
                     }
                 }
                 else
                 {
-                    doStart(vo, NotificationDefine.NOTIFICATION_LOADING_START, vo.config);
+                    doStart(vo, ApplicationNotificationCenter.LOADING_START, vo.config);
                 }
             }
-            else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_LOADING_REMOTE_DATA_PREPARE_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.LOADING_REMOTE_DATA_PREPARE_END))
             {
                 m_loadingRemoteDataPrepared = true;
             }
-            else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_LOADING_LOCAL_DATA_PREPARE_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.LOADING_LOCAL_DATA_PREPARE_END))
             {
                 onLoadingDataPrepared();
             }
-            else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_LOADING_LATE_DATA_PREPARE_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.LOADING_LATE_DATA_PREPARE_END))
             {
                 onLoadingLateDataPrepared();
             }
-            else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_SCENE_PART_LOAD_COMPLETE))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.SCENE_PART_LOAD_COMPLETE))
             {
                 ScenePartCharacterData data = notification.Body as ScenePartCharacterData;
                 if (data != null && ApplicationControllerCenter.getInstance().terrainApplicationController().tryInitScenePart(null, data))
@@ -251,7 +251,7 @@ namespace CyviDor
                     m_loadingState = LoadingState.LoadEnd;
                 }
             }
-            else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_BUILDING_LOAD_COMPLETE))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.BUILDING_LOAD_COMPLETE))
             {
                 SceneBuildingConfig building = notification.Body as SceneBuildingConfig;
                 if (building != null && m_loadData != null && m_loadData.loadingType == LoadSceneVo.LoadingType.Building)
@@ -266,7 +266,7 @@ namespace CyviDor
                     m_loadingState = LoadingState.LoadEnd;
                 }
             }
-            else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_TRY_QUIT_GAME))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.TRY_QUIT_GAME))
             {
                 // Quit requests within one second of the previous accepted one are dropped, so a
                 // repeated back key cannot stack reporting calls.
@@ -282,20 +282,20 @@ namespace CyviDor
                 if (myRoleData == null)
                 {
                     string empty = LanguageConfig.instance.getCommonString(2436);
-                    SdkHelperNorvefen.instance.CommitGameInfo((int)EnumGamePlayState.kEnterServer, GameCommonInfo.SERVER_ID.ToString(), GameCommonInfo.SERVER_NAME, empty, empty, empty, 0);
+                    SdkHelperNorvefen.instance.CommitGameInfo(1, GameCommonInfo.SERVER_ID.ToString(), GameCommonInfo.SERVER_NAME, empty, empty, empty, 0);
                 }
                 else
                 {
-                    SdkHelperNorvefen.instance.CommitGameInfo((int)EnumGamePlayState.kEnterServer, GameCommonInfo.SERVER_ID.ToString(), GameCommonInfo.SERVER_NAME, GameCommonInfo.MY_UID.ToString(), myRoleData.getName(), myRoleData.getLevel().ToString(), (int)myRoleData.getGold());
+                    SdkHelperNorvefen.instance.CommitGameInfo(1, GameCommonInfo.SERVER_ID.ToString(), GameCommonInfo.SERVER_NAME, GameCommonInfo.MY_UID.ToString(), myRoleData.getName(), myRoleData.getLevel().ToString(), (int)myRoleData.getGold());
                 }
 
                 showQuitWindow();
             }
-            else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_BUILDING_DATA_PREPARED))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.BUILDING_DATA_PREPARED))
             {
                 onLoadingDataPrepared();
             }
-            else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_EMPTY_SCENE_PREPARED))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.EMPTY_SCENE_PREPARED))
             {
                 // When no game connection exists, the empty scene marks a full reset rather than a
                 // scene change. The view is kept in a local variable before disposeAssets, then
@@ -324,7 +324,7 @@ namespace CyviDor
                 else
                     m_loadingState = LoadingState.PrepareEnd;
             }
-            else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_SHOW_BUSY_UI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.SHOW_BUSY_UI))
             {
 				if(m_busyView == null)
 				{
@@ -369,7 +369,7 @@ namespace CyviDor
 					}
 				}
             }
-            else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_HIDE_BUSY_UI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.HIDE_BUSY_UI))
             {
 				// The id is reset so that the next busy message always redraws its label, even if
 				// it has the same id as before.
@@ -380,17 +380,17 @@ namespace CyviDor
 				}
                    
             }
-            else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_LOADING_HIDE))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.LOADING_HIDE))
             {
                 hideFullLoader();
             }
-            else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_LOADING_SHOW))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.LOADING_SHOW))
             {
                 // A null body means the loader is shown without the logo background.
                 bool showLogo = (notification.Body == null) ? false : (bool)notification.Body;
                 showFullLoader(showLogo);
             }
-            else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_LOADING_ADD_APPEND_RES))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.LOADING_ADD_APPEND_RES))
             {
                 if (m_loadData != null)
                 {
@@ -408,7 +408,7 @@ namespace CyviDor
                     }
                 }
             }
-            else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_SERVER_CONNECT_FAILED))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.NOTI_SERVER_CONNECT_FAILED))
             {
                 // 防止断线重连时发生状态切换
                 if (GameCommonInfo.bGameConnected)
@@ -416,7 +416,7 @@ namespace CyviDor
                     string url = string.Empty;
                     bool status = updater.GetInstance().RequestMaintenanceNotice(ref url);
 
-                    sendNotification(NotificationDefine.NOTIFICATION_PAUSE_BATTLE);
+                    sendNotification(ApplicationNotificationCenter.PAUSE_BATTLE);
                     ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
 
                     if (status)
@@ -427,7 +427,7 @@ namespace CyviDor
                             // The prompt param is this notification's name. onPromptResponse uses
                             // it to choose between a reconnect on OK and a reset on Cancel.
                             ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(692),
-                                string.Empty, NotificationDefine.NOTIFICATION_SERVER_CONNECT_FAILED, PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
+                                string.Empty, ApplicationNotificationCenter.NOTI_SERVER_CONNECT_FAILED, PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
                         }
                         else
                         {
@@ -439,21 +439,21 @@ namespace CyviDor
                     {
                         StatisticsVo.send(29);
                         ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(692),
-                            string.Empty, NotificationDefine.NOTIFICATION_SERVER_CONNECT_FAILED, PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
+                            string.Empty, ApplicationNotificationCenter.NOTI_SERVER_CONNECT_FAILED, PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
                     }
                 }
             }
-            else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_SERVER_DISCONNECT))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.NOTI_SERVER_DISCONNECT))
             {
-                this.SendNotification(NotificationDefine.POST_STATISTICS_PAUSE_ACCOUNT);
+                this.SendNotification(ApplicationNotificationCenter.POST_STATISTICS_PAUSE_ACCOUNT);
                 StatisticsVo.send(26);
 
-                sendNotification(NotificationDefine.NOTIFICATION_PAUSE_BATTLE);
+                sendNotification(ApplicationNotificationCenter.PAUSE_BATTLE);
                 ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
                 ApplicationControllerCenter.getInstance().promptApplicationController().showPromptGuideBoxBlock(LanguageConfig.instance.getCommonString(690), PromptDefine.AudioStyle.Common);
-                sendNotification(NotificationDefine.NOTIFICATION_DISCONNEST_ONLINE_NOTI, null);
+                sendNotification(ApplicationNotificationCenter.DISCONNEST_ONLINE_NOTI, null);
             }
-            else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_SERVER_RECONNECTED))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.NOTI_SERVER_RECONNECTED))
             {
                 this.SendNotification("POST_STATISTICS_LOGIN_ACCOUNT");
                 // A full character re-login is done only for a logged-in player with a valid id
@@ -465,7 +465,7 @@ namespace CyviDor
                 {
                     StatisticsVo.send(27, 1);
                     m_reconnecting = true;
-                    sendNotification(NotificationDefine.NOTIFICATION_CHAR_LOGIN_IN_DO, null, string.Empty);
+                    sendNotification(ApplicationNotificationCenter.CHAR_LOGIN_IN_DO, null, string.Empty);
                 }
                 else
                 {
@@ -476,30 +476,30 @@ namespace CyviDor
                     // recorded and the player was not kicked.
                     if (GameCommonInfo.bGameConnected && !ApplicationControllerCenter.getInstance().keepConnectionApplicationController().bKicked())
                     {
-                        sendNotification(NotificationDefine.NOTIFICATION_RESUME_BATTLE);
+                        sendNotification(ApplicationNotificationCenter.RESUME_BATTLE);
                         ApplicationControllerCenter.getInstance().promptApplicationController().showPromptGuideBoxImmediately(LanguageConfig.instance.getCommonString(689), false, PromptDefine.AudioStyle.Common);
-                        sendNotification(NotificationDefine.NOTIFICATION_SERVER_RECONNECTED_ROLE_SELECT);
+                        sendNotification(ApplicationNotificationCenter.NOTI_SERVER_RECONNECTED_ON_ROLE_SELECT);
                     }
                 }
             }
-            else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_KICKED_OUT))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.NOTI_KICKED_OUT))
             {
                 if (GameCommonInfo.bGameConnected)
                 {
-                    ApplicationFacade.getInstance().SendNotification(NotificationDefine.POST_STATISTICS_LOGOUT_ACCOUNT, true);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.POST_STATISTICS_LOGOUT_ACCOUNT, true);
                 }
 
                 // The body must be a boxed int; any other payload throws on the cast.
                 int reason = (int)notification.Body;
-                sendNotification(NotificationDefine.NOTIFICATION_PAUSE_BATTLE);
+                sendNotification(ApplicationNotificationCenter.PAUSE_BATTLE);
                 ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
 
                 // Reason 1 selects one kick message; every other reason shares the second.
                 int msgId = (reason == 1) ? 688 : 691;
                 ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(msgId),
-                    string.Empty, NotificationDefine.NOTIFICATION_KICKED_OUT, PromptDefine.ButtonStyle.Ok, this, PromptDefine.AudioStyle.Confirm);
+                    string.Empty, ApplicationNotificationCenter.NOTI_KICKED_OUT, PromptDefine.ButtonStyle.Ok, this, PromptDefine.AudioStyle.Confirm);
             }
-            else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_CHAR_RELOGIN_SUCCESS))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.CHAR_RELOGIN_SUCCESS))
             {
                 // Re-login successes that are not caused by a server reconnect are ignored here.
                 if (m_reconnecting)
@@ -508,43 +508,43 @@ namespace CyviDor
                     
                     if (!ApplicationControllerCenter.getInstance().keepConnectionApplicationController().bKicked())
                     {
-                        sendNotification(NotificationDefine.NOTIFICATION_RESUME_BATTLE);
+                        sendNotification(ApplicationNotificationCenter.RESUME_BATTLE);
                         ApplicationControllerCenter.getInstance().keepConnectionApplicationController().completeReconnectServer();
                         ApplicationControllerCenter.getInstance().promptApplicationController().showPromptGuideBoxImmediately(LanguageConfig.instance.getCommonString(689), false, PromptDefine.AudioStyle.Common);
 
                         ApplicationControllerCenter.getInstance().guideApplicationcontroller().tryReShowCurrentGuide();
 
                         ApplicationControllerCenter.getInstance().relayServerApplicationcontroller().closeConnection();
-                        sendNotification(NotificationDefine.NOTIFICATION_BACK_ONLINE_NOTI, null);
+                        sendNotification(ApplicationNotificationCenter.BACK_ONLINE_NOTI, null);
                     }
                 }
             }
-            else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_RESET_GAME))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.RESET_GAME))
             {
                 if (GameCommonInfo.bGameConnected)
                 {
-                    ApplicationFacade.getInstance().SendNotification(NotificationDefine.POST_STATISTICS_LOGOUT_ACCOUNT, true);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.POST_STATISTICS_LOGOUT_ACCOUNT, true);
                 }
                 // Pending next-frame calls are dropped so that nothing queued from the running
                 // game runs during the reset chain, which queues its own steps.
                 GlobalTimer.getInstance().clearNextFrameExecutes();
                 ApplicationControllerCenter.getInstance().windowApplicationController().closeShownWindows(onCloseAllWindowOnResetGame);
             }
-            else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_SYSTEM_MUSIC_CHANGE))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.SYSTEM_MUSIC_CHANGE))
             {
                 // Music changes scale only the bgm channel. The general volume in the next branch
                 // scales env, ui and effect together.
                 float value = (float)notification.Body;
                 ApplicationControllerCenter.getInstance().audioApplicationController().setPlayerVolumeScale("bgm", value);
             }
-            else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_SYSTEM_VOLUME_CHANGE))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.SYSTEM_VOLUME_CHANGE))
             {
                 float value = (float)notification.Body;
                 ApplicationControllerCenter.getInstance().audioApplicationController().setPlayerVolumeScale("env", value);
 				ApplicationControllerCenter.getInstance().audioApplicationController().setPlayerVolumeScale("ui", value);
 				ApplicationControllerCenter.getInstance().audioApplicationController().setPlayerVolumeScale("effect", value);
             }
-            else if (notification.Name.Equals(NotificationDefine.NotificationAddPreEnterScene))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.ADD_PREENTERSCENE))
             {
                 // A new pre-enter step is inserted before the last entry, so the last step keeps
                 // its place. A step whose notification name is already listed is ignored.
@@ -562,7 +562,7 @@ namespace CyviDor
                     m_preLoadingList.Insert(count - 1, vo);
                 }
             }
-            else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_RESOURCE_UPDATE_CHANGE_LOADING_BG))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.RESOURCE_UPDATE_CHANGE_LOADING_BG))
             {
                 if (m_fullLoaderView == null)
                 {
@@ -576,7 +576,7 @@ namespace CyviDor
 
                 m_fullLoaderView.randomImageBackground();
             }
-            else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_RESOURCE_UPDATE_CHANGE_LOADING_TIPS))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.RESOURCE_UPDATE_CHANGE_LOADING_TIPS))
             {
                 if (m_fullLoaderView == null)
                 {
@@ -590,27 +590,27 @@ namespace CyviDor
 
                 m_fullLoaderView.randomTips();
              }
-             else if(notification.Name.Equals(NotificationDefine.NOTIFICATION_SDK_EXIT_GAME))
+             else if(notification.Name.Equals(ApplicationNotificationCenter.SDK_EXIT_GAME))
              {
                   Application.Quit();
              }
-             else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_SDK_USE_GAME_EXIT))
+             else if (notification.Name.Equals(ApplicationNotificationCenter.SDK_USE_GAME_EXIT))
              {
                  showQuitWindow();
              }
-             else if (notification.Name.Equals(NotificationDefine.NOTIFICATION_SDK_COMMON_PAY_CANCEL)||
-                 notification.Name.Equals(NotificationDefine.NOTIFICATION_SDK_COMMON_PAY_FAILED) || 
-                 notification.Name.Equals(NotificationDefine.NOTIFICATION_SDK_COMMON_PAY_SUCCESS)||
-                 notification.Name.Equals(NotificationDefine.NOTIFICATION_COMMON_SDK_LOGIN_SUCCESS)||
-                 notification.Name.Equals(NotificationDefine.NOTIFICATION_COMMON_SDK_LOGIN_FAILED)||
-                 notification.Name.Equals(NotificationDefine.NOTIFICATION_COMMON_SDK_LOGIN_OUT)||
-                 notification.Name.Equals(NotificationDefine.NOTIFICATION_COMMON_SDK_LOGIN_OUT_FAILED)||
-                 notification.Name.Equals(NotificationDefine.NOTIFICATION_COMMON_SDK_RELOGIN_SUCCESS)||
-                 notification.Name.Equals(NotificationDefine.NOTIFICATION_COMMON_SDK_RELOGIN_BACK_SUCCESS))
+             else if (notification.Name.Equals(ApplicationNotificationCenter.SDK_COMMON_PAY_CANCEL)||
+                 notification.Name.Equals(ApplicationNotificationCenter.SDK_COMMON_PAY_FAILED) || 
+                 notification.Name.Equals(ApplicationNotificationCenter.SDK_COMMON_PAY_SUCCESS)||
+                 notification.Name.Equals(ApplicationNotificationCenter.COMMON_SDK_LOGIN_SUCCESS)||
+                 notification.Name.Equals(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED)||
+                 notification.Name.Equals(ApplicationNotificationCenter.COMMON_SDK_LOGIN_OUT)||
+                 notification.Name.Equals(ApplicationNotificationCenter.COMMON_SDK_LOGIN_OUT_FAILED)||
+                 notification.Name.Equals(ApplicationNotificationCenter.COMMON_SDK_RELOGIN_SUCCESS)||
+                 notification.Name.Equals(ApplicationNotificationCenter.COMMON_SDK_RELOGIN_BACK_SUCCESS))
              {
                  UIRootWrapper.instance.flagRefreshScreenSize();   
              }
-             else if (notification.Name == NotificationDefine.NOTIFICATION_ANTI_ADDICTION_STATE_CHANGE)
+             else if (notification.Name == ApplicationNotificationCenter.ANTI_ADDICTION_STATE_CHANGE)
              {
                  // Play-time prompts are shown only while the feature is enabled. State 4 uses the
                  // MAINTENANCE_NOTI param, so confirming it quits the application. Other states
@@ -638,7 +638,7 @@ namespace CyviDor
                          ts, string.Empty, "MAINTENANCE_NOTI", PromptDefine.ButtonStyle.Ok, this, PromptDefine.AudioStyle.Confirm);
                  } 
              }
-            else if (notification.Name == NotificationDefine.TEAM_COPY_LOADING_PROGRESS_NOTI)
+            else if (notification.Name == ApplicationNotificationCenter.TEAM_COPY_LOADING_PROGRESS_NOTI)
             {
                 if (m_teamLoadView == null)
                     return;
@@ -800,7 +800,7 @@ namespace CyviDor
 
         protected void doResetGameOnNextFrame()
         {
-            ApplicationFacade.instance.SendNotification(NotificationDefine.NOTIFICATION_RESET_GAME_NOTI);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.RESET_GAME_NOTI);
 
             if (m_teamLoadView != null)
             {
@@ -952,7 +952,7 @@ namespace CyviDor
             ApplicationControllerCenter.getInstance().myPlayerApplicationController().resetKeyState();
 
             //确认开启控制台
-            ApplicationFacade.getInstance().SendNotification(NotificationDefine.NOTIFICATION_ENABLE_CONTROLPANEL);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ENABLE_CONTROLPANEL);
         }
 
         protected string getAudioByLoaderStyle(FullScreenLoaderView.LoaderStyle style)
@@ -1044,9 +1044,9 @@ namespace CyviDor
                 return;
             }
 
-            if (m_loadData.loadingType == LoadSceneVo.LoadingType.None)
+            if (m_loadData.loadingType == LoadSceneVo.LoadingType.Level)
             {
-                sendNotification(NotificationDefine.NOTIFICATION_LOAD_SCENE_SUCCESS);
+                sendNotification(ApplicationNotificationCenter.LOAD_SCENE_SUCCESS);
             }
             else
             {
@@ -1112,7 +1112,7 @@ namespace CyviDor
                     break;
                 case LoadingState.ActiveEnd:
                     m_loadingState = LoadingState.PrepareWait;
-                    sendNotification(NotificationDefine.NOTIFICATION_LOADING_ACTIVATED, ((m_loadData != null) ? m_loadData.config : null));
+                    sendNotification(ApplicationNotificationCenter.LOADING_ACTIVATED, ((m_loadData != null) ? m_loadData.config : null));
                     break;
                 case LoadingState.PrepareWait:
                     // The null-vo case from the pre-enter path stops here. It has nothing to
@@ -1260,11 +1260,11 @@ namespace CyviDor
 
             m_loadingState = LoadingState.PrepareNow;
 
-            sendNotification(NotificationDefine.NOTIFICATION_NPC_EVENT_ALL_END);
+            sendNotification(ApplicationNotificationCenter.NPC_EVENT_ALL_END);
 
             // Only None-type loads (full scene switches) clear the world and pass through
             // EmptyScene or a preloaded level. Every other type goes straight to PrepareEnd.
-            if (m_loadData.loadingType == LoadSceneVo.LoadingType.None)
+            if (m_loadData.loadingType == LoadSceneVo.LoadingType.Level)
             {
                 GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.LOCK_CAMERA_RESET, false);
                 GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.LOCK_SCENE_EVENT, true);
@@ -1610,7 +1610,7 @@ namespace CyviDor
                 }
                 else
                 {
-                    sendNotification(NotificationDefine.NOTIFICATION_LOADING_REMOTE_DATA_PREPARE_REQUEST, m_loadData.config);
+                    sendNotification(ApplicationNotificationCenter.LOADING_REMOTE_DATA_PREPARE_REQUEST, m_loadData.config);
                 }
             }
             else if (m_loadData.loadingType == LoadSceneVo.LoadingType.Prefab)
@@ -1619,7 +1619,7 @@ namespace CyviDor
             }
             else
             {
-                sendNotification(NotificationDefine.NOTIFICATION_LOADING_REMOTE_DATA_PREPARE_REQUEST, m_loadData.config);
+                sendNotification(ApplicationNotificationCenter.LOADING_REMOTE_DATA_PREPARE_REQUEST, m_loadData.config);
             }
         }
 
@@ -1631,7 +1631,7 @@ namespace CyviDor
             }
             m_loadingState = LoadingState.LoadDataNow;
 			profileInfo();          
-            sendNotification(NotificationDefine.NOTIFICATION_LOADING_LOCAL_DATA_PREPARE_REQUEST, m_loadData.config);
+            sendNotification(ApplicationNotificationCenter.LOADING_LOCAL_DATA_PREPARE_REQUEST, m_loadData.config);
         }
 
         protected void doPrepareLateData()
@@ -1642,7 +1642,7 @@ namespace CyviDor
             }
             m_loadingState = LoadingState.LoadLateDataNow;
 			profileInfo();
-            sendNotification(NotificationDefine.NOTIFICATION_LOADING_LATE_DATA_PREPARE_REQUEST, m_loadData.config);
+            sendNotification(ApplicationNotificationCenter.LOADING_LATE_DATA_PREPARE_REQUEST, m_loadData.config);
         }
 
         protected void doFinishLoading(bool forced = false)
@@ -1761,7 +1761,7 @@ namespace CyviDor
                 doResetQuitViewButtonState();
             }
 
-            sendNotification(NotificationDefine.NOTIFICATION_LOADING_END, loadConfig);
+            sendNotification(ApplicationNotificationCenter.LOADING_END, loadConfig);
 
             GameCommonInfo.fLoadAllEnd = DateTime.Now;
             // Timing breakdown in milliseconds, taken from timestamps set across the cycle.
@@ -1969,7 +1969,7 @@ namespace CyviDor
                     }
 
                     preloadIndex++;
-                    sendNotification(NotificationDefine.NOTIFICATION_ENTER_MAIN_CITY, vo.sceneId);
+                    sendNotification(ApplicationNotificationCenter.ENTER_MAIN_CITY, vo.sceneId);
                 }
                 else
                 {
@@ -2013,7 +2013,7 @@ namespace CyviDor
                     }
 
                     preloadIndex++;
-                    sendNotification(NotificationDefine.NOTIFICATION_ENTER_MAIN_CITY, vo.sceneId);
+                    sendNotification(ApplicationNotificationCenter.ENTER_MAIN_CITY, vo.sceneId);
                 }
                 else
                 {
@@ -2141,9 +2141,9 @@ namespace CyviDor
                     // would produce a network message.
                     m_teamLoadProgress = percent;
                     // 推送加载进度
-                    sendNotification(NotificationDefine.NOTIFICATION_TEAM_COPY_LOADING_PROGRESS_DO, m_teamLoadProgress);
+                    sendNotification(ApplicationNotificationCenter.TEAM_COPY_LOADING_PROGRESS_DO, m_teamLoadProgress);
                     // 加载组队进度UI显示
-                    sendNotification(NotificationDefine.NOTIFICATION_TEAM_COPY_LOADING_PROGRESS_NOTI, m_teamLoadProgress);
+                    sendNotification(ApplicationNotificationCenter.TEAM_COPY_LOADING_PROGRESS_NOTI, m_teamLoadProgress);
                 }
             }
         }
@@ -2164,8 +2164,8 @@ namespace CyviDor
                 // 根据进入门的百分比推送更新
                 m_teamLoadProgress = 100;
                 // Completion always reports 100 to the team, whatever the last step was.
-                sendNotification(NotificationDefine.NOTIFICATION_TEAM_COPY_LOADING_PROGRESS_DO, m_teamLoadProgress);
-                sendNotification(NotificationDefine.NOTIFICATION_TEAM_COPY_LOADING_PROGRESS_NOTI, m_teamLoadProgress);
+                sendNotification(ApplicationNotificationCenter.TEAM_COPY_LOADING_PROGRESS_DO, m_teamLoadProgress);
+                sendNotification(ApplicationNotificationCenter.TEAM_COPY_LOADING_PROGRESS_NOTI, m_teamLoadProgress);
             }
         }
 
@@ -2315,14 +2315,14 @@ namespace CyviDor
             // Prompt params are notification names set when each prompt was shown. A null param
             // comes from prompts that need no response.
             string notification = (string)param;
-            if (notification.Equals(NotificationDefine.NOTIFICATION_KICKED_OUT))
+            if (notification.Equals(ApplicationNotificationCenter.NOTI_KICKED_OUT))
             {
                 if (buttonStyle == PromptDefine.ButtonStyle.Ok)
                 {
-                    sendNotification(NotificationDefine.NOTIFICATION_RESET_GAME, null);
+                    sendNotification(ApplicationNotificationCenter.RESET_GAME, null);
                 }
             }
-            else if (notification.Equals(NotificationDefine.NOTIFICATION_SERVER_CONNECT_FAILED))
+            else if (notification.Equals(ApplicationNotificationCenter.NOTI_SERVER_CONNECT_FAILED))
             {
                 if (buttonStyle == PromptDefine.ButtonStyle.Ok)
                 {
@@ -2331,12 +2331,12 @@ namespace CyviDor
                 }
                 else
                 {
-                    sendNotification(NotificationDefine.NOTIFICATION_RESET_GAME);
+                    sendNotification(ApplicationNotificationCenter.RESET_GAME);
                 }
             }
-            else if (notification.Equals(NotificationDefine.NOTIFICATION_RESET_GAME))
+            else if (notification.Equals(ApplicationNotificationCenter.RESET_GAME))
             {
-                sendNotification(NotificationDefine.NOTIFICATION_RESET_GAME);
+                sendNotification(ApplicationNotificationCenter.RESET_GAME);
             }
             else if (notification.Equals("MAINTENANCE_NOTI"))
             {

@@ -75,7 +75,7 @@ namespace CyviDor
                 setWrapper.m_btnFun.addListener(this);
                 // The key has to compare equal to "award" for onUIButtonWrapperClick to route the
                 // click as a claim.
-                setWrapper.m_btnFun.buttonKey = "award".combine();
+                setWrapper.m_btnFun.buttonKey = StringUtils.combine("award");
                 // The config ID is the button param, and the click handler sends it as the ID to
                 // claim.
                 setWrapper.m_btnFun.setParam(loginConfig.getId());

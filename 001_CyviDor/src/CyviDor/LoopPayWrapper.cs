@@ -160,7 +160,7 @@ namespace CyviDor
                 str = LanguageConfig.instance.getCommonString(LanguageConfig.HtmlKeys.LoopPayDesc2);
             }
             m_PBExp.m_label1.text = str;
-            m_PBExp.setLableText(totleDay.ToString().combine("/", m_loopDay.ToString()));
+            m_PBExp.setLableText(StringUtils.combine(totleDay.ToString(), "/", m_loopDay.ToString()));
 
 
 

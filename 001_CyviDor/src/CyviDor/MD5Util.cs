@@ -1,4 +1,5 @@
-// Project class (written from its callers): MD5 hex digests of a text (UTF-8) and of a file, in lower-case hex.
+// Project class (written from its callers): MD5 hex digests of a text (UTF-8) and of a file, in lower-case hex;
+// the protected-text helpers refuse (see below).
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
@@ -22,6 +23,23 @@ namespace CyviDor
 			{
 				return toHex(md5.ComputeHash(stream));
 			}
+		}
+
+		// The protected-text format that EncryptUtil reads (downloaded .kcfg files) hides the game's own
+		// config text, so it is not rebuilt: no text is taken as protected, and the prefix helpers refuse.
+		public static bool ValidateValue(string input)
+		{
+			return false;
+		}
+
+		public static string AddMD5Profix(string input)
+		{
+			throw new System.NotSupportedException("protected text is not rebuilt");
+		}
+
+		public static string RemoveMD5Profix(string input)
+		{
+			throw new System.NotSupportedException("protected text is not rebuilt");
 		}
 
 		private static string toHex(byte[] hash)

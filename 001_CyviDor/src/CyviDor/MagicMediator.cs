@@ -60,21 +60,21 @@ namespace CyviDor
 
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(NotifyListenerEnum.TRY_MAGIC_UNLOCK_BOX);
-            listInnerNotifies.Add(NotifyListenerEnum.TRY_NPC_TALK_MAGIC);
-            listInnerNotifies.Add(NotifyListenerEnum.OPEN_GET_COIN);
-            listInnerNotifies.Add(NotifyListenerEnum.OPEN_MAGIC_BY_ID);
-            listInnerNotifies.Add(NotifyListenerEnum.OPEN_MAGIC_LOCATE_BY_ID);
-            listInnerNotifies.Add(NotifyListenerEnum.OPEN_MAGIC_BY_VO);
-            listInnerNotifies.Add(NotifyListenerEnum.SET_MAGIC_CHUAN_SONG_DATE);
-            listInnerNotifies.Add(NotifyListenerEnum.USE_MAGIC_END);
-            listInnerNotifies.Add(NotifyListenerEnum.CHAR_NUM_VALUE_CHANGE);
-            listInnerNotifies.Add(NotifyListenerEnum.CD_INFO_NOTI);
-            listInnerNotifies.Add(NotifyListenerEnum.MAGIC_USE_TIMES_NOTI);
-            listInnerNotifies.Add(NotifyListenerEnum.ROLE_BUFF_NOTI);
-            listInnerNotifies.Add(NotifyListenerEnum.ROLE_BUFF_DELETE_NOTI);
-            listInnerNotifies.Add(NotifyListenerEnum.SKIP_DAY_NOTI);
-            listInnerNotifies.Add(NotifyListenerEnum.END_CD_COUNT_DONW);
+            listInnerNotifies.Add(ApplicationNotificationCenter.TRY_MAGIC_UNLOCK_BOX);
+            listInnerNotifies.Add(ApplicationNotificationCenter.TRY_NPC_TALK_MAGIC);
+            listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_GET_COIN);
+            listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_MAGIC_BY_ID);
+            listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_MAGIC_LOCATE_BY_ID);
+            listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_MAGIC_BY_VO);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SET_MAGIC_CHUAN_SONG_DATE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.USE_MAGIC_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CD_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.MAGIC_USE_TIMES_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ROLE_BUFF_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ROLE_BUFF_DELETE_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SKIP_DAY_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.END_CD_COUNT_DONW);
         }
 
         /// <summary>
@@ -133,12 +133,12 @@ namespace CyviDor
                 }
             }
 
-            ApplicationFacade.getInstance().SendNotification(NotifyListenerEnum.OPEN_MAGIC_LOCATE_BY_ID, mgID);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_MAGIC_LOCATE_BY_ID, mgID);
         }
 
         protected override void handleNotificationInner(INotification notification)
         {
-            if (NotifyListenerEnum.OPEN_MAGIC_BY_ID == notification.Name)
+            if (ApplicationNotificationCenter.OPEN_MAGIC_BY_ID == notification.Name)
             {
                 // Body must format as an integer or int.Parse throws. A missing config row makes
                 // magicData null and throws on the next line.
@@ -156,7 +156,7 @@ namespace CyviDor
 
                 GameFunction.showMediator("MAGIC_MEDIATOR");
             }
-            else if (NotifyListenerEnum.OPEN_MAGIC_LOCATE_BY_ID == notification.Name)
+            else if (ApplicationNotificationCenter.OPEN_MAGIC_LOCATE_BY_ID == notification.Name)
             {
                 m_selectMgID = int.Parse(notification.Body.ToString());
                 m_locateMagic = true;
@@ -170,10 +170,10 @@ namespace CyviDor
 
                 GameFunction.showMediator("MAGIC_MEDIATOR");
             }
-            else if (NotifyListenerEnum.OPEN_GET_COIN == notification.Name)
+            else if (ApplicationNotificationCenter.OPEN_GET_COIN == notification.Name)
             {
             }
-            else if (NotifyListenerEnum.OPEN_MAGIC_BY_VO == notification.Name)
+            else if (ApplicationNotificationCenter.OPEN_MAGIC_BY_VO == notification.Name)
             {
                 // m_value > 0 opens the window normally. Zero or a negative value opens it in
                 // locate mode.
@@ -189,7 +189,7 @@ namespace CyviDor
                 }
                 GameFunction.showMediator("MAGIC_MEDIATOR");
             }
-            else if (NotifyListenerEnum.TRY_MAGIC_UNLOCK_BOX == notification.Name)
+            else if (ApplicationNotificationCenter.TRY_MAGIC_UNLOCK_BOX == notification.Name)
             {
                 m_unlockMagicBoxNPCID = 0;
                 // Explicit unbox: the body must be a boxed int, or this throws. Clearing the NPC
@@ -199,7 +199,7 @@ namespace CyviDor
                 m_selectMgID = MagicConfigData.mg_unlock;
                 GameFunction.showMediator("MAGIC_MEDIATOR");
             }
-            else if (NotifyListenerEnum.TRY_NPC_TALK_MAGIC == notification.Name)
+            else if (ApplicationNotificationCenter.TRY_NPC_TALK_MAGIC == notification.Name)
             {
                 KeyValueVO keyValue = notification.Body as KeyValueVO;
                 m_talkNpcID = keyValue.m_key;
@@ -215,7 +215,7 @@ namespace CyviDor
 
                 GameFunction.showMediator("MAGIC_MEDIATOR");
             }
-            else if (NotifyListenerEnum.CHAR_NUM_VALUE_CHANGE == notification.Name)
+            else if (ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE == notification.Name)
             {
                 if (!isWindowVisibled())
                 {
@@ -225,7 +225,7 @@ namespace CyviDor
                     m_view.m_taskWrapper.updateDetails();
 
             }
-            else if (NotifyListenerEnum.SET_MAGIC_CHUAN_SONG_DATE == notification.Name)
+            else if (ApplicationNotificationCenter.SET_MAGIC_CHUAN_SONG_DATE == notification.Name)
             {
                 if (!isWindowVisibled())
                 {
@@ -234,7 +234,7 @@ namespace CyviDor
 
                 m_view.setChuanSong();
             }
-            else if (NotifyListenerEnum.SKIP_DAY_NOTI == notification.Name)
+            else if (ApplicationNotificationCenter.SKIP_DAY_NOTI == notification.Name)
             {
                 if (!isWindowVisibled())
                 {
@@ -242,13 +242,13 @@ namespace CyviDor
                 }
                 m_view.m_taskWrapper.m_detalsWrapper.updateLeftCount();
             }
-            else if (NotifyListenerEnum.USE_MAGIC_END == notification.Name)
+            else if (ApplicationNotificationCenter.USE_MAGIC_END == notification.Name)
             {
                 // When the window is closed, the end event is relayed under another name so other
                 // listeners still receive it.
                 if (!isWindowVisibled())
                 {
-                    sendNotification(NotifyListenerEnum.USE_MAGIC_END_NOTI, notification.Body);
+                    sendNotification(ApplicationNotificationCenter.USE_MAGIC_END_NOTI, notification.Body);
                     return;
                 }
 
@@ -274,7 +274,7 @@ namespace CyviDor
                     if (m_unlockMagicBoxNPCID != 0)
                     {
                         GameFunction.hideMediator("MAGIC_MEDIATOR");
-                        SendNotification(NotifyListenerEnum.OPEN_MAGIC_BOX_NPC, m_unlockMagicBoxNPCID);
+                        SendNotification(ApplicationNotificationCenter.OPEN_MAGIC_BOX_NPC, m_unlockMagicBoxNPCID);
                         return;
                     }
                     else
@@ -299,9 +299,9 @@ namespace CyviDor
                 // TRY_MAGIC_UNLOCK_BOX_FAILED for a box that was just cast on.
                 m_unlockMagicBoxID = 0;
                 GameFunction.hideMediator("MAGIC_MEDIATOR");
-                SendNotification(NotifyListenerEnum.CLIENT_START_MAGIC, msg);
+                SendNotification(ApplicationNotificationCenter.CLIENT_START_MAGIC, msg);
             }
-            else if (NotifyListenerEnum.CD_INFO_NOTI == notification.Name)
+            else if (ApplicationNotificationCenter.CD_INFO_NOTI == notification.Name)
             {
                 if (!isWindowVisibled())
                 {
@@ -309,7 +309,7 @@ namespace CyviDor
                 }
                 m_view.m_taskWrapper.m_detalsWrapper.updateCdInfo();
             }
-            else if (NotifyListenerEnum.END_CD_COUNT_DONW == notification.Name)
+            else if (ApplicationNotificationCenter.END_CD_COUNT_DONW == notification.Name)
             {
                 if (!isWindowVisibled())
                 {
@@ -324,7 +324,7 @@ namespace CyviDor
                 }
                 m_view.m_taskWrapper.updateMagicNotice();
             }
-            else if (NotifyListenerEnum.MAGIC_USE_TIMES_NOTI == notification.Name)
+            else if (ApplicationNotificationCenter.MAGIC_USE_TIMES_NOTI == notification.Name)
             {
                 if (!isWindowVisibled())
                 {
@@ -333,7 +333,7 @@ namespace CyviDor
                 m_view.m_taskWrapper.m_detalsWrapper.updateLeftCount();
                 m_view.m_taskWrapper.updateMagicNotice();
             }
-            else if (notification.Name.Equals(NotifyListenerEnum.ROLE_BUFF_NOTI) || notification.Name.Equals(NotifyListenerEnum.ROLE_BUFF_DELETE_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.ROLE_BUFF_NOTI) || notification.Name.Equals(ApplicationNotificationCenter.ROLE_BUFF_DELETE_NOTI))
             {
                 if (!isWindowVisibled())
                 {
@@ -405,7 +405,7 @@ namespace CyviDor
             // reported before the id is cleared.
             if (m_unlockMagicBoxID > 0)
             {
-                sendNotification(NotifyListenerEnum.TRY_MAGIC_UNLOCK_BOX_FAILED, m_unlockMagicBoxID);
+                sendNotification(ApplicationNotificationCenter.TRY_MAGIC_UNLOCK_BOX_FAILED, m_unlockMagicBoxID);
             }
 
             m_view.reset();

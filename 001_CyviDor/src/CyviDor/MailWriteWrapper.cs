@@ -53,7 +53,7 @@ namespace CyviDor
 			// new-mail type fixed; send only fills recipient, title and content.
 			message = new MessageSendMail();
         	message.senderid = GameCommonInfo.MY_UID;
-        	message.channel = IMChannel.IMChannel_World;
+        	message.channel = (int)com.bridano.v2.chat.kChatChannel.kChatChannel_World;
        		message.mailtype = (int)com.bridano.v2.mail.kMailType.enmGiftType_UserSend;
         }
 		

@@ -26,7 +26,7 @@ namespace CyviDor
             IMissileSystem _system=getOldMissile(fighter,skillID,id, groupID, subGroupId, uniqueID, controlVo, customSkillID);
             // The config is needed on both paths because the reuse branch still reads its updater
             // ids for controlVo.
-            MissileConfigData _data = (MissileConfigData)ConfigDataManagerCenter.getInstance().getData(EDataType.MISSILE, id);
+            MissileConfigData _data = (MissileConfigData)ConfigDataManagerCenter.getInstance().getData(ConfigDataType.MISSILE, id);
             List<int> updaterList = _data.getUpdaterIDs();
             if (_system != null)
             {
@@ -113,7 +113,7 @@ namespace CyviDor
                     for (int i = 0; i < updaterList.Count; i++)
                     {
                         this.updaterID = updaterList[i];
-                        MissileUpdaterConfigData updaterData = (MissileUpdaterConfigData)ConfigDataManagerCenter.getInstance().getData(EDataType.MISSILE_UPDATER, updaterID);
+                        MissileUpdaterConfigData updaterData = (MissileUpdaterConfigData)ConfigDataManagerCenter.getInstance().getData(ConfigDataType.MISSILE_UPDATER, updaterID);
                         if (updaterData != null && updaterData.getGravityGroundSkillIDValue() > 0)
                         {
                             controlVo.missileSkill = updaterData.getGravityGroundSkillIDValue();
@@ -140,7 +140,7 @@ namespace CyviDor
             }
             //发射器
             IParticleEmitter particleEmitter=null;
-            MissileEmitterConfigData ecd = (MissileEmitterConfigData)ConfigDataManagerCenter.getInstance().getData(EDataType.MISSILE_EMITTER, _data.getEmitterID());
+            MissileEmitterConfigData ecd = (MissileEmitterConfigData)ConfigDataManagerCenter.getInstance().getData(ConfigDataType.MISSILE_EMITTER, _data.getEmitterID());
             if (ecd.getType() == 1)
             {
                 PointMissileParticleEmitter emitter = new PointMissileParticleEmitter();
@@ -182,7 +182,7 @@ namespace CyviDor
     		{
     			int curID = updaterList[i];
     			IParticleUpdater updater=null;
-                MissileUpdaterConfigData ucd = (MissileUpdaterConfigData)ConfigDataManagerCenter.getInstance().getData(EDataType.MISSILE_UPDATER, curID);
+                MissileUpdaterConfigData ucd = (MissileUpdaterConfigData)ConfigDataManagerCenter.getInstance().getData(ConfigDataType.MISSILE_UPDATER, curID);
                 if(ucd.getType() == 1)
     			{
     				GravityMissileUpdater vupdater = new GravityMissileUpdater();
@@ -287,7 +287,7 @@ namespace CyviDor
             {
                 int curID = cleanerList[i];
                 IParticleCleaner cleaner=null;
-                MissileCleanerConfigData ccd = (MissileCleanerConfigData)ConfigDataManagerCenter.getInstance().getData(EDataType.MISSILE_CLEANER, curID);
+                MissileCleanerConfigData ccd = (MissileCleanerConfigData)ConfigDataManagerCenter.getInstance().getData(ConfigDataType.MISSILE_CLEANER, curID);
                 if(ccd.getType()==1)
                 {
                     AgeLimitParticleCleaner _cleaner=new AgeLimitParticleCleaner();

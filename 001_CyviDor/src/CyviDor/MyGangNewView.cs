@@ -296,10 +296,10 @@ namespace CyviDor
                 MessageChangeGangSettingRequest notice = new MessageChangeGangSettingRequest();
 
                 AttrKeyValue attr = new AttrKeyValue();
-                attr.key = (int)kGangAttr.GangAttr_Flag;
+                attr.key = (int)kGangSetting.kGangSetting_AutoJoin;
                 if (key == 0)
                 {
-                    attr.value = (int)kGangFlag.GangFlag_AutoJoin;
+                    attr.value = 1;
                 }
                 else
                 {

@@ -1026,8 +1026,8 @@ namespace CyviDor
 				case NPCConfigData.TYPE_ENTER_CAMPUS_SPOT:
 					if (npcConfig.getNPCFuncParam() == 0)
 					{
-						LimitInfo score1 = AppCC.instance.myPlayerApplicationController().getDayLimitInfo(LimitInfo.LIMIT_TYPE_CAMPUS_SINGLE_PLAY);
-	                    LimitInfo score2 = AppCC.instance.myPlayerApplicationController().getDayLimitInfo(LimitInfo.LIMIT_TYPE_CAMPUS_MORE_PLAY);
+						LimitInfo score1 = AppCC.instance.myPlayerApplicationController().getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_CampusGameCount);
+	                    LimitInfo score2 = AppCC.instance.myPlayerApplicationController().getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_BuyCampusGameCount);
 	                    // Remaining plays = multi-play done + single-play limit - single-play
 	                    // done. For example 2 + 5 - 5 = 2. At 0 a prompt is shown instead of a
 	                    // game.

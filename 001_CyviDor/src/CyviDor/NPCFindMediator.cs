@@ -297,7 +297,7 @@ namespace CyviDor
 					IPlayer myPlayer = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer();
 					// Climbing is detected as a static fighter whose current trigger is a climb
 					// trigger.
-					if (myPlayer != null && myPlayer.getFighter().getState() == (uint)kPlayerState.STATIC)
+					if (myPlayer != null && myPlayer.getFighter().getState() == PlayerStateDefine.IDLE)
 					{
 						DoBehaviorParams doParams = myPlayer.getFighter().getPlayerDataMediator().getDoingTrigger();
 						if (doParams != null && doParams.config != null && doParams.config.triggerType == SceneConfigEnums.ActionTriggerType.Climb)

@@ -380,7 +380,7 @@ namespace CyviDor
             string red = UIUtility.getRedAttriColor();
             string green = UIUtility.getNextAttriColor();
             UIUtility.hookLazyObjectWithWords(itemid, string.Empty, m_hookPiece);
-            List<ClientItem> list = AppCC.instance.itemController.getItemListBy(PackageTypeCenter.PACKAGE_TYPE_NPET, petBaseID);
+            List<ClientItem> list = AppCC.instance.itemController.getItemListBy(com.bridano.v2.item.kPackageType.kPackageType_Pet, petBaseID);
             ClientItem nowInfo = null;
             // When several of this pet are owned, only the first returned entry decides the
             // display.

@@ -32,17 +32,17 @@ namespace CyviDor
 
 		protected override void listNotificationInterestsInner (List<string> listInnerNotifies)
 		{
-			listInnerNotifies.Add (NotiStr.CHAR_NUM_VALUE_CHANGE);
-			listInnerNotifies.Add (NotiStr.ITEM_INFO_NOTI);
-			listInnerNotifies.Add (NotiStr.MG_SHOP_NOTI);
-			listInnerNotifies.Add (NotiStr.MG_SHOP_ITEM_REFREASH_NOTI);
+			listInnerNotifies.Add (ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE);
+			listInnerNotifies.Add (ApplicationNotificationCenter.ITEM_INFO_NOTI);
+			listInnerNotifies.Add (ApplicationNotificationCenter.MG_SHOP_NOTI);
+			listInnerNotifies.Add (ApplicationNotificationCenter.MG_SHOP_ITEM_REFREASH_NOTI);
 		}
 
 		protected override void handleNotificationInner (INotification notification)
 		{
 			// Notifications are ignored while the window is hidden, and shop notifications for
 			// other shop ids are dropped.
-			if (notification.Name == NotiStr.MG_SHOP_ITEM_REFREASH_NOTI) {
+			if (notification.Name == ApplicationNotificationCenter.MG_SHOP_ITEM_REFREASH_NOTI) {
 				if (!isWindowVisibled ()) {
 					return;
 				}
@@ -51,12 +51,12 @@ namespace CyviDor
 					return;
 				}
 				m_view.refreshList ();
-			} else if (notification.Name == NotiStr.CHAR_NUM_VALUE_CHANGE) {
+			} else if (notification.Name == ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE) {
 				if (!isWindowVisibled ()) {
 					return;
 				}
 				m_view.updateMyPoint ();
-			} else if (notification.Name.Equals (NotiStr.MG_SHOP_NOTI)) {
+			} else if (notification.Name.Equals (ApplicationNotificationCenter.MG_SHOP_NOTI)) {
 				if (!isWindowVisibled ()) {
 					return;
 				}
@@ -67,7 +67,7 @@ namespace CyviDor
 				// The list is rebuilt only when the shop data for id 8 arrives, which initData
 				// requests.
 				m_view.setShopList ();
-			} else if (notification.Name == NotiStr.ITEM_INFO_NOTI) {
+			} else if (notification.Name == ApplicationNotificationCenter.ITEM_INFO_NOTI) {
 				if (!isWindowVisibled ()) {
 					return;
 				}
@@ -118,7 +118,7 @@ namespace CyviDor
 		{
 			m_view.reset ();
 			m_view.updateMyPoint ();
-			ApplicationFacade.getInstance ().SendNotification (NotiStr.GET_MG_SHOP_DO, 8);
+			ApplicationFacade.getInstance ().SendNotification (ApplicationNotificationCenter.GET_MG_SHOP_DO, 8);
 		}
 
 		protected override void addEvent ()

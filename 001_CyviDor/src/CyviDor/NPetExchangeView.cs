@@ -229,7 +229,7 @@ namespace CyviDor
 				// from reset.
 				int key = (int)((IUIParamWrapper)wrapper).getParam ();
 				m_buyVO.m_value = key;
-				ApplicationFacade.getInstance ().SendNotification (NotiStr.BUY_MG_SHOP_DO, m_buyVO);
+				ApplicationFacade.getInstance ().SendNotification (ApplicationNotificationCenter.BUY_MG_SHOP_DO, m_buyVO);
 			}
 		}
 
@@ -259,7 +259,7 @@ namespace CyviDor
 		public void updateMyPoint ()
 		{
 			RoleData role = ApplicationControllerCenter.instance.myPlayerApplicationController ().getRoleData ();
-			m_myScoreTxt.m_content.text = ConsumeUtility.getMyCountBy ((int)CharAttrIndex.roleadv_score, string.Empty).ToString ();
+			m_myScoreTxt.m_content.text = ConsumeUtility.getMyCountBy ((int)com.bridano.v2.enm.kValueType.enmValueType_PetPoint, string.Empty).ToString ();
 		}
 
 		/// <summary>

@@ -258,7 +258,7 @@ namespace CyviDor
 				int petID = configData.getExtra();
 				
 				NPetConfigData petConfig = CDMC.instance.getData(194,petID) as NPetConfigData;
-				List<ClientItem> petItemList = AppCC.instance.itemController.getItemListBy(ClientPackageType.CLIENT_PACKAGE_TYPE_NPET,petID);					
+				List<ClientItem> petItemList = AppCC.instance.itemController.getItemListBy(com.bridano.v2.item.kPackageType.kPackageType_Pet,petID);					
 				// Only the first owned item of that pet is used.
 				if(petItemList.Count > 0)
 				{

@@ -228,16 +228,16 @@ namespace CyviDor
                 {
                     if (message.type == 1)
                     {
-                        TriggerManager.instance.startTrigger(SceneTriggerPoint.TRIGGER_TYPE.BORN, m_view.getScript().nPetCommonCallBackTrigger, onNPetCallBackComplete, null, false, false, false);
+                        TriggerManager.instance.startTrigger(TriggerManager.TRIGGER_SRC_CODE, m_view.getScript().nPetCommonCallBackTrigger, onNPetCallBackComplete, null, false, false, false);
                     }
                     else
                     {
-                        TriggerManager.instance.startTrigger(SceneTriggerPoint.TRIGGER_TYPE.BORN, m_view.getScript().nPetAdvCallBackTrigger, onNPetCallBackComplete, null, false, false, false);
+                        TriggerManager.instance.startTrigger(TriggerManager.TRIGGER_SRC_CODE, m_view.getScript().nPetAdvCallBackTrigger, onNPetCallBackComplete, null, false, false, false);
                     }
                 }
                 else
                 {
-                    TriggerManager.instance.startTrigger(SceneTriggerPoint.TRIGGER_TYPE.BORN, m_view.getScript().nPetAutoCallBackTrigger, onNPetCallBackComplete, null, false, false, false);
+                    TriggerManager.instance.startTrigger(TriggerManager.TRIGGER_SRC_CODE, m_view.getScript().nPetAutoCallBackTrigger, onNPetCallBackComplete, null, false, false, false);
                 }
             }
             else if (notification.Name.Equals("NPET_DRAW_TWEEN_OUT_END"))
@@ -306,18 +306,18 @@ namespace CyviDor
             {
                 if (message.type == 1)
                 {
-                    TriggerManager.instance.startTrigger(SceneTriggerPoint.TRIGGER_TYPE.BORN, m_view.getScript().nPetCommonCallStartTrigger, onNPetCommonCallStartComplete, null, false, false, false);
+                    TriggerManager.instance.startTrigger(TriggerManager.TRIGGER_SRC_CODE, m_view.getScript().nPetCommonCallStartTrigger, onNPetCommonCallStartComplete, null, false, false, false);
                 }
                 else 
                 {
-                    TriggerManager.instance.startTrigger(SceneTriggerPoint.TRIGGER_TYPE.BORN, m_view.getScript().nPetAdvCallStartTrigger, onNPetAdvCallStartComplete, null, false, false, false);
+                    TriggerManager.instance.startTrigger(TriggerManager.TRIGGER_SRC_CODE, m_view.getScript().nPetAdvCallStartTrigger, onNPetAdvCallStartComplete, null, false, false, false);
                 }
             }
             else 
             {
                 // Multi draws have no separate end stage; their completion goes straight to the
                 // award.
-                TriggerManager.instance.startTrigger(SceneTriggerPoint.TRIGGER_TYPE.BORN, m_view.getScript().nPetAutoCallTrigger, onNPetAutoCallComplete, null, false, false, false);
+                TriggerManager.instance.startTrigger(TriggerManager.TRIGGER_SRC_CODE, m_view.getScript().nPetAutoCallTrigger, onNPetAutoCallComplete, null, false, false, false);
             }
         }
 
@@ -329,11 +329,11 @@ namespace CyviDor
         {
             if (message.type == 1)
             {
-                TriggerManager.instance.startTrigger(SceneTriggerPoint.TRIGGER_TYPE.BORN, m_view.getScript().nPetCommonCallEndTrigger, onNPetCommonCallEndComplete, null, false, false, false);
+                TriggerManager.instance.startTrigger(TriggerManager.TRIGGER_SRC_CODE, m_view.getScript().nPetCommonCallEndTrigger, onNPetCommonCallEndComplete, null, false, false, false);
             }
             else
             {
-                TriggerManager.instance.startTrigger(SceneTriggerPoint.TRIGGER_TYPE.BORN, m_view.getScript().nPetAdvCallEndTrigger, onNPetAdvCallEndComplete, null, false, false, false);
+                TriggerManager.instance.startTrigger(TriggerManager.TRIGGER_SRC_CODE, m_view.getScript().nPetAdvCallEndTrigger, onNPetAdvCallEndComplete, null, false, false, false);
             }
         }
 

@@ -379,7 +379,7 @@ namespace CyviDor
             if (wrapper.buttonKey.Equals("bagitem"))
             {
                 ClientItem item = wrapper.getParam() as ClientItem;
-                ApplicationFacade.getInstance().SendNotification(AppNotification.ON_SELECT_PET, item);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ON_SELECT_PET, item);
                 return;
             }
         }

@@ -45,8 +45,8 @@ namespace CyviDor
         {
             listInnerNotifies.Add("MG_SHOP_NOTI");
             listInnerNotifies.Add("MG_SHOP_ITEM_REFREASH_NOTI");
-            listInnerNotifies.Add(AppNotification.CHAR_NUM_VALUE_CHANGE);
-            listInnerNotifies.Add(AppNotification.DAY_LIMIT_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.DAY_LIMIT_NOTI);
             listInnerNotifies.Add("MG_COUNT_DOWN");
             listInnerNotifies.Add("MG_COUNT_END");
         }
@@ -54,7 +54,7 @@ namespace CyviDor
 
         protected override void handleNotificationInner(INotification notification)
         {
-            if (notification.Name.Equals(AppNotification.DAY_LIMIT_NOTI))
+            if (notification.Name.Equals(ApplicationNotificationCenter.DAY_LIMIT_NOTI))
             {
                 if (!isWindowVisibled())
                 {
@@ -114,7 +114,7 @@ namespace CyviDor
                 m_view.refreshList();
             }
 
-            else if (notification.Name.Equals(AppNotification.CHAR_NUM_VALUE_CHANGE))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE))
             {
                 if (!isWindowVisibled())
                 {

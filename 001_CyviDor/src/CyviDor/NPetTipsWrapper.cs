@@ -72,9 +72,9 @@ public class NPetTipsWrapper : UIWrapper
         // The model is chosen by rank, so the avatar changes as the pet ranks up.
         NPetConfigData npc = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.NPET, item.base_id) as NPetConfigData;
         AppCC.instance.textureRenderApplicationController().trySetRenderTextureByModelID
-            (npc.getConfigID((int)item.pet_rank), m_petAvatar, TextureRenderCameraPositionType.TRCPT_PET_TIPS);
+            (npc.getConfigID((int)item.pet_rank), m_petAvatar, 917);
 
-        ItemConfigData icd = ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.CDD_ITEM, item.base_id) as ItemConfigData;
+        ItemConfigData icd = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.ITEM, item.base_id) as ItemConfigData;
         m_petNameLabel.text = icd.getPetHtmlName((int)item.pet_rank);
         m_petAvatar.setParam(item.base_id);
 
@@ -100,7 +100,7 @@ public class NPetTipsWrapper : UIWrapper
         m_btnXieXIa.show();
 
         // The container is shown only once the pet feature is open for this player.
-        bool hasCon = AppCC.instance.myPlayerController.isSysOpen((int)FunctionCodeDefineConst.CON_PET);
+        bool hasCon = AppCC.instance.myPlayerController.isSysOpen((int)com.bridano.v2.enm.kSysID.enmSystemID_NPet);
         if (hasCon)
         {
             m_btnCon.show();
@@ -142,10 +142,10 @@ public class NPetTipsWrapper : UIWrapper
 
         NPetConfigData npc = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.NPET, item.base_id) as NPetConfigData;
         AppCC.instance.textureRenderApplicationController().trySetRenderTextureByModelID
-            (npc.getConfigID((int)item.pet_rank), m_petAvatar, TextureRenderCameraPositionType.TRCPT_PET_TIPS);
+            (npc.getConfigID((int)item.pet_rank), m_petAvatar, 917);
 
 
-        ItemConfigData icd = ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.CDD_ITEM, item.base_id) as ItemConfigData;
+        ItemConfigData icd = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.ITEM, item.base_id) as ItemConfigData;
         m_petNameLabel.text = icd.getPetHtmlName((int)item.pet_rank);
         m_petAvatar.setParam(item.base_id);
 

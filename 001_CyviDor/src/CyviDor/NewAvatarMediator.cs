@@ -31,17 +31,17 @@ namespace CyviDor
 
 		protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
 		{
-			listInnerNotifies.Add(NotificationDefine.EQUIP_AVATAR_CHANGE);
+			listInnerNotifies.Add(ApplicationNotificationCenter.EQUIP_AVATAR_CHANGE);
 			listInnerNotifies.Add("ITEM_INFO_NOTI");
-			listInnerNotifies.Add(NotificationDefine.AVATAR_REQ_END);
+			listInnerNotifies.Add(ApplicationNotificationCenter.AVATAR_REQ_END);
 			listInnerNotifies.Add("MG_SHOP_NOTI");
-			listInnerNotifies.Add(NotificationDefine.CHAR_NUM_VALUE_CHANGE);
-			listInnerNotifies.Add(NotificationDefine.NEW_ITEM_GET);
-			listInnerNotifies.Add(NotificationDefine.EQUIP_TITLE_CHANGE);
-			listInnerNotifies.Add(NotificationDefine.EQUIP_TITLE_END);
-			listInnerNotifies.Add(NotificationDefine.PREPARE_FOR_ENTER_TITLE_UI);
-			listInnerNotifies.Add(NotificationDefine.PREPARE_FOR_LEAVE_TITLE_UI);
-			listInnerNotifies.Add(NotificationDefine.ROLE_ATTR_CHANGE);
+			listInnerNotifies.Add(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE);
+			listInnerNotifies.Add(ApplicationNotificationCenter.NEW_ITEM_GET);
+			listInnerNotifies.Add(ApplicationNotificationCenter.EQUIP_TITLE_CHANGE);
+			listInnerNotifies.Add(ApplicationNotificationCenter.EQUIP_TITLE_END);
+			listInnerNotifies.Add(ApplicationNotificationCenter.PREPARE_FOR_ENTER_TITLE_UI);
+			listInnerNotifies.Add(ApplicationNotificationCenter.PREPARE_FOR_LEAVE_TITLE_UI);
+			listInnerNotifies.Add(ApplicationNotificationCenter.ROLE_ATTR_CHANGE);
 		}
 
 		protected override void handleNotificationInner(PureMVC.Interfaces.INotification notification)
@@ -55,7 +55,7 @@ namespace CyviDor
 				m_view.updateTotleAttr();
 				return;
 			}
-			else if(notification.Name.Equals(NotificationDefine.ROLE_ATTR_CHANGE))
+			else if(notification.Name.Equals(ApplicationNotificationCenter.ROLE_ATTR_CHANGE))
 			{
 				if(!isWindowVisibled())return;
 				//属性改变
@@ -75,13 +75,13 @@ namespace CyviDor
 				playPowerNum();
 				return;
 			}
-			else if (notification.Name.Equals(NotificationDefine.EQUIP_TITLE_END))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.EQUIP_TITLE_END))
 			{
 				if(!isWindowVisibled())return;
 				m_view.m_equipAnimation.play(String.Empty,onTitleEquipChange ,false,0);
 				return;
 			}
-			else if (notification.Name.Equals(NotificationDefine.EQUIP_TITLE_CHANGE))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.EQUIP_TITLE_CHANGE))
 			{
 				if(!isWindowVisibled())return;
 				if(m_view.m_titleWrapper.visible){
@@ -89,7 +89,7 @@ namespace CyviDor
 				}
 				return;
 			}
-			else if (notification.Name.Equals (NotificationDefine.AVATAR_REQ_END)) 
+			else if (notification.Name.Equals (ApplicationNotificationCenter.AVATAR_REQ_END)) 
 			{
 				//请求结束
 				if(!isWindowVisibled())return;
@@ -101,7 +101,7 @@ namespace CyviDor
 					//成功
 					m_view.m_equipAnimation.play(String.Empty,onMyWearCompletedCallback,false,0);
 				}
-			}else if (notification.Name.Equals (NotificationDefine.EQUIP_AVATAR_CHANGE)) 
+			}else if (notification.Name.Equals (ApplicationNotificationCenter.EQUIP_AVATAR_CHANGE)) 
 			{
 				//装备_服装改变	
 				if(!isWindowVisibled())return;
@@ -117,14 +117,14 @@ namespace CyviDor
 				if(requestType != 4){
 					return;						
 				}
-			}else if (notification.Name.Equals (NotificationDefine.CHAR_NUM_VALUE_CHANGE)) 
+			}else if (notification.Name.Equals (ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE)) 
 			{
 				//角色数值变化
 				if(!isWindowVisibled())return;
 				m_view.setAvatarDetails(m_view.m_curItemInfo);
 				m_view.updateMyAttr();
 			}
-			else if (notification.Name.Equals (NotificationDefine.NEW_ITEM_GET)) 
+			else if (notification.Name.Equals (ApplicationNotificationCenter.NEW_ITEM_GET)) 
 			{				
 				if(!isWindowVisibled())return;
 				ClientItem newGetItem = (ClientItem)notification.Body;	
@@ -133,23 +133,23 @@ namespace CyviDor
 				// tried on the preview, then an equip request is sent carrying the item instance
 				// id in m_param and 0 in m_key.
 				if(data != null && data.getFuncType() == 4){	
-					ApplicationFacade.getInstance().SendNotification(NotificationDefine.CLIENT_TRY_AVATAR,data.getID());			
+					ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.CLIENT_TRY_AVATAR,data.getID());			
 					//自动装人物
 					KeyValueVO info = new KeyValueVO(0,0); 
 					info.m_key = 0;
 					info.m_param = newGetItem.item_id;
-					ApplicationFacade.getInstance().SendNotification (NotificationDefine.AVATAR_REQ_DO,info);
+					ApplicationFacade.getInstance().SendNotification (ApplicationNotificationCenter.AVATAR_REQ_DO,info);
 				}
 				
 			} 
-			else if(notification.Name.Equals(NotificationDefine.PREPARE_FOR_ENTER_TITLE_UI))
+			else if(notification.Name.Equals(ApplicationNotificationCenter.PREPARE_FOR_ENTER_TITLE_UI))
 			{
 				// Title UI enter and leave are forwarded without a visibility check, unlike the
 				// other notifications.
 				GameFunction.prepareForEnterTitleUI(m_view.m_avatar);
 				return ;
 			}
-			else if(notification.Name.Equals(NotificationDefine.PREPARE_FOR_LEAVE_TITLE_UI))
+			else if(notification.Name.Equals(ApplicationNotificationCenter.PREPARE_FOR_LEAVE_TITLE_UI))
 			{
 				GameFunction.prepareForLeaveTitleUI(m_view.m_avatar);
 				return ;
@@ -164,7 +164,7 @@ namespace CyviDor
 			if(m_addPower == 0){
 				return ;				
 			}
-			SendNotification (NotificationDefine.ADD_PK_POWER,m_addPower);
+			SendNotification (ApplicationNotificationCenter.ADD_PK_POWER,m_addPower);
 			AppCC.instance.promptController.showAttrArtPromptFloatUpBox(m_attrvoList,PromptDefine.AudioStyle.Item);
 			m_addPower = 0;	
 		}

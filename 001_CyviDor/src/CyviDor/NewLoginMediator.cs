@@ -96,10 +96,10 @@ namespace CyviDor
 			if (GameCommonInfo.bGameFirstEnter)
 			{
 				
-				StatisticsVo.sendOnce((int)StatisticsVo.PointId.ScreenInto, 0, string.Empty, 0, 0);
+				StatisticsVo.sendOnce(StatisticsVo.StatisticsTypeLoginUI, 0, string.Empty, 0, 0);
 			}
 
-			StatisticsVo.sendOnce((int)StatisticsVo.PointId.LoginViewed, 0, string.Empty, 0, 0);
+			StatisticsVo.sendOnce(StatisticsVo.StatisticsTypeLoginUIEveryTime, 0, string.Empty, 0, 0);
 
 			// Config preloading starts only once; the null list check stops doInitUIs from
 			// starting it again.
@@ -112,35 +112,35 @@ namespace CyviDor
 		
 		protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
 		{
-			listInnerNotifies.Add(MediatorDefine.LOAD_SCENE_PREPARED);
-			listInnerNotifies.Add(MediatorDefine.GET_SERVER_ROLE_LIST_END);
-			listInnerNotifies.Add(MediatorDefine.FETCH_SERVER_ZONEINFO_FAILED);
-			listInnerNotifies.Add(MediatorDefine.CHANGE_SELECT_SERVER);
-			listInnerNotifies.Add(MediatorDefine.NOTI_SERVER_CONNECT_FAILED);
-			listInnerNotifies.Add(MediatorDefine.ALREADY_GET_SERVER_LIST);
-			listInnerNotifies.Add(MediatorDefine.FIRST_SCENE_PREPARED);
-			listInnerNotifies.Add(MediatorDefine.FIRST_SCENE_RETURN);
-			listInnerNotifies.Add(MediatorDefine.LOGIN_SCENE_PREPARED);
-			listInnerNotifies.Add(MediatorDefine.OPENING_CG_PREPARED);
-			listInnerNotifies.Add(MediatorDefine.OPENING_CG_COMPLETE);
-			listInnerNotifies.Add(MediatorDefine.OPENING_CG_SKIP);
-			listInnerNotifies.Add(MediatorDefine.STARTUP_UPDATE_COMPLETE);
-			listInnerNotifies.Add(MediatorDefine.FT_LOGIN_SERVER_SUCCESS);
-			listInnerNotifies.Add(MediatorDefine.LOGIN_NAME_INPUT_SHOW);
-			listInnerNotifies.Add(MediatorDefine.COMMON_SDK_LOGIN_SUCCESS);
-			listInnerNotifies.Add(MediatorDefine.COMMON_SDK_LOGIN_FAILED);
-			listInnerNotifies.Add(MediatorDefine.COMMON_SDK_LOGIN_OUT);
-			listInnerNotifies.Add(MediatorDefine.COMMON_SDK_SWITCH_ACCOUNT);
-			listInnerNotifies.Add(MediatorDefine.COMMON_SDK_RELOGIN_SUCCESS);
-			listInnerNotifies.Add(MediatorDefine.COMMON_SDK_RELOGIN_BACK_SUCCESS);
-			listInnerNotifies.Add(MediatorDefine.COMMON_SDK_INIT_SUCCESS);
-			listInnerNotifies.Add(MediatorDefine.COMMON_SDK_GUEST_BIND_SUCCESS);
-			listInnerNotifies.Add(MediatorDefine.COMMON_SDK_GUEST_BIND_FAILED);
+			listInnerNotifies.Add(ApplicationNotificationCenter.LOAD_SCENE_PREPARED);
+			listInnerNotifies.Add(ApplicationNotificationCenter.GET_SERVER_ROLE_LIST_END);
+			listInnerNotifies.Add(ApplicationNotificationCenter.FETCH_SERVER_ZONEINFO_FAILED);
+			listInnerNotifies.Add(ApplicationNotificationCenter.CHANGE_SELECT_SERVER);
+			listInnerNotifies.Add(ApplicationNotificationCenter.NOTI_SERVER_CONNECT_FAILED);
+			listInnerNotifies.Add(ApplicationNotificationCenter.ALREADY_GET_SERVER_LIST);
+			listInnerNotifies.Add(ApplicationNotificationCenter.FIRST_SCENE_PREPARED);
+			listInnerNotifies.Add(ApplicationNotificationCenter.FIRST_SCENE_RETURN);
+			listInnerNotifies.Add(ApplicationNotificationCenter.LOGIN_SCENE_PREPARED);
+			listInnerNotifies.Add(ApplicationNotificationCenter.OPENING_CG_PREPARED);
+			listInnerNotifies.Add(ApplicationNotificationCenter.OPENING_CG_COMPLETE);
+			listInnerNotifies.Add(ApplicationNotificationCenter.OPENING_CG_SKIP);
+			listInnerNotifies.Add(ApplicationNotificationCenter.STARTUP_UPDATE_COMPLETE);
+			listInnerNotifies.Add(ApplicationNotificationCenter.FT_LOGIN_SERVER_SUCCESS);
+			listInnerNotifies.Add(ApplicationNotificationCenter.LOGIN_NAME_INPUT_SHOW);
+			listInnerNotifies.Add(ApplicationNotificationCenter.COMMON_SDK_LOGIN_SUCCESS);
+			listInnerNotifies.Add(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED);
+			listInnerNotifies.Add(ApplicationNotificationCenter.COMMON_SDK_LOGIN_OUT);
+			listInnerNotifies.Add(ApplicationNotificationCenter.COMMON_SDK_SWITCH_ACCOUNT);
+			listInnerNotifies.Add(ApplicationNotificationCenter.COMMON_SDK_RELOGIN_SUCCESS);
+			listInnerNotifies.Add(ApplicationNotificationCenter.COMMON_SDK_RELOGIN_BACK_SUCCESS);
+			listInnerNotifies.Add(ApplicationNotificationCenter.COMMON_SDK_INIT_SUCCESS);
+			listInnerNotifies.Add(ApplicationNotificationCenter.COMMON_SDK_GUEST_BIND_SUCCESS);
+			listInnerNotifies.Add(ApplicationNotificationCenter.COMMON_SDK_GUEST_BIND_FAILED);
 		}
 
 		protected override void handleNotificationInner(INotification notification)
 		{
-			if (notification.Name == MediatorDefine.LOAD_SCENE_PREPARED)
+			if (notification.Name == ApplicationNotificationCenter.LOAD_SCENE_PREPARED)
 			{
 				ConfigDataManagerCenter.getInstance().tryConfig(113);
 				ConfigDataManagerCenter.getInstance().tryConfig(81);
@@ -152,20 +152,20 @@ namespace CyviDor
 
 				ApplicationControllerCenter.getInstance().audioApplicationController().presetup();
 
-				UIRootWrapper.instance.disableGlobalEvent(MediatorDefine.NEW_LOGIN_MEDIATOR);
+				UIRootWrapper.instance.disableGlobalEvent(WindowMediatorNameDefine.NEW_LOGIN_MEDIATOR);
 				
 				// Global UI events for this mediator are disabled before the FirstScene level is
 				// loaded.
 				Application.LoadLevel("FirstScene");
 			}
-			else if (notification.Name.Equals(MediatorDefine.LOGIN_NAME_INPUT_SHOW))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.LOGIN_NAME_INPUT_SHOW))
 			{
 				//显示输入框的时候
 				if (!m_loginScenePreloaded)
 				{
 				}
 			}
-			else if (notification.Name == MediatorDefine.ALREADY_GET_SERVER_LIST)
+			else if (notification.Name == ApplicationNotificationCenter.ALREADY_GET_SERVER_LIST)
 			{
 				if (!isWindowVisibled())
 				{
@@ -178,9 +178,9 @@ namespace CyviDor
 				}
 				onLoadServerListComplete();
 			}
-			else if (notification.Name == MediatorDefine.FETCH_SERVER_ZONEINFO_FAILED)
+			else if (notification.Name == ApplicationNotificationCenter.FETCH_SERVER_ZONEINFO_FAILED)
 			{
-				StatisticsVo.send((int)StatisticsVo.PointId.LoginSererListRequest);
+				StatisticsVo.send(StatisticsVo.StatisticsTypeServerListError);
 
 				ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox("獲取伺服器列表失敗，請重試", string.Empty, "FETCH_SERVER_ZONEINFO_FAILED", PromptDefine.ButtonStyle.Ok, this, PromptDefine.AudioStyle.Confirm);
 
@@ -191,7 +191,7 @@ namespace CyviDor
 				}
 
 			}
-			else if (notification.Name == MediatorDefine.NOTI_SERVER_CONNECT_FAILED)
+			else if (notification.Name == ApplicationNotificationCenter.NOTI_SERVER_CONNECT_FAILED)
 			{
 				if (!isWindowVisibled())
 				{
@@ -199,7 +199,7 @@ namespace CyviDor
 				}
 				m_view.m_btnLogin.isEnabled = true;
 			}
-			else if (notification.Name == MediatorDefine.GET_SERVER_ROLE_LIST_END)
+			else if (notification.Name == ApplicationNotificationCenter.GET_SERVER_ROLE_LIST_END)
 			{
 
 				if (DebugInfo.DEBUG)
@@ -249,7 +249,7 @@ namespace CyviDor
 
 
 			}
-			else if (notification.Name == MediatorDefine.CHANGE_SELECT_SERVER)
+			else if (notification.Name == ApplicationNotificationCenter.CHANGE_SELECT_SERVER)
 			{
 				if (!isWindowVisibled())
 				{
@@ -261,20 +261,20 @@ namespace CyviDor
 
 
 			}
-			else if (notification.Name == MediatorDefine.FIRST_SCENE_PREPARED)
+			else if (notification.Name == ApplicationNotificationCenter.FIRST_SCENE_PREPARED)
 			{
 
 
 				onFirstScenePrepared(notification.Body);
 
 			}
-			else if (notification.Name == MediatorDefine.FIRST_SCENE_RETURN)
+			else if (notification.Name == ApplicationNotificationCenter.FIRST_SCENE_RETURN)
 			{
 
 				if (GameCommonInfo.bGameConnected)
 				{
 					//联网后退出到这个界面
-					ApplicationFacade.getInstance().SendNotification(MediatorDefine.POST_STATISTICS_LOGOUT_ACCOUNT, true);
+					ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.POST_STATISTICS_LOGOUT_ACCOUNT, true);
 
 				}
 				doLeaveLoginScene();
@@ -287,18 +287,18 @@ namespace CyviDor
 
 				GameCommonInfo.bLoginSuccess = false;
 
-				GameFunction.showMediator(MediatorDefine.NEW_LOGIN_MEDIATOR);
+				GameFunction.showMediator(WindowMediatorNameDefine.NEW_LOGIN_MEDIATOR);
 
 				ApplicationControllerCenter.getInstance().guideApplicationcontroller().showUITrigger((int)GuideTriggerDefine.Type.FirstSceneFirstPlay, null, null);
 
 			}
-			else if (notification.Name == MediatorDefine.LOGIN_SCENE_PREPARED)
+			else if (notification.Name == ApplicationNotificationCenter.LOGIN_SCENE_PREPARED)
 			{
 
 				onLoginScenePrepared(notification.Body as LoginScene);
 
 			}
-			else if (notification.Name == MediatorDefine.OPENING_CG_PREPARED)
+			else if (notification.Name == ApplicationNotificationCenter.OPENING_CG_PREPARED)
 			{
 				UIRootWrapper.instance.hideSimpleLoading();
 
@@ -313,27 +313,27 @@ namespace CyviDor
 					onFirstSceneAniPrepared();
 				}
 			}
-			else if (notification.Name == MediatorDefine.OPENING_CG_COMPLETE)
+			else if (notification.Name == ApplicationNotificationCenter.OPENING_CG_COMPLETE)
 			{
 				string aniLevelName = (string)notification.Body;
 				if (aniLevelName.Equals(GameCommonInfo.LvAniNameOpen))
 				{
-					sendNotification(MediatorDefine.STARTUP_UPDATE_BEGIN);
+					sendNotification(ApplicationNotificationCenter.STARTUP_UPDATE_BEGIN);
 
 				}
 				else if (aniLevelName.Equals(GameCommonInfo.LvAniNameStormOpen))
 				{
 
 					//整个淡出效果
-					sendNotification(MediatorDefine.LOADING_SHOW, true);
+					sendNotification(ApplicationNotificationCenter.LOADING_SHOW, true);
 
-					sendNotification(MediatorDefine.RESOURCE_UPDATE_CHANGE_LOADING_BG);
-					sendNotification(MediatorDefine.RESOURCE_UPDATE_CHANGE_LOADING_TIPS);
+					sendNotification(ApplicationNotificationCenter.RESOURCE_UPDATE_CHANGE_LOADING_BG);
+					sendNotification(ApplicationNotificationCenter.RESOURCE_UPDATE_CHANGE_LOADING_TIPS);
 
 					GlobalTimer.getInstance().addNextFrameExecute(onFirstAniCompleteNextFrame);
 				}
 			}
-			else if (notification.Name == MediatorDefine.OPENING_CG_SKIP)
+			else if (notification.Name == ApplicationNotificationCenter.OPENING_CG_SKIP)
 			{
 				//播放暴风雪的时候点了返回
 
@@ -349,19 +349,19 @@ namespace CyviDor
 
 				}
 			}
-			else if (notification.Name == MediatorDefine.STARTUP_UPDATE_COMPLETE)
+			else if (notification.Name == ApplicationNotificationCenter.STARTUP_UPDATE_COMPLETE)
 			{
 				ApplicationControllerCenter.getInstance().audioApplicationController().setup();
 				ApplicationControllerCenter.getInstance().uiController.initCenterNotice();
 				if (!GameCommonInfo.bGameEditor)
 				{
-					GameFunction.showMediator(MediatorDefine.GUIDE_MEDIATOR);
+					GameFunction.showMediator(WindowMediatorNameDefine.GUIDE_MEDIATOR);
 				}
 				m_skipMovieNext = false;
 				onMovieComplete("enter");
 
 			}
-			else if (notification.Name == MediatorDefine.FT_LOGIN_SDK_SUCCESS || notification.Name == MediatorDefine.COMMON_SDK_LOGIN_SUCCESS)
+			else if (notification.Name == ApplicationNotificationCenter.FT_LOGIN_SDK_SUCCESS || notification.Name == ApplicationNotificationCenter.COMMON_SDK_LOGIN_SUCCESS)
 			{
 				// A switch or relogin while the player is already logged in or connected resets
 				// the whole game instead of updating the login screen.
@@ -371,13 +371,13 @@ namespace CyviDor
 
 					if (GameCommonInfo.bLoginSuccess && GameCommonInfo.MY_UID > 0)
 					{
-						sendNotification(MediatorDefine.RESET_GAME);
+						sendNotification(ApplicationNotificationCenter.RESET_GAME);
 						return;
 					}
 
 					if (GameCommonInfo.bGameConnected)
 					{
-						sendNotification(MediatorDefine.RESET_GAME);
+						sendNotification(ApplicationNotificationCenter.RESET_GAME);
 						return;
 					}
 					
@@ -436,7 +436,7 @@ namespace CyviDor
 
 
 			}
-			else if (notification.Name == MediatorDefine.FT_LOGIN_SDK_FAILED || notification.Name == MediatorDefine.COMMON_SDK_LOGIN_FAILED)
+			else if (notification.Name == ApplicationNotificationCenter.FT_LOGIN_SDK_FAILED || notification.Name == ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED)
 			{
 				if (GameCommonInfo.bGameSDKReLoginInWait)
 				{
@@ -445,14 +445,14 @@ namespace CyviDor
 
 				if (GameCommonInfo.bLoginSuccess && GameCommonInfo.MY_UID > 0)
 				{
-					sendNotification(MediatorDefine.RESET_GAME);
+					sendNotification(ApplicationNotificationCenter.RESET_GAME);
 
 					return;
 				}
 
 				if (GameCommonInfo.bGameConnected)
 				{
-					sendNotification(MediatorDefine.RESET_GAME);
+					sendNotification(ApplicationNotificationCenter.RESET_GAME);
 					return;
 				}
 				
@@ -487,7 +487,7 @@ namespace CyviDor
 					m_view.m_btnBindAccount.hide();
 				}
 			}
-			else if (notification.Name == MediatorDefine.FT_LOGOUT_SUCCESS)
+			else if (notification.Name == ApplicationNotificationCenter.FT_LOGOUT_SUCCESS)
 			{
 
 				GameCommonInfo.bGameSDKLoginIn = false;
@@ -495,11 +495,11 @@ namespace CyviDor
 
 				if (GameCommonInfo.bLoginSuccess && GameCommonInfo.MY_UID > 0)
 				{
-					sendNotification(MediatorDefine.RESET_GAME);
+					sendNotification(ApplicationNotificationCenter.RESET_GAME);
 				}
 				else if (GameCommonInfo.bGameConnected)
 				{
-					sendNotification(MediatorDefine.RESET_GAME);
+					sendNotification(ApplicationNotificationCenter.RESET_GAME);
 				}
 				else
 				{
@@ -507,21 +507,21 @@ namespace CyviDor
 					m_view.m_btnLogin.hide();
 					m_view.hideHintLabel();
 
-					sendNotification(MediatorDefine.FT_LOGIN);
+					sendNotification(ApplicationNotificationCenter.FT_LOGIN_DO);
 				}
 
 			}
-			else if (MediatorDefine.COMMON_SDK_LOGIN_OUT.Equals(notification.Name))
+			else if (ApplicationNotificationCenter.COMMON_SDK_LOGIN_OUT.Equals(notification.Name))
 			{
 				GameCommonInfo.bGameSDKLoginIn = false;
 				
 				if (GameCommonInfo.bLoginSuccess && GameCommonInfo.MY_UID > 0)
 				{
-					sendNotification(MediatorDefine.RESET_GAME);
+					sendNotification(ApplicationNotificationCenter.RESET_GAME);
 				}
 				else if (GameCommonInfo.bGameConnected)
 				{
-					sendNotification(MediatorDefine.RESET_GAME);
+					sendNotification(ApplicationNotificationCenter.RESET_GAME);
 				}
 				else
 				{
@@ -553,12 +553,12 @@ namespace CyviDor
 					}
 				}
 			}
-			else if (MediatorDefine.COMMON_SDK_SWITCH_ACCOUNT.Equals(notification.Name))
+			else if (ApplicationNotificationCenter.COMMON_SDK_SWITCH_ACCOUNT.Equals(notification.Name))
 			{
 				GameCommonInfo.bGameSDKReLoginInWait = true;
 
 			}
-			else if (MediatorDefine.COMMON_SDK_RELOGIN_SUCCESS.Equals(notification.Name))
+			else if (ApplicationNotificationCenter.COMMON_SDK_RELOGIN_SUCCESS.Equals(notification.Name))
 			{
 				var loginVo = notification.Body as FtSdkLoginVo;
 				if (loginVo == null)
@@ -570,33 +570,33 @@ namespace CyviDor
 					// Setting the wait flag makes the re-sent success notification go down the
 					// reset path when a session already exists.
 					GameCommonInfo.bGameSDKReLoginInWait = true;
-					sendNotification(MediatorDefine.COMMON_SDK_LOGIN_SUCCESS, loginVo);
+					sendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_SUCCESS, loginVo);
 				}
 
 			}
-			else if (MediatorDefine.COMMON_SDK_RELOGIN_BACK_SUCCESS.Equals(notification.Name))
+			else if (ApplicationNotificationCenter.COMMON_SDK_RELOGIN_BACK_SUCCESS.Equals(notification.Name))
 			{
 			}
-			else if (notification.Name == MediatorDefine.MI_LOGIN_SDK_CANCEL)
+			else if (notification.Name == ApplicationNotificationCenter.MI_LOGIN_SDK_CANCEL)
 			{
 			}
-			else if (notification.Name == MediatorDefine.FT_LOGIN_SERVER_SUCCESS || notification.Name == MediatorDefine.SDK_VIVO_LOGIN_SERVER_SUCCESS)
+			else if (notification.Name == ApplicationNotificationCenter.FT_LOGIN_SERVER_SUCCESS || notification.Name == ApplicationNotificationCenter.SDK_VIVO_LOGIN_SERVER_SUCCESS)
 			{
 				GlobalTimer.getInstance().addNextFrameExecute(doGetServerRoleList);
 			}
-			else if (notification.Name == MediatorDefine.COMMON_SDK_INIT_SUCCESS)
+			else if (notification.Name == ApplicationNotificationCenter.COMMON_SDK_INIT_SUCCESS)
 			{
 				GameCommonInfo.bGameSDKInitialized = true;
-				GameFunction.showMediator(MediatorDefine.NEW_LOGIN_MEDIATOR);
+				GameFunction.showMediator(WindowMediatorNameDefine.NEW_LOGIN_MEDIATOR);
 			}
-			else if (notification.Name == MediatorDefine.COMMON_SDK_GUEST_BIND_SUCCESS)
+			else if (notification.Name == ApplicationNotificationCenter.COMMON_SDK_GUEST_BIND_SUCCESS)
 			{
 				if (m_view != null && m_view.m_btnBindAccount != null)
 				{
 					m_view.m_btnBindAccount.hide();
 				}
 			}
-			else if (notification.Name == MediatorDefine.COMMON_SDK_GUEST_BIND_FAILED)
+			else if (notification.Name == ApplicationNotificationCenter.COMMON_SDK_GUEST_BIND_FAILED)
 			{
 			}
 
@@ -654,7 +654,7 @@ namespace CyviDor
 				}
 				else
 				{
-					GameFunction.showMediator(MediatorDefine.NEW_LOGIN_MEDIATOR);
+					GameFunction.showMediator(WindowMediatorNameDefine.NEW_LOGIN_MEDIATOR);
 				}
 
 
@@ -695,7 +695,7 @@ namespace CyviDor
 		{
 			AppCC.instance.windowApplicationController().clearSceneAppendNotifications();
 
-			UIRootWrapper.instance.enableGlobalEvent(MediatorDefine.NEW_LOGIN_MEDIATOR);
+			UIRootWrapper.instance.enableGlobalEvent(WindowMediatorNameDefine.NEW_LOGIN_MEDIATOR);
 
 			m_view.m_btnLogin.isEnabled = true;
 			doLoginOnShown();
@@ -770,7 +770,7 @@ namespace CyviDor
 				}
 				else
 				{
-					GameFunction.showMediator(MediatorDefine.LOGIN_NOTICE_MEDIATOR);
+					GameFunction.showMediator(WindowMediatorNameDefine.LOGIN_NOTICE_MEDIATOR);
 				}
 			}
 			List<ServerItemData> listServers = updater.GetInstance().getServerList();
@@ -1015,7 +1015,7 @@ namespace CyviDor
 			m_view.m_serverLabel.m_label.text = LanguageConfig.instance.getCommonString(1809, m_curServer.showServerid);
 
 			var createRoleString = LanguageConfig.instance.getCommonString(2436);
-			SdkHelperNorvefen.instance.CommitGameInfo((int)SdkHelperNorvefen.GameInfoActionTypeEnum.SwitchServer,
+			SdkHelperNorvefen.instance.CommitGameInfo(1,
 				m_curServer.serverid.ToString(),
 				m_curServer.serverName,
 				createRoleString,
@@ -1081,7 +1081,7 @@ namespace CyviDor
 			}
 			else if (wrapper.Equals(m_view.m_btnChangeServer))
 			{
-				GameFunction.showMediator(MediatorDefine.SERVER_SELECT_MEDIATOR);
+				GameFunction.showMediator(WindowMediatorNameDefine.SERVER_SELECT_MEDIATOR);
 			}
 			else if (wrapper.Equals(m_view.m_btnBindAccount))
 			{
@@ -1226,7 +1226,7 @@ namespace CyviDor
 				
 				Debug.Log(string.Format("DO SERVER LOGIN {0} {1}",m_loginVo.pid,m_loginVo.username));
 
-				ApplicationFacade.instance.SendNotification(MediatorDefine.FT_LOGIN_SERVER_SUCCESS, m_loginVo);
+				ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.FT_LOGIN_SERVER_SUCCESS, m_loginVo);
 			}
 		}
 		
@@ -1238,7 +1238,7 @@ namespace CyviDor
 		protected void doGetServerRoleList()
 		{
 			doSendCommonLoginStatistics();
-			sendNotification(MediatorDefine.POST_STATISTICS_LOGIN_ACCOUNT);
+			sendNotification(ApplicationNotificationCenter.POST_STATISTICS_LOGIN_ACCOUNT);
 			UIRootWrapper.instance.showVersionLabel(!GameCommonInfo.bGameConnected);
 
 			m_connecting = false;
@@ -1248,7 +1248,7 @@ namespace CyviDor
 			ApplicationControllerCenter.getInstance().localinfoController.updateLocalInfo(m_curServer != null ? m_curServer.serverid : 0);//记录本次登录的服务器id
 			ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerMsgSendEventListener((int)com.bridano.v2.character.kChar.kMessageChar_GetCharList_C, this);
 
-			sendNotification(MediatorDefine.GET_SERVER_ROLE_LIST_DO);
+			sendNotification(ApplicationNotificationCenter.GET_SERVER_ROLE_LIST_DO);
 		}
 
 		protected void doNotiConnectFiled()
@@ -1281,29 +1281,29 @@ namespace CyviDor
 		{
 			if (GameCommonInfo.bGameFirstEnter)
 			{
-				StatisticsVo.sendOnce((int)StatisticsVo.PointId.LoginSDKCalledSucces, 0, string.Empty, 0, 0);
+				StatisticsVo.sendOnce(StatisticsVo.StatisticsTypeLogin, 0, string.Empty, 0, 0);
 			}
 		}
 		protected void doSendLoginSDKFailedStatistics()
 		{
-			StatisticsVo.sendOnce((int)StatisticsVo.PointId.LoginFailed, 0, string.Empty, 0, 0);
+			StatisticsVo.sendOnce(StatisticsVo.StatisticsTypeLoginSDKFailedEveryTime, 0, string.Empty, 0, 0);
 		}
 		
 		protected void doSendFirstLoginSuccessStatistics()
 		{
 			if (GameCommonInfo.bGameFirstEnter)
 			{
-				StatisticsVo.sendOnce((int)StatisticsVo.PointId.LoginSDKCalledSucces, 1, string.Empty, 0, 0);
+				StatisticsVo.sendOnce(StatisticsVo.StatisticsTypeLogin, 1, string.Empty, 0, 0);
 			}
 		}
 		protected void doSendLoginFailedStatistics()
 		{
-			StatisticsVo.sendOnce((int)StatisticsVo.PointId.LoginSererListRequestFailed, 0, string.Empty, 0, 0);
+			StatisticsVo.sendOnce(StatisticsVo.StatisticsTypeLoginFailedEveryTime, 0, string.Empty, 0, 0);
 		}
 		
 		protected void doSendCommonLoginStatistics()
 		{
-			StatisticsVo.sendOnce((int)StatisticsVo.PointId.LoginSucceedToLogin, 0, string.Empty, 0, 0);
+			StatisticsVo.sendOnce(StatisticsVo.StatisticsTypeLoginEveryTime, 0, string.Empty, 0, 0);
 		}
 
 		/// <summary>
@@ -1334,7 +1334,7 @@ namespace CyviDor
 			else
 			{
 				UIRootWrapper.instance.hideSimpleLoading();
-				sendNotification(MediatorDefine.OPENING_CG_COMPLETE, GameCommonInfo.LvAniNameOpen);
+				sendNotification(ApplicationNotificationCenter.OPENING_CG_COMPLETE, GameCommonInfo.LvAniNameOpen);
 			}
 		}
 		protected void doActiveFirstScene()
@@ -1518,7 +1518,7 @@ namespace CyviDor
 			}
 			else
 			{
-				sendNotification(MediatorDefine.LOADING_HIDE);
+				sendNotification(ApplicationNotificationCenter.LOADING_HIDE);
 
 				onMoveToLoginComplete(null);
 			}
@@ -1528,7 +1528,7 @@ namespace CyviDor
 			doDeactiveFirstScene();
 			m_view.hideHintLabel();
 			m_view.hideHintProgress();
-			GameFunction.hideMediator(MediatorDefine.NEW_LOGIN_MEDIATOR);
+			GameFunction.hideMediator(WindowMediatorNameDefine.NEW_LOGIN_MEDIATOR);
 		}
 		protected void onMoveToLoginComplete(object param)
 		{
@@ -1544,7 +1544,7 @@ namespace CyviDor
 				doActiveLoginScene();
 				UIRootWrapper.instance.hideSimpleLoading();
 				//notification for login scene shown
-				sendNotification(MediatorDefine.LOGIN_SCENE_ENTER);
+				sendNotification(ApplicationNotificationCenter.LOGIN_SCENE_ENTER);
 			}
 		}
 
@@ -1558,7 +1558,7 @@ namespace CyviDor
 
 		protected void tryPreloadLoginContentsInner()
 		{
-			sendNotification(MediatorDefine.LOGIN_SCENE_INIT_NOTI, m_loginScene);
+			sendNotification(ApplicationNotificationCenter.LOGIN_SCENE_INIT_NOTI, m_loginScene);
 			if (m_preloadCharList != null)
 			{
 				m_preloadCharList.Clear();
@@ -1821,7 +1821,7 @@ namespace CyviDor
 					}
 				}
 			}
-			sendNotification(MediatorDefine.LOGIN_SCENE_CREATE_NOTI, vo);
+			sendNotification(ApplicationNotificationCenter.LOGIN_SCENE_CREATE_NOTI, vo);
 			m_preloadWait = 2;
 		}
 		protected void doPreloadConfigs()
@@ -1977,7 +1977,7 @@ namespace CyviDor
 					ApplicationControllerCenter.getInstance().promptApplicationController().clearButtonLabel(PromptDefine.ButtonStyle.Ok);
 					ApplicationControllerCenter.getInstance().promptApplicationController().clearButtonLabel(PromptDefine.ButtonStyle.Cancel);
 
-					sendNotification(MediatorDefine.COMMON_SDK_OPEN_APP_MARKET_DO);
+					sendNotification(ApplicationNotificationCenter.COMMON_SDK_OPEN_APP_MARKET_DO);
 				}
 			}
 		}

@@ -46,55 +46,55 @@ namespace CyviDor
 
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(NotificationDefine.MY_PLAYER_MOVE);
-            listInnerNotifies.Add(NotificationDefine.ON_CLICK_MAP_NPC);
-            listInnerNotifies.Add(NotificationDefine.ON_CLICK_SEA_TAP_NPC);
+            listInnerNotifies.Add(ApplicationNotificationCenter.MY_PLAYER_MOVE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ON_CLICK_MAP_NPC);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ON_CLICK_SEA_TAP_NPC);
 
-            listInnerNotifies.Add(NotificationDefine.MAGIC_BOX_LIST_NOTI);
-            listInnerNotifies.Add(NotificationDefine.OPEN_MAGIC_BOX_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.MAGIC_BOX_LIST_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_MAGIC_BOX_END);
 
-            listInnerNotifies.Add(NotificationDefine.USE_MAGIC_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.USE_MAGIC_END);
             
-            listInnerNotifies.Add(NotificationDefine.TASK_INFO_NOTI);
-            listInnerNotifies.Add(NotificationDefine.ALIVE_INFO_NOTI);
-            listInnerNotifies.Add(NotificationDefine.GROW_FUND_NOTI);
-            listInnerNotifies.Add(NotificationDefine.MY_GANG_DESTORY_NOTI);
-            listInnerNotifies.Add(NotificationDefine.NEW_SYS_OPEN_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.TASK_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ALIVE_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.GROW_FUND_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.MY_GANG_DESTORY_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.NEW_SYS_OPEN_NOTI);
 
-            listInnerNotifies.Add(NotificationDefine.PLAYER_FIND_PATH_RUN_START);
+            listInnerNotifies.Add(ApplicationNotificationCenter.PLAYER_FIND_PATH_RUN_START);
 
-            listInnerNotifies.Add(NotificationDefine.DAY_LIMIT_NOTI);
-            listInnerNotifies.Add(NotificationDefine.POP_SYSTEM_ICON);
+            listInnerNotifies.Add(ApplicationNotificationCenter.DAY_LIMIT_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.POP_SYSTEM_ICON);
             
-            listInnerNotifies.Add(NotificationDefine.ACITIVITY_NOTI);
-            listInnerNotifies.Add(NotificationDefine.ONLINE_AWARD_NOTI);
-            listInnerNotifies.Add(NotificationDefine.MONTH_CARD_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ACITIVITY_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ONLINE_AWARD_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.MONTH_CARD_NOTI);
 
-            listInnerNotifies.Add(NotificationDefine.MONTH_CARD_NOTI);
-            listInnerNotifies.Add(NotificationDefine.END_CD_COUNT_DONW);
-            listInnerNotifies.Add(NotificationDefine.CD_COUNT_DONW);
+            listInnerNotifies.Add(ApplicationNotificationCenter.MONTH_CARD_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.END_CD_COUNT_DONW);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CD_COUNT_DONW);
 
-            listInnerNotifies.Add(NotificationDefine.MG_SHOP_BUY_JUDGE_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.MG_SHOP_BUY_JUDGE_NOTI);
 
-            listInnerNotifies.Add(NotificationDefine.ACT_NOTI);
-            listInnerNotifies.Add(NotificationDefine.ACT_COUNT_DOWN);
-            listInnerNotifies.Add(NotificationDefine.ACT_COUNT_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ACT_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ACT_COUNT_DOWN);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ACT_COUNT_END);
 
-            listInnerNotifies.Add(NotificationDefine.MAIL_NOTI);
-            listInnerNotifies.Add(NotificationDefine.READ_MAIL_END);
-            listInnerNotifies.Add(NotificationDefine.READ_MAIL_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.MAIL_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.READ_MAIL_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.READ_MAIL_NOTI);
 
-            listInnerNotifies.Add(NotificationDefine.LOGIN_AWARD_NOTI);
-            listInnerNotifies.Add(NotificationDefine.SIGN_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.LOGIN_AWARD_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SIGN_INFO_NOTI);
 
-            listInnerNotifies.Add(NotificationDefine.AWARD_ENTERY_INFO_NOTI);
-            listInnerNotifies.Add(NotificationDefine.GAIN_AWARD_ENTERY_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.AWARD_ENTERY_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.GAIN_AWARD_ENTERY_END);
 
         }
 
         protected override void handleNotificationInner(INotification notification)
         {
-            if (notification.Name.Equals(NotificationDefine.MY_PLAYER_MOVE))
+            if (notification.Name.Equals(ApplicationNotificationCenter.MY_PLAYER_MOVE))
             {
                 // Movement events come often. Until the window is fully shown, the view's map data
                 // may not be set, so updates are dropped. initData places the marker from the
@@ -110,13 +110,13 @@ namespace CyviDor
                 deginVector2.z = UtilityFunction.getHorizonAngle(moveData.direction);
                 this.m_view.updateMyPlayerMapPostion(moveData.position, deginVector2);
             }
-            else if (notification.Name.Equals(NotificationDefine.ON_CLICK_MAP_NPC))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.ON_CLICK_MAP_NPC))
             {
                 var config = (MapNpcConfigData)notification.Body;
                 this.onClickMapNpc(config);
             }
-            else if (notification.Name.Equals(NotificationDefine.AWARD_ENTERY_INFO_NOTI) ||
-                notification.Name.Equals(NotificationDefine.GAIN_AWARD_ENTERY_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.AWARD_ENTERY_INFO_NOTI) ||
+                notification.Name.Equals(ApplicationNotificationCenter.GAIN_AWARD_ENTERY_END))
             {
                 if(!this.isWindowVisibled())
                 {
@@ -124,9 +124,9 @@ namespace CyviDor
                 }
                 m_view.judegeHasActNotice();
             }
-            else if (notification.Name.Equals(NotificationDefine.MAIL_NOTI)||
-                notification.Name.Equals(NotificationDefine.READ_MAIL_NOTI)||
-                notification.Name.Equals(NotificationDefine.READ_MAIL_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.MAIL_NOTI)||
+                notification.Name.Equals(ApplicationNotificationCenter.READ_MAIL_NOTI)||
+                notification.Name.Equals(ApplicationNotificationCenter.READ_MAIL_END))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -136,9 +136,9 @@ namespace CyviDor
                 m_view.setAliveState();
                 m_view.judegeHasActNotice();
             }
-            else if (notification.Name.Equals(NotificationDefine.ACT_NOTI) ||
-                notification.Name.Equals(NotificationDefine.MONTH_CARD_NOTI) ||
-                notification.Name.Equals(NotificationDefine.ONLINE_AWARD_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.ACT_NOTI) ||
+                notification.Name.Equals(ApplicationNotificationCenter.MONTH_CARD_NOTI) ||
+                notification.Name.Equals(ApplicationNotificationCenter.ONLINE_AWARD_NOTI))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -149,8 +149,8 @@ namespace CyviDor
                 m_view.judegeHasActNotice();
                 m_view.setRiskState();
             }
-            else if (notification.Name.Equals(NotificationDefine.ACT_COUNT_DOWN) ||
-                notification.Name.Equals(NotificationDefine.ACT_COUNT_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.ACT_COUNT_DOWN) ||
+                notification.Name.Equals(ApplicationNotificationCenter.ACT_COUNT_END))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -164,7 +164,7 @@ namespace CyviDor
                     m_view.setRiskState();
                 }
             }
-            else if (notification.Name.Equals(NotificationDefine.END_CD_COUNT_DONW))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.END_CD_COUNT_DONW))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -178,7 +178,7 @@ namespace CyviDor
                     m_view.judegeHasActNotice();
                 }
             }
-            else if (notification.Name.Equals(NotificationDefine.MG_SHOP_BUY_JUDGE_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.MG_SHOP_BUY_JUDGE_NOTI))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -186,7 +186,7 @@ namespace CyviDor
                 }
                 m_view.setDiamonShopState();
             }
-            else if (notification.Name.Equals(NotificationDefine.LOGIN_AWARD_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.LOGIN_AWARD_NOTI))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -194,7 +194,7 @@ namespace CyviDor
                 }
                 m_view.set7DayState();
             }
-            else if (notification.Name.Equals(NotificationDefine.SIGN_INFO_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.SIGN_INFO_NOTI))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -203,13 +203,13 @@ namespace CyviDor
                 bool canSign = m_view.setSignState();
     
             }
-            else if (notification.Name.Equals(NotificationDefine.ON_CLICK_SEA_TAP_NPC))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.ON_CLICK_SEA_TAP_NPC))
             {
                 var config = (MapNpcConfigData)notification.Body;
                 this.onClickSeaMapTap(config);
             }
-            else if (notification.Name.Equals(NotificationDefine.MAGIC_BOX_LIST_NOTI)||
-                notification.Name.Equals(NotificationDefine.OPEN_MAGIC_BOX_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.MAGIC_BOX_LIST_NOTI)||
+                notification.Name.Equals(ApplicationNotificationCenter.OPEN_MAGIC_BOX_END))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -217,7 +217,7 @@ namespace CyviDor
                 }
                 this.setMagicBoxList();
             }
-            else if (notification.Name == NotificationDefine.USE_MAGIC_END)
+            else if (notification.Name == ApplicationNotificationCenter.USE_MAGIC_END)
             {
                 if (!this.isWindowVisibled())
                 {
@@ -230,7 +230,7 @@ namespace CyviDor
                     this.setMagicBoxList();
                 }
             }
-            else if (notification.Name.Equals(NotificationDefine.ACITIVITY_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.ACITIVITY_NOTI))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -238,7 +238,7 @@ namespace CyviDor
                 }
                 this.m_view.setActState();
             }
-            else if (notification.Name.Equals(NotificationDefine.DAY_LIMIT_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.DAY_LIMIT_NOTI))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -246,7 +246,7 @@ namespace CyviDor
                 }
                 m_view.setRiskLimit();
             }
-            else if (notification.Name.Equals(NotificationDefine.TASK_INFO_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.TASK_INFO_NOTI))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -255,17 +255,17 @@ namespace CyviDor
                 m_view.setAliveState();
                 m_view.judegeHasActNotice();
             }
-            else if (notification.Name.Equals(NotificationDefine.MY_GANG_DESTORY_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.MY_GANG_DESTORY_NOTI))
             {
                 // This does not check visibility, so a scene of type 11 is left even when the
                 // minimap is hidden.
                 int curType = AppCC.instance.terrainApplicationController().getCurrentSceneType();
                 if ( curType== 11)
                 {
-                    ApplicationFacade.getInstance().SendNotification(NotificationDefine.GO_BACK_LAST_SCENE, true);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GO_BACK_LAST_SCENE, true);
                 }
             }
-            else if (notification.Name.Equals(NotificationDefine.ALIVE_INFO_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.ALIVE_INFO_NOTI))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -273,7 +273,7 @@ namespace CyviDor
                 }
                 m_view.setAliveState();
             }
-            else if (notification.Name.Equals(NotificationDefine.GROW_FUND_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.GROW_FUND_NOTI))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -281,7 +281,7 @@ namespace CyviDor
                 }
                 m_view.setAliveState();
             }
-            else if (notification.Name.Equals(NotificationDefine.NEW_SYS_OPEN_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.NEW_SYS_OPEN_NOTI))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -303,7 +303,7 @@ namespace CyviDor
                     this.onNewSystemOpen(sysId);
                 }
             }
-            else if (notification.Name.Equals(NotificationDefine.POP_SYSTEM_ICON))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.POP_SYSTEM_ICON))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -329,7 +329,7 @@ namespace CyviDor
                 }
                 
             }
-            else if (notification.Name.Equals(NotificationDefine.PLAYER_FIND_PATH_RUN_START))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.PLAYER_FIND_PATH_RUN_START))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -365,7 +365,7 @@ namespace CyviDor
 
             if (systemId == 22)
             {
-                this.SendNotification(NotificationDefine.GET_SIGN_DO);
+                this.SendNotification(ApplicationNotificationCenter.GET_SIGN_DO);
             }
             else if (systemId == 162)
             {
@@ -373,7 +373,7 @@ namespace CyviDor
             }
             else if (systemId == 23)
             {
-                this.SendNotification(NotificationDefine.GET_MG_SHOP_DO, 4);
+                this.SendNotification(ApplicationNotificationCenter.GET_MG_SHOP_DO, 4);
             }
         }
 
@@ -539,14 +539,14 @@ namespace CyviDor
         /// <param name="config"></param>
         private void onClickSeaMapTap(MapNpcConfigData config)
         {
-            ApplicationFacade.getInstance().SendNotification(NotificationDefine.TRY_FIND_PATH, PathVO.createVO(config.getPathID()));
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_FIND_PATH, PathVO.createVO(config.getPathID()));
         }
 
         private void onClickMapNpc(MapNpcConfigData config)
         {
             if (config.getTriggerType() == MapNpcConfigData.FIND_PATH)
             {
-                ApplicationFacade.getInstance().SendNotification(NotificationDefine.TRY_FIND_PATH, PathVO.createVO(config.getPathID()));
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_FIND_PATH, PathVO.createVO(config.getPathID()));
             }
 
         }
@@ -592,7 +592,7 @@ namespace CyviDor
                 && !GameCommonInfo.NOT_SHOW_POPIMAGE)
             {
                 GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.IS_IMAGE_POP_YET, true);
-                ApplicationFacade.getInstance().SendNotification(NotificationDefine.OPEN_POP_IMAGE);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_POP_IMAGE);
                 return true;
             }
             // As with the notice, the image is marked done whether or not it was shown. This step
@@ -704,19 +704,19 @@ namespace CyviDor
             bool alive = (bool)AppCC.instance.myPlayerController.isSysOpen(36);
             if (alive)
             {
-                this.SendNotification(NotificationDefine.GET_ALIVE_INFO_DO);
+                this.SendNotification(ApplicationNotificationCenter.GET_ALIVE_INFO_DO);
             }
             //发送消息如果有签到信息则签到
             bool bIsSysOpen = (bool)AppCC.instance.myPlayerController.isSysOpen(22);
             if (bIsSysOpen)
             {
-                this.SendNotification(NotificationDefine.GET_SIGN_DO);
+                this.SendNotification(ApplicationNotificationCenter.GET_SIGN_DO);
             }
 
             bIsSysOpen = (bool)AppCC.instance.myPlayerController.isSysOpen(23);
             if (bIsSysOpen)
             {
-                this.SendNotification(NotificationDefine.GET_MG_SHOP_DO, 4);
+                this.SendNotification(ApplicationNotificationCenter.GET_MG_SHOP_DO, 4);
             }
             m_view.judgeCloseCanDoState();
         }
@@ -824,12 +824,12 @@ namespace CyviDor
             }
             else if (wrapper.buttonKey.Equals("sign"))  //签到  sign
             {
-                ApplicationFacade.getInstance().SendNotification(NotificationDefine.OPEN_SIGN);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_SIGN);
             }
             else if (wrapper.buttonKey.Equals("rank")) //排行榜   rank
             {
                 // The rank screen is opened with the argument 12.
-                ApplicationFacade.instance.SendNotification(NotificationDefine.OPEN_RANK,
+                ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.OPEN_RANK,
                     12);
             }
             else if (wrapper.buttonKey.Equals("active"))//活动  active
@@ -838,7 +838,7 @@ namespace CyviDor
             }
             else if (wrapper.buttonKey.Equals("facebook"))
             {
-                this.SendNotification(NotificationDefine.FT_FB_SHOW_GIFT_DO);
+                this.SendNotification(ApplicationNotificationCenter.FT_FB_SHOW_GIFT_DO);
             }
             else if (wrapper.buttonKey.Equals("avatar"))  //时装  avatar
             {
@@ -850,7 +850,7 @@ namespace CyviDor
             }
             else if (wrapper.buttonKey.Equals("firstpay"))  //首充
             {
-                this.SendNotification(NotificationDefine.OPEN_FIRST);
+                this.SendNotification(ApplicationNotificationCenter.OPEN_FIRST);
             }
             else if(wrapper.buttonKey.Equals("7day"))  //7day  七日活动
             {

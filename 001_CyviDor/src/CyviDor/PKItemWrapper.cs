@@ -71,7 +71,7 @@ namespace CyviDor
 			m_btnFight.setParam (playerInfo.playerid);
 			
 			//名字
-			m_nameTxt.m_content.text = playerInfo.name.getServerMergeName(playerInfo.playerid);
+			m_nameTxt.m_content.text = GameFunction.getServerMergeName(playerInfo.name, playerInfo.playerid);
 			// The label shows the opponent's rank through a localized format string rather than
 			// the raw number.
 			m_nameTxt.m_label.text = LanguageConfig.instance.getCommonString (873, playerInfo.rank);
@@ -154,7 +154,7 @@ namespace CyviDor
 					GetCharVO vo = new GetCharVO ();
 					vo.charId = charid;
 					vo.zoneId = AppCC.instance.myPlayerController.getMyZoneId ();
-					ApplicationFacade.instance.SendNotification (NotiConst.GET_CHAR_PUBLIC_INFO_DO, vo);
+					ApplicationFacade.instance.SendNotification (ApplicationNotificationCenter.GET_CHAR_PUBLIC_INFO_DO, vo);
 				}
 			} else if (npcModelid > 0) {
 				m_avatar.hide ();

@@ -107,7 +107,7 @@ namespace CyviDor
 		protected void initData(){
 			m_view.setLimit();
 			m_view.setRankList ();
-			SendNotification (NotiConst.GET_PK_MATCH_HISTORY_DO);
+			SendNotification (ApplicationNotificationCenter.GET_PK_MATCH_HISTORY_DO);
 		}
 		
 		//注册自己监听的事件

@@ -193,9 +193,9 @@ namespace CyviDor
 					break;
 				}
 				var icon = m_awardList[index];
-				icon.m_bgSP.spriteName = "attr".combine(award.m_key);
+				icon.m_bgSP.spriteName = StringUtils.combine("attr", award.m_key);
 				string num_txt = GameFunction.formatNumberText(award.m_value);
-				icon.m_label.text = "+".combine( num_txt);
+				icon.m_label.text = StringUtils.combine("+", num_txt);
 				icon.show();
 				index ++;
 			}
@@ -220,7 +220,7 @@ namespace CyviDor
 			{
 				string str = (string)param;
 				if (str.Equals ("buy")) {
-					ApplicationFacade.getInstance ().SendNotification (NotiConst.PK_MATCH_BUY_DO);
+					ApplicationFacade.getInstance ().SendNotification (ApplicationNotificationCenter.PK_MATCH_BUY_DO);
 				}
 			}
 		}
@@ -238,8 +238,8 @@ namespace CyviDor
 				player.pk_name = npc_data.getName ();
 			}
 
-			string time = player.time.getDateFromNowOn ();
-			player.pk_name = player.pk_name.getServerMergeName (player.pk_charid);
+			string time = GameFunction.getDateFromNowOn(player.time);
+			player.pk_name = GameFunction.getServerMergeName(player.pk_name, player.pk_charid);
 			// Four text variants from home and win; any other combination returns empty and the
 			// entry is skipped.
 			if(player.home == 1 && player.win == 1)
@@ -319,7 +319,7 @@ namespace CyviDor
 				GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.CURRENT_PK_SCENE, GameCommonInfo.JJC_SCENE);
 				// 先清空上一次战斗数据
 				ApplicationFacade.getInstance().SendNotification("CLEAR_PK_RECORDS");
-				ApplicationFacade.getInstance().SendNotification(NotiConst.PK_MATCH_START_PK_DO,sp);		
+				ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.PK_MATCH_START_PK_DO,sp);		
 
 				((IUICollideWrapper)wrapper).isEnabled = false;
 			}	
@@ -331,7 +331,7 @@ namespace CyviDor
 					return ;
 				}
 				
-				ApplicationFacade.getInstance ().SendNotification (NotiConst.PK_MATCH_REFRESH_DO);
+				ApplicationFacade.getInstance ().SendNotification (ApplicationNotificationCenter.PK_MATCH_REFRESH_DO);
 			
 			}
 		

@@ -79,7 +79,7 @@ namespace CyviDor
                                 int id = roleData.uniqueID;
                                 // The pet uses the negated NPC id so it has its own key, and
                                 // setOwnerId links it back to the NPC.
-                                m_pet = ApplicationControllerCenter.getInstance().playerApplicationController().createPet(-id, petConfigdata.getConfigId(), RoadLevel.NORMAL, 1, CopyItemConfig.ItemSubType.ITEM_SUBTYPE_PET);
+                                m_pet = ApplicationControllerCenter.getInstance().playerApplicationController().createPet(-id, petConfigdata.getConfigId(), PlayerGroupDefine.FRIEND, 1, CopyItemConfig.ItemSubType.ITEM_SUBTYPE_PET);
 								m_pet.setInCity();
 								m_pet.getRoleData().setOwnerId(roleData.uniqueID);
                                 m_pet.getFighter().getPlayerDataMediator().setIgnoreGravity(true, false);
@@ -106,7 +106,7 @@ namespace CyviDor
                 // control of animation.
                 if (m_ai == null)
 				{
-                    m_player.playBehavior(FighterBehaviorType.wait, true);
+                    m_player.playBehavior(PlayerBehaviorDefine.IDLE, true);
 				}
 			}
 			if(m_pet != null)

@@ -24,7 +24,7 @@ namespace CyviDor
 		private CopyConfigData m_config;
 
         public PVPResultMediator()
-            : base(MediatorConstant.PVP_RESULT_MEDIATOR, "PvPResultPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup) {
+            : base(WindowMediatorNameDefine.PVP_RESULT_MEDIATOR, "PvPResultPF", UIWidget.Pivot.Center, CommonEnumDefine.WindowLayerIndex.Popup) {
 
 		}
 		
@@ -35,17 +35,17 @@ namespace CyviDor
 
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-			listInnerNotifies.Add(NotificationConstant.COPY_END_END);
-            listInnerNotifies.Add(NotificationConstant.PROCESS_END_PVP_COPY);
-            listInnerNotifies.Add(NotificationConstant.PROCESS_END_BOAT_FIGHT_COPY);
-            listInnerNotifies.Add(NotificationConstant.PROCESS_END_GANG_COPY);
-            listInnerNotifies.Add(NotificationConstant.PROCESS_END_GANG_BATTLE);
-            listInnerNotifies.Add(NotificationConstant.PROCESS_END_TVT_COPY);
+			listInnerNotifies.Add(ApplicationNotificationCenter.COPY_END_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.PROCESS_END_PVP_COPY);
+            listInnerNotifies.Add(ApplicationNotificationCenter.PROCESS_END_BOAT_FIGHT_COPY);
+            listInnerNotifies.Add(ApplicationNotificationCenter.PROCESS_END_GANG_COPY);
+            listInnerNotifies.Add(ApplicationNotificationCenter.PROCESS_END_GANG_BATTLE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.PROCESS_END_TVT_COPY);
         }
 
         protected override void handleNotificationInner(INotification notification)
         {
-            if (notification.Name.Equals(NotificationConstant.COPY_END_END))
+            if (notification.Name.Equals(ApplicationNotificationCenter.COPY_END_END))
             {
                 // The result window is skipped while the player is already in the city, for
                 // example when the copy-end message arrives after the player has left the battle.
@@ -56,7 +56,7 @@ namespace CyviDor
                 }
 				
 				MessageCopyEndNoti copyEndMsg = (MessageCopyEndNoti)notification.Body;
-				ConfigData copyCfgData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.COPY,copyEndMsg.copyid);
+				BaseConfigData copyCfgData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.COPY,copyEndMsg.copyid);
 				CopyConfigData copyCfg = copyCfgData as CopyConfigData;
 				// A copy id with no copy config, or with a config of another class, is ignored, so
 				// no window opens and no return is triggered.
@@ -82,12 +82,12 @@ namespace CyviDor
 					// Must be set before showMediator, because showing the window runs initData,
 					// which reads this message.
 					this.m_copyEndMsg = (MessageCopyEndNoti)notification.Body;
-					GameFunction.showMediator(MediatorConstant.PVP_RESULT_MEDIATOR);
+					GameFunction.showMediator(WindowMediatorNameDefine.PVP_RESULT_MEDIATOR);
 				}
             }
-            else if (notification.Name.Equals(NotificationConstant.PROCESS_END_PVP_COPY) || notification.Name.Equals(NotificationConstant.PROCESS_END_GANG_COPY) 
-                || notification.Name.Equals(NotificationConstant.PROCESS_END_GANG_BATTLE) || notification.Name.Equals(NotificationConstant.PROCESS_END_TVT_COPY)
-                || notification.Name.Equals(NotificationConstant.PROCESS_END_BOAT_FIGHT_COPY))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.PROCESS_END_PVP_COPY) || notification.Name.Equals(ApplicationNotificationCenter.PROCESS_END_GANG_COPY) 
+                || notification.Name.Equals(ApplicationNotificationCenter.PROCESS_END_GANG_BATTLE) || notification.Name.Equals(ApplicationNotificationCenter.PROCESS_END_TVT_COPY)
+                || notification.Name.Equals(ApplicationNotificationCenter.PROCESS_END_BOAT_FIGHT_COPY))
             {
                 // For the PROCESS_END_* notifications the body is the copy id as a boxed int; any
                 // other body type throws on this cast.
@@ -188,51 +188,51 @@ namespace CyviDor
         {
             // The copy is exited before the scene change is requested, so the previous scene loads
             // with the battle already torn down.
-            ApplicationFacade.getInstance().SendNotification(NotificationConstant.EXIT_BATTLE_COPY_NOTI, copyid);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.EXIT_BATTLE_COPY_NOTI, copyid);
 
-            ApplicationFacade.getInstance().SendNotification(NotificationConstant.GO_BACK_LAST_SCENE);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GO_BACK_LAST_SCENE);
         }
 
         protected static void processReturnTeamCopy(int copyid)
         {
-            ApplicationFacade.getInstance().SendNotification(NotificationConstant.EXIT_BATTLE_COPY_NOTI, copyid);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.EXIT_BATTLE_COPY_NOTI, copyid);
 
             // Team copies return to the player's current city rather than the last scene.
             int currentCityId = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getCurrentCity();
-            ApplicationFacade.getInstance().SendNotification(NotificationConstant.ENTER_MAIN_CITY, currentCityId);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ENTER_MAIN_CITY, currentCityId);
         }
 
         protected static void processReturnExpedition(int copyid)
         {
-            ApplicationFacade.getInstance().SendNotification(NotificationConstant.EXIT_BATTLE_COPY_NOTI, copyid);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.EXIT_BATTLE_COPY_NOTI, copyid);
 
-            ApplicationFacade.getInstance().SendNotification(NotificationConstant.BACK_FROM_EXPEDITION_COPY);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.BACK_FROM_EXPEDITION_COPY);
         }
         protected static void processReturnPkmatch(int copyid)
         {
-            ApplicationFacade.getInstance().SendNotification(NotificationConstant.EXIT_BATTLE_COPY_NOTI, copyid);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.EXIT_BATTLE_COPY_NOTI, copyid);
 
-            ApplicationFacade.getInstance().SendNotification(NotificationConstant.BACK_FROM_PK_MATCH_COPY);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.BACK_FROM_PK_MATCH_COPY);
         }
         protected static void processReturnRobShip(int copyid)
         {
-            ApplicationFacade.getInstance().SendNotification(NotificationConstant.EXIT_BATTLE_COPY_NOTI, copyid);
-            ApplicationFacade.getInstance().SendNotification(NotificationConstant.BACK_FROM_SHIP_ROB_COPY);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.EXIT_BATTLE_COPY_NOTI, copyid);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.BACK_FROM_SHIP_ROB_COPY);
         }
 
         protected static void processReturnBoat(int copyid)
         {
-            ApplicationFacade.getInstance().SendNotification(NotificationConstant.EXIT_BATTLE_COPY_NOTI, copyid);
-            ApplicationFacade.getInstance().SendNotification(NotificationConstant.GO_BACK_LAST_SCENE);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.EXIT_BATTLE_COPY_NOTI, copyid);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GO_BACK_LAST_SCENE);
             // Queued after GO_BACK_LAST_SCENE is sent so the boat window opens on the scene that
             // is being returned to.
-            AppCC.instance.windowController.addSceneAppendWindow(MediatorConstant.BOAT_MEDIATOR);
+            AppCC.instance.windowController.addSceneAppendWindow(WindowMediatorNameDefine.BOAT_MEDIATOR);
         }
 
         protected static void processReturnGangBattle(int copyid)
         {
-            ApplicationFacade.getInstance().SendNotification(NotificationConstant.EXIT_BATTLE_COPY_NOTI, copyid);
-            ApplicationFacade.getInstance().SendNotification(NotificationConstant.GO_BACK_LAST_SCENE);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.EXIT_BATTLE_COPY_NOTI, copyid);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GO_BACK_LAST_SCENE);
             // Reverse lookup from copy id to gang-battle config: take the first GANG battle whose
             // first copy is this copy, then the contest that points at that battle.
             Dictionary<int, BaseConfigData> battelLst = CDMC.instance.getDataArray(ConfigDataType.BATTLE);
@@ -263,7 +263,7 @@ namespace CyviDor
                     {
                         // The contest id is passed as the body so OPEN_GB_ISLAND opens that
                         // contest's island after the scene loads.
-                        AppCC.instance.windowController.addSceneAppendNotification(NotificationConstant.OPEN_GB_ISLAND, string.Empty, gBattle.getId());
+                        AppCC.instance.windowController.addSceneAppendNotification(ApplicationNotificationCenter.OPEN_GB_ISLAND, string.Empty, gBattle.getId());
                         break;
                     }
                 }
@@ -272,22 +272,22 @@ namespace CyviDor
 
         protected static void processReturnTvT(int copyid)
         {
-            ApplicationFacade.getInstance().SendNotification(NotificationConstant.EXIT_BATTLE_COPY_NOTI, copyid);
-            ApplicationFacade.getInstance().SendNotification(NotificationConstant.GO_BACK_LAST_SCENE);
-            AppCC.instance.windowController.addSceneAppendNotification(NotificationConstant.TRY_CREATE_TVT, string.Empty, string.Empty);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.EXIT_BATTLE_COPY_NOTI, copyid);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GO_BACK_LAST_SCENE);
+            AppCC.instance.windowController.addSceneAppendNotification(ApplicationNotificationCenter.TRY_CREATE_TVT, string.Empty, string.Empty);
         }
 
         protected static void processReturnGangCopy(int copyid)
         {
-            ApplicationFacade.getInstance().SendNotification(NotificationConstant.EXIT_BATTLE_COPY_NOTI, copyid);
-            ApplicationFacade.getInstance().SendNotification(NotificationConstant.GO_BACK_LAST_SCENE);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.EXIT_BATTLE_COPY_NOTI, copyid);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GO_BACK_LAST_SCENE);
 
             int gangId = AppCC.instance.myPlayerController.getRoleData().getGangID();
             // The gang copy window is reopened only for a player who is in a gang (id greater than
             // 0).
             if (gangId > 0)
             {
-                AppCC.instance.windowController.addSceneAppendNotification(NotificationConstant.OPEN_GANG_COPY, string.Empty, string.Empty);
+                AppCC.instance.windowController.addSceneAppendNotification(ApplicationNotificationCenter.OPEN_GANG_COPY, string.Empty, string.Empty);
             }
         }
 
@@ -295,10 +295,10 @@ namespace CyviDor
 		{
 			// Unlike the other paths, the window request is queued before the exit notifications
 			// are sent.
-			AppCC.instance.windowController.addSceneAppendNotification(NotificationConstant.OPEN_SINGLE_SCORE, string.Empty, string.Empty);
+			AppCC.instance.windowController.addSceneAppendNotification(ApplicationNotificationCenter.OPEN_SINGLE_SCORE, string.Empty, string.Empty);
 			
-			ApplicationFacade.getInstance().SendNotification(NotificationConstant.EXIT_BATTLE_COPY_NOTI, copyid);			
-			ApplicationFacade.getInstance().SendNotification(NotificationConstant.GO_BACK_LAST_SCENE);
+			ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.EXIT_BATTLE_COPY_NOTI, copyid);			
+			ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GO_BACK_LAST_SCENE);
 		}
 
 		protected static void processReturnPkScore(int copyid)
@@ -307,11 +307,11 @@ namespace CyviDor
 			// The PK score window is reopened only when the band id is greater than 0.
 			if(groupId>0)
 			{
-				AppCC.instance.windowController.addSceneAppendNotification(NotificationConstant.OPEN_PK_SCORE, string.Empty, string.Empty);
+				AppCC.instance.windowController.addSceneAppendNotification(ApplicationNotificationCenter.OPEN_PK_SCORE, string.Empty, string.Empty);
 			}
 
-			ApplicationFacade.getInstance().SendNotification(NotificationConstant.EXIT_BATTLE_COPY_NOTI, copyid);
-			ApplicationFacade.getInstance().SendNotification(NotificationConstant.GO_BACK_LAST_SCENE);
+			ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.EXIT_BATTLE_COPY_NOTI, copyid);
+			ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GO_BACK_LAST_SCENE);
 		}
 
 		

@@ -827,7 +827,7 @@ namespace CyviDor
 
 			addExecuteStep("findIslandEntry"
 			               , PathStepCreator.STEP_FIND_NPC_TYPE
-			               , UpSceneConfigData.TYPE_CONDITION_ISLAND
+			               , NPCConfigData.TYPE_ISLAND_BAG_SPOT
 			               , islandId
 			               , -1
 			               , "waitGotoIslandScene");
@@ -952,7 +952,7 @@ namespace CyviDor
 			//找到海的入口 或者scene海的入口
 			addExecuteStep("findSeaEntryOther"
 			               , PathStepCreator.STEP_FIND_NPC_TYPE
-			               , UpSceneConfigData.TYPE_CONDITION_SEA
+			               , NPCConfigData.SEA_ENTER
 			               , -1
 			               , -1
 			               , "transportSeaOther");
@@ -1915,7 +1915,7 @@ namespace CyviDor
 			//找到海的入口 或者scene海的入口
 			addExecuteStep("findSceneEntry"
 			               , PathStepCreator.STEP_FIND_NPC_TYPE
-			               , UpSceneConfigData.TYPE_CONDITION_SEA
+			               , NPCConfigData.SEA_ENTER
 			               , -1
 			               , -1
 			               , "transportScene");

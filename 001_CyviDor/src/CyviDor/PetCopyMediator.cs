@@ -78,7 +78,7 @@ namespace CyviDor
 
 		public void setMyValue()
 		{
-			int value = ConsumeUtility.getMyCountBy((int)EPriceType.EPriceType_PetCopyScore);
+			int value = ConsumeUtility.getMyCountBy((int)com.bridano.v2.enm.kValueType.enmValueType_PetPoint);
 			string valueStr = GameFunction.formatNumberText(value);
 			m_view.m_myScoreTxt.m_label.text = valueStr;
 		}
@@ -229,7 +229,7 @@ namespace CyviDor
 			}
 			m_difficultys = new List<KeyValuePair>();
 			
-			ConstConfigData constConfig = ConfigDataManagerCenter.getConstConfig((int)EConstMark.EConstMark_EnterCopyConsume);
+			ConstConfigData constConfig = ConfigDataManagerCenter.getConstConfig(ConstConfigData.PET_COPY_DIFFICULTIES);
 			if (constConfig == null) {
 				return;
 			}
@@ -273,13 +273,13 @@ namespace CyviDor
 		/// </summary>
 		protected bool checkRefreshConsume()
 		{
-			LimitInfo limitInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getDayLimitInfo((int)ELimitInfo.ELimitInfo_WildPetCopy);
+			LimitInfo limitInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_PetCopyFightCount);
 			if (limitInfo != null) {
 				int totalLeftCount = limitInfo.totleCount - limitInfo.doneCount;
 				if (totalLeftCount > 0) {
-					WantedComsumeConfigData wantedConsumeData = ConfigDataManagerCenter.getConfig(limitInfo.doneCount + 1, WantedComsumeConfigData.DATA_TYPE_NAME);
+					WantedComsumeConfigData wantedConsumeData = ConfigDataManagerCenter.getConfig(limitInfo.doneCount + 1, WantedComsumeConfigData.TYPE_PET_COPY);
 					if (wantedConsumeData != null) {
-						ConsumeConfigData consumeData = ConfigDataManagerCenter.getInstance().getData(ConsumeConfigData.DATA_TYPE_NAME, wantedConsumeData.getConsume()) as ConsumeConfigData;
+						ConsumeConfigData consumeData = ConfigDataManagerCenter.getInstance().getData(40, wantedConsumeData.getConsume()) as ConsumeConfigData;
 						if (consumeData != null) {
 							// Only the first asset of the consume list is checked; the list is
 							// assumed non-empty.
@@ -359,7 +359,7 @@ namespace CyviDor
 			PetCopyMediator.m_petMaxQulity = 0;
 
 			int effectQuality = 0;
-			ConstConfigData effectConstData = ConfigDataManagerCenter.getConstConfig((int)EConstMark.EConstMark_DiamondPiece);
+			ConstConfigData effectConstData = ConfigDataManagerCenter.getConstConfig(ConstConfigData.PET_COPY_HINT_QULITY);
 			if (effectConstData != null) {
 				effectQuality = effectConstData.getFirstIntValue();
 			}
@@ -390,7 +390,7 @@ namespace CyviDor
 					}
 					tempButton.setParam(PetCopyMediator.m_petIDs[i]);
 					UIUtility.hookWrapperLazyObject(PetCopyMediator.m_petPieceIDs[i], m_view.petItemHooks[i]);
-					itemData = ConfigDataManagerCenter.getInstance().getData(ItemConfigData.DATA_TYPE_NAME, PetCopyMediator.m_petIDs[i]) as ItemConfigData;
+					itemData = ConfigDataManagerCenter.getInstance().getData(32, PetCopyMediator.m_petIDs[i]) as ItemConfigData;
 					if (itemData != null) {
 						PetCopyMediator.m_petMaxQulity = Mathf.Max(PetCopyMediator.m_petMaxQulity, itemData.getQuality());
 						m_view.petItemHooks[i].backgroundSprite = "item_bg_" + itemData.getQuality();
@@ -433,16 +433,16 @@ namespace CyviDor
 			WantedComsumeConfigData wantedConsumeData = null;
 			// Free refreshes are used first. Only when none are left is the paid daily limit
 			// checked, and its cost row is picked by doneCount + 1.
-			LimitInfo limitInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getDayLimitInfo((int)ELimitInfo.ELimitInfo_WildPetCopyRefresh);
+			LimitInfo limitInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_RefreshPetCopyCount);
 			if (limitInfo != null) {
 				totalRefreshCount = limitInfo.totleCount - limitInfo.doneCount;
 			}
 			if (totalRefreshCount <= 0) {
-				limitInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getDayLimitInfo((int)ELimitInfo.ELimitInfo_WildPetCopy);
+				limitInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_PetCopyFightCount);
 				if (limitInfo != null) {
 					vipRefreshCount = limitInfo.totleCount - limitInfo.doneCount;
 					if (vipRefreshCount > 0) {
-						wantedConsumeData = ConfigDataManagerCenter.getConfig(limitInfo.doneCount + 1, WantedComsumeConfigData.DATA_TYPE_NAME);
+						wantedConsumeData = ConfigDataManagerCenter.getConfig(limitInfo.doneCount + 1, WantedComsumeConfigData.TYPE_PET_COPY);
 					}
 				}
 			}
@@ -465,7 +465,7 @@ namespace CyviDor
 				m_view.refreshButton.isEnabled = true;
 				m_view.goldRefreshContainer.show();
 				if (wantedConsumeData != null) {
-					ConsumeConfigData consumeData = ConfigDataManagerCenter.getInstance().getData(ConsumeConfigData.DATA_TYPE_NAME, wantedConsumeData.getConsume()) as ConsumeConfigData;
+					ConsumeConfigData consumeData = ConfigDataManagerCenter.getInstance().getData(40, wantedConsumeData.getConsume()) as ConsumeConfigData;
 					if (consumeData != null) {
 						m_view.goldRefreshIcon.spriteName = "attr" + consumeData.getAssetList()[0].m_key;
 						int value = consumeData.getAssetList()[0].m_value;
@@ -510,7 +510,7 @@ namespace CyviDor
 		/// </summary>
 		protected void updateFightCounts()
 		{
-			int fightCount = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getNumAttriBy((kValueType)EValue.EValue_PetCopyLeftTimes);
+			int fightCount = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_PetCopyFight);
 			int vipLevel = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getVipLevel();
 			VipConfigData vipData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.VIP, vipLevel) as VipConfigData;
 			int maxFightCount = (vipData != null) ? vipData.getPetCopyCount() : 5;
@@ -557,9 +557,9 @@ namespace CyviDor
 		protected void doRefreshCDTime(ClientCDInfo cdInfo)
 		{
 			if (cdInfo == null) {
-				cdInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getCDInfo((int)ECDType.ECDType_WildPetCopy);
+				cdInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getCDInfo((int)com.bridano.v2.enm.kCDType.enmCDType_PetCopyCount);
 			}
-			else if (cdInfo.cdtype != (int)ECDType.ECDType_WildPetCopy) {
+			else if (cdInfo.cdtype != (int)com.bridano.v2.enm.kCDType.enmCDType_PetCopyCount) {
 				return;
 			}
 
@@ -577,7 +577,7 @@ namespace CyviDor
 			if (cdInfo == null) {
 				return;
 			}
-			if (cdInfo.cdtype != (int)ECDType.ECDType_WildPetCopy) {
+			if (cdInfo.cdtype != (int)com.bridano.v2.enm.kCDType.enmCDType_PetCopyCount) {
 				return;
 			}
 
@@ -650,7 +650,7 @@ namespace CyviDor
 		protected void updateDetails(int itemID)
 		{
 			int cItemID = itemID;
-			ItemConfigData itemConfigData = (ConfigDataManagerCenter.getInstance().getData(ItemConfigData.DATA_TYPE_NAME, cItemID) as ItemConfigData);
+			ItemConfigData itemConfigData = (ConfigDataManagerCenter.getInstance().getData(32, cItemID) as ItemConfigData);
 			NPetConfigData npetConfig = (ConfigDataManagerCenter.getInstance().getData(ConfigDataType.NPET, cItemID) as NPetConfigData);
 			if (itemConfigData == null) {
 				this.clearDetails();
@@ -671,7 +671,7 @@ namespace CyviDor
 			int roleID = m_petRoleIDs[index];
 
 			ItemConfigData pieceItemData = (pieceItemID > 0) ?
-				(ConfigDataManagerCenter.getInstance().getData(ItemConfigData.DATA_TYPE_NAME, pieceItemID) as ItemConfigData) :
+				(ConfigDataManagerCenter.getInstance().getData(32, pieceItemID) as ItemConfigData) :
 				null;
 			RoleConfigData roleConfig = (roleID > 0) ?
 				(ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_DATA_ROLE, roleID) as RoleConfigData) :
@@ -734,7 +734,7 @@ namespace CyviDor
 			// Enhance config key is rankID * 1000 + initRank, for example rank ID 12 with initial
 			// rank 3 gives 12003. This only works while initRank stays below 1000.
 			int id = rankID * 1000 + initRank;
-			NPetEnhanceConfigData enhanceConfigData = ConfigDataManagerCenter.getInstance().getData(NPetEnhanceConfigData.DATA_TYPE_NAME, id) as NPetEnhanceConfigData;
+			NPetEnhanceConfigData enhanceConfigData = ConfigDataManagerCenter.getInstance().getData(195, id) as NPetEnhanceConfigData;
 			
 			m_view.pieceTypeLabel.setText(ConfigDataManagerCenter.getTypeName(petConfig.getAttrType()));
 			m_view.pieceTypeIcon.spriteName = "peticon_" + petConfig.getAttrType();
@@ -863,7 +863,7 @@ namespace CyviDor
 				m_view.rankValueLabels[1].setText(GameFunction.NumberStrings[0]);
 				
 				int count = nextRankConfig.getConsume().m_value;
-				ConsumeConfigData consumeData = ConfigDataManagerCenter.getInstance().getData(ConsumeConfigData.DATA_TYPE_NAME, nextRankConfig.getConsume().m_key) as ConsumeConfigData;
+				ConsumeConfigData consumeData = ConfigDataManagerCenter.getInstance().getData(40, nextRankConfig.getConsume().m_key) as ConsumeConfigData;
 				if (consumeData != null) {
 					int pieceID = 0;
 					int pieceCount = 0;
@@ -877,12 +877,12 @@ namespace CyviDor
 							continue;
 						}
 						
-						parentItem = ConfigDataManagerCenter.getInstance().getData(ItemConfigData.DATA_TYPE_NAME, assetList[i].m_key) as ItemConfigData;
+						parentItem = ConfigDataManagerCenter.getInstance().getData(32, assetList[i].m_key) as ItemConfigData;
 						if (parentItem == null) {
 							continue;
 						}
 						
-						if (parentItem.getFuncType() != (int)EItemFuncType.EItemFuncType_NPetPieceCityItem) {
+						if (parentItem.getFuncType() != (int)ItemConfigData.FUN_TYPE_NORMAL) {
 							continue;
 						}
 						
@@ -890,12 +890,12 @@ namespace CyviDor
 							continue;
 						}
 						
-						parentItem = ConfigDataManagerCenter.getInstance().getData(ItemConfigData.DATA_TYPE_NAME, parentItem.getExtra()) as ItemConfigData;
+						parentItem = ConfigDataManagerCenter.getInstance().getData(32, parentItem.getExtra()) as ItemConfigData;
 						if (parentItem == null) {
 							continue;
 						}
 						
-						if (parentItem.getFuncType() != (int)EItemFuncType.EItemFuncType_NPetPieceItem) {
+						if (parentItem.getFuncType() != (int)ItemConfigData.FUN_TYPE_PET) {
 							continue;
 						}
 						
@@ -1019,7 +1019,7 @@ namespace CyviDor
 							continue;
 						}
 
-						parentConfig = ConfigDataManagerCenter.getInstance().getData(ItemConfigData.DATA_TYPE_NAME, PetCopyMediator.m_copyInfo.vattr[i].key) as ItemConfigData;
+						parentConfig = ConfigDataManagerCenter.getInstance().getData(32, PetCopyMediator.m_copyInfo.vattr[i].key) as ItemConfigData;
 						if (parentConfig == null) {
 							continue;
 						}
@@ -1030,16 +1030,16 @@ namespace CyviDor
 						// A piece-city item points through getExtra() to the pet's item and is
 						// kept as the piece shown in the hook; a plain pet-piece item is itself
 						// the pet item and has no separate piece (piece ID 0).
-						if (parentConfig.getFuncType() == (int)EItemFuncType.EItemFuncType_NPetPieceCityItem) {
+						if (parentConfig.getFuncType() == (int)ItemConfigData.FUN_TYPE_NORMAL) {
 							if (parentConfig.getExtra() > 0) {
-								petItemConfig = ConfigDataManagerCenter.getInstance().getData(ItemConfigData.DATA_TYPE_NAME, parentConfig.getExtra()) as ItemConfigData;
+								petItemConfig = ConfigDataManagerCenter.getInstance().getData(32, parentConfig.getExtra()) as ItemConfigData;
 								if (petItemConfig == null) {
 									continue;
 								}
 								childConfig = parentConfig;
 							}
 						}
-						else if (parentConfig.getFuncType() == (int)EItemFuncType.EItemFuncType_NPetPieceItem) {
+						else if (parentConfig.getFuncType() == (int)ItemConfigData.FUN_TYPE_PET) {
 							petItemConfig = parentConfig;
 						}
 						if (petItemConfig == null) {
@@ -1133,12 +1133,12 @@ namespace CyviDor
 					// is not null-checked.
 					if (tempPetConfig.getSort() < petConfig.getSort()) {
 						PetCopyMediator.m_petIDs.Insert(i, petConfig.getId());
-						PetCopyMediator.m_petRoleIDs.Insert(i, petConfig.getConfigID((int)ENPetConfigIDType.ENPetConfigIDType_Role));
+						PetCopyMediator.m_petRoleIDs.Insert(i, petConfig.getConfigID());
 						PetCopyMediator.m_petPieceIDs.Insert(i, (pieceItemConfig != null) ? pieceItemConfig.getId() : 0);
 						// Pets with no lemmas still get a 0 slot, so m_petRoleInIDsBattle keeps
 						// one entry per pet and lines up with m_petIDs.
 						if (petConfig.getLemmas().Count > 0) {
-							PetCopyMediator.m_petRoleInIDsBattle.Insert(i, petConfig.getConfigID((int)ENPetConfigIDType.ENPetConfigIDType_Role));
+							PetCopyMediator.m_petRoleInIDsBattle.Insert(i, petConfig.getConfigID());
 						}
 						else {
 							PetCopyMediator.m_petRoleInIDsBattle.Insert(i, 0);
@@ -1149,10 +1149,10 @@ namespace CyviDor
 			}
 			
 			PetCopyMediator.m_petIDs.Add(petConfig.getId());
-			PetCopyMediator.m_petRoleIDs.Add(petConfig.getConfigID((int)ENPetConfigIDType.ENPetConfigIDType_Role));
+			PetCopyMediator.m_petRoleIDs.Add(petConfig.getConfigID());
 			PetCopyMediator.m_petPieceIDs.Add((pieceItemConfig != null) ? pieceItemConfig.getId() : 0);
 			if (petConfig.getLemmas().Count > 0) {
-				PetCopyMediator.m_petRoleInIDsBattle.Add(petConfig.getConfigID((int)ENPetConfigIDType.ENPetConfigIDType_Role));
+				PetCopyMediator.m_petRoleInIDsBattle.Add(petConfig.getConfigID());
 			}
 			else {
 				PetCopyMediator.m_petRoleInIDsBattle.Add(0);
@@ -1187,7 +1187,7 @@ namespace CyviDor
 				this.sendNotification("ENTER_SINGLE_COPY_DO", PetCopyMediator.m_copyInfo.copyid);
 			}
 			else if (wrapper.Equals(m_view.refreshButton)) {
-				ConstConfigData constConfig = ConfigDataManagerCenter.getConstConfig((int)EConstMark.EConstMark_DiamondPiece);
+				ConstConfigData constConfig = ConfigDataManagerCenter.getConstConfig(ConstConfigData.PET_COPY_HINT_QULITY);
 				// If the current offer holds a pet at or above the highlighted quality, the player
 				// must confirm before it is replaced; onPromptResponse continues the refresh on
 				// Ok.

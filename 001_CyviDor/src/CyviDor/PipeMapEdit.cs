@@ -851,5 +851,14 @@ namespace CyviDor
 				itweenMoveTo (obj, endExamplePos);
 			}						
 		}
+
+		// Cell types as PipeMediator reads the saved map: 0 an empty draggable cell, -3 a border
+		// cell; -1 and -2 are the start and end pieces, and example pieces get their own type.
+		const int TYPE_EMPTY = 0;
+		const int TYPE_CANNOTREACH = -3;
+		const int TYPE_EXAMPLE = 3;
+		// PipeMediator draws empty cells with sprite 0; the last sprite marks border cells.
+		const int SPRITE_EMPTY = 0;
+		const int SPRITE_EMPTY_CANNOTREACH = SPRITE_NUM - 1;
 	}
 }

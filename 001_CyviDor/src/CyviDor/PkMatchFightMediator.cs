@@ -139,7 +139,7 @@ namespace CyviDor
 				GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.CURRENT_PK_SCENE, GameCommonInfo.JJC_SCENE);
 				// 先清空上一次战斗数据
 				ApplicationFacade.getInstance().SendNotification("CLEAR_PK_RECORDS");
-				ApplicationFacade.getInstance().SendNotification(NotiConst.PK_MATCH_START_PK_DO,sp);		
+				ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.PK_MATCH_START_PK_DO,sp);		
 				
 				// Disabled to block a second start request until the window hides or shows again.
 				m_view.m_btnFight.isEnabled = false;

@@ -66,7 +66,7 @@ namespace CyviDor
 					return;
 				
 				// A new day resets limits and standings, so the fight list is requested again.
-				SendNotification(NotiConst.GET_PK_MATCH_FIGHT_LIST_DO);
+				SendNotification(ApplicationNotificationCenter.GET_PK_MATCH_FIGHT_LIST_DO);
 			}else if(notification.Name.Equals("DAY_LIMIT_NOTI"))
 			{
 				if (!isWindowVisibled())
@@ -114,7 +114,7 @@ namespace CyviDor
 			// The list is requested only when the proxy has none; its arrival through
 			// PK_MATCH_FIGHT_LIST_NOTI fills the hourly points.
 			if (nList == null) {
-				SendNotification (NotiConst.GET_PK_MATCH_FIGHT_LIST_DO);
+				SendNotification (ApplicationNotificationCenter.GET_PK_MATCH_FIGHT_LIST_DO);
 			} else {
 				m_view.updateMyGetPointPerHour (nList);
 			}
@@ -149,7 +149,7 @@ namespace CyviDor
 			{
 				string str = (string)param;
 				if (str.Equals ("buy")) {
-					SendNotification(NotiConst.PK_MATCH_BUY_DO);
+					SendNotification(ApplicationNotificationCenter.PK_MATCH_BUY_DO);
 				}
 			}
 		}

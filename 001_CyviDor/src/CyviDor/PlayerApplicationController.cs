@@ -594,7 +594,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
             growID = roleData.getGrowID();
         }
         //根据等级取得基础能量等级
-        RoleLevelConfigData roleLevelConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataManager.ROLE_LEVEL_DATA, nLevel) as RoleLevelConfigData;
+        RoleLevelConfigData roleLevelConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.ROLE_LEVEL, nLevel) as RoleLevelConfigData;
         if (roleLevelConfig != null)
         {
             nBaseAbilityLvl = roleLevelConfig.getAbiltyLevel();
@@ -639,7 +639,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
             }
         }
         //称号属性
-        RoleRankConfigData rankConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataManager.ROLE_RANK_DATA, nTitle) as RoleRankConfigData;
+        RoleRankConfigData rankConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.ROLE_RANK, nTitle) as RoleRankConfigData;
         if (rankConfig != null)
         {
             ConfigDataUtility.addKeyValueToDict(rankConfig.getExtraAddonListBy(nCareer), attriDict);
@@ -661,7 +661,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
                 talentLevel = vo.value;
                 // Talent key assumes levels 0–9. Example: talent 7 at level 3 gives 73.
                 talentKey = talentId * 10 + talentLevel;
-                talantConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataManager.ROLE_TALENT_LV_DATA, talentKey) as RoleTalantLvConfigData;
+                talantConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.ROLE_TALANT_LV, talentKey) as RoleTalantLvConfigData;
                 if (talantConfig != null)
                 {
                     ConfigDataUtility.addKeyValueToDict(talantConfig.getAttriList(), attriDict);
@@ -742,7 +742,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
         int weponid = simNPC.getWeaponId();//武器ID
         int wepLv = simNPC.getWeaponLv(); //武器强化等级
         int wepAdv = simNPC.getWeaponAdvance(); //武器进阶（进化）等级
-        WeaponConfigData wepcd = ConfigDataManagerCenter.getInstance().getData(ConfigDataManager.WEAPON_DATA, weponid) as WeaponConfigData;
+        WeaponConfigData wepcd = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.WEAPON, weponid) as WeaponConfigData;
 
         ClientWeapon wep = new ClientWeapon();
         wep.buffs.Clear();
@@ -785,7 +785,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
             growID = roleData.getGrowID();
         }
         //根据等级取得基础能量等级
-        RoleLevelConfigData roleLevelConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataManager.ROLE_LEVEL_DATA, nLevel) as RoleLevelConfigData;
+        RoleLevelConfigData roleLevelConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.ROLE_LEVEL, nLevel) as RoleLevelConfigData;
         if (roleLevelConfig != null)
         {
             nBaseAbilityLvl = roleLevelConfig.getAbiltyLevel();
@@ -855,7 +855,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
         int weponid = simNPC.getWeaponId();//武器ID
         int wepLv = simNPC.getWeaponLv(); //武器强化等级
         int wepAdv = simNPC.getWeaponAdvance(); //武器进阶（进化）等级
-        WeaponConfigData wepcd = ConfigDataManagerCenter.getInstance().getData(ConfigDataManager.WEAPON_DATA, weponid) as WeaponConfigData;
+        WeaponConfigData wepcd = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.WEAPON, weponid) as WeaponConfigData;
 
         ClientWeapon wep = new ClientWeapon();
         wep.buffs.Clear();
@@ -1188,6 +1188,24 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
         if (m_playerAniMap.ContainsKey(career) && m_playerAniMap[career].ContainsKey(name))
         {
             m_playerAniMap[career].Remove(name);
+        }
+    }
+    // Strips the UI-only clips ("ui_" names) from a model that is not the local player's own.
+    // Player career models load them on demand when a UI view shows the model
+    // (getPlayerAnimationClip); other models keep their full set.
+    private void filterAnimations(RoleSpriteConfig config, bool isPlayerModel)
+    {
+        if (config == null || !isPlayerModel)
+        {
+            return;
+        }
+        List<string> names = new List<string>(config.m_animationNames);
+        for (int i = 0; i < names.Count; i++)
+        {
+            if (!string.IsNullOrEmpty(names[i]) && names[i].Contains("ui_"))
+            {
+                config.removeAnimation(names[i]);
+            }
         }
     }
     // 加载角色动画

@@ -468,7 +468,7 @@ namespace CyviDor
 
         protected bool selfIsRunning()
         {
-            return m_self.getFighter().getPlayerDataMediator().isWalkRunState() || (m_self.getFighter().getPlayerSprite().getCurrentBehavior() == BehaviorDefine.BEHAVIOR_WALK_RUN);
+            return m_self.getFighter().getPlayerDataMediator().isWalkRunState() || (m_self.getFighter().getPlayerSprite().getCurrentBehavior() == PlayerBehaviorDefine.RUN);
         }
 
         protected bool selfIsGround()
@@ -723,7 +723,7 @@ namespace CyviDor
                 AttackFrameData attackframe = skill.getAttackFrame(99);
                 if (attackframe != null)
                 {
-                    player.playBehavior(BehaviorDefine.BEHAVIOR_MID_SKILL, false);
+                    player.playBehavior(PlayerBehaviorDefine.BIGSKILL, false);
 
                     float dirZ = 1f;
                     Vector3 position = player.getPosition3() + new Vector3(0f, player.getPlayerHeight() * 0.5f, 0f);

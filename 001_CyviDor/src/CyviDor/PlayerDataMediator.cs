@@ -508,7 +508,7 @@ public class PlayerDataMediator : IActivityDataMediator
         if (null != m_configData)
         {
             // 船只控制
-            if (this.getSceneType() == (int)ESceneTypeDefine.TYPE_SEA)
+            if (this.getSceneType() == BaseCopyConfigData.TYPE_SEA)
             {
                 // In a landing-type sea scene without a landing craft, boat speed is used, or sky
                 // speed for the park move type. When a landing craft is present, the checks
@@ -518,7 +518,7 @@ public class PlayerDataMediator : IActivityDataMediator
                     // 没有登陆艇
                     if (this.getLandingId() == 0)
                     {
-                        if (this.getSceneMoveType() == (int)ESeaType.SEA_TYPE_PARK)
+                        if (this.getSceneMoveType() == SeaBagConfigData.MOVE_WITH_SKY)
                         {
                             return m_data.getSkySpeed();
                         }
@@ -551,7 +551,7 @@ public class PlayerDataMediator : IActivityDataMediator
             if (isInCity())
             {
                 // 岛上
-                if ((int)ESceneTypeDefine.TYPE_SEA == m_nSceneType)
+                if (BaseCopyConfigData.TYPE_SEA == m_nSceneType)
                 {
                     // The island speed is cached, and x == 0 marks it as not yet computed.
                     // resetState clears x so the value is recomputed. A config value of 60 gives
@@ -602,7 +602,7 @@ public class PlayerDataMediator : IActivityDataMediator
     {
         if (null != m_configData)
         {
-            if (isInCity() && ((int)ESceneTypeDefine.TYPE_SEA == m_nSceneType))
+            if (isInCity() && (BaseCopyConfigData.TYPE_SEA == m_nSceneType))
             {
                 // Cached in the same way as the walk speed, with x == 0 meaning not computed.
                 // resetState never clears this cache, so once computed it stays fixed for this
@@ -2770,7 +2770,7 @@ public class PlayerDataMediator : IActivityDataMediator
             return;
         }
         
-        m_carrierGearsType = m_nSceneMoveType == (int)ESeaType.SEA_TYPE_PARK ?
+        m_carrierGearsType = m_nSceneMoveType == SeaBagConfigData.MOVE_WITH_SKY ?
             4 : 2;
         m_carrierGearsActivated = true;
         m_carrierGearsTotal = m_data.getCarrierGearsCount(m_carrierGearsType);
@@ -3382,7 +3382,7 @@ public class PlayerDataMediator : IActivityDataMediator
         {
             return true;
         }
-        if (dataMediator.getSceneType() != (int)ESceneTypeDefine.TYPE_SEA)
+        if (dataMediator.getSceneType() != BaseCopyConfigData.TYPE_SEA)
         {
             return false;
         }
@@ -3411,7 +3411,7 @@ public class PlayerDataMediator : IActivityDataMediator
         {
             return false;
         }
-        if (dataMediator.getSceneType() != (int)ESceneTypeDefine.TYPE_SEA)
+        if (dataMediator.getSceneType() != BaseCopyConfigData.TYPE_SEA)
         {
             return false;
         }

@@ -53,7 +53,7 @@ namespace CyviDor
 			stopFindPosition();
 
 			// 关闭UI状态逻辑
-			sendNotification(ActionEventDefine.NPC_FIND_END);
+			sendNotification(ApplicationNotificationCenter.NPC_FIND_END);
 
 			// 关闭寻路状态
 			IPlayer pp = ApplicationControllerCenter.getInstance().
@@ -437,7 +437,7 @@ namespace CyviDor
 				if (currentEvtNpcId == npcId) {
 					// 如果是不需要执行的NPC，界面会触发自动执行一次
 					if (m_pathStepCreator.isNoExecuteNPC(find_npc_data.getType())) {
-                        sendNotification(ActionEventDefine.EXECUTE_NPC_EVENT, currentEvtNpcId);
+                        sendNotification(ApplicationNotificationCenter.EXECUTE_NPC_EVENT, currentEvtNpcId);
                     }
 					// 当前事件是需要的事件，已经完成寻路过程了，执行后续
 					return tryCompleteFindNPC(npcId, PathDefine.PATH_NONE, PathDefine.PATH_NONE,
@@ -530,7 +530,7 @@ namespace CyviDor
 				npcId = targetNpc.npcId;
 				// 如果是不需要执行的NPC，界面会触发自动执行一次
 				if (m_pathStepCreator.isNoExecuteNPC(type)) {
-                    sendNotification(ActionEventDefine.EXECUTE_NPC_EVENT, currentEvtNpcId);
+                    sendNotification(ApplicationNotificationCenter.EXECUTE_NPC_EVENT, currentEvtNpcId);
                 }
 				// 当前事件是需要的事件，已经完成寻路过程了，执行后续
 				return tryCompleteFindNPC(npcId, targetNpc.npcType, targetNpc.npcParam, false, Vector3.zero, true);
@@ -574,7 +574,7 @@ namespace CyviDor
 													findPathPoints(selfPos, selectPos);
 				ApplicationControllerCenter.getInstance().myPlayerApplicationController().
 											gotoPosition(m_npcFindMap[npcId].findPosition, points, 
-							CharacterMoveTask.RECIPROCAL_SR, "walk", null, true);
+							DirectionConfigNumber.USE_DIRECTION_360, "walk", null, true);
 
 				// 获取我的变身
 				IPlayer player = ApplicationControllerCenter.getInstance().
@@ -608,7 +608,7 @@ namespace CyviDor
 				List<Vector3> points = ApplicationControllerCenter.getInstance().terrainApplicationController().
 													findPathPoints(selfPos, autoFindPos);
 				ApplicationControllerCenter.getInstance().myPlayerApplicationController().
-											gotoPosition(autoFindPos, points, CharacterMoveTask.RECIPROCAL_SR, "walk", null, true);
+											gotoPosition(autoFindPos, points, DirectionConfigNumber.USE_DIRECTION_360, "walk", null, true);
 
 				// 获取我的变身
 				IPlayer player = ApplicationControllerCenter.getInstance().
@@ -637,7 +637,7 @@ namespace CyviDor
 				List<Vector3> points = ApplicationControllerCenter.getInstance().terrainApplicationController().
 													findPathPoints(selfPos, destPos);
 				ApplicationControllerCenter.getInstance().myPlayerApplicationController().
-											gotoPosition(destPos, points, CharacterMoveTask.RECIPROCAL_SR, "walk", null, true);
+											gotoPosition(destPos, points, DirectionConfigNumber.USE_DIRECTION_360, "walk", null, true);
 
 				// 获取我的变身
 				IPlayer player = ApplicationControllerCenter.getInstance().

@@ -426,7 +426,7 @@ namespace CyviDor
 							// all stay hidden.
 							hideAllTreasureNPCObject(); // 隐藏
 							
-							bool sys_open = ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen(SysOpenConfigData.ID_OPEN_BOX);
+							bool sys_open = ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_CityMagicBox);
 							if (sys_open)
 							{
 								List<int> magicBoxList = AppCC.instance.myPlayerApplicationController().getMagicBoxList();
@@ -454,7 +454,7 @@ namespace CyviDor
 					// Unlike the MAGIC_BOX_LIST_NOTI case, this refresh has no scene type check.
 					hideAllTreasureNPCObject(); // 隐藏
 					
-					bool sys_open_refresh = ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen(SysOpenConfigData.ID_OPEN_BOX);
+					bool sys_open_refresh = ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_CityMagicBox);
 					if (sys_open_refresh)
 					{
 						List<int> magicBoxList = AppCC.instance.myPlayerApplicationController().getMagicBoxList();
@@ -602,10 +602,10 @@ namespace CyviDor
 				//*********************************************
 				case ApplicationNotificationCenter.ENTER_PK_MATCH_SCENE:
 
-					bool sysOpen_pkScene = ApplicationControllerCenter.getInstance().myPlayerController.isSysOpen(SysOpenConfigData.PK_MATCH);
+					bool sysOpen_pkScene = ApplicationControllerCenter.getInstance().myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_PKMatch);
 					if (!sysOpen_pkScene)
 					{
-						string str = ConfigDataManagerCenter.getOpenConditonStr(SysOpenConfigData.PK_MATCH, true);
+						string str = ConfigDataManagerCenter.getOpenConditonStr((int)com.bridano.v2.enm.kSysID.enmSystemID_PKMatch, true);
 						ApplicationControllerCenter.instance.promptController.showSimplePromptMessageBox(str, PromptDefine.AudioStyle.None);
 						return;
 					}
@@ -617,10 +617,10 @@ namespace CyviDor
 				
 				//*********************************************
 				case ApplicationNotificationCenter.ENTER_CAMPUS_SCENE:
-					bool sysOpen_campuscene = ApplicationControllerCenter.getInstance().myPlayerController.isSysOpen(SysOpenConfigData.CAMPUS);
+					bool sysOpen_campuscene = ApplicationControllerCenter.getInstance().myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Campus);
 					if (!sysOpen_campuscene)
 					{
-						string str = ConfigDataManagerCenter.getOpenConditonStr(SysOpenConfigData.CAMPUS, true);
+						string str = ConfigDataManagerCenter.getOpenConditonStr((int)com.bridano.v2.enm.kSysID.enmSystemID_Campus, true);
 						ApplicationControllerCenter.instance.promptController.showSimplePromptMessageBox(str, PromptDefine.AudioStyle.None);
                         return;
 					}
@@ -640,10 +640,10 @@ namespace CyviDor
 				//*********************************************
 				case ApplicationNotificationCenter.ENTER_GANG_SCENE:
                     //帮派未开启
-					bool sysOpen_gangScene = ApplicationControllerCenter.getInstance().myPlayerController.isSysOpen(SysOpenConfigData.ID_GANG);
+					bool sysOpen_gangScene = ApplicationControllerCenter.getInstance().myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Gang);
 					if (!sysOpen_gangScene)
 						{
-						string str = ConfigDataManagerCenter.getOpenConditonStr(SysOpenConfigData.ID_GANG, true);
+						string str = ConfigDataManagerCenter.getOpenConditonStr((int)com.bridano.v2.enm.kSysID.enmSystemID_Gang, true);
 						ApplicationControllerCenter.instance.promptController.showSimplePromptMessageBox(str, PromptDefine.AudioStyle.None);
                         return;
 					}
@@ -847,7 +847,7 @@ namespace CyviDor
 					EntityMove moveVO = notification.Body as EntityMove;
 					// A move whose entity type is set to NPC goes to the NPC mover; an unset type
 					// is treated as a player move.
-					if (moveVO.entity_typeSpecified && moveVO.entity_type == Player.NPC)
+					if (moveVO.entity_typeSpecified && moveVO.entity_type == (int)RoleData.RoleType.TYPE_NPC)
 					{
 						onMoveNPC(moveVO,false);
 					}

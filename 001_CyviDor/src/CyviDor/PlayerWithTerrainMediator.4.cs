@@ -633,7 +633,7 @@ namespace CyviDor
 				// The fake team copy type never toggles AI from this flag.
 				if(copyType != CopyConfigData.COPY_TYPE_TEAM_FAKE)
 				{
-					bool isEnable = (moveData.param1 == (int)AIController.State.Active);
+					bool isEnable = (moveData.param1 == (int)RelayServerAppDefine.PlayerInputSwitch.On);
 					if(isEnable == true)
 					{
 						ApplicationControllerCenter.getInstance().aiApplicationController().createAI(movePlayer.getFighter());
@@ -919,7 +919,7 @@ namespace CyviDor
 					}
 					else 
 					{
-						movePlayer.gotoPosition(new Vector3(moveData.dest_x * fPosRate, moveData.dest_y * fPosRate, moveData.dest_z * fPosRate), null, PlayerDecorator.DIRECTION_NONE, "walk", null, false, true);
+						movePlayer.gotoPosition(new Vector3(moveData.dest_x * fPosRate, moveData.dest_y * fPosRate, moveData.dest_z * fPosRate), null, 0, "walk", null, false, true);
 					}
 				}
 				else

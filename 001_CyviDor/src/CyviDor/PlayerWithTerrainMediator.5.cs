@@ -273,7 +273,7 @@ namespace CyviDor
                     // negated id, so band -5 reads entry 5.
                     if (roleData.getBandID() < 0)
                     {
-                        PkScoreBandNpcConfigData pkScoreBandNpc = ConfigDataManagerCenter.getInstance().getData(DataAlmightyDefine.DATA_TYPE_PK_SCORE_BAND_NPC, -roleData.getBandID()) as PkScoreBandNpcConfigData;
+                        PkScoreBandNpcConfigData pkScoreBandNpc = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.TYPE_PK_SCORE_BAND_NPC, -roleData.getBandID()) as PkScoreBandNpcConfigData;
                         if (null != pkScoreBandNpc)
                         {
                             npcRoles = pkScoreBandNpc.getNpcList();
@@ -432,7 +432,7 @@ namespace CyviDor
 
 		protected void onAddNPCInner(int npcId, int nSceneType, AddNPCVO vo)
 		{
-			NPCConfigData cfg = (NPCConfigData)ConfigDataManagerCenter.getInstance().getData(DataAlmightyDefine.DATA_TYPE_CFG_NPC, npcId);
+			NPCConfigData cfg = (NPCConfigData)ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.CONFIG_TYPE_NPC, npcId);
 			if (cfg == null)
 			{
 				return;
@@ -947,10 +947,10 @@ namespace CyviDor
             else if (config.getSceneType() == 3 && configGoto != null)
             {
                 // 跳转到别的海域时，重置原海域的位置信息
-                IsLandBagConfigData isLandBag = ConfigDataManagerCenter.getInstance().getData(DataAlmightyDefine.DATA_TYPE_ISLANDBAG, config.getSceneValue()) as IsLandBagConfigData;
+                IsLandBagConfigData isLandBag = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ISLAND_DATA_TABLE, config.getSceneValue()) as IsLandBagConfigData;
                 if (isLandBag != null)
                 {
-                    SeaBagConfigData seaBag = ConfigDataManagerCenter.getInstance().getData(DataAlmightyDefine.DATA_TYPE_SEABAG, isLandBag.getSeaBagID()) as SeaBagConfigData;
+                    SeaBagConfigData seaBag = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.SEA_BAG, isLandBag.getSeaBagID()) as SeaBagConfigData;
                     if (seaBag != null)
                     {
                         // When leaving for another sea, the island's sea scene position is reset

@@ -180,7 +180,7 @@ namespace CyviDor
                     }
                     else if ( configGoto.getSceneType() == CommonHead.SCENE_TYPE_CAMPUS_GAME )
                     {
-                        type = CommonEnumDefine.NPCType.BATTLE_ENTER_SMALL_GAME;
+                        type = NPCConfigData.TYPE_CAMPUS_SMALLGAME_NEW;
                     }
                 }
                 else if ( config.getSceneType() == BaseCopyConfigData.TYPE_SEA )
@@ -435,7 +435,7 @@ namespace CyviDor
                 if (isLevel == true)
                 {
                     int maxPlayerID = AppCC.instance.campusApplicationcontroller().getMaxPlayerGradeId();
-                    ApplicationFacade.instance.SendNotification(NotificationName.CAMPUS_SMALLGAME_GRADE_LEVELUP_NOTI, maxPlayerID);
+                    ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.CAMPUS_SMALLGAME_GRADE_LEVELUP_NOTI, maxPlayerID);
                     // Cleared after sending, so the level-up notice is shown only once.
                     AppCC.instance.campusApplicationcontroller().setIsGradeLevelUp(false);
                 }
@@ -485,7 +485,7 @@ namespace CyviDor
                 // and it sends no ENTER_COPY_SUCCESS.
                 if ( config.getCopyType() == CopyDefine.COPY_TYPE_WORLD_BOSS )
                 {
-                    sendNotification( NotificationName.NPC_EVENT_ALL_END, null, string.Empty );
+                    sendNotification( ApplicationNotificationCenter.NPC_EVENT_ALL_END, null, string.Empty );
                 }
                 else
                 {
@@ -504,7 +504,7 @@ namespace CyviDor
                         GlobalStateCenter.getInstance().setGlobalState( GlobalStateCenter.StateType.SECRET_PART_INDEX, partIndex );
                     }
 
-                    sendNotification( NotificationName.ENTER_COPY_SUCCESS, config, string.Empty );
+                    sendNotification( ApplicationNotificationCenter.ENTER_COPY_SUCCESS, config, string.Empty );
                 }
             }
 
@@ -638,7 +638,7 @@ namespace CyviDor
             // but no NPC or position work is done.
             if( changeType != CommonEnumDefine.SceneChangeType.None )
             {
-                sendNotification( NotificationName.ENTER_BUILDING_SUCCESS, config, string.Empty );
+                sendNotification( ApplicationNotificationCenter.ENTER_BUILDING_SUCCESS, config, string.Empty );
                 return;
             }
 
@@ -648,7 +648,7 @@ namespace CyviDor
             TargetCameraBase.DummyPosDirty = true;
             this.processTransportSituation();
 
-            sendNotification( NotificationName.ENTER_BUILDING_SUCCESS, config, string.Empty );
+            sendNotification( ApplicationNotificationCenter.ENTER_BUILDING_SUCCESS, config, string.Empty );
 
             // On a city or island map the own position is synced after the building change.
             if ( ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.TYPE_CITY
@@ -667,7 +667,7 @@ namespace CyviDor
             // not hidden.
             if( changeType != CommonEnumDefine.SceneChangeType.None )
             {
-                sendNotification( NotificationName.LEAVE_BUILDING_SUCCESS, config, string.Empty );
+                sendNotification( ApplicationNotificationCenter.LEAVE_BUILDING_SUCCESS, config, string.Empty );
                 return;
             }
 
@@ -678,7 +678,7 @@ namespace CyviDor
             // is announced.
             ApplicationControllerCenter.getInstance().windowApplicationController().hideSceneWindows( scene, config.getType() );
 
-            sendNotification( NotificationName.LEAVE_BUILDING_SUCCESS, config, string.Empty );
+            sendNotification( ApplicationNotificationCenter.LEAVE_BUILDING_SUCCESS, config, string.Empty );
 
             if ( ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.TYPE_CITY
                 || ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.TYPE_SEA )
@@ -802,7 +802,7 @@ namespace CyviDor
                         mine.m_myPlayerImage.SetActive(false);
                     }
                 }
-                ApplicationFacade.getInstance().SendNotification( NotificationName.OPEN_COPY_DETAILS, bagConfigData.getFirstCopyID() );
+                ApplicationFacade.getInstance().SendNotification( ApplicationNotificationCenter.OPEN_COPY_DETAILS, bagConfigData.getFirstCopyID() );
             }
         }
 
@@ -820,7 +820,7 @@ namespace CyviDor
             }
             else if ( type == NPCConfigData.TYPE_ELITE_SPOT )
             {
-                ApplicationFacade.getInstance().SendNotification( NotificationName.TRY_ENTER_ELITE_SCENE, cfg.getEliteSpot() );
+                ApplicationFacade.getInstance().SendNotification( ApplicationNotificationCenter.TRY_ENTER_ELITE_COPY, cfg.getEliteSpot() );
             }
         }
 
@@ -829,7 +829,7 @@ namespace CyviDor
         /// </summary>
         protected void onClickMoveComplete( object param )
         {
-            ApplicationFacade.getInstance().SendNotification( NotificationName.OPEN_COPY_DETAILS, (int)param );
+            ApplicationFacade.getInstance().SendNotification( ApplicationNotificationCenter.OPEN_COPY_DETAILS, (int)param );
         }
 
         /// <summary>
@@ -846,7 +846,7 @@ namespace CyviDor
             {
                 return;
             }
-            ApplicationFacade.getInstance().SendNotification( NotificationName.ON_CLICK_OTHER_PLAYER, player.getRoleData().uniqueID );
+            ApplicationFacade.getInstance().SendNotification( ApplicationNotificationCenter.ON_CLICK_OTHER_PLAYER, player.getRoleData().uniqueID );
         }
 
         /// <summary>
@@ -909,14 +909,14 @@ namespace CyviDor
                 // bag throw here.
                 if (tempBagConfigData.getIslandType() == CommonHead.COPY_BAG_TYPE_ELITE)
                 {
-                    ApplicationFacade.getInstance().SendNotification(NotificationName.GET_ELITE_COPY_DO);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GET_ELITE_COPY_DO);
                 }
             }
             else if (sceneType == BaseCopyConfigData.TYPE_SEA)
             {
                 if (config.getSceneValue() == IsLandBagConfigData.ISLAND_OTHER)
                 {
-                    ApplicationFacade.getInstance().SendNotification(NotificationName.GET_COPY_BAG_PROGRESS_DO, IsLandBagConfigData.ISLAND_OTHER);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GET_COPY_BAG_PROGRESS_DO, IsLandBagConfigData.ISLAND_OTHER);
                 }
             }
         }
@@ -1228,7 +1228,7 @@ namespace CyviDor
                     }
                     
                 }
-                else if ( npcConfig.getType() == CommonEnumDefine.NPCType.WANTED_OTHER_PLAYER )
+                else if ( npcConfig.getType() == NPCConfigData.NPC_TYPE_WANTED )
                 {
                     npcObj.hide();
 

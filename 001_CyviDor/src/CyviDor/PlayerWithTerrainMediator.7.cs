@@ -893,10 +893,10 @@ namespace CyviDor
 						{
 							if (islandBagConfigData.getIslandType() == IsLandBagConfigData.ISLAND_TYPE_NEWBIE)
 							{
-								if (AppCC.instance.myPlayerController.isSysOpen(GlobalConfigDefine.SYS_OPEN_LANDING_NEWBIE))
+								if (AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_SeaEntry))
 								{
 									npcs[i].show();
-									npcs[i].setNPCState(IslandNewbieNPCObject.NPC_STATE_ISLAND_NEWBIE, islandBagConfigData.getName());
+									npcs[i].setNPCState(GameConstData.NPC_STATE_FUNC, islandBagConfigData.getName());
 								}
 							}
 							else if (islandBagConfigData.getIslandType() == IsLandBagConfigData.ISLAND_TYPE_BIG)
@@ -905,7 +905,7 @@ namespace CyviDor
 								if( state!= CopyConfigData.NOT_START)
 								{
 									npcs[i].show();
-									npcs[i].setNPCState(IslandNewbieNPCObject.NPC_STATE_ISLAND_NEWBIE, islandBagConfigData.getName());
+									npcs[i].setNPCState(GameConstData.NPC_STATE_FUNC, islandBagConfigData.getName());
 								}
 							}
 						}
@@ -920,7 +920,7 @@ namespace CyviDor
 							{
 								if (islandBagConfigData.getIslandType() == IsLandBagConfigData.ISLAND_TYPE_NEWBIE)
 								{
-									if (AppCC.instance.myPlayerController.isSysOpen(GlobalConfigDefine.SYS_OPEN_LANDING_NEWBIE))
+									if (AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_SeaEntry))
 									{
 										npcs[i].show();
 									}

@@ -150,7 +150,7 @@ namespace CyviDor
 
         private Vector3 serverBoatForward = Vector3.zero;
 
-        private int direction = (int)Direction.NORTH;
+        private int direction = GamePlayerState.TURN_RIGHT;
 
         /// <summary>
         /// Player positions kept per id while those players wait in the add queue.

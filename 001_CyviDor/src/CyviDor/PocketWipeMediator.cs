@@ -224,17 +224,17 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
 
     protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
     {
-        listInnerNotifies.Add(NotiConst.RESET_GAME_NOTI);
-        listInnerNotifies.Add(NotiConst.ITEM_INFO_NOTI);
-        listInnerNotifies.Add(NotiConst.DOLL_ICON_COUNT_CHANGE_NOTI);
-        listInnerNotifies.Add(NotiConst.WINE_LIMIT_CHANGE_NOTI);
-        listInnerNotifies.Add(NotiConst.WINE_ATTR_CHANGE_NOTI);
-        listInnerNotifies.Add(NotiConst.VIP_LEVEL_UP);
-        listInnerNotifies.Add(NotiConst.BUY_WINE_END);
-        listInnerNotifies.Add(NotiConst.DRAW_WINE_END);
-        listInnerNotifies.Add(NotiConst.CD_INFO_NOTI);
-        listInnerNotifies.Add(NotiConst.CD_COUNT_DONW);
-        listInnerNotifies.Add(NotiConst.END_CD_COUNT_DONW);
+        listInnerNotifies.Add(ApplicationNotificationCenter.RESET_GAME_NOTI);
+        listInnerNotifies.Add(ApplicationNotificationCenter.ITEM_INFO_NOTI);
+        listInnerNotifies.Add(ApplicationNotificationCenter.DOLL_ITEM_CHANGE_NOTI);
+        listInnerNotifies.Add(ApplicationNotificationCenter.WINE_LIMIT_CHANGE_NOTI);
+        listInnerNotifies.Add(ApplicationNotificationCenter.WINE_ATTR_CHANGE_NOTI);
+        listInnerNotifies.Add(ApplicationNotificationCenter.VIP_LEVEL_UP);
+        listInnerNotifies.Add(ApplicationNotificationCenter.BUY_WINE_END);
+        listInnerNotifies.Add(ApplicationNotificationCenter.DRAW_WINE_END);
+        listInnerNotifies.Add(ApplicationNotificationCenter.CD_INFO_NOTI);
+        listInnerNotifies.Add(ApplicationNotificationCenter.CD_COUNT_DONW);
+        listInnerNotifies.Add(ApplicationNotificationCenter.END_CD_COUNT_DONW);
     }
     /// <summary>
     /// Everything except a reset is ignored while hidden, because doPrepareWindow refreshes
@@ -242,11 +242,11 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
     /// </summary>
     protected override void handleNotificationInner(INotification notification)
     {
-        if(notification.Name.Equals(NotiConst.RESET_GAME_NOTI))
+        if(notification.Name.Equals(ApplicationNotificationCenter.RESET_GAME_NOTI))
         {
             dollIDs = null;
         }
-        else if (notification.Name.Equals(NotiConst.ITEM_INFO_NOTI))
+        else if (notification.Name.Equals(ApplicationNotificationCenter.ITEM_INFO_NOTI))
         {
             if (!isWindowVisibled())
             {
@@ -256,7 +256,7 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
             // refresh on a later frame.
             tryRefreshOnNextFrame();
         }
-        else if (notification.Name.Equals(NotiConst.DOLL_ICON_COUNT_CHANGE_NOTI))
+        else if (notification.Name.Equals(ApplicationNotificationCenter.DOLL_ITEM_CHANGE_NOTI))
         {
             if (!isWindowVisibled())
             {
@@ -264,7 +264,7 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
             }
             doDollBehvior((int)notification.Body);
         }
-        else if (notification.Name.Equals(NotiConst.WINE_LIMIT_CHANGE_NOTI))
+        else if (notification.Name.Equals(ApplicationNotificationCenter.WINE_LIMIT_CHANGE_NOTI))
         {
             if (!isWindowVisibled())
             {
@@ -272,7 +272,7 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
             }
             tryRefreshOnNextFrame();
         }
-        else if (notification.Name.Equals(NotiConst.WINE_ATTR_CHANGE_NOTI))
+        else if (notification.Name.Equals(ApplicationNotificationCenter.WINE_ATTR_CHANGE_NOTI))
         {
             if (!isWindowVisibled())
             {
@@ -280,7 +280,7 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
             }
             tryRefreshOnNextFrame();
         }
-        else if (notification.Name.Equals(NotiConst.VIP_LEVEL_UP))
+        else if (notification.Name.Equals(ApplicationNotificationCenter.VIP_LEVEL_UP))
         {
             if (!isWindowVisibled())
             {
@@ -288,7 +288,7 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
             }
             tryRefreshOnNextFrame();
         }
-        else if (notification.Name.Equals(NotiConst.BUY_WINE_END))
+        else if (notification.Name.Equals(ApplicationNotificationCenter.BUY_WINE_END))
         {
             if (!isWindowVisibled())
             {
@@ -305,7 +305,7 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
                 listen();
             }
         }
-        else if (notification.Name.Equals(NotiConst.DRAW_WINE_END))
+        else if (notification.Name.Equals(ApplicationNotificationCenter.DRAW_WINE_END))
         {
             if (!isWindowVisibled())
             {
@@ -313,7 +313,7 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
             }
             onCallDollEnd();
         }
-        else if (notification.Name.Equals(NotiConst.CD_INFO_NOTI))
+        else if (notification.Name.Equals(ApplicationNotificationCenter.CD_INFO_NOTI))
         {
             if (!isWindowVisibled())
             {
@@ -321,7 +321,7 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
             }
             doRefreshCDTime(null);
         }
-        else if (notification.Name.Equals(NotiConst.CD_COUNT_DONW))
+        else if (notification.Name.Equals(ApplicationNotificationCenter.CD_COUNT_DONW))
         {
             if (!isWindowVisibled())
             {
@@ -329,7 +329,7 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
             }
             doRefreshCDTimeValue(notification.Body as ClientCDInfo);
         }
-        else if (notification.Name.Equals(NotiConst.END_CD_COUNT_DONW))
+        else if (notification.Name.Equals(ApplicationNotificationCenter.END_CD_COUNT_DONW))
         {
             if (!isWindowVisibled())
             {
@@ -503,9 +503,9 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
 		}
 		if(cdInfo == null)
 		{
-			cdInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getCDInfo((int)kCDTimeType.kChiJiuCd);
+			cdInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getCDInfo((int)kCDType.enmCDType_Wine);
 		}
-		else if(cdInfo.cdtype != (int)kCDTimeType.kChiJiuCd)
+		else if(cdInfo.cdtype != (int)kCDType.enmCDType_Wine)
 		{
 			return;
 		}
@@ -546,7 +546,7 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
 		{
 			return;
 		}
-		else if(cdInfo.cdtype != (int)kCDTimeType.kChiJiuCd)
+		else if(cdInfo.cdtype != (int)kCDType.enmCDType_Wine)
 		{
 			return;
 		}
@@ -630,7 +630,7 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
 			if(nextVipConfig != null)
 			{
 				string msgContent = LanguageConfig.instance.getCommonString(1741);
-				ApplicationFacade.getInstance().SendNotification(NotiConst.ASK_UP_VIP, msgContent);
+				ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ASK_UP_VIP, msgContent);
 			}
 			else
 			{
@@ -641,7 +641,7 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
 	
 	protected void doCallDoll()
 	{
-		sendNotification(NotiConst.DRAW_WINE_DO, null, string.Empty);
+		sendNotification(ApplicationNotificationCenter.DRAW_WINE_DO, null, string.Empty);
 	}
 	
 	protected void onCallDollEnd()
@@ -655,7 +655,7 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
 		// Registered so that onMessageSendSuccess or onMessageSendFailed unlocks the buttons even
 		// if BUY_WINE_END never arrives.
 		ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerMsgSendEventListener((int)kXYProto.MSGDEF_CHARACTER_BUYWINE, this);
-		sendNotification(NotiConst.BUY_WINE_DO, null, string.Empty);
+		sendNotification(ApplicationNotificationCenter.BUY_WINE_DO, null, string.Empty);
 	}
 	
 	protected void onBuyDollEnd()

@@ -263,20 +263,20 @@ namespace CyviDor
                     m_qualitySP.show();
                     m_qualitySP.spriteName = StringUtils.combine("quality-", icd.getQuality());
                 }
-                else if (icd.getFuncType() == (int)ItemFuncType.IFT_DREAM)//物品类型梦境
+                else if (icd.getFuncType() == (int)ItemConfigData.FUN_TYPE_WIPE_DOLL)//物品类型梦境
                 {
                     m_dallTxt.show();
                     m_dallTxt.m_content.text = StringUtils.combine("x", icd.getExtra());
                     m_dallTxt.m_label.text = icd.getDesc();
                     m_ItemHookWrapper.m_Txt.text = string.Empty;
                 }
-                else if (icd.getFuncType() == (int)ItemFuncType.IFT_AVATAR) //衣服称谓
+                else if (icd.getFuncType() == (int)ItemConfigData.FUN_TYPE_AVATAR) //衣服称谓
                 {
                     Dictionary<int, int> addDic = AppCC.instance.uiController.getAvatarAttrDic(key);
                     setAttrDic(addDic);
                     m_attrCon.show();
                 }
-                else if (icd.getFuncType() == (int)ItemFuncType.IFT_VIP)  //vip卡面
+                else if (icd.getFuncType() == (int)ItemConfigData.FUN_TYPE_DIAMOND)  //vip卡面
                 {                   
                     ConstConfigData constData = ConfigDataManagerCenter.getConstConfig(ConfigDataManagerCenter.ConstConfig.VIP_REMOVE_COST_DIAMOND);
                     int cost = constData.getFirstIntValue();
@@ -419,7 +419,7 @@ namespace CyviDor
                 ItemConfigData icd = ConfigDataManagerCenter.getItemConfig(m_key);
                 // A dream item hides its paths while the pocket wipe window is open; a copy bag
                 // item always hides them.
-                if (icd != null && icd.getFuncType() == (int)ItemFuncType.IFT_DREAM)//玩具
+                if (icd != null && icd.getFuncType() == (int)ItemConfigData.FUN_TYPE_WIPE_DOLL)//玩具
                 {
                     PocketWipeMediator pwm = (PocketWipeMediator)ApplicationFacade.getInstance().RetrieveMediator("POCKET_WIPE_MEDIATOR");
                     if (pwm.isWindowVisibled())
@@ -427,7 +427,7 @@ namespace CyviDor
                         m_pathContainer.hide();
                     }
                 }
-                else if(icd != null && icd.getFuncType() == (int)ItemFuncType.IFT_COPY_BAG)//背包
+                else if(icd != null && icd.getFuncType() == (int)ItemConfigData.FUN_TYPE_DROPID)//背包
                 {
                     m_pathContainer.hide();
                 }

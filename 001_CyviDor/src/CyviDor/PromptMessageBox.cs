@@ -179,7 +179,7 @@ namespace CyviDor
                 icon = UIWrapperCreator.instance.createUISpriteWrapper(gameObject, UIBasicSprite.Type.Simple, m_defaultIconAtlas, iconName, true, UIWidget.Pivot.Center, m_iconDepth, 0f, 0f);
                 icon.name = "img";
                 m_usingImages.Add(icon);
-                icon.basicDepth = m_globalDepth;
+                icon.basicDepth = globalDepth;
                 addChild(icon, true);
             }
             float fweight = Mathf.Max(icon.width, label.fontSize);

@@ -259,7 +259,7 @@ namespace CyviDor
             }
             else if (rankType == RankDefine.ACT_KILL_MONSTER)
             {
-                ActivityConfigData actdata = CDMC.instance.getData( ConfigDataDefine.TYPE_ACT, actid) as ActivityConfigData;
+                ActivityConfigData actdata = CDMC.instance.getData( ConfigDataType.ACTIVITY, actid) as ActivityConfigData;
                 // Act types not listed keep whatever title the row showed before. actdata is
                 // assumed to exist.
                 if (actdata.getActType() == ActivityConfigData.ACT_UP_100)
@@ -287,7 +287,7 @@ namespace CyviDor
                 if (playerInfo.playerid < 0)
                 {
                     int roleid = - playerInfo.playerid;
-                    SimulateNPCConfigData npcData = ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.TYPE_NPC, roleid) as SimulateNPCConfigData;
+                    SimulateNPCConfigData npcData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.PKMATCH_NPC, roleid) as SimulateNPCConfigData;
                     if (npcData == null)
                     {
                         // An NPC missing from config keeps the player's name and power that were

@@ -40,21 +40,21 @@ namespace CyviDor
 
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(NotifyConst.OPEN_RANK);
+            listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_RANK);
             listInnerNotifies.Add("OPEN_RANK_BY_RANK_LIST");
             listInnerNotifies.Add("OPEN_ACTIVE_RANK");
-            listInnerNotifies.Add(NotifyConst.RANK_NOTI);
-            listInnerNotifies.Add(NotifyConst.FRIEND_INFO_NOTI);
-            listInnerNotifies.Add(NotifyConst.CHAR_PUBLIC_INFO_NOTI);
-            listInnerNotifies.Add(NotifyConst.DAY_LIMIT_NOTI);
-            listInnerNotifies.Add(NotifyConst.ZAN_NOTI);
-            listInnerNotifies.Add(NotifyConst.ACT_RANK_DATA_NOTI);
-            listInnerNotifies.Add(NotifyConst.ACT_MY_DATA_NOTI); 
+            listInnerNotifies.Add(ApplicationNotificationCenter.RANK_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.FRIEND_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CHAR_PUBLIC_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.DAY_LIMIT_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ZAN_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ACT_RANK_DATA_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ACT_MY_DATA_NOTI); 
         }
 
         protected override void handleNotificationInner(INotification notification)
         {
-            if (notification.Name.Equals(NotifyConst.OPEN_RANK))
+            if (notification.Name.Equals(ApplicationNotificationCenter.OPEN_RANK))
             {
                 // Clear any earlier message so initData requests fresh data for this type and does
                 // not redraw the old list.
@@ -73,7 +73,7 @@ namespace CyviDor
                     GameFunction.showMediator(NAME);
                 }
             }
-            else if(notification.Name.Equals(NotifyConst.DAY_LIMIT_NOTI) || notification.Name.Equals(NotifyConst.ZAN_NOTI))
+            else if(notification.Name.Equals(ApplicationNotificationCenter.DAY_LIMIT_NOTI) || notification.Name.Equals(ApplicationNotificationCenter.ZAN_NOTI))
             {
                 // Data notifications arriving while the window is hidden are dropped. The view's
                 // lists may be stale or released, and prepare fetches again on the next open.
@@ -91,7 +91,7 @@ namespace CyviDor
                 m_rankType = 1000;
                 GameFunction.showMediator(NAME);
             }
-            else if(notification.Name.Equals(NotifyConst.ACT_RANK_DATA_NOTI))
+            else if(notification.Name.Equals(ApplicationNotificationCenter.ACT_RANK_DATA_NOTI))
             {
                 if (isWindowVisibled() == false)
                 {
@@ -101,14 +101,14 @@ namespace CyviDor
                 m_view.setActiveRankList(allinfo, m_rankType);
 
             }
-            else if (notification.Name.Equals(NotifyConst.ACT_MY_DATA_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.ACT_MY_DATA_NOTI))
             {
                 if (isWindowVisibled() == false)
                 {
                     return;
                 }
             }
-            else if (notification.Name.Equals(NotifyConst.CHAR_PUBLIC_INFO_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.CHAR_PUBLIC_INFO_NOTI))
             {
                 if (isWindowVisibled() == false)
                 {
@@ -142,7 +142,7 @@ namespace CyviDor
                     AppCC.instance.promptController.showBottomPromptGuideBox("不存在此榜", true);
                 }
             }
-            else if (notification.Name.Equals(NotifyConst.RANK_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.RANK_NOTI))
             {
                 if (isWindowVisibled() == false)
                 {
@@ -151,7 +151,7 @@ namespace CyviDor
                 m_msg = (MessageRankNoti)notification.Body;
                 m_view.setRankList(m_msg);
             }
-            else if (notification.Name.Equals(NotifyConst.FRIEND_INFO_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.FRIEND_INFO_NOTI))
             {
                 if (isWindowVisibled() == false)
                 {

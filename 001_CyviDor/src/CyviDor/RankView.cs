@@ -340,7 +340,7 @@ namespace CyviDor
 
             // Like counts are requested after the rows are drawn, and the answer refreshes them
             // through updateZanState.
-            ApplicationFacade.getInstance().SendNotification(NotifyConst.GET_ZAN_DO, newHistList.rankType);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GET_ZAN_DO, newHistList.rankType);
         }
 
         public void onClickPopUpMenu(PopbtnInfo info)
@@ -379,7 +379,7 @@ namespace CyviDor
 
             resetList();
 
-            ApplicationFacade.getInstance().SendNotification(NotifyConst.GET_ACT_RANK_DATA_DO, actid);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GET_ACT_RANK_DATA_DO, actid);
         }
 
         public void getRankData(int rank)
@@ -389,7 +389,7 @@ namespace CyviDor
             // setCheck must run before the request because the request reads m_curRankType, which
             // setCheck assigns.
             setCheck(rank);
-            ApplicationFacade.getInstance().SendNotification(NotifyConst.GET_RANK_DO, m_curRankType);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GET_RANK_DO, m_curRankType);
             if (m_curRankType == RankDefine.TYPE_ARENA ||
                 m_curRankType == RankDefine.TYPE_HERO_HIDDEN ||
                 m_curRankType == RankDefine.TYPE_SUPER_ARENA)
@@ -510,7 +510,7 @@ namespace CyviDor
                     GetCharVO  info = new GetCharVO();
                     info.charId = charid;
                     info.zoneId = AppCC.instance.myPlayerController.getMyZoneId();
-                    ApplicationFacade.getInstance().SendNotification(NotifyConst.GET_CHAR_PUBLIC_INFO_DO, info);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GET_CHAR_PUBLIC_INFO_DO, info);
                 }
             }
             else
@@ -558,7 +558,7 @@ namespace CyviDor
 				KeyValueVO vo = new KeyValueVO(0, 0);
 				vo.m_key = rank;
 				vo.m_value = m_curRankType;
-				ApplicationFacade.getInstance().SendNotification(NotifyConst.ZAN_DO, vo);
+				ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ZAN_DO, vo);
 				
 				updateZanCount(rank);
 			}

@@ -97,6 +97,8 @@ namespace CyviDor
 			KeyUp = 1,   //松开键盘
 			AIOn =2, //打开AI的指令
 			AIOff =3,  //关闭AI的指令
+			SYNC_FINISH = 4,
+			APPLY_INFO = 5,
 		}
 		
 		public enum PlayerInputSwitch

@@ -344,20 +344,20 @@ namespace CyviDor
 
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(NotificationName.RESET_GAME_NOTI);
-            listInnerNotifies.Add(NotificationName.SINGLE_COPY_REVIVE_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.RESET_GAME_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SINGLE_COPY_REVIVE_END);
         }
 
         protected override void handleNotificationInner(INotification notification)
         {
-            if (notification.Name.Equals(NotificationName.RESET_GAME_NOTI))
+            if (notification.Name.Equals(ApplicationNotificationCenter.RESET_GAME_NOTI))
             {
                 // Clearing the static lists makes initReviveAttrs read the config again on the
                 // next init.
                 reviveAttrIDs = null;
                 reviveAttrIcons = null;
             }
-            else if (notification.Name.Equals(NotificationName.SINGLE_COPY_REVIVE_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.SINGLE_COPY_REVIVE_END))
             {
                 // Ignores the reply if the window has already been closed.
                 if (!isWindowVisibled())
@@ -385,11 +385,11 @@ namespace CyviDor
                     ApplicationControllerCenter.getInstance().myPlayerApplicationController().setReviveBuff(reviveAttrId, reviveAttrValue);
                     if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentCopyType() == CopyTypeEnum.ANNIHILATION)
                     {
-                        sendNotification(NotificationName.SINGLE_COPY_PART_REVIVE_FINISH);
+                        sendNotification(ApplicationNotificationCenter.SINGLE_COPY_PART_REVIVE_FINISH);
                     }
                     else
                     {
-                        sendNotification(NotificationName.SINGLE_COPY_REVIVE_FINISH);
+                        sendNotification(ApplicationNotificationCenter.SINGLE_COPY_REVIVE_FINISH);
                     }
 
                     // The count is raised only after a successful revive, so the next paid cost
@@ -411,11 +411,11 @@ namespace CyviDor
             {
                 if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentCopyType() == CopyTypeEnum.ANNIHILATION)
                 {
-                    sendNotification(NotificationName.SINGLE_COPY_PART_REVIVE_CANCEL);
+                    sendNotification(ApplicationNotificationCenter.SINGLE_COPY_PART_REVIVE_CANCEL);
                 }
                 else
                 {
-                    sendNotification(NotificationName.SINGLE_COPY_REVIVE_CANCEL);
+                    sendNotification(ApplicationNotificationCenter.SINGLE_COPY_REVIVE_CANCEL);
                 }
 
                 hideWindow();
@@ -446,7 +446,7 @@ namespace CyviDor
                     {
                         //! 弹出Vip提升价格
                         string reviveNotEnoughString = LanguageConfig.instance.getCommonString(1594);
-                        ApplicationFacade.getInstance().SendNotification(NotificationName.ASK_UP_VIP, reviveNotEnoughString);
+                        ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ASK_UP_VIP, reviveNotEnoughString);
 
                         return;
                     }
@@ -458,7 +458,7 @@ namespace CyviDor
                 // Sends the revive count from before this revive; the count is raised only when
                 // SINGLE_COPY_REVIVE_END reports success.
                 keyValue.nValue = ApplicationControllerCenter.getInstance().battleApplicationController().getReviveCount();
-                sendNotification(NotificationName.SINGLE_COPY_REVIVE_DO, keyValue);
+                sendNotification(ApplicationNotificationCenter.SINGLE_COPY_REVIVE_DO, keyValue);
             }
             else if (wrapper.Equals(m_view.reviveFreeButton))
             {
@@ -478,7 +478,7 @@ namespace CyviDor
                 keyValue.nKey = copyType;
                 // A free revive sends 0 in place of the revive count.
                 keyValue.nValue = 0;
-                sendNotification(NotificationName.SINGLE_COPY_REVIVE_DO, keyValue);
+                sendNotification(ApplicationNotificationCenter.SINGLE_COPY_REVIVE_DO, keyValue);
             }
         }
 

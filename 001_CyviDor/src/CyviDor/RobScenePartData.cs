@@ -517,11 +517,11 @@ namespace CyviDor
 		protected void moveNPCFaraway(SceneRobNPCObject npcObj) 
 		{
 			// Recycled ships are parked at x = 1000, away from the view.
-			Vector3 position = npcObj.getTransform().position;
+			Vector3 position = npcObj.transform.position;
 			
 			position.x = 1000;
 			
-			npcObj.getTransform().position = position;
+			npcObj.transform.position = position;
 		}
 		
 		/// <summary>

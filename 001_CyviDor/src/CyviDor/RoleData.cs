@@ -2585,12 +2585,12 @@ namespace CyviDor
 
         public static string getCareerHeadStr(int career)
         {
-            return StringUtils.combine(EAtlasName.CareerHead.ToString(), career);
+            return StringUtils.combine("CareerHead", career);
         }
 
         public static string getCareerHalfHeadStr(int career)
         {
-            return StringUtils.combine(EAtlasName.HalfHead.ToString(), career);
+            return StringUtils.combine("HalfHead", career);
         }
         public static string getCareerIconStr(int career)
         {

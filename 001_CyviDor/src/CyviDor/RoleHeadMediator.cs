@@ -29,42 +29,42 @@ namespace CyviDor
 
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(NotificationsEnum.HOST_ATTRI_CHANGE);
-            listInnerNotifies.Add(NotificationsEnum.TASK_INFO_NOTI);
-            listInnerNotifies.Add(NotificationsEnum.REMOVE_TASK_NEW_NOTICE);
-            listInnerNotifies.Add(NotificationsEnum.ROLE_BUFF_NOTI);
-            listInnerNotifies.Add(NotificationsEnum.ROLE_BUFF_DELETE_NOTI);
-            listInnerNotifies.Add(NotificationsEnum.FLASK_BUFF_ICON);
-            listInnerNotifies.Add(NotificationsEnum.POP_SYSTEM_ICON);
-            listInnerNotifies.Add(NotificationsEnum.GANG_BUSINESS_NOTI);
-            listInnerNotifies.Add(NotificationsEnum.NEW_SYS_OPEN_NOTI);
-            listInnerNotifies.Add(NotificationsEnum.MY_GANG_DESTORY_NOTI);
-            listInnerNotifies.Add(NotificationsEnum.ITEM_INFO_NOTI);
-            listInnerNotifies.Add(NotificationsEnum.TRY_BUY_ENERGY);
-            listInnerNotifies.Add(NotificationsEnum.OPEN_GET_COIN);
-            listInnerNotifies.Add(NotificationsEnum.TRY_BUY_AOYI);
-            listInnerNotifies.Add(NotificationsEnum.TRY_BUY_MAGIC);
-            listInnerNotifies.Add(NotificationsEnum.BAG_MEDIATOR_HIDE);
-            listInnerNotifies.Add(NotificationsEnum.PLAYER_LANDING_END);
-            listInnerNotifies.Add(NotificationsEnum.PLAYER_UNLANDING_END);
-            listInnerNotifies.Add(NotificationsEnum.HONG_BAO_NOTI);
-            listInnerNotifies.Add(NotificationsEnum.END_CD_COUNT_DONW);
-            listInnerNotifies.Add(NotificationsEnum.CD_COUNT_DONW);
-            listInnerNotifies.Add(NotificationsEnum.LA_BA_NOTI);
-            listInnerNotifies.Add(NotificationsEnum.DISCONNEST_ONLINE_NOTI);
-            listInnerNotifies.Add(NotificationsEnum.WEAPON_DRAW_INFO_NOTI);
-            listInnerNotifies.Add(NotificationsEnum.DAY_LIMIT_NOTI);
-            listInnerNotifies.Add(NotificationsEnum.BAG_MEDIATOR_HIDE);
-            listInnerNotifies.Add(NotificationsEnum.AWARD_ENTERY_INFO_NOTI);
-            listInnerNotifies.Add(NotificationsEnum.GAIN_AWARD_ENTERY_END);
-            listInnerNotifies.Add(NotificationsEnum.WINE_ATTR_CHANGE_NOTI);
-            listInnerNotifies.Add(NotificationsEnum.MAGIC_BOX_LIST_NOTI);
-            listInnerNotifies.Add(NotificationsEnum.OPEN_MAGIC_BOX_END);
-            listInnerNotifies.Add(NotificationsEnum.AUTO_DO_MAIN_TASK);
-            listInnerNotifies.Add(NotificationsEnum.VIP_LEVEL_UP);
-            listInnerNotifies.Add(NotificationsEnum.PAY_LIMIT_NOTI);
-            listInnerNotifies.Add(NotificationsEnum.BUY_MG_SHOP_END);
-            listInnerNotifies.Add(NotificationsEnum.MAGIC_USE_TIMES_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.HOST_ATTRI_CHANGE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.TASK_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.REMOVE_TASK_NEW_NOTICE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ROLE_BUFF_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ROLE_BUFF_DELETE_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.FLASK_BUFF_ICON);
+            listInnerNotifies.Add(ApplicationNotificationCenter.POP_SYSTEM_ICON);
+            listInnerNotifies.Add(ApplicationNotificationCenter.GANG_BUSINESS_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.NEW_SYS_OPEN_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.MY_GANG_DESTORY_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ITEM_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.TRY_BUY_ENERGY);
+            listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_GET_COIN);
+            listInnerNotifies.Add(ApplicationNotificationCenter.TRY_BUY_AOYI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.TRY_BUY_MAGIC);
+            listInnerNotifies.Add(ApplicationNotificationCenter.BAG_MEDIATOR_HIDE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.PLAYER_LANDING_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.PLAYER_UNLANDING_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.HONG_BAO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.END_CD_COUNT_DONW);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CD_COUNT_DONW);
+            listInnerNotifies.Add(ApplicationNotificationCenter.LA_BA_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.DISCONNEST_ONLINE_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.WEAPON_DRAW_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.DAY_LIMIT_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.BAG_MEDIATOR_HIDE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.AWARD_ENTERY_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.GAIN_AWARD_ENTERY_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.WINE_ATTR_CHANGE_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.MAGIC_BOX_LIST_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_MAGIC_BOX_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.AUTO_DO_MAIN_TASK);
+            listInnerNotifies.Add(ApplicationNotificationCenter.VIP_LEVEL_UP);
+            listInnerNotifies.Add(ApplicationNotificationCenter.PAY_LIMIT_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.BUY_MG_SHOP_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.MAGIC_USE_TIMES_NOTI);
         }
 
         /// <summary>
@@ -77,14 +77,14 @@ namespace CyviDor
         {
             // On disconnect the team and all red packets are cleared locally, then HONG_BAO_NOTI
             // is sent so listeners redraw with the emptied red packet list.
-            if (notification.Name.Equals(NotificationsEnum.DISCONNEST_ONLINE_NOTI))
+            if (notification.Name.Equals(ApplicationNotificationCenter.DISCONNEST_ONLINE_NOTI))
             {
                 AppCC.instance.teamController.destoryMyTeam();
                 AppCC.instance.friendController.removeAllHongBao();
-                SendNotification(NotificationsEnum.HONG_BAO_NOTI);
+                SendNotification(ApplicationNotificationCenter.HONG_BAO_NOTI);
 
             }
-            else if (notification.Name.Equals(NotificationsEnum.TASK_INFO_NOTI) || notification.Name.Equals(NotificationsEnum.REMOVE_TASK_NEW_NOTICE))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.TASK_INFO_NOTI) || notification.Name.Equals(ApplicationNotificationCenter.REMOVE_TASK_NEW_NOTICE))
             {
                 if (!isWindowVisibled())
                 {
@@ -92,7 +92,7 @@ namespace CyviDor
                 }
                 this.m_view.setTaskState();
             }
-            else if (notification.Name.Equals(NotificationsEnum.VIP_LEVEL_UP) || notification.Name.Equals(NotificationsEnum.PAY_LIMIT_NOTI) || notification.Name.Equals(NotificationsEnum.BUY_MG_SHOP_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.VIP_LEVEL_UP) || notification.Name.Equals(ApplicationNotificationCenter.PAY_LIMIT_NOTI) || notification.Name.Equals(ApplicationNotificationCenter.BUY_MG_SHOP_END))
             {
                 if (!isWindowVisibled())
                 {
@@ -100,7 +100,7 @@ namespace CyviDor
                 }
                 this.m_view.judgeAwardVip();
             }
-            else if (notification.Name.Equals(NotificationsEnum.AWARD_ENTERY_INFO_NOTI) || notification.Name.Equals(NotificationsEnum.GAIN_AWARD_ENTERY_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.AWARD_ENTERY_INFO_NOTI) || notification.Name.Equals(ApplicationNotificationCenter.GAIN_AWARD_ENTERY_END))
             {
                 if (!isWindowVisibled())
                 {
@@ -108,7 +108,7 @@ namespace CyviDor
                 }
                 this.m_view.setAwardEnergyState();
             }
-            else if (notification.Name.Equals(NotificationsEnum.MAGIC_BOX_LIST_NOTI) || notification.Name.Equals(NotificationsEnum.OPEN_MAGIC_BOX_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.MAGIC_BOX_LIST_NOTI) || notification.Name.Equals(ApplicationNotificationCenter.OPEN_MAGIC_BOX_END))
             {
                 if (!isWindowVisibled())
                 {
@@ -116,7 +116,7 @@ namespace CyviDor
                 }
                 this.m_view.setMgBoxState();
             }
-            else if (notification.Name.Equals(NotificationsEnum.BAG_MEDIATOR_HIDE))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.BAG_MEDIATOR_HIDE))
             {
                 if (!isWindowVisibled())
                 {
@@ -124,14 +124,14 @@ namespace CyviDor
                 }
                 this.m_view.tryPlayGetBuffAnimation();
             }
-            else if (notification.Name.Equals(NotificationsEnum.AUTO_DO_MAIN_TASK))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.AUTO_DO_MAIN_TASK))
             {
                 // Static call on the view type, so it does not depend on m_view or on the panel
                 // being visible.
                 RoleHeadView.autoTask();
             }
           
-            else if (notification.Name.Equals(NotificationsEnum.CD_COUNT_DONW))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.CD_COUNT_DONW))
             {
                 if (!isWindowVisibled())
                 {
@@ -150,7 +150,7 @@ namespace CyviDor
                     this.m_view.setDrawCDTime();
                 }
             }
-            else if (notification.Name.Equals(NotificationsEnum.END_CD_COUNT_DONW))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.END_CD_COUNT_DONW))
             {
                 if (!isWindowVisibled())
                 {
@@ -175,7 +175,7 @@ namespace CyviDor
                     }
                 }
             }
-            else if (notification.Name.Equals(NotificationsEnum.DAY_LIMIT_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.DAY_LIMIT_NOTI))
             {
                 if (!isWindowVisibled())
                 {
@@ -183,7 +183,7 @@ namespace CyviDor
                 }
                 this.m_view.setPetGamble();
             }
-            else if (notification.Name.Equals(NotificationsEnum.WEAPON_DRAW_INFO_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.WEAPON_DRAW_INFO_NOTI))
             {
                 if (!isWindowVisibled())
                 {
@@ -191,7 +191,7 @@ namespace CyviDor
                 }
                 this.m_view.setPetGamble();
             }else
-            if (notification.Name.Equals(NotificationsEnum.ITEM_INFO_NOTI))
+            if (notification.Name.Equals(ApplicationNotificationCenter.ITEM_INFO_NOTI))
             {
                 if (!isWindowVisibled())
                 {
@@ -200,7 +200,7 @@ namespace CyviDor
                 this.m_view.setDollState();
                 this.m_view.setPetGamble();
             }
-            else if (notification.Name.Equals(NotificationsEnum.HOST_ATTRI_CHANGE))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.HOST_ATTRI_CHANGE))
             {
                 if (!isWindowVisibled())
                 {
@@ -208,7 +208,7 @@ namespace CyviDor
                 }
                 this.m_view.updateDetails();
             }
-            else if (notification.Name.Equals(NotificationsEnum.ROLE_BUFF_NOTI) || notification.Name.Equals(NotificationsEnum.ROLE_BUFF_DELETE_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.ROLE_BUFF_NOTI) || notification.Name.Equals(ApplicationNotificationCenter.ROLE_BUFF_DELETE_NOTI))
             {
                 if (!isWindowVisibled())
                 {
@@ -216,7 +216,7 @@ namespace CyviDor
                 }
                 this.m_view.updateRoleBuff();
             }
-            else if (notification.Name.Equals(NotificationsEnum.FLASK_BUFF_ICON))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.FLASK_BUFF_ICON))
             {
                 if (!isWindowVisibled())
                 {
@@ -224,13 +224,13 @@ namespace CyviDor
                 }
                 this.m_view.updateRuleBuffFlash();
             }
-            else if (notification.Name.Equals(NotificationsEnum.POP_SYSTEM_ICON))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.POP_SYSTEM_ICON))
             {
                 // Runs even while hidden, since it is a guided system opening; onNewSystemOpen
                 // itself returns once the base call is done if the view does not exist.
                 onNewSystemOpen((int)notification.Body, true);
             }
-            else if (notification.Name.Equals(NotificationsEnum.NEW_SYS_OPEN_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.NEW_SYS_OPEN_NOTI))
             {
                 if (!isWindowVisibled())
                 {
@@ -238,23 +238,23 @@ namespace CyviDor
                 }
                 onNewSystemOpen((int)notification.Body, false);
             }
-            else if (notification.Name.Equals(NotificationsEnum.TRY_BUY_ENERGY))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.TRY_BUY_ENERGY))
             {
                 tryBuyEnerge();
             }
-            else if (notification.Name.Equals(NotificationsEnum.OPEN_GET_COIN))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.OPEN_GET_COIN))
             {
                 tryBuyCoin();
             }
-            else if (notification.Name.Equals(NotificationsEnum.TRY_BUY_AOYI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.TRY_BUY_AOYI))
             {
                 tryBuyAoyi();
             }
-            else if (notification.Name.Equals(NotificationsEnum.TRY_BUY_MAGIC))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.TRY_BUY_MAGIC))
             {
                 tryBuyMagic();
             }
-            else if (notification.Name.Equals(NotificationsEnum.WINE_ATTR_CHANGE_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.WINE_ATTR_CHANGE_NOTI))
             {
                 if (!isWindowVisibled())
                 {
@@ -262,7 +262,7 @@ namespace CyviDor
                 }
                 this.m_view.setDollState();
             }
-            else if (notification.Name.Equals(NotificationsEnum.MAGIC_USE_TIMES_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.MAGIC_USE_TIMES_NOTI))
             {
                 if (!isWindowVisibled())
                 {
@@ -283,7 +283,7 @@ namespace CyviDor
                 string str = (string)param;
                 if (str.Equals("buyenergy"))
                 {
-                    ApplicationFacade.getInstance().SendNotification(NotificationsEnum.BUY_ENERGY_DO);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.BUY_ENERGY_DO);
                 }
             }
         }
@@ -320,7 +320,7 @@ namespace CyviDor
             int oneCost = constCofigCost.getFirstIntValue();
             // The cost and VIP values read above do not feed the notification; only the type id is
             // sent and the buy screen works from that.
-            this.SendNotification(NotificationsEnum.OPEN_BUY_ATTRI, (int)kValueType.PORSHACE_AOYI);
+            this.SendNotification(ApplicationNotificationCenter.OPEN_BUY_ATTRI, (int)kValueType.PORSHACE_AOYI);
         }
 
         private void tryBuyMagic()
@@ -350,7 +350,7 @@ namespace CyviDor
             // VIP level with no config row throws before the buy screen opens.
             int maxValue = vipCofigData.getMaxMagicValue();
             Int32 magcicValue = ConsumeUtility.getMyCountBy((int)kValueType.MAGIC, string.Empty);
-            this.SendNotification(NotificationsEnum.OPEN_BUY_ATTRI, (int)kValueType.MAGIC);
+            this.SendNotification(ApplicationNotificationCenter.OPEN_BUY_ATTRI, (int)kValueType.MAGIC);
         }
 
         /// <summary>
@@ -359,7 +359,7 @@ namespace CyviDor
         /// </summary>
         private void tryBuyCoin()
         {
-            this.SendNotification(NotificationsEnum.OPEN_BUY_ATTRI, (int)kValueType.COIN);
+            this.SendNotification(ApplicationNotificationCenter.OPEN_BUY_ATTRI, (int)kValueType.COIN);
         }
 
         /// <summary>
@@ -372,7 +372,7 @@ namespace CyviDor
             int totleCount = limitInfo.totleCount - limitInfo.doneCount;
             KeyValueVO balanceDataValue = ConfigDataManagerCenter.getBuyConsumeBy(kValueType.ENERGY, limitInfo.doneCount + 1);
             ConstConfigData constCofigCost = ConfigDataManagerCenter.getConstConfig(33);
-            this.SendNotification(NotificationsEnum.OPEN_BUY_ATTRI, (int)kValueType.ENERGY);    
+            this.SendNotification(ApplicationNotificationCenter.OPEN_BUY_ATTRI, (int)kValueType.ENERGY);    
         }
 
 
@@ -393,11 +393,11 @@ namespace CyviDor
             if (systemId == 153)
             {
 
-                SendNotification(NotificationsEnum.GET_WEAPON_DRAW_DO);
+                SendNotification(ApplicationNotificationCenter.GET_WEAPON_DRAW_DO);
             }
             else if (systemId == 18)
             {
-                SendNotification(NotificationsEnum.GET_MG_SHOP_DO, 6);
+                SendNotification(ApplicationNotificationCenter.GET_MG_SHOP_DO, 6);
             }
             else if (systemId == 66)
             {
@@ -468,7 +468,7 @@ namespace CyviDor
             bool backOpen = AppCC.instance.myPlayerController.isSysOpen(18);
             if (backOpen)
             {
-                SendNotification(NotificationsEnum.GET_MG_SHOP_DO, 6);
+                SendNotification(ApplicationNotificationCenter.GET_MG_SHOP_DO, 6);
             }
             this.m_view.reset();
             int sceneType = AppCC.instance.terrainApplicationController().getCurrentSceneType();
@@ -509,7 +509,7 @@ namespace CyviDor
             bool drawOpen = AppCC.instance.myPlayerController.isSysOpen(153);
             if (drawOpen)
             {
-                SendNotification(NotificationsEnum.GET_WEAPON_DRAW_DO);
+                SendNotification(ApplicationNotificationCenter.GET_WEAPON_DRAW_DO);
             }
         
             this.m_view.setAwardEnergyState();
@@ -523,7 +523,7 @@ namespace CyviDor
                 PaoMaDengMediator paoMaDengMediator = ApplicationFacade.getInstance().RetrieveMediator(WindowMediatorNameDefine.PAO_MA_DENG_MEDIATOR) as PaoMaDengMediator;
                 if (!paoMaDengMediator.isWindowVisibled())
                 {
-                    SendNotification(NotificationsEnum.SHOW_SPE_PAO_MA);
+                    SendNotification(ApplicationNotificationCenter.SHOW_SPE_PAO_MA);
                 }
             }
         }
@@ -579,10 +579,10 @@ namespace CyviDor
         {
             if (wrapper.Equals(m_view.m_vipBtn))
             {
-                ApplicationFacade.getInstance().SendNotification(NotificationsEnum.OPEN_VIP_TEQUAN);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_VIP_TEQUAN);
             }else if (wrapper.Equals(this.m_view.m_btnCoin))
             {
-                ApplicationFacade.getInstance().SendNotification(NotificationsEnum.OPEN_ATTR);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_ATTR);
             }
             else if (wrapper.buttonKey.Equals("laba"))
             {
@@ -594,7 +594,7 @@ namespace CyviDor
             }
             else if (wrapper.Equals(this.m_view.m_btnPay))
             {
-                ApplicationFacade.getInstance().SendNotification(NotificationsEnum.OPEN_VIP);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_VIP);
             }
             else if (wrapper.buttonKey.Equals("task"))
             {

@@ -881,7 +881,7 @@ namespace CyviDor
                 }
                 int count1 = ConsumeUtility.getMyCountBy(keyValue.m_key);
 
-                if (keyValue.m_key == (int)FilterDefine.ConsumeFilter.TalentPoint)
+                if (keyValue.m_key == (int)kValueType.enmValueType_TalantPoint)
                 {
                     UIUtility.setNeedFormat(m_needTalantTxt.m_content, keyValue.m_value);
                     UIUtility.setOwnFormat(m_needTalantTxt.m_content2, count1);
@@ -898,7 +898,7 @@ namespace CyviDor
                         m_needTalantTxt.m_content2.setOrignalColor();
                     }
                 }
-                else if (keyValue.m_key == (int)FilterDefine.ConsumeFilter.GameCoin)
+                else if (keyValue.m_key == (int)kValueType.enmValueType_Coin)
                 {
                     UIUtility.setNeedFormat(m_needGameCoinTxt.m_content, keyValue.m_value);
                     UIUtility.setOwnFormat(m_needGameCoinTxt.m_content2, count1);
@@ -948,13 +948,13 @@ namespace CyviDor
             m_btnSubmit.buttonKey = string.Empty;
             if (!needSt && !isFull)
             {
-                int val = (int)FilterDefine.ConsumeFilter.TalentPoint;
+                int val = (int)kValueType.enmValueType_TalantPoint;
                 m_btnSubmit.buttonKey = val.ToString();
                 m_btnSubmit.isEnabled = true;
             }
             else if (!needGameCoin && !isFull)
             {
-                int val = (int)FilterDefine.ConsumeFilter.GameCoin;
+                int val = (int)kValueType.enmValueType_Coin;
                 m_btnSubmit.buttonKey = val.ToString();
                 m_btnSubmit.isEnabled = true;
             }

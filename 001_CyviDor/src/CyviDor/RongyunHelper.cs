@@ -68,7 +68,7 @@ namespace CyviDor {
 			string voiceDir = updater.checkCreateDir("Voice/");
 			SetMediaDir(voiceDir);
 
-			GameUrlConfig gameUrlConfig = ConfigDataManagerCenter.getInstance().getData(ModelName.URL, GameUrlConfig.getConfigKey()) as GameUrlConfig;
+			GameUrlConfig gameUrlConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.GAME_URL_CONFIG_DATA, GameUrlConfig.getConfigKey()) as GameUrlConfig;
 			if (gameUrlConfig == null)
 				return;
 		
@@ -131,7 +131,7 @@ namespace CyviDor {
 		}
 
 		public void SyncGangInfo() {
-			GameUrlConfig gameUrlConfig = ConfigDataManagerCenter.getInstance().getData(ModelName.URL, GameUrlConfig.getConfigKey()) as GameUrlConfig;
+			GameUrlConfig gameUrlConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.GAME_URL_CONFIG_DATA, GameUrlConfig.getConfigKey()) as GameUrlConfig;
 			if (gameUrlConfig == null)
 				return;
 			RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
@@ -163,7 +163,7 @@ namespace CyviDor {
 		}
 
 		public void CreateGang() {
-			GameUrlConfig gameUrlConfig = ConfigDataManagerCenter.getInstance().getData(ModelName.URL, GameUrlConfig.getConfigKey()) as GameUrlConfig;
+			GameUrlConfig gameUrlConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.GAME_URL_CONFIG_DATA, GameUrlConfig.getConfigKey()) as GameUrlConfig;
 			if (gameUrlConfig == null)
 				return;
 			RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
@@ -196,7 +196,7 @@ namespace CyviDor {
 		}
 
 		public void JoinGang() {
-			GameUrlConfig gameUrlConfig = ConfigDataManagerCenter.getInstance().getData(ModelName.URL, GameUrlConfig.getConfigKey()) as GameUrlConfig;
+			GameUrlConfig gameUrlConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.GAME_URL_CONFIG_DATA, GameUrlConfig.getConfigKey()) as GameUrlConfig;
 			if (gameUrlConfig == null)
 				return;
 			RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
@@ -229,7 +229,7 @@ namespace CyviDor {
 		}
 
 		public void QuitGang(int gang) {
-			GameUrlConfig gameUrlConfig = ConfigDataManagerCenter.getInstance().getData(ModelName.URL, GameUrlConfig.getConfigKey()) as GameUrlConfig;
+			GameUrlConfig gameUrlConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.GAME_URL_CONFIG_DATA, GameUrlConfig.getConfigKey()) as GameUrlConfig;
 			if (gameUrlConfig == null)
 				return;
 			RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
@@ -259,7 +259,7 @@ namespace CyviDor {
 		}
 
 		public void DismissGang(int gang) {
-			GameUrlConfig gameUrlConfig = ConfigDataManagerCenter.getInstance().getData(ModelName.URL, GameUrlConfig.getConfigKey()) as GameUrlConfig;
+			GameUrlConfig gameUrlConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.GAME_URL_CONFIG_DATA, GameUrlConfig.getConfigKey()) as GameUrlConfig;
 			if (gameUrlConfig == null)
 				return;
 			RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();

@@ -226,9 +226,9 @@ namespace CyviDor
                 // cannot leave the character moving.
                 resetKeyState();
 
-                if (getState() == DOSTATE_RUN_OUT || 
-                    getState() == DOSTATE_WALK ||
-                    getState() == DOSTATE_RUN)
+                if (getState() == PlayerStateDefine.BOAT_MOVE || 
+                    getState() == PlayerStateDefine.WALK ||
+                    getState() == PlayerStateDefine.RUN)
                 {
                     deactivityState(getState());
                 }
@@ -256,9 +256,9 @@ namespace CyviDor
 
                 resetKeyState();
 
-                if (getState() == DOSTATE_RUN_OUT ||
-                    getState() == DOSTATE_WALK ||
-                    getState() == DOSTATE_RUN)
+                if (getState() == PlayerStateDefine.BOAT_MOVE ||
+                    getState() == PlayerStateDefine.WALK ||
+                    getState() == PlayerStateDefine.RUN)
                 {
                     deactivityState(getState());
                 }
@@ -283,21 +283,21 @@ namespace CyviDor
         /// </summary>
         public bool canDeactiveCurrentState(uint state)
         {
-            if (state == DOSTATE_RUSH ||
+            if (state == PlayerStateDefine.VELOCITY_MOVE ||
                 state == 262144u ||
-                state == DOSTATE_MAGIC_RUSH ||
-                state == DOSTATE_AUTO_RUNTO ||
+                state == PlayerStateDefine.DODGE ||
+                state == PlayerStateDefine.JUMP ||
                 state == 1073741824u ||
-                state == DOSTATE_RUN ||
+                state == PlayerStateDefine.RUN ||
                 state == 16u ||
                 state == 65536u ||
                 state == 64u ||
-                state == DOSTATE_RUN_OUT ||
+                state == PlayerStateDefine.BOAT_MOVE ||
                 state == 32u ||
                 state == 128u ||
                 state == 131072u ||
                 state == 2048u ||
-                state == DOSTATE_WALK)
+                state == PlayerStateDefine.WALK)
             {
                 return true;
             }
@@ -307,7 +307,7 @@ namespace CyviDor
 
         public void deactiveDoBehaviorState()
         {
-            if (getState() == DOSTATE_DOBEHAVIOR)
+            if (getState() == PlayerStateDefine.DO_BEHAVIOUR)
             {
                 deactiveCurrentState();
                 m_dataMediator.setSkillMoveSpeed(Vector3.zero, false);
@@ -508,7 +508,7 @@ namespace CyviDor
         {
             // Actions sent while dead or in fantan are dropped. For real players, behavior and
             // state actions that carry a trigger point are kept in the dead cache instead.
-            if (getState() == DOSTATE_DEAD || getState() == DOSTATE_FANTAN)
+            if (getState() == PlayerStateDefine.DEAD || getState() == PlayerStateDefine.DEADING)
             {
                 if(m_playerData.getType() == RoleData.RoleType.TYPE_PLAYER)
                 {
@@ -604,7 +604,7 @@ namespace CyviDor
 
                 // Dead or already-fantan roles are not killed again, and they carry on with the
                 // normal update below.
-                if (getState() != DOSTATE_DEAD && getState() != DOSTATE_FANTAN)
+                if (getState() != PlayerStateDefine.DEAD && getState() != PlayerStateDefine.DEADING)
                 {
                     if (!m_ignoreFallingKill)
                     {
@@ -706,9 +706,9 @@ namespace CyviDor
                 // each frame.
                 if (isAIScriptDoBeAttackAction())
                 {
-                    if (getState() != DOSTATE_RUSH && 
-                        getState() != DOSTATE_MAGIC_RUSH && 
-                        getState() != DOSTATE_AUTO_RUNTO)
+                    if (getState() != PlayerStateDefine.VELOCITY_MOVE && 
+                        getState() != PlayerStateDefine.DODGE && 
+                        getState() != PlayerStateDefine.JUMP)
                     {
                         m_aiReplaceExecutor.update(GlobalTimer.toMS(deltaTime));
                     }
@@ -1355,7 +1355,7 @@ namespace CyviDor
             {
                 if (m_playerData.getNextRoleID() > 0)
                 {
-                    setState(DOSTATE_FANTAN);
+                    setState(PlayerStateDefine.DEADING);
                 }
             }
         }

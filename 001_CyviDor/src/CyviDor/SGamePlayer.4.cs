@@ -43,7 +43,7 @@ namespace CyviDor
 		{
 			if (isAIScriptTime())
 			{
-				if (action.beAttackState == BeaAndAttackBehaviorTable.KILLED_BUFF)
+				if (action.beAttackState == PlayerStateDefine.DEADING)
 				{
 					stopAIScript();
 				}
@@ -79,7 +79,7 @@ namespace CyviDor
 			}
 			else
 			{
-				if (action.beAttackState == BeaAndAttackBehaviorTable.KILLED_BUFF)
+				if (action.beAttackState == PlayerStateDefine.DEADING)
 				{
 					resetStates();
 				}
@@ -1134,7 +1134,7 @@ namespace CyviDor
 			if (m_isInCity)
 			{
 				int nSceneType = m_dataMediator.getSceneType();
-				if (nSceneType == SceneTypeConfig.SCENETYPE_CITY
+				if (nSceneType == BaseCopyConfigData.TYPE_CITY
 				    || nSceneType == SceneTypeConfig.SCENETYPE_MAININTERFACE
 				    || nSceneType == SceneTypeConfig.SCENETYPE_MENUCAMERA)
 				{

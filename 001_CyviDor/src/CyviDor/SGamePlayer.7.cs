@@ -118,7 +118,7 @@ namespace CyviDor
             // While the role is moving, nothing runs directly here. The point is either appended
             // to the current behaviour or queued, and the method returns before the idle-path
             // logic below.
-            if (this.getState() == RoleState.State.MOVE)
+            if (this.getState() == PlayerStateDefine.RUN)
             {
                 bool fight = true;
                 // Appending is only possible when no trigger lock is held and the point's config
@@ -212,7 +212,7 @@ namespace CyviDor
                 // condition fails. It is pushed to the immediate queue so it can run once the role
                 // lands or stands, and it does not run now.
                 if ((point.config.startOnGround && !this.isGrounded()) ||
-                    (point.config.startOnIdle && this.getState() != RoleState.State.LAND && this.getState() != RoleState.State.STAND))
+                    (point.config.startOnIdle && this.getState() != PlayerStateDefine.IDLE && this.getState() != PlayerStateDefine.STAND_UP))
                 {
                     if (execute)
                     {
@@ -805,7 +805,7 @@ namespace CyviDor
                 }
                 else if (config.paramType == SceneConfigEnums.StateParamType.LockMagic)
                 {
-                    if (MagicState.instance.getBattleMagicState(config.paramInt) != MagicState.BattleMagicState.None)
+                    if (MagicState.instance.getBattleMagicState(config.paramInt) != MagicState.BattleMagicState.Unknown)
                     {
                         isTriggerValid = true;
                         bool active = point.activate;
@@ -1081,7 +1081,7 @@ namespace CyviDor
                     }
                     else if (config.paramType == SceneConfigEnums.StateParamType.LockMagic)
                     {
-                        if (MagicState.instance.getBattleMagicState(config.paramInt) != MagicState.BattleMagicState.None)
+                        if (MagicState.instance.getBattleMagicState(config.paramInt) != MagicState.BattleMagicState.Unknown)
                         {
                             // Leaving always switches the ability back on, whatever the point's
                             // toggle setting was.

@@ -288,7 +288,7 @@ namespace CyviDor
         protected DoBehaviorParams createDoBehaviorParams(SceneActionTriggerPoint point)
         {
             var param = new DoBehaviorParams();
-            param.triggerSrc = DoBehaviorParams.TriggerSrc.NORMAL;
+            param.triggerSrc = TriggerManager.TRIGGER_SRC_PHYSICAL;
             param.id = point.id;
             param.point = point;
             param.config = point.config;
@@ -314,7 +314,7 @@ namespace CyviDor
                     param.realStartPosition = param.startMovePosition;      //开始需要停顿时值为结束移动时位置，在没有停顿时，设为结束时位置
                     param.startMoveHorizonCurve = param.config.endMoveHorizonCurve;
                     param.startMoveVerticalCurve = param.config.endMoveVerticalCurve;
-                    if (param.config.cancelBehavior != SceneActionTriggerConfig.ActionType.NONE &&
+                    if (param.config.cancelBehavior != 0 &&
                         param.config.cancelBehavior != param.startBehavior)
                     {
                         param.cancelMove = true;
@@ -423,7 +423,7 @@ namespace CyviDor
                     param.startMoveHorizonCurve = param.config.startMoveHorizonCurve;
                     param.startMoveVerticalCurve = param.config.startMoveVerticalCurve;
                     param.doingPauseTime = param.config.doingPauseTime;
-                    if (param.config.cancelBehavior != SceneActionTriggerConfig.ActionType.NONE &&
+                    if (param.config.cancelBehavior != 0 &&
                         param.config.cancelBehavior != param.startBehavior)
                     {
                         param.cancelMove = true;

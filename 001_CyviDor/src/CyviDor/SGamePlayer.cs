@@ -851,7 +851,7 @@ namespace CyviDor
                 {
                     // Only round-table point triggers react to sprite contact here; any other
                     // point trigger is ignored.
-                    if ((trigger as SceneTriggerPoint).triggerBase != SceneTriggerBase.RoundTable)
+                    if ((trigger as SceneTriggerPoint).triggerBase != SceneConfigEnums.TriggerBase.RoundTable)
                     {
                         return;
                     }
@@ -874,7 +874,7 @@ namespace CyviDor
             {
                 if (trigger is SceneTriggerPoint)
                 {
-                    if ((trigger as SceneTriggerPoint).triggerBase != SceneTriggerBase.RoundTable)
+                    if ((trigger as SceneTriggerPoint).triggerBase != SceneConfigEnums.TriggerBase.RoundTable)
                     {
                         return;
                     }

@@ -37,7 +37,7 @@ namespace CyviDor
         /// </summary>
         protected static int getModelID(RoleData data)
         {
-            MissileConfigData config = ConfigDataManagerCenter.getInstance().getData(EDataType.MISSILE, data.getConfigID()) as MissileConfigData;
+            MissileConfigData config = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.MISSILE, data.getConfigID()) as MissileConfigData;
             if (config != null)
             {
                 return config.getModelID();

@@ -51,7 +51,7 @@ namespace CyviDor
             {
                 copyId = copyCfg.GetHostAni();
             }
-            CopyAnimationConfig copyAniCfg = ConfigDataManagerCenter.getInstance().getData(ConfigManager.ConfigType.COPY_ANIMATION, copyId) as CopyAnimationConfig;
+            CopyAnimationConfig copyAniCfg = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.COPY_ANIMATION, copyId) as CopyAnimationConfig;
             if (copyAniCfg != null)
             {
                 copyAni = copyAniCfg.m_lCopyAnimations;
@@ -390,7 +390,7 @@ namespace CyviDor
             }
             else
             {
-                AttackEffectConfig effectCfg = (AttackEffectConfig)ConfigDataManagerCenter.getInstance().getData(ConfigManager.ConfigType.ATTACK_EFFECT, nEffect);
+                AttackEffectConfig effectCfg = (AttackEffectConfig)ConfigDataManagerCenter.getInstance().getData(ConfigDataType.ATTACK_EFFECT, nEffect);
                 if (effectCfg == null)
                 {
                     if (DebugInfo.DEBUG)
@@ -524,7 +524,7 @@ namespace CyviDor
             {
                 return;
             }
-            SoundFrameConfigData cfgData = ConfigDataManagerCenter.getInstance().getStrData(ConfigManager.ConfigType.SOUND_FRAME, frameKey) as SoundFrameConfigData;
+            SoundFrameConfigData cfgData = ConfigDataManagerCenter.getInstance().getStrData(ConfigDataType.SOUND_FRAME, frameKey) as SoundFrameConfigData;
             if (cfgData == null)
             {
                 return;
@@ -539,7 +539,7 @@ namespace CyviDor
             {
                 return;
             }
-            SoundFrameConfigData cfgData = ConfigDataManagerCenter.getInstance().getStrData(ConfigManager.ConfigType.SOUND_FRAME, frameKey) as SoundFrameConfigData;
+            SoundFrameConfigData cfgData = ConfigDataManagerCenter.getInstance().getStrData(ConfigDataType.SOUND_FRAME, frameKey) as SoundFrameConfigData;
             if (cfgData == null)
             {
                 return;
@@ -656,7 +656,7 @@ namespace CyviDor
 
             if (bAttach)
             {
-                AttackEffectConfig effectCfg = (AttackEffectConfig)ConfigDataManagerCenter.getInstance().getData(ConfigManager.ConfigType.ATTACK_EFFECT, nEffect);
+                AttackEffectConfig effectCfg = (AttackEffectConfig)ConfigDataManagerCenter.getInstance().getData(ConfigDataType.ATTACK_EFFECT, nEffect);
                 if (effectCfg == null)
                 {
                     if (DebugInfo.DEBUG)
@@ -814,7 +814,7 @@ namespace CyviDor
 
         protected void addWeaponEffectInner(int nEffect, string sBody, bool bLeft)
         {
-            AttackEffectConfig effectCfg = (AttackEffectConfig)ConfigDataManagerCenter.getInstance().getData(ConfigManager.ConfigType.ATTACK_EFFECT, nEffect);
+            AttackEffectConfig effectCfg = (AttackEffectConfig)ConfigDataManagerCenter.getInstance().getData(ConfigDataType.ATTACK_EFFECT, nEffect);
             if (effectCfg == null)
             {
                 if (DebugInfo.DEBUG)
@@ -1002,7 +1002,7 @@ namespace CyviDor
                 kCurrent = sounds.Substring(0, nPos);
             }
 
-            SoundFrameConfigData cfgData = ConfigDataManagerCenter.getInstance().getStrData(ConfigManager.ConfigType.SOUND_FRAME, kCurrent) as SoundFrameConfigData;
+            SoundFrameConfigData cfgData = ConfigDataManagerCenter.getInstance().getStrData(ConfigDataType.SOUND_FRAME, kCurrent) as SoundFrameConfigData;
             if (cfgData != null)
             {
                 // A stop entry stops every running token with that audio id instead of playing

@@ -773,7 +773,7 @@ namespace CyviDor
 			
 			updateRigibodyCube(currentPosition, ref rotation);
 			
-			if(m_dataMediator.getState() == GameState.CARRY || m_dataMediator.existFlyUpSpeed())
+			if(m_dataMediator.getState() == PlayerStateDefine.GRAVITY_DUMMY || m_dataMediator.existFlyUpSpeed())
 			{
 				return;
 			}

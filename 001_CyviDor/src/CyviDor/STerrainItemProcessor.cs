@@ -782,7 +782,7 @@ namespace CyviDor
 							configPart.copyCharacterData.monsterList.Clear();
 							
 							int bossId = copyConfig.getBossID();
-							CopyBossConfigData boss = ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.CONFIG_DATA_COPY_BOSS, bossId) as CopyBossConfigData;
+							CopyBossConfigData boss = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.COPY_BOSS, bossId) as CopyBossConfigData;
 							if (boss != null)
 							{
 								GameObject gameObj = null;
@@ -1018,7 +1018,7 @@ namespace CyviDor
 				
 				if (canFollowPlayer)
 				{
-					bool bIsMainSceneBorn = ApplicationControllerCenter.getInstance().terrainApplicationController().getLastScene() <= 0 && nSceneType == SceneData.SCENE_TYPE_MAIN;
+					bool bIsMainSceneBorn = ApplicationControllerCenter.getInstance().terrainApplicationController().getLastScene() <= 0 && nSceneType == BaseCopyConfigData.TYPE_CITY;
 					ApplicationControllerCenter.getInstance().terrainApplicationController().getPlayerBornPosition(ref playerBornPos,ref playerBornAngles,player.getRoleData().uniqueID,player.getRoleData().groupID,isInCity
 					                                                                                               , isNftyBattle ? ApplicationControllerCenter.getInstance().teamController.getMyTeamMemberList() : null
 					                                                                                               , isSetPkScoreGourp ? (PkMatchProxy.getMyPKScoreInfoHelper()!=null ? PkMatchProxy.getMyPKScoreInfoHelper().roles : null) : null
@@ -1900,7 +1900,7 @@ namespace CyviDor
 			}
 			monster.getRoleData().setPkAttriByDict(newattrs);
 
-			GrowAttriConfigData growAttriDtaf = ConfigDataManagerCenter.getInstance().getData(ConfigDataDefine.CONFIG_DATA_GROW_Attri, monster.getRoleData().growID()) as GrowAttriConfigData;
+			GrowAttriConfigData growAttriDtaf = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.GROW_ATTRI, monster.getRoleData().growID()) as GrowAttriConfigData;
 			if (growAttriDtaf == null)
 			{
 				if (DebugInfo.DEBUG)
@@ -1910,11 +1910,11 @@ namespace CyviDor
 			// Monster maximum HP is the energy level times the grow row's HPMAX growth value,
 			// truncated to int. For example, energy level 3 with a growth value of 120.5 gives
 			// 361.5, stored as 361.
-			float hpMax = monster.getRoleData().energyLevel() * growAttriDtaf.getGrowValueBy(FighterDefine.AttrName.HPMAX);
+			float hpMax = monster.getRoleData().energyLevel() * growAttriDtaf.getGrowValueBy(GrowAttriConfigData.COLUMN_HP);
 			monster.getRoleData().setHP((int)hpMax);
 			monster.getRoleData().setCurrentHP(monster.getRoleData().getHP());
 			monster.getRoleData().saveLastHP();
-			monster.getRoleData().setMp((int)growAttriDtaf.getGrowValueBy(FighterDefine.AttrName.MP));			
+			monster.getRoleData().setMp((int)growAttriDtaf.getGrowValueBy(GrowAttriConfigData.COLUMN_MP));			
 			monster.getRoleData().setCurrentMP(monster.getRoleData().getMP());
 			monster.getRoleData().setSP(monster.getRoleData().getSP());
 			monster.getRoleData().setCurrentSP(0);
@@ -1947,12 +1947,12 @@ namespace CyviDor
 			// The initial HP is saved after any per-character custom HP override, so the lemma
 			// bonus scales the overridden value.
 			monster.getRoleData().saveInitHP();
-			if (ApplicationControllerCenter.getInstance().battleApplicationController().existCopyLemmaByType(BaseLemmaConfigData.LEMMA_BUFF_TYPE_THELEMA_TRIPLICATE))
+			if (ApplicationControllerCenter.getInstance().battleApplicationController().existCopyLemmaByType(CopyLemmaConfigData.TYPE_HP))
 			{
 				// The lemma value is a fraction added on top of the saved initial HP. For example,
 				// an initial HP of 1000 with a value of 0.5 gives 1500. This runs after
 				// saveInitHP, so the initial HP keeps the value from before the bonus.
-				float hpLemmaMax = monster.getRoleData().getInitHP() * (1 + ApplicationControllerCenter.getInstance().battleApplicationController().getCopyLemmaValueByType(BaseLemmaConfigData.LEMMA_BUFF_TYPE_THELEMA_TRIPLICATE));
+				float hpLemmaMax = monster.getRoleData().getInitHP() * (1 + ApplicationControllerCenter.getInstance().battleApplicationController().getCopyLemmaValueByType(CopyLemmaConfigData.TYPE_HP));
 				monster.getRoleData().setHP((int)hpLemmaMax);
 				monster.getRoleData().setCurrentHP(monster.getRoleData().getHP());
 				monster.getRoleData().saveLastHP();

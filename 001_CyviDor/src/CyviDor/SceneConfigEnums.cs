@@ -219,7 +219,8 @@ namespace CyviDor
             MonsterAllDead,
             GatePassSuccess,
             MonsterDead,
-            Magic
+            Magic,
+            RoundTable
         }
 
         public enum TriggerCancelCondition

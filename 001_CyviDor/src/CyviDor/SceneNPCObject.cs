@@ -966,7 +966,7 @@ namespace CyviDor
 
                 // Mesh resources hold a numeric model id, so int.Parse throws on any value that is
                 // not an integer.
-                if (m_tmpResData.type == (int)NPCConfigData.RES_TYPE_MESH)
+                if (m_tmpResData.type == (int)NPCConfigData.RES_TYPE_ROLE)
                 {
                     resPath = ResourcePath.getModelPath(int.Parse(m_tmpResData.res));
                 }
@@ -974,7 +974,7 @@ namespace CyviDor
                 {
                     resPath = ResourcePath.getEffectPath(m_tmpResData.res);
                 }
-                else if (m_tmpResData.type == (int)NPCConfigData.RES_TYPE_PREFAB)
+                else if (m_tmpResData.type == (int)NPCConfigData.RES_TYPE_NPC)
                 {
                     resPath = ResourcePath.getNPCPath(m_tmpResData.res);
                 }
@@ -1158,7 +1158,7 @@ namespace CyviDor
                     if (string.IsNullOrEmpty(key_str))
                         return;
 
-                    SoundFrameConfigData config_data = ConfigDataManagerCenter.getInstance().getStrData((int)ConfigDataManager.ConfigDataType.TYPE_SOUND_FRAME_CONFIG, key_str) as SoundFrameConfigData;
+                    SoundFrameConfigData config_data = ConfigDataManagerCenter.getInstance().getStrData((int)ConfigDataType.SOUND_FRAME, key_str) as SoundFrameConfigData;
 
                     if (null == config_data)
                         return;

@@ -62,7 +62,7 @@ public class SdkHelperVivo
 	public void DoPay(string order, string productName, string productDes, int price, string vipLevel, int roleLevel, string gang, string roleId,
 	                   string roleName, string zoneName, string myGold, string ext)
 	{
-		GameUrlConfig gameUrlConfig = ConfigDataManagerCenter.getInstance().getData(ModelName.URL, GameUrlConfig.getConfigKey()) as GameUrlConfig;
+		GameUrlConfig gameUrlConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.GAME_URL_CONFIG_DATA, GameUrlConfig.getConfigKey()) as GameUrlConfig;
 		string appId = "YOUR_VIVO_APP_ID";
 		string cpId = "YOUR_VIVO_CP_ID";
 		string ssorapKey = "YOUR_VIVO_APP_SECRET";

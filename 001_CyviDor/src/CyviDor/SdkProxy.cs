@@ -39,7 +39,7 @@ namespace CyviDor
             {
                 case com.bridano.v2.ftsdk.MessageSdkAliPayNotiy.msgIdentifity:
                     com.bridano.v2.ftsdk.MessageSdkAliPayNotiy alipaymsg = response.getResponseBody() as com.bridano.v2.ftsdk.MessageSdkAliPayNotiy;
-                    SendNotification(AppConst.SDK_ALIPAY_NOTY, alipaymsg.md5sign);
+                    SendNotification(ApplicationNotificationCenter.SDK_ALIPAY_NOTY, alipaymsg.md5sign);
                     break;
                 default:
 

@@ -47,14 +47,14 @@ namespace CyviDor
 
         protected override void listNotificationInterestsInner(List<String> listInnerNotifies)
         {
-            listInnerNotifies.Add(ActiveDefine.OPEN_EXTRA_SECRET);
+            listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_EXTRA_SECRET);
 
-            listInnerNotifies.Add(ActiveDefine.OPEN_EXTRA_SECRET_CONTINUE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_EXTRA_SECRET_CONTINUE);
         }
 
         protected override void handleNotificationInner(INotification notification)
         {
-            if (notification.Name.Equals(ActiveDefine.OPEN_EXTRA_SECRET))
+            if (notification.Name.Equals(ApplicationNotificationCenter.OPEN_EXTRA_SECRET))
             {
                 bool cityflag = GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.IN_CITY);
 
@@ -70,7 +70,7 @@ namespace CyviDor
                 GameFunction.showMediator(WindowMediatorNameDefine.SECRET_EXTRA_MEDIATOR);
                 
             }
-            else if (notification.Name.Equals(ActiveDefine.OPEN_EXTRA_SECRET_CONTINUE))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.OPEN_EXTRA_SECRET_CONTINUE))
             {
                 bool cityflag = GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.IN_CITY);
 
@@ -109,7 +109,7 @@ namespace CyviDor
                 if (m_bContinue)
                 {
                     //继续下一层
-                    sendNotification(ActiveDefine.EXIT_BATTLE_COPY_NOTI, m_endNoti.copyid);
+                    sendNotification(ApplicationNotificationCenter.EXIT_BATTLE_COPY_NOTI, m_endNoti.copyid);
 
                     // After leaving the battle copy, the next floor is entered only if a positive
                     // secret copy id is still pending.
@@ -117,7 +117,7 @@ namespace CyviDor
 
                     if (tempSecretCopyId > 0)
                     {
-                        sendNotification(ActiveDefine.GOTO_THE_NEXT_SECRET_COPY);
+                        sendNotification(ApplicationNotificationCenter.GOTO_THE_NEXT_SECRET_COPY);
                     }
 
                     return;

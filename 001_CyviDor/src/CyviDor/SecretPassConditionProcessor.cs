@@ -130,7 +130,7 @@ namespace CyviDor
                     IPlayer myPlayer = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer();
                     for (int i = 0, max = m_subPart.startTriggers.Count; i < max; ++i)
                     {
-                        TriggerManager.instance.startTriggerWith((int)TriggerManager.TriggerEvent.CONFIG, m_subPart.startTriggers[i], myPlayer.getFighter());
+                        TriggerManager.instance.startTriggerWith(TriggerManager.TRIGGER_SRC_PART_OPENING, m_subPart.startTriggers[i], myPlayer.getFighter());
                     }
                 }
             }
@@ -465,7 +465,7 @@ namespace CyviDor
         {
             // Every generated monster is created in GROUP_ID_MONSTER_2, which generateMonster
             // counts to cap the number of live monsters.
-            IPlayer player = ApplicationControllerCenter.getInstance().playerApplicationController().createMonster(uid, monsterID, (int)BattleEnumDefine.GroupID.GROUP_ID_MONSTER_2, (int)RoleData.RoleType.TYPE_MONSTER, subType);
+            IPlayer player = ApplicationControllerCenter.getInstance().playerApplicationController().createMonster(uid, monsterID, PlayerGroupDefine.ENEMY, (int)RoleData.RoleType.TYPE_MONSTER, subType);
 
             player.setInitPosition3(loc.position, true, false);
 
@@ -636,7 +636,7 @@ namespace CyviDor
                 return;
             }
 
-            int curMonsterCount = ApplicationControllerCenter.getInstance().battleApplicationController().getPlayerCountByGroup((int)BattleEnumDefine.GroupID.GROUP_ID_MONSTER_2);
+            int curMonsterCount = ApplicationControllerCenter.getInstance().battleApplicationController().getPlayerCountByGroup(PlayerGroupDefine.ENEMY);
             int createMonsterCount = getRandomIn(m_subPart.minRandomCount, m_subPart.maxRandomCount);
             int finalMonsterCount = curMonsterCount + createMonsterCount;
 

@@ -299,7 +299,7 @@ namespace CyviDor
                 // The param holds the mail id set in setBoatDetails. Reading the mail is what
                 // delivers its rewards, and then the window closes.
                 int mailID = (int)wrapper.getParam();
-                ApplicationFacade.getInstance().SendNotification(ApplicationNotifications.READ_MAIL_DO, mailID);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.READ_MAIL_DO, mailID);
 
                 GameFunction.hideMediator(WindowMediatorNameDefine.SHIP_SELECT_MEDIATOR);
 

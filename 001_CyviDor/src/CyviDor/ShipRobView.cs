@@ -70,8 +70,8 @@ namespace CyviDor
 
             GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.CURRENT_PK_SCENE, GameCommonInfo.SHIP_SCENE);
             SceneRobNPCObject.RobCharId = m_charid;
-            ApplicationFacade.getInstance().SendNotification(NotificationName.CLEAR_PK_RECORDS);
-            ApplicationFacade.getInstance().SendNotification(NotificationName.START_ROB_DO, m_cargoid);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.CLEAR_PK_RECORDS);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.START_ROB_DO, m_cargoid);
             ApplicationControllerCenter.getInstance().popUpController.hidePopInfo();
         }
 

@@ -35,26 +35,26 @@ namespace CyviDor
 
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(ApplicationNotifications.DAY_LIMIT_NOTI);
-            listInnerNotifies.Add(ApplicationNotifications.MY_CARGO_ROB_LOG_NOTI);
-            listInnerNotifies.Add(ApplicationNotifications.SINGLE_CARGO_ROB_LOG_NOTI);
-            listInnerNotifies.Add(ApplicationNotifications.SHIP_MOVE_ON);
-            listInnerNotifies.Add(ApplicationNotifications.CARGO_INFO_NOTI);
-            listInnerNotifies.Add(ApplicationNotifications.CD_COUNT_DONW);
-            listInnerNotifies.Add(ApplicationNotifications.END_CD_COUNT_DONW);
-            listInnerNotifies.Add(ApplicationNotifications.ADD_CARGO_INFO_NOTI);
-            listInnerNotifies.Add(ApplicationNotifications.REMOVE_CARGO_INFO_NOTI);
-            listInnerNotifies.Add(ApplicationNotifications.REMOVE_ALL_CARGO_NOTI);
-            listInnerNotifies.Add(ApplicationNotifications.BACK_ONLINE_NOTI);
-            listInnerNotifies.Add(ApplicationNotifications.MAIL_NOTI);
-            listInnerNotifies.Add(ApplicationNotifications.READ_MAIL_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.DAY_LIMIT_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CARGO_ROB_LOG_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SINGLE_CARGO_ROB_LOG_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SHIP_MOVE_ON);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CARGO_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CD_COUNT_DONW);
+            listInnerNotifies.Add(ApplicationNotificationCenter.END_CD_COUNT_DONW);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ADD_CARGO_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.REMOVE_CARGO_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.REMOVE_ALL_CARGO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.BACK_ONLINE_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.MAIL_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.READ_MAIL_END);
         }
 
         protected override void handleNotificationInner(INotification notification)
         {
             // Display updates are dropped while the window is hidden. doPrepareWindow calls
             // initData, which refreshes them on the next show.
-            if (notification.Name.Equals(ApplicationNotifications.DAY_LIMIT_NOTI))
+            if (notification.Name.Equals(ApplicationNotificationCenter.DAY_LIMIT_NOTI))
             {
                 if(!this.isWindowVisibled())
                 {
@@ -63,8 +63,8 @@ namespace CyviDor
                 this.m_view.setLimit();
                 this.m_view.setRobInfo();
             }
-            else if (notification.Name.Equals(ApplicationNotifications.CD_COUNT_DONW)
-                || notification.Name.Equals(ApplicationNotifications.END_CD_COUNT_DONW))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.CD_COUNT_DONW)
+                || notification.Name.Equals(ApplicationNotificationCenter.END_CD_COUNT_DONW))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -79,8 +79,8 @@ namespace CyviDor
                 }
                 this.m_view.setRobInfo();
             }
-            else if (notification.Name.Equals(ApplicationNotifications.MAIL_NOTI)
-                || notification.Name.Equals(ApplicationNotifications.READ_MAIL_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.MAIL_NOTI)
+                || notification.Name.Equals(ApplicationNotificationCenter.READ_MAIL_END))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -89,16 +89,16 @@ namespace CyviDor
                 this.m_view.setLimit();
                 this.m_view.setShipTimeCount();
             }
-            else if (notification.Name.Equals(ApplicationNotifications.BACK_ONLINE_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.BACK_ONLINE_NOTI))
             {
                 if(!this.isWindowVisibled())
                 {
                     return;
                 }
                 // Coming back online leaves this scene, but only while the window is open.
-                this.SendNotification(ApplicationNotifications.GO_BACK_LAST_SCENE);
+                this.SendNotification(ApplicationNotificationCenter.GO_BACK_LAST_SCENE);
             }
-            else if (notification.Name.Equals(ApplicationNotifications.SHIP_MOVE_ON))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.SHIP_MOVE_ON))
             {
                 if(!this.isWindowVisibled())
                 {
@@ -106,7 +106,7 @@ namespace CyviDor
                 }
                 this.m_view.setShipTimeCount();
             }
-            else if (notification.Name.Equals(ApplicationNotifications.CARGO_INFO_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.CARGO_INFO_NOTI))
             {
                 if(!this.isWindowVisibled())
                 {
@@ -115,7 +115,7 @@ namespace CyviDor
                 this.m_view.setShipTimeCount();
                 this.m_view.setLimit();
             }
-            else if (notification.Name.Equals(ApplicationNotifications.MY_CARGO_ROB_LOG_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.CARGO_ROB_LOG_NOTI))
             {
                 if(!this.isWindowVisibled())
                 {
@@ -123,7 +123,7 @@ namespace CyviDor
                 }
                 this.m_view.setlogTotle();
             }
-            else if (notification.Name.Equals(ApplicationNotifications.SINGLE_CARGO_ROB_LOG_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.SINGLE_CARGO_ROB_LOG_NOTI))
             {
                 if(!this.isWindowVisibled())
                 {
@@ -131,7 +131,7 @@ namespace CyviDor
                 }
                 this.m_view.setlogTotle();
             }
-            else if (notification.Name.Equals(ApplicationNotifications.ADD_CARGO_INFO_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.ADD_CARGO_INFO_NOTI))
             {
                 // Cargo changes go to the scene part even when the window is hidden, so the NPCs
                 // stay in step with the server.
@@ -143,7 +143,7 @@ namespace CyviDor
                     this.m_partData.addRobNPC(notification.Body as ClientCargoInfo);
                 }
             }
-            else if (notification.Name.Equals(ApplicationNotifications.REMOVE_CARGO_INFO_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.REMOVE_CARGO_INFO_NOTI))
             {
                 this.initPartData();
                 if(m_partData != null)
@@ -151,7 +151,7 @@ namespace CyviDor
                     this.m_partData.removeRobNPC((int)notification.Body);
                 }
             }
-            else if (notification.Name.Equals(ApplicationNotifications.REMOVE_ALL_CARGO_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.REMOVE_ALL_CARGO_NOTI))
             {
                 this.initPartData();
                 if(m_partData != null)
@@ -191,7 +191,7 @@ namespace CyviDor
             if(isShowStrong)
             {
                 GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.SHOW_STRONG, false);
-                this.SendNotification(ApplicationNotifications.OPEN_STRONG);
+                this.SendNotification(ApplicationNotificationCenter.OPEN_STRONG);
             }
         }
 
@@ -199,8 +199,8 @@ namespace CyviDor
         {
             // The cargo and log requests answer later through CARGO_INFO_NOTI and
             // MY_CARGO_ROB_LOG_NOTI. The two limit calls below use the cached data straight away.
-            this.SendNotification(ApplicationNotifications.GET_CARGO_INFO_DO);
-            this.SendNotification(ApplicationNotifications.GET_MY_CARGO_ROB_LOG_DO);
+            this.SendNotification(ApplicationNotificationCenter.GET_CARGO_INFO_DO);
+            this.SendNotification(ApplicationNotificationCenter.GET_MY_CARGO_ROB_LOG_DO);
             this.m_view.setLimit();
             this.m_view.setRobInfo();
 
@@ -236,7 +236,7 @@ namespace CyviDor
         {
             if (wrapper.Equals(this.m_view.m_btnClose))
             {
-                this.SendNotification(ApplicationNotifications.GO_BACK_LAST_SCENE);
+                this.SendNotification(ApplicationNotificationCenter.GO_BACK_LAST_SCENE);
             }
         }
 

@@ -74,8 +74,8 @@ namespace CyviDor
         /// </summary>
         public void setRobInfo()
         {
-            LimitInfo robLimit = AppCC.instance.myPlayerController.getDayLimitInfo((int)CharacterDataController.limitState.Rob);
-            LimitInfo addRobLimit = AppCC.instance.myPlayerController.getDayLimitInfo((int)CharacterDataController.limitState.Rob_Cost);
+            LimitInfo robLimit = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_ShipRobCount);
+            LimitInfo addRobLimit = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_RobBuyCount);
             int totle = robLimit.totleCount + addRobLimit.doneCount;
             int pureLeft = totle - robLimit.doneCount;
             if(pureLeft > 0)
@@ -131,7 +131,7 @@ namespace CyviDor
         /// </summary>
         private void setShipBtnState()
         {
-            LimitInfo limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)CharacterDataController.limitState.Ship);
+            LimitInfo limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_ShipCount);
             List<ClientMailInfo> mailList = AppCC.instance.mailController.getMailListBy((int)ClientMailInfo.kScope.kScopeNormalPlayer);
             int left = limitInfo.totleCount - limitInfo.doneCount;
             ClientCargoInfo cargolInfo = AppCC.instance.friendController.getCargoInfo(GameCommonInfo.MY_UID);
@@ -209,7 +209,7 @@ namespace CyviDor
 
         public void setLimit()
         {
-            LimitInfo limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)CharacterDataController.limitState.Ship);
+            LimitInfo limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_ShipCount);
             int pureLeft = limitInfo.totleCount - limitInfo.doneCount;
             // The counter shows remaining/total, unlike the rob counter, which shows done/total.
             m_shipCountTxt.m_content.text = StringUtils.combine(pureLeft, "/", limitInfo.totleCount);
@@ -244,7 +244,7 @@ namespace CyviDor
                 string actionType = (string)param;
                 if(actionType.Equals("speedup"))
                 {
-                    ApplicationFacade.getInstance().SendNotification(ApplicationNotifications.SPEED_UP_CARGO_DO);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.SPEED_UP_CARGO_DO);
                 }
                 else if(actionType.Equals("buyrob"))
                 {
@@ -255,10 +255,10 @@ namespace CyviDor
                     if(!isSatisfy)
                     {
                         string text = LanguageConfig.instance.getCommonString(1853);
-                        ApplicationFacade.getInstance().SendNotification(ApplicationNotifications.ASK_UP_VIP, text);
+                        ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ASK_UP_VIP, text);
                         return;
                     }
-                    ApplicationFacade.getInstance().SendNotification(ApplicationNotifications.BUY_ROB_DO);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.BUY_ROB_DO);
                 }
             }
         }
@@ -269,11 +269,11 @@ namespace CyviDor
         {
             if (wrapper.Equals(this.m_btnShip))
             {
-                ApplicationFacade.getInstance().SendNotification(ApplicationNotifications.OPEN_SHIP_START);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_SHIP_START);
             }
             else if (wrapper.Equals(this.m_btnMail))
             {
-                ApplicationFacade.getInstance().SendNotification(ApplicationNotifications.OPEN_SHIP_AWARD);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_SHIP_AWARD);
             }
             else if (wrapper.Equals(this.m_btnBuyRob))
             {

@@ -39,13 +39,13 @@ namespace CyviDor
 
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(ApplicationNotifications.OPEN_SHIP_START);
-            listInnerNotifies.Add(ApplicationNotifications.OPEN_SHIP_AWARD);
+            listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_SHIP_START);
+            listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_SHIP_AWARD);
         }
         
         protected override void handleNotificationInner(INotification notification)
         {
-            if (notification.Name.Equals(ApplicationNotifications.OPEN_SHIP_START))
+            if (notification.Name.Equals(ApplicationNotificationCenter.OPEN_SHIP_START))
             {
                 // The index must be set before showing, because doPrepareWindow reads it through
                 // initData.
@@ -59,7 +59,7 @@ namespace CyviDor
                     GameFunction.showMediator(WindowMediatorNameDefine.SHIP_SELECT_MEDIATOR);
                 }
             }
-            else if (notification.Name.Equals(ApplicationNotifications.OPEN_SHIP_AWARD))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.OPEN_SHIP_AWARD))
             {
                 m_index = AWARD;
                 if (this.isWindowVisibled())

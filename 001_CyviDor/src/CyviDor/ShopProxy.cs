@@ -54,7 +54,7 @@ namespace CyviDor
                     }
 
                     //红点判断
-                    SendNotification(AppConst.MG_SHOP_ITEM_REFREASH_NOTI, shopItemMsg.shoptype);
+                    SendNotification(ApplicationNotificationCenter.MG_SHOP_ITEM_REFREASH_NOTI, shopItemMsg.shoptype);
 
                     SendNotification("BUY_MG_SHOP_END", shopItemMsg);
 
@@ -62,7 +62,7 @@ namespace CyviDor
                     // count.
                     AppCC.instance.itemController.judgeHasBuyItem(shopItemMsg.shoptype);
 
-                    SendNotification(AppConst.MG_SHOP_BUY_JUDGE_NOTI);
+                    SendNotification(ApplicationNotificationCenter.MG_SHOP_BUY_JUDGE_NOTI);
 
                     break;
                 
@@ -106,7 +106,7 @@ namespace CyviDor
                     }
 
                     ApplicationControllerCenter.instance.itemController.addMgShopList(getshopRsp);
-                    SendNotification(AppConst.MG_SHOP_NOTI, getshopRsp.shoptype);
+                    SendNotification(ApplicationNotificationCenter.MG_SHOP_NOTI, getshopRsp.shoptype);
                     //红点判断
                     AppCC.instance.itemController.judgeHasBuyItem(getshopRsp.shoptype);
 
@@ -120,7 +120,7 @@ namespace CyviDor
                     }
 
                     //玩家背包\心宝装备
-                    SendNotification(AppConst.MG_SHOP_BUY_JUDGE_NOTI);
+                    SendNotification(ApplicationNotificationCenter.MG_SHOP_BUY_JUDGE_NOTI);
 
                     break;
                 default:
@@ -151,7 +151,7 @@ namespace CyviDor
                 List<AttrKeyValue> shopList = ApplicationControllerCenter.instance.itemController.getMgShopList(type);
                 if (shopList.Count > 0)
                 {
-                    SendNotification(AppConst.MG_SHOP_NOTI, type);
+                    SendNotification(ApplicationNotificationCenter.MG_SHOP_NOTI, type);
                     return;
                 }
             }

@@ -41,17 +41,17 @@ namespace CyviDor
 
         protected override void listNotificationInterestsInner(System.Collections.Generic.List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(ActiveDefine.OPEN_SIGN);
-            listInnerNotifies.Add(ActiveDefine.SIGN_INFO_NOTI);
-            listInnerNotifies.Add(ActiveDefine.CHAR_NUM_VALUE_CHANGE);
-            listInnerNotifies.Add(ActiveDefine.RE_SIGN_DO);
+            listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_SIGN);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SIGN_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.RE_SIGN_DO);
         }
 
         protected override void handleNotificationInner(PureMVC.Interfaces.INotification notification)
         {
             // OPEN_SIGN either opens the window or, if it is already up, resets and refreshes it
             // in place instead of opening it again.
-            if (notification.Name.Equals(ActiveDefine.OPEN_SIGN))
+            if (notification.Name.Equals(ApplicationNotificationCenter.OPEN_SIGN))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -64,7 +64,7 @@ namespace CyviDor
                     this.initData();
                 }
             }
-            else if (notification.Name.Equals(ActiveDefine.CHAR_NUM_VALUE_CHANGE))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE))
             {
                 // Value changes arrive whether or not the window is open; the view is only touched
                 // while it is shown.
@@ -75,7 +75,7 @@ namespace CyviDor
 
                 this.m_view.m_signWrapper.updateState();
             }
-            else if (notification.Name.Equals(ActiveDefine.RE_SIGN_DO))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.RE_SIGN_DO))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -85,7 +85,7 @@ namespace CyviDor
                 // The resign day is read here but not used further in this branch.
                 int day = AppCC.instance.friendController.getResignDay();
             }
-            else if (notification.Name.Equals(ActiveDefine.SIGN_INFO_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.SIGN_INFO_NOTI))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -115,7 +115,7 @@ namespace CyviDor
             
             if (!flag)
             {
-                sendNotification(ActiveDefine.GUIDE_TRIGGER_TYPE_FIRST_ENTER_SCENE_1);
+                sendNotification(ApplicationNotificationCenter.GUIDE_TRIGGER_TYPE_FIRST_ENTER_SCENE_1);
             }
 
             // Set after the check so that later hides skip the guide trigger.

@@ -122,7 +122,7 @@ namespace CyviDor
 			// shows no text.
 			m_countIndex--;
 			if (m_countIndex % m_requestTIme == 0)
-				ApplicationFacade.getInstance().SendNotification(MutingNotificationConst.CONTINUE_SINGLE_SCORE_DO);
+				ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.CONTINUE_SINGLE_SCORE_DO);
 			if (m_countIndex >= 0)
 				setWaitCountDownMC(m_countIndex);
 		}
@@ -134,7 +134,7 @@ namespace CyviDor
 			if (member != null && member.isCaptain) {
 				// 请求服务器开始pk
 				ApplicationFacade.getInstance().SendNotification(
-					MutingNotificationConst.START_PK_DO, 0);
+					ApplicationNotificationCenter.START_PK_DO, 0);
 			}
 		}
 
@@ -219,7 +219,7 @@ namespace CyviDor
 			// True asks to start or continue single-score matching. The close button and a
 			// declined prompt send false.
 			ApplicationFacade.getInstance().SendNotification
-				(MutingNotificationConst.START_SINGLE_SCORE_DO, true);
+				(ApplicationNotificationCenter.START_SINGLE_SCORE_DO, true);
 		}
 
 		public void setFight()
@@ -268,7 +268,7 @@ namespace CyviDor
 					setReady();
 				} else {
 					ApplicationFacade.getInstance().SendNotification
-						(MutingNotificationConst.START_SINGLE_SCORE_DO, false);
+						(ApplicationNotificationCenter.START_SINGLE_SCORE_DO, false);
 					GameFunction.hideMediator("SINGLE_INVITE_MEDIATOR");
 				}
 			}
@@ -280,7 +280,7 @@ namespace CyviDor
 			if (wrapper.Equals(m_btnClose)) {
 				// 通知组队管理器
 				ApplicationFacade.getInstance().SendNotification
-					(MutingNotificationConst.START_SINGLE_SCORE_DO, false);
+					(ApplicationNotificationCenter.START_SINGLE_SCORE_DO, false);
 				GameFunction.hideMediator("SINGLE_INVITE_MEDIATOR");
 			}
 		}

@@ -84,7 +84,7 @@ namespace CyviDor
 				bw.m_bgSP.spriteName = ConfigDataManagerCenter.getItemBgSpriteName(0);
 			}
 			stopTimer();
-			bool open = AppCC.instance.myPlayerController.isSysOpen((int)SystemFuncCode.FUNC_SHIT);
+			bool open = AppCC.instance.myPlayerController.isSysOpen((int)com.bridano.v2.enm.kSysID.enmSystemID_PaoShang);
 			if(open){
 				m_shitContain.show();
 			}else{
@@ -160,14 +160,14 @@ namespace CyviDor
 				// FT_SHIT items of blue, purple or gold quality are counted into the three summary
 				// labels instead of taking an item slot; other qualities fall through to the
 				// slots.
-				if(itemConfig.getFuncType() == (int)kTyingType.FT_SHIT){
-					if(itemConfig.getQuality() == (int)kItemQuality.QT_BLUE){
+				if(itemConfig.getFuncType() == ItemConfigData.FUN_TYPE_BUSINESS){
+					if(itemConfig.getQuality() == QualityDefine.QUALITY_3){
 							blueShitNum += itemCount;
 							continue;
-					}else if(itemConfig.getQuality() == (int)kItemQuality.QT_PERPLE){
+					}else if(itemConfig.getQuality() == QualityDefine.QUALITY_4){
 							purpleShitNum += itemCount;
 							continue;
-					}else if(itemConfig.getQuality() == (int)kItemQuality.QT_GOLD){
+					}else if(itemConfig.getQuality() == QualityDefine.QUALITY_6){
 							goldShitNum += itemCount;
 							continue;
 					}

@@ -12,7 +12,7 @@ namespace CyviDor
     class SkillMediator : BaseFullScreenApplicationViewMediator, IPromptEventListener, IUIButtonWrapperEventListener
     {
         public SkillMediator()
-            : base(GlobalConstKeys.SKILL_MEDIATOR, "SkillPF", CommonEnumDefine.WindowLayerIndex.FullScreen, 105)
+            : base(WindowMediatorNameDefine.SKILL_MEDIATOR, "SkillPF", CommonEnumDefine.WindowLayerIndex.FullScreen, 105)
         {
         }
 
@@ -32,24 +32,24 @@ namespace CyviDor
 
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(GlobalConstKeys.SKILL_INFO_NOTI);
-            listInnerNotifies.Add(GlobalConstKeys.CHAR_NUM_VALUE_CHANGE);
-            listInnerNotifies.Add(GlobalConstKeys.ITEM_INFO_NOTI);
-            listInnerNotifies.Add(GlobalConstKeys.SKILL_LEVEL_UP_END);
-            listInnerNotifies.Add(GlobalConstKeys.EQUIP_SKILL_CHANGE);
-            listInnerNotifies.Add(GlobalConstKeys.NEW_SKILL_OPEN);
-            listInnerNotifies.Add(GlobalConstKeys.SET_SKILL_END);
-            listInnerNotifies.Add(GlobalConstKeys.SKILL_RANKUP_ANI_SMALL_0_END);
-            listInnerNotifies.Add(GlobalConstKeys.SKILL_RANKUP_ANI_SMALL_2_END);
-            listInnerNotifies.Add(GlobalConstKeys.SKILL_RANKUP_ANI_SMALL_ALL_END);
-            listInnerNotifies.Add(GlobalConstKeys.SKILL_RANKUP_ANI_BIG_0_END);
-            listInnerNotifies.Add(GlobalConstKeys.SKILL_RANKUP_ANI_BIG_1_END);
-            listInnerNotifies.Add(GlobalConstKeys.SKILL_RANKUP_ANI_BIG_2_END);
-            listInnerNotifies.Add(GlobalConstKeys.SKILL_RANKUP_ANI_BIG_ALL_END);
-            listInnerNotifies.Add(GlobalConstKeys.SKILL_RANKUP_ANI_BIG_ALL_END_PRE);
-            listInnerNotifies.Add(GlobalConstKeys.SKILL_BIG_MOVE_IN);
-            listInnerNotifies.Add(GlobalConstKeys.RANK_UP_PROMPT_CLOSE);
-            listInnerNotifies.Add(GlobalConstKeys.ROLE_ATTR_CHANGE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SKILL_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ITEM_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SKILL_LEVEL_UP_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.EQUIP_SKILL_CHANGE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.NEW_SKILL_OPEN);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SET_SKILL_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SKILL_RANKUP_ANI_SMALL_0_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SKILL_RANKUP_ANI_SMALL_2_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SKILL_RANKUP_ANI_SMALL_ALL_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SKILL_RANKUP_ANI_BIG_0_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SKILL_RANKUP_ANI_BIG_1_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SKILL_RANKUP_ANI_BIG_2_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SKILL_RANKUP_ANI_BIG_ALL_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SKILL_RANKUP_ANI_BIG_ALL_END_PRE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SKILL_BIG_MOVE_IN);
+            listInnerNotifies.Add(ApplicationNotificationCenter.RANK_UP_PROMPT_CLOSE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ROLE_ATTR_CHANGE);
         }
         List<KeyValueVO> m_attrvoList;
         int m_addPower = 0;
@@ -63,7 +63,7 @@ namespace CyviDor
             {
                 return;
             }
-            SendNotification(GlobalConstKeys.ADD_PK_POWER, m_addPower);
+            SendNotification(ApplicationNotificationCenter.ADD_PK_POWER, m_addPower);
             AppCC.instance.promptController.showAttrArtPromptFloatUpBox(m_attrvoList);
             m_addPower = 0;
         }
@@ -74,7 +74,7 @@ namespace CyviDor
         /// </summary>
         protected override void handleNotificationInner(INotification notification)
         {
-            if (notification.Name.Equals(GlobalConstKeys.SKILL_INFO_NOTI))
+            if (notification.Name.Equals(ApplicationNotificationCenter.SKILL_INFO_NOTI))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -89,7 +89,7 @@ namespace CyviDor
                     m_view.updateDetails();
                 }
             }
-            else if (notification.Name.Equals(GlobalConstKeys.ROLE_ATTR_CHANGE))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.ROLE_ATTR_CHANGE))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -119,7 +119,7 @@ namespace CyviDor
                     playPowerNum();
                 }
             }
-            else if (notification.Name == GlobalConstKeys.EQUIP_SKILL_CHANGE)
+            else if (notification.Name == ApplicationNotificationCenter.EQUIP_SKILL_CHANGE)
             {
                 if (!this.isWindowVisibled())
                 {
@@ -127,7 +127,7 @@ namespace CyviDor
                 }
                 m_view.onEquipSkillChange();
             }
-            else if (notification.Name == GlobalConstKeys.NEW_SKILL_OPEN)
+            else if (notification.Name == ApplicationNotificationCenter.NEW_SKILL_OPEN)
             {//开启了新技能
                 if (!this.isWindowVisibled())
                 {
@@ -140,7 +140,7 @@ namespace CyviDor
                 // button is clicked again.
                 m_view.m_TotleDetailsWrapper.m_hasClickBtnOut = false;
             }
-            else if (notification.Name == GlobalConstKeys.CHAR_NUM_VALUE_CHANGE || notification.Name == GlobalConstKeys.ITEM_INFO_NOTI)
+            else if (notification.Name == ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE || notification.Name == ApplicationNotificationCenter.ITEM_INFO_NOTI)
             {//花钱
                 if (!this.isWindowVisibled())
                 {
@@ -149,7 +149,7 @@ namespace CyviDor
                 m_view.updateDetails();
                 // The lookup result is dereferenced without a null check, so the buy mediator must
                 // be registered.
-                BuyAttrMediator buyMedi = ApplicationFacade.getInstance().RetrieveMediator(GlobalConstKeys.BUY_ATTR_MEDIATOR) as BuyAttrMediator;
+                BuyAttrMediator buyMedi = ApplicationFacade.getInstance().RetrieveMediator(WindowMediatorNameDefine.BUY_ATTR_MEDIATOR) as BuyAttrMediator;
                 if (!buyMedi.isWindowVisibled())
                 {
                     return;
@@ -161,7 +161,7 @@ namespace CyviDor
                     m_view.m_RankUpWrapper.updateDetails(false, true);//下面的进度需要播放动画
                 }
             }
-            else if (notification.Name.Equals(GlobalConstKeys.SET_SKILL_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.SET_SKILL_END))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -173,7 +173,7 @@ namespace CyviDor
                     m_view.playEquipAnimation(msgReq.slotid);
                 }
             }
-            else if (notification.Name.Equals(GlobalConstKeys.SKILL_LEVEL_UP_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.SKILL_LEVEL_UP_END))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -185,7 +185,7 @@ namespace CyviDor
                     m_view.playLevelUpAnimation(msgReq.skillid);
                 }
             }
-            else if (notification.Name.Equals(GlobalConstKeys.SKILL_RANKUP_ANI_SMALL_0_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.SKILL_RANKUP_ANI_SMALL_0_END))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -200,7 +200,7 @@ namespace CyviDor
                     star.onSmallUpComplete();
                 }
             }
-            else if (notification.Name.Equals(GlobalConstKeys.SKILL_RANKUP_ANI_SMALL_2_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.SKILL_RANKUP_ANI_SMALL_2_END))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -212,7 +212,7 @@ namespace CyviDor
                     star.onSmallUpComplete();
                 }
             }
-            else if (notification.Name.Equals(GlobalConstKeys.SKILL_RANKUP_ANI_SMALL_ALL_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.SKILL_RANKUP_ANI_SMALL_ALL_END))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -223,7 +223,7 @@ namespace CyviDor
                 m_view.setMySKillStarLevel();
                 playPowerNum();
             }
-            else if (notification.Name.Equals(GlobalConstKeys.SKILL_RANKUP_ANI_BIG_0_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.SKILL_RANKUP_ANI_BIG_0_END))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -235,7 +235,7 @@ namespace CyviDor
                     star.onBigUpComplete();
                 }
             }
-            else if (notification.Name.Equals(GlobalConstKeys.SKILL_RANKUP_ANI_BIG_1_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.SKILL_RANKUP_ANI_BIG_1_END))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -247,7 +247,7 @@ namespace CyviDor
                     star.onBigUpStart();
                 }
             }
-            else if (notification.Name.Equals(GlobalConstKeys.SKILL_RANKUP_ANI_BIG_2_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.SKILL_RANKUP_ANI_BIG_2_END))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -259,7 +259,7 @@ namespace CyviDor
                     star.onBigUpComplete();
                 }
             }
-            else if (notification.Name.Equals(GlobalConstKeys.SKILL_RANKUP_ANI_BIG_ALL_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.SKILL_RANKUP_ANI_BIG_ALL_END))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -274,12 +274,12 @@ namespace CyviDor
                 int oldRank = (int)m_view.m_RankUpWrapper.m_btnSubmit.m_imageLabel.getParam();
                 vo.m_key = oldRank + 1;//等级是nextrank 
                 vo.m_value = id;
-                SendNotification(GlobalConstKeys.OPEN_SKILL_RANK_UP_PROMPT, vo);
+                SendNotification(ApplicationNotificationCenter.OPEN_SKILL_RANK_UP_PROMPT, vo);
                 GuideNotifications.notifyGuideStart(GuideNotifications.SKILL_RANK_UP_BIG_CHANGE_S);
                 m_view.setMySKillStarLevel();
                 playPowerNum();
             }
-            else if (notification.Name.Equals(GlobalConstKeys.RANK_UP_PROMPT_CLOSE))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.RANK_UP_PROMPT_CLOSE))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -302,7 +302,7 @@ namespace CyviDor
                     UITweenerWrapperManager.instance.playTweenerQueueDX(m_tweenKey, 11);
                 }
             }
-            else if (notification.Name.Equals(GlobalConstKeys.SKILL_RANKUP_ANI_BIG_ALL_END_PRE))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.SKILL_RANKUP_ANI_BIG_ALL_END_PRE))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -315,7 +315,7 @@ namespace CyviDor
                 m_view.m_RankUpWrapper.updateDetails(false, false);
                 m_view.judegeSkillCanDo();
             }
-            else if (notification.Name.Equals(GlobalConstKeys.SKILL_BIG_MOVE_IN))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.SKILL_BIG_MOVE_IN))
             {
                 if (!this.isWindowVisibled())
                 {
@@ -368,7 +368,7 @@ namespace CyviDor
             if (m_view.m_TotleDetailsWrapper.m_hasClickBtnOut)
             {
                 AppCC.instance.uiController.clearNewGetSkillList();
-                SendNotification(GlobalConstKeys.CLEAR_NEW_GET_SKILL);
+                SendNotification(ApplicationNotificationCenter.CLEAR_NEW_GET_SKILL);
             }
         }
 

@@ -44,13 +44,13 @@ namespace CyviDor
             int protocolID = request.getMessageID();
             if (protocolID == com.bridano.v2.skill.MessageGetSkillInfoRequest.msgIdentifity)
             {
-                SendNotification(AppConst.GET_SKILL_LIST_END);
+                SendNotification(ApplicationNotificationCenter.GET_SKILL_LIST_END);
             }
             else if (protocolID == com.bridano.v2.skill.MessageChangeSlotSkillRequest.msgIdentifity)
             {
                 //设置装备技能协议，带技能ID和位置ID。
                 com.bridano.v2.skill.MessageChangeSlotSkillRequest msg = request.getRequestBody() as com.bridano.v2.skill.MessageChangeSlotSkillRequest;
-                SendNotification(AppConst.SET_SKILL_END, msg);
+                SendNotification(ApplicationNotificationCenter.SET_SKILL_END, msg);
             }
             else if (protocolID == com.bridano.v2.skill.MessageSetLingShouSkillsRequest.msgIdentifity)
             {
@@ -87,19 +87,19 @@ namespace CyviDor
                     roleData.setShouSkillBy(skillInfo, i);
                 }
                 roleData.updateShouSkillListAttr();
-                SendNotification(AppConst.SET_SHOU_SKILL_END);
+                SendNotification(ApplicationNotificationCenter.SET_SHOU_SKILL_END);
             }
             else if (protocolID == com.bridano.v2.skill.MessageGetOpenSkillListRequest.msgIdentifity)
             {
                 // The flag is set once the open-skill list has been fetched, so that later
                 // open-skill notices can be told apart from the first load.
                 this.m_bIsFetchOpenSkillList = true;
-                SendNotification(AppConst.GET_OPEN_SKILL_END);
+                SendNotification(ApplicationNotificationCenter.GET_OPEN_SKILL_END);
             }
             else if (protocolID == com.bridano.v2.skill.MessageLevelUpSkillRequest.msgIdentifity)
             {
                 com.bridano.v2.skill.MessageLevelUpSkillRequest msg = request.getRequestBody() as com.bridano.v2.skill.MessageLevelUpSkillRequest;
-                SendNotification(AppConst.SKILL_LEVEL_UP_END, msg);
+                SendNotification(ApplicationNotificationCenter.SKILL_LEVEL_UP_END, msg);
             }
             else if (protocolID == com.bridano.v2.skill.MessageBuyAoyiRequest.msgIdentifity)
             {
@@ -108,7 +108,7 @@ namespace CyviDor
                 int diamond = ccd.getFirstIntValue();
                 AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(651,diamond),true,PromptDefine.AudioStyle.Common);
                 //发一个购买成功的通知
-                SendNotification(AppConst.BUY_ATTRI_END, com.bridano.v2.enm.kValueType.AO_YI);
+                SendNotification(ApplicationNotificationCenter.BUY_ATTRI_END, com.bridano.v2.enm.kValueType.AO_YI);
             }
             else if (protocolID == com.bridano.v2.character.MessageBuyCoinRequest.msgIdentifity)
             {
@@ -180,7 +180,7 @@ namespace CyviDor
                     if (!openStatus && curSkillIDList.Count > 0)
                     {
                         AppCC.instance.uiController.addNewGetSkill(skillID);
-                        SendNotification(AppConst.NEW_SKILL_OPEN, skillID);
+                        SendNotification(ApplicationNotificationCenter.NEW_SKILL_OPEN, skillID);
                     }
                 }
             }
@@ -189,7 +189,7 @@ namespace CyviDor
             // every newly opened skill.
             roleData.setOpenSkillList(msg.vskilllist);
 
-            SendNotification(AppConst.OPEN_SKILL_NOTI);
+            SendNotification(ApplicationNotificationCenter.OPEN_SKILL_NOTI);
         }
 
         /// <summary>
@@ -228,12 +228,12 @@ namespace CyviDor
                 updateSlotSkill = true;
             }
 
-            SendNotification(AppConst.SKILL_INFO_NOTI);
+            SendNotification(ApplicationNotificationCenter.SKILL_INFO_NOTI);
 
             // EQUIP_SKILL_CHANGE goes out after SKILL_INFO_NOTI, and only when a slot changed.
             if (updateSlotSkill)
             {
-                SendNotification(AppConst.EQUIP_SKILL_CHANGE);
+                SendNotification(ApplicationNotificationCenter.EQUIP_SKILL_CHANGE);
             }
         }
 

@@ -76,7 +76,7 @@ namespace CyviDor
                 // source window (key 9) instead of sending a rank-up.
                 if (m_needCoinGet)
                 {
-                    ApplicationFacade.getInstance().SendNotification(GlobalConstKeys.OPEN_ATTR_GET, 9);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_ATTR_GET, 9);
                     return;
                 }
                 int id = (int)((IUIParamWrapper)wrapper).getParam();
@@ -87,7 +87,7 @@ namespace CyviDor
                 // big animation. A non-empty key also marks the request as pending.
                 m_btnSubmit.buttonKey = ranklevel.ToString();
                 m_btnSubmit.m_imageLabel.setParam(ranklevel);
-                ApplicationFacade.getInstance().SendNotification(GlobalConstKeys.RANK_UP_SKILL_DO, id);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.RANK_UP_SKILL_DO, id);
             }
         }
 
@@ -158,9 +158,9 @@ namespace CyviDor
 
 
                     UITweenerWrapperQueueParams queueParams = new UITweenerWrapperQueueParams();
-                    queueParams.addCompareKeyValue(GlobalConstKeys.SKILL_RANK_UP_SMALL, innerStarPrev);
-                    queueParams.addCompareKeyValue(GlobalConstKeys.SKILL_RANK_UP_BIG, configRankPrev.getRank());
-                    queueParams.addCompareKeyValue(GlobalConstKeys.SKILL_RANK_UP, (m_curSkillIndex + 1));
+                    queueParams.addCompareKeyValue(UITweenerDefine.MSG_SKILL_RANK_UP_SMALL, innerStarPrev);
+                    queueParams.addCompareKeyValue(UITweenerDefine.MSG_SKILL_RANK_UP_BIG, configRankPrev.getRank());
+                    queueParams.addCompareKeyValue(UITweenerDefine.MSG_SKILL_RANK_UP, (m_curSkillIndex + 1));
                     queueParams.setTweenerProperty(string.Empty, "ps", smallHighlightStar.transform.position + new Vector3(0f, 0f, -UIWrapperLayout.instance.pixelToGlobal(1f)));
                     queueParams.setTweenerProperty(string.Empty, "pe", bigHighlightStar.transform.position + new Vector3(0f, 0f, -UIWrapperLayout.instance.pixelToGlobal(1f)));
                     queueParams.addStaticStepEndNotificationParam(0, smallHighlightStar);
@@ -313,9 +313,9 @@ namespace CyviDor
 
                 UITweenerWrapperQueueParams queueParams = new UITweenerWrapperQueueParams();
 
-                queueParams.addCompareKeyValue(GlobalConstKeys.SKILL_RANK_UP_SMALL, currentStar);
-                queueParams.addCompareKeyValue(GlobalConstKeys.SKILL_RANK_UP_BIG, configRankNow.getRank());
-                queueParams.addCompareKeyValue(GlobalConstKeys.SKILL_RANK_UP, (m_curSkillIndex + 1));
+                queueParams.addCompareKeyValue(UITweenerDefine.MSG_SKILL_RANK_UP_SMALL, currentStar);
+                queueParams.addCompareKeyValue(UITweenerDefine.MSG_SKILL_RANK_UP_BIG, configRankNow.getRank());
+                queueParams.addCompareKeyValue(UITweenerDefine.MSG_SKILL_RANK_UP, (m_curSkillIndex + 1));
                 queueParams.setTweenerProperty(string.Empty, "ps", smallHighlightStar.transform.position + new Vector3(0f, 0f, -UIWrapperLayout.instance.pixelToGlobal(1f)));
                 queueParams.setTweenerProperty(string.Empty, "pe", bigHighlightStar.transform.position + new Vector3(0f, 0f, -UIWrapperLayout.instance.pixelToGlobal(1f)));
                 queueParams.addStaticStepEndNotificationParam(0, smallHighlightStar);

@@ -40,7 +40,7 @@ namespace CyviDor
 
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(NotifyName.CAMPUS_COUNTDOWN_OPEN_REQUEST);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CAMPUS_COUNTDOWN_OPEN_REQUEST);
             
         }
 
@@ -49,7 +49,7 @@ namespace CyviDor
         /// </summary>
         protected override void handleNotificationInner(INotification notification)
         {
-            if (notification.Name == NotifyName.CAMPUS_COUNTDOWN_OPEN_REQUEST)
+            if (notification.Name == ApplicationNotificationCenter.CAMPUS_COUNTDOWN_OPEN_REQUEST)
             {
                 if (!isWindowVisibled())
                 {
@@ -145,7 +145,7 @@ namespace CyviDor
                 // then the game is notified.
                 if (m_countSec <= 0)
                 {
-                    ApplicationFacade.getInstance().SendNotification(NotifyName.CAMPUS_SMALLGAME_PLAY_NOTI);//倒计时结束，通知开启游戏
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.CAMPUS_SMALLGAME_PLAY_NOTI);//倒计时结束，通知开启游戏
                     GlobalTimer.getInstance().removeGlobalTimerEventListener(this);
                     this.hideWindow(false);
                 }

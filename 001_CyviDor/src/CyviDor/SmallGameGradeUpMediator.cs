@@ -28,7 +28,7 @@ namespace CyviDor
 
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(NotifyName.CAMPUS_SMALLGAME_GRADE_LEVELUP_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CAMPUS_SMALLGAME_GRADE_LEVELUP_NOTI);
         }
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace CyviDor
         /// </summary>
         protected override void handleNotificationInner(INotification notification)
         {
-            if (notification.Name == NotifyName.CAMPUS_SMALLGAME_GRADE_LEVELUP_NOTI)
+            if (notification.Name == ApplicationNotificationCenter.CAMPUS_SMALLGAME_GRADE_LEVELUP_NOTI)
             {
                 m_grade = (int)notification.Body;
                 // A hidden window is opened and picks up m_grade in initData; a visible one is

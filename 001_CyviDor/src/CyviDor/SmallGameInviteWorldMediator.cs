@@ -32,7 +32,7 @@ namespace CyviDor
 
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(NotifyName.COPY_TEAM_INVITE_CHATBOX_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.COPY_TEAM_INVITE_CHATBOX_END);
         }
 
         /// <summary>
@@ -41,7 +41,7 @@ namespace CyviDor
         /// </summary>
         protected override void handleNotificationInner(INotification notification)
         {
-            if (notification.Name == NotifyName.COPY_TEAM_INVITE_CHATBOX_END)
+            if (notification.Name == ApplicationNotificationCenter.COPY_TEAM_INVITE_CHATBOX_END)
             {
                 if (!isWindowVisibled())
                 {
@@ -131,7 +131,7 @@ namespace CyviDor
                     menuInviteText,gameId,isRandom,entranceId,gradeid,career,vip);
             
                 //发送聊天协议
-                ApplicationFacade.instance.SendNotification(NotifyName.COPY_TEAM_INVITE_CHATBOX_DO, chatConstructWorldMsg);
+                ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COPY_TEAM_INVITE_CHATBOX_DO, chatConstructWorldMsg);
                 
                 //记录发送邀请世界CD记录时间
                 int curSec = UtilityFunction.getLocalTimeSec();

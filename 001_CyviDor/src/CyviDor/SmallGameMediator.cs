@@ -21,7 +21,7 @@ namespace CyviDor
     {
         public SmallGameMediator()
             : base(WindowMediatorNameDefine.CAMPUS_SMALLGAME_MEDIATOR,
-            PrefabDefine.SmallGamePF,
+            "SmallGamePF",
             CommonEnumDefine.WindowLayerIndex.FullScreen,
             -1,
             false,
@@ -48,42 +48,42 @@ namespace CyviDor
         /// </summary>
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(NotifyArgs.SELECT_SIMPLE_FRIEND);
-            listInnerNotifies.Add(NotifyArgs.MY_TEAM_INFO_NOTI);
-            listInnerNotifies.Add(NotifyArgs.EXIT_TEAM_NOTI);
-            listInnerNotifies.Add(NotifyArgs.CAMPUST_TEAM_EXIT_NOTI);
-            listInnerNotifies.Add(NotifyArgs.CREATE_TEAM_END);
-            listInnerNotifies.Add(NotifyArgs.CHAR_PUBLIC_INFO_NOTI);
-            listInnerNotifies.Add(NotifyArgs.SYSTEM_NOTICE_NOTI);
-            listInnerNotifies.Add(NotifyArgs.CHAT_TEAM_INVATE_CLICK);
-            listInnerNotifies.Add(NotifyArgs.JOIN_TEAM_NOTI);
-            listInnerNotifies.Add(NotifyArgs.LOOP_START_GAME_NOTI);
-            listInnerNotifies.Add(NotifyArgs.LOOP_GAME_STATINFO_NOTI);
-            listInnerNotifies.Add(NotifyArgs.SHOW_SMALL_GAME_DOING_STATE);
-            listInnerNotifies.Add(NotifyArgs.HIDE_SMALL_GAME_DOING_STATE);
-            listInnerNotifies.Add(NotifyArgs.UPDATE_PLAYER_LIFE_STAT);
-            listInnerNotifies.Add(NotifyArgs.CAMPUS_GAME_COUNT_TIME_DO);
-            listInnerNotifies.Add(NotifyArgs.END_CAMPUS_GAME_NOTI);
-            listInnerNotifies.Add(NotifyArgs.CAMPUS_SMALLGAME_INSTANCE_END);
-            listInnerNotifies.Add(NotifyArgs.CAMPUS_SMALLGAME_OPEN_REQUEST);
-            listInnerNotifies.Add(NotifyArgs.RANDOM_CAMPUS_ENTRANCE_NOTI);
-            listInnerNotifies.Add(NotifyArgs.CAMPUS_SMALLGAME_PLAY_NOTI);
-            listInnerNotifies.Add(NotifyArgs.CAMPUS_COUNT_TIME_OVER_DO);
-            listInnerNotifies.Add(NotifyArgs.LOADING_END);
-            listInnerNotifies.Add(NotifyArgs.START_CAMPUS_GAME_END);
-            listInnerNotifies.Add(NotifyArgs.DISMISS_TEAM_NOTI);
-            listInnerNotifies.Add(NotifyArgs.TRY_ANSWER_INVITE_CAMPUS);
-            listInnerNotifies.Add(NotifyArgs.COPY_TEAM_INVITE_CHATBOX_END);
-            listInnerNotifies.Add(NotifyArgs.CAMPUS_ACTIVITY_ENTER_NOTI);
-            listInnerNotifies.Add(NotifyArgs.ACITIVITY_NOTI);
-            listInnerNotifies.Add(NotifyArgs.BACK_ONLINE_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SELECT_SIMPLE_FRIEND);
+            listInnerNotifies.Add(ApplicationNotificationCenter.MY_TEAM_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.EXIT_TEAM_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CAMPUST_TEAM_EXIT_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CREATE_TEAM_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CHAR_PUBLIC_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SYSTEM_NOTICE_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CHAT_TEAM_INVATE_CLICK);
+            listInnerNotifies.Add(ApplicationNotificationCenter.JOIN_TEAM_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.LOOP_START_GAME_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.LOOP_GAME_STATINFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SHOW_SMALL_GAME_DOING_STATE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.HIDE_SMALL_GAME_DOING_STATE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.UPDATE_PLAYER_LIFE_STAT);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CAMPUS_GAME_COUNT_TIME_DO);
+            listInnerNotifies.Add(ApplicationNotificationCenter.END_CAMPUS_GAME_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CAMPUS_SMALLGAME_INSTANCE_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CAMPUS_SMALLGAME_OPEN_REQUEST);
+            listInnerNotifies.Add(ApplicationNotificationCenter.RANDOM_CAMPUS_ENTRANCE_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CAMPUS_SMALLGAME_PLAY_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CAMPUS_COUNT_TIME_OVER_DO);
+            listInnerNotifies.Add(ApplicationNotificationCenter.LOADING_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.START_CAMPUS_GAME_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.DISMISS_TEAM_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.TRY_ANSWER_INVITE_CAMPUS);
+            listInnerNotifies.Add(ApplicationNotificationCenter.COPY_TEAM_INVITE_CHATBOX_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CAMPUS_ACTIVITY_ENTER_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ACITIVITY_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.BACK_ONLINE_NOTI);
         }
 
         protected override void handleNotificationInner(INotification notification)
         {
             // On reconnection the window is closed without any further cleanup. Team and round
             // state are left to whatever the reconnection flow sends next.
-            if (NotifyArgs.BACK_ONLINE_NOTI == notification.Name)
+            if (ApplicationNotificationCenter.BACK_ONLINE_NOTI == notification.Name)
             {
                 if (isWindowVisibled())
                 {
@@ -94,7 +94,7 @@ namespace CyviDor
 
             // Only acts while the window is hidden. m_isSentRequest blocks a second open request
             // until initData clears the flag on the next show.
-            if (NotifyArgs.CAMPUS_SMALLGAME_OPEN_REQUEST == notification.Name)
+            if (ApplicationNotificationCenter.CAMPUS_SMALLGAME_OPEN_REQUEST == notification.Name)
             {
                 if (!isWindowVisibled())
                 {
@@ -116,7 +116,7 @@ namespace CyviDor
                         // The random flag is stored before the request goes out.
                         // SELECT_SIMPLE_FRIEND reads it back when it builds the invite text.
                         AppCC.instance.campusApplicationcontroller().setRandomGame(true);
-                        sendNotification(NotifyArgs.RANDOM_CAMPUS_ENTRANCE_DO, vo);
+                        sendNotification(ApplicationNotificationCenter.RANDOM_CAMPUS_ENTRANCE_DO, vo);
                     }
                     else
                     {
@@ -132,7 +132,7 @@ namespace CyviDor
 
             // Same guard as the open request. The team is created with the activity battle id
             // instead of the normal campus battle id.
-            if (NotifyArgs.CAMPUS_ACTIVITY_ENTER_NOTI == notification.Name)
+            if (ApplicationNotificationCenter.CAMPUS_ACTIVITY_ENTER_NOTI == notification.Name)
             {
                 if (!isWindowVisibled())
                 {
@@ -149,7 +149,7 @@ namespace CyviDor
             // While the window is open, a prompt is shown if the current activity is gone or no
             // longer running. Activity id 0 or below means this is not an activity game, and
             // nothing is checked.
-            if (NotifyArgs.ACITIVITY_NOTI == notification.Name)
+            if (ApplicationNotificationCenter.ACITIVITY_NOTI == notification.Name)
             {
                 if (isWindowVisibled())
                 {
@@ -165,7 +165,7 @@ namespace CyviDor
                 }
                 return;
             }
-            if (NotifyArgs.COPY_TEAM_INVITE_CHATBOX_END == notification.Name)
+            if (ApplicationNotificationCenter.COPY_TEAM_INVITE_CHATBOX_END == notification.Name)
             {
                 if (!isWindowVisibled())
                 {
@@ -176,7 +176,7 @@ namespace CyviDor
             }
             // The server's answer to the random-entrance request. The team is created only on
             // result 0, and the game id the server chose replaces the stored one first.
-            if (NotifyArgs.RANDOM_CAMPUS_ENTRANCE_NOTI == notification.Name)
+            if (ApplicationNotificationCenter.RANDOM_CAMPUS_ENTRANCE_NOTI == notification.Name)
             {
                 if (isWindowVisibled())
                 {
@@ -194,10 +194,10 @@ namespace CyviDor
             // Incoming invite as a chat system message. Only channel ids inside the campus range
             // are handled. The PARAM_PARAM3 entry carries the underscore-joined invite text that
             // SELECT_SIMPLE_FRIEND builds.
-            if (NotifyArgs.SYSTEM_NOTICE_NOTI == notification.Name)
+            if (ApplicationNotificationCenter.SYSTEM_NOTICE_NOTI == notification.Name)
             {
                 MessageSysMsg msg = notification.Body as MessageSysMsg;
-                if (msg.msgtype == (int)kSysMsgType.HINT_TYPE_CHAT)
+                if (msg.msgtype == (int)com.bridano.v2.chat.kClientMsgType.kClientMessageType_ChatBoxTeamInvite)
                 {
                     int channelid = msg.param1;
                     if (channelid < GameCommonInfo.MIN_CAMPUS_CHANNEL_ID || channelid > GameCommonInfo.MAX_CAMPUS_CHANNEL_ID)
@@ -231,7 +231,7 @@ namespace CyviDor
                     }
                 }
             }
-            else if (NotifyArgs.TRY_ANSWER_INVITE_CAMPUS == notification.Name)
+            else if (ApplicationNotificationCenter.TRY_ANSWER_INVITE_CAMPUS == notification.Name)
             {
                 ClientInviteLog log = (ClientInviteLog)notification.Body;
                 string str = log.param;
@@ -252,14 +252,14 @@ namespace CyviDor
                     KeyValueVO kv = new KeyValueVO(0, 0);
                     kv.m_key = log.invite_id;
                     kv.m_value = GameCommonInfo.SCENE_FRIEND_LIST;
-                    ApplicationFacade.getInstance().SendNotification(NotifyArgs.ANSWER_INVITE_LOG_DO, kv);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ANSWER_INVITE_LOG_DO, kv);
                 }
                 return;
             }
-            else if (NotifyArgs.CHAT_TEAM_INVATE_CLICK == notification.Name)
+            else if (ApplicationNotificationCenter.CHAT_TEAM_INVATE_CLICK == notification.Name)
             {
                 MessageSysMsg msg = notification.Body as MessageSysMsg;
-                if (msg.msgtype == (int)kSysMsgType.HINT_TYPE_BATTLE)
+                if (msg.msgtype == (int)com.bridano.v2.chat.kClientMsgType.kClientMessageType_BattleCopy)
                 {
                     int battleId = msg.param1;
                     BattleConfigData battleData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.BATTLE, battleId) as BattleConfigData;
@@ -294,7 +294,7 @@ namespace CyviDor
 
             // Opens the window once a campus or campus-activity team exists. A plain campus team
             // resets the activity id to -1 so the activity checks elsewhere stay off.
-            if (NotifyArgs.CREATE_TEAM_END == notification.Name)
+            if (ApplicationNotificationCenter.CREATE_TEAM_END == notification.Name)
             {
                 MessageMyTeamInfoChangeNoti myTeam = AppCC.instance.teamController.getMyTeam();
                 if (myTeam != null)
@@ -318,7 +318,7 @@ namespace CyviDor
                 }
                 return;
             }
-            if (NotifyArgs.CAMPUS_GAME_COUNT_TIME_DO == notification.Name)
+            if (ApplicationNotificationCenter.CAMPUS_GAME_COUNT_TIME_DO == notification.Name)
             {
                 if (!isWindowVisibled()) 
                 { 
@@ -339,7 +339,7 @@ namespace CyviDor
                 }
                 m_view.updateCountTime(passcount, lightnum, false);
             }
-            else if (NotifyArgs.END_CAMPUS_GAME_NOTI == notification.Name)
+            else if (ApplicationNotificationCenter.END_CAMPUS_GAME_NOTI == notification.Name)
             {
                 if (!isWindowVisibled())
                 {
@@ -362,11 +362,11 @@ namespace CyviDor
                 else
                 {
                     setMemberLifeZero();
-                    ApplicationFacade.instance.SendNotification(NotifyArgs.END_CAMPUS_FANPAI_NOTI);
+                    ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.END_CAMPUS_FANPAI_NOTI);
                 }
                 return;
             }
-            else if (NotifyArgs.SELECT_SIMPLE_FRIEND == notification.Name)
+            else if (ApplicationNotificationCenter.SELECT_SIMPLE_FRIEND == notification.Name)
             {
                 if (!isWindowVisibled())
                 {
@@ -385,9 +385,9 @@ namespace CyviDor
                 KeyValueVO param1 = new KeyValueVO(0, 0);
                 param1.m_key = inviteFriend.charid;
                 param1.m_param = param;
-                sendNotification(NotifyArgs.COPY_TEAM_INVITE_DO, param1);
+                sendNotification(ApplicationNotificationCenter.COPY_TEAM_INVITE_DO, param1);
             }
-            else if (NotifyArgs.MY_TEAM_INFO_NOTI.Equals(notification.Name) || NotifyArgs.EXIT_TEAM_NOTI.Equals(notification.Name))
+            else if (ApplicationNotificationCenter.MY_TEAM_INFO_NOTI.Equals(notification.Name) || ApplicationNotificationCenter.EXIT_TEAM_NOTI.Equals(notification.Name))
             {
                 if (!isWindowVisibled())
                 {
@@ -400,7 +400,7 @@ namespace CyviDor
                 }
                 updateTeamMember();
             }
-            else if (NotifyArgs.DISMISS_TEAM_NOTI == notification.Name)
+            else if (ApplicationNotificationCenter.DISMISS_TEAM_NOTI == notification.Name)
             {
                 if (!isWindowVisibled())
                 {
@@ -414,7 +414,7 @@ namespace CyviDor
                 if (!m_isGameEnd && m_isGameRun)
                     ApplicationControllerCenter.getInstance().promptApplicationController().showPromptAssistBox(LanguageConfig.instance.getCommonString(LanguageArgs.SMALLGAME_DISMISSTEAM), 1, this, GameCommonRes.IconType.None, PromptDefine.AudioStyle.Item);
             }
-            else if (NotifyArgs.CAMPUST_TEAM_EXIT_NOTI == notification.Name)
+            else if (ApplicationNotificationCenter.CAMPUST_TEAM_EXIT_NOTI == notification.Name)
             {
                 if (!isWindowVisibled())
                 {
@@ -422,7 +422,7 @@ namespace CyviDor
                 }
                 hideWindow(false);
             }
-            else if (NotifyArgs.END_SMALLGAME_TO_CAMPUS_NOTI == notification.Name)
+            else if (ApplicationNotificationCenter.END_SMALLGAME_TO_CAMPUS_NOTI == notification.Name)
             {
                 if (!isWindowVisibled())
                 {
@@ -431,7 +431,7 @@ namespace CyviDor
                 m_isGameRun = false;
                 hideWindow(false);
             }
-            else if (NotifyArgs.CHAR_PUBLIC_INFO_NOTI.Equals(notification.Name))
+            else if (ApplicationNotificationCenter.CHAR_PUBLIC_INFO_NOTI.Equals(notification.Name))
             {
                 if (!isWindowVisibled())
                 {
@@ -441,7 +441,7 @@ namespace CyviDor
                 int charId = charInfo.charId;
                 updateTeamMember();
             }
-            else if (NotifyArgs.LOOP_START_GAME_NOTI == notification.Name)
+            else if (ApplicationNotificationCenter.LOOP_START_GAME_NOTI == notification.Name)
             {
                 if (!isWindowVisibled()) 
                 { 
@@ -464,7 +464,7 @@ namespace CyviDor
                 {
                     if (checkCurLife(lifeList))
                     {
-                        ApplicationFacade.getInstance().SendNotification(NotifyArgs.CAMPUS_SMALLGAME_PLAY_NOTI);
+                        ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.CAMPUS_SMALLGAME_PLAY_NOTI);
                     }
                     BaseGameMediator.instance.setCurLoopNo(m_curLoopId);
                     BaseGameMediator.instance.setServerRandList(m_svrRandomList);
@@ -506,7 +506,7 @@ namespace CyviDor
                 m_showStatPlayerID.Clear();
                 resetMemberStat();
             }
-            else if (NotifyArgs.LOOP_GAME_STATINFO_NOTI == notification.Name)
+            else if (ApplicationNotificationCenter.LOOP_GAME_STATINFO_NOTI == notification.Name)
             {
                 if (!isWindowVisibled())
                 {
@@ -527,7 +527,7 @@ namespace CyviDor
                 m_playerStatListWithMember.AddRange(msg.status);
                 updateMemberLifeAndStat();                
             }
-            else if (NotifyArgs.SHOW_SMALL_GAME_DOING_STATE == notification.Name)
+            else if (ApplicationNotificationCenter.SHOW_SMALL_GAME_DOING_STATE == notification.Name)
             {
                 if (!isWindowVisibled())
                 {
@@ -536,7 +536,7 @@ namespace CyviDor
                 showDoingState();
                 
             }
-            else if (NotifyArgs.UPDATE_PLAYER_LIFE_STAT == notification.Name)
+            else if (ApplicationNotificationCenter.UPDATE_PLAYER_LIFE_STAT == notification.Name)
             {
                 if (!isWindowVisibled())
                 {
@@ -545,7 +545,7 @@ namespace CyviDor
 
                 updateMyLifeAndStat();
             }
-            else if (NotifyArgs.HIDE_SMALL_GAME_DOING_STATE == notification.Name)
+            else if (ApplicationNotificationCenter.HIDE_SMALL_GAME_DOING_STATE == notification.Name)
             {
                 if (!isWindowVisibled())
                 {
@@ -553,7 +553,7 @@ namespace CyviDor
                 }
                 hideDoingState();
             }
-            else if (NotifyArgs.JOIN_TEAM_NOTI == notification.Name)
+            else if (ApplicationNotificationCenter.JOIN_TEAM_NOTI == notification.Name)
             {
                 MessageMyTeamInfoChangeNoti myTeam = AppCC.instance.teamController.getMyTeam();
                 if (myTeam.battleid == 1000)
@@ -567,17 +567,17 @@ namespace CyviDor
                     GameFunction.showMediator(WindowMediatorNameDefine.CAMPUS_SMALLGAME_MEDIATOR);
                 }
             }
-            else if (NotifyArgs.CAMPUS_SMALLGAME_INSTANCE_END == notification.Name)
+            else if (ApplicationNotificationCenter.CAMPUS_SMALLGAME_INSTANCE_END == notification.Name)
             {
                 BaseGameMediator.instance.setCurLoopNo(m_curLoopId);
                 BaseGameMediator.instance.setServerRandList(m_svrRandomList);
                 AppCC.instance.campusApplicationcontroller().resetMaxPlayerGradeId();
             }
-            else if (NotifyArgs.CAMPUS_SMALLGAME_PLAY_NOTI == notification.Name)
+            else if (ApplicationNotificationCenter.CAMPUS_SMALLGAME_PLAY_NOTI == notification.Name)
             {
                 if (m_curLoopId == 1)
                 {
-                    sendNotification(NotifyArgs.CAMPUS_COUNTBOX_START_ANIMATION_DO);
+                    sendNotification(ApplicationNotificationCenter.CAMPUS_COUNTBOX_START_ANIMATION_DO);
                 }
                 float pitch = (BaseGameMediator.COUNT_TIME_PIECE_NUM - m_view.m_lightNum) / (BaseGameMediator.COUNT_TIME_PIECE_NUM);
                 AppCC.instance.audioApplicationController().playUISound(m_view.audioId_fillTime, pitch);
@@ -591,11 +591,11 @@ namespace CyviDor
                     m_view.updatePassCount(m_curLoopId, true);
                 }
             }
-            else if (NotifyArgs.CAMPUS_COUNT_TIME_OVER_DO == notification.Name)
+            else if (ApplicationNotificationCenter.CAMPUS_COUNT_TIME_OVER_DO == notification.Name)
             {
                 m_view.playTimeUpAnimation();
             }
-            else if (NotifyArgs.LOADING_END == notification.Name)
+            else if (ApplicationNotificationCenter.LOADING_END == notification.Name)
             {
                 if (!isWindowVisibled())
                 {
@@ -614,7 +614,7 @@ namespace CyviDor
                     }
                 }
             }
-            else if (NotifyArgs.START_CAMPUS_GAME_END == notification.Name)
+            else if (ApplicationNotificationCenter.START_CAMPUS_GAME_END == notification.Name)
             {
                 if (!isWindowVisibled())
                 {
@@ -703,7 +703,7 @@ namespace CyviDor
             MessageCreateTeam msg = new MessageCreateTeam();
             msg.battleid = GameCommonInfo.CAMPUS_BATTLE_ID;
             msg.copyid = cconfiguration.getCopyId();
-            SendNotification(NotifyArgs.CREATE_COPY_TEAM_DO, msg);
+            SendNotification(ApplicationNotificationCenter.CREATE_COPY_TEAM_DO, msg);
         }
 
         /// <summary>
@@ -722,7 +722,7 @@ namespace CyviDor
             MessageCreateTeam msg = new MessageCreateTeam();
             msg.battleid = GameCommonInfo.CAMPUS_ACTIVITY_BATTLE_ID;
             msg.copyid = cconfiguration.getCopyId();
-            SendNotification(NotifyArgs.CREATE_COPY_TEAM_DO, msg);
+            SendNotification(ApplicationNotificationCenter.CREATE_COPY_TEAM_DO, msg);
         }
 
         /// <summary>
@@ -758,7 +758,7 @@ namespace CyviDor
                     GetCharVO vo = new GetCharVO();
                     vo.charId = memberList[i].charid;
                     vo.zoneId = AppCC.instance.myPlayerController.getMyZoneId();
-                    SendNotification(NotifyArgs.GET_CHAR_PUBLIC_INFO_DO, vo);
+                    SendNotification(ApplicationNotificationCenter.GET_CHAR_PUBLIC_INFO_DO, vo);
                 }
                 else
                 {
@@ -1067,7 +1067,7 @@ namespace CyviDor
             // Closing leaves the team. Hiding the window follows from the exit notifications.
             if (wrapper.Equals(m_view.m_btnClose))
             {
-                sendNotification(NotifyArgs.EXIT_TEAM_DO);
+                sendNotification(ApplicationNotificationCenter.EXIT_TEAM_DO);
             }
         }
         public void onUIButtonWrapperDoubleClick(IUIButtonWrapper wrapper)
@@ -1093,7 +1093,7 @@ namespace CyviDor
             else if (data is int)
             {
                 int cityid = AppCC.instance.campusApplicationcontroller().getCurCityId();
-                ApplicationFacade.instance.SendNotification(NotifyArgs.REQ_SERVER_ENTER_SCENE_DO, cityid);
+                ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.REQ_SERVER_ENTER_SCENE_DO, cityid);
             }
         }
 
@@ -1138,7 +1138,7 @@ namespace CyviDor
             AppCC.instance.campusApplicationcontroller().setEntanceId(entranceid);
             if (isJoinTeam)
             {
-                ApplicationFacade.getInstance().SendNotification(NotifyArgs.JOIN_TEAM_DO, teamid);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.JOIN_TEAM_DO, teamid);
             }
             return true;
         }

@@ -40,9 +40,9 @@ namespace CyviDor
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
             listInnerNotifies.Add("ITEM_CHANGE_SHOW_NOTI");
-            listInnerNotifies.Add(NotiConst.END_CAMPUS_GAME_NOTI);
-            listInnerNotifies.Add(NotiConst.RANDOM_CAMPUS_ENTRANCE_NOTI);
-            listInnerNotifies.Add(NotiConst.END_CAMPUS_FANPAI_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.END_CAMPUS_GAME_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.RANDOM_CAMPUS_ENTRANCE_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.END_CAMPUS_FANPAI_NOTI);
         }
 
         //消息处理
@@ -88,7 +88,7 @@ namespace CyviDor
                 m_activityPoint = -1;
                 m_view.updateConfirmPanelValue(m_campusPoint, m_campusScore);
             }
-            else if (notification.Name == NotiConst.END_CAMPUS_GAME_NOTI)
+            else if (notification.Name == ApplicationNotificationCenter.END_CAMPUS_GAME_NOTI)
             {
                 MessageEndGameNoti message = notification.Body as MessageEndGameNoti;
                 m_result = message.result;
@@ -107,7 +107,7 @@ namespace CyviDor
                     return;
                 updateConfirmPanel();
             }
-            else if (notification.Name == NotiConst.RANDOM_CAMPUS_ENTRANCE_NOTI)
+            else if (notification.Name == ApplicationNotificationCenter.RANDOM_CAMPUS_ENTRANCE_NOTI)
             {
                 MessageRandomEntranceOpenNoti message = notification.Body as MessageRandomEntranceOpenNoti;
                 // An entrance opened with result 1 counts as a win. If the window is hidden,
@@ -123,7 +123,7 @@ namespace CyviDor
                     updateConfirmPanel();
                 }
             }
-            else if (notification.Name == NotiConst.END_CAMPUS_FANPAI_NOTI)
+            else if (notification.Name == ApplicationNotificationCenter.END_CAMPUS_FANPAI_NOTI)
             {
                 GameFunction.showMediator("CAMPUS_RESULT_MEDIATOR");
             }
@@ -206,7 +206,7 @@ namespace CyviDor
                 ApplicationControllerCenter.getInstance().terrainApplicationController().showTerrain();
 				int mapNum = AppCC.instance.campusApplicationcontroller().getCurCityId();
                 ApplicationFacade.instance.SendNotification("REQ_SERVER_ENTER_SCENE_DO", mapNum);
-                ApplicationFacade.instance.SendNotification(NotiConst.END_SMALLGAME_TO_CAMPUS_NOTI);
+                ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.END_SMALLGAME_TO_CAMPUS_NOTI);
             }
         }
 

@@ -16,7 +16,7 @@ namespace CyviDor
         private string m_answer = string.Empty;
 
         public SmallGameShapeMediator()
-            : base(NotiConst.CAMPUS_SHAPE_MEDIATOR_NAME,
+            : base(WindowMediatorNameDefine.CAMPUS_SHAPE_MEDIATOR,
                     "SmallGameShapePF",
                     UIWidget.Pivot.Center,
                     CommonEnumDefine.WindowLayerIndex.Popup)
@@ -32,27 +32,27 @@ namespace CyviDor
         //所有关心的消息
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(NotiConst.CAMPUS_SHAPE_TITLE_NOTI);
-            listInnerNotifies.Add(NotiConst.CAMPUS_SHAPE_QUESTION_NOTI);
-            listInnerNotifies.Add(NotiConst.CAMPUS_SHAPE_ANSWER_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CAMPUS_SHAPE_TITLE_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CAMPUS_SHAPE_QUESTION_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CAMPUS_SHAPE_ANSWER_NOTI);
         }
 
         //消息处理
         protected override void handleNotificationInner(INotification notification)
         {
-            if (notification.Name == NotiConst.CAMPUS_SHAPE_TITLE_NOTI)
+            if (notification.Name == ApplicationNotificationCenter.CAMPUS_SHAPE_TITLE_NOTI)
             {
                 // The title is cached before the window is opened, because showing the window runs
                 // initData, which reads m_tilte.
                 m_tilte = (string)notification.Body;
                 if (isWindowVisibled() == false)
                 {
-                    GameFunction.showMediator(NotiConst.CAMPUS_SHAPE_MEDIATOR_NAME);
+                    GameFunction.showMediator(WindowMediatorNameDefine.CAMPUS_SHAPE_MEDIATOR);
                     return;
                 }
                 m_view.updateShowTitle(m_tilte);
             }
-            else if (notification.Name == NotiConst.CAMPUS_SHAPE_QUESTION_NOTI)
+            else if (notification.Name == ApplicationNotificationCenter.CAMPUS_SHAPE_QUESTION_NOTI)
             {
                 // A question that arrives while the window is hidden is discarded before it is
                 // cached.
@@ -69,7 +69,7 @@ namespace CyviDor
             }
             // This check is not chained to the ones above, but the names are compared one at a
             // time, so only one branch runs for each notification.
-            if (notification.Name == NotiConst.CAMPUS_SHAPE_ANSWER_NOTI)
+            if (notification.Name == ApplicationNotificationCenter.CAMPUS_SHAPE_ANSWER_NOTI)
             {
                 m_answer = (string)notification.Body;
                 if (isWindowVisibled() == false)

@@ -273,7 +273,7 @@ namespace CyviDor{
                 return -1;
             }
             ItemConfigData stoneitem = ConfigDataManagerCenter.getItemConfig(curItemid);
-            RoleClothConfigData config = CDMC.instance.getData(kConfigDataType.kRoleCloth, petitem.base_id) as RoleClothConfigData;
+            RoleClothConfigData config = CDMC.instance.getData(ConfigDataType.AVATAR, petitem.base_id) as RoleClothConfigData;
             int sameSlot = -1;
             // The slot count comes from config, not from vStone. A shorter vStone just means empty
             // trailing slots.
@@ -346,8 +346,8 @@ namespace CyviDor{
         {
             ItemConfigData stoneitem = ConfigDataManagerCenter.getItemConfig(curItemid);
             ClientWeapon curWeapon = AppCC.instance.itemController.getCurEquipWeapon();
-            WeaponConfigData config = CDMC.instance.getData(kConfigDataType.kWeapon, curWeapon.weaponid) as WeaponConfigData;
-            WeaponTempleteConfigData tConfig = CDMC.instance.getData(kConfigDataType.kWeaponTemplate, config.getTemplete()) as WeaponTempleteConfigData;
+            WeaponConfigData config = CDMC.instance.getData(ConfigDataType.WEAPON, curWeapon.weaponid) as WeaponConfigData;
+            WeaponTempleteConfigData tConfig = CDMC.instance.getData(ConfigDataType.WEAPON_TEMPLETE, config.getTemplete()) as WeaponTempleteConfigData;
             int stonecount = tConfig.getStoneConut();
             int sameSlot = -1;
             for (int i = 0; i < stonecount; i++)
@@ -393,7 +393,7 @@ namespace CyviDor{
             ItemConfigData stoneConfig = ConfigDataManagerCenter.getItemConfig(clothItem.base_id);
             // Beast config is keyed by the beast id, which is why petuid is an int here. It is
             // sent as a string in the request.
-            LingShouConfigData config = CDMC.instance.getData(kConfigDataType.kLingshou, petuid) as LingShouConfigData;
+            LingShouConfigData config = CDMC.instance.getData(ConfigDataType.LINGSHOU, petuid) as LingShouConfigData;
             int emptySlot = -1;
             int unEmptySlot = -1;
             for (int i = 0; i < config.getStoneCount(); ++i)
@@ -404,7 +404,7 @@ namespace CyviDor{
                     curStoneId = lingshou.stones[i];
                 }
                 int stoneType = config.getStoneType(i);
-                NPetSlotConfigData sc = CDMC.instance.getData(kConfigDataType.kNPetStone, i) as NPetSlotConfigData;
+                NPetSlotConfigData sc = CDMC.instance.getData(ConfigDataType.NPET_SLOT, i) as NPetSlotConfigData;
                 if (lingshou.level < sc.getShouSlotOpenLv())
                 {
                     continue;
@@ -457,7 +457,7 @@ namespace CyviDor{
         /// </summary>
         public void tryEquipEmptySlot(int slot, int showType)
         {
-            List<ClientItem> list = AppCC.instance.itemController.getItemListByFuncType(FuncItemType.KFuncItemTypeDiamond);
+            List<ClientItem> list = AppCC.instance.itemController.getItemListByFuncType(ItemConfigData.FUN_TYPE_DIAMOND);
             if (list.Count == 0)
             {
                 return;
@@ -501,7 +501,7 @@ namespace CyviDor{
                 {
                     return;
                 }
-                RoleClothConfigData petconfig = CDMC.instance.getData(kConfigDataType.kRoleCloth, petItem.base_id) as RoleClothConfigData;
+                RoleClothConfigData petconfig = CDMC.instance.getData(ConfigDataType.AVATAR, petItem.base_id) as RoleClothConfigData;
                 List<int> typeList = petconfig.getStoneTypeList();
                 int curType = typeList[slot];
                 string curitemid = string.Empty;
@@ -530,7 +530,7 @@ namespace CyviDor{
                 {
                     return;
                 }
-                LingShouConfigData petconfig = CDMC.instance.getData(kConfigDataType.kLingshou, m_selectID) as LingShouConfigData;
+                LingShouConfigData petconfig = CDMC.instance.getData(ConfigDataType.LINGSHOU, m_selectID) as LingShouConfigData;
                 List<int> typeList = petconfig.getStoneTypeList();
                 int curType = typeList[slot];
                 string curitemid = string.Empty;
@@ -559,8 +559,8 @@ namespace CyviDor{
                 {
                     return;
                 }
-                WeaponConfigData config = CDMC.instance.getData(kConfigDataType.kWeapon, curWeapon.weaponid) as WeaponConfigData;
-                WeaponTempleteConfigData tempconfig = CDMC.instance.getData(kConfigDataType.kWeaponTemplate, config.getTemplete()) as WeaponTempleteConfigData;
+                WeaponConfigData config = CDMC.instance.getData(ConfigDataType.WEAPON, curWeapon.weaponid) as WeaponConfigData;
+                WeaponTempleteConfigData tempconfig = CDMC.instance.getData(ConfigDataType.WEAPON_TEMPLETE, config.getTemplete()) as WeaponTempleteConfigData;
                 List<int> typeList = tempconfig.getStoneTypeList();
                 int curType = typeList[slot];
                 string curitemid = string.Empty;
@@ -605,7 +605,7 @@ namespace CyviDor{
                 return;
             }
             ItemConfigData stoneConfig = ConfigDataManagerCenter.getItemConfig(clothItem1.base_id);
-            RoleClothConfigData config = CDMC.instance.getData(kConfigDataType.kRoleCloth, petitem.base_id) as RoleClothConfigData;
+            RoleClothConfigData config = CDMC.instance.getData(ConfigDataType.AVATAR, petitem.base_id) as RoleClothConfigData;
             int emptySlot = -1;
             int unEmptySlot = -1;
             for (int i = 0; i < config.getStoneTypeList().Count; ++i)
@@ -740,8 +740,8 @@ namespace CyviDor{
             }
             ItemConfigData stoneConfig = ConfigDataManagerCenter.getItemConfig(clothItem.base_id);
             ClientWeapon curWeapon = AppCC.instance.itemController.getCurEquipWeapon();
-            WeaponConfigData config = CDMC.instance.getData(kConfigDataType.kWeapon, curWeapon.weaponid) as WeaponConfigData;
-            WeaponTempleteConfigData tconfig = CDMC.instance.getData(kConfigDataType.kWeaponTemplate, config.getTemplete()) as WeaponTempleteConfigData;
+            WeaponConfigData config = CDMC.instance.getData(ConfigDataType.WEAPON, curWeapon.weaponid) as WeaponConfigData;
+            WeaponTempleteConfigData tconfig = CDMC.instance.getData(ConfigDataType.WEAPON_TEMPLETE, config.getTemplete()) as WeaponTempleteConfigData;
             int stonecount = tconfig.getStoneConut();
             int emptySlot = -1;
             int unEmptySlot = -1;
@@ -816,7 +816,7 @@ namespace CyviDor{
             }
             m_avatarSelectList = new List<ButtonHookWrapper>();
             m_avatarConfigList = new List<RoleClothConfigData>();
-            Dictionary<int, BaseConfigData> data = CDMC.instance.getDataArray(kConfigDataType.kRoleCloth);
+            Dictionary<int, BaseConfigData> data = CDMC.instance.getDataArray(ConfigDataType.AVATAR);
             if (data == null)
             {
                 return;
@@ -848,7 +848,7 @@ namespace CyviDor{
             m_avatarGrid.resetPosition();
 
             m_ShouSelectList = new List<ButtonHookWrapper>();
-            m_Dic = CDMC.instance.getDataArray(kConfigDataType.kLingshou);
+            m_Dic = CDMC.instance.getDataArray(ConfigDataType.LINGSHOU);
             if (m_Dic == null)
             {
                 return;
@@ -907,7 +907,7 @@ namespace CyviDor{
                 train.setParam(index);
             }
             m_mySelectList = new List<FuWenItemWrapper>();
-            PackageConfigData pkgConfig = CDMC.instance.getData(kConfigDataType.kPackage, (int)kPackageType.KPackageTypeDiamond) as PackageConfigData;
+            PackageConfigData pkgConfig = CDMC.instance.getData(ConfigDataType.PACKAGE, (int)kPackageType.KPackageTypeDiamond) as PackageConfigData;
             if (pkgConfig == null)
             {
                 return;
@@ -989,7 +989,7 @@ namespace CyviDor{
                     // getCurPetEmptySlot returns -1 if none is locked, and that index is then used
                     // for the config lookup.
                     int slot = getCurPetEmptySlot();
-                    NPetSlotConfigData care = CDMC.instance.getData(kConfigDataType.kNPetStone, slot) as NPetSlotConfigData;
+                    NPetSlotConfigData care = CDMC.instance.getData(ConfigDataType.NPET_SLOT, slot) as NPetSlotConfigData;
                     KeyValueVO costVO = ConsumeUtility.getComsumeListFirstVO(care.getNpetConsume());
                     AppCC.instance.promptController.showPromptCostBox(LanguageConfig.instance.getCommonString(2079), costVO, "slotNpet", this);
                     return;
@@ -1045,7 +1045,7 @@ namespace CyviDor{
                         return;
                     }
                     int slot = getCurLingShouEmptySlot();
-                    NPetSlotConfigData care = CDMC.instance.getData(kConfigDataType.kNPetStone, slot) as NPetSlotConfigData;
+                    NPetSlotConfigData care = CDMC.instance.getData(ConfigDataType.NPET_SLOT, slot) as NPetSlotConfigData;
                     KeyValueVO costVO = ConsumeUtility.getComsumeListFirstVO(care.getNpetConsume());
                     AppCC.instance.promptController.showPromptCostBox(LanguageConfig.instance.getCommonString(2079), costVO, "slotLingShou", this);
                     return;
@@ -1075,7 +1075,7 @@ namespace CyviDor{
                     {
                         return;
                     }
-                    NPetSlotConfigData care = CDMC.instance.getData(kConfigDataType.kNPetStone, slot) as NPetSlotConfigData;
+                    NPetSlotConfigData care = CDMC.instance.getData(ConfigDataType.NPET_SLOT, slot) as NPetSlotConfigData;
                     KeyValueVO costVO = ConsumeUtility.getComsumeListFirstVO(care.getWeaponConsume());
                     AppCC.instance.promptController.showPromptCostBox(LanguageConfig.instance.getCommonString(2079), costVO, "slotWeapon", this);
                     return;
@@ -1269,7 +1269,7 @@ namespace CyviDor{
             {
                 return;
             }
-            LingShouConfigData lconfig = CDMC.instance.getData(kConfigDataType.kLingshou, m_selectID) as LingShouConfigData;
+            LingShouConfigData lconfig = CDMC.instance.getData(ConfigDataType.LINGSHOU, m_selectID) as LingShouConfigData;
             for (int i = 0; i < lconfig.getStoneCount(); ++i)
             {
                 if (i >= m_shouEquipList.Count)
@@ -1387,8 +1387,8 @@ namespace CyviDor{
         public void updateWeaponInfo()
         {
             ClientWeapon curWeapon = AppCC.instance.itemController.getCurEquipWeapon();
-            WeaponConfigData config = CDMC.instance.getData(kConfigDataType.kWeapon, curWeapon.weaponid) as WeaponConfigData;
-            WeaponTempleteConfigData tconfig = CDMC.instance.getData(kConfigDataType.kWeaponTemplate, config.getTemplete()) as WeaponTempleteConfigData;
+            WeaponConfigData config = CDMC.instance.getData(ConfigDataType.WEAPON, curWeapon.weaponid) as WeaponConfigData;
+            WeaponTempleteConfigData tconfig = CDMC.instance.getData(ConfigDataType.WEAPON_TEMPLETE, config.getTemplete()) as WeaponTempleteConfigData;
             m_targetHook.setHookData("Icon/weapon/WeaponIconCareer", config.getId().ToString());
             m_targetHook.m_labelTxt.text = config.getHtmName();
             m_targetHook.m_bgSP.spriteName = StringUtils.combine("quality-", config.getQuality());
@@ -1450,8 +1450,8 @@ namespace CyviDor{
         public void judgeWeaponHasEquipOrBetterStone()
         {
             ClientWeapon curWeapon = AppCC.instance.itemController.getCurEquipWeapon();
-            WeaponConfigData config = CDMC.instance.getData(kConfigDataType.kWeapon, curWeapon.weaponid) as WeaponConfigData;
-            WeaponTempleteConfigData tconfig = CDMC.instance.getData(kConfigDataType.kWeaponTemplate, config.getTemplete()) as WeaponTempleteConfigData;
+            WeaponConfigData config = CDMC.instance.getData(ConfigDataType.WEAPON, curWeapon.weaponid) as WeaponConfigData;
+            WeaponTempleteConfigData tconfig = CDMC.instance.getData(ConfigDataType.WEAPON_TEMPLETE, config.getTemplete()) as WeaponTempleteConfigData;
             int stonecount = tconfig.getStoneConut();
             for (int i = 0; i < stonecount; ++i)
             {
@@ -1543,7 +1543,7 @@ namespace CyviDor{
             List<int> avatarIDList = data.getAvatarList();
             foreach (int current in avatarIDList)
             {
-                RoleClothConfigData config = CDMC.instance.getData(kConfigDataType.kRoleCloth, current) as RoleClothConfigData;
+                RoleClothConfigData config = CDMC.instance.getData(ConfigDataType.AVATAR, current) as RoleClothConfigData;
                 if (config == null)
                 {
                     continue;
@@ -1580,7 +1580,7 @@ namespace CyviDor{
             {
                 return;
             }
-            RoleClothConfigData avatarConfig = CDMC.instance.getData(kConfigDataType.kRoleCloth, item.base_id) as RoleClothConfigData;
+            RoleClothConfigData avatarConfig = CDMC.instance.getData(ConfigDataType.AVATAR, item.base_id) as RoleClothConfigData;
             m_btnUp.m_userLabel.text = LanguageConfig.instance.getCommonString(873, item.pet_rank);
             if (!m_avatarDiamondCon.visible)
             {
@@ -1614,7 +1614,7 @@ namespace CyviDor{
             resetShouSlot();
             setLingShouCheck(selectid);
             m_selectID = selectid;
-            LingShouConfigData config = CDMC.instance.getData(kConfigDataType.kLingshou, selectid) as LingShouConfigData;
+            LingShouConfigData config = CDMC.instance.getData(ConfigDataType.LINGSHOU, selectid) as LingShouConfigData;
             ClientLingShouInfo item = AppCC.instance.itemController.getLingShou(m_selectID);
             if (item == null)
             {
@@ -1727,7 +1727,7 @@ namespace CyviDor{
             {
                 return;
             }
-            RoleClothConfigData petConfig = CDMC.instance.getData(kConfigDataType.kRoleCloth, item.base_id) as RoleClothConfigData;
+            RoleClothConfigData petConfig = CDMC.instance.getData(ConfigDataType.AVATAR, item.base_id) as RoleClothConfigData;
             for (int i = 0; i < petConfig.getStoneTypeList().Count; ++i)
             {
                 if (i >= m_avatarEquipList.Count)
@@ -1809,8 +1809,8 @@ namespace CyviDor{
         /// </summary>
         private int Compare(ClientItem itemX, ClientItem itemY)
         {
-            ItemConfigData configX = (ItemConfigData)ConfigDataManagerCenter.getInstance().getData(kConfigDataType.kItem, itemX.base_id);
-            ItemConfigData configY = (ItemConfigData)ConfigDataManagerCenter.getInstance().getData(kConfigDataType.kItem, itemY.base_id);
+            ItemConfigData configX = (ItemConfigData)ConfigDataManagerCenter.getInstance().getData(ConfigDataType.ITEM, itemX.base_id);
+            ItemConfigData configY = (ItemConfigData)ConfigDataManagerCenter.getInstance().getData(ConfigDataType.ITEM, itemY.base_id);
             return UtilityFunction.compareInt(itemX.base_id, itemY.base_id);
         }
 
@@ -1827,15 +1827,15 @@ namespace CyviDor{
             RoleClothConfigData avatarConfig = null;
             if (avatarItem != null)
             {
-                avatarConfig = CDMC.instance.getData(kConfigDataType.kRoleCloth, avatarItem.base_id) as RoleClothConfigData;
+                avatarConfig = CDMC.instance.getData(ConfigDataType.AVATAR, avatarItem.base_id) as RoleClothConfigData;
             }
             NPetConfigData petConfig = null;
-            LingShouConfigData lconfig = CDMC.instance.getData(kConfigDataType.kLingshou, m_selectID) as LingShouConfigData;
+            LingShouConfigData lconfig = CDMC.instance.getData(ConfigDataType.LINGSHOU, m_selectID) as LingShouConfigData;
             if (petItem != null && m_curShowType == NPET)
             {
                 petConfig = CDMC.instance.getData(ConfigDataType.NPET, petItem.base_id) as NPetConfigData;
             }
-            List<ClientItem> itemList = ApplicationControllerCenter.getInstance().itemController.getItemListByFuncType(FuncItemType.KFuncItemTypeDiamond);
+            List<ClientItem> itemList = ApplicationControllerCenter.getInstance().itemController.getItemListByFuncType(ItemConfigData.FUN_TYPE_DIAMOND);
             itemList.Sort(Compare);
             int index = 0;
             foreach (ClientItem item in itemList)
@@ -1877,12 +1877,12 @@ namespace CyviDor{
                 else if (m_curShowType == WEAPON)
                 {
                     ClientWeapon curWeapon = AppCC.instance.itemController.getCurEquipWeapon();
-                    WeaponConfigData config = CDMC.instance.getData(kConfigDataType.kWeapon, curWeapon.weaponid) as WeaponConfigData;
+                    WeaponConfigData config = CDMC.instance.getData(ConfigDataType.WEAPON, curWeapon.weaponid) as WeaponConfigData;
                     if (config == null)
                     {
                         continue;
                     }
-                    WeaponTempleteConfigData tconfig = CDMC.instance.getData(kConfigDataType.kWeaponTemplate, config.getTemplete()) as WeaponTempleteConfigData;
+                    WeaponTempleteConfigData tconfig = CDMC.instance.getData(ConfigDataType.WEAPON_TEMPLETE, config.getTemplete()) as WeaponTempleteConfigData;
                     bool canhold = tconfig.isStoneType(stoneConfig.getDiamondType());
                     if (!canhold)
                     {

@@ -53,10 +53,10 @@ namespace CyviDor
 
 		override protected void listNotificationInterestsInner(List<string> listInnerNotifies)
 		{
-			listInnerNotifies.Add(SystemNotificationNames.SHOW_STONE_TIPS);
-			listInnerNotifies.Add(SystemNotificationNames.SHOW_STONE_COMPOSE);
-			listInnerNotifies.Add(SystemNotificationNames.ITEM_INFO_NOTI);
-			listInnerNotifies.Add(SystemNotificationNames.CHAR_NUM_VALUE_CHANGE);
+			listInnerNotifies.Add(ApplicationNotificationCenter.SHOW_STONE_TIPS);
+			listInnerNotifies.Add(ApplicationNotificationCenter.SHOW_STONE_COMPOSE);
+			listInnerNotifies.Add(ApplicationNotificationCenter.ITEM_INFO_NOTI);
+			listInnerNotifies.Add(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE);
 		}
 
 		override protected void handleNotificationInner(INotification notification)
@@ -64,7 +64,7 @@ namespace CyviDor
 			// Both show notifications record the mode and payload first; if the window is closed,
 			// opening it ends in doShowWindowInner, which calls initData with these values,
 			// otherwise the open window is refreshed in place.
-			if(notification.Name.Equals(SystemNotificationNames.SHOW_STONE_TIPS))
+			if(notification.Name.Equals(ApplicationNotificationCenter.SHOW_STONE_TIPS))
 			{
 				m_index			= INDEX_STONE_TIPS;
 				
@@ -79,7 +79,7 @@ namespace CyviDor
 					initData();
 				}
 			}
-			else if(notification.Name.Equals(SystemNotificationNames.SHOW_STONE_COMPOSE))
+			else if(notification.Name.Equals(ApplicationNotificationCenter.SHOW_STONE_COMPOSE))
 			{
 				m_index			= INDEX_COMPOSE_STONE;
 				// Unboxing cast: the body must be a boxed int, or this throws
@@ -95,7 +95,7 @@ namespace CyviDor
 					initData();
 				}
 			}
-			else if (notification.Name.Equals(SystemNotificationNames.ITEM_INFO_NOTI))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.ITEM_INFO_NOTI))
 			{
 				// Item and stat changes only matter while the compose panel is on screen; in tips
 				// mode or when hidden they are ignored.
@@ -105,7 +105,7 @@ namespace CyviDor
 					m_view.m_composeWrapper.updateDetails();
 				}
 			}
-			else if (notification.Name.Equals(SystemNotificationNames.CHAR_NUM_VALUE_CHANGE))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE))
 			{//玩家属性变化
 				if (!isWindowVisibled()) return;
 				if (m_index == INDEX_COMPOSE_STONE)

@@ -440,7 +440,7 @@ namespace CyviDor {
 					DebugInfo.LogError(string.Format("Miss GrowAttriConfigData with Monster ID: {0}", monster.getRoleData().getConfigID()));
 				}
 				
-				float hp = monster.getRoleData().energyLevel() * monsterGrowAttriConfigData.getGrowValueBy((int)(EPKAttribute.ATTRI_HP));
+				float hp = monster.getRoleData().energyLevel() * monsterGrowAttriConfigData.getGrowValueBy((int)(GrowAttriConfigData.COLUMN_HP));
 				int nHp = (int)hp;
 				// HP is clamped to at least 1, so a unit never spawns with zero HP.
 				if(nHp <= 0)
@@ -448,7 +448,7 @@ namespace CyviDor {
 				monster.getRoleData().setHP(nHp);
 				monster.getRoleData().setCurrentHP(monster.getRoleData().getHP());
 				monster.getRoleData().saveLastHP();
-				monster.getRoleData().setMp((int)monsterGrowAttriConfigData.getGrowValueBy((int)(EPKAttribute.ATTRI_MP)));
+				monster.getRoleData().setMp((int)monsterGrowAttriConfigData.getGrowValueBy((int)(GrowAttriConfigData.COLUMN_MP)));
 				monster.getRoleData().setCurrentMP(monster.getRoleData().getMP());
 				monster.getRoleData().setSP(monster.getRoleData().getSP());
 				monster.getRoleData().setCurrentSP(0.0f);

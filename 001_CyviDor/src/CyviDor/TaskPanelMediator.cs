@@ -30,22 +30,22 @@ namespace CyviDor
 
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(NotificationNames.TASK_INFO_NOTI);
-            listInnerNotifies.Add(NotificationNames.CHAR_NUM_VALUE_CHANGE);
-            listInnerNotifies.Add(NotificationNames.ALIVE_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.TASK_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ALIVE_INFO_NOTI);
 
-            listInnerNotifies.Add(NotificationNames.TRIGGER_TASK_NPC_CLICK);
-            listInnerNotifies.Add(NotificationNames.ON_NPC_TALK_BTN_CLICK);
-            listInnerNotifies.Add(NotificationNames.MAIN_TASK_FIND_TAEGET);
-            listInnerNotifies.Add(NotificationNames.NEW_SYS_OPEN_NOTI);
-            listInnerNotifies.Add(NotificationNames.OPEN_LEVEL_UP);
-            listInnerNotifies.Add(NotificationNames.TRY_OPEN_TASK_TAP);
+            listInnerNotifies.Add(ApplicationNotificationCenter.TRIGGER_TASK_NPC_CLICK);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ON_NPC_TALK_BTN_CLICK);
+            listInnerNotifies.Add(ApplicationNotificationCenter.MAIN_TASK_FIND_TAEGET);
+            listInnerNotifies.Add(ApplicationNotificationCenter.NEW_SYS_OPEN_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.OPEN_LEVEL_UP);
+            listInnerNotifies.Add(ApplicationNotificationCenter.TRY_OPEN_TASK_TAP);
             listInnerNotifies.Add("MY_GANG_DESTORY_NOTI");
         }
 
         protected override void handleNotificationInner(PureMVC.Interfaces.INotification notification)
         {
-            if (notification.Name == NotificationNames.TASK_INFO_NOTI)
+            if (notification.Name == ApplicationNotificationCenter.TASK_INFO_NOTI)
             {
                 if (!this.isWindowVisibled())
                 {
@@ -70,7 +70,7 @@ namespace CyviDor
                 }
 
             }
-            else if (notification.Name == NotificationNames.TRY_OPEN_TASK_TAP)
+            else if (notification.Name == ApplicationNotificationCenter.TRY_OPEN_TASK_TAP)
             {
                 string taskType = (string)notification.Body;
                 // The tab arrives as a string because mainTaskFindTarget sends it with ToString. A
@@ -78,7 +78,7 @@ namespace CyviDor
                 m_openTap = int.Parse(taskType);
                 GameFunction.showMediator(WindowMediatorNameDefine.TASK_PANEL_MEDIATOR);
             }
-            else if (notification.Name == NotificationNames.OPEN_LEVEL_UP)
+            else if (notification.Name == ApplicationNotificationCenter.OPEN_LEVEL_UP)
             {
                 if (!this.isWindowVisibled())
                 {
@@ -91,7 +91,7 @@ namespace CyviDor
 
                 m_needOpenLevel = true;
             }
-            else if( notification.Name == NotificationNames.NEW_SYS_OPEN_NOTI)
+            else if( notification.Name == ApplicationNotificationCenter.NEW_SYS_OPEN_NOTI)
             {
                 if (!this.isWindowVisibled())
                 {
@@ -100,7 +100,7 @@ namespace CyviDor
 
                 m_view.judgeOpenSys();
             }
-            else if (notification.Name == NotificationNames.CHAR_NUM_VALUE_CHANGE)
+            else if (notification.Name == ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE)
             {
                 if (!this.isWindowVisibled())
                 {
@@ -109,17 +109,17 @@ namespace CyviDor
 
                 m_view.updateNumDetails();
             }
-            else if (notification.Name == NotificationNames.TRIGGER_TASK_NPC_CLICK)
+            else if (notification.Name == ApplicationNotificationCenter.TRIGGER_TASK_NPC_CLICK)
             {
                 int npcID = (int)notification.Body;
                 triggerTaskNpcClick(npcID);
             }
-            else if (notification.Name == NotificationNames.ON_NPC_TALK_BTN_CLICK)
+            else if (notification.Name == ApplicationNotificationCenter.ON_NPC_TALK_BTN_CLICK)
             {
                 int npcID = (int)notification.Body;
                 onTaskTalkBtnClick(npcID);
             }
-            else if (notification.Name == NotificationNames.MAIN_TASK_FIND_TAEGET)
+            else if (notification.Name == ApplicationNotificationCenter.MAIN_TASK_FIND_TAEGET)
             {
                 int taskid = (int)notification.Body;
                 mainTaskFindTarget(taskid);
@@ -181,7 +181,7 @@ namespace CyviDor
                         }
                         else
                         {
-                            ApplicationFacade.getInstance().SendNotification(NotificationNames.TRY_OPEN_TASK_TAP, TaskConfigData.TYPE_DAILY.ToString());
+                            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_OPEN_TASK_TAP, TaskConfigData.TYPE_DAILY.ToString());
                         }
                         // Returning here means no path is sought while the daily tab is shown;
                         // with zero accepted quests of the kind, the code instead falls through to
@@ -201,7 +201,7 @@ namespace CyviDor
                         }
                         else
                         {
-                            ApplicationFacade.getInstance().SendNotification(NotificationNames.TRY_OPEN_TASK_TAP, TaskConfigData.TYPE_DAILY.ToString());
+                            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_OPEN_TASK_TAP, TaskConfigData.TYPE_DAILY.ToString());
                         }
                         return;
                     }
@@ -210,7 +210,7 @@ namespace CyviDor
 
                 // Reached for every other target type, and for daily or wanted targets when none
                 // of that kind is accepted.
-                ApplicationFacade.getInstance().SendNotification(NotificationNames.TRY_FIND_PATH, PathVO.createVO(targetCfg.getPathID()));
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_FIND_PATH, PathVO.createVO(targetCfg.getPathID()));
             }
             else if (questInfo.status == TaskController.STATE_UNACCEPTED)
             {
@@ -224,7 +224,7 @@ namespace CyviDor
                     // acceptance without confirmation happens only from inside the panel.
                     if (directCommit)
                     {
-                        ApplicationFacade.getInstance().SendNotification(NotificationNames.ACCEPT_TASK_DO, taskid);
+                        ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ACCEPT_TASK_DO, taskid);
                     }
                     else
                     {
@@ -233,7 +233,7 @@ namespace CyviDor
                 }
                 else
                 {
-                    ApplicationFacade.getInstance().SendNotification(NotificationNames.TRY_FIND_PATH, PathVO.createVO(pathID));
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_FIND_PATH, PathVO.createVO(pathID));
                 }
             }
             else if (questInfo.status == TaskController.STATE_COMPLETED)
@@ -246,7 +246,7 @@ namespace CyviDor
                 {
                     if (directCommit)
                     {
-                        ApplicationFacade.getInstance().SendNotification(NotificationNames.COMMIT_TASK_DO, taskid);
+                        ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COMMIT_TASK_DO, taskid);
                     }
                     else
                     {
@@ -255,7 +255,7 @@ namespace CyviDor
                 }
                 else
                 {
-                    ApplicationFacade.getInstance().SendNotification(NotificationNames.TRY_FIND_PATH, PathVO.createVO(pathID));
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_FIND_PATH, PathVO.createVO(pathID));
                 }
             }
 
@@ -272,7 +272,7 @@ namespace CyviDor
             // happens.
             if (taskID == 0)
             {
-                ApplicationFacade.getInstance().SendNotification(NotificationNames.TRY_HIDE_NPC_TALK_MEDIATOR);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_HIDE_NPC_TALK_MEDIATOR);
                 return;
             }
 
@@ -284,8 +284,8 @@ namespace CyviDor
 
             if (targetCfg.getNpcTalkSubType() == TaskTargetConfigData.NPC_JUST_TALK)
             {
-                ApplicationFacade.getInstance().SendNotification(NotificationNames.TRY_HIDE_NPC_TALK_MEDIATOR);
-                ApplicationFacade.getInstance().SendNotification(NotificationNames.TALK_NPC_TASK_DO, npcID);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_HIDE_NPC_TALK_MEDIATOR);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TALK_NPC_TASK_DO, npcID);
             }
             else if (targetCfg.getNpcTalkSubType() == TaskTargetConfigData.NPC_USE_MAGIC)
             {
@@ -296,17 +296,17 @@ namespace CyviDor
                 data.m_key = npcID;
                 data.m_value = magicID;
 
-                ApplicationFacade.getInstance().SendNotification(NotificationNames.TRY_NPC_TALK_MAGIC, data);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_NPC_TALK_MAGIC, data);
 
             }
             else if (targetCfg.getNpcTalkSubType() == TaskTargetConfigData.NPC_CLEAN )
             {
-                ApplicationFacade.getInstance().SendNotification(NotificationNames.TRY_HIDE_NPC_TALK_MEDIATOR);
-                ApplicationFacade.getInstance().SendNotification(NotificationNames.TALK_NPC_TASK_DO, npcID);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_HIDE_NPC_TALK_MEDIATOR);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TALK_NPC_TASK_DO, npcID);
             }
             else if (targetCfg.getNpcTalkSubType() == TaskTargetConfigData.NPC_CAIJI)
             {
-                ApplicationFacade.getInstance().SendNotification(NotificationNames.TRY_HIDE_NPC_TALK_MEDIATOR);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_HIDE_NPC_TALK_MEDIATOR);
                
                 // Stays 0 when the NPC has no quest-NPC config, and 0 is still passed to
                 // clearCopyShowNpc.
@@ -321,14 +321,14 @@ namespace CyviDor
                 // by the time the quest update arrives.
                 AppCC.instance.taskController.clearCopyShowNpc(taskShowNpcid);
 
-                ApplicationFacade.getInstance().SendNotification(NotificationNames.TALK_NPC_TASK_DO, npcID);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TALK_NPC_TASK_DO, npcID);
             }
             else if (targetCfg.getNpcTalkSubType() == TaskTargetConfigData.NPC_SUBMIT_CAIJI  )
             {
-                ApplicationFacade.getInstance().SendNotification(NotificationNames.TRY_HIDE_NPC_TALK_MEDIATOR);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_HIDE_NPC_TALK_MEDIATOR);
 
 
-                ApplicationFacade.getInstance().SendNotification(NotificationNames.TALK_NPC_TASK_DO, npcID);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TALK_NPC_TASK_DO, npcID);
             }
          
         }
@@ -369,7 +369,7 @@ namespace CyviDor
 
 
             vo.talkStr = targetCfg.getNpcTalk();
-            vo.clickBtnNotiy = NotificationNames.ON_NPC_TALK_BTN_CLICK;
+            vo.clickBtnNotiy = ApplicationNotificationCenter.ON_NPC_TALK_BTN_CLICK;
             // The npc id is carried back as the button payload, which is read as an int in
             // handleNotificationInner.
             vo.obj = npcID;
@@ -379,7 +379,7 @@ namespace CyviDor
             vo.audioStr = targetCfg.getNpcAudio();
             vo.audioEndStr = targetCfg.getNpcAudioEnd();
 
-            ApplicationFacade.getInstance().SendNotification(NotificationNames.NPC_FUNCTION_TALK_START, vo);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.NPC_FUNCTION_TALK_START, vo);
         }
 
         protected override void doPrepareWindow()
@@ -457,7 +457,7 @@ namespace CyviDor
             ApplicationControllerCenter.getInstance().taskController.removeAllTaskNewNotce();
             // The new-task badges are cleared in the controller first, then listeners are told so
             // that they can redraw.
-            this.SendNotification( NotificationNames.REMOVE_TASK_NEW_NOTICE);
+            this.SendNotification( ApplicationNotificationCenter.REMOVE_TASK_NEW_NOTICE);
 
             if (m_needOpenLevel == true && m_levelVO != null)
             {
@@ -505,13 +505,13 @@ namespace CyviDor
                     // 接取的任务，前往
                     if (m_view.getCurSelect() == TaskConfigData.TYPE_DAILY)
                     {
-                        ApplicationFacade.getInstance().SendNotification(NotificationNames.TRY_FIND_PATH, PathVO.createVO(PathConfigData.ID_RISK_BOARD, RiskMediator.show_none));
+                        ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_FIND_PATH, PathVO.createVO(PathConfigData.ID_RISK_BOARD, RiskMediator.show_none));
                     }
                     else
                     { 
 
                         // 共同的，接取任务
-                        SendNotification(NotificationNames.ACCEPT_TASK_DO, taskid);
+                        SendNotification(ApplicationNotificationCenter.ACCEPT_TASK_DO, taskid);
 
                        
                     }
@@ -538,7 +538,7 @@ namespace CyviDor
                             ((int)ConfigDataType.CONFIG_TASK_TARGET, curShowTarget) as TaskTargetConfigData;
 
 
-                        ApplicationFacade.getInstance().SendNotification(NotificationNames.TRY_FIND_PATH, PathVO.createVO(targetCfg.getPathID()));
+                        ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_FIND_PATH, PathVO.createVO(targetCfg.getPathID()));
 
                     }
                 }
@@ -548,16 +548,16 @@ namespace CyviDor
                     {
                         // Daily quests are handed in at the risk board, and gang quests at the
                         // gang NPC; every other kind is committed right away.
-                        ApplicationFacade.getInstance().SendNotification(NotificationNames.TRY_FIND_PATH, PathVO.createVO(PathConfigData.ID_RISK_BOARD, RiskMediator.show_task));
+                        ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_FIND_PATH, PathVO.createVO(PathConfigData.ID_RISK_BOARD, RiskMediator.show_task));
                     }
                     else if( taskCfg.getType() == TaskConfigData.TYPE_GANG )
                     {
-                        ApplicationFacade.getInstance().SendNotification(NotificationNames.FIND_GANG_TASK_NPC);
+                        ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.FIND_GANG_TASK_NPC);
 
                     }
                     else
                     {
-                        SendNotification(NotificationNames.COMMIT_TASK_DO, taskid);
+                        SendNotification(ApplicationNotificationCenter.COMMIT_TASK_DO, taskid);
                     }
                     
                 }
@@ -573,11 +573,11 @@ namespace CyviDor
                 // nothing.
                 if (m_view.m_curSelectType == TaskConfigData.TYPE_DAILY)
                 {
-                    ApplicationFacade.getInstance().SendNotification(NotificationNames.TRY_FIND_PATH, PathVO.createVO(PathConfigData.ID_RISK_BOARD, RiskMediator.show_none));
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_FIND_PATH, PathVO.createVO(PathConfigData.ID_RISK_BOARD, RiskMediator.show_none));
                 }
                 else if (m_view.m_curSelectType == TaskConfigData.TYPE_GANG )
                 {
-                    ApplicationFacade.getInstance().SendNotification(NotificationNames.FIND_GANG_TASK_NPC);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.FIND_GANG_TASK_NPC);
                    
 
                   

@@ -64,7 +64,7 @@ namespace CyviDor
 				// new-task notice; before this first confirmation they clear the notice instead,
 				// so the initial load shows none.
 				this.m_beFetchTask = true;
-				SendNotification(NotificationKeys.FETCH_TASK_LIST_END);
+				SendNotification(ApplicationNotificationCenter.FETCH_TASK_LIST_END);
 			}
 			else if (requestId == 6161)
 			{
@@ -73,7 +73,7 @@ namespace CyviDor
 			else if (requestId == 6158)
 			{
 				this.m_beFetchWanted = true;
-				SendNotification(NotificationKeys.GET_WANTED_TASK_END);
+				SendNotification(ApplicationNotificationCenter.GET_WANTED_TASK_END);
 			}
 			else if (requestId == 6153)
 			{
@@ -84,7 +84,7 @@ namespace CyviDor
 			else if (requestId == 6145)
 			{
 				com.bridano.v2.quest.MessageAcceptQuest tMsg = request.getRequestBody() as com.bridano.v2.quest.MessageAcceptQuest;
-				SendNotification(NotificationKeys.ACCEPT_TASK_END, tMsg.questid);
+				SendNotification(ApplicationNotificationCenter.ACCEPT_TASK_END, tMsg.questid);
 				
 				TaskConfigData taskConfigData = ConfigDataManagerCenter.getInstance().getData(53, tMsg.questid) as TaskConfigData;
 				
@@ -114,7 +114,7 @@ namespace CyviDor
 				StatisticsVo tStatisticsVo = new StatisticsVo();
 				tStatisticsVo.nType = 9;
 				tStatisticsVo.nValue = tMsg.questid;
-				SendNotification(NotificationKeys.POST_STATISTICS_MESSAGE, tStatisticsVo);
+				SendNotification(ApplicationNotificationCenter.POST_STATISTICS_MESSAGE, tStatisticsVo);
 
 				// Type 5 tasks return after showing their own prompt, so the sys-open 66 check
 				// below never applies to them.
@@ -145,7 +145,7 @@ namespace CyviDor
 			{
 				com.bridano.v2.quest.MessageCommitQuest tMsg = request.getRequestBody() as com.bridano.v2.quest.MessageCommitQuest;
 				GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.LAST_COMMIT_TASK, tMsg.questid);
-				SendNotification(NotificationKeys.COMMIT_TASK_END, tMsg.questid);
+				SendNotification(ApplicationNotificationCenter.COMMIT_TASK_END, tMsg.questid);
 				
 				// A configured achievement ID above zero counts as a first commit and suppresses
 				// the guide, prompt and sound below.
@@ -165,8 +165,8 @@ namespace CyviDor
 					// 引导系统根据是否提交系统任务，执行系统任务引导
 					ApplicationControllerCenter.getInstance().guideApplicationcontroller().tryPrepareGuideByCommitTask(tMsg.questid);
 					
-					SendNotification(NotificationKeys.SAVE_COMMIT_TASKID, tMsg.questid);
-					SendNotification(NotificationKeys.SHOW_TASK_PROMPT, TaskPromptMediator.INDEX_COMMIT_TASK);
+					SendNotification(ApplicationNotificationCenter.SAVE_COMMIT_TASKID, tMsg.questid);
+					SendNotification(ApplicationNotificationCenter.SHOW_TASK_PROMPT, TaskPromptMediator.INDEX_COMMIT_TASK);
 				
 					AppCC.instance.audioApplicationController().playUISound(GameCommonRes.instance.audioId_uiCommitTask, false, false);
 				}
@@ -174,11 +174,11 @@ namespace CyviDor
 				StatisticsVo tStatisticsVo = new StatisticsVo();
 				tStatisticsVo.nType = 11;
 				tStatisticsVo.nValue = tMsg.questid;
-				SendNotification(NotificationKeys.POST_STATISTICS_MESSAGE, tStatisticsVo);
+				SendNotification(ApplicationNotificationCenter.POST_STATISTICS_MESSAGE, tStatisticsVo);
 			}
 			else if (requestId == 6156)
 			{
-				SendNotification(NotificationKeys.GET_CITY_REFRESH_NPC_END);
+				SendNotification(ApplicationNotificationCenter.GET_CITY_REFRESH_NPC_END);
 			}
 		}
 
@@ -252,7 +252,7 @@ namespace CyviDor
         private void onCityNPCRefreshNoti(com.bridano.v2.quest.MessageSendNeedShowItemNoti msg)
         {
             AppCC.instance.taskController.addRefreshNpc(msg.itemlist);
-            SendNotification(NotificationKeys.CITY_REFRESH_NPC_NOTI);
+            SendNotification(ApplicationNotificationCenter.CITY_REFRESH_NPC_NOTI);
         }
 
         //是否活跃领取活动度信息
@@ -261,7 +261,7 @@ namespace CyviDor
 			RoleData roleData = AppCC.instance.myPlayerController.getRoleData();
 			roleData.setAlivePoints(msg.active);
 			roleData.setAliveDrawList(msg.drawnlist);
-			SendNotification(NotificationKeys.ALIVE_INFO_NOTI);
+			SendNotification(ApplicationNotificationCenter.ALIVE_INFO_NOTI);
 		}
 		
 		private void onWantedTaskList(com.bridano.v2.quest.MessageSendShowWantedQuestNoti msg)
@@ -280,8 +280,8 @@ namespace CyviDor
 				AppCC.instance.taskController.addWantedTask(info);
 			}
 			
-			SendNotification(NotificationKeys.TASK_INFO_NOTI, true);
-			SendNotification(NotificationKeys.WANTED_TASK_NOTI);
+			SendNotification(ApplicationNotificationCenter.TASK_INFO_NOTI, true);
+			SendNotification(ApplicationNotificationCenter.WANTED_TASK_NOTI);
 		}
 		
 		/// <summary>
@@ -332,7 +332,7 @@ namespace CyviDor
 						StatisticsVo tStatisticsVo = new StatisticsVo();
 						tStatisticsVo.nType = 9;
 						tStatisticsVo.nValue = info.questid;
-						SendNotification(NotificationKeys.POST_STATISTICS_MESSAGE, tStatisticsVo);
+						SendNotification(ApplicationNotificationCenter.POST_STATISTICS_MESSAGE, tStatisticsVo);
 					}
 				}else
 				{
@@ -368,7 +368,7 @@ namespace CyviDor
 				ApplicationControllerCenter.getInstance().taskController.addTask(newTaskInfo);
 			}
 			
-			SendNotification(NotificationKeys.TASK_INFO_NOTI, true);
+			SendNotification(ApplicationNotificationCenter.TASK_INFO_NOTI, true);
 			
 			m_canCommitSubTaskList.Clear();
 		}
@@ -409,7 +409,7 @@ namespace CyviDor
 				ApplicationControllerCenter.getInstance().taskController.removeTaskNewNotce(msg.progress.questid);
 			}
 			
-			SendNotification(NotificationKeys.TASK_PROGRESS_CHANGE);
+			SendNotification(ApplicationNotificationCenter.TASK_PROGRESS_CHANGE);
 			
 			m_canCommitSubTaskList.Clear();
 		}
@@ -422,7 +422,7 @@ namespace CyviDor
 			}
 			
 			// false here and true after list updates are passed with the same TASK_INFO_NOTI key.
-			SendNotification(NotificationKeys.TASK_INFO_NOTI, false);
+			SendNotification(ApplicationNotificationCenter.TASK_INFO_NOTI, false);
 		}
 
 		/// <summary>
@@ -470,7 +470,7 @@ namespace CyviDor
 			// Recorded before sending so the commit state is in place before the server confirms;
 			// the confirmation (6146) sets it again.
 			GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.LAST_COMMIT_TASK, taskid);
-			SendNotification(NotificationKeys.RECORD_START_COMMIT_TASK_STATE);
+			SendNotification(ApplicationNotificationCenter.RECORD_START_COMMIT_TASK_STATE);
 
 			sendMessage(msg.id, msg);
 		}
@@ -532,7 +532,7 @@ namespace CyviDor
 			// notification is sent.
 			if(m_beFetchWanted)
 			{
-				SendNotification(NotificationKeys.WANTED_TASK_NOTI);
+				SendNotification(ApplicationNotificationCenter.WANTED_TASK_NOTI);
 				return;
 			}
 			
@@ -640,12 +640,12 @@ namespace CyviDor
 				getWantedTaskList();
 			}
 			
-			SendNotification(NotificationKeys.GET_DAY_LIMIT_DO);
+			SendNotification(ApplicationNotificationCenter.GET_DAY_LIMIT_DO);
 			
 			bool openSys = AppCC.instance.myPlayerController.isSysOpen(36);
 			if(openSys)
 			{
-				SendNotification(NotificationKeys.GET_ALIVE_INFO_DO);
+				SendNotification(ApplicationNotificationCenter.GET_ALIVE_INFO_DO);
 			}
 		}
 		
@@ -657,7 +657,7 @@ namespace CyviDor
 			// The cache flag is set only when the server confirms 6153.
 			if(m_beFetchAlive)
 			{
-				SendNotification(NotificationKeys.ALIVE_INFO_NOTI);
+				SendNotification(ApplicationNotificationCenter.ALIVE_INFO_NOTI);
 				return;
 			}
 			

@@ -166,7 +166,7 @@ namespace CyviDor
 				KeyValueVO vo = (KeyValueVO)((IUIParamWrapper)wrapper).getParam();
 				if (vo.m_value == 5)
 				{
-					ApplicationFacade.instance.SendNotification(SystemNotificationNames.TRY_ELITE_MAIN_TEAM_COPY, vo.m_key);
+					ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.TRY_ELITE_MAIN_TEAM_COPY, vo.m_key);
 				}
 
 				//隐藏队系统

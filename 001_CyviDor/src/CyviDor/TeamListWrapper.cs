@@ -843,7 +843,7 @@ namespace CyviDor
                 {
                     // The coin and gold prompts only open the buy screen on Ok. No join follows
                     // them.
-                    ApplicationFacade.getInstance().SendNotification("OPEN_BUY_ATTRI", (int)ConsumeType.COIN);
+                    ApplicationFacade.getInstance().SendNotification("OPEN_BUY_ATTRI", (int)com.bridano.v2.enm.kValueType.enmValueType_Coin);
                 }
             }
             else if (p.type == XiuXingMediator.PromptParams.ParamType.NoGoldOnce ||
@@ -851,7 +851,7 @@ namespace CyviDor
             {
                 if (buttonStyle == PromptDefine.ButtonStyle.Ok)
                 {
-                    ApplicationFacade.getInstance().SendNotification("OPEN_BUY_ATTRI", (int)ConsumeType.GOLD);
+                    ApplicationFacade.getInstance().SendNotification("OPEN_BUY_ATTRI", (int)com.bridano.v2.enm.kValueType.enmValueType_Gold);
                 }
             }
             else if (p.type == XiuXingMediator.PromptParams.ParamType.CannotFullCommonFight)

@@ -38,19 +38,19 @@ namespace CyviDor
 
         protected override void listNotificationInterestsInner(System.Collections.Generic.List<string> listInnerNotifies)
         {
-            listInnerNotifies.Add(ActiveDefine.SHOW_TEAM_ELITE_MAIN);
-            listInnerNotifies.Add(ActiveDefine.SHOW_TEAM_SECRET);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SHOW_TEAM_ELITE_MAIN);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SHOW_TEAM_SECRET);
 
-            listInnerNotifies.Add(ActiveDefine.CHAR_NUM_VALUE_CHANGE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE);
            
-            listInnerNotifies.Add(ActiveDefine.SET_TEAM_SECRET_BEI_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SET_TEAM_SECRET_BEI_END);
 
 
         }
 
         protected override void handleNotificationInner(PureMVC.Interfaces.INotification notification)
         {
-            if (notification.Name.Equals(ActiveDefine.SHOW_TEAM_ELITE_MAIN))
+            if (notification.Name.Equals(ApplicationNotificationCenter.SHOW_TEAM_ELITE_MAIN))
             {
                 // The type is set before opening so the show path reads the right mode through
                 // initData.
@@ -68,7 +68,7 @@ namespace CyviDor
                     this.initData();
                 }
             }
-            else if(notification.Name.Equals(ActiveDefine.SHOW_TEAM_SECRET))
+            else if(notification.Name.Equals(ApplicationNotificationCenter.SHOW_TEAM_SECRET))
             {
                 m_type = TeamWindowView.SECRET;
 
@@ -83,7 +83,7 @@ namespace CyviDor
                 }
             }
             
-            else if(notification.Name.Equals(ActiveDefine.CHAR_NUM_VALUE_CHANGE))
+            else if(notification.Name.Equals(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE))
             {
                 if (!isWindowVisibled())
                 {
@@ -97,7 +97,7 @@ namespace CyviDor
                 }
             }
             
-            else if (notification.Name.Equals(ActiveDefine.SET_TEAM_SECRET_BEI_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.SET_TEAM_SECRET_BEI_END))
             {
                 if (!isWindowVisibled())
                 {

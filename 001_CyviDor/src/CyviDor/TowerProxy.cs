@@ -30,7 +30,7 @@ namespace CyviDor
 			
 			if(requestId == 12807)
 			{
-				SendNotification(NotificationKeys.TOWER_ONE_KEY_PASS_END);
+				SendNotification(ApplicationNotificationCenter.TOWER_ONE_KEY_PASS_END);
 			}
 		}
 
@@ -61,7 +61,7 @@ namespace CyviDor
 				
 				ApplicationControllerCenter.getInstance().towerController.addNewTowerList(msg.towerinfos);
 				
-				SendNotification(NotificationKeys.TOWER_HISTORY_NOTI);
+				SendNotification(ApplicationNotificationCenter.TOWER_HISTORY_NOTI);
 			}else if(responseId == 12801)
 			{
 				// 获取最新的闯塔信息
@@ -69,7 +69,7 @@ namespace CyviDor
 				
 				ApplicationControllerCenter.getInstance().towerController.addNewTowerInfo(msg);
 				
-				SendNotification(NotificationKeys.NEW_TOWER_INFO_NOTI);
+				SendNotification(ApplicationNotificationCenter.NEW_TOWER_INFO_NOTI);
 			}else if(responseId == 12813)
 			{
 				// 获取排行榜
@@ -77,26 +77,26 @@ namespace CyviDor
 				
 				ApplicationControllerCenter.instance.towerController.addNewTowerRankList(msg.rankinfos);
 				
-				SendNotification(NotificationKeys.TOWER_RANK_NOTI);
+				SendNotification(ApplicationNotificationCenter.TOWER_RANK_NOTI);
 			}else if(responseId == 12815)
 			{
 				// 获取玩家排行
 				myRankNoti = response.getResponseBody() as com.bridano.v2.tower.MessageTowerPlayerRankNoti;
 
-				SendNotification(NotificationKeys.CHAR_TOWER_RANK_NOTI, myRankNoti);
+				SendNotification(ApplicationNotificationCenter.CHAR_TOWER_RANK_NOTI, myRankNoti);
 			}else if(responseId == 12805)
 			{
 				// 闯塔掷骰子通知
 				com.bridano.v2.tower.MessageGambleNoti msg = response.getResponseBody() as com.bridano.v2.tower.MessageGambleNoti;
 
-				SendNotification(NotificationKeys.TOWER_SE_ZI_NOTI, msg.move_step);
+				SendNotification(ApplicationNotificationCenter.TOWER_SE_ZI_NOTI, msg.move_step);
 			}
 			else if(responseId == 12808)
 			{
 				// 闯塔个人达到的连续层数最大值
 				com.bridano.v2.tower.MessagePassContinueLayerNoti msg = response.getResponseBody() as com.bridano.v2.tower.MessagePassContinueLayerNoti;
 				
-				SendNotification(NotificationKeys.TOWER_LAYER_AWARD_NOTI, msg);
+				SendNotification(ApplicationNotificationCenter.TOWER_LAYER_AWARD_NOTI, msg);
 			}
 		}
 		
@@ -110,7 +110,7 @@ namespace CyviDor
 			// without any data.
 			if(m_bFetchHistory)
 			{
-				SendNotification(NotificationKeys.TOWER_HISTORY_NOTI);
+				SendNotification(ApplicationNotificationCenter.TOWER_HISTORY_NOTI);
 				return;
 			}
 			
@@ -127,7 +127,7 @@ namespace CyviDor
 		{
 			if(m_bFetchNewTower)
 			{
-				SendNotification(NotificationKeys.NEW_TOWER_INFO_NOTI);
+				SendNotification(ApplicationNotificationCenter.NEW_TOWER_INFO_NOTI);
 				return;
 			}
 			
@@ -162,7 +162,7 @@ namespace CyviDor
 		{
 			if(m_bFetchRankList)
 			{
-				SendNotification(NotificationKeys.TOWER_RANK_NOTI);
+				SendNotification(ApplicationNotificationCenter.TOWER_RANK_NOTI);
 				return;
 			}
 			
@@ -184,7 +184,7 @@ namespace CyviDor
 			if(m_bFetchMyRank)
 			{
 				// Until the 12815 reply arrives this sends a null myRankNoti.
-				SendNotification(NotificationKeys.CHAR_TOWER_RANK_NOTI, myRankNoti);
+				SendNotification(ApplicationNotificationCenter.CHAR_TOWER_RANK_NOTI, myRankNoti);
 				return;
 			}
 			

@@ -107,7 +107,7 @@ namespace CyviDor
                 if (response == null || response.GetResponseStream() == null)
                 {
                     // 登陆失败
-                    ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_LOGIN_FAILED);
+                    ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED);
                     return;
                 }
 
@@ -140,23 +140,23 @@ namespace CyviDor
                     {
                         if (sOldId.Equals(GameCommonInfo.USER_ID))
                         {
-                            ApplicationFacade.getInstance().SendNotification(CommonGameNotes.RELOGIN_SDK_BACK_SUCCESS, vo);
+                            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COMMON_SDK_RELOGIN_BACK_SUCCESS, vo);
                         }
                         else
                         {
-                            ApplicationFacade.getInstance().SendNotification(CommonGameNotes.RELOGIN_SDK_SUCCESS, vo);
+                            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COMMON_SDK_RELOGIN_SUCCESS, vo);
                         }
                     }
                     else
                     {
-                        ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_LOGIN_SUCCESS, vo);
+                        ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_SUCCESS, vo);
                     }
 
                 }
                 else
                 {
                     // 登陆失败
-                    ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_LOGIN_FAILED);
+                    ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED);
                 }
             }
         }
@@ -165,49 +165,49 @@ namespace CyviDor
         private void OnSdk1InitComplete()
         {
             Debug.Log("OnSdk1InitComplete");
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_INIT_SUCCESS);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_INIT_SUCCESS);
         }
 
         private void OnSdk1LoginFailed(string info)
         {
             // Login cancel and login failure both map to SDK_LOGIN_FAILED in every SDK here; some
             // pass the info string and some pass nothing.
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_LOGIN_FAILED);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED);
         }
 
         private void OnSdk1Logout(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.GAME_SDK_LOGOUT);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_OUT);
         }
 
         //可以退出游戏
         private void OnSdk1CanExitGame(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_EXIT_GAME);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_EXIT_GAME);
         }
 
         //玩家取消退出游戏
         private void OnSdk1ExitGameCancel(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_EXIT_GAME_CANCEL);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_EXIT_GAME_CANCEL);
         }
 
         //使用游戏退出界面
         private void OnSdk1UseGameExit(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_USE_GAME_EXIT);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_USE_GAME_EXIT);
         }
 
         private void OnSdk1PaySuccess(string info)
         {
             // Pay success is posted on the next frame through TimerMono, while pay failure and
             // cancel are sent at once; every pay-success handler here follows this pattern.
-            TimerMono.SendNotiyByNextFrame(CommonGameNotes.SDK_PAY_SUCCESS);
+            TimerMono.SendNotiyByNextFrame(ApplicationNotificationCenter.SDK_COMMON_PAY_SUCCESS);
         }
 
         private void OnSdk1PayFailed(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_PAY_FAILED);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_COMMON_PAY_FAILED);
         }
 
 
@@ -253,14 +253,14 @@ namespace CyviDor
                     GameCommonInfo.ACCOUNT_ID = vo.pid;
                     GameCommonInfo.TOKEN = vo.token;
                     SdkHelperQQ.instance.SetPfkey(nPlatform, pf, pfkey);
-                    ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_LOGIN_SUCCESS, vo);
+                    ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_SUCCESS, vo);
                 }
             }
         }
 
         public void QQOnLoginFailed(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_LOGIN_FAILED, info);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED, info);
         }
 
         /// <summary>
@@ -268,7 +268,7 @@ namespace CyviDor
         /// </summary>
         public void QQLogout()
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.GAME_SDK_LOGOUT);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_OUT);
         }
 
 
@@ -277,7 +277,7 @@ namespace CyviDor
         /// </summary>
         public void QQNeedSelectAccount()
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_NEED_SELECT_ACCOUNT);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_NEED_SELECT_ACCOUNT);
         }
 
         /// <summary>
@@ -285,7 +285,7 @@ namespace CyviDor
         /// </summary>
         public void OnQQNeedLogin()
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_NEED_LOGIN);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_NEED_LOGIN);
         }
 
         public void QQRelationNotify(string sinfo)
@@ -296,7 +296,7 @@ namespace CyviDor
             // The pay info is reported to the server before the success notification is queued.
             SdkHelperQQ.instance.SendPayInfo2Server(false);
 
-            TimerMono.SendNotiyByNextFrame(CommonGameNotes.SDK_PAY_SUCCESS);
+            TimerMono.SendNotiyByNextFrame(ApplicationNotificationCenter.SDK_COMMON_PAY_SUCCESS);
         }
 
         public void OnQQPayCancel()
@@ -304,19 +304,19 @@ namespace CyviDor
             // Cancel, unknown and error results all call FinishPay before notifying, so the
             // helper's pay state is closed on every non-success path.
             SdkHelperQQ.instance.FinishPay();
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_PAY_CANCEL);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_COMMON_PAY_CANCEL);
         }
 
         public void OnQQPayUnknown()
         {
             SdkHelperQQ.instance.FinishPay();
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_PAY_FAILED);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_COMMON_PAY_FAILED);
         }
 
         public void OnQQPayError()
         {
             SdkHelperQQ.instance.FinishPay();
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_PAY_FAILED);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_COMMON_PAY_FAILED);
         }
 
 
@@ -329,7 +329,7 @@ namespace CyviDor
 
         private void Sdk360SwitchAccount(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_SWITCH_ACCOUNT);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_SWITCH_ACCOUNT);
         }
 
         /// <summary>
@@ -374,22 +374,22 @@ namespace CyviDor
                         {
                             if (sOldId.Equals(GameCommonInfo.USER_ID))
                             {
-                                ApplicationFacade.getInstance().SendNotification(CommonGameNotes.RELOGIN_SDK_BACK_SUCCESS, vo);
+                                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COMMON_SDK_RELOGIN_BACK_SUCCESS, vo);
                             }
                             else
                             {
-                                ApplicationFacade.getInstance().SendNotification(CommonGameNotes.RELOGIN_SDK_SUCCESS, vo);
+                                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COMMON_SDK_RELOGIN_SUCCESS, vo);
                             }
                         }
                         else
                         {
-                            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_LOGIN_SUCCESS, vo);
+                            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_SUCCESS, vo);
                         }
                     }
                     catch
                     {
                         // 登陆失败
-                        ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_LOGIN_FAILED);
+                        ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED);
                     }
                 }
             }
@@ -398,12 +398,12 @@ namespace CyviDor
 
         private void OnSdk360LoginFailed(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_LOGIN_FAILED, info);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED, info);
         }
 
         private void OnSdk360LoginCancel(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_LOGIN_FAILED);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED);
         }
 
         /// <summary>
@@ -412,32 +412,32 @@ namespace CyviDor
         /// <param name="info"></param>
         private void OnSdk360QuitGame(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_EXIT_GAME);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_EXIT_GAME);
         }
 
         private void OnSdk360QuitGameCancel(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_EXIT_GAME_CANCEL);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_EXIT_GAME_CANCEL);
         }
 
         private void OnSdk360TokenFailed(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_NEED_LOGIN);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_NEED_LOGIN);
         }
 
         private void OnSdk360PaySuccess(string info)
         {
-            TimerMono.SendNotiyByNextFrame(CommonGameNotes.SDK_PAY_SUCCESS);
+            TimerMono.SendNotiyByNextFrame(ApplicationNotificationCenter.SDK_COMMON_PAY_SUCCESS);
         }
 
         private void OnSdk360PayFailed(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_PAY_FAILED);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_COMMON_PAY_FAILED);
         }
 
         private void OnSdk360PayCancel(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_PAY_CANCEL);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_COMMON_PAY_CANCEL);
         }
 
         /// <summary>
@@ -459,42 +459,42 @@ namespace CyviDor
             {
                 if (sOldId.Equals(GameCommonInfo.USER_ID))
                 {
-                    ApplicationFacade.getInstance().SendNotification(CommonGameNotes.RELOGIN_SDK_BACK_SUCCESS, vo);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COMMON_SDK_RELOGIN_BACK_SUCCESS, vo);
                 }
                 else
                 {
-                    ApplicationFacade.getInstance().SendNotification(CommonGameNotes.RELOGIN_SDK_SUCCESS, vo);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COMMON_SDK_RELOGIN_SUCCESS, vo);
                 }
             }
             else
             {
-                ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_LOGIN_SUCCESS, vo);
+                ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_SUCCESS, vo);
             }
         }
 
         private void OnBaiduLoginCancel(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_LOGIN_FAILED, info);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED, info);
         }
 
         private void OnBaiduLoginFailed(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_LOGIN_FAILED, info);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED, info);
         }
 
         private void OnBaiduNeedLogin(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_NEED_LOGIN);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_NEED_LOGIN);
         }
 
         private void OnBaiduPaySuccess(string info)
         {
-            TimerMono.SendNotiyByNextFrame(CommonGameNotes.SDK_PAY_SUCCESS);
+            TimerMono.SendNotiyByNextFrame(ApplicationNotificationCenter.SDK_COMMON_PAY_SUCCESS);
         }
 
         private void OnBaiduPayFailed(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_PAY_FAILED);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_COMMON_PAY_FAILED);
         }
 
         private void OnBaiduPayOrdering(string info)
@@ -504,12 +504,12 @@ namespace CyviDor
 
         private void OnBaiduPayCancel(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_PAY_CANCEL);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_COMMON_PAY_CANCEL);
         }
 
         private void OnBaiduCanExitGame()
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_EXIT_GAME);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_EXIT_GAME);
         }
 
         #region SDK20131205
@@ -517,7 +517,7 @@ namespace CyviDor
         private void OnDjoyInitComplete()
         {
             Debug.Log("OnDjoyInitComplete");
-            ApplicationFacade.getInstance().SendNotification(CommonGameNotes.SDK_INIT_SUCCESS);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COMMON_SDK_INIT_SUCCESS);
         }
 
         private void OnDjoyLoginSuccess(string info)
@@ -562,7 +562,7 @@ namespace CyviDor
                     FtSdkLoginVo vo = new FtSdkLoginVo();
                     vo.pid = GameCommonInfo.ACCOUNT_ID;
                     vo.username = GameCommonInfo.USER_ID;
-                    ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_LOGIN_SUCCESS, vo);
+                    ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_SUCCESS, vo);
                 }
 
                 // is_adult takes precedence over is_certified. An is_certified value of 1 leaves
@@ -586,38 +586,38 @@ namespace CyviDor
                     }
                 }
 
-                ApplicationFacade.instance.SendNotification(CommonGameNotes.AntiAddictionState, GameCommonInfo.AntiAddictionState);
+                ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.ANTI_ADDICTION_STATE_CHANGE, GameCommonInfo.AntiAddictionState);
             }
         }
 
         private void OnDjoyLoginFailed(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_LOGIN_FAILED, info);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED, info);
         }
 
         private void OnDjoyLoginCancel(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_LOGIN_FAILED, info);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED, info);
         }
 
         private void OnDjoyLogoutSuccess(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.GAME_SDK_LOGOUT);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_OUT);
         }
 
         private void OnDjoyLogoutError(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.GAME_SDK_LOGOUT_FAILED);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_OUT_FAILED);
         }
 
         private void OnDjoyPaySuccess(string info)
         {
-            TimerMono.SendNotiyByNextFrame(CommonGameNotes.SDK_PAY_SUCCESS);
+            TimerMono.SendNotiyByNextFrame(ApplicationNotificationCenter.SDK_COMMON_PAY_SUCCESS);
         }
 
         private void OnDjoyPayFailed(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_PAY_FAILED);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_COMMON_PAY_FAILED);
         }
 
         private void OnDjoyGetUserInfoSuccess(string info)
@@ -631,12 +631,12 @@ namespace CyviDor
 
         private void OnDjoyExitGame(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_EXIT_GAME);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_EXIT_GAME);
         }
 
         private void OnDjoyExitGameCancel(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_EXIT_GAME_CANCEL);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_EXIT_GAME_CANCEL);
         }
         #endregion
 
@@ -693,7 +693,7 @@ namespace CyviDor
                         if ("200" == (string)jResult["resultCode"])
                         {
                             Debug.Log("OPPO Login Success");
-                            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_LOGIN_SUCCESS, vo);
+                            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_SUCCESS, vo);
 
                             // After success, the anti-addiction info is requested and the return
                             // skips the failure notification at the end.
@@ -709,52 +709,52 @@ namespace CyviDor
             }
             // This point is reached on a payload with fewer than two fields, a missing or non-200
             // resultCode, or any exception.
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_LOGIN_FAILED);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED);
         }
 
         public void OnOppoLoginFailed(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_LOGIN_FAILED, info);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED, info);
         }
 
         public void OnOppoGetUserInfo(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_OPPO_GETINFO_SUCCESS, info);         
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_OPPO_GETINFO_SUCCESS, info);         
         }
 
         public void OnOppoGetUserInfoFailed(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_OPPO_GETINFO_FAILED);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_OPPO_GETINFO_FAILED);
         }
 
         public void OnOppoCommitUserInfoSuccess(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_COMMON_COMMIT_INFO_SUCCESS);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_COMMON_COMMIT_INFO_SUCCESS);
         }
 
         public void OnOppoCommitUserInfoFailed(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_COMMON_COMMIT_INFO_FAILED);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_COMMON_COMMIT_INFO_FAILED);
         }
 
         public void OnOppoPaySuccess(string info)
         {
-            TimerMono.SendNotiyByNextFrame(CommonGameNotes.SDK_PAY_SUCCESS);
+            TimerMono.SendNotiyByNextFrame(ApplicationNotificationCenter.SDK_COMMON_PAY_SUCCESS);
         }
 
         public void OnOppoPayFailed(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_PAY_FAILED);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_COMMON_PAY_FAILED);
         }
 
         public void OnOppoPayCancel(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_PAY_CANCEL);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_COMMON_PAY_CANCEL);
         }    
 
         public void OnOppoExitGame(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_EXIT_GAME);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_EXIT_GAME);
         }
 
         #endregion
@@ -802,16 +802,16 @@ namespace CyviDor
                     {
                         if (sOldId.Equals(GameCommonInfo.USER_ID))
                         {
-                            ApplicationFacade.getInstance().SendNotification(CommonGameNotes.RELOGIN_SDK_BACK_SUCCESS, vo);
+                            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COMMON_SDK_RELOGIN_BACK_SUCCESS, vo);
                         }
                         else
                         {
-                            ApplicationFacade.getInstance().SendNotification(CommonGameNotes.RELOGIN_SDK_SUCCESS, vo);
+                            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COMMON_SDK_RELOGIN_SUCCESS, vo);
                         }
                     }
                     else
                     {
-                        ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_LOGIN_SUCCESS, vo);
+                        ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_SUCCESS, vo);
                     }
 
                     // The return skips the SDK_LOGIN_FAILED that follows. That notification covers
@@ -823,32 +823,32 @@ namespace CyviDor
             {
             }
 
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_LOGIN_FAILED);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED);
         }
 
         public void OnCoolpadLoginFailed(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_LOGIN_FAILED);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED);
         }
 
         public void OnCoolpadLoginCancel(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_LOGIN_FAILED);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED);
         }
 
         public void OnCoolpadPaySuccess(string info)
         {
-            TimerMono.SendNotiyByNextFrame(CommonGameNotes.SDK_PAY_SUCCESS);
+            TimerMono.SendNotiyByNextFrame(ApplicationNotificationCenter.SDK_COMMON_PAY_SUCCESS);
         }
 
         public void OnCoolpadPayFailed(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_PAY_FAILED);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_COMMON_PAY_FAILED);
         }
 
         public void OnCoolpadPayCancel(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_PAY_CANCEL);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_COMMON_PAY_CANCEL);
         }
 
         #endregion
@@ -870,41 +870,41 @@ namespace CyviDor
             {
                 if (sOldId.Equals(GameCommonInfo.USER_ID))
                 {
-                    ApplicationFacade.getInstance().SendNotification(CommonGameNotes.RELOGIN_SDK_BACK_SUCCESS, vo);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COMMON_SDK_RELOGIN_BACK_SUCCESS, vo);
                 }
                 else
                 {
-                    ApplicationFacade.getInstance().SendNotification(CommonGameNotes.RELOGIN_SDK_SUCCESS, vo);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COMMON_SDK_RELOGIN_SUCCESS, vo);
                 }
             }
             else
             {
-                ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_LOGIN_SUCCESS, vo);
+                ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_SUCCESS, vo);
             }
         }
 
         public void OnGuoPanLoginFailed(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_LOGIN_FAILED, info);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED, info);
         }
 
 
         public void OnGuoPanPaySuccess(string info)
         {
-            TimerMono.SendNotiyByNextFrame(CommonGameNotes.SDK_PAY_SUCCESS);
+            TimerMono.SendNotiyByNextFrame(ApplicationNotificationCenter.SDK_COMMON_PAY_SUCCESS);
         }
         public void OnGuoPanPayCancel(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_EXIT_GAME_CANCEL);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_EXIT_GAME_CANCEL);
         }
 
         public void OnGuoPanPayFailed(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_PAY_FAILED);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_COMMON_PAY_FAILED);
         }
         public void OnGuoPanExitGame(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_EXIT_GAME);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_EXIT_GAME);
         }
         #endregion
         /// <summary>
@@ -916,29 +916,29 @@ namespace CyviDor
             // The out argument is always assigned, so text that is not a number sets the state to
             // 0 before the notification is sent.
             Int32.TryParse(state, out GameCommonInfo.AntiAddictionState);
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.AntiAddictionState, GameCommonInfo.AntiAddictionState);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.ANTI_ADDICTION_STATE_CHANGE, GameCommonInfo.AntiAddictionState);
         }
 
         public void OnCommonSdkExitGame(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_EXIT_GAME);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_EXIT_GAME);
         }
 
         public void OnCommonSdkExitCancel(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_EXIT_GAME_CANCEL);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_EXIT_GAME_CANCEL);
         }
 
         //成功
         public void OnCommonSdkPaySuccess(string info)
         {
-            TimerMono.SendNotiyByNextFrame(CommonGameNotes.SDK_PAY_SUCCESS);
+            TimerMono.SendNotiyByNextFrame(ApplicationNotificationCenter.SDK_COMMON_PAY_SUCCESS);
         }
 
         //失败
         public void OnCommonSdkPayFailed(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_PAY_FAILED, info);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_COMMON_PAY_FAILED, info);
         }
 
         /// <summary>
@@ -948,7 +948,7 @@ namespace CyviDor
         public void OnCommonSdkInitComplete()
         {
             Debug.Log("OnSdkInitComplete");
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.SDK_INIT_SUCCESS);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_INIT_SUCCESS);
         }
 
         #region 台湾移动手机
@@ -964,13 +964,13 @@ namespace CyviDor
             GameCommonInfo.USER_ID = vo.pid;
             GameCommonInfo.ACCOUNT_ID = vo.pid;
             GameCommonInfo.TOKEN = vo.token;
-            ApplicationFacade.instance.SendNotification( CommonGameNotes.SDK_LOGIN_SUCCESS , vo );
+            ApplicationFacade.instance.SendNotification( ApplicationNotificationCenter.COMMON_SDK_LOGIN_SUCCESS , vo );
         }
         private void OnTwALoginFailed(string info) {
-            ApplicationFacade.instance.SendNotification( CommonGameNotes.SDK_LOGIN_FAILED , info );
+            ApplicationFacade.instance.SendNotification( ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED , info );
         }
         private void OnTwALogout(string info) {
-            ApplicationFacade.instance.SendNotification( CommonGameNotes.GAME_SDK_LOGOUT );
+            ApplicationFacade.instance.SendNotification( ApplicationNotificationCenter.COMMON_SDK_LOGIN_OUT );
         }
         private void OnTwAPaySuccess(string info)
         {
@@ -1002,7 +1002,7 @@ namespace CyviDor
             GameCommonInfo.USER_ID = vo.pid;
             GameCommonInfo.ACCOUNT_ID = vo.pid;
             GameCommonInfo.TOKEN = vo.token;
-            ApplicationFacade.instance.SendNotification( CommonGameNotes.SDK_LOGIN_SUCCESS , vo );
+            ApplicationFacade.instance.SendNotification( ApplicationNotificationCenter.COMMON_SDK_LOGIN_SUCCESS , vo );
         }
 
         /// <summary>
@@ -1010,7 +1010,7 @@ namespace CyviDor
         /// </summary>
         /// <param name="info"></param>
         public void OnTwIosLogout(string info ) {
-            ApplicationFacade.instance.SendNotification( CommonGameNotes.GAME_SDK_LOGOUT );
+            ApplicationFacade.instance.SendNotification( ApplicationNotificationCenter.COMMON_SDK_LOGIN_OUT );
         }
 
         /// <summary>
@@ -1044,7 +1044,7 @@ namespace CyviDor
             // Once connected, the gang info is synced and the player joins the Circle chat room
             // keyed by the current server id.
             RongyunFactory.rongyunHelper.SyncGangInfo();
-            RongyunFactory.rongyunHelper.JoinChatRoom(GameCommonInfo.SERVER_ID, (int)CommonChatroomHelper.ChatRoomType.Circle);
+            RongyunFactory.rongyunHelper.JoinChatRoom(GameCommonInfo.SERVER_ID);
         }
 
         /// <summary>
@@ -1208,7 +1208,7 @@ namespace CyviDor
 
         private void OnNoRecordPermission(string info)
         {
-            ApplicationFacade.instance.SendNotification(CommonGameNotes.NO_RECORD_PERMISSION);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.NO_RECORD_PERMISSION);
         }
         #endregion
     }

@@ -465,5 +465,10 @@ namespace CyviDor
 				this.callbackBehaviorCompleted(this);
 			}
 		}
+	
+		/// <summary>
+		/// The state before the server has set one (m_curState starts at -1): the box is not shown yet.
+		/// </summary>
+		public const int STATE_HIDDEN = -1;
 	}
 }

@@ -243,7 +243,7 @@ namespace CyviDor
 			if (member != null && member.isCaptain) {
 				// 请求服务器开始pk
 				ApplicationFacade.getInstance().SendNotification(
-					MutingNotificationConst.START_PK_DO, 0);
+					ApplicationNotificationCenter.START_PK_DO, 0);
 			}
 		}
 
@@ -467,7 +467,7 @@ namespace CyviDor
 
 			if (obj.Equals("quit")) {
 				if (buttonStyle == PromptDefine.ButtonStyle.Ok) {
-					ApplicationFacade.getInstance().SendNotification(MutingNotificationConst.EXIT_TEAM_DO);
+					ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.EXIT_TEAM_DO);
 					GameFunction.hideMediator("GB_WINDOW_MEDIATOR");
 				}
 			}
@@ -492,7 +492,7 @@ namespace CyviDor
 						string.Empty, "quit", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
 				} else {
 					// 通知组队管理器
-					ApplicationFacade.getInstance().SendNotification(MutingNotificationConst.EXIT_TEAM_DO);
+					ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.EXIT_TEAM_DO);
 					GameFunction.hideMediator("GB_WINDOW_MEDIATOR");
 				}
 			} else if (wrapper.Equals(m_btnCancel)) {
@@ -500,11 +500,11 @@ namespace CyviDor
 				// which buttons and counters to show.
 				m_isMatching = false;
 				setReady();
-				ApplicationFacade.getInstance().SendNotification(MutingNotificationConst.TVT_START_MATCH_DO, false);
+				ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TVT_START_MATCH_DO, false);
 			} else if (wrapper.Equals(m_btnStart)) {
 				m_isMatching = true;
 				setReady();
-				ApplicationFacade.getInstance().SendNotification(MutingNotificationConst.TVT_START_MATCH_DO, true);
+				ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TVT_START_MATCH_DO, true);
 			} else if (wrapper.Equals(m_btnInvite)) {
 				// Invites are blocked during the fight countdown and while matching.
 				if (m_state == STATE_READY)
@@ -514,7 +514,7 @@ namespace CyviDor
 					(LanguageConfig.instance.getCommonString(StaticValue.PVP2673), true, PromptDefine.AudioStyle.Common);
 					return;
 				}
-				ApplicationFacade.getInstance().SendNotification(MutingNotificationConst.OPEN_SIMPLE_FRIEND, FriendSimpleMediator.TEAM);
+				ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_SIMPLE_FRIEND, FriendSimpleMediator.TEAM);
 			} else if (wrapper.Equals(m_btnWorld)) {
 				if (m_state == STATE_READY)
 					return;

@@ -182,7 +182,7 @@ public class UIApplicationController : IApplicationController,
             Debug.Log("generanChatYuYin chatvo");
             // The notice goes to the display queue and the chat message to the chat view, and only
             // when a notice was built.
-            ApplicationFacade.instance.SendNotification(NotiId.ADD_NOTICE_SHOW, chatvo);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.ADD_NOTICE_SHOW, chatvo);
             ApplicationFacade.getInstance().SendNotification("CHAT_2_ClIENT_NOTI", chatvo.m_chatMsg);
 
         }
@@ -234,7 +234,7 @@ public class UIApplicationController : IApplicationController,
 		// The stored -1 is skipped, so nothing is reported before decodeCopySecsAddOn has run once
 		// since the last clear.
 		if(m_secsAddOnMd5!=-1&&m_secsAddOnMd5!=code){
-            ApplicationFacade.instance.SendNotification(NotiId.WG_COPY_TIME);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.WG_COPY_TIME);
 			return true;
 		}
 
@@ -257,7 +257,7 @@ public class UIApplicationController : IApplicationController,
         // code.
         if (m_secsMd5!=-1&&code != m_secsMd5)
         {
-            ApplicationFacade.instance.SendNotification(NotiId.WG_COPY_TIME);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.WG_COPY_TIME);
             return true;
         }
         return false;
@@ -453,7 +453,7 @@ public class UIApplicationController : IApplicationController,
         // that differs from the current one counts as a mismatch.
         if (!decodeStr.Equals(string.Empty) && !decodeStr.Equals(md5Code))
         {
-            ApplicationFacade.instance.SendNotification(NotiId.WG_MONSTER_ATTR);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.WG_MONSTER_ATTR);
             return true;
         }
         return false;
@@ -506,7 +506,7 @@ public class UIApplicationController : IApplicationController,
         // -1 marks "no saved value", so a unit that was never saved is not reported.
         if (preWg!=-1&&curwg != preWg)
         {
-            ApplicationFacade.instance.SendNotification(NotiId.WG_CUR_HP_ATTR);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.WG_CUR_HP_ATTR);
             return true;
         }
         return false;
@@ -540,7 +540,7 @@ public class UIApplicationController : IApplicationController,
         if (preWg != -1 && curwg != preWg)
         {
             // An MP mismatch sends the same notification as an HP mismatch.
-            ApplicationFacade.instance.SendNotification(NotiId.WG_CUR_HP_ATTR);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.WG_CUR_HP_ATTR);
             return true;
         }
         return false;
@@ -579,7 +579,7 @@ public class UIApplicationController : IApplicationController,
         // before saveServerHostAttr has run.
         if (!md5Code.Equals(m_saveAttrDic) && !m_saveAttrDic.Equals(string.Empty))
         {
-            ApplicationFacade.instance.SendNotification(NotiId.WG_HOST_ATTR);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.WG_HOST_ATTR);
             return true;
         }
         return false;
@@ -760,7 +760,7 @@ public class UIApplicationController : IApplicationController,
         int curVip = AppCC.instance.myPlayerController.getRoleData().getVipLevel();
         int limitCount = shopConfig.getLimitCount();
         int curCount = 0;
-        com.bridano.v2.character.AttrKeyValue myItem = ApplicationControllerCenter.instance.itemController.getMgShopItem(MgShopView.TYPE_VIP_ITEM, rechargeid);
+        com.bridano.v2.character.AttrKeyValue myItem = ApplicationControllerCenter.instance.itemController.getMgShopItem((int)com.bridano.v2.shop.kShopType.kShoptType_Diamond, rechargeid);
         if (myItem != null)
         {
             curCount = myItem.value;
@@ -813,7 +813,7 @@ public class UIApplicationController : IApplicationController,
    
     public bool canMgSkillDoSomthingBy(int skillid) 
     {
-        bool canNext = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_MG);
+        bool canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_MgSkill);
         if (!canNext)
         {
             return false;
@@ -1018,7 +1018,7 @@ public class UIApplicationController : IApplicationController,
     }
     public bool canGangHasLeftCanDoCount()
     {
-        bool canNext = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_GANG);
+        bool canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Gang);
         if (!canNext)
         {
             return false;
@@ -1042,7 +1042,7 @@ public class UIApplicationController : IApplicationController,
         }
         if (m_openGangActIDs.Contains(GangActConfigData.XIANSHOU))
         {
-            LimitInfo xianshou = AppCC.instance.myPlayerController.getDayLimitInfo(LimitInfo.GANG_XIANSHOU);
+            LimitInfo xianshou = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_GangCopy1);
             if (xianshou.doneCount < xianshou.totleCount)
             {
                 return true;
@@ -1050,7 +1050,7 @@ public class UIApplicationController : IApplicationController,
         }
         if (m_openGangActIDs.Contains(GangActConfigData.ACT_BOSS))
         {
-            LimitInfo kepuCount = AppCC.instance.myPlayerController.getDayLimitInfo(LimitInfo.GANG_BOSS);
+            LimitInfo kepuCount = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_GangPirateCopyCount);
             if (kepuCount.doneCount < kepuCount.totleCount)
             {
                 return true;
@@ -1067,7 +1067,7 @@ public class UIApplicationController : IApplicationController,
         }
         else if (m_openGangActIDs.Contains(GangActConfigData.DAOCHANG))
         {
-            LimitInfo dashou = AppCC.instance.myPlayerController.getDayLimitInfo(LimitInfo.DO_GONGXIAN);
+            LimitInfo dashou = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_GangDonateTotle);
             // Remaining daily uses are total minus done. Any leftover use lights the badge.
             int daoMax = dashou.totleCount - dashou.doneCount;
             if (daoMax > 0)
@@ -1288,13 +1288,13 @@ public class UIApplicationController : IApplicationController,
                 // when the online cooldown has reached zero.
                 if (index < onlineproto.draw_count)
                 {
-                    result = GetAwardComponent.night_draw ;
+                    result = 2 ;
                 }
                 else if (index == onlineproto.draw_count && curCd == 0)
                 {
-                    result = GetAwardComponent.night_drawing ;
+                    result = 1 ;
                 }
-                if (result == GetAwardComponent.night_drawing)
+                if (result == 1)
                 {
                     return true;
                 }
@@ -1302,7 +1302,7 @@ public class UIApplicationController : IApplicationController,
         }
         else if (config.getId() == ReChargeActConfigData.RE_AWARD_ENERGY)
         {
-            bool isEngeryOpen = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_ENERGY);
+            bool isEngeryOpen = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_SysDeliverEnergy);
             if (!isEngeryOpen)
             {
                 return false;
@@ -1370,7 +1370,7 @@ public class UIApplicationController : IApplicationController,
                
             }
             // Besides the pay-chain mails, any pending 7-day welfare mail also lights the badge.
-            List<com.bridano.v2.mail.ClientMailInfo> welfareMail = AppCC.instance.mailController.getMailListBy(MaiController.MAIL_GET_7DAY);
+            List<com.bridano.v2.mail.ClientMailInfo> welfareMail = AppCC.instance.mailController.getMailListBy((int)com.bridano.v2.mail.kMailType.enmGiftType_KaifuActMailType);
             if (welfareMail.Count > 0)
             {
                 return true;
@@ -1493,11 +1493,11 @@ public class UIApplicationController : IApplicationController,
         LimitInfo nowLimt;
         if (drawType == WeaponDrawConfigData.RAW_TYPE_STONE)
         {
-            nowLimt = AppCC.instance.myPlayerController.getDayLimitInfo(LimitInfo.RAW_FREE);
+            nowLimt = AppCC.instance.myPlayerController.getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_PetGamble1FreeCount);
         }
         else
         {
-            nowLimt = AppCC.instance.myPlayerController.getDayLimitInfo(LimitInfo.RAW_FREE_MAX);
+            nowLimt = AppCC.instance.myPlayerController.getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_PetGamble2FreeCount);
         }
         int left = drawConfig.getFreeCount() - nowLimt.doneCount;
 
@@ -1580,7 +1580,7 @@ public class UIApplicationController : IApplicationController,
     {
         // Each change is broadcast even when the value is the same.
         m_hasNewInvite = hasNew;
-        ApplicationFacade.instance.SendNotification(MediatorConst.CHAT_INVITE_STATE_CHANGE);
+        ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.CHAT_INVITE_STATE_CHANGE);
     }
     public bool getHasNewInvite()
     {
@@ -1748,7 +1748,7 @@ public class UIApplicationController : IApplicationController,
             {
                 // For map-full or team-full messages, the invite flag is raised unless the chat
                 // window is open and its invite badge is already showing.
-                ChatMediator chatMed = ApplicationFacade.getInstance().RetrieveMediator(MediatorConst.CHAT_MEDIATOR) as ChatMediator;
+                ChatMediator chatMed = ApplicationFacade.getInstance().RetrieveMediator(WindowMediatorNameDefine.CHAT_MEDIATOR) as ChatMediator;
                 if (!(chatMed.isWindowVisibled() && chatMed.getChatView().m_btnInvite.m_noticeSP.visible))
                 {
                     setHasNewInvite(true);
@@ -2502,7 +2502,7 @@ public class UIApplicationController : IApplicationController,
     #endregion
     public bool canRoleDoSomeThing()
     {
-        bool canNext = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_ROLE);
+        bool canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Role);
         if (!canNext)
         {
             return false;
@@ -2521,7 +2521,7 @@ public class UIApplicationController : IApplicationController,
 
     public bool getRoleCurCanDoTalant()
     {
-        bool canNext = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_ROLE);
+        bool canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Role);
         if (!canNext)
         {
             return false;
@@ -2595,7 +2595,7 @@ public class UIApplicationController : IApplicationController,
     public bool canRoleTanaltIDUpGrade(int talant)
     {
         
-        bool canNext = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_ROLE);
+        bool canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Role);
         if (!canNext)
         {
             return false;
@@ -2688,7 +2688,7 @@ public class UIApplicationController : IApplicationController,
     }
     public bool canSKillDoSomeThing()
     {
-        bool canNext = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_ROLE);
+        bool canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Role);
         if (!canNext)
         {
             return false;
@@ -2734,7 +2734,7 @@ public class UIApplicationController : IApplicationController,
     //预升级
     public bool canSkilllevelUp()
     {
-        bool sysOpen = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_ROLE);
+        bool sysOpen = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Role);
         if (!sysOpen)
         {
             return false;
@@ -2761,7 +2761,7 @@ public class UIApplicationController : IApplicationController,
     //只显示 预升级
     public bool canSkillLevelUpBy(int slotID)
     {
-        bool sysOpen1 = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_ROLE_SKILL);
+        bool sysOpen1 = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Skill);
         if (!sysOpen1)
         {
             return false;
@@ -2808,7 +2808,7 @@ public class UIApplicationController : IApplicationController,
     //装备胚
     public bool canNPetDoSomeThingBy(string uid)
     {
-        bool favorOpen = AppCC.instance.myPlayerApplicationController().isSysOpen(SystemOpenConfigData.SYS_BOUTIQUE);
+        bool favorOpen = AppCC.instance.myPlayerApplicationController().isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_NPet);
         if (!favorOpen)
         {
             return false;
@@ -2884,7 +2884,7 @@ public class UIApplicationController : IApplicationController,
     //--------
     public bool canNPetEnhance()
     {
-        bool canNext = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_BOUTIQUE);
+        bool canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_NPet);
         if (!canNext)
         {
             return false;
@@ -3134,7 +3134,7 @@ public class UIApplicationController : IApplicationController,
     public bool canNPetEnhanceBy(string uid)
     {
 
-        bool canNext = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_BOUTIQUE);
+        bool canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_NPet);
         if (!canNext)
         {
             return false;
@@ -3170,7 +3170,7 @@ public class UIApplicationController : IApplicationController,
         RoleData roleData = AppCC.instance.myPlayerController.getRoleData();
         List<com.bridano.v2.item.ClientItem> totleBagNpetList = AppCC.instance.itemController.getPetSortList(2);
         int maxCount = ConfigDataManagerCenter.getConstConfig(ConstConfigData.PET_CIRCLE).getFirstIntValue();
-        int perCircle = ConsumeUtility.getMyCountBy(ConsumeUtility.TYPE_WJ_DIAMOND, string.Empty) ;
+        int perCircle = ConsumeUtility.getMyCountBy((int)com.bridano.v2.enm.kValueType.enmValueType_Coin, string.Empty) ;
         bool hasReachModNextLevel = false;
         // Walks the bag from the end, skipping equipped and simple pets, and adds feed exp until
         // the gap to the next level is covered. With a gap of 500, two items of 200 give 400, and
@@ -3221,7 +3221,7 @@ public class UIApplicationController : IApplicationController,
     }
     public bool canNPetRankUp(bool ignoreCoin = false)
     {
-        bool canNext = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_BOUTIQUE);
+        bool canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_NPet);
         if (!canNext)
         {
             return false;
@@ -3244,12 +3244,12 @@ public class UIApplicationController : IApplicationController,
     }
     public bool canNPetRankUpBy(string uid, bool ignoreCoin = false)
     {
-        bool sysOpen = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_BOUTIQUE);
+        bool sysOpen = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_NPet);
         if (!sysOpen)
         {
             return false;
         }
-        bool optOpen = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_NPET_OPT);
+        bool optOpen = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_NPetRank);
         if (!optOpen)
         {
             return false;
@@ -3343,7 +3343,7 @@ public class UIApplicationController : IApplicationController,
     //e.  npet
     public bool canStoneDoSomeThing()
     {
-        bool canNext = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_JUEYING);
+        bool canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Stone);
         if (!canNext)
         {
             return false;
@@ -3508,7 +3508,7 @@ public class UIApplicationController : IApplicationController,
     //e.  npet
     public bool isLingShouBetterOrCanEquipStone()
     {
-        bool open = AppCC.instance.myPlayerApplicationController().isSysOpen(SystemOpenConfigData.SYS_LINGSHOU);
+        bool open = AppCC.instance.myPlayerApplicationController().isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_LingShou);
         if (!open)
         {
             return false;
@@ -3534,7 +3534,7 @@ public class UIApplicationController : IApplicationController,
     }
     public bool isAvatarBetterOrCanEquipStone()
     {
-        bool open = AppCC.instance.myPlayerApplicationController().isSysOpen(SystemOpenConfigData.SYS_CLOTH_STONE);
+        bool open = AppCC.instance.myPlayerApplicationController().isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_AvatarStone);
 
         if (!open)
         {
@@ -3590,7 +3590,7 @@ public class UIApplicationController : IApplicationController,
     }
     public bool isWeaponBetterOrCanEquipStone()
     {
-        bool open = AppCC.instance.myPlayerApplicationController().isSysOpen(SystemOpenConfigData.SYS_WEAPON_STONE);
+        bool open = AppCC.instance.myPlayerApplicationController().isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_StoneWeapon);
         if (!open)
         {
             return false;
@@ -3624,7 +3624,7 @@ public class UIApplicationController : IApplicationController,
         {
             m_weaponStoneList.Clear();
         }
-        bool open = AppCC.instance.myPlayerApplicationController().isSysOpen(SystemOpenConfigData.SYS_WEAPON_STONE);
+        bool open = AppCC.instance.myPlayerApplicationController().isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_StoneWeapon);
         if (!open)
         {
             return false;
@@ -3764,7 +3764,7 @@ public class UIApplicationController : IApplicationController,
     //5 lingshou
     public bool canShouHasBetterStoneOrCanEquipStoneBy(int uid)
     {
-        bool open = AppCC.instance.myPlayerApplicationController().isSysOpen(SystemOpenConfigData.SYS_LINGSHOU);
+        bool open = AppCC.instance.myPlayerApplicationController().isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_LingShou);
         if (!open)
         {
             return false;
@@ -3788,7 +3788,7 @@ public class UIApplicationController : IApplicationController,
     }
     public bool canShouHasBetterStoneOrCanEquipStone(int uid, int slot)
     {
-        bool open = AppCC.instance.myPlayerApplicationController().isSysOpen(SystemOpenConfigData.SYS_LINGSHOU);
+        bool open = AppCC.instance.myPlayerApplicationController().isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_LingShou);
         if (!open)
         {
             return false;
@@ -4213,7 +4213,7 @@ public class UIApplicationController : IApplicationController,
     }
     public bool canPetRankUpBy(int equipType, bool ignoreCoin = false)
     {
-        bool isOpen = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_EQUIP);
+        bool isOpen = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Equip);
         if (!isOpen)
         {
             return false;
@@ -4242,7 +4242,7 @@ public class UIApplicationController : IApplicationController,
                 {
                     
                     int curCount = ConsumeUtility.getMyCountBy(vo.m_key, string.Empty);
-                    if (vo.m_key == ConsumeUtility.TYPE_WJ_DIAMOND)
+                    if (vo.m_key == (int)com.bridano.v2.enm.kValueType.enmValueType_Coin)
                     {
                         continue;
                     }
@@ -4262,12 +4262,12 @@ public class UIApplicationController : IApplicationController,
     //2 petFoster
     public bool canPetBeFeed()
     {
-        bool isOpen = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_EQUIP);
+        bool isOpen = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Equip);
         if (!isOpen)
         {
             return false;
         }
-        LimitInfo curLimit = AppCC.instance.myPlayerApplicationController().getDayLimitInfo(LimitInfo.JIUDIAN);
+        LimitInfo curLimit = AppCC.instance.myPlayerApplicationController().getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_WineBuyCount);
         int totle = curLimit.totleCount;
         int done = curLimit.doneCount;
         if (done >= totle)
@@ -4306,12 +4306,12 @@ public class UIApplicationController : IApplicationController,
     //1 weapon
     public bool canWeaponDoSomeThing()
     {
-        bool canNext = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_QIJIAN);
+        bool canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_WeaponEnter);
         if (!canNext)
         {
             return false;
         }
-        canNext = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_WEAPON);
+        canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Weapon);
         if (!canNext)
         {
             return false;
@@ -4337,12 +4337,12 @@ public class UIApplicationController : IApplicationController,
     //weapon advanced
     public bool canWeaponRankUp()
     {
-        bool canNext = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_QIJIAN);
+        bool canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_WeaponEnter);
         if (!canNext)
         {
             return false;
         }
-        canNext = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_WEAPON);
+        canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Weapon);
         if (!canNext)
         {
             return false;
@@ -4370,7 +4370,7 @@ public class UIApplicationController : IApplicationController,
     //weapon attr [index] rank up
     public bool canWeaponAttrRankUp(int attrIndex)
     {
-        bool canNext = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_WEAPON);
+        bool canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Weapon);
         if (!canNext)
         {
             return false;
@@ -4443,12 +4443,12 @@ public class UIApplicationController : IApplicationController,
     //weapon levelup
     public bool canWeaponLevelUp()
     {
-        bool canNext = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_QIJIAN);
+        bool canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_WeaponEnter);
         if (!canNext)
         {
             return false;
         }
-        canNext = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_WEAPON);
+        canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Weapon);
         if (!canNext)
         {
             return false;
@@ -4518,7 +4518,7 @@ public class UIApplicationController : IApplicationController,
     }
     public bool hasNewHighWeapon()
     {
-        bool canNext = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_QIJIAN);
+        bool canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_WeaponEnter);
         if (!canNext)
         {
             return false;
@@ -4682,7 +4682,7 @@ public class UIApplicationController : IApplicationController,
     public bool canWeaponCompose()
     {
 
-        bool canNext = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_COMPOSE);
+        bool canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Compose);
         if (!canNext)
         {
             return false;
@@ -4708,7 +4708,7 @@ public class UIApplicationController : IApplicationController,
     }
     public bool canWeaponComposeBy(int weaponID)
     {
-        bool canNext = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_COMPOSE);
+        bool canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Compose);
         if (!canNext)
         {
             return false;
@@ -4768,7 +4768,7 @@ public class UIApplicationController : IApplicationController,
     
     public bool canCompose()
     {
-        bool canNext = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_COMPOSE);
+        bool canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Compose);
         if (!canNext)
         {
             return false;
@@ -4797,7 +4797,7 @@ public class UIApplicationController : IApplicationController,
     }
     public bool canFoodCompose()
     {
-        bool canNext = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_COMPOSE);
+        bool canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Compose);
         if (!canNext)
         {
             return false;
@@ -4819,7 +4819,7 @@ public class UIApplicationController : IApplicationController,
 
     public bool canFoodComposeBy(int itemid)
     {
-        bool canNext = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_COMPOSE);
+        bool canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Compose);
         if (!canNext)
         {
             return false;
@@ -4836,7 +4836,7 @@ public class UIApplicationController : IApplicationController,
     public bool canStoneCompose()
     {
 
-        bool canNext = AppCC.instance.myPlayerController.isSysOpen(SystemOpenConfigData.SYS_COMPOSE);
+        bool canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Compose);
         if (!canNext)
         {
             return false;
@@ -4915,7 +4915,7 @@ public class UIApplicationController : IApplicationController,
             {
                 selfValue = vo.m_value;
             }
-            else if (vo.m_key == ConsumeUtility.TYPE_WJ_DIAMOND)
+            else if (vo.m_key == (int)com.bridano.v2.enm.kValueType.enmValueType_Coin)
             {
                 moneyValue = vo.m_value;
             }
@@ -4924,7 +4924,7 @@ public class UIApplicationController : IApplicationController,
         // The stone already in the socket counts toward its own combine cost, hence the +1. If two
         // are needed, one in the bag is enough.
         int hasSelf = ConsumeUtility.getMyCountBy(cllt, string.Empty) + 1;
-        int hasMoney = ConsumeUtility.getMyCountBy(ConsumeUtility.TYPE_WJ_DIAMOND, string.Empty);
+        int hasMoney = ConsumeUtility.getMyCountBy((int)com.bridano.v2.enm.kValueType.enmValueType_Coin, string.Empty);
         if (hasSelf >= selfValue && hasMoney >= moneyValue)
         {
             return true;
@@ -4959,7 +4959,7 @@ public class UIApplicationController : IApplicationController,
     //星座副本
     public bool canWipeCurOpenCopy()
     {
-        CopyDetailsMediator med = ApplicationFacade.getInstance().RetrieveMediator(MediatorConst.COPY_DETAILS_MEDIATOR) as CopyDetailsMediator;
+        CopyDetailsMediator med = ApplicationFacade.getInstance().RetrieveMediator(WindowMediatorNameDefine.COPY_DETAILS_MEDIATOR) as CopyDetailsMediator;
         if (!med.isWindowVisibled())
         {
             return false;
@@ -5719,7 +5719,7 @@ public class UIApplicationController : IApplicationController,
 	}
 	public void openWindowHelp(string key)
 	{
-		ApplicationFacade.getInstance().SendNotification(NotiConst.OPEN_WINDOW_HELP,key);
+		ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_WINDOW_HELP,key);
 	}
 	public void executeCMD(string cmd, object value){
         if (cmd.Equals("trigger"))

@@ -74,7 +74,7 @@ namespace CyviDor
             com.bridano.v2.gang.MessageChangePostionRequest data = new com.bridano.v2.gang.MessageChangePostionRequest();
             data.char_id = m_curCharid;
             data.job = jobtype;
-            ApplicationFacade.getInstance().SendNotification(NotificationName.CHANGE_CABIN_ROLE_DO, data);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.CHANGE_CABIN_ROLE_DO, data);
             // All pop-ups are closed once the request is sent, so the picker is never left open
             // after a choice.
             ApplicationControllerCenter.getInstance().popUpController.hideAllPopUp();

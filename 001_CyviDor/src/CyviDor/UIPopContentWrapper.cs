@@ -338,7 +338,7 @@ namespace CyviDor
                     GetCharVO vo = new GetCharVO();
                     vo.charId = charid;
                     vo.zoneId = AppCC.instance.myPlayerController.getMyZoneId();
-                    ApplicationFacade.getInstance().SendNotification(NotificationName.GET_CHAR_PUBLIC_INFO_DO, vo);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GET_CHAR_PUBLIC_INFO_DO, vo);
                 }
             }
             else if (curType == PopUpTypeDefine.TYPE_GANG_MEMEBER)

@@ -49,14 +49,14 @@ namespace CyviDor
 				if (m_battleMode)
 				{
 					m_player.getFighter().setFightPlayerEventListener(this);
-					m_player.getRoleData().setType((int)RoleConfigEnums.RoleType.FIGHT_PLAYER);
+					m_player.getRoleData().setType((int)RoleData.RoleType.TYPE_PLAYER);
 					m_player.asDummy(false);
 					m_player.setInCopy();
 				}
 				else
 				{
 					m_player.getFighter().setFightPlayerEventListener(null);
-					m_player.getRoleData().setType((int)RoleConfigEnums.RoleType.CITY);
+					m_player.getRoleData().setType((int)RoleData.RoleType.TYPE_DUMMY);
 					m_player.setInCity();
 					m_player.asDummy(true);
 				}
@@ -222,14 +222,14 @@ namespace CyviDor
 				if (m_battleMode)
 				{
 					m_player.getFighter().setFightPlayerEventListener(this);
-					m_player.getRoleData().setType((int)RoleConfigEnums.RoleType.FIGHT_PLAYER);
+					m_player.getRoleData().setType((int)RoleData.RoleType.TYPE_PLAYER);
 					m_player.asDummy(false);
 					m_player.setInCopy();
 				}
 				else
 				{
 					m_player.getFighter().setFightPlayerEventListener(null);
-					m_player.getRoleData().setType((int)RoleConfigEnums.RoleType.CITY);
+					m_player.getRoleData().setType((int)RoleData.RoleType.TYPE_DUMMY);
 					m_player.setInCity();
 					m_player.asDummy(true);
 				}

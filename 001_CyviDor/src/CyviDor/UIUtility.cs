@@ -75,8 +75,8 @@ namespace CyviDor
         {
             if (spt == null) return;
             // Any state other than good or general, including unknown values, shows the red icon.
-            if (state == (int) defEUINetState.EGood)   spt.spriteName = "wifi_green";
-            else if (state == (int)defEUINetState.EGeneral) spt.spriteName = "wifi_yellow";
+            if (state == (int)RelayServerAppDefine.NetworkState.Good)   spt.spriteName = "wifi_green";
+            else if (state == (int)RelayServerAppDefine.NetworkState.Normal) spt.spriteName = "wifi_yellow";
             else spt.spriteName = "wifi_red";
         }
 
@@ -461,7 +461,7 @@ namespace CyviDor
 					ItemConfigData itemConfigData = ConfigDataManagerCenter.getItemConfig(key);
 					if(itemConfigData != null)
 					{
-						if(itemConfigData.getFuncType() == (int)ItemFuncType.ENUM_FUNC_SEAL)
+						if(itemConfigData.getFuncType() == (int)ItemConfigData.FUN_TYPE_PET)
 						{
 							resourcePath = ResourcePath.NPET_ICON_ATLAS;
 						}

@@ -23,20 +23,20 @@ namespace CyviDor
 		
 		protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
 		{
-			listInnerNotifies.Add(NotificationDefine.STARTUP_UPDATE_BEGIN);
-			listInnerNotifies.Add(NotificationDefine.GAME_UPDATE_FINISH);
-			listInnerNotifies.Add(NotificationDefine.RESOURCE_UPDATE_BEGIN);
-			listInnerNotifies.Add(NotificationDefine.RESOURCE_UPDATE_TRY);
+			listInnerNotifies.Add(ApplicationNotificationCenter.STARTUP_UPDATE_BEGIN);
+			listInnerNotifies.Add(ApplicationNotificationCenter.GAME_UPDATE_FINISH);
+			listInnerNotifies.Add(ApplicationNotificationCenter.RESOURCE_UPDATE_BEGIN);
+			listInnerNotifies.Add(ApplicationNotificationCenter.RESOURCE_UPDATE_TRY);
 			listInnerNotifies.Add("Resource_pack_download_do");
-			listInnerNotifies.Add(NotificationDefine.RESOURCE_UPDATE_TRY_BY_ENTER_SCENE);
-			listInnerNotifies.Add(NotificationDefine.RESOURCE_UPDATE_TRY_BY_ENTER_COPY);
-			listInnerNotifies.Add(NotificationDefine.FT_INIT_SDK_SUCCESS);
-			listInnerNotifies.Add(NotificationDefine.FT_INIT_SDK_FAILED);
-            listInnerNotifies.Add(NotificationDefine.XMLCONFIG_DOWNLOAD_END);
-            listInnerNotifies.Add(NotificationDefine.RESET_GAME_NOTI);
-			listInnerNotifies.Add(NotificationDefine.GAME_UNZIP_LOCALDATA_END);
-            listInnerNotifies.Add(NotificationDefine.ON_UPDATE_RESOURE_COMPLETE);
-            listInnerNotifies.Add(NotificationDefine.Resource_pack_downloadEnd);
+			listInnerNotifies.Add(ApplicationNotificationCenter.RESOURCE_UPDATE_TRY_BY_ENTER_SCENE);
+			listInnerNotifies.Add(ApplicationNotificationCenter.RESOURCE_UPDATE_TRY_BY_ENTER_COPY);
+			listInnerNotifies.Add(ApplicationNotificationCenter.FT_INIT_SDK_SUCCESS);
+			listInnerNotifies.Add(ApplicationNotificationCenter.FT_INIT_SDK_FAILED);
+            listInnerNotifies.Add(ApplicationNotificationCenter.XMLCONFIG_DOWNLOAD_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.RESET_GAME_NOTI);
+			listInnerNotifies.Add(ApplicationNotificationCenter.GAME_UNZIP_LOCALDATA_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ON_UPDATE_RESOURE_COMPLETE);
+            listInnerNotifies.Add(ApplicationNotificationCenter.RESOURCE_PACK_DOWNLOAD_END);
             listInnerNotifies.Add("COMMON_SDK_OPEN_APP_MARKET_DO");
 		}
 		
@@ -44,7 +44,7 @@ namespace CyviDor
 		{
 			#region local notification
 
-			if (notification.Name.Equals(NotificationDefine.STARTUP_UPDATE_BEGIN))
+			if (notification.Name.Equals(ApplicationNotificationCenter.STARTUP_UPDATE_BEGIN))
 			{
 				// With the updater off, the view is still created because later steps write
 				// progress to it. The chain then goes straight to completion without polling.
@@ -64,11 +64,11 @@ namespace CyviDor
 				}
 				listen();
 			}
-			else if (notification.Name.Equals(NotificationDefine.GAME_UPDATE_FINISH))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.GAME_UPDATE_FINISH))
 			{
 				startupUpdateComplete();
 			}
-            else if (notification.Name.Equals(NotificationDefine.RESOURCE_UPDATE_BEGIN))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.RESOURCE_UPDATE_BEGIN))
             {
                 // After a pack has finished downloading, any further begin or try requests are
                 // ignored for the rest of the process, because the flag is static.
@@ -81,7 +81,7 @@ namespace CyviDor
 
                 beginResourceUpdate();
             }
-            else if (notification.Name.Equals(NotificationDefine.RESOURCE_UPDATE_TRY))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.RESOURCE_UPDATE_TRY))
             {
                 if (m_resourceLoadComplete)
                 {
@@ -102,34 +102,34 @@ namespace CyviDor
 			}
             else if (notification.Name.Equals("Resource_pack_download_do"))
             {
-                sendNotification(NotificationDefine.RESOURCE_UPDATE_TRY);
+                sendNotification(ApplicationNotificationCenter.RESOURCE_UPDATE_TRY);
             }
-			else if (notification.Name.Equals(NotificationDefine.RESOURCE_UPDATE_TRY_BY_ENTER_SCENE))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.RESOURCE_UPDATE_TRY_BY_ENTER_SCENE))
 			{
-				sendNotification(NotificationDefine.RESOURCE_UPDATE_TRY);
+				sendNotification(ApplicationNotificationCenter.RESOURCE_UPDATE_TRY);
 			}
-			else if (notification.Name.Equals(NotificationDefine.RESOURCE_UPDATE_TRY_BY_ENTER_COPY))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.RESOURCE_UPDATE_TRY_BY_ENTER_COPY))
 			{
-				sendNotification(NotificationDefine.RESOURCE_UPDATE_TRY);
+				sendNotification(ApplicationNotificationCenter.RESOURCE_UPDATE_TRY);
             }
-            else if (notification.Name.Equals(NotificationDefine.XMLCONFIG_DOWNLOAD_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.XMLCONFIG_DOWNLOAD_END))
             {
                 ConfigDataManagerCenter.getInstance().clear();
                 GameFunction.clear();
             }
-            else if(notification.Name.Equals(NotificationDefine.ON_UPDATE_RESOURE_COMPLETE))
+            else if(notification.Name.Equals(ApplicationNotificationCenter.ON_UPDATE_RESOURE_COMPLETE))
             {
                 useItem();
             }
-			else if (notification.Name.Equals(NotificationDefine.RESET_GAME_NOTI))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.RESET_GAME_NOTI))
 			{
 				endResourceUpdate();
 			}
-			else if (notification.Name.Equals(NotificationDefine.GAME_UNZIP_LOCALDATA_END))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.GAME_UNZIP_LOCALDATA_END))
 			{
 				finishUnzipInstallData();
 			}
-			else if (notification.Name.Equals(NotificationDefine.Resource_pack_downloadEnd))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.RESOURCE_PACK_DOWNLOAD_END))
 			{
                 // The in-game pack reloads the same common bundle under a different asset name.
                 // onLoadAssetComplete uses that name to tell the pack completion apart from the
@@ -147,7 +147,7 @@ namespace CyviDor
 
         private void useItem()
         {
-            int item = ConfigDataManagerCenter.getConstConfig((int)ConstDefine.Item_Btn_Use3).getFirstIntValue();
+            int item = ConfigDataManagerCenter.getConstConfig(ConstConfigData.UPDATE_AWARD_ITEM).getFirstIntValue();
             ItemConfigData itemConfigData = ConfigDataManagerCenter.getItemConfig(item);
             List<com.bridano.v2.item.ClientItem> list = AppCC.instance.itemController.getItemListBy((com.bridano.v2.item.kPackageType)itemConfigData.getPackType(), item);
             // Nothing is used when the player holds none of the item. When several stacks are
@@ -156,7 +156,7 @@ namespace CyviDor
             {
                 com.bridano.v2.item.ClientItem ci = list[0];
 
-                ApplicationFacade.instance.SendNotification(NotificationDefine.USE_ITEM_DO, ci);
+                ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.USE_ITEM_DO, ci);
             }
         }
 
@@ -459,8 +459,8 @@ namespace CyviDor
 
 			// The chapter background textures are released once startup finishes, because the
 			// startup view no longer needs them.
-			updater.GetInstance().DisposeDynamicTextureByType((int)ActUpdateType.UPDATE_TYPE_ACT_CHAPTER);
-            sendNotification(NotificationDefine.STARTUP_UPDATE_COMPLETE);
+			updater.GetInstance().DisposeDynamicTextureByType(updater.DYNAMIC_IMAGE_TYPE_UPDATE);
+            sendNotification(ApplicationNotificationCenter.STARTUP_UPDATE_COMPLETE);
 		}
 
         public static float updateBgChangeInterval = 0;
@@ -647,10 +647,10 @@ namespace CyviDor
 			m_resourceLoadComplete = true;
 			
 			hideResourceUpdateView();
-            sendNotification(NotificationDefine.ON_UPDATE_RESOURE_COMPLETE);
+            sendNotification(ApplicationNotificationCenter.ON_UPDATE_RESOURE_COMPLETE);
             if (!NewSmallMapMediator.judgeFirstPop())
             {
-                sendNotification(NotificationDefine.GUIDE_TRIGGER_TYPE_FIRST_ENTER_SCENE_1);
+                sendNotification(ApplicationNotificationCenter.GUIDE_TRIGGER_TYPE_FIRST_ENTER_SCENE_1);
             }
 		}
 
@@ -686,7 +686,7 @@ namespace CyviDor
 
 			UIRootWrapper.instance.showStaticUI(m_resourceView.gameObject, 0, 0);
 
-            ApplicationFacade.getInstance().SendNotification(NotificationDefine.HIDE_CONTROLPANEL);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.HIDE_CONTROLPANEL);
 		}
 
 		protected void hideResourceUpdateView()
@@ -710,7 +710,7 @@ namespace CyviDor
 			// it stays hidden after the pack view closes.
 			if(ApplicationControllerCenter.getInstance().windowApplicationController().isControlCanShow())
 			{
-				ApplicationFacade.getInstance().SendNotification(NotificationDefine.SHOW_CONTROLPANEL);
+				ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.SHOW_CONTROLPANEL);
 			}
 		}
 
@@ -806,7 +806,7 @@ namespace CyviDor
                     // so a second tap cannot send RESOURCE_UPDATE_BEGIN again.
                     m_resourceView.m_btnUpdate.removeListener(this);
                     m_resourceView.m_btnUpdate.hide();
-                    sendNotification(NotificationDefine.RESOURCE_UPDATE_BEGIN);
+                    sendNotification(ApplicationNotificationCenter.RESOURCE_UPDATE_BEGIN);
                 }
 
 			}

@@ -86,7 +86,7 @@ namespace CyviDor
 			int level = roleData.getLevel();
 			// The required values come from the compute table row keyed by the role's current
 			// level. A level with no row stops here with everything still cleared.
-			JianCeComputeConfigData data = ConfigDataManagerCenter.getInstance().getData((int)Table.TABLE_JIANCE_COMPUTE_DATA,level) as JianCeComputeConfigData;
+			JianCeComputeConfigData data = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.JIANCE_COMPUTE,level) as JianCeComputeConfigData;
 			if(data == null)
 			{
 				// score stays 0 even though the system has its own score, because the labels need
@@ -110,8 +110,8 @@ namespace CyviDor
 				int neededRankID = data.getRoleRank();
 				// Both rank rows are looked up with no null check. A rank id missing from the
 				// table throws on the next lines.
-				RoleRankConfigData nowRankData = ConfigDataManagerCenter.getInstance().getData((int)Table.TABLE_ROLE_RANK,nowRankID) as RoleRankConfigData;
-				RoleRankConfigData neededRankData = ConfigDataManagerCenter.getInstance().getData((int)Table.TABLE_ROLE_RANK,neededRankID) as RoleRankConfigData;
+				RoleRankConfigData nowRankData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ROLE_RANK,nowRankID) as RoleRankConfigData;
+				RoleRankConfigData neededRankData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ROLE_RANK,neededRankID) as RoleRankConfigData;
 				
 				// Rank and inner level are stored one-based and shown zero-based, so a row with
 				// rank 3 and inner level 1 is shown as 2 and 0.
@@ -133,7 +133,7 @@ namespace CyviDor
 				int neededSkillLevel = data.getSkillLvRequire();
 				string lowSkillStr = string.Empty;
 				bool hasLowerSkill = false;
-				Dictionary<int,BaseConfigData> dic = ConfigDataManagerCenter.getInstance().getDataArray((int)Table.TABLE_SKILL );
+				Dictionary<int,BaseConfigData> dic = ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigDataType.CONFIG_DATA_SKILL );
 				// The foreach casts every skill row to CharSkillConfigData, so every row in the
 				// skill table must be that type or the loop throws.
 				foreach(CharSkillConfigData skilldata in dic.Values)
@@ -178,10 +178,10 @@ namespace CyviDor
 				}
 				// cfg is not checked for null, so the equipped weapon's id must be in the weapon
 				// table.
-				WeaponConfigData cfg = ConfigDataManagerCenter.getInstance().getData((int)Table.TABLE_WEAPON,weapon.weaponid) as WeaponConfigData;
+				WeaponConfigData cfg = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.WEAPON,weapon.weaponid) as WeaponConfigData;
 				string nowQualityName = QualityDefine.getColorChineseNameHtml(cfg.getQuality());
 				// The target quality shown is always purple, whatever the compute row says.
-				string neededQualityName = QualityDefine.getColorChineseNameHtml((int)QualityDefine.kColorType.PURPLE);
+				string neededQualityName = QualityDefine.getColorChineseNameHtml(QualityDefine.QUALITY_4);
 				label1 = LanguageConfig.instance.getCommonString(895, new object[]{nowQualityName});
 				label2 = LanguageConfig.instance.getCommonString(896, new object[]{neededQualityName});
 			}
@@ -215,7 +215,7 @@ namespace CyviDor
 				string lowEquipStr = string.Empty;
 				bool hasLowerEquip = false;
 				
-				Dictionary<int,BaseConfigData> equipdic = ConfigDataManagerCenter.getInstance().getDataArray((int)Table.TABLE_EQUIP);
+				Dictionary<int,BaseConfigData> equipdic = ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigDataType.EQUIP);
 				foreach(EquipConfigData configdata in equipdic.Values)
 				{
 					// The equip row id is cast straight to kEquipType to find the worn piece.
@@ -252,7 +252,7 @@ namespace CyviDor
 				string lowEquipStr = string.Empty;
 				bool hasLowerEquip = false;
 				
-				Dictionary<int,BaseConfigData> equipdic = ConfigDataManagerCenter.getInstance().getDataArray((int)Table.TABLE_EQUIP);
+				Dictionary<int,BaseConfigData> equipdic = ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigDataType.EQUIP);
 				foreach(EquipConfigData configdata in equipdic.Values)
 				{
 					ClientEquip clientequip = AppCC.instance.itemController.getEquip((kEquipType)configdata.getId());
@@ -302,19 +302,19 @@ namespace CyviDor
 			}
 			else if (config.getSysID() == (int)kActSystem.HOME )
 			{
-				score = AppCC.instance.uiController.getAvatarScore((int)AvatarType.AvatarHome);
+				score = AppCC.instance.uiController.getAvatarScore((int)global::com.bridano.v2.character.kAvatarType.enmAvatar_Suit);
 				int needAvatarHomeScore = data.getAvatar();
 				// "nowScore" is the number of owned home avatars, not a score. The label shows a
 				// count next to the needed value.
-				int nowScore = AppCC.instance.itemController.getAvatarListBy((int)AvatarType.AvatarHome).Count;
+				int nowScore = AppCC.instance.itemController.getAvatarListBy((int)global::com.bridano.v2.character.kAvatarType.enmAvatar_Suit).Count;
 				label1 = LanguageConfig.instance.getCommonString(906, new object[]{needAvatarHomeScore});
 				label2 = LanguageConfig.instance.getCommonString(907, new object[]{nowScore});
 			}
 			else if (config.getSysID() == (int)kActSystem.AVATAR_BOAT)
 			{
-				score = AppCC.instance.uiController.getAvatarScore((int)AvatarType.AvatarBoat);
+				score = AppCC.instance.uiController.getAvatarScore((int)global::com.bridano.v2.character.kAvatarType.enmAvatar_Boat);
 				int needAvatarBoatScore = data.getBoat();
-				int nowScore = AppCC.instance.itemController.getAvatarListBy((int)AvatarType.AvatarBoat).Count;
+				int nowScore = AppCC.instance.itemController.getAvatarListBy((int)global::com.bridano.v2.character.kAvatarType.enmAvatar_Boat).Count;
 				// The text ids are in the opposite order to the home branch: label1 shows the
 				// count now and label2 the need.
 				label1 = LanguageConfig.instance.getCommonString(909, new object[]{nowScore});
@@ -322,17 +322,17 @@ namespace CyviDor
 			}
 			else if (config.getSysID() == (int)kActSystem.AVATAR_VEHICLE)
 			{
-				score = AppCC.instance.uiController.getAvatarScore((int)AvatarType.AvatarVehicle);
+				score = AppCC.instance.uiController.getAvatarScore((int)global::com.bridano.v2.character.kAvatarType.enmAvatar_Car);
 				int needAvatarVehicleScore = data.getCar();
-				int nowScore = AppCC.instance.itemController.getAvatarListBy((int)AvatarType.AvatarVehicle).Count;
+				int nowScore = AppCC.instance.itemController.getAvatarListBy((int)global::com.bridano.v2.character.kAvatarType.enmAvatar_Car).Count;
 				label1 = LanguageConfig.instance.getCommonString(911, new object[]{nowScore});
 				label2 = LanguageConfig.instance.getCommonString(910, new object[]{needAvatarVehicleScore});
 			}
 			else if (config.getSysID() == (int)kActSystem.AVATAR_FLIGHT)
 			{
-				score = AppCC.instance.uiController.getAvatarScore((int)AvatarType.AvatarFlight);
+				score = AppCC.instance.uiController.getAvatarScore((int)global::com.bridano.v2.character.kAvatarType.enmAvatar_Fly);
 				int needAvatarFlyScore = data.getFly();
-				int nowScore = AppCC.instance.itemController.getAvatarListBy((int)AvatarType.AvatarFlight).Count;				
+				int nowScore = AppCC.instance.itemController.getAvatarListBy((int)global::com.bridano.v2.character.kAvatarType.enmAvatar_Fly).Count;				
 				label1 = LanguageConfig.instance.getCommonString(913, new object[]{nowScore});
 				label2 = LanguageConfig.instance.getCommonString(912, new object[]{needAvatarFlyScore});
 			}
@@ -614,7 +614,7 @@ namespace CyviDor
             int viplv = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getVipLevel();
             int level = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getLevel();
             VipConfigData vipcfg = ConfigDataManagerCenter.getInstance().getData(DataTable.VIP,viplv) as VipConfigData;
-            RoleLevelConfigData rolelevelcfg = ConfigDataManagerCenter.getInstance().getData((int)Table.TABLE_ROLE_LEVEL, level) as RoleLevelConfigData;
+            RoleLevelConfigData rolelevelcfg = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ROLE_LEVEL, level) as RoleLevelConfigData;
             this.doneCount = doneCount;	
 			
             // vipcfg is not checked for null, so the role's VIP level must have a row in the VIP
@@ -644,7 +644,7 @@ namespace CyviDor
             int level = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getLevel();
 
             VipConfigData vipcfg = ConfigDataManagerCenter.getInstance().getData(DataTable.VIP,viplv) as VipConfigData;
-            RoleLevelConfigData rolelevelcfg = ConfigDataManagerCenter.getInstance().getData((int)Table.TABLE_ROLE_LEVEL, level) as RoleLevelConfigData;
+            RoleLevelConfigData rolelevelcfg = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ROLE_LEVEL, level) as RoleLevelConfigData;
 
 
             this.doneCount = doneCount;	
@@ -876,7 +876,7 @@ namespace CyviDor
             else if (key == (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_WeaponCopyFreeReviveCount)//勇闯阴间录重置次数
             {
                 // The free revive count comes from the copy fight row with id 26.
-                CopyFightConfigData copyFightData = ConfigDataManagerCenter.getInstance().getData((int)Table.TABLE_COPY_FIGHT, 26) as CopyFightConfigData;
+                CopyFightConfigData copyFightData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY_FIGHT, 26) as CopyFightConfigData;
                 if (copyFightData != null)
                 {
 
@@ -1128,7 +1128,7 @@ namespace CyviDor
         public int configID;
 
         //怪物类型
-        public int subType = EnmMonsterType.Normal;
+        public int subType = (int)CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON;
 
         public int hp;
 

@@ -243,7 +243,7 @@ namespace CyviDor
 			else if (wrapper.Equals(m_btnabandon))
 			{
 				int taskID = (int)wrapper.getParam();
-				ApplicationFacade.getInstance().SendNotification(NotificationName.ABADON_TASK_DO, taskID);
+				ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ABADON_TASK_DO, taskID);
 			}
 		}
 
@@ -259,7 +259,7 @@ namespace CyviDor
 			int wantedTaskRank = taskConfigData.getWantedRank();
 			WantedTaskCopyConfigData wantedTaskConfigData = ConfigDataManagerCenter.getWantedTaskConfig(wantedTask.copyid, wantedTaskRank);
 
-            ApplicationFacade.getInstance().SendNotification(NotificationName.TRY_FIND_PATH, PathVO.createVO(wantedTaskConfigData.getPath(), null));
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_FIND_PATH, PathVO.createVO(wantedTaskConfigData.getPath(), null));
 		}
 
 		private void onClickFunBtn(int taskID, string buttonKey)
@@ -289,7 +289,7 @@ namespace CyviDor
 					return;
 				}
 
-                ApplicationFacade.getInstance().SendNotification(NotificationName.ACCEPT_TASK_DO, taskID);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ACCEPT_TASK_DO, taskID);
 			}
 			else if (buttonKey.Equals("doing"))
 			{
@@ -297,7 +297,7 @@ namespace CyviDor
 			}
 			else if (buttonKey.Equals("finish"))
 			{
-                ApplicationFacade.getInstance().SendNotification(NotificationName.COMMIT_TASK_DO, taskID);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COMMIT_TASK_DO, taskID);
 			}
 		}
 

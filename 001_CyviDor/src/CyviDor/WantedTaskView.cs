@@ -417,11 +417,11 @@ namespace CyviDor
 				if (operate.Equals("reset"))
 				{
                     // Reset applies to the rank shown when the prompt is confirmed.
-                    ApplicationFacade.getInstance().SendNotification(NotificationName.RESET_WANTED_TASK_DO, m_curSelectRank);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.RESET_WANTED_TASK_DO, m_curSelectRank);
 				}
 				else if (operate.Equals("buy"))
 				{
-                    ApplicationFacade.getInstance().SendNotification(NotificationName.BUY_WANTED_TASK_DO);
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.BUY_WANTED_TASK_DO);
 				}
 			}
 		}

@@ -32,7 +32,7 @@ namespace CyviDor
             m_configList = new List<WeaponBuffConfigData>();
             // When the buff table is absent, init stops here and m_mySelectList stays null, so
             // setSelectList and updateList would then fail on it.
-            Dictionary<int, BaseConfigData> configDic = ConfigDataManagerCenter.getInstance().getDataArray(ConfigDataManagerDefine.WEAPON_BUFF_CONFIG);
+            Dictionary<int, BaseConfigData> configDic = ConfigDataManagerCenter.getInstance().getDataArray(ConfigDataType.WEAPON_BUFF);
             if(configDic==null){
               return;
             }

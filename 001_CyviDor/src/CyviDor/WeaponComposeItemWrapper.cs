@@ -73,7 +73,7 @@ namespace CyviDor
         /// </summary>
         public void setDetails(ItemConfigData itemConfig)
         {
-            var weaponConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerDefine.WEAPON_CONFIG, itemConfig.getId()) as WeaponConfigData;
+            var weaponConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.WEAPON, itemConfig.getId()) as WeaponConfigData;
             
             reset();
             m_config = weaponConfig;

@@ -58,7 +58,7 @@ namespace CyviDor
              // Assumes a weapon is equipped and its config exists; either null fails on the lines
              // below.
              ClientWeapon clientWeapon = AppCC.instance.itemController.getCurEquipWeapon();
-             WeaponConfigData weaponConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerDefine.WEAPON_CONFIG, clientWeapon.weaponid) as WeaponConfigData;
+             WeaponConfigData weaponConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.WEAPON, clientWeapon.weaponid) as WeaponConfigData;
             
             setParam(clientWeapon);
            m_weaponHookTxt.m_SP.spriteName= StringUtils.combine("quality-", weaponConfig.getQuality());
@@ -127,7 +127,7 @@ namespace CyviDor
                 }else{
 
                 m_buffContain.show();
-                WeaponBuffConfigData configBuff= ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerDefine.WEAPON_BUFF_CONFIG, buffid) as WeaponBuffConfigData;
+                WeaponBuffConfigData configBuff= ConfigDataManagerCenter.getInstance().getData(ConfigDataType.WEAPON_BUFF, buffid) as WeaponBuffConfigData;
                 string weaponBuffDesc = getWeaponBuffDesc( configBuff, clientWeapon.enhance_level, weaponConfig.getQuality(), weaponConfig.getId());
                 m_buffValueTxt.m_content.text =  weaponBuffDesc;
                 m_buffValueTxt.m_label.text = configBuff.getName();

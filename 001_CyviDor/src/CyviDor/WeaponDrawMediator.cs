@@ -109,7 +109,7 @@ namespace CyviDor
             roleData.setNpcID(npcId);
             var npcConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_DATA_ROLE, npcId) as RoleConfigData;
             roleData.setConfigData(npcConfigData);
-            ApplicationControllerCenter.getInstance().textureRenderApplicationController().trySetRenderTextureByRoleData(roleData, m_view.m_avatar, ConfigDataManagerDefine.ACTION_N_IDLE);
+            ApplicationControllerCenter.getInstance().textureRenderApplicationController().trySetRenderTextureByRoleData(roleData, m_view.m_avatar, PlayerBehaviorDefine.IDLE);
             m_view.m_avatar.setRoleRotation(new Vector3(0, 90, 0));
 
            

@@ -164,7 +164,7 @@ namespace CyviDor
 			base.onInitWrapper();
 			
 			m_vo = new KeyValueVO(0,0);
-			m_vo.m_value = (int)EnumValue.WEAPON_DRAW_MEDIATOR_ONE_TYPE;
+			m_vo.m_value = 1;
 			
 			m_btnSwitch.addListener(this);
 			m_btnCheckGoOn.addListener(this);
@@ -741,7 +741,7 @@ namespace CyviDor
 				
 				// combine joins the prefix with the count; one zero is padded below 10, so 6 shows
 				// as "NO.06" and 12 as "NO.12".
-				m_leftTxt.m_label.text = "NO.00".combine();
+				m_leftTxt.m_label.text = StringUtils.combine("NO.00");
 			}
 			else
 			{
@@ -756,11 +756,11 @@ namespace CyviDor
 				
 				if (leftCount >= 10)
 				{
-					m_leftTxt.m_label.text = "NO.".combine(leftCount);
+					m_leftTxt.m_label.text = StringUtils.combine("NO.", leftCount);
 				}
 				else
 				{
-					m_leftTxt.m_label.text = "NO.0".combine(leftCount);
+					m_leftTxt.m_label.text = StringUtils.combine("NO.0", leftCount);
 				}
 			}
 			
@@ -1106,7 +1106,7 @@ namespace CyviDor
 						m_btnStart.hide();
 						
 						
-						m_btnGold.m_userLabel.text = "x".combine(vo.m_value.ToString());
+						m_btnGold.m_userLabel.text = StringUtils.combine("x", vo.m_value.ToString());
 						
 						// cCount here is the count of vo's item, compared with the gold price to
 						// decide whether the gold button can be pressed.

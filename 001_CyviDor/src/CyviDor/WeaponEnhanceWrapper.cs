@@ -221,8 +221,8 @@ namespace CyviDor
             // Level of the equipped weapon as it stands; the next level is always read as this
             // plus one.
             int curLevel = data.enhance_level;
-            WeaponConfigData weaponConfigData = CDMC.instance.getData(BaseConfigDataId.kWeaponConfigData, data.weaponid) as WeaponConfigData;
-            WeaponTempleteConfigData templeteDf = CDMC.instance.getData(BaseConfigDataId.kWeaponTempleteConfigData, weaponConfigData.getTemplete()) as WeaponTempleteConfigData;
+            WeaponConfigData weaponConfigData = CDMC.instance.getData(ConfigDataType.WEAPON, data.weaponid) as WeaponConfigData;
+            WeaponTempleteConfigData templeteDf = CDMC.instance.getData(ConfigDataType.WEAPON_TEMPLETE, weaponConfigData.getTemplete()) as WeaponTempleteConfigData;
             WeaponDuanZaoConfigData lConfigData = ConfigDataManagerCenter.getWeaponDuanConfigBy(templeteDf.getEnhanceTemplete(), curLevel);
             // Row for the level after the current one; at maximum level it is replaced by the
             // current row, so later reads of nConfigData never look past the last level.
@@ -270,7 +270,7 @@ namespace CyviDor
                     m_buffValueTxt.hide();
                 } else {
                     m_buffValueTxt.show();
-                    WeaponBuffConfigData weaponBuff = CDMC.instance.getData(BaseConfigDataId.kWeaponBuffConfigData, buff) as WeaponBuffConfigData;
+                    WeaponBuffConfigData weaponBuff = CDMC.instance.getData(ConfigDataType.WEAPON_BUFF, buff) as WeaponBuffConfigData;
                     // The text uses the live enhance level, not the level of either looked-up row.
                     string desc = WeaponDetailsWrapper.getWeaponBuffDesc(weaponBuff, data.enhance_level, weaponConfigData.getQuality(), weaponConfigData.getId());
                     m_buffValueTxt.m_content.text = StringUtils.combine(weaponBuff.getName(), " ", desc);
@@ -287,9 +287,9 @@ namespace CyviDor
             // The weapon and its level rows are read again here, so this can be called on its own
             // to refresh costs after the player's stock changes.
             ClientWeapon data = AppCC.instance.itemController.getCurEquipWeapon();
-            WeaponConfigData weaponConfigData = CDMC.instance.getData(BaseConfigDataId.kWeaponConfigData, data.weaponid) as WeaponConfigData;
+            WeaponConfigData weaponConfigData = CDMC.instance.getData(ConfigDataType.WEAPON, data.weaponid) as WeaponConfigData;
             int curLevel = data.enhance_level;
-            WeaponTempleteConfigData templeteDf = CDMC.instance.getData(BaseConfigDataId.kWeaponTempleteConfigData, weaponConfigData.getTemplete()) as WeaponTempleteConfigData;
+            WeaponTempleteConfigData templeteDf = CDMC.instance.getData(ConfigDataType.WEAPON_TEMPLETE, weaponConfigData.getTemplete()) as WeaponTempleteConfigData;
             WeaponDuanZaoConfigData lConfigData = ConfigDataManagerCenter.getWeaponDuanConfigBy(templeteDf.getEnhanceTemplete(), curLevel);
             int maxLv = weaponConfigData.getMaxLevel();
             bool maxed = false;

@@ -88,8 +88,8 @@ namespace CyviDor
         public void updateDetails(ClientWeapon curWeapon)
         {
             reset();
-            WeaponConfigData weaponConfigData = ConfigDataManagerCenter.getInstance().getData(BaseConfigDataId.kWeaponConfigData, curWeapon.weaponid) as WeaponConfigData;
-            WeaponTempleteConfigData templeteDf = CDMC.instance.getData(BaseConfigDataId.kWeaponTempleteConfigData, weaponConfigData.getTemplete()) as WeaponTempleteConfigData;
+            WeaponConfigData weaponConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.WEAPON, curWeapon.weaponid) as WeaponConfigData;
+            WeaponTempleteConfigData templeteDf = CDMC.instance.getData(ConfigDataType.WEAPON_TEMPLETE, weaponConfigData.getTemplete()) as WeaponTempleteConfigData;
             // Weapons can have fewer refinement attributes than there are item slots; a slot past
             // the end keeps the reset state, hidden.
             if (m_attrIndex >= curWeapon.refine_attr.Count)

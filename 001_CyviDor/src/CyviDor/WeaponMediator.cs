@@ -24,7 +24,7 @@ namespace CyviDor
 
 		private com.bridano.v2.item.MessageAwardDropNoti m_msg;
 		
-		public WeaponMediator( ):base(MTConstants.g_WEAPON_MEDIATOR, "WeaponPF", CommonEnumDefine.WindowLayerIndex.FullScreen, 104)
+		public WeaponMediator( ):base(WindowMediatorNameDefine.WEAPON_MEDIATOR, "WeaponPF", CommonEnumDefine.WindowLayerIndex.FullScreen, 104)
 		{
 
 		}
@@ -47,7 +47,7 @@ namespace CyviDor
 			{
 				return; 
 			}
-			SendNotification(MTConstants.g_ADD_PK_POWER,m_addPower);
+			SendNotification(ApplicationNotificationCenter.ADD_PK_POWER,m_addPower);
 			AppCC.instance.promptController.showAttrArtPromptFloatUpBox(m_attrvoList, PromptDefine.AudioStyle.Item);
 			// Reset after showing so the same gain is not shown twice when another effect
 			// finishes.
@@ -92,21 +92,21 @@ namespace CyviDor
 		
 		protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
 		{
-			listInnerNotifies.Add(MTConstants.g_WEAPON_NOTI);
-			listInnerNotifies.Add(MTConstants.g_WEAPON_DELETE_NOTI);
-			listInnerNotifies.Add(MTConstants.g_REFINE_WEAPON_END);
-			listInnerNotifies.Add(MTConstants.g_ENHANCE_WEAPON_END);
-			listInnerNotifies.Add(MTConstants.g_ITEM_INFO_NOTI);
-			listInnerNotifies.Add(MTConstants.g_CHAR_NUM_VALUE_CHANGE);
-			listInnerNotifies.Add(MTConstants.g_WP_LEVEL_UP_SCENE_ANI_END);
-			listInnerNotifies.Add(MTConstants.g_WP_RANK_UP_SCENE_ANI_END);
-			listInnerNotifies.Add(MTConstants.g_ROLE_ATTR_CHANGE);
+			listInnerNotifies.Add(ApplicationNotificationCenter.WEAPON_NOTI);
+			listInnerNotifies.Add(ApplicationNotificationCenter.WEAPON_DELETE_NOTI);
+			listInnerNotifies.Add(ApplicationNotificationCenter.REFINE_WEAPON_END);
+			listInnerNotifies.Add(ApplicationNotificationCenter.ENHANCE_WEAPON_END);
+			listInnerNotifies.Add(ApplicationNotificationCenter.ITEM_INFO_NOTI);
+			listInnerNotifies.Add(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE);
+			listInnerNotifies.Add(ApplicationNotificationCenter.WP_LEVEL_UP_SCENE_ANI_END);
+			listInnerNotifies.Add(ApplicationNotificationCenter.WP_RANK_UP_SCENE_ANI_END);
+			listInnerNotifies.Add(ApplicationNotificationCenter.ROLE_ATTR_CHANGE);
 			
 		}
 		
 		protected override void handleNotificationInner( INotification notification )
 		{
-			if (notification.Name.Equals(MTConstants.g_WEAPON_NOTI))
+			if (notification.Name.Equals(ApplicationNotificationCenter.WEAPON_NOTI))
 			{
 				if(!isWindowVisibled())
 				{
@@ -132,7 +132,7 @@ namespace CyviDor
 				m_view.updateBagState();
 				m_view.judgeCanRankOrEnhance();
 			}
-			else if(notification.Name.Equals(MTConstants.g_WEAPON_DELETE_NOTI))
+			else if(notification.Name.Equals(ApplicationNotificationCenter.WEAPON_DELETE_NOTI))
 			{
 				if(!isWindowVisibled())
 				{
@@ -140,7 +140,7 @@ namespace CyviDor
 				}
 				m_view.updateBagState();
 			}
-			else if (notification.Name.Equals(MTConstants.g_REFINE_WEAPON_END))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.REFINE_WEAPON_END))
 			{
 				if(!isWindowVisibled())
 				{
@@ -148,14 +148,14 @@ namespace CyviDor
 				}
 				playRefineEffect();
 			}
-			else if (notification.Name.Equals(MTConstants.g_ENHANCE_WEAPON_END))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.ENHANCE_WEAPON_END))
 			{
 				if(!isWindowVisibled())
 				{
 					return; 
 				}
 			}
-			else if (notification.Name.Equals(MTConstants.g_WP_RANK_UP_SCENE_ANI_END))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.WP_RANK_UP_SCENE_ANI_END))
 			{
 				if(!isWindowVisibled())
 				{
@@ -170,7 +170,7 @@ namespace CyviDor
 					UITweenerWrapperManager.instance.playTweenerQueue("WeaponPF", 8, null, false);
 				}
 			}
-			else if (notification.Name.Equals(MTConstants.g_WP_LEVEL_UP_SCENE_ANI_END))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.WP_LEVEL_UP_SCENE_ANI_END))
 			{
 				if(!isWindowVisibled())
 				{
@@ -178,8 +178,8 @@ namespace CyviDor
 				}
 				m_view.updateDetails();
 			}
-			else if (notification.Name.Equals(MTConstants.g_CHAR_NUM_VALUE_CHANGE)
-				|| notification.Name.Equals(MTConstants.g_ITEM_INFO_NOTI))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE)
+				|| notification.Name.Equals(ApplicationNotificationCenter.ITEM_INFO_NOTI))
 			{
 				if(!isWindowVisibled())
 				{
@@ -191,7 +191,7 @@ namespace CyviDor
 					m_view.updateDetails();
 				}
 			}
-			else if(notification.Name.Equals(MTConstants.g_ROLE_ATTR_CHANGE))
+			else if(notification.Name.Equals(ApplicationNotificationCenter.ROLE_ATTR_CHANGE))
 			{
 				if(!isWindowVisibled())
 				{
@@ -282,7 +282,7 @@ namespace CyviDor
 			// The pending power gain is shown first; the rank-up notification then refreshes the
 			// foster panel through its handler.
 			playPowerNum();
-			ApplicationFacade.getInstance().SendNotification(MTConstants.g_WP_RANK_UP_SCENE_ANI_END);
+			ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.WP_RANK_UP_SCENE_ANI_END);
 		}
 		
 		/// <summary>
@@ -340,7 +340,7 @@ namespace CyviDor
 		/// <param name="callback">Callback.</param>
 		protected void onEnhanceEffectShowplayOver(SceneEffectObject callback)
 		{
-			ApplicationFacade.getInstance().SendNotification(MTConstants.g_WP_LEVEL_UP_SCENE_ANI_END);
+			ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.WP_LEVEL_UP_SCENE_ANI_END);
 		}
 		
 		
@@ -426,14 +426,14 @@ namespace CyviDor
 					// Show types 2 and 3 play a leave trigger; onCloseLeaveComplete later puts the
 					// upgrade NPC back.
 					TriggerManager.instance.startTrigger(9, m_scene.advanceLeaveTrigger, onCloseLeaveComplete);
-					UIRootWrapper.instance.enableGlobalEvent(MTConstants.g_WEAPON_MEDIATOR);
+					UIRootWrapper.instance.enableGlobalEvent(WindowMediatorNameDefine.WEAPON_MEDIATOR);
 					hideWindow();
 					
 				}
 				else if(m_view.m_curShowType == 3)
 				{
 					TriggerManager.instance.startTrigger(9, m_scene.enhanceLeaveTrigger, onCloseLeaveComplete);
-					UIRootWrapper.instance.enableGlobalEvent(MTConstants.g_WEAPON_MEDIATOR);
+					UIRootWrapper.instance.enableGlobalEvent(WindowMediatorNameDefine.WEAPON_MEDIATOR);
 					hideWindow();
 				}
 				else
@@ -446,7 +446,7 @@ namespace CyviDor
 		
 		protected void onCloseLeaveComplete(SceneTriggerPoint point, System.Object param)
 		{
-			UIRootWrapper.instance.enableGlobalEvent(MTConstants.g_WEAPON_MEDIATOR);
+			UIRootWrapper.instance.enableGlobalEvent(WindowMediatorNameDefine.WEAPON_MEDIATOR);
 			m_view.resetUpNPC();
 		}
 		

@@ -300,7 +300,7 @@ namespace CyviDor
 						vo.type = 1;
 						ApplicationFacade.getInstance().SendNotification("EAT_WEAPON_DO", vo);
 					}
-					GameFunction.hideMediator(WindowsMediatorNames.WEAPON_TIPS_MEDIATOR);
+					GameFunction.hideMediator(WindowMediatorNameDefine.WEAPON_TIPS_MEDIATOR);
 				}
 				else if (key.Equals("fenjie"))
 				{
@@ -308,7 +308,7 @@ namespace CyviDor
 					vo.eatids.Add(m_curWeapon.uniqueid);
 					vo.type = 0;
 					ApplicationFacade.getInstance().SendNotification("EAT_WEAPON_DO", vo);
-					GameFunction.hideMediator(WindowsMediatorNames.WEAPON_TIPS_MEDIATOR);
+					GameFunction.hideMediator(WindowMediatorNameDefine.WEAPON_TIPS_MEDIATOR);
 				}
 			}
 		}
@@ -319,7 +319,7 @@ namespace CyviDor
 			if (wrapper.Equals(m_btnEquip))
 			{
 				ApplicationFacade.getInstance().SendNotification("SET_WEAPON_DO", m_curWeapon.uniqueid);
-				GameFunction.hideMediator(WindowsMediatorNames.WEAPON_TIPS_MEDIATOR);
+				GameFunction.hideMediator(WindowMediatorNameDefine.WEAPON_TIPS_MEDIATOR);
 			}
 			else if (wrapper.Equals(m_btnSell))
 			{
@@ -340,7 +340,7 @@ namespace CyviDor
 					else
 					{
 						ApplicationFacade.getInstance().SendNotification("EAT_WEAPON_DO", vo);
-						GameFunction.hideMediator(WindowsMediatorNames.WEAPON_TIPS_MEDIATOR);
+						GameFunction.hideMediator(WindowMediatorNameDefine.WEAPON_TIPS_MEDIATOR);
 					}
 				}
 				else

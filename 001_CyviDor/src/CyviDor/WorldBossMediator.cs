@@ -51,7 +51,7 @@ namespace CyviDor
 		/// </summary>
 		private int m_worldBossStatus = -1;
 
-		public WorldBossMediator() : base(NotiConst.MediatorName.WORLD_BOSS_MEDIATOR, "WorldBossPF", UIWidget.Pivot.Center, -1)
+		public WorldBossMediator() : base(WindowMediatorNameDefine.WORLD_BOSS_MEDIATOR, "WorldBossPF", UIWidget.Pivot.Center, -1)
 		{
 		}
 
@@ -64,32 +64,32 @@ namespace CyviDor
 
 		protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
 		{
-			listInnerNotifies.Add(NotiConst.TRY_ENTER_WORLD_BOSS_COPY);
-			listInnerNotifies.Add(NotiConst.DO_INIT_WORLD_BOSS_COPY);
-			listInnerNotifies.Add(NotiConst.PROCESS_END_WORLD_BOSS_COPY);
+			listInnerNotifies.Add(ApplicationNotificationCenter.TRY_ENTER_WORLD_BOSS_COPY);
+			listInnerNotifies.Add(ApplicationNotificationCenter.DO_INIT_WORLD_BOSS_COPY);
+			listInnerNotifies.Add(ApplicationNotificationCenter.PROCESS_END_WORLD_BOSS_COPY);
 
 
-			listInnerNotifies.Add(NotiConst.ACITIVITY_NOTI);
-			listInnerNotifies.Add(NotiConst.ACTIVITY_PREPER_COUNT_DOWN);
-			listInnerNotifies.Add(NotiConst.ACTIVITY_PREPER_COUNT_DOWN_END);
-			listInnerNotifies.Add(NotiConst.ACTIVITY_RUN_COUNT_DOWN);
-			listInnerNotifies.Add(NotiConst.ACTIVITY_RUN_COUNT_DOWN_END);
+			listInnerNotifies.Add(ApplicationNotificationCenter.ACITIVITY_NOTI);
+			listInnerNotifies.Add(ApplicationNotificationCenter.ACTIVITY_PREPER_COUNT_DOWN);
+			listInnerNotifies.Add(ApplicationNotificationCenter.ACTIVITY_PREPER_COUNT_DOWN_END);
+			listInnerNotifies.Add(ApplicationNotificationCenter.ACTIVITY_RUN_COUNT_DOWN);
+			listInnerNotifies.Add(ApplicationNotificationCenter.ACTIVITY_RUN_COUNT_DOWN_END);
 
-			listInnerNotifies.Add(NotiConst.BOSS_COPY_PROGRESS_NOTI);
-			listInnerNotifies.Add(NotiConst.BOSS_COPY_ENTER_NOTI);
-			listInnerNotifies.Add(NotiConst.LEAVE_ACITIVITY_END);
-			listInnerNotifies.Add(NotiConst.EXIT_ACTIVITY_COPY);
-			listInnerNotifies.Add(NotiConst.TEAM_COPY_REVIVE_COUNTDOWN);
-			listInnerNotifies.Add(NotiConst.TEAM_COPY_REVIVE_END);
-			listInnerNotifies.Add(NotiConst.BATTLE_FIGHT_INFO_NOTI);
-			listInnerNotifies.Add(NotiConst.MY_FIGHT_INFO_NOTI);
-			listInnerNotifies.Add(NotiConst.EXIT_WORLD_BOSS);
-			listInnerNotifies.Add(NotiConst.TEAM_COPY_REVIVE_NOTI);
+			listInnerNotifies.Add(ApplicationNotificationCenter.BOSS_COPY_PROGRESS_NOTI);
+			listInnerNotifies.Add(ApplicationNotificationCenter.BOSS_COPY_ENTER_NOTI);
+			listInnerNotifies.Add(ApplicationNotificationCenter.LEAVE_ACITIVITY_END);
+			listInnerNotifies.Add(ApplicationNotificationCenter.EXIT_ACTIVITY_COPY);
+			listInnerNotifies.Add(ApplicationNotificationCenter.TEAM_COPY_REVIVE_COUNTDOWN);
+			listInnerNotifies.Add(ApplicationNotificationCenter.TEAM_COPY_REVIVE_END);
+			listInnerNotifies.Add(ApplicationNotificationCenter.BATTLE_FIGHT_INFO_NOTI);
+			listInnerNotifies.Add(ApplicationNotificationCenter.MY_FIGHT_INFO_NOTI);
+			listInnerNotifies.Add(ApplicationNotificationCenter.EXIT_WORLD_BOSS);
+			listInnerNotifies.Add(ApplicationNotificationCenter.TEAM_COPY_REVIVE_NOTI);
 		}
 
 		protected override void handleNotificationInner(INotification notification)
 		{
-			if (notification.Name.Equals(NotiConst.TRY_ENTER_WORLD_BOSS_COPY))
+			if (notification.Name.Equals(ApplicationNotificationCenter.TRY_ENTER_WORLD_BOSS_COPY))
 			{
 				int activity_id = 0;
 				if (notification.Body is string)
@@ -124,17 +124,17 @@ namespace CyviDor
 					if (m_activityInfo != null)
 					{
 						m_currentActivityState = (kActivityState)m_activityInfo.state;
-						ApplicationFacade.getInstance().SendNotification(NotiConst.JOIN_ACITIVITY_DO, new KeyValueVO(m_activityInfo.activityid, 0));
+						ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.JOIN_ACITIVITY_DO, new KeyValueVO(m_activityInfo.activityid, 0));
 					}
 				}
 			}
-			else if (notification.Name.Equals(NotiConst.DO_INIT_WORLD_BOSS_COPY))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.DO_INIT_WORLD_BOSS_COPY))
 			{
 				m_scene = notification.Body as WorldBossScene;
 				m_scene.cgTriggerEndCallback = onCgTriggerEnd;
 				m_scene.skipTriggerEndCallback = onSkipTriggerEnd;
 			}
-			else if (notification.Name.Equals(NotiConst.EXIT_WORLD_BOSS))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.EXIT_WORLD_BOSS))
 			{
 				if (!isWindowVisibled())
 				{
@@ -142,7 +142,7 @@ namespace CyviDor
 				}
 				goBack();
 			}
-			else if (notification.Name.Equals(NotiConst.MY_FIGHT_INFO_NOTI))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.MY_FIGHT_INFO_NOTI))
 			{
 				if (!isWindowVisibled())
 				{
@@ -150,7 +150,7 @@ namespace CyviDor
 				}
 				m_view.updateSelfRank();
 			}
-			else if (notification.Name.Equals(NotiConst.BATTLE_FIGHT_INFO_NOTI))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.BATTLE_FIGHT_INFO_NOTI))
 			{
 				if (!isWindowVisibled())
 				{
@@ -169,11 +169,11 @@ namespace CyviDor
 					}
 				}
 			}
-			else if (notification.Name.Equals(NotiConst.PROCESS_END_WORLD_BOSS_COPY))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.PROCESS_END_WORLD_BOSS_COPY))
 			{
 				goBack();
 			}
-			else if (notification.Name.Equals(NotiConst.ACITIVITY_NOTI))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.ACITIVITY_NOTI))
 			{
 				if (m_activityInfo == null)
 				{
@@ -198,7 +198,7 @@ namespace CyviDor
 				m_view.setRevieCost (m_reviveCount);
 				setActivityState((kActivityState)m_activityInfo.state);
 			}
-			else if (notification.Name.Equals(NotiConst.ACTIVITY_PREPER_COUNT_DOWN))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.ACTIVITY_PREPER_COUNT_DOWN))
 			{
 				if (m_activityInfo == null)
 				{
@@ -216,7 +216,7 @@ namespace CyviDor
 				}
 				setActivityCD(m_activityInfo.countdown);
 			}
-			else if (notification.Name.Equals(NotiConst.ACTIVITY_PREPER_COUNT_DOWN_END))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.ACTIVITY_PREPER_COUNT_DOWN_END))
 			{
 				if (m_activityInfo == null)
 				{
@@ -232,7 +232,7 @@ namespace CyviDor
 				}
 				setActivityCD(m_activityInfo.countdown);
 			}
-			else if (notification.Name.Equals(NotiConst.ACTIVITY_RUN_COUNT_DOWN))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.ACTIVITY_RUN_COUNT_DOWN))
 			{
 				if (m_activityInfo == null)
 				{
@@ -248,7 +248,7 @@ namespace CyviDor
 				}
 				setActivityCD(m_activityInfo.remaintime);
 			}
-			else if (notification.Name.Equals(NotiConst.ACTIVITY_RUN_COUNT_DOWN_END))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.ACTIVITY_RUN_COUNT_DOWN_END))
 			{
 				if (m_activityInfo == null)
 				{
@@ -264,7 +264,7 @@ namespace CyviDor
 				}
 				setActivityCD(0);
 			}
-			else if (notification.Name.Equals(NotiConst.BOSS_COPY_PROGRESS_NOTI))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.BOSS_COPY_PROGRESS_NOTI))
 			{
 				if (!isWindowVisibled())
 				{
@@ -280,7 +280,7 @@ namespace CyviDor
 				if((progressNoti!=null)&&(m_activityInfo.activityid==progressNoti.activityid))
 					onProgressStatusChange(progressNoti.status, progressNoti.progress, progressNoti.leftTime);
 			}
-			else if (notification.Name.Equals(NotiConst.BOSS_COPY_ENTER_NOTI))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.BOSS_COPY_ENTER_NOTI))
 			{
 				if (m_activityInfo == null)
 				{
@@ -288,9 +288,9 @@ namespace CyviDor
 				}
 				MessageBossCopyEnterNoti enterNoti = notification.Body as MessageBossCopyEnterNoti;
 				if(enterNoti!=null)
-					SendNotification(NotiConst.REQ_SERVER_ENTER_SCENE_DO, enterNoti.sceneid);
+					SendNotification(ApplicationNotificationCenter.REQ_SERVER_ENTER_SCENE_DO, enterNoti.sceneid);
 			}
-			else if (notification.Name.Equals(NotiConst.LEAVE_ACITIVITY_END))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.LEAVE_ACITIVITY_END))
 			{
 				if (m_activityInfo == null)
 				{
@@ -298,7 +298,7 @@ namespace CyviDor
 				}
 				goBackInner();
 			}
-			else if (notification.Name.Equals(NotiConst.EXIT_ACTIVITY_COPY))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.EXIT_ACTIVITY_COPY))
 			{
 				if (m_activityInfo == null)
 				{
@@ -306,7 +306,7 @@ namespace CyviDor
 				}
 				goBack();
 			}
-			else if (notification.Name.Equals(NotiConst.TEAM_COPY_REVIVE_NOTI))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.TEAM_COPY_REVIVE_NOTI))
 			{
 				MessageTeamCopyReviveNoti reviveNoti = notification.Body as MessageTeamCopyReviveNoti;
 				// A positive cd means the player died. The dead flag must be set before progress
@@ -334,7 +334,7 @@ namespace CyviDor
 				}
 				m_view.setRevieCost(reviveNoti.revivetimes);
 			}
-			else if (notification.Name.Equals(NotiConst.TEAM_COPY_REVIVE_COUNTDOWN))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.TEAM_COPY_REVIVE_COUNTDOWN))
 			{
 				if (m_activityInfo == null)
 				{
@@ -352,7 +352,7 @@ namespace CyviDor
 				int totalSec = Mathf.CeilToInt(leftTime);
 				m_view.setReviveLabel(LanguageConfig.instance.getCommonString(874, totalSec));
 			}
-			else if (notification.Name.Equals(NotiConst.TEAM_COPY_REVIVE_END))
+			else if (notification.Name.Equals(ApplicationNotificationCenter.TEAM_COPY_REVIVE_END))
 			{
 				if (m_activityInfo == null)
 				{
@@ -386,7 +386,7 @@ namespace CyviDor
 		{
 			var move = new EntityMove();
 			move.entity_id = GameCommonInfo.MY_UID;
-			move.move_type = (int)kMovememntType.Respawn;
+			move.move_type = ProtoCommandDef.Player_Move_Directly;
 			Vector3 pos = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer().getPosition3();
 			if (currentProgress == 1)
 			{
@@ -409,7 +409,7 @@ namespace CyviDor
 			move.framecount = GlobalTimer.frameCount;
 			move.random = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer().getFighter().getPlayerDataMediator().getRandomIndex();
 			move.keycode = 1001;
-			ApplicationFacade.getInstance().SendNotification(NotiConst.SYNC_PLAYER_MOVE, move);
+			ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.SYNC_PLAYER_MOVE, move);
 		}
 
 		public void onCgTriggerEnd(object param)
@@ -438,7 +438,7 @@ namespace CyviDor
 			// The old ranking is cleared before fresh fight info is requested, so stale entries
 			// are never shown.
 			m_view.clearRankList();
-			SendNotification(NotiConst.GET_BATTLE_FIGHT_INFO_DO);
+			SendNotification(ApplicationNotificationCenter.GET_BATTLE_FIGHT_INFO_DO);
 		}
 
 		protected override void doShowWindowInner()
@@ -485,7 +485,7 @@ namespace CyviDor
 				&& m_currentActivityState != kActivityState.Finish
 				&& m_currentActivityState != kActivityState.Hide)
 			{
-				GameFunction.showMediator(NotiConst.MediatorName.WORLD_BOSS_RESULT_MEDIATOR);
+				GameFunction.showMediator(WindowMediatorNameDefine.WORLD_BOSS_RESULT_MEDIATOR);
 			}
 			if (m_currentActivityState == newState)
 			{
@@ -667,7 +667,7 @@ namespace CyviDor
 			if (player != null)
 			{
 				player.updateHeaderStructure();
-				player.playBehavior((int)kPlayerStateType.Idle);
+				player.playBehavior(PlayerBehaviorDefine.IDLE);
 			}
 		}
 
@@ -693,7 +693,7 @@ namespace CyviDor
 			if (player != null)
 			{
 				player.updateHeaderStructure();
-				player.playBehavior((int)kPlayerStateType.Idle);
+				player.playBehavior(PlayerBehaviorDefine.IDLE);
 			}
 		}
 
@@ -861,7 +861,7 @@ namespace CyviDor
 		/// </summary>
 		protected void goBack()
 		{
-			if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() != kBattleState.None)
+			if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() != BattleStateDefine.BattleState.TYPE_OUT_OF_BATTLE)
 			{
 				doCloseBattle();
 				SendNotification("EXIT_BATTLE_COPY_NOTI", ApplicationControllerCenter.getInstance().battleApplicationController().getCurrentCopyId());
@@ -869,7 +869,7 @@ namespace CyviDor
 			m_scene = null;
 			if (m_activityInfo != null)
 			{
-				SendNotification(NotiConst.LEAVE_ACITIVITY_DO, new KeyValueVO(m_activityInfo.activityid, 0));
+				SendNotification(ApplicationNotificationCenter.LEAVE_ACITIVITY_DO, new KeyValueVO(m_activityInfo.activityid, 0));
 			}
 			else
 			{
@@ -879,7 +879,7 @@ namespace CyviDor
 
 		protected void goBackInner()
 		{
-			SendNotification(NotiConst.GO_BACK_LAST_SCENE);
+			SendNotification(ApplicationNotificationCenter.GO_BACK_LAST_SCENE);
 			ApplicationControllerCenter.getInstance().battleApplicationController().resumeBattle();
 		}
 

@@ -28,7 +28,7 @@ namespace CyviDor
 		public override void onInit()
 		{
 			// Hands itself to the mediator, which sets both end callbacks.
-			ApplicationFacade.getInstance().SendNotification(NotiConst.DO_INIT_WORLD_BOSS_COPY, this);
+			ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.DO_INIT_WORLD_BOSS_COPY, this);
 		}
 
 		public override void onPrepared()
@@ -49,7 +49,7 @@ namespace CyviDor
 			}
 			else
 			{
-				TriggerManager.instance.startTrigger((int)kTriggerType.Impact, fightCGTrigger[index], onCGTriggerEnd, index);
+				TriggerManager.instance.startTrigger(TriggerManager.TRIGGER_SRC_CODE, fightCGTrigger[index], onCGTriggerEnd, index);
 			}
 		}
 
@@ -70,7 +70,7 @@ namespace CyviDor
 			}
 			else
 			{
-				TriggerManager.instance.startTrigger((int)kTriggerType.Impact, fightSkipTrigger[index], onSkipTriggerEnd, index);
+				TriggerManager.instance.startTrigger(TriggerManager.TRIGGER_SRC_CODE, fightSkipTrigger[index], onSkipTriggerEnd, index);
 			}
 		}
 
@@ -87,7 +87,7 @@ namespace CyviDor
 			if (fightResetTrigger != null)
 			{
 				// No end callback is passed, so no respawn report follows a reset.
-				TriggerManager.instance.startTrigger((int)kTriggerType.Impact, fightResetTrigger);
+				TriggerManager.instance.startTrigger(TriggerManager.TRIGGER_SRC_CODE, fightResetTrigger);
 			}
 		}
 	}

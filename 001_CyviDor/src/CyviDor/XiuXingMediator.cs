@@ -459,7 +459,7 @@ namespace CyviDor
             if (isWindowVisibled())
             {
                 doHidePartsUIs(true);
-                SendNotification(NotifyConsts.BACK_TO_MY_TEAM);
+                SendNotification(ApplicationNotificationCenter.BACK_TO_MY_TEAM);
             }
         }
         #endregion
@@ -472,49 +472,49 @@ namespace CyviDor
         protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
         {
             //修行副本信息更新通知
-            listInnerNotifies.Add(NotifyConsts.XIUXING_COPY_INFO_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.XIUXING_COPY_INFO_NOTI);
 
             //进入单人修行副本返回
-            listInnerNotifies.Add(NotifyConsts.ENTER_SINGLE_XIUXING_COPY_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ENTER_SINGLE_XIUXING_COPY_END);
 
             //进入组队修行副本返回
-            listInnerNotifies.Add(NotifyConsts.ENTER_TEAM_XIUXING_COPY_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.ENTER_TEAM_XIUXING_COPY_END);
 
             //当前修行副本通关成功事件
-            listInnerNotifies.Add(NotifyConsts.XIUXING_COPY_PASS_SUCCESS);
+            listInnerNotifies.Add(ApplicationNotificationCenter.XIUXING_COPY_PASS_SUCCESS);
 
             //进入下一个修行副本
-            listInnerNotifies.Add(NotifyConsts.GOTO_NEXT_XIUXING_COPY);
+            listInnerNotifies.Add(ApplicationNotificationCenter.GOTO_NEXT_SINGLE_XIUXING_COPY);
 
             //重新开始修行副本
-            listInnerNotifies.Add(NotifyConsts.RESTART_XIUXING_COPY);
+            listInnerNotifies.Add(ApplicationNotificationCenter.START_NEW_XIUXING_COPY);
 
             //保存修行副本奖励列表
-            listInnerNotifies.Add(NotifyConsts.SAVE_XIUXING_COPY_REWARD);
+            listInnerNotifies.Add(ApplicationNotificationCenter.SAVE_XIUXING_COPY_REWARD);
 
             //清除修行副本奖励列表
-            listInnerNotifies.Add(NotifyConsts.CLEAR_XIUXING_COPY_REWARD);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CLEAR_XIUXING_COPY_AWARDS);
 
             //清除完成修行副本记录
-            listInnerNotifies.Add(NotifyConsts.CLEAR_XIUXING_COPY_RECORDS);
+            listInnerNotifies.Add(ApplicationNotificationCenter.CLEAR_XIUXING_COPY_RECORDS);
 
             //读取邮件完成
-            listInnerNotifies.Add(NotifyConsts.READ_MAIL_END);
+            listInnerNotifies.Add(ApplicationNotificationCenter.READ_MAIL_END);
 
             //退出修行副本
-            listInnerNotifies.Add(NotifyConsts.EXIT_XIUXING_COPY);
+            listInnerNotifies.Add(ApplicationNotificationCenter.EXIT_XIUXING_COPY);
             
             //尝试开启修行界面, 打开有队列表的
-            listInnerNotifies.Add(NotifyConsts.TRY_OPEN_XIUXING_MEDIATOR_IN_COPY);
+            listInnerNotifies.Add(ApplicationNotificationCenter.TRY_OPEN_XIUXING_MEDIATOR_IN_COPY);
             
             //尝试开启修行界面, 打开无队列表的
-            listInnerNotifies.Add(NotifyConsts.TRY_OPEN_XIUXING_MEDIATOR_IN_TEAM);
+            listInnerNotifies.Add(ApplicationNotificationCenter.TRY_OPEN_XIUXING_MEDIATOR_IN_TEAM);
 
             //游戏重置
-            listInnerNotifies.Add(NotifyConsts.RESET_GAME_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.RESET_GAME_NOTI);
             
             //恢复在线
-            listInnerNotifies.Add(NotifyConsts.BACK_ONLINE_NOTI);
+            listInnerNotifies.Add(ApplicationNotificationCenter.BACK_ONLINE_NOTI);
         }
         
         /// <summary>
@@ -522,7 +522,7 @@ namespace CyviDor
         /// </summary>
         protected override void handleNotificationInner(INotification notification)
         {
-            if (notification.Name.Equals(NotifyConsts.XIUXING_COPY_INFO_NOTI))
+            if (notification.Name.Equals(ApplicationNotificationCenter.XIUXING_COPY_INFO_NOTI))
             {
                 // Copy info is static and outlives the view. Any arrival replaces it, even while
                 // the window is hidden.
@@ -582,7 +582,7 @@ namespace CyviDor
                     }
                 }
             }
-            else if (notification.Name.Equals(NotifyConsts.ENTER_SINGLE_XIUXING_COPY_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.ENTER_SINGLE_XIUXING_COPY_END))
             {
                 // Copy lemmas and revive count are reset on every stage entry, so buffs and
                 // revives from the last stage do not carry over.
@@ -600,11 +600,11 @@ namespace CyviDor
                     {
                         // Enters by the scene id from copy config, falling back to the raw copy id
                         // when the config entry is missing.
-                        sendNotification(NotifyConsts.REQ_SERVER_ENTER_SCENE_DO, info.getSceneID(), string.Empty);
+                        sendNotification(ApplicationNotificationCenter.REQ_SERVER_ENTER_SCENE_DO, info.getSceneID(), string.Empty);
                     }
                     else
                     {
-                        sendNotification(NotifyConsts.REQ_SERVER_ENTER_SCENE_DO, msg.copyid, string.Empty);
+                        sendNotification(ApplicationNotificationCenter.REQ_SERVER_ENTER_SCENE_DO, msg.copyid, string.Empty);
                     }
                 }
                 else
@@ -617,11 +617,11 @@ namespace CyviDor
                         player.getFighter().clearOnRemove();
                     }
                     ApplicationControllerCenter.getInstance().battleApplicationController().killAndRemoveAllSummons(true);
-                    sendNotification(NotifyConsts.RESET_BATTLE_VISUAL,null);
+                    sendNotification(ApplicationNotificationCenter.RESET_BATTLE_VISUAL,null);
                     ApplicationControllerCenter.getInstance().terrainApplicationController().gotoCurrentPart(msg.current_gate, true, true);
                 }
             }
-            else if (notification.Name.Equals(NotifyConsts.ENTER_TEAM_XIUXING_COPY_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.ENTER_TEAM_XIUXING_COPY_END))
             {
                 ApplicationControllerCenter.getInstance().battleApplicationController().clearAllCopyLemma();
                 ApplicationControllerCenter.getInstance().battleApplicationController().resetReviveCount();
@@ -651,11 +651,11 @@ namespace CyviDor
                     }
 
                     ApplicationControllerCenter.getInstance().battleApplicationController().killAndRemoveAllSummons(true);
-                    sendNotification(NotifyConsts.RESET_BATTLE_VISUAL, null);
+                    sendNotification(ApplicationNotificationCenter.RESET_BATTLE_VISUAL, null);
                     ApplicationControllerCenter.getInstance().terrainApplicationController().gotoCurrentPart(msg.current_gate, true, true);
                 }
             }
-            else if (notification.Name.Equals(NotifyConsts.XIUXING_COPY_PASS_SUCCESS))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.XIUXING_COPY_PASS_SUCCESS))
             {
                 int key = GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.XIUXING_COPY_KEY);
                 // Keys are deduplicated, so a repeated pass event does not inflate the count used
@@ -665,11 +665,11 @@ namespace CyviDor
                     m_completeCopyKeys.Add(key);
                 }
             }
-            else if (notification.Name.Equals(NotifyConsts.GOTO_NEXT_XIUXING_COPY))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.GOTO_NEXT_SINGLE_XIUXING_COPY))
             {
                 gotoNextSingleXiuXingCopy();
             }
-            else if (notification.Name.Equals(NotifyConsts.RESTART_XIUXING_COPY))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.START_NEW_XIUXING_COPY))
             {
                 // Progress and awards are cleared before the checks. A failed restart therefore
                 // still loses the old records.
@@ -680,13 +680,13 @@ namespace CyviDor
                 // START_NEW_XIUXING_COPY_FAILED or shows a prompt whose response posts it.
                 if (!checkXiuXingCopyPackFull())
                 {
-                    sendNotification(NotifyConsts.START_NEW_XIUXING_COPY_FAILED);
+                    sendNotification(ApplicationNotificationCenter.START_NEW_XIUXING_COPY_FAILED);
                     return;
                 }
                 
                 if (!checkXiuXingCopyPartPackRest(m_copyInfo.field_id, null, m_currentMultiple))
                 {
-                    sendNotification(NotifyConsts.START_NEW_XIUXING_COPY_FAILED);
+                    sendNotification(ApplicationNotificationCenter.START_NEW_XIUXING_COPY_FAILED);
                     return;
                 }
 
@@ -719,7 +719,7 @@ namespace CyviDor
                     getXiuXingCopyInfos(m_copyInfo.field_id);
                 }
             }
-            else if (notification.Name.Equals(NotifyConsts.SAVE_XIUXING_COPY_REWARD))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.SAVE_XIUXING_COPY_REWARD))
             {
                 MessageCopyEndNoti msg = notification.Body as MessageCopyEndNoti;
                 // A message with no attribute list adds nothing.
@@ -742,15 +742,15 @@ namespace CyviDor
                     }
                 }
             }
-            else if (notification.Name.Equals(NotifyConsts.CLEAR_XIUXING_COPY_REWARD))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.CLEAR_XIUXING_COPY_AWARDS))
             {
                 m_completeAwards.Clear();
             }
-            else if (notification.Name.Equals(NotifyConsts.CLEAR_XIUXING_COPY_RECORDS))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.CLEAR_XIUXING_COPY_RECORDS))
             {
                 m_completeCopyKeys.Clear();
             }
-            else if (notification.Name.Equals(NotifyConsts.READ_MAIL_END))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.READ_MAIL_END))
             {
                 if (!isWindowVisibled())
                 {
@@ -758,7 +758,7 @@ namespace CyviDor
                 }
                 doUpdateCopyAwards();
             }
-            else if (notification.Name.Equals(NotifyConsts.EXIT_XIUXING_COPY))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.EXIT_XIUXING_COPY))
             {
                 // The exit flag is set before any branch, so whichever exit path runs can see that
                 // the player chose to leave.
@@ -768,7 +768,7 @@ namespace CyviDor
                 // rewards; otherwise it exits plainly.
                 if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleType() == BattleStateDefine.BattleType.BATTLE_TYPE_TEAM_SINGLE)
                 {
-                    sendNotification(NotifyConsts.EXIT_COPY);
+                    sendNotification(ApplicationNotificationCenter.EXIT_COPY);
                 }
                 else if (m_completeCopyKeys.Contains(GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.XIUXING_COPY_KEY)))
                 {
@@ -776,14 +776,14 @@ namespace CyviDor
                     copyMsg.copyid = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentCopyID();
                     // sucess = 0 marks the copy as not won.
                     copyMsg.sucess = 0;
-                    sendNotification(NotifyConsts.COPY_END_NOTI, copyMsg);
+                    sendNotification(ApplicationNotificationCenter.COPY_END_NOTI, copyMsg);
                 }
                 else
                 {
-                    sendNotification(NotifyConsts.EXIT_COPY);
+                    sendNotification(ApplicationNotificationCenter.EXIT_COPY);
                 }
             }
-            else if (notification.Name.Equals(NotifyConsts.TRY_OPEN_XIUXING_MEDIATOR_IN_COPY))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.TRY_OPEN_XIUXING_MEDIATOR_IN_COPY))
             {
                 if (isWindowVisibled())
                 {
@@ -823,7 +823,7 @@ namespace CyviDor
                 }
                 GameFunction.showMediator("XIUXING_MEDIATOR");
             }
-            else if (notification.Name.Equals(NotifyConsts.TRY_OPEN_XIUXING_MEDIATOR_IN_TEAM))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.TRY_OPEN_XIUXING_MEDIATOR_IN_TEAM))
             {
                 if (isWindowVisibled())
                 {
@@ -834,7 +834,7 @@ namespace CyviDor
                 m_isInTeamUI = true;
                 GameFunction.showMediator("XIUXING_MEDIATOR");
             }
-            else if (notification.Name.Equals(NotifyConsts.RESET_GAME_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.RESET_GAME_NOTI))
             {
                 // A full game reset clears all static state, including the lazy multiple-config
                 // cache, so the config is read again after reload.
@@ -846,7 +846,7 @@ namespace CyviDor
                 // m_currentMultiple is an instance field, reset here with the statics.
                 m_currentMultiple = 1;
             }
-            else if (notification.Name.Equals(NotifyConsts.BACK_ONLINE_NOTI))
+            else if (notification.Name.Equals(ApplicationNotificationCenter.BACK_ONLINE_NOTI))
             {
                 if (GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.IN_CITY))
                 {
@@ -857,7 +857,7 @@ namespace CyviDor
                         //否则，副本信息不为空时，还需要刷新副本信息及心法列表
                         if (m_copyInfo != null)
                         {
-                            sendNotification(NotifyConsts.GET_XIUXING_COPY_INFO_DO);
+                            sendNotification(ApplicationNotificationCenter.GET_XIUXING_COPY_INFO_DO);
                         }
                     }
                     else
@@ -869,7 +869,7 @@ namespace CyviDor
                 else
                 {
                     //在其它场景时，尝试恢复显示属性
-                    sendNotification(NotifyConsts.GET_XIUXING_COPY_INFO_DO);   
+                    sendNotification(ApplicationNotificationCenter.GET_XIUXING_COPY_INFO_DO);   
                 }
             }
         }
@@ -936,7 +936,7 @@ namespace CyviDor
                 kv.m_key = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentCopyID();
                 kv.m_value = copyList[0].value;
                 kv.m_rate = copyList[0].key;
-                sendNotification(NotifyConsts.ENTER_SINGLE_XIUXING_COPY_DO, kv);
+                sendNotification(ApplicationNotificationCenter.ENTER_SINGLE_XIUXING_COPY_DO, kv);
             }
             else
             {
@@ -947,7 +947,7 @@ namespace CyviDor
                 kv.m_key = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentCopyID();
                 kv.m_value = copyList[index].value;
                 kv.m_rate = copyList[index].key;
-                sendNotification(NotifyConsts.ENTER_SINGLE_XIUXING_COPY_DO, kv);
+                sendNotification(ApplicationNotificationCenter.ENTER_SINGLE_XIUXING_COPY_DO, kv);
             }
         }
         #endregion
@@ -1136,7 +1136,7 @@ namespace CyviDor
                 // The listener is registered before sending, so the success or failure callback is
                 // not missed.
                 ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerMsgSendEventListener((int)com.bridano.v2.mail.kMail.kMessageMail_ReadMail_C, this);
-                sendNotification(NotifyConsts.READ_MAIL_DO, (param as ClientMailInfo).mailid);
+                sendNotification(ApplicationNotificationCenter.READ_MAIL_DO, (param as ClientMailInfo).mailid);
             }
             else if(param is string && "tips".Equals((string)param))
             {
@@ -1797,7 +1797,7 @@ namespace CyviDor
                 return;
             }
             // The running battle is closed before entering the next random stage.
-            sendNotification(NotifyConsts.CLOSE_BATTLE_NOW);
+            sendNotification(ApplicationNotificationCenter.CLOSE_BATTLE_NOW);
             gotoNextSingleXiuXingCopy();
         }
 
@@ -1809,7 +1809,7 @@ namespace CyviDor
             // The needed bag space per gate comes from a const entry: multiple 1 uses its first
             // value; higher multiples use entry multiple-1 when positive, else the first value;
             // with no config it is 1.
-            ConstConfigData constConfigData = ConfigDataManagerCenter.getConstConfig((int)CONST_CONFIG_INDEX.COPY_REEXIT_OR_REVIVE_PACK_CHECK);
+            ConstConfigData constConfigData = ConfigDataManagerCenter.getConstConfig(ConstConfigData.COPY_REEXIT_OR_REVIVE_PACK_CHECK);
 
             if (constConfigData != null) {
                 if (multiple > 1) {
@@ -1849,7 +1849,7 @@ namespace CyviDor
             // The flag is set before reading, so missing const entries fall back to 5 and are not
             // read again until a game reset.
             m_initMultipleInfos = true;
-            ConstConfigData constConfigData = ConfigDataManagerCenter.getConstConfig((int)CONST_CONFIG_INDEX.MAX_BATTLE_MULTIPLE);
+            ConstConfigData constConfigData = ConfigDataManagerCenter.getConstConfig(ConstConfigData.MAX_BATTLE_MULTIPLE);
             if (constConfigData != null)
             {
                 m_maxMultiple = constConfigData.getFirstIntValue();
@@ -1858,7 +1858,7 @@ namespace CyviDor
             {
                 m_maxMultiple = 5;
             }
-            constConfigData = ConfigDataManagerCenter.getConstConfig((int)CONST_CONFIG_INDEX.MIN_VIP_LEVEL_OF_BATTLE_MULTIPLE_OPEN);
+            constConfigData = ConfigDataManagerCenter.getConstConfig(ConstConfigData.MIN_VIP_LEVEL_OF_BATTLE_MULTIPLE_OPEN);
             if (constConfigData != null)
             {
                 m_minMultipleVIP = constConfigData.getFirstIntValue();
@@ -2219,7 +2219,7 @@ namespace CyviDor
             kv.key = fieldID;
             // Multiples at or below 1 are sent as 1.
             kv.value = m_currentMultiple>1 ? m_currentMultiple:1;
-            sendNotification(NotifyConsts.ENTER_XIUXING_COPY_DO, kv);
+            sendNotification(ApplicationNotificationCenter.ENTER_XIUXING_COPY_DO, kv);
         }
 
         /// <summary>
@@ -2397,7 +2397,7 @@ namespace CyviDor
                 var tmpKV = param as KeyValueVO;
                 if (tmpKV != null)
                 {
-                    sendNotification(NotifyConsts.ENTER_SINGLE_XIUXING_COPY_DO,tmpKV);
+                    sendNotification(ApplicationNotificationCenter.ENTER_SINGLE_XIUXING_COPY_DO,tmpKV);
                 }
             }
             else if (wrapper.Equals(m_view.closeButton))
@@ -2436,7 +2436,7 @@ namespace CyviDor
                 m_isCreateTeam = true;
                 getXiuXingCopyInfos(config.getId());
 
-                SendNotification(NotifyConsts.TRY_WEAPON_TEAM_COPY, config.getId());
+                SendNotification(ApplicationNotificationCenter.TRY_WEAPON_TEAM_COPY, config.getId());
             }
             else if (wrapper.Equals(m_view.diffMultiPlusButton))
             {
@@ -2464,7 +2464,7 @@ namespace CyviDor
                     if (m_isInTeamUI)
                     {
                         doHidePartsUIs(true);
-                        SendNotification(NotifyConsts.BACK_TO_MY_TEAM);
+                        SendNotification(ApplicationNotificationCenter.BACK_TO_MY_TEAM);
                     }
                     else
                     {
@@ -2601,7 +2601,7 @@ namespace CyviDor
                         }
                         else
                         {
-                            sendNotification(NotifyConsts.START_NEW_XIUXING_COPY_FAILED);
+                            sendNotification(ApplicationNotificationCenter.START_NEW_XIUXING_COPY_FAILED);
                         }
                     }
                     else
@@ -2620,7 +2620,7 @@ namespace CyviDor
                 {
                     if (buttonStyle == PromptDefine.ButtonStyle.Ok)
                     {
-                        sendNotification(NotifyConsts.OPEN_BUY_ATTRI, ATTRI_BUY_TYPE.COINS);
+                        sendNotification(ApplicationNotificationCenter.OPEN_BUY_ATTRI, (int)com.bridano.v2.enm.kValueType.enmValueType_Coin);
                     }
                     else if (promptParam.isInTeam)
                     {
@@ -2631,7 +2631,7 @@ namespace CyviDor
                 {
                     if (buttonStyle == PromptDefine.ButtonStyle.Ok)
                     {
-                        sendNotification(NotifyConsts.OPEN_BUY_ATTRI, ATTRI_BUY_TYPE.GOLD);
+                        sendNotification(ApplicationNotificationCenter.OPEN_BUY_ATTRI, (int)com.bridano.v2.enm.kValueType.enmValueType_Gold);
                     }
                     else if (promptParam.isInTeam)
                     {
@@ -2642,7 +2642,7 @@ namespace CyviDor
                 {
                     if (buttonStyle == PromptDefine.ButtonStyle.Ok)
                     {
-                        sendNotification(NotifyConsts.OPEN_BUY_ATTRI, ATTRI_BUY_TYPE.GOLD);
+                        sendNotification(ApplicationNotificationCenter.OPEN_BUY_ATTRI, (int)com.bridano.v2.enm.kValueType.enmValueType_Gold);
                     }
                     else if(!promptParam.forRestart && promptParam.isInTeam)
                     {
@@ -2651,7 +2651,7 @@ namespace CyviDor
 
                     if (promptParam.forRestart)
                     {
-                        sendNotification(NotifyConsts.START_NEW_XIUXING_COPY_FAILED);
+                        sendNotification(ApplicationNotificationCenter.START_NEW_XIUXING_COPY_FAILED);
                     }
                     
                 }
@@ -2659,7 +2659,7 @@ namespace CyviDor
                 {
                     if (buttonStyle == PromptDefine.ButtonStyle.Ok)
                     {
-                        sendNotification(NotifyConsts.OPEN_BUY_ATTRI, ATTRI_BUY_TYPE.COINS);
+                        sendNotification(ApplicationNotificationCenter.OPEN_BUY_ATTRI, (int)com.bridano.v2.enm.kValueType.enmValueType_Coin);
                     }
                     else if (!promptParam.forRestart && promptParam.isInTeam)
                     {
@@ -2668,7 +2668,7 @@ namespace CyviDor
 
                     if (promptParam.forRestart)
                     {
-                        sendNotification(NotifyConsts.START_NEW_XIUXING_COPY_FAILED);
+                        sendNotification(ApplicationNotificationCenter.START_NEW_XIUXING_COPY_FAILED);
                     }
                 }
                 else if (promptParam.type == PromptParams.ParamType.ResetInCity)
@@ -2685,7 +2685,7 @@ namespace CyviDor
                 {
                     if (buttonStyle == PromptDefine.ButtonStyle.Ok)
                     {
-                        sendNotification(NotifyConsts.PROCESS_END_XIUXING_COPY);
+                        sendNotification(ApplicationNotificationCenter.PROCESS_END_XIUXING_COPY);
                     }
                 }
                 else if (promptParam.type == PromptParams.ParamType.CannotFullCommonFight)
@@ -2703,7 +2703,7 @@ namespace CyviDor
                     // goes ahead.
                     if (promptParam.forRestart)
                     {
-                        sendNotification(NotifyConsts.START_NEW_XIUXING_COPY_FAILED);
+                        sendNotification(ApplicationNotificationCenter.START_NEW_XIUXING_COPY_FAILED);
                     }
                 }
                 else if (promptParam.type == XiuXingMediator.PromptParams.ParamType.CannotFullMultiFight)
@@ -2725,7 +2725,7 @@ namespace CyviDor
 
                     if (promptParam.forRestart)
                     {
-                        sendNotification(NotifyConsts.START_NEW_XIUXING_COPY_FAILED);
+                        sendNotification(ApplicationNotificationCenter.START_NEW_XIUXING_COPY_FAILED);
                     }
 
                 }

@@ -152,5 +152,19 @@ namespace CyviDor
         {
             Boat = 9,
         };
+
+        /// <summary>
+        /// NPC types (NPCConfigData.getType) that NPCConfigData does not name: the copy NPCs take a
+        /// band of their own (401 on) apart from NPCConfigData's numbers; the campus entry follows
+        /// its 2000x01 spots.
+        /// </summary>
+        public static class NPCType
+        {
+            public const int VIP_SPOT = 401;
+            public const int NPC_IN_COPY_BOX = 402;
+            public const int NPC_TASK_SPAWN_IN_NORMAL_COPY = 403;
+            public const int NPC_TASK_SPAWN_IN_HARD_COPY = 404;
+            public const int BATTLE_ENTER_DISCUSS_SCHOOL = 200601;
+        }
     };
 }

@@ -282,6 +282,12 @@ namespace CyviDor
 		public const int PET_EXP_OVER = 164;
 		public const int COMPOSUE_STONE_MAX_LEVEL = 165;
 		public const int LINGQI_JINGJIE = 166;
+		public const int PET_AI_DROP_PERCENT = 167;
+		public const int PET_AI_DROP_EACH_COUNT = 168;
+		public const int PET_AI_DROP_TIME = 169;
+		public const int COPY_REEXIT_OR_REVIVE_PACK_CHECK = 170;
+		public const int MAX_BATTLE_MULTIPLE = 171;
+		public const int MIN_VIP_LEVEL_OF_BATTLE_MULTIPLE_OPEN = 172;
 		private int m_constType;
 		private List<int> m_valueList;
 

@@ -81,6 +81,9 @@ namespace CyviDor
         public const int COPY_TYPE_TEAM_SECRET = 34;
 		public const int COPY_TYPE_GANG_BATTLE = 35;
         public const int COPY_TYPE_TVT = 36;
+        // Copy types whose rankings show the clear time (RankItemWrapper); numbered after the copy types COPY_TYPE and CopyType name.
+        public const int TYPE_EVENT = 48;
+        public const int TYPE_INSTANCE = 49;
 
 		public const string BOSS_APPEAR_EFFECT = "fx_bosscsong";
 		public const string MONSTER_APPEAR_EFFECT = "fx_xiaobcsong";

@@ -32,7 +32,7 @@ public class GuessShapesColorConfigData : BaseXmlConfigData
 		{
 			// Each record's key is used as its array index, so the keys must run from 0 to
 			// Count-1. A gap or a larger key throws IndexOutOfRangeException.
-			var colorDic = ConfigDataManagerCenter.getInstance().getDataArray((int)CONFIG.shapes_color);
+			var colorDic = ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigDataType.SHAPE_COLOR);
 			
 			string[] codes = new string[colorDic.Count];
 			 

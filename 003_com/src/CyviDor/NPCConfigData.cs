@@ -83,11 +83,6 @@ namespace CyviDor
         public const int NPC_TYPE_RESOURCE_ISLAND_GATE = 321;
         public const int NPC_TYPE_WANTED = 322;
         public const int TYPE_YUN_BIAO = 323;
-
-        // 资源类型
-        public const int RES_TYPE_MESH = 1;
-        public const int RES_TYPE_EFFECT = 2;
-        public const int RES_TYPE_PREFAB = 3;
         //功能ID
         public const int PARAM_SHOP = 1;
         public const int PARAM_EQUIPWARE = 2;       //炼化，附魂

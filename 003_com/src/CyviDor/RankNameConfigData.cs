@@ -19,7 +19,7 @@ public class RankNameConfigData : BaseXmlConfigData
 			// Returns the first entry whose inclusive "low|high" range holds the rank, following
 			// the manager's iteration order. Overlapping ranges resolve to whichever comes first.
 			// Returns null when no range matches, so callers must check.
-			var dic =  CDMC.instance.getDataArray((int)CONFIG.RANK);
+			var dic =  CDMC.instance.getDataArray((int)ConfigDataType.RANK_NAME);
 			foreach( RankNameConfigData value in  dic.Values)
 			{
 				if(rank >= value.getRange().m_key && rank <= value.getRange().m_value)

@@ -58,7 +58,7 @@ public class SoundBankConfigData : BaseXmlConfigData
 	/// </summary>
 	public static bool isMonsterPreloadBank(int id)
 	{
-		SoundBankConfigData data = ConfigDataManagerCenter.getInstance().getData(CONFIG.sound_bank,id) as SoundBankConfigData;
+		SoundBankConfigData data = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.SOUND_BANK,id) as SoundBankConfigData;
 		if(data == null)
 		{
 			return false;	

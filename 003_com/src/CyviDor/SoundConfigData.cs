@@ -203,7 +203,7 @@ public class SoundEffectToIDConfigData : BaseXmlConfigData
 	/// </summary>
 	public static String getFrameKey(int effectId)
 	{
-		SoundEffectToIDConfigData data = ConfigDataManagerCenter.getInstance().getData(CONFIG.sound_effect_to_frame,effectId) as SoundEffectToIDConfigData;
+		SoundEffectToIDConfigData data = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.SOUND_EFFECT_TO_ID,effectId) as SoundEffectToIDConfigData;
 		if(data != null)
 		{
 			return data.getFrame();

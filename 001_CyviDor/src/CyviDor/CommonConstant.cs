@@ -1,9 +1,0 @@
-// Project class (written from its callers): names of PureMVC notifications and mediators, as the callers use them; a name that ApplicationNotificationCenter or WindowMediatorNameDefine already holds takes its value from there, any other one is its own name, as the string literals of the other files are.
-namespace CyviDor
-{
-    public class CommonConstant
-    {
-        public const string CHAR_NUM_VALUE_CHANGE = ApplicationNotificationCenter.CHAR_NUM_VALUE_CHANGE;
-        public const string ROLE_ATTR_CHANGE = ApplicationNotificationCenter.ROLE_ATTR_CHANGE;
-    }
-}

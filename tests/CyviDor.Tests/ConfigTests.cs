@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using System.IO;
+using Xunit;
+
+namespace CyviDor.Tests
+{
+    [Collection("game")]
+    public class ConfigTests
+    {
+        private readonly GameStart m_game;
+
+        public ConfigTests(GameStart game)
+        {
+            m_game = game;
+        }
+
+        [Fact]
+        public void A_table_is_loaded_from_its_file_and_looked_up_by_int_key()
+        {
+            GameUrlConfig url = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.GAME_URL_CONFIG_DATA, 3) as GameUrlConfig;
+            Assert.NotNull(url);
+            Assert.Equal("http://127.0.0.1:8080/redis/main_notice.php", url.sMainNotice);
+            Assert.Null(ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.GAME_URL_CONFIG_DATA, 99));
+        }
+
+        [Fact]
+        public void A_string_keyed_table_is_parsed_from_version_text_as_the_updater_does()
+        {
+            string xml = File.ReadAllText(Path.Combine(m_game.Assets, "Resources", "Config", "VersionMD5.xml"));
+            BaseConfigData root = null;
+            Dictionary<string, BaseConfigData> files = ConfigDataManagerCenter.getInstance().parseStrKeyConfid(104, xml, "download", ref root);
+            Assert.IsType<VersionResourceRootConfigdata>(root);
+            Assert.True(files.ContainsKey("Config/language.xml"));
+            Assert.False(files.ContainsKey("Config/missing.xml"));
+        }
+
+        [Fact]
+        public void Helpers_compute_from_the_rows()
+        {
+            Assert.Equal("Blue", ConfigDataManagerCenter.getQualityName(3));
+            Assert.NotNull(ConfigDataManagerCenter.getConstConfig(21));
+            Assert.Null(ConfigDataManagerCenter.getConstConfig(9999));
+        }
+    }
+}
