@@ -49,7 +49,7 @@ public class MyGangMediator : BaseFullScreenApplicationViewMediator, IPromptEven
                 MessageChangePostionRequest notice = new MessageChangePostionRequest();
                 notice.char_id = m_transCharid;
                 // A transfer is sent as a position change that gives the target the Leader job.
-                notice.job = (int)kGangJobType.GangJob_Leader;
+                notice.job = (int)kGangJobType.GangJobType_Captain;
                 ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.CHANGE_CABIN_ROLE_DO, notice);
             }
             else if (type.Equals("replace"))

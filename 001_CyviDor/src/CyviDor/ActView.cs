@@ -429,7 +429,7 @@ namespace CyviDor {
             kDayLimitType type = 0;
             if (acttype == ActivityConfigData.ACT_TVT)
             {
-                type = kDayLimitType.VT_TVT;
+                type = kDayLimitType.enmDayLimitType_2V2PKFightCount;
             }
             if (type == ((kDayLimitType) 0))
             {
@@ -444,7 +444,7 @@ namespace CyviDor {
                 {
                     num = dayLimitInfo.doneCount;
                 }
-                if (type == kDayLimitType.VT_TVT)
+                if (type == kDayLimitType.enmDayLimitType_2V2PKFightCount)
                 {
                     this.m_btnFun.m_userLabel.text = LanguageConfig.instance.getCommonString(0xa7e, num);
                 }

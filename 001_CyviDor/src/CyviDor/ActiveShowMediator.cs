@@ -189,7 +189,7 @@ namespace CyviDor
 		public static void tryEntry20Copy()
 		{
 			com.bridano.v2.activity.ClientActivityInfo activity = AppCC.instance.mailController.
-				getAliveActivityBy(kActivityType.KingTomb);		// 20类型的活动
+				getAliveActivityBy(kActivityType.enmActivityType_100Floor);		// 20类型的活动
 			if (activity == null)
 			{
 				AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(2265));
@@ -209,7 +209,7 @@ namespace CyviDor
 		public static void tryEntryHatCopy()
 		{
 			com.bridano.v2.activity.ClientActivityInfo activity = AppCC.instance.mailController.
-				getAliveActivityBy(kActivityType.TimeHat);		// 22类型的活动
+				getAliveActivityBy(kActivityType.enmActivityType_SmallGame);		// 22类型的活动
 			if (activity == null)
 			{
 				AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(2265));
@@ -227,7 +227,7 @@ namespace CyviDor
 		public static void tryEntry21Copy()
 		{
 			com.bridano.v2.activity.ClientActivityInfo activity = AppCC.instance.mailController.
-				getAliveActivityBy(kActivityType.ChessBoard);		// 21类型的活动
+				getAliveActivityBy(kActivityType.enmActivityType_100Meter);		// 21类型的活动
 			if (activity == null)
 			{
 				AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(2265));

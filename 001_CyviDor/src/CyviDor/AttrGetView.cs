@@ -93,7 +93,7 @@ namespace CyviDor
             reset();
             m_curAttrType = attrType;
             LanguageNumAttriConfigData attrConfig = ConfigDataManagerCenter.getInstance().getData(
-                  ConfigType.LANGUAGE_ATTR_CFG, attrType) as LanguageNumAttriConfigData;
+                  ConfigDataType.LANGUAGE_NUM_ATTRI, attrType) as LanguageNumAttriConfigData;
 
             string valueStr = (attrConfig != null)? attrConfig.getValue() : string.Empty;
      

@@ -311,7 +311,7 @@ namespace CyviDor
                     m_onlineList.Add(t_list[i].role_id);
                 }
 
-                if (t_list[i].job == kGangJobType.GangJobTypeChairman)
+                if (t_list[i].job == kGangJobType.GangJobType_Captain)
                 {
                     m_capVO.m_value = t_list[i].role_id;
                 }

@@ -399,7 +399,7 @@ namespace CyviDor
 
                     int skillID = m_skillAttackParams.skillIDList[m_currentAttackIndex];
 
-                    SkillInfoConfigData skillConfigData = (SkillInfoConfigData)ConfigDataManagerCenter.getInstance().getData((int)DataConfigType.TYPE_SKILL_INFO, skillID);
+                    SkillInfoConfigData skillConfigData = (SkillInfoConfigData)ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.SKILLINFO, skillID);
                     if (null != skillConfigData)
                     {
                         m_currentSkillConfigData = skillConfigData;
@@ -501,7 +501,7 @@ namespace CyviDor
             //不管任何技能，只要有指定攻击目标，就需要朝向攻击目标
             m_attackFaceRight = m_activityVisualController.isFaceRight();
             
-            SkillInfoConfigData skillConfigData = (SkillInfoConfigData)ConfigDataManagerCenter.getInstance().getData((int)DataConfigType.TYPE_SKILL_INFO, skillID);
+            SkillInfoConfigData skillConfigData = (SkillInfoConfigData)ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.SKILLINFO, skillID);
             if (null != skillConfigData)
             {
                 m_currentSkillConfigData = skillConfigData;

@@ -1145,7 +1145,7 @@ namespace CyviDor
 				return;
 			}
 			int sceneType = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType();
-			if(sceneType != (int)TeriainDataConfig.SceneType.Normal && this.m_battleState == BattleStateDefine.BattleState.TYPE_OUT_OF_BATTLE)
+			if(sceneType != BaseCopyConfigData.TYPE_CITY && this.m_battleState == BattleStateDefine.BattleState.TYPE_OUT_OF_BATTLE)
 			{
 				return;
 			}

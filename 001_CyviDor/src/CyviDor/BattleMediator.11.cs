@@ -774,7 +774,7 @@ namespace CyviDor
 				//然后选中自己的状态，并指定
 				wrapper.setSelected();
 				
-				MagicConfigData data = ConfigDataManagerCenter.getInstance().getData((int)MagicConfigData.CONFIGID, magicID) as MagicConfigData;
+				MagicConfigData data = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.MAGIC, magicID) as MagicConfigData;
 				//用户可能没有购买该技能
 				if (data != null)
 				{

@@ -138,7 +138,7 @@ namespace CyviDor
 								// The boss table is keyed by the local player's level, so energy,
 								// grow ID and copy level follow that level. If no row exists, the
 								// boss keeps the defaults from createMonster.
-								ExpeditionFinalBossConfigData bossData = ConfigDataManagerCenter.getInstance().getData(TableCopy.TABLE_EXPEDITION_FINAL_BOSS, mylv) as ExpeditionFinalBossConfigData;
+								ExpeditionFinalBossConfigData bossData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.EXPEDITION_FINAL_BOSS, mylv) as ExpeditionFinalBossConfigData;
 								if(null != bossData)
 								{
 									player.getRoleData().setEnergyLevel(bossData.getEnergyLevel());
@@ -149,7 +149,7 @@ namespace CyviDor
 									Dictionary<int, int> growAttris = RoleUtility.getGrowAttriListByEnergyLevel(player.getRoleData().energyLevel(), player.getRoleData().growID());
 									player.getRoleData().setPkAttriByDict(growAttris);
 
-									GrowAttriConfigData growAttriData = ConfigDataManagerCenter.getInstance().getData(TableGrow.TABLE_GROW_ATTRI, player.getRoleData().growID()) as GrowAttriConfigData;
+									GrowAttriConfigData growAttriData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.GROW_ATTRI, player.getRoleData().growID()) as GrowAttriConfigData;
 									if(null == growAttriData)
 									{
 										if (DebugInfo.DEBUG)
@@ -180,7 +180,7 @@ namespace CyviDor
 								player.getFighter().disableKeyControl(true);
 								player.updateHeadHPInfo();
 
-								RoleConfigData roleData = ConfigDataManagerCenter.getInstance().getData(TableRole.TABLE_ROLE, bossID) as RoleConfigData;
+								RoleConfigData roleData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_DATA_ROLE, bossID) as RoleConfigData;
 								player.getRoleData().setName(roleData.getName());
 
 								// Born point index 0 is used for the boss, which then turns left

@@ -397,7 +397,7 @@ namespace CyviDor
 					if (ApplicationControllerCenter.getInstance().battleApplicationController().getBattleType() != BattleStateDefine.BattleType.BATTLE_TYPE_TEAM_SINGLE &&
 					    m_currentCopyConfig != null && m_currentCopyConfig.getSubType() == CopyConfigData.COPY_SUB_TYPE_ARENA)
 					{
-						CopyFightConfigData copyFightConfigData = ConfigDataManagerCenter.getInstance().getData (GameDataConfigEnums.ConfigType.COPY_FIGHT, m_currentCopyConfig.getCopyType()) as CopyFightConfigData;
+						CopyFightConfigData copyFightConfigData = ConfigDataManagerCenter.getInstance().getData (ConfigDataType.COPY_FIGHT, m_currentCopyConfig.getCopyType()) as CopyFightConfigData;
 						if (copyFightConfigData != null && copyFightConfigData.getCanRevive() && ApplicationControllerCenter.getInstance().battleApplicationController().getReviveCount() < copyFightConfigData.getTotalRevive())
 						{
 							ApplicationControllerCenter.getInstance().battleApplicationController().pauseBattle(GameCommonInfo.MY_UID);
@@ -639,7 +639,7 @@ namespace CyviDor
 				//减去复活次数考虑
                 else if (m_currentCopyConfig.getSubType() == CopyConfigData.COPY_SUB_TYPE_ARENA)
                 {
-                    CopyFightConfigData copyFightConfigData = ConfigDataManagerCenter.getInstance().getData (GameDataConfigEnums.ConfigType.COPY_FIGHT, m_currentCopyConfig.getCopyType()) as CopyFightConfigData;
+                    CopyFightConfigData copyFightConfigData = ConfigDataManagerCenter.getInstance().getData (ConfigDataType.COPY_FIGHT, m_currentCopyConfig.getCopyType()) as CopyFightConfigData;
                     if (copyFightConfigData != null && copyFightConfigData.getCanRevive())
                     {
 						// For this copy type a revive is offered only on main copies; the

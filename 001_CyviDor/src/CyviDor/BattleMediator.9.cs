@@ -70,8 +70,8 @@ namespace CyviDor
             }
 
             //【竞技场】战斗【聊天】相关初始化
-            if (ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen((int)kSysID.SYS_ID_CHAT) &&
-                ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysCanShow((int)kSysID.SYS_ID_CHAT)) 
+            if (ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen((int)kSysID.enmSystemID_ChatOpen) &&
+                ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysCanShow((int)kSysID.enmSystemID_ChatOpen)) 
             {
                 m_battleView.m_labelContainer.show();
                 m_battleView.InitChatData();
@@ -119,7 +119,7 @@ namespace CyviDor
             }
 
             //是否开启自动攻击
-            m_cachedAutoFightState = AppCC.instance.myPlayerController.isSysOpen((int)kSysID.SYS_ID_AUTO_FIGHT);
+            m_cachedAutoFightState = AppCC.instance.myPlayerController.isSysOpen((int)kSysID.enmSystemID_AutoFight);
 
             m_battleView.infoView.setDetails(player.getRoleData());
             m_battleView.initWithData(player.getRoleData());
@@ -137,7 +137,7 @@ namespace CyviDor
 
             if (slot0 != null)
             {
-                rskillConfig = ConfigDataManagerCenter.getInstance().getData((int)BaseConfigData.DataEnumType.DATA_ENUM_TYPE_REPLACE_SKILL_DATA, slot0.realSkillID) as ReplaceSkillConfigData;
+                rskillConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.REPLACE_SKILL, slot0.realSkillID) as ReplaceSkillConfigData;
                 if (rskillConfig != null)
                 {
                     icon = StringUtils.combine("skill_", rskillConfig.getIconID());
@@ -147,7 +147,7 @@ namespace CyviDor
 
             if (slot1 != null)
             {
-                rskillConfig = ConfigDataManagerCenter.getInstance().getData((int)BaseConfigData.DataEnumType.DATA_ENUM_TYPE_REPLACE_SKILL_DATA, slot1.realSkillID) as ReplaceSkillConfigData;
+                rskillConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.REPLACE_SKILL, slot1.realSkillID) as ReplaceSkillConfigData;
                 if (rskillConfig != null)
                 {
                     icon = StringUtils.combine("skill_", rskillConfig.getIconID());
@@ -157,7 +157,7 @@ namespace CyviDor
 
             if (slot2 != null)
             {
-                rskillConfig = ConfigDataManagerCenter.getInstance().getData((int)BaseConfigData.DataEnumType.DATA_ENUM_TYPE_REPLACE_SKILL_DATA, slot2.realSkillID) as ReplaceSkillConfigData;
+                rskillConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.REPLACE_SKILL, slot2.realSkillID) as ReplaceSkillConfigData;
                 if (rskillConfig != null)
                 {
                     icon = StringUtils.combine("skill_", rskillConfig.getIconID());
@@ -169,12 +169,12 @@ namespace CyviDor
             // skipped when the button is missing.
             if (slot3 != null && m_battleView.toolsBar.ToolBigSkill != null)
             {
-                rskillConfig = ConfigDataManagerCenter.getInstance().getData((int)BaseConfigData.DataEnumType.DATA_ENUM_TYPE_REPLACE_SKILL_DATA, slot3.realSkillID) as ReplaceSkillConfigData;
+                rskillConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.REPLACE_SKILL, slot3.realSkillID) as ReplaceSkillConfigData;
                 if (rskillConfig != null)
                 {
                     icon = StringUtils.combine("skill_", rskillConfig.getIconID());
                     m_battleView.toolsBar.ToolBigSkill.setIcon(getSkillIconAtlas(), icon);
-                    ConstConfigData constConfig = ConfigDataManagerCenter.getInstance().getData((int)BaseConfigData.DataEnumType.DATA_ENUM_TYPE_CONST_DATA, (int)ConstConfigData.BIG_SKILL_ICON_SETTINGS) as ConstConfigData;
+                    ConstConfigData constConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONST, (int)ConstConfigData.BIG_SKILL_ICON_SETTINGS) as ConstConfigData;
                     if (constConfig != null)
                     {
                         List<int> offsetList = constConfig.getValueList();
@@ -344,13 +344,13 @@ namespace CyviDor
                 // Scene 11011 also hides skill slot 2 until the player unlocks the second battle
                 // skill. The scenes listed below hide slot 3 until the third battle skill is
                 // unlocked.
-                if (sceneID == 11011 && !ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen((int)kSysID.SYS_ID_BATTLE_SKILL2))//魔神岛第一关第二关封印随机技能
+                if (sceneID == 11011 && !ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen((int)kSysID.enmSystemID_SkillSlot2))//魔神岛第一关第二关封印随机技能
                 {
                     m_battleView.toolsBar.ToolSkill2.hide();
                 }
                 if (sceneID == 11011 || sceneID == 11021 || sceneID == 11031 || sceneID == 11041 || sceneID == 11051 || sceneID == 20111011 || sceneID == 20111021 || sceneID == 20111031)//魔神岛各BOSS关卡封印随机技能
                 {
-                    if (!ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen((int)kSysID.SYS_ID_BATTLE_SKILL3))
+                    if (!ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen((int)kSysID.enmSystemID_SkillSlot3))
                     {
                         m_battleView.toolsBar.ToolSkill3.hide();
                     }
@@ -362,7 +362,7 @@ namespace CyviDor
                 if (CopyConfigData.isMainCopy(sceneID))
                 {
                     m_battleView.pveHeadContainer.singleCopyDrop.SetActive(true);
-                    if (ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen(kSysID.SYS_ID_SINGLE_COPY_DROP))
+                    if (ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen(kSysID.enmSystemID_HPBottle))
                     {
                         m_battleView.pveHeadContainer.hpBottle.show();
 
@@ -452,7 +452,7 @@ namespace CyviDor
                     // reward.
                     if (dropBagIDList != null && dropBagIDList.Count > 0)
                     {
-                        DropBagConfigData dropBagMonsterConfig = ConfigDataManagerCenter.getInstance().getData((int)BaseConfigData.DataEnumType.DATA_ENUM_TYPE_DROP_BAG, dropBagIDList[0]) as DropBagConfigData;
+                        DropBagConfigData dropBagMonsterConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.DROP_BAG, dropBagIDList[0]) as DropBagConfigData;
                         if (dropBagMonsterConfig != null)
                         {
                             List<KeyValueVO> itemList = dropBagMonsterConfig.getDropList();
@@ -514,7 +514,7 @@ namespace CyviDor
                     }
                     else if (type != BattleStateDefine.BattleType.BATTLE_TYPE_PK_MATCH)
                     {
-                        CopyFightConfigData copyFightConfig = ConfigDataManagerCenter.getInstance().getData((int)BaseConfigData.DataEnumType.DATA_ENUM_TYPE_COPY_FIGHT, copyType) as CopyFightConfigData;
+                        CopyFightConfigData copyFightConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY_FIGHT, copyType) as CopyFightConfigData;
                         if (copyFightConfig != null && copyFightConfig.getAutoFightType() != 0)
                         {
                             // Auto-fight type 1 always enables it. Any other non-zero type defers
@@ -796,7 +796,7 @@ namespace CyviDor
                 //特殊战斗检查
                 m_battleView.toolsBar.ToolCall.hide();
 
-                CopyFightConfigData copyFightConfig = ConfigDataManagerCenter.getInstance().getData((int)BaseConfigData.DataEnumType.DATA_ENUM_TYPE_COPY_FIGHT, m_currentCopyConfig.getCopyType()) as CopyFightConfigData;
+                CopyFightConfigData copyFightConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY_FIGHT, m_currentCopyConfig.getCopyType()) as CopyFightConfigData;
                 if (copyFightConfig == null || !copyFightConfig.getCanLingShou())
                 {
                     return;
@@ -816,7 +816,7 @@ namespace CyviDor
                 // Skill ids that have no config are skipped instead of shown with a blank icon.
                 for (int i = 0, imax = llist.Count; i < imax; ++i)
                 {
-                    skillConfig = ConfigDataManagerCenter.getInstance().getData((int)BaseConfigData.DataEnumType.DATA_ENUM_TYPE_SHOU_SKILL, llist[i]) as ShouSkillConfigData;
+                    skillConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.SHOU_SKILL, llist[i]) as ShouSkillConfigData;
                     if (skillConfig == null)
                     {
                         continue;
@@ -837,7 +837,7 @@ namespace CyviDor
             if (m_battleView.toolsBar.ToolMagicSkill == null)
                 return;
 
-            if (!ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen(kSysID.SYS_ID_MAGIC_SKILL))
+            if (!ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen(kSysID.enmSystemID_MgSkill))
             {
                 m_battleView.toolsBar.ToolMagicSkill.hide();
                 return;
@@ -854,7 +854,7 @@ namespace CyviDor
             {
                 m_battleView.toolsBar.ToolMagicSkill.hide();
 
-                CopyFightConfigData copyFightConfig = ConfigDataManagerCenter.getInstance().getData((int)BaseConfigData.DataEnumType.DATA_ENUM_TYPE_COPY_FIGHT, m_currentCopyConfig.getCopyType()) as CopyFightConfigData;
+                CopyFightConfigData copyFightConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY_FIGHT, m_currentCopyConfig.getCopyType()) as CopyFightConfigData;
                 if (copyFightConfig == null || !copyFightConfig.getCanMagicSkill())
                 {
                     return;
@@ -874,7 +874,7 @@ namespace CyviDor
             if (m_battleView.toolsBar.ToolDodge == null)
                 return;
 
-            if (!ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen(kSysID.SYS_ID_MODEL_PROOF_SWORD))
+            if (!ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen(kSysID.enmSystemID_OpDodge))
             {
                 m_battleView.toolsBar.ToolDodge.hide();
                 return;
@@ -891,7 +891,7 @@ namespace CyviDor
             {
                 m_battleView.toolsBar.ToolDodge.hide();
 
-                CopyFightConfigData copyFightConfig = ConfigDataManagerCenter.getInstance().getData((int)BaseConfigData.DataEnumType.DATA_ENUM_TYPE_COPY_FIGHT, m_currentCopyConfig.getCopyType()) as CopyFightConfigData;
+                CopyFightConfigData copyFightConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY_FIGHT, m_currentCopyConfig.getCopyType()) as CopyFightConfigData;
                 if (copyFightConfig == null || !copyFightConfig.getCanDodge())
                 {
                     return;

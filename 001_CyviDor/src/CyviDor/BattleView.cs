@@ -325,7 +325,7 @@ namespace CyviDor
 			if (m_speakerList != null)
 			{
 				int len = m_speakerList.Count;
-				if (ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen(com.bridano.v2.enm.kSysID.V2_VOICE))
+				if (ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Voice))
 				{
 					for (int i = 0; i < len; ++i)
 					{

@@ -17,7 +17,7 @@ public class BoatBuyItemWrapper : ButtonHookWrapper
     public string m_uid;
 
     [HideInInspector]
-    public kTransportStatus m_status = kTransportStatus.kStatusCanPurchase;
+    public kTransportStatus m_status = kTransportStatus.kTransportStatus_CanActive;
     protected override void onDispose(bool destroy)
     {
         base.onDispose(destroy);
@@ -68,7 +68,7 @@ public class BoatBuyItemWrapper : ButtonHookWrapper
         // Resetting clears state left by the previous boat, because setDetails always calls this
         // before filling the item.
         m_uid = string.Empty;
-        m_status = kTransportStatus.kStatusCanPurchase;
+        m_status = kTransportStatus.kTransportStatus_CanActive;
 
         m_SP.hide();
     }
@@ -95,7 +95,7 @@ public class BoatBuyItemWrapper : ButtonHookWrapper
             m_status = info.status;
         }
 
-        if (m_status == kTransportStatus.kStatusCanPurchase)
+        if (m_status == kTransportStatus.kTransportStatus_CanActive)
         {
             
             // This fallback text is shown when the boat has no activation config.
@@ -112,7 +112,7 @@ public class BoatBuyItemWrapper : ButtonHookWrapper
             m_openTxt.m_label.text = string.Empty;
             m_openTxt.show();
         }
-        else if (m_status == kTransportStatus.kStatusOpened)
+        else if (m_status == kTransportStatus.kTransportStatus_Active)
         {
             m_openTxt.show();
             m_openTxt.m_content2.text = string.Empty;

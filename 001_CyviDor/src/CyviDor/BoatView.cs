@@ -151,9 +151,9 @@ namespace CyviDor
             int totleNum = 0;
             foreach (AttrKeyValue kv in idList)
         {
-            MagicShopItemInfoConfigData mg = ConfigDataManagerCenter.getInstance().getData(DataConfigDefine.MAGIC_SHOP_ITEM_INFO, kv.key) as MagicShopItemInfoConfigData;
+            MagicShopItemInfoConfigData mg = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.MAGIC_SHOP_ITEM, kv.key) as MagicShopItemInfoConfigData;
             // A shop entry with no matching cloth config is left out of both counts.
-            RoleClothConfigData cfg = ConfigDataManagerCenter.getInstance().getData(DataConfigDefine.ROLE_CLOTH, mg.getItemID()) as RoleClothConfigData;
+            RoleClothConfigData cfg = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.AVATAR, mg.getItemID()) as RoleClothConfigData;
             if (cfg == null)
             {
                 continue;

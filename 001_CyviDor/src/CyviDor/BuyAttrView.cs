@@ -162,7 +162,7 @@ namespace CyviDor
             VipConfigData vipCfg = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.VIP,
                 vipLevel) as VipConfigData;
 
-            if (m_curAttrType == (int)kValueType.E_ATTR_MAGIC)
+            if (m_curAttrType == (int)kValueType.enmValueType_MagicPoint)
             {
                 ConstConfigData constCfg = ConfigDataManagerCenter.getConstConfig(42);
 
@@ -170,21 +170,21 @@ namespace CyviDor
 
                 int myMaxMagic = vipCfg.getMaxMagicValue();
 
-                int myMagic = ConsumeUtility.getMyCountBy((int)kValueType.E_ATTR_MAGIC);
+                int myMagic = ConsumeUtility.getMyCountBy((int)kValueType.enmValueType_MagicPoint);
 
                 ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.BUY_MAGIC_DO);
             }
-            else if (m_curAttrType == (int)kValueType.E_ATTR_COIN)
+            else if (m_curAttrType == (int)kValueType.enmValueType_Coin)
             {
                 ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.BUY_COIN_DO);    
 
             }
-            else if (m_curAttrType == (int)kValueType.E_ATTR_AO_YI)
+            else if (m_curAttrType == (int)kValueType.enmValueType_Aoyi)
             {
                 ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.BUY_AO_YI_DO);  
 
             }
-            else if (m_curAttrType == (int)kValueType.E_ATTR_ENERGY)
+            else if (m_curAttrType == (int)kValueType.enmValueType_Energy)
             {
                 // Energy checks the daily limit again on the client before sending the request.
                 LimitInfo info = AppCC.instance.myPlayerController.getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_EnergyBuyTimes);
@@ -242,9 +242,9 @@ namespace CyviDor
             KeyValueVO buyConsume = null;
 
 
-            if (m_curAttrType == (int)kValueType.E_ATTR_MAGIC)
+            if (m_curAttrType == (int)kValueType.enmValueType_MagicPoint)
             {
-                int myMagic = ConsumeUtility.getMyCountBy((int)kValueType.E_ATTR_MAGIC);
+                int myMagic = ConsumeUtility.getMyCountBy((int)kValueType.enmValueType_MagicPoint);
 
                 int myMaxMagic = vipCfg.getMaxMagicValue();
 
@@ -261,34 +261,34 @@ namespace CyviDor
 
                 // The cost depends on how many purchases have already been made today: after 2
                 // buys, the price for purchase 3 is looked up.
-                buyConsume = ConfigDataManagerCenter.getBuyConsumeBy(kValueType.E_ATTR_MAGIC, limitInfo.doneCount + 1);
+                buyConsume = ConfigDataManagerCenter.getBuyConsumeBy(kValueType.enmValueType_MagicPoint, limitInfo.doneCount + 1);
                 m_tiltleTxt.text = LanguageConfig.instance.getCommonString(662);
 
             }
-            else if (m_curAttrType == (int)kValueType.E_ATTR_COIN)
+            else if (m_curAttrType == (int)kValueType.enmValueType_Coin)
             {
                 m_myAttr9.show();
-                int myAOCount = ConsumeUtility.getMyCountBy((int)kValueType.E_ATTR_COIN);
+                int myAOCount = ConsumeUtility.getMyCountBy((int)kValueType.enmValueType_Coin);
                 
                 m_myAttr9.m_label.text = myAOCount.ToString();
                 m_attrIconSP.spriteName = "attr8";
                 limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_CoinBuyTimes);
 
                 RoleLevelConfigData roleLevelCfg = ConfigDataManagerCenter.getInstance().getData(
-                  ConfigType.ROLE_LEVEL_CFG, myLevel) as RoleLevelConfigData;
+                  (int)ConfigDataType.ROLE_LEVEL, myLevel) as RoleLevelConfigData;
                 int realUpEnergy = roleLevelCfg.getAddCoinStrong();
                 iCost = realUpEnergy;
                 m_attrnameTxt.text = LanguageConfig.instance.getCommonString(1619, realUpEnergy);
 
-                buyConsume = ConfigDataManagerCenter.getBuyConsumeBy(kValueType.E_ATTR_COIN, limitInfo.doneCount + 1);
+                buyConsume = ConfigDataManagerCenter.getBuyConsumeBy(kValueType.enmValueType_Coin, limitInfo.doneCount + 1);
 
                 m_tiltleTxt.text = LanguageConfig.instance.getCommonString(1620);
             }
-            else if (m_curAttrType == (int)kValueType.E_ATTR_AO_YI)
+            else if (m_curAttrType == (int)kValueType.enmValueType_Aoyi)
             {
                 m_myAttr13.show();
 
-                int myAOCount = ConsumeUtility.getMyCountBy((int)kValueType.E_ATTR_AO_YI);
+                int myAOCount = ConsumeUtility.getMyCountBy((int)kValueType.enmValueType_Aoyi);
                 m_myAttr13.m_label.text = myAOCount.ToString();
                 m_attrIconSP.spriteName = "attr13";
                 limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_BuyAoyiCount);
@@ -299,15 +299,15 @@ namespace CyviDor
                 iCost = realUpMagic;
                 m_attrnameTxt.text = LanguageConfig.instance.getCommonString(658, realUpMagic);
 
-                buyConsume = ConfigDataManagerCenter.getBuyConsumeBy(kValueType.E_ATTR_AO_YI, limitInfo.doneCount + 1);
+                buyConsume = ConfigDataManagerCenter.getBuyConsumeBy(kValueType.enmValueType_Aoyi, limitInfo.doneCount + 1);
 
                 m_tiltleTxt.text = LanguageConfig.instance.getCommonString(660);
             }
-            else if (m_curAttrType == (int)kValueType.E_ATTR_ENERGY)
+            else if (m_curAttrType == (int)kValueType.enmValueType_Energy)
             {
                 int myLevelinside = myRoleData.getLevel();
                 RoleLevelConfigData cfg = ConfigDataManagerCenter.getInstance().getData(
-                  ConfigType.ROLE_LEVEL_CFG, myLevelinside) as RoleLevelConfigData;
+                  (int)ConfigDataType.ROLE_LEVEL, myLevelinside) as RoleLevelConfigData;
 
 
 
@@ -327,7 +327,7 @@ namespace CyviDor
                 iCost = realUpenergy;
                 m_attrnameTxt.text = LanguageConfig.instance.getCommonString(659, realUpenergy);
 
-                buyConsume = ConfigDataManagerCenter.getBuyConsumeBy(kValueType.E_ATTR_ENERGY, limitInfo.doneCount + 1);
+                buyConsume = ConfigDataManagerCenter.getBuyConsumeBy(kValueType.enmValueType_Energy, limitInfo.doneCount + 1);
 
                 m_tiltleTxt.text = LanguageConfig.instance.getCommonString(661);
 
@@ -354,11 +354,11 @@ namespace CyviDor
 
                 int myBigCount = 0;
                 
-                if (m_curAttrType == (int)kValueType.E_ATTR_COIN)
+                if (m_curAttrType == (int)kValueType.enmValueType_Coin)
                 {
                     myBigCount = vipCfg.getStrongBuyCoinCount();
                 }
-                else if (m_curAttrType == (int)kValueType.E_ATTR_ENERGY)
+                else if (m_curAttrType == (int)kValueType.enmValueType_Energy)
                 {
                     myBigCount = vipCfg.getMaxBuyEnergy();
                 }
@@ -376,11 +376,11 @@ namespace CyviDor
                         break;
                     }
 
-                    if (m_curAttrType == (int)kValueType.E_ATTR_COIN)
+                    if (m_curAttrType == (int)kValueType.enmValueType_Coin)
                     {
                         mayBuyCount = tmpVip.getStrongBuyCoinCount();
                     }
-                    else if (m_curAttrType == (int)kValueType.E_ATTR_ENERGY)
+                    else if (m_curAttrType == (int)kValueType.enmValueType_Energy)
                     {
                         mayBuyCount = tmpVip.getMaxBuyEnergy();
                     }
@@ -393,11 +393,11 @@ namespace CyviDor
 
                 if (tmpVip != null)
                 {
-                    if (m_curAttrType == (int)kValueType.E_ATTR_COIN)
+                    if (m_curAttrType == (int)kValueType.enmValueType_Coin)
                     {
                         mayBuyCount = tmpVip.getStrongBuyCoinCount();
                     }
-                    else if (m_curAttrType == (int)kValueType.E_ATTR_ENERGY)
+                    else if (m_curAttrType == (int)kValueType.enmValueType_Energy)
                     {
                         mayBuyCount = tmpVip.getMaxBuyEnergy();
                     }
@@ -443,11 +443,11 @@ namespace CyviDor
                 }
             }
 
-            if (m_curAttrType == (int)kValueType.E_ATTR_COIN)
+            if (m_curAttrType == (int)kValueType.enmValueType_Coin)
             {
                 m_myAttr9.m_content.text = LanguageConfig.instance.getCommonString(916, countLeft);
             }
-            else if (m_curAttrType == (int)kValueType.E_ATTR_ENERGY)
+            else if (m_curAttrType == (int)kValueType.enmValueType_Energy)
             {
                 m_myAttr11.m_content.text = LanguageConfig.instance.getCommonString(916, countLeft);
             }

@@ -265,7 +265,7 @@ namespace CyviDor
             }
             else if (wrapper.Equals(m_view.campusStoreButton))
             {
-                ApplicationFacade.getInstance().SendNotification("OPEN_SHOP_BY",kShopType.kShopTypeCampus);
+                ApplicationFacade.getInstance().SendNotification("OPEN_SHOP_BY",kShopType.kShoptType_Campus);
             }
             else if (wrapper.Equals(m_view.btnRank))
             {

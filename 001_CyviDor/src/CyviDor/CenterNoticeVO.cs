@@ -354,11 +354,11 @@ namespace CyviDor
 					// copyConfigData without checking it.
 					copyConfigData = (ConfigDataManagerCenter.getInstance().getData(9, copyId) as CopyConfigData);
 				}
-				else if (current.id == kParamID.kRoleCarrer)
+				else if (current.id == kParamID.kParamID_CareerParam)
 				{
 					career = current.value;
 				}
-				else if (current.id == kParamID.kMergeId)
+				else if (current.id == kParamID.kParamID_TaskID)
 				{
 					taskId = current.value;
 				}
@@ -370,7 +370,7 @@ namespace CyviDor
 				{
 					shopId = current.value;
 				}
-				else if (current.id == kParamID.kCampTitleId)
+				else if (current.id == kParamID.kParamID_Role)
 				{
 					roleId = current.value;
 				}
@@ -403,17 +403,17 @@ namespace CyviDor
 				{
 					vip = current.value;
 				}
-				else if (current.id == kParamID.kGangid)
+				else if (current.id == kParamID.kParamID_GangParam)
 				{
 					gangId = current.value;
 					vo.gangid = gangId;
 					strServerMerge = ConfigDataManagerCenter.getServerMergeGangName(current.name, current.value, -1);
 				}
-				else if (current.id == kParamID.kMode)
+				else if (current.id == kParamID.kParamID_Item)
 				{
 					itemID = current.value;
 				}
-				else if (current.id == kParamID.kCharid)
+				else if (current.id == kParamID.kParamID_Char)
 				{
 					charId = current.value;
 					charName = GameFunction.getServerMergeName(current.name, charId, -1);
@@ -563,7 +563,7 @@ namespace CyviDor
 					fateGangStr = chatContent;
 				}
 			}
-			else if (msgType == kClientMsgType.kClientMsgType_gang_task)
+			else if (msgType == kClientMsgType.kClientMessageType_GangDonate)
 			{
 				GangDonateConfigData gangDonateConfigData = CDMC.instance.getData(145, donateId) as GangDonateConfigData;
 				string donateName = string.Empty;
@@ -605,7 +605,7 @@ namespace CyviDor
 					roleName
 				});
 			}
-			else if (msgType == kClientMsgType.kClientMsgType_shop)
+			else if (msgType == kClientMsgType.kClientMessageType_BuyItemInShop)
 			{
 				MagicShopConfigData magicShopConfigData = CDMC.instance.getData(75, shopId) as MagicShopConfigData;
 				ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig(itemID);
@@ -694,7 +694,7 @@ namespace CyviDor
 					rValue
 				});
 			}
-			else if (msgType == kClientMsgType.kClientMsgType_vip_upgrade)
+			else if (msgType == kClientMsgType.kClientMessageType_ReachVIP)
 			{
 				chatContent = LanguageConfig.instance.getStringFormatValue(config.getContentChat(), new object[]
 				{

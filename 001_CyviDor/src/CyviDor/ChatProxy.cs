@@ -61,7 +61,7 @@ namespace CyviDor
                     ApplicationControllerCenter.getInstance().friendController.addChatMsg(subData);
                     SendNotification("PRIVATE_CHAT_2_ClIENT_NOTI", subData);
                 }
-                else if (subData.channel == (int)kChatChannel.kLaBa)
+                else if (subData.channel == (int)kChatChannel.kChatChannel_Loud)
                 {
                     SendNotification("LA_BA_END");
                 }
@@ -313,7 +313,7 @@ namespace CyviDor
 					SendNotification("GET_RECENT_TAKL_DO");
 				}
 			}
-            else if (msg.channel == (int)kChatChannel.kLaBa)
+            else if (msg.channel == (int)kChatChannel.kChatChannel_Loud)
             {
                 SendNotification("LA_BA_NOTI", msg);
             }

@@ -257,7 +257,7 @@ namespace CyviDor
 			{
 				switch((kAttrType)info.conditions[i].key)
 				{
-				case kAttrType.LEVEL:
+				case kAttrType.enmAttrType_LevelCheck:
 				{
 					if(ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getLevel() >= (int)info.conditions[i].value)
 					{
@@ -265,7 +265,7 @@ namespace CyviDor
 					}
 					break;
 				}
-				case kAttrType.QUEST_ACCEPTANCE:
+				case kAttrType.enmAttrType_AcceptQuest:
 				{
 					var task = ApplicationControllerCenter.getInstance().taskController.getTask((int)info.conditions[i].value);
 					if(task != null && task.status == 2)

@@ -178,7 +178,7 @@ namespace CyviDor
 			// The award-energy button starts hidden. It is updated when the award entry
 			// notifications arrive.
 			m_view.m_btnAwardEnergy.hide();
-			bool bOpen = AppCC.instance.myPlayerController.isSysOpen(FunctionOpenConfigure.RewardCarrier);
+			bool bOpen = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_SysDeliverEnergy);
 			if(bOpen)
 			{
 				SendNotification(ApplicationNotificationCenter.GET_AWARD_ENTERY_INFO_DO);

@@ -512,7 +512,7 @@ namespace CyviDor
 				}
 
                 RoleData roleData=AppCC.instance.myPlayerController.getRoleData();
-                PackageVolomeVO package = AppCC.instance.itemController.getPackBagVolome(com.bridano.v2.item.kPackageType.PackageEquip);
+                PackageVolomeVO package = AppCC.instance.itemController.getPackBagVolome(com.bridano.v2.item.kPackageType.kPackageType_EquipPack);
 
                 // Free slots exclude the fixed decoration slots and the equipped decorations,
                 // which count as used. For example, total 100 minus 10 slots is 90; used 60 minus

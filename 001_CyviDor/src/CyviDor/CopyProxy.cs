@@ -432,17 +432,17 @@ namespace CyviDor
         {
             // The current PK scene is recorded before the matching start notification is sent, so
             // listeners can read it.
-            if (msg.type == com.bridano.v2.copy.kOfflinePKType.PKTYPE_ARENA)
+            if (msg.type == com.bridano.v2.copy.kOfflinePKType.kOfflinePKType_JJC)
             {
                 GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.CURRENT_PK_SCENE, GameCommonInfo.JJC_SCENE);
                 sendNotification("PK_MATCH_START_PK_END", msg.opp_charid);
             }
-            else if (msg.type == com.bridano.v2.copy.kOfflinePKType.PKTYPE_STORE)
+            else if (msg.type == com.bridano.v2.copy.kOfflinePKType.kOfflinePKType_RobTravel)
             {
                 GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.CURRENT_PK_SCENE, GameCommonInfo.SHIP_SCENE);
                 SendNotification("START_ROB_END");
             }
-            else if (msg.type == com.bridano.v2.copy.kOfflinePKType.PKTYPE_CAMP)
+            else if (msg.type == com.bridano.v2.copy.kOfflinePKType.kOfflinePKType_PkScore)
             {
                 GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.CURRENT_PK_SCENE, GameCommonInfo.PK_SCORE_SCENE);
                 SendNotification("START_PK_SCORE_END", msg.opp_bandid);
@@ -801,7 +801,7 @@ namespace CyviDor
                                 {
                                     strTeamExit = LanguageConfig.instance.getCommonString(2399);
                                     RemovePlayerVO removeVo = new RemovePlayerVO();
-                                    removeVo.type = com.bridano.v2.scene.kEntityType.ENTITYTYPE_CHAR;
+                                    removeVo.type = com.bridano.v2.scene.kEntityType.kEntity_Player;
                                     removeVo.id = msg.charid;
                                     sendNotification("SCENE_REMOVE_PLAYER", removeVo);
                                 }
@@ -823,7 +823,7 @@ namespace CyviDor
                                             needRemovePlayer = true;
 
                                             RemovePlayerVO removeVo = new RemovePlayerVO();
-                                            removeVo.type = com.bridano.v2.scene.kEntityType.ENTITYTYPE_CHAR;
+                                            removeVo.type = com.bridano.v2.scene.kEntityType.kEntity_Player;
                                             removeVo.id = msg.charid;
                                             sendNotification("SCENE_REMOVE_PLAYER", removeVo);
                                         }
@@ -1877,15 +1877,15 @@ namespace CyviDor
             interestReqIDs.Add(MessageOneKeyCompleteReq.msgIdentifity);
             interestReqIDs.Add(MessageCopyRescureRequest.msgIdentifity);
             interestReqIDs.Add(MessageGetDayCopyAwardReq.msgIdentifity);
-            interestReqIDs.Add(MessageMakeTeamInviteRequest.msgIdentifity);
-            interestReqIDs.Add(MessageMakeTeamInviteRequestEx.msgIdentifity);
+            interestReqIDs.Add(MessagePlayerTeamInviteRequest.msgIdentifity);
+            interestReqIDs.Add(MessagePublishTeamInviteRequest.msgIdentifity);
             interestReqIDs.Add(MessageChatBoxTeamInviteRequest.msgIdentifity);
             interestReqIDs.Add(MessageGetIslandStarAwardReq.msgIdentifity);
             interestReqIDs.Add(MessageDailyMaxScoreInfoReq.msgIdentifity);
-            interestReqIDs.Add(MessageEnterTeamCopyAwardRequest.msgIdentifity);
+            interestReqIDs.Add(MessageDrawTeamCopyAwardRequet.msgIdentifity);
 
 
-            interestReqIDs.Add(MessageGainExpeditionRewardRequest.msgIdentifity);
+            interestReqIDs.Add(MessageOpenExpeditionBoxRequest.msgIdentifity);
             interestReqIDs.Add(com.bridano.v2.expedition.MessageStartExpeditionRequest.msgIdentifity);
             interestReqIDs.Add(MessageCancelInvitePKRequest.msgIdentifity);
             interestReqIDs.Add(MessageAnswerInvitePKRequest.msgIdentifity);
@@ -2133,7 +2133,7 @@ namespace CyviDor
             {
                 SendNotification("WIPE_COPY_END");
             }
-            else if (msgID == MessageGainExpeditionRewardRequest.msgIdentifity)
+            else if (msgID == MessageOpenExpeditionBoxRequest.msgIdentifity)
             {
                 SendNotification("GAIN_EXPEDITION_AWARD_END");
             }
@@ -2234,16 +2234,16 @@ namespace CyviDor
                 }
                 SendNotification("DAY_LIMIT_NOTI");
             }
-            else if (msgID == MessageEnterTeamCopyAwardRequest.msgIdentifity)
+            else if (msgID == MessageDrawTeamCopyAwardRequet.msgIdentifity)
             {
                 AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(681));
             }
-            else if (msgID == MessageMakeTeamInviteRequestEx.msgIdentifity)
+            else if (msgID == MessagePublishTeamInviteRequest.msgIdentifity)
             {
                 AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(681));
             }
 
-            else if (msgID == MessageMakeTeamInviteRequest.msgIdentifity)
+            else if (msgID == MessagePlayerTeamInviteRequest.msgIdentifity)
             {
                 AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(832));
                 SendNotification("COPY_TEAM_INVITE_END");

@@ -82,7 +82,7 @@ namespace CyviDor
 			m_careeNameDic = new Dictionary<int, List<string>> ();
 			m_fuHaoList = new List<string> ();
 
-			LanguageNameConfigData languageNameConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigConstDefine.CONFIG_LANGUAGENAME_DATA, 1) as LanguageNameConfigData;
+			LanguageNameConfigData languageNameConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.LANGUAGE_NAME, 1) as LanguageNameConfigData;
 			if(languageNameConfigData == null)
 			{
 				return;

@@ -98,7 +98,7 @@ namespace CyviDor
         {
             if (notification.Name.Equals("TRY_ENTER_ANSWER_COPY"))
             {
-                this.m_activityInfo = ApplicationControllerCenter.getInstance().mailController.getAliveActivityBy(kActivityType.kActivityTypeTheQuestion);
+                this.m_activityInfo = ApplicationControllerCenter.getInstance().mailController.getAliveActivityBy(kActivityType.enmActivityType_AskAnswer);
                 if (this.m_activityInfo != null)
                 {
                     this.m_currentActivityState = (kActivityState) this.m_activityInfo.state;
@@ -355,7 +355,7 @@ namespace CyviDor
                 }
                 // The start countdown is shown only while the activity is still in the prepared
                 // state.
-                if (this.m_currentActivityState == kActivityState.kActivityStatePrepared)
+                if (this.m_currentActivityState == kActivityState.enmActivityState_Ready)
                 {
                     this.m_view.updateActivityStartCD(this.m_activityInfo.countdown);
                 }
@@ -375,7 +375,7 @@ namespace CyviDor
                 {
                     return;
                 }
-                if (this.m_currentActivityState == kActivityState.kActivityStatePrepared)
+                if (this.m_currentActivityState == kActivityState.enmActivityState_Ready)
                 {
                     this.m_view.updateActivityStartCD(this.m_activityInfo.countdown);
                 }
@@ -413,7 +413,7 @@ namespace CyviDor
 
         protected void updateActivityState()
         {
-            if (this.m_currentActivityState == kActivityState.kActivityStatePrepared)
+            if (this.m_currentActivityState == kActivityState.enmActivityState_Ready)
             {
                 this.m_view.m_infoTxt.show();
             }
@@ -453,7 +453,7 @@ namespace CyviDor
             // entry.
             this.m_msg = null;
             this.m_activityInfo = null;
-            this.m_currentActivityState = kActivityState.kActivityStateNone;
+            this.m_currentActivityState = kActivityState.enmActivityState_None;
             com.bridano.v2.character.ClientCDInfo info = AppCC.instance.myPlayerController.getCDInfo(0x3eb);
             if (info == null)
             {

@@ -107,12 +107,12 @@ namespace CyviDor
             if (this.m_copyType == 3)
             {
                 commonString = LanguageConfig.instance.getCommonString(150, new object[0]);
-                empty = kDayLimitType.copy_3;
+                empty = kDayLimitType.enmDayLimitType_ExpCopyTimes;
             }
             else if (this.m_copyType == 4)
             {
                 commonString = LanguageConfig.instance.getCommonString(0x97, new object[0]);
-                empty = kDayLimitType.copy_4;
+                empty = kDayLimitType.enmDayLimitType_GoldCopyTimes;
             }
             LimitInfo dayLimitInfo = ApplicationControllerCenter.instance.myPlayerApplicationController().getDayLimitInfo((int) empty);
             // Attempts left, for example total 5 and done 2 gives 3; the count is also stored as

@@ -368,12 +368,12 @@ namespace CyviDor
             if (this.m_copyType == 3)
             {
                 kind = 2;
-                zero = kDayLimitType.copy_3;
+                zero = kDayLimitType.enmDayLimitType_ExpCopyTimes;
             }
             else if (this.m_copyType == 4)
             {
                 kind = 3;
-                zero = kDayLimitType.copy_4;
+                zero = kDayLimitType.enmDayLimitType_GoldCopyTimes;
             }
             LimitInfo dayLimitInfo = ApplicationControllerCenter.instance.myPlayerApplicationController().getDayLimitInfo((int) zero);
             int num = dayLimitInfo.totleCount - dayLimitInfo.doneCount;

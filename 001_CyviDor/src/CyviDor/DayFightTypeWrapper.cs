@@ -83,15 +83,15 @@ namespace CyviDor
 			// type.
 			if (m_copyType == 19)
 			{
-				m_cdType = (int)kCDType.WASHI;
+				m_cdType = (int)kCDType.enmCDType_DayCopy1;
 			}
 			else if (m_copyType == 20)
 			{
-				m_cdType = (int)kCDType.BOSSI;
+				m_cdType = (int)kCDType.enmCDType_DayCopy2;
 			}
 			else if (m_copyType == 21)
 			{
-				m_cdType = (int)kCDType.DIVINEI;
+				m_cdType = (int)kCDType.enmCDType_DayCopy3;
 			}
 			string copyTypeName = ConfigDataManagerCenter.getCopyTypeName(this.m_copyType);
 			this.m_titleTxt.m_label.text = copyTypeName;
@@ -270,22 +270,22 @@ namespace CyviDor
 			// Only types 19, 20 and 21 set limitInfo and buyInfo; any other type leaves them null.
 			if (this.m_copyType == 19)
 			{
-				limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)kDayLimitType.WASHI);
-				buyInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)kDayLimitType.WASHI_BUY);
+				limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)kDayLimitType.enmDayLimitType_DayCopy1);
+				buyInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)kDayLimitType.enmDayLimitType_BuyDayCopy1);
 				openId = (int)com.bridano.v2.enm.kSysID.enmSystemID_DayCopy1;
 				buyCountId = WantedComsumeConfigData.TYPE_DAY_1;
 			}
 			else if (this.m_copyType == 20)
 			{
-				limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)kDayLimitType.SPY);
-				buyInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)kDayLimitType.SPY_BUY);
+				limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)kDayLimitType.enmDayLimitType_DayCopy2);
+				buyInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)kDayLimitType.enmDayLimitType_BuyDayCopy2);
 				openId = (int)com.bridano.v2.enm.kSysID.enmSystemID_DayCopy2;
 				buyCountId = WantedComsumeConfigData.TYPE_DAY_2;
 			}
 			else if (this.m_copyType == 21)
 			{
-				limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)kDayLimitType.MOSHI);
-				buyInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)kDayLimitType.MOSHI_BUY);
+				limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)kDayLimitType.enmDayLimitType_DayCopy3);
+				buyInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)kDayLimitType.enmDayLimitType_BuyDayCopy3);
 				openId = (int)com.bridano.v2.enm.kSysID.enmSystemID_DayCopy3;
 				buyCountId = WantedComsumeConfigData.TYPE_DAY_3;
 			}

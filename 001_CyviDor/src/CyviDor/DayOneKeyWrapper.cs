@@ -95,12 +95,12 @@ namespace CyviDor
 			// Only types 3 and 4 set configData; any other type leaves it null.
 			if (m_copyType == 3)
 			{
-				limitType = kDayLimitType.TIAN_TA;
+				limitType = kDayLimitType.enmDayLimitType_ExpCopyTimes;
 				configData = ConfigDataManagerCenter.getConstConfig(ConstConfigData.DAY_TIATA_ONKEY);
 			}
 			else if (m_copyType == 4)
 			{
-				limitType = kDayLimitType.VICTORY_ROAD;
+				limitType = kDayLimitType.enmDayLimitType_GoldCopyTimes;
 				configData = ConfigDataManagerCenter.getConstConfig(ConstConfigData.DAY_VICTORY_ONKEY);
 			}
 			LimitInfo limitInfo = ApplicationControllerCenter.instance.myPlayerApplicationController().getDayLimitInfo((int)limitType);
@@ -173,11 +173,11 @@ namespace CyviDor
 				int cdType = 0;
 				if (m_copyType == 3)
 				{
-					cdType = (int)kCDType.TIANTA;
+					cdType = (int)kCDType.enmCDType_ExperienceCopy;
 				}
 				else if (m_copyType == 4)
 				{
-					cdType = (int)kCDType.KILL;
+					cdType = (int)kCDType.enmCDType_GoldCopy;
 				}
 
 				int lefttime = 0;

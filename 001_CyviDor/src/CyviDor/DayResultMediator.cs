@@ -156,7 +156,7 @@ namespace CyviDor
 		/// </summary>
 		protected void processReturn20Copy(int copyid)
 		{
-			ClientActivityInfo info = AppCC.instance.mailController.getAliveActivityBy(kActivityType.SPY);
+			ClientActivityInfo info = AppCC.instance.mailController.getAliveActivityBy(kActivityType.enmActivityType_100Floor);
 			if (info != null)
 			{
 				this.SendNotification(ApplicationNotificationCenter.LEAVE_ACITIVITY_DO, new KeyValueVO(info.activityid, 0));
@@ -172,7 +172,7 @@ namespace CyviDor
 		}
 		protected void processReturn21Copy(int copyid)
 		{
-			ClientActivityInfo info = AppCC.instance.mailController.getAliveActivityBy(kActivityType.DEVINE);
+			ClientActivityInfo info = AppCC.instance.mailController.getAliveActivityBy(kActivityType.enmActivityType_100Meter);
 			if (info != null)
 			{
 				this.SendNotification(ApplicationNotificationCenter.LEAVE_ACITIVITY_DO, new KeyValueVO(info.activityid, 0));

@@ -285,7 +285,7 @@ namespace CyviDor
 			{
 				this.m_sortList.Clear();
 			}
-			List<ClientItem> packageItemList = AppCC.instance.itemController.getPackageItemList(kPackageType.Decoration);
+			List<ClientItem> packageItemList = AppCC.instance.itemController.getPackageItemList(kPackageType.kPackageType_DecorationPack);
 			int count = packageItemList.Count;
 			for (int i = 0; i < count; i++)
 			{

@@ -112,7 +112,7 @@ namespace CyviDor
 				m_btnBuy.hide();
 				m_Txt2.show();
 			}
-			else if ((m_curShopType == (int)global::com.bridano.v2.shop.kShopType.Gang_Shop && gangId <= 0))
+			else if ((m_curShopType == (int)global::com.bridano.v2.shop.kShopType.kShoptType_GangBussiness && gangId <= 0))
 			{
 				//公会商店没有公会
 				m_btnBuy.hide();

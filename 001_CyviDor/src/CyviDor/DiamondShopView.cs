@@ -693,7 +693,7 @@ namespace CyviDor
         {
             if (m_curShopType == kShopType.Coupon_Shop_For_MG)
                 return;
-            MagicShopConfigData data = CDMC.instance.getData((int)DataCenterType.MG_SHOP, (int)m_curShopType) as MagicShopConfigData;
+            MagicShopConfigData data = CDMC.instance.getData((int)ConfigDataType.MAGIC_SHOP, (int)m_curShopType) as MagicShopConfigData;
             int needVip = data.getNeedVip();
             int vipLevel = AppCC.instance.myPlayerController.getRoleData().getVipLevel();
             if (vipLevel < needVip)
@@ -708,7 +708,7 @@ namespace CyviDor
                 m_vipCon.hide();
             }
 
-            if (m_curShopType == kShopType.Gang_Shop)
+            if (m_curShopType == kShopType.kShoptType_GangBussiness)
             {
                 int gangID = AppCC.instance.myPlayerController.getRoleData().getGangID();
                 if (gangID <= 0)
@@ -729,7 +729,7 @@ namespace CyviDor
             }
             // The band shop counts as open if either of its two systems is open. When closed, the
             // bottom bar is hidden with no notice shown.
-            if (m_curShopType == kShopType.Band_Shop)
+            if (m_curShopType == kShopType.kShoptType_Band)
             {
                 Boolean open = false;
                 Boolean karelia_Shop_open = AppCC.instance.myPlayerController.isSysOpen((int)com.bridano.v2.enm.kSysID.enmSystemID_Band);
@@ -776,7 +776,7 @@ namespace CyviDor
                 m_day7ShopWrapper.setShopList(datalist);
                 return;
             }
-            MagicShopConfigData data = CDMC.instance.getData((int)DataCenterType.MG_SHOP, shopType) as MagicShopConfigData;
+            MagicShopConfigData data = CDMC.instance.getData((int)ConfigDataType.MAGIC_SHOP, shopType) as MagicShopConfigData;
             m_titleTxt.text = data.getName();
             resetList();
             createitem(datalist);

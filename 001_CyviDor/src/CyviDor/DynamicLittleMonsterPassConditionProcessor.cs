@@ -258,7 +258,7 @@ namespace CyviDor
         /// </summary>
         protected int getRandomMonsterIDByMonsterBagID(int monsterBagID)
         {
-            CopyMonsterBagConfigData config = ConfigDataManagerCenter.getInstance().getData(DataModuleType.MODULE_COPY_MONSTER_BAG, monsterBagID) as CopyMonsterBagConfigData;
+            CopyMonsterBagConfigData config = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.COPYMONSTERBAG, monsterBagID) as CopyMonsterBagConfigData;
             if (config != null)
             {
                 // 开启同步，取得通过seed获得的怪物ID

@@ -57,12 +57,12 @@ namespace CyviDor
 			int state = AppCC.instance.copyController.getExpeditionSpotState(spotID);
 			// Unclaimed: claim enabled. Claimed: only the mark. Any other state shows claim
 			// disabled.
-			if (state == (int)ExpeditionSpotStateType.guanka_ungetted)
+			if (state == (int)com.bridano.v2.expedition.kExpeditionStatus.kExpeditionStatus_Success)
 			{
 				m_btnGet.isEnabled = true;
 				m_btnGet.show();
 			}
-			else if (state == (int)ExpeditionSpotStateType.guanka_getted)
+			else if (state == (int)com.bridano.v2.expedition.kExpeditionStatus.kExpeditionStatus_HasDrawn)
 			{
 				m_getYetSP.show();
 			}

@@ -125,7 +125,7 @@ namespace CyviDor
 			}
 			else if (wrapper.Equals(m_view.m_btnShop))
 			{
-				sendNotification("OPEN_SHOP_BY", com.bridano.v2.shop.kShopType.YUANZHENG);
+				sendNotification("OPEN_SHOP_BY", com.bridano.v2.shop.kShopType.kShoptType_Expedition);
 			}
 		}
 

@@ -48,7 +48,7 @@ namespace CyviDor
 		public void updateMyValue()
 		{
 			// The value shown is the player's X_GLZZ_MM numeric attribute.
-			int attrValue = AppCC.instance.myPlayerController.getRoleData().getNumAttriBy(com.bridano.v2.enm.kValueType.X_GLZZ_MM);
+			int attrValue = AppCC.instance.myPlayerController.getRoleData().getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_ExpeditionPoint);
 			m_myAttrTxt.m_label.text = attrValue.ToString();
 		}
 

@@ -31,15 +31,15 @@ public class ExpeditionNPCObject : SceneNPCObject, IFightActionEventListener {
 	public override void setNPCState(int state, System.Object param) {
 		kExpeditionStatus status = (kExpeditionStatus)state;
 		switch (status) {
-		case kExpeditionStatus.ES_NULL: //不显示头像，锁住当前NPC区
+		case kExpeditionStatus.kExpeditionStatus_NotOpen: //不显示头像，锁住当前NPC区
 			lockAreas();
 			lockSuccessNPCAreas();
 			hideModel();
 			hideWall();
 			hideReward();
 			break;
-		case kExpeditionStatus.ES_READYGO: //显示头像不能进入具体活动界面
-		case kExpeditionStatus.ES_INFIGHT: //显示头像能进入具体活动界面
+		case kExpeditionStatus.kExpeditionStatus_Failed: //显示头像不能进入具体活动界面
+		case kExpeditionStatus.kExpeditionStatus_CanFight: //显示头像能进入具体活动界面
 			unlockAreas();
 			lockSuccessNPCAreas();
 			hideReward();
@@ -52,7 +52,7 @@ public class ExpeditionNPCObject : SceneNPCObject, IFightActionEventListener {
 				showNPCPlayer(param as RoleData, true);
 			}
 			break;
-		case kExpeditionStatus.ES_SUCCESS: //显示头像和围墙，播放相关动画
+		case kExpeditionStatus.kExpeditionStatus_Success: //显示头像和围墙，播放相关动画
 			lockAreas();
 			lockSuccessNPCAreas();
 			showModel();
@@ -70,7 +70,7 @@ public class ExpeditionNPCObject : SceneNPCObject, IFightActionEventListener {
 				unlockSuccessNPCAreas();
 			}
 			break;
-		case kExpeditionStatus.ES_FINISH: //显示头像和围墙，但不播放围墙动画
+		case kExpeditionStatus.kExpeditionStatus_HasDrawn: //显示头像和围墙，但不播放围墙动画
 			lockAreas();
 			lockSuccessNPCAreas();
 			hideReward();

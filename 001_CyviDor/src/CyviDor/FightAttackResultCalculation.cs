@@ -100,13 +100,13 @@ namespace CyviDor
 			
 			int hmP = attacker.getPlayerData().getPkAttrBy(kPKAttr.LEVEL);//攻击方等次 玩家：玩家等级 怪物：怪物等级 宝宝：主人等级 宝宝剑魂：战斗召唤兽等级
 			int pAtk = attacker.getPlayerData().getPkAttrBy(kPKAttr.enmPKAttr_Hit);//攻击方攻击属性 玩家攻击 怪物攻击  宝宝：主人攻击 召唤兽攻击
-			int pCrt = attacker.getPlayerData().getPkAttrBy(kPKAttr.CRITICALHIT);//攻击方攻击属性 玩家暴击率 怪物暴击率 宝宝的暴击率
+			int pCrt = attacker.getPlayerData().getPkAttrBy(kPKAttr.enmPKAttr_Crt);//攻击方攻击属性 玩家暴击率 怪物暴击率 宝宝的暴击率
 			int hmA = attacker.getPlayerData().getPkAttrBy(kPKAttr.DEX);//攻击方等级&宝宝时为召唤兽等级 玩家：玩家敏捷 怪物：怪物敏捷  宝宝剑魂：战斗召唤兽等级
 
-			int cmp = attacker.getPlayerData().getPkAttrBy(kPKAttr.ACCURATE);// 攻击方命中属性 玩家必中属性 怪物必中属性 宝宝的必中值
+			int cmp = attacker.getPlayerData().getPkAttrBy(kPKAttr.enmPKAttr_Hit);// 攻击方命中属性 玩家必中属性 怪物必中属性 宝宝的必中值
 			int dmD = attackeo.getPlayerData().getPkAttrBy(kPKAttr.enmPKAttr_Hit);// 被攻击方攻击属性
 			int dmA = attackeo.getPlayerData().getPkAttrBy(kPKAttr.DEX);// 被攻击方敏捷
-			int dmVp = attackeo.getPlayerData().getPkAttrBy(kPKAttr.DODGE);// 被攻击方闪避值
+			int dmVp = attackeo.getPlayerData().getPkAttrBy(kPKAttr.enmPKAttr_Evd);// 被攻击方闪避值
 			
 			
 			// Both config rows are loaded lazily and kept. Either can stay null, and the checks

@@ -89,7 +89,7 @@ namespace CyviDor
 		public void updateState()
 		{
 			RoleData roleData = AppCC.instance.myPlayerController.getRoleData();
-			int numAttriBy = roleData.getNumAttriBy(com.bridano.v2.enm.kValueType.KVALUE_TYPE_GOLD);
+			int numAttriBy = roleData.getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_Gold);
 			int curDay = this.m_curDay;
 			int pState = 0;
 			bool flag = AppCC.instance.mailController.isActMailRead(this.config.getMailType(), curDay);

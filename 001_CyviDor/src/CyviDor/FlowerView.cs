@@ -109,7 +109,7 @@ namespace CyviDor
 		/// </summary>
 		private void tryOneKey()
 		{
-			List<ClientFriendInfo> friendListBy = ApplicationControllerCenter.instance.friendController.getFriendListBy(kTargetStatusType.CD_BAG);
+			List<ClientFriendInfo> friendListBy = ApplicationControllerCenter.instance.friendController.getFriendListBy(kTargetStatusType.enmTargetStatusType_Friend);
 			if (friendListBy.Count == 0)
 			{
 				AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(831, new object[0]), true, PromptDefine.AudioStyle.Common);

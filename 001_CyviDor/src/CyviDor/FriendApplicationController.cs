@@ -306,10 +306,10 @@ namespace CyviDor
             string time = GameFunction.getDateFromNowOn(cargo.time);
             // systemid tells the interface which system the log belongs to. Types not handled
             // below get 0 and no desc.
-            if (cargo.type == kInviteLogType.JoinInCampusIvite)
+            if (cargo.type == kInviteLogType.InviteLogType_Campus)
             {
                 CopyConfigData copy = (CopyConfigData)ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, cargo.copy_id);
-                CampusGradeConfigData campusInfo = ConfigDataManagerCenter.getInstance().getData((int)kDataConfig.CAMPUSGRADE_CSV, cargo.target_campusgrade) as CampusGradeConfigData;
+                CampusGradeConfigData campusInfo = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CAMPUS_GRADE, cargo.target_campusgrade) as CampusGradeConfigData;
                 string campusName = string.Empty;
                 if (campusInfo != null)
                 {
@@ -328,7 +328,7 @@ namespace CyviDor
                 cargo.desc = LanguageConfig.instance.getCommonString(825, copyName, time);
                 cargo.systemid = (int)com.bridano.v2.enm.kSysID.enmSystemID_Campus;
             }
-            else if (cargo.type == kInviteLogType.BattleAcceptIvite)
+            else if (cargo.type == kInviteLogType.InviteLogType_PVE)
             {
                 cargo.systemid = 0;
                 BattleConfigData battleInfo = (BattleConfigData)ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.BATTLE, cargo.battle_id);
@@ -381,7 +381,7 @@ namespace CyviDor
                 cargo.systemid = (int)com.bridano.v2.enm.kSysID.enmSystemID_Pk;
                 cargo.desc = LanguageConfig.instance.getCommonString(828, time);
             }
-            else if (cargo.type == kInviteLogType.TopGroup)
+            else if (cargo.type == kInviteLogType.InviteLogType_Band)
             {
                 cargo.systemid = (int)com.bridano.v2.enm.kSysID.enmSystemID_Band;
                 cargo.desc = LanguageConfig.instance.getCommonString(2181, time);

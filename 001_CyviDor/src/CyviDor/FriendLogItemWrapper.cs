@@ -62,13 +62,13 @@ namespace CyviDor {
 			m_log = log;
 			m_timeTxt.text = GameFunction.getDateFromNowOn(log.time);
 			string name = GameFunction.getServerMergeName(log.target_charname, log.target_charid, -1);
-			if(log.type == kSocialLogType.FF_ADD) {
+			if(log.type == kSocialLogType.SocialLogType_AddFriend) {
 				m_btnFun.setParam(log.target_charid);
 				m_btnFun.buttonKey = "add";
 				m_btnFun.m_imageLabel.text = LanguageConfig.instance.getCommonString(814);
 				m_logTxt.text = LanguageConfig.instance.getCommonString(813,name);
 				setFriendState();
-			}else if(log.type == kSocialLogType.FF_FLOWER_BACK) {
+			}else if(log.type == kSocialLogType.SocialLogType_BeSendFlower) {
 				m_btnFun.setParam(log.target_charid);
 				// A missing flower config still shows the line, with an empty flower name and
 				// empty drop text.

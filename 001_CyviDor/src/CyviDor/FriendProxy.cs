@@ -209,13 +209,13 @@ namespace CyviDor
 				ClientInviteLog log = AppCC.instance.friendController.getInviteLog(msg.invite_id);
 				// Each invite type gets its own notice only when accepted and the log is still
 				// cached; the general answer notice is always sent.
-				if(log != null && log.type == kInviteLogType.INVITE_PK && msg.agree){
+				if(log != null && log.type == kInviteLogType.InviteLogType_QieCuo && msg.agree){
 					SendNotification("ANSWER_INVITE_PK_END",log.target_charid);
-				}else if(log != null && log.type == kInviteLogType.INVITE_GROUP && msg.agree){
+				}else if(log != null && log.type == kInviteLogType.InviteLogType_Campus && msg.agree){
 					SendNotification("ANSWER_INVITE_CAMPUS_END",log);
-				}else if(log != null && log.type == kInviteLogType.TRAVEL_INVITE && msg.agree){
+				}else if(log != null && log.type == kInviteLogType.InviteLogType_CargoAssist && msg.agree){
 					ApplicationControllerCenter.getInstance().promptApplicationController().showPromptGuideBox(LanguageConfig.instance.getCommonString(830),true);
-				}else if(log != null && log.type == kInviteLogType.INVITE_RUNE_DUNGEON && msg.agree){
+				}else if(log != null && log.type == kInviteLogType.InviteLogType_PVE && msg.agree){
 					SendNotification("ANSWER_INVITE_PVE_END",log);
 				}
 				SendNotification("ANSWER_INVITE_LOG_END",msg);
@@ -996,7 +996,7 @@ namespace CyviDor
 			}
 			bool inGoodCondition = false;
 			// Group, rune dungeon and PK invites cannot be answered in scene type 7.
-			if(type == (int)kInviteLogType.INVITE_GROUP || type == (int)kInviteLogType.INVITE_RUNE_DUNGEON || type == (int)kInviteLogType.INVITE_PK){
+			if(type == (int)kInviteLogType.InviteLogType_Campus || type == (int)kInviteLogType.InviteLogType_PVE || type == (int)kInviteLogType.InviteLogType_QieCuo){
 				inGoodCondition = true;
 			}
 			int curSceneType = AppCC.instance.terrainApplicationController().getCurrentSceneType();
@@ -1006,7 +1006,7 @@ namespace CyviDor
 			}
 			// PK invites are never answered here; the log is removed locally and the answer goes
 			// to another handler as a key/value pair.
-			if(type == (int)kInviteLogType.INVITE_PK){
+			if(type == (int)kInviteLogType.InviteLogType_QieCuo){
 				KeyValueVO msg = new KeyValueVO(0, 0);
 				msg.m_key = info.target_charid;
 				msg.m_value = agree;

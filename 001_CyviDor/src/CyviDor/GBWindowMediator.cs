@@ -138,7 +138,7 @@ namespace CyviDor
             {
                 // With no live battle activity a prompt is shown; state 1 silently blocks team
                 // creation.
-                ClientActivityInfo clientInfo = AppCC.instance.mailController.getAliveActivityBy(kActivityType.BATTLE);
+                ClientActivityInfo clientInfo = AppCC.instance.mailController.getAliveActivityBy(kActivityType.enmActivityType_GangBattle);
                 if (clientInfo == null)
                 {
                     AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(2687), true, PromptDefine.AudioStyle.Common);

@@ -95,7 +95,7 @@ namespace CyviDor
                     // ID, and its NPC IDs are stored negated.
                     if (m_pkBandID < 0)
                     {
-                        PkScoreBandNpcConfigData pkNpcBandConfig = ConfigDataManagerCenter.getInstance().getData(DataModuleType.MODULE_PK_BAND_NPC, -m_pkBandID) as PkScoreBandNpcConfigData;
+                        PkScoreBandNpcConfigData pkNpcBandConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.TYPE_PK_SCORE_BAND_NPC, -m_pkBandID) as PkScoreBandNpcConfigData;
                         if (pkNpcBandConfig != null)
                         {
                             len = pkNpcBandConfig.getNpcList().Count;

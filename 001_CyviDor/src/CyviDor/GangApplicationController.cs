@@ -445,7 +445,7 @@ namespace CyviDor
             }
             foreach (ClientGangMemberInfo info in m_myBandInfo.member_list)
             {
-                if (info.job == kGangJobType.BOSS)
+                if (info.job == kGangJobType.GangJobType_Captain)
                 {
                     return info.role_id;
                 }
@@ -644,7 +644,7 @@ namespace CyviDor
             {
                 return false;
             }
-            if (member.job == kGangJobType.BOSS || member.job == kGangJobType.ChanglaoIdentify)
+            if (member.job == kGangJobType.GangJobType_Captain || member.job == kGangJobType.ChanglaoIdentify)
             {
                 return true;
             }
@@ -736,7 +736,7 @@ namespace CyviDor
         {
             foreach (ClientGangMemberInfo info in m_myGangInfo.member_list)
             {
-                if (info.job == kGangJobType.BOSS)
+                if (info.job == kGangJobType.GangJobType_Captain)
                 {
                     return info.role_id;
                 }
@@ -1010,10 +1010,10 @@ namespace CyviDor
             // Leave, dismiss and info-change messages need existing band state, so without it the
             // method returns null and the caller gets no notification name. Create and Join go
             // ahead even when nothing is held yet.
-            if (msg.changetype == kGangChangeType.CT_BeKicked || 
-                msg.changetype == kGangChangeType.CT_Exit || 
-                msg.changetype == kGangChangeType.CT_Dissmiss || 
-                msg.changetype == kGangChangeType.CT_ChangeInfo)
+            if (msg.changetype == kGangChangeType.GangChangeType_Kicked || 
+                msg.changetype == kGangChangeType.GangChangeType_Exit || 
+                msg.changetype == kGangChangeType.GangChangeType_Demission || 
+                msg.changetype == kGangChangeType.GangChangeType_Update)
             {
                 if (m_myBandInfo == null)
                 {
@@ -1021,7 +1021,7 @@ namespace CyviDor
                 }
             }
             KeyValueVO info = new KeyValueVO(0, 0);
-            if (msg.changetype == kGangChangeType.CT_Create)
+            if (msg.changetype == kGangChangeType.GangChangeType_Create)
             {
                 info.m_param = "CREATE_BAND_NOTI";
                 addMyBandInfo(msg.own_gang_detail_info);
@@ -1029,7 +1029,7 @@ namespace CyviDor
                 ApplicationControllerCenter.getInstance().audioApplicationController().playUISound(GameCommonRes.instance.audioId_uiCreateRole);
                 AppCC.instance.myPlayerApplicationController().getPlayer().updateHeadGangInfo();
             }
-            else if (msg.changetype == kGangChangeType.CT_Join)
+            else if (msg.changetype == kGangChangeType.GangChangeType_Join)
             {
                 bool isMeJoinBand = false;
                 if (msg.own_gang_detail_info != null)
@@ -1067,7 +1067,7 @@ namespace CyviDor
                     }
                 }
             }
-            else if (msg.changetype == kGangChangeType.CT_BeKicked)
+            else if (msg.changetype == kGangChangeType.GangChangeType_Kicked)
             {
                 info.m_param = "PLAYER_BE_KICK_BAND_NOTI";
                 foreach (int charid in msg.exitlist)
@@ -1099,7 +1099,7 @@ namespace CyviDor
                     }
                 }
             }
-            else if (msg.changetype == kGangChangeType.CT_Exit)
+            else if (msg.changetype == kGangChangeType.GangChangeType_Exit)
             {
                 info.m_param = "PLAYER_EXIT_BAND_NOTI";
                 foreach (int charid in msg.exitlist)
@@ -1127,7 +1127,7 @@ namespace CyviDor
                     }
                 }
             }
-            else if (msg.changetype == kGangChangeType.CT_Dissmiss)
+            else if (msg.changetype == kGangChangeType.GangChangeType_Demission)
             {
                 // Dismissal plays the sound first and then destroys the band. No per-member prompt
                 // is shown.
@@ -1135,7 +1135,7 @@ namespace CyviDor
                 info.m_param = "DISMISS_BAND_NOTI";
                 detoryMyBand();
             }
-            else if (msg.changetype == kGangChangeType.CT_ChangeInfo)
+            else if (msg.changetype == kGangChangeType.GangChangeType_Update)
             {
                 // An info-change message with no detail object still returns the notification name
                 // without touching state.
@@ -1153,7 +1153,7 @@ namespace CyviDor
         {
             // Same guard as for bands: non-join changes with no gang held return null, and the
             // caller should treat that as "nothing to notify".
-            if (msg.changetype == kGangChangeType.CT_BeKicked || msg.changetype == kGangChangeType.CT_Exit || msg.changetype == kGangChangeType.CT_Dissmiss || msg.changetype == kGangChangeType.CT_ChangeInfo)
+            if (msg.changetype == kGangChangeType.GangChangeType_Kicked || msg.changetype == kGangChangeType.GangChangeType_Exit || msg.changetype == kGangChangeType.GangChangeType_Demission || msg.changetype == kGangChangeType.GangChangeType_Update)
             {
                 if (m_myGangInfo == null)
                 {
@@ -1161,7 +1161,7 @@ namespace CyviDor
                 }
             }
             KeyValueVO info = new KeyValueVO(0, 0);
-            if (msg.changetype == kGangChangeType.CT_Create)
+            if (msg.changetype == kGangChangeType.GangChangeType_Create)
             {
                 info.m_param = "CREATE_GANG_NOTI";
                 addMyGangInfo(msg.own_gang_detail_info);
@@ -1170,7 +1170,7 @@ namespace CyviDor
                 AppCC.instance.myPlayerApplicationController().getPlayer().updateHeadGangInfo();
             }
 
-            else if (msg.changetype == kGangChangeType.CT_Join)
+            else if (msg.changetype == kGangChangeType.GangChangeType_Join)
             {
                 bool isMeJoinGang = false;
                 if (msg.own_gang_detail_info != null)
@@ -1220,7 +1220,7 @@ namespace CyviDor
                 }
             }
 
-            else if (msg.changetype == kGangChangeType.CT_BeKicked)
+            else if (msg.changetype == kGangChangeType.GangChangeType_Kicked)
             {
 	            info.m_param = "PLAYER_BE_KICK_GANG_NOTI";
                 foreach (int charid in msg.exitlist)
@@ -1261,7 +1261,7 @@ namespace CyviDor
                 }
             }
 
-            else if (msg.changetype == kGangChangeType.CT_Exit)
+            else if (msg.changetype == kGangChangeType.GangChangeType_Exit)
             {
 	            info.m_param = "PLAYER_EXIT_GANG_NOTI";
                 foreach (int charid in msg.exitlist)
@@ -1299,14 +1299,14 @@ namespace CyviDor
                 }
             }
 
-            else if (msg.changetype == kGangChangeType.CT_Dissmiss)
+            else if (msg.changetype == kGangChangeType.GangChangeType_Demission)
             {
                 ApplicationControllerCenter.getInstance().audioApplicationController().playUISound(GameCommonRes.instance.audioId_uiDeleteRole);
                 info.m_param = "DISMISS_GANG_NOTI";
                 detoryMyGang();
             }
 
-            else if (msg.changetype == kGangChangeType.CT_ChangeInfo)
+            else if (msg.changetype == kGangChangeType.GangChangeType_Update)
             {
 	            info.m_param = "MY_GANG_DETAILS_NOTI";
                 if (msg.own_gang_detail_info != null)

@@ -220,7 +220,7 @@ namespace CyviDor
 
         void createList()
         {
-            Dictionary<int, BaseConfigData> datas = ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigData.GangCopyConfigData);
+            Dictionary<int, BaseConfigData> datas = ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigDataType.GANG_COPY);
 
             if (datas == null)
             {

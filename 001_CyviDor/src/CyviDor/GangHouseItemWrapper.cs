@@ -88,7 +88,7 @@ public class GangHouseItemWrapper : UIWrapper,IUIButtonWrapperEventListener {
 			ClientGangMemberInfo mem = AppCC.instance.gangController.getGangMember(GameCommonInfo.MY_UID);
 			// Both captain job types may upgrade; other members see the cost label instead of the
 			// button.
-			if(mem.job == kGangJobType.kGangJobCaptain || mem.job ==kGangJobType.kGangJobBigCaptain){
+			if(mem.job == kGangJobType.GangJobType_Captain || mem.job ==kGangJobType.kGangJobBigCaptain){
 				m_captainTxt.hide();
 				m_noneCostTxt.hide();
 				m_btnUpgrade.show();

@@ -61,7 +61,7 @@ namespace CyviDor
             m_nameInputTxt.setText(string.Empty);
             this.updateLeftZi();
             ClientGangDetailInfo curGangInfo = AppCC.instance.gangController.MyGangInfo();
-            int powerValue = AppCC.instance.gangController.getGangSetValue(kGangSetting.GANG_SETTING_ACCESS_BP);
+            int powerValue = AppCC.instance.gangController.getGangSetValue(kGangSetting.kGangSetting_PkPower);
             string powerStr = powerValue + "";
             if(powerValue <= 0)
             {
@@ -96,7 +96,7 @@ namespace CyviDor
                     {
                         MessageChangeGangSettingRequest powerRequest = new MessageChangeGangSettingRequest();
                         AttrKeyValue typeValueString = new AttrKeyValue();
-                        typeValueString.key = (int)kGangSetting.GANG_SETTING_ACCESS_BP;
+                        typeValueString.key = (int)kGangSetting.kGangSetting_PkPower;
                         typeValueString.value = powerValue;
                         powerRequest.gang_setting.Add(typeValueString);
                         ApplicationFacade.getInstance().SendNotification("SET_GANG_DO", powerRequest);

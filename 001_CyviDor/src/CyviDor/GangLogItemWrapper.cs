@@ -67,16 +67,16 @@ namespace CyviDor
 			// distinct.
 			string name=GameFunction.getServerMergeName(log.charname,log.roleid,-1);
 			string targetName=GameFunction.getServerMergeName(log.target_charname,log.target_roleid,-1);
-			if(log.type==kGangLogType.BuZhi)//设计转职
+			if(log.type==kGangLogType.GangLogType_ChangeDuty)//设计转职
 			{
 				CabinJobDescConfigData conf=ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.CABIN_JOB_DESC,(int)log.newjob) as CabinJobDescConfigData;					
 				m_logTxt.text=LanguageConfig.instance.getCommonString(779,name,conf.getName());
 			}
-			else if(log.type==kGangLogType.QuitGang)//退出家园
+			else if(log.type==kGangLogType.GangLogType_Exit)//退出家园
 			{
 				m_logTxt.text=LanguageConfig.instance.getCommonString(780,name);
 			}
-			else if(log.type==kGangLogType.TangheGod)//进入神坛
+			else if(log.type==kGangLogType.GangLogType_Donation)//进入神坛
 			{
 				GangDonateConfigData config=CDMC.instance.getData(ConfigDataManagerCenter.GANG_DONATE,log.param1) as GangDonateConfigData;
 				GangHouseLvConfigData godCfg=ConfigDataManagerCenter.getGangHouseConfig(GangHouseConfigData.HOUSE_GOD,log.houselevel);
@@ -99,19 +99,19 @@ namespace CyviDor
 				}
 				m_logTxt.text=LanguageConfig.instance.getCommonString(1553,name,config.getNameHtm(),coinCount,goldGang);
 			}
-			else if(log.type==kGangLogType.Start)
+			else if(log.type==kGangLogType.GangLogType_Join)
 			{
 				m_logTxt.text=LanguageConfig.instance.getCommonString(781,name);
 			}
-			else if(log.type==kGangLogType.LvUp)//提升
+			else if(log.type==kGangLogType.GangLogType_ShipCargo)//提升
 			{
 				m_logTxt.text=LanguageConfig.instance.getCommonString(782,name,log.gang_gold);
 			}
-			else if(log.type==kGangLogType.RemoveMember)//踢
+			else if(log.type==kGangLogType.GangLogType_ShipRob)//踢
 			{
 				m_logTxt.text=LanguageConfig.instance.getCommonString(783,name,targetName,log.gang_gold);
 			}
-			else if(log.type==kGangLogType.RefuseInvite)
+			else if(log.type==kGangLogType.GangLogType_ShipAssist)
 			{
 				// A contribution of zero selects the shorter message without the gold amount.
 				if(log.contribution==0)//领取
@@ -123,7 +123,7 @@ namespace CyviDor
 					m_logTxt.text=LanguageConfig.instance.getCommonString(784,name,targetName,log.gang_gold);
 				}
 			}
-			else if(log.type==kGangLogType.FinishCopy)
+			else if(log.type==kGangLogType.GangLogType_Task)
 			{
 				TaskConfigData taskCfg=CDMC.instance.getData(ConfigDataManagerCenter.GANG_TASK,log.param1) as TaskConfigData;
 				string copyName=string.Empty;
@@ -153,7 +153,7 @@ namespace CyviDor
 				                                                      addCoin,
 				                                                      srcCoin);
 			}
-			else if(log.type==kGangLogType.AssistMemeber)//协助踢过人
+			else if(log.type==kGangLogType.GangLogType_ShipAskAssist)//协助踢过人
 			{
 				m_logTxt.text=LanguageConfig.instance.getCommonString(785,name);
 				m_btnFun.show();
@@ -166,7 +166,7 @@ namespace CyviDor
 				if(log.roleid==GameCommonInfo.MY_UID)
 					m_btnFun.hide();
 			}
-			else if(log.type==kGangLogType.Ranking)//排行
+			else if(log.type==kGangLogType.GangLogType_NewRecord)//排行
 			{
 				string rankName=ConfigDataManagerCenter.getRankName(log.ranktype);
 				// An empty rank name means the id is not a rank type, so it is looked up as a
@@ -186,7 +186,7 @@ namespace CyviDor
 				
 				m_logTxt.text=LanguageConfig.instance.getCommonString(786,name,rankName,log.rank);
 			}
-			else if(log.type==kGangLogType.GetWeapon)//领取
+			else if(log.type==kGangLogType.GangLogType_NewWeapon)//领取
 			{
 				WeaponConfigData weaponCfg=ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.WEAPON_INFO,log.weaponid) as WeaponConfigData;
 				m_logTxt.text=LanguageConfig.instance.getCommonString(787,name,weaponCfg.getHtmName());
@@ -195,16 +195,16 @@ namespace CyviDor
 			{
 				m_logTxt.text=LanguageConfig.instance.getCommonString(788,name);
 			}
-			else if(log.type==kGangLogType.Upgrade)//升级
+			else if(log.type==kGangLogType.GangLogType_HouseUpgrade)//升级
 			{
 				GangHouseConfigData config=ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.GANG_HOUSE_CONFIG,log.housetype) as GangHouseConfigData;
 				m_logTxt.text=LanguageConfig.instance.getCommonString(1550,config.getName(),log.houselevel);
 			}
-			else if(log.type==kGangLogType.BoxUp)//家族宝箱升级
+			else if(log.type==kGangLogType.GangLogType_GangLevelUp)//家族宝箱升级
 			{
 				m_logTxt.text=LanguageConfig.instance.getCommonString(1551,log.param1);
 			}
-			else if(log.type==kGangLogType.CowryAchieve)
+			else if(log.type==kGangLogType.GangLogType_NewPet)
 			{
 				ItemConfigData itemCfg=ConfigDataManagerCenter.getItemConfig(log.param1);
 				m_logTxt.text=LanguageConfig.instance.getCommonString(1552,name,itemCfg.getPetHtmlName(1));

@@ -50,7 +50,7 @@ namespace CyviDor
 		/// </summary>
 		public void setCheckState()
 		{
-			int val=AppCC.instance.gangController.getGangSetValue(kGangSetting.CheckJoin);
+			int val=AppCC.instance.gangController.getGangSetValue(kGangSetting.kGangSetting_AutoJoin);
 			if(val==0)
 			{
 				m_btnCheckNotice.m_noticeSP.show();

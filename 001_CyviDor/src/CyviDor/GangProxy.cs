@@ -188,7 +188,7 @@ namespace CyviDor
 
                     SendNotification("GANG_BE_KICK_NOTI");
                 }
-                else if (kickMessage.gang_type == kGangType.kGangTypeBandit)
+                else if (kickMessage.gang_type == kGangType.kGangType_Band)
                 {
                     ClientGangMemberInfo item = AppCC.instance.gangController.getBandMember(kickMessage.kickedid);
                     if (item != null)
@@ -492,7 +492,7 @@ namespace CyviDor
 
                 SendNotification("MY_GANG_INFO_CHANGE_NOTI");
             }
-            else if (msg.gang_type == kGangType.kGangTypeBandit)
+            else if (msg.gang_type == kGangType.kGangType_Band)
             {
                 KeyValueVO resultvo = AppCC.instance.gangController.updateMyBandInfo(msg);
                 if (resultvo == null)
@@ -549,7 +549,7 @@ namespace CyviDor
                 AppCC.instance.gangController.addMyGangInfo(msg.ownDetailInfo);
                 SendNotification("MY_GANG_NOTI");
             }
-            else if (msg.ownDetailInfo.general_info.gang_type == kGangType.kGangTypeBandit)
+            else if (msg.ownDetailInfo.general_info.gang_type == kGangType.kGangType_Band)
             {
                 ClientGangDetailInfo oldinfo = AppCC.instance.gangController.getMyBandInfo();
                 AppCC.instance.gangController.addMyBandInfo(msg.ownDetailInfo);
@@ -618,7 +618,7 @@ namespace CyviDor
             MessageFetchListGangRequest message = new MessageFetchListGangRequest();
             message.start = 0;
             message.count = 50;
-            message.gang_type = kGangType.kGangTypeBandit;
+            message.gang_type = kGangType.kGangType_Band;
             sendMessage(message.id, message);
         }
 
@@ -645,7 +645,7 @@ namespace CyviDor
             int index = UtilityFunction.rangeInt(0, invitationList.Count - 1);
             string invitation_msg = invitationList[index];
             message.gang_invitation = invitation_msg;
-            message.create_type = kGangType.kGangTypeBandit;
+            message.create_type = kGangType.kGangType_Band;
             sendMessage(message.id, message);
         }
 
@@ -665,7 +665,7 @@ namespace CyviDor
             MessageApplyJoinGangRequest message = new MessageApplyJoinGangRequest();
             message.gang_id = gangid;
             message.type = 1;
-            message.gang_type = kGangType.kGangTypeBandit;
+            message.gang_type = kGangType.kGangType_Band;
             sendMessage(message.id, message);
         }
 
@@ -685,7 +685,7 @@ namespace CyviDor
             MessageApplyJoinGangRequest message = new MessageApplyJoinGangRequest();
             message.gang_id = gangid;
             message.type = 2;
-            message.gang_type = kGangType.kGangTypeBandit;
+            message.gang_type = kGangType.kGangType_Band;
             sendMessage(message.id, message);
         }
 
@@ -715,7 +715,7 @@ namespace CyviDor
                 return;
             }
             MessageGetApplyInfoRequest message = new MessageGetApplyInfoRequest();
-            message.gang_type = kGangType.kGangTypeBandit;
+            message.gang_type = kGangType.kGangType_Band;
             sendMessage(message.id, message);
         }
 
@@ -741,7 +741,7 @@ namespace CyviDor
             message.isAgree = true;
             int emptyid = AppCC.instance.gangController.getEmptyCabinID();
             message.cabinid = emptyid;
-            message.gang_type = kGangType.kGangTypeBandit;
+            message.gang_type = kGangType.kGangType_Band;
             sendMessage(message.id, message);
         }
 
@@ -770,7 +770,7 @@ namespace CyviDor
             MessageAgreeJoinGangRequest message = new MessageAgreeJoinGangRequest();
             message.role_id = charid;
             message.isAgree = false;
-            message.gang_type = kGangType.kGangTypeBandit;
+            message.gang_type = kGangType.kGangType_Band;
             sendMessage(message.id, message);
         }
 
@@ -784,7 +784,7 @@ namespace CyviDor
         public void getMyBandApplyInfo()
         {
             MessageGetMyApplyInfoRequest message = new MessageGetMyApplyInfoRequest();
-            message.gang_type = kGangType.kGangTypeBandit;
+            message.gang_type = kGangType.kGangType_Band;
             sendMessage(message.id, message);
         }
 
@@ -797,7 +797,7 @@ namespace CyviDor
         public void getBandBeKickedInfo()
         {
             MessageGetKickedInfoRequest message = new MessageGetKickedInfoRequest();
-            message.gang_type = kGangType.kGangTypeBandit;
+            message.gang_type = kGangType.kGangType_Band;
             sendMessage(message.id, message);
         }
         public void kickPlayer(int charid)
@@ -819,7 +819,7 @@ namespace CyviDor
         {
             MessageKickMemberRequest message = new MessageKickMemberRequest();
             message.kickedid = charid;
-            message.gang_type = kGangType.kGangTypeBandit;
+            message.gang_type = kGangType.kGangType_Band;
             sendMessage(message.id, message);
         }
 
@@ -884,7 +884,7 @@ namespace CyviDor
         public void exitBand()
         {
             MessageExitGangRequest message = new MessageExitGangRequest();
-            message.gang_type = kGangType.kGangTypeBandit;
+            message.gang_type = kGangType.kGangType_Band;
             sendMessage(message.id, message);
         }
 
@@ -911,7 +911,7 @@ namespace CyviDor
                 return;
             }
             MessageFetchMyGangInfoRequest message = new MessageFetchMyGangInfoRequest();
-            message.gang_type = kGangType.kGangTypeBandit;
+            message.gang_type = kGangType.kGangType_Band;
             sendMessage(message.id, message);
         }
 
@@ -923,7 +923,7 @@ namespace CyviDor
 
         public void editBandBulletin(MessageEditBulletinRequest message)
         {
-            message.gang_type = kGangType.kGangTypeBandit;
+            message.gang_type = kGangType.kGangType_Band;
             sendMessage(message.id, message);
         }
 

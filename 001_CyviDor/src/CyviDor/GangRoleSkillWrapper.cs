@@ -59,7 +59,7 @@ namespace CyviDor
         public void updateMyAttr()
         {
              // Shows the same contribution value that the upgrade cost is paid from.
-             int myAttr = ConsumeUtility.getMyCountBy((int)kValueType.kValueTypeGatherContribution,string.Empty);
+             int myAttr = ConsumeUtility.getMyCountBy((int)kValueType.enmValueType_GangContribute,string.Empty);
              m_myAttrTxt.m_label.text = myAttr.ToString();
              
            

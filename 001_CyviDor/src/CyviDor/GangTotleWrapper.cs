@@ -146,7 +146,7 @@ namespace CyviDor
 
         public void updateMy()
         {
-            int cont = AppCC.instance.myPlayerController.getRoleData().getNumAttriBy(kValueType.kValueTypeGatherContribution);
+            int cont = AppCC.instance.myPlayerController.getRoleData().getNumAttriBy(kValueType.enmValueType_GangContribute);
             m_myContributeTxt.m_content.text = cont.ToString();
         }
 
@@ -197,7 +197,7 @@ namespace CyviDor
             CabinJobDescConfigData cabinJobCfg = ConfigDataManagerCenter.getInstance().getData(153, (int)myInfo.job) as CabinJobDescConfigData;
             m_MyJobTxt.m_content.text =  myInfo.week_active.ToString();
             m_introTxt.m_content.text = info.general_info.invitation;
-            int in_joinValue = AppCC.instance.gangController.getGangSetValue(kGangSetting.kGangSettingJoinMode);
+            int in_joinValue = AppCC.instance.gangController.getGangSetValue(kGangSetting.kGangSetting_PkPower);
             string in_joinStr = in_joinValue.ToString();
             // A join-mode value of zero or less shows a fixed text instead of the number.
             if (in_joinValue <= 0)
@@ -206,7 +206,7 @@ namespace CyviDor
             }
             m_introTxt.m_content2.text =  in_joinStr;
 			// Only the leader and deputy leader see the notice edit button.
-			if(myInfo.job == kGangJobType.kGangJobTypeHeader  ||  myInfo.job == kGangJobType.kGangJobTypeDeputyHeader ){
+			if(myInfo.job == kGangJobType.GangJobType_Captain  ||  myInfo.job == kGangJobType.kGangJobTypeDeputyHeader ){
 				m_btnModify.show();
 			}else{
 				m_btnModify.hide();

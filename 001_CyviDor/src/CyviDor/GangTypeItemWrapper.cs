@@ -92,7 +92,7 @@ namespace CyviDor
                 GangActConfigData param = (GangActConfigData) wrapper.getParam();
                 if (param.getId() == 10)
                 {
-                    com.bridano.v2.activity.ClientActivityInfo info = AppCC.instance.mailController.getAliveActivityBy(com.bridano.v2.activity.kActivityType.KAT_GANG_BOSS);
+                    com.bridano.v2.activity.ClientActivityInfo info = AppCC.instance.mailController.getAliveActivityBy(com.bridano.v2.activity.kActivityType.enmActivityType_GangBoss);
                     if (info == null)
                     {
                         // The id is looked up only while the cache is still 0. Once it is set,
@@ -178,7 +178,7 @@ namespace CyviDor
             }
             else if (param.getId() == 10)
             {
-                com.bridano.v2.activity.ClientActivityInfo info6 = AppCC.instance.mailController.getAliveActivityBy(com.bridano.v2.activity.kActivityType.KAT_GANG_BOSS);
+                com.bridano.v2.activity.ClientActivityInfo info6 = AppCC.instance.mailController.getAliveActivityBy(com.bridano.v2.activity.kActivityType.enmActivityType_GangBoss);
                 if (info6 != null)
                 {
                     flag = true;

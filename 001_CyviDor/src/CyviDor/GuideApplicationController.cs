@@ -839,7 +839,7 @@ namespace CyviDor
                             ret = false;
                             if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.TYPE_COPY_ISLAND)
                             {
-                                if (ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen(kSysID.SYS_ISLAND_STAR_AWARD_END))
+                                if (ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen(kSysID.enmSystemID_IslandStarAward))
                                 {
                                     int currentScene = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene();
                                     SceneConfigData sceneConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.SCENE, currentScene) as SceneConfigData;

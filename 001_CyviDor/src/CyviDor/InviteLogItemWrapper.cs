@@ -136,7 +136,7 @@ namespace CyviDor
             m_bottomTxt.setOrignalColor();
             m_btnOK.isEnabled = true;
 
-            if (member.type == com.bridano.v2.social.kInviteLogType.CampusInvite)
+            if (member.type == com.bridano.v2.social.kInviteLogType.InviteLogType_Campus)
             {
                 // A grade missing from config leaves gradeName empty instead of failing.
                 CampusGradeConfigData gradeInfo = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CAMPUS_GRADE, member.target_campusgrade) as CampusGradeConfigData;
@@ -147,7 +147,7 @@ namespace CyviDor
 
                 m_bottomTxt.text = LanguageConfig.instance.getCommonString(OrderDefine.COMMON_CAMPUS_GRADE_INVITE, gradeName);
             }
-            else if (member.type == com.bridano.v2.social.kInviteLogType.TeamInvite)
+            else if (member.type == com.bridano.v2.social.kInviteLogType.InviteLogType_PVE)
             {
                 // battleData is used without a null check, so every battle_id in a team invitation
                 // has to exist in the battle config.
@@ -219,12 +219,12 @@ namespace CyviDor
 
 
             }
-            else if (member.type == com.bridano.v2.social.kInviteLogType.ZhanggongInvite)
+            else if (member.type == com.bridano.v2.social.kInviteLogType.InviteLogType_CargoAssist)
             {
 
                 m_powerContainer.show();
             }
-            else if (member.type == com.bridano.v2.social.kInviteLogType.GangInvite)
+            else if (member.type == com.bridano.v2.social.kInviteLogType.InviteLogType_JoinGang)
             {
                 m_gangTxt.show();
                 m_gangTxt.m_label.text = member.ganglevel.ToString();
@@ -234,13 +234,13 @@ namespace CyviDor
                 BoatLvConfigData gangLvData=  ConfigDataManagerCenter.getInstance().getData(ConfigDataType.BOAT_LEVEL,member.ganglevel) as BoatLvConfigData;
 
             }
-            else if (member.type == com.bridano.v2.social.kInviteLogType.BandInvite)
+            else if (member.type == com.bridano.v2.social.kInviteLogType.InviteLogType_Band)
             {
 
                 m_bandTxt.show();
                 m_bandTxt.m_content.text = ConfigDataManagerCenter.getServerMergeGangName(member.gangname, member.gangid);
             }
-            else if (member.type == com.bridano.v2.social.kInviteLogType.PkInvite)
+            else if (member.type == com.bridano.v2.social.kInviteLogType.InviteLogType_QieCuo)
             {
                 m_powerContainer.show();
 

@@ -88,13 +88,13 @@ namespace CyviDor
                 }
 
 
-                if (invite.type == com.bridano.v2.social.kInviteLogType.CampusInvite)
+                if (invite.type == com.bridano.v2.social.kInviteLogType.InviteLogType_Campus)
                 {
                     // Campus invitations go through a separate notification with the whole invite,
                     // not the accept reply.
                     ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_ANSWER_INVITE_CAMPUS, invite);
                 }
-                else if (invite.type == com.bridano.v2.social.kInviteLogType.TeamInvite)
+                else if (invite.type == com.bridano.v2.social.kInviteLogType.InviteLogType_PVE)
                 {
                     BattleConfigData battleData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.BATTLE, invite.battle_id) as BattleConfigData;
                     // Each check in these branches returns before the reply is sent, so a failed
@@ -186,7 +186,7 @@ namespace CyviDor
                     // that have no branch above.
                     ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ANSWER_INVITE_LOG_DO, ackVO);
                 }
-                else if (invite.type == com.bridano.v2.social.kInviteLogType.PkInvite)
+                else if (invite.type == com.bridano.v2.social.kInviteLogType.InviteLogType_QieCuo)
                 {
                     BattleConfigData pkdata = RoleUtility.getPkBattleConfigData();
                     // No PK battle config is treated as the PK system being closed.

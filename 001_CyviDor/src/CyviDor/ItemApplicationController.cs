@@ -830,7 +830,7 @@ namespace CyviDor
 
 			foreach( ClientLingShouInfo lsInfo in this.m_lingShouDic.Values )
 			{
-				if( lsInfo.status != kLingShouStatus.HasActive )
+				if( lsInfo.status != kLingShouStatus.kLingShouStatus_Active )
 				{
 					continue;	
 				}
@@ -1134,7 +1134,7 @@ namespace CyviDor
 			//选出我身上的神服
 			foreach( RoleClothConfigData config in this.m_avatarConfigList )
 			{
-				List<ClientItem> getList = this.getItemListBy( kPackageType.EQUIP_PACKAGE , config.getId() ); 
+				List<ClientItem> getList = this.getItemListBy( kPackageType.kPackageType_EquipPack , config.getId() ); 
 				
 				if( getList.Count == 0 )
 				{
@@ -1189,7 +1189,7 @@ namespace CyviDor
 			
 			foreach( ClientLingShouInfo lsInfo in this.m_lingShouDic.Values )
 			{
-				if( lsInfo.status != kLingShouStatus.HasActive )
+				if( lsInfo.status != kLingShouStatus.kLingShouStatus_Active )
 				{
 					continue;	
 				}
@@ -1257,7 +1257,7 @@ namespace CyviDor
 
 			foreach( ClientTransportInfo info in this.m_transportDic.Values )
 			{
-				if( info.status != kTransportStatus.HasActive )
+				if( info.status != kTransportStatus.kTransportStatus_Active )
 				{
 					continue;
 				}
@@ -2169,7 +2169,7 @@ namespace CyviDor
 		
 		public bool hasCanEmbedDiamond( int diamondType , kEquipType equipid )
 		{
-			System.Collections.Generic.List<ClientItem> diamondList = this.getPackageItemList( (kPackageType)kPackageType.DIAMOND_PACKAGE );
+			System.Collections.Generic.List<ClientItem> diamondList = this.getPackageItemList( (kPackageType)kPackageType.kPackageType_DiamondPack );
 			
 			foreach( ClientItem info in diamondList )
 			{

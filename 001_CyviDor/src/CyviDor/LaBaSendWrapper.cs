@@ -122,7 +122,7 @@ namespace CyviDor
                 com.bridano.v2.chat.MessageChat chatVo = new com.bridano.v2.chat.MessageChat();
                 chatVo.player_id = GameCommonInfo.MY_UID;
                 chatVo.name = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getName();
-                chatVo.channel = (int)com.bridano.v2.chat.kChatChannel.LABA;
+                chatVo.channel = (int)com.bridano.v2.chat.kChatChannel.kChatChannel_Loud;
                 chatVo.msg = content;
                 ApplicationFacade.getInstance().SendNotification("CHAT_DO", chatVo);
             }

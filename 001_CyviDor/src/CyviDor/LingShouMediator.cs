@@ -187,7 +187,7 @@ namespace CyviDor
 				// ignored without a message.
 				int lingShouId = (int)notification.Body;
 				ClientLingShouInfo lingShou = AppCC.instance.itemController.getLingShou(lingShouId);
-				if (lingShou != null && lingShou.status == kLingShouStatus.KLINGSHOU_ACTIVE)
+				if (lingShou != null && lingShou.status == kLingShouStatus.kLingShouStatus_Active)
 				{
 					ApplicationFacade.getInstance().SendNotification("FOLLOW_LS_DO", lingShouId);
 				}

@@ -538,7 +538,7 @@ namespace CyviDor
 				info.lingshou_id = selectid;
 				info.level = config.getLevel();
 				info.rank = config.getRank();
-				info.status = kLingShouStatus.UNKNOW;
+				info.status = kLingShouStatus.kLingShouStatus_None;
 			}
 			
 			setSkillInfo(info);
@@ -619,7 +619,7 @@ namespace CyviDor
 			}
 			
 			// Status EQUIP runs neither state setter, leaving the containers as they were.
-			if (info.status == kLingShouStatus.UNKNOW)
+			if (info.status == kLingShouStatus.kLingShouStatus_None)
 			{
 				setUnActiveState(selectid);	
 			}

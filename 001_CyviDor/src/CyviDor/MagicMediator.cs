@@ -258,7 +258,7 @@ namespace CyviDor
                 // with a prompt if that magic can be used without a specific target.
                 if (m_selectMgID > 0 && m_selectMgID != msg.magicId)
                 {
-                    MagicConfigData newMagicData = ConfigDataManagerCenter.getInstance().getData(DataConfigNameEnum.magic, msg.magicId) as MagicConfigData;
+                    MagicConfigData newMagicData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.MAGIC, msg.magicId) as MagicConfigData;
                     bool spe = newMagicData.judgeMagicCanUseWithoutSpecify();
                     if (spe)
                     {
@@ -379,7 +379,7 @@ namespace CyviDor
             // does.
             if (m_selectMgID > 0)
             {
-                MagicConfigData magicData = ConfigDataManagerCenter.getInstance().getData(DataConfigNameEnum.magic, m_selectMgID) as MagicConfigData;
+                MagicConfigData magicData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.MAGIC, m_selectMgID) as MagicConfigData;
                 m_view.m_taskWrapper.selectToggleMagicList(magicData.getFunType());
             }
             else

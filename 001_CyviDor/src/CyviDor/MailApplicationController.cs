@@ -654,7 +654,7 @@ namespace CyviDor
                     // tick and is not decremented.
                     if (info.state == 4)
                     {
-                        ActivityConfigData activityData = CDMC.instance.getData(CDMC.GROUP_POLO_ACTIVITY, info.activityid) as ActivityConfigData;
+                        ActivityConfigData activityData = CDMC.instance.getData(ConfigDataType.ACTIVITY, info.activityid) as ActivityConfigData;
                         if (activityData == null)
                         {
                             continue;
@@ -751,7 +751,7 @@ namespace CyviDor
                 if (info.state == 2
                     || info.state == 1)
                 {
-                    ActivityConfigData activityData = CDMC.instance.getData(CDMC.GROUP_POLO_ACTIVITY, info.activityid) as ActivityConfigData;
+                    ActivityConfigData activityData = CDMC.instance.getData(ConfigDataType.ACTIVITY, info.activityid) as ActivityConfigData;
                     if (activityData == null)
                     {
                         continue;
@@ -844,7 +844,7 @@ namespace CyviDor
                 {
                     newInfo.content = ConfigDataManagerCenter.getMailContent(info.mailtype, info.param1);
                 }
-                else if (info.mailtype == (int)com.bridano.v2.mail.kMailType.Mail_FriendBoxAward)
+                else if (info.mailtype == (int)com.bridano.v2.mail.kMailType.enmGiftType_Bottle)
                 {
                     BottleConfigData nameConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.GROUP_CODE_BOTTLE, info.param1) as BottleConfigData;
                     // The bottle name comes from param1, and the formatted sender name is inserted
@@ -871,9 +871,9 @@ namespace CyviDor
                     int lv = info.param1;
                     newInfo.content = ConfigDataManagerCenter.getMailContent(info.mailtype, lv);
                 }
-                else if (info.mailtype == (int)com.bridano.v2.mail.kMailType.Mail_LvAward || info.mailtype == (int)com.bridano.v2.mail.kMailType.Mail_WingAward || info.mailtype == (int)com.bridano.v2.mail.kMailType.Mail_RankAward)
+                else if (info.mailtype == (int)com.bridano.v2.mail.kMailType.Mail_LvAward || info.mailtype == (int)com.bridano.v2.mail.kMailType.Mail_WingAward || info.mailtype == (int)com.bridano.v2.mail.kMailType.enmGiftType_RankAward)
                 {
-                    ActivityRankAwardConfigData awardConfig = CDMC.instance.getData(CDMC.GROUP_POLO_RANK_AWARD_CONFIG, info.param1) as ActivityRankAwardConfigData;
+                    ActivityRankAwardConfigData awardConfig = CDMC.instance.getData(ConfigDataType.ACTIVITY_RANK_AWARD, info.param1) as ActivityRankAwardConfigData;
                     string name = string.Empty;
                     if (awardConfig != null)
                     {
@@ -885,7 +885,7 @@ namespace CyviDor
                 {
                     newInfo.content = ConfigDataManagerCenter.getMailContent(info.mailtype, info.param1);
                 }
-                else if (info.mailtype == (int)com.bridano.v2.mail.kMailType.Mail_SingleScoreLvAward)
+                else if (info.mailtype == (int)com.bridano.v2.mail.kMailType.enmGiftType_PKSingleScoreLevelAward)
                 {
                     SingleScoreLvConfigData configData = ConfigDataManagerCenter.getSingleScoreLvConfig(info.param2);
                     string name = string.Empty;
@@ -899,7 +899,7 @@ namespace CyviDor
                 {
                     newInfo.content = ConfigDataManagerCenter.getMailContent(info.mailtype, info.param1);
                 }
-                else if (info.mailtype == (int)com.bridano.v2.mail.kMailType.Mail_TeamPkScoreLvAward)
+                else if (info.mailtype == (int)com.bridano.v2.mail.kMailType.enmGiftType_PKScoreLevelAward)
                 {
                     PkScoreLvConfigData configData = ConfigDataManagerCenter.getPkScoreLvConfig(info.param1);
                     string name = string.Empty;
@@ -909,7 +909,7 @@ namespace CyviDor
                     }
                     newInfo.content = ConfigDataManagerCenter.getMailContent(info.mailtype, name);
                 }
-                else if (info.mailtype == (int)com.bridano.v2.mail.kMailType.Mail_WorldBossKillAward)
+                else if (info.mailtype == (int)com.bridano.v2.mail.kMailType.enmGiftType_WorldBossKillAward)
                 {
                     int idx = info.param2;
                     string idxName = LanguageConfig.instance.getCommonString(LanguageConfig.TYPE_RANK_NAME, idx);
@@ -919,7 +919,7 @@ namespace CyviDor
                     {
                         idxName = LanguageConfig.instance.getCommonString(LanguageConfig.TYPE_RANK_BOSS_QUICKLY);
                     }
-                    WorldBossRankAwardConfigData rankConfig = ConfigDataManagerCenter.getInstance().getData(CDMC.GROUP_POLO_WORLD_BOSS_RANK_AWARD, info.param1) as WorldBossRankAwardConfigData;
+                    WorldBossRankAwardConfigData rankConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.WORLD_BOSS_RANK_AWARD, info.param1) as WorldBossRankAwardConfigData;
                     string name = string.Empty;
                     if (rankConfig != null)
                     {
@@ -927,9 +927,9 @@ namespace CyviDor
                     }
                     newInfo.content = ConfigDataManagerCenter.getMailContent(info.mailtype, idxName, name);
                 }
-                else if (info.mailtype == (int)com.bridano.v2.mail.kMailType.Mail_FbShareAward)
+                else if (info.mailtype == (int)com.bridano.v2.mail.kMailType.enmGiftType_FBGift)
                 {
-                    FacebookConfigData fb = ConfigDataManagerCenter.getInstance().getData(CDMC.GROUP_POLO_FACEBOOK, info.param1) as FacebookConfigData;
+                    FacebookConfigData fb = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.FACEBOOK, info.param1) as FacebookConfigData;
                     if (fb != null)
                     {
                         newInfo.content = fb.getName();
@@ -974,11 +974,11 @@ namespace CyviDor
                 }
                 else if (info.mailtype == (int)com.bridano.v2.mail.kMailType.Mail_GotoZhaoHui
                     || info.mailtype == (int)com.bridano.v2.mail.kMailType.Mail_ChangJiangChang
-                    || info.mailtype == (int)com.bridano.v2.mail.kMailType.Mail_Refund)
+                    || info.mailtype == (int)com.bridano.v2.mail.kMailType.enmGiftType_Refund)
                 {
                     newInfo.content = ConfigDataManagerCenter.getMailContent(info.mailtype);
                 }
-                else if (info.mailtype == (int)com.bridano.v2.mail.kMailType.Mail_RankActAward)
+                else if (info.mailtype == (int)com.bridano.v2.mail.kMailType.enmGiftType_KaifuActMailType)
                 {
                     // For rank activity mails, both title and content come from the KaiFu config.
                     // This overrides the title chosen above.
@@ -987,9 +987,9 @@ namespace CyviDor
                     newInfo.content = configData.getDesc();
                     newInfo.title = configData.getName();
                 }
-                else if (info.mailtype == (int)com.bridano.v2.mail.kMailType.Mail_PayLoopAward)
+                else if (info.mailtype == (int)com.bridano.v2.mail.kMailType.enmGiftType_LoopPay)
                 {
-                    RankAwardConfigData loopRankData = ConfigDataManagerCenter.getInstance().getData(CDMC.GROUP_POLO_RANK_LOOP_AWARD, info.param1) as RankAwardConfigData;
+                    RankAwardConfigData loopRankData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.RANK_AWARD, info.param1) as RankAwardConfigData;
 
                     newInfo.content = loopRankData.getName();
                     newInfo.title = loopRankData.getName();

@@ -77,7 +77,7 @@ using UnityEngine;
 		public void initNpc(int npcID)
 		{
 			m_mapNpcID = npcID;
-			m_config = ConfigDataManagerCenter.getInstance().getData(ConfigData.MAP_NPC_CONFIG , npcID) as MapNpcConfigData;
+			m_config = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.MAP_NPC , npcID) as MapNpcConfigData;
 			if(null != m_config)
 			{
 				// All button states use the same icon, so pressing does not swap the image.

@@ -189,7 +189,7 @@ namespace CyviDor
             m_skillConfigList = new List<CharSkillConfigData>();
             foreach (CharSkillConfigData item in m_dic.Values)
             {
-                if (item.getType() == (int)DataCenter.CSSkillType.CSSKILL_MAGIC)
+                if (item.getType() == CharSkillConfigData.TYPE_MAGIC)
                 {
                     m_skillConfigList.Add(item);
                 }
@@ -328,7 +328,7 @@ namespace CyviDor
                         ItemConfigData itemConfigData = ConfigDataManagerCenter.getItemConfig(vo.m_value);
                         petw.m_SP.spriteName = StringUtils.combine("bg_npet", itemConfigData.getQuality());
 
-                        List<ClientItem> petList = AppCC.instance.itemController.getItemListBy(kPackageType.PACKAGE_TYPE_NPET, vo.m_value);
+                        List<ClientItem> petList = AppCC.instance.itemController.getItemListBy(kPackageType.kPackageType_Pet, vo.m_value);
                         // A pet the player does not own keeps its slot but is greyed out with a
                         // notice label.
                         if (petList.Count == 0)

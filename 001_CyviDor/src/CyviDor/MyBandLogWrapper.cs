@@ -74,7 +74,7 @@ namespace CyviDor
             for (int i = 0, c = logList.Count; i < c; ++i)
             {
                 // Refused-join entries with ranktype 1 are skipped and take no row.
-                if (logList[i] != null && logList[i].type == kGangLogType.kGangLogTypeRefuseJoinMember && logList[i].ranktype == 1)
+                if (logList[i] != null && logList[i].type == kGangLogType.GangLogType_NewRecord && logList[i].ranktype == 1)
                     continue;
 
                 GangLogItemWrapper guideW = null;

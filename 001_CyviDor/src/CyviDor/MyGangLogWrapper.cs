@@ -92,7 +92,7 @@ namespace CyviDor
             {
                 // Entries of type GangEventRep with ranktype 1 are skipped, and they do not use up
                 // a row.
-                if (logList[i] != null && logList[i].type == kGangLogType.GangEventRep && logList[i].ranktype == 1)
+                if (logList[i] != null && logList[i].type == kGangLogType.GangLogType_NewRecord && logList[i].ranktype == 1)
                 {
                     continue;
                 }

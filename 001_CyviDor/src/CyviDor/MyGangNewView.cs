@@ -107,7 +107,7 @@ namespace CyviDor
                 {
                     // Only Leader and High jobs see the apply tab; its icon marks pending
                     // requests.
-                    if (myInfo.job == kGangJobType.GangJob_Leader
+                    if (myInfo.job == kGangJobType.GangJobType_Captain
                         || myInfo.job == kGangJobType.GangJob_High)
                     {
                         List<ClientApplyMemberInfo> members = AppCC.instance.gangController.getApplyMemberList();

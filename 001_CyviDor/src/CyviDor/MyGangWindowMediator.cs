@@ -415,7 +415,7 @@ namespace CyviDor
                     }
                     // Accepting a guild, crew or PK invitation closes this window; other
                     // invitation types leave it open.
-                    if (curLog.type == kInviteLogType.GANG || curLog.type == kInviteLogType.CREW || curLog.type == kInviteLogType.PK)
+                    if (curLog.type == kInviteLogType.InviteLogType_JoinGang || curLog.type == kInviteLogType.InviteLogType_Band || curLog.type == kInviteLogType.InviteLogType_QieCuo)
                     {
                         hideWindow();
                     }

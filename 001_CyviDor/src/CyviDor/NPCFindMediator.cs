@@ -213,7 +213,7 @@ namespace CyviDor
         /// </summary>
         protected bool needFindButton()
         {
-            if(ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen(kSysID.ks_chuansongsido))
+            if(ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen(kSysID.enmSystemID_Magictransfer))
             {
                 return m_cachedPathConfig != null && m_cachedPathConfig.getTransPath() > 0;
             }

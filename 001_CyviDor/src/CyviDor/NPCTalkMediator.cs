@@ -55,7 +55,7 @@ namespace CyviDor
 		protected override void doInitUIs(GameObject view)
 		{
 			// 初始化速度
-			ConstConfigData constConfig = ConfigDataManagerCenter.getConstConfig((int)GameParamConfigEnum.NPC_TALK_SPEED);
+			ConstConfigData constConfig = ConfigDataManagerCenter.getConstConfig(ConstConfigData.TALK_SPEED);
 			if (constConfig != null)
 			{
 				m_commonSpeed = constConfig.getFirstIntValue() * 0.001f;

@@ -572,16 +572,16 @@ namespace CyviDor
 
 
             int gameId = AppCC.instance.campusApplicationcontroller().getGameId();
-            CampusGameTempleteConfigData campusTempleteConfig = (CampusGameTempleteConfigData)ConfigDataManagerCenter.getInstance().getData((int)DATA_TYPE.DATA_TYPE_CAMPUS_GAME_TEMPLETE_CFG, gameId);
+            CampusGameTempleteConfigData campusTempleteConfig = (CampusGameTempleteConfigData)ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ConfigDataTemplateTable, gameId);
             // Each completed set moves to a later config id; if that id has no data the chain
             // wraps back to the first config.
             int incId = m_winSetCount * campusTempleteConfig.getGameIdInc();
-            GameNinjiaConfigData  configData = ConfigDataManagerCenter.getInstance().getData((int)DATA_TYPE.DATA_TYPE_XIAOYUAN_NINJIA_GAME, campusTempleteConfig.getGameId() + incId) as GameNinjiaConfigData;
+            GameNinjiaConfigData  configData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.NINJIA_GAME, campusTempleteConfig.getGameId() + incId) as GameNinjiaConfigData;
             
             if(configData == null){
 				m_winSetCount = 0;
 				incId = m_winSetCount * campusTempleteConfig.getGameIdInc();
-				configData =  ConfigDataManagerCenter.getInstance().getData((int)DATA_TYPE.DATA_TYPE_XIAOYUAN_NINJIA_GAME, campusTempleteConfig.getGameId() + incId) as GameNinjiaConfigData;
+				configData =  ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.NINJIA_GAME, campusTempleteConfig.getGameId() + incId) as GameNinjiaConfigData;
 			}
 			
             // Times in the config are in milliseconds and are turned into seconds here.

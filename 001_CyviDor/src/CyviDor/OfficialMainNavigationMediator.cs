@@ -645,7 +645,7 @@ namespace CyviDor
 			if (gangInfo != null && judge)
 			{
 			    ClientGangMemberInfo member = AppCC.instance.gangController.getGangMember(GameCommonInfo.MY_UID);
-			    if (member.job == kGangJobType.kGangVice || member.job == kGangJobType.kGangOwner)
+			    if (member.job == kGangJobType.kGangVice || member.job == kGangJobType.GangJobType_Captain)
 			    {
 			        SendNotification("GET_APPLY_GANG_MEMBER_DO");
                 }

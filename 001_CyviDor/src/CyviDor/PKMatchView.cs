@@ -66,7 +66,7 @@ namespace CyviDor
 			}
 			else if (wrapper.Equals(m_btnShop))
 			{
-				ApplicationFacade.getInstance().SendNotification("OPEN_D_SHOPBY", com.bridano.v2.shop.kShopType.PointShop);
+				ApplicationFacade.getInstance().SendNotification("OPEN_D_SHOPBY", com.bridano.v2.shop.kShopType.kShoptType_PKMatch);
 			}
 			else if (wrapper.Equals(m_btnFight))
 			{

@@ -691,7 +691,7 @@ namespace CyviDor
 
 			// If no pet of this ID is owned, the piece and combine view is shown; otherwise the
 			// first owned pet's stats and rank are shown.
-			List<ClientItem> items = AppCC.instance.itemController.getItemListBy(kPackageType.PT_NPetPack, cItemID);
+			List<ClientItem> items = AppCC.instance.itemController.getItemListBy(kPackageType.kPackageType_Pet, cItemID);
 			if (items == null || items.Count <= 0) {
 				m_view.petInfoContainer.hide();
 				m_view.petGainContainer.hide();

@@ -545,17 +545,17 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
         clientCharPublicInfo.vValue.Clear();
         AttrKeyValue attrKeyValue = null;
         attrKeyValue = new AttrKeyValue();
-        attrKeyValue.key = (int)com.bridano.v2.enm.kValueType.kLevel;
+        attrKeyValue.key = (int)com.bridano.v2.enm.kValueType.enmValueType_Level;
         attrKeyValue.value = nLevel;            //CharLevel
         clientCharPublicInfo.vValue.Add(attrKeyValue);
 
         attrKeyValue = new AttrKeyValue();
-        attrKeyValue.key = (int)com.bridano.v2.enm.kValueType.kRankLv;               
+        attrKeyValue.key = (int)com.bridano.v2.enm.kValueType.enmValueType_Rank;               
         attrKeyValue.value = nTitle;            //RoleRank
         clientCharPublicInfo.vValue.Add(attrKeyValue);
 
         attrKeyValue = new AttrKeyValue();
-        attrKeyValue.key = (int)com.bridano.v2.enm.kValueType.kPkZhanli;             //PkValue
+        attrKeyValue.key = (int)com.bridano.v2.enm.kValueType.enmValueType_FightPoint;             //PkValue
         attrKeyValue.value = nPkPower;
         clientCharPublicInfo.vValue.Add(attrKeyValue);
 
@@ -702,17 +702,17 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
         clientCharPublicInfo.vValue.Add(attrKeyValue1);
         //level
         attrKeyValue1 = new AttrKeyValue();
-        attrKeyValue1.key = (int)com.bridano.v2.enm.kValueType.kLevel;
+        attrKeyValue1.key = (int)com.bridano.v2.enm.kValueType.enmValueType_Level;
         attrKeyValue1.value = nLevel;            //CharLevel
         clientCharPublicInfo.vValue.Add(attrKeyValue1);
         //quality
         attrKeyValue1 = new AttrKeyValue();
-        attrKeyValue1.key = (int)com.bridano.v2.enm.kValueType.kRankLv;
+        attrKeyValue1.key = (int)com.bridano.v2.enm.kValueType.enmValueType_Rank;
         attrKeyValue1.value = nTitle;            //RoleRank
         clientCharPublicInfo.vValue.Add(attrKeyValue1);
         //pk
         attrKeyValue1 = new AttrKeyValue();
-        attrKeyValue1.key = (int)com.bridano.v2.enm.kValueType.kPkZhanli;
+        attrKeyValue1.key = (int)com.bridano.v2.enm.kValueType.enmValueType_FightPoint;
         attrKeyValue1.value = nPkPower;
         clientCharPublicInfo.vValue.Add(attrKeyValue1);
 
@@ -818,17 +818,17 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
         clientCharPublicInfo.vValue.Add(attrKeyValue1);
         //level
         attrKeyValue1 = new AttrKeyValue();
-        attrKeyValue1.key = (int)com.bridano.v2.enm.kValueType.kLevel;
+        attrKeyValue1.key = (int)com.bridano.v2.enm.kValueType.enmValueType_Level;
         attrKeyValue1.value = nLevel;            //CharLevel
         clientCharPublicInfo.vValue.Add(attrKeyValue1);
         //quality
         attrKeyValue1 = new AttrKeyValue();
-        attrKeyValue1.key = (int)com.bridano.v2.enm.kValueType.kRankLv;
+        attrKeyValue1.key = (int)com.bridano.v2.enm.kValueType.enmValueType_Rank;
         attrKeyValue1.value = nTitle;            //RoleRank
         clientCharPublicInfo.vValue.Add(attrKeyValue1);
         //pk
         attrKeyValue1 = new AttrKeyValue();
-        attrKeyValue1.key = (int)com.bridano.v2.enm.kValueType.kPkZhanli;
+        attrKeyValue1.key = (int)com.bridano.v2.enm.kValueType.enmValueType_FightPoint;
         attrKeyValue1.value = nPkPower;
         clientCharPublicInfo.vValue.Add(attrKeyValue1);
 

@@ -2035,7 +2035,7 @@ namespace CyviDor
 					
 					// The target city is reached with a transport path-find; int.MaxValue in the
 					// first argument keeps this custom path apart from config path ids.
-					m_currentBackPathParams.setCustomConfig(int.MaxValue,PathConfigData.FIND_TYPE_TRANSPORT_VO,PathVO.TRANSPORT_TYPE_CITY,0,GameCommonInfo.WANSH_CITY_ID,0,0,string.Empty,string.Empty,string.Empty);
+					m_currentBackPathParams.setCustomConfig(int.MaxValue,PathConfigData.FIND_TYPE_TRANSPORT_VO,PathConfigData.TYPE_CITY,0,GameCommonInfo.WANSH_CITY_ID,0,0,string.Empty,string.Empty,string.Empty);
 					
 					tryFindPath(m_currentBackPathParams, true);
 				break;
@@ -2043,7 +2043,7 @@ namespace CyviDor
 				
 				//*********************************************
 				case ApplicationNotificationCenter.GUIDE_TRANSPORT_TO_FAIRY_ISLAND:
-                    CityConfigData cityConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CITY, PathVO.TRANSPORT_CITY_FAIRYISLAND) as CityConfigData;
+                    CityConfigData cityConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CITY, GameCommonInfo.STORY_FAIRY_CITY) as CityConfigData;
 					if (null == cityConfigData)
 					{
 						return;

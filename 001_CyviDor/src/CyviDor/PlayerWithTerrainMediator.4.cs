@@ -784,7 +784,7 @@ namespace CyviDor
 				return ;
 			}
 
-			SceneConfigData sceneConfigData = (ConfigDataManagerCenter.getInstance().getData(DataFile.SCENE, npcData.sceneId) as SceneConfigData);
+			SceneConfigData sceneConfigData = (ConfigDataManagerCenter.getInstance().getData(ConfigDataType.SCENE, npcData.sceneId) as SceneConfigData);
 			if(null == sceneConfigData)
 			{
 				return ;
@@ -950,7 +950,7 @@ namespace CyviDor
 			// the default is 1, which enables direct sync.
 			if(ms_syncPositionDirect == -999)
 			{
-				ConstConfigData constConfigData = (ConfigDataManagerCenter.getInstance().getData(DataFile.CONSTANT, 43) as ConstConfigData);
+				ConstConfigData constConfigData = (ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONST, 43) as ConstConfigData);
 				if(constConfigData != null)
 				{
 					ms_syncPositionDirect = constConfigData.getValueBy(0);

@@ -451,7 +451,7 @@ namespace CyviDor
 			ISceneNPCObject sceneNPC = null;
             // For the island expedition NPC, sceneNPC stays null, so nothing is created on this
             // path.
-            if (vo.npcId == (int)NPCConfigData.COPY_NPCID_Island_Expedition)
+            if (vo.npcId == GameCommonInfo.EXPEDITION_BOX_ID)
             {
                 //  如果已经有了远征宝箱，则不需要再加了
                 if (null != m_expeditionOperator.expeditionBox)

@@ -384,8 +384,8 @@ namespace CyviDor
             // to be loaded together with it.
             if(null == m_serverConst)
             {
-                m_serverConst = CDMC.instance.getData(BaseConfigData.ConfigType.CONST, 123) as ConstConfigData;
-                m_myConst = CDMC.instance.getData(BaseConfigData.ConfigType.CONST, 124 ) as ConstConfigData;
+                m_serverConst = CDMC.instance.getData(ConfigDataType.CONST, 123) as ConstConfigData;
+                m_myConst = CDMC.instance.getData(ConfigDataType.CONST, 124 ) as ConstConfigData;
             }
 
             //重置定时器
@@ -514,8 +514,8 @@ namespace CyviDor
             // check runs after the early return.
             if(null == m_serverConst)
             {
-                m_serverConst = CDMC.instance.getData(BaseConfigData.ConfigType.CONST, 123) as ConstConfigData;
-                m_myConst = CDMC.instance.getData(BaseConfigData.ConfigType.CONST, 124 ) as ConstConfigData;
+                m_serverConst = CDMC.instance.getData(ConfigDataType.CONST, 123) as ConstConfigData;
+                m_myConst = CDMC.instance.getData(ConfigDataType.CONST, 124 ) as ConstConfigData;
             }
         }
         public void onLeaveCopy(CopyConfigData config,SceneConfigData configGoto,CopyConfigData copyGoto,bool isInnerCopy,CommonEnumDefine.SceneChangeType changeType)

@@ -388,7 +388,7 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
 		// This flag counts held items only; the fullness check below also adds pending draws.
 		m_dollItemIsFull = totalCurItemNum >= totalMaxItemNum;
 		
-		int callNum = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getNumAttriBy(kValueType.kXyy_put_WINE);
+		int callNum = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getNumAttriBy(kValueType.enmValueType_Wine);
 		// Pending draws count toward the pocket. For example, 7 held plus 3 pending with a cap of
 		// 10 makes the pocket full.
 		int totalCurNum = totalCurItemNum + callNum;
@@ -417,7 +417,7 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
 	
 	protected void doRefreshCallNums()
 	{
-		int currentNum = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getNumAttriBy(kValueType.kXyy_put_WINE);
+		int currentNum = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getNumAttriBy(kValueType.enmValueType_Wine);
 		if(currentNum <= 0)
 		{
 			m_view.rndCallNumLabel.setText(GameFunction.NumberStrings[0]);
@@ -432,7 +432,7 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
 	
 	protected void doRefreshBuyNums()
 	{
-		LimitInfo limitInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getDayLimitInfo((int)LimitConfigData.LimitType.Buy_WIne);
+		LimitInfo limitInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_WineBuyCount);
 		int leftCount = 0;
 		if(limitInfo != null)
 		{
@@ -571,7 +571,7 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
 	/// </summary>
 	protected void doJudgeBuyDoll()
 	{
-		LimitInfo limitInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getDayLimitInfo((int)LimitConfigData.LimitType.Buy_WIne);
+		LimitInfo limitInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_WineBuyCount);
 		int leftCount = 0;
 		if(limitInfo != null)
 		{
@@ -585,7 +585,7 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
 			{
 				return;
 			}
-			KeyValueVO keyValueVO = buyAttriConfig.getConsumeBy(kValueType.kXyy_put_WINE);
+			KeyValueVO keyValueVO = buyAttriConfig.getConsumeBy(kValueType.enmValueType_Wine);
 			if(keyValueVO == null)
 			{
 				return;
@@ -654,7 +654,7 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
 		lockView();
 		// Registered so that onMessageSendSuccess or onMessageSendFailed unlocks the buttons even
 		// if BUY_WINE_END never arrives.
-		ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerMsgSendEventListener((int)kXYProto.MSGDEF_CHARACTER_BUYWINE, this);
+		ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerMsgSendEventListener((int)kChar.kMessageChar_BuyWineRequest_C, this);
 		sendNotification(ApplicationNotificationCenter.BUY_WINE_DO, null, string.Empty);
 	}
 	

@@ -499,7 +499,7 @@ namespace CyviDor
                 {
 					// Leader and vice may use action 6. Only the leader gets action 9, and
 					// ignoring subtype 6 also hides action 9.
-					if (info4.job == kGangJobType.kGangJobType_Leader || info4.job == kGangJobType.kGangJobType_Vice)
+					if (info4.job == kGangJobType.GangJobType_Captain || info4.job == kGangJobType.kGangJobType_Vice)
                     {
                         isGangLeader = true;
                     }
@@ -512,7 +512,7 @@ namespace CyviDor
                     m_popupList.Add(info);
                 }
                 //gang transfer
-				if (info4 != null && info4.job ==kGangJobType.kGangJobType_Leader && !show)
+				if (info4 != null && info4.job ==kGangJobType.GangJobType_Captain && !show)
                 {
                     info = PopUpSubyTypeDefine.createData(1, 9, m_curUserObj);
                     m_popupList.Add(info);
@@ -524,7 +524,7 @@ namespace CyviDor
                 //GangChief
                 bool isGangChief = false;
 				com.bridano.v2.gang.ClientGangMemberInfo bandInfo = AppCC.instance.gangController.getBandMember(GameCommonInfo.MY_UID);
-				if (bandInfo != null && bandInfo.job ==kGangJobType.kGangJobType_Leader)
+				if (bandInfo != null && bandInfo.job ==kGangJobType.GangJobType_Captain)
                 {
                     isGangChief = true;
                 }

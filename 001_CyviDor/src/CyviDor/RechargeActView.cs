@@ -586,7 +586,7 @@ namespace CyviDor {
                 // Hidden once the creature named in the first param is activated.
                 int lingShou = config.getParamList()[0];
                 ClientLingShouInfo lingShouInfo = AppCC.instance.itemController.getLingShou( lingShou );
-                if( lingShouInfo != null && lingShouInfo.status == kLingShouStatus.ISACTIVATE ){
+                if( lingShouInfo != null && lingShouInfo.status == kLingShouStatus.kLingShouStatus_Active ){
                     return false;
                 }
                 

@@ -181,7 +181,7 @@ public class RelayServerApplicationController : IApplicationController, IPromptE
 	}
 	
 	public void onRelayServerLogin (kRelayServerResultCode result) {
-		if (result == kRelayServerResultCode.SUCCESS || result == kRelayServerResultCode.ALREADY_LOGIN) {
+		if (result == kRelayServerResultCode.kRelayServerResultCode_Login_OK || result == kRelayServerResultCode.kRelayServerResultCode_Login_Racing) {
 			m_relayServerState = RelayServerAppDefine.ServerState.Login;
 			ApplicationFacade.getInstance().SendNotification("LOGIN_RELAYSERVER_SUCCESS_NOTI");
 			turnOnSync();
@@ -193,7 +193,7 @@ public class RelayServerApplicationController : IApplicationController, IPromptE
 	}
 
 	public void onRelayServerReconnect (kRelayServerResultCode result) {
-		if (result == kRelayServerResultCode.RECONNECT_SUCCESS || result == kRelayServerResultCode.RECONNECT_ALREADY_LOGIN) {
+		if (result == kRelayServerResultCode.kRelayServerResultCode_Reconnect_OK || result == kRelayServerResultCode.kRelayServerResultCode_Reconnect_PlayerOnline) {
 			m_relayServerState = RelayServerAppDefine.ServerState.Login;
 		} else {
 			m_relayServerState = RelayServerAppDefine.ServerState.Logout;
@@ -276,7 +276,7 @@ public class RelayServerApplicationController : IApplicationController, IPromptE
 			if (payload != null) {
 				// An end-of-game notice only sets a flag that is read through
 				// isRelayServerDisconnectLater; no disconnect happens here.
-				if (payload.result == kRelayServerResultCode.ALL_CONFERENCE_FINISHED) {
+				if (payload.result == kRelayServerResultCode.kRelayServerResultCode_Disconnect_EndGame) {
 					m_cachedDisconnect = true;
 					return true;
 				}

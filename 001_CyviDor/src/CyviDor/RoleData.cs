@@ -561,7 +561,7 @@ namespace CyviDor
 				// types they stay 0.
 				if (m_type == RoleType.TYPE_PLAYER)
 				{
-					GrowAttriConfigData cpConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigType.TYPE_GROW_ATTRI, m_mRoleConfigData.getId()) as GrowAttriConfigData;
+					GrowAttriConfigData cpConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.GROW_ATTRI, m_mRoleConfigData.getId()) as GrowAttriConfigData;
 					if (cpConfig != null)
 					{
 						m_mpRecover = cpConfig.getMPRecover();
@@ -732,7 +732,7 @@ namespace CyviDor
 			int titleID = 0;
 			foreach(int id in m_equipTitleList)
 			{
-				TitleConfigData cfg = CDMC.instance.getData(ConfigType.TYPE_TITLE_CFG, id) as TitleConfigData;
+				TitleConfigData cfg = CDMC.instance.getData(ConfigDataType.TITLE, id) as TitleConfigData;
 				if(cfg == null)
 				{
 					continue;
@@ -757,7 +757,7 @@ namespace CyviDor
 		/// </summary>
 		public void setTitle(int titleid)
 		{
-			TitleConfigData cfg = CDMC.instance.getData(ConfigType.TYPE_TITLE_CFG, titleid) as TitleConfigData;
+			TitleConfigData cfg = CDMC.instance.getData(ConfigDataType.TITLE, titleid) as TitleConfigData;
 			if(cfg == null)
 			{
 				return;
@@ -766,7 +766,7 @@ namespace CyviDor
 			int equipTitleID = -1;
 			foreach(int id in m_equipTitleList)
 			{
-				TitleConfigData equipCfg = CDMC.instance.getData(ConfigType.TYPE_TITLE_CFG, id) as TitleConfigData;
+				TitleConfigData equipCfg = CDMC.instance.getData(ConfigDataType.TITLE, id) as TitleConfigData;
 				if(equipCfg == null)
 				{
 					continue;
@@ -1025,10 +1025,10 @@ namespace CyviDor
 			{
 				return (int)m_configHP;
 			}
-            if (null != m_pkAttrKeyValueDict && m_pkAttrKeyValueDict.ContainsKey((int)com.bridano.v2.enm.kPKAttr.kHpMax))
+            if (null != m_pkAttrKeyValueDict && m_pkAttrKeyValueDict.ContainsKey((int)com.bridano.v2.enm.kPKAttr.enmPKAttr_HP))
 			{
-				int nPerHP = m_pkAttrKeyValueDict[(int)com.bridano.v2.enm.kPKAttr.kHpMax];
-				int buffPct = getBuffVOValueByType(com.bridano.v2.buff.kBuffFuncType.kAdd_MaxHp_Item, com.bridano.v2.enm.kPKAttr.kHpMax);
+				int nPerHP = m_pkAttrKeyValueDict[(int)com.bridano.v2.enm.kPKAttr.enmPKAttr_HP];
+				int buffPct = getBuffVOValueByType(com.bridano.v2.buff.kBuffFuncType.kBuffFuncType_UpperMaxAdd, com.bridano.v2.enm.kPKAttr.enmPKAttr_HP);
 				float tempf = (float)nPerHP * buffPct / 10000f;
 				int buffVal = (int)tempf;
 				int revBuffVal = 0;
@@ -1036,7 +1036,7 @@ namespace CyviDor
 				{
 					if (uniqueID == GameCommonInfo.MY_UID)
 					{
-						int reviveBuff = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getReviveBuff((int)com.bridano.v2.enm.kPKAttr.kHpMax);
+						int reviveBuff = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getReviveBuff((int)com.bridano.v2.enm.kPKAttr.enmPKAttr_HP);
 						if (reviveBuff > 0)
 						{
 							float tempf2 = (float)nPerHP * reviveBuff / 10000f;
@@ -1311,10 +1311,10 @@ namespace CyviDor
 			{
 				return (int)m_configMP;
 			}
-			if (null != m_pkAttrKeyValueDict && m_pkAttrKeyValueDict.ContainsKey((int)com.bridano.v2.enm.kPKAttr.kEpMax))
+			if (null != m_pkAttrKeyValueDict && m_pkAttrKeyValueDict.ContainsKey((int)com.bridano.v2.enm.kPKAttr.enmPKAttr_MP))
 			{
-				int nPerMP = m_pkAttrKeyValueDict[(int)com.bridano.v2.enm.kPKAttr.kEpMax];
-				int buffPct = getBuffVOValueByType(com.bridano.v2.buff.kBuffFuncType.kAdd_MaxHp_Item, com.bridano.v2.enm.kPKAttr.kEpMax);
+				int nPerMP = m_pkAttrKeyValueDict[(int)com.bridano.v2.enm.kPKAttr.enmPKAttr_MP];
+				int buffPct = getBuffVOValueByType(com.bridano.v2.buff.kBuffFuncType.kBuffFuncType_UpperMaxAdd, com.bridano.v2.enm.kPKAttr.enmPKAttr_MP);
 				float f_temp = (float)nPerMP * buffPct / 10000f;
 				int buffVal = (int)f_temp;
 				int revBuffVal = 0;
@@ -1322,7 +1322,7 @@ namespace CyviDor
 				{
 					if (uniqueID == GameCommonInfo.MY_UID)
 					{
-						int reviveBuff = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getReviveBuff((int)com.bridano.v2.enm.kPKAttr.kEpMax);
+						int reviveBuff = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getReviveBuff((int)com.bridano.v2.enm.kPKAttr.enmPKAttr_MP);
 						if (reviveBuff > 0)
 						{
 							float f_temp2 = (float)nPerMP * reviveBuff / 10000f;
@@ -1533,7 +1533,7 @@ namespace CyviDor
 				}
 				if(m_callSkillList.Count <= 0)
 				{
-					Dictionary<int, BaseConfigData> skills = ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigType.TYPE_SHOU_SKILL);
+					Dictionary<int, BaseConfigData> skills = ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigDataType.SHOU_SKILL);
 					if (skills != null)
 					{
 						foreach(ShouSkillConfigData cd in skills.Values)
@@ -1751,11 +1751,11 @@ namespace CyviDor
 			{
 				m_attrKeyValueDict[kv.key] = kv.value;
 				// Level and lingqi exp also feed their dedicated fields, which the getters read.
-				if (kv.key == (int)com.bridano.v2.enm.kValueType.kLevel)
+				if (kv.key == (int)com.bridano.v2.enm.kValueType.enmValueType_Level)
 				{
 					setLevel(kv.value);
 				}
-				else if (kv.key == (int)com.bridano.v2.enm.kValueType.kLingQiExp)
+				else if (kv.key == (int)com.bridano.v2.enm.kValueType.enmValueType_LingQiValue)
 				{
 					setLingQiConfig(kv.value);
 				}
@@ -1880,7 +1880,7 @@ namespace CyviDor
 				return ;
 			}
 			
-			DecorateTempleteConfigData templete = ConfigDataManagerCenter.getInstance().getData((int)ConfigType.TYPE_DECORATE_TEMPLATE, cfg.getDecorateTemplete()) as DecorateTempleteConfigData;
+			DecorateTempleteConfigData templete = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.DECORATION_TEMPLETE, cfg.getDecorateTemplete()) as DecorateTempleteConfigData;
 			if(templete == null)
 			{
 				return ;
@@ -2051,13 +2051,13 @@ namespace CyviDor
 			{
 				m_pkAttrKeyValueDict[kv.key] = kv.value;
 				// For other players, a kHpAdd attribute also sets current HP directly.
-				if (kv.key == (int)com.bridano.v2.enm.kPKAttr.kHpAdd)
+				if (kv.key == (int)com.bridano.v2.enm.kPKAttr.enmPKAttr_CurrHP)
 					m_currentHP = kv.value;
 			}
 			foreach (com.bridano.v2.character.AttrKeyValue kv in info.vValue)
 			{
 				m_attrKeyValueDict[kv.key] = kv.value;
-				if (kv.key == (int)com.bridano.v2.enm.kValueType.kLevel)
+				if (kv.key == (int)com.bridano.v2.enm.kValueType.enmValueType_Level)
 				{
 					setLevel(kv.value);
 				}
@@ -2368,12 +2368,12 @@ namespace CyviDor
 		{
 			m_weaponBuffConfig = null;
 			m_weaponBuffLvConfig = null;
-			WeaponConfigData weapCfgData = ConfigDataManagerCenter.getInstance().getData((int)ConfigType.TYPE_WEAPON_CFG, weaponId) as WeaponConfigData;
+			WeaponConfigData weapCfgData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.WEAPON, weaponId) as WeaponConfigData;
 			if (weapCfgData == null)
 			{
 				return;
 			}
-			m_weaponBuffConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigType.TYPE_WEAPONBUFFCONFIG, buffid) as WeaponBuffConfigData;
+			m_weaponBuffConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.WEAPON_BUFF, buffid) as WeaponBuffConfigData;
 			if (m_weaponBuffConfig == null && buffid > 0)
 			{
 			    if (DebugInfo.DEBUG)
@@ -2459,7 +2459,7 @@ namespace CyviDor
 		{
 			if (m_magicSkillBuffConfig == null || m_magicSkillBuffConfig.getId() != buffID)
 			{
-				m_magicSkillBuffConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigType.TYPE_WEAPONBUFFCONFIG,
+				m_magicSkillBuffConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.WEAPON_BUFF,
 																					   buffID) as WeaponBuffConfigData;
 			}
 		}
@@ -2636,45 +2636,45 @@ namespace CyviDor
 		/// </summary>
 		public long getCurExp()
 		{
-			int low = getNumAttriBy(com.bridano.v2.enm.kValueType.kExp);
-			int high = getNumAttriBy(com.bridano.v2.enm.kValueType.kExp+1);
+			int low = getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_Exp);
+			int high = getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_Exp+1);
 			long exp = low + (long)high * 200000000;
             return exp;
 		}
 
 		public int getPkMatchScore()
 		{
-			int point = getNumAttriBy(com.bridano.v2.enm.kValueType.kPkScore);
+			int point = getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_PKMatch);
 			return point;
 		}
 
 		public int getBusinessMoney()
 		{
-			int hostcash = getNumAttriBy(com.bridano.v2.enm.kValueType.kHostCash);
+			int hostcash = getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_GangBusinessMoney);
 			return hostcash;
 		}
 
 		public int getBangGong()
 		{
-			int point = getNumAttriBy(com.bridano.v2.enm.kValueType.kCampusScore);
+			int point = getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_GangContribute);
 			return point;
 		}
 
 		public int getBuyGoldCount()
 		{
-			int point = getNumAttriBy(com.bridano.v2.enm.kValueType.kPriceUpCount);
+			int point = getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_BuyGoldCount);
 			return point;
 		}
 
 		public int getGold()
 		{
-			int gold = getNumAttriBy(com.bridano.v2.enm.kValueType.kGold);
+			int gold = getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_Gold);
 			return gold;
 		}
 
 		public int getReputation()
 		{
-			int reputation = getNumAttriBy(com.bridano.v2.enm.kValueType.kScoreVal);
+			int reputation = getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_ReputationValue);
 			return reputation;
 		}
 
@@ -2694,19 +2694,19 @@ namespace CyviDor
 
 		public int getPrayLuckyValue()
 		{
-			int zhanghun = getNumAttriBy(com.bridano.v2.enm.kValueType.kGodCurse);
+			int zhanghun = getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_PrayLuckyValue);
 			return zhanghun;
 		}
 
 		public int getWishPoint()
 		{
-			int wishpoint = getNumAttriBy(com.bridano.v2.enm.kValueType.kWishPoint);
+			int wishpoint = getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_PrayPoint);
 			return wishpoint;
 		}
 
 		public int getLingQiExp()
 		{
-			int lingqiexp = getNumAttriBy(com.bridano.v2.enm.kValueType.kLingQiExp);
+			int lingqiexp = getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_LingQiValue);
 			return lingqiexp;
 		}
 
@@ -2733,75 +2733,75 @@ namespace CyviDor
 		/// </summary>
 		public long getCoin()
 		{
-			int low = getNumAttriBy(com.bridano.v2.enm.kValueType.kGold+1);
-			int high = getNumAttriBy(com.bridano.v2.enm.kValueType.kGold+2);
+			int low = getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_Gold+1);
+			int high = getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_Gold+2);
 			long exp = low + (long)high * 200000000;
 			return exp;
 		}
 
 		public int getEnergy()
 		{
-			int energy = getNumAttriBy(com.bridano.v2.enm.kValueType.kEnergy);
+			int energy = getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_Energy);
 			return energy;
 		}
 
 		public int getWood()
 		{
-			int wood = getNumAttriBy(com.bridano.v2.enm.kValueType.kWood);
+			int wood = getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_WoodsValue);
 			return wood;
 		}
 
 		public int getRishPoints()
 		{
-			int point = getNumAttriBy(com.bridano.v2.enm.kValueType.kRisk);
+			int point = getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_RiskPoint);
 			return point;
 		}
 
 		public int getXiangQi()
 		{
-			int xiangqi = getNumAttriBy(com.bridano.v2.enm.kValueType.kMagicCount);
+			int xiangqi = getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_Xiangqi);
 			return xiangqi;
 		}
 		public int getFlowerCount()
 		{
-			int flowerCount = getNumAttriBy(com.bridano.v2.enm.kValueType.kFlowerCount);
+			int flowerCount = getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_Flower);
 			return flowerCount;
 		}
 
 		public int getVipLevel()
 		{
-			int viplv = getNumAttriBy(com.bridano.v2.enm.kValueType.kVipLv);
+			int viplv = getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_VipLevel);
 			return viplv;
 		}
 
 
 		public int getPkScoreCount()
 		{
-			int pkScore = getNumAttriBy(com.bridano.v2.enm.kValueType.kTodayBattleCount);
+			int pkScore = getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_PKBandScoreFight);
             return pkScore;
 		}
 
 		public int getSingleScoreCount()
 		{
-			int pkScore = getNumAttriBy(com.bridano.v2.enm.kValueType.kTodayBattleScoreCount);
+			int pkScore = getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_SinglePKScoreFight);
 			return pkScore;
 		}
 
 		public int getVipExp()
 		{
-			int exp = getNumAttriBy(com.bridano.v2.enm.kValueType.kVipExperience);
+			int exp = getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_TotalPay);
 			return exp;
 		}
 
 		public int getPKPower()
 		{
-			int pkpower = getNumAttriBy(com.bridano.v2.enm.kValueType.kPkZhanli);
+			int pkpower = getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_FightPoint);
 			return pkpower;
 		}
 
 		public int getCampusScore()
 		{
-			int point = getNumAttriBy(com.bridano.v2.enm.kValueType.kAcademyGiveScore);
+			int point = getNumAttriBy(com.bridano.v2.enm.kValueType.enmValueType_CampusScore);
 			return point;
 		}
 
@@ -2830,7 +2830,7 @@ namespace CyviDor
 					continue;
 				}
 
-				RoleClothConfigData cfg = CDMC.instance.getData(ConfigType.TYPE_ROLE_CLOTH, avatar.base_id) as RoleClothConfigData;
+				RoleClothConfigData cfg = CDMC.instance.getData(ConfigDataType.AVATAR, avatar.base_id) as RoleClothConfigData;
 				if(cfg.getAvatarType() == avatarType)
 				{
 					return avatarUID;
@@ -3093,7 +3093,7 @@ namespace CyviDor
 			}
 			int job = getGangJob();
 			string jobStr = string.Empty;
-			CabinJobDescConfigData jobDesc = ConfigDataManagerCenter.getInstance().getData((int)ConfigType.TYPE_CABINJOBDESCCONFIG,job) as CabinJobDescConfigData;
+			CabinJobDescConfigData jobDesc = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CABIN_JOB_DESC,job) as CabinJobDescConfigData;
 			if(jobDesc != null)
 			{
 				jobStr = jobDesc.getName();
@@ -3419,7 +3419,7 @@ namespace CyviDor
 			}
 			if (m_configBehaviorIDs[behaviorType] > 0)
 			{
-				return ConfigDataManagerCenter.getInstance().getData((int)ConfigType.TYPE_BEHAVIOR_CFG,
+				return ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.BEHAVIOR,
 																	 m_configBehaviorIDs[behaviorType]) as BehaviorConfigData;
 			}
 			if (m_behaviorStates[behaviorType] < 0)
@@ -3604,7 +3604,7 @@ namespace CyviDor
 						m_behaviorStates[nBehavior] = 1;
 						if (m_behaviorCfgs[nBehavior] == null || m_behaviorCfgs[nBehavior].getId() != clothCfg.getAvatarID())
 						{
-							m_behaviorCfgs[nBehavior] = ConfigDataManagerCenter.getInstance().getData((int)ConfigType.TYPE_BEHAVIOR_CFG,
+							m_behaviorCfgs[nBehavior] = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.BEHAVIOR,
 																									  clothCfg.getAvatarID()) as BehaviorConfigData;
 						}
 						arrBehavior[nBehavior] = true;
@@ -3663,7 +3663,7 @@ namespace CyviDor
 						m_behaviorStates[nBehavior] = 1;
 						if (m_behaviorCfgs[nBehavior] == null || m_behaviorCfgs[nBehavior].getId() != clothCfg.getAvatarID())
 						{
-							m_behaviorCfgs[nBehavior] = ConfigDataManagerCenter.getInstance().getData((int)ConfigType.TYPE_BEHAVIOR_CFG,
+							m_behaviorCfgs[nBehavior] = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.BEHAVIOR,
 																									  clothCfg.getAvatarID()) as BehaviorConfigData;
 						}
 						arrBehavior[nBehavior] = true;
@@ -3809,15 +3809,15 @@ namespace CyviDor
 		public void setNumAttri(int key, int value)
 		{
 			m_attrKeyValueDict[key] = value;
-			if (key == (int)com.bridano.v2.enm.kValueType.kLevel)
+			if (key == (int)com.bridano.v2.enm.kValueType.enmValueType_Level)
 			{
 				setLevel(value);
 			}
-			else if (key == (int)com.bridano.v2.enm.kValueType.kLingQiExp)
+			else if (key == (int)com.bridano.v2.enm.kValueType.enmValueType_LingQiValue)
 			{
 				setLingQiConfig(value);
 			}
-			if (key == (int)com.bridano.v2.enm.kValueType.kRankLv)
+			if (key == (int)com.bridano.v2.enm.kValueType.enmValueType_Rank)
 			{
 				updateCommonAttackSection();
 			}
@@ -3826,7 +3826,7 @@ namespace CyviDor
 		private void updateCommonAttackSection()
 		{
 			int rankLv = getRoleRankLevel();
-			RoleRankConfigData cfg = ConfigDataManagerCenter.getInstance().getData((int)ConfigType.TYPE_ROLE_RANK, rankLv) as RoleRankConfigData;
+			RoleRankConfigData cfg = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ROLE_RANK, rankLv) as RoleRankConfigData;
 			int rank = 1;
 			if (cfg != null)
 			{
@@ -4106,22 +4106,22 @@ namespace CyviDor
 					int revBuffVal = 0;
 					float reviveBuff = 0f;
 					int absRevBuffVal = 0;
-					if (key == com.bridano.v2.enm.kPKAttr.kHpMax)
+					if (key == com.bridano.v2.enm.kPKAttr.enmPKAttr_HP)
 					{
-						buffPct = getBuffVOValueByType(com.bridano.v2.buff.kBuffFuncType.kAdd_MaxHp_Item, key);
+						buffPct = getBuffVOValueByType(com.bridano.v2.buff.kBuffFuncType.kBuffFuncType_UpperMaxAdd, key);
 						tempbuff = (float)addvalue * buffPct / 10000f;
 						buffabs = (int)tempbuff;
 					}
-					else if (key == com.bridano.v2.enm.kPKAttr.kEpMax)
+					else if (key == com.bridano.v2.enm.kPKAttr.enmPKAttr_MP)
 					{
-						buffPct = getBuffVOValueByType(com.bridano.v2.buff.kBuffFuncType.kAdd_MaxHp_Item, key);
+						buffPct = getBuffVOValueByType(com.bridano.v2.buff.kBuffFuncType.kBuffFuncType_UpperMaxAdd, key);
 						tempbuff = (float)addvalue * buffPct / 10000f;
 						buffabs = (int)tempbuff;
 					}
 					else
 					{
-						buffval = getBuffVOValueByType(com.bridano.v2.buff.kBuffFuncType.kAdd_Attribute_Item, key);
-						buffPct = getBuffVOValueByType(com.bridano.v2.buff.kBuffFuncType.kAdd_Pct_Attri, key);
+						buffval = getBuffVOValueByType(com.bridano.v2.buff.kBuffFuncType.kBuffFuncType_AttrAdd, key);
+						buffPct = getBuffVOValueByType(com.bridano.v2.buff.kBuffFuncType.kBuffFuncType_AttrPercentAdd, key);
 						tempbuff = (float)addvalue * buffPct / 10000f;
 						buffabs = (int)tempbuff;
 					}
@@ -4159,9 +4159,9 @@ namespace CyviDor
 		/// </summary>
 		public int getRoleRankLevel()
 		{
-			if (m_attrKeyValueDict.ContainsKey((int)com.bridano.v2.enm.kValueType.kRankLv))
+			if (m_attrKeyValueDict.ContainsKey((int)com.bridano.v2.enm.kValueType.enmValueType_Rank))
 			{
-				return m_attrKeyValueDict[(int)com.bridano.v2.enm.kValueType.kRankLv];
+				return m_attrKeyValueDict[(int)com.bridano.v2.enm.kValueType.enmValueType_Rank];
 			}
 			return 1;	// 从1开始
 		}
@@ -4311,7 +4311,7 @@ namespace CyviDor
 			{
 				int career = getCareer();
 				m_defaultSlotSkill = new Dictionary<int, int>();
-				Dictionary<int, BaseConfigData> skillTable = CDMC.instance.getDataArray(ConfigType.TYPE_CHAR_SKILL);
+				Dictionary<int, BaseConfigData> skillTable = CDMC.instance.getDataArray(ConfigDataType.CHAR_SKILL);
 	            foreach (CharSkillConfigData cfg in skillTable.Values)
 	            {
 	            	int slot = cfg.getDefaultSkillBy(career);
@@ -4323,7 +4323,7 @@ namespace CyviDor
 			{
 				slotid = m_defaultSlotSkill[skillID];
 			}
-			CharSkillConfigData skillCfg = CDMC.instance.getData(ConfigType.TYPE_CHAR_SKILL, slotid) as CharSkillConfigData;
+			CharSkillConfigData skillCfg = CDMC.instance.getData(ConfigDataType.CHAR_SKILL, slotid) as CharSkillConfigData;
 			if (skillCfg != null)
 			{
 				bool isSysOpen = AppCC.instance.myPlayerController.isSysOpen(skillCfg.getSys());
@@ -4423,7 +4423,7 @@ namespace CyviDor
 			foreach (KeyValuePair<int, com.bridano.v2.skill.ClientLingShouSkillInfo> kvp in m_hostShouSkillList)
 			{
 				com.bridano.v2.item.ClientLingShouInfo lingshoudata = AppCC.instance.itemController.getLingShou(kvp.Value.lingshouid);
-				LingShouConfigData cfg = CDMC.instance.getData(ConfigType.TYPE_LINGSHOUCONFIG, kvp.Value.lingshouid) as LingShouConfigData;
+				LingShouConfigData cfg = CDMC.instance.getData(ConfigDataType.LINGSHOU, kvp.Value.lingshouid) as LingShouConfigData;
 				if (cfg == null)
 				{
 					continue;
@@ -4585,7 +4585,7 @@ namespace CyviDor
 			m_magicSkillListForEditor = new List<int>();
 			CharSkillLevelConfigData cfg = null;
 			SkillInfoConfigData configData = null;
-			Dictionary<int, BaseConfigData> skillTable = ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigType.TYPE_CHAR_SKILL_LEVEL);
+			Dictionary<int, BaseConfigData> skillTable = ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigDataType.CHAR_SKILL_LEVEL);
 			foreach (KeyValuePair<int, BaseConfigData> kvp in skillTable)
 			{
 				cfg = kvp.Value as CharSkillLevelConfigData;
@@ -4641,7 +4641,7 @@ namespace CyviDor
 			bool isUp = false;
 			foreach (com.bridano.v2.skill.ClientSkillInfo skillInfo in skillInfoList)
 			{
-				CharSkillConfigData charSkillCfg = CDMC.instance.getData(ConfigType.TYPE_CHAR_SKILL, skillInfo.id) as CharSkillConfigData;
+				CharSkillConfigData charSkillCfg = CDMC.instance.getData(ConfigDataType.CHAR_SKILL, skillInfo.id) as CharSkillConfigData;
 				if (charSkillCfg.getType() == (int)CharSkillConfigData.TYPE_MAGIC)
 				{
 					// 如果是法宝
@@ -4713,7 +4713,7 @@ namespace CyviDor
 			foreach(int slotID in slotIDList)
 			{
 				com.bridano.v2.skill.ClientSkillInfo skill = m_hostSkillList[slotID];
-				skillConfigData = ConfigDataManagerCenter.getInstance().getData((int)ConfigType.TYPE_CHAR_SKILL, skill.id) as CharSkillConfigData;
+				skillConfigData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CHAR_SKILL, skill.id) as CharSkillConfigData;
                 if (skillConfigData != null && skillConfigData.getType() == (int)CharSkillConfigData.TYPE_MAGIC)
 				{
 					continue;
@@ -4765,9 +4765,9 @@ namespace CyviDor
 				int revBuffVal = 0;
 				float reviveBuff = 0f;
 				int absRevBuffVal = 0;
-				com.bridano.v2.enm.kPKAttr key = com.bridano.v2.enm.kPKAttr.kAttack;
-				buffval = getBuffVOValueByType(com.bridano.v2.buff.kBuffFuncType.kAdd_Attribute_Item, key);
-				buffPct = getBuffVOValueByType(com.bridano.v2.buff.kBuffFuncType.kAdd_Pct_Attri, key);
+				com.bridano.v2.enm.kPKAttr key = com.bridano.v2.enm.kPKAttr.enmPKAttr_Off;
+				buffval = getBuffVOValueByType(com.bridano.v2.buff.kBuffFuncType.kBuffFuncType_AttrAdd, key);
+				buffPct = getBuffVOValueByType(com.bridano.v2.buff.kBuffFuncType.kBuffFuncType_AttrPercentAdd, key);
 				tempbuff = (float)addvalue * buffPct / 10000f;
 				buffabs = (int)tempbuff;
 				if (!ApplicationControllerCenter.getInstance().battleApplicationController().isSyncKeyMode())
@@ -5427,7 +5427,7 @@ namespace CyviDor
 		{
 			if (m_boatCfg != null)
 			{
-				float rate = getBuffValueByType(com.bridano.v2.buff.kBuffFuncType.kAdd_WalkSpeed_Item)/10000f;
+				float rate = getBuffValueByType(com.bridano.v2.buff.kBuffFuncType.kBuffFuncType_SeaMoveSpeedUp)/10000f;
 				return m_boatCfg.getSpeed() * (1 + rate);
 			}
 			return Vector2.zero;
@@ -5437,7 +5437,7 @@ namespace CyviDor
 		{
 			if (m_airshipCfg != null)
 			{
-				float rate = getBuffValueByType(com.bridano.v2.buff.kBuffFuncType.kAdd_WalkSpeed_Item)/10000f;
+				float rate = getBuffValueByType(com.bridano.v2.buff.kBuffFuncType.kBuffFuncType_SeaMoveSpeedUp)/10000f;
 				return m_airshipCfg.getSpeed() * (1 + rate);
 			}
 			return Vector2.zero;
@@ -5447,7 +5447,7 @@ namespace CyviDor
 		{
 			if (m_carCfg != null)
 			{
-				float rate = getBuffValueByType(com.bridano.v2.buff.kBuffFuncType.kAdd_RideWalkSpeed_Item)/10000f;
+				float rate = getBuffValueByType(com.bridano.v2.buff.kBuffFuncType.kBuffFuncType_TownMoveSpeedUp)/10000f;
 				return m_carCfg.getSpeed() * (1 + rate);
 			}
 			return Vector2.zero;
@@ -5455,7 +5455,7 @@ namespace CyviDor
 
 		public Vector2 getCityWalkSpeed()
 		{
-			float rate = getBuffValueByType(com.bridano.v2.buff.kBuffFuncType.kAdd_RideWalkSpeed_Item)/10000f;
+			float rate = getBuffValueByType(com.bridano.v2.buff.kBuffFuncType.kBuffFuncType_TownMoveSpeedUp)/10000f;
 			
 			return (m_configData as RoleConfigData).getCityWalkSpeed()*(1+rate);
 		}
@@ -5516,7 +5516,7 @@ namespace CyviDor
 					{
 					    com.bridano.v2.buff.ClientBuffInfo buff = m_buffs[ii];
 						BuffConfigData buffCfg = ConfigDataManagerCenter.getInstance().getData(
-							(int)ConfigType.TYPE_BUFFCONFIG, buff.buffid) as BuffConfigData;
+							(int)ConfigDataType.BUFF, buff.buffid) as BuffConfigData;
 						if (buffCfg != null && buffCfg.getFunType() == (int)bufType)
 						{
 							KeyValueVO vo = buffCfg.getAddParamVO();
@@ -5591,7 +5591,7 @@ namespace CyviDor
 		/// <summary>
 		/// Key of the MP value in a public info value list built on the client.
 		/// </summary>
-		public const int SERVER_ATTRIBUTE_CHAR_MP = (int)com.bridano.v2.enm.kPKAttr.kEpMax;
+		public const int SERVER_ATTRIBUTE_CHAR_MP = (int)com.bridano.v2.enm.kPKAttr.enmPKAttr_MP;
 
 		/// <summary>
 		/// Keys of the client settings stored on the server (see initDefaultSysSetList; 8 and 9

@@ -307,7 +307,7 @@ namespace CyviDor
 
             // When getDayLimitInfo returns null, limitInfo dereferences throw here and at the
             // lines above.
-            KeyValueVO balanceDataValue = ConfigDataManagerCenter.getBuyConsumeBy(kValueType.PORSHACE_AOYI, limitInfo.doneCount + 1);
+            KeyValueVO balanceDataValue = ConfigDataManagerCenter.getBuyConsumeBy(kValueType.enmValueType_Aoyi, limitInfo.doneCount + 1);
             if (balanceDataValue == null)
             {
                 AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(656), true, PromptDefine.AudioStyle.Common);
@@ -320,14 +320,14 @@ namespace CyviDor
             int oneCost = constCofigCost.getFirstIntValue();
             // The cost and VIP values read above do not feed the notification; only the type id is
             // sent and the buy screen works from that.
-            this.SendNotification(ApplicationNotificationCenter.OPEN_BUY_ATTRI, (int)kValueType.PORSHACE_AOYI);
+            this.SendNotification(ApplicationNotificationCenter.OPEN_BUY_ATTRI, (int)kValueType.enmValueType_Aoyi);
         }
 
         private void tryBuyMagic()
         {
 
             // Same daily-limit check as tryBuyAoyi, using limit id 41 and message 655. The tier
-            // lookup here is keyed by kValueType.ENERGY, not MAGIC, so the null check reflects the
+            // lookup here is keyed by kValueType.enmValueType_Energy, not MAGIC, so the null check reflects the
             // energy price table.
             LimitInfo limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo(41);
             int totleCount = limitInfo.totleCount - limitInfo.doneCount;
@@ -336,7 +336,7 @@ namespace CyviDor
                 AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(655), true, PromptDefine.AudioStyle.Common);
                 return;
             }
-            KeyValueVO balanceDataValue = ConfigDataManagerCenter.getBuyConsumeBy(kValueType.ENERGY, limitInfo.doneCount + 1);
+            KeyValueVO balanceDataValue = ConfigDataManagerCenter.getBuyConsumeBy(kValueType.enmValueType_Energy, limitInfo.doneCount + 1);
             if (balanceDataValue == null)
             {
                 AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(655), true, PromptDefine.AudioStyle.Common);
@@ -349,8 +349,8 @@ namespace CyviDor
             // vipCofigData comes from an "as" cast and is dereferenced without a null check, so a
             // VIP level with no config row throws before the buy screen opens.
             int maxValue = vipCofigData.getMaxMagicValue();
-            Int32 magcicValue = ConsumeUtility.getMyCountBy((int)kValueType.MAGIC, string.Empty);
-            this.SendNotification(ApplicationNotificationCenter.OPEN_BUY_ATTRI, (int)kValueType.MAGIC);
+            Int32 magcicValue = ConsumeUtility.getMyCountBy((int)kValueType.enmValueType_MagicPoint, string.Empty);
+            this.SendNotification(ApplicationNotificationCenter.OPEN_BUY_ATTRI, (int)kValueType.enmValueType_MagicPoint);
         }
 
         /// <summary>
@@ -359,7 +359,7 @@ namespace CyviDor
         /// </summary>
         private void tryBuyCoin()
         {
-            this.SendNotification(ApplicationNotificationCenter.OPEN_BUY_ATTRI, (int)kValueType.COIN);
+            this.SendNotification(ApplicationNotificationCenter.OPEN_BUY_ATTRI, (int)kValueType.enmValueType_Coin);
         }
 
         /// <summary>
@@ -370,9 +370,9 @@ namespace CyviDor
         {
             LimitInfo limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo(1);
             int totleCount = limitInfo.totleCount - limitInfo.doneCount;
-            KeyValueVO balanceDataValue = ConfigDataManagerCenter.getBuyConsumeBy(kValueType.ENERGY, limitInfo.doneCount + 1);
+            KeyValueVO balanceDataValue = ConfigDataManagerCenter.getBuyConsumeBy(kValueType.enmValueType_Energy, limitInfo.doneCount + 1);
             ConstConfigData constCofigCost = ConfigDataManagerCenter.getConstConfig(33);
-            this.SendNotification(ApplicationNotificationCenter.OPEN_BUY_ATTRI, (int)kValueType.ENERGY);    
+            this.SendNotification(ApplicationNotificationCenter.OPEN_BUY_ATTRI, (int)kValueType.enmValueType_Energy);    
         }
 
 

@@ -341,7 +341,7 @@ namespace CyviDor
 			{
 				return 0;
 			}
-			int roleAtt = roleData.getRealPkAttr(kPKAttr.pkAttrAtk);//角色攻击
+			int roleAtt = roleData.getRealPkAttr(kPKAttr.enmPKAttr_Off);//角色攻击
 			int addonValue = addonConfigData.getAddonValue();//附加值
 			int addonPer =0;
 			if(addonRankData!=null)
@@ -361,7 +361,7 @@ namespace CyviDor
 			CharSkillLevelConfigData addonConfigData = ConfigDataManagerCenter.getSkillLevelConfig (curSkillInfo.id, curSkillInfo.level);
 			
 			int retAttact = 0;
-			int roleAtt = roleData.getRealPkAttr(kPKAttr.pkAttrAtk);//角色攻击		
+			int roleAtt = roleData.getRealPkAttr(kPKAttr.enmPKAttr_Off);//角色攻击		
 			int addonPer = 0;
 			if(addonConfigData!=null)
 			{

@@ -611,7 +611,7 @@ namespace CyviDor
 
 			// Dodge also needs the special-tricks system unlocked for the local player, even when
 			// the fighter being checked is someone else.
-			if (!ApplicationControllerCenter.getInstance ().myPlayerApplicationController ().isSysOpen (com.bridano.v2.enm.kSysID.SPECIAL_TRICKS)) {
+			if (!ApplicationControllerCenter.getInstance ().myPlayerApplicationController ().isSysOpen (com.bridano.v2.enm.kSysID.enmSystemID_OpDodge)) {
 				return false;
 			}
 
@@ -794,7 +794,7 @@ namespace CyviDor
 		{
 			if(m_playerData.getProtectedState() == RoleConfigData.ProtecType.TYPE_FREEZE)
 				return false;
-			if (!ApplicationControllerCenter.getInstance ().myPlayerApplicationController ().isSysOpen (com.bridano.v2.enm.kSysID.SPECIAL_TRICKS)) {
+			if (!ApplicationControllerCenter.getInstance ().myPlayerApplicationController ().isSysOpen (com.bridano.v2.enm.kSysID.enmSystemID_OpDodge)) {
 				return false;
 			}
 			return releaseDodgeSkill(skillID);

@@ -1135,8 +1135,8 @@ namespace CyviDor
 			{
 				int nSceneType = m_dataMediator.getSceneType();
 				if (nSceneType == BaseCopyConfigData.TYPE_CITY
-				    || nSceneType == SceneTypeConfig.SCENETYPE_MAININTERFACE
-				    || nSceneType == SceneTypeConfig.SCENETYPE_MENUCAMERA)
+				    || nSceneType == SceneData.SCENE_TYPE_LOGINCITY
+				    || nSceneType == SceneData.SCENE_TYPE_SKILLDEMO)
 				{
 					return true;
 				}

@@ -767,7 +767,7 @@ namespace CyviDor
 			float cdTime = skillInfoConfigData.cdTime();
 			
 			// Sub cd calc, add 20121125.
-			float delta = cdTime * (m_playerData.getBuffValueByType(kBuffFuncType.Modify_Skill_CDTime) / 10000);
+			float delta = cdTime * (m_playerData.getBuffValueByType(kBuffFuncType.kBuffFuncType_SkillCDDiscount) / 10000);
 			cdTime -= delta;
 			
 			info.cdTime = cdTime * 0.001f;
@@ -780,7 +780,7 @@ namespace CyviDor
 			float costMP = skillInfoConfigData.mpCost();
 			
 			// // Sub mp calc,, add 20121125.
-			delta = costMP * (m_playerData.getBuffValueByType(kBuffFuncType.Modify_Skill_Mp_Cost) / 10000);
+			delta = costMP * (m_playerData.getBuffValueByType(kBuffFuncType.kBuffFuncType_SkillMPDiscount) / 10000);
 			// Adding 0.5 before truncating rounds the cost to the nearest whole number. E.g. cost
 			// 25 with a buff of 1000 loses 2.5, and 22.5 + 0.5 truncates to 23.
 			costMP = costMP -delta + 0.5f;
@@ -888,7 +888,7 @@ namespace CyviDor
 			float cdTime = skillInfoConfigData.cdTime();
 			
 			// Sub cd calc, add 20121125.
-			float delta = cdTime * (m_playerData.getBuffValueByType(kBuffFuncType.Modify_Skill_CDTime) / 10000);
+			float delta = cdTime * (m_playerData.getBuffValueByType(kBuffFuncType.kBuffFuncType_SkillCDDiscount) / 10000);
 			cdTime -= delta;
 			
             m_dodgeSkillCDInfo.cdTime = cdTime * 0.001f;
@@ -901,7 +901,7 @@ namespace CyviDor
 			float costMP = skillInfoConfigData.mpCost();
 			
 			// Sub mp calc,, add 20121125.
-			delta = costMP * (m_playerData.getBuffValueByType(kBuffFuncType.Modify_Skill_Mp_Cost) / 10000);
+			delta = costMP * (m_playerData.getBuffValueByType(kBuffFuncType.kBuffFuncType_SkillMPDiscount) / 10000);
 			costMP = costMP -delta + 0.5f;
 			costMP = (int)costMP;
 			

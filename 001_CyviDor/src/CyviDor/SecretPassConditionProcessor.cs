@@ -1090,7 +1090,7 @@ namespace CyviDor
 
             // Bonus time comes from a constant config; the time is added after the battle resumes,
             // and the next update refreshes the display.
-            ConstConfigData constData = ConfigDataManagerCenter.getConstConfig((int)ConstConfigType.BaoYeLingJingTime);
+            ConstConfigData constData = ConfigDataManagerCenter.getConstConfig(ConstConfigData.SECRET_COPY_ADD_TIME_CONSUME);
             float time = constData.getValueBy(1);
             addTime(time);
         }

@@ -167,11 +167,11 @@ namespace CyviDor
             foreach (int key in dropDictionary.Keys)
             {
                 int value = dropDictionary[key];
-                if (key == ConfigDataTypeDefine.CONTANT_ID_33)
+                if (key == 33)
                 {
                     silver = value;
                 }
-                if (key == ConfigDataTypeDefine.CONTANT_ID_34)
+                if (key == 34)
                 {
                     gold = value;
                 }

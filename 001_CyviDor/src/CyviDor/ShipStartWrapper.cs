@@ -112,7 +112,7 @@ namespace CyviDor
             Dictionary<int, ClientTransportInfo> transportDic = AppCC.instance.itemController.getTransportDic();
             foreach (ClientTransportInfo tmpTransport in transportDic.Values)
             {
-                if (tmpTransport.status == kTransportStatus.kUnlocked)
+                if (tmpTransport.status == kTransportStatus.kTransportStatus_Active)
                 {
                     if (tmpTransport.transport_id > curLvl)
                     {

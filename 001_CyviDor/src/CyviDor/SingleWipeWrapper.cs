@@ -147,7 +147,7 @@ namespace CyviDor
 			long leftExp = needTotle - curExp;
 			m_needExp.m_label.text = leftExp.ToString();
 			updateAwardDetails();
-			ClientBuffInfo buff = AppCC.instance.myPlayerController.getBuffBy(kBuffFuncType.BFT_ADD_EXP_PCT);
+			ClientBuffInfo buff = AppCC.instance.myPlayerController.getBuffBy(kBuffFuncType.kBuffFuncType_CopyExpAdd);
 			if(buff != null){
 				m_expBuffTxt.show();
 				m_expBuffTxt.setParam(buff.buffid);
@@ -211,7 +211,7 @@ namespace CyviDor
 					m_btnWipe.isEnabled = true;
 				}
 			}
-			PackageVolomeVO pvo = AppCC.instance.itemController.getPackBagVolome(kPackageType.PT_DECORATE);
+			PackageVolomeVO pvo = AppCC.instance.itemController.getPackBagVolome(kPackageType.kPackageType_DecorationPack);
 			// Decorate capacity excludes MAX_SLOT and equipped decorations; when the rest is full,
 			// running is blocked and the decorate button offered instead.
 			int newMaxshow = pvo.totleCount - DecorateTempleteConfigData.MAX_SLOT;

@@ -108,7 +108,7 @@ namespace CyviDor
                 int diamond = ccd.getFirstIntValue();
                 AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(651,diamond),true,PromptDefine.AudioStyle.Common);
                 //发一个购买成功的通知
-                SendNotification(ApplicationNotificationCenter.BUY_ATTRI_END, com.bridano.v2.enm.kValueType.AO_YI);
+                SendNotification(ApplicationNotificationCenter.BUY_ATTRI_END, com.bridano.v2.enm.kValueType.enmValueType_Aoyi);
             }
             else if (protocolID == com.bridano.v2.character.MessageBuyCoinRequest.msgIdentifity)
             {

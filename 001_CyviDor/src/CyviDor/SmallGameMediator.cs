@@ -103,7 +103,7 @@ namespace CyviDor
 
                     int gameid = AppCC.instance.campusApplicationcontroller().getGameId();
                     int entranceid = AppCC.instance.campusApplicationcontroller().getEntranceId();
-                    CampusEntranceConfigData config = (CampusEntranceConfigData)ConfigDataManagerCenter.getInstance().getData(ConfigType.CampusEntrance, entranceid);
+                    CampusEntranceConfigData config = (CampusEntranceConfigData)ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CAMPUS_ENTRANCE, entranceid);
                     // Entrance type 2 takes the random path. The game id is not known yet, so the
                     // team is created later in RANDOM_CAMPUS_ENTRANCE_NOTI, once the server picks
                     // a game.

@@ -63,7 +63,7 @@ namespace CyviDor
                 int level = keyValue.m_value;
                 // The level in the question selects the GAME_SHAPE_CONFIG entry that holds the
                 // round length.
-                GameShapeConfigData shapeConfig = (GameShapeConfigData)ConfigDataManagerCenter.getInstance().getData((int)GameConfigData.GAME_SHAPE_CONFIG, level);
+                GameShapeConfigData shapeConfig = (GameShapeConfigData)ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.GAME_SHAPE, level);
 
                 m_view.updateShow(m_question, keyValue.m_key, shapeConfig);
             }

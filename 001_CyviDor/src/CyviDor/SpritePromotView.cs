@@ -77,7 +77,7 @@ namespace CyviDor
 		/// </summary>
 		public void setOpenSys( int sysid )
 		{
-			OpenSysConfigData openSysConfigData = CDMC.instance.getData( ConfigData.OPENSYS, sysid ) as OpenSysConfigData;
+			OpenSysConfigData openSysConfigData = CDMC.instance.getData( ConfigDataType.OPEN_SYS, sysid ) as OpenSysConfigData;
 			if ( openSysConfigData == null )
 			{
 				return;

@@ -907,7 +907,7 @@ namespace CyviDor{
                 train.setParam(index);
             }
             m_mySelectList = new List<FuWenItemWrapper>();
-            PackageConfigData pkgConfig = CDMC.instance.getData(ConfigDataType.PACKAGE, (int)kPackageType.KPackageTypeDiamond) as PackageConfigData;
+            PackageConfigData pkgConfig = CDMC.instance.getData(ConfigDataType.PACKAGE, (int)kPackageType.kPackageType_DiamondPack) as PackageConfigData;
             if (pkgConfig == null)
             {
                 return;
@@ -1226,7 +1226,7 @@ namespace CyviDor{
                     break;
                 }
                 ClientLingShouInfo item = AppCC.instance.itemController.getLingShou(config.getId());
-                if (item == null || item.status != kLingShouStatus.kLingShouStatusHave)
+                if (item == null || item.status != kLingShouStatus.kLingShouStatus_Active)
                 {
                     continue;
                 }

@@ -433,8 +433,7 @@ namespace CyviDor {
 				
 				Dictionary<int, int> pkAttriList = RoleUtility.getGrowAttriListByEnergyLevel(monster.getRoleData().energyLevel(), monster.getRoleData().growID());
 				monster.getRoleData().setPkAttriByDict(pkAttriList);
-				GrowAttriConfigData monsterGrowAttriConfigData = ConfigDataManagerCenter.getInstance().getData((int)DataConfigFileDefine.EDataFileName
-					.GROW_ATTRI_DATA, monster.getRoleData().growID()) as GrowAttriConfigData;
+				GrowAttriConfigData monsterGrowAttriConfigData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.GROW_ATTRI, monster.getRoleData().growID()) as GrowAttriConfigData;
 				if((monsterGrowAttriConfigData == null) && DebugInfo.DEBUG)
 				{
 					DebugInfo.LogError(string.Format("Miss GrowAttriConfigData with Monster ID: {0}", monster.getRoleData().getConfigID()));

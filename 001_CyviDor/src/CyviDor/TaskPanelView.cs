@@ -442,7 +442,7 @@ namespace CyviDor
                 m_notaskTxt.show();
                 this.m_notaskZiSP.text = LanguageConfig.instance.getCommonString(1710);
                 m_btnGotoRisk.hide();
-                LimitInfo actLimit = AppCC.instance.myPlayerController.getDayLimitInfo(RuleConfigData.RISKTASK_ID);
+                LimitInfo actLimit = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_FinishWantedTaskCount);
                 int leftCount = actLimit.totleCount - actLimit.doneCount;
                 if (leftCount > 0)
                 {
@@ -455,7 +455,7 @@ namespace CyviDor
                 m_notaskTxt.show();
                 this.m_notaskZiSP.text = LanguageConfig.instance.getCommonString(1713);
                 m_btnGotoRisk.hide();
-                LimitInfo actLimit = AppCC.instance.myPlayerController.getDayLimitInfo(RuleConfigData.WUSHOUZHIYIN_ID);
+                LimitInfo actLimit = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_FinishRoutineTaskCount);
                 int leftCount = actLimit.totleCount - actLimit.doneCount;
                 if (leftCount > 0)
                 {

@@ -100,11 +100,11 @@ namespace CyviDor
                 {
                     // The image label param holds the system id used by the open checks in
                     // setSysOpen and on click.
-                    toggle.m_imageLabel.setParam(kSysID.COPY);
+                    toggle.m_imageLabel.setParam(kSysID.enmSystemID_MainCopyTeam);
                 }
                 else if (index == 4)//修罗
                 {
-                    toggle.m_imageLabel.setParam(kSysID.TEAM_SECRET);
+                    toggle.m_imageLabel.setParam(kSysID.enmSystemID_TeamSecret);
                 }
                 else if(index == 5)//精英
                 {
@@ -112,7 +112,7 @@ namespace CyviDor
                 }
                 else if (index == 7)//修行
                 {
-                    toggle.m_imageLabel.setParam(kSysID.WEAPON_COPY);
+                    toggle.m_imageLabel.setParam(kSysID.enmSystemID_XiuXingTeam);
                 }
             }
 		}

@@ -33,7 +33,7 @@ namespace CyviDor
 			}
 			else
 			{
-				TitleConfigData titleCongig = ConfigDataManagerCenter.getInstance().getData( (int)CONFIG_TYPE.TITLE, id ) as TitleConfigData;
+				TitleConfigData titleCongig = ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.TITLE, id ) as TitleConfigData;
 				// An unknown id leaves path empty, and the inner loader then returns null.
 				if ( titleCongig != null )
 				{
@@ -45,7 +45,7 @@ namespace CyviDor
 		/** 加载称号 */
 		protected GameObject loadTitlePrefab( int id )
 		{
-			TitleConfigData titleCongig = ConfigDataManagerCenter.getInstance().getData( (int)CONFIG_TYPE.TITLE, id ) as TitleConfigData;
+			TitleConfigData titleCongig = ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.TITLE, id ) as TitleConfigData;
 			if ( titleCongig != null )
 			{
 				return this.loadTitlePrefabInner( titleCongig.getRes() );

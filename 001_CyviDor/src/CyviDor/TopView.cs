@@ -420,7 +420,7 @@ namespace CyviDor
 				}
 				if(sysid == 185)
 				{
-					int numValue =  ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getNumAttriBy(kValueType.NVT_ENERGYUSED);
+					int numValue =  ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getNumAttriBy(kValueType.enmValueType_PetCopyFight);
 					leftCount = numValue;
 					if(leftCount<0)
 						leftCount = 0;

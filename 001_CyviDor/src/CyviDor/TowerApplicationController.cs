@@ -87,7 +87,7 @@ namespace CyviDor
 		//一键扫荡
 		public bool canOneKeyClimb()
 		{
-			LimitInfo info = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getDayLimitInfo((int)LimitConfigData.LimitType.LMT_OneKeyTower);
+			LimitInfo info = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_NewTowerPassHistMaxLayerTims);
 			// One-key climb is allowed only if it has not been used today and a history max layer
 			// exists.
 			if(info.doneCount > 0){

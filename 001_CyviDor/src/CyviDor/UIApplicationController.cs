@@ -275,7 +275,7 @@ public class UIApplicationController : IApplicationController,
         {
             m_singleTitleDic.Clear();
         }
-        TitleConfigData configData = CDMC.instance.getData(BaseConfigData.Title, titleID) as TitleConfigData;
+        TitleConfigData configData = CDMC.instance.getData(ConfigDataType.TITLE, titleID) as TitleConfigData;
         if (configData == null)
         {
             return m_singleTitleDic;
@@ -320,7 +320,7 @@ public class UIApplicationController : IApplicationController,
         {
             return m_singleAvatarDic;
         }
-        AvatarAttrConfigData attrConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.AvatarAttr, avatarAttrID) as AvatarAttrConfigData;
+        AvatarAttrConfigData attrConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.AVATAR_ATTR, avatarAttrID) as AvatarAttrConfigData;
         if (attrConfig == null)
         {
           
@@ -591,7 +591,7 @@ public class UIApplicationController : IApplicationController,
         if (m_mgSkillList == null)
         {
             m_mgSkillList = new List<CharSkillConfigData>();
-            Dictionary<int,BaseConfigData> configs = CDMC.instance.getDataArray(BaseConfigData.CharSkill);
+            Dictionary<int,BaseConfigData> configs = CDMC.instance.getDataArray(ConfigDataType.CHAR_SKILL);
             foreach (CharSkillConfigData config in configs.Values)
             {
                 if (config.getType() != CharSkillConfigData.MING_GE)
@@ -654,7 +654,7 @@ public class UIApplicationController : IApplicationController,
         }
         // Totals the attributes of every owned cloth item plus every owned title into one reused
         // dictionary.
-        Dictionary<int, BaseConfigData> config = CDMC.instance.getDataArray(BaseConfigData.RoleCloth);
+        Dictionary<int, BaseConfigData> config = CDMC.instance.getDataArray(ConfigDataType.AVATAR);
         foreach (RoleClothConfigData vo in config.Values)
         {
             List<com.bridano.v2.item.ClientItem> citem = AppCC.instance.itemController.getItemListBy(com.bridano.v2.item.kPackageType.PACK_TYPE_CLOTH, vo.getId());
@@ -680,7 +680,7 @@ public class UIApplicationController : IApplicationController,
 
         }
 
-        Dictionary<int, BaseConfigData> config1 = CDMC.instance.getDataArray(BaseConfigData.Title);
+        Dictionary<int, BaseConfigData> config1 = CDMC.instance.getDataArray(ConfigDataType.TITLE);
         foreach (TitleConfigData vo in config1.Values)
         {
             bool hasTitle = AppCC.instance.friendController.hasTitle(vo.getId());
@@ -717,7 +717,7 @@ public class UIApplicationController : IApplicationController,
         {
             return false;
         }
-        CharSkillConfigData skillConfig = CDMC.instance.getData(BaseConfigData.CharSkill, skillid) as CharSkillConfigData;
+        CharSkillConfigData skillConfig = CDMC.instance.getData(ConfigDataType.CHAR_SKILL, skillid) as CharSkillConfigData;
         if (skillConfig == null)
         {
             return false;
@@ -736,7 +736,7 @@ public class UIApplicationController : IApplicationController,
             // Pet-type activation needs at least one of every listed pet in the bag.
             foreach(KeyValueVO vo in valueList)
             {
-                List<com.bridano.v2.item.ClientItem> itemList = AppCC.instance.itemController.getItemListBy(com.bridano.v2.item.kPackageType.PACK_TYPE_NPET, vo.m_value);
+                List<com.bridano.v2.item.ClientItem> itemList = AppCC.instance.itemController.getItemListBy(com.bridano.v2.item.kPackageType.kPackageType_Pet, vo.m_value);
                 if (itemList.Count == 0)
                 {
                     canNext = false;
@@ -755,7 +755,7 @@ public class UIApplicationController : IApplicationController,
         {
             return false;
         }
-        MagicShopItemInfoConfigData shopConfig = CDMC.instance.getData(BaseConfigData.MagicShopItemInfo, rechargeid) as MagicShopItemInfoConfigData;
+        MagicShopItemInfoConfigData shopConfig = CDMC.instance.getData(ConfigDataType.MAGIC_SHOP_ITEM, rechargeid) as MagicShopItemInfoConfigData;
         int needVip = shopConfig.getNeedVip();
         int curVip = AppCC.instance.myPlayerController.getRoleData().getVipLevel();
         int limitCount = shopConfig.getLimitCount();
@@ -836,7 +836,7 @@ public class UIApplicationController : IApplicationController,
     {
         if (m_skillDic == null)
         {
-            m_skillDic = CDMC.instance.getDataArray(BaseConfigData.CharSkill);
+            m_skillDic = CDMC.instance.getDataArray(ConfigDataType.CHAR_SKILL);
         }
         foreach (CharSkillConfigData config in m_skillDic.Values)
         {
@@ -859,7 +859,7 @@ public class UIApplicationController : IApplicationController,
         {
             return false;
         }
-        GangRoleSkillConfigData config = CDMC.instance.getData(BaseConfigData.GangRoleSkill, skillid) as GangRoleSkillConfigData;
+        GangRoleSkillConfigData config = CDMC.instance.getData(ConfigDataType.GANG_ROLE_SKILL, skillid) as GangRoleSkillConfigData;
         if (config == null)
         {
             return false;
@@ -900,11 +900,11 @@ public class UIApplicationController : IApplicationController,
     {
         if (m_achiveDic == null)
         {
-            m_achiveDic = CDMC.instance.getDataArray(BaseConfigData.AchieveConfig);
+            m_achiveDic = CDMC.instance.getDataArray(ConfigDataType.ACHIEVE_CONFIG);
         }
         foreach (AchieveConfigData vo in m_achiveDic.Values)
         {
-            AchieveTypeConfigData typeConfig = CDMC.instance.getData(BaseConfigData.AchieveType, vo.getType()) as AchieveTypeConfigData;
+            AchieveTypeConfigData typeConfig = CDMC.instance.getData(ConfigDataType.ACHIEVE_TYPE, vo.getType()) as AchieveTypeConfigData;
             //是活动任务不显示
             if (typeConfig == null)
             {                
@@ -937,13 +937,13 @@ public class UIApplicationController : IApplicationController,
         }
         com.bridano.v2.gang.ClientGangMemberInfo myjob = AppCC.instance.gangController.getGangMember(GameCommonInfo.MY_UID);
         // Only the top gang rank sees the building-upgrade badge.
-        if (myjob.job != com.bridano.v2.gang.kGangJobType.JOB_SUPER)
+        if (myjob.job != com.bridano.v2.gang.kGangJobType.GangJobType_Captain)
         {
             return false;
         }
         if (m_gangHouseDic == null)
         {
-            m_gangHouseDic = CDMC.instance.getDataArray(BaseConfigData.GangHouse);
+            m_gangHouseDic = CDMC.instance.getDataArray(ConfigDataType.GANG_HOUSE);
         }
         foreach (GangHouseConfigData vo in m_gangHouseDic.Values)
         {
@@ -962,7 +962,7 @@ public class UIApplicationController : IApplicationController,
         {
             return false;
         }
-        GangHouseConfigData configsay = CDMC.instance.getData(BaseConfigData.GangHouse, houseid) as GangHouseConfigData;
+        GangHouseConfigData configsay = CDMC.instance.getData(ConfigDataType.GANG_HOUSE, houseid) as GangHouseConfigData;
         if (!configsay.isNeedShow())
         {
             return false;
@@ -1003,7 +1003,7 @@ public class UIApplicationController : IApplicationController,
         }
         if (m_dicSkill == null)
         {
-            m_dicSkill = ConfigDataManagerCenter.getInstance().getDataArray(BaseConfigData.GangRoleSkill);
+            m_dicSkill = ConfigDataManagerCenter.getInstance().getDataArray(ConfigDataType.GANG_ROLE_SKILL);
         }
         foreach (GangRoleSkillConfigData config in m_dicSkill.Values)
         {
@@ -1031,7 +1031,7 @@ public class UIApplicationController : IApplicationController,
         if (m_openGangActIDs == null)
         {
             m_openGangActIDs = new List<int>();
-            Dictionary<int,BaseConfigData> config = CDMC.instance.getDataArray(BaseConfigData.GangAct);
+            Dictionary<int,BaseConfigData> config = CDMC.instance.getDataArray(ConfigDataType.GANG_ACT);
             foreach (GangActConfigData vo in config.Values)
             {
                 if (vo.isOpen() )
@@ -1087,7 +1087,7 @@ public class UIApplicationController : IApplicationController,
         {
             if (m_configList == null)
             {
-                Dictionary<int,BaseConfigData> config = ConfigDataManagerCenter.getInstance().getDataArray(BaseConfigData.GangCopy);
+                Dictionary<int,BaseConfigData> config = ConfigDataManagerCenter.getInstance().getDataArray(ConfigDataType.GANG_COPY);
                 m_copyList = new List<GangCopyConfigData>();
                 foreach (GangCopyConfigData vo in config.Values)
                 {
@@ -1194,7 +1194,7 @@ public class UIApplicationController : IApplicationController,
             return false;
         }
 
-        Dictionary<int, BaseConfigData> configs = CDMC.instance.getDataArray(BaseConfigData.GrowFund);
+        Dictionary<int, BaseConfigData> configs = CDMC.instance.getDataArray(ConfigDataType.GROW_FUND);
         bool canGain = false;
         int curLevel = AppCC.instance.myPlayerApplicationController().getRoleData().getLevel();
         foreach(GrowFundConfigData vo in configs.Values)
@@ -1436,7 +1436,7 @@ public class UIApplicationController : IApplicationController,
         }
         else if (config.getId() == ReChargeActConfigData.RE_LEVELAWARD)
         {
-            AchieveTypeConfigData acType = CDMC.instance.getData(BaseConfigData.AchieveType, AchieveTypeConfigData.LEVEL) as AchieveTypeConfigData;
+            AchieveTypeConfigData acType = CDMC.instance.getData(ConfigDataType.ACHIEVE_TYPE, AchieveTypeConfigData.LEVEL) as AchieveTypeConfigData;
 
             if (acType == null)
             {
@@ -1446,7 +1446,7 @@ public class UIApplicationController : IApplicationController,
            
             foreach (int id in ids)
             {
-                AchieveConfigData acInfo = CDMC.instance.getData(BaseConfigData.AchieveConfig,id) as AchieveConfigData ;
+                AchieveConfigData acInfo = CDMC.instance.getData(ConfigDataType.ACHIEVE_CONFIG,id) as AchieveConfigData ;
                 if (acInfo == null)
                 {
                     continue;
@@ -1489,7 +1489,7 @@ public class UIApplicationController : IApplicationController,
 
     public bool canFreeNPetDraw(int drawType)
     {
-        WeaponDrawConfigData drawConfig = CDMC.instance.getData(BaseConfigData.WeaponDraw, drawType) as WeaponDrawConfigData;
+        WeaponDrawConfigData drawConfig = CDMC.instance.getData(ConfigDataType.WEAPON_DRAW, drawType) as WeaponDrawConfigData;
         LimitInfo nowLimt;
         if (drawType == WeaponDrawConfigData.RAW_TYPE_STONE)
         {
@@ -1536,7 +1536,7 @@ public class UIApplicationController : IApplicationController,
 
     public bool hasAliveAward()
     {
-        Dictionary<int, BaseConfigData> config = ConfigDataManagerCenter.getInstance().getDataArray(BaseConfigData.AliveAward);
+        Dictionary<int, BaseConfigData> config = ConfigDataManagerCenter.getInstance().getDataArray(ConfigDataType.ALIVE_AWARD);
 
         bool has = false;
         int curAlive = AppCC.instance.myPlayerController.getRoleData().getAlivePoints();
@@ -2023,7 +2023,7 @@ public class UIApplicationController : IApplicationController,
         RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
         int curTalant = getTotleTalantLevel();
         int level = roleData.getLevel();
-        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.JianCeCompute, level) as JianCeComputeConfigData;
+        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.JIANCE_COMPUTE, level) as JianCeComputeConfigData;
         int diValue = scoreConfig.getRoleGift();
         if (diValue <= 0)
         {
@@ -2044,7 +2044,7 @@ public class UIApplicationController : IApplicationController,
         RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
         int curRank = roleData.getRoleRankLevel();
         int level = roleData.getLevel();
-        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.JianCeCompute, level) as JianCeComputeConfigData;
+        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.JIANCE_COMPUTE, level) as JianCeComputeConfigData;
         int diValue = scoreConfig.getRoleRank();
         if (diValue <= 0)
         {
@@ -2063,7 +2063,7 @@ public class UIApplicationController : IApplicationController,
     {
         RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
         int level = roleData.getLevel();
-        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.JianCeCompute, level) as JianCeComputeConfigData;
+        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.JIANCE_COMPUTE, level) as JianCeComputeConfigData;
         int totle = NPetSlotConfigData.MAX_SLOT;
         int avg = 0;
 
@@ -2098,7 +2098,7 @@ public class UIApplicationController : IApplicationController,
     {
         RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
         int level = roleData.getLevel();
-        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.JianCeCompute, level) as JianCeComputeConfigData;
+        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.JIANCE_COMPUTE, level) as JianCeComputeConfigData;
         int totle = NPetSlotConfigData.MAX_SLOT;
         int avg = 0;
 
@@ -2133,7 +2133,7 @@ public class UIApplicationController : IApplicationController,
     {
         RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
         int level = roleData.getLevel();
-        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.JianCeCompute, level) as JianCeComputeConfigData;
+        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.JIANCE_COMPUTE, level) as JianCeComputeConfigData;
         int totle = NPetSlotConfigData.MAX_SLOT;
         int avg = 0;
 
@@ -2167,7 +2167,7 @@ public class UIApplicationController : IApplicationController,
     {
         RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
         int level = roleData.getLevel();
-        Dictionary<int, BaseConfigData> configDic = ConfigDataManagerCenter.getInstance().getDataArray(BaseConfigData.GangRoleSkill);
+        Dictionary<int, BaseConfigData> configDic = ConfigDataManagerCenter.getInstance().getDataArray(ConfigDataType.GANG_ROLE_SKILL);
         int totle = configDic.Count;
         int allTotle = 0;
         foreach (GangRoleSkillConfigData vo in configDic.Values)
@@ -2177,7 +2177,7 @@ public class UIApplicationController : IApplicationController,
 
         }
 
-        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.JianCeCompute, level) as JianCeComputeConfigData;
+        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.JIANCE_COMPUTE, level) as JianCeComputeConfigData;
         int diValue = scoreConfig.getGangSkillLevel();
         if (diValue <= 0)
         {
@@ -2197,7 +2197,7 @@ public class UIApplicationController : IApplicationController,
         RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
         int level = roleData.getLevel();
         int totle = 0;
-        Dictionary<int, BaseConfigData> configDic = ConfigDataManagerCenter.getInstance().getDataArray(BaseConfigData.CharSkill);
+        Dictionary<int, BaseConfigData> configDic = ConfigDataManagerCenter.getInstance().getDataArray(ConfigDataType.CHAR_SKILL);
         foreach (CharSkillConfigData vo in configDic.Values)
         {
             if (vo.getType() != CharSkillConfigData.TYPE_NORMAL)
@@ -2211,7 +2211,7 @@ public class UIApplicationController : IApplicationController,
             }
             totle += skillInfo.level;
         }
-        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.JianCeCompute, level) as JianCeComputeConfigData;
+        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.JIANCE_COMPUTE, level) as JianCeComputeConfigData;
         int diValue = scoreConfig.getSkillLv();
         if (diValue <= 0)
         {
@@ -2230,7 +2230,7 @@ public class UIApplicationController : IApplicationController,
         RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
         int level = roleData.getLevel();
         int totle = 0;
-        Dictionary<int, BaseConfigData> configDic = ConfigDataManagerCenter.getInstance().getDataArray(BaseConfigData.CharSkill);
+        Dictionary<int, BaseConfigData> configDic = ConfigDataManagerCenter.getInstance().getDataArray(ConfigDataType.CHAR_SKILL);
         foreach (CharSkillConfigData vo in configDic.Values)
         {
           
@@ -2241,7 +2241,7 @@ public class UIApplicationController : IApplicationController,
             }
             totle += skillInfo.ranklevel;
         }
-        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.JianCeCompute, level) as JianCeComputeConfigData;
+        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.JIANCE_COMPUTE, level) as JianCeComputeConfigData;
         int diValue = scoreConfig.getSkillRank();
         if (diValue <= 0)
         {
@@ -2263,7 +2263,7 @@ public class UIApplicationController : IApplicationController,
         {
             return 0;
         }
-        WeaponConfigData weaponConifg = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.Weapon,weapon.weaponid) as WeaponConfigData;
+        WeaponConfigData weaponConifg = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.WEAPON,weapon.weaponid) as WeaponConfigData;
         // Quality maps straight to 20 points per step, so quality 5 gives 100. This score has no
         // cap.
         return weaponConifg.getQuality() * 20;
@@ -2280,7 +2280,7 @@ public class UIApplicationController : IApplicationController,
             return 0;
         }
         curWeaponLv = weapon.enhance_level;
-        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.JianCeCompute, level) as JianCeComputeConfigData;
+        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.JIANCE_COMPUTE, level) as JianCeComputeConfigData;
         int diValue = scoreConfig.getWeaponLv();
         if (diValue <= 0)
         {
@@ -2308,7 +2308,7 @@ public class UIApplicationController : IApplicationController,
             return 0;
         }
         curJinLian = weapon.advanced;
-        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.JianCeCompute, level) as JianCeComputeConfigData;
+        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.JIANCE_COMPUTE, level) as JianCeComputeConfigData;
         int diValue = scoreConfig.getWeaponRank();
         if (diValue <= 0)
         {
@@ -2344,7 +2344,7 @@ public class UIApplicationController : IApplicationController,
             
         }
         int level = roleData.getLevel();
-        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.JianCeCompute, level) as JianCeComputeConfigData;
+        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.JIANCE_COMPUTE, level) as JianCeComputeConfigData;
         // Total buff level is divided by 5 before scaling. With buff levels summing to 20 and a
         // target of 2: 20 / 5 = 4, 4 / 2 = 2, giving 200, capped to 100.
         float curPercent = curBuffLv / 5f;
@@ -2366,10 +2366,10 @@ public class UIApplicationController : IApplicationController,
     {
         RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
         int level = roleData.getLevel();
-        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.JianCeCompute, level) as JianCeComputeConfigData;
+        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.JIANCE_COMPUTE, level) as JianCeComputeConfigData;
         int totle = scoreConfig.getPetLv();
         int curAll = 0;
-        Dictionary<int, BaseConfigData> config = CDMC.instance.getDataArray(BaseConfigData.Equip);
+        Dictionary<int, BaseConfigData> config = CDMC.instance.getDataArray(ConfigDataType.EQUIP);
         foreach (EquipConfigData vo in config.Values)
         {
             com.bridano.v2.item.ClientEquip equip = AppCC.instance.itemController.getEquip((com.bridano.v2.item.kEquipType)vo.getId());
@@ -2399,10 +2399,10 @@ public class UIApplicationController : IApplicationController,
     {
         RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
         int level = roleData.getLevel();
-        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.JianCeCompute, level) as JianCeComputeConfigData;
+        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.JIANCE_COMPUTE, level) as JianCeComputeConfigData;
         int totle = scoreConfig.getPetRank();
         int curAll = 0;
-        Dictionary<int, BaseConfigData> config = CDMC.instance.getDataArray(BaseConfigData.Equip);
+        Dictionary<int, BaseConfigData> config = CDMC.instance.getDataArray(ConfigDataType.EQUIP);
         foreach (EquipConfigData vo in config.Values)
         {
             com.bridano.v2.item.ClientEquip equip = AppCC.instance.itemController.getEquip((com.bridano.v2.item.kEquipType)vo.getId());
@@ -2431,7 +2431,7 @@ public class UIApplicationController : IApplicationController,
         List<com.bridano.v2.item.ClientItem> list = AppCC.instance.itemController.getAvatarListBy(avatarType);
         RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
         int level = roleData.getLevel();
-        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.JianCeCompute, level) as JianCeComputeConfigData;
+        JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.JIANCE_COMPUTE, level) as JianCeComputeConfigData;
         // Unknown avatar types keep a target of 1, so owning one item already scores 100.
         int totle = 1;
         if (avatarType == RoleClothConfigData.AVATAR)
@@ -2526,7 +2526,7 @@ public class UIApplicationController : IApplicationController,
         {
             return false;
         }
-        canNext = AppCC.instance.myPlayerController.isSysOpen(ConstConfig.SYS_JINGMAI);
+        canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_RoleTalant);
         if (!canNext)
         {
             return false;
@@ -2693,7 +2693,7 @@ public class UIApplicationController : IApplicationController,
         {
             return false;
         }
-        canNext = AppCC.instance.myPlayerController.isSysOpen(ConstConfig.SYS_SKILL);
+        canNext = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Skill);
         if (!canNext)
         {
             return false;
@@ -2739,7 +2739,7 @@ public class UIApplicationController : IApplicationController,
         {
             return false;
         }
-        sysOpen = AppCC.instance.myPlayerController.isSysOpen(ConstConfig.SYS_SKILL);
+        sysOpen = AppCC.instance.myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Skill);
         if (!sysOpen)
         {
             return false;
@@ -2772,7 +2772,7 @@ public class UIApplicationController : IApplicationController,
         {
             return false;
         }
-        CharSkillConfigData config = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.CharSkill, slotID) as CharSkillConfigData;
+        CharSkillConfigData config = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CHAR_SKILL, slotID) as CharSkillConfigData;
         // Skills of this type are left out of the level-up badge.
         if (config.getType() == CharSkillConfigData.TYPE_AOYI)//如果是绝学 不能预升级
         {
@@ -2850,7 +2850,7 @@ public class UIApplicationController : IApplicationController,
         {
             return false;
         }
-        RoleClothConfigData equipConfig = CDMC.instance.getData(BaseConfigData.RoleCloth, curNPet.base_id) as RoleClothConfigData;
+        RoleClothConfigData equipConfig = CDMC.instance.getData(ConfigDataType.AVATAR, curNPet.base_id) as RoleClothConfigData;
         for (int i = 0; i < equipConfig.getStoneTypeList().Count; i ++)
         {
             bool hasBetter = this.canAvatarHasBetterStoneOrCanEquipStone(uid, i);
@@ -3013,7 +3013,7 @@ public class UIApplicationController : IApplicationController,
             return false;
         }
         int level = AppCC.instance.myPlayerController.getRoleData().getLevel();
-        NPetSlotConfigData openConig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.NPetSlot, curSlot) as NPetSlotConfigData;
+        NPetSlotConfigData openConig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.NPET_SLOT, curSlot) as NPetSlotConfigData;
         List<com.bridano.v2.item.ClientItem> totleBagPets = AppCC.instance.itemController.getPetSortList(1);
         if (level < openConig.getOpenLv())
         {
@@ -3098,13 +3098,13 @@ public class UIApplicationController : IApplicationController,
         {
             return false;
         }
-        com.bridano.v2.item.kTransportStatus status = com.bridano.v2.item.kTransportStatus.NO_USE;
+        com.bridano.v2.item.kTransportStatus status = com.bridano.v2.item.kTransportStatus.kTransportStatus_None;
         com.bridano.v2.item.ClientTransportInfo transInfo = AppCC.instance.itemController.getTransport(bmConfig.getId());
         if (transInfo != null)
         {
             status = transInfo.status;
         }
-        if (status == com.bridano.v2.item.kTransportStatus.NO_USE)
+        if (status == com.bridano.v2.item.kTransportStatus.kTransportStatus_None)
         {
             return false;
         }
@@ -3229,7 +3229,7 @@ public class UIApplicationController : IApplicationController,
         initNPet();
         foreach (ItemConfigData vo in m_NPetConfigList)
         {
-            List<com.bridano.v2.item.ClientItem> itemList = AppCC.instance.itemController.getItemListBy(com.bridano.v2.item.kPackageType.PACK_TYPE_NPET, vo.getId());
+            List<com.bridano.v2.item.ClientItem> itemList = AppCC.instance.itemController.getItemListBy(com.bridano.v2.item.kPackageType.kPackageType_Pet, vo.getId());
             if (itemList.Count == 0)
             {
                 continue;
@@ -3395,7 +3395,7 @@ public class UIApplicationController : IApplicationController,
         {
             return false;
         }
-        List<com.bridano.v2.item.ClientItem> totleBagItems = AppCC.instance.itemController.getPackageItemList(com.bridano.v2.item.kPackageType.PACK_TYPE_WUJIA);
+        List<com.bridano.v2.item.ClientItem> totleBagItems = AppCC.instance.itemController.getPackageItemList(com.bridano.v2.item.kPackageType.kPackageType_WeaponPack);
         foreach (com.bridano.v2.item.ClientItem vo in totleBagItems)
         {
             ItemConfigData config = ConfigDataManagerCenter.getItemConfig(vo.base_id);
@@ -3445,7 +3445,7 @@ public class UIApplicationController : IApplicationController,
         {
             return false;
         }
-        List<com.bridano.v2.item.ClientItem> totleBagItems = AppCC.instance.itemController.getPackageItemList(com.bridano.v2.item.kPackageType.PACK_TYPE_WUJIA);
+        List<com.bridano.v2.item.ClientItem> totleBagItems = AppCC.instance.itemController.getPackageItemList(com.bridano.v2.item.kPackageType.kPackageType_WeaponPack);
         foreach (com.bridano.v2.item.ClientItem vo in totleBagItems)
         {
             ItemConfigData config = ConfigDataManagerCenter.getItemConfig(vo.base_id);
@@ -3474,7 +3474,7 @@ public class UIApplicationController : IApplicationController,
     {
         RoleData roleData = AppCC.instance.myPlayerController.getRoleData();
 
-        List<com.bridano.v2.item.ClientItem> totleBagItems = AppCC.instance.itemController.getPackageItemList(com.bridano.v2.item.kPackageType.PACK_TYPE_WUJIA);
+        List<com.bridano.v2.item.ClientItem> totleBagItems = AppCC.instance.itemController.getPackageItemList(com.bridano.v2.item.kPackageType.kPackageType_WeaponPack);
         foreach (com.bridano.v2.item.ClientItem vo in totleBagItems)
         {
             ItemConfigData config = ConfigDataManagerCenter.getItemConfig(vo.base_id);
@@ -3515,12 +3515,12 @@ public class UIApplicationController : IApplicationController,
         }
         if (m_lsDic == null)
         {
-            m_lsDic = CDMC.instance.getDataArray(BaseConfigData.LingShou);
+            m_lsDic = CDMC.instance.getDataArray(ConfigDataType.LINGSHOU);
         }
         foreach (LingShouConfigData vo in m_lsDic.Values)
         {
             com.bridano.v2.item.ClientLingShouInfo cInstance = AppCC.instance.itemController.getLingShou(vo.getId());
-            if (cInstance == null || cInstance.status != com.bridano.v2.item.kLingShouStatus.LS_IN_USE)
+            if (cInstance == null || cInstance.status != com.bridano.v2.item.kLingShouStatus.kLingShouStatus_Active)
             {
                 continue;
             }
@@ -3543,7 +3543,7 @@ public class UIApplicationController : IApplicationController,
         if (m_avatarConfigList == null)
         {
             m_avatarConfigList = new List<RoleClothConfigData>();
-            Dictionary<int, BaseConfigData> config = CDMC.instance.getDataArray(BaseConfigData.RoleCloth);
+            Dictionary<int, BaseConfigData> config = CDMC.instance.getDataArray(ConfigDataType.AVATAR);
             int career = AppCC.instance.myPlayerController.getRoleData().getCareer();
             foreach (RoleClothConfigData vo in config.Values)
             {
@@ -3600,8 +3600,8 @@ public class UIApplicationController : IApplicationController,
         {
             return false;
         }
-        WeaponConfigData weaponConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.Weapon, cInstance.weaponid) as WeaponConfigData;
-        WeaponTempleteConfigData config = CDMC.instance.getData(BaseConfigData.WeaponTemplete, weaponConfig.getTemplete()) as WeaponTempleteConfigData;
+        WeaponConfigData weaponConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.WEAPON, cInstance.weaponid) as WeaponConfigData;
+        WeaponTempleteConfigData config = CDMC.instance.getData(ConfigDataType.WEAPON_TEMPLETE, weaponConfig.getTemplete()) as WeaponTempleteConfigData;
         for (int i = 0; i < config.getStoneConut() ; i ++)
         {
             bool hasBest = canWeaponBetterStoneOrCanEquipStone(i);
@@ -3661,8 +3661,8 @@ public class UIApplicationController : IApplicationController,
         }
 
 
-        WeaponConfigData weaponConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.Weapon , cInstance.weaponid) as WeaponConfigData;
-        WeaponTempleteConfigData weaponTempelte = CDMC.instance.getData(BaseConfigData.WeaponTemplete, weaponConfig.getTemplete()) as WeaponTempleteConfigData;
+        WeaponConfigData weaponConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.WEAPON , cInstance.weaponid) as WeaponConfigData;
+        WeaponTempleteConfigData weaponTempelte = CDMC.instance.getData(ConfigDataType.WEAPON_TEMPLETE, weaponConfig.getTemplete()) as WeaponTempleteConfigData;
         foreach (com.bridano.v2.item.ClientItem vo in ccList)
         {
             ItemConfigData ccconfig = ConfigDataManagerCenter.getItemConfig(vo.base_id);
@@ -3770,12 +3770,12 @@ public class UIApplicationController : IApplicationController,
             return false;
         }
         com.bridano.v2.item.ClientLingShouInfo cInstance = AppCC.instance.itemController.getLingShou(uid);
-        if (cInstance == null || cInstance.status != com.bridano.v2.item.kLingShouStatus.LS_IN_USE)
+        if (cInstance == null || cInstance.status != com.bridano.v2.item.kLingShouStatus.kLingShouStatus_Active)
         {
             return false;
         }
 
-        LingShouConfigData config = CDMC.instance.getData(BaseConfigData.LingShou, uid) as LingShouConfigData;
+        LingShouConfigData config = CDMC.instance.getData(ConfigDataType.LINGSHOU, uid) as LingShouConfigData;
         for (int i = 0 ; i < config.getStoneCount(); i ++)
         {
             bool canNext = canShouHasBetterStoneOrCanEquipStone(uid, i);
@@ -3803,11 +3803,11 @@ public class UIApplicationController : IApplicationController,
         }
 
         com.bridano.v2.item.ClientLingShouInfo cInstance = AppCC.instance.itemController.getLingShou(uid);
-        if (cInstance == null || cInstance.status != com.bridano.v2.item.kLingShouStatus.LS_IN_USE)
+        if (cInstance == null || cInstance.status != com.bridano.v2.item.kLingShouStatus.kLingShouStatus_Active)
         {
             return false;
         }
-        LingShouConfigData config = CDMC.instance.getData(BaseConfigData.LingShou, uid) as LingShouConfigData;
+        LingShouConfigData config = CDMC.instance.getData(ConfigDataType.LINGSHOU, uid) as LingShouConfigData;
         if (slot >= cInstance.stones.Count)
         {
             return false;
@@ -3845,7 +3845,7 @@ public class UIApplicationController : IApplicationController,
         {
             return false;
         }
-        NPetSlotConfigData openConfig = CDMC.instance.getData(BaseConfigData.NPetSlot, slot) as NPetSlotConfigData;
+        NPetSlotConfigData openConfig = CDMC.instance.getData(ConfigDataType.NPET_SLOT, slot) as NPetSlotConfigData;
         // Stone sockets on this unit open by its level, using the slot's config row.
         if (cInstance.level < openConfig.getShouSlotOpenLv())
         {
@@ -3950,7 +3950,7 @@ public class UIApplicationController : IApplicationController,
             return false;
         }
         
-        RoleClothConfigData equipConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.RoleCloth , cInstance.base_id) as RoleClothConfigData;
+        RoleClothConfigData equipConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.AVATAR , cInstance.base_id) as RoleClothConfigData;
         foreach (com.bridano.v2.item.ClientItem vo in ccList)
         {
             ItemConfigData ccconfig = ConfigDataManagerCenter.getItemConfig(vo.base_id);
@@ -4106,7 +4106,7 @@ public class UIApplicationController : IApplicationController,
         {
             return false;
         }
-        NPetSlotConfigData openConfig = CDMC.instance.getData(BaseConfigData.NPetSlot, slot) as NPetSlotConfigData;
+        NPetSlotConfigData openConfig = CDMC.instance.getData(ConfigDataType.NPET_SLOT, slot) as NPetSlotConfigData;
         // Pet sockets open by pet level, using the slot's config row.
         if (cInstance.pet_lv < openConfig.getStoneOpenLv())
         {
@@ -4189,22 +4189,22 @@ public class UIApplicationController : IApplicationController,
         {
             return false;
         }
-        canNext = this.canPetRankUpBy((int)com.bridano.v2.item.kEquipType.EQUIP_WEAR, ignoreCoin);
+        canNext = this.canPetRankUpBy((int)com.bridano.v2.item.kEquipType.kEquipType_Cloth, ignoreCoin);
         if (canNext)
         {
             return true;
         }
-        canNext = this.canPetRankUpBy((int)com.bridano.v2.item.kEquipType.EQUIP_BOOT, ignoreCoin);
+        canNext = this.canPetRankUpBy((int)com.bridano.v2.item.kEquipType.kEquipType_Shoe, ignoreCoin);
         if (canNext)
         {
             return true;
         }
-        canNext = this.canPetRankUpBy((int)com.bridano.v2.item.kEquipType.EQUIP_HAT, ignoreCoin);
+        canNext = this.canPetRankUpBy((int)com.bridano.v2.item.kEquipType.kEquipType_Hat, ignoreCoin);
         if (canNext)
         {
             return true;
         }
-        canNext = this.canPetRankUpBy((int)com.bridano.v2.item.kEquipType.EQUIP_WRIST, ignoreCoin);
+        canNext = this.canPetRankUpBy((int)com.bridano.v2.item.kEquipType.kEquipType_Bangle, ignoreCoin);
         if (canNext)
         {
             return true;
@@ -4292,7 +4292,7 @@ public class UIApplicationController : IApplicationController,
             {
                 continue;
             }
-            EquipConfigData equipConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.Equip, curEquip.type) as EquipConfigData;
+            EquipConfigData equipConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.EQUIP, curEquip.type) as EquipConfigData;
             int maxLevel = equipConfig.getMaxEnLv();
             if (curEquip.client_enhanelv >= maxLevel)
             {
@@ -4354,8 +4354,8 @@ public class UIApplicationController : IApplicationController,
             UnityEngine.Debug.LogError("Miss Equip Weapon");
             return false;
         }
-        WeaponConfigData weaponConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.Weapon , curWeapon.weaponid) as WeaponConfigData;
-        WeaponTempleteConfigData templeteConfig = CDMC.instance.getData(BaseConfigData.WeaponTemplete, weaponConfig.getTemplete()) as WeaponTempleteConfigData;
+        WeaponConfigData weaponConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.WEAPON , curWeapon.weaponid) as WeaponConfigData;
+        WeaponTempleteConfigData templeteConfig = CDMC.instance.getData(ConfigDataType.WEAPON_TEMPLETE, weaponConfig.getTemplete()) as WeaponTempleteConfigData;
 
         for (int i = 0; i < curWeapon.refine_attr.Count; i ++)
         {
@@ -4381,8 +4381,8 @@ public class UIApplicationController : IApplicationController,
             UnityEngine.Debug.LogError("Miss Equip Weapon");
             return false;
         }
-        WeaponConfigData weaponConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.Weapon , curWeapon.weaponid) as WeaponConfigData;
-        WeaponTempleteConfigData templeteConfig = CDMC.instance.getData(BaseConfigData.WeaponTemplete, weaponConfig.getTemplete()) as WeaponTempleteConfigData;
+        WeaponConfigData weaponConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.WEAPON , curWeapon.weaponid) as WeaponConfigData;
+        WeaponTempleteConfigData templeteConfig = CDMC.instance.getData(ConfigDataType.WEAPON_TEMPLETE, weaponConfig.getTemplete()) as WeaponTempleteConfigData;
 
 
         int maxJinglian = weaponConfig.getMaxJingLian();
@@ -4460,8 +4460,8 @@ public class UIApplicationController : IApplicationController,
             return false;
         }
         int curLevel = curWeapon.enhance_level;
-        WeaponConfigData weaponConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.Weapon , curWeapon.weaponid) as WeaponConfigData;
-        WeaponTempleteConfigData templeteConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.WeaponTemplete , weaponConfig.getTemplete()) as WeaponTempleteConfigData;
+        WeaponConfigData weaponConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.WEAPON , curWeapon.weaponid) as WeaponConfigData;
+        WeaponTempleteConfigData templeteConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.WEAPON_TEMPLETE , weaponConfig.getTemplete()) as WeaponTempleteConfigData;
         WeaponDuanZaoConfigData config = ConfigDataManagerCenter.getWeaponDuanConfigBy(templeteConfig.getEnhanceTemplete(), curLevel);
         int maxLevel = weaponConfig.getMaxLevel();
         if (maxLevel == curLevel)
@@ -4489,10 +4489,10 @@ public class UIApplicationController : IApplicationController,
         {
             return false;
         }
-        WeaponConfigData targetConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.Weapon , targetWeapon.weaponid) as WeaponConfigData ;
-        WeaponConfigData curConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.Weapon , curWeapon.weaponid) as WeaponConfigData ;
-        WeaponTempleteConfigData targetGroup = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.WeaponTemplete , targetConfig.getTemplete()) as WeaponTempleteConfigData;
-        WeaponTempleteConfigData curGroup = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.WeaponTemplete , curConfig.getTemplete()) as WeaponTempleteConfigData;
+        WeaponConfigData targetConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.WEAPON , targetWeapon.weaponid) as WeaponConfigData ;
+        WeaponConfigData curConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.WEAPON , curWeapon.weaponid) as WeaponConfigData ;
+        WeaponTempleteConfigData targetGroup = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.WEAPON_TEMPLETE , targetConfig.getTemplete()) as WeaponTempleteConfigData;
+        WeaponTempleteConfigData curGroup = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.WEAPON_TEMPLETE , curConfig.getTemplete()) as WeaponTempleteConfigData;
         int level = AppCC.instance.myPlayerController.getRoleData().getLevel();
         if (level < targetGroup.getLevel())
         {
@@ -4556,7 +4556,7 @@ public class UIApplicationController : IApplicationController,
             return;
         }
          int roleCareer = roleData.getCareer();
-        Dictionary<int, BaseConfigData> itemConfigDic = ConfigDataManagerCenter.getInstance().getDataArray(BaseConfigData.ItemConfig);
+        Dictionary<int, BaseConfigData> itemConfigDic = ConfigDataManagerCenter.getInstance().getDataArray(ConfigDataType.ITEM);
         if (itemConfigDic == null)
         {
             return;
@@ -4568,7 +4568,7 @@ public class UIApplicationController : IApplicationController,
             {
                 continue;
             }
-            WeaponConfigData weaponConfig = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.Weapon, k) as WeaponConfigData ;
+            WeaponConfigData weaponConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.WEAPON, k) as WeaponConfigData ;
             if (weaponConfig == null)
             {
                 UnityEngine.Debug.LogError("miss weapon config:" + k);
@@ -4591,7 +4591,7 @@ public class UIApplicationController : IApplicationController,
         if (m_NPetConfigList == null)
         {
             m_NPetConfigList = new List<ItemConfigData>();
-            Dictionary<int, BaseConfigData> itemConfigDic = ConfigDataManagerCenter.getInstance().getDataArray(BaseConfigData.ItemConfig);
+            Dictionary<int, BaseConfigData> itemConfigDic = ConfigDataManagerCenter.getInstance().getDataArray(ConfigDataType.ITEM);
             if (itemConfigDic == null)
             {
                 return;
@@ -4648,7 +4648,7 @@ public class UIApplicationController : IApplicationController,
                 return true;
             }
 
-            List<com.bridano.v2.item.ClientItem> itemList = AppCC.instance.itemController.getItemListBy(com.bridano.v2.item.kPackageType.PACK_TYPE_NPET, vo.getId());
+            List<com.bridano.v2.item.ClientItem> itemList = AppCC.instance.itemController.getItemListBy(com.bridano.v2.item.kPackageType.kPackageType_Pet, vo.getId());
             if (itemList.Count == 0)
             {
                 continue;
@@ -4727,7 +4727,7 @@ public class UIApplicationController : IApplicationController,
     private void initStoneList()
     {
         m_stoneList = new List<ItemConfigData>();
-        Dictionary<int, BaseConfigData> itemConfigDic = ConfigDataManagerCenter.getInstance().getDataArray(BaseConfigData.ItemConfig);
+        Dictionary<int, BaseConfigData> itemConfigDic = ConfigDataManagerCenter.getInstance().getDataArray(ConfigDataType.ITEM);
         if (itemConfigDic == null)
         {
             return;
@@ -4748,7 +4748,7 @@ public class UIApplicationController : IApplicationController,
     private void initFoodList()
     {
         m_foodList = new List<ItemConfigData>();
-        Dictionary<int, BaseConfigData> itemConfigDic = ConfigDataManagerCenter.getInstance().getDataArray(BaseConfigData.ItemConfig);
+        Dictionary<int, BaseConfigData> itemConfigDic = ConfigDataManagerCenter.getInstance().getDataArray(ConfigDataType.ITEM);
         if (itemConfigDic == null)
         {
             return;
@@ -4982,7 +4982,7 @@ public class UIApplicationController : IApplicationController,
     //魔坊
     public bool canMagicCoinDo()
     {
-        MagicConfigData config = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.magicTime, MagicConfigData.mg_buycoin) as MagicConfigData;
+        MagicConfigData config = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.MAGIC, MagicConfigData.mg_buycoin) as MagicConfigData;
         bool open = AppCC.instance.myPlayerController.isSysOpen(config.getSystemID());
         if (!open)
         {
@@ -5013,7 +5013,7 @@ public class UIApplicationController : IApplicationController,
     {
         if (m_lsDic == null)
         {
-            m_lsDic = CDMC.instance.getDataArray(BaseConfigData.LingShou);
+            m_lsDic = CDMC.instance.getDataArray(ConfigDataType.LINGSHOU);
         }
         bool allHas = true;
         foreach (LingShouConfigData config in m_lsDic.Values)
@@ -5023,7 +5023,7 @@ public class UIApplicationController : IApplicationController,
                 continue;
             }
             com.bridano.v2.item.ClientLingShouInfo cshou = AppCC.instance.itemController.getLingShou(config.getId());
-            if (cshou == null || cshou.status != com.bridano.v2.item.kLingShouStatus.LS_IN_USE)
+            if (cshou == null || cshou.status != com.bridano.v2.item.kLingShouStatus.kLingShouStatus_Active)
             {
                 allHas = false;
                 break;
@@ -5040,9 +5040,9 @@ public class UIApplicationController : IApplicationController,
         int lingqiExp = roleData.getLingQiExp();
         int lingqiSlot = roleData.getLingQiSlot();
 
-        LingQLvConfigData curLingQLvConfig = CDMC.instance.getData(BaseConfigData.LingQLv, lingqiLv) as LingQLvConfigData;
+        LingQLvConfigData curLingQLvConfig = CDMC.instance.getData(ConfigDataType.LINGQI_LEVEL, lingqiLv) as LingQLvConfigData;
         
-        LingQLvConfigData nextLingQLvConfig = CDMC.instance.getData(BaseConfigData.LingQLv, lingqiLv + 1) as LingQLvConfigData;
+        LingQLvConfigData nextLingQLvConfig = CDMC.instance.getData(ConfigDataType.LINGQI_LEVEL, lingqiLv + 1) as LingQLvConfigData;
         if (nextLingQLvConfig == null)
         {
             return false;
@@ -5066,7 +5066,7 @@ public class UIApplicationController : IApplicationController,
             float curCoin = roleData.getCoin();
             int curReput = roleData.getReputation();
             int curLevel = roleData.getLevel();
-            ConstConfigData con = CDMC.instance.getData(BaseConfigData.ConstConfig , ConstConfigData.LINGQI_JINGJIE) as ConstConfigData;
+            ConstConfigData con = CDMC.instance.getData(ConfigDataType.CONST , ConstConfigData.LINGQI_JINGJIE) as ConstConfigData;
 
             int needCoin = 0;
             int needRep = 0;
@@ -5096,7 +5096,7 @@ public class UIApplicationController : IApplicationController,
     {
         if (m_lsDic == null)
         {
-            m_lsDic = CDMC.instance.getDataArray(BaseConfigData.LingShou);
+            m_lsDic = CDMC.instance.getDataArray(ConfigDataType.LINGSHOU);
         }
 
         foreach (LingShouConfigData vo in m_lsDic.Values)
@@ -5120,7 +5120,7 @@ public class UIApplicationController : IApplicationController,
         RoleData roleData = AppCC.instance.myPlayerController.getRoleData();
         for (int i = 0; i < NPetSlotConfigData.MAX_LINGSHOU_SLOT; i ++)
         {
-            NPetSlotConfigData slotData = CDMC.instance.getData(BaseConfigData.NPetSlot, i) as NPetSlotConfigData;
+            NPetSlotConfigData slotData = CDMC.instance.getData(ConfigDataType.NPET_SLOT, i) as NPetSlotConfigData;
             if (roleData.getLevel() < slotData.getShouSkillSetOpenLv())
             {
                 continue;
@@ -5132,7 +5132,7 @@ public class UIApplicationController : IApplicationController,
             }
             foreach (com.bridano.v2.item.ClientLingShouInfo cshou in shouDic.Values)
             {
-                if (cshou.status != com.bridano.v2.item.kLingShouStatus.LS_IN_USE)
+                if (cshou.status != com.bridano.v2.item.kLingShouStatus.kLingShouStatus_Active)
                 {
                     continue;
                 }
@@ -5159,7 +5159,7 @@ public class UIApplicationController : IApplicationController,
             com.bridano.v2.item.ClientLingShouInfo cshou = AppCC.instance.itemController.getLingShou(lingshouid);
             if (cshou == null || cshou.status == com.bridano.v2.item.kLingShouStatus.LS_NOT_ACTIVE)
             {
-                LingShouConfigData config = CDMC.instance.getData(BaseConfigData.LingShou, lingshouid) as LingShouConfigData;
+                LingShouConfigData config = CDMC.instance.getData(ConfigDataType.LINGSHOU, lingshouid) as LingShouConfigData;
                 if (config.getActiveType() == LingShouConfigData.LINGQI)
                 {
                     bool isok = canLingQiDoSomeThing();
@@ -5202,7 +5202,7 @@ public class UIApplicationController : IApplicationController,
             return false;
         }
 
-        LingShouConfigData config = CDMC.instance.getData(BaseConfigData.LingShou, lingshouid) as LingShouConfigData;
+        LingShouConfigData config = CDMC.instance.getData(ConfigDataType.LINGSHOU, lingshouid) as LingShouConfigData;
         if (config.getActiveType() == LingShouConfigData.CONSUME)
         {
             int consumeID = config.getConsumeID();
@@ -5217,11 +5217,11 @@ public class UIApplicationController : IApplicationController,
     public bool canLingShouRankUpBy(int lingshouid)
     {
         com.bridano.v2.item.ClientLingShouInfo vo = AppCC.instance.itemController.getLingShou(lingshouid);
-        if (vo == null || vo.status != com.bridano.v2.item.kLingShouStatus.LS_IN_USE)
+        if (vo == null || vo.status != com.bridano.v2.item.kLingShouStatus.kLingShouStatus_Active)
         {
             return false;
         }
-        LingShouConfigData config = CDMC.instance.getData(BaseConfigData.LingShou, lingshouid) as LingShouConfigData;
+        LingShouConfigData config = CDMC.instance.getData(ConfigDataType.LINGSHOU, lingshouid) as LingShouConfigData;
         LingShouRankConfigData rankCofig = ConfigDataManagerCenter.getLSRankConfigBy(lingshouid, vo.rank);
 
         if (vo.rank >= config.getMaxRank())
@@ -5234,11 +5234,11 @@ public class UIApplicationController : IApplicationController,
     public bool canLingShouEquipStoneBy(int lingshouid)
     {
         com.bridano.v2.item.ClientLingShouInfo vo = AppCC.instance.itemController.getLingShou(lingshouid);
-        if (vo == null || vo.status != com.bridano.v2.item.kLingShouStatus.LS_IN_USE)
+        if (vo == null || vo.status != com.bridano.v2.item.kLingShouStatus.kLingShouStatus_Active)
         {
             return false;
         }
-        LingShouConfigData shouConfig = CDMC.instance.getData(BaseConfigData.LingShou, lingshouid) as LingShouConfigData;
+        LingShouConfigData shouConfig = CDMC.instance.getData(ConfigDataType.LINGSHOU, lingshouid) as LingShouConfigData;
 
         LingShouLvConfigData DaojiaConfig = ConfigDataManagerCenter.getLSLvConfigBy(lingshouid, vo.level);
         List<int> needItemS = DaojiaConfig.getItemList();
@@ -5283,11 +5283,11 @@ public class UIApplicationController : IApplicationController,
     public bool canLingShouLevelUpBy(int lingshouid)
     {
         com.bridano.v2.item.ClientLingShouInfo vo = AppCC.instance.itemController.getLingShou(lingshouid);
-        if (vo == null || vo.status != com.bridano.v2.item.kLingShouStatus.LS_IN_USE)
+        if (vo == null || vo.status != com.bridano.v2.item.kLingShouStatus.kLingShouStatus_Active)
         {
             return false;
         }
-        LingShouConfigData hujiaoConfig = CDMC.instance.getData(BaseConfigData.LingShou, lingshouid) as LingShouConfigData;
+        LingShouConfigData hujiaoConfig = CDMC.instance.getData(ConfigDataType.LINGSHOU, lingshouid) as LingShouConfigData;
 
         
         LingShouLvConfigData DaojiaConfig = ConfigDataManagerCenter.getLSLvConfigBy(lingshouid, vo.level);
@@ -5445,7 +5445,7 @@ public class UIApplicationController : IApplicationController,
             {
                 if (itemConfig.getFuncType() == ItemConfigData.FUN_TYPE_AVATAR)
                 {
-                    RoleClothConfigData config = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.RoleCloth, itemConfig.getId()) as RoleClothConfigData;
+                    RoleClothConfigData config = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.AVATAR, itemConfig.getId()) as RoleClothConfigData;
 
                     // Avatar items are sent to the career's avatar atlas, while mount-type items
                     // are sent to an atlas per boat type.
@@ -5528,14 +5528,14 @@ public class UIApplicationController : IApplicationController,
         else if (url.Equals(ResourcePath.LING_ICON_SHOU_ATLAS))
         {
             int isid = int.Parse(spriteName);
-            LingShouConfigData config = CDMC.instance.getData(BaseConfigData.LingShou, isid) as LingShouConfigData;
+            LingShouConfigData config = CDMC.instance.getData(ConfigDataType.LINGSHOU, isid) as LingShouConfigData;
             int iconid = config.getConfigID();
             spriteName = iconid.ToString();
         }
         else if (url.Equals(ResourcePath.LING_SHOU_SKILL_ICON_ATLAS))
         {
             int isid = int.Parse(spriteName);
-            ShouSkillConfigData config = CDMC.instance.getData(BaseConfigData.ShouSkill, isid) as ShouSkillConfigData;
+            ShouSkillConfigData config = CDMC.instance.getData(ConfigDataType.SHOU_SKILL, isid) as ShouSkillConfigData;
             int iconid = config.getIconID();
             spriteName = iconid.ToString();
         }
@@ -5710,7 +5710,7 @@ public class UIApplicationController : IApplicationController,
 	//help
 	public string getLanguageHelpSimpleText(int helpId)
 	{
-        LanguageHelpConfigData helpData = ConfigDataManagerCenter.getInstance().getData(BaseConfigData.LanguageHelp, helpId) as LanguageHelpConfigData;
+        LanguageHelpConfigData helpData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.LANGUAGE_HELP, helpId) as LanguageHelpConfigData;
 		if(helpData!=null)
 		{
 			return helpData.getSimple();

@@ -168,7 +168,7 @@ namespace CyviDor
                 case 4628:
                     {
                         ConstConfigData buyAttriConfig = ConfigDataManagerCenter.getConstConfig(33);
-                        Facade.SendNotification("BUY_ATTRI_END", kValueType.KVALUE_TYPE_ENERGY);
+                        Facade.SendNotification("BUY_ATTRI_END", kValueType.enmValueType_Energy);
                         break;
                     }
                 case 4674:
@@ -176,7 +176,7 @@ namespace CyviDor
                         ConstConfigData lingqiConfig = ConfigDataManagerCenter.getConstConfig(42);
                         int exp = lingqiConfig.getFirstIntValue();
                         AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(652, exp), true, PromptDefine.AudioStyle.Item);
-                        Facade.SendNotification("BUY_ATTRI_END", kValueType.KVALUE_TYPE_LING_QI_EXP);
+                        Facade.SendNotification("BUY_ATTRI_END", kValueType.enmValueType_LingQiValue);
                         break;
                     }
                 case 4673:

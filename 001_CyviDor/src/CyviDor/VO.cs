@@ -613,7 +613,7 @@ namespace CyviDor
         {
             int viplv = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getVipLevel();
             int level = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getLevel();
-            VipConfigData vipcfg = ConfigDataManagerCenter.getInstance().getData(DataTable.VIP,viplv) as VipConfigData;
+            VipConfigData vipcfg = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.VIP,viplv) as VipConfigData;
             RoleLevelConfigData rolelevelcfg = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ROLE_LEVEL, level) as RoleLevelConfigData;
             this.doneCount = doneCount;	
 			
@@ -643,7 +643,7 @@ namespace CyviDor
 
             int level = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getLevel();
 
-            VipConfigData vipcfg = ConfigDataManagerCenter.getInstance().getData(DataTable.VIP,viplv) as VipConfigData;
+            VipConfigData vipcfg = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.VIP,viplv) as VipConfigData;
             RoleLevelConfigData rolelevelcfg = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ROLE_LEVEL, level) as RoleLevelConfigData;
 
 

@@ -130,7 +130,7 @@ namespace CyviDor
 
         public void updateMyAttr()
         {
-            int numAttriBy = AppCC.instance.myPlayerController.getRoleData().getNumAttriBy(kValueType.kValueTypeLotterycredit);
+            int numAttriBy = AppCC.instance.myPlayerController.getRoleData().getNumAttriBy(kValueType.enmValueType_Aoyi);
             this.m_attr13Txt.m_label.text = numAttriBy.ToString();
             this.updateBtnCanDoState();
         }

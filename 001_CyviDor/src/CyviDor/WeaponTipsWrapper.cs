@@ -122,7 +122,7 @@ namespace CyviDor
 			}
 			// A mounted weapon shows the marker sprite and keeps the button bar hidden, so it
 			// cannot be equipped or sold from here.
-			if (m_curWeapon.status == (int)kWeaponStateType.mount)
+			if (m_curWeapon.status == (int)kWeaponStatus.kWeaponStatus_Equip)
 			{
 				m_hookWrapper.m_SP2.show();
 			}

@@ -24,7 +24,7 @@ namespace CyviDor
 
 		private ClientActivityInfo m_activityInfo;
 
-		private kActivityState m_currentActivityState = kActivityState.Hide;
+		private kActivityState m_currentActivityState = kActivityState.enmActivityState_None;
 		private int m_currentActivityCD = 0;
 		private int m_actid = -1;
 
@@ -110,12 +110,12 @@ namespace CyviDor
 
 				// In PreStart the player only gets a prompt. States other than PreStart and Run
 				// are ignored without feedback.
-				if (info.state == (int)kActivityState.PreStart)
+				if (info.state == (int)kActivityState.enmActivityState_Ready)
 				{
 					string content = LanguageConfig.instance.getCommonString(2265);
 					AppCC.instance.promptController.showPromptGuideBox(content, true);
 				}
-				else if (info.state == (int)kActivityState.Run)
+				else if (info.state == (int)kActivityState.enmActivityState_Run)
 				{
 					// The id is stored so doShowWindowInner can look up the activity again when
 					// the window opens.
@@ -159,7 +159,7 @@ namespace CyviDor
 				m_view.updateRankList();
 				// Only while running, the server's left time replaces remaintime and is written
 				// back to the controller, so ACTIVITY_RUN_COUNT_DOWN reads the corrected value.
-				if (m_activityInfo != null && m_activityInfo.state == (int)kActivityState.Run)
+				if (m_activityInfo != null && m_activityInfo.state == (int)kActivityState.enmActivityState_Run)
 				{
 					var info = AppCC.instance.teamController.getBattleFightInfo();
 					if (info != null && info.left_timeSpecified)
@@ -181,7 +181,7 @@ namespace CyviDor
 				}
 				// The revive count is reset before the visibility check, so it clears even while
 				// the window is hidden.
-				if (m_activityInfo.state == (int)kActivityState.Finish || m_activityInfo.state == (int)kActivityState.PreStart || m_activityInfo.state == (int)kActivityState.PreFinish)
+				if (m_activityInfo.state == (int)kActivityState.enmActivityState_End || m_activityInfo.state == (int)kActivityState.enmActivityState_Ready || m_activityInfo.state == (int)kActivityState.PreFinish)
 				{
 					m_reviveCount = 0;
 				}
@@ -191,7 +191,7 @@ namespace CyviDor
 					return;
 				}
 
-				if (m_activityInfo.state == (int)kActivityState.Finish)
+				if (m_activityInfo.state == (int)kActivityState.enmActivityState_End)
 				{
 					ApplicationControllerCenter.getInstance().battleApplicationController().setBattleReviveCDTime(0, 0);
 				}
@@ -454,7 +454,7 @@ namespace CyviDor
 			if (m_activityInfo != null)
 			{
 				m_currentActivityState = (kActivityState)m_activityInfo.state;
-				if (m_activityInfo.state == (int)kActivityState.Finish)
+				if (m_activityInfo.state == (int)kActivityState.enmActivityState_End)
 				{
 					ApplicationControllerCenter.getInstance().battleApplicationController().setBattleReviveCDTime(0, 0);
 				}
@@ -481,9 +481,9 @@ namespace CyviDor
 		protected void setActivityState(kActivityState newState)
 		{
 			//战斗奖励界面
-		 	if (newState == kActivityState.Finish 
-				&& m_currentActivityState != kActivityState.Finish
-				&& m_currentActivityState != kActivityState.Hide)
+		 	if (newState == kActivityState.enmActivityState_End 
+				&& m_currentActivityState != kActivityState.enmActivityState_End
+				&& m_currentActivityState != kActivityState.enmActivityState_None)
 			{
 				GameFunction.showMediator(WindowMediatorNameDefine.WORLD_BOSS_RESULT_MEDIATOR);
 			}
@@ -506,18 +506,18 @@ namespace CyviDor
 			{
 				return;
 			}
-			else if (m_currentActivityState == kActivityState.PreStart)
+			else if (m_currentActivityState == kActivityState.enmActivityState_Ready)
 			{
 				if (bFirst)
 				{
 					doLockBattle();
 				}
 			}
-			else if (m_currentActivityState == kActivityState.Run)
+			else if (m_currentActivityState == kActivityState.enmActivityState_Run)
 			{
 				doStartBattle();
 			}
-			else if (m_currentActivityState == kActivityState.Finish)
+			else if (m_currentActivityState == kActivityState.enmActivityState_End)
 			{
 				// A live change to Finish resets the player's states and the scene trigger, then
 				// stops the battle.
@@ -581,7 +581,7 @@ namespace CyviDor
 
 		protected void updateActivityCD()
 		{
-			if (m_currentActivityState == kActivityState.PreStart)
+			if (m_currentActivityState == kActivityState.enmActivityState_Ready)
 			{
 				GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.MONSTER_HP_BAR_KEEP_HIDE, true);
 				SendNotification("HIDE_BATTLE_BOSS_HP_BAR");
@@ -591,7 +591,7 @@ namespace CyviDor
 			{
 				m_view.setStateLabel(LanguageConfig.instance.getCommonString(1871), m_currentActivityCD);
 			}
-			else if (m_currentActivityState == kActivityState.Run)
+			else if (m_currentActivityState == kActivityState.enmActivityState_Run)
 			{
 				if (m_worldBossStatus == (int)kBossCopyProgressStatus.kBossCopyProgressStatus_Fighting)
 				{
@@ -636,7 +636,7 @@ namespace CyviDor
 
 			m_activityInfo = null;
 			m_currentActivityCD = 0;
-			m_currentActivityState = kActivityState.Hide;
+			m_currentActivityState = kActivityState.enmActivityState_None;
 
 			SendNotification("UNLOCK_BATTLE_UI_NOW");
 			GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.ACTIVITY_BATTLE_NOW, false);

@@ -2057,7 +2057,7 @@ namespace CyviDor
         public static bool checkXiuXingCopyConsume(int fieldID, XiuXingInfoConfigData config, bool ignoreHint, bool ignoreMulti, bool forRestart, int multiple, bool bInTeam, IPromptEventListener listener, bool ignoreMultiGold)
         {
             int dayCheckCount = 0;
-            LimitInfo limitInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getDayLimitInfo((int)PreviewWindowConfigData.LIMIT_ACTIVITY_LIST.COPY_JINGXIU);
+            LimitInfo limitInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_WeaponCopyFreeFightCount);
             if (limitInfo != null)
             {
                 dayCheckCount = limitInfo.totleCount - limitInfo.doneCount;
@@ -2156,7 +2156,7 @@ namespace CyviDor
             commonEnough = true;
             multiEnough = true;
             int dayCheckCount = 0;
-            LimitInfo limitInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getDayLimitInfo((int)PreviewWindowConfigData.LIMIT_ACTIVITY_LIST.COPY_JINGXIU);
+            LimitInfo limitInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_WeaponCopyFreeFightCount);
             if (limitInfo != null)
             {
                 dayCheckCount = limitInfo.totleCount - limitInfo.doneCount;

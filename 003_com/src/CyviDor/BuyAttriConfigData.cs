@@ -27,28 +27,28 @@ namespace CyviDor
             kv.setKeyValue(strCon, '|');
             // Column "attr_13" is stored under HEALTH_POINT; the column names and enum values must
             // stay paired like this.
-            m_attriConsumeDic[(int)kValueType.HEALTH_POINT] = kv;
+            m_attriConsumeDic[(int)kValueType.enmValueType_Aoyi] = kv;
 
             kv = new KeyValueVO(0, 0);
             strCon = xmlObj.Attribute("attr_9");
             kv.setKeyValue(strCon, '|');
-            m_attriConsumeDic[(int)kValueType.PHYSIQUE_VALUE] = kv;
+            m_attriConsumeDic[(int)kValueType.enmValueType_Coin] = kv;
 
             kv = new KeyValueVO(0, 0);
             strCon = xmlObj.Attribute("attr_11");
             kv.setKeyValue(strCon, '|');
-            m_attriConsumeDic[(int)kValueType.MAGIC_VALUE] = kv;
+            m_attriConsumeDic[(int)kValueType.enmValueType_Energy] = kv;
 
 
             kv = new KeyValueVO(0, 0);
             strCon = xmlObj.Attribute("attr_100");
             kv.setKeyValue(strCon, '|');
-            m_attriConsumeDic[(int)kValueType.ENERGY_VALUE] = kv;
+            m_attriConsumeDic[(int)kValueType.enmValueType_MagicPoint] = kv;
 
             kv = new KeyValueVO(0, 0);
             strCon = xmlObj.Attribute("attr_wanou");
             kv.setKeyValue(strCon, '|');
-            m_attriConsumeDic[(int)kValueType.VALUE_PLAYBOY] = kv;
+            m_attriConsumeDic[(int)kValueType.enmValueType_Wine] = kv;
         }
 
         /// <summary>

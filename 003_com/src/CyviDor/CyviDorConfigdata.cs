@@ -429,7 +429,7 @@ namespace CyviDor
             {
                 if (!m_allAvatars.Contains(avatars[i]))
                 {
-                    avatarData = ConfigDataManagerCenter.getInstance().getData((int)GameConfigDataManager.DATA_TYPE.DATA_TYPE_AVATAR, avatars[i]) as AvatarConfigdata;
+                    avatarData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.AVATAR_CONFIG, avatars[i]) as AvatarConfigdata;
                     if(avatarData != null)
                     {
                         if (!string.IsNullOrEmpty(avatarData.m_sScrFile) && !m_allAvatarFiles.Contains(avatarData.m_sScrFile))

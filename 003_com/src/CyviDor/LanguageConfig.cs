@@ -55,6 +55,18 @@ namespace CyviDor
             return string.Empty;
         }
 
+        // Text rows looked up by a string key (LingQiView's "app.dataText.*" keys); as with int keys, a key
+        // with no row gives "".
+        public string getCommonString(string key, params object[] paramName)
+        {
+            LanguageConfigData temp = ConfigDataManagerCenter.getInstance().getStrData(13, key) as LanguageConfigData;
+            if (temp != null)
+            {
+                return getStringFormatValue(temp.getValue(), paramName);
+            }
+            return string.Empty;
+        }
+
         // Text table ids named by callers.
         public static int LIVE_CLIENT_NOTI_FIRST = 2720;
 

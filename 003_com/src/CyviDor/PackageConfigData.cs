@@ -21,6 +21,9 @@ namespace CyviDor
 
         public const int BUSINESS = 7;  // 交易包裹
 
+        // Package of the boat items (the first pack type the protocol leaves unnamed, kPackageType_OtherPack12).
+        public const int PackageTypeBoatConfigData = 12;
+
         private int m_maxSize;
         private int m_initCount;
 

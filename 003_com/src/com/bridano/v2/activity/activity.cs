@@ -35,18 +35,6 @@ namespace com.bridano.v2.activity
 		[ProtoEnum(Name = "enmActivityState_Ready", Value = 4)]
 		enmActivityState_Ready,
 		// Members the callers use that the first commit lacks (numbers follow the existing ones).
-		[ProtoEnum(Name=@"kActivityStatePrepared", Value=5)]
-		kActivityStatePrepared = 5,
-		[ProtoEnum(Name=@"kActivityStateNone", Value=6)]
-		kActivityStateNone = 6,
-		[ProtoEnum(Name=@"Hide", Value=7)]
-		Hide = 7,
-		[ProtoEnum(Name=@"PreStart", Value=8)]
-		PreStart = 8,
-		[ProtoEnum(Name=@"Run", Value=9)]
-		Run = 9,
-		[ProtoEnum(Name=@"Finish", Value=10)]
-		Finish = 10,
 		[ProtoEnum(Name=@"PreFinish", Value=11)]
 		PreFinish = 11
 	}
@@ -134,23 +122,7 @@ namespace com.bridano.v2.activity
 		[ProtoEnum(Name = "enmActivityType_2V2", Value = 24)]
 		enmActivityType_2V2,
 		// Members the callers use that the first commit lacks (numbers follow the existing ones).
-		[ProtoEnum(Name=@"KingTomb", Value=25)]
-		KingTomb = 25,
-		[ProtoEnum(Name=@"TimeHat", Value=26)]
-		TimeHat = 26,
-		[ProtoEnum(Name=@"ChessBoard", Value=27)]
-		ChessBoard = 27,
-		[ProtoEnum(Name=@"kActivityTypeTheQuestion", Value=28)]
-		kActivityTypeTheQuestion = 28,
-		[ProtoEnum(Name=@"KAT_GANG_BOSS", Value=29)]
-		KAT_GANG_BOSS = 29,
-		[ProtoEnum(Name=@"BATTLE", Value=30)]
-		BATTLE = 30,
 		[ProtoEnum(Name=@"ACTIVITY_YIYAN", Value=31)]
 		ACTIVITY_YIYAN = 31,
-		[ProtoEnum(Name=@"SPY", Value=32)]
-		SPY = 32,
-		[ProtoEnum(Name=@"DEVINE", Value=33)]
-		DEVINE = 33
 	}
 }

@@ -66,24 +66,7 @@ namespace com.bridano.v2.buff
     [global::ProtoBuf.ProtoEnum(Name=@"kBuffFuncType_SkillCDDiscount", Value=111)]
     kBuffFuncType_SkillCDDiscount = 111,
     [global::ProtoBuf.ProtoEnum(Name=@"kBuffFuncType_AttrPercentAdd", Value=112)]
-    kBuffFuncType_AttrPercentAdd = 112,
-    // Members the callers use that the first commit lacks (numbers follow the existing ones).
-    [global::ProtoBuf.ProtoEnum(Name=@"kAdd_MaxHp_Item", Value=113)]
-    kAdd_MaxHp_Item = 113,
-    [global::ProtoBuf.ProtoEnum(Name=@"kAdd_Attribute_Item", Value=114)]
-    kAdd_Attribute_Item = 114,
-    [global::ProtoBuf.ProtoEnum(Name=@"kAdd_Pct_Attri", Value=115)]
-    kAdd_Pct_Attri = 115,
-    [global::ProtoBuf.ProtoEnum(Name=@"kAdd_WalkSpeed_Item", Value=116)]
-    kAdd_WalkSpeed_Item = 116,
-    [global::ProtoBuf.ProtoEnum(Name=@"kAdd_RideWalkSpeed_Item", Value=117)]
-    kAdd_RideWalkSpeed_Item = 117,
-    [global::ProtoBuf.ProtoEnum(Name=@"Modify_Skill_CDTime", Value=118)]
-    Modify_Skill_CDTime = 118,
-    [global::ProtoBuf.ProtoEnum(Name=@"Modify_Skill_Mp_Cost", Value=119)]
-    Modify_Skill_Mp_Cost = 119,
-    [global::ProtoBuf.ProtoEnum(Name=@"BFT_ADD_EXP_PCT", Value=120)]
-    BFT_ADD_EXP_PCT = 120
+    kBuffFuncType_AttrPercentAdd = 112
   }
   
 }

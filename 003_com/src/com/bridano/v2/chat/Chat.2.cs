@@ -49,10 +49,6 @@ namespace com.bridano.v2.chat
     [global::ProtoBuf.ProtoEnum(Name=@"kChatChannel_Band", Value=6)]
     kChatChannel_Band = 6,
     // Members the callers use that the first commit lacks (numbers follow the existing ones).
-    [global::ProtoBuf.ProtoEnum(Name=@"kLaBa", Value=8)]
-    kLaBa = 8,
-    [global::ProtoBuf.ProtoEnum(Name=@"LABA", Value=11)]
-    LABA = 11,
     [global::ProtoBuf.ProtoEnum(Name=@"user_faction", Value=13)]
     user_faction = 13,
     [global::ProtoBuf.ProtoEnum(Name=@"little_country", Value=14)]

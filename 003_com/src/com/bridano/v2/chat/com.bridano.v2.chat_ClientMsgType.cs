@@ -174,12 +174,8 @@ namespace com.bridano.v2.chat
     kClientMsgType_AwardActivityLimitTimeTopOne = 52,
     [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_task", Value=53)]
     kClientMsgType_task = 53,
-    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_gang_task", Value=54)]
-    kClientMsgType_gang_task = 54,
     [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_BattleResult", Value=55)]
     kClientMsgType_BattleResult = 55,
-    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_shop", Value=56)]
-    kClientMsgType_shop = 56,
     [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_item", Value=57)]
     kClientMsgType_item = 57,
     [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_openBox", Value=58)]
@@ -188,8 +184,6 @@ namespace com.bridano.v2.chat
     KClientmsgType_skill_upgrade = 59,
     [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_role_rank", Value=60)]
     kClientMsgType_role_rank = 60,
-    [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_vip_upgrade", Value=61)]
-    kClientMsgType_vip_upgrade = 61,
     [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_item_strengthen", Value=62)]
     kClientMsgType_item_strengthen = 62,
     [global::ProtoBuf.ProtoEnum(Name=@"kClientMsgType_item_star", Value=63)]

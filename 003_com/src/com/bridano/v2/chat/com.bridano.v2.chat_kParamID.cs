@@ -127,12 +127,6 @@ namespace com.bridano.v2.chat
     // Members the callers use that the first commit lacks (numbers follow the existing ones).
     [global::ProtoBuf.ProtoEnum(Name=@"kParamID_PK_challenge_params", Value=35)]
     kParamID_PK_challenge_params = 35,
-    [global::ProtoBuf.ProtoEnum(Name=@"kRoleCarrer", Value=36)]
-    kRoleCarrer = 36,
-    [global::ProtoBuf.ProtoEnum(Name=@"kMergeId", Value=37)]
-    kMergeId = 37,
-    [global::ProtoBuf.ProtoEnum(Name=@"kCampTitleId", Value=40)]
-    kCampTitleId = 40,
     [global::ProtoBuf.ProtoEnum(Name=@"kSimulateNPCId", Value=41)]
     kSimulateNPCId = 41,
     [global::ProtoBuf.ProtoEnum(Name=@"kNickName", Value=42)]
@@ -145,12 +139,6 @@ namespace com.bridano.v2.chat
     kLevel = 46,
     [global::ProtoBuf.ProtoEnum(Name=@"kLev", Value=47)]
     kLev = 47,
-    [global::ProtoBuf.ProtoEnum(Name=@"kGangid", Value=48)]
-    kGangid = 48,
-    [global::ProtoBuf.ProtoEnum(Name=@"kMode", Value=49)]
-    kMode = 49,
-    [global::ProtoBuf.ProtoEnum(Name=@"kCharid", Value=50)]
-    kCharid = 50,
     [global::ProtoBuf.ProtoEnum(Name=@"kR", Value=51)]
     kR = 51,
     [global::ProtoBuf.ProtoEnum(Name=@"kG", Value=52)]

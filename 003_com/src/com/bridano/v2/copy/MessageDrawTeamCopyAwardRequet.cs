@@ -12,6 +12,7 @@ namespace com.bridano.v2.copy
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MessageDrawTeamCopyAwardRequet")]
   public class MessageDrawTeamCopyAwardRequet : global::ProtoBuf.IExtensible
   {
+    public const int msgIdentifity = (int)global::com.bridano.v2.copy.kCopy.kMessageCopy_DrawTeamCopyAward_C;
     
     public MessageDrawTeamCopyAwardRequet() {}
     

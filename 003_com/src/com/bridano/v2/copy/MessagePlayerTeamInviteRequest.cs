@@ -9,6 +9,7 @@ namespace com.bridano.v2.copy	{
 	[global::System.Serializable, ProtoContract(Name=@"MessagePlayerTeamInviteRequest")]
 	public class MessagePlayerTeamInviteRequest : IExtensible
 	{
+		public const int msgIdentifity = (int)kCopy.kMessageCopy_PlayerTeamInviteRequest_C;
 
 		private kCopy? _id;
 		[ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]

@@ -6,6 +6,7 @@ namespace com.bridano.v2.copy
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name="MessagePublishTeamInviteRequest")]
 	public  class MessagePublishTeamInviteRequest : global::ProtoBuf.IExtensible
 	{
+		public const int msgIdentifity = (int)com.bridano.v2.copy.kCopy.kMessageCopy_PublishTeamInvite_C;
 		private com.bridano.v2.copy.kCopy? _id;
 		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name="id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		public com.bridano.v2.copy.kCopy id

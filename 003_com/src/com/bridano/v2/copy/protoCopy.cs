@@ -379,14 +379,7 @@ namespace com.bridano.v2.copy
         kOfflinePKType_PkScore = 3,
             
         [ProtoEnum(Name=@"kOfflinePKType_SinglePkScore", Value=4)]
-        kOfflinePKType_SinglePkScore = 4,
-        // Members the callers use that the first commit lacks (numbers follow the existing ones).
-        [ProtoEnum(Name=@"PKTYPE_ARENA", Value=5)]
-        PKTYPE_ARENA = 5,
-        [ProtoEnum(Name=@"PKTYPE_STORE", Value=6)]
-        PKTYPE_STORE = 6,
-        [ProtoEnum(Name=@"PKTYPE_CAMP", Value=7)]
-        PKTYPE_CAMP = 7
+        kOfflinePKType_SinglePkScore = 4
     }
     
     [ProtoContract(Name=@"kTeamAction")]

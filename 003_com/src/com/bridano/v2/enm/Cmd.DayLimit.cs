@@ -252,29 +252,6 @@ namespace com.bridano.v2.enm
         /// both must stay as written.
         /// </summary>
         [ProtoEnum(Name="enmDayLimitTypePvpWinCount", Value=0x62)]
-        enmDayLimitTypePvpWinCount = 0x62,
-        // Members the callers use that the first commit lacks (numbers follow the existing ones).
-        [ProtoEnum(Name=@"copy_3", Value=99)]
-        copy_3 = 99,
-        [ProtoEnum(Name=@"copy_4", Value=100)]
-        copy_4 = 100,
-        [ProtoEnum(Name=@"TIAN_TA", Value=101)]
-        TIAN_TA = 101,
-        [ProtoEnum(Name=@"VICTORY_ROAD", Value=102)]
-        VICTORY_ROAD = 102,
-        [ProtoEnum(Name=@"VT_TVT", Value=103)]
-        VT_TVT = 103,
-        [ProtoEnum(Name=@"WASHI", Value=104)]
-        WASHI = 104,
-        [ProtoEnum(Name=@"WASHI_BUY", Value=105)]
-        WASHI_BUY = 105,
-        [ProtoEnum(Name=@"SPY", Value=106)]
-        SPY = 106,
-        [ProtoEnum(Name=@"SPY_BUY", Value=107)]
-        SPY_BUY = 107,
-        [ProtoEnum(Name=@"MOSHI", Value=108)]
-        MOSHI = 108,
-        [ProtoEnum(Name=@"MOSHI_BUY", Value=109)]
-        MOSHI_BUY = 109
+        enmDayLimitTypePvpWinCount = 0x62
     }
 }

@@ -84,30 +84,14 @@ namespace com.bridano.v2.enm
         PK_BABY = 40,
         [ProtoEnum(Name=@"LEVEL", Value=41)]
         LEVEL = 41,
-        [ProtoEnum(Name=@"CRITICALHIT", Value=43)]
-        CRITICALHIT = 43,
         [ProtoEnum(Name=@"DEX", Value=44)]
         DEX = 44,
-        [ProtoEnum(Name=@"ACCURATE", Value=45)]
-        ACCURATE = 45,
-        [ProtoEnum(Name=@"DODGE", Value=46)]
-        DODGE = 46,
         [ProtoEnum(Name=@"PK_ATTR_STR", Value=47)]
         PK_ATTR_STR = 47,
         [ProtoEnum(Name=@"PK_ATTR_SPEED", Value=48)]
         PK_ATTR_SPEED = 48,
-        [ProtoEnum(Name=@"kHpMax", Value=49)]
-        kHpMax = 49,
-        [ProtoEnum(Name=@"kEpMax", Value=50)]
-        kEpMax = 50,
-        [ProtoEnum(Name=@"kHpAdd", Value=51)]
-        kHpAdd = 51,
-        [ProtoEnum(Name=@"kAttack", Value=52)]
-        kAttack = 52,
         [ProtoEnum(Name=@"STRENGHT", Value=53)]
         STRENGHT = 53,
-        [ProtoEnum(Name=@"pkAttrAtk", Value=54)]
-        pkAttrAtk = 54,
         [ProtoEnum(Name=@"ATTR_HP", Value=55)]
         ATTR_HP = 55,
         [ProtoEnum(Name=@"ATTR_MP", Value=56)]

@@ -127,10 +127,6 @@ namespace com.bridano.v2.enm
         [global::ProtoBuf.ProtoEnum(Name = @"enmAttrType_OpenBox", Value = 31)]
         enmAttrType_OpenBox = 31,
         // Members the callers use that the first commit lacks (numbers follow the existing ones).
-        [global::ProtoBuf.ProtoEnum(Name=@"LEVEL", Value=32)]
-        LEVEL = 32,
-        [global::ProtoBuf.ProtoEnum(Name=@"QUEST_ACCEPTANCE", Value=33)]
-        QUEST_ACCEPTANCE = 33,
         [global::ProtoBuf.ProtoEnum(Name=@"QUEST_ACCOMPLISHED", Value=34)]
         QUEST_ACCOMPLISHED = 34,
         [global::ProtoBuf.ProtoEnum(Name=@"QUEST_RECOVERED", Value=35)]
@@ -241,18 +237,7 @@ namespace com.bridano.v2.enm
         enmCDType_PKBandScoreCount = 102,
 
         [global::ProtoBuf.ProtoEnum(Name = @"enmCDType_SinglePKScoreCount", Value = 103)]
-        enmCDType_SinglePKScoreCount = 103,
-        // Members the callers use that the first commit lacks (numbers follow the existing ones).
-        [global::ProtoBuf.ProtoEnum(Name=@"TIANTA", Value=104)]
-        TIANTA = 104,
-        [global::ProtoBuf.ProtoEnum(Name=@"KILL", Value=105)]
-        KILL = 105,
-        [global::ProtoBuf.ProtoEnum(Name=@"WASHI", Value=106)]
-        WASHI = 106,
-        [global::ProtoBuf.ProtoEnum(Name=@"BOSSI", Value=107)]
-        BOSSI = 107,
-        [global::ProtoBuf.ProtoEnum(Name=@"DIVINEI", Value=108)]
-        DIVINEI = 108
+        enmCDType_SinglePKScoreCount = 103
     }
 
 }

@@ -380,38 +380,10 @@ namespace com.bridano.v2.enm
 		[global::ProtoBuf.ProtoEnum(Name="enmSystemID_MaxID", Value=250)]
 		enmSystemID_MaxID = 250,
 		// Members the callers use that the first commit lacks (numbers follow the existing ones).
-		[global::ProtoBuf.ProtoEnum(Name=@"SYS_ISLAND_STAR_AWARD_END", Value=251)]
-		SYS_ISLAND_STAR_AWARD_END = 251,
-		[global::ProtoBuf.ProtoEnum(Name=@"V2_VOICE", Value=252)]
-		V2_VOICE = 252,
-		[global::ProtoBuf.ProtoEnum(Name=@"COPY", Value=253)]
-		COPY = 253,
-		[global::ProtoBuf.ProtoEnum(Name=@"TEAM_SECRET", Value=254)]
-		TEAM_SECRET = 254,
 		[global::ProtoBuf.ProtoEnum(Name=@"ELITE", Value=255)]
 		ELITE = 255,
-		[global::ProtoBuf.ProtoEnum(Name=@"WEAPON_COPY", Value=256)]
-		WEAPON_COPY = 256,
-		[global::ProtoBuf.ProtoEnum(Name=@"ks_chuansongsido", Value=257)]
-		ks_chuansongsido = 257,
-		[global::ProtoBuf.ProtoEnum(Name=@"SPECIAL_TRICKS", Value=258)]
-		SPECIAL_TRICKS = 258,
-		[global::ProtoBuf.ProtoEnum(Name=@"SYS_ID_CHAT", Value=259)]
-		SYS_ID_CHAT = 259,
-		[global::ProtoBuf.ProtoEnum(Name=@"SYS_ID_AUTO_FIGHT", Value=260)]
-		SYS_ID_AUTO_FIGHT = 260,
-		[global::ProtoBuf.ProtoEnum(Name=@"SYS_ID_BATTLE_SKILL2", Value=261)]
-		SYS_ID_BATTLE_SKILL2 = 261,
-		[global::ProtoBuf.ProtoEnum(Name=@"SYS_ID_BATTLE_SKILL3", Value=262)]
-		SYS_ID_BATTLE_SKILL3 = 262,
-		[global::ProtoBuf.ProtoEnum(Name=@"SYS_ID_SINGLE_COPY_DROP", Value=263)]
-		SYS_ID_SINGLE_COPY_DROP = 263,
 		[global::ProtoBuf.ProtoEnum(Name=@"SYS_ID_BATTLE_CALL", Value=264)]
 		SYS_ID_BATTLE_CALL = 264,
-		[global::ProtoBuf.ProtoEnum(Name=@"SYS_ID_MAGIC_SKILL", Value=265)]
-		SYS_ID_MAGIC_SKILL = 265,
-		[global::ProtoBuf.ProtoEnum(Name=@"SYS_ID_MODEL_PROOF_SWORD", Value=266)]
-		SYS_ID_MODEL_PROOF_SWORD = 266
 	}
 
 	/// <summary>
@@ -537,97 +509,6 @@ namespace com.bridano.v2.enm
 		/// true for anything that uses it as a bound.
 		/// </summary>
 		[global::ProtoBuf.ProtoEnum(Name="enmValueType_MaxID", Value=200)]
-		enmValueType_MaxID = 200,
-		// Members the callers use that the first commit lacks (numbers follow the existing ones).
-		[global::ProtoBuf.ProtoEnum(Name=@"HEALTH_POINT", Value=201)]
-		HEALTH_POINT = 201,
-		[global::ProtoBuf.ProtoEnum(Name=@"PHYSIQUE_VALUE", Value=202)]
-		PHYSIQUE_VALUE = 202,
-		[global::ProtoBuf.ProtoEnum(Name=@"MAGIC_VALUE", Value=203)]
-		MAGIC_VALUE = 203,
-		[global::ProtoBuf.ProtoEnum(Name=@"ENERGY_VALUE", Value=204)]
-		ENERGY_VALUE = 204,
-		[global::ProtoBuf.ProtoEnum(Name=@"VALUE_PLAYBOY", Value=205)]
-		VALUE_PLAYBOY = 205,
-		[global::ProtoBuf.ProtoEnum(Name=@"NVT_ENERGYUSED", Value=206)]
-		NVT_ENERGYUSED = 206,
-		[global::ProtoBuf.ProtoEnum(Name=@"E_ATTR_MAGIC", Value=207)]
-		E_ATTR_MAGIC = 207,
-		[global::ProtoBuf.ProtoEnum(Name=@"E_ATTR_COIN", Value=208)]
-		E_ATTR_COIN = 208,
-		[global::ProtoBuf.ProtoEnum(Name=@"E_ATTR_AO_YI", Value=209)]
-		E_ATTR_AO_YI = 209,
-		[global::ProtoBuf.ProtoEnum(Name=@"E_ATTR_ENERGY", Value=210)]
-		E_ATTR_ENERGY = 210,
-		[global::ProtoBuf.ProtoEnum(Name=@"kValueTypeLotterycredit", Value=211)]
-		kValueTypeLotterycredit = 211,
-		[global::ProtoBuf.ProtoEnum(Name=@"kXyy_put_WINE", Value=212)]
-		kXyy_put_WINE = 212,
-		[global::ProtoBuf.ProtoEnum(Name=@"X_GLZZ_MM", Value=213)]
-		X_GLZZ_MM = 213,
-		[global::ProtoBuf.ProtoEnum(Name=@"kLevel", Value=214)]
-		kLevel = 214,
-		[global::ProtoBuf.ProtoEnum(Name=@"kLingQiExp", Value=215)]
-		kLingQiExp = 215,
-		[global::ProtoBuf.ProtoEnum(Name=@"kExp", Value=216)]
-		kExp = 216,
-		[global::ProtoBuf.ProtoEnum(Name=@"kPkScore", Value=217)]
-		kPkScore = 217,
-		[global::ProtoBuf.ProtoEnum(Name=@"kHostCash", Value=218)]
-		kHostCash = 218,
-		[global::ProtoBuf.ProtoEnum(Name=@"kCampusScore", Value=219)]
-		kCampusScore = 219,
-		[global::ProtoBuf.ProtoEnum(Name=@"kPriceUpCount", Value=220)]
-		kPriceUpCount = 220,
-		[global::ProtoBuf.ProtoEnum(Name=@"kGold", Value=221)]
-		kGold = 221,
-		[global::ProtoBuf.ProtoEnum(Name=@"kScoreVal", Value=222)]
-		kScoreVal = 222,
-		[global::ProtoBuf.ProtoEnum(Name=@"kGodCurse", Value=223)]
-		kGodCurse = 223,
-		[global::ProtoBuf.ProtoEnum(Name=@"kWishPoint", Value=224)]
-		kWishPoint = 224,
-		[global::ProtoBuf.ProtoEnum(Name=@"kEnergy", Value=225)]
-		kEnergy = 225,
-		[global::ProtoBuf.ProtoEnum(Name=@"kWood", Value=226)]
-		kWood = 226,
-		[global::ProtoBuf.ProtoEnum(Name=@"kRisk", Value=227)]
-		kRisk = 227,
-		[global::ProtoBuf.ProtoEnum(Name=@"kMagicCount", Value=228)]
-		kMagicCount = 228,
-		[global::ProtoBuf.ProtoEnum(Name=@"kFlowerCount", Value=229)]
-		kFlowerCount = 229,
-		[global::ProtoBuf.ProtoEnum(Name=@"kVipLv", Value=230)]
-		kVipLv = 230,
-		[global::ProtoBuf.ProtoEnum(Name=@"kTodayBattleCount", Value=231)]
-		kTodayBattleCount = 231,
-		[global::ProtoBuf.ProtoEnum(Name=@"kTodayBattleScoreCount", Value=232)]
-		kTodayBattleScoreCount = 232,
-		[global::ProtoBuf.ProtoEnum(Name=@"kVipExperience", Value=233)]
-		kVipExperience = 233,
-		[global::ProtoBuf.ProtoEnum(Name=@"kPkZhanli", Value=234)]
-		kPkZhanli = 234,
-		[global::ProtoBuf.ProtoEnum(Name=@"kAcademyGiveScore", Value=235)]
-		kAcademyGiveScore = 235,
-		[global::ProtoBuf.ProtoEnum(Name=@"kRankLv", Value=236)]
-		kRankLv = 236,
-		[global::ProtoBuf.ProtoEnum(Name=@"kValueTypeGatherContribution", Value=237)]
-		kValueTypeGatherContribution = 237,
-		[global::ProtoBuf.ProtoEnum(Name=@"AO_YI", Value=238)]
-		AO_YI = 238,
-		[global::ProtoBuf.ProtoEnum(Name=@"PORSHACE_AOYI", Value=239)]
-		PORSHACE_AOYI = 239,
-		[global::ProtoBuf.ProtoEnum(Name=@"ENERGY", Value=240)]
-		ENERGY = 240,
-		[global::ProtoBuf.ProtoEnum(Name=@"MAGIC", Value=241)]
-		MAGIC = 241,
-		[global::ProtoBuf.ProtoEnum(Name=@"COIN", Value=242)]
-		COIN = 242,
-		[global::ProtoBuf.ProtoEnum(Name=@"KVALUE_TYPE_GOLD", Value=243)]
-		KVALUE_TYPE_GOLD = 243,
-		[global::ProtoBuf.ProtoEnum(Name=@"KVALUE_TYPE_ENERGY", Value=244)]
-		KVALUE_TYPE_ENERGY = 244,
-		[global::ProtoBuf.ProtoEnum(Name=@"KVALUE_TYPE_LING_QI_EXP", Value=245)]
-		KVALUE_TYPE_LING_QI_EXP = 245
+		enmValueType_MaxID = 200
 	}
 }

@@ -45,18 +45,7 @@ namespace com.bridano.v2.expedition
         [ProtoEnum(Name = @"kExpeditionStatus_Success", Value = 1)]
         kExpeditionStatus_Success = 1,
         [ProtoEnum(Name = @"kExpeditionStatus_HasDrawn", Value = 2)]
-        kExpeditionStatus_HasDrawn = 2,
-        // Members the callers use that the first commit lacks (numbers follow the existing ones).
-        [ProtoEnum(Name=@"ES_NULL", Value=3)]
-        ES_NULL = 3,
-        [ProtoEnum(Name=@"ES_READYGO", Value=4)]
-        ES_READYGO = 4,
-        [ProtoEnum(Name=@"ES_INFIGHT", Value=5)]
-        ES_INFIGHT = 5,
-        [ProtoEnum(Name=@"ES_SUCCESS", Value=6)]
-        ES_SUCCESS = 6,
-        [ProtoEnum(Name=@"ES_FINISH", Value=7)]
-        ES_FINISH = 7
+        kExpeditionStatus_HasDrawn = 2
     }
 
         /// <summary>
@@ -247,20 +236,7 @@ namespace com.bridano.v2.gang
         [ProtoEnum(Name = @"GangChangeType_Demission", Value = 5)]
         GangChangeType_Demission = 5,
         [ProtoEnum(Name = @"GangChangeType_Update", Value = 6)]
-        GangChangeType_Update = 6,
-        // Members the callers use that the first commit lacks (numbers follow the existing ones).
-        [ProtoEnum(Name=@"CT_BeKicked", Value=7)]
-        CT_BeKicked = 7,
-        [ProtoEnum(Name=@"CT_Exit", Value=8)]
-        CT_Exit = 8,
-        [ProtoEnum(Name=@"CT_Dissmiss", Value=9)]
-        CT_Dissmiss = 9,
-        [ProtoEnum(Name=@"CT_ChangeInfo", Value=10)]
-        CT_ChangeInfo = 10,
-        [ProtoEnum(Name=@"CT_Create", Value=11)]
-        CT_Create = 11,
-        [ProtoEnum(Name=@"CT_Join", Value=12)]
-        CT_Join = 12
+        GangChangeType_Update = 6
     }
 
     /// <summary>
@@ -282,30 +258,14 @@ namespace com.bridano.v2.gang
         [ProtoEnum(Name = @"GangJobType_Nami", Value = 4)]
         GangJobType_Nami = 4,
         // Members the callers use that the first commit lacks (numbers follow the existing ones).
-        [ProtoEnum(Name=@"GangJob_Leader", Value=100)]
-        GangJob_Leader = 100,
-        [ProtoEnum(Name=@"BOSS", Value=101)]
-        BOSS = 101,
         [ProtoEnum(Name=@"ChanglaoIdentify", Value=102)]
         ChanglaoIdentify = 102,
-        [ProtoEnum(Name=@"GangJobTypeChairman", Value=103)]
-        GangJobTypeChairman = 103,
         [ProtoEnum(Name=@"kGangVice", Value=104)]
         kGangVice = 104,
-        [ProtoEnum(Name=@"kGangOwner", Value=105)]
-        kGangOwner = 105,
-        [ProtoEnum(Name=@"kGangJobType_Leader", Value=106)]
-        kGangJobType_Leader = 106,
         [ProtoEnum(Name=@"kGangJobType_Vice", Value=107)]
         kGangJobType_Vice = 107,
-        [ProtoEnum(Name=@"JOB_SUPER", Value=108)]
-        JOB_SUPER = 108,
-        [ProtoEnum(Name=@"kGangJobCaptain", Value=110)]
-        kGangJobCaptain = 110,
         [ProtoEnum(Name=@"kGangJobBigCaptain", Value=111)]
         kGangJobBigCaptain = 111,
-        [ProtoEnum(Name=@"kGangJobTypeHeader", Value=112)]
-        kGangJobTypeHeader = 112,
         [ProtoEnum(Name=@"kGangJobTypeDeputyHeader", Value=113)]
         kGangJobTypeDeputyHeader = 113,
         [ProtoEnum(Name=@"GangJob_High", Value=114)]
@@ -354,40 +314,8 @@ namespace com.bridano.v2.gang
         [ProtoEnum(Name = @"GangLogType_Task", Value = 17)]
         GangLogType_Task = 17,
         // Members the callers use that the first commit lacks (numbers follow the existing ones).
-        [ProtoEnum(Name=@"GangEventRep", Value=18)]
-        GangEventRep = 18,
-        [ProtoEnum(Name=@"BuZhi", Value=19)]
-        BuZhi = 19,
-        [ProtoEnum(Name=@"QuitGang", Value=20)]
-        QuitGang = 20,
-        [ProtoEnum(Name=@"TangheGod", Value=21)]
-        TangheGod = 21,
-        [ProtoEnum(Name=@"Start", Value=22)]
-        Start = 22,
-        [ProtoEnum(Name=@"LvUp", Value=23)]
-        LvUp = 23,
-        [ProtoEnum(Name=@"RemoveMember", Value=24)]
-        RemoveMember = 24,
-        [ProtoEnum(Name=@"RefuseInvite", Value=25)]
-        RefuseInvite = 25,
-        [ProtoEnum(Name=@"FinishCopy", Value=26)]
-        FinishCopy = 26,
-        [ProtoEnum(Name=@"AssistMemeber", Value=27)]
-        AssistMemeber = 27,
-        [ProtoEnum(Name=@"Ranking", Value=28)]
-        Ranking = 28,
-        [ProtoEnum(Name=@"GetWeapon", Value=29)]
-        GetWeapon = 29,
         [ProtoEnum(Name=@"PetHouse", Value=30)]
         PetHouse = 30,
-        [ProtoEnum(Name=@"Upgrade", Value=31)]
-        Upgrade = 31,
-        [ProtoEnum(Name=@"BoxUp", Value=32)]
-        BoxUp = 32,
-        [ProtoEnum(Name=@"CowryAchieve", Value=33)]
-        CowryAchieve = 33,
-        [ProtoEnum(Name=@"kGangLogTypeRefuseJoinMember", Value=34)]
-        kGangLogTypeRefuseJoinMember = 34
     }
 
     /// <summary>
@@ -400,14 +328,7 @@ namespace com.bridano.v2.gang
         [ProtoEnum(Name = @"kGangSetting_AutoJoin", Value = 0)]
         kGangSetting_AutoJoin = 0,
         [ProtoEnum(Name = @"kGangSetting_PkPower", Value = 1)]
-        kGangSetting_PkPower = 1,
-        // Members the callers use that the first commit lacks (numbers follow the existing ones).
-        [ProtoEnum(Name=@"CheckJoin", Value=2)]
-        CheckJoin = 2,
-        [ProtoEnum(Name=@"GANG_SETTING_ACCESS_BP", Value=3)]
-        GANG_SETTING_ACCESS_BP = 3,
-        [ProtoEnum(Name=@"kGangSettingJoinMode", Value=4)]
-        kGangSettingJoinMode = 4
+        kGangSetting_PkPower = 1
     }
 
     /// <summary>
@@ -419,10 +340,7 @@ namespace com.bridano.v2.gang
         [ProtoEnum(Name = @"kGangType_Normal", Value = 0)]
         kGangType_Normal = 0,
         [ProtoEnum(Name = @"kGangType_Band", Value = 1)]
-        kGangType_Band = 1,
-        // Members the callers use that the first commit lacks (numbers follow the existing ones).
-        [ProtoEnum(Name=@"kGangTypeBandit", Value=4)]
-        kGangTypeBandit = 4
+        kGangType_Band = 1
     }
 
         /// <summary>

@@ -251,6 +251,7 @@ namespace com.bridano.v2.expedition {
   /// </summary>
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"MessageOpenExpeditionBoxRequest")]
   public class MessageOpenExpeditionBoxRequest : global::ProtoBuf.IExtensible {
+    public const int msgIdentifity = (int)global::com.bridano.v2.expedition.kExpedition.kMessageExpedition_OpenBox_C;
     public MessageOpenExpeditionBoxRequest() {}
 
     #region Designer generated code

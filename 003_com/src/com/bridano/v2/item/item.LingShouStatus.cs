@@ -18,24 +18,12 @@ namespace com.bridano.v2.item
       [global::ProtoBuf.ProtoEnum(Name=@"kLingShouStatus_Active", Value=2)]
       kLingShouStatus_Active = 2,
       // Members the callers use that the first commit lacks (numbers follow the existing ones).
-      [global::ProtoBuf.ProtoEnum(Name=@"kLingShouStatusHave", Value=3)]
-      kLingShouStatusHave = 3,
       [global::ProtoBuf.ProtoEnum(Name=@"KNOWED", Value=4)]
       KNOWED = 4,
       [global::ProtoBuf.ProtoEnum(Name=@"EQUIP", Value=5)]
       EQUIP = 5,
-      [global::ProtoBuf.ProtoEnum(Name=@"UNKNOW", Value=6)]
-      UNKNOW = 6,
-      [global::ProtoBuf.ProtoEnum(Name=@"KLINGSHOU_ACTIVE", Value=7)]
-      KLINGSHOU_ACTIVE = 7,
-      [global::ProtoBuf.ProtoEnum(Name=@"LS_IN_USE", Value=8)]
-      LS_IN_USE = 8,
       [global::ProtoBuf.ProtoEnum(Name=@"LS_NOT_ACTIVE", Value=9)]
       LS_NOT_ACTIVE = 9,
-      [global::ProtoBuf.ProtoEnum(Name=@"ISACTIVATE", Value=10)]
-      ISACTIVATE = 10,
-      [global::ProtoBuf.ProtoEnum(Name=@"HasActive", Value=11)]
-      HasActive = 11,
       [global::ProtoBuf.ProtoEnum(Name=@"OutActive", Value=12)]
       OutActive = 12
     }

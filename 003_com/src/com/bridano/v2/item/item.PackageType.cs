@@ -67,34 +67,14 @@ namespace com.bridano.v2.item
       [global::ProtoBuf.ProtoEnum(Name=@"kPackageType_OtherHide", Value=99)]
       kPackageType_OtherHide = 99,
       // Members the callers use that the first commit lacks (numbers follow the existing ones).
-      [global::ProtoBuf.ProtoEnum(Name=@"PackageEquip", Value=100)]
-      PackageEquip = 100,
       [global::ProtoBuf.ProtoEnum(Name=@"PackageType_Chest", Value=101)]
       PackageType_Chest = 101,
-      [global::ProtoBuf.ProtoEnum(Name=@"KPackageTypeDiamond", Value=102)]
-      KPackageTypeDiamond = 102,
       [global::ProtoBuf.ProtoEnum(Name=@"KPackageTypeAvatar", Value=103)]
       KPackageTypeAvatar = 103,
-      [global::ProtoBuf.ProtoEnum(Name=@"PACKAGE_TYPE_NPET", Value=104)]
-      PACKAGE_TYPE_NPET = 104,
-      [global::ProtoBuf.ProtoEnum(Name=@"Decoration", Value=105)]
-      Decoration = 105,
       [global::ProtoBuf.ProtoEnum(Name=@"PACK_TYPE_CLOTH", Value=106)]
       PACK_TYPE_CLOTH = 106,
-      [global::ProtoBuf.ProtoEnum(Name=@"PACK_TYPE_NPET", Value=107)]
-      PACK_TYPE_NPET = 107,
-      [global::ProtoBuf.ProtoEnum(Name=@"PACK_TYPE_WUJIA", Value=108)]
-      PACK_TYPE_WUJIA = 108,
-      [global::ProtoBuf.ProtoEnum(Name=@"PT_NPetPack", Value=110)]
-      PT_NPetPack = 110,
-      [global::ProtoBuf.ProtoEnum(Name=@"EQUIP_PACKAGE", Value=111)]
-      EQUIP_PACKAGE = 111,
       [global::ProtoBuf.ProtoEnum(Name=@"KFashionContainer", Value=112)]
       KFashionContainer = 112,
-      [global::ProtoBuf.ProtoEnum(Name=@"DIAMOND_PACKAGE", Value=113)]
-      DIAMOND_PACKAGE = 113,
-      [global::ProtoBuf.ProtoEnum(Name=@"PT_DECORATE", Value=114)]
-      PT_DECORATE = 114
     }
 
 }

@@ -17,17 +17,6 @@ namespace com.bridano.v2.item
       kTransportStatus_CanActive = 1,
             
       [global::ProtoBuf.ProtoEnum(Name=@"kTransportStatus_Active", Value=2)]
-      kTransportStatus_Active = 2,
-      // Members the callers use that the first commit lacks (numbers follow the existing ones).
-      [global::ProtoBuf.ProtoEnum(Name=@"kUnlocked", Value=3)]
-      kUnlocked = 3,
-      [global::ProtoBuf.ProtoEnum(Name=@"NO_USE", Value=4)]
-      NO_USE = 4,
-      [global::ProtoBuf.ProtoEnum(Name=@"HasActive", Value=6)]
-      HasActive = 6,
-      [global::ProtoBuf.ProtoEnum(Name=@"kStatusCanPurchase", Value=7)]
-      kStatusCanPurchase = 7,
-      [global::ProtoBuf.ProtoEnum(Name=@"kStatusOpened", Value=8)]
-      kStatusOpened = 8
+      kTransportStatus_Active = 2
     }
 }

@@ -24,16 +24,7 @@ namespace com.bridano.v2.item
       kEquipType_Bangle = 5,
             
       [global::ProtoBuf.ProtoEnum(Name=@"kEquipType_Ring", Value=6)]
-      kEquipType_Ring = 6,
-      // Members the callers use that the first commit lacks (numbers follow the existing ones).
-      [global::ProtoBuf.ProtoEnum(Name=@"EQUIP_WEAR", Value=7)]
-      EQUIP_WEAR = 7,
-      [global::ProtoBuf.ProtoEnum(Name=@"EQUIP_BOOT", Value=8)]
-      EQUIP_BOOT = 8,
-      [global::ProtoBuf.ProtoEnum(Name=@"EQUIP_HAT", Value=9)]
-      EQUIP_HAT = 9,
-      [global::ProtoBuf.ProtoEnum(Name=@"EQUIP_WRIST", Value=10)]
-      EQUIP_WRIST = 10
+      kEquipType_Ring = 6
     }
     
     /// <summary>

@@ -235,8 +235,6 @@ namespace com.bridano.v2.mail
       // Members the callers use that the first commit lacks (numbers follow the existing ones).
       [global::ProtoBuf.ProtoEnum(Name=@"Mail_PokerBottle", Value=9015)]
       Mail_PokerBottle = 9015,
-      [global::ProtoBuf.ProtoEnum(Name=@"Mail_FriendBoxAward", Value=9016)]
-      Mail_FriendBoxAward = 9016,
       [global::ProtoBuf.ProtoEnum(Name=@"Mail_Rise", Value=9017)]
       Mail_Rise = 9017,
       [global::ProtoBuf.ProtoEnum(Name=@"Mail_GameExpLogout", Value=9018)]
@@ -249,20 +247,10 @@ namespace com.bridano.v2.mail
       Mail_LvAward = 9021,
       [global::ProtoBuf.ProtoEnum(Name=@"Mail_WingAward", Value=9022)]
       Mail_WingAward = 9022,
-      [global::ProtoBuf.ProtoEnum(Name=@"Mail_RankAward", Value=9023)]
-      Mail_RankAward = 9023,
       [global::ProtoBuf.ProtoEnum(Name=@"Mail_GuildFightAward", Value=9024)]
       Mail_GuildFightAward = 9024,
-      [global::ProtoBuf.ProtoEnum(Name=@"Mail_SingleScoreLvAward", Value=9025)]
-      Mail_SingleScoreLvAward = 9025,
       [global::ProtoBuf.ProtoEnum(Name=@"Mail_ExchangeAward", Value=9026)]
       Mail_ExchangeAward = 9026,
-      [global::ProtoBuf.ProtoEnum(Name=@"Mail_TeamPkScoreLvAward", Value=9027)]
-      Mail_TeamPkScoreLvAward = 9027,
-      [global::ProtoBuf.ProtoEnum(Name=@"Mail_WorldBossKillAward", Value=9028)]
-      Mail_WorldBossKillAward = 9028,
-      [global::ProtoBuf.ProtoEnum(Name=@"Mail_FbShareAward", Value=9029)]
-      Mail_FbShareAward = 9029,
       [global::ProtoBuf.ProtoEnum(Name=@"Mail_GuildLvAward", Value=9030)]
       Mail_GuildLvAward = 9030,
       [global::ProtoBuf.ProtoEnum(Name=@"Mail_GuildJoinOutTimedAward", Value=9031)]
@@ -275,11 +263,5 @@ namespace com.bridano.v2.mail
       Mail_GotoZhaoHui = 9034,
       [global::ProtoBuf.ProtoEnum(Name=@"Mail_ChangJiangChang", Value=9035)]
       Mail_ChangJiangChang = 9035,
-      [global::ProtoBuf.ProtoEnum(Name=@"Mail_Refund", Value=9036)]
-      Mail_Refund = 9036,
-      [global::ProtoBuf.ProtoEnum(Name=@"Mail_RankActAward", Value=9037)]
-      Mail_RankActAward = 9037,
-      [global::ProtoBuf.ProtoEnum(Name=@"Mail_PayLoopAward", Value=9038)]
-      Mail_PayLoopAward = 9038
     }
 }

@@ -155,18 +155,7 @@ namespace com.bridano.v2.relay
         kRelayServerResultCode_Disconnect_EndGame = 31,
 
         [global::ProtoBuf.ProtoEnum(Name=@"kRelayServerResultCode_Disconnect_Invalid", Value=32)]
-        kRelayServerResultCode_Disconnect_Invalid = 32,
-        // Members the callers use that the first commit lacks (numbers follow the existing ones).
-        [global::ProtoBuf.ProtoEnum(Name=@"SUCCESS", Value=33)]
-        SUCCESS = 33,
-        [global::ProtoBuf.ProtoEnum(Name=@"ALREADY_LOGIN", Value=34)]
-        ALREADY_LOGIN = 34,
-        [global::ProtoBuf.ProtoEnum(Name=@"RECONNECT_SUCCESS", Value=35)]
-        RECONNECT_SUCCESS = 35,
-        [global::ProtoBuf.ProtoEnum(Name=@"RECONNECT_ALREADY_LOGIN", Value=36)]
-        RECONNECT_ALREADY_LOGIN = 36,
-        [global::ProtoBuf.ProtoEnum(Name=@"ALL_CONFERENCE_FINISHED", Value=37)]
-        ALL_CONFERENCE_FINISHED = 37
+        kRelayServerResultCode_Disconnect_Invalid = 32
     }
 
     /// <summary>

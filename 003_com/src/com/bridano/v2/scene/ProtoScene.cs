@@ -175,10 +175,7 @@ namespace com.bridano.v2.scene
         kEntity_Player = 1,
 
         [global::ProtoBuf.ProtoEnum(Name=@"kEntity_Npc", Value=2)]
-        kEntity_Npc = 2,
-        // Members the callers use that the first commit lacks (numbers follow the existing ones).
-        [global::ProtoBuf.ProtoEnum(Name=@"ENTITYTYPE_CHAR", Value=4)]
-        ENTITYTYPE_CHAR = 4
+        kEntity_Npc = 2
     }
 
     /// <summary>

@@ -82,18 +82,8 @@ namespace com.bridano.v2.shop
         [global::ProtoBuf.ProtoEnum(Name = @"kShoptType_Band", Value = 13)]
         kShoptType_Band = 13,
         // Members the callers use that the first commit lacks (numbers follow the existing ones).
-        [global::ProtoBuf.ProtoEnum(Name=@"kShopTypeCampus", Value=14)]
-        kShopTypeCampus = 14,
         [global::ProtoBuf.ProtoEnum(Name=@"Coupon_Shop_For_MG", Value=15)]
         Coupon_Shop_For_MG = 15,
-        [global::ProtoBuf.ProtoEnum(Name=@"Gang_Shop", Value=16)]
-        Gang_Shop = 16,
-        [global::ProtoBuf.ProtoEnum(Name=@"Band_Shop", Value=17)]
-        Band_Shop = 17,
-        [global::ProtoBuf.ProtoEnum(Name=@"YUANZHENG", Value=18)]
-        YUANZHENG = 18,
-        [global::ProtoBuf.ProtoEnum(Name=@"PointShop", Value=19)]
-        PointShop = 19
     }
 }
     

@@ -87,44 +87,12 @@ namespace com.bridano.v2.social
         [global::ProtoBuf.ProtoEnum(Name = @"InviteLogType_Band", Value = 103)]
         InviteLogType_Band = 103,
         // Members the callers use that the first commit lacks (numbers follow the existing ones).
-        [global::ProtoBuf.ProtoEnum(Name=@"GANG", Value=104)]
-        GANG = 104,
-        [global::ProtoBuf.ProtoEnum(Name=@"CREW", Value=105)]
-        CREW = 105,
-        [global::ProtoBuf.ProtoEnum(Name=@"PK", Value=106)]
-        PK = 106,
-        [global::ProtoBuf.ProtoEnum(Name=@"INVITE_PK", Value=107)]
-        INVITE_PK = 107,
-        [global::ProtoBuf.ProtoEnum(Name=@"INVITE_GROUP", Value=108)]
-        INVITE_GROUP = 108,
-        [global::ProtoBuf.ProtoEnum(Name=@"TRAVEL_INVITE", Value=109)]
-        TRAVEL_INVITE = 109,
-        [global::ProtoBuf.ProtoEnum(Name=@"INVITE_RUNE_DUNGEON", Value=110)]
-        INVITE_RUNE_DUNGEON = 110,
-        [global::ProtoBuf.ProtoEnum(Name=@"CampusInvite", Value=111)]
-        CampusInvite = 111,
-        [global::ProtoBuf.ProtoEnum(Name=@"TeamInvite", Value=112)]
-        TeamInvite = 112,
-        [global::ProtoBuf.ProtoEnum(Name=@"PkInvite", Value=113)]
-        PkInvite = 113,
-        [global::ProtoBuf.ProtoEnum(Name=@"ZhanggongInvite", Value=114)]
-        ZhanggongInvite = 114,
-        [global::ProtoBuf.ProtoEnum(Name=@"GangInvite", Value=115)]
-        GangInvite = 115,
-        [global::ProtoBuf.ProtoEnum(Name=@"BandInvite", Value=116)]
-        BandInvite = 116,
-        [global::ProtoBuf.ProtoEnum(Name=@"JoinInCampusIvite", Value=117)]
-        JoinInCampusIvite = 117,
-        [global::ProtoBuf.ProtoEnum(Name=@"BattleAcceptIvite", Value=118)]
-        BattleAcceptIvite = 118,
         [global::ProtoBuf.ProtoEnum(Name=@"JoinTeam", Value=119)]
         JoinTeam = 119,
         [global::ProtoBuf.ProtoEnum(Name=@"EnterDialogMode", Value=120)]
         EnterDialogMode = 120,
         [global::ProtoBuf.ProtoEnum(Name=@"BaiZhan", Value=121)]
         BaiZhan = 121,
-        [global::ProtoBuf.ProtoEnum(Name=@"TopGroup", Value=122)]
-        TopGroup = 122
     }
 
     /// <summary>
@@ -482,12 +450,7 @@ namespace com.bridano.v2.social
         SocialLogType_AddFriend = 1,
 
         [global::ProtoBuf.ProtoEnum(Name = @"SocialLogType_BeSendFlower", Value = 2)]
-        SocialLogType_BeSendFlower = 2,
-        // Members the callers use that the first commit lacks (numbers follow the existing ones).
-        [global::ProtoBuf.ProtoEnum(Name=@"FF_ADD", Value=3)]
-        FF_ADD = 3,
-        [global::ProtoBuf.ProtoEnum(Name=@"FF_FLOWER_BACK", Value=4)]
-        FF_FLOWER_BACK = 4
+        SocialLogType_BeSendFlower = 2
     }
 
     /// <summary>
@@ -504,10 +467,7 @@ namespace com.bridano.v2.social
         enmTargetStatusType_Friend = 1,
 
         [global::ProtoBuf.ProtoEnum(Name = @"enmTargetStatusType_Black", Value = 2)]
-        enmTargetStatusType_Black = 2,
-        // Members the callers use that the first commit lacks (numbers follow the existing ones).
-        [global::ProtoBuf.ProtoEnum(Name=@"CD_BAG", Value=5)]
-        CD_BAG = 5
+        enmTargetStatusType_Black = 2
     }
 }
 
