@@ -15,7 +15,7 @@ namespace CyviDor.Tests
 
         public GameStart()
         {
-            string root = global::Player.Program.FindRoot(AppContext.BaseDirectory);
+            string root = global::Player.Program.FindRoot(AppContext.BaseDirectory) ?? global::Player.Program.FindRoot(Directory.GetCurrentDirectory());
             Assets = Path.Combine(root, "Assets");
             Persistent = Path.Combine(Path.GetTempPath(), "cyvidor-tests-" + Guid.NewGuid().ToString("N"));
             Run();
