@@ -24,6 +24,13 @@ namespace CyviDor.Tests
         }
 
         [Fact]
+        public void An_unregistered_table_gives_no_rows()
+        {
+            Assert.Null(ConfigDataManagerCenter.getInstance().getDataArray(9999));
+            Assert.Null(ConfigDataManagerCenter.getInstance().getData(9999, 1));
+        }
+
+        [Fact]
         public void A_string_keyed_table_is_parsed_from_version_text_as_the_updater_does()
         {
             string xml = File.ReadAllText(Path.Combine(m_game.Assets, "Resources", "Config", "VersionMD5.xml"));

@@ -44,5 +44,15 @@ namespace CyviDor.Tests
 
             Assert.Equal(77, GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.SERVER_TIME));
         }
+
+        [Fact]
+        public void A_message_id_without_a_registered_class_decodes_to_nothing()
+        {
+            KeepConnectionApplicationController keep =
+                (KeepConnectionApplicationController)ApplicationControllerCenter.getInstance().keepConnectionApplicationController();
+            byte[] body = ActSocket.SerializeProtobuf(new MessageGetTime { servertime = 5 });
+            Assert.NotNull(keep.DecodeProtoBase(4099, body));
+            Assert.Null(keep.DecodeProtoBase(65000, body));
+        }
     }
 }
