@@ -362,7 +362,7 @@ namespace CyviDor
 				{
 					taskId = current.value;
 				}
-				else if (current.id == kParamID.kParamID_ActivityID)
+				else if (current.id == kParamID.kParamID_DonateID)
 				{
 					donateId = current.value;
 				}
@@ -374,7 +374,7 @@ namespace CyviDor
 				{
 					roleId = current.value;
 				}
-				else if (current.id == kParamID.kSimulateNPCId)
+				else if (current.id == kParamID.kParamID_ActivityID)
 				{
 					activityId = current.value;
 				}

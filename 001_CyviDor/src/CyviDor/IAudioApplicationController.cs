@@ -16,8 +16,8 @@ namespace CyviDor
 		bool isCurrentBGM(int scene, int part, int building, int landing);
 		/// <summary>
 		/// A fade speed of -1 is the default on every play and stop overload, so callers that omit
-		/// it all pass the same value. Omitting startMode gives RestartForced and omitting stopMode
-		/// gives Fade.
+		/// it all pass the same value. Omitting startMode gives Immediate and omitting stopMode
+		/// gives FadeOut.
 		/// </summary>
 		void playBGMByScene(int sceneId, AudioPlayer.StartMode startMode = AudioPlayer.StartMode.Immediate, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.FadeOut, float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f, bool stopPause = false);
 		void playBGMByUI(int uiId, AudioPlayer.StartMode startMode = AudioPlayer.StartMode.Immediate, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.FadeOut, float fadeOutSpeed = -1f, float fadeOutGradientSpeed = -1f, bool stopPause = false);
@@ -65,7 +65,7 @@ namespace CyviDor
 		void playEnvironmentSound(string audioId, SoundLocation.Type locType, object locParam, SoundTrack.PlayStyle style = SoundTrack.PlayStyle.Common, float wait = 0f, float delay = 0f, int loop = 1, float volume = 1f, float percent = 1f, AudioPlayer.StartMode startMode = AudioPlayer.StartMode.Immediate, bool stopOnFailed = false);
 		void playEnvironmentSound(string audioId, string key, SoundLocation.Type locType, object locParam, SoundTrack.PlayStyle style = SoundTrack.PlayStyle.Common, float wait = 0f, float delay = 0f, int loop = 1, float volume = 1f, float percent = 1f, AudioPlayer.StartMode startMode = AudioPlayer.StartMode.Immediate, bool stopOnFailed = false);
 		/// <summary>
-		/// Environment sounds default to StopMode.Once, whereas music stops default to Fade.
+		/// Environment sounds default to StopMode.Immediate, whereas music stops default to FadeOut.
 		/// </summary>
 		void stopEnvironmentSound(string audioId, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Immediate);
 		void stopEnvironmentSound(string audioId, string key, AudioPlayer.StopMode stopMode = AudioPlayer.StopMode.Immediate);

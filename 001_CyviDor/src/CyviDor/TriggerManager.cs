@@ -527,7 +527,7 @@ namespace CyviDor
             {
                 return;
             }
-            // With no location the sound is global. FIXED_POINT takes a one-time snapshot of the
+            // With no location the sound is global. Vector takes a one-time snapshot of the
             // position. Other types pass the transform itself through SoundLocation, so the sound
             // can follow it.
             if (locType == SoundLocation.Type.None)

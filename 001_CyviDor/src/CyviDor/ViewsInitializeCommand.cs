@@ -125,6 +125,7 @@ namespace CyviDor
 			Facade.RegisterMediator(new DayCopyShopMediator());
 			Facade.RegisterMediator(new ChatMediator());
 			Facade.RegisterMediator(new RoleMediator());
+			Facade.RegisterMediator(new SkillMediator());
             Facade.RegisterMediator(new BoatMediator());
             Facade.RegisterMediator(new ShipSelectMediator());
             Facade.RegisterMediator(new ShipSeaMediator());

@@ -127,8 +127,6 @@ namespace com.bridano.v2.chat
     // Members the callers use that the first commit lacks (numbers follow the existing ones).
     [global::ProtoBuf.ProtoEnum(Name=@"kParamID_PK_challenge_params", Value=35)]
     kParamID_PK_challenge_params = 35,
-    [global::ProtoBuf.ProtoEnum(Name=@"kSimulateNPCId", Value=41)]
-    kSimulateNPCId = 41,
     [global::ProtoBuf.ProtoEnum(Name=@"kNickName", Value=42)]
     kNickName = 42,
     [global::ProtoBuf.ProtoEnum(Name=@"kSimulateNPC", Value=43)]
