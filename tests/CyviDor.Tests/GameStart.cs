@@ -8,7 +8,7 @@ using Xunit;
 namespace CyviDor.Tests
 {
     /// <summary>The program's start, run once as the Player runs it: GameIndex on the engine stand-in.</summary>
-    public sealed class GameStart
+    public sealed class GameStart : IDisposable
     {
         public readonly string Assets;
         public readonly string Persistent;
@@ -25,6 +25,11 @@ namespace CyviDor.Tests
         {
             global::Player.Program.Start(Assets, Persistent);
             EngineHost.RunFrames(5);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(Persistent, true);
         }
     }
 
