@@ -25,10 +25,11 @@ namespace Player
             return EngineHost.Exceptions.Count == 0 ? 0 : 1;
         }
 
-        /// <summary>What Unity does on opening the first scene: the start object with its component.</summary>
+        /// <summary>What Unity does on opening the first scene: the start object with its component. The levels the game
+        /// loads are the files of Player/Levels next to the data folder.</summary>
         public static CyviDor.GameIndex Start(string dataPath, string persistentDataPath)
         {
-            EngineHost.Init(dataPath, persistentDataPath);
+            EngineHost.Init(dataPath, persistentDataPath, Path.Combine(Path.GetDirectoryName(Path.GetFullPath(dataPath)), "Player", "Levels"));
             return new GameObject("GameIndex").AddComponent<CyviDor.GameIndex>();
         }
 

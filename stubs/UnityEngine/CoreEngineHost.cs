@@ -29,6 +29,7 @@ namespace UnityEngine
         private static readonly List<LevelLoad> s_LevelLoads = new List<LevelLoad>();
         private static readonly Dictionary<Type, Dictionary<string, MethodInfo>> s_MethodCache = new Dictionary<Type, Dictionary<string, MethodInfo>>();
         private static bool s_QuitMessagesSent;
+        private static string s_LevelsPath;
 
         private sealed class InvokeEntry
         {
@@ -55,8 +56,9 @@ namespace UnityEngine
 
         // ================= host API =================
 
-        /// <summary>Sets the paths, creates the persistent folder and clears every object and all state of a previous run.</summary>
-        public static void Init(string dataPath, string persistentDataPath)
+        /// <summary>Sets the paths, creates the persistent folder and clears every object and all state of a previous run.
+        /// levelsPath: the folder of the level files (<LevelName>.prefab, see PrefabLoader); without it every level is blank.</summary>
+        public static void Init(string dataPath, string persistentDataPath, string levelsPath = null)
         {
             foreach (GameObject go in s_GameObjects)
             {
@@ -73,6 +75,7 @@ namespace UnityEngine
             s_SuppressMessages = 0;
             s_ConstructingFor = null;
             s_QuitMessagesSent = false;
+            s_LevelsPath = levelsPath;
             QuitRequested = false;
             Exceptions.Clear();
             Time.Reset();
@@ -829,11 +832,14 @@ namespace UnityEngine
                 {
                     foreach (GameObject go in AllGameObjects())
                     {
-                        if (!go.m_Destroyed && go.m_Transform.m_Parent == null && !go.m_DontDestroyOnLoad)
+                        if (!go.m_Destroyed && go.m_Transform.m_Parent == null && !go.m_DontDestroyOnLoad && !go.m_IsTemplate)
                             DestroyGameObject(go);
                     }
                     Application.SetLoadedLevel(load.name, load.index);
                 }
+                string levelFile = s_LevelsPath == null ? null : Path.Combine(s_LevelsPath, load.name + ".prefab");
+                if (levelFile != null && File.Exists(levelFile))
+                    PrefabLoader.InstantiateLevel(levelFile);
                 load.operation.SetDone();
                 if (!load.additive)
                     CallOnLevelWasLoaded(load.index);
@@ -876,7 +882,7 @@ namespace UnityEngine
             return (t.Attributes & TypeAttributes.Serializable) != 0;
         }
 
-        private static bool IsSerialized(FieldInfo f)
+        internal static bool IsSerialized(FieldInfo f)
         {
             if (f.IsNotSerialized || !IsSerializableType(f.FieldType))
                 return false;

@@ -22,6 +22,8 @@ namespace UnityEngine
         internal readonly List<Component> m_Components = new List<Component>();
         internal bool m_ActiveSelf = true;
         internal bool m_DontDestroyOnLoad;
+        /// <summary>The root of a prefab template (PrefabLoader): outside every level, never active in the hierarchy.</summary>
+        internal bool m_IsTemplate;
         private string m_Tag = "Untagged";
         private int m_Layer;
 
@@ -138,7 +140,7 @@ namespace UnityEngine
                 for (Transform t = m_Transform; t != null; t = t.m_Parent)
                 {
                     GameObject go = t.m_GameObject;
-                    if (!go.m_ActiveSelf || go.m_Destroyed)
+                    if (!go.m_ActiveSelf || go.m_Destroyed || go.m_IsTemplate)
                         return false;
                 }
                 return true;
