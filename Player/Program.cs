@@ -1,6 +1,8 @@
-// The start: does the host's part and no more. It points the engine stand-in at Assets and at a
-// persistent-data folder, creates the start object with CyviDor.GameIndex and runs the frame loop.
+// The start: does the host's part and no more. It points the engine stand-in at Assets, at a persistent-data folder
+// and at the level files, creates the start object with CyviDor.GameIndex and runs the frame loop in real time,
+// raising the touches of an input file (InputFile.cs) when one is given.
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -8,11 +10,13 @@ namespace Player
 {
     public static class Program
     {
-        public const int DefaultFrames = 300;
+        public const float DefaultSeconds = 5f;
 
+        /// <summary>dotnet run --project Player [seconds] [input-file]</summary>
         public static int Main(string[] args)
         {
-            int frames = args.Length > 0 ? int.Parse(args[0]) : DefaultFrames;
+            float seconds = args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : DefaultSeconds;
+            InputFile input = args.Length > 1 ? InputFile.Read(args[1]) : null;
             string root = FindRoot(AppContext.BaseDirectory) ?? FindRoot(Directory.GetCurrentDirectory());
             if (root == null)
             {
@@ -20,7 +24,7 @@ namespace Player
                 return 2;
             }
             Start(Path.Combine(root, "Assets"), Path.Combine(root, "PersistentData"));
-            int ran = EngineHost.RunFrames(frames);
+            int ran = EngineHost.RunRealTime(seconds, input == null ? null : (Action<float>)input.RaiseDue);
             Console.WriteLine(string.Format("Player: {0} frames, level '{1}', {2} exception(s)", ran, Application.loadedLevelName, EngineHost.Exceptions.Count));
             return EngineHost.Exceptions.Count == 0 ? 0 : 1;
         }

@@ -86,10 +86,17 @@ namespace UnityEngine
             PlayerPrefs.Reload();
         }
 
-        /// <summary>One frame: FixedUpdate, Start, Update, Invoke timers, coroutines, LateUpdate, end-of-frame coroutines, destroys, level loads.</summary>
+        /// <summary>One frame of the fixed length FrameTime (see Step(float)).</summary>
         public static void Step()
         {
-            Time.BeginFrame();
+            Step(FrameTime);
+        }
+
+        /// <summary>One frame, realDelta seconds after the last: FixedUpdate, Start, Update, Invoke timers, coroutines, LateUpdate,
+        /// end-of-frame coroutines, destroys, level loads.</summary>
+        public static void Step(float realDelta)
+        {
+            Time.BeginFrame(realDelta);
 
             while (Time.NextFixedStep())
             {
@@ -123,6 +130,31 @@ namespace UnityEngine
             {
                 Step();
                 ran++;
+            }
+            return ran;
+        }
+
+        /// <summary>Runs frames in real time, as the engine does, until that many seconds have passed or Application.Quit was
+        /// called: one frame every 1/Application.targetFrameRate s (FrameTime without one), Time.deltaTime the real time since
+        /// the last frame. beforeFrame gets the seconds since the start before each frame (the host's input). Returns the frames run.</summary>
+        public static int RunRealTime(float seconds, Action<float> beforeFrame = null)
+        {
+            System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+            double last = 0, next = 0;
+            int ran = 0;
+            while (!QuitRequested && clock.Elapsed.TotalSeconds < seconds)
+            {
+                double interval = Application.targetFrameRate > 0 ? 1.0 / Application.targetFrameRate : FrameTime;
+                double now = clock.Elapsed.TotalSeconds;
+                if (beforeFrame != null)
+                    beforeFrame((float)now);
+                Step(ran == 0 ? (float)interval : (float)(now - last));
+                last = now;
+                ran++;
+                next = Math.Max(next + interval, now);
+                double wait = next - clock.Elapsed.TotalSeconds;
+                if (wait > 0)
+                    System.Threading.Thread.Sleep(TimeSpan.FromSeconds(wait));
             }
             return ran;
         }

@@ -1,4 +1,5 @@
-// Part of the engine stand-in (UnityEngine): Time, advanced by the frame loop by a fixed 1/30 s per frame.
+// Part of the engine stand-in (UnityEngine): Time, advanced by the frame loop: by the real time since the last frame
+// (EngineHost.RunRealTime, as the engine does) or by a fixed 1/30 s a frame (EngineHost.Step/RunFrames).
 namespace UnityEngine
 {
     public static class Time
@@ -6,6 +7,7 @@ namespace UnityEngine
         private static float s_Time;
         private static float s_DeltaTime;
         private static float s_UnscaledTime;
+        private static float s_UnscaledDeltaTime;
         private static float s_FixedTime;
         private static float s_LevelLoadTime;
         private static int s_FrameCount;
@@ -18,6 +20,7 @@ namespace UnityEngine
             s_Time = 0f;
             s_DeltaTime = 0f;
             s_UnscaledTime = 0f;
+            s_UnscaledDeltaTime = 0f;
             s_FixedTime = 0f;
             s_LevelLoadTime = 0f;
             s_FrameCount = 0;
@@ -26,12 +29,14 @@ namespace UnityEngine
             s_InFixedStep = false;
         }
 
-        internal static void BeginFrame()
+        /// <summary>A new frame, realDelta seconds after the last one (deltaTime is capped at maximumDeltaTime, as in the engine).</summary>
+        internal static void BeginFrame(float realDelta)
         {
             s_FrameCount++;
-            s_DeltaTime = EngineHost.FrameTime * s_TimeScale;
+            s_UnscaledDeltaTime = realDelta;
+            s_DeltaTime = System.Math.Min(realDelta, maximumDeltaTime) * s_TimeScale;
             s_Time += s_DeltaTime;
-            s_UnscaledTime += EngineHost.FrameTime;
+            s_UnscaledTime += realDelta;
         }
 
         /// <summary>True while another fixed step fits into the time that has passed (FixedUpdate runs then).</summary>
@@ -76,7 +81,7 @@ namespace UnityEngine
 
         public static float unscaledDeltaTime
         {
-            get { return s_FrameCount > 0 ? EngineHost.FrameTime : 0f; }
+            get { return s_UnscaledDeltaTime; }
         }
 
         public static float realtimeSinceStartup

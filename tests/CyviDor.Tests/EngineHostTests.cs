@@ -6,7 +6,7 @@ using Xunit;
 
 namespace CyviDor.Tests
 {
-    /// <summary>The host's part of the engine stand-in: prefab files, level files. Runs on its own data (tests/CyviDor.Tests/Data).</summary>
+    /// <summary>The host's part of the engine stand-in: prefab files, level files, the start's input file. Runs on its own data (tests/CyviDor.Tests/Data).</summary>
     [Collection("engine")]
     public sealed class EngineHostTests : IDisposable
     {
@@ -69,6 +69,28 @@ namespace CyviDor.Tests
             EngineHost.RunFrames(1);
             Assert.Equal("Blank", Application.loadedLevelName);
             Assert.Empty(UnityEngine.Object.FindObjectsOfType<GameObject>());
+        }
+
+        [Fact]
+        public void InputLinesReachTheObjectAtTheirPathAtTheirTime()
+        {
+            GameObject button = new GameObject("button");
+            button.transform.parent = new GameObject("ui").transform;
+            GameObject field = new GameObject("field");
+            UIInput input = field.AddComponent<UIInput>();
+            System.Diagnostics.Stopwatch clock = new System.Diagnostics.Stopwatch();
+            double clickedAt = -1;
+            bool submitted = false;
+            UIEventListener.Get(button).onClick = go => clickedAt = clock.Elapsed.TotalSeconds;
+            UIEventListener.Get(field).onSubmit = go => submitted = input.value == "Hello world";
+            string file = Path.Combine(m_Persistent, "input.txt");
+            File.WriteAllLines(file, new[] { "0.25 click ui/button", "0.05 type field Hello world" });
+
+            global::Player.InputFile lines = global::Player.InputFile.Read(file);
+            clock.Start();
+            EngineHost.RunRealTime(0.5f, lines.RaiseDue);
+            Assert.True(submitted);
+            Assert.InRange(clickedAt, 0.25, 0.5);
         }
     }
 }

@@ -33,6 +33,12 @@ namespace CyviDor.Tests
 
             // The updater object was created and kept across the level load.
             Assert.NotNull(GameObject.Find("__updater"));
+
+            // The LoadScene level's file: UIRootWrapper set up the UI root, TimerMono ticks the global timer every frame.
+            Assert.Same(UIRootWrapper.instance.uiCamera, GameCommonInfo.mainUICamera);
+            float time = GlobalTimer.time;
+            EngineHost.RunFrames(1);
+            Assert.Equal(time + EngineHost.FrameTime, GlobalTimer.time, 4);
         }
 
         [Fact]

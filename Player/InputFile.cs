@@ -1,0 +1,102 @@
+// The start's input (the device's touch screen and keyboard): a file of lines "<second> click <path>" and
+// "<second> type <path> <text>" (blank lines and lines starting with '#' are skipped). When the run has lasted that many
+// seconds, the start raises on the object at the path (as GameObject.Find takes it) the NGUI events a touch or a keyboard
+// would: a click is UICamera's OnPress(true), the selection, OnPress(false) and OnClick; typing selects the object, sets
+// its UIInput's value and submits it (UIInput's onSubmit, then UICamera's OnSubmit). Nothing else is simulated.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+
+namespace Player
+{
+    public sealed class InputFile
+    {
+        private sealed class Line
+        {
+            public int number;
+            public float second;
+            public string action;
+            public string path;
+            public string text;
+        }
+
+        private readonly List<Line> m_Lines = new List<Line>();
+        private int m_Next;
+
+        /// <summary>Reads the file; a line in another form is a FormatException naming it.</summary>
+        public static InputFile Read(string file)
+        {
+            InputFile input = new InputFile();
+            string[] lines = File.ReadAllLines(file);
+            for (int i = 0; i < lines.Length; i++)
+            {
+                string s = lines[i].Trim();
+                if (s.Length == 0 || s[0] == '#')
+                    continue;
+                string[] parts = s.Split((char[])null, 4, StringSplitOptions.RemoveEmptyEntries);
+                Line line = new Line { number = i + 1 };
+                bool ok = parts.Length >= 3 && float.TryParse(parts[0], NumberStyles.Float, CultureInfo.InvariantCulture, out line.second);
+                if (ok && parts[1] == "click" && parts.Length == 3 || ok && parts[1] == "type" && parts.Length == 4)
+                {
+                    line.action = parts[1];
+                    line.path = parts[2];
+                    line.text = parts.Length == 4 ? parts[3] : null;
+                    input.m_Lines.Add(line);
+                    continue;
+                }
+                throw new FormatException(file + " line " + (i + 1) + ": expected '<second> click <path>' or '<second> type <path> <text>'");
+            }
+            input.m_Lines.Sort((a, b) => a.second != b.second ? a.second.CompareTo(b.second) : a.number.CompareTo(b.number));
+            return input;
+        }
+
+        /// <summary>Raises the lines whose second has come (the frame loop calls it before each frame).</summary>
+        public void RaiseDue(float secondsSinceStart)
+        {
+            while (m_Next < m_Lines.Count && m_Lines[m_Next].second <= secondsSinceStart)
+                Raise(m_Lines[m_Next++]);
+        }
+
+        private static void Raise(Line line)
+        {
+            GameObject go = GameObject.Find(line.path);
+            if (go == null)
+            {
+                Debug.LogError("Input line " + line.number + ": no active object at '" + line.path + "'");
+                return;
+            }
+            Debug.Log("Input line " + line.number + ": " + line.action + " " + line.path);
+            if (line.action == "type")
+            {
+                UIInput input = go.GetComponent<UIInput>();
+                if (input == null)
+                {
+                    Debug.LogError("Input line " + line.number + ": '" + line.path + "' has no UIInput");
+                    return;
+                }
+                UICamera.selectedObject = go;
+                input.value = line.text;
+                input.Submit();
+                UICamera.Notify(go, "OnSubmit", null);
+                return;
+            }
+            UICamera.MouseOrTouch previous = UICamera.currentTouch;
+            UICamera.MouseOrTouch touch = UICamera.GetTouch(0);
+            UICamera.currentScheme = UICamera.ControlScheme.Touch;
+            UICamera.currentTouchID = 0;
+            UICamera.currentTouch = touch;
+            touch.current = go;
+            touch.pressed = go;
+            UICamera.Notify(go, "OnPress", true);
+            UICamera.selectedObject = go;
+            UICamera.Notify(go, "OnPress", false);
+            UICamera.Notify(go, "OnClick", null);
+            touch.pressed = null;
+            UICamera.RemoveTouch(0);
+            UICamera.currentTouch = previous;
+            UICamera.currentTouchID = -100;
+        }
+    }
+}
