@@ -29,6 +29,10 @@ namespace Player
         public static CyviDor.GameIndex Start(string dataPath, string persistentDataPath)
         {
             EngineHost.Init(dataPath, persistentDataPath);
+            // The game server stand-in on this machine; the client's own server address points at it until the server list names one.
+            GameServer.Server.Start();
+            CyviDor.GameCommonInfo.SERVER_IP = GameServer.Server.Host;
+            CyviDor.GameCommonInfo.SERVER_PORT = GameServer.Server.TcpPort;
             return new GameObject("GameIndex").AddComponent<CyviDor.GameIndex>();
         }
 

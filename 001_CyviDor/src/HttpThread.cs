@@ -148,7 +148,6 @@ public class HttpThread
 
         if (m_thread != null)
         {
-            m_thread.Abort();
             m_thread = null;
         }
 

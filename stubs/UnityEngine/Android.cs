@@ -1,5 +1,9 @@
-// Part of the engine stand-in (UnityEngine): the device's Java side (AndroidJavaObject/AndroidJavaClass/AndroidJavaProxy/AndroidJNI); there is no device here, so calls do nothing and return default values.
+// Part of the engine stand-in (UnityEngine): the device's Java side (AndroidJavaObject/AndroidJavaClass/AndroidJavaProxy/AndroidJNI).
+// There is no device here: the objects a call returns (the current activity, the SDK helpers' objects) are non-null and
+// calls do nothing and return default values, except what the game's Java side answers through UnitySendMessage: the
+// sign-in SDK reports its init complete (it never signs anyone in), billing answers unpaid.
 using System;
+using System.Collections;
 
 namespace UnityEngine
 {
@@ -12,17 +16,57 @@ namespace UnityEngine
 
         public void Dispose() { }
 
-        public void Call(string methodName, params object[] args) { }
-        public ReturnType Call<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
+        public void Call(string methodName, params object[] args)
+        {
+            if (methodName == "InitSdk")
+                UnitySendMessage("OnCommonSdkInitComplete", "");
+            else if (methodName == "Pay")
+                UnitySendMessage("OnCommonSdkPayFailed", "");
+        }
+        public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Default<ReturnType>(methodName); }
         public void CallStatic(string methodName, params object[] args) { }
-        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
-        public FieldType Get<FieldType>(string fieldName) { return default(FieldType); }
+        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Default<ReturnType>(methodName); }
+        public FieldType Get<FieldType>(string fieldName) { return Default<FieldType>(fieldName); }
         public void Set<FieldType>(string fieldName, FieldType val) { }
-        public FieldType GetStatic<FieldType>(string fieldName) { return default(FieldType); }
+        public FieldType GetStatic<FieldType>(string fieldName) { return Default<FieldType>(fieldName); }
         public void SetStatic<FieldType>(string fieldName, FieldType val) { }
         public IntPtr GetRawObject() { return IntPtr.Zero; }
         public IntPtr GetRawClass() { return IntPtr.Zero; }
         public override string ToString() { return m_ClassName ?? base.ToString(); }
+
+        /// <summary>A Java object for an object-typed result (named after the member), else the type's default.</summary>
+        private static T Default<T>(string name)
+        {
+            if (typeof(T) == typeof(AndroidJavaObject))
+                return (T)(object)new AndroidJavaObject(name, true);
+            return default(T);
+        }
+
+        /// <summary>
+        /// What the Java side's UnitySendMessage does: the message reaches the game's callback object (the one carrying
+        /// TraditionalProxy) on the main thread in a later frame.
+        /// </summary>
+        private static void UnitySendMessage(string methodName, string message)
+        {
+            foreach (GameObject go in EngineHost.AllGameObjects())
+            {
+                foreach (Component c in go.m_Components)
+                {
+                    if (c is MonoBehaviour && !c.m_Destroyed && c.GetType().Name == "TraditionalProxy")
+                    {
+                        ((MonoBehaviour)c).StartCoroutine(Deliver(go, methodName, message));
+                        return;
+                    }
+                }
+            }
+            Debug.LogWarning("UnitySendMessage " + methodName + ": no object carries TraditionalProxy");
+        }
+
+        private static IEnumerator Deliver(GameObject go, string methodName, string message)
+        {
+            yield return null;
+            go.SendMessage(methodName, message);
+        }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

@@ -113,9 +113,6 @@ namespace CyviDor {
 		
 		protected void uninitThread() {
 			if(m_thread != null) {
-				if(m_thread.IsAlive) {
-					m_thread.Abort ();
-				}
 				m_thread = null;
 			}
 		}

@@ -374,7 +374,11 @@ namespace CyviDor
             return m_download_over;
         }
 
-        public void StartDownload()
+        /// <summary>
+        /// The addresses of the gameurl row; they replace the built-in ones before any download, with the updater
+        /// on or off.
+        /// </summary>
+        void loadUrlConfig()
         {
             int pf_id = GameUrlConfig.getConfigKey(ResourcePath.SIMULATE_MOBILE);
             GameUrlConfig gurl = ConfigDataManagerCenter.getInstance().getData(228, pf_id) as GameUrlConfig;
@@ -392,6 +396,11 @@ namespace CyviDor
                 m_imageMD5URL = gurl.sImageUrl;
                 GameCommonInfo.PAY_URL = gurl.sPayUrl;
             }
+        }
+
+        public void StartDownload()
+        {
+            loadUrlConfig();
 
             m_download_over = false;
             m_total_need_down = 0; ;
@@ -3131,6 +3140,7 @@ namespace CyviDor
                 return;
             }
             m_dynamicTextureMap = new Dictionary<string, TextureLoadInfo>();
+            loadUrlConfig();
 
             this.LoadDynamicTextureMD5FileInner(1);
         }

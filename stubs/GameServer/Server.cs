@@ -1,0 +1,141 @@
+// The game server stand-in (a game server is not rebuilt): started in-process by the Player before GameIndex, it
+// answers on 127.0.0.1 at the HTTP address of the shipped gameurl row (HttpSide) and, with ActSocket's framing, on the
+// client's own server port (TcpSide). It holds only what clients sent it (accounts and the roles they created) and what
+// the game's config tables say, in memory for one run. No game content is made up here.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CyviDor;
+
+namespace GameServer
+{
+    public static class Server
+    {
+        public const string Host = "127.0.0.1";
+
+        /// <summary>The one zone (server) the server list names.</summary>
+        public const int ZoneId = 1;
+
+        /// <summary>The level a new role starts at.</summary>
+        public const int StartLevel = 1;
+
+        public static int HttpPort { get; private set; }
+        public static int TcpPort { get; private set; }
+
+        /// <summary>The gameurl row the client uses (GameUrlConfig.getConfigKey()): the addresses HttpSide answers.</summary>
+        internal static GameUrlConfig Urls { get; private set; }
+
+        /// <summary>Where a new role starts: the sea and first scene of the first city whose level range holds StartLevel (0 without city rows).</summary>
+        internal static int StartSea { get; private set; }
+        internal static int StartScene { get; private set; }
+
+        /// <summary>The systems that open at StartLevel (opencond rows with the level condition).</summary>
+        internal static List<int> OpenSystems { get; private set; }
+
+        internal static int StartTime { get; private set; }
+
+        private static readonly object s_lock = new object();
+        private static readonly List<Role> s_roles = new List<Role>();
+        private static bool s_started;
+
+        internal sealed class Role
+        {
+            public int id;
+            public string account;
+            public string name;
+            public int career;
+            public int created;
+        }
+
+        /// <summary>
+        /// Reads the config it needs and starts listening, once a process (later calls do nothing). Call it after
+        /// EngineHost.Init: the config comes from Application.dataPath's Resources, as the client reads it.
+        /// </summary>
+        public static void Start()
+        {
+            if (s_started)
+            {
+                return;
+            }
+            ReadConfig();
+            StartTime = Now();
+            HttpPort = new Uri(Urls.sServerList).Port;
+            TcpPort = GameCommonInfo.SERVER_PORT;
+            HttpSide.Start(HttpPort);
+            TcpSide.Start(TcpPort);
+            s_started = true;
+            Log(string.Format("listening on {0}: http {1}, tcp {2}", Host, HttpPort, TcpPort));
+        }
+
+        /// <summary>The tables as InfoConfigInitializer registers them, read once through the game's own row classes.</summary>
+        private static void ReadConfig()
+        {
+            ConfigDataManagerCenter config = new ConfigDataManagerCenter();
+            config.registerConfigInfo(228, "twresources", "gameurl");
+            config.registerConfigInfo(31, "scene", "city");
+            config.registerConfigInfo(88, "opencond", "opencond");
+
+            Urls = config.getData(228, GameUrlConfig.getConfigKey()) as GameUrlConfig;
+            if (Urls == null)
+            {
+                throw new InvalidOperationException("GameServer: no gameurl row " + GameUrlConfig.getConfigKey() + " in Config/twresources");
+            }
+
+            foreach (CityConfigData city in config.getDataArray(31).OrderBy(p => p.Key).Select(p => p.Value))
+            {
+                KeyValueVO range = city.getLvRange();
+                if (range.m_key <= StartLevel && StartLevel <= range.m_value)
+                {
+                    StartSea = city.getSeaBagId();
+                    StartScene = city.getSceneList().Count > 0 ? city.getFirstCityScene() : 0;
+                    break;
+                }
+            }
+
+            OpenSystems = new List<int>();
+            foreach (OpenSysConfigData sys in config.getDataArray(88).OrderBy(p => p.Key).Select(p => p.Value))
+            {
+                if (sys.getCondition() == OpenSysConfigData.LEVEL && sys.getValue() <= StartLevel)
+                {
+                    OpenSystems.Add(sys.getSystemID());
+                }
+            }
+        }
+
+        internal static List<Role> RolesOf(string account)
+        {
+            lock (s_lock)
+            {
+                return s_roles.Where(r => r.account == account).ToList();
+            }
+        }
+
+        internal static Role CreateRole(string account, string name, int career)
+        {
+            lock (s_lock)
+            {
+                Role role = new Role { id = s_roles.Count + 1, account = account, name = name, career = career, created = Now() };
+                s_roles.Add(role);
+                return role;
+            }
+        }
+
+        internal static Role FindRole(int id)
+        {
+            lock (s_lock)
+            {
+                return s_roles.FirstOrDefault(r => r.id == id);
+            }
+        }
+
+        internal static int Now()
+        {
+            return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        }
+
+        internal static void Log(string text)
+        {
+            Console.WriteLine("GameServer: " + text);
+        }
+    }
+}
