@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using com.bridano.v2.character;
 using PureMVC.Interfaces;
@@ -80,8 +82,14 @@ namespace CyviDor.Tests
             Heard("GET_SERVER_ROLE_LIST_END", () => ApplicationFacade.getInstance().SendNotification("GET_SERVER_ROLE_LIST_DO"));
             Assert.Empty(player.getCharList());
 
-            CreateRoleVO vo = new CreateRoleVO { rolename = "Tester", roleModel = 2, avatarID = 1 };
-            Heard("CREATE_ROLE_END", () => ApplicationFacade.getInstance().SendNotification("CREATE_ROLE_DO", vo));
+            // Another device of the account creates a role (ActSocket's framing on a plain socket).
+            using (TcpClient other = new TcpClient(GameCommonInfo.SERVER_IP, GameCommonInfo.SERVER_PORT))
+            {
+                MessageCreateCharRequest create = new MessageCreateCharRequest { account_id = GameCommonInfo.ACCOUNT_ID, char_name = "Tester", modelid = 2 };
+                byte[] packet = ActSocket.PackMessageBody(ActSocket.SerializeProtobuf(create), (ushort)kChar.kMessageChar_CreateChar_C, 1);
+                other.GetStream().Write(packet, 0, packet.Length);
+                Assert.True(other.GetStream().Read(new byte[256], 0, 256) > 0);
+            }
             Heard("GET_SERVER_ROLE_LIST_END", () => ApplicationFacade.getInstance().SendNotification("GET_SERVER_ROLE_LIST_DO"));
 
             CharInfo role = Assert.Single(player.getCharList());
@@ -95,10 +103,22 @@ namespace CyviDor.Tests
         }
 
         [Fact]
+        public void Closing_the_statistics_thread_at_quit_ends_its_loop_and_not_the_process()
+        {
+            HttpThread http = HttpThread.instance;
+            http.addData(new Dictionary<string, string> { { "type", "35" } });
+            // What TimerMono.OnApplicationQuit does first; the queued record is posted to the stand-in, then the
+            // thread's loop ends and the thread returns (a Thread.Abort there would end this process).
+            HttpThread.close();
+            FieldInfo thread = typeof(HttpThread).GetField("m_thread", BindingFlags.NonPublic | BindingFlags.Instance);
+            RunUntil(() => thread.GetValue(http) == null);
+        }
+
+        [Fact]
         public void A_request_with_a_session_is_acknowledged_and_its_end_notification_follows()
         {
             Connect();
-            Heard("GET_CD_INFO_END", () => ApplicationFacade.getInstance().SendNotification("GET_CD_INFO_DO"));
+            Heard("BUY_WINE_END", () => ApplicationFacade.getInstance().SendNotification("BUY_WINE_DO"));
         }
     }
 }
