@@ -5,6 +5,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using CyviDor;
 
 namespace GameServer
@@ -61,10 +64,31 @@ namespace GameServer
             StartTime = Now();
             HttpPort = new Uri(Urls.sServerList).Port;
             TcpPort = GameCommonInfo.SERVER_PORT;
-            HttpSide.Start(HttpPort);
-            TcpSide.Start(TcpPort);
+            Listen(() => HttpSide.Start(HttpPort), HttpPort);
+            Listen(() => TcpSide.Start(TcpPort), TcpPort);
             s_started = true;
             Log(string.Format("listening on {0}: http {1}, tcp {2}", Host, HttpPort, TcpPort));
+        }
+
+        /// <summary>Another run of the Player or the tests on this machine holds the ports until it ends: wait a while for them.</summary>
+        private static void Listen(Action start, int port)
+        {
+            for (int waited = 0; ; waited++)
+            {
+                try
+                {
+                    start();
+                    return;
+                }
+                catch (Exception e) when ((e is SocketException || e is HttpListenerException) && waited < 120)
+                {
+                    if (waited == 0)
+                    {
+                        Log(string.Format("{0}:{1} is in use (another run?), waiting for it", Host, port));
+                    }
+                    Thread.Sleep(1000);
+                }
+            }
         }
 
         /// <summary>The tables as InfoConfigInitializer registers them, read once through the game's own row classes.</summary>

@@ -50,6 +50,8 @@ namespace UnityEngine
         {
             foreach (GameObject go in EngineHost.AllGameObjects())
             {
+                if (!go.activeInHierarchy)
+                    continue;
                 foreach (Component c in go.m_Components)
                 {
                     if (c is MonoBehaviour && !c.m_Destroyed && c.GetType().Name == "TraditionalProxy")
