@@ -96,6 +96,8 @@ namespace GameServer
             server.AddAttribute("ip", Server.Host);
             server.AddAttribute("port", Server.TcpPort.ToString());
             server.AddAttribute("state", ServerItemData.STATE_OPEN.ToString());
+            // The server's tab: 0 would be "in maintenance" (open to the white list only), 1 is open to everyone.
+            server.AddAttribute("tap", "1");
             SecurityElement list = new SecurityElement("serverlists");
             list.AddChild(server);
             return list.ToString();

@@ -23,6 +23,7 @@
 // - Values: numbers, strings, bools; enums by member name (flags as "A, B") or number; Vector2/3/4 and Quaternion as
 //   arrays, Color as [r, g, b(, a)] or "#RRGGBB"/"#RRGGBBAA" (Color32 the same, its array in bytes), Rect as [x, y, w, h];
 //   lists and arrays as JSON arrays; a [Serializable] class or struct as a JSON object of its fields; null.
+// - A Shader field takes the shader's name (Shader.Find: shader assets are known by name only).
 // - A reference { "ref": "<path>" }: the path is relative to the file's root object, child names joined by "/" ("" or "."
 //   is the root). The field's (or list element's) type picks the value: GameObject -> the object, Transform -> its
 //   transform, otherwise the first component on that object assignable to the type; { "ref": "path", "component":
@@ -301,6 +302,7 @@ namespace UnityEngine
         private static void SetFields(Context ctx, Component c, JsonElement fields)
         {
             string where = "object '" + c.gameObject.name + "' component " + c.GetType().Name;
+            FillDefaults(c, 0);
             if (fields.ValueKind == JsonValueKind.Undefined)
                 return;
             if (fields.ValueKind != JsonValueKind.Object)
@@ -309,6 +311,35 @@ namespace UnityEngine
                 return;
             }
             SetMembers(ctx, c, fields, where);
+        }
+
+        /// <summary>
+        /// What Unity's deserializer leaves in a serialized field the file does not set, where the field holds null: an
+        /// empty string, an empty list or array, a new instance of a [Serializable] class (filled the same way).
+        /// </summary>
+        private static void FillDefaults(object target, int depth)
+        {
+            for (Type k = target.GetType(); k != null && k != typeof(object) && k.Assembly != typeof(Object).Assembly; k = k.BaseType)
+            {
+                foreach (FieldInfo f in k.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                {
+                    if (f.IsInitOnly || f.IsLiteral || !EngineHost.IsSerialized(f) || f.GetValue(target) != null)
+                        continue;
+                    Type t = f.FieldType;
+                    if (t == typeof(string))
+                        f.SetValue(target, string.Empty);
+                    else if (t.IsArray)
+                        f.SetValue(target, Array.CreateInstance(t.GetElementType(), 0));
+                    else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+                        f.SetValue(target, Activator.CreateInstance(t));
+                    else if (!typeof(Object).IsAssignableFrom(t) && t.IsClass && depth < 7 && t.GetConstructor(Type.EmptyTypes) != null)
+                    {
+                        object value = Activator.CreateInstance(t);
+                        FillDefaults(value, depth + 1);
+                        f.SetValue(target, value);
+                    }
+                }
+            }
         }
 
         /// <summary>Sets the members of target (a component or a serializable class/struct value) from a JSON object.</summary>
@@ -399,6 +430,8 @@ namespace UnityEngine
         {
             if (e.ValueKind == JsonValueKind.Null)
                 return t.IsValueType ? Activator.CreateInstance(t) : null;
+            if (t == typeof(Shader) && e.ValueKind == JsonValueKind.String)
+                return Shader.Find(e.GetString());
             if (typeof(Object).IsAssignableFrom(t))
                 return Reference(ctx, e, t, where);
             if (t == typeof(string))

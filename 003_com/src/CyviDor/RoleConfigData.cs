@@ -587,7 +587,7 @@ namespace CyviDor
             }
             List<float> items = new List<float>();
             // behit_scope must hold at least two values, or the indexing below throws. Both are
-            // divided by 100 to get world units. For example, "50|180" gives a radius of 0.5 and a
+            // divided by 100 to get world units. For example, "50*180" gives a radius of 0.5 and a
             // height of 1.8.
             ConfigDataUtility.parseMultiSectionFloat(ConfigDataUtility.getXmlAttribute(xmlObj, "behit_scope"), ref items);
             this.m_beAttackScope.radius = ((float) items[0]) / 100f;
