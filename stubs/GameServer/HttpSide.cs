@@ -1,7 +1,7 @@
 // Part of the game server stand-in: the HTTP addresses of the shipped gameurl row, on 127.0.0.1 - the server list XML
 // the updater parses (this one server, open, pointing at TcpSide), the role query JSON it reads (the roles the
 // stand-in holds for the account), the maintenance notice (there is none: an empty answer) and the statistics POST
-// (accepted). Any other address is logged and answered 404.
+// (accepted, its form kept: Server.Statistics). Any other address is logged and answered 404.
 using System;
 using System.IO;
 using System.Net;
@@ -53,7 +53,7 @@ namespace GameServer
             HttpListenerRequest request = context.Request;
             string path = request.Url.AbsolutePath;
             // A POST's form is read whole before answering, as a server does.
-            new StreamReader(request.InputStream).ReadToEnd();
+            string form = new StreamReader(request.InputStream).ReadToEnd();
 
             if (path == PathOf(Server.Urls.sServerList) || path == PathOf(Server.Urls.sServerListTS))
             {
@@ -63,7 +63,12 @@ namespace GameServer
             {
                 Reply(context, CharZone(request.QueryString["oid"]));
             }
-            else if (path == PathOf(Server.Urls.sMainNotice) || path == PathOf(Server.Urls.sStatistics))
+            else if (path == PathOf(Server.Urls.sStatistics))
+            {
+                Server.AddStatistics(form);
+                Reply(context, string.Empty);
+            }
+            else if (path == PathOf(Server.Urls.sMainNotice))
             {
                 Reply(context, string.Empty);
             }

@@ -1,7 +1,7 @@
 // The game server stand-in (a game server is not rebuilt): started in-process by the Player before GameIndex, it
 // answers on 127.0.0.1 at the HTTP address of the shipped gameurl row (HttpSide) and, with ActSocket's framing, on the
-// client's own server port (TcpSide). It holds only what clients sent it (accounts and the roles they created) and what
-// the game's config tables say, in memory for one run. No game content is made up here.
+// client's own server port (TcpSide). It holds only what clients sent it (accounts, the roles they created, the
+// statistics records) and what the game's config tables say, in memory for one run. No game content is made up here.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,6 +39,7 @@ namespace GameServer
 
         private static readonly object s_lock = new object();
         private static readonly List<Role> s_roles = new List<Role>();
+        private static readonly List<Dictionary<string, string>> s_statistics = new List<Dictionary<string, string>>();
         private static bool s_started;
 
         internal sealed class Role
@@ -149,6 +150,33 @@ namespace GameServer
             lock (s_lock)
             {
                 return s_roles.FirstOrDefault(r => r.id == id);
+            }
+        }
+
+        /// <summary>A statistics POST's form ("key=value&amp;..."), kept as the client sent it.</summary>
+        internal static void AddStatistics(string form)
+        {
+            Dictionary<string, string> record = new Dictionary<string, string>();
+            foreach (string pair in form.Split('&'))
+            {
+                int eq = pair.IndexOf('=');
+                if (eq > 0)
+                {
+                    record[pair.Substring(0, eq)] = pair.Substring(eq + 1);
+                }
+            }
+            lock (s_lock)
+            {
+                s_statistics.Add(record);
+            }
+        }
+
+        /// <summary>The statistics records received so far, oldest first.</summary>
+        public static List<Dictionary<string, string>> Statistics()
+        {
+            lock (s_lock)
+            {
+                return new List<Dictionary<string, string>>(s_statistics);
             }
         }
 
