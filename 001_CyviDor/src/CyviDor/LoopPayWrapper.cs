@@ -60,7 +60,7 @@ namespace CyviDor
             base.onInitWrapper();
             // If either config lookup fails, m_loopConfig and m_extraMailList stay null, and the
             // later public methods will throw when called.
-            m_conigAct = CDMC.instance.getData(ConfigDataType.CONSUME_ACT, ReChargeActConfigData.RE_LOOP) as ReChargeActConfigData;
+            m_conigAct = CDMC.instance.getData(ConfigDataType.RECHARGE_ACT, ReChargeActConfigData.RE_LOOP) as ReChargeActConfigData;
             if (m_conigAct == null)
             {
                 return;
