@@ -114,6 +114,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
                 CharSkillConfigData charSkillConfigData = roleSkillSlotList[num];
                 int id = charSkillConfigData.getId();
                 current.setParam(id);
+                current.m_btnIconSP.setParam(charSkillConfigData.getSys());
                 current.buttonKey = "skill";
                 current.addListener(this);
                 current.m_btnIconSP.atlas = BattleMediator.getSkillIconAtlas();
