@@ -23,7 +23,9 @@
 // - Values: numbers, strings, bools; enums by member name (flags as "A, B") or number; Vector2/3/4 and Quaternion as
 //   arrays, Color as [r, g, b(, a)] or "#RRGGBB"/"#RRGGBBAA" (Color32 the same, its array in bytes), Rect as [x, y, w, h];
 //   lists and arrays as JSON arrays; a [Serializable] class or struct as a JSON object of its fields; null.
-// - A Shader field takes the shader's name (Shader.Find: shader assets are known by name only).
+// - A Shader field takes the shader's name (Shader.Find: shader assets are known by name only). A Material, Texture or
+//   Texture2D field (or a stand-in component's property) given a string takes a blank placeholder asset of that name
+//   (a material of the shader so named, a 1x1 texture): art is not shipped, only what the code dereferences.
 // - A reference { "ref": "<path>" }: the path is relative to the file's root object, child names joined by "/" ("" or "."
 //   is the root). The field's (or list element's) type picks the value: GameObject -> the object, Transform -> its
 //   transform, otherwise the first component on that object assignable to the type; { "ref": "path", "component":
@@ -393,6 +395,14 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>A blank placeholder art asset named in the file: a material (of the shader of that name) or a 1x1 texture.</summary>
+        private static Object BlankAsset(Type t, string name)
+        {
+            Object asset = t == typeof(Material) ? new Material(Shader.Find(name)) : (Object)new Texture2D(1, 1);
+            asset.name = name;
+            return asset;
+        }
+
         private static object ToValue(Context ctx, JsonElement e, Type type, string where, object fallback)
         {
             object value;
@@ -432,6 +442,8 @@ namespace UnityEngine
                 return t.IsValueType ? Activator.CreateInstance(t) : null;
             if (t == typeof(Shader) && e.ValueKind == JsonValueKind.String)
                 return Shader.Find(e.GetString());
+            if ((t == typeof(Material) || t == typeof(Texture) || t == typeof(Texture2D)) && e.ValueKind == JsonValueKind.String)
+                return BlankAsset(t, e.GetString());
             if (typeof(Object).IsAssignableFrom(t))
                 return Reference(ctx, e, t, where);
             if (t == typeof(string))
