@@ -1,3 +1,4 @@
+using com.bridano.v2.character;
 using com.bridano.v2.copy;
 using com.bridano.v2.enm;
 using Xunit;
@@ -19,8 +20,7 @@ namespace CyviDor.Tests
         {
             // What a click on the copy's spot on the island sends.
             ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_COPY_DETAILS, copyId);
-            Play.RunUntil(() => Play.Visible(WindowMediatorNameDefine.COPY_DETAILS_MEDIATOR));
-            Play.Frames(3);
+            Play.Shown(WindowMediatorNameDefine.COPY_DETAILS_MEDIATOR);
         }
 
         private static void Progress(int copyId, int doneCount)
@@ -73,6 +73,94 @@ namespace CyviDor.Tests
                 Progress(10101, 0);
             }
             Play.Hide(WindowMediatorNameDefine.COPY_DETAILS_MEDIATOR);
+        }
+        private static void DayLimit(kDayLimitType type, int done)
+        {
+            MessageDayLimitiNoti limits = new MessageDayLimitiNoti();
+            limits.vars.Add(new AttrKeyValue { key = (int)type, value = done });
+            Play.Feed(limits, 4627);
+        }
+
+        /// <summary>What BattleMediator sends when a copy's fight has ended and the server's end message arrived.</summary>
+        private static void CopyEnd(int copyId, int success, params int[] awards)
+        {
+            MessageCopyEndNoti end = new MessageCopyEndNoti { copyid = copyId, sucess = success, daycopyprogress = new AttrKeyValue { key = 1, value = 1 } };
+            for (int i = 0; i + 1 < awards.Length; i += 2)
+                end.vattr.Add(new AttrKeyValue { key = awards[i], value = awards[i + 1] });
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COPY_END_END, end);
+        }
+
+        [Fact]
+        public void A_day_copy_lists_its_stages_and_enters_the_chosen_one_while_attempts_are_left()
+        {
+            // The gold copies (type 4), as the daily result's "again" and the activity list open them.
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_DAY_COPY, 4);
+            Play.Shown(WindowMediatorNameDefine.DAY_COPY_MEDIATOR);
+            Assert.Equal("Gold", Play.Get<UILabelWrapper>("DayCopyPF(Clone)/infoTxt/label").text);
+            Assert.Equal("Gold", Play.Get<UILabelWrapper>("DayCopyPF(Clone)/Grid/item(Clone)/userLabel").text);
+
+            DayLimit(kDayLimitType.enmDayLimitType_GoldCopyTimes, 3);
+            Assert.False(Play.Get<UIImageButtonWrapper>("DayCopyPF(Clone)/btnFight").isEnabled);
+            DayLimit(kDayLimitType.enmDayLimitType_GoldCopyTimes, 0);
+            Assert.True(Play.Get<UIImageButtonWrapper>("DayCopyPF(Clone)/btnFight").isEnabled);
+            using (Play.Heard heard = new Play.Heard("TRY_ENTER_COPY"))
+            {
+                Play.Click("DayCopyPF(Clone)/btnFight");
+                Play.RunUntil(() => heard.Has("TRY_ENTER_COPY"));
+                Assert.Equal(10401, heard.Body("TRY_ENTER_COPY"));
+            }
+            Play.Hide(WindowMediatorNameDefine.DAY_COPY_MEDIATOR);
+        }
+
+        [Fact]
+        public void A_day_trial_card_opens_its_stages_and_the_fight_button_enters_the_selected_stage()
+        {
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_DAY_FIGHT);
+            Play.Shown(WindowMediatorNameDefine.DAY_FIGHT_MEDIATOR);
+            Assert.Equal("Gold trial", Play.Get<UILabelWrapper>("DayFightPF(Clone)/fightList/0/titleTxt/label").text);
+
+            // Every attempt of the day used: the card gives the prompt, not the stages.
+            DayLimit(kDayLimitType.enmDayLimitType_DayCopy1, 3);
+            Play.Click("DayFightPF(Clone)/fightList/0");
+            Play.RunUntil(() => (Play.Prompt() ?? "").Contains("No attempts left"));
+            DayLimit(kDayLimitType.enmDayLimitType_DayCopy1, 0);
+
+            Play.Click("DayFightPF(Clone)/fightList/0");
+            Play.RunUntil(() => Play.Find("daySeletWrapper/MyGrid/item(Clone)") != null);
+            Play.Click("daySeletWrapper/MyGrid/item(Clone)");
+            Assert.Equal("Fight", Play.Get<UILabelWrapper>("daySeletWrapper/btnFun/imageLabel").text);
+            Assert.Equal("Gold Trial", Play.Get<UILabelWrapper>("daySeletWrapper/copyDescTxt/label").text);
+            using (Play.Heard heard = new Play.Heard("TRY_ENTER_COPY"))
+            {
+                Play.Click("daySeletWrapper/btnFun");
+                Play.RunUntil(() => heard.Has("TRY_ENTER_COPY"));
+                Assert.Equal(11901, heard.Body("TRY_ENTER_COPY"));
+            }
+            Play.Hide(WindowMediatorNameDefine.DAY_FIGHT_MEDIATOR);
+        }
+
+        [Fact]
+        public void The_end_of_a_day_copy_shows_its_result_with_the_awards()
+        {
+            CopyEnd(11901, 1, 9, 100);
+            Play.Shown(WindowMediatorNameDefine.DAY_FIGHT_RESULT_MEDIATOR);
+            Assert.NotNull(Play.Find("DayFightResultPF(Clone)/winContainer"));
+            Assert.Equal("Copper", Play.Get<UILabelWrapper>("DayFightResultPF(Clone)/hookWrapper/Txt").text);
+            Assert.NotNull(Play.Find("DayFightResultPF(Clone)/btnClose"));
+            Play.Hide(WindowMediatorNameDefine.DAY_FIGHT_RESULT_MEDIATOR);
+
+            CopyEnd(10401, 1, 9, 100);
+            Play.Shown(WindowMediatorNameDefine.DAY_RESULT_MEDIATOR);
+            Assert.Equal("Gold", Play.Get<UILabelWrapper>("DayResultPF(Clone)/nameTxt/content").text);
+            Assert.Equal("Gold Mine", Play.Get<UILabelWrapper>("DayResultPF(Clone)/nameTxt/content2").text);
+            Assert.NotNull(Play.Find("DayResultPF(Clone)/awardHookList/0"));
+            Play.Hide(WindowMediatorNameDefine.DAY_RESULT_MEDIATOR);
+
+            CopyEnd(10401, 0);
+            Play.Shown(WindowMediatorNameDefine.DAY_RESULT_MEDIATOR);
+            Assert.NotNull(Play.Find("DayResultPF(Clone)/labelFailTxt"));
+            Assert.Null(Play.Find("DayResultPF(Clone)/winContainer"));
+            Play.Hide(WindowMediatorNameDefine.DAY_RESULT_MEDIATOR);
         }
     }
 }

@@ -91,6 +91,13 @@ namespace CyviDor.Tests
             return m != null && m.isWindowCompleteShown();
         }
 
+        /// <summary>Until the window is up and its opening tweens have played.</summary>
+        public static void Shown(string mediator)
+        {
+            RunUntil(() => Visible(mediator));
+            Frames(5);
+        }
+
         public static void Hide(string mediator)
         {
             GameFunction.hideMediator(mediator);
@@ -100,8 +107,7 @@ namespace CyviDor.Tests
         public static void Show(string mediator)
         {
             GameFunction.showMediator(mediator);
-            RunUntil(() => Visible(mediator));
-            Frames(3);
+            Shown(mediator);
         }
 
         /// <summary>A message from the server, through ActSocket's receive path.</summary>
