@@ -4,6 +4,8 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 namespace Player
@@ -12,9 +14,11 @@ namespace Player
     {
         public const float DefaultSeconds = 5f;
 
-        /// <summary>dotnet run --project Player [seconds] [input-file]</summary>
+        /// <summary>dotnet run --project Player [seconds] [input-file] [field=value ...]</summary>
         public static int Main(string[] args)
         {
+            string[] settings = args.Where(a => a.Contains('=')).ToArray();
+            args = args.Where(a => !a.Contains('=')).ToArray();
             float seconds = args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : DefaultSeconds;
             InputFile input = args.Length > 1 ? InputFile.Read(args[1]) : null;
             string root = FindRoot(AppContext.BaseDirectory) ?? FindRoot(Directory.GetCurrentDirectory());
@@ -23,22 +27,33 @@ namespace Player
                 Console.Error.WriteLine("Assets/Resources not found above " + AppContext.BaseDirectory);
                 return 2;
             }
-            Start(Path.Combine(root, "Assets"), Path.Combine(root, "PersistentData"));
+            Start(Path.Combine(root, "Assets"), Path.Combine(root, "PersistentData"), settings);
+            // The files the HTTP stand-in serves (the updater's version file and resources), by their URL path.
+            GameServer.Server.Files = Path.Combine(root, "ServerFiles");
             int ran = EngineHost.RunRealTime(seconds, input == null ? null : (Action<float>)input.RaiseDue);
             Console.WriteLine(string.Format("Player: {0} frames, level '{1}', {2} exception(s)", ran, Application.loadedLevelName, EngineHost.Exceptions.Count));
-            return EngineHost.Exceptions.Count == 0 ? 0 : 1;
+            // The engine's process ends with its frames, and the threads the game started (a download retrying) with it.
+            Environment.Exit(EngineHost.Exceptions.Count == 0 ? 0 : 1);
+            return 0;
         }
 
-        /// <summary>What Unity does on opening the first scene: the start object with its component. The levels the game
-        /// loads are the files of Player/Levels next to the data folder.</summary>
-        public static CyviDor.GameIndex Start(string dataPath, string persistentDataPath)
+        /// <summary>What Unity does on opening the first scene: the start object with its component, its inspector fields
+        /// set as the first level sets them ("m_turnOnUpdater=true"). The levels the game loads are the files of Player/Levels
+        /// next to the data folder.</summary>
+        public static CyviDor.GameIndex Start(string dataPath, string persistentDataPath, params string[] settings)
         {
             EngineHost.Init(dataPath, persistentDataPath, Path.Combine(Path.GetDirectoryName(Path.GetFullPath(dataPath)), "Player", "Levels"));
             // The game server stand-in on this machine; the client's own server address points at it until the server list names one.
             GameServer.Server.Start();
             CyviDor.GameCommonInfo.SERVER_IP = GameServer.Server.Host;
             CyviDor.GameCommonInfo.SERVER_PORT = GameServer.Server.TcpPort;
-            return new GameObject("GameIndex").AddComponent<CyviDor.GameIndex>();
+            CyviDor.GameIndex index = new GameObject("GameIndex").AddComponent<CyviDor.GameIndex>();
+            foreach (string[] setting in settings.Select(s => s.Split('=', 2)))
+            {
+                FieldInfo field = typeof(CyviDor.GameIndex).GetField(setting[0]) ?? throw new ArgumentException("GameIndex has no field " + setting[0]);
+                field.SetValue(index, Convert.ChangeType(setting[1], field.FieldType, CultureInfo.InvariantCulture));
+            }
+            return index;
         }
 
         public static string FindRoot(string dir)

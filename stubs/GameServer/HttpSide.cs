@@ -1,7 +1,8 @@
 // Part of the game server stand-in: the HTTP addresses of the shipped gameurl row, on 127.0.0.1 - the server list XML
 // the updater parses (this one server, open, pointing at TcpSide), the role query JSON it reads (the roles the
 // stand-in holds for the account), the maintenance notice (there is none: an empty answer) and the statistics POST
-// (accepted). Any other address is logged and answered 404.
+// (accepted), and the files of the folder Server.Files by their URL path (the updater's version file and resources, put
+// there by a run or a test). Any other address is logged and answered 404.
 using System;
 using System.IO;
 using System.Net;
@@ -67,6 +68,10 @@ namespace GameServer
             {
                 Reply(context, string.Empty);
             }
+            else if (Server.Files != null && File.Exists(Path.Combine(Server.Files, path.TrimStart('/'))))
+            {
+                Reply(context, File.ReadAllBytes(Path.Combine(Server.Files, path.TrimStart('/'))));
+            }
             else
             {
                 Server.Log(string.Format("http {0} {1}: not served", request.HttpMethod, request.Url));
@@ -81,7 +86,11 @@ namespace GameServer
 
         private static void Reply(HttpListenerContext context, string text)
         {
-            byte[] bytes = Encoding.UTF8.GetBytes(text);
+            Reply(context, Encoding.UTF8.GetBytes(text));
+        }
+
+        private static void Reply(HttpListenerContext context, byte[] bytes)
+        {
             context.Response.ContentLength64 = bytes.Length;
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);
         }

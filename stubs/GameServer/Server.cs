@@ -22,6 +22,9 @@ namespace GameServer
         /// <summary>The level a new role starts at.</summary>
         public const int StartLevel = 1;
 
+        /// <summary>The folder whose files HttpSide serves by their URL path (version/VersionMD5.xml, res/...); none when null.</summary>
+        public static string Files { get; set; }
+
         public static int HttpPort { get; private set; }
         public static int TcpPort { get; private set; }
 

@@ -165,7 +165,8 @@ public class HttpDownloader : BaseHttpDownloader
 				//http流
 				reader = response.GetResponseStream();
 				//设置读资源超时时间
-				reader.ReadTimeout = 8000;
+				if (reader.CanTimeout)
+					reader.ReadTimeout = 8000;
 				
 				//读写缓存,从流读到字节数组,
 				byte[] buff = new byte[1024];

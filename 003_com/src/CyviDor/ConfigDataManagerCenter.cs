@@ -253,16 +253,16 @@ namespace CyviDor
 		}
 
 		/// <summary>
-		/// Parses the element named tableName out of the given XML text with the row class of table
-		/// id, keyed by string id, without storing it. rootData gets the row made from the table
-		/// element itself (null when that table has none or the element is missing).
+		/// Parses the rows tagged tableName out of the given XML text (the version text the updater
+		/// writes: download rows under downloads, version rows under versions) with the row class of
+		/// table id, keyed by string id, without storing it. rootData gets the row made from the
+		/// element holding them (null when that table has none or no such row is there).
 		/// </summary>
 		public Dictionary<string, BaseConfigData> parseStrKeyConfid(int id, string xmlText, string tableName, ref BaseConfigData rootData)
 		{
 			Dictionary<string, BaseConfigData> result = new Dictionary<string, BaseConfigData>();
 			rootData = null;
-			SecurityElement root = parseXml(xmlText);
-			SecurityElement tableElement = findTable(root, tableName);
+			SecurityElement tableElement = findRowsParent(parseXml(xmlText), tableName);
 			if (tableElement == null)
 			{
 				return result;
@@ -350,6 +350,28 @@ namespace CyviDor
 				return child;
 			}
 			return root.Tag == tableName ? root : null;
+		}
+
+		/// <summary>The first element, depth first, with a child tagged rowTag.</summary>
+		private static SecurityElement findRowsParent(SecurityElement element, string rowTag)
+		{
+			if (element == null || element.Children == null)
+			{
+				return null;
+			}
+			if (element.SearchForChildByTag(rowTag) != null)
+			{
+				return element;
+			}
+			foreach (SecurityElement child in element.Children)
+			{
+				SecurityElement found = findRowsParent(child, rowTag);
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
 		}
 
 		private static void fillIntTable(int id, SecurityElement tableElement, Dictionary<int, BaseConfigData> table)

@@ -1,0 +1,216 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Compression;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Runtime.Loader;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using UnityEngine;
+using Xunit;
+
+namespace CyviDor.Tests
+{
+    /// <summary>The updater turned on at the program's start, against files the server stand-in serves from a folder.</summary>
+    [Collection("game")]
+    public class UpdateTests : IDisposable
+    {
+        private const string Complete = "STARTUP_UPDATE_COMPLETE";
+        private const string Retry = "更新遇到問題，正在嘗試重新連接";
+        private const string PromptOk = "UIRoot/Camera/staticLayer/Prompt/PromptPF(Clone)/confirm/container/ok";
+        private readonly string m_assets;
+        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "cyvidor-update-" + Guid.NewGuid().ToString("N"));
+        private readonly string m_served;
+        private readonly string m_persistent;
+
+        public UpdateTests(GameStart game)
+        {
+            m_assets = game.Assets;
+            m_served = Path.Combine(m_dir, "served");
+            m_persistent = Path.Combine(m_dir, "persistent");
+            GameServer.Server.Files = m_served;
+        }
+
+        public void Dispose()
+        {
+            GameServer.Server.Files = null;
+            Directory.Delete(m_dir, true);
+        }
+
+        /// <summary>
+        /// The game, the engine stand-in and the start loaded again, with their statics as a new process has them: the
+        /// startup update runs once a process (after the opening CG), and this process's start has had it. The server
+        /// stand-in stays this process's one. Call runs a method of this class in there.
+        /// </summary>
+        private sealed class NewProcess : AssemblyLoadContext
+        {
+            private readonly Type m_tests;
+
+            public NewProcess()
+            {
+                m_tests = LoadFromAssemblyName(new AssemblyName("CyviDor.Tests")).GetType(typeof(UpdateTests).FullName);
+            }
+
+            protected override Assembly Load(AssemblyName name)
+            {
+                bool again = name.Name == "CyviDor" || name.Name == "UnityEngine" || name.Name == "Player" || name.Name == "CyviDor.Tests";
+                return again ? LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, name.Name + ".dll")) : null;
+            }
+
+            public string Call(string method, params object[] args)
+            {
+                try
+                {
+                    return (string)m_tests.GetMethod(method).Invoke(null, args);
+                }
+                catch (TargetInvocationException e)
+                {
+                    ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                    throw;
+                }
+            }
+        }
+
+        private class Listener : Mediator
+        {
+            public bool Complete;
+            public Listener() : base("TEST_UPDATE_LISTENER") { }
+            public override IList<string> ListNotificationInterests() { return new List<string> { ApplicationNotificationCenter.STARTUP_UPDATE_COMPLETE }; }
+            public override void HandleNotification(INotification notification) { Complete = true; }
+        }
+
+        private static Listener s_listener;
+        private static global::Player.InputFile s_click;
+
+        /// <summary>In a new process: the program's start with the updater on, as the first level sets it.</summary>
+        public static string Start(string assets, string persistent)
+        {
+            global::Player.Program.Start(assets, persistent, "m_turnOnUpdater=true", "m_version=1.0.0");
+            s_listener = new Listener();
+            ApplicationFacade.getInstance().RegisterMediator(s_listener);
+            File.WriteAllText(Path.Combine(persistent, "click.txt"), "0 click " + PromptOk);
+            s_click = global::Player.InputFile.Read(Path.Combine(persistent, "click.txt"));
+            return null;
+        }
+
+        /// <summary>In a new process: frames until the startup update is complete or the startup view shows the text, at
+        /// most 20 s, a click on the download prompt when it has come; the startup update's state (Complete or the text shown).</summary>
+        public static string RunUntil(string text)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            int shown = 0;
+            while (State() != Complete && State() != text && watch.Elapsed.TotalSeconds < 20)
+            {
+                shown = GameObject.Find(PromptOk) != null ? shown + 1 : 0;
+                if (shown == 10)
+                {
+                    s_click.RaiseDue(0);
+                }
+                EngineHost.Step();
+                Thread.Sleep(5);
+            }
+            Assert.Empty(EngineHost.Exceptions);
+            return State();
+        }
+
+        private static string State()
+        {
+            GameObject label = GameObject.Find("UIRoot/Camera/staticLayer/StartupUpdatePF(Clone)/updateLabel");
+            return s_listener.Complete ? Complete : label == null ? null : label.GetComponent<UILabel>().text;
+        }
+
+        private static string Md5(byte[] content)
+        {
+            return Convert.ToHexString(MD5.HashData(content)).ToLowerInvariant();
+        }
+
+        /// <summary>A version file as updater.saveLocalVersion writes it, each file at the given version.</summary>
+        private static void WriteVersion(string file, string version, params KeyValuePair<string, byte[]>[] files)
+        {
+            StringBuilder xml = new StringBuilder("<config><versions mainVersion=\"1.0.0\"><version mainVersion=\"1.0.0\" update=\"1\" url=\"\"/></versions>");
+            xml.AppendFormat("<downloads version=\"{0}\" zip=\"1\">", version);
+            foreach (KeyValuePair<string, byte[]> f in files)
+            {
+                xml.AppendFormat("<download filepath=\"{0}\" md5sum=\"{1}\" force_down=\"0\" version=\"{2}\" size=\"{3}\"/>", f.Key, Md5(f.Value), version, f.Value.Length);
+            }
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, xml.Append("</downloads></config>").ToString());
+        }
+
+        private static byte[] Zip(string entry, string text)
+        {
+            MemoryStream bytes = new MemoryStream();
+            using (ZipArchive zip = new ZipArchive(bytes, ZipArchiveMode.Create))
+            using (StreamWriter writer = new StreamWriter(zip.CreateEntry(entry).Open()))
+            {
+                writer.Write(text);
+            }
+            return bytes.ToArray();
+        }
+
+        private void Serve(string path, byte[] content)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(m_served, "res" + path)));
+            File.WriteAllBytes(Path.Combine(m_served, "res" + path), content);
+        }
+
+        private string Persistent(string path)
+        {
+            return Path.Combine(m_persistent, "Assets", path);
+        }
+
+        [Fact]
+        public void The_startup_update_downloads_the_changed_file_unpacks_the_zip_and_a_second_start_downloads_nothing()
+        {
+            byte[] changed = Encoding.UTF8.GetBytes("changed resource");
+            byte[] zip = Zip("config/unpacked.xml", "<unpacked/>");
+            Serve("/Assets/changed.txt", changed);
+            Serve("/Assets/xmlconfig.zip", zip);
+            WriteVersion(Path.Combine(m_served, "version", "VersionMD5.xml"), "1.0.1",
+                new KeyValuePair<string, byte[]>("/Assets/changed.txt", changed), new KeyValuePair<string, byte[]>("/Assets/xmlconfig.zip", zip));
+
+            NewProcess first = new NewProcess();
+            first.Call("Start", m_assets, m_persistent);
+            Assert.Equal(Complete, first.Call("RunUntil", Complete));
+
+            Assert.Equal("changed resource", File.ReadAllText(Persistent("changed.txt")));
+            Assert.Equal("<unpacked/>", File.ReadAllText(Persistent("config/unpacked.xml")));
+            Assert.False(File.Exists(Persistent("xmlconfig.zip")));
+            string local = File.ReadAllText(Persistent("VersionMD5.xml"));
+            Assert.Contains("filepath=\"/Assets/changed.txt\" md5sum=\"" + Md5(changed) + "\" force_down=\"0\" version=\"1.0.1\"", local);
+            Assert.Contains("filepath=\"/Assets/xmlconfig.zip\" md5sum=\"" + Md5(zip) + "\" force_down=\"0\" version=\"1.0.1\"", local);
+
+            // Nothing is served any more: a second start that wanted a file would wait at its prompt.
+            Directory.Delete(Path.Combine(m_served, "res"), true);
+            NewProcess second = new NewProcess();
+            second.Call("Start", m_assets, m_persistent);
+            Assert.Equal(Complete, second.Call("RunUntil", Complete));
+            Assert.Equal("changed resource", File.ReadAllText(Persistent("changed.txt")));
+        }
+
+        [Fact]
+        public void A_resource_pack_whose_MD5_does_not_match_is_fetched_again_under_the_retry_text_until_it_matches()
+        {
+            byte[] good = Zip("pack.txt", "good");
+            Serve("/Assets/resourcePack.kpz", Zip("pack.txt", "bad"));
+            WriteVersion(Path.Combine(m_served, "version", "VersionMD5.xml"), "1.0.1", new KeyValuePair<string, byte[]>("/Assets/resourcePack.kpz", good));
+            // The pack was downloaded before (at 1.0.0), so its new version is fetched at the start.
+            WriteVersion(Persistent("VersionMD5.xml"), "1.0.0", new KeyValuePair<string, byte[]>("/Assets/resourcePack.kpz", good));
+
+            NewProcess start = new NewProcess();
+            start.Call("Start", m_assets, m_persistent);
+            Assert.Equal(Retry, start.Call("RunUntil", Retry));
+            Assert.False(File.Exists(Persistent("pack.txt")));
+
+            Serve("/Assets/resourcePack.kpz", good);
+            Assert.Equal(Complete, start.Call("RunUntil", Complete));
+            Assert.Equal("good", File.ReadAllText(Persistent("pack.txt")));
+            Assert.Contains("version=\"1.0.1\"", File.ReadAllText(Persistent("VersionMD5.xml")));
+        }
+    }
+}
