@@ -1,8 +1,8 @@
 // Part of the game server stand-in: the HTTP addresses of the shipped gameurl row, on 127.0.0.1 - the server list XML
 // the updater parses (this one server, open, pointing at TcpSide), the role query JSON it reads (the roles the
 // stand-in holds for the account), the maintenance notice (there is none: an empty answer) and the statistics POST
-// (accepted), and the files of the folder Server.Files by their URL path (the updater's version file and resources, put
-// there by a run or a test). Any other address is logged and answered 404.
+// (accepted, its form kept: Server.Statistics), and the files of the folder Server.Files by their URL path (the
+// updater's version file and resources, put there by a run or a test). Any other address is logged and answered 404.
 using System;
 using System.IO;
 using System.Net;
@@ -54,7 +54,7 @@ namespace GameServer
             HttpListenerRequest request = context.Request;
             string path = request.Url.AbsolutePath;
             // A POST's form is read whole before answering, as a server does.
-            new StreamReader(request.InputStream).ReadToEnd();
+            string form = new StreamReader(request.InputStream).ReadToEnd();
 
             if (path == PathOf(Server.Urls.sServerList) || path == PathOf(Server.Urls.sServerListTS))
             {
@@ -64,7 +64,12 @@ namespace GameServer
             {
                 Reply(context, CharZone(request.QueryString["oid"]));
             }
-            else if (path == PathOf(Server.Urls.sMainNotice) || path == PathOf(Server.Urls.sStatistics))
+            else if (path == PathOf(Server.Urls.sStatistics))
+            {
+                Server.AddStatistics(form);
+                Reply(context, string.Empty);
+            }
+            else if (path == PathOf(Server.Urls.sMainNotice))
             {
                 Reply(context, string.Empty);
             }
@@ -105,6 +110,8 @@ namespace GameServer
             server.AddAttribute("ip", Server.Host);
             server.AddAttribute("port", Server.TcpPort.ToString());
             server.AddAttribute("state", ServerItemData.STATE_OPEN.ToString());
+            // The server's tab: 0 would be "in maintenance" (open to the white list only), 1 is open to everyone.
+            server.AddAttribute("tap", "1");
             SecurityElement list = new SecurityElement("serverlists");
             list.AddChild(server);
             return list.ToString();
