@@ -164,7 +164,7 @@ public class HttpDownloader : BaseHttpDownloader
 				
 				//http流
 				reader = response.GetResponseStream();
-				//设置读资源超时时间
+				//设置读资源超时时间 (where the response stream has one: on .NET it has none)
 				if (reader.CanTimeout)
 					reader.ReadTimeout = 8000;
 				
