@@ -29,7 +29,8 @@ namespace CyviDor
 		public const int TABLE_EQUIP_ENHANCE = 282;
 		public const int TABLE_EQUIP_RANK = 283;
 		public const int TABLE_EQUIP_STAR = 284;
-		public const int TABLE_GANG_FLY = 285;
+		// The luck run's rewards: the gang file's "zhuanyun" table that InfoConfigInitializer registers.
+		public const int TABLE_GANG_FLY = 260;
 
 		private static Dictionary<int, Dictionary<int, MultiRoleConfigData>> s_multiRoleDict;
 

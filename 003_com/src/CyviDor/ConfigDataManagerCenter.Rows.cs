@@ -232,7 +232,7 @@ namespace CyviDor
 				case 257: return new ExchangeCodeConfigData(element);
 				case 258: return new RobBuyConfigData(element);
 				case 259: return new HuoDongConfigData(element);
-				case 260: return new ShipAwardConfigData(element);
+				case TABLE_GANG_FLY: return new GangFlyConfigData(element);
 				case 261: return new GangCopyConfigData(element);
 				case 262: return new PkPowerConfigData(element);
 				case 263: return new ActivityRankAwardConfigData(element);
@@ -257,7 +257,6 @@ namespace CyviDor
 				case TABLE_EQUIP_ENHANCE: return new EquipEnhanceConfigData(element);
 				case TABLE_EQUIP_RANK: return new EquipRankConfigData(element);
 				case TABLE_EQUIP_STAR: return new EquipStarConfigData(element);
-				case TABLE_GANG_FLY: return new GangFlyConfigData(element);
 				default: return new BaseXmlConfigData(element);
 			}
 		}
