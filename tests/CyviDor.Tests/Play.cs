@@ -176,6 +176,14 @@ namespace CyviDor.Tests
             Click("CreateRolePF(Clone)/confirm/ok");
             RunUntil(() => ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene() == 1001
                 && !GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.LOADING), 60);
+            // The first guide's talk on entering the city, then the main windows.
+            RunUntil(() => Find("GuideTalkPF(Clone)") != null || Visible(WindowMediatorNameDefine.ROLE_HEAD_MEDIATOR), 30);
+            while (Find("GuideTalkPF(Clone)") != null)
+            {
+                Click("GuideTalkPF(Clone)");
+                Frames(30);
+            }
+            RunUntil(() => Visible(WindowMediatorNameDefine.ROLE_HEAD_MEDIATOR));
             Frames(30);
         }
     }
