@@ -62,6 +62,8 @@ namespace CyviDor.Tests
         {
             GameObject go = Find(path);
             Assert.True(go != null, "no active object at " + path);
+            // Where a touch on the screen would be (not the corner some handlers ignore).
+            Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
             UICamera.Notify(go, "OnPress", true);
             UICamera.selectedObject = go;
             UICamera.Notify(go, "OnPress", false);

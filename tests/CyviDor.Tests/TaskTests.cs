@@ -1,0 +1,130 @@
+using com.bridano.v2.quest;
+using UnityEngine;
+using Xunit;
+
+namespace CyviDor.Tests
+{
+    /// <summary>Tasks and NPCs on the logged-in game: task 10101 of Config/task.xml, given and taken by the harbour
+    /// master (NPC 101), who stands in city scene 1001.</summary>
+    [Collection("game")]
+    public class TaskTests
+    {
+        private const int Task = 10101;
+        private const string Panel = "NewTaskPF(Clone)/";
+
+        public TaskTests(GameStart game)
+        {
+            Play.LogIn();
+        }
+
+        /// <summary>The server's task list (what answers FETCH_TASK_LIST_DO at login): the task can be accepted.</summary>
+        private static void Acceptable()
+        {
+            MessageQuestList list = new MessageQuestList();
+            list.acceptids.Add(Task);
+            Play.Feed(list, 6149);
+        }
+
+        /// <summary>The server's progress of the task (2 doing, 3 done).</summary>
+        private static void Progress(int status)
+        {
+            Play.Feed(new MessageQuestProgress { progress = new QuestInfoBase { questid = Task, status = status } }, 6150);
+        }
+
+        private static int State()
+        {
+            return AppCC.instance.taskController.getTaskState(Task);
+        }
+
+        /// <summary>What the harbour master's trigger area sends when the player walks up to him.</summary>
+        private static void WalkUpToTheHarbourMaster()
+        {
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.NPC_EVENT_START,
+                ApplicationControllerCenter.getInstance().terrainApplicationController().getStaticNPC(101));
+            Play.Shown(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
+        }
+
+        [Fact]
+        public void The_task_list_shows_in_the_task_panel_where_a_task_is_accepted()
+        {
+            Acceptable();
+            Play.Click("RoleHeadPF(Clone)/TaskBtn");
+            Play.Shown(WindowMediatorNameDefine.TASK_PANEL_MEDIATOR);
+            Assert.Equal("Main tasks", Play.Get<UILabelWrapper>(Panel + "titleTxt").text);
+            Assert.Equal("Pirate Trouble", Play.Get<UILabelWrapper>(Panel + "Grid/item(Clone)/taskNameTxt").text);
+            Assert.Equal("Pirates have taken the cove.", Play.Get<UILabelWrapper>(Panel + "detalsWrapper/taskNameTxt/content").text);
+            Assert.Equal("accept", Play.Get<UIImageButtonWrapper>(Panel + "detalsWrapper/btnFun").buttonKey);
+
+            using (Play.Heard heard = new Play.Heard("ACCEPT_TASK_END"))
+            {
+                Play.Click(Panel + "detalsWrapper/btnFun");
+                Play.RunUntil(() => heard.Has("ACCEPT_TASK_END"));
+                Assert.Equal(Task, heard.Body("ACCEPT_TASK_END"));
+            }
+            Progress(2);
+            Assert.Equal(2, State());
+            Play.Hide(WindowMediatorNameDefine.TASK_PANEL_MEDIATOR);
+        }
+
+        [Fact]
+        public void A_task_is_accepted_only_while_it_can_be_and_handed_in_only_once_done()
+        {
+            Acceptable();
+            Progress(2);
+            using (Play.Heard heard = new Play.Heard("ACCEPT_TASK_END", "COMMIT_TASK_END"))
+            {
+                ApplicationFacade.getInstance().SendNotification("ACCEPT_TASK_DO", Task);
+                ApplicationFacade.getInstance().SendNotification("COMMIT_TASK_DO", Task);
+                Play.Frames(30);
+                Assert.Empty(heard.All);
+
+                Progress(3);
+                ApplicationFacade.getInstance().SendNotification("COMMIT_TASK_DO", Task);
+                Play.RunUntil(() => heard.Has("COMMIT_TASK_END"));
+            }
+            Play.Shown(WindowMediatorNameDefine.TASK_PROMPT_MEDIATOR);
+            Play.Hide(WindowMediatorNameDefine.TASK_PROMPT_MEDIATOR);
+        }
+
+        [Fact]
+        public void The_harbour_master_gives_the_task_and_takes_it_back_when_done()
+        {
+            Acceptable();
+            WalkUpToTheHarbourMaster();
+            Assert.Equal("Talk", Play.Get<UIBackgroundLabelWrapper>("NPCEventPF(Clone)/eventLabel").getText());
+            using (Play.Heard heard = new Play.Heard("NPC_TALK_START", "ACCEPT_TASK_END"))
+            {
+                Play.Click("NPCEventPF(Clone)/eventMask");
+                Play.RunUntil(() => heard.Has("NPC_TALK_START"));
+                Assert.Equal(101, ((NPCTalkVO)heard.Body("NPC_TALK_START")).npcId);
+                Play.RunUntil(() => heard.Has("ACCEPT_TASK_END"));
+            }
+            Progress(3);
+
+            WalkUpToTheHarbourMaster();
+            using (Play.Heard heard = new Play.Heard("COMMIT_TASK_END", "SHOW_TASK_PROMPT"))
+            {
+                Play.Click("NPCEventPF(Clone)/eventMask");
+                Play.RunUntil(() => heard.Has("COMMIT_TASK_END"));
+            }
+            // The hand-in's prompt (TaskPromptPF) and its award notice.
+            Play.Shown(WindowMediatorNameDefine.TASK_PROMPT_MEDIATOR);
+            Play.Hide(WindowMediatorNameDefine.TASK_PROMPT_MEDIATOR);
+        }
+
+        [Fact]
+        public void Going_on_with_a_task_finds_the_way_to_its_target_with_a_hint()
+        {
+            Acceptable();
+            Progress(2);
+            Play.Click("RoleHeadPF(Clone)/TaskBtn");
+            Play.Shown(WindowMediatorNameDefine.TASK_PANEL_MEDIATOR);
+            Assert.Equal("doing", Play.Get<UIImageButtonWrapper>(Panel + "detalsWrapper/btnFun").buttonKey);
+            Play.Click(Panel + "detalsWrapper/btnFun");
+            Play.Shown(WindowMediatorNameDefine.NPC_FIND_MEDIATOR);
+            Assert.Equal("Going to Harbour Master", Play.Get<UIBackgroundLabelWrapper>("NPCFindPF(Clone)/findLabel").getText());
+            ApplicationFacade.getInstance().SendNotification("NPC_FIND_END");
+            Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.NPC_FIND_MEDIATOR));
+        }
+    }
+}
