@@ -164,8 +164,9 @@ public class HttpDownloader : BaseHttpDownloader
 				
 				//http流
 				reader = response.GetResponseStream();
-				//设置读资源超时时间
-				reader.ReadTimeout = 8000;
+				//设置读资源超时时间 (where the response stream has one: on .NET it has none)
+				if (reader.CanTimeout)
+					reader.ReadTimeout = 8000;
 				
 				//读写缓存,从流读到字节数组,
 				byte[] buff = new byte[1024];
