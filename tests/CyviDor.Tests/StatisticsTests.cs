@@ -61,10 +61,10 @@ namespace CyviDor.Tests
 
             // The loading record (35) is posted on the caller's thread, the others queued in order.
             StatisticsVo.send(35, 7);
-            Assert.Contains(Server.Statistics(), r => r["type"] == "35" && r["value"] == "7");
+            Assert.Contains(Server.Statistics(), r => r.ContainsKey("type") && r["type"] == "35" && r["value"] == "7");
             StatisticsVo.send(903);
             Assert.NotNull(Received("903"));
-            Assert.DoesNotContain(Server.Statistics(), r => r["type"] == "901" || r["type"] == "902");
+            Assert.DoesNotContain(Server.Statistics(), r => r.ContainsKey("type") && (r["type"] == "901" || r["type"] == "902"));
         }
     }
 }

@@ -1,0 +1,44 @@
+using UnityEngine;
+using Xunit;
+
+namespace CyviDor.Tests
+{
+    /// <summary>From the start to the city: the login screen, create role, the first guide, the main windows.</summary>
+    [Collection("loggedin")]
+    public class LoginTests
+    {
+        private readonly LoggedInGame m_game;
+
+        public LoginTests(LoggedInGame game)
+        {
+            m_game = game;
+        }
+
+        [Fact]
+        public void A_typed_name_logs_in_creates_the_role_and_enters_the_city_with_its_main_windows()
+        {
+            Assert.Empty(EngineHost.Exceptions);
+            Assert.Equal(m_game.Account, GameCommonInfo.ACCOUNT_ID);
+
+            // The role the client holds is the one the create request named.
+            RoleData role = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
+            Assert.Equal(LoggedInGame.RoleName, role.getName());
+            Assert.Equal(LoggedInGame.Career, role.getCareer());
+            Assert.Equal(1, role.getLevel());
+            Assert.Equal(1001, ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene());
+
+            // A new level-1 role gets the first guide before the city's windows.
+            Assert.True(m_game.FirstGuideShown);
+            foreach (string window in LoggedInGame.MainWindows)
+                Assert.True(LoggedInGame.IsWindowShown(window), window);
+            Assert.False(LoggedInGame.Shown(LoggedInGame.Login + "btnLogin"));
+        }
+
+        [Fact]
+        public void A_login_click_with_an_empty_name_shows_the_prompt_and_connects_nothing()
+        {
+            Assert.Equal(string.Format("[f5d096]{0}[-]", LanguageConfig.instance.getCommonString(1852)), m_game.EmptyNamePrompt);
+            Assert.True(m_game.EmptyNameLoginEnabled);
+        }
+    }
+}
