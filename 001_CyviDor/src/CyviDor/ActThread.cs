@@ -129,7 +129,13 @@ namespace CyviDor {
 				}
 				
 				if(m_executor != null) {
-					m_executor();
+					try {
+						m_executor();
+					} catch (Exception e) {
+						// As under the engine's runtime, an exception ends this thread alone, logged; checkAll restarts it.
+						Debug.LogException(e);
+						break;
+					}
 				}
 				
 				Thread.Sleep(m_sleep);
