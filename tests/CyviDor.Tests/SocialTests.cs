@@ -1,0 +1,164 @@
+using System;
+using com.bridano.v2.character;
+using com.bridano.v2.chat;
+using com.bridano.v2.social;
+using ProtoBuf;
+using UnityEngine;
+using Xunit;
+
+namespace CyviDor.Tests
+{
+    /// <summary>What the social tests share: the main windows' paths, pushes from the server through ActSocket's receive path,
+    /// and reading what a window shows.</summary>
+    internal static class Social
+    {
+        public const string Center = "UIRoot/Camera/center/";
+        public const string Main = "UIRoot/Camera/bottomLeft/OfficialMainPF(Clone)/";
+        public const string Top = "UIRoot/Camera/topRight/TopPF(Clone)/btnRightContainer/";
+        public const string Map = "UIRoot/Camera/topRight/StSmallMapPF(Clone)/btnList/";
+        public const int Other = 2002;
+
+        /// <summary>A notification only a real server would send, received as ActSocket receives it.</summary>
+        public static void Push(IExtensible message, int id)
+        {
+            byte[] packet = ActSocket.PackMessageBody(ActSocket.SerializeProtobuf(message), (ushort)id, 0);
+            int datalen = packet.Length, datasize = packet.Length, offset = 0;
+            ActSocket.GetInstance().onActSocketClientReceiveTCPBytes(ref datalen, ref datasize, ref packet, ref offset);
+            EngineHost.RunRealTime(0.2f);
+        }
+
+        /// <summary>A click on the object at the path, then frames until the window is shown.</summary>
+        public static void Open(string click, string mediator)
+        {
+            LoggedInGame.Input("click " + click);
+            LoggedInGame.Until(mediator, () => LoggedInGame.IsWindowShown(mediator));
+        }
+
+        public static void Close(string mediator)
+        {
+            GameFunction.hideMediator(mediator);
+            LoggedInGame.Until("closing " + mediator, () => !LoggedInGame.IsWindowShown(mediator));
+        }
+
+        public static string Text(string path)
+        {
+            GameObject go = GameObject.Find(path);
+            return go == null ? null : go.GetComponent<UILabel>().text;
+        }
+
+        /// <summary>The path of a shown window (its prefab's live copy, wherever the UI root placed it).</summary>
+        public static string Window(string prefab)
+        {
+            foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
+                if (go.name == prefab + "(Clone)" && go.activeInHierarchy)
+                    return PathOf(go.transform) + "/";
+            return null;
+        }
+
+        private static string PathOf(Transform t)
+        {
+            return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+        }
+
+        /// <summary>Frames until the prompt shows the text (the game's guide prompt box).</summary>
+        public static void Prompted(string text)
+        {
+            LoggedInGame.Until("the prompt \"" + text + "\"", () => (Text(LoggedInGame.Prompt + "/container/content") ?? string.Empty).Contains(text));
+        }
+
+        public static string Str(int id, params object[] values)
+        {
+            return LanguageConfig.instance.getCommonString(id, values);
+        }
+
+        public static void Friends()
+        {
+            MessageFriendListNoti friends = new MessageFriendListNoti();
+            friends.friends.Add(new ClientFriendInfo { charid = Other, status = 1, rolename = "Bob", level = 12, modelid = 1 });
+            Push(friends, 8193);
+            MessageGetOnlineStatueNoti online = new MessageGetOnlineStatueNoti();
+            online.statusinfolist.Add(Other);
+            Push(online, 8205);
+        }
+    }
+
+    /// <summary>Chat: the world channel from the main window's chat area, private chat with a friend, what others send, the
+    /// scrolling notice.</summary>
+    [Collection("loggedin")]
+    public class ChatTests
+    {
+        private const string Chat = Social.Center + "ChatPF(Clone)/";
+
+        public ChatTests(LoggedInGame game) { }
+
+        [Fact]
+        public void World_chat_is_sent_from_the_chat_window_and_starts_the_speaking_cooldown_and_others_messages_fill_the_list()
+        {
+            Social.Open(Social.Main + "chatWrapper/ScrollWrapper/OutlineWrapper", "CHAT_MEDIATOR");
+            try
+            {
+                // An empty text sends nothing and starts no cooldown.
+                LoggedInGame.Input("click " + Chat + "btnSend");
+                ClientCDInfo none = AppCC.instance.myPlayerController.getCDInfo(999);
+                Assert.True(none == null || none.lefttime <= 0);
+
+                LoggedInGame.Input("type " + Chat + "chatInputWrapper Ahoy");
+                LoggedInGame.Input("click " + Chat + "btnSend");
+                // VIP 0 waits chat_cd seconds between messages: the send button counts down and takes no click.
+                ClientCDInfo cd = AppCC.instance.myPlayerController.getCDInfo(999);
+                Assert.True(cd.lefttime > 0 && cd.lefttime <= 10);
+                UIImageButtonWrapper send = GameObject.Find(Chat + "btnSend").GetComponent<UIImageButtonWrapper>();
+                Assert.False(send.isEnabled);
+                Assert.Equal(Social.Str(703, cd.lefttime), Text("btnSend/imageLabel"));
+                Assert.Equal(string.Empty, GameObject.Find(Chat + "chatInputWrapper").GetComponent<UIInput>().value);
+
+                Social.Push(new MessageChat { player_id = Social.Other, name = "Bob", channel = 1, msg = "Fair winds", chat_date = 1700000000, modelid = 1 }, 5888);
+                LoggedInGame.Until("Bob's message", () => Text("MyGrid/itemTemplate(Clone)/contentTxt") == "Fair winds");
+                Assert.Equal("Bob", Text("MyGrid/itemTemplate(Clone)/nameTxt"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("CHAT_MEDIATOR");
+            }
+        }
+
+        [Fact]
+        public void Private_chat_goes_to_an_online_friend_and_the_confirmed_message_shows_in_the_friend_window()
+        {
+            Social.Open(Social.Main + "btnLeftContainer/friend", "FriendMediator");
+            try
+            {
+                // The window asks for the friends' online state; the server's answer (and the list) is pushed.
+                Social.Friends();
+                const string Friend = Social.Center + "FriendPF(Clone)/";
+                LoggedInGame.Until("the friend row", () => Social.Text(Friend + "gridFriend/itemTemplate(Clone)/nameTxt") == "Bob");
+                LoggedInGame.Input("click " + Friend + "gridFriend/itemTemplate(Clone)");
+                LoggedInGame.Input("type " + Friend + "chatInputWrapper Hello Bob");
+                LoggedInGame.Input("click " + Friend + "btnSend");
+                LoggedInGame.Until("the confirmed message", () => AppCC.instance.friendController.getChatMsg(Social.Other).Count == 1);
+                LoggedInGame.Until("its row", () => (Social.Text(Friend + "MyGrid/itemTemplate(Clone)/myWrapper/label") ?? string.Empty).Contains("Hello Bob"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("FriendMediator");
+            }
+        }
+
+        [Fact]
+        public void A_world_notice_from_the_server_scrolls_in_the_notice_bar()
+        {
+            Social.Push(new MessageSysMsg { msgtype = 49 }, 5889);
+            LoggedInGame.Until("the notice bar", () => LoggedInGame.IsWindowShown("PAO_MA_DENG_MEDIATOR"));
+            LanguageNoticeConfigData notice = ConfigDataManagerCenter.hasNoticeLanConfigData(49);
+            LoggedInGame.Until("its text", () => Social.Text(Social.Window("PaoMaDengPF") + "scrollTextWrapper/numLabel") == notice.getContentTV());
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        private static string Text(string path)
+        {
+            return Social.Text(Chat + path);
+        }
+    }
+}
