@@ -6,14 +6,13 @@ using Xunit;
 namespace CyviDor.Tests
 {
     /// <summary>The copy windows and their jobs on the logged-in game (copy rows of Config/copy.xml).</summary>
-    [Collection("game")]
+    [Collection("loggedin")]
     public class CopyTests
     {
         private const string Details = "CopyDetailsPF(Clone)/";
 
-        public CopyTests(GameStart game)
+        public CopyTests(LoggedInGame game)
         {
-            Play.LogIn();
         }
 
         private static void OpenDetails(int copyId)
@@ -60,8 +59,10 @@ namespace CyviDor.Tests
                 Play.Value(kValueType.enmValueType_Energy, 5);
                 OpenDetails(10101);
                 Assert.Equal("[ff0000]5[-]/100", Play.Get<UILabelWrapper>(Details + "energyTxt/label").text);
+                Play.DismissPrompt();
                 Play.Click(Details + "btnFight");
                 Play.RunUntil(() => (Play.Prompt() ?? "").Contains("Not enough energy"));
+                Play.DismissPrompt();
 
                 // With the energy but every attempt of the day used, the click does nothing.
                 Play.Value(kValueType.enmValueType_Energy, 20);
@@ -121,8 +122,10 @@ namespace CyviDor.Tests
 
             // Every attempt of the day used: the card gives the prompt, not the stages.
             DayLimit(kDayLimitType.enmDayLimitType_DayCopy1, 3);
+            Play.DismissPrompt();
             Play.Click("DayFightPF(Clone)/fightList/0");
             Play.RunUntil(() => (Play.Prompt() ?? "").Contains("No attempts left"));
+            Play.DismissPrompt();
             DayLimit(kDayLimitType.enmDayLimitType_DayCopy1, 0);
 
             Play.Click("DayFightPF(Clone)/fightList/0");

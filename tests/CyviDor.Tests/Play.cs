@@ -159,34 +159,12 @@ namespace CyviDor.Tests
             public void Dispose() { ApplicationFacade.getInstance().RemoveMediator(MediatorName); }
         }
 
-        private static bool s_loggedIn;
-
-        /// <summary>Once for all tests: the login, create-role and enter steps of Player/login.txt, until the city is up.</summary>
-        public static void LogIn()
+        /// <summary>Closes the guide prompt if one shows (a tap on its mask, as a user does to go on).</summary>
+        public static void DismissPrompt()
         {
-            if (s_loggedIn)
-                return;
-            s_loggedIn = true;
-            RunUntil(() => Find("Login2PF(Clone)/nameInputTxt") != null, 30);
-            Type("Login2PF(Clone)/nameInputTxt", "tester");
-            Click("Login2PF(Clone)/btnLogin");
-            RunUntil(() => Find("CreateRolePF(Clone)/careers/2") != null);
-            Click("CreateRolePF(Clone)/careers/2");
-            Click("CreateRolePF(Clone)/create/createTry");
-            RunUntil(() => Find("CreateRolePF(Clone)/confirm/nameInput") != null);
-            Type("CreateRolePF(Clone)/confirm/nameInput", "Tester");
-            Click("CreateRolePF(Clone)/confirm/ok");
-            RunUntil(() => ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene() == 1001
-                && !GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.LOADING), 60);
-            // The first guide's talk on entering the city, then the main windows.
-            RunUntil(() => Find("GuideTalkPF(Clone)") != null || Visible(WindowMediatorNameDefine.ROLE_HEAD_MEDIATOR), 30);
-            while (Find("GuideTalkPF(Clone)") != null)
-            {
-                Click("GuideTalkPF(Clone)");
-                Frames(30);
-            }
-            RunUntil(() => Visible(WindowMediatorNameDefine.ROLE_HEAD_MEDIATOR));
-            Frames(30);
+            if (Find("PromptPF(Clone)/clickable/clickableMask") != null)
+                Click("PromptPF(Clone)/clickable/clickableMask");
+            Frames(5);
         }
     }
 }

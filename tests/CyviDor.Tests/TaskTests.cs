@@ -6,15 +6,14 @@ namespace CyviDor.Tests
 {
     /// <summary>Tasks and NPCs on the logged-in game: task 10101 of Config/task.xml, given and taken by the harbour
     /// master (NPC 101), who stands in city scene 1001.</summary>
-    [Collection("game")]
+    [Collection("loggedin")]
     public class TaskTests
     {
         private const int Task = 10101;
         private const string Panel = "NewTaskPF(Clone)/";
 
-        public TaskTests(GameStart game)
+        public TaskTests(LoggedInGame game)
         {
-            Play.LogIn();
         }
 
         /// <summary>The server's task list (what answers FETCH_TASK_LIST_DO at login): the task can be accepted.</summary>
@@ -61,6 +60,7 @@ namespace CyviDor.Tests
                 Play.RunUntil(() => heard.Has("ACCEPT_TASK_END"));
                 Assert.Equal(Task, heard.Body("ACCEPT_TASK_END"));
             }
+            Play.DismissPrompt();
             Progress(2);
             Assert.Equal(2, State());
             Play.Hide(WindowMediatorNameDefine.TASK_PANEL_MEDIATOR);
@@ -99,6 +99,7 @@ namespace CyviDor.Tests
                 Assert.Equal(101, ((NPCTalkVO)heard.Body("NPC_TALK_START")).npcId);
                 Play.RunUntil(() => heard.Has("ACCEPT_TASK_END"));
             }
+            Play.DismissPrompt();
             Progress(3);
 
             WalkUpToTheHarbourMaster();
