@@ -162,3 +162,52 @@ namespace CyviDor.Tests
         }
     }
 }
+
+namespace CyviDor.Tests
+{
+    /// <summary>Mail: the list the server pushes, reading a mail and taking its attachments, reading all.</summary>
+    [Collection("loggedin")]
+    public class MailTests
+    {
+        private const string Mail = Social.Center + "MailPF(Clone)/";
+
+        public MailTests(LoggedInGame game) { }
+
+        [Fact]
+        public void Mails_are_listed_newest_first_and_reading_one_takes_its_attachment_and_removes_it()
+        {
+            com.bridano.v2.mail.MessageMailInfoNoti mails = new com.bridano.v2.mail.MessageMailInfoNoti();
+            com.bridano.v2.mail.ClientMailInfo gift = new com.bridano.v2.mail.ClientMailInfo { mailid = 11, mailtype = 1, sendtime = 1700000100, sendername = "", title = "", content = "" };
+            gift.vkv.Add(new com.bridano.v2.def.ProtoKeyValue { key = 9, value = 100 });
+            mails.mails.Add(gift);
+            mails.mails.Add(new com.bridano.v2.mail.ClientMailInfo { mailid = 12, mailtype = 2, sendtime = 1700000000, senderid = Social.Other, sendername = "Bob", title = "Hi", content = "See you at the harbour" });
+            Social.Push(mails, 6403);
+
+            Social.Open(Social.Main + "btnLeftContainer/mail", "MAIL_MEDIATOR");
+            try
+            {
+                // The system mail takes its sender and title from the mail texts; being the newest it is shown first.
+                Assert.Equal("2/" + ConfigDataManagerCenter.getConstConfig(40).getFirstIntValue(), Social.Text(Mail + "count"));
+                Assert.Equal(ConfigDataManagerCenter.getMailTitle(1), Social.Text(Mail + "titleTxt/content"));
+                Assert.Equal(Social.Str(198), Social.Text(Mail + "btnFun/imageLabel"));
+                Assert.Equal(Social.Str(270), Social.Text(Mail + "btnOneKey/imageLabel"));
+
+                LoggedInGame.Input("click " + Mail + "btnFun");
+                LoggedInGame.Until("the read mail to go", () => AppCC.instance.mailController.getMail(11) == null);
+                LoggedInGame.Until("the list to refresh", () => Social.Text(Mail + "count").StartsWith("1/"));
+                Assert.Equal("Hi", Social.Text(Mail + "titleTxt/content"));
+                Assert.Equal(Social.Str(199), Social.Text(Mail + "btnFun/imageLabel"));
+
+                // With no attachment left the one-key button reads every mail.
+                Assert.Equal(Social.Str(271), Social.Text(Mail + "btnOneKey/imageLabel"));
+                LoggedInGame.Input("click " + Mail + "btnOneKey");
+                LoggedInGame.Until("an empty box", () => AppCC.instance.mailController.getMailBoxList().Count == 0);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("MAIL_MEDIATOR");
+            }
+        }
+    }
+}
