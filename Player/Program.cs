@@ -32,6 +32,11 @@ namespace Player
             GameServer.Server.Files = Path.Combine(root, "ServerFiles");
             int ran = EngineHost.RunRealTime(seconds, input == null ? null : (Action<float>)input.RaiseDue);
             Console.WriteLine(string.Format("Player: {0} frames, level '{1}', {2} exception(s)", ran, Application.loadedLevelName, EngineHost.Exceptions.Count));
+            // The windows on screen at the end: the active copies in the UI camera's areas.
+            GameObject ui = GameObject.Find("UIRoot/Camera");
+            if (ui != null)
+                Console.WriteLine("Player: windows shown: " + string.Join(", ", ui.transform.Cast<Transform>().SelectMany(area => area.Cast<Transform>())
+                    .Where(w => w.gameObject.activeInHierarchy && w.name.EndsWith("(Clone)")).Select(w => w.name.Replace("(Clone)", ""))));
             // The engine's process ends with its frames, and the threads the game started (a download retrying) with it.
             Environment.Exit(EngineHost.Exceptions.Count == 0 ? 0 : 1);
             return 0;

@@ -240,7 +240,7 @@ namespace CyviDor
         private static Dictionary<string, string> m_mediatorResMap = null;
 
         /// <summary>
-        /// Builds the table once. Only the sixteen keys added below have a prefab; every other key
+        /// Builds the table once. Only the eighteen keys added below have a prefab; every other key
         /// defined above resolves to an empty string in getMediatorResByName.
         /// </summary>
         public static void initMediatorRes()
@@ -276,6 +276,8 @@ namespace CyviDor
             m_mediatorResMap.Add(NPC_EVENT_MEDIATOR, "NPCEventPF");
             m_mediatorResMap.Add(NPC_FIND_MEDIATOR, "NPCFindPF");
             m_mediatorResMap.Add(LEVEL_UP_MEDIATOR, "LevelUpPF");
+            m_mediatorResMap.Add(NPC_TALK_MEDIATOR, "NPCTalkPF");
+            m_mediatorResMap.Add(GUIDE_TALK_MEDIATOR, "GuideTalkPF");
         }
 
         /// <summary>
