@@ -1,0 +1,49 @@
+using System;
+using ProtoBuf;
+using UnityEngine;
+
+namespace CyviDor.Tests
+{
+    /// <summary>What the tests of the campus, sea, map and audio jobs do on the logged-in game besides the input lines.</summary>
+    internal static class AreaSteps
+    {
+        public const int City = 1001;
+
+        /// <summary>A message only a real server would push, through the socket's receive path (as ProtocolTests does).</summary>
+        public static void Push(IExtensible message, int id)
+        {
+            byte[] packet = ActSocket.PackMessageBody(ActSocket.SerializeProtobuf(message), (ushort)id, 0);
+            int datalen = packet.Length, datasize = packet.Length, offset = 0;
+            ActSocket.GetInstance().onActSocketClientReceiveTCPBytes(ref datalen, ref datasize, ref packet, ref offset);
+            ((KeepConnectionApplicationController)ApplicationControllerCenter.getInstance().keepConnectionApplicationController()).HandleReceivedMessage();
+            EngineHost.RunRealTime(0.2f);
+        }
+
+        public static string Text(string path)
+        {
+            return GameObject.Find(path).GetComponent<UILabelWrapper>().text;
+        }
+
+        public static int Scene
+        {
+            get { return ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene(); }
+        }
+
+        /// <summary>Until the scene is entered and its loading is over.</summary>
+        public static void UntilIn(int scene)
+        {
+            LoggedInGame.Until("scene " + scene, () => Scene == scene && !GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.LOADING));
+        }
+
+        /// <summary>Back in the city, its windows up: where every test starts and ends.</summary>
+        public static void BackToCity()
+        {
+            GameFunction.hideMediator("NEW_MAP_MEDIATOR");
+            if (Scene != City)
+            {
+                ApplicationFacade.getInstance().SendNotification("REQ_SERVER_ENTER_SCENE_DO", City);
+            }
+            LoggedInGame.Until("the city's windows", () => Scene == City && Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown));
+        }
+    }
+}

@@ -1,0 +1,132 @@
+using System;
+using com.bridano.v2.campus;
+using com.bridano.v2.character;
+using com.bridano.v2.host;
+using com.bridano.v2.shop;
+using UnityEngine;
+using Xunit;
+
+namespace CyviDor.Tests
+{
+    /// <summary>The campus: its scene and entry window, the campus window and its grades, the campus shop.</summary>
+    [Collection("loggedin")]
+    public class CampusTests : IDisposable
+    {
+        private const string WorldMap = "UIRoot/Camera/center/StMapPF(Clone)/";
+        private const string Entry = "UIRoot/Camera/center/CampusEntryPF(Clone)/";
+        private const string Campus = "UIRoot/Camera/center/CampusPF(Clone)/";
+        private const string Shop = "UIRoot/Camera/center/RishShopPF(Clone)/";
+
+        public CampusTests(LoggedInGame game)
+        {
+            AreaSteps.BackToCity();
+            // What a server tells on entering: the campus games each grade's entrances hold (entrance 1 and 2 lead to
+            // the box-counting game, 4).
+            MessageCampusInfoNoti info = new MessageCampusInfoNoti { lastgrade = 1 };
+            for (int grade = 1; grade <= 2; grade++)
+            {
+                ClientGradeInfo gradeInfo = new ClientGradeInfo { grade = grade };
+                for (int entrance = 1; entrance <= grade; entrance++)
+                {
+                    gradeInfo.entrances.Add(new AttrKeyValue { key = entrance, value = 4 });
+                }
+                info.grades.Add(gradeInfo);
+            }
+            AreaSteps.Push(info, 6657);
+        }
+
+        public void Dispose()
+        {
+            GameFunction.hideMediator("CAMPUS_SHOP_MEDIATOR");
+            GameFunction.hideMediator("CAMPUS_MEDIATOR");
+            AreaSteps.BackToCity();
+        }
+
+        private static void SetValue(int type, int value)
+        {
+            MessageAttrChange change = new MessageAttrChange();
+            change.values.Add(new ClientAttrChange { attrtype = type, value = value });
+            AreaSteps.Push(change, 4352);
+        }
+
+        private static void EnterCampus()
+        {
+            LoggedInGame.Input("click UIRoot/Camera/topRight/StSmallMapPF(Clone)/btnMap");
+            LoggedInGame.Until("the world map", () => LoggedInGame.IsWindowShown("NEW_MAP_MEDIATOR"));
+            LoggedInGame.Input("click " + WorldMap + "uiNpcContainer/3");
+            AreaSteps.UntilIn(200001);
+            LoggedInGame.Until("the campus entry", () => LoggedInGame.IsWindowShown("CAMPUS_ENTRY_MEDIATOR"));
+        }
+
+        [Fact]
+        public void The_academy_route_enters_the_campus_whose_entry_shows_the_scene_grade_and_score_and_leads_back()
+        {
+            EnterCampus();
+            Assert.Equal("Harbour Academy", AreaSteps.Text(Entry + "titleLabel"));
+            Assert.Equal("Freshman", AreaSteps.Text(Entry + "levelLabel"));
+            Assert.Equal("0/100", AreaSteps.Text(Entry + "scoreLabel"));
+
+            LoggedInGame.Input("click " + Entry + "backButton");
+            AreaSteps.UntilIn(AreaSteps.City);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void The_campus_route_opens_the_campus_window_whose_grade_buttons_change_grade_only_up_to_the_players_score()
+        {
+            ICampusApplicationController campus = ApplicationControllerCenter.getInstance().campusApplicationcontroller();
+            LoggedInGame.Input("click UIRoot/Camera/topRight/StSmallMapPF(Clone)/btnMap");
+            LoggedInGame.Until("the world map", () => LoggedInGame.IsWindowShown("NEW_MAP_MEDIATOR"));
+            LoggedInGame.Input("click " + WorldMap + "uiNpcContainer/0");
+            LoggedInGame.Until("the campus window", () => LoggedInGame.IsWindowShown("CAMPUS_MEDIATOR"));
+            // Its GET_CAMPUS_INFO_DO is answered with the campus info again.
+            AreaSteps.Push(new MessageCampusInfoNoti { lastgrade = 1, grades = { new ClientGradeInfo { grade = 1, entrances = { new AttrKeyValue { key = 1, value = 4 } } } } }, 6657);
+            Assert.True(LoggedInGame.Shown(Campus + "HeadList/0/boxesMC"));
+            Assert.False(LoggedInGame.Shown(Campus + "HeadList/1/boxesMC"));
+
+            // A score of 0 reaches grade 1 only, and there is no grade below 1: neither button asks the server.
+            LoggedInGame.Input("click " + Campus + "btnUpperGrade");
+            LoggedInGame.Input("click " + Campus + "btnDownGrade");
+            Assert.Equal(1, campus.getCurGradeId());
+
+            // With 150 points grade 2 is reached: the server confirms the request and the client enters that grade.
+            SetValue((int)com.bridano.v2.enm.kValueType.enmValueType_CampusScore, 150);
+            LoggedInGame.Input("click " + Campus + "btnUpperGrade");
+            LoggedInGame.Until("grade 2", () => campus.getCurGradeId() == 2);
+            AreaSteps.UntilIn(200002);
+            SetValue((int)com.bridano.v2.enm.kValueType.enmValueType_CampusScore, 0);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void The_campus_shop_lists_the_goods_the_server_sends_and_buys_only_what_grade_and_purse_allow()
+        {
+            EnterCampus();
+            LoggedInGame.Input("click " + Entry + "campusStoreButton");
+            LoggedInGame.Until("the campus shop", () => LoggedInGame.IsWindowShown("CAMPUS_SHOP_MEDIATOR"));
+            // The shop asked for its goods (GET_MG_SHOP_DO 2); a server answers with them.
+            MessageShopInfoNoti goods = new MessageShopInfoNoti { shoptype = 2 };
+            goods.items.Add(new AttrKeyValue { key = 201, value = 0 });
+            goods.items.Add(new AttrKeyValue { key = 202, value = 0 });
+            AreaSteps.Push(goods, MessageShopInfoNoti.msgIdentifity);
+
+            // The first is selected: grade 1 may buy it, for 10 gold the role does not have.
+            Assert.Equal("Healing Potion", AreaSteps.Text(Shop + "nameTxt/label"));
+            Assert.Equal("10", AreaSteps.Text(Shop + "needTxt/content"));
+            Assert.False(GameObject.Find(Shop + "btnBuy").GetComponent<UIImageButtonWrapper>().isEnabled);
+
+            // The second needs grade 2: no buy button, the grade it needs instead.
+            LoggedInGame.Input("click " + Shop + "MyGrid/line(Clone)/1");
+            Assert.Equal("Strength Elixir", AreaSteps.Text(Shop + "nameTxt/label"));
+            Assert.False(LoggedInGame.Shown(Shop + "btnBuy"));
+            Assert.Equal("Needs Sophomore", AreaSteps.Text(Shop + "needGradeTxt"));
+
+            // With gold the first can be bought: the server confirms and the client counts the purchase.
+            SetValue((int)com.bridano.v2.enm.kValueType.enmValueType_Gold, 100);
+            LoggedInGame.Input("click " + Shop + "MyGrid/line(Clone)/0");
+            LoggedInGame.Input("click " + Shop + "btnBuy");
+            LoggedInGame.Until("the purchase", () => ApplicationControllerCenter.getInstance().itemController.getMgShopItem(2, 201).value == 1);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+    }
+}
