@@ -19,6 +19,15 @@ namespace CyviDor.Tests
             EngineHost.RunRealTime(0.2f);
         }
 
+        /// <summary>One line of the start's input file raised now, with no frame after it (what it does at once).</summary>
+        public static void RaiseNow(string line)
+        {
+            string file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(file, "0 " + line);
+            global::Player.InputFile.Read(file).RaiseDue(0f);
+            System.IO.File.Delete(file);
+        }
+
         public static string Text(string path)
         {
             return GameObject.Find(path).GetComponent<UILabelWrapper>().text;

@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using FMOD.Studio;
+using UnityEngine;
+using Xunit;
+
+namespace CyviDor.Tests
+{
+    /// <summary>The music of each scene and the sounds of the buttons, as they reach the audio device (the FMOD stand-in).</summary>
+    [Collection("loggedin")]
+    public class AudioTests : IDisposable
+    {
+        public AudioTests(LoggedInGame game)
+        {
+            AreaSteps.BackToCity();
+        }
+
+        public void Dispose()
+        {
+            AreaSteps.BackToCity();
+        }
+
+        /// <summary>The device's playing copies of an event, found by its path in the shipped GUID list.</summary>
+        private static List<EventInstance> Instances(string eventPath)
+        {
+            string root = global::Player.Program.FindRoot(AppContext.BaseDirectory);
+            string guid = File.ReadAllLines(Path.Combine(root, "Assets/Resources/Config/GUIDs.txt"))
+                .Select(l => l.Split(' ')).First(p => p[1] == eventPath)[0];
+            EventDescription description = FMODUnity.RuntimeManager.GetEventDescription(guid);
+            return (List<EventInstance>)typeof(EventDescription).GetField("m_instances", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(description);
+        }
+
+        private static bool Playing(string eventPath)
+        {
+            return Instances(eventPath).Any(i => { PLAYBACK_STATE state; i.getPlaybackState(out state); return state == PLAYBACK_STATE.PLAYING; });
+        }
+
+        [Fact]
+        public void The_city_and_the_sea_play_their_music_and_a_close_button_its_sound_on_the_device()
+        {
+            IAudioApplicationController audio = ApplicationControllerCenter.getInstance().audioApplicationController();
+            LoggedInGame.Until("the city's music", () => audio.isCurrentBGM(AreaSteps.City, 0, 0, 0));
+            Assert.True(Playing("event:/bgm/harbour_town"));
+            Assert.True(Playing("event:/env/harbour_waves"));
+
+            // A close button plays the close sound the common resources name (a one-shot: the device is looked at as
+            // the click is raised).
+            LoggedInGame.Input("click UIRoot/Camera/topRight/StSmallMapPF(Clone)/btnMap");
+            LoggedInGame.Until("the world map", () => LoggedInGame.IsWindowShown("NEW_MAP_MEDIATOR"));
+            Assert.False(Playing("event:/ui/btn_close"));
+            AreaSteps.RaiseNow("click UIRoot/Camera/center/StMapPF(Clone)/btnClose");
+            Assert.True(Playing("event:/ui/btn_close"));
+
+            // Another scene, its own music: the city's stops.
+            ApplicationFacade.getInstance().SendNotification("REQ_SERVER_ENTER_SCENE_DO", 1101);
+            AreaSteps.UntilIn(1101);
+            LoggedInGame.Until("the sea's music", () => Playing("event:/bgm/harbour_sea"));
+            Assert.False(Playing("event:/bgm/harbour_town"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+    }
+}
