@@ -5,7 +5,7 @@ using Xunit;
 namespace CyviDor.Tests
 {
     /// <summary>Tasks and NPCs on the logged-in game: task 10101 of Config/task.xml, given and taken by the harbour
-    /// master (NPC 101), who stands in city scene 1001.</summary>
+    /// master (NPC 1101001), who stands in city scene 1001.</summary>
     [Collection("loggedin")]
     public class TaskTests
     {
@@ -39,7 +39,7 @@ namespace CyviDor.Tests
         private static void WalkUpToTheHarbourMaster()
         {
             ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.NPC_EVENT_START,
-                ApplicationControllerCenter.getInstance().terrainApplicationController().getStaticNPC(101));
+                ApplicationControllerCenter.getInstance().terrainApplicationController().getStaticNPC(1101001));
             Play.Shown(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
         }
 
@@ -96,7 +96,7 @@ namespace CyviDor.Tests
             {
                 Play.Click("NPCEventPF(Clone)/eventMask");
                 Play.RunUntil(() => heard.Has("NPC_TALK_START"));
-                Assert.Equal(101, ((NPCTalkVO)heard.Body("NPC_TALK_START")).npcId);
+                Assert.Equal(1101001, ((NPCTalkVO)heard.Body("NPC_TALK_START")).npcId);
                 Play.RunUntil(() => heard.Has("ACCEPT_TASK_END"));
             }
             Play.DismissPrompt();
