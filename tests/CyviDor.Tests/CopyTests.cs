@@ -49,6 +49,7 @@ namespace CyviDor.Tests
                 Assert.Equal(2001, heard.Body("REQ_SERVER_ENTER_SCENE_DO"));
             }
             Play.Hide(WindowMediatorNameDefine.COPY_DETAILS_MEDIATOR);
+            Play.BackToCity();
         }
 
         [Fact]
@@ -111,6 +112,7 @@ namespace CyviDor.Tests
                 Assert.Equal(10401, heard.Body("TRY_ENTER_COPY"));
             }
             Play.Hide(WindowMediatorNameDefine.DAY_COPY_MEDIATOR);
+            Play.BackToCity();
         }
 
         [Fact]
@@ -140,6 +142,7 @@ namespace CyviDor.Tests
                 Assert.Equal(11901, heard.Body("TRY_ENTER_COPY"));
             }
             Play.Hide(WindowMediatorNameDefine.DAY_FIGHT_MEDIATOR);
+            Play.BackToCity();
         }
 
         [Fact]

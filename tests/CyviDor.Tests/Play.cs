@@ -159,6 +159,17 @@ namespace CyviDor.Tests
             public void Dispose() { ApplicationFacade.getInstance().RemoveMediator(MediatorName); }
         }
 
+        /// <summary>After a test entered a copy (its fight level is not part of these tests): back to city 1001 with the
+        /// request a copy's exit sends, until the city's windows are up again, so the next test finds the city.</summary>
+        public static void BackToCity()
+        {
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.REQ_SERVER_ENTER_SCENE_DO, 1001);
+            RunUntil(() => AppCC.instance.myPlayerController.getRoleData().getCurrentScene() == 1001
+                && !GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.LOADING)
+                && Visible(WindowMediatorNameDefine.ROLE_HEAD_MEDIATOR));
+            Frames(10);
+        }
+
         /// <summary>Closes the guide prompt if one shows (a tap on its mask, as a user does to go on).</summary>
         public static void DismissPrompt()
         {
