@@ -38,6 +38,45 @@ namespace CyviDor.Tests
             return Instances(eventPath).Any(i => { PLAYBACK_STATE state; i.getPlaybackState(out state); return state == PLAYBACK_STATE.PLAYING; });
         }
 
+        private static float Volume(string eventPath)
+        {
+            float volume;
+            Instances(eventPath)[0].getVolume(out volume);
+            return volume;
+        }
+
+        [Fact]
+        public void The_settings_music_slider_scales_the_music_played_on_the_device_and_not_the_sounds()
+        {
+            LoggedInGame.Until("the city's music", () => Playing("event:/bgm/harbour_town"));
+            LoggedInGame.Input("click UIRoot/Camera/bottomLeft/OfficialMainPF(Clone)/btnLeftContainer/set");
+            LoggedInGame.Until("the settings", () => LoggedInGame.IsWindowShown("SYS_SET_MEDIATOR"));
+            string settings = "UIRoot/Camera/center/SysSetPF(Clone)/";
+            UISlider music = GameObject.Find(settings + "pbMusic").GetComponent<UISliderWrapper>().slider;
+            UISlider sounds = GameObject.Find(settings + "pbVolume").GetComponent<UISliderWrapper>().slider;
+            try
+            {
+                // What dragging the sliders does (the players take a new scale on their next frame): the music follows
+                // its slider, the sounds' slider leaves it alone.
+                music.value = 1f;
+                EngineHost.RunFrames(1);
+                float full = Volume("event:/bgm/harbour_town");
+                music.value = 0.4f;
+                EngineHost.RunFrames(1);
+                Assert.Equal(0.4f * full, Volume("event:/bgm/harbour_town"), 4);
+                sounds.value = 0.2f;
+                EngineHost.RunFrames(1);
+                Assert.Equal(0.4f * full, Volume("event:/bgm/harbour_town"), 4);
+            }
+            finally
+            {
+                music.value = 1f;
+                sounds.value = 1f;
+                GameFunction.hideMediator("SYS_SET_MEDIATOR");
+            }
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
         [Fact]
         public void The_city_and_the_sea_play_their_music_and_a_close_button_its_sound_on_the_device()
         {
