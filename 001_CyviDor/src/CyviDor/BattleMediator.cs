@@ -16,6 +16,8 @@ namespace CyviDor
 		/// </summary>
 		public static bool exist = false;
 
+        public new const string NAME = "BATTLE_MEDIATOR";
+
         public static UIAtlas skillIconAtlas;
         public static UIAtlas callSkillIconAtlas;
         public static UIAtlas magicSkillIconAtlas;
