@@ -1,4 +1,5 @@
-// Part of the engine stand-in (UnityEngine): Animation/AnimationState/AnimationClip/AnimationEvent and Animator as holders of their state; nothing is animated, a played state runs for its clip's length on the clock.
+// Part of the engine stand-in (UnityEngine): Animation/AnimationState/AnimationClip/AnimationEvent and Animator as holders of their state; nothing is animated, a played state runs for its clip's length on the clock
+// and, as Unity's animation update does after Update, sends its clip's events whose time it passes to the behaviours of its object.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -76,6 +77,8 @@ namespace UnityEngine
         private float m_Time;
         private float m_StartClock;
         private bool m_Enabled;
+        private float m_EventTime = -1f;
+        private float m_EndTime = -1f;
 
         internal AnimationState(Animation owner, AnimationClip clip, string name)
         {
@@ -105,7 +108,10 @@ namespace UnityEngine
             get
             {
                 if (m_Enabled && (EffectiveWrap == WrapMode.Once || EffectiveWrap == WrapMode.Default) && time >= length && speed >= 0f)
+                {
+                    m_EndTime = length;
                     m_Enabled = false;
+                }
                 return m_Enabled;
             }
             set
@@ -128,6 +134,35 @@ namespace UnityEngine
         }
         internal bool Playing { get { return enabled; } }
 
+        internal void RestartEvents() { m_EventTime = -1f; m_EndTime = -1f; }
+
+        /// <summary>Sends the clip's events whose time lies after the last one sent and up to the state's time (each loop
+        /// of a looping clip again), to the behaviours of go.</summary>
+        internal void SendEvents(GameObject go)
+        {
+            if (clip == null || speed <= 0f || (!m_Enabled && m_EndTime < 0f))
+                return;
+            AnimationEvent[] events = clip.events;
+            bool loop = EffectiveWrap == WrapMode.Loop || EffectiveWrap == WrapMode.PingPong;
+            float from = m_EventTime, to = m_Enabled ? time : m_EndTime;
+            if (!loop)
+                to = Math.Min(to, length);
+            if (events.Length == 0 || to <= from)
+                return;
+            m_EventTime = to;
+            float cycle = loop && length > 0f ? length : float.MaxValue;
+            for (int k = (int)Math.Floor(Math.Max(from, 0f) / cycle); k * cycle <= to; k++)
+                foreach (AnimationEvent e in events)
+                {
+                    float at = e.time + k * cycle;
+                    if (at > from && at <= to)
+                    {
+                        e.animationState = this;
+                        EngineHost.SendAnimationEvent(go, e);
+                    }
+                }
+        }
+
         public void AddMixingTransform(Transform mix) { }
         public void AddMixingTransform(Transform mix, bool recursive) { }
         public void RemoveMixingTransform(Transform mix) { }
@@ -135,14 +170,24 @@ namespace UnityEngine
 
     public sealed class Animation : Behaviour, IEnumerable
     {
+        private static readonly List<Animation> s_Live = new List<Animation>();
         private List<AnimationState> m_StateList = new List<AnimationState>();
         private AnimationClip m_Clip;
+        // The clips the editor serializes with the component (a prefab file gives them); each gets its state on first use.
+        private AnimationClip[] m_Animations;
 
         // A copy made by Instantiate gets the original's list: it takes its own states, same settings.
         private List<AnimationState> m_States
         {
             get
             {
+                if (m_Animations != null)
+                {
+                    foreach (AnimationClip c in m_Animations)
+                        if (c != null && !m_StateList.Exists(s => s.name == c.name))
+                            m_StateList.Add(new AnimationState(m_StateList.Count > 0 ? m_StateList[0].animation : this, c, c.name));
+                    m_Animations = null;
+                }
                 if (m_StateList.Count > 0 && m_StateList[0].animation != this)
                 {
                     List<AnimationState> own = new List<AnimationState>();
@@ -158,7 +203,17 @@ namespace UnityEngine
             }
         }
 
-        public Animation() { playAutomatically = true; wrapMode = WrapMode.Default; }
+        public Animation() { playAutomatically = true; wrapMode = WrapMode.Default; s_Live.Add(this); }
+
+        /// <summary>The frame's animation events: each playing state of each live, active Animation sends the events it passed.</summary>
+        internal static void SendEvents()
+        {
+            s_Live.RemoveAll(a => a == null);
+            foreach (Animation a in s_Live.ToArray())
+                if (a != null && a.enabled && a.gameObject.activeInHierarchy)
+                    foreach (AnimationState s in a.m_States.ToArray())
+                        s.SendEvents(a.gameObject);
+        }
 
         public AnimationClip clip
         {
@@ -205,6 +260,7 @@ namespace UnityEngine
                 if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) { o.enabled = false; o.weight = 0f; }
             s.enabled = false;
             s.time = 0f;
+            s.RestartEvents();
             s.weight = 1f;
             s.enabled = true;
             return true;

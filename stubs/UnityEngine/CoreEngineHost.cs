@@ -107,6 +107,7 @@ namespace UnityEngine
 
             CallStarts();
             CallOnAll("Update", true);
+            Animation.SendEvents();
             RunInvokes();
             RunCoroutines(Coroutine.WaitKind.Frame);
             CallOnAll("LateUpdate", true);
@@ -325,6 +326,24 @@ namespace UnityEngine
         {
             MethodInfo m = FindMethod(mb.GetType(), name, false);
             return m == null ? null : Invoke(mb, m, null);
+        }
+
+        /// <summary>An animation event to the behaviours of go that have its function: the parameter the function takes (the event
+        /// itself, its int, float, string or object), as Unity passes it.</summary>
+        internal static void SendAnimationEvent(GameObject go, AnimationEvent e)
+        {
+            foreach (Component c in go.m_Components.ToArray())
+            {
+                MonoBehaviour mb = c as MonoBehaviour;
+                MethodInfo m = mb == null || mb.m_Destroyed ? null : FindMethod(mb.GetType(), e.functionName, true);
+                if (m == null)
+                    continue;
+                ParameterInfo[] ps = m.GetParameters();
+                Type pt = ps.Length == 1 ? ps[0].ParameterType : null;
+                object arg = pt == null ? null : pt == typeof(int) ? e.intParameter : pt == typeof(float) ? e.floatParameter
+                    : pt == typeof(string) ? e.stringParameter : pt == typeof(AnimationEvent) ? e : (object)e.objectReferenceParameter;
+                Invoke(mb, m, pt == null ? null : new object[] { arg });
+            }
         }
 
         /// <summary>Calls a message that may take the one value (SendMessage, OnLevelWasLoaded); false if the behaviour has no such method.</summary>

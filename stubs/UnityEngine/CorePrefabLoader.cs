@@ -22,7 +22,9 @@
 //   as an error (Debug.LogError) and left as it is.
 // - Values: numbers, strings, bools; enums by member name (flags as "A, B") or number; Vector2/3/4 and Quaternion as
 //   arrays, Color as [r, g, b(, a)] or "#RRGGBB"/"#RRGGBBAA" (Color32 the same, its array in bytes), Rect as [x, y, w, h];
-//   lists and arrays as JSON arrays; a [Serializable] class or struct as a JSON object of its fields; null.
+//   lists and arrays as JSON arrays; a [Serializable] class or struct as a JSON object of its fields; null. An animation clip
+//   (Animation's "m_Animations", its "clip") as the object of its properties, its "events" a list of AnimationEvent objects:
+//   { "name": "attack01", "length": 0.5, "events": [ { "time": 0.2, "functionName": "AttackFrame", "intParameter": 5 } ] }.
 // - A Shader field takes the shader's name (Shader.Find: shader assets are known by name only). A Material, Texture or
 //   Texture2D field (or a stand-in component's property) given a string takes a blank placeholder asset of that name
 //   (a material of the shader so named, a 1x1 texture): art is not shipped, only what the code dereferences.
@@ -444,6 +446,12 @@ namespace UnityEngine
                 return Shader.Find(e.GetString());
             if ((t == typeof(Material) || t == typeof(Texture) || t == typeof(Texture2D)) && e.ValueKind == JsonValueKind.String)
                 return BlankAsset(t, e.GetString());
+            if ((t == typeof(AnimationClip) || t == typeof(AnimationEvent)) && e.ValueKind == JsonValueKind.Object && !e.TryGetProperty("ref", out _))
+            {
+                object asset = Activator.CreateInstance(t);
+                SetMembers(ctx, asset, e, where);
+                return asset;
+            }
             if (typeof(Object).IsAssignableFrom(t))
                 return Reference(ctx, e, t, where);
             if (t == typeof(string))

@@ -1,4 +1,5 @@
-// Part of the engine stand-in (UnityEngine): colliders, character controller, rigidbody and physics queries; nothing is simulated and raycasts hit nothing.
+// Part of the engine stand-in (UnityEngine): colliders, character controller, rigidbody and physics queries; nothing is simulated and raycasts hit nothing,
+// except that a character controller moving down stands on the top of a solid box collider under it (the ground; the UI layer 5 is not ground).
 using System;
 using System.Collections.Generic;
 
@@ -131,6 +132,20 @@ namespace UnityEngine
 
         public CollisionFlags Move(Vector3 motion)
         {
+            m_Flags = CollisionFlags.None;
+            if (transform != null && motion.y < 0f)
+            {
+                Bounds self = bounds;
+                foreach (BoxCollider ground in FindObjectsOfType<BoxCollider>())
+                {
+                    Bounds g = ground.bounds;
+                    if (!ground.enabled || ground.isTrigger || OnUILayer(ground.transform) || self.center.x < g.min.x || self.center.x > g.max.x
+                        || self.center.z < g.min.z || self.center.z > g.max.z || self.min.y < g.max.y - 0.001f || self.min.y + motion.y >= g.max.y)
+                        continue;
+                    motion.y = g.max.y - self.min.y;
+                    m_Flags |= CollisionFlags.Below;
+                }
+            }
             if (transform != null)
             {
                 if (motion.sqrMagnitude >= minMoveDistance * minMoveDistance)
@@ -138,8 +153,15 @@ namespace UnityEngine
                 float dt = Time.deltaTime;
                 m_Velocity = dt > 0f ? motion / dt : Vector3.zero;
             }
-            m_Flags = CollisionFlags.None;
             return m_Flags;
+        }
+
+        private static bool OnUILayer(Transform t)
+        {
+            for (; t != null; t = t.parent)
+                if (t.gameObject.layer == 5)
+                    return true;
+            return false;
         }
 
         public bool SimpleMove(Vector3 speed)

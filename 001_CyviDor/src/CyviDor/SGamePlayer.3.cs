@@ -1052,7 +1052,7 @@ namespace CyviDor
 
 		protected bool isSpecialObject()
 		{
-			if (m_playerData.getSubType () == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON
+			if (m_playerData.getSubType () == CopyItemConfig.ItemSubType.MONSTER
 				|| m_playerData.getSubType () == CopyItemConfig.ItemSubType.Element
 			   || m_playerData.getSubType () == CopyItemConfig.ItemSubType.GUARD_TOWER)
 				return true;

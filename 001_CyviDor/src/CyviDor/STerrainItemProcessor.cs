@@ -811,7 +811,7 @@ namespace CyviDor
 											newRoleConfig.uniqueID = -roleId;
 											newRoleConfig.groupID = PlayerGroupDefine.ENEMY;
 											newRoleConfig.subGroupID = -1;
-											newRoleConfig.subType = CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON;
+											newRoleConfig.subType = CopyItemConfig.ItemSubType.MONSTER;
 											configPart.copyCharacterData.monsterList.Add(newRoleConfig);
 											configPart.passConditionValues.Add(newRoleConfig.uniqueID);
 										}
@@ -1922,7 +1922,7 @@ namespace CyviDor
 			monster.getFighter().disableKeyControl(true);
 			monster.updateHeadHPInfo();
 			if (monster.getRoleData().getType() == RoleData.RoleType.TYPE_MONSTER
-			    && monster.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_MONSTER_COMMON)
+			    && monster.getRoleData().getSubType() == CopyItemConfig.ItemSubType.MONSTER)
 			{
 				monster.setIgnoreDistance(true);
 			}

@@ -107,6 +107,7 @@ namespace CyviDor
 			ROLE_SUB_TYPE_MONSTER_SLEEP = 89,
 			ROLE_SUB_TYPE_MONSTER_SUMMON = 90,
 			ROLE_SUB_TYPE_DEFENSIVE = 91,
+			MONSTER = 92,
         }
 	}
 }
