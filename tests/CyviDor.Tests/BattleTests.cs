@@ -1,0 +1,137 @@
+using System;
+using System.Collections.Generic;
+using com.bridano.v2.copy;
+using com.bridano.v2.host;
+using com.bridano.v2.skill;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using UnityEngine;
+using Xunit;
+
+namespace CyviDor.Tests
+{
+    /// <summary>What the battle tests share: copy 10101 (its fight level Scene2001: one part, kill every monster, the pirate
+    /// 200101), the battle window's attack button held as a touch holds it, the notifications the game sends.</summary>
+    internal static class Battle
+    {
+        public const int Copy = 10101;
+        public const int Pirate = 200101;
+        public const string Attack = "UIRoot/Camera/center/BattlePF(Clone)/toolsBar/ToolAttack";
+
+        public static IBattleApplicationController Controller
+        {
+            get { return ApplicationControllerCenter.getInstance().battleApplicationController(); }
+        }
+
+        /// <summary>What the server sends the role on login: its fight attributes (PK attribute = value) and its skills.</summary>
+        public static void RoleFromServer(params int[] attributes)
+        {
+            MessageAttrChange change = new MessageAttrChange();
+            for (int i = 0; i < attributes.Length; i += 2)
+                change.pkattrs.Add(new ClientAttrChange { attrtype = attributes[i], value = attributes[i + 1] });
+            Social.Push(change, 4352);
+            Social.Push(new MessageSkillInfoNoti(), 7169);
+        }
+
+        /// <summary>What the copy details' fight click sends; the battle has begun once the window's tools show.</summary>
+        public static void Enter()
+        {
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ENTER_SINGLE_COPY_DO, Copy);
+            LoggedInGame.Until("the fight", () => Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING && LoggedInGame.Shown(Attack));
+        }
+
+        /// <summary>A touch on the attack button held for a few frames, then the attack played out.</summary>
+        public static void Hit()
+        {
+            GameObject button = GameObject.Find(Attack);
+            UICamera.Notify(button, "OnPress", true);
+            EngineHost.RunRealTime(0.1f);
+            UICamera.Notify(button, "OnPress", false);
+            EngineHost.RunRealTime(0.6f);
+        }
+
+        public static IPlayer Fighter(int uid)
+        {
+            return Controller.getAllPlayer().Find(p => p.getRoleData().uniqueID == uid);
+        }
+
+        /// <summary>Back to the city, as the result window's close does for a story copy.</summary>
+        public static void Leave()
+        {
+            ApplicationFacade.getInstance().SendNotification("PROCESS_END_SINGLE_COPY", Copy);
+            LoggedInGame.Until("the city's main windows", () => Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown));
+        }
+    }
+
+    /// <summary>Notifications heard while it lives (bodies by name).</summary>
+    internal sealed class Heard : IDisposable
+    {
+        private readonly string[] m_names;
+        public readonly Dictionary<string, object> Bodies = new Dictionary<string, object>();
+
+        public Heard(params string[] names)
+        {
+            m_names = names;
+            foreach (string name in names)
+                PureMVC.Core.View.Instance.RegisterObserver(name, new Observer("OnHeard", this));
+        }
+
+        private void OnHeard(INotification n)
+        {
+            Bodies[n.Name] = n.Body;
+        }
+
+        public void Dispose()
+        {
+            foreach (string name in m_names)
+                PureMVC.Core.View.Instance.RemoveObserver(name, this);
+        }
+    }
+
+    /// <summary>The battle of a story copy: entered, its monster beaten with the attack button, the win reported to the server
+    /// and its result shown.</summary>
+    [Collection("loggedin")]
+    public class BattleTests
+    {
+        public BattleTests(LoggedInGame game) { }
+
+        [Fact]
+        public void The_attack_button_beats_the_copys_monster_and_the_win_goes_to_the_server_and_the_result_window()
+        {
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
+            using (Heard heard = new Heard("COPY_END_DO"))
+            {
+                Battle.Enter();
+                try
+                {
+                    IPlayer pirate = Battle.Fighter(Battle.Pirate);
+                    Assert.Equal(3f, pirate.getRoleData().getCurrentHP());
+                    Battle.Hit();
+                    Assert.True(pirate.getRoleData().getCurrentHP() < 3f);
+                    LoggedInGame.Until("the pirate's end", () =>
+                    {
+                        if (Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING)
+                            Battle.Hit();
+                        return heard.Bodies.ContainsKey("COPY_END_DO");
+                    });
+                    MessageCopyEndNoti sent = (MessageCopyEndNoti)heard.Bodies["COPY_END_DO"];
+                    Assert.Equal(Battle.Copy, sent.copyid);
+                    Assert.Equal(1, sent.sucess);
+                    Assert.Equal(BattleStateDefine.BattleState.TYPE_BATTLE_SUCCESS, Battle.Controller.getBattleState());
+
+                    // The server's answer with the copy's result.
+                    Social.Push(new MessageCopyEndNoti { copyid = Battle.Copy, sucess = 1 }, 4867);
+                    LoggedInGame.Until("the result window", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.RESULT_MEDIATOR));
+                    string result = Social.Window("ResultPF");
+                    Assert.True(LoggedInGame.Shown(result + "winContainer"));
+                    Assert.Equal("Pirate Cove", Social.Text(result + "copyNameTxt/label"));
+                    Assert.Empty(EngineHost.Exceptions);
+                }
+                finally
+                {
+                    Battle.Leave();
+                }
+            }
+        }
+    }
+}
