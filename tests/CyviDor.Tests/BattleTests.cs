@@ -106,8 +106,11 @@ namespace CyviDor.Tests
                 {
                     IPlayer pirate = Battle.Fighter(Battle.Pirate);
                     Assert.Equal(3f, pirate.getRoleData().getCurrentHP());
-                    Battle.Hit();
-                    Assert.True(pirate.getRoleData().getCurrentHP() < 3f);
+                    LoggedInGame.Until("a hit on the pirate", () =>
+                    {
+                        Battle.Hit();
+                        return pirate.getRoleData().getCurrentHP() < 3f;
+                    });
                     LoggedInGame.Until("the pirate's end", () =>
                     {
                         if (Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING)
