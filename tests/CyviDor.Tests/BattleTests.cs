@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using com.bridano.v2.copy;
+using com.bridano.v2.enm;
 using com.bridano.v2.host;
 using com.bridano.v2.skill;
 using PureMVC.Interfaces;
@@ -134,6 +135,90 @@ namespace CyviDor.Tests
                 {
                     Battle.Leave();
                 }
+            }
+        }
+    
+        [Fact]
+        public void The_copys_monster_beats_a_weak_role_and_the_loss_goes_to_the_server_and_the_result_window()
+        {
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 2, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 2, 10, 100);
+            using (Heard heard = new Heard("COPY_END_DO"))
+            {
+                Battle.Enter();
+                try
+                {
+                    // The pirate's fight (its monster AI) strikes the role until it falls.
+                    LoggedInGame.Until("the role's fall", () => heard.Bodies.ContainsKey("COPY_END_DO"));
+                    MessageCopyEndNoti sent = (MessageCopyEndNoti)heard.Bodies["COPY_END_DO"];
+                    Assert.Equal(0, sent.sucess);
+                    Assert.Equal(0f, Battle.Fighter(GameCommonInfo.MY_UID).getRoleData().getCurrentHP());
+                    Assert.Equal(BattleStateDefine.BattleState.TYPE_BATTLE_FAILED, Battle.Controller.getBattleState());
+
+                    Social.Push(new MessageCopyEndNoti { copyid = Battle.Copy, sucess = 0 }, 4867);
+                    LoggedInGame.Until("the result window", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.RESULT_MEDIATOR));
+                    string result = Social.Window("ResultPF");
+                    Assert.True(LoggedInGame.Shown(result + "loseContainer"));
+                    Assert.False(LoggedInGame.Shown(result + "winContainer"));
+                    Assert.Empty(EngineHost.Exceptions);
+                }
+                finally
+                {
+                    Battle.Leave();
+                }
+            }
+        }
+
+        /// <summary>The pirate's blow on the role as the fight computes it, with the rolls the server's random serial gives
+        /// (always 50): damage is the attack squared over attack plus defence, 1.2 times on a critical, nothing when dodged,
+        /// 1 for a frame that does no damage.</summary>
+        [Fact]
+        public void The_damage_of_a_blow_follows_attack_and_defence_and_the_critical_and_dodge_rolls()
+        {
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
+            Battle.Enter();
+            try
+            {
+                MessageRandomSerialNoti serial = new MessageRandomSerialNoti();
+                serial.rands.AddRange(new[] { 50, 50, 50, 50 });
+                Social.Push(serial, MessageRandomSerialNoti.msgIdentifity);
+
+                IFightPlayer pirate = Battle.Fighter(Battle.Pirate).getFighter();
+                IFightPlayer role = Battle.Fighter(GameCommonInfo.MY_UID).getFighter();
+                pirate.getPlayerData().setPkAttri((int)kPKAttr.LEVEL, 100);
+                role.getPlayerData().setPkAttri((int)kPKAttr.enmPKAttr_Hit, 60);
+                SkillInfoConfigData skill = (SkillInfoConfigData)ConfigDataManagerCenter.getInstance().getData(1, 2011);
+                FightAttackResultCalculation calculation = new FightAttackResultCalculation();
+                Func<float, HitVO> blow = percent =>
+                {
+                    AttackDataVo attack = new AttackDataVo { skillInfo = skill, frameIndex = 5, nFrameData = skill.getAttackFrame(5) };
+                    attack.nFrameData.hitPercent = percent;
+                    HitVO hit = new HitVO();
+                    calculation.calculationAttackResult(attack, pirate, role, hit);
+                    return hit;
+                };
+
+                // 100 x 100 / (100 + 60) = 62; the pirate's critical rate (10) is nothing against the role's dexterity.
+                role.getPlayerData().setPkAttri((int)kPKAttr.DEX, 100);
+                HitVO normal = blow(1f);
+                Assert.Equal(62, normal.hit);
+                Assert.Equal(0, normal.type);
+                Assert.Equal(1, blow(0f).hit);
+
+                // Without dexterity the critical chance is 96 %: 62 x 1.2.
+                role.getPlayerData().setPkAttri((int)kPKAttr.DEX, 0);
+                HitVO critical = blow(1f);
+                Assert.Equal(74, critical.hit);
+                Assert.Equal(HitVO.TYPE_CRITICAL, critical.type);
+
+                // A role that evades far more than the pirate hits is hit 29 times in 100.
+                role.getPlayerData().setPkAttri((int)kPKAttr.enmPKAttr_Evd, 1000);
+                HitVO dodged = blow(1f);
+                Assert.Equal(0, dodged.hit);
+                Assert.Equal(HitVO.HIT_TYPE_MISS, dodged.type);
+            }
+            finally
+            {
+                Battle.Leave();
             }
         }
     }
