@@ -48,8 +48,7 @@ namespace CyviDor.Tests
                 Assert.Equal(10101, heard.Body("TRY_ENTER_COPY"));
                 Assert.Equal(2001, heard.Body("REQ_SERVER_ENTER_SCENE_DO"));
             }
-            Play.Hide(WindowMediatorNameDefine.COPY_DETAILS_MEDIATOR);
-            Play.BackToCity();
+            Play.LeaveCopy("PROCESS_END_SINGLE_COPY", 10101);
         }
 
         [Fact]
@@ -111,8 +110,10 @@ namespace CyviDor.Tests
                 Play.RunUntil(() => heard.Has("TRY_ENTER_COPY"));
                 Assert.Equal(10401, heard.Body("TRY_ENTER_COPY"));
             }
+            // The day copy's return reopens its window.
+            Play.LeaveCopy(ApplicationNotificationCenter.PROCESS_END_DAY_COPY, 10401);
+            Play.Shown(WindowMediatorNameDefine.DAY_COPY_MEDIATOR);
             Play.Hide(WindowMediatorNameDefine.DAY_COPY_MEDIATOR);
-            Play.BackToCity();
         }
 
         [Fact]
@@ -141,8 +142,9 @@ namespace CyviDor.Tests
                 Play.RunUntil(() => heard.Has("TRY_ENTER_COPY"));
                 Assert.Equal(11901, heard.Body("TRY_ENTER_COPY"));
             }
-            Play.Hide(WindowMediatorNameDefine.DAY_FIGHT_MEDIATOR);
-            Play.BackToCity();
+            Play.LeaveCopy("PROCESS_END_DAY_FIGHT_COPY", 11901);
+            if (Play.Visible(WindowMediatorNameDefine.DAY_FIGHT_MEDIATOR))
+                Play.Hide(WindowMediatorNameDefine.DAY_FIGHT_MEDIATOR);
         }
 
         [Fact]

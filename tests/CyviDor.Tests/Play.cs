@@ -159,14 +159,13 @@ namespace CyviDor.Tests
             public void Dispose() { ApplicationFacade.getInstance().RemoveMediator(MediatorName); }
         }
 
-        /// <summary>After a test entered a copy (its fight level is not part of these tests): back to city 1001 with the
-        /// request a copy's exit sends, until the city's windows are up again, so the next test finds the city.</summary>
-        public static void BackToCity()
+        /// <summary>After a test entered a copy: once its fight has begun, back to the city with the notification the copy's
+        /// result window sends on closing (its return flow), until the city's main windows are up again.</summary>
+        public static void LeaveCopy(string endNotification, int copyId)
         {
-            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.REQ_SERVER_ENTER_SCENE_DO, 1001);
-            RunUntil(() => AppCC.instance.myPlayerController.getRoleData().getCurrentScene() == 1001
-                && !GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.LOADING)
-                && Visible(WindowMediatorNameDefine.ROLE_HEAD_MEDIATOR));
+            RunUntil(() => ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING, 60);
+            ApplicationFacade.getInstance().SendNotification(endNotification, copyId);
+            RunUntil(() => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown), 60);
             Frames(10);
         }
 
