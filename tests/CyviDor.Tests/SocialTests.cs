@@ -46,6 +46,42 @@ namespace CyviDor.Tests
             return go == null ? null : go.GetComponent<UILabel>().text;
         }
 
+        /// <summary>The grid's shown row whose label (a path under the row) reads the text, or null.</summary>
+        public static Transform Row(string grid, string label, string text)
+        {
+            GameObject go = GameObject.Find(grid.TrimEnd('/'));
+            if (go == null)
+                return null;
+            for (int i = go.transform.childCount - 1; i >= 0; i--)
+            {
+                Transform row = go.transform.GetChild(i);
+                Transform l = row.Find(label);
+                if (row.gameObject.activeInHierarchy && l != null && l.gameObject.activeInHierarchy && l.GetComponent<UILabel>().text == text)
+                    return row;
+            }
+            return null;
+        }
+
+        /// <summary>What the start's input-file click raises, on one of a grid's rows (their clones share one name, so a path
+        /// names only the first).</summary>
+        public static void Click(GameObject go)
+        {
+            UICamera.MouseOrTouch touch = UICamera.GetTouch(0);
+            UICamera.currentTouchID = 0;
+            UICamera.currentTouch = touch;
+            touch.current = go;
+            touch.pressed = go;
+            UICamera.Notify(go, "OnPress", true);
+            UICamera.selectedObject = go;
+            UICamera.Notify(go, "OnPress", false);
+            UICamera.Notify(go, "OnClick", null);
+            touch.pressed = null;
+            UICamera.RemoveTouch(0);
+            UICamera.currentTouch = null;
+            UICamera.currentTouchID = -100;
+            EngineHost.RunRealTime(0.3f);
+        }
+
         /// <summary>The path of a shown window (its prefab's live copy, wherever the UI root placed it).</summary>
         public static string Window(string prefab)
         {
@@ -113,8 +149,9 @@ namespace CyviDor.Tests
                 Assert.Equal(string.Empty, GameObject.Find(Chat + "chatInputWrapper").GetComponent<UIInput>().value);
 
                 Social.Push(new MessageChat { player_id = Social.Other, name = "Bob", channel = 1, msg = "Fair winds", chat_date = 1700000000, modelid = 1 }, 5888);
-                LoggedInGame.Until("Bob's message", () => Text("MyGrid/itemTemplate(Clone)/contentTxt") == "Fair winds");
-                Assert.Equal("Bob", Text("MyGrid/itemTemplate(Clone)/nameTxt"));
+                Transform row = null;
+                LoggedInGame.Until("Bob's message", () => (row = Social.Row(Chat + "MyGrid", "contentTxt", "Fair winds")) != null);
+                Assert.Equal("Bob", row.Find("nameTxt").GetComponent<UILabel>().text);
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
@@ -207,6 +244,118 @@ namespace CyviDor.Tests
             finally
             {
                 Social.Close("MAIL_MEDIATOR");
+            }
+        }
+    }
+}
+
+namespace CyviDor.Tests
+{
+    /// <summary>Friends: adding one from a player's name menu, the friend limit, flowers to a friend, the simple friend list,
+    /// the flower rank.</summary>
+    [Collection("loggedin")]
+    public class FriendTests
+    {
+        private const string Chat = Social.Center + "ChatPF(Clone)/";
+        private const string Menu = "UIRoot/Camera/staticLayer/Popup/PopUpPF(Clone)/";
+
+        public FriendTests(LoggedInGame game) { }
+
+        /// <summary>Opens the chat, receives a message from the player and clicks the row's name: the player menu.</summary>
+        private static void NameMenu(int charid, string name)
+        {
+            Social.Open(Social.Main + "chatWrapper/ScrollWrapper/OutlineWrapper", "CHAT_MEDIATOR");
+            Social.Push(new com.bridano.v2.chat.MessageChat { player_id = charid, name = name, channel = 1, msg = "Ahoy", chat_date = 1700000000, modelid = 1 }, 5888);
+            Transform row = null;
+            LoggedInGame.Until("the message", () => (row = Social.Row(Chat + "MyGrid", "nameTxt", name)) != null);
+            Social.Click(row.Find("btn").gameObject);
+            LoggedInGame.Until("the player menu", () => LoggedInGame.Shown(Menu));
+        }
+
+        private static void MenuItem(int stringId)
+        {
+            for (int i = 0; i < 8; i++)
+            {
+                if (Social.Text(Menu + "btnList" + i + "/imageLabel") == Social.Str(stringId))
+                {
+                    LoggedInGame.Input("click " + Menu + "btnList" + i);
+                    return;
+                }
+            }
+            string shown = string.Empty;
+            for (int i = 0; i < 8; i++)
+                shown += Social.Text(Menu + "btnList" + i + "/imageLabel") + ";";
+            Assert.Fail("no menu item " + Social.Str(stringId) + " in " + shown + (EngineHost.Exceptions.Count > 0 ? EngineHost.Exceptions[0].ToString() : ""));
+        }
+
+        [Fact]
+        public void A_player_is_added_as_a_friend_from_the_name_menu_of_a_chat_row_up_to_the_VIP_friend_limit()
+        {
+            NameMenu(3003, "Carl");
+            try
+            {
+                MenuItem(210);
+                Social.Prompted(Social.Str(232));
+
+                // At VIP 0's friend limit, with more friends at the next VIP level, the player is asked to raise the VIP.
+                int limit = (CDMC.instance.getData(56, 0) as VipConfigData).getMaxFriend();
+                MessageFriendListNoti friends = new MessageFriendListNoti();
+                for (int i = 0; i < limit; i++)
+                    friends.friends.Add(new ClientFriendInfo { charid = 5000 + i, status = 1, rolename = "Sailor" + i, level = 5, modelid = 1 });
+                Social.Push(friends, 8193);
+                Social.Close("CHAT_MEDIATOR");
+                NameMenu(4004, "Dora");
+                MenuItem(210);
+                LoggedInGame.Until("the VIP question", () => (Social.Text(Social.Window("PromptPF") + "confirm/container/content") ?? string.Empty).Contains(Social.Str(1826)));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
+                Social.Close("CHAT_MEDIATOR");
+            }
+        }
+
+        [Fact]
+        public void Flowers_are_sent_to_a_friend_from_the_name_menu_and_the_flower_rank_shows_the_server_ranks()
+        {
+            Social.Friends();
+            com.bridano.v2.host.MessageAttrChange coins = new com.bridano.v2.host.MessageAttrChange();
+            coins.values.Add(new com.bridano.v2.host.ClientAttrChange { attrtype = 9, value = 100 });
+            Social.Push(coins, 4352);
+            NameMenu(Social.Other, "Bob");
+            try
+            {
+                MenuItem(211);
+                LoggedInGame.Until("the flower window", () => LoggedInGame.IsWindowShown("FLOWER_MEDIATOR"));
+                com.bridano.v2.character.MessageCharPublicInfoNoti bob = new com.bridano.v2.character.MessageCharPublicInfoNoti();
+                bob.pub = new com.bridano.v2.character.ClientCharPublicInfo { charid = Social.Other, name = "Bob", career = 1, level = 12 };
+                Social.Push(bob, 4618);
+                string flower = Social.Window("FlowerPF");
+                LoggedInGame.Until("the flowers", () => Social.Text(flower + "flowerList0/nameTxt") == "Rose");
+                LoggedInGame.Input("click " + flower + "flowerList0/btnSend");
+                LoggedInGame.Until("the confirmed flowers", () => AppCC.instance.friendController.isCharBeSend(Social.Other));
+
+                // Choosing the next friend opens the simple friend list.
+                LoggedInGame.Input("click " + flower + "btnSelect");
+                LoggedInGame.Until("the friend list", () => LoggedInGame.IsWindowShown("SIMPLE_FRIEND_MEDIATOR"));
+                Social.Close("SIMPLE_FRIEND_MEDIATOR");
+                Social.Close("FLOWER_MEDIATOR");
+
+                // The flower rank (a window the configured paths open by name) asks for the list the server sends.
+                GameFunction.showMediator("FLOWER_RANK_MEDIATOR");
+                LoggedInGame.Until("the flower rank", () => LoggedInGame.IsWindowShown("FLOWER_RANK_MEDIATOR"));
+                MessageFlowerRankListNoti ranks = new MessageFlowerRankListNoti { myrank = 2 };
+                ranks.ranks.Add(new ClientFlowerRank { charid = Social.Other });
+                ranks.ranks.Add(new ClientFlowerRank { charid = 1001 });
+                Social.Push(ranks, 8207);
+                Assert.Equal(2, AppCC.instance.friendController.getFlowerRankList().Count);
+                Social.Close("FLOWER_RANK_MEDIATOR");
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("CHAT_MEDIATOR");
             }
         }
     }
