@@ -22,10 +22,14 @@ namespace CyviDor.Tests
             Play.Shown(WindowMediatorNameDefine.COPY_DETAILS_MEDIATOR);
         }
 
-        private static void Progress(int copyId, int doneCount)
+        /// <summary>The server's progress of copy bag 101's copy: attempts used today and stars won.</summary>
+        private static void Progress(int copyId, int doneCount, int stars = 0)
         {
             MessageMainCopyBagInfoNoti progress = new MessageMainCopyBagInfoNoti { bagtype = 1, configid = 101 };
-            progress.fincopylist.Add(new ClientCopyDetail { copyid = copyId, donecount = doneCount, totalcount = doneCount });
+            ClientCopyDetail detail = new ClientCopyDetail { copyid = copyId, donecount = doneCount, totalcount = doneCount };
+            for (int star = 1; star <= stars; star++)
+                detail.stars.Add(new AttrKeyValue { key = star, value = 1 });
+            progress.fincopylist.Add(detail);
             Play.Feed(progress, MessageMainCopyBagInfoNoti.msgIdentifity);
         }
 
@@ -169,6 +173,76 @@ namespace CyviDor.Tests
             Assert.NotNull(Play.Find("DayResultPF(Clone)/labelFailTxt"));
             Assert.Null(Play.Find("DayResultPF(Clone)/winContainer"));
             Play.Hide(WindowMediatorNameDefine.DAY_RESULT_MEDIATOR);
+        }
+
+        /// <summary>The server's count of the wipe cards (item 3101) in the bag.</summary>
+        private static void WipeCards(int count)
+        {
+            com.bridano.v2.item.MessageSendItems items = new com.bridano.v2.item.MessageSendItems();
+            items.items.Add(new com.bridano.v2.item.ClientItem { item_id = "wipe-cards", base_id = 3101, count = count, positon = new com.bridano.v2.item.ItemPos { pack_type = 1 } });
+            Play.Feed(items, 5378);
+        }
+
+        private const string Wipe = "WipeWindowPF(Clone)/singleWipeWrapper/";
+
+        [Fact]
+        public void A_cleared_copy_is_wiped_with_wipe_cards_and_the_awards_of_its_rounds_show()
+        {
+            Progress(10101, 0, 3);
+            WipeCards(2);
+            OpenDetails(10101);
+            Play.Click(Details + "btnWipe");
+            Play.Shown(WindowMediatorNameDefine.WIPE_MEDIATOR);
+            Assert.Equal("0/2", Play.Get<UILabelWrapper>(Wipe + "WipeItemList/3101/countTxt").text);
+            // No card chosen: no wipe yet.
+            Assert.False(Play.Get<UIImageButtonWrapper>(Wipe + "btnWipe").isEnabled);
+            Play.Click(Wipe + "WipeItemList/3101/btnRight");
+            Assert.Equal("1/2", Play.Get<UILabelWrapper>(Wipe + "WipeItemList/3101/countTxt").text);
+            Assert.Equal("+200", Play.Get<UILabelWrapper>(Wipe + "attr9Txt/label").text);
+
+            using (Play.Heard heard = new Play.Heard("WIPE_COPY_DO", "WIPE_COPY_END"))
+            {
+                Play.Click(Wipe + "btnWipe");
+                Play.RunUntil(() => heard.Has("WIPE_COPY_END"));
+                MessageStartWipeCopyExRequest request = (MessageStartWipeCopyExRequest)heard.Body("WIPE_COPY_DO");
+                Assert.Equal(10101, request.copyid);
+                Assert.Equal(new[] { 3101 }, request.use_items.ToArray());
+                Assert.Equal(new[] { 1 }, request.use_items_count.ToArray());
+            }
+            // The server's awards of the wipe's round.
+            MessageWipeCopyEndExNoti end = new MessageWipeCopyEndExNoti { copyid = 10101 };
+            ClientWipeCopyInfoEx round = new ClientWipeCopyInfoEx();
+            round.vattr.Add(new AttrKeyValue { key = 9, value = 100 });
+            end.vawards.Add(round);
+            Play.Feed(end, MessageWipeCopyEndExNoti.msgIdentifity);
+            Play.RunUntil(() => Play.Find("WipeWindowPF(Clone)/singleReslutWrapper/attr9Txt/label") != null);
+            Assert.Equal("+100", Play.Get<UILabelWrapper>("WipeWindowPF(Clone)/singleReslutWrapper/attr9Txt/label").text);
+            Play.Hide(WindowMediatorNameDefine.WIPE_MEDIATOR);
+            Play.Hide(WindowMediatorNameDefine.COPY_DETAILS_MEDIATOR);
+        }
+
+        [Fact]
+        public void Without_wipe_cards_the_pocket_leads_to_the_list_of_cleared_copies_and_back_to_their_wipe()
+        {
+            Progress(10101, 0, 3);
+            WipeCards(0);
+            ApplicationFacade.getInstance().SendNotification("OPEN_WIPE_COPY", 10101);
+            Play.Shown(WindowMediatorNameDefine.WIPE_MEDIATOR);
+            Assert.Null(Play.Find(Wipe + "btnWipe"));
+            Play.Click(Wipe + "btnDall");
+            Play.Shown(WindowMediatorNameDefine.POCKET_WIPE_MEDIATOR);
+            Play.Click("PocketWipePF(Clone)/gotoWipeButton");
+            Play.Shown(WindowMediatorNameDefine.WIPE_COPY_LIST_MEDIATOR);
+            Play.Click("WipeCopyListPF(Clone)/Grid/item(Clone)");
+            Assert.Equal("Pirate Cove", Play.Get<UILabelWrapper>("WipeCopyListPF(Clone)/nameTxt/content").text);
+            using (Play.Heard heard = new Play.Heard("OPEN_WIPE_COPY"))
+            {
+                Play.Click("WipeCopyListPF(Clone)/btnWipe");
+                Assert.Equal(10101, heard.Body("OPEN_WIPE_COPY"));
+            }
+            foreach (string window in new[] { WindowMediatorNameDefine.WIPE_MEDIATOR, WindowMediatorNameDefine.WIPE_COPY_LIST_MEDIATOR, WindowMediatorNameDefine.POCKET_WIPE_MEDIATOR })
+                if (Play.Visible(window))
+                    Play.Hide(window);
         }
     }
 }
