@@ -32,6 +32,19 @@ namespace CyviDor.Tests
             Social.Push(message, 4352);
         }
 
+        /// <summary>The server's weapon list (5457): each weapon with its state (1: equipped) and one buff.</summary>
+        public static void Weapons(params (string uid, int id, int status)[] weapons)
+        {
+            MessageWeaponInfoNoti message = new MessageWeaponInfoNoti();
+            foreach ((string uid, int id, int status) in weapons)
+            {
+                ClientWeapon weapon = new ClientWeapon { uniqueid = uid, weaponid = id, status = status };
+                weapon.buffs.Add(1);
+                message.weapons.Add(weapon);
+            }
+            Social.Push(message, 5457);
+        }
+
         public static bool Visible(string path)
         {
             GameObject go = GameObject.Find(path);
@@ -172,6 +185,135 @@ namespace CyviDor.Tests
             finally
             {
                 AppCC.instance.popUpController.hidePopInfo();
+                Social.Close("BAG_MEDIATOR");
+            }
+        }
+    }
+
+    /// <summary>Weapons: equipping one from the weapon bag, the weapon draw and the gamble.</summary>
+    [Collection("loggedin")]
+    public class WeaponTests
+    {
+        private const string Weapon = Social.Center + "WeaponPF(Clone)/";
+
+        public WeaponTests(LoggedInGame game) { }
+
+        [Fact]
+        public void A_weapon_from_the_bag_is_equipped_from_its_tips_and_shown_once_the_server_equips_it()
+        {
+            Items.Weapons(("wp-1", 20001, 1), ("wp-2", 20002, 0));
+            Social.Open(Items.Main + "weapon", "WEAPON_MEDIATOR");
+            try
+            {
+                Assert.Contains("Iron Bow", Social.Text(Weapon + "detailsWrapper/weaponHookTxt/content"));
+                Items.Click(Weapon + "btnBag");
+                Social.Open(Weapon + "MyGrid/line(Clone)/bagList/0", "WEAPON_TIPS_MEDIATOR");
+                string tips = Social.Window("WeaponTipsPF") + "weaponWrapper/";
+                Assert.Contains("Steel Bow", Social.Text(tips + "compareTips/hookWrapper/labelTxt"));
+                Assert.Contains("Iron Bow", Social.Text(tips + "equipTips/hookWrapper/labelTxt"));
+
+                Items.Click(tips + "compareTips/btnEquip");
+                LoggedInGame.Until("the tips closing", () => !LoggedInGame.IsWindowShown("WEAPON_TIPS_MEDIATOR"));
+                Items.Weapons(("wp-1", 20001, 0), ("wp-2", 20002, 1));
+                LoggedInGame.Until("the equipped weapon", () => Social.Text(Weapon + "detailsWrapper/weaponHookTxt/content").Contains("Steel Bow"));
+                Assert.Equal(20002, AppCC.instance.myPlayerController.getRoleData().weaponid);
+                Assert.Equal("wp-1", Object.FindObjectOfType<WeaponView>().getFirstUnEquipWeapon().GetComponent<ButtonHookWrapper>().getParam());
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("WEAPON_MEDIATOR");
+            }
+        }
+
+        /// <summary>The draw, as the game reaches it: the bag's draw ticket, its first way to get more.</summary>
+        private static string OpenDraw()
+        {
+            Items.Send(1, ("dt-1", 1003, 5));
+            Social.Open(Social.Main + "btnLeftContainer/bag", "BAG_MEDIATOR");
+            Items.Click(Items.PathOf(Object.FindObjectOfType<BagView>().getBagItemByItemID(1003).transform));
+            Assert.Equal("Weapon draw", Social.Text(Bag + "pathList/0/imageLabel"));
+            Social.Open(Bag + "pathList/0", "WEAPON_DRAW_MEDIATOR");
+            MessageWeaponDrawInfoNoti info = new MessageWeaponDrawInfoNoti();
+            info.infos.Add(new ClientWeaponDrawInfo { type = 3, cdlong = -1 });
+            info.infos.Add(new ClientWeaponDrawInfo { type = 4, cdlong = -1 });
+            Social.Push(info, 5473);
+            return Social.Window("WeaponDrawPF");
+        }
+
+        private const string Bag = Social.Center + "bagPF(Clone)/";
+
+        [Fact]
+        public void The_weapon_draw_opens_from_the_draw_ticket_spends_one_and_shows_the_servers_weapons()
+        {
+            string draw = OpenDraw();
+            try
+            {
+                Assert.True(Items.Visible(draw + "btnStart"));
+                Items.Click(draw + "btnStart");
+                MessageAwardDropNoti award = new MessageAwardDropNoti { system = 128 };
+                foreach (int weapon in new[] { 20001, 20002, 20001 })
+                    award.awards.Add(new com.bridano.v2.character.AttrKeyValue { key = weapon, value = 1 });
+                Social.Push(award, 5393);
+                Items.Send(1, ("dt-1", 1003, 4));
+                LoggedInGame.Until("the reels stopping", () => Social.Text(draw + "itemCountTxt/content2") == "4");
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("WEAPON_DRAW_MEDIATOR");
+                Social.Close("BAG_MEDIATOR");
+            }
+        }
+
+        [Fact]
+        public void A_full_weapon_bag_draws_nothing()
+        {
+            string draw = OpenDraw();
+            int room = ConfigDataManagerCenter.getConstConfig(34).getFirstIntValue() - AppCC.instance.itemController.getALLWeaponList().Count;
+            List<(string, int, int)> weapons = new List<(string, int, int)>();
+            for (int i = 0; i < room; i++)
+                weapons.Add(("full-" + i, 20001, 0));
+            Items.Weapons(weapons.ToArray());
+            try
+            {
+                Items.Click(draw + "btnStart");
+                Items.Prompted(Social.Str(817));
+                Assert.Equal("5", Social.Text(draw + "itemCountTxt/content2"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                MessageWeaponDelNoti gone = new MessageWeaponDelNoti();
+                foreach ((string uid, int, int) weapon in weapons)
+                    gone.uniqueid.Add(weapon.uid);
+                Social.Push(gone, 5458);
+                Social.Close("WEAPON_DRAW_MEDIATOR");
+                Social.Close("BAG_MEDIATOR");
+            }
+        }
+
+        [Fact]
+        public void The_weapon_gamble_opens_from_the_draw_tickets_second_way_with_its_costs_and_a_direct_draw_needs_its_price()
+        {
+            Items.Send(1, ("dt-1", 1003, 5));
+            Social.Open(Social.Main + "btnLeftContainer/bag", "BAG_MEDIATOR");
+            try
+            {
+                Items.Click(Items.PathOf(Object.FindObjectOfType<BagView>().getBagItemByItemID(1003).transform));
+                Assert.Equal("Weapon gamble", Social.Text(Bag + "pathList/1/imageLabel"));
+                Social.Open(Bag + "pathList/1", "WEAPON_GAMBLE_MEDIATOR");
+                string gamble = Social.Window("WeaponGamblePF");
+                // Each tier costs ten secret-art points; the role has none.
+                Assert.Equal("10", Social.Text(gamble + "gambleNeedTxtList/0/label"));
+                Assert.Equal("0", Social.Text(gamble + "attr13Txt/label"));
+                Items.Click(gamble + "btnDirect4");
+                Items.Prompted(Social.Str(243));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("WEAPON_GAMBLE_MEDIATOR");
                 Social.Close("BAG_MEDIATOR");
             }
         }
