@@ -318,4 +318,53 @@ namespace CyviDor.Tests
             }
         }
     }
+
+    /// <summary>Stones: composing a better stone from the stone bag.</summary>
+    [Collection("loggedin")]
+    public class StoneTests
+    {
+        public StoneTests(LoggedInGame game) { }
+
+        [Fact]
+        public void Three_stones_and_copper_compose_a_better_stone_and_without_copper_the_tips_only_set_the_stone()
+        {
+            Items.Send(10, ("st-1", 1101, 4));
+            Items.Values((kValueType.enmValueType_Coin, 0));
+            Social.Open(Items.Main + "stone", "STONE_MEDIATOR");
+            try
+            {
+                // Without the copper the tips offer only to set the stone.
+                string stones = Social.Window("StonePF");
+                Social.Open(stones + "myGrid/line(Clone)/bagList/0", "STONE_WINDOW_MEDIATOR");
+                string window = Social.Window("StoneWindowPF");
+                Assert.True(Items.Visible(window + "stoneWrapper/compareTips/btnOne"));
+                Assert.False(Items.Visible(window + "stoneWrapper/compareTips/btnList/1"));
+                Social.Close("STONE_WINDOW_MEDIATOR");
+
+                Items.Values((kValueType.enmValueType_Coin, 150));
+                Social.Open(stones + "myGrid/line(Clone)/bagList/0", "STONE_WINDOW_MEDIATOR");
+                Items.Click(window + "stoneWrapper/compareTips/btnList/1");
+                Assert.Equal("100", Social.Text(window + "composeWrapper/btnCompose/userLabel"));
+                Assert.Equal("1", Social.Text(window + "composeWrapper/hookRight/labelTxt"));
+                Items.Click(window + "composeWrapper/btnCompose");
+                LoggedInGame.Until("the window closing", () => !LoggedInGame.IsWindowShown("STONE_WINDOW_MEDIATOR"));
+                Items.Send(10, ("st-1", 1101, 1), ("st-2", 1102, 1));
+                LoggedInGame.Until("the new stone", () => Social.Text(stones + "myGrid/line(Clone)/bagList/1/countTxt") == "1");
+                Assert.Equal("1", Social.Text(stones + "myGrid/line(Clone)/bagList/0/countTxt"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("STONE_MEDIATOR");
+            }
+        }
+
+        [Fact]
+        public void The_compose_window_opens_from_the_small_maps_compose_button()
+        {
+            Social.Open(Social.Map + "compose", "COMPOSE_MEDIATOR");
+            Social.Close("COMPOSE_MEDIATOR");
+            Assert.Empty(EngineHost.Exceptions);
+        }
+    }
 }
