@@ -102,6 +102,34 @@ namespace CyviDor.Tests
             LoggedInGame.Until("the prompt \"" + text + "\"", () => (Text(LoggedInGame.Prompt + "/container/content") ?? string.Empty).Contains(text));
         }
 
+        private sealed class Listener : PureMVC.Patterns.Mediator
+        {
+            private readonly string m_name;
+            public object Body;
+            public bool Heard;
+            public Listener(string name) : base("SOCIAL_TEST_LISTENER") { m_name = name; }
+            public override System.Collections.Generic.IList<string> ListNotificationInterests() { return new[] { m_name }; }
+            public override void HandleNotification(PureMVC.Interfaces.INotification notification) { Heard = true; Body = notification.Body; }
+        }
+
+        /// <summary>Runs the action and frames until the game sends the notification (a request's command notification or the
+        /// one the client sends on the server's acknowledgement); its body.</summary>
+        public static object Listen(string notification, Action act)
+        {
+            Listener listener = new Listener(notification);
+            ApplicationFacade.getInstance().RegisterMediator(listener);
+            try
+            {
+                act();
+                LoggedInGame.Until(notification, () => listener.Heard);
+                return listener.Body;
+            }
+            finally
+            {
+                ApplicationFacade.getInstance().RemoveMediator("SOCIAL_TEST_LISTENER");
+            }
+        }
+
         public static string Str(int id, params object[] values)
         {
             return LanguageConfig.instance.getCommonString(id, values);
@@ -356,6 +384,117 @@ namespace CyviDor.Tests
             finally
             {
                 Social.Close("CHAT_MEDIATOR");
+            }
+        }
+    }
+}
+
+namespace CyviDor.Tests
+{
+    /// <summary>Gang and band: the gang list and applying to join, the create window, one's own gang and a member's job, the
+    /// gang task and entry windows, creating a band and the band the server then sends.</summary>
+    [Collection("loggedin")]
+    public class GangTests
+    {
+        public GangTests(LoggedInGame game) { }
+
+        [Fact]
+        public void Applying_to_a_listed_gang_marks_it_applied_and_in_ones_own_gang_a_members_job_is_changed_from_the_job_menu()
+        {
+            Assert.True(AppCC.instance.myPlayerController.getRoleData().getGangID() <= 0);
+            Social.Open(Social.Top + "gang", "GANG_MEDIATOR");
+            try
+            {
+                string gang = Social.Window("GangPF");
+                // An empty gang number asks for one and searches nothing.
+                LoggedInGame.Input("click " + gang + "btnSearch");
+                Social.Prompted(Social.Str(751));
+
+                com.bridano.v2.gang.MessageFetchListGangNoti list = new com.bridano.v2.gang.MessageFetchListGangNoti();
+                list.gang_list.Add(new com.bridano.v2.gang.ClientGangGeneralInfo { gang_id = 501, gang_name = "Sea Wolves", gang_exp = 150, member_amount = 8, captain_name = "Wolf", captain_id = 3003, rank = 1 });
+                Social.Push(list, 17409);
+                Transform row = null;
+                LoggedInGame.Until("the gang row", () => (row = Social.Row(gang + "myGrid", "NameTxt", "Sea Wolves")) != null);
+                Assert.Equal("2", row.Find("LevelTxt").GetComponent<UILabel>().text);
+                Social.Click(row.Find("btnApply").gameObject);
+                LoggedInGame.Until("the confirmed application", () => AppCC.instance.gangController.isGangApply(501));
+                LoggedInGame.Until("the cancel button", () => row.Find("btnCancelApply").gameObject.activeInHierarchy && !row.Find("btnApply").gameObject.activeInHierarchy);
+
+                LoggedInGame.Input("click " + gang + "btnCreate");
+                LoggedInGame.Until("the create window", () => LoggedInGame.IsWindowShown("GANG_WINDOW_MEDIATOR"));
+                Social.Close("GANG_WINDOW_MEDIATOR");
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("GANG_MEDIATOR");
+            }
+
+            // The server then sends the gang the player is in: the gang button opens it.
+            com.bridano.v2.gang.ClientGangDetailInfo info = new com.bridano.v2.gang.ClientGangDetailInfo { general_info = new com.bridano.v2.gang.ClientGangGeneralInfo { gang_id = 502, gang_name = "Sharks", gang_exp = 150, member_amount = 2, captain_id = GameCommonInfo.MY_UID, captain_name = LoggedInGame.RoleName, invitation = "Join us", gang_type = com.bridano.v2.gang.kGangType.kGangType_Normal }, fund = 500, is_update_memeber = true };
+            info.member_list.Add(new com.bridano.v2.gang.ClientGangMemberInfo { role_id = GameCommonInfo.MY_UID, role_name = LoggedInGame.RoleName, role_level = 1, role_model = LoggedInGame.Career, job = com.bridano.v2.gang.kGangJobType.GangJobType_Captain, gang_id = 502 });
+            info.member_list.Add(new com.bridano.v2.gang.ClientGangMemberInfo { role_id = Social.Other, role_name = "Bob", role_level = 12, role_model = 1, job = com.bridano.v2.gang.kGangJobType.GangJobType_Cook, gang_id = 502 });
+            Social.Push(new com.bridano.v2.gang.MessageMyGangInfoNoti { ownDetailInfo = info }, 17428);
+            Assert.Equal(502, AppCC.instance.myPlayerController.getRoleData().getGangID());
+
+            Social.Open(Social.Top + "gang", "MY_GANG_MEDIATOR");
+            try
+            {
+                string gang = Social.Window("MyGangNewPF");
+                LoggedInGame.Input("click " + gang + "btn2");
+                Transform bob = null;
+                LoggedInGame.Until("Bob's row", () => (bob = Social.Row(gang + "MemberWrapper/MyGrid", "NameTxt", "Bob")) != null);
+                Social.Click(bob.Find("btnJob").gameObject);
+                string jobs = Social.Window("PopSetGangJobPF");
+                Assert.False(GameObject.Find(jobs + "btn2").GetComponent<UIImageButtonWrapper>().isEnabled);
+                com.bridano.v2.gang.MessageChangePostionRequest change = (com.bridano.v2.gang.MessageChangePostionRequest)Social.Listen(ApplicationNotificationCenter.CHANGE_CABIN_ROLE_DO, () => LoggedInGame.Input("click " + jobs + "btn3"));
+                Assert.Equal(Social.Other, change.char_id);
+                Assert.Equal(3, change.job);
+
+                // The gang windows the configured paths open: the gang task (a notification) and the gang entry (by name).
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_GANG_TASK);
+                LoggedInGame.Until("the gang task", () => LoggedInGame.IsWindowShown("GANG_TASK_MEDIATOR"));
+                Social.Close("GANG_TASK_MEDIATOR");
+                GameFunction.showMediator("GANG_ENTRY_MEDIATOR");
+                LoggedInGame.Until("the gang entry", () => LoggedInGame.IsWindowShown("GANG_ENTRY_MEDIATOR"));
+                Social.Close("GANG_ENTRY_MEDIATOR");
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("MY_GANG_MEDIATOR");
+            }
+        }
+
+        [Fact]
+        public void A_band_is_created_from_the_band_window_and_shown_once_the_server_sends_it()
+        {
+            Social.Open(Social.Top + "band", "MY_BAND_MEDIATOR");
+            try
+            {
+                string band = Social.Window("BandPF") + "createBand/";
+                // A name is needed, and one without spaces.
+                LoggedInGame.Input("click " + band + "btnCreate");
+                LoggedInGame.Until("the name prompt", () => (Social.Text(Social.Window("PromptPF") + "auto/content") ?? string.Empty).Contains(Social.Str(2163)));
+                LoggedInGame.Input("type " + band + "nameInputTxt Sea Gulls");
+                LoggedInGame.Input("click " + band + "btnCreate");
+                LoggedInGame.Until("the space prompt", () => (Social.Text(Social.Window("PromptPF") + "auto/content") ?? string.Empty).Contains(Social.Str(2164)));
+
+                Social.Listen("CREATE_GANG_END", () =>
+                {
+                    LoggedInGame.Input("type " + band + "nameInputTxt Gulls");
+                    LoggedInGame.Input("click " + band + "btnCreate");
+                });
+                com.bridano.v2.gang.ClientGangDetailInfo info = new com.bridano.v2.gang.ClientGangDetailInfo { general_info = new com.bridano.v2.gang.ClientGangGeneralInfo { gang_id = 601, gang_name = "Gulls", gang_type = com.bridano.v2.gang.kGangType.kGangType_Band, captain_id = GameCommonInfo.MY_UID, captain_name = LoggedInGame.RoleName, member_amount = 1 } };
+                info.member_list.Add(new com.bridano.v2.gang.ClientGangMemberInfo { role_id = GameCommonInfo.MY_UID, role_name = LoggedInGame.RoleName, role_level = 1, role_model = LoggedInGame.Career, job = com.bridano.v2.gang.kGangJobType.GangJobType_Captain, gang_id = 601 });
+                Social.Push(new com.bridano.v2.gang.MessageMyGangInfoNoti { ownDetailInfo = info }, 17428);
+                Assert.Equal("Gulls", AppCC.instance.gangController.getMyBandInfo().general_info.gang_name);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
+                Social.Close("MY_BAND_MEDIATOR");
             }
         }
     }
