@@ -46,6 +46,42 @@ namespace CyviDor.Tests
             return go == null ? null : go.GetComponent<UILabel>().text;
         }
 
+        /// <summary>The grid's shown row whose label (a path under the row) reads the text, or null.</summary>
+        public static Transform Row(string grid, string label, string text)
+        {
+            GameObject go = GameObject.Find(grid.TrimEnd('/'));
+            if (go == null)
+                return null;
+            for (int i = go.transform.childCount - 1; i >= 0; i--)
+            {
+                Transform row = go.transform.GetChild(i);
+                Transform l = row.Find(label);
+                if (row.gameObject.activeInHierarchy && l != null && l.gameObject.activeInHierarchy && l.GetComponent<UILabel>().text == text)
+                    return row;
+            }
+            return null;
+        }
+
+        /// <summary>What the start's input-file click raises, on one of a grid's rows (their clones share one name, so a path
+        /// names only the first).</summary>
+        public static void Click(GameObject go)
+        {
+            UICamera.MouseOrTouch touch = UICamera.GetTouch(0);
+            UICamera.currentTouchID = 0;
+            UICamera.currentTouch = touch;
+            touch.current = go;
+            touch.pressed = go;
+            UICamera.Notify(go, "OnPress", true);
+            UICamera.selectedObject = go;
+            UICamera.Notify(go, "OnPress", false);
+            UICamera.Notify(go, "OnClick", null);
+            touch.pressed = null;
+            UICamera.RemoveTouch(0);
+            UICamera.currentTouch = null;
+            UICamera.currentTouchID = -100;
+            EngineHost.RunRealTime(0.3f);
+        }
+
         /// <summary>The path of a shown window (its prefab's live copy, wherever the UI root placed it).</summary>
         public static string Window(string prefab)
         {
@@ -64,6 +100,34 @@ namespace CyviDor.Tests
         public static void Prompted(string text)
         {
             LoggedInGame.Until("the prompt \"" + text + "\"", () => (Text(LoggedInGame.Prompt + "/container/content") ?? string.Empty).Contains(text));
+        }
+
+        private sealed class Listener : PureMVC.Patterns.Mediator
+        {
+            private readonly string m_name;
+            public object Body;
+            public bool Heard;
+            public Listener(string name) : base("SOCIAL_TEST_LISTENER") { m_name = name; }
+            public override System.Collections.Generic.IList<string> ListNotificationInterests() { return new[] { m_name }; }
+            public override void HandleNotification(PureMVC.Interfaces.INotification notification) { Heard = true; Body = notification.Body; }
+        }
+
+        /// <summary>Runs the action and frames until the game sends the notification (a request's command notification or the
+        /// one the client sends on the server's acknowledgement); its body.</summary>
+        public static object Listen(string notification, Action act)
+        {
+            Listener listener = new Listener(notification);
+            ApplicationFacade.getInstance().RegisterMediator(listener);
+            try
+            {
+                act();
+                LoggedInGame.Until(notification, () => listener.Heard);
+                return listener.Body;
+            }
+            finally
+            {
+                ApplicationFacade.getInstance().RemoveMediator("SOCIAL_TEST_LISTENER");
+            }
         }
 
         public static string Str(int id, params object[] values)
@@ -113,8 +177,9 @@ namespace CyviDor.Tests
                 Assert.Equal(string.Empty, GameObject.Find(Chat + "chatInputWrapper").GetComponent<UIInput>().value);
 
                 Social.Push(new MessageChat { player_id = Social.Other, name = "Bob", channel = 1, msg = "Fair winds", chat_date = 1700000000, modelid = 1 }, 5888);
-                LoggedInGame.Until("Bob's message", () => Text("MyGrid/itemTemplate(Clone)/contentTxt") == "Fair winds");
-                Assert.Equal("Bob", Text("MyGrid/itemTemplate(Clone)/nameTxt"));
+                Transform row = null;
+                LoggedInGame.Until("Bob's message", () => (row = Social.Row(Chat + "MyGrid", "contentTxt", "Fair winds")) != null);
+                Assert.Equal("Bob", row.Find("nameTxt").GetComponent<UILabel>().text);
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
@@ -207,6 +272,229 @@ namespace CyviDor.Tests
             finally
             {
                 Social.Close("MAIL_MEDIATOR");
+            }
+        }
+    }
+}
+
+namespace CyviDor.Tests
+{
+    /// <summary>Friends: adding one from a player's name menu, the friend limit, flowers to a friend, the simple friend list,
+    /// the flower rank.</summary>
+    [Collection("loggedin")]
+    public class FriendTests
+    {
+        private const string Chat = Social.Center + "ChatPF(Clone)/";
+        private const string Menu = "UIRoot/Camera/staticLayer/Popup/PopUpPF(Clone)/";
+
+        public FriendTests(LoggedInGame game) { }
+
+        /// <summary>Opens the chat, receives a message from the player and clicks the row's name: the player menu.</summary>
+        private static void NameMenu(int charid, string name)
+        {
+            Social.Open(Social.Main + "chatWrapper/ScrollWrapper/OutlineWrapper", "CHAT_MEDIATOR");
+            Social.Push(new com.bridano.v2.chat.MessageChat { player_id = charid, name = name, channel = 1, msg = "Ahoy", chat_date = 1700000000, modelid = 1 }, 5888);
+            Transform row = null;
+            LoggedInGame.Until("the message", () => (row = Social.Row(Chat + "MyGrid", "nameTxt", name)) != null);
+            Social.Click(row.Find("btn").gameObject);
+            LoggedInGame.Until("the player menu", () => LoggedInGame.Shown(Menu));
+        }
+
+        private static void MenuItem(int stringId)
+        {
+            for (int i = 0; i < 8; i++)
+            {
+                if (Social.Text(Menu + "btnList" + i + "/imageLabel") == Social.Str(stringId))
+                {
+                    LoggedInGame.Input("click " + Menu + "btnList" + i);
+                    return;
+                }
+            }
+            string shown = string.Empty;
+            for (int i = 0; i < 8; i++)
+                shown += Social.Text(Menu + "btnList" + i + "/imageLabel") + ";";
+            Assert.Fail("no menu item " + Social.Str(stringId) + " in " + shown + (EngineHost.Exceptions.Count > 0 ? EngineHost.Exceptions[0].ToString() : ""));
+        }
+
+        [Fact]
+        public void A_player_is_added_as_a_friend_from_the_name_menu_of_a_chat_row_up_to_the_VIP_friend_limit()
+        {
+            NameMenu(3003, "Carl");
+            try
+            {
+                MenuItem(210);
+                Social.Prompted(Social.Str(232));
+
+                // At VIP 0's friend limit, with more friends at the next VIP level, the player is asked to raise the VIP.
+                int limit = (CDMC.instance.getData(56, 0) as VipConfigData).getMaxFriend();
+                MessageFriendListNoti friends = new MessageFriendListNoti();
+                for (int i = 0; i < limit; i++)
+                    friends.friends.Add(new ClientFriendInfo { charid = 5000 + i, status = 1, rolename = "Sailor" + i, level = 5, modelid = 1 });
+                Social.Push(friends, 8193);
+                Social.Close("CHAT_MEDIATOR");
+                NameMenu(4004, "Dora");
+                MenuItem(210);
+                LoggedInGame.Until("the VIP question", () => (Social.Text(Social.Window("PromptPF") + "confirm/container/content") ?? string.Empty).Contains(Social.Str(1826)));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
+                Social.Close("CHAT_MEDIATOR");
+            }
+        }
+
+        [Fact]
+        public void Flowers_are_sent_to_a_friend_from_the_name_menu_and_the_flower_rank_shows_the_server_ranks()
+        {
+            Social.Friends();
+            com.bridano.v2.host.MessageAttrChange coins = new com.bridano.v2.host.MessageAttrChange();
+            coins.values.Add(new com.bridano.v2.host.ClientAttrChange { attrtype = 9, value = 100 });
+            Social.Push(coins, 4352);
+            NameMenu(Social.Other, "Bob");
+            try
+            {
+                MenuItem(211);
+                LoggedInGame.Until("the flower window", () => LoggedInGame.IsWindowShown("FLOWER_MEDIATOR"));
+                com.bridano.v2.character.MessageCharPublicInfoNoti bob = new com.bridano.v2.character.MessageCharPublicInfoNoti();
+                bob.pub = new com.bridano.v2.character.ClientCharPublicInfo { charid = Social.Other, name = "Bob", career = 1, level = 12 };
+                Social.Push(bob, 4618);
+                string flower = Social.Window("FlowerPF");
+                LoggedInGame.Until("the flowers", () => Social.Text(flower + "flowerList0/nameTxt") == "Rose");
+                LoggedInGame.Input("click " + flower + "flowerList0/btnSend");
+                LoggedInGame.Until("the confirmed flowers", () => AppCC.instance.friendController.isCharBeSend(Social.Other));
+
+                // Choosing the next friend opens the simple friend list.
+                LoggedInGame.Input("click " + flower + "btnSelect");
+                LoggedInGame.Until("the friend list", () => LoggedInGame.IsWindowShown("SIMPLE_FRIEND_MEDIATOR"));
+                Social.Close("SIMPLE_FRIEND_MEDIATOR");
+                Social.Close("FLOWER_MEDIATOR");
+
+                // The flower rank (a window the configured paths open by name) asks for the list the server sends.
+                GameFunction.showMediator("FLOWER_RANK_MEDIATOR");
+                LoggedInGame.Until("the flower rank", () => LoggedInGame.IsWindowShown("FLOWER_RANK_MEDIATOR"));
+                MessageFlowerRankListNoti ranks = new MessageFlowerRankListNoti { myrank = 2 };
+                ranks.ranks.Add(new ClientFlowerRank { charid = Social.Other });
+                ranks.ranks.Add(new ClientFlowerRank { charid = 1001 });
+                Social.Push(ranks, 8207);
+                Assert.Equal(2, AppCC.instance.friendController.getFlowerRankList().Count);
+                Social.Close("FLOWER_RANK_MEDIATOR");
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("CHAT_MEDIATOR");
+            }
+        }
+    }
+}
+
+namespace CyviDor.Tests
+{
+    /// <summary>Gang and band: the gang list and applying to join, the create window, one's own gang and a member's job, the
+    /// gang task and entry windows, creating a band and the band the server then sends.</summary>
+    [Collection("loggedin")]
+    public class GangTests
+    {
+        public GangTests(LoggedInGame game) { }
+
+        [Fact]
+        public void Applying_to_a_listed_gang_marks_it_applied_and_in_ones_own_gang_a_members_job_is_changed_from_the_job_menu()
+        {
+            Assert.True(AppCC.instance.myPlayerController.getRoleData().getGangID() <= 0);
+            Social.Open(Social.Top + "gang", "GANG_MEDIATOR");
+            try
+            {
+                string gang = Social.Window("GangPF");
+                // An empty gang number asks for one and searches nothing.
+                LoggedInGame.Input("click " + gang + "btnSearch");
+                Social.Prompted(Social.Str(751));
+
+                com.bridano.v2.gang.MessageFetchListGangNoti list = new com.bridano.v2.gang.MessageFetchListGangNoti();
+                list.gang_list.Add(new com.bridano.v2.gang.ClientGangGeneralInfo { gang_id = 501, gang_name = "Sea Wolves", gang_exp = 150, member_amount = 8, captain_name = "Wolf", captain_id = 3003, rank = 1 });
+                Social.Push(list, 17409);
+                Transform row = null;
+                LoggedInGame.Until("the gang row", () => (row = Social.Row(gang + "myGrid", "NameTxt", "Sea Wolves")) != null);
+                Assert.Equal("2", row.Find("LevelTxt").GetComponent<UILabel>().text);
+                Social.Click(row.Find("btnApply").gameObject);
+                LoggedInGame.Until("the confirmed application", () => AppCC.instance.gangController.isGangApply(501));
+                LoggedInGame.Until("the cancel button", () => row.Find("btnCancelApply").gameObject.activeInHierarchy && !row.Find("btnApply").gameObject.activeInHierarchy);
+
+                LoggedInGame.Input("click " + gang + "btnCreate");
+                LoggedInGame.Until("the create window", () => LoggedInGame.IsWindowShown("GANG_WINDOW_MEDIATOR"));
+                Social.Close("GANG_WINDOW_MEDIATOR");
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("GANG_MEDIATOR");
+            }
+
+            // The server then sends the gang the player is in: the gang button opens it.
+            com.bridano.v2.gang.ClientGangDetailInfo info = new com.bridano.v2.gang.ClientGangDetailInfo { general_info = new com.bridano.v2.gang.ClientGangGeneralInfo { gang_id = 502, gang_name = "Sharks", gang_exp = 150, member_amount = 2, captain_id = GameCommonInfo.MY_UID, captain_name = LoggedInGame.RoleName, invitation = "Join us", gang_type = com.bridano.v2.gang.kGangType.kGangType_Normal }, fund = 500, is_update_memeber = true };
+            info.member_list.Add(new com.bridano.v2.gang.ClientGangMemberInfo { role_id = GameCommonInfo.MY_UID, role_name = LoggedInGame.RoleName, role_level = 1, role_model = LoggedInGame.Career, job = com.bridano.v2.gang.kGangJobType.GangJobType_Captain, gang_id = 502 });
+            info.member_list.Add(new com.bridano.v2.gang.ClientGangMemberInfo { role_id = Social.Other, role_name = "Bob", role_level = 12, role_model = 1, job = com.bridano.v2.gang.kGangJobType.GangJobType_Cook, gang_id = 502 });
+            Social.Push(new com.bridano.v2.gang.MessageMyGangInfoNoti { ownDetailInfo = info }, 17428);
+            Assert.Equal(502, AppCC.instance.myPlayerController.getRoleData().getGangID());
+
+            Social.Open(Social.Top + "gang", "MY_GANG_MEDIATOR");
+            try
+            {
+                string gang = Social.Window("MyGangNewPF");
+                LoggedInGame.Input("click " + gang + "btn2");
+                Transform bob = null;
+                LoggedInGame.Until("Bob's row", () => (bob = Social.Row(gang + "MemberWrapper/MyGrid", "NameTxt", "Bob")) != null);
+                Social.Click(bob.Find("btnJob").gameObject);
+                string jobs = Social.Window("PopSetGangJobPF");
+                Assert.False(GameObject.Find(jobs + "btn2").GetComponent<UIImageButtonWrapper>().isEnabled);
+                com.bridano.v2.gang.MessageChangePostionRequest change = (com.bridano.v2.gang.MessageChangePostionRequest)Social.Listen(ApplicationNotificationCenter.CHANGE_CABIN_ROLE_DO, () => LoggedInGame.Input("click " + jobs + "btn3"));
+                Assert.Equal(Social.Other, change.char_id);
+                Assert.Equal(3, change.job);
+
+                // The gang windows the configured paths open: the gang task (a notification) and the gang entry (by name).
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_GANG_TASK);
+                LoggedInGame.Until("the gang task", () => LoggedInGame.IsWindowShown("GANG_TASK_MEDIATOR"));
+                Social.Close("GANG_TASK_MEDIATOR");
+                GameFunction.showMediator("GANG_ENTRY_MEDIATOR");
+                LoggedInGame.Until("the gang entry", () => LoggedInGame.IsWindowShown("GANG_ENTRY_MEDIATOR"));
+                Social.Close("GANG_ENTRY_MEDIATOR");
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("MY_GANG_MEDIATOR");
+            }
+        }
+
+        [Fact]
+        public void A_band_is_created_from_the_band_window_and_shown_once_the_server_sends_it()
+        {
+            Social.Open(Social.Top + "band", "MY_BAND_MEDIATOR");
+            try
+            {
+                string band = Social.Window("BandPF") + "createBand/";
+                // A name is needed, and one without spaces.
+                LoggedInGame.Input("click " + band + "btnCreate");
+                LoggedInGame.Until("the name prompt", () => (Social.Text(Social.Window("PromptPF") + "auto/content") ?? string.Empty).Contains(Social.Str(2163)));
+                LoggedInGame.Input("type " + band + "nameInputTxt Sea Gulls");
+                LoggedInGame.Input("click " + band + "btnCreate");
+                LoggedInGame.Until("the space prompt", () => (Social.Text(Social.Window("PromptPF") + "auto/content") ?? string.Empty).Contains(Social.Str(2164)));
+
+                Social.Listen("CREATE_GANG_END", () =>
+                {
+                    LoggedInGame.Input("type " + band + "nameInputTxt Gulls");
+                    LoggedInGame.Input("click " + band + "btnCreate");
+                });
+                com.bridano.v2.gang.ClientGangDetailInfo info = new com.bridano.v2.gang.ClientGangDetailInfo { general_info = new com.bridano.v2.gang.ClientGangGeneralInfo { gang_id = 601, gang_name = "Gulls", gang_type = com.bridano.v2.gang.kGangType.kGangType_Band, captain_id = GameCommonInfo.MY_UID, captain_name = LoggedInGame.RoleName, member_amount = 1 } };
+                info.member_list.Add(new com.bridano.v2.gang.ClientGangMemberInfo { role_id = GameCommonInfo.MY_UID, role_name = LoggedInGame.RoleName, role_level = 1, role_model = LoggedInGame.Career, job = com.bridano.v2.gang.kGangJobType.GangJobType_Captain, gang_id = 601 });
+                Social.Push(new com.bridano.v2.gang.MessageMyGangInfoNoti { ownDetailInfo = info }, 17428);
+                Assert.Equal("Gulls", AppCC.instance.gangController.getMyBandInfo().general_info.gang_name);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
+                Social.Close("MY_BAND_MEDIATOR");
             }
         }
     }
