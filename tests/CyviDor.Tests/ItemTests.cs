@@ -229,7 +229,7 @@ namespace CyviDor.Tests
         /// <summary>The draw, as the game reaches it: the bag's draw ticket, its first way to get more.</summary>
         private static string OpenDraw()
         {
-            Items.Send(1, ("dt-1", 1003, 5));
+            Items.Send(1, ("bag-2", 1003, 5));
             Social.Open(Social.Main + "btnLeftContainer/bag", "BAG_MEDIATOR");
             Items.Click(Items.PathOf(Object.FindObjectOfType<BagView>().getBagItemByItemID(1003).transform));
             Assert.Equal("Weapon draw", Social.Text(Bag + "pathList/0/imageLabel"));
@@ -255,7 +255,7 @@ namespace CyviDor.Tests
                 foreach (int weapon in new[] { 20001, 20002, 20001 })
                     award.awards.Add(new com.bridano.v2.character.AttrKeyValue { key = weapon, value = 1 });
                 Social.Push(award, 5393);
-                Items.Send(1, ("dt-1", 1003, 4));
+                Items.Send(1, ("bag-2", 1003, 4));
                 LoggedInGame.Until("the reels stopping", () => Social.Text(draw + "itemCountTxt/content2") == "4");
                 Assert.Empty(EngineHost.Exceptions);
             }
@@ -296,7 +296,7 @@ namespace CyviDor.Tests
         [Fact]
         public void The_weapon_gamble_opens_from_the_draw_tickets_second_way_with_its_costs_and_a_direct_draw_needs_its_price()
         {
-            Items.Send(1, ("dt-1", 1003, 5));
+            Items.Send(1, ("bag-2", 1003, 5));
             Social.Open(Social.Main + "btnLeftContainer/bag", "BAG_MEDIATOR");
             try
             {
