@@ -217,7 +217,10 @@ namespace CyviDor.Tests
             Play.Feed(end, MessageWipeCopyEndExNoti.msgIdentifity);
             Play.RunUntil(() => Play.Find("WipeWindowPF(Clone)/singleReslutWrapper/attr9Txt/label") != null);
             Assert.Equal("+100", Play.Get<UILabelWrapper>("WipeWindowPF(Clone)/singleReslutWrapper/attr9Txt/label").text);
-            Play.Hide(WindowMediatorNameDefine.WIPE_MEDIATOR);
+            // After the last round its close button.
+            Play.RunUntil(() => Play.Find("WipeWindowPF(Clone)/singleReslutWrapper/btnClose") != null);
+            Play.Click("WipeWindowPF(Clone)/singleReslutWrapper/btnClose");
+            Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.WIPE_MEDIATOR));
             Play.Hide(WindowMediatorNameDefine.COPY_DETAILS_MEDIATOR);
         }
 
@@ -243,6 +246,113 @@ namespace CyviDor.Tests
             foreach (string window in new[] { WindowMediatorNameDefine.WIPE_MEDIATOR, WindowMediatorNameDefine.WIPE_COPY_LIST_MEDIATOR, WindowMediatorNameDefine.POCKET_WIPE_MEDIATOR })
                 if (Play.Visible(window))
                     Play.Hide(window);
+        }
+            private static MessageCopyEndNoti End(int copyId, int success)
+        {
+            return new MessageCopyEndNoti { copyid = copyId, sucess = success, daycopyprogress = new AttrKeyValue { key = 1, value = 1 } };
+        }
+
+        private static void ShownAndHidden(string mediator, MessageCopyEndNoti end, System.Action check)
+        {
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COPY_END_END, end);
+            Play.Shown(mediator);
+            check();
+            Play.Hide(mediator);
+        }
+
+        [Fact]
+        public void The_end_of_an_expedition_secret_or_elite_copy_shows_its_own_result()
+        {
+            ShownAndHidden(WindowMediatorNameDefine.EXPEDITION_RESULT_MEDIATOR, End(10901, 1), () =>
+            {
+                Assert.NotNull(Play.Find("ExpeditionResultPF(Clone)/winContainer"));
+                Assert.Null(Play.Find("ExpeditionResultPF(Clone)/loseContainer"));
+            });
+            ShownAndHidden(WindowMediatorNameDefine.EXPEDITION_RESULT_MEDIATOR, End(10901, 0), () =>
+                Assert.NotNull(Play.Find("ExpeditionResultPF(Clone)/loseContainer")));
+
+            // A secret floor won with the server's next floor pending: its time, its award, and going on allowed.
+            Play.Feed(new MessageSecretCopyNoti { copyid = 11302 }, MessageSecretCopyNoti.msgIdentifity);
+            MessageCopyEndNoti secret = End(11301, 1);
+            secret.time = 75;
+            secret.vattr.Add(new AttrKeyValue { key = 9, value = 100 });
+            ShownAndHidden(SecretResult, secret, () =>
+            {
+                Assert.Equal("Cleared in 75s", Play.Get<UILabelWrapper>("SecretCopyResultPF(Clone)/passTimeTxt/content").text);
+                Assert.NotNull(Play.Find("SecretCopyResultPF(Clone)/awardCon"));
+                Assert.True(Play.Get<UIImageButtonWrapper>("SecretCopyResultPF(Clone)/btnWinGoOn").isEnabled);
+            });
+            // The last floor: no going on.
+            Play.Feed(new MessageSecretCopyNoti { copyid = -1 }, MessageSecretCopyNoti.msgIdentifity);
+            ShownAndHidden(SecretResult, secret, () =>
+            {
+                Assert.False(Play.Get<UIImageButtonWrapper>("SecretCopyResultPF(Clone)/btnWinGoOn").isEnabled);
+                Assert.Equal("Last floor", Play.Get<UILabelWrapper>("SecretCopyResultPF(Clone)/btnWinGoOn/imageLabel").text);
+            });
+
+            // An elite wipe: a row for each boss copy the server cleared, with its awards.
+            MessageCopyEndNoti elite = End(10501, 1);
+            CopyIDAttrKeyValue boss = new CopyIDAttrKeyValue { copyid = 10501 };
+            boss.extraAttr.Add(new AttrKeyValue { key = 9, value = 300 });
+            elite.ballextraAttr.Add(boss);
+            ShownAndHidden(WindowMediatorNameDefine.ELITE_WIPE_RESULT_MEDIATOR, elite, () =>
+            {
+                Assert.Equal("Elite Cove", Play.Get<UILabelWrapper>("EliteWipeResultPF(Clone)/bossList/0/nameTxt").text);
+                Assert.Equal("300", Play.Get<UILabelWrapper>("EliteWipeResultPF(Clone)/bossList/0/itemAwardList/0/labelTxt").text);
+            });
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
+
+        private const string SecretResult = "SECRET_COPY_RESULT_MEDIATOR";
+
+        /// <summary>What BattleMediator sends when a secret floor's time runs out.</summary>
+        private static void SecretTimeOut()
+        {
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_COPY_DEAD_TIME, End(11301, 0));
+            Play.Frames(5);
+        }
+
+        [Fact]
+        public void When_a_secret_floor_runs_out_of_time_a_vip_buys_more_time_once_with_copper()
+        {
+            using (Play.Heard heard = new Play.Heard("COPY_END_DO", "COPY_RESCUE_DO", "COPY_RESCUE_END", "ASK_OPEN_VIP"))
+            {
+                // Without the VIP level that buys time the copy ends at once.
+                SecretTimeOut();
+                Assert.True(heard.Has("COPY_END_DO"));
+                Assert.False(Play.Visible(WindowMediatorNameDefine.TOWER_DEAD_MEDIATOR));
+                if (Play.Visible(SecretResult))
+                    Play.Hide(SecretResult);
+                heard.All.Clear();
+
+                Play.Value(kValueType.enmValueType_VipLevel, 1);
+                Play.Value(kValueType.enmValueType_Coin, 10);
+                SecretTimeOut();
+                Play.Shown(WindowMediatorNameDefine.TOWER_DEAD_MEDIATOR);
+                Assert.Equal("X50", Play.Get<UIImageButtonWrapper>("TowerDeadPF(Clone)/btnTimeNoraml").m_userLabel.text);
+                Assert.Equal("30S", Play.Get<UILabelWrapper>("TowerDeadPF(Clone)/addNorTimeTxt").text);
+                // Too little copper: the VIP offer instead of a request.
+                Play.Click("TowerDeadPF(Clone)/btnTimeNoraml");
+                Assert.True(heard.Has("ASK_OPEN_VIP"));
+                Assert.False(heard.Has("COPY_RESCUE_DO"));
+
+                Play.Value(kValueType.enmValueType_Coin, 500);
+                Play.Click("TowerDeadPF(Clone)/btnTimeNoraml");
+                Play.RunUntil(() => heard.Has("COPY_RESCUE_END"));
+                Assert.Equal(13, ((KeyValueVO)heard.Body("COPY_RESCUE_DO")).m_key);
+                Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.TOWER_DEAD_MEDIATOR));
+                Assert.Equal(1, AppCC.instance.copyController.getCopyExtendCount(13));
+
+                // The time bought once, the next time out ends the copy.
+                heard.All.Clear();
+                SecretTimeOut();
+                Assert.True(heard.Has("COPY_END_DO"));
+                Assert.False(Play.Visible(WindowMediatorNameDefine.TOWER_DEAD_MEDIATOR));
+            }
+            if (Play.Visible(SecretResult))
+                Play.Hide(SecretResult);
+            Play.Value(kValueType.enmValueType_VipLevel, 0);
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
         }
     }
 }
