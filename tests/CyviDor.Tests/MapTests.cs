@@ -83,5 +83,27 @@ namespace CyviDor.Tests
             Assert.False(wrapper.m_btnGold.visible);
             Assert.Empty(EngineHost.Exceptions);
         }
+
+        [Fact]
+        public void The_risk_activitys_time_shows_on_the_small_map_whose_risk_button_opens_the_adventure_board()
+        {
+            // The countdown follows the activity named by constant 128 once the risk system (114) is open.
+            AreaSteps.Push(new com.bridano.v2.character.MessageSysOpenNoti { sysids = { 114 } }, 4620);
+            com.bridano.v2.gmactivity.MesasgeActivityInfoNotify activities = new com.bridano.v2.gmactivity.MesasgeActivityInfoNotify();
+            activities.activitys.Add(new com.bridano.v2.gmactivity.ActivityInfo { actid = 301, lefttime = 3600 });
+            activities.activitys.Add(new com.bridano.v2.gmactivity.ActivityInfo { actid = 302, lefttime = -1 });
+            AreaSteps.Push(activities, 14612);
+            Assert.Equal("01:00:00", AreaSteps.Text(SmallMap + "riskCDTxt"));
+            EngineHost.RunRealTime(2.5f);
+            Assert.StartsWith("00:59:5", AreaSteps.Text(SmallMap + "riskCDTxt"));
+            Assert.Null(ApplicationControllerCenter.getInstance().mailController.getGMActivity(302));
+
+            LoggedInGame.Input("click " + SmallMap + "btnList/risk");
+            LoggedInGame.Until("the adventure board", () => LoggedInGame.IsWindowShown("RISK_MEDIATOR"));
+            Assert.True(LoggedInGame.Shown("UIRoot/Camera/center/RiskPF(Clone)/btnClose"));
+            LoggedInGame.Input("click UIRoot/Camera/center/RiskPF(Clone)/btnClose");
+            LoggedInGame.Until("the board closed", () => !LoggedInGame.IsWindowShown("RISK_MEDIATOR"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
     }
 }
