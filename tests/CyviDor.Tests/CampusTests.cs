@@ -1,6 +1,7 @@
 using System;
 using com.bridano.v2.campus;
 using com.bridano.v2.character;
+using com.bridano.v2.copy;
 using com.bridano.v2.host;
 using com.bridano.v2.shop;
 using UnityEngine;
@@ -16,6 +17,7 @@ namespace CyviDor.Tests
         private const string Entry = "UIRoot/Camera/center/CampusEntryPF(Clone)/";
         private const string Campus = "UIRoot/Camera/center/CampusPF(Clone)/";
         private const string Shop = "UIRoot/Camera/center/RishShopPF(Clone)/";
+        private const string Game = "SmallGamePF(Clone)/";
 
         public CampusTests(LoggedInGame game)
         {
@@ -37,6 +39,11 @@ namespace CyviDor.Tests
 
         public void Dispose()
         {
+            if (AppCC.instance.teamController.getMyTeam() != null)
+            {
+                AreaSteps.Push(new MessageExitTeam { charid = GameCommonInfo.MY_UID }, MessageExitTeam.msgIdentifity);
+            }
+            GameFunction.hideMediator(WindowMediatorNameDefine.CAMPUS_SMALLGAME_MEDIATOR);
             GameFunction.hideMediator("CAMPUS_SHOP_MEDIATOR");
             GameFunction.hideMediator("CAMPUS_MEDIATOR");
             AreaSteps.BackToCity();
@@ -126,6 +133,74 @@ namespace CyviDor.Tests
             LoggedInGame.Input("click " + Shop + "MyGrid/line(Clone)/0");
             LoggedInGame.Input("click " + Shop + "btnBuy");
             LoggedInGame.Until("the purchase", () => ApplicationControllerCenter.getInstance().itemController.getMgShopItem(2, 201).value == 1);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        /// <summary>The team the server makes for the mini-game (campus battle): the player and, unless alone, another.</summary>
+        private static void Team(bool captain)
+        {
+            MessageMyTeamInfoChangeNoti team = new MessageMyTeamInfoChangeNoti { changeAction = 1, teamid = 7, battleid = GameCommonInfo.CAMPUS_BATTLE_ID };
+            team.mems.Add(new TeamMemberInfo { charid = GameCommonInfo.MY_UID, name = "Alice", isCaptain = captain });
+            if (!captain)
+            {
+                team.mems.Add(new TeamMemberInfo { charid = GameCommonInfo.MY_UID + 1, name = "Bob", isCaptain = true });
+            }
+            AreaSteps.Push(team, MessageMyTeamInfoChangeNoti.msgIdentifity);
+        }
+
+        private static void CampusPlaysDone(int done)
+        {
+            MessageDayLimitiNoti limits = new MessageDayLimitiNoti();
+            limits.vars.Add(new AttrKeyValue { key = (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_CampusGameCount, value = done });
+            AreaSteps.Push(limits, 4627);
+        }
+
+        /// <summary>What the gate's trigger area sends when the player walks up to it; its label names the entrance's game.</summary>
+        private static void WalkUpToTheGate()
+        {
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.NPC_EVENT_START,
+                AppCC.instance.terrainApplicationController().getStaticNPC(2000101));
+            Play.Shown(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
+            Assert.Equal("Play Count the Boxes", Play.Get<UIBackgroundLabelWrapper>("NPCEventPF(Clone)/eventLabel").getText());
+        }
+
+        [Fact]
+        public void The_campus_gate_opens_its_entrances_mini_game_whose_captain_starts_it_through_the_server()
+        {
+            EnterCampus();
+            WalkUpToTheGate();
+            Team(true);
+            Play.Click("NPCEventPF(Clone)/eventMask");
+            LoggedInGame.Until("the mini-game", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_SMALLGAME_MEDIATOR));
+            Assert.Equal(4, AppCC.instance.campusApplicationcontroller().getGameId());
+            Assert.True(Play.Find(Game + "btnStartGame") != null);
+
+            // START_CAMPUS_GAME_DO goes out; once the server confirms it the start button is gone.
+            Play.Click(Game + "btnStartGame");
+            LoggedInGame.Until("the start confirmed", () => Play.Find(Game + "btnStartGame") == null);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void The_gate_opens_no_game_without_plays_left_and_only_the_captain_may_start_one()
+        {
+            EnterCampus();
+            CampusPlaysDone(5);
+            WalkUpToTheGate();
+            Play.Click("NPCEventPF(Clone)/eventMask");
+            Play.Frames(10);
+            Assert.False(LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_SMALLGAME_MEDIATOR));
+            Assert.Contains("No campus games left today", Play.Prompt());
+            Play.DismissPrompt();
+            CampusPlaysDone(0);
+
+            // A member of another's team waits for the captain: no start button.
+            WalkUpToTheGate();
+            Team(false);
+            Play.Click("NPCEventPF(Clone)/eventMask");
+            LoggedInGame.Until("the mini-game", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_SMALLGAME_MEDIATOR));
+            Assert.True(Play.Find(Game + "btnStartGame") == null);
+            Assert.True(Play.Find(Game + "startLabel") != null);
             Assert.Empty(EngineHost.Exceptions);
         }
     }

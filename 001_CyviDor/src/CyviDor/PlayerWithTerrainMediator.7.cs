@@ -1006,7 +1006,7 @@ namespace CyviDor
 					{
 						npcs[i].show();
 					}
-					else if (npcConfigData.getType() == NPCConfigData.TYPE_CAMPUS_SPOT)
+					else if (npcConfigData.getType() == NPCConfigData.TYPE_ENTER_CAMPUS_SPOT)
 					{
 						//校区传送门
 						if (npcConfigData.getNPCFuncParam() == 0)
