@@ -2,13 +2,14 @@ using System.Collections.Generic;
 using System.Linq;
 using com.bridano.v2.character;
 using com.bridano.v2.copy;
+using com.bridano.v2.gang;
 using com.bridano.v2.pkmatch;
 using UnityEngine;
 using Xunit;
 
 namespace CyviDor.Tests
 {
-    /// <summary>The arena modes from the top bar's arena button (PkShowPF): their windows, the single duel's matching.</summary>
+    /// <summary>The arena modes from the top bar's arena button (PkShowPF): their windows, the single duel's matching, the band duel's fight.</summary>
     [Collection("loggedin")]
     public class PvpTests
     {
@@ -74,6 +75,84 @@ namespace CyviDor.Tests
                 LoggedInGame.Input("click " + Social.Window("SingleInvitePF") + "btnClose");
                 Assert.Equal(false, heard.Bodies["START_SINGLE_SCORE_DO"]);
                 Social.Close(WindowMediatorNameDefine.SINGLE_SCORE_MEDIATOR);
+            }
+        }
+
+        [Fact]
+        public void The_band_duel_fights_an_npc_band_picked_in_its_window_and_the_win_shows_the_bands_new_score()
+        {
+            // The role's band, its duel count and the server's band list with one NPC band (-1, npc.xml's pkscore_band).
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
+            Social.Push(new MessageCharDetails { charbase = new ClientCharBaseInfo { bandid = 601, bandname = "Gulls" } }, 4614);
+            ClientGangDetailInfo band = new ClientGangDetailInfo { general_info = new ClientGangGeneralInfo { gang_id = 601, gang_name = "Gulls", gang_type = kGangType.kGangType_Band, captain_id = GameCommonInfo.MY_UID, member_amount = 1 } };
+            band.member_list.Add(new ClientGangMemberInfo { role_id = GameCommonInfo.MY_UID, role_name = LoggedInGame.RoleName, role_level = 1, role_model = LoggedInGame.Career, job = kGangJobType.GangJobType_Captain, gang_id = 601 });
+            Social.Push(new MessageMyGangInfoNoti { ownDetailInfo = band }, 17428);
+            CyviDor.Tests.Items.Values((com.bridano.v2.enm.kValueType.enmValueType_PKBandScoreFight, 3));
+            MessagePKScoreListNoti list = new MessagePKScoreListNoti { my_player = new ClientPKScorePlayerInfo { bandid = 601, playertype = 1, score = 30, rank = 2 } };
+            list.my_player.roles.Add(new ClientBandRoleInfo { charid = GameCommonInfo.MY_UID, playertype = 1, career = 2, level = 1, pkpower = 120 });
+            list.players.Add(new ClientPKScorePlayerInfo { bandid = -1, playertype = 2, score = 20 });
+
+            Social.Open(Arena, "JINGJI_MEDIATOR");
+            using (Heard heard = new Heard("GET_PK_SCORE_LIST_DO", "GET_PK_SCORE_RANK_DO", "START_PK_SCORE_DO"))
+            try
+            {
+                Click(Items("PkShowPF", "MyGrid")[1]);
+                Assert.True(heard.Bodies.ContainsKey("GET_PK_SCORE_LIST_DO") && heard.Bodies.ContainsKey("GET_PK_SCORE_RANK_DO"));
+                Social.Push(list, 16673);
+                Social.Push(new MessagePKScoreRankInfoNoti(), 16679);
+                LoggedInGame.Until("the band duel", () => LoggedInGame.IsWindowShown("PK_SCORE_MEDIATOR"));
+                string duel = Social.Window("PkScorePF");
+                Assert.Equal("30", Social.Text(duel + "scoreTxt/content"));
+                Assert.Equal("120", Social.Text(duel + "powerTxt/content"));
+                Assert.Equal("3", Social.Text(duel + "leftCountTxt/label"));
+
+                // The fight window asks for the list again and offers the NPC band with its member.
+                heard.Bodies.Clear();
+                LoggedInGame.Input("click " + duel + "btnFight");
+                LoggedInGame.Until("the fight panel", () => LoggedInGame.IsWindowShown("PK_SCORE_WINDOW_MEDIATOR"));
+                Assert.True(heard.Bodies.ContainsKey("GET_PK_SCORE_LIST_DO"));
+                Social.Push(list, 16673);
+                string fight = Social.Window("PkScoreWindowPF") + "fightWrapper/";
+                Assert.Equal("Gull Band", Social.Text(fight + "mySelectList/0/NameTxt"));
+                LoggedInGame.Input("click " + fight + "mySelectList/0/btnFight");
+                Assert.Equal(-1, heard.Bodies["START_PK_SCORE_DO"]);
+                Assert.Empty(EngineHost.Exceptions);
+
+                // The server matches the bands: the fight against the NPC band's Gull in the duel's copy, won with the
+                // attack button; the win goes to the server as the two bands' result, and its answer to the result window.
+                Social.Push(list, 16673);
+                using (Heard end = new Heard("COPY_END_DO"))
+                {
+                    Social.Push(new MessageOfflinePKNoti { type = kOfflinePKType.kOfflinePKType_PkScore, opp_bandid = -1 }, MessageOfflinePKNoti.msgIdentifity);
+                    LoggedInGame.Until("the duel's fight", () => Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING && LoggedInGame.Shown(Battle.Attack));
+                    Assert.Equal(30f, Battle.Fighter(-1).getRoleData().getCurrentHP());
+                    LoggedInGame.Until("the NPC band's end", () =>
+                    {
+                        if (Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING)
+                            Battle.Hit();
+                        return end.Bodies.ContainsKey("COPY_END_DO");
+                    });
+                    MessageCopyEndNoti sent = (MessageCopyEndNoti)end.Bodies["COPY_END_DO"];
+                    Assert.Equal(new[] { GameCommonInfo.PK_SCORE_SCENE, 601, -1 }, new[] { sent.copyid, sent.wincharid, sent.losecharid });
+                }
+                list.my_player.score = 40;
+                Social.Push(list, 16673);
+                MessageCopyEndNoti result = new MessageCopyEndNoti { copyid = GameCommonInfo.PK_SCORE_SCENE, sucess = 1 };
+                result.vattr.Add(new AttrKeyValue { key = 9, value = 15 });
+                Social.Push(result, 4867);
+                LoggedInGame.Until("the duel's result", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.PVP_RESULT_MEDIATOR));
+                string won = Social.Window("PvPResultPF");
+                Assert.True(LoggedInGame.Shown(won + "pkScoreCon"));
+                Assert.Equal(Social.Str(2322, 30, 10), Social.Text(won + "scoreTxt/label"));
+                Assert.EndsWith("x15", Social.Text(won + "scoreCoinTxt/content"));
+                LoggedInGame.Input("click " + won + "btnClose");
+                LoggedInGame.Until("the city's main windows", () => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                GameFunction.hideMediator("PK_SCORE_WINDOW_MEDIATOR");
+                Social.Close("PK_SCORE_MEDIATOR");
             }
         }
     }
