@@ -303,6 +303,84 @@ namespace CyviDor.Tests
             Assert.Empty(UnityEngine.EngineHost.Exceptions);
         }
 
+        [Fact]
+        public void A_training_run_ends_with_the_awards_of_its_stages_and_a_pet_copy_with_no_retry()
+        {
+            // What BattleMediator sends after each training stage won.
+            for (int stage = 0; stage < 2; stage++)
+            {
+                MessageCopyEndNoti won = End(12601, 1);
+                won.vattr.Add(new AttrKeyValue { key = 9, value = 100 });
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.SAVE_XIUXING_COPY_REWARD, won);
+            }
+            ShownAndHidden(WindowMediatorNameDefine.XIUXING_RESULT_MEDIATOR, End(12601, 1), () =>
+            {
+                Assert.Equal("x200", Play.Get<XiuXingResultView>("XiuXingResultPF(Clone)").awardItemLabels[0].text);
+                Assert.NotNull(Play.Find("XiuXingResultPF(Clone)/fightAgainButton"));
+            });
+            // A pet copy lost: no retry, no awards, its lose text.
+            ShownAndHidden(WindowMediatorNameDefine.XIUXING_RESULT_MEDIATOR, End(12801, 0), () =>
+            {
+                Assert.Null(Play.Find("XiuXingResultPF(Clone)/fightAgainButton"));
+                Assert.Null(Play.Find("XiuXingResultPF(Clone)/awardsContainer"));
+                Assert.NotNull(Play.Find("XiuXingResultPF(Clone)/petLoseZiCon"));
+            });
+            // A pet copy won with a treasure left to dig: no result yet.
+            MessageCopyEndNoti dig = End(12801, 1);
+            dig.diguniqueid = "dig-1";
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COPY_END_END, dig);
+            Play.Frames(10);
+            Assert.False(Play.Visible(WindowMediatorNameDefine.XIUXING_RESULT_MEDIATOR));
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
+
+        private static void WantedTask(int status)
+        {
+            Play.Feed(new com.bridano.v2.quest.MessageQuestProgress { progress = new com.bridano.v2.quest.QuestInfoBase { questid = 11401, status = status } }, 6150);
+        }
+
+        [Fact]
+        public void A_wanted_target_can_be_fought_while_its_task_is_on_and_the_win_hands_the_task_in()
+        {
+            // The server's wanted targets: task 11401 hunts in copy 11401, dropping bag 2001.
+            com.bridano.v2.quest.MessageSendShowWantedQuestNoti wanted = new com.bridano.v2.quest.MessageSendShowWantedQuestNoti();
+            wanted.targetlist.Add(new com.bridano.v2.quest.WantedTaskTarget { taskid = 11401, copyid = 11401, dropid = 2001 });
+            Play.Feed(wanted, 6159);
+            WantedTask(3);
+            // What the wanted spot on the sea sends: a target already hunted shows its kill mark and no fight.
+            ApplicationFacade.getInstance().SendNotification("OPEN_WANTED_COPY_DETAILS", 11401);
+            Play.Shown(WindowMediatorNameDefine.WANTED_FIGHT_MEDIATOR);
+            Assert.Equal("Bounty Hunt", Play.Get<UILabelWrapper>("WantedFightPF(Clone)/nameTxt").text);
+            Assert.NotNull(Play.Find("WantedFightPF(Clone)/killSP"));
+            Assert.Null(Play.Find("WantedFightPF(Clone)/btnFight"));
+            Play.Hide(WindowMediatorNameDefine.WANTED_FIGHT_MEDIATOR);
+
+            WantedTask(2);
+            ApplicationFacade.getInstance().SendNotification("OPEN_WANTED_COPY_DETAILS", 11401);
+            Play.Shown(WindowMediatorNameDefine.WANTED_FIGHT_MEDIATOR);
+            Assert.Null(Play.Find("WantedFightPF(Clone)/killSP"));
+            Assert.NotNull(Play.Find("WantedFightPF(Clone)/btnFight"));
+            Assert.Equal(11401, Play.Get<UIImageButtonWrapper>("WantedFightPF(Clone)/btnFight").getParam());
+            Play.Hide(WindowMediatorNameDefine.WANTED_FIGHT_MEDIATOR);
+
+            // The hunt won (the server marks the task done): the result hands the task in.
+            WantedTask(3);
+            using (Play.Heard heard = new Play.Heard("COMMIT_TASK_DO", "COMMIT_TASK_END"))
+            {
+                ShownAndHidden(WindowMediatorNameDefine.WANTED_RESULT_MEDIATOR, End(11401, 1), () =>
+                {
+                    Assert.Equal("Bounty Hunt", Play.Get<UILabelWrapper>("WantedResultPF(Clone)/nameTxt").text);
+                    Assert.NotNull(Play.Find("WantedResultPF(Clone)/winContainer"));
+                    Play.RunUntil(() => heard.Has("COMMIT_TASK_END"));
+                    Assert.Equal(11401, heard.Body("COMMIT_TASK_DO"));
+                });
+            }
+            Play.DismissPrompt();
+            if (Play.Visible(WindowMediatorNameDefine.TASK_PROMPT_MEDIATOR))
+                Play.Hide(WindowMediatorNameDefine.TASK_PROMPT_MEDIATOR);
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
+
         private const string SecretResult = "SECRET_COPY_RESULT_MEDIATOR";
 
         /// <summary>What BattleMediator sends when a secret floor's time runs out.</summary>
