@@ -3,6 +3,7 @@ using com.bridano.v2.buff;
 using com.bridano.v2.enm;
 using com.bridano.v2.host;
 using com.bridano.v2.item;
+using com.bridano.v2.shop;
 using UnityEngine;
 using Xunit;
 
@@ -365,6 +366,242 @@ namespace CyviDor.Tests
             Social.Open(Social.Map + "compose", "COMPOSE_MEDIATOR");
             Social.Close("COMPOSE_MEDIATOR");
             Assert.Empty(EngineHost.Exceptions);
+        }
+    }
+
+    /// <summary>Decorations and avatars: equipping a decoration from the decoration bag, changing the avatar.</summary>
+    [Collection("loggedin")]
+    public class DecorateTests
+    {
+        public DecorateTests(LoggedInGame game) { }
+
+        [Fact]
+        public void A_decoration_is_equipped_from_its_tips_into_its_slot_and_one_whose_slot_is_locked_cannot_be()
+        {
+            Items.Send(9, ("dc-1", 1201, 1), ("dc-3", 1203, 1));
+            Social.Open(Items.Main + "decorate", "DECORATE_MEDIATOR");
+            string decorate = Social.Window("DecoratePF");
+            try
+            {
+                // The crown's slot (5) opens at level 30: its tips offer no buttons, only the level it needs.
+                Social.Open(decorate + "MyGrid/line(Clone)/bagList/0", "DECORATE_TIPS_MEDIATOR");
+                string tips = Social.Window("DecorateTipsPF") + "compareTips/";
+                Assert.Contains("Pearl Crown", Social.Text(tips + "hookWrapper/labelTxt"));
+                Assert.False(Items.Visible(tips + "btnLayout"));
+                Assert.Equal(Social.Str(1921, 30), Social.Text(tips + "errorTxt"));
+                Social.Close("DECORATE_TIPS_MEDIATOR");
+
+                Social.Open(decorate + "MyGrid/line(Clone)/bagList/1", "DECORATE_TIPS_MEDIATOR");
+                Assert.Contains("Jade Ring", Social.Text(tips + "hookWrapper/labelTxt"));
+                Items.Click(tips + "btnList/0");
+                LoggedInGame.Until("the tips closing", () => !LoggedInGame.IsWindowShown("DECORATE_TIPS_MEDIATOR"));
+                LoggedInGame.Until("the equipped ring", () => AppCC.instance.myPlayerController.getRoleData().getEquipDecorateUID(0) == "dc-1");
+                Assert.Contains("Jade Ring", Social.Text(decorate + "equipList/0/labelTxt"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("DECORATE_MEDIATOR");
+            }
+        }
+
+        [Fact]
+        public void An_owned_avatar_is_put_on_from_the_small_maps_avatar_window()
+        {
+            Items.Send(1, ("av-1", 1301, 1));
+            Social.Open(Social.Map + "avatar", "NEW_AVATAR_MEDIATOR");
+            string avatar = Social.Window("NewAvatarPF");
+            try
+            {
+                Items.Click(avatar + "btnList/1");
+                Items.Click(avatar + "MyGrid/item(Clone)");
+                KeyValueVO request = null;
+                Social.Listen("AVATAR_REQ_END", () => request = (KeyValueVO)Social.Listen("AVATAR_REQ_DO", () => Items.Click(avatar + "btnEquiip")));
+                Assert.Equal(0, request.m_key);
+                Assert.Equal("av-1", request.m_param);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("NEW_AVATAR_MEDIATOR");
+            }
+        }
+    }
+
+    /// <summary>Magic: casting a magic from the role head's magic window, and the sign a magic is drawn with.</summary>
+    [Collection("loggedin")]
+    public class MagicTests
+    {
+        public MagicTests(LoggedInGame game) { }
+
+        private static void Select(string magic, string name)
+        {
+            Social.Click(Social.Row(magic + "taskWrapper/Grid", "mgNameTxt", name).gameObject);
+            Assert.Equal(name, Social.Text(magic + "taskWrapper/detalsWrapperParts/NameTxt/label"));
+        }
+
+        [Fact]
+        public void A_magic_is_cast_for_its_copper_and_one_drawn_by_its_sign_opens_the_draw()
+        {
+            Items.Values((kValueType.enmValueType_Coin, 0));
+            Social.Open(Social.Window("RoleHeadPF") + "btnMagic", "MAGIC_MEDIATOR");
+            string magic = Social.Window("MagicPF");
+            try
+            {
+                // Without the ten copper a cast costs, nothing is cast.
+                Select(magic, "Treasure Hunt");
+                Items.Click(magic + "taskWrapper/detalsWrapperParts/btnFun");
+                Items.Prompted(Social.Str(673));
+
+                Items.Values((kValueType.enmValueType_Coin, 100));
+                Items.Click(magic + "taskWrapper/detalsWrapperParts/btnFun");
+                LoggedInGame.Until("the cast", () => !LoggedInGame.IsWindowShown("MAGIC_MEDIATOR"));
+                Items.Prompted(Social.Str(307));
+
+                Social.Open(Social.Window("RoleHeadPF") + "btnMagic", "MAGIC_MEDIATOR");
+                Select(magic, "Summon Coins");
+                Social.Open(magic + "taskWrapper/detalsWrapperParts/btnFun", "MAGIC_DRAW_MEDIATOR");
+                Social.Close("MAGIC_DRAW_MEDIATOR");
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("MAGIC_MEDIATOR");
+            }
+        }
+    }
+
+    /// <summary>Pets: the pet list, equipping and feeding a pet, the pet draw, its exchange and the pet shop.</summary>
+    [Collection("loggedin")]
+    public class PetTests
+    {
+        private const string Details = "detailsWrapperParts/";
+        private const string Enhance = "enhanceWrapperParts/";
+
+        public PetTests(LoggedInGame game) { }
+
+        /// <summary>The server's pets (5378, the pet package 7): level 1, rank 1.</summary>
+        private static void Pets(params (string uid, int id, int count)[] pets)
+        {
+            MessageSendItems message = new MessageSendItems();
+            foreach ((string uid, int id, int count) in pets)
+                message.items.Add(new ClientItem { item_id = uid, base_id = id, count = count, pet_lv = 1, pet_rank = 1, positon = new ItemPos { pack_type = 7 } });
+            Social.Push(message, 5378);
+        }
+
+        /// <summary>The list's cell showing the pet.</summary>
+        private static GameObject Pet(int id)
+        {
+            foreach (NPetItemSelectWrapper cell in Object.FindObjectsOfType<NPetItemSelectWrapper>())
+                if (cell.m_baseid == id && cell.gameObject.activeInHierarchy)
+                    return cell.gameObject;
+            return null;
+        }
+
+        [Fact]
+        public void A_listed_pet_is_equipped_into_its_slot_once_the_server_takes_it()
+        {
+            Pets(("pet-1", 1401, 1), ("pet-2", 1402, 1));
+            Social.Open(Items.Main + "pet", "NPET_MEDIATOR");
+            string pets = Social.Window("NPetPF");
+            try
+            {
+                Social.Click(Pet(1401));
+                Assert.Contains("Sea Otter", Social.Text(pets + Details + "nameTxt"));
+                Items.Click(pets + Details + "btnEquip");
+                LoggedInGame.Until("the equipped otter", () => AppCC.instance.myPlayerController.getRoleData().getEquipPetUID(0) == "pet-1");
+                Assert.False(Items.Visible(pets + Details + "btnEquip"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("NPET_MEDIATOR");
+            }
+        }
+
+        [Fact]
+        public void A_pet_is_fed_what_is_chosen_for_it_and_nothing_chosen_feeds_nothing()
+        {
+            Pets(("pet-1", 1401, 1), ("pet-3", 1403, 2));
+            Items.Values((kValueType.enmValueType_Coin, 500));
+            Social.Open(Items.Main + "pet", "NPET_MEDIATOR");
+            string pets = Social.Window("NPetPF");
+            try
+            {
+                Social.Click(Pet(1401));
+                Items.Click(pets + Details + "btnLevelUp");
+                Items.Click(pets + Enhance + "btnFeed");
+                Items.Prompted(Social.Str(932));
+
+                Items.Click(pets + Enhance + "btnAuto");
+                MessagePetEnhanceReq request = null;
+                Social.Listen("ENHANCE_PET_END", () => request = (MessagePetEnhanceReq)Social.Listen("ENHANCE_PET_DO", () => Items.Click(pets + Enhance + "btnFeed")));
+                Assert.Equal("pet-1", request.item_id);
+                Assert.Contains("pet-3", request.item_ids);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("NPET_MEDIATOR");
+            }
+        }
+
+        [Fact]
+        public void The_pet_draw_opens_from_the_role_heads_egg_draws_for_its_price_asks_for_more_when_short_and_leads_to_the_exchange()
+        {
+            Items.Values((kValueType.enmValueType_Coin, 0), (kValueType.enmValueType_Gold, 0));
+            Social.Open(Social.Window("RoleHeadPF") + "btnEgg", "NPET_GAMBLE_MEDIATOR");
+            string gamble = Social.Window("NPetGamblePF");
+            MessageWeaponDrawInfoNoti info = new MessageWeaponDrawInfoNoti();
+            info.infos.Add(new ClientWeaponDrawInfo { type = 1, cdlong = -1 });
+            info.infos.Add(new ClientWeaponDrawInfo { type = 2, cdlong = -1 });
+            Social.Push(info, 5473);
+            try
+            {
+                // Without the copper the first wheel cannot turn; the second, short of gold, asks for more.
+                Assert.False(GameObject.Find(gamble + "gambleList/0/btnOne").GetComponent<UIImageButtonWrapper>().isEnabled);
+                Social.Listen("ASK_OPEN_VIP", () => Items.Click(gamble + "gambleList/1/btnOne"));
+                LoggedInGame.Input("click " + Social.Window("PromptPF") + "confirm/container/cancel");
+
+                Social.Open(gamble + "btnShop", "NPET_EXCHANGE_MEDIATOR");
+                Social.Close("NPET_EXCHANGE_MEDIATOR");
+
+                // With the copper the first wheel draws once and the server takes the draw.
+                Items.Values((kValueType.enmValueType_Coin, 100));
+                MessageWeaponDrawReq draw = (MessageWeaponDrawReq)Social.Listen("WEAPON_DRAW_END", () => Items.Click(gamble + "gambleList/0/btnOne"));
+                Assert.Equal(1, draw.type);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("NPET_GAMBLE_MEDIATOR");
+            }
+        }
+
+        [Fact]
+        public void The_pet_shop_opens_from_the_pet_shards_way_to_get_more_and_lists_the_servers_goods()
+        {
+            Items.Send(1, ("bag-5", 1404, 3));
+            Social.Open(Social.Main + "btnLeftContainer/bag", "BAG_MEDIATOR");
+            try
+            {
+                const string Bag = Social.Center + "bagPF(Clone)/";
+                Items.Click(Items.PathOf(Object.FindObjectOfType<BagView>().getBagItemByItemID(1404).transform));
+                Assert.Equal("Pet shop", Social.Text(Bag + "pathList/0/imageLabel"));
+                Social.Open(Bag + "pathList/0", "NPET_SHOP_MEDIATOR");
+                MessageShopInfoNoti goods = new MessageShopInfoNoti { shoptype = 9 };
+                goods.items.Add(new com.bridano.v2.character.AttrKeyValue { key = 901, value = 0 });
+                Social.Push(goods, MessageShopInfoNoti.msgIdentifity);
+                string shop = Social.Window("NPetShopPF");
+                Assert.Equal("Spirit Jelly", Social.Text(shop + "nameTxt/labelTxt"));
+                Assert.Equal("100", Social.Text(shop + "MyGrid/line(Clone)/bagList/0/labelTxt"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("NPET_SHOP_MEDIATOR");
+                Social.Close("BAG_MEDIATOR");
+            }
         }
     }
 }

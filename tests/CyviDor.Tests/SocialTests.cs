@@ -107,7 +107,7 @@ namespace CyviDor.Tests
             private readonly string m_name;
             public object Body;
             public bool Heard;
-            public Listener(string name) : base("SOCIAL_TEST_LISTENER") { m_name = name; }
+            public Listener(string name) : base("SOCIAL_TEST_LISTENER " + name) { m_name = name; }
             public override System.Collections.Generic.IList<string> ListNotificationInterests() { return new[] { m_name }; }
             public override void HandleNotification(PureMVC.Interfaces.INotification notification) { Heard = true; Body = notification.Body; }
         }
@@ -126,7 +126,7 @@ namespace CyviDor.Tests
             }
             finally
             {
-                ApplicationFacade.getInstance().RemoveMediator("SOCIAL_TEST_LISTENER");
+                ApplicationFacade.getInstance().RemoveMediator("SOCIAL_TEST_LISTENER " + notification);
             }
         }
 
