@@ -38,10 +38,15 @@ namespace CyviDor.Tests
         public readonly bool EmptyNameLoginEnabled;
         public readonly bool FirstGuideShown;
 
-        public LoggedInGame()
+        public LoggedInGame() : this(new string[0])
+        {
+        }
+
+        /// <summary>The same with GameIndex's fields given as the start's arguments (UpdateTests: the updater on).</summary>
+        internal LoggedInGame(params string[] settings)
         {
             string root = global::Player.Program.FindRoot(AppContext.BaseDirectory);
-            global::Player.Program.Start(Path.Combine(root, "Assets"), Persistent);
+            global::Player.Program.Start(Path.Combine(root, "Assets"), Persistent, settings);
 
             Until("the login button", () => Shown(Login + "btnLogin"));
             UIInput name = GameObject.Find(Login + "nameInputTxt").GetComponent<UIInput>();

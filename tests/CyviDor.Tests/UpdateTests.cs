@@ -124,6 +124,38 @@ namespace CyviDor.Tests
             return s_listener.Complete ? Complete : label == null ? null : label.GetComponent<UILabel>().text;
         }
 
+        /// <summary>In a new process: logged in with the updater on (the pack left for later), the world map's route to the
+        /// academy, whose scene is in the pack, then the pack window's update button; the academy entered after it.</summary>
+        public static string EnterTheAcademy(string packSize)
+        {
+            const string Map = "UIRoot/Camera/topRight/StSmallMapPF(Clone)/btnMap";
+            const string Academy = "UIRoot/Camera/center/StMapPF(Clone)/uiNpcContainer/3";
+            const string Pack = "UIRoot/Camera/staticLayer/ResourceUpdatePF(Clone)/";
+            LoggedInGame game = new LoggedInGame("m_turnOnUpdater=true", "m_version=1.0.0");
+            string bundle = Path.Combine(game.Persistent, "Assets", "scene200001.kassetbundle");
+            LoggedInGame.Input("click " + Map);
+            LoggedInGame.Input("click " + Academy);
+            LoggedInGame.Until("the pack's window", () => LoggedInGame.Shown(Pack + "btnUpdate"));
+            Assert.Equal("This area needs the resource pack (" + packSize + ")", AreaSteps.Text(Pack + "updateLabel"));
+            Assert.Equal(AreaSteps.City, AreaSteps.Scene);
+            Assert.False(File.Exists(bundle));
+
+            LoggedInGame.Input("click " + Pack + "btnUpdate");
+            LoggedInGame.Until("the pack's window closed", () => !LoggedInGame.Shown(Pack + "updateLabel"));
+            Assert.Equal("academy", File.ReadAllText(bundle));
+            Assert.Contains("filepath=\"/Assets/resourcePack.kpz\"", File.ReadAllText(Path.Combine(game.Persistent, "Assets", "VersionMD5.xml")));
+
+            File.AppendAllText("/tmp/upd2-diag.txt", "after: map " + LoggedInGame.IsWindowShown("NEW_MAP_MEDIATOR") + " btn " + LoggedInGame.Shown(Map) + " loading " + GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.LOADING) + "\n");
+            LoggedInGame.Input("click " + Map);
+            File.AppendAllText("/tmp/upd2-diag.txt", "after click: map " + LoggedInGame.IsWindowShown("NEW_MAP_MEDIATOR") + " academy " + LoggedInGame.Shown(Academy) + "\n");
+            LoggedInGame.Input("click " + Academy);
+            EngineHost.RunRealTime(3f);
+            File.AppendAllText("/tmp/upd2-diag.txt", "after academy: scene " + AreaSteps.Scene + " loading " + GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.LOADING) + " pack " + LoggedInGame.Shown(Pack + "updateLabel") + "\n");
+            AreaSteps.UntilIn(200001);
+            game.Dispose();
+            return null;
+        }
+
         private static string Md5(byte[] content)
         {
             return Convert.ToHexString(MD5.HashData(content)).ToLowerInvariant();
@@ -191,6 +223,16 @@ namespace CyviDor.Tests
             second.Call("Start", m_assets, m_persistent);
             Assert.Equal(Complete, second.Call("RunUntil", Complete));
             Assert.Equal("changed resource", File.ReadAllText(Persistent("changed.txt")));
+        }
+
+        [Fact]
+        public void Entering_a_scene_in_the_resource_pack_downloads_the_pack_into_persistent_data_then_enters()
+        {
+            byte[] pack = Zip("scene200001.kassetbundle", "academy");
+            Serve("/Assets/resourcePack.kpz", pack);
+            WriteVersion(Path.Combine(m_served, "version", "VersionMD5.xml"), "1.0.1", new KeyValuePair<string, byte[]>("/Assets/resourcePack.kpz", pack));
+
+            new NewProcess().Call("EnterTheAcademy", pack.Length + "B");
         }
 
         [Fact]
