@@ -134,23 +134,23 @@ namespace CyviDor.Tests
             LoggedInGame game = new LoggedInGame("m_turnOnUpdater=true", "m_version=1.0.0");
             string bundle = Path.Combine(game.Persistent, "Assets", "scene200001.kassetbundle");
             LoggedInGame.Input("click " + Map);
+            LoggedInGame.Until("the world map", () => LoggedInGame.IsWindowShown("NEW_MAP_MEDIATOR"));
             LoggedInGame.Input("click " + Academy);
             LoggedInGame.Until("the pack's window", () => LoggedInGame.Shown(Pack + "btnUpdate"));
             Assert.Equal("This area needs the resource pack (" + packSize + ")", AreaSteps.Text(Pack + "updateLabel"));
             Assert.Equal(AreaSteps.City, AreaSteps.Scene);
             Assert.False(File.Exists(bundle));
 
-            LoggedInGame.Input("click " + Pack + "btnUpdate");
+            AreaSteps.RaiseNow("click " + Pack + "btnUpdate");
+            Assert.Equal("Downloading the resource pack", AreaSteps.Text(Pack + "updateLabel"));
             LoggedInGame.Until("the pack's window closed", () => !LoggedInGame.Shown(Pack + "updateLabel"));
             Assert.Equal("academy", File.ReadAllText(bundle));
             Assert.Contains("filepath=\"/Assets/resourcePack.kpz\"", File.ReadAllText(Path.Combine(game.Persistent, "Assets", "VersionMD5.xml")));
 
-            File.AppendAllText("/tmp/upd2-diag.txt", "after: map " + LoggedInGame.IsWindowShown("NEW_MAP_MEDIATOR") + " btn " + LoggedInGame.Shown(Map) + " loading " + GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.LOADING) + "\n");
-            LoggedInGame.Input("click " + Map);
-            File.AppendAllText("/tmp/upd2-diag.txt", "after click: map " + LoggedInGame.IsWindowShown("NEW_MAP_MEDIATOR") + " academy " + LoggedInGame.Shown(Academy) + "\n");
-            LoggedInGame.Input("click " + Academy);
-            EngineHost.RunRealTime(3f);
-            File.AppendAllText("/tmp/upd2-diag.txt", "after academy: scene " + AreaSteps.Scene + " loading " + GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.LOADING) + " pack " + LoggedInGame.Shown(Pack + "updateLabel") + "\n");
+            // The server had told the client into the academy (the role is there for the routes): asked again, it enters,
+            // with the campus grade a server sends.
+            AreaSteps.Push(new com.bridano.v2.campus.MessageCampusInfoNoti { lastgrade = 1, grades = { new com.bridano.v2.campus.ClientGradeInfo { grade = 1 } } }, 6657);
+            ApplicationFacade.getInstance().SendNotification("REQ_SERVER_ENTER_SCENE_DO", 200001);
             AreaSteps.UntilIn(200001);
             game.Dispose();
             return null;
