@@ -413,6 +413,7 @@ namespace CyviDor.Tests
                 Play.Click("TowerDeadPF(Clone)/btnTimeNoraml");
                 Assert.True(heard.Has("ASK_OPEN_VIP"));
                 Assert.False(heard.Has("COPY_RESCUE_DO"));
+                Play.Click("PromptPF(Clone)/confirm/container/cancel");
 
                 Play.Value(kValueType.enmValueType_Coin, 500);
                 Play.Click("TowerDeadPF(Clone)/btnTimeNoraml");
