@@ -499,3 +499,133 @@ namespace CyviDor.Tests
         }
     }
 }
+
+namespace CyviDor.Tests
+{
+    /// <summary>Shops: the diamond shop from the top bar's shop button, its goods, buying (not enough diamonds, a limited
+    /// good selling out).</summary>
+    [Collection("loggedin")]
+    public class ShopTests
+    {
+        public ShopTests(LoggedInGame game) { }
+
+        [Fact]
+        public void The_diamond_shop_asks_to_become_VIP_without_diamonds_and_buys_a_good_until_its_limit()
+        {
+            // The window asks for the goods of its shop (the diamond shop, 6).
+            Assert.Equal(6, (int)Social.Listen("GET_MG_SHOP_DO", () => Social.Open(Social.Top + "shop", "DIAMOND_SHOP_MEDIATOR")));
+            try
+            {
+                // The server's list: good 601, and the limited good 602 (five a day) bought four times.
+                com.bridano.v2.shop.MessageShopInfoNoti list = new com.bridano.v2.shop.MessageShopInfoNoti { shoptype = 6 };
+                list.items.Add(new AttrKeyValue { key = 601, value = 0 });
+                list.items.Add(new AttrKeyValue { key = 602, value = 4 });
+                Social.Push(list, 16897);
+                string shop = Social.Window("DiamondShopPF");
+                string good = shop + "MyGrid/itemTemplate(Clone)/bagList1/";
+                LoggedInGame.Until("the goods", () => Social.Text(good + "nameTxt") != null && Social.Text(good + "normalTxt/label") == "10");
+
+                // Without diamonds the buy button asks to become a VIP.
+                Assert.True(ConsumeUtility.getMyCountBy(8) < 10);
+                LoggedInGame.Input("click " + good + "btnBuy");
+                LoggedInGame.Until("the VIP question", () => (Social.Text(Social.Window("PromptPF") + "confirm/container/content") ?? string.Empty).Contains(Social.Str(1594)));
+                ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
+
+                com.bridano.v2.host.MessageAttrChange diamonds = new com.bridano.v2.host.MessageAttrChange();
+                diamonds.values.Add(new com.bridano.v2.host.ClientAttrChange { attrtype = 8, value = 100 });
+                Social.Push(diamonds, 4352);
+                com.bridano.v2.shop.MessageBuyShopItem buy = (com.bridano.v2.shop.MessageBuyShopItem)Social.Listen("BUY_MG_SHOP_END", () => LoggedInGame.Input("click " + good + "btnBuy"));
+                Assert.Equal(6, buy.shoptype);
+                Assert.Equal(602, buy.itemid);
+                // The fifth is the last: the good is sold out.
+                Assert.Equal(5, AppCC.instance.itemController.getMgShopItem(6, 602).value);
+                LoggedInGame.Until("sold out", () => LoggedInGame.Shown(good + "sellOutSP") && !LoggedInGame.Shown(good + "btnBuy"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
+                Social.Close("DIAMOND_SHOP_MEDIATOR");
+            }
+        }
+    }
+}
+
+namespace CyviDor.Tests
+{
+    /// <summary>Ranks: the rank window from the small map's rank button (the list the server sends, one's own rank, liking
+    /// a player, the daily likes used up, an empty rank), the rank-up prompt.</summary>
+    [Collection("loggedin")]
+    public class RankTests
+    {
+        public RankTests(LoggedInGame game) { }
+
+        private static void Ranks(int type, params ClientRankInfo[] players)
+        {
+            MessageRankNoti ranks = new MessageRankNoti { rankType = type };
+            ranks.players.AddRange(players);
+            Social.Push(ranks, 8223);
+        }
+
+        [Fact]
+        public void The_power_rank_lists_the_server_ranks_and_a_like_counts_once_while_likes_are_left()
+        {
+            Assert.Equal(12, (int)Social.Listen(ApplicationNotificationCenter.GET_RANK_DO, () => Social.Open(Social.Map + "rank", "RANK_MEDIATOR")));
+            try
+            {
+                string rank = Social.Window("RankPF");
+                Ranks(12, new ClientRankInfo { playerid = Social.Other, rank = 1, name = "Bob", level = 12, param = 900, career = 1, zancount = 3 },
+                    new ClientRankInfo { playerid = GameCommonInfo.MY_UID, rank = 2, name = LoggedInGame.RoleName, level = 1, param = 100, career = LoggedInGame.Career });
+                Transform bob = null;
+                LoggedInGame.Until("Bob's row", () => (bob = Social.Row(rank + "MyGrid", "nameLvTxt", "Bob")) != null);
+                Assert.Equal(Social.Str(1645, 2), Social.Text(rank + "myRankTxt"));
+                Assert.Equal(Social.Str(730), Social.Text(rank + "titleTxt"));
+                Assert.Equal(ConfigDataUtility.getBoldText("900"), bob.Find("valueTxt").GetComponent<UILabel>().text);
+                Assert.Equal("3", bob.Find("zanTxt/content").GetComponent<UILabel>().text);
+
+                // A like is sent once: the button goes, the count goes up and the server's acknowledgement marks Bob liked.
+                Assert.True(bob.Find("btnZan").gameObject.activeInHierarchy);
+                Social.Listen("ZAN_NOTI", () => Social.Click(bob.Find("btnZan").gameObject));
+                Assert.True(AppCC.instance.friendController.getIsZan(Social.Other, 12));
+                Assert.Equal("4", bob.Find("zanTxt/content").GetComponent<UILabel>().text);
+                Assert.False(bob.Find("btnZan").gameObject.activeInHierarchy);
+                Assert.True(bob.Find("zanTxt/SP").gameObject.activeInHierarchy);
+
+                // With the day's likes used up a player not yet liked gets no like button.
+                Ranks(12, new ClientRankInfo { playerid = 3003, rank = 1, name = "Carl", level = 20, param = 1200, career = 1 });
+                Transform carl = null;
+                LoggedInGame.Until("Carl's row", () => (carl = Social.Row(rank + "MyGrid", "nameLvTxt", "Carl")) != null);
+                Assert.True(carl.Find("btnZan").gameObject.activeInHierarchy);
+                com.bridano.v2.character.MessageDayLimitiNoti limits = new com.bridano.v2.character.MessageDayLimitiNoti();
+                limits.vars.Add(new AttrKeyValue { key = (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_DianZang, value = 5 });
+                Social.Push(limits, 4627);
+                Assert.False(carl.Find("btnZan").gameObject.activeInHierarchy);
+                Assert.Equal(Social.Str(1646), Social.Text(rank + "myRankTxt"));
+
+                // The level rank's tab asks for its list; an empty one shows the no-rank mark.
+                Assert.Equal(11, (int)Social.Listen(ApplicationNotificationCenter.GET_RANK_DO, () => LoggedInGame.Input("click " + rank + "11")));
+                Ranks(11);
+                Assert.True(LoggedInGame.Shown(rank + "noRankSP"));
+                Assert.Null(Social.Row(rank + "MyGrid", "nameLvTxt", "Carl"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("RANK_MEDIATOR");
+            }
+        }
+
+        [Fact]
+        public void The_rank_up_prompt_shows_the_reached_rank_and_closes_on_a_tap()
+        {
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_ROLE_RANK_UP_PROMPT, 2);
+            LoggedInGame.Until("the rank-up prompt", () => LoggedInGame.IsWindowShown("RANK_UP_PROMPT_MEDIATOR"));
+            string prompt = Social.Window("RankUpPromptPF");
+            Assert.Equal(Social.Str(589, 0), Social.Text(prompt + "noticeLabel"));
+            Assert.True(LoggedInGame.Shown(prompt + "roleUI") && !LoggedInGame.Shown(prompt + "skillUI"));
+            Assert.Equal(RankUpPromptMediator.TYPE_ROLE, (int)Social.Listen(ApplicationNotificationCenter.RANK_UP_PROMPT_CLOSE, () => LoggedInGame.Input("click " + prompt + "clickMask")));
+            Assert.False(LoggedInGame.IsWindowShown("RANK_UP_PROMPT_MEDIATOR"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+    }
+}
