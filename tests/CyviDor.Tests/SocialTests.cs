@@ -512,6 +512,7 @@ namespace CyviDor.Tests
         [Fact]
         public void The_diamond_shop_asks_to_become_VIP_without_diamonds_and_buys_a_good_until_its_limit()
         {
+            int had = ConsumeUtility.getMyCountBy(8);
             // The window asks for the goods of its shop (the diamond shop, 6).
             Assert.Equal(6, (int)Social.Listen("GET_MG_SHOP_DO", () => Social.Open(Social.Top + "shop", "DIAMOND_SHOP_MEDIATOR")));
             try
@@ -526,14 +527,12 @@ namespace CyviDor.Tests
                 LoggedInGame.Until("the goods", () => Social.Text(good + "nameTxt") != null && Social.Text(good + "normalTxt/label") == "10");
 
                 // Without diamonds the buy button asks to become a VIP.
-                Assert.True(ConsumeUtility.getMyCountBy(8) < 10);
+                Assert.True(had < 10);
                 LoggedInGame.Input("click " + good + "btnBuy");
                 LoggedInGame.Until("the VIP question", () => (Social.Text(Social.Window("PromptPF") + "confirm/container/content") ?? string.Empty).Contains(Social.Str(1594)));
                 ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
 
-                com.bridano.v2.host.MessageAttrChange diamonds = new com.bridano.v2.host.MessageAttrChange();
-                diamonds.values.Add(new com.bridano.v2.host.ClientAttrChange { attrtype = 8, value = 100 });
-                Social.Push(diamonds, 4352);
+                Diamonds(100);
                 com.bridano.v2.shop.MessageBuyShopItem buy = (com.bridano.v2.shop.MessageBuyShopItem)Social.Listen("BUY_MG_SHOP_END", () => LoggedInGame.Input("click " + good + "btnBuy"));
                 Assert.Equal(6, buy.shoptype);
                 Assert.Equal(602, buy.itemid);
@@ -546,7 +545,16 @@ namespace CyviDor.Tests
             {
                 ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
                 Social.Close("DIAMOND_SHOP_MEDIATOR");
+                Diamonds(had);
             }
+        }
+
+        /// <summary>The diamonds the server says the role holds (the shared game's other tests expect their own).</summary>
+        private static void Diamonds(int count)
+        {
+            com.bridano.v2.host.MessageAttrChange diamonds = new com.bridano.v2.host.MessageAttrChange();
+            diamonds.values.Add(new com.bridano.v2.host.ClientAttrChange { attrtype = 8, value = count });
+            Social.Push(diamonds, 4352);
         }
     }
 }
