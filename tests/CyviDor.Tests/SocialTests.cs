@@ -267,6 +267,19 @@ namespace CyviDor.Tests
                 Assert.Equal(Social.Str(271), Social.Text(Mail + "btnOneKey/imageLabel"));
                 LoggedInGame.Input("click " + Mail + "btnOneKey");
                 LoggedInGame.Until("an empty box", () => AppCC.instance.mailController.getMailBoxList().Count == 0);
+
+                // With attachments in the box the one-key button takes them all: only the mails that hold one are read.
+                mails = new com.bridano.v2.mail.MessageMailInfoNoti();
+                gift = new com.bridano.v2.mail.ClientMailInfo { mailid = 13, mailtype = 1, sendtime = 1700000300, sendername = "", title = "", content = "" };
+                gift.vkv.Add(new com.bridano.v2.def.ProtoKeyValue { key = 9, value = 50 });
+                mails.mails.Add(gift);
+                mails.mails.Add(new com.bridano.v2.mail.ClientMailInfo { mailid = 14, mailtype = 2, sendtime = 1700000200, senderid = Social.Other, sendername = "Bob", title = "Again", content = "Ahoy" });
+                Social.Push(mails, 6403);
+                LoggedInGame.Until("the two new mails", () => Social.Text(Mail + "count").StartsWith("2/"));
+                Assert.Equal(Social.Str(270), Social.Text(Mail + "btnOneKey/imageLabel"));
+                LoggedInGame.Input("click " + Mail + "btnOneKey");
+                LoggedInGame.Until("the gift to go", () => AppCC.instance.mailController.getMail(13) == null);
+                Assert.NotNull(AppCC.instance.mailController.getMail(14));
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
@@ -364,10 +377,16 @@ namespace CyviDor.Tests
                 LoggedInGame.Input("click " + flower + "flowerList0/btnSend");
                 LoggedInGame.Until("the confirmed flowers", () => AppCC.instance.friendController.isCharBeSend(Social.Other));
 
-                // Choosing the next friend opens the simple friend list.
+                // Choosing the next friend opens the simple friend list, its rows once the server says who is online; choosing
+                // one there closes it and hands the friend to the flower window.
                 LoggedInGame.Input("click " + flower + "btnSelect");
                 LoggedInGame.Until("the friend list", () => LoggedInGame.IsWindowShown("SIMPLE_FRIEND_MEDIATOR"));
-                Social.Close("SIMPLE_FRIEND_MEDIATOR");
+                Social.Friends();
+                Transform row = null;
+                LoggedInGame.Until("Bob's row", () => (row = Social.Row(Social.Window("FriendSimplePF") + "MyGrid", "nameLabel", "Bob")) != null);
+                ClientFriendInfo chosen = (ClientFriendInfo)Social.Listen("SELECT_SIMPLE_FRIEND", () => Social.Click(row.Find("btnSelect").gameObject));
+                Assert.Equal(Social.Other, chosen.charid);
+                LoggedInGame.Until("the list to close", () => !LoggedInGame.IsWindowShown("SIMPLE_FRIEND_MEDIATOR"));
                 Social.Close("FLOWER_MEDIATOR");
 
                 // The flower rank (a window the configured paths open by name) asks for the list the server sends.
