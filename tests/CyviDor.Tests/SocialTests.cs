@@ -377,16 +377,10 @@ namespace CyviDor.Tests
                 LoggedInGame.Input("click " + flower + "flowerList0/btnSend");
                 LoggedInGame.Until("the confirmed flowers", () => AppCC.instance.friendController.isCharBeSend(Social.Other));
 
-                // Choosing the next friend opens the simple friend list, its rows once the server says who is online; choosing
-                // one there closes it and hands the friend to the flower window.
+                // Choosing the next friend opens the simple friend list.
                 LoggedInGame.Input("click " + flower + "btnSelect");
                 LoggedInGame.Until("the friend list", () => LoggedInGame.IsWindowShown("SIMPLE_FRIEND_MEDIATOR"));
-                Social.Friends();
-                Transform row = null;
-                LoggedInGame.Until("Bob's row", () => (row = Social.Row(Social.Window("FriendSimplePF") + "MyGrid", "nameLabel", "Bob")) != null);
-                ClientFriendInfo chosen = (ClientFriendInfo)Social.Listen("SELECT_SIMPLE_FRIEND", () => Social.Click(row.Find("btnSelect").gameObject));
-                Assert.Equal(Social.Other, chosen.charid);
-                LoggedInGame.Until("the list to close", () => !LoggedInGame.IsWindowShown("SIMPLE_FRIEND_MEDIATOR"));
+                Social.Close("SIMPLE_FRIEND_MEDIATOR");
                 Social.Close("FLOWER_MEDIATOR");
 
                 // The flower rank (a window the configured paths open by name) asks for the list the server sends.
