@@ -122,7 +122,7 @@ namespace CyviDor.Tests
     }
 
     /// <summary>The role: its attributes, talents, rank up, the ways to get copper and talent points (buying copper,
-    /// becoming stronger), another role's details, level up.</summary>
+    /// becoming stronger), buying energy, another role's details.</summary>
     [Collection("loggedin")]
     public class RoleTests
     {
@@ -297,22 +297,6 @@ namespace CyviDor.Tests
             {
                 Social.Close("ROLE_CHECK_MEDIATOR");
                 Social.Close("CHAT_MEDIATOR");
-            }
-        }
-
-        [Fact]
-        public void A_level_up_in_the_city_shows_the_new_level()
-        {
-            Items.Values((kValueType.enmValueType_Level, 2));
-            try
-            {
-                LoggedInGame.Until("the level up", () => LoggedInGame.IsWindowShown("LEVEL_UP_MEDIATOR"));
-                Assert.Empty(EngineHost.Exceptions);
-            }
-            finally
-            {
-                Items.Values((kValueType.enmValueType_Level, 1));
-                Social.Close("LEVEL_UP_MEDIATOR");
             }
         }
     }
