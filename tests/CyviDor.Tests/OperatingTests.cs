@@ -1,0 +1,342 @@
+using System;
+using System.Collections.Generic;
+using com.bridano.v2.character;
+using com.bridano.v2.daily;
+using com.bridano.v2.enm;
+using com.bridano.v2.mail;
+using UnityEngine;
+using Xunit;
+
+namespace CyviDor.Tests
+{
+    /// <summary>What the operating tests share: a request acknowledged by the server stand-in, the sign-in data a real
+    /// server would send.</summary>
+    internal static class Operating
+    {
+        private sealed class Sent : IMessageSendEventListener
+        {
+            public bool Done;
+            public void onMessageSendSuccess(int msgId) { Done = true; }
+            public void onMessageSendFailed(int msgId) { }
+        }
+
+        /// <summary>Whether the server has acknowledged the request since this call (the client's own send listener).</summary>
+        public static Func<bool> Watch(int request)
+        {
+            Sent sent = new Sent();
+            ((KeepConnectionApplicationController)ApplicationControllerCenter.getInstance().keepConnectionApplicationController()).registerMsgSendEventListener(request, sent);
+            return () => sent.Done;
+        }
+
+        /// <summary>Runs the action and frames until the client hears the server's acknowledgement of the request it sent.</summary>
+        public static void Acknowledged(int request, Action act)
+        {
+            Func<bool> acknowledged = Watch(request);
+            act();
+            LoggedInGame.Until("the acknowledgement of " + request, acknowledged);
+        }
+
+        /// <summary>The month's sign-in data (9221): today and the days signed.</summary>
+        public static void SignInfo(int today, params int[] signed)
+        {
+            MessageSignInDataNoti message = new MessageSignInDataNoti { curday = today };
+            message.signedid.AddRange(signed);
+            Social.Push(message, 9221);
+        }
+    }
+
+    /// <summary>Sign-in: today signed from the small map's sign button, the VIP days and the re-sign.</summary>
+    [Collection("loggedin")]
+    public class SignTests
+    {
+        public SignTests(LoggedInGame game) { }
+
+        private static string Sign { get { return Social.Window("SignPF") + "signWrapper/"; } }
+
+        [Fact]
+        public void Today_is_signed_from_the_small_maps_sign_button_and_the_servers_sign_data_marks_it()
+        {
+            Operating.SignInfo(2, 1);
+            Social.Open(Social.Map + "sign", "SIGN_MEDIATOR");
+            try
+            {
+                Assert.Equal(Social.Str(0x712, 1), Social.Text(Sign + "tottleTxt/label"));
+                Assert.True(LoggedInGame.Shown(Sign + "signList0/SP"));
+                Assert.True(LoggedInGame.Shown(Sign + "signList1/curDaySP"));
+                Operating.Acknowledged(9223, () => LoggedInGame.Input("click " + Sign + "btnSign"));
+                Assert.False(LoggedInGame.Shown(Sign + "btnSign"));
+
+                Operating.SignInfo(2, 1, 2);
+                Assert.Equal(Social.Str(0x712, 2), Social.Text(Sign + "tottleTxt/label"));
+                Assert.True(LoggedInGame.Shown(Sign + "signList1/SP"));
+                Assert.False(LoggedInGame.Shown(Sign + "btnSign"));
+                Assert.False(LoggedInGame.Shown(Sign + "btnResign"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("SIGN_MEDIATOR");
+            }
+        }
+
+        [Fact]
+        public void A_VIP_day_below_its_VIP_shows_the_days_award_instead_and_a_missed_day_without_the_cost_asks_for_VIP()
+        {
+            // Day 3 signs at VIP 1: at VIP 0 the sign button opens the day's award with its VIP button.
+            Operating.SignInfo(3, 1, 2);
+            Social.Open(Social.Map + "sign", "SIGN_MEDIATOR");
+            try
+            {
+                Social.Open(Sign + "btnSign", "ALIVE_AWARD_MEDIATOR");
+                string award = Social.Window("AliveAwardPF");
+                Assert.True(LoggedInGame.Shown(award + "signSingleWrapper/btnVip"));
+                Social.Close("ALIVE_AWARD_MEDIATOR");
+
+                // Today signed and day 2 missed: the re-sign costs the consume row's diamonds the role has not got.
+                Items.Values((kValueType.enmValueType_Gold, 0));
+                Operating.SignInfo(3, 1, 3);
+                LoggedInGame.Until("the re-sign button", () => LoggedInGame.Shown(Sign + "btnResign"));
+                Assert.Equal("x10", Social.Text(Sign + "btnResign/userLabel"));
+                LoggedInGame.Input("click " + Sign + "btnResign");
+                LoggedInGame.Until("the VIP question", () => (Social.Text(Social.Window("PromptPF") + "confirm/container/content") ?? string.Empty).Contains(Social.Str(1594)));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
+                Social.Close("ALIVE_AWARD_MEDIATOR");
+                Social.Close("SIGN_MEDIATOR");
+            }
+        }
+    }
+
+    /// <summary>VIP and pay: the role head's pay button opens the VIP window, a pay click reaches the billing SDK on the
+    /// device stand-in, which answers unpaid.</summary>
+    [Collection("loggedin")]
+    public class PayTests
+    {
+        public PayTests(LoggedInGame game) { }
+
+        [Fact]
+        public void A_pay_click_in_the_VIP_window_reaches_the_billing_SDK_which_answers_unpaid_and_nothing_is_granted()
+        {
+            RoleData role = AppCC.instance.myPlayerController.getRoleData();
+            int vip = role.getVipLevel(), exp = role.getVipExp(), gold = role.getGold();
+            Social.Open(Social.Window("RoleHeadPF") + "btnPay", "VIP_MEDIATOR");
+            try
+            {
+                string window = Social.Window("VipPF");
+                Transform row = Social.Row(window + "MyGrid", "titleTxt", "diamonds_60");
+                PayVO pay = null;
+                Social.Listen("SDK_COMMON_PAY_FAILED", () => pay = (PayVO)Social.Listen("PAY_DO", () => Social.Click(row.gameObject)));
+                Assert.Equal(1, pay.payid);
+                // The unpaid answer gives the pay buttons back; no VIP, VIP exp or diamonds came with it.
+                LoggedInGame.Until("the pay buttons", () => row.GetComponent<PayItemWrapper>().isEnabled);
+                Assert.Equal(vip, role.getVipLevel());
+                Assert.Equal(exp, role.getVipExp());
+                Assert.Equal(gold, role.getGold());
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("COMMON_WINDOW_MEDIATOR");
+                Social.Close("VIP_MEDIATOR");
+            }
+        }
+
+        [Fact]
+        public void With_recharge_forbidden_the_pay_button_only_tells_so()
+        {
+            GameCommonInfo.FORBIT_RECHARGE = true;
+            try
+            {
+                LoggedInGame.Input("click " + Social.Window("RoleHeadPF") + "btnPay");
+                Social.Prompted(Social.Str(1882));
+                Assert.False(LoggedInGame.IsWindowShown("VIP_MEDIATOR"));
+            }
+            finally
+            {
+                GameCommonInfo.FORBIT_RECHARGE = false;
+                ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
+            }
+        }
+    }
+
+    /// <summary>First pay: the small map's first-pay button, its pay button while nothing is paid, and the award the
+    /// server's first-pay mail brings.</summary>
+    [Collection("loggedin")]
+    public class FirstPayTests
+    {
+        public FirstPayTests(LoggedInGame game) { }
+
+        [Fact]
+        public void First_pay_leads_to_the_VIP_window_until_the_servers_first_pay_mail_whose_award_is_then_taken()
+        {
+            Items.Values((kValueType.enmValueType_Gold, 0));
+            Social.Open(Social.Map + "firstpay", "FIRST_PAY_MEDIATOR");
+            try
+            {
+                string first = Social.Window("FirstPayPF") + "firstWrapper/";
+                Assert.False(LoggedInGame.Shown(first + "awardWrapper/btnFun"));
+                Social.Open(first + "btnPay", "VIP_MEDIATOR");
+                Social.Close("VIP_MEDIATOR");
+
+                // The server's first-pay mail (type 10, day 1): its award is taken by reading it.
+                MessageMailInfoNoti mails = new MessageMailInfoNoti();
+                mails.mails.Add(new ClientMailInfo { mailid = 21, mailtype = 10, param1 = 1, sendtime = 1700000200, sendername = "", title = "", content = "" });
+                Social.Push(mails, 6403);
+                LoggedInGame.Until("the take button", () => LoggedInGame.Shown(first + "awardWrapper/btnFun"));
+                Assert.False(LoggedInGame.Shown(first + "btnPay"));
+                Operating.Acknowledged(6401, () => LoggedInGame.Input("click " + first + "awardWrapper/btnFun"));
+                LoggedInGame.Until("the taken award", () => AppCC.instance.mailController.isActMailRead(10, 1));
+                Assert.Null(AppCC.instance.mailController.getMail(21));
+                Assert.True(LoggedInGame.Shown(first + "awardWrapper/accepTxt"));
+                Assert.False(LoggedInGame.Shown(first + "awardWrapper/btnFun"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("FIRST_PAY_MEDIATOR");
+            }
+        }
+    }
+
+    /// <summary>Notices: the server list's notices pop up once a session, each one's text, and the check that keeps them
+    /// down for the day.</summary>
+    [Collection("loggedin")]
+    public class NoticeTests
+    {
+        public NoticeTests(LoggedInGame game) { }
+
+        [Fact]
+        public void The_notices_pop_up_on_a_sessions_first_pop_and_the_check_for_today_is_stored_and_keeps_them_down()
+        {
+            List<XMLNoticeVO> shipped = XMLNoticeVO.noticeList;
+            bool off = GameCommonInfo.NOT_SHOW_GONGGAO;
+            // What a server list with notices leaves (the stand-in's has none and turns them off), at a session's first pop.
+            GameCommonInfo.NOT_SHOW_GONGGAO = false;
+            XMLNoticeVO.noticeList = new List<XMLNoticeVO>
+            {
+                new XMLNoticeVO { id = 1, noticeName = "Harbour fair", noticeDesc = "Stalls all week", timeDesc = "All week" },
+                new XMLNoticeVO { id = 2, noticeName = "Calm seas", noticeDesc = "No storms today", timeDesc = string.Empty },
+            };
+            GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.IS_NOTICE_POP_YET, false);
+            try
+            {
+                Assert.True(NewSmallMapMediator.judgeFirstPop());
+                LoggedInGame.Until("the notices", () => LoggedInGame.IsWindowShown("NOTICE_MEDIATOR"));
+                string notice = Social.Window("NoticePF");
+                Assert.Equal("Harbour fair", Social.Text(notice + "titleTxt/label"));
+                Assert.True(LoggedInGame.Shown(notice + "timeTxt"));
+                Social.Click(Social.Row(notice + "MyGrid", "imageLabel", "Calm seas").gameObject);
+                Assert.Equal("Calm seas", Social.Text(notice + "titleTxt/label"));
+                Assert.False(LoggedInGame.Shown(notice + "timeTxt"));
+
+                Assert.False(LoggedInGame.Shown(notice + "btnCheckNotice/noticeSP"));
+                Operating.Acknowledged(4624, () => LoggedInGame.Input("click " + notice + "btnCheckNotice"));
+                Assert.Equal(UtilityFunction.getDayOfWeek(), AppCC.instance.myPlayerController.getRoleData().getClientSysSetValue(8));
+                LoggedInGame.Until("the check", () => LoggedInGame.Shown(notice + "btnCheckNotice/noticeSP"));
+                Social.Close("NOTICE_MEDIATOR");
+
+                // Checked for today: the next session's first pop leaves them down.
+                GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.IS_NOTICE_POP_YET, false);
+                Assert.False(NewSmallMapMediator.judgeFirstPop());
+                Assert.False(LoggedInGame.IsWindowShown("NOTICE_MEDIATOR"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                XMLNoticeVO.noticeList = shipped;
+                GameCommonInfo.NOT_SHOW_GONGGAO = off;
+                Social.Close("NOTICE_MEDIATOR");
+            }
+        }
+    }
+
+    /// <summary>System settings: what is changed is sent to the server when the window closes.</summary>
+    [Collection("loggedin")]
+    public class SettingsTests
+    {
+        public SettingsTests(LoggedInGame game) { }
+
+        private static MessageUpdateClientData Close(string settings)
+        {
+            return (MessageUpdateClientData)Social.Listen("SET_CLIENT_KV_DO", () => Operating.Acknowledged(4624, () => LoggedInGame.Input("click " + settings + "btnClose")));
+        }
+
+        [Fact]
+        public void Showing_other_players_is_switched_in_the_settings_and_sent_when_they_close_and_closing_them_unchanged_sends_nothing()
+        {
+            RoleData role = AppCC.instance.myPlayerController.getRoleData();
+            int key = (int)RoleData.ClientSysSetKeyDefine.SHOW_ROLE;
+            bool shown = role.getClientSysSetValue(key) == 1;
+            Social.Open(Social.Main + "btnLeftContainer/set", "SYS_SET_MEDIATOR");
+            string settings = Social.Window("SysSetPF");
+            UIToggleButtonWrapper check = GameObject.Find(settings + "showPlayerCheck").GetComponent<UIToggleButtonWrapper>();
+            Assert.Equal(shown, check.isSelected);
+            LoggedInGame.Input("click " + settings + "showPlayerCheck");
+            MessageUpdateClientData sent = Close(settings);
+            AttrKeyValue changed = Assert.Single(sent.vars);
+            Assert.Equal(key, changed.key);
+            Assert.Equal(shown ? 0 : 1, changed.value);
+            Assert.Equal(shown ? 0 : 1, role.getClientSysSetValue(key));
+
+            // Opened again it shows the new value; switched back, the old one is sent.
+            Social.Open(Social.Main + "btnLeftContainer/set", "SYS_SET_MEDIATOR");
+            check = GameObject.Find(settings + "showPlayerCheck").GetComponent<UIToggleButtonWrapper>();
+            Assert.Equal(!shown, check.isSelected);
+            LoggedInGame.Input("click " + settings + "showPlayerCheck");
+            Assert.Equal(shown ? 1 : 0, Assert.Single(Close(settings).vars).value);
+
+            Social.Open(Social.Main + "btnLeftContainer/set", "SYS_SET_MEDIATOR");
+            Func<bool> sentAgain = Operating.Watch(4624);
+            LoggedInGame.Input("click " + settings + "btnClose");
+            EngineHost.RunRealTime(1f);
+            Assert.False(LoggedInGame.IsWindowShown("SYS_SET_MEDIATOR"));
+            Assert.False(sentAgain());
+            Assert.Empty(EngineHost.Exceptions);
+        }
+    }
+
+    /// <summary>Activity points: the small map's activity window shows the awards the day's points reach, one is taken from
+    /// its award window.</summary>
+    [Collection("loggedin")]
+    public class AliveTests
+    {
+        public AliveTests(LoggedInGame game) { }
+
+        [Fact]
+        public void An_award_the_days_activity_points_reach_is_taken_from_the_activity_window_and_one_not_reached_is_not_offered()
+        {
+            // The server's activity points (6154).
+            Social.Push(new com.bridano.v2.quest.MessageSendActiveInfoNoti { active = 50 }, 6154);
+            Social.Open(Social.Map + "active", "ACT_SHOW_MEDIATOR");
+            try
+            {
+                string act = Social.Window("ActiveShowPF");
+                Assert.Equal("50", Social.Text(act + "actTxt/label"));
+                Assert.True(LoggedInGame.Shown(act + "btn40/userWrapper"));
+                Assert.False(LoggedInGame.Shown(act + "btn80/userWrapper"));
+
+                Social.Open(act + "btn80", "ALIVE_AWARD_MEDIATOR");
+                string award = Social.Window("AliveAwardPF");
+                Assert.False(GameObject.Find(award + "btnSure").GetComponent<UIImageButtonWrapper>().isEnabled);
+                Social.Close("ALIVE_AWARD_MEDIATOR");
+
+                Social.Open(act + "btn40", "ALIVE_AWARD_MEDIATOR");
+                object taken = Social.Listen("GAIN_ALIVE_AWARD_DO", () => Operating.Acknowledged(6155, () => LoggedInGame.Input("click " + award + "btnSure")));
+                Assert.Equal(40, taken);
+                com.bridano.v2.quest.MessageSendActiveInfoNoti drawn = new com.bridano.v2.quest.MessageSendActiveInfoNoti { active = 50 };
+                drawn.drawnlist.Add(40);
+                Social.Push(drawn, 6154);
+                LoggedInGame.Until("the taken award", () => LoggedInGame.Shown(act + "btn40/imageLabel") && !LoggedInGame.Shown(act + "btn40/userWrapper"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("ALIVE_AWARD_MEDIATOR");
+                Social.Close("ACT_SHOW_MEDIATOR");
+            }
+        }
+    }
+}
