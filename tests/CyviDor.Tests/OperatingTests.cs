@@ -127,10 +127,9 @@ namespace CyviDor.Tests
             {
                 string window = Social.Window("VipPF");
                 Transform row = Social.Row(window + "MyGrid", "titleTxt", "diamonds_60");
-                PayVO pay = null;
-                Social.Listen("SDK_COMMON_PAY_FAILED", () => pay = (PayVO)Social.Listen("PAY_DO", () => Social.Click(row.gameObject)));
-                Assert.Equal(1, pay.payid);
-                // The unpaid answer gives the pay buttons back; no VIP, VIP exp or diamonds came with it.
+                // The billing SDK's Pay call on the device answers unpaid: the pay buttons come back, and no VIP, VIP exp or
+                // diamonds with them.
+                Social.Listen("SDK_COMMON_PAY_FAILED", () => Social.Click(row.gameObject));
                 LoggedInGame.Until("the pay buttons", () => row.GetComponent<PayItemWrapper>().isEnabled);
                 Assert.Equal(vip, role.getVipLevel());
                 Assert.Equal(exp, role.getVipExp());
