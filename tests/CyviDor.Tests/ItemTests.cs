@@ -563,7 +563,16 @@ namespace CyviDor.Tests
                 Social.Listen("ASK_OPEN_VIP", () => Items.Click(gamble + "gambleList/1/btnOne"));
                 LoggedInGame.Input("click " + Social.Window("PromptPF") + "confirm/container/cancel");
 
+                // The exchange offers the pets the server lists, each for its price.
                 Social.Open(gamble + "btnShop", "NPET_EXCHANGE_MEDIATOR");
+                string exchange = Social.Window("NPetExchangePF");
+                MessageShopInfoNoti offers = new MessageShopInfoNoti { shoptype = 8 };
+                offers.items.Add(new com.bridano.v2.character.AttrKeyValue { key = 801, value = 0 });
+                Social.Push(offers, MessageShopInfoNoti.msgIdentifity);
+                Items.Click(exchange + "MyGrid/item(Clone)/bagList/0");
+                Assert.Contains("Sea Otter", Social.Text(exchange + "nameTxt/label"));
+                Assert.Equal("100", Social.Text(exchange + "needTxt/content"));
+                Assert.False(GameObject.Find(exchange + "btnBuy").GetComponent<UIImageButtonWrapper>().isEnabled);
                 Social.Close("NPET_EXCHANGE_MEDIATOR");
 
                 // With the copper the first wheel draws once and the server takes the draw.
@@ -579,9 +588,10 @@ namespace CyviDor.Tests
         }
 
         [Fact]
-        public void The_pet_shop_opens_from_the_pet_shards_way_to_get_more_and_lists_the_servers_goods()
+        public void The_pet_shop_opens_from_the_pet_shards_way_to_get_more_and_sells_the_servers_goods()
         {
             Items.Send(1, ("bag-5", 1404, 3));
+            Items.Values((kValueType.enmValueType_Coin, 100));
             Social.Open(Social.Main + "btnLeftContainer/bag", "BAG_MEDIATOR");
             try
             {
@@ -595,6 +605,10 @@ namespace CyviDor.Tests
                 string shop = Social.Window("NPetShopPF");
                 Assert.Equal("Spirit Jelly", Social.Text(shop + "nameTxt/labelTxt"));
                 Assert.Equal("100", Social.Text(shop + "MyGrid/line(Clone)/bagList/0/labelTxt"));
+
+                // Bought: the server confirms and the client counts the purchase.
+                Items.Click(shop + "btnBuy");
+                LoggedInGame.Until("the purchase", () => AppCC.instance.itemController.getMgShopItem(9, 901).value == 1);
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
