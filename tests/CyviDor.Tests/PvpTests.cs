@@ -4,6 +4,7 @@ using com.bridano.v2.character;
 using com.bridano.v2.copy;
 using com.bridano.v2.gang;
 using com.bridano.v2.pkmatch;
+using com.bridano.v2.social;
 using UnityEngine;
 using Xunit;
 
@@ -34,6 +35,25 @@ namespace CyviDor.Tests
         private static string Label(GameObject parent, string path)
         {
             return parent.transform.Find(path).GetComponent<UILabelWrapper>().text;
+        }
+
+        /// <summary>The server's news of the role's band 601 (the role its captain) and of its band duels left.</summary>
+        private static void Band(int fights)
+        {
+            Social.Push(new MessageCharDetails { charbase = new ClientCharBaseInfo { bandid = 601, bandname = "Gulls" } }, 4614);
+            ClientGangDetailInfo band = new ClientGangDetailInfo { is_update_memeber = true, general_info = new ClientGangGeneralInfo { gang_id = 601, gang_name = "Gulls", gang_type = kGangType.kGangType_Band, captain_id = GameCommonInfo.MY_UID, member_amount = 1 } };
+            band.member_list.Add(new ClientGangMemberInfo { role_id = GameCommonInfo.MY_UID, role_name = LoggedInGame.RoleName, role_level = 1, role_model = LoggedInGame.Career, job = kGangJobType.GangJobType_Captain, gang_id = 601 });
+            Social.Push(new MessageMyGangInfoNoti { ownDetailInfo = band }, 17428);
+            CyviDor.Tests.Items.Values((com.bridano.v2.enm.kValueType.enmValueType_PKBandScoreFight, fights));
+        }
+
+        /// <summary>The server's band duel list: the role's band (score 30, rank 2) and the NPC band -1 to fight.</summary>
+        private static MessagePKScoreListNoti BandList(int fighting)
+        {
+            MessagePKScoreListNoti list = new MessagePKScoreListNoti { fight_charid = fighting, my_player = new ClientPKScorePlayerInfo { bandid = 601, playertype = 1, score = 30, rank = 2 } };
+            list.my_player.roles.Add(new ClientBandRoleInfo { charid = GameCommonInfo.MY_UID, playertype = 1, career = 2, level = 1, pkpower = 120 });
+            list.players.Add(new ClientPKScorePlayerInfo { bandid = -1, playertype = 2, score = 20 });
+            return list;
         }
 
         [Fact]
@@ -83,15 +103,8 @@ namespace CyviDor.Tests
         {
             // The role's band, its duel count and the server's band list with one NPC band (-1, npc.xml's pkscore_band).
             Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
-            Social.Push(new MessageCharDetails { charbase = new ClientCharBaseInfo { bandid = 601, bandname = "Gulls" } }, 4614);
-            ClientGangDetailInfo band = new ClientGangDetailInfo { general_info = new ClientGangGeneralInfo { gang_id = 601, gang_name = "Gulls", gang_type = kGangType.kGangType_Band, captain_id = GameCommonInfo.MY_UID, member_amount = 1 } };
-            band.member_list.Add(new ClientGangMemberInfo { role_id = GameCommonInfo.MY_UID, role_name = LoggedInGame.RoleName, role_level = 1, role_model = LoggedInGame.Career, job = kGangJobType.GangJobType_Captain, gang_id = 601 });
-            Social.Push(new MessageMyGangInfoNoti { ownDetailInfo = band }, 17428);
-            CyviDor.Tests.Items.Values((com.bridano.v2.enm.kValueType.enmValueType_PKBandScoreFight, 3));
-            MessagePKScoreListNoti list = new MessagePKScoreListNoti { my_player = new ClientPKScorePlayerInfo { bandid = 601, playertype = 1, score = 30, rank = 2 } };
-            list.my_player.roles.Add(new ClientBandRoleInfo { charid = GameCommonInfo.MY_UID, playertype = 1, career = 2, level = 1, pkpower = 120 });
-            list.players.Add(new ClientPKScorePlayerInfo { bandid = -1, playertype = 2, score = 20 });
-
+            Band(3);
+            MessagePKScoreListNoti list = BandList(0);
             Social.Open(Arena, "JINGJI_MEDIATOR");
             using (Heard heard = new Heard("GET_PK_SCORE_LIST_DO", "GET_PK_SCORE_RANK_DO", "START_PK_SCORE_DO"))
             try
@@ -153,6 +166,96 @@ namespace CyviDor.Tests
             {
                 GameFunction.hideMediator("PK_SCORE_WINDOW_MEDIATOR");
                 Social.Close("PK_SCORE_MEDIATOR");
+            }
+        }
+
+        /// <summary>The band duel's checks: it needs a band; without fights left the fight button offers to buy more (none
+        /// left to buy at VIP 0); while a band member (here the role itself) is in a duel no other fight starts.</summary>
+        [Fact]
+        public void The_band_duel_needs_a_band_a_fight_left_and_no_band_member_in_a_duel()
+        {
+            Social.Push(new MessageCharDetails { charbase = new ClientCharBaseInfo { bandid = 0 } }, 4614);
+            Social.Open(Arena, "JINGJI_MEDIATOR");
+            using (Heard heard = new Heard("GET_PK_SCORE_LIST_DO", "START_PK_SCORE_DO"))
+            try
+            {
+                Click(Items("PkShowPF", "MyGrid")[1]);
+                Social.Prompted(Social.Str(2337));
+                Assert.False(heard.Bodies.ContainsKey("GET_PK_SCORE_LIST_DO"));
+                LoggedInGame.Input("click " + LoggedInGame.Prompt + "/clickableMask");
+
+                Band(0);
+                Click(Items("PkShowPF", "MyGrid")[1]);
+                Social.Push(BandList(GameCommonInfo.MY_UID), 16673);
+                Social.Push(new MessagePKScoreRankInfoNoti(), 16679);
+                LoggedInGame.Until("the band duel", () => LoggedInGame.IsWindowShown("PK_SCORE_MEDIATOR"));
+                string duel = Social.Window("PkScorePF");
+                LoggedInGame.Input("click " + duel + "btnFight");
+                Social.Prompted(Social.Str(674));
+                Assert.False(LoggedInGame.IsWindowShown("PK_SCORE_WINDOW_MEDIATOR"));
+                LoggedInGame.Input("click " + LoggedInGame.Prompt + "/clickableMask");
+
+                CyviDor.Tests.Items.Values((com.bridano.v2.enm.kValueType.enmValueType_PKBandScoreFight, 1));
+                LoggedInGame.Input("click " + duel + "btnFight");
+                LoggedInGame.Until("the fight panel", () => LoggedInGame.IsWindowShown("PK_SCORE_WINDOW_MEDIATOR"));
+                Social.Push(BandList(GameCommonInfo.MY_UID), 16673);
+                LoggedInGame.Input("click " + Social.Window("PkScoreWindowPF") + "fightWrapper/mySelectList/0/btnFight");
+                Social.Prompted(Social.Str(2318, GameFunction.getServerMergeName(LoggedInGame.RoleName, GameCommonInfo.MY_UID)));
+                Assert.False(heard.Bodies.ContainsKey("START_PK_SCORE_DO"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
+                GameFunction.hideMediator("PK_SCORE_WINDOW_MEDIATOR");
+                GameFunction.hideMediator("PK_SCORE_MEDIATOR");
+                Social.Close("JINGJI_MEDIATOR");
+            }
+        }
+        /// <summary>The duel from a player's name menu (a chat row's name): the invite goes to the server, and once the
+        /// server tells the player is online and sends the player, the invite window shows both sides.</summary>
+        private static string Invite()
+        {
+            FriendTests.NameMenu(Social.Other, "Bob");
+            Social.Listen("INVITE_PK_END", () => FriendTests.MenuItem(792));
+            MessageGetOnlineStatueNoti online = new MessageGetOnlineStatueNoti();
+            online.statusinfolist.Add(Social.Other);
+            Social.Push(online, 8205);
+            Social.Push(new MessageCharPublicInfoNoti { pub = new ClientCharPublicInfo { charid = Social.Other, zoneid = AppCC.instance.myPlayerController.getMyZoneId(), name = "Bob", career = 1 } }, 4618);
+            LoggedInGame.Until("the invite window", () => LoggedInGame.IsWindowShown("PK_INVITE_MEDIATOR"));
+            return Social.Window("PkInvitePF");
+        }
+
+        [Fact]
+        public void A_duel_invite_waits_for_the_players_answer_and_the_captain_starts_the_duel_when_it_is_yes()
+        {
+            using (Heard heard = new Heard("INVITE_PK_DO", "START_PK_DO"))
+            try
+            {
+                string invite = Invite();
+                KeyValueVO sent = (KeyValueVO)heard.Bodies["INVITE_PK_DO"];
+                Assert.Equal(new[] { Social.Other, 803 }, new[] { sent.m_key, sent.m_value });
+                Assert.Equal("Bob", Social.Text(invite + "otherWrapper/nameLB/content"));
+                Assert.Equal(LoggedInGame.RoleName, Social.Text(invite + "myWrapper/nameLB/content"));
+                Assert.Equal(Social.Str(794, 30), Social.Text(invite + "otherWrapper/infoTxt"));
+
+                // Bob says yes; the server makes the two a team (the role its captain) and the countdown starts the duel.
+                MessageMyTeamInfoChangeNoti team = new MessageMyTeamInfoChangeNoti { changeAction = 1, teamid = 9, battleid = 803 };
+                team.mems.Add(new TeamMemberInfo { charid = GameCommonInfo.MY_UID, name = LoggedInGame.RoleName, isCaptain = true });
+                team.mems.Add(new TeamMemberInfo { charid = Social.Other, name = "Bob" });
+                Social.Push(team, MessageMyTeamInfoChangeNoti.msgIdentifity);
+                Social.Push(new MessageAnswerInvitePKNoti { agree = true }, MessageAnswerInvitePKNoti.msgIdentifity);
+                Assert.Equal(Social.Str(795, 5), Social.Text(invite + "countTxt/label"));
+                LoggedInGame.Until("the duel's start", () => heard.Bodies.ContainsKey("START_PK_DO"));
+                Assert.Equal(Social.Other, heard.Bodies["START_PK_DO"]);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                // The server's news that the role left the duel's team.
+                Social.Push(new MessageExitTeam { teamid = 9, charid = GameCommonInfo.MY_UID }, MessageExitTeam.msgIdentifity);
+                GameFunction.hideMediator("PK_INVITE_MEDIATOR");
+                Social.Close("CHAT_MEDIATOR");
             }
         }
     }

@@ -290,7 +290,7 @@ namespace CyviDor.Tests
         public FriendTests(LoggedInGame game) { }
 
         /// <summary>Opens the chat, receives a message from the player and clicks the row's name: the player menu.</summary>
-        private static void NameMenu(int charid, string name)
+        internal static void NameMenu(int charid, string name)
         {
             Social.Open(Social.Main + "chatWrapper/ScrollWrapper/OutlineWrapper", "CHAT_MEDIATOR");
             Social.Push(new com.bridano.v2.chat.MessageChat { player_id = charid, name = name, channel = 1, msg = "Ahoy", chat_date = 1700000000, modelid = 1 }, 5888);
@@ -300,7 +300,7 @@ namespace CyviDor.Tests
             LoggedInGame.Until("the player menu", () => LoggedInGame.Shown(Menu));
         }
 
-        private static void MenuItem(int stringId)
+        internal static void MenuItem(int stringId)
         {
             for (int i = 0; i < 8; i++)
             {
