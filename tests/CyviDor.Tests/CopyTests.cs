@@ -431,6 +431,8 @@ namespace CyviDor.Tests
             if (Play.Visible(SecretResult))
                 Play.Hide(SecretResult);
             Play.Value(kValueType.enmValueType_VipLevel, 0);
+            // A VIP level never drops in the game: the day limits' totals (VIP 1's since the rise) are VIP 0's again.
+            AppCC.instance.myPlayerController.refreshDayLimit();
             Assert.Empty(UnityEngine.EngineHost.Exceptions);
         }
     }
