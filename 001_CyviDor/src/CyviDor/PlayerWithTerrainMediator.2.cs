@@ -660,7 +660,7 @@ namespace CyviDor
 					if (m_boatRoomOperator.getState() == PKMatchOperator.STATE_DATA_READY)
 					{
 						saveScenePosition(ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene(), 
-						                  BaseCopyConfigData.TYPE_SHIP, 
+						                  BaseCopyConfigData.TYPE_JJC, 
 						                  EntryPointConfigData.PK_MATCH_COPY_PART_ID, 
 						                  ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPosition(),
 						                  Vector3.zero,
@@ -1678,7 +1678,7 @@ namespace CyviDor
 						{
 							SceneConfigData gotoSceneConfigData = loadingBaseCopyConfigData as SceneConfigData;
 
-							if (gotoSceneConfigData.getType() == BaseCopyConfigData.TYPE_SHIP) //舞台的情况下才设置
+							if (gotoSceneConfigData.getType() == BaseCopyConfigData.TYPE_JJC) //舞台的情况下才设置
 							{
 
 							}
@@ -1708,7 +1708,7 @@ namespace CyviDor
 						// Part loads inside the arena or expedition switch between the copy and
 						// the scene part; returning to the scene part puts the player back into
 						// the city.
-						if (m_curSceneType == BaseCopyConfigData.TYPE_SHIP)
+						if (m_curSceneType == BaseCopyConfigData.TYPE_JJC)
 						{
 							IPlayer myPlayer = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer();
 							if (loadingScenePartConfigData is CopyPartConfigData)
@@ -1763,7 +1763,7 @@ namespace CyviDor
 						{
 							SceneConfigData gotoSceneConfigData = lateDataBaseCopyConfigData as SceneConfigData;
 							
-							if (gotoSceneConfigData.getType() == BaseCopyConfigData.TYPE_SHIP) //舞台的情况下才设置
+							if (gotoSceneConfigData.getType() == BaseCopyConfigData.TYPE_JJC) //舞台的情况下才设置
 							{
 								// The fetch is guarded by state so repeated requests do not send
 								// duplicate data requests; LOADING_LATE_DATA_PREPARE_END is then
@@ -1796,7 +1796,7 @@ namespace CyviDor
 					}
 					else if (null != lateDataScenePartConfigData)
 					{
-						if (m_curSceneType == BaseCopyConfigData.TYPE_SHIP)
+						if (m_curSceneType == BaseCopyConfigData.TYPE_JJC)
 						{
 							if (lateDataScenePartConfigData is CopyPartConfigData)
 							{
@@ -1911,7 +1911,7 @@ namespace CyviDor
 					{
 						SceneConfigData gotoSceneConfigData = loadEndBaseCopyConfigData as SceneConfigData;
 
-						if (gotoSceneConfigData.getType() == BaseCopyConfigData.TYPE_SHIP) //舞台的情况下才设置
+						if (gotoSceneConfigData.getType() == BaseCopyConfigData.TYPE_JJC) //舞台的情况下才设置
 						{
 							if (m_boatRoomOperator.getState() == PKMatchOperator.STATE_DATA_READY)
 							{
@@ -1953,7 +1953,7 @@ namespace CyviDor
 					}
 					else if (null != loadEndScenePartConfigData)
 					{
-						if (m_curSceneType == BaseCopyConfigData.TYPE_SHIP)
+						if (m_curSceneType == BaseCopyConfigData.TYPE_JJC)
 						{
 							if (loadEndScenePartConfigData is CopyPartConfigData)
 							{

@@ -74,7 +74,7 @@ namespace CyviDor
         /// </summary>
         public void setRobInfo()
         {
-            LimitInfo robLimit = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_ShipRobCount);
+            LimitInfo robLimit = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_ShipRobTravelCount);
             LimitInfo addRobLimit = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_RobBuyCount);
             int totle = robLimit.totleCount + addRobLimit.doneCount;
             int pureLeft = totle - robLimit.doneCount;
@@ -131,7 +131,7 @@ namespace CyviDor
         /// </summary>
         private void setShipBtnState()
         {
-            LimitInfo limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_ShipCount);
+            LimitInfo limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_TravelCount);
             List<ClientMailInfo> mailList = AppCC.instance.mailController.getMailListBy((int)ClientMailInfo.kScope.kScopeNormalPlayer);
             int left = limitInfo.totleCount - limitInfo.doneCount;
             ClientCargoInfo cargolInfo = AppCC.instance.friendController.getCargoInfo(GameCommonInfo.MY_UID);
@@ -209,7 +209,7 @@ namespace CyviDor
 
         public void setLimit()
         {
-            LimitInfo limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_ShipCount);
+            LimitInfo limitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_TravelCount);
             int pureLeft = limitInfo.totleCount - limitInfo.doneCount;
             // The counter shows remaining/total, unlike the rob counter, which shows done/total.
             m_shipCountTxt.m_content.text = StringUtils.combine(pureLeft, "/", limitInfo.totleCount);
