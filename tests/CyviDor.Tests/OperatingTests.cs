@@ -338,4 +338,43 @@ namespace CyviDor.Tests
             }
         }
     }
+
+    /// <summary>Activities: the top bar's activity window lists the activity rows of its table (its competition rows are the
+    /// arena's), the chosen one's text, a locked one's open text, an open one's way.</summary>
+    [Collection("loggedin")]
+    public class HuoDongTests
+    {
+        public HuoDongTests(LoggedInGame game) { }
+
+        [Fact]
+        public void The_activity_window_lists_the_activities_shows_the_chosen_ones_text_and_an_open_ones_way_leads_on()
+        {
+            Social.Open(Social.Top + "huodong", "HUO_DONG_MEDIATOR");
+            try
+            {
+                string list = Social.Window("HuoDongPF") + "huodongWrapper/";
+                Transform race = Social.Row(list + "MyGrid", "nameTxt", "Sea race");
+                Transform hunt = Social.Row(list + "MyGrid", "nameTxt", "Treasure hunt");
+                Assert.Null(Social.Row(list + "MyGrid", "nameTxt", "Arena"));
+                Assert.Equal("Race around the harbour", Social.Text(list + "descTxt/content"));
+                Assert.True(race.Find("noticeSP").gameObject.activeSelf);
+                // Its system not open yet: the open text instead of the way.
+                Assert.False(hunt.Find("btnFun").gameObject.activeSelf);
+                Assert.Equal("Opens at level 20", hunt.Find("notOpenTxt").GetComponent<UILabel>().text);
+
+                Social.Click(hunt.gameObject);
+                Assert.Equal("Dig for the captain's gold", Social.Text(list + "descTxt/content"));
+                Assert.True(hunt.Find("noticeSP").gameObject.activeSelf);
+                Assert.False(race.Find("noticeSP").gameObject.activeSelf);
+                Social.Click(race.Find("btnFun").gameObject);
+                LoggedInGame.Until("the way", () => LoggedInGame.IsWindowShown("BE_STRONG_MEDIATOR"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("BE_STRONG_MEDIATOR");
+                Social.Close("HUO_DONG_MEDIATOR");
+            }
+        }
+    }
 }
