@@ -72,7 +72,7 @@ namespace CyviDor.Tests
         }
     }
 
-    /// <summary>Skills: the role window's skill list and levelling a skill up.</summary>
+    /// <summary>Skills: the role window's skill list, levelling a skill up, the skill window on the way to skill points.</summary>
     [Collection("loggedin")]
     public class SkillTests
     {
@@ -92,8 +92,8 @@ namespace CyviDor.Tests
         [Fact]
         public void A_skill_is_levelled_up_to_its_max_and_one_needing_a_higher_role_level_is_not()
         {
-            SkillsFromServer((11, 1), (12, 1));
-            Items.Values((kValueType.enmValueType_Coin, 100));
+            SkillsFromServer((11, 2), (12, 1));
+            Items.Values((kValueType.enmValueType_Coin, 100), (kValueType.enmValueType_FightPoint, 1));
             Social.Open(Items.Main + "role", "ROLE_MEDIATOR");
             try
             {
@@ -103,7 +103,7 @@ namespace CyviDor.Tests
 
                 object request = Social.Listen("SKILL_LEVEL_UP_END", () => Items.Click(Skills + "btnSubmit"));
                 Assert.Equal(11, ((MessageLevelUpSkillRequest)request).skillid);
-                SkillsFromServer((11, 2));
+                SkillsFromServer((11, 3));
                 LoggedInGame.Until("the max level", () => Social.Text(Skills + "confirmTxt/label") == Social.Str(165));
                 Assert.False(GameObject.Find(Skills + "btnSubmit").GetComponent<UIImageButtonWrapper>().isEnabled);
 
@@ -116,6 +116,34 @@ namespace CyviDor.Tests
             }
             finally
             {
+                Social.Close("ROLE_MEDIATOR");
+            }
+        }
+
+        [Fact]
+        public void Without_a_skill_point_the_skill_leads_to_the_skill_window()
+        {
+            SkillsFromServer((11, 2), (12, 1));
+            Items.Values((kValueType.enmValueType_Coin, 100), (kValueType.enmValueType_FightPoint, 0));
+            Social.Open(Items.Main + "role", "ROLE_MEDIATOR");
+            try
+            {
+                Items.Click(Social.Center + "RolePF(Clone)/toggleList/2");
+                LoggedInGame.Until("the first skill", () => Social.Text(Skills + "nameTxt/label") == "Slash");
+                Social.Open(Skills + "btnSubmit", "ATTR_GET_MEDIATOR");
+                string ways = Social.Window("AttrGetPF");
+                Assert.Equal(Social.Str(679, "Skill points"), Social.Text(ways + "infoTxt/content2"));
+                Assert.Equal("Skills", Social.Text(ways + "pathList/0/imageLabel"));
+                Social.Open(ways + "pathList/0", "SKILL_MEDIATOR");
+                string window = Social.Window("SkillPF");
+                Assert.Equal("Slash", Social.Text(window + "TotleDetailsWrapperParts/nameLabel/label"));
+                Assert.Equal("Lv.2", Social.Text(window + "toggleStarLayoutList/0/levelTxt"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("SKILL_MEDIATOR");
+                Social.Close("ATTR_GET_MEDIATOR");
                 Social.Close("ROLE_MEDIATOR");
             }
         }
@@ -299,5 +327,6 @@ namespace CyviDor.Tests
                 Social.Close("CHAT_MEDIATOR");
             }
         }
+
     }
 }
