@@ -1,6 +1,8 @@
 using com.bridano.v2.enm;
 using com.bridano.v2.host;
 using com.bridano.v2.item;
+using com.bridano.v2.quest;
+using com.bridano.v2.character;
 using com.bridano.v2.skill;
 using UnityEngine;
 using Xunit;
@@ -72,7 +74,7 @@ namespace CyviDor.Tests
         }
     }
 
-    /// <summary>Skills: the role window's skill list and levelling a skill up.</summary>
+    /// <summary>Skills: the role window's skill list, levelling a skill up, the skill window on the way to skill points.</summary>
     [Collection("loggedin")]
     public class SkillTests
     {
@@ -92,8 +94,8 @@ namespace CyviDor.Tests
         [Fact]
         public void A_skill_is_levelled_up_to_its_max_and_one_needing_a_higher_role_level_is_not()
         {
-            SkillsFromServer((11, 1), (12, 1));
-            Items.Values((kValueType.enmValueType_Coin, 100));
+            SkillsFromServer((11, 2), (12, 1));
+            Items.Values((kValueType.enmValueType_Coin, 100), (kValueType.enmValueType_FightPoint, 1));
             Social.Open(Items.Main + "role", "ROLE_MEDIATOR");
             try
             {
@@ -103,7 +105,7 @@ namespace CyviDor.Tests
 
                 object request = Social.Listen("SKILL_LEVEL_UP_END", () => Items.Click(Skills + "btnSubmit"));
                 Assert.Equal(11, ((MessageLevelUpSkillRequest)request).skillid);
-                SkillsFromServer((11, 2));
+                SkillsFromServer((11, 3));
                 LoggedInGame.Until("the max level", () => Social.Text(Skills + "confirmTxt/label") == Social.Str(165));
                 Assert.False(GameObject.Find(Skills + "btnSubmit").GetComponent<UIImageButtonWrapper>().isEnabled);
 
@@ -119,10 +121,38 @@ namespace CyviDor.Tests
                 Social.Close("ROLE_MEDIATOR");
             }
         }
+
+        [Fact]
+        public void Without_a_skill_point_the_skill_leads_to_the_skill_window()
+        {
+            SkillsFromServer((11, 2), (12, 1));
+            Items.Values((kValueType.enmValueType_Coin, 100), (kValueType.enmValueType_FightPoint, 0));
+            Social.Open(Items.Main + "role", "ROLE_MEDIATOR");
+            try
+            {
+                Items.Click(Social.Center + "RolePF(Clone)/toggleList/2");
+                LoggedInGame.Until("the first skill", () => Social.Text(Skills + "nameTxt/label") == "Slash");
+                Social.Open(Skills + "btnSubmit", "ATTR_GET_MEDIATOR");
+                string ways = Social.Window("AttrGetPF");
+                Assert.Equal(Social.Str(679, "Skill points"), Social.Text(ways + "infoTxt/content2"));
+                Assert.Equal("Skills", Social.Text(ways + "pathList/0/imageLabel"));
+                Social.Open(ways + "pathList/0", "SKILL_MEDIATOR");
+                string window = Social.Window("SkillPF");
+                Assert.Equal("Slash", Social.Text(window + "TotleDetailsWrapperParts/nameLabel/label"));
+                Assert.Equal("Lv.2", Social.Text(window + "toggleStarLayoutList/0/levelTxt"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("SKILL_MEDIATOR");
+                Social.Close("ATTR_GET_MEDIATOR");
+                Social.Close("ROLE_MEDIATOR");
+            }
+        }
     }
 
     /// <summary>The role: its attributes, talents, rank up, the ways to get copper and talent points (buying copper,
-    /// becoming stronger), buying energy, another role's details.</summary>
+    /// becoming stronger), buying energy, another role's details, a level up.</summary>
     [Collection("loggedin")]
     public class RoleTests
     {
@@ -297,6 +327,38 @@ namespace CyviDor.Tests
             {
                 Social.Close("ROLE_CHECK_MEDIATOR");
                 Social.Close("CHAT_MEDIATOR");
+            }
+        }
+
+        [Fact]
+        public void A_level_up_on_a_task_hand_in_shows_once_the_hand_ins_award_shows_and_closes_on_a_tap()
+        {
+            Items.Values((kValueType.enmValueType_Level, 1));
+            Social.Push(new MessageQuestProgress { progress = new QuestInfoBase { questid = 10101, status = 3 } }, 6150);
+            Social.Listen("COMMIT_TASK_END", () => ApplicationFacade.getInstance().SendNotification("COMMIT_TASK_DO", 10101));
+            LoggedInGame.Until("the hand-in prompt", () => LoggedInGame.IsWindowShown("TASK_PROMPT_MEDIATOR"));
+            try
+            {
+                // The hand-in's level up waits for its award: the prompt's tap shows both.
+                MessageAwardDropNoti award = new MessageAwardDropNoti { system = 0x52 };
+                award.awards.Add(new AttrKeyValue { key = (int)kValueType.enmValueType_Coin, value = 100 });
+                Social.Push(award, 5393);
+                Items.Values((kValueType.enmValueType_Level, 2));
+                Assert.False(LoggedInGame.IsWindowShown("LEVEL_UP_MEDIATOR"));
+                Items.Click(Social.Window("TaskPromptPF") + "background");
+                LoggedInGame.Until("the level up", () => LoggedInGame.IsWindowShown("LEVEL_UP_MEDIATOR"));
+                string window = Social.Window("LevelUpPF");
+                Assert.Equal(Social.Str(873, 1), Social.Text(window + "headInfoTxt/content"));
+                Assert.Equal(Social.Str(291, LoggedInGame.RoleName, 2), Social.Text(window + "label"));
+                Items.Click(window + "clickMask");
+                Assert.False(LoggedInGame.IsWindowShown("LEVEL_UP_MEDIATOR"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Items.Values((kValueType.enmValueType_Level, 1));
+                Social.Close("LEVEL_UP_MEDIATOR");
+                Social.Close("TASK_PROMPT_MEDIATOR");
             }
         }
     }
