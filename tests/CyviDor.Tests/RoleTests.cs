@@ -359,6 +359,10 @@ namespace CyviDor.Tests
                 Items.Values((kValueType.enmValueType_Level, 1));
                 Social.Close("LEVEL_UP_MEDIATOR");
                 Social.Close("TASK_PROMPT_MEDIATOR");
+                // A hand-in of a task in the task list also leaves its completion notice, which waits for a tap.
+                EngineHost.RunRealTime(0.5f);
+                if (LoggedInGame.Shown(LoggedInGame.Prompt))
+                    LoggedInGame.Input("click " + LoggedInGame.Prompt + "/clickableMask");
             }
         }
     }
