@@ -435,5 +435,98 @@ namespace CyviDor.Tests
             AppCC.instance.myPlayerController.refreshDayLimit();
             Assert.Empty(UnityEngine.EngineHost.Exceptions);
         }
+
+        /// <summary>The server's word on an activity (7937): its state (2 running, 3 ended).</summary>
+        private static void Activity(int id, int state)
+        {
+            com.bridano.v2.activity.MessageActivityInfoNoti info = new com.bridano.v2.activity.MessageActivityInfoNoti();
+            info.activityinfo.Add(new com.bridano.v2.activity.ClientActivityInfo { activityid = id, state = state });
+            Play.Feed(info, 7937);
+        }
+
+        /// <summary>What the course's triggers in the climb's level keep in a global variable (the step or distance reached).</summary>
+        private static void Course(string name, UIVariable value)
+        {
+            value.name = name;
+            UIVariablePool.instance.getGlobalMap()[name] = value;
+        }
+
+        private const string Floor100 = "Floor100PF(Clone)/";
+
+        [Fact]
+        public void The_hundred_floors_entered_on_the_servers_word_report_each_new_best_floor_and_end_with_the_activity()
+        {
+            // The role's fight attributes, which the end report carries.
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
+            Activity(3, 2);
+            using (Play.Heard heard = new Play.Heard("GET_ACT_RANK_DATA_DO", "UPDATE_100_DATE_DO", "COPY_END_DO"))
+            {
+                // The server sends the player into the climb's copy (activity 3, of the hundred floors' type).
+                Play.Feed(new MessageActivityCopyEnterNoti { activityid = 3, sceneid = 13001 }, MessageActivityCopyEnterNoti.msgIdentifity);
+                Play.RunUntil(() => Play.Visible(WindowMediatorNameDefine.FLOOR_100_MEDIATOR), 60);
+                Assert.Equal(2030, AreaSteps.Scene);
+                Assert.Equal(3, heard.Body("GET_ACT_RANK_DATA_DO"));
+                // The ranking it asked for, the player first; then the player's best so far, floor 5.
+                MessageActivityCopyAllDataInfoNoti rank = new MessageActivityCopyAllDataInfoNoti();
+                rank.players.Add(new ClientActivityCopyPlayerInfo { name = "Alice", playerid = GameCommonInfo.MY_UID, floor = 5 });
+                Play.Feed(rank, MessageActivityCopyAllDataInfoNoti.msgIdentifity);
+                Assert.Equal("1", Play.Get<UILabelWrapper>(Floor100 + "selfRankLabel/label").text);
+                Play.Feed(new MessageActivityCopyMyDataNoti { floor = 5 }, MessageActivityCopyMyDataNoti.msgIdentifity);
+                Assert.Equal("5", Play.Get<UILabelWrapper>(Floor100 + "selfRankLabel/content2").text);
+
+                // Step 16 is floor 4, below the best: nothing is reported. Step 22 is floor 7: reported once.
+                Course("step", new UIFloatVariable(16f));
+                Play.Frames(10);
+                Assert.False(heard.Has("UPDATE_100_DATE_DO"));
+                Course("step", new UIFloatVariable(22f));
+                Play.RunUntil(() => heard.Has("UPDATE_100_DATE_DO"));
+                MessageMyActivityCopyDataReq best = (MessageMyActivityCopyDataReq)heard.Body("UPDATE_100_DATE_DO");
+                Assert.Equal(7, best.floor);
+                Assert.Equal(3, best.activityid);
+                Play.Frames(10);
+                Assert.Single(heard.All.FindAll(kv => kv.Key == "UPDATE_100_DATE_DO"));
+
+                // The activity's end ends the climb as passed.
+                Activity(3, 3);
+                Play.RunUntil(() => heard.Has("COPY_END_DO"));
+                Assert.Equal(13001, ((MessageCopyEndNoti)heard.Body("COPY_END_DO")).copyid);
+            }
+            UIVariablePool.instance.getGlobalMap().Remove("step");
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.PROCESS_END_20_COPY, 13001);
+            Play.RunUntil(() => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown), 60);
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void The_hundred_meters_report_the_distance_once_it_reaches_the_best_and_end_with_the_activity()
+        {
+            // The role's fight attributes, which the end report carries.
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
+            Activity(4, 2);
+            using (Play.Heard heard = new Play.Heard("UPDATE_100_DATE_DO", "COPY_END_DO"))
+            {
+                Play.Feed(new MessageActivityCopyEnterNoti { activityid = 4, sceneid = 13101 }, MessageActivityCopyEnterNoti.msgIdentifity);
+                Play.RunUntil(() => Play.Visible(WindowMediatorNameDefine.METER_100_MEDIATOR), 60);
+                Assert.Equal(2031, AreaSteps.Scene);
+                // The player's best so far, 50 m: 40 m is not reported, 50 m (the best reached again) is.
+                Play.Feed(new MessageActivityCopyMyDataNoti { floor = 50 }, MessageActivityCopyMyDataNoti.msgIdentifity);
+                Course("far", new UIIntVariable("far", 40));
+                Play.Frames(5);
+                heard.All.Clear();
+                Play.Frames(10);
+                Assert.False(heard.Has("UPDATE_100_DATE_DO"));
+                Course("far", new UIIntVariable("far", 50));
+                Play.RunUntil(() => heard.Has("UPDATE_100_DATE_DO"));
+                Assert.Equal(50, ((MessageMyActivityCopyDataReq)heard.Body("UPDATE_100_DATE_DO")).floor);
+
+                Activity(4, 3);
+                Play.RunUntil(() => heard.Has("COPY_END_DO"));
+                Assert.Equal(13101, ((MessageCopyEndNoti)heard.Body("COPY_END_DO")).copyid);
+            }
+            UIVariablePool.instance.getGlobalMap().Remove("far");
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.PROCESS_END_21_COPY, 13101);
+            Play.RunUntil(() => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown), 60);
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
     }
 }
