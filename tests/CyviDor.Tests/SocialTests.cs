@@ -377,10 +377,27 @@ namespace CyviDor.Tests
                 LoggedInGame.Input("click " + flower + "flowerList0/btnSend");
                 LoggedInGame.Until("the confirmed flowers", () => AppCC.instance.friendController.isCharBeSend(Social.Other));
 
-                // Choosing the next friend opens the simple friend list.
+                // Choosing the next friend: the simple friend list, its rows once the server says who is online, offers only the
+                // friends not given flowers yet; choosing one closes it and the flower window takes that friend.
+                MessageFriendListNoti two = new MessageFriendListNoti();
+                two.friends.Add(new ClientFriendInfo { charid = 2003, status = 1, rolename = "Carl", level = 9, modelid = 1 });
+                Social.Push(two, 8193);
                 LoggedInGame.Input("click " + flower + "btnSelect");
                 LoggedInGame.Until("the friend list", () => LoggedInGame.IsWindowShown("SIMPLE_FRIEND_MEDIATOR"));
-                Social.Close("SIMPLE_FRIEND_MEDIATOR");
+                MessageGetOnlineStatueNoti online = new MessageGetOnlineStatueNoti();
+                online.statusinfolist.Add(Social.Other);
+                Social.Push(online, 8205);
+                string list = Social.Window("FriendSimplePF") + "MyGrid";
+                Transform carl = null;
+                LoggedInGame.Until("Carl's row", () => (carl = Social.Row(list, "container/nameLabel", "Carl")) != null);
+                Assert.False(Social.Row(list, "container/nameLabel", "Bob").Find("container/btnSelect").gameObject.activeSelf);
+                ClientFriendInfo chosen = (ClientFriendInfo)Social.Listen("SELECT_SIMPLE_FRIEND", () => Social.Click(carl.Find("container/btnSelect").gameObject));
+                Assert.Equal(2003, chosen.charid);
+                LoggedInGame.Until("the list to close", () => !LoggedInGame.IsWindowShown("SIMPLE_FRIEND_MEDIATOR"));
+                com.bridano.v2.character.MessageCharPublicInfoNoti carlInfo = new com.bridano.v2.character.MessageCharPublicInfoNoti();
+                carlInfo.pub = new com.bridano.v2.character.ClientCharPublicInfo { charid = 2003, zoneid = AppCC.instance.myPlayerController.getMyZoneId(), name = "Carl", career = 1, level = 9 };
+                Social.Push(carlInfo, 4618);
+                LoggedInGame.Until("Carl in the flower window", () => Social.Text(flower + "nameFriTxt") == "Carl");
                 Social.Close("FLOWER_MEDIATOR");
 
                 // The flower rank (a window the configured paths open by name) asks for the list the server sends.
