@@ -1,0 +1,123 @@
+using com.bridano.v2.character;
+using com.bridano.v2.copy;
+using UnityEngine;
+using Xunit;
+
+namespace CyviDor.Tests
+{
+    /// <summary>The team copy from the activities' path 1601: the team list with a team the
+    /// server lists, joining and leaving it, creating a team of the team copy 901 and its start, sent to the server.</summary>
+    [Collection("loggedin")]
+    public class TeamTests
+    {
+        private const int TeamBattle = 901;
+
+        public TeamTests(LoggedInGame game) { }
+
+        /// <summary>What the activities window's team row (HuoDongPF, its go button) sends: the path 1601, whose row
+        /// sends OPEN_TEAM_VIEW with the list panel.</summary>
+        private static string OpenTeams()
+        {
+            ApplicationFacade.getInstance().SendNotification("TRY_FIND_PATH_BY_PATHID", 1601);
+            LoggedInGame.Until("the team window", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.TEAM_MEDIATOR));
+            return Social.Window("TeamPF");
+        }
+
+        /// <summary>The server's news of the role's team: its members (the first the captain).</summary>
+        private static void MyTeam(int action, int team, params int[] members)
+        {
+            MessageMyTeamInfoChangeNoti info = new MessageMyTeamInfoChangeNoti { changeAction = action, teamid = team, battleid = TeamBattle, copyid = Battle.Copy };
+            foreach (int id in members)
+                info.mems.Add(new TeamMemberInfo { charid = id, name = id == GameCommonInfo.MY_UID ? LoggedInGame.RoleName : "Bob", level = 1, career = 1, isCaptain = id == members[0] });
+            Social.Push(info, MessageMyTeamInfoChangeNoti.msgIdentifity);
+        }
+
+        private static void Close()
+        {
+            Social.Close(WindowMediatorNameDefine.TEAM_MEDIATOR);
+        }
+
+        [Fact]
+        public void The_team_list_shows_the_servers_teams_and_the_role_joins_one_and_leaves_it()
+        {
+            using (Heard heard = new Heard("GET_TEAM_LIST_DO", "JOIN_TEAM_DO", "EXIT_TEAM_DO"))
+            try
+            {
+                string window = OpenTeams();
+                Assert.True(heard.Bodies.ContainsKey("GET_TEAM_LIST_DO"));
+                MessageTeamListNoti list = new MessageTeamListNoti();
+                list.teams.Add(new TeamSimpleInfo { teamid = 31, battleid = TeamBattle, copyid = Battle.Copy, captainid = Social.Other, captainname = "Bob", membercount = 1, status = 1 });
+                Social.Push(list, MessageTeamListNoti.msgIdentifity);
+                Transform team = Social.Row(window + "teamListWrapper/MyGrid", "captainTxt", "Bob");
+                Assert.Equal("Pirate hunt", team.Find("nameTxt").GetComponent<UILabel>().text);
+                Assert.Equal("(1/3)", team.Find("countTxt").GetComponent<UILabel>().text);
+
+                Social.Click(team.Find("btnJoin").gameObject);
+                Assert.Equal(31, heard.Bodies["JOIN_TEAM_DO"]);
+                MyTeam(2, 31, Social.Other, GameCommonInfo.MY_UID);
+                Assert.Equal("Pirate hunt", Social.Text(window + "myTeamWrapper/battleNameTxt"));
+                Assert.False(LoggedInGame.Shown(window + "myTeamWrapper/btnStart"));
+
+                LoggedInGame.Input("click " + window + "myTeamWrapper/btnExit");
+                Assert.True(heard.Bodies.ContainsKey("EXIT_TEAM_DO"));
+                Social.Push(new MessageExitTeam { teamid = 31, charid = GameCommonInfo.MY_UID, exitReason = 1 }, MessageExitTeam.msgIdentifity);
+                Assert.True(LoggedInGame.Shown(window + "teamListWrapper"));
+                Assert.False(LoggedInGame.Shown(window + "myTeamWrapper"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        [Fact]
+        public void The_captain_creates_a_team_of_the_team_copy_and_its_start_asks_the_server_to_enter_it()
+        {
+            using (Heard heard = new Heard("CREATE_TEAM_DO", "ENTER_TEAM_COPY_DO"))
+            try
+            {
+                string window = OpenTeams();
+                LoggedInGame.Input("click " + window + "teamListWrapper/btnCreate");
+                LoggedInGame.Until("the create panel", () => LoggedInGame.Shown(window + "createWrapper"));
+                Assert.Equal("Pirate hunt", Social.Text(window + "createWrapper/MyGrid/itemTemplate(Clone)/titleTxt/label"));
+                LoggedInGame.Input("click " + window + "createWrapper/btnCreate");
+                Assert.Equal(TeamBattle, heard.Bodies["CREATE_TEAM_DO"]);
+
+                MyTeam(1, 32, GameCommonInfo.MY_UID);
+                // The start asks the server to enter the team copy (4896); the server acknowledges it.
+                Operating.Acknowledged((int)kCopy.kMessageCopy_EnterCopy_C, () => LoggedInGame.Input("click " + window + "myTeamWrapper/btnStart"));
+                Assert.True(heard.Bodies.ContainsKey("ENTER_TEAM_COPY_DO"));
+                Assert.False(GameObject.Find(window + "myTeamWrapper/btnStart").GetComponent<UIImageButtonWrapper>().isEnabled);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Push(new MessageExitTeam { teamid = 32, charid = GameCommonInfo.MY_UID }, MessageExitTeam.msgIdentifity);
+                Close();
+            }
+        }
+        /// <summary>The team runs of the day (day limit 47, 3 at level 1): with none left the list shows 0 and its create
+        /// button is off.</summary>
+        [Fact]
+        public void With_no_team_runs_left_today_no_team_is_created()
+        {
+            MessageDayLimitiNoti used = new MessageDayLimitiNoti();
+            used.vars.Add(new AttrKeyValue { key = 47, value = 3 });
+            Social.Push(used, 4627);
+            try
+            {
+                string window = OpenTeams();
+                Assert.Equal(Social.Str(916, 0), Social.Text(window + "teamListWrapper/leftCount/label"));
+                Assert.False(GameObject.Find(window + "teamListWrapper/btnCreate").GetComponent<UIImageButtonWrapper>().isEnabled);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                used.vars[0].value = 0;
+                Social.Push(used, 4627);
+                Close();
+            }
+        }
+    }
+}
