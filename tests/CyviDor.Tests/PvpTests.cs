@@ -259,4 +259,77 @@ namespace CyviDor.Tests
             }
         }
     }
+    /// <summary>The quiz (activity 8, copy 12501 on the quiz deck 2501): entered from the main window's activity button
+    /// while the server says it runs; in the quiz's copy its window shows the server's questions and, when the server reveals
+    /// an answer, sends the side the role stands on (the deck's global "a": 1 left, 0 right, 2 none) and marks the question.</summary>
+    [Collection("loggedin")]
+    public class QuizTests
+    {
+        public QuizTests(LoggedInGame game) { }
+
+        private static void Quiz(int state)
+        {
+            com.bridano.v2.activity.MessageActivityInfoNoti info = new com.bridano.v2.activity.MessageActivityInfoNoti();
+            info.activityinfo.Add(new com.bridano.v2.activity.ClientActivityInfo { activityid = 8, state = state, remaintime = 600 });
+            Social.Push(info, 7937);
+        }
+
+        /// <summary>The server's question (or its answer, 1 left / 0 right) number progress of 3.</summary>
+        private static void Progress(kAnswerCopyProgressStatus status, int progress, int answer = -1)
+        {
+            MessageAnswerCopyProgressNoti msg = new MessageAnswerCopyProgressNoti { activityid = 8, status = status, total_progress = 3, progress = progress, cd_time = 10, catalog = "Sea", question = "Is the sea salty?" };
+            if (answer >= 0)
+                msg.answer = answer;
+            Social.Push(msg, MessageAnswerCopyProgressNoti.msgIdentifity);
+        }
+
+        /// <summary>The role stands on a side, then the server asks question n and reveals its answer (left); what the
+        /// client sent for it and the mark of its cell.</summary>
+        private static string Answer(DaTiView view, Heard heard, int side, int n)
+        {
+            UIVariablePool.instance.getGlobalMap()["a"] = new UIIntVariable(side);
+            heard.Bodies.Remove("ANSWER_DATE_DO");
+            Progress(kAnswerCopyProgressStatus.kAnswerCopyProgressStatusQuestion, n);
+            Progress(kAnswerCopyProgressStatus.kAnswerCopyProgressStatus_Answer, n, 1);
+            KeyValueVO sent = heard.Bodies.ContainsKey("ANSWER_DATE_DO") ? (KeyValueVO)heard.Bodies["ANSWER_DATE_DO"] : null;
+            TextFieldWrapper cell = view.m_resultList[n - 1];
+            return (sent == null ? "none" : sent.m_key + ":" + sent.m_value) + " " + (cell.m_SP.gameObject.activeSelf ? cell.m_SP.spriteName : "-");
+        }
+
+        [Fact]
+        public void The_quiz_is_joined_from_the_activity_button_and_the_side_the_role_stands_on_is_its_answer()
+        {
+            Quiz(2);
+            using (Heard heard = new Heard("JOIN_ACITIVITY_DO", "GET_MY_RIGHT_ANSWER_DATE_DO", "ANSWER_DATE_DO"))
+            try
+            {
+                Assert.Equal("Quiz", Social.Text(Social.Main + "btnAct/imageLabel"));
+                LoggedInGame.Input("click " + Social.Main + "btnAct");
+                Assert.Equal(8, ((KeyValueVO)heard.Bodies["JOIN_ACITIVITY_DO"]).m_key);
+
+                // The server sends the role to the quiz deck; in the quiz's copy the quiz window shows.
+                Social.Push(new MessageAnswerCopyEnterNoti { sceneid = 2501 }, MessageAnswerCopyEnterNoti.msgIdentifity);
+                LoggedInGame.Until("the quiz window", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.DA_TI_MEDIATOR));
+                DaTiView view = GameObject.Find(Social.Window("DaTiPF").TrimEnd('/')).GetComponent<DaTiView>();
+                Progress(kAnswerCopyProgressStatus.kAnswerCopyProgressStatusStart, 0);
+                Assert.True(heard.Bodies.ContainsKey("GET_MY_RIGHT_ANSWER_DATE_DO"));
+                MessageAnswerMyDataNoti mine = new MessageAnswerMyDataNoti();
+                mine.question.AddRange(new[] { -1, -1, -1 });
+                Social.Push(mine, MessageAnswerMyDataNoti.msgIdentifity);
+
+                Assert.Equal("1:1 s_ggggg", Answer(view, heard, 1, 1));
+                Assert.Equal("Is the sea salty?", view.m_questionTxt.m_content.text);
+                Assert.Equal("2:0 s_xxxxx", Answer(view, heard, 0, 2));
+                Assert.Equal("none -", Answer(view, heard, 2, 3));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                UIVariablePool.instance.getGlobalMap().Remove("a");
+                Quiz(3);
+                ApplicationFacade.getInstance().SendNotification("PROCESS_END_DA_TI_COPY");
+                AreaSteps.BackToCity();
+            }
+        }
+    }
 }
