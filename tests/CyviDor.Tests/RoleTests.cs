@@ -41,13 +41,13 @@ namespace CyviDor.Tests
             string window = Social.Window("LingShouPF");
             try
             {
-                // Not awakened: the copper it costs (600, its consume row for the pack) is short, so it cannot be awakened.
+                // Not awakened: the copper it costs (100, its consume row) is short, so it cannot be awakened.
                 Social.Click(Row(window, 1));
                 Assert.Contains("Sky Crane", Social.Text(window + "nameTxt"));
                 Assert.True(Items.Visible(window + "activeContain"));
                 Assert.False(GameObject.Find(window + "btnActive").GetComponent<UIImageButtonWrapper>().isEnabled);
 
-                Items.Values((kValueType.enmValueType_Coin, 600));
+                Items.Values((kValueType.enmValueType_Coin, 100));
                 Assert.True(GameObject.Find(window + "btnActive").GetComponent<UIImageButtonWrapper>().isEnabled);
                 Social.Listen("ACTIVE_LS_END", () => Items.Click(window + "btnActive"));
                 Beasts((1, 2, 1, kLingShouStatus.KNOWED));

@@ -19,9 +19,10 @@ namespace com.bridano.v2.copy
             
     [global::ProtoBuf.ProtoEnum(Name=@"kBagType_SeaBag", Value=5)]
     kBagType_SeaBag = 5,
-    // Members the callers use that the first commit lacks (numbers follow the existing ones).
-    [global::ProtoBuf.ProtoEnum(Name=@"PACK", Value=6)]
-    PACK = 6
+    // Members the callers use that the first commit lacks. PACK: the count of one consume package, as the callers
+    // of the same consume helpers pass 1.
+    [global::ProtoBuf.ProtoEnum(Name=@"PACK", Value=1)]
+    PACK = 1
   }
   
 }
