@@ -369,11 +369,17 @@ namespace CyviDor.Tests
         }
     }
 
-    /// <summary>Decorations and avatars: equipping a decoration from the decoration bag, changing the avatar.</summary>
+    /// <summary>Decorations and avatars: equipping a decoration from the decoration bag, changing the avatar, buying one.</summary>
     [Collection("loggedin")]
     public class DecorateTests
     {
         public DecorateTests(LoggedInGame game) { }
+
+        /// <summary>The avatar list's row of the item.</summary>
+        private static GameObject AvatarRow(string avatar, int item)
+        {
+            return System.Array.Find(GameObject.Find(avatar + "MyGrid").GetComponentsInChildren<AvatarBuyItemWrapper>(), row => ((AvatarVO)row.getParam()).itemID == item).gameObject;
+        }
 
         [Fact]
         public void A_decoration_is_equipped_from_its_tips_into_its_slot_and_one_whose_slot_is_locked_cannot_be()
@@ -414,11 +420,43 @@ namespace CyviDor.Tests
             try
             {
                 Items.Click(avatar + "btnList/1");
-                Items.Click(avatar + "MyGrid/item(Clone)");
+                Social.Click(AvatarRow(avatar, 1301));
                 KeyValueVO request = null;
                 Social.Listen("AVATAR_REQ_END", () => request = (KeyValueVO)Social.Listen("AVATAR_REQ_DO", () => Items.Click(avatar + "btnEquiip")));
                 Assert.Equal(0, request.m_key);
                 Assert.Equal("av-1", request.m_param);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("NEW_AVATAR_MEDIATOR");
+            }
+        }
+
+        [Fact]
+        public void An_avatar_of_the_servers_avatar_shop_is_bought_for_its_gold_and_put_on_when_it_arrives()
+        {
+            Items.Values((kValueType.enmValueType_Gold, 0));
+            MessageShopInfoNoti goods = new MessageShopInfoNoti { shoptype = 4 };
+            goods.items.Add(new com.bridano.v2.character.AttrKeyValue { key = 401, value = 0 });
+            Social.Push(goods, MessageShopInfoNoti.msgIdentifity);
+            Social.Open(Social.Map + "avatar", "NEW_AVATAR_MEDIATOR");
+            string avatar = Social.Window("NewAvatarPF");
+            try
+            {
+                Items.Click(avatar + "btnList/1");
+                Social.Click(AvatarRow(avatar, 1302));
+
+                // Short of the ten gold it costs: the way to pay.
+                Social.Listen("ASK_OPEN_VIP", () => Items.Click(avatar + "btnBuy"));
+                LoggedInGame.Input("click " + Social.Window("PromptPF") + "confirm/container/cancel");
+
+                Items.Values((kValueType.enmValueType_Gold, 10));
+                Items.Click(avatar + "btnBuy");
+                MessageBuyShopItem buy = (MessageBuyShopItem)Social.Listen("BUY_MG_SHOP_END", () => Items.Click(Social.Window("PromptPF") + "cost/container/ok"));
+                Assert.Equal(401, buy.itemid);
+                KeyValueVO request = (KeyValueVO)Social.Listen("AVATAR_REQ_DO", () => Items.Send(106, ("av-2", 1302, 1)));
+                Assert.Equal("av-2", request.m_param);
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
