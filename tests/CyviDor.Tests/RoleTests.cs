@@ -315,12 +315,14 @@ namespace CyviDor.Tests
                 publicinfo = new com.bridano.v2.character.ClientCharPublicInfo { charid = 5005, name = "Erin", career = 1 },
                 weapon = new com.bridano.v2.item.ClientWeapon { uniqueid = "erin-w", weaponid = 20001 },
             };
+            info.publicinfo.vValue.Add(new AttrKeyValue { key = (int)kValueType.enmValueType_Level, value = 12 });
             Social.Push(info, 4961);
             LoggedInGame.Until("the role's details", () => LoggedInGame.IsWindowShown("ROLE_CHECK_MEDIATOR"));
             try
             {
                 string check = Social.Window("CheckRolePF");
                 Assert.Equal("Erin", Social.Text(check + "charWrapper/nameTxt/content"));
+                Assert.Equal(Social.Str(873, 12), Social.Text(check + "charWrapper/nameTxt/label"));
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
