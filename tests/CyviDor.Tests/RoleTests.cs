@@ -41,13 +41,13 @@ namespace CyviDor.Tests
             string window = Social.Window("LingShouPF");
             try
             {
-                // Not awakened: the copper it costs (600, its consume row for the pack) is short, so it cannot be awakened.
+                // Not awakened: the copper it costs (100, its consume row) is short, so it cannot be awakened.
                 Social.Click(Row(window, 1));
                 Assert.Contains("Sky Crane", Social.Text(window + "nameTxt"));
                 Assert.True(Items.Visible(window + "activeContain"));
                 Assert.False(GameObject.Find(window + "btnActive").GetComponent<UIImageButtonWrapper>().isEnabled);
 
-                Items.Values((kValueType.enmValueType_Coin, 600));
+                Items.Values((kValueType.enmValueType_Coin, 100));
                 Assert.True(GameObject.Find(window + "btnActive").GetComponent<UIImageButtonWrapper>().isEnabled);
                 Social.Listen("ACTIVE_LS_END", () => Items.Click(window + "btnActive"));
                 Beasts((1, 2, 1, kLingShouStatus.KNOWED));
@@ -315,12 +315,14 @@ namespace CyviDor.Tests
                 publicinfo = new com.bridano.v2.character.ClientCharPublicInfo { charid = 5005, name = "Erin", career = 1 },
                 weapon = new com.bridano.v2.item.ClientWeapon { uniqueid = "erin-w", weaponid = 20001 },
             };
+            info.publicinfo.vValue.Add(new AttrKeyValue { key = (int)kValueType.enmValueType_Level, value = 12 });
             Social.Push(info, 4961);
             LoggedInGame.Until("the role's details", () => LoggedInGame.IsWindowShown("ROLE_CHECK_MEDIATOR"));
             try
             {
                 string check = Social.Window("CheckRolePF");
                 Assert.Equal("Erin", Social.Text(check + "charWrapper/nameTxt/content"));
+                Assert.Equal(Social.Str(873, 12), Social.Text(check + "charWrapper/nameTxt/label"));
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
