@@ -528,5 +528,44 @@ namespace CyviDor.Tests
             Play.RunUntil(() => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown), 60);
             Assert.Empty(UnityEngine.EngineHost.Exceptions);
         }
+
+        [Fact]
+        public void The_single_duels_history_button_lists_the_servers_matches_latest_first()
+        {
+            // The single duel as the arena's list opens it, with the server's record and ranking.
+            ApplicationFacade.getInstance().SendNotification("OPEN_SINGLE_SCORE");
+            Play.Feed(new com.bridano.v2.pkmatch.MessageSinglePKScoreListNoti { my_player = new com.bridano.v2.pkmatch.ClientSinglePKScorePlayerInfo { charid = GameCommonInfo.MY_UID, score = 20, rank = 3 } }, 16705);
+            Play.Feed(new com.bridano.v2.pkmatch.MessageSinglePKScoreRankInfoNoti(), 16711);
+            Play.Shown(WindowMediatorNameDefine.SINGLE_SCORE_MEDIATOR);
+            using (Play.Heard heard = new Play.Heard("GET_SINGLE_SCORE_HISTORY_DO"))
+            {
+                Play.Click("SingleScorePF(Clone)/btnHistory");
+                Play.Shown(WindowMediatorNameDefine.SINGLE_SCORE_WINDOW_MEDIATOR);
+                Assert.True(heard.Has("GET_SINGLE_SCORE_HISTORY_DO"));
+            }
+            // The server's matches, oldest first: a win of 12 points over Bob, then a loss of 5 to Carl.
+            com.bridano.v2.pkmatch.MessageSinglePKScoreMatchInfoNoti history = new com.bridano.v2.pkmatch.MessageSinglePKScoreMatchInfoNoti();
+            history.infos.Add(new com.bridano.v2.pkmatch.ClientSinglePKScoreSingleMatchInfo { home = 1, win = 1, alter = 12, pk_charid = GameCommonInfo.MY_UID + 1,
+                roles = { new com.bridano.v2.pkmatch.ClientSingleRoleInfo { name = "Bob", zoneid = 1, career = 1, pkpower = 300 } } });
+            history.infos.Add(new com.bridano.v2.pkmatch.ClientSinglePKScoreSingleMatchInfo { home = 0, win = 0, alter = -5, pk_charid = GameCommonInfo.MY_UID + 2,
+                roles = { new com.bridano.v2.pkmatch.ClientSingleRoleInfo { name = "Carl", zoneid = 1, career = 2, pkpower = 200 } } });
+            Play.Feed(history, 16709);
+            UnityEngine.Transform grid = Play.Get<UnityEngine.Transform>("SingleScoreWindowPF(Clone)/historyWrapper/MyGrid");
+            System.Collections.Generic.List<PkScoreReportItemWrapper> rows = new System.Collections.Generic.List<PkScoreReportItemWrapper>();
+            for (int i = 0; i < grid.childCount; i++)
+                if (grid.GetChild(i).gameObject.activeSelf)
+                    rows.Add(grid.GetChild(i).GetComponent<PkScoreReportItemWrapper>());
+            Assert.Equal(2, rows.Count);
+            PkScoreReportItemWrapper latest = rows[0], older = rows[1];
+            Assert.Contains("Carl", latest.m_bandTxt.text);
+            Assert.Equal("-5", latest.m_scoreTxt.m_content.text);
+            Assert.Contains("Bob", older.m_bandTxt.text);
+            Assert.Equal("+12", older.m_scoreTxt.m_label.text);
+
+            Play.Click("SingleScoreWindowPF(Clone)/historyWrapper/btnClose");
+            Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.SINGLE_SCORE_WINDOW_MEDIATOR));
+            Play.Hide(WindowMediatorNameDefine.SINGLE_SCORE_MEDIATOR);
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
     }
 }
