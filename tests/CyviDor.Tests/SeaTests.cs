@@ -6,26 +6,28 @@ using Xunit;
 
 namespace CyviDor.Tests
 {
-    /// <summary>The boat's trade waters (ship scene 500001): the sea window with the day's runs, the ship select and a
-    /// run started through the server.</summary>
+    /// <summary>The boats and their trade waters (ship scene 500001): the boat window raising the sloop, the sea window with
+    /// the day's runs, the ship select and a run started through the server.</summary>
     [Collection("loggedin")]
     public class SeaTests : IDisposable
     {
         private const string Sea = "ShipSeaPF(Clone)/";
         private const string Start = "ShipSelectPF(Clone)/startWrapper/";
+        private const string Boat = "BoatPF(Clone)/buyWrapper/";
 
         public SeaTests(LoggedInGame game)
         {
             AreaSteps.BackToCity();
-            // The boats the server tells of at login: the sloop (boat 1), sailing.
+            // The boats the server tells of at login: the sloop (boat 601), sailing.
             MessageGetTransportInfoNoti boats = new MessageGetTransportInfoNoti();
-            boats.infos.Add(new ClientTransportInfo { transport_id = 1, status = kTransportStatus.kTransportStatus_Active, exp = 0 });
+            boats.infos.Add(new ClientTransportInfo { transport_id = 601, status = kTransportStatus.kTransportStatus_Active, exp = 0 });
             AreaSteps.Push(boats, 5514);
         }
 
         public void Dispose()
         {
             Runs(0);
+            GameFunction.hideMediator(WindowMediatorNameDefine.BOAT_MEDIATOR);
             GameFunction.hideMediator(WindowMediatorNameDefine.SHIP_SELECT_MEDIATOR);
             AreaSteps.BackToCity();
         }
@@ -68,6 +70,36 @@ namespace CyviDor.Tests
             Assert.False(Play.Visible(WindowMediatorNameDefine.SHIP_SELECT_MEDIATOR));
             Runs(1);
             Assert.Equal("1/2", Play.Get<UILabelWrapper>(Sea + "shipCountTxt/content").text);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        /// <summary>The main menu's boat button: the sloop's level panel, a raise paid in copper sent for it, and the exp the
+        /// server then gives played into the panel.</summary>
+        [Fact]
+        public void The_boat_window_raises_the_sloop_with_copper_and_shows_the_exp_the_server_gave()
+        {
+            Play.Value(com.bridano.v2.enm.kValueType.enmValueType_Coin, 1000);
+            Play.Click(Social.Main + "btnContainer/boat");
+            Play.Shown(WindowMediatorNameDefine.BOAT_MEDIATOR);
+            Assert.Equal("0", Play.Get<UILabelWrapper>(Boat + "PBExp/label").text);
+            Assert.Equal("101", Play.Get<UILabelWrapper>(Boat + "PBExp/content").text);
+
+            using (Play.Heard heard = new Play.Heard("FOSTER_TRANSPORT_DO"))
+            {
+                Play.Click(Boat + "btnLow");
+                MessageRiseTransportReq raise = (MessageRiseTransportReq)heard.Body("FOSTER_TRANSPORT_DO");
+                Assert.Equal(601, raise.transport_id);
+                Assert.Equal(1, raise.rise_count);
+                Assert.Equal(1, raise.rise_type);
+            }
+            MessageGetTransportInfoNoti boats = new MessageGetTransportInfoNoti();
+            boats.infos.Add(new ClientTransportInfo { transport_id = 601, status = kTransportStatus.kTransportStatus_Active, exp = 30 });
+            AreaSteps.Push(boats, 5514);
+            MessageGetTransportInfoAddExpNoti gains = new MessageGetTransportInfoAddExpNoti();
+            gains.infos.Add(30);
+            AreaSteps.Push(gains, 5520);
+            Play.RunUntil(() => Play.Get<UILabelWrapper>(Boat + "PBExp/label").text == "30", 5);
+            Play.Hide(WindowMediatorNameDefine.BOAT_MEDIATOR);
             Assert.Empty(EngineHost.Exceptions);
         }
 

@@ -79,8 +79,8 @@ namespace CyviDor
 
             UITweenData dataAlpha = new UITweenData(UITweenData.TweenType.Alpha);
             dataAlpha.fromCurrentX = UITweenData.TweenFromType.Current;
-            dataAlpha.setFrom(0);
-            dataAlpha.setTo(0);
+            dataAlpha.setFrom(0f);
+            dataAlpha.setTo(0f);
             dataAlpha.duration = secs;
             // The fade starts only after the pop is done: 0.1 + 0.1 = 0.2 seconds by default, so
             // with secs 0.5 the whole effect lasts about 0.7 seconds.
