@@ -22,10 +22,14 @@ namespace CyviDor.Tests
             Play.Shown(WindowMediatorNameDefine.COPY_DETAILS_MEDIATOR);
         }
 
-        private static void Progress(int copyId, int doneCount)
+        /// <summary>The server's progress of copy bag 101's copy: attempts used today and stars won.</summary>
+        private static void Progress(int copyId, int doneCount, int stars = 0)
         {
             MessageMainCopyBagInfoNoti progress = new MessageMainCopyBagInfoNoti { bagtype = 1, configid = 101 };
-            progress.fincopylist.Add(new ClientCopyDetail { copyid = copyId, donecount = doneCount, totalcount = doneCount });
+            ClientCopyDetail detail = new ClientCopyDetail { copyid = copyId, donecount = doneCount, totalcount = doneCount };
+            for (int star = 1; star <= stars; star++)
+                detail.stars.Add(new AttrKeyValue { key = star, value = 1 });
+            progress.fincopylist.Add(detail);
             Play.Feed(progress, MessageMainCopyBagInfoNoti.msgIdentifity);
         }
 
@@ -169,6 +173,360 @@ namespace CyviDor.Tests
             Assert.NotNull(Play.Find("DayResultPF(Clone)/labelFailTxt"));
             Assert.Null(Play.Find("DayResultPF(Clone)/winContainer"));
             Play.Hide(WindowMediatorNameDefine.DAY_RESULT_MEDIATOR);
+        }
+
+        /// <summary>The server's count of the wipe cards (item 3101) in the bag.</summary>
+        private static void WipeCards(int count)
+        {
+            com.bridano.v2.item.MessageSendItems items = new com.bridano.v2.item.MessageSendItems();
+            items.items.Add(new com.bridano.v2.item.ClientItem { item_id = "wipe-cards", base_id = 3101, count = count, positon = new com.bridano.v2.item.ItemPos { pack_type = 1 } });
+            Play.Feed(items, 5378);
+        }
+
+        private const string Wipe = "WipeWindowPF(Clone)/singleWipeWrapper/";
+
+        [Fact]
+        public void A_cleared_copy_is_wiped_with_wipe_cards_and_the_awards_of_its_rounds_show()
+        {
+            Progress(10101, 0, 3);
+            WipeCards(2);
+            OpenDetails(10101);
+            Play.Click(Details + "btnWipe");
+            Play.Shown(WindowMediatorNameDefine.WIPE_MEDIATOR);
+            Assert.Equal("0/2", Play.Get<UILabelWrapper>(Wipe + "WipeItemList/3101/countTxt").text);
+            // No card chosen: no wipe yet.
+            Assert.False(Play.Get<UIImageButtonWrapper>(Wipe + "btnWipe").isEnabled);
+            Play.Click(Wipe + "WipeItemList/3101/btnRight");
+            Assert.Equal("1/2", Play.Get<UILabelWrapper>(Wipe + "WipeItemList/3101/countTxt").text);
+            Assert.Equal("+200", Play.Get<UILabelWrapper>(Wipe + "attr9Txt/label").text);
+
+            using (Play.Heard heard = new Play.Heard("WIPE_COPY_DO", "WIPE_COPY_END"))
+            {
+                Play.Click(Wipe + "btnWipe");
+                Play.RunUntil(() => heard.Has("WIPE_COPY_END"));
+                MessageStartWipeCopyExRequest request = (MessageStartWipeCopyExRequest)heard.Body("WIPE_COPY_DO");
+                Assert.Equal(10101, request.copyid);
+                Assert.Equal(new[] { 3101 }, request.use_items.ToArray());
+                Assert.Equal(new[] { 1 }, request.use_items_count.ToArray());
+            }
+            // The server's awards of the wipe's round.
+            MessageWipeCopyEndExNoti end = new MessageWipeCopyEndExNoti { copyid = 10101 };
+            ClientWipeCopyInfoEx round = new ClientWipeCopyInfoEx();
+            round.vattr.Add(new AttrKeyValue { key = 9, value = 100 });
+            end.vawards.Add(round);
+            Play.Feed(end, MessageWipeCopyEndExNoti.msgIdentifity);
+            Play.RunUntil(() => Play.Find("WipeWindowPF(Clone)/singleReslutWrapper/attr9Txt/label") != null);
+            Assert.Equal("+100", Play.Get<UILabelWrapper>("WipeWindowPF(Clone)/singleReslutWrapper/attr9Txt/label").text);
+            // After the last round its close button.
+            Play.RunUntil(() => Play.Find("WipeWindowPF(Clone)/singleReslutWrapper/btnClose") != null);
+            Play.Click("WipeWindowPF(Clone)/singleReslutWrapper/btnClose");
+            Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.WIPE_MEDIATOR));
+            Play.Hide(WindowMediatorNameDefine.COPY_DETAILS_MEDIATOR);
+        }
+
+        [Fact]
+        public void Without_wipe_cards_the_pocket_leads_to_the_list_of_cleared_copies_and_back_to_their_wipe()
+        {
+            Progress(10101, 0, 3);
+            WipeCards(0);
+            ApplicationFacade.getInstance().SendNotification("OPEN_WIPE_COPY", 10101);
+            Play.Shown(WindowMediatorNameDefine.WIPE_MEDIATOR);
+            Assert.Null(Play.Find(Wipe + "btnWipe"));
+            Play.Click(Wipe + "btnDall");
+            Play.Shown(WindowMediatorNameDefine.POCKET_WIPE_MEDIATOR);
+            Play.Click("PocketWipePF(Clone)/gotoWipeButton");
+            Play.Shown(WindowMediatorNameDefine.WIPE_COPY_LIST_MEDIATOR);
+            Play.Click("WipeCopyListPF(Clone)/Grid/item(Clone)");
+            Assert.Equal("Pirate Cove", Play.Get<UILabelWrapper>("WipeCopyListPF(Clone)/nameTxt/content").text);
+            using (Play.Heard heard = new Play.Heard("OPEN_WIPE_COPY"))
+            {
+                Play.Click("WipeCopyListPF(Clone)/btnWipe");
+                Assert.Equal(10101, heard.Body("OPEN_WIPE_COPY"));
+            }
+            foreach (string window in new[] { WindowMediatorNameDefine.WIPE_MEDIATOR, WindowMediatorNameDefine.WIPE_COPY_LIST_MEDIATOR, WindowMediatorNameDefine.POCKET_WIPE_MEDIATOR })
+                if (Play.Visible(window))
+                    Play.Hide(window);
+        }
+            private static MessageCopyEndNoti End(int copyId, int success)
+        {
+            return new MessageCopyEndNoti { copyid = copyId, sucess = success, daycopyprogress = new AttrKeyValue { key = 1, value = 1 } };
+        }
+
+        private static void ShownAndHidden(string mediator, MessageCopyEndNoti end, System.Action check)
+        {
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COPY_END_END, end);
+            Play.Shown(mediator);
+            check();
+            Play.Hide(mediator);
+        }
+
+        [Fact]
+        public void The_end_of_an_expedition_secret_or_elite_copy_shows_its_own_result()
+        {
+            ShownAndHidden(WindowMediatorNameDefine.EXPEDITION_RESULT_MEDIATOR, End(10901, 1), () =>
+            {
+                Assert.NotNull(Play.Find("ExpeditionResultPF(Clone)/winContainer"));
+                Assert.Null(Play.Find("ExpeditionResultPF(Clone)/loseContainer"));
+            });
+            ShownAndHidden(WindowMediatorNameDefine.EXPEDITION_RESULT_MEDIATOR, End(10901, 0), () =>
+                Assert.NotNull(Play.Find("ExpeditionResultPF(Clone)/loseContainer")));
+
+            // A secret floor won with the server's next floor pending: its time, its award, and going on allowed.
+            Play.Feed(new MessageSecretCopyNoti { copyid = 11302 }, MessageSecretCopyNoti.msgIdentifity);
+            MessageCopyEndNoti secret = End(11301, 1);
+            secret.time = 75;
+            secret.vattr.Add(new AttrKeyValue { key = 9, value = 100 });
+            ShownAndHidden(SecretResult, secret, () =>
+            {
+                Assert.Equal("Cleared in 75s", Play.Get<UILabelWrapper>("SecretCopyResultPF(Clone)/passTimeTxt/content").text);
+                Assert.NotNull(Play.Find("SecretCopyResultPF(Clone)/awardCon"));
+                Assert.True(Play.Get<UIImageButtonWrapper>("SecretCopyResultPF(Clone)/btnWinGoOn").isEnabled);
+            });
+            // The last floor: no going on.
+            Play.Feed(new MessageSecretCopyNoti { copyid = -1 }, MessageSecretCopyNoti.msgIdentifity);
+            ShownAndHidden(SecretResult, secret, () =>
+            {
+                Assert.False(Play.Get<UIImageButtonWrapper>("SecretCopyResultPF(Clone)/btnWinGoOn").isEnabled);
+                Assert.Equal("Last floor", Play.Get<UILabelWrapper>("SecretCopyResultPF(Clone)/btnWinGoOn/imageLabel").text);
+            });
+
+            // An elite wipe: a row for each boss copy the server cleared, with its awards.
+            MessageCopyEndNoti elite = End(10501, 1);
+            CopyIDAttrKeyValue boss = new CopyIDAttrKeyValue { copyid = 10501 };
+            boss.extraAttr.Add(new AttrKeyValue { key = 9, value = 300 });
+            elite.ballextraAttr.Add(boss);
+            ShownAndHidden(WindowMediatorNameDefine.ELITE_WIPE_RESULT_MEDIATOR, elite, () =>
+            {
+                Assert.Equal("Elite Cove", Play.Get<UILabelWrapper>("EliteWipeResultPF(Clone)/bossList/0/nameTxt").text);
+                Assert.Equal("300", Play.Get<UILabelWrapper>("EliteWipeResultPF(Clone)/bossList/0/itemAwardList/0/labelTxt").text);
+            });
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void A_training_run_ends_with_the_awards_of_its_stages_and_a_pet_copy_with_no_retry()
+        {
+            // What BattleMediator sends after each training stage won.
+            for (int stage = 0; stage < 2; stage++)
+            {
+                MessageCopyEndNoti won = End(12601, 1);
+                won.vattr.Add(new AttrKeyValue { key = 9, value = 100 });
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.SAVE_XIUXING_COPY_REWARD, won);
+            }
+            ShownAndHidden(WindowMediatorNameDefine.XIUXING_RESULT_MEDIATOR, End(12601, 1), () =>
+            {
+                Assert.Equal("x200", Play.Get<XiuXingResultView>("XiuXingResultPF(Clone)").awardItemLabels[0].text);
+                Assert.NotNull(Play.Find("XiuXingResultPF(Clone)/fightAgainButton"));
+            });
+            // A pet copy lost: no retry, no awards, its lose text.
+            ShownAndHidden(WindowMediatorNameDefine.XIUXING_RESULT_MEDIATOR, End(12801, 0), () =>
+            {
+                Assert.Null(Play.Find("XiuXingResultPF(Clone)/fightAgainButton"));
+                Assert.Null(Play.Find("XiuXingResultPF(Clone)/awardsContainer"));
+                Assert.NotNull(Play.Find("XiuXingResultPF(Clone)/petLoseZiCon"));
+            });
+            // A pet copy won with a treasure left to dig: no result yet.
+            MessageCopyEndNoti dig = End(12801, 1);
+            dig.diguniqueid = "dig-1";
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COPY_END_END, dig);
+            Play.Frames(10);
+            Assert.False(Play.Visible(WindowMediatorNameDefine.XIUXING_RESULT_MEDIATOR));
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
+
+        private static void WantedTask(int status)
+        {
+            Play.Feed(new com.bridano.v2.quest.MessageQuestProgress { progress = new com.bridano.v2.quest.QuestInfoBase { questid = 11401, status = status } }, 6150);
+        }
+
+        [Fact]
+        public void A_wanted_target_can_be_fought_while_its_task_is_on_and_the_win_hands_the_task_in()
+        {
+            // The server's wanted targets: task 11401 hunts in copy 11401, dropping bag 2001.
+            com.bridano.v2.quest.MessageSendShowWantedQuestNoti wanted = new com.bridano.v2.quest.MessageSendShowWantedQuestNoti();
+            wanted.targetlist.Add(new com.bridano.v2.quest.WantedTaskTarget { taskid = 11401, copyid = 11401, dropid = 2001 });
+            Play.Feed(wanted, 6159);
+            WantedTask(3);
+            // What the wanted spot on the sea sends: a target already hunted shows its kill mark and no fight.
+            ApplicationFacade.getInstance().SendNotification("OPEN_WANTED_COPY_DETAILS", 11401);
+            Play.Shown(WindowMediatorNameDefine.WANTED_FIGHT_MEDIATOR);
+            Assert.Equal("Bounty Hunt", Play.Get<UILabelWrapper>("WantedFightPF(Clone)/nameTxt").text);
+            Assert.NotNull(Play.Find("WantedFightPF(Clone)/killSP"));
+            Assert.Null(Play.Find("WantedFightPF(Clone)/btnFight"));
+            Play.Hide(WindowMediatorNameDefine.WANTED_FIGHT_MEDIATOR);
+
+            WantedTask(2);
+            ApplicationFacade.getInstance().SendNotification("OPEN_WANTED_COPY_DETAILS", 11401);
+            Play.Shown(WindowMediatorNameDefine.WANTED_FIGHT_MEDIATOR);
+            Assert.Null(Play.Find("WantedFightPF(Clone)/killSP"));
+            Assert.NotNull(Play.Find("WantedFightPF(Clone)/btnFight"));
+            Assert.Equal(11401, Play.Get<UIImageButtonWrapper>("WantedFightPF(Clone)/btnFight").getParam());
+            Play.Hide(WindowMediatorNameDefine.WANTED_FIGHT_MEDIATOR);
+
+            // The hunt won (the server marks the task done): the result hands the task in.
+            WantedTask(3);
+            using (Play.Heard heard = new Play.Heard("COMMIT_TASK_DO", "COMMIT_TASK_END"))
+            {
+                ShownAndHidden(WindowMediatorNameDefine.WANTED_RESULT_MEDIATOR, End(11401, 1), () =>
+                {
+                    Assert.Equal("Bounty Hunt", Play.Get<UILabelWrapper>("WantedResultPF(Clone)/nameTxt").text);
+                    Assert.NotNull(Play.Find("WantedResultPF(Clone)/winContainer"));
+                    Play.RunUntil(() => heard.Has("COMMIT_TASK_END"));
+                    Assert.Equal(11401, heard.Body("COMMIT_TASK_DO"));
+                });
+            }
+            Play.DismissPrompt();
+            if (Play.Visible(WindowMediatorNameDefine.TASK_PROMPT_MEDIATOR))
+                Play.Hide(WindowMediatorNameDefine.TASK_PROMPT_MEDIATOR);
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
+
+        private const string SecretResult = "SECRET_COPY_RESULT_MEDIATOR";
+
+        /// <summary>What BattleMediator sends when a secret floor's time runs out.</summary>
+        private static void SecretTimeOut()
+        {
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_COPY_DEAD_TIME, End(11301, 0));
+            Play.Frames(5);
+        }
+
+        [Fact]
+        public void When_a_secret_floor_runs_out_of_time_a_vip_buys_more_time_once_with_copper()
+        {
+            using (Play.Heard heard = new Play.Heard("COPY_END_DO", "COPY_RESCUE_DO", "COPY_RESCUE_END", "ASK_OPEN_VIP"))
+            {
+                // Without the VIP level that buys time the copy ends at once.
+                SecretTimeOut();
+                Assert.True(heard.Has("COPY_END_DO"));
+                Assert.False(Play.Visible(WindowMediatorNameDefine.TOWER_DEAD_MEDIATOR));
+                if (Play.Visible(SecretResult))
+                    Play.Hide(SecretResult);
+                heard.All.Clear();
+
+                Play.Value(kValueType.enmValueType_VipLevel, 1);
+                Play.Value(kValueType.enmValueType_Coin, 10);
+                SecretTimeOut();
+                Play.Shown(WindowMediatorNameDefine.TOWER_DEAD_MEDIATOR);
+                Assert.Equal("X50", Play.Get<UIImageButtonWrapper>("TowerDeadPF(Clone)/btnTimeNoraml").m_userLabel.text);
+                Assert.Equal("30S", Play.Get<UILabelWrapper>("TowerDeadPF(Clone)/addNorTimeTxt").text);
+                // Too little copper: the VIP offer instead of a request.
+                Play.Click("TowerDeadPF(Clone)/btnTimeNoraml");
+                Assert.True(heard.Has("ASK_OPEN_VIP"));
+                Assert.False(heard.Has("COPY_RESCUE_DO"));
+                Play.Click("PromptPF(Clone)/confirm/container/cancel");
+
+                Play.Value(kValueType.enmValueType_Coin, 500);
+                Play.Click("TowerDeadPF(Clone)/btnTimeNoraml");
+                Play.RunUntil(() => heard.Has("COPY_RESCUE_END"));
+                Assert.Equal(13, ((KeyValueVO)heard.Body("COPY_RESCUE_DO")).m_key);
+                Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.TOWER_DEAD_MEDIATOR));
+                Assert.Equal(1, AppCC.instance.copyController.getCopyExtendCount(13));
+
+                // The time bought once, the next time out ends the copy.
+                heard.All.Clear();
+                SecretTimeOut();
+                Assert.True(heard.Has("COPY_END_DO"));
+                Assert.False(Play.Visible(WindowMediatorNameDefine.TOWER_DEAD_MEDIATOR));
+            }
+            if (Play.Visible(SecretResult))
+                Play.Hide(SecretResult);
+            Play.Value(kValueType.enmValueType_VipLevel, 0);
+            // A VIP level never drops in the game: the day limits' totals (VIP 1's since the rise) are VIP 0's again.
+            AppCC.instance.myPlayerController.refreshDayLimit();
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
+
+        /// <summary>The server's word on an activity (7937): its state (2 running, 3 ended).</summary>
+        private static void Activity(int id, int state)
+        {
+            com.bridano.v2.activity.MessageActivityInfoNoti info = new com.bridano.v2.activity.MessageActivityInfoNoti();
+            info.activityinfo.Add(new com.bridano.v2.activity.ClientActivityInfo { activityid = id, state = state });
+            Play.Feed(info, 7937);
+        }
+
+        /// <summary>What the course's triggers in the climb's level keep in a global variable (the step or distance reached).</summary>
+        private static void Course(string name, UIVariable value)
+        {
+            value.name = name;
+            UIVariablePool.instance.getGlobalMap()[name] = value;
+        }
+
+        private const string Floor100 = "Floor100PF(Clone)/";
+
+        [Fact]
+        public void The_hundred_floors_entered_on_the_servers_word_report_each_new_best_floor_and_end_with_the_activity()
+        {
+            // The role's fight attributes, which the end report carries.
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
+            Activity(3, 2);
+            using (Play.Heard heard = new Play.Heard("GET_ACT_RANK_DATA_DO", "UPDATE_100_DATE_DO", "COPY_END_DO"))
+            {
+                // The server sends the player into the climb's copy (activity 3, of the hundred floors' type).
+                Play.Feed(new MessageActivityCopyEnterNoti { activityid = 3, sceneid = 13001 }, MessageActivityCopyEnterNoti.msgIdentifity);
+                Play.RunUntil(() => Play.Visible(WindowMediatorNameDefine.FLOOR_100_MEDIATOR), 60);
+                Assert.Equal(2030, AreaSteps.Scene);
+                Assert.Equal(3, heard.Body("GET_ACT_RANK_DATA_DO"));
+                // The ranking it asked for, the player first; then the player's best so far, floor 5.
+                MessageActivityCopyAllDataInfoNoti rank = new MessageActivityCopyAllDataInfoNoti();
+                rank.players.Add(new ClientActivityCopyPlayerInfo { name = "Alice", playerid = GameCommonInfo.MY_UID, floor = 5 });
+                Play.Feed(rank, MessageActivityCopyAllDataInfoNoti.msgIdentifity);
+                Assert.Equal("1", Play.Get<UILabelWrapper>(Floor100 + "selfRankLabel/label").text);
+                Play.Feed(new MessageActivityCopyMyDataNoti { floor = 5 }, MessageActivityCopyMyDataNoti.msgIdentifity);
+                Assert.Equal("5", Play.Get<UILabelWrapper>(Floor100 + "selfRankLabel/content2").text);
+
+                // Step 16 is floor 4, below the best: nothing is reported. Step 22 is floor 7: reported once.
+                Course("step", new UIFloatVariable(16f));
+                Play.Frames(10);
+                Assert.False(heard.Has("UPDATE_100_DATE_DO"));
+                Course("step", new UIFloatVariable(22f));
+                Play.RunUntil(() => heard.Has("UPDATE_100_DATE_DO"));
+                MessageMyActivityCopyDataReq best = (MessageMyActivityCopyDataReq)heard.Body("UPDATE_100_DATE_DO");
+                Assert.Equal(7, best.floor);
+                Assert.Equal(3, best.activityid);
+                Play.Frames(10);
+                Assert.Single(heard.All.FindAll(kv => kv.Key == "UPDATE_100_DATE_DO"));
+
+                // The activity's end ends the climb as passed.
+                Activity(3, 3);
+                Play.RunUntil(() => heard.Has("COPY_END_DO"));
+                Assert.Equal(13001, ((MessageCopyEndNoti)heard.Body("COPY_END_DO")).copyid);
+            }
+            UIVariablePool.instance.getGlobalMap().Remove("step");
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.PROCESS_END_20_COPY, 13001);
+            Play.RunUntil(() => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown), 60);
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void The_hundred_meters_report_the_distance_once_it_reaches_the_best_and_end_with_the_activity()
+        {
+            // The role's fight attributes, which the end report carries.
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
+            Activity(4, 2);
+            using (Play.Heard heard = new Play.Heard("UPDATE_100_DATE_DO", "COPY_END_DO"))
+            {
+                Play.Feed(new MessageActivityCopyEnterNoti { activityid = 4, sceneid = 13101 }, MessageActivityCopyEnterNoti.msgIdentifity);
+                Play.RunUntil(() => Play.Visible(WindowMediatorNameDefine.METER_100_MEDIATOR), 60);
+                Assert.Equal(2031, AreaSteps.Scene);
+                // The player's best so far, 50 m: 40 m is not reported, 50 m (the best reached again) is.
+                Play.Feed(new MessageActivityCopyMyDataNoti { floor = 50 }, MessageActivityCopyMyDataNoti.msgIdentifity);
+                Course("far", new UIIntVariable("far", 40));
+                Play.Frames(5);
+                heard.All.Clear();
+                Play.Frames(10);
+                Assert.False(heard.Has("UPDATE_100_DATE_DO"));
+                Course("far", new UIIntVariable("far", 50));
+                Play.RunUntil(() => heard.Has("UPDATE_100_DATE_DO"));
+                Assert.Equal(50, ((MessageMyActivityCopyDataReq)heard.Body("UPDATE_100_DATE_DO")).floor);
+
+                Activity(4, 3);
+                Play.RunUntil(() => heard.Has("COPY_END_DO"));
+                Assert.Equal(13101, ((MessageCopyEndNoti)heard.Body("COPY_END_DO")).copyid);
+            }
+            UIVariablePool.instance.getGlobalMap().Remove("far");
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.PROCESS_END_21_COPY, 13101);
+            Play.RunUntil(() => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown), 60);
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
         }
     }
 }
