@@ -377,4 +377,72 @@ namespace CyviDor.Tests
             }
         }
     }
+
+    /// <summary>The other operating windows, each from where the game opens it: the small map's recharge-activity and
+    /// seven-day buttons, the open-server window's notification, the gang battle's award window from the gang battle window
+    /// (which the configured paths open by name, as they do the login notice); a box opened from the window a box NPC's event
+    /// opens.</summary>
+    [Collection("loggedin")]
+    public class OperatingWindowTests
+    {
+        public OperatingWindowTests(LoggedInGame game) { }
+
+        [Fact]
+        public void The_recharge_activity_seven_day_open_server_gang_battle_and_login_notice_windows_show()
+        {
+            try
+            {
+                Social.Open(Social.Map + "act", "RECHARGE_ACT_MEDIATOR");
+                Social.Close("RECHARGE_ACT_MEDIATOR");
+                Social.Open(Social.Map + "7day", "DAY_7_MEDIATOR");
+                Social.Close("DAY_7_MEDIATOR");
+                ApplicationFacade.getInstance().SendNotification("OPEN_KAIFU_BY", 1);
+                LoggedInGame.Until("the open-server window", () => LoggedInGame.IsWindowShown("KAI_FU_MEDIATOR"));
+                Social.Close("KAI_FU_MEDIATOR");
+
+                GameFunction.showMediator("GB_MEDIATOR");
+                LoggedInGame.Until("the gang battle", () => LoggedInGame.IsWindowShown("GB_MEDIATOR"));
+                Social.Open(Social.Window("GBPF") + "btnAward", "GB_WINDOW_MEDIATOR");
+                Social.Close("GB_WINDOW_MEDIATOR");
+                Social.Close("GB_MEDIATOR");
+
+                // What the server list's login notice row leaves; its button closes it.
+                LoginNoticeMediator.noticeTitle = "Harbour news";
+                LoginNoticeMediator.noticeContent = "New ships in port";
+                GameFunction.showMediator("LOGIN_NOTICE_MEDIATOR");
+                LoggedInGame.Until("the login notice", () => Social.Window("LoginNoticePF") != null);
+                string notice = Social.Window("LoginNoticePF");
+                Assert.Equal("Harbour news", Social.Text(notice + "titleLabel"));
+                Assert.Equal("New ships in port", Social.Text(notice + "contentLabel"));
+                LoggedInGame.Input("click " + notice + "btnOK");
+                LoggedInGame.Until("the login notice to close", () => Social.Window("LoginNoticePF") == null);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                LoginNoticeMediator.noticeTitle = LoginNoticeMediator.noticeContent = string.Empty;
+                foreach (string mediator in new[] { "RECHARGE_ACT_MEDIATOR", "DAY_7_MEDIATOR", "KAI_FU_MEDIATOR", "GB_WINDOW_MEDIATOR", "GB_MEDIATOR", "LOGIN_NOTICE_MEDIATOR" })
+                    Social.Close(mediator);
+            }
+        }
+
+        [Fact]
+        public void A_once_box_is_opened_from_its_window_which_closes_on_the_servers_acknowledgement()
+        {
+            // What a box NPC's event sends: its box row.
+            ApplicationFacade.getInstance().SendNotification("OPEN_MAGIC_BOX_UI", 1);
+            LoggedInGame.Until("the box window", () => LoggedInGame.IsWindowShown("BOX_OPEN_MEDIATOR"));
+            try
+            {
+                object box = Social.Listen("OPEN_MAGIC_BOX_DO", () => Operating.Acknowledged(4666, () => LoggedInGame.Input("click " + Social.Window("BoxOpenPF") + "btnOpen")));
+                Assert.Equal(1, box);
+                LoggedInGame.Until("the box window to close", () => !LoggedInGame.IsWindowShown("BOX_OPEN_MEDIATOR"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("BOX_OPEN_MEDIATOR");
+            }
+        }
+    }
 }
