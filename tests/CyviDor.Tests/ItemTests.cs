@@ -461,6 +461,7 @@ namespace CyviDor.Tests
             }
             finally
             {
+                Items.Values((kValueType.enmValueType_Gold, 0));
                 Social.Close("NEW_AVATAR_MEDIATOR");
             }
         }
