@@ -103,6 +103,24 @@ namespace CyviDor.Tests
             Assert.Empty(EngineHost.Exceptions);
         }
 
+        /// <summary>Without the copper a raise costs, the raise sends nothing and opens where to get it.</summary>
+        [Fact]
+        public void Without_the_copper_the_raise_sends_nothing_and_opens_where_to_get_it()
+        {
+            Play.Value(com.bridano.v2.enm.kValueType.enmValueType_Coin, 0);
+            Play.Click(Social.Main + "btnContainer/boat");
+            Play.Shown(WindowMediatorNameDefine.BOAT_MEDIATOR);
+            using (Play.Heard heard = new Play.Heard("FOSTER_TRANSPORT_DO"))
+            {
+                Play.Click(Boat + "btnLow");
+                Play.Shown("ATTR_GET_MEDIATOR");
+                Assert.False(heard.Has("FOSTER_TRANSPORT_DO"));
+            }
+            Play.Hide("ATTR_GET_MEDIATOR");
+            Play.Hide(WindowMediatorNameDefine.BOAT_MEDIATOR);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
         [Fact]
         public void With_no_runs_left_the_ship_button_is_gone()
         {
