@@ -486,7 +486,7 @@ namespace CyviDor
 					// Once the item shows up in the fashion container, the entry switches from
 					// shop to owned. Dropping shopKv makes setAvatarDetails offer equip instead of
 					// buy.
-					List<ClientItem> itemListBy = AppCC.instance.itemController.getItemListBy(kPackageType.KFashionContainer, avatarVO.itemID);
+					List<ClientItem> itemListBy = AppCC.instance.itemController.getItemListBy(kPackageType.PACK_TYPE_CLOTH, avatarVO.itemID);
 					if (itemListBy.Count > 0)
 					{
 						avatarVO.ownAvatar = itemListBy[0];

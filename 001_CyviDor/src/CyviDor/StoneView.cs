@@ -1172,7 +1172,7 @@ namespace CyviDor{
                 {
                     break;
                 }
-                List<ClientItem> items = AppCC.instance.itemController.getItemListBy(kPackageType.KPackageTypeAvatar, config.getId());
+                List<ClientItem> items = AppCC.instance.itemController.getItemListBy(kPackageType.PACK_TYPE_CLOTH, config.getId());
                 if (items.Count == 0)
                 {
                     continue;

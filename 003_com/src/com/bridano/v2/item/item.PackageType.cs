@@ -66,16 +66,12 @@ namespace com.bridano.v2.item
       /// </summary>
       [global::ProtoBuf.ProtoEnum(Name=@"kPackageType_OtherHide", Value=99)]
       kPackageType_OtherHide = 99,
-      // Members the callers use that the first commit lacks (numbers follow the existing ones). The owned avatars'
-      // package stands under three names in the callers: one value.
+      // Members the callers use that the first commit lacks (numbers follow the existing ones). PACK_TYPE_CLOTH: the owned
+      // avatars' package, which the callers named three ways.
       [global::ProtoBuf.ProtoEnum(Name=@"PackageType_Chest", Value=101)]
       PackageType_Chest = 101,
-      [global::ProtoBuf.ProtoEnum(Name=@"KPackageTypeAvatar", Value=106)]
-      KPackageTypeAvatar = 106,
       [global::ProtoBuf.ProtoEnum(Name=@"PACK_TYPE_CLOTH", Value=106)]
       PACK_TYPE_CLOTH = 106,
-      [global::ProtoBuf.ProtoEnum(Name=@"KFashionContainer", Value=106)]
-      KFashionContainer = 106,
     }
 
 }
