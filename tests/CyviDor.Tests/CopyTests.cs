@@ -376,8 +376,7 @@ namespace CyviDor.Tests
                 });
             }
             Play.DismissPrompt();
-            if (Play.Visible(WindowMediatorNameDefine.TASK_PROMPT_MEDIATOR))
-                Play.Hide(WindowMediatorNameDefine.TASK_PROMPT_MEDIATOR);
+            TaskTests.TakeTheAward();
             Assert.Empty(UnityEngine.EngineHost.Exceptions);
         }
 

@@ -1,7 +1,6 @@
 using com.bridano.v2.enm;
 using com.bridano.v2.host;
 using com.bridano.v2.item;
-using com.bridano.v2.quest;
 using com.bridano.v2.character;
 using com.bridano.v2.skill;
 using UnityEngine;
@@ -333,21 +332,12 @@ namespace CyviDor.Tests
         }
 
         [Fact]
-        public void A_level_up_on_a_task_hand_in_shows_once_the_hand_ins_award_shows_and_closes_on_a_tap()
+        public void A_level_up_in_the_city_shows_the_level_up_window_which_closes_on_a_tap()
         {
             Items.Values((kValueType.enmValueType_Level, 1));
-            Social.Push(new MessageQuestProgress { progress = new QuestInfoBase { questid = 10101, status = 3 } }, 6150);
-            Social.Listen("COMMIT_TASK_END", () => ApplicationFacade.getInstance().SendNotification("COMMIT_TASK_DO", 10101));
-            LoggedInGame.Until("the hand-in prompt", () => LoggedInGame.IsWindowShown("TASK_PROMPT_MEDIATOR"));
             try
             {
-                // The hand-in's level up waits for its award: the prompt's tap shows both.
-                MessageAwardDropNoti award = new MessageAwardDropNoti { system = 0x52 };
-                award.awards.Add(new AttrKeyValue { key = (int)kValueType.enmValueType_Coin, value = 100 });
-                Social.Push(award, 5393);
                 Items.Values((kValueType.enmValueType_Level, 2));
-                Assert.False(LoggedInGame.IsWindowShown("LEVEL_UP_MEDIATOR"));
-                Items.Click(Social.Window("TaskPromptPF") + "background");
                 LoggedInGame.Until("the level up", () => LoggedInGame.IsWindowShown("LEVEL_UP_MEDIATOR"));
                 string window = Social.Window("LevelUpPF");
                 Assert.Equal(Social.Str(873, 1), Social.Text(window + "headInfoTxt/content"));
@@ -360,11 +350,6 @@ namespace CyviDor.Tests
             {
                 Items.Values((kValueType.enmValueType_Level, 1));
                 Social.Close("LEVEL_UP_MEDIATOR");
-                Social.Close("TASK_PROMPT_MEDIATOR");
-                // A hand-in of a task in the task list also leaves its completion notice, which waits for a tap.
-                EngineHost.RunRealTime(0.5f);
-                if (LoggedInGame.Shown(LoggedInGame.Prompt))
-                    LoggedInGame.Input("click " + LoggedInGame.Prompt + "/clickableMask");
             }
         }
     }

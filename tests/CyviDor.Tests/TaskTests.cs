@@ -1,3 +1,6 @@
+using com.bridano.v2.character;
+using com.bridano.v2.enm;
+using com.bridano.v2.item;
 using com.bridano.v2.quest;
 using UnityEngine;
 using Xunit;
@@ -28,6 +31,18 @@ namespace CyviDor.Tests
         private static void Progress(int status)
         {
             Play.Feed(new MessageQuestProgress { progress = new QuestInfoBase { questid = Task, status = status } }, 6150);
+        }
+
+        /// <summary>What a real server pushes with a hand-in: the task's award (5393, the task system 0x52), 100 copper.
+        /// The hand-in prompt (TaskPromptPF) keeps it and shows it when tapped away, which ends the hand-in.</summary>
+        internal static void TakeTheAward()
+        {
+            Play.Shown(WindowMediatorNameDefine.TASK_PROMPT_MEDIATOR);
+            MessageAwardDropNoti award = new MessageAwardDropNoti { system = 0x52 };
+            award.awards.Add(new AttrKeyValue { key = (int)kValueType.enmValueType_Coin, value = 100 });
+            Play.Feed(award, 5393);
+            Play.Click("TaskPromptPF(Clone)/background");
+            Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.TASK_PROMPT_MEDIATOR));
         }
 
         private static int State()
@@ -82,8 +97,15 @@ namespace CyviDor.Tests
                 ApplicationFacade.getInstance().SendNotification("COMMIT_TASK_DO", Task);
                 Play.RunUntil(() => heard.Has("COMMIT_TASK_END"));
             }
-            Play.Shown(WindowMediatorNameDefine.TASK_PROMPT_MEDIATOR);
-            Play.Hide(WindowMediatorNameDefine.TASK_PROMPT_MEDIATOR);
+            // A level up the hand-in brings waits for the hand-in's award, then shows.
+            Play.Value(kValueType.enmValueType_Level, 2);
+            Play.Frames(10);
+            Assert.False(Play.Visible(WindowMediatorNameDefine.LEVEL_UP_MEDIATOR));
+            TakeTheAward();
+            Play.Shown(WindowMediatorNameDefine.LEVEL_UP_MEDIATOR);
+            Play.Click("LevelUpPF(Clone)/clickMask");
+            Play.Value(kValueType.enmValueType_Level, 1);
+            Play.DismissPrompt();
         }
 
         [Fact]
@@ -108,9 +130,17 @@ namespace CyviDor.Tests
                 Play.Click("NPCEventPF(Clone)/eventMask");
                 Play.RunUntil(() => heard.Has("COMMIT_TASK_END"));
             }
-            // The hand-in's prompt (TaskPromptPF) and its award notice.
-            Play.Shown(WindowMediatorNameDefine.TASK_PROMPT_MEDIATOR);
-            Play.Hide(WindowMediatorNameDefine.TASK_PROMPT_MEDIATOR);
+            // The hand-in's prompt (TaskPromptPF) shows the award the server sent when tapped away.
+            using (Play.Heard heard = new Play.Heard("SHOW_COMMIT_TASK_AWARD"))
+            {
+                TakeTheAward();
+                KeyValueVO copper = Assert.Single((System.Collections.Generic.List<KeyValueVO>)heard.Body("SHOW_COMMIT_TASK_AWARD"));
+                Assert.Equal((int)kValueType.enmValueType_Coin, copper.m_key);
+                Assert.Equal(Task, copper.m_value2);
+            }
+            Play.RunUntil(() => Play.Find("FloatPromptPF(Clone)/label") != null);
+            Assert.Equal("+100 Copper", Play.Get<UILabelWrapper>("FloatPromptPF(Clone)/label").text);
+            Play.DismissPrompt();
         }
 
         [Fact]
