@@ -479,8 +479,26 @@ namespace CyviDor.Tests
             Assert.Equal(name, Social.Text(magic + "taskWrapper/detalsWrapperParts/NameTxt/label"));
         }
 
+        /// <summary>A finger put down on the first of the sign's points, slid over the others and lifted: the engine's
+        /// mouse button 0 and pointer position, which the draw reads (UIRootWrapper through the UI camera).</summary>
+        private static void Slide(string sign, params int[] points)
+        {
+            Camera camera = GameObject.Find("UIRoot/Camera").GetComponent<Camera>();
+            Input.keysHeld.Add(KeyCode.Mouse0);
+            Input.keysDown.Add(KeyCode.Mouse0);
+            foreach (int point in points)
+            {
+                Vector3 screen = camera.WorldToScreenPoint(GameObject.Find(sign + "point_" + point).transform.position);
+                Input.mousePosition = new Vector3(screen.x, screen.y, 0);
+                EngineHost.RunFrames(2);
+            }
+            Input.keysHeld.Remove(KeyCode.Mouse0);
+            Input.keysUp.Add(KeyCode.Mouse0);
+            EngineHost.RunFrames(2);
+        }
+
         [Fact]
-        public void A_magic_is_cast_for_its_copper_and_one_drawn_by_its_sign_opens_the_draw()
+        public void A_magic_is_cast_for_its_copper_and_one_drawn_by_its_sign_is_cast_once_the_sign_is_drawn()
         {
             Items.Values((kValueType.enmValueType_Coin, 0));
             Social.Open(Social.Window("RoleHeadPF") + "btnMagic", "MAGIC_MEDIATOR");
@@ -500,7 +518,15 @@ namespace CyviDor.Tests
                 Social.Open(Social.Window("RoleHeadPF") + "btnMagic", "MAGIC_MEDIATOR");
                 Select(magic, "Summon Coins");
                 Social.Open(magic + "taskWrapper/detalsWrapperParts/btnFun", "MAGIC_DRAW_MEDIATOR");
-                Social.Close("MAGIC_DRAW_MEDIATOR");
+
+                // A slide lifted before the sign's end draws nothing; one across the whole sign casts its magic.
+                string sign = Social.Window("DrawMagicPF") + "imageList/MagicImage13/lineWrapperList/0/";
+                Slide(sign, 0, 1);
+                Assert.False(GameObject.Find(sign).GetComponent<UIDrawingLineWrapper>().isComplete());
+                Assert.True(LoggedInGame.IsWindowShown("MAGIC_DRAW_MEDIATOR"));
+                object cast = Social.Listen("USE_MAGIC_END", () => Slide(sign, 0, 1, 2));
+                Assert.Equal(13, ((com.bridano.v2.character.MessageConjureRequest)cast).magicId);
+                LoggedInGame.Until("the windows closing", () => !LoggedInGame.IsWindowShown("MAGIC_DRAW_MEDIATOR") && !LoggedInGame.IsWindowShown("MAGIC_MEDIATOR"));
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
