@@ -412,6 +412,50 @@ namespace CyviDor.Tests
         }
 
         [Fact]
+        public void The_decorations_not_worn_are_sold_by_the_qualities_checked_and_none_checked_sells_nothing()
+        {
+            Items.Send(9, ("dc-7", 1201, 1), ("dc-8", 1203, 1));
+            Social.Open(Items.Main + "decorate", "DECORATE_MEDIATOR");
+            string decorate = Social.Window("DecoratePF");
+            List<string> sold = new List<string>();
+            try
+            {
+                // The one-key sell offers the worn-out qualities below 4 (the ring's 2, the crown's 3) checked.
+                Social.Open(decorate + "btnOneKey", "WEAPON_TIPS_MEDIATOR");
+                string sell = Social.Window("WeaponTipsPF") + "sellWrapper/";
+                Assert.Equal(Social.Str(2032), Social.Text(sell + "titleTxt"));
+                Assert.True(Items.Visible(sell + "btnList/3/noticeSP"));
+                Assert.False(Items.Visible(sell + "btnList/4/noticeSP"));
+                Items.Click(sell + "btnList/2");
+                Items.Click(sell + "btnList/3");
+                Items.Click(sell + "btnSell");
+                Items.Prompted(Social.Str(2143));
+                Assert.True(LoggedInGame.IsWindowShown("WEAPON_TIPS_MEDIATOR"));
+
+                Items.Click(sell + "btnList/3");
+                sold = (List<string>)Social.Listen("SELL_ITEM_DO", () => Items.Click(sell + "btnSell"));
+                Assert.Contains("dc-8", sold);
+                Assert.DoesNotContain("dc-7", sold);
+                LoggedInGame.Until("the sell closing", () => !LoggedInGame.IsWindowShown("WEAPON_TIPS_MEDIATOR"));
+                // The server takes the sold ones away (5379): the ring is left.
+                MessageDeleteItem gone = new MessageDeleteItem();
+                gone.item_ids.AddRange(sold);
+                Social.Push(gone, 5379);
+                Assert.Null(AppCC.instance.itemController.getItem("dc-8"));
+                Assert.Equal("dc-7", GameObject.Find(decorate + "MyGrid/line(Clone)/bagList/0").GetComponent<ButtonHookWrapper>().getParam());
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                MessageDeleteItem rest = new MessageDeleteItem();
+                rest.item_ids.AddRange(new[] { "dc-7", "dc-8" });
+                Social.Push(rest, 5379);
+                Social.Close("WEAPON_TIPS_MEDIATOR");
+                Social.Close("DECORATE_MEDIATOR");
+            }
+        }
+
+        [Fact]
         public void An_owned_avatar_is_put_on_from_the_small_maps_avatar_window()
         {
             Items.Send(1, ("av-1", 1301, 1));
