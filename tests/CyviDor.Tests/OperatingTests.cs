@@ -43,6 +43,31 @@ namespace CyviDor.Tests
             message.signedid.AddRange(signed);
             Social.Push(message, 9221);
         }
+
+        /// <summary>An activity's award mail from the server (6403): its type and the activity row it is for.</summary>
+        public static void Mail(int id, int type, int param)
+        {
+            MessageMailInfoNoti mails = new MessageMailInfoNoti();
+            mails.mails.Add(new ClientMailInfo { mailid = id, mailtype = type, param1 = param, sendtime = 1700000300, sendername = "", title = "", content = "" });
+            Social.Push(mails, 6403);
+        }
+
+        /// <summary>The running recharge activities the server sends (14612).</summary>
+        public static void Activities(params int[] running)
+        {
+            com.bridano.v2.gmactivity.MesasgeActivityInfoNotify activities = new com.bridano.v2.gmactivity.MesasgeActivityInfoNotify();
+            foreach (int id in running)
+                activities.activitys.Add(new com.bridano.v2.gmactivity.ActivityInfo { actid = id, lefttime = 3600 });
+            Social.Push(activities, 14612);
+        }
+
+        /// <summary>The seven-day login award state (17925): the role's day and the days taken.</summary>
+        public static void LoginDays(int today, params int[] taken)
+        {
+            com.bridano.v2.Operating.MessageCreateLoginAwardNotify message = new com.bridano.v2.Operating.MessageCreateLoginAwardNotify { current_day = today };
+            message.draw_cout.AddRange(taken);
+            Social.Push(message, 17925);
+        }
     }
 
     /// <summary>Sign-in: today signed from the small map's sign button, the VIP days and the re-sign.</summary>
@@ -442,6 +467,163 @@ namespace CyviDor.Tests
             finally
             {
                 Social.Close("BOX_OPEN_MEDIATOR");
+            }
+        }
+    }
+
+    /// <summary>The operating awards taken by the role: a recharge activity's tier, an open-server award, a seven-day award;
+    /// each offered once the server says it is reached, refused before, and shown taken after.</summary>
+    [Collection("loggedin")]
+    public class OperatingAwardTests
+    {
+        public OperatingAwardTests(LoggedInGame game) { }
+
+        private static bool Taken(Transform row)
+        {
+            return row.Find("accepTxt").gameObject.activeInHierarchy && !row.Find("btnFun").gameObject.activeInHierarchy;
+        }
+
+        private static bool Offered(Transform row)
+        {
+            return row.Find("btnFun").gameObject.activeInHierarchy && row.Find("btnFun").GetComponent<UIImageButtonWrapper>().isEnabled;
+        }
+
+        [Fact]
+        public void A_daily_rebate_tier_is_taken_once_its_award_mail_comes_and_a_tier_not_reached_is_not_offered()
+        {
+            // The two pay tiers of the daily rebate running, the first one's award mail (type 2000) sent.
+            Operating.Activities(6, 30);
+            Operating.Mail(31, 2000, 6);
+            Social.Open(Social.Map + "act", "RECHARGE_ACT_MEDIATOR");
+            try
+            {
+                string loop = Social.Window("RechargeActPF") + "loopWrapper/";
+                Transform six = Social.Row(loop + "MyGrid", "labelTxt", "Pay 6 on a day");
+                Transform thirty = Social.Row(loop + "MyGrid", "labelTxt", "Pay 30 on a day");
+                Assert.True(Offered(six));
+                Assert.True(thirty.Find("btnFun").gameObject.activeInHierarchy);
+                Assert.False(Offered(thirty));
+
+                Operating.Acknowledged(6401, () => Social.Click(six.Find("btnFun").gameObject));
+                LoggedInGame.Until("the taken tier", () => Taken(six));
+                Assert.True(AppCC.instance.mailController.isActMailRead(2000, 6));
+                Assert.Null(AppCC.instance.mailController.getMail(31));
+                Assert.False(Offered(thirty));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("RECHARGE_ACT_MEDIATOR");
+                Operating.Activities();
+            }
+        }
+
+        [Fact]
+        public void An_open_server_level_award_is_taken_once_its_award_mail_comes_and_one_not_reached_is_not_offered()
+        {
+            ApplicationFacade.getInstance().SendNotification("OPEN_KAIFU_BY", 3);
+            LoggedInGame.Until("the open-server window", () => LoggedInGame.IsWindowShown("KAI_FU_MEDIATOR"));
+            try
+            {
+                string person = Social.Window("KaiFuPF") + "personWrapper/";
+                Transform ten = Social.Row(person + "MyGrid", "titleTxt", "Reach level 10");
+                Transform twenty = Social.Row(person + "MyGrid", "titleTxt", "Reach level 20");
+                Assert.False(Offered(ten));
+                // The server's award mail for the first (type 3000, row 1).
+                Operating.Mail(41, 3000, 1);
+                LoggedInGame.Until("the award offered", () => Offered(ten));
+                Assert.False(Offered(twenty));
+
+                Operating.Acknowledged(6401, () => Social.Click(ten.Find("btnFun").gameObject));
+                LoggedInGame.Until("the taken award", () => Taken(ten));
+                Assert.True(AppCC.instance.mailController.isActMailRead(3000, 1));
+                Assert.False(Taken(twenty));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("KAI_FU_MEDIATOR");
+            }
+        }
+
+        [Fact]
+        public void A_seven_day_award_of_a_day_reached_is_taken_and_the_day_after_is_not_offered()
+        {
+            Transform[] days = new Transform[4];
+            Operating.LoginDays(2, 1);
+            Social.Open(Social.Map + "7day", "DAY_7_MEDIATOR");
+            try
+            {
+                foreach (SevenAwardTempleteWrapper day in GameObject.Find(Social.Window("Day7PF") + "loginWrapper/MyGrid").GetComponentsInChildren<SevenAwardTempleteWrapper>())
+                    days[((LoginAwardConfigData)day.getParam()).getId()] = day.transform;
+                Assert.True(Taken(days[1]));
+                Assert.True(Offered(days[2]));
+                Assert.True(days[3].Find("btnFun").gameObject.activeInHierarchy);
+                Assert.False(Offered(days[3]));
+
+                object drawn = Social.Listen("DRAW_LOGIN_AWARD_DO", () => Operating.Acknowledged(17924, () => Social.Click(days[2].Find("btnFun").gameObject)));
+                Assert.Equal(2, drawn);
+                Operating.LoginDays(2, 1, 2);
+                LoggedInGame.Until("the taken day", () => Taken(days[2]));
+                Assert.False(Offered(days[3]));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("DAY_7_MEDIATOR");
+                Operating.LoginDays(0);
+            }
+        }
+    }
+
+    /// <summary>The gang battle's award window, from the gang battle window's award button: the rank awards with the server's
+    /// gang ranking and one's own gang's place, then the score awards.</summary>
+    [Collection("loggedin")]
+    public class GangBattleAwardTests
+    {
+        public GangBattleAwardTests(LoggedInGame game) { }
+
+        private static void Ranking(params (int gang, string name, int score)[] gangs)
+        {
+            com.bridano.v2.copy.MessageGetContestSingleInfoNoti ranking = new com.bridano.v2.copy.MessageGetContestSingleInfoNoti { contest_id = -1 };
+            foreach ((int gang, string name, int score) in gangs)
+                ranking.infos.Add(new com.bridano.v2.copy.ClientContestSingleInfo { single_id = gang, single_name = name, single_score = score, single_zoneid = GameCommonInfo.MY_ZONE_ID });
+            Social.Push(ranking, com.bridano.v2.copy.MessageGetContestSingleInfoNoti.msgIdentifity);
+        }
+
+        [Fact]
+        public void The_rank_awards_show_the_servers_gang_ranking_and_ones_own_place_and_the_score_awards_their_ranges()
+        {
+            int mine = AppCC.instance.myPlayerController.getRoleData().getGangID();
+            GameFunction.showMediator("GB_MEDIATOR");
+            LoggedInGame.Until("the gang battle", () => LoggedInGame.IsWindowShown("GB_MEDIATOR"));
+            try
+            {
+                object asked = Social.Listen("GET_GB_SINGLE_INFO_DO", () => LoggedInGame.Input("click " + Social.Window("GBPF") + "btnAward"));
+                Assert.Equal(-1, asked);
+                string award = Social.Window("GBWindowPF") + "awardWrapper/";
+                Transform first = Social.Row(award + "MyGrid", "rankTxt/label", Social.Str(2478, "1"));
+                Assert.NotNull(Social.Row(award + "MyGrid", "rankTxt/label", Social.Str(2477, "2")));
+
+                // The ranking without one's own gang; then with it second.
+                Ranking((701, "Sea Wolves", 90), (702, "Gulls", 40));
+                Assert.Equal("Sea Wolves", first.Find("rankTxt/label").GetComponent<UILabel>().text);
+                Assert.Equal("90", first.Find("rankTxt/content").GetComponent<UILabel>().text);
+                Assert.Equal(Social.Str(1724), Social.Text(award + "myGangRankTxt/content"));
+                Ranking((701, "Sea Wolves", 90), (mine, "Mine", 50), (702, "Gulls", 40));
+                Assert.Equal(Social.Str(1739, 2), Social.Text(award + "myGangRankTxt/content"));
+
+                LoggedInGame.Input("click " + award + "btnScore");
+                Assert.NotNull(Social.Row(award + "MyGrid", "scoreTxt/label", Social.Str(2480, 100, 499)));
+                Assert.NotNull(Social.Row(award + "MyGrid", "scoreTxt/label", Social.Str(2481, "500")));
+                Assert.Null(Social.Row(award + "MyGrid", "rankTxt/label", Social.Str(2478, "1")));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Ranking();
+                Social.Close("GB_WINDOW_MEDIATOR");
+                Social.Close("GB_MEDIATOR");
             }
         }
     }

@@ -1,4 +1,4 @@
-// Protocol constants written from their callers (no declaration in the first commit; the numbers are assigned here in order of use): com.bridano.v2.def.kTempConst.
+// Protocol constants written from their callers (no declaration in the first commit; the numbers are assigned here in order of use, but the login award states take the ones their windows compare with: 0 not reached, 1 to take, 2 taken): com.bridano.v2.def.kTempConst.
 namespace com.bridano.v2.def
 {
   [global::ProtoBuf.ProtoContract(Name=@"kTempConst")]
@@ -20,11 +20,11 @@ namespace com.bridano.v2.def
     MONTH_NOT_ACCEPTED = 7,
     [global::ProtoBuf.ProtoEnum(Name=@"MONTH_CARD_CAN_GET", Value=8)]
     MONTH_CARD_CAN_GET = 8,
-    [global::ProtoBuf.ProtoEnum(Name=@"ON_LOGIN_STATE_UNAWARD", Value=9)]
-    ON_LOGIN_STATE_UNAWARD = 9,
-    [global::ProtoBuf.ProtoEnum(Name=@"ON_LOGIN_STATE_HAS", Value=10)]
-    ON_LOGIN_STATE_HAS = 10,
-    [global::ProtoBuf.ProtoEnum(Name=@"ON_LOGIN_STATE_NO", Value=11)]
-    ON_LOGIN_STATE_NO = 11
+    [global::ProtoBuf.ProtoEnum(Name=@"ON_LOGIN_STATE_UNAWARD", Value=1)]
+    ON_LOGIN_STATE_UNAWARD = 1,
+    [global::ProtoBuf.ProtoEnum(Name=@"ON_LOGIN_STATE_HAS", Value=2)]
+    ON_LOGIN_STATE_HAS = 2,
+    [global::ProtoBuf.ProtoEnum(Name=@"ON_LOGIN_STATE_NO", Value=0)]
+    ON_LOGIN_STATE_NO = 0
   }
 }
