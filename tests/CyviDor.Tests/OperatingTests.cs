@@ -627,4 +627,109 @@ namespace CyviDor.Tests
             }
         }
     }
+
+    /// <summary>The common windows, each from where the game opens it: the chat window's loudspeaker, the role head's buff
+    /// icon, the role window's power rise.</summary>
+    [Collection("loggedin")]
+    public class CommonWindowTests
+    {
+        private const string Chat = Social.Center + "ChatPF(Clone)/";
+
+        public CommonWindowTests(LoggedInGame game) { }
+
+        [Fact]
+        public void The_loudspeaker_needs_its_item_and_a_text_and_sends_to_the_loud_channel_closing_on_the_servers_acknowledgement()
+        {
+            Social.Open(Social.Main + "chatWrapper/ScrollWrapper/OutlineWrapper", "CHAT_MEDIATOR");
+            try
+            {
+                // No loudspeaker (the const 76 package's item) in the bag: the send button is off.
+                Social.Open(Chat + "btnLaba", "COMMON_WINDOW2_MEDIATOR");
+                string laba = Social.Window("CommonWindowp2PF") + "labaWrapper/";
+                Assert.False(GameObject.Find(laba + "btnSure").GetComponent<UIImageButtonWrapper>().isEnabled);
+                Assert.Equal(Social.Str(1641, 0), Social.Text(laba + "leftCountTxt"));
+                Assert.Equal("1", Social.Text(laba + "btnSure/userLabel"));
+                Social.Close("COMMON_WINDOW2_MEDIATOR");
+
+                Items.Send(1, ("laba-1", 1008, 2));
+                Social.Open(Chat + "btnLaba", "COMMON_WINDOW2_MEDIATOR");
+                Assert.True(GameObject.Find(laba + "btnSure").GetComponent<UIImageButtonWrapper>().isEnabled);
+                Assert.Equal(Social.Str(1641, 2), Social.Text(laba + "leftCountTxt"));
+                LoggedInGame.Input("click " + laba + "btnSure");
+                Social.Prompted(Social.Str(1638));
+
+                LoggedInGame.Input("type " + laba + "nameInputTxt Ships for sale");
+                com.bridano.v2.chat.MessageChat sent = (com.bridano.v2.chat.MessageChat)Social.Listen("CHAT_DO", () => LoggedInGame.Input("click " + laba + "btnSure"));
+                Assert.Equal((int)com.bridano.v2.chat.kChatChannel.kChatChannel_Loud, sent.channel);
+                Assert.Equal("Ships for sale", sent.msg);
+                LoggedInGame.Until("the loudspeaker to close", () => !LoggedInGame.IsWindowShown("COMMON_WINDOW2_MEDIATOR"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
+                Items.Send(1, ("laba-1", 1008, 0));
+                Social.Close("COMMON_WINDOW2_MEDIATOR");
+                Social.Close("CHAT_MEDIATOR");
+            }
+        }
+
+        [Fact]
+        public void A_buff_on_the_role_head_opens_its_details_which_remove_it_and_close_when_its_time_runs_out()
+        {
+            com.bridano.v2.buff.MessageBuffInfoNoti buffs = new com.bridano.v2.buff.MessageBuffInfoNoti();
+            buffs.vbuffinfo.Add(new com.bridano.v2.buff.ClientBuffInfo { buffid = 1, cdendtime = 90 });
+            Social.Push(buffs, 8449);
+            string head = Social.Window("RoleHeadPF");
+            try
+            {
+                Social.Open(head + "buffList/0", "BUFF_DETAILS_MEDIATOR");
+                string details = Social.Window("BuffDetailsPF");
+                Assert.Equal("Sea breeze", Social.Text(details + "iconHook/labelTxt"));
+                Assert.Equal("Attack up for a while", Social.Text(details + "iconHook/Txt"));
+                Assert.Equal(GameFunction.getCountDownStr(90, true), Social.Text(details + "timeCountTxt/label"));
+                object removed = Social.Listen("DELETE_ROLE_BUFF_DO", () => LoggedInGame.Input("click " + details + "btnDel"));
+                Assert.Equal(1, removed);
+                LoggedInGame.Until("the details to close", () => !LoggedInGame.IsWindowShown("BUFF_DETAILS_MEDIATOR"));
+
+                // A buff whose time is nearly out: its details close when it ends; one the role has not opens nothing.
+                Social.Push(new com.bridano.v2.buff.MessageBuffDelNoti { buffid = 1 }, 8451);
+                buffs.vbuffinfo[0].cdendtime = 1;
+                Social.Push(buffs, 8449);
+                Social.Open(head + "buffList/0", "BUFF_DETAILS_MEDIATOR");
+                LoggedInGame.Until("the details to close at the end", () => !LoggedInGame.IsWindowShown("BUFF_DETAILS_MEDIATOR"));
+                ApplicationFacade.getInstance().SendNotification("OPEN_BUFF_BY_BUFFID", 2);
+                EngineHost.RunRealTime(0.5f);
+                Assert.False(LoggedInGame.IsWindowShown("BUFF_DETAILS_MEDIATOR"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Push(new com.bridano.v2.buff.MessageBuffDelNoti { buffid = 1 }, 8451);
+                Social.Close("BUFF_DETAILS_MEDIATOR");
+            }
+        }
+
+        [Fact]
+        public void A_power_rise_seen_in_the_role_window_pops_up_its_gain_which_closes_at_its_end()
+        {
+            int power = AppCC.instance.myPlayerController.getRoleData().getPKPower();
+            Social.Open(Items.Main + "role", "ROLE_MEDIATOR");
+            try
+            {
+                object gain = Social.Listen("ADD_PK_POWER", () => Items.Values((kValueType.enmValueType_FightPoint, power + 120)));
+                Assert.Equal(120, gain);
+                LoggedInGame.Until("the power pop", () => LoggedInGame.IsWindowShown("ST_POP_MEDIATOR"));
+                Assert.Equal(120, GameObject.Find(Social.Window("StPopPF") + "ScoreHook").GetComponent<AnimationNumberWrapper>().getParam());
+                LoggedInGame.Until("the power pop to close", () => !LoggedInGame.IsWindowShown("ST_POP_MEDIATOR"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("ROLE_MEDIATOR");
+                Items.Values((kValueType.enmValueType_FightPoint, power));
+                Social.Close("ST_POP_MEDIATOR");
+            }
+        }
+    }
 }
