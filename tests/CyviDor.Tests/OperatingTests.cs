@@ -628,8 +628,8 @@ namespace CyviDor.Tests
         }
     }
 
-    /// <summary>The common windows, each from where the game opens it: the chat window's loudspeaker, the role head's buff
-    /// icon, the role window's power rise.</summary>
+    /// <summary>The common windows, each from where the game opens it: the chat window's loudspeaker and speaker, the role
+    /// head's buff icon and next-system button, the role window's power rise.</summary>
     [Collection("loggedin")]
     public class CommonWindowTests
     {
@@ -707,6 +707,53 @@ namespace CyviDor.Tests
             {
                 Social.Push(new com.bridano.v2.buff.MessageBuffDelNoti { buffid = 1 }, 8451);
                 Social.Close("BUFF_DETAILS_MEDIATOR");
+            }
+        }
+
+        [Fact]
+        public void The_role_heads_next_system_button_shows_the_first_system_not_yet_open_and_opens_its_text()
+        {
+            string head = Social.Window("RoleHeadPF");
+            Assert.Equal("Treasure hunt", Social.Text(head + "btnOpenSys/imageLabel"));
+            Social.Open(head + "btnOpenSys", "SPRITE_PROMPT_MEDIATOR");
+            try
+            {
+                string prompt = Social.Window("SpritePromptPF");
+                Assert.Equal("Treasure hunt", Social.Text(prompt + "sysOpenTxt/label"));
+                Assert.Equal("Dig for the captain's gold", Social.Text(prompt + "sysOpenTxt/content"));
+                Assert.Equal("Opens at level 20", Social.Text(prompt + "sysOpenTxt/content2"));
+                Assert.False(LoggedInGame.Shown(prompt + "petTips"));
+                LoggedInGame.Input("click " + prompt + "background");
+                LoggedInGame.Until("the text to close", () => !LoggedInGame.IsWindowShown("SPRITE_PROMPT_MEDIATOR"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("SPRITE_PROMPT_MEDIATOR");
+            }
+        }
+
+        [Fact]
+        public void Holding_the_chats_speaker_shows_the_voice_window_and_letting_go_with_nothing_recorded_sends_nothing()
+        {
+            Social.Open(Social.Main + "chatWrapper/ScrollWrapper/OutlineWrapper", "CHAT_MEDIATOR");
+            GameObject speaker = GameObject.Find(Chat + "speaker");
+            try
+            {
+                UICamera.Notify(speaker, "OnPress", true);
+                LoggedInGame.Until("the voice window", () => LoggedInGame.IsWindowShown("NO_MASK_WINDOW_MEDIATOR"));
+                Assert.Equal(Social.Str(2439), Social.Text(Social.Window("NoMaskWindowPF") + "voiceWrapper/txt"));
+                // The device's voice SDK records nothing: the release tells so instead of sending a voice message.
+                Social.Listen("HIDE_VOICE_WIN", () => UICamera.Notify(speaker, "OnPress", false));
+                Social.Prompted(Social.Str(2441));
+                LoggedInGame.Until("the voice window to close", () => !LoggedInGame.IsWindowShown("NO_MASK_WINDOW_MEDIATOR"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
+                Social.Close("NO_MASK_WINDOW_MEDIATOR");
+                Social.Close("CHAT_MEDIATOR");
             }
         }
 
