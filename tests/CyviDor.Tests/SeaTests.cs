@@ -1,19 +1,23 @@
 using System;
 using com.bridano.v2.character;
 using com.bridano.v2.item;
+using com.bridano.v2.social;
 using UnityEngine;
 using Xunit;
 
 namespace CyviDor.Tests
 {
-    /// <summary>The boats and their trade waters (ship scene 500001): the boat window raising the sloop, the sea window with
-    /// the day's runs, the ship select and a run started through the server.</summary>
+    /// <summary>The drift bottles of the isle (scene 1102) and their award window; the boats and their trade waters (ship
+    /// scene 500001): the boat window raising the sloop, the sea window with the day's runs, the ship select and a run
+    /// started through the server.</summary>
     [Collection("loggedin")]
     public class SeaTests : IDisposable
     {
         private const string Sea = "ShipSeaPF(Clone)/";
         private const string Start = "ShipSelectPF(Clone)/startWrapper/";
         private const string Boat = "BoatPF(Clone)/buyWrapper/";
+        private const string Award = "BottleAwardPF(Clone)/";
+        private const int Isle = 1102, Bottle = 1102901;
 
         public SeaTests(LoggedInGame game)
         {
@@ -128,6 +132,71 @@ namespace CyviDor.Tests
             Sail();
             Assert.Equal("0/2", Play.Get<UILabelWrapper>(Sea + "shipCountTxt/content").text);
             Assert.Null(Play.Find(Sea + "btnShip"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        /// <summary>The isle (scene 1102): entering it asks the server for the day's drift bottles (GET_BOTTLE_DO), and the
+        /// count it tells places that many of the isle's bottles.</summary>
+        private static ISceneNPCObject SailToTheIsle()
+        {
+            using (Play.Heard heard = new Play.Heard("GET_BOTTLE_DO"))
+            {
+                ApplicationFacade.getInstance().SendNotification("REQ_SERVER_ENTER_SCENE_DO", Isle);
+                AreaSteps.UntilIn(Isle);
+                Play.RunUntil(() => heard.Has("GET_BOTTLE_DO"));
+            }
+            AreaSteps.Push(new MessageBottleInfoNoti { count = 1 }, 8217);
+            return AppCC.instance.terrainApplicationController().getStaticNPC(Bottle);
+        }
+
+        /// <summary>Walking up to the bottle offers to open it; a tap on the offer opens it (OPEN_BOTTLE_DO).</summary>
+        private static void Open(ISceneNPCObject bottle)
+        {
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.NPC_EVENT_START, bottle);
+            Play.Shown(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
+            Assert.Equal("Open the bottle", Play.Get<UIBackgroundLabelWrapper>("NPCEventPF(Clone)/eventLabel").getText());
+            Play.Click("NPCEventPF(Clone)/eventMask");
+        }
+
+        private static void Picks(int done)
+        {
+            MessageDayLimitiNoti limits = new MessageDayLimitiNoti();
+            limits.vars.Add(new AttrKeyValue { key = (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_BottlePickCount, value = done });
+            AreaSteps.Push(limits, 4627);
+        }
+
+        /// <summary>A drift bottle: with the day's picks used up it stays shut; else the server tells what it holds, the award
+        /// window shows it, and its pick claims it.</summary>
+        [Fact]
+        public void A_drift_bottle_on_the_isle_opens_to_its_award_window_whose_pick_claims_it_from_the_server()
+        {
+            ISceneNPCObject bottle = SailToTheIsle();
+            Assert.NotNull(bottle);
+            Picks(3);
+            Open(bottle);
+            Assert.Contains("No bottles left to open today", Play.Prompt());
+            Play.DismissPrompt();
+            Picks(0);
+
+            Open(bottle);
+            MessageOpenBottleNoti found = new MessageOpenBottleNoti { bottleID = 5, bottle_type = 1, rolename = "Bob", charid = 77, level = 12, modelid = 2 };
+            found.vitem.Add(new AttrKeyValue { key = 1101, value = 2 });
+            AreaSteps.Push(found, 8220);
+            Play.Shown(WindowMediatorNameDefine.BOTTLE_AWARD_MEDIATOR);
+            Assert.Equal("A bottle from Bob", Play.Get<UILabelWrapper>(Award + "headTxt/label").text);
+            Assert.Equal("Lv.12", Play.Get<UILabelWrapper>(Award + "headTxt/content").text);
+            Assert.Equal("Wish Bottle", Play.Get<UILabelWrapper>(Award + "bottleTxt/label").text);
+            Assert.Equal("3", Play.Get<UILabelWrapper>(Award + "leftCountTxt/content").text);
+            Assert.Equal("2", Play.Get<UILabelWrapper>(Award + "awards/0/labelTxt").text);
+            // The opened bottle leaves the sea.
+            Assert.False(bottle.getVisualObject().activeSelf);
+
+            using (Play.Heard heard = new Play.Heard("SURE_OPEN_BOTTLE_END"))
+            {
+                Play.Click(Award + "btnPick");
+                Play.RunUntil(() => heard.Has("SURE_OPEN_BOTTLE_END"));
+            }
+            Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.BOTTLE_AWARD_MEDIATOR));
             Assert.Empty(EngineHost.Exceptions);
         }
     }
