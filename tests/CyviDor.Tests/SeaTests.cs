@@ -17,6 +17,7 @@ namespace CyviDor.Tests
         private const string Start = "ShipSelectPF(Clone)/startWrapper/";
         private const string Boat = "BoatPF(Clone)/buyWrapper/";
         private const string Award = "BottleAwardPF(Clone)/";
+        private const string Rob = "ShipRobPF(Clone)/";
         private const int Isle = 1102, Bottle = 1102901;
 
         public SeaTests(LoggedInGame game)
@@ -197,6 +198,62 @@ namespace CyviDor.Tests
                 Play.RunUntil(() => heard.Has("SURE_OPEN_BOTTLE_END"));
             }
             Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.BOTTLE_AWARD_MEDIATOR));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        /// <summary>The robs the server counts as done today.</summary>
+        private static void Robs(int done)
+        {
+            MessageDayLimitiNoti limits = new MessageDayLimitiNoti();
+            limits.vars.Add(new AttrKeyValue { key = (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_ShipRobTravelCount, value = done });
+            AreaSteps.Push(limits, 4627);
+        }
+
+        /// <summary>In the trade waters the server's cargo list (GET_CARGO_INFO_DO) sails another's sloop past; a tap on it
+        /// (what the scene's click on its collider calls) shows its owner and the share of its cargo a rob takes. With robs
+        /// left its rob button asks the server for the fight, whose start the server then sends; with none it sends nothing.</summary>
+        [Fact]
+        public void Another_ship_in_the_trade_waters_shows_what_a_rob_takes_and_its_rob_button_starts_the_fight_through_the_server()
+        {
+            Sail();
+            MessageGetAllCargoInfoNoti cargo = new MessageGetAllCargoInfoNoti();
+            cargo.cargo_infos.Add(new ClientCargoInfo { cargoid = 9, charid = GameCommonInfo.MY_UID + 5, charname = "Bob", charlevel = 12, power = 340,
+                modelid = 2, transportid = 601, state = 1, lefttime = 600, cargo_type = 1 });
+            AreaSteps.Push(cargo, 8225);
+            SceneRobNPCObject ship = null;
+            Play.RunUntil(() => (ship = Array.Find(UnityEngine.Object.FindObjectsOfType<SceneRobNPCObject>(), s => s.getId() == 9)) != null);
+            PlayerWithTerrainMediator scene = (PlayerWithTerrainMediator)ApplicationFacade.getInstance().RetrieveMediator("PLAYER_WITH_MEDIATOR");
+
+            scene.onClickStaticNPC(ship);
+            Play.Frames(2);
+            Assert.Equal("Bob", Play.Get<UILabelWrapper>(Rob + "cargoTxt/label").text);
+            Assert.Equal("Lv.12", Play.Get<UILabelWrapper>(Rob + "cargoTxt/content").text);
+            Assert.Equal("340", Play.Get<UILabelWrapper>(Rob + "powerTxt/label").text);
+            Assert.Equal("+200", Play.Get<UILabelWrapper>(Rob + "rob33AwardTxt/label").text);
+            Assert.Equal("+10", Play.Get<UILabelWrapper>(Rob + "rob34AwardTxt/label").text);
+            Assert.NotNull(Play.Find(Rob + "noGangTxt"));
+
+            Robs(3);
+            using (Play.Heard heard = new Play.Heard("START_ROB_DO", "ENTER_SHIP_ROB_COPY"))
+            {
+                Play.Click(Rob + "btnRob");
+                Assert.Equal(9, heard.Body("START_ROB_DO"));
+                Assert.Contains("No robs left today", Play.Prompt());
+                Play.DismissPrompt();
+                Robs(0);
+
+                scene.onClickStaticNPC(ship);
+                Play.Frames(2);
+                Play.Click(Rob + "btnRob");
+                Assert.Null(Play.Find(Rob + "btnRob"));
+                // The server matches the robber with the ship's owner and starts the fight.
+                AreaSteps.Push(new com.bridano.v2.copy.MessageOfflinePKNoti { type = com.bridano.v2.copy.kOfflinePKType.kOfflinePKType_RobTravel },
+                    com.bridano.v2.copy.MessageOfflinePKNoti.msgIdentifity);
+                Play.RunUntil(() => heard.Has("ENTER_SHIP_ROB_COPY"));
+            }
+            // The ship's run is over: the server's list drops it.
+            cargo.cargo_infos[0].state = 3;
+            AreaSteps.Push(cargo, 8225);
             Assert.Empty(EngineHost.Exceptions);
         }
     }
