@@ -1,19 +1,24 @@
 using System;
 using com.bridano.v2.character;
 using com.bridano.v2.item;
+using com.bridano.v2.social;
 using UnityEngine;
 using Xunit;
 
 namespace CyviDor.Tests
 {
-    /// <summary>The boats and their trade waters (ship scene 500001): the boat window raising the sloop, the sea window with
-    /// the day's runs, the ship select and a run started through the server.</summary>
+    /// <summary>The drift bottles of the isle (scene 1102) and their award window; the boats and their trade waters (ship
+    /// scene 500001): the boat window raising the sloop, the sea window with the day's runs, the ship select and a run
+    /// started through the server.</summary>
     [Collection("loggedin")]
     public class SeaTests : IDisposable
     {
         private const string Sea = "ShipSeaPF(Clone)/";
         private const string Start = "ShipSelectPF(Clone)/startWrapper/";
         private const string Boat = "BoatPF(Clone)/buyWrapper/";
+        private const string Award = "BottleAwardPF(Clone)/";
+        private const string Rob = "ShipRobPF(Clone)/";
+        private const int Isle = 1102, Bottle = 1102901;
 
         public SeaTests(LoggedInGame game)
         {
@@ -128,6 +133,127 @@ namespace CyviDor.Tests
             Sail();
             Assert.Equal("0/2", Play.Get<UILabelWrapper>(Sea + "shipCountTxt/content").text);
             Assert.Null(Play.Find(Sea + "btnShip"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        /// <summary>The isle (scene 1102): entering it asks the server for the day's drift bottles (GET_BOTTLE_DO), and the
+        /// count it tells places that many of the isle's bottles.</summary>
+        private static ISceneNPCObject SailToTheIsle()
+        {
+            using (Play.Heard heard = new Play.Heard("GET_BOTTLE_DO"))
+            {
+                ApplicationFacade.getInstance().SendNotification("REQ_SERVER_ENTER_SCENE_DO", Isle);
+                AreaSteps.UntilIn(Isle);
+                Play.RunUntil(() => heard.Has("GET_BOTTLE_DO"));
+            }
+            AreaSteps.Push(new MessageBottleInfoNoti { count = 1 }, 8217);
+            return AppCC.instance.terrainApplicationController().getStaticNPC(Bottle);
+        }
+
+        /// <summary>Walking up to the bottle offers to open it; a tap on the offer opens it (OPEN_BOTTLE_DO).</summary>
+        private static void Open(ISceneNPCObject bottle)
+        {
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.NPC_EVENT_START, bottle);
+            Play.Shown(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
+            Assert.Equal("Open the bottle", Play.Get<UIBackgroundLabelWrapper>("NPCEventPF(Clone)/eventLabel").getText());
+            Play.Click("NPCEventPF(Clone)/eventMask");
+        }
+
+        private static void Picks(int done)
+        {
+            MessageDayLimitiNoti limits = new MessageDayLimitiNoti();
+            limits.vars.Add(new AttrKeyValue { key = (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_BottlePickCount, value = done });
+            AreaSteps.Push(limits, 4627);
+        }
+
+        /// <summary>A drift bottle: with the day's picks used up it stays shut; else the server tells what it holds, the award
+        /// window shows it, and its pick claims it.</summary>
+        [Fact]
+        public void A_drift_bottle_on_the_isle_opens_to_its_award_window_whose_pick_claims_it_from_the_server()
+        {
+            ISceneNPCObject bottle = SailToTheIsle();
+            Assert.NotNull(bottle);
+            Picks(3);
+            Open(bottle);
+            Assert.Contains("No bottles left to open today", Play.Prompt());
+            Play.DismissPrompt();
+            Picks(0);
+
+            Open(bottle);
+            MessageOpenBottleNoti found = new MessageOpenBottleNoti { bottleID = 5, bottle_type = 1, rolename = "Bob", charid = 77, level = 12, modelid = 2 };
+            found.vitem.Add(new AttrKeyValue { key = 1101, value = 2 });
+            AreaSteps.Push(found, 8220);
+            Play.Shown(WindowMediatorNameDefine.BOTTLE_AWARD_MEDIATOR);
+            Assert.Equal("A bottle from Bob", Play.Get<UILabelWrapper>(Award + "headTxt/label").text);
+            Assert.Equal("Lv.12", Play.Get<UILabelWrapper>(Award + "headTxt/content").text);
+            Assert.Equal("Wish Bottle", Play.Get<UILabelWrapper>(Award + "bottleTxt/label").text);
+            Assert.Equal("3", Play.Get<UILabelWrapper>(Award + "leftCountTxt/content").text);
+            Assert.Equal("2", Play.Get<UILabelWrapper>(Award + "awards/0/labelTxt").text);
+            // The opened bottle leaves the sea.
+            Assert.False(bottle.getVisualObject().activeSelf);
+
+            using (Play.Heard heard = new Play.Heard("SURE_OPEN_BOTTLE_END"))
+            {
+                Play.Click(Award + "btnPick");
+                Play.RunUntil(() => heard.Has("SURE_OPEN_BOTTLE_END"));
+            }
+            Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.BOTTLE_AWARD_MEDIATOR));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        /// <summary>The robs the server counts as done today.</summary>
+        private static void Robs(int done)
+        {
+            MessageDayLimitiNoti limits = new MessageDayLimitiNoti();
+            limits.vars.Add(new AttrKeyValue { key = (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_ShipRobTravelCount, value = done });
+            AreaSteps.Push(limits, 4627);
+        }
+
+        /// <summary>In the trade waters the server's cargo list (GET_CARGO_INFO_DO) sails another's sloop past; a tap on it
+        /// (what the scene's click on its collider calls) shows its owner and the share of its cargo a rob takes. With robs
+        /// left its rob button asks the server for the fight, whose start the server then sends; with none it sends nothing.</summary>
+        [Fact]
+        public void Another_ship_in_the_trade_waters_shows_what_a_rob_takes_and_its_rob_button_starts_the_fight_through_the_server()
+        {
+            Sail();
+            MessageGetAllCargoInfoNoti cargo = new MessageGetAllCargoInfoNoti();
+            cargo.cargo_infos.Add(new ClientCargoInfo { cargoid = 9, charid = GameCommonInfo.MY_UID + 5, charname = "Bob", charlevel = 12, power = 340,
+                modelid = 2, transportid = 601, state = 1, lefttime = 600, cargo_type = 1 });
+            AreaSteps.Push(cargo, 8225);
+            SceneRobNPCObject ship = null;
+            Play.RunUntil(() => (ship = Array.Find(UnityEngine.Object.FindObjectsOfType<SceneRobNPCObject>(), s => s.getId() == 9)) != null);
+            PlayerWithTerrainMediator scene = (PlayerWithTerrainMediator)ApplicationFacade.getInstance().RetrieveMediator("PLAYER_WITH_MEDIATOR");
+
+            scene.onClickStaticNPC(ship);
+            Play.Frames(2);
+            Assert.Equal("Bob", Play.Get<UILabelWrapper>(Rob + "cargoTxt/label").text);
+            Assert.Equal("Lv.12", Play.Get<UILabelWrapper>(Rob + "cargoTxt/content").text);
+            Assert.Equal("340", Play.Get<UILabelWrapper>(Rob + "powerTxt/label").text);
+            Assert.Equal("+200", Play.Get<UILabelWrapper>(Rob + "rob33AwardTxt/label").text);
+            Assert.Equal("+10", Play.Get<UILabelWrapper>(Rob + "rob34AwardTxt/label").text);
+            Assert.NotNull(Play.Find(Rob + "noGangTxt"));
+
+            Robs(3);
+            using (Play.Heard heard = new Play.Heard("START_ROB_DO", "ENTER_SHIP_ROB_COPY"))
+            {
+                Play.Click(Rob + "btnRob");
+                Assert.Equal(9, heard.Body("START_ROB_DO"));
+                Assert.Contains("No robs left today", Play.Prompt());
+                Play.DismissPrompt();
+                Robs(0);
+
+                scene.onClickStaticNPC(ship);
+                Play.Frames(2);
+                Play.Click(Rob + "btnRob");
+                Assert.Null(Play.Find(Rob + "btnRob"));
+                // The server matches the robber with the ship's owner and starts the fight.
+                AreaSteps.Push(new com.bridano.v2.copy.MessageOfflinePKNoti { type = com.bridano.v2.copy.kOfflinePKType.kOfflinePKType_RobTravel },
+                    com.bridano.v2.copy.MessageOfflinePKNoti.msgIdentifity);
+                Play.RunUntil(() => heard.Has("ENTER_SHIP_ROB_COPY"));
+            }
+            // The ship's run is over: the server's list drops it.
+            cargo.cargo_infos[0].state = 3;
+            AreaSteps.Push(cargo, 8225);
             Assert.Empty(EngineHost.Exceptions);
         }
     }
