@@ -567,5 +567,51 @@ namespace CyviDor.Tests
             Play.Hide(WindowMediatorNameDefine.SINGLE_SCORE_MEDIATOR);
             Assert.Empty(UnityEngine.EngineHost.Exceptions);
         }
+
+        private const string Elite = "ElitePF(Clone)/";
+
+        [Fact]
+        public void An_elite_spot_enters_its_floor_where_the_picked_bosses_are_fought_while_fights_are_left()
+        {
+            // The elite island's state from the server: boss bag 105 open.
+            MessageOtherIslandInfoNoti island = new MessageOtherIslandInfoNoti { islandid = 500 };
+            island.opencopybag.Add(105);
+            Play.Feed(island, MessageOtherIslandInfoNoti.msgIdentifity);
+            using (Play.Heard heard = new Play.Heard("ENTER_SINGLE_COPY_DO", "REQ_SERVER_ENTER_SCENE_DO", "ADD_DYNAMIC_KILL_TARGET", "TRY_ENTER_REAL_ELITE_COPY"))
+            {
+                // What a click on elite spot 1 on the island sends: the floor's copy is entered, its level holds the bosses.
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_ENTER_ELITE_COPY, 1);
+                Play.RunUntil(() => Play.Visible(WindowMediatorNameDefine.ELITE_MEDIATOR), 60);
+                Play.Frames(5);
+                Assert.Equal(10500, heard.Body("ENTER_SINGLE_COPY_DO"));
+                Assert.Equal(2005, heard.Body("REQ_SERVER_ENTER_SCENE_DO"));
+                Assert.Equal("Elite Floor", Play.Get<UILabelWrapper>(Elite + "titleTxt").text);
+                Assert.Equal("Fights left: 0", Play.Get<TextFieldWrapper>(Elite + "leftcountTxt").m_content.text);
+                Assert.Null(Play.Find(Elite + "btnFight"));
+
+                // A touch on the boss picks it: its head and the fight button show.
+                Play.Click(Elite + "sceneBtnDelegate");
+                Assert.Equal("Elite Cove", Play.Get<UILabelWrapper>(Elite + "HeadList/0/nameTxt").text);
+                Assert.Equal("Elite_1", Play.Get<UISpriteWrapper>(Elite + "vsCountSP").spriteName);
+                // No fight left today: the prompt, no fight.
+                Play.DismissPrompt();
+                Play.Click(Elite + "btnFight");
+                Assert.Contains("Not enough fights left for 1 bosses", Play.Prompt());
+                Assert.False(heard.Has("TRY_ENTER_REAL_ELITE_COPY"));
+                Play.DismissPrompt();
+
+                // One fight bought: the picked boss joins the fight.
+                DayLimit(kDayLimitType.enmDayLimitType_BuyEliteCopyCount, 1);
+                Assert.Equal("Fights left: 1", Play.Get<TextFieldWrapper>(Elite + "leftcountTxt").m_content.text);
+                Play.Click(Elite + "btnFight");
+                Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.ELITE_MEDIATOR));
+                Assert.Equal(10500, heard.Body("TRY_ENTER_REAL_ELITE_COPY"));
+                Assert.Equal(200501, heard.Body("ADD_DYNAMIC_KILL_TARGET"));
+                Assert.NotNull(ApplicationControllerCenter.getInstance().battleApplicationController().getPlayerByID(200501));
+            }
+            DayLimit(kDayLimitType.enmDayLimitType_BuyEliteCopyCount, 0);
+            Play.LeaveCopy("PROCESS_END_ELITE_COPY", 10500);
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
     }
 }
