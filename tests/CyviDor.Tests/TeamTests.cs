@@ -14,11 +14,12 @@ namespace CyviDor.Tests
 
         public TeamTests(LoggedInGame game) { }
 
-        /// <summary>What the activities window's team row (HuoDongPF, its go button) sends: the path 1601, whose row
-        /// sends OPEN_TEAM_VIEW with the list panel.</summary>
+        /// <summary>The activities window's team row (HuoDongPF), its go button: the path 1601, whose row sends
+        /// OPEN_TEAM_VIEW with the list panel.</summary>
         private static string OpenTeams()
         {
-            ApplicationFacade.getInstance().SendNotification("TRY_FIND_PATH_BY_PATHID", 1601);
+            Social.Open(Social.Top + "huodong", "HUO_DONG_MEDIATOR");
+            Social.Click(Social.Row(Social.Window("HuoDongPF") + "huodongWrapper/MyGrid", "nameTxt", "Team copy").Find("btnFun").gameObject);
             LoggedInGame.Until("the team window", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.TEAM_MEDIATOR));
             return Social.Window("TeamPF");
         }
@@ -35,6 +36,7 @@ namespace CyviDor.Tests
         private static void Close()
         {
             Social.Close(WindowMediatorNameDefine.TEAM_MEDIATOR);
+            Social.Close("HUO_DONG_MEDIATOR");
         }
 
         [Fact]
