@@ -231,7 +231,7 @@ namespace CyviDor.Tests
             Assert.Equal("340", Play.Get<UILabelWrapper>(Rob + "powerTxt/label").text);
             Assert.Equal("+200", Play.Get<UILabelWrapper>(Rob + "rob33AwardTxt/label").text);
             Assert.Equal("+10", Play.Get<UILabelWrapper>(Rob + "rob34AwardTxt/label").text);
-            Assert.NotNull(Play.Find(Rob + "noGangTxt"));
+            Assert.Equal(AppCC.instance.myPlayerController.getRoleData().getGangID() <= 0, Play.Find(Rob + "noGangTxt") != null);
 
             Robs(3);
             using (Play.Heard heard = new Play.Heard("START_ROB_DO", "ENTER_SHIP_ROB_COPY"))
