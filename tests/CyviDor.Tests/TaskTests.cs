@@ -58,6 +58,21 @@ namespace CyviDor.Tests
             Play.Shown(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
         }
 
+        /// <summary>The harbour master's talk (NPCTalkPF) with the task's text for its state: a tap while the text is still
+        /// typed only speeds it up, a tap on the whole text ends the talk, which hands the task on (accept or hand-in).</summary>
+        private static void TalkThrough(string text)
+        {
+            Play.Shown(WindowMediatorNameDefine.NPC_TALK_MEDIATOR);
+            UITalkLabelWrapper label = Play.Get<UITalkLabelWrapper>("NPCTalkPF(Clone)/talkLabel");
+            Assert.Equal("Harbour Master", Play.Get<UILabelWrapper>("NPCTalkPF(Clone)/talkName").text);
+            Assert.True(label.isTalking);
+            Play.Click("NPCTalkPF(Clone)");
+            Assert.True(Play.Visible(WindowMediatorNameDefine.NPC_TALK_MEDIATOR));
+            Play.RunUntil(() => !label.isTalking);
+            Assert.Equal(text, label.getText());
+            Play.Click("NPCTalkPF(Clone)");
+        }
+
         [Fact]
         public void The_task_list_shows_in_the_task_panel_where_a_task_is_accepted()
         {
@@ -113,14 +128,16 @@ namespace CyviDor.Tests
         {
             Acceptable();
             WalkUpToTheHarbourMaster();
-            Assert.Equal("Talk", Play.Get<UIBackgroundLabelWrapper>("NPCEventPF(Clone)/eventLabel").getText());
+            Assert.Equal("Pirate Trouble", Play.Get<UIBackgroundLabelWrapper>("NPCEventPF(Clone)/eventLabel").getText());
             using (Play.Heard heard = new Play.Heard("NPC_TALK_START", "ACCEPT_TASK_END"))
             {
                 Play.Click("NPCEventPF(Clone)/eventMask");
                 Play.RunUntil(() => heard.Has("NPC_TALK_START"));
                 Assert.Equal(1101001, ((NPCTalkVO)heard.Body("NPC_TALK_START")).npcId);
+                TalkThrough("Pirates have taken the cove. Will you drive them out?");
                 Play.RunUntil(() => heard.Has("ACCEPT_TASK_END"));
             }
+            Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.NPC_TALK_MEDIATOR));
             Play.DismissPrompt();
             Progress(3);
 
@@ -128,6 +145,7 @@ namespace CyviDor.Tests
             using (Play.Heard heard = new Play.Heard("COMMIT_TASK_END", "SHOW_TASK_PROMPT"))
             {
                 Play.Click("NPCEventPF(Clone)/eventMask");
+                TalkThrough("The cove is ours again. Well done!");
                 Play.RunUntil(() => heard.Has("COMMIT_TASK_END"));
             }
             // The hand-in's prompt (TaskPromptPF) shows the award the server sent when tapped away.
