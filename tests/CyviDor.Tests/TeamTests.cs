@@ -1,5 +1,6 @@
 using com.bridano.v2.character;
 using com.bridano.v2.copy;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -11,6 +12,7 @@ namespace CyviDor.Tests
     public class TeamTests
     {
         private const int TeamBattle = 901;
+        private const int TeamCopy = 10601;
 
         public TeamTests(LoggedInGame game) { }
 
@@ -27,7 +29,7 @@ namespace CyviDor.Tests
         /// <summary>The server's news of the role's team: its members (the first the captain).</summary>
         private static void MyTeam(int action, int team, params int[] members)
         {
-            MessageMyTeamInfoChangeNoti info = new MessageMyTeamInfoChangeNoti { changeAction = action, teamid = team, battleid = TeamBattle, copyid = Battle.Copy };
+            MessageMyTeamInfoChangeNoti info = new MessageMyTeamInfoChangeNoti { changeAction = action, teamid = team, battleid = TeamBattle, copyid = TeamCopy };
             foreach (int id in members)
                 info.mems.Add(new TeamMemberInfo { charid = id, name = id == GameCommonInfo.MY_UID ? LoggedInGame.RoleName : "Bob", level = 1, career = 1, isCaptain = id == members[0] });
             Social.Push(info, MessageMyTeamInfoChangeNoti.msgIdentifity);
@@ -48,7 +50,7 @@ namespace CyviDor.Tests
                 string window = OpenTeams();
                 Assert.True(heard.Bodies.ContainsKey("GET_TEAM_LIST_DO"));
                 MessageTeamListNoti list = new MessageTeamListNoti();
-                list.teams.Add(new TeamSimpleInfo { teamid = 31, battleid = TeamBattle, copyid = Battle.Copy, captainid = Social.Other, captainname = "Bob", membercount = 1, status = 1 });
+                list.teams.Add(new TeamSimpleInfo { teamid = 31, battleid = TeamBattle, copyid = TeamCopy, captainid = Social.Other, captainname = "Bob", membercount = 1, status = 1 });
                 Social.Push(list, MessageTeamListNoti.msgIdentifity);
                 Transform team = Social.Row(window + "teamListWrapper/MyGrid", "captainTxt", "Bob");
                 Assert.Equal("Pirate hunt", team.Find("nameTxt").GetComponent<UILabel>().text);
@@ -87,16 +89,67 @@ namespace CyviDor.Tests
                 Assert.Equal(TeamBattle, heard.Bodies["CREATE_TEAM_DO"]);
 
                 MyTeam(1, 32, GameCommonInfo.MY_UID);
-                // The start asks the server to enter the team copy (4896); the server acknowledges it.
-                Operating.Acknowledged((int)kCopy.kMessageCopy_EnterCopy_C, () => LoggedInGame.Input("click " + window + "myTeamWrapper/btnStart"));
-                Assert.True(heard.Bodies.ContainsKey("ENTER_TEAM_COPY_DO"));
-                Assert.False(GameObject.Find(window + "myTeamWrapper/btnStart").GetComponent<UIImageButtonWrapper>().isEnabled);
+                Assert.True(LoggedInGame.Shown(window + "myTeamWrapper/btnStart"));
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
             {
                 Social.Push(new MessageExitTeam { teamid = 32, charid = GameCommonInfo.MY_UID }, MessageExitTeam.msgIdentifity);
                 Close();
+            }
+        }
+
+        /// <summary>The captain's start asks the server to enter the team copy (4896). The server's word that the team
+        /// enters (4899) takes the role into the copy 10601, its loading shows the members' progress (MemberLoadPF) and, loaded,
+        /// tells the server; the server's start has the client log in to the relay server (which connects nothing here).
+        /// At the copy's end the server's fight numbers and end show the team result: each member's share of the damage.</summary>
+        [Fact]
+        public void The_captains_start_takes_the_team_into_its_copy_with_the_members_loading_and_its_end_shows_the_team_result()
+        {
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
+            using (Heard heard = new Heard("ENTER_TEAM_COPY_DO", "TEAM_COPY_LOADING_PROGRESS_DO", "TELL_SERVER_ENTER_LOAD_FINISH_DO", "SERVER_TOLD_TEAM_START_LOGIN_RELAYSERVER_NOTI"))
+            try
+            {
+                string window = OpenTeams();
+                MyTeam(1, 33, GameCommonInfo.MY_UID, Social.Other);
+                Operating.Acknowledged((int)kCopy.kMessageCopy_EnterCopy_C, () => LoggedInGame.Input("click " + window + "myTeamWrapper/btnStart"));
+                Assert.False(GameObject.Find(window + "myTeamWrapper/btnStart").GetComponent<UIImageButtonWrapper>().isEnabled);
+
+                Social.Push(new MessageEnterTeamCopyNoti { copyid = TeamCopy }, MessageEnterTeamCopyNoti.msgIdentifity);
+                string[] loading = null;
+                LoggedInGame.Until("the members' loading", () => (loading = Object.FindObjectsOfType<MemberLoadView>().Where(v => v.gameObject.activeInHierarchy).Select(v => v.nameLabel.text).Where(n => n != string.Empty).ToArray()).Length > 0);
+                Assert.Equal(new[] { LoggedInGame.RoleName, "Bob" }, loading.OrderBy(n => n != LoggedInGame.RoleName));
+                LoggedInGame.Until("the load told to the server", () => heard.Bodies.ContainsKey("TELL_SERVER_ENTER_LOAD_FINISH_DO"));
+                Assert.Equal(33, heard.Bodies["TELL_SERVER_ENTER_LOAD_FINISH_DO"]);
+                Assert.Equal(100, heard.Bodies["TEAM_COPY_LOADING_PROGRESS_DO"]);
+                Assert.Equal(TeamCopy, ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentCopyID());
+
+                Social.Push(new MessageTeamCopyStartNoti(), MessageTeamCopyStartNoti.msgIdentifity);
+                Assert.True(heard.Bodies.ContainsKey("SERVER_TOLD_TEAM_START_LOGIN_RELAYSERVER_NOTI"));
+                Assert.Equal(Social.Str(2413), GameObject.Find(Social.Window("BattlePF") + "battleHintLabel").GetComponent<UIBackgroundLabelWrapper>().getText());
+
+                MessageBattleFightInfoNoti fight = new MessageBattleFightInfoNoti { total_hurt = 400 };
+                fight.players.Add(new ClientBattleFightPlayerInfo { playerid = GameCommonInfo.MY_UID, name = LoggedInGame.RoleName, career = 2, hurt = 300, kill_count = 2 });
+                fight.players.Add(new ClientBattleFightPlayerInfo { playerid = Social.Other, name = "Bob", career = 1, hurt = 100, kill_count = 1 });
+                Social.Push(fight, MessageBattleFightInfoNoti.msgIdentifity);
+                Social.Push(new MessageCopyEndNoti { copyid = TeamCopy, sucess = 1 }, 4867);
+                LoggedInGame.Until("the team result", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.TEAM_RESULT_MEDIATOR));
+                string result = Social.Window("TeamResultPF");
+                Assert.Equal("Pirate Hunt", Social.Text(result + "winContainer/copyNameTxt/label"));
+                LoggedInGame.Input("click " + result + "starThreeAwardContainer/btnStarThreeOK");
+                LoggedInGame.Until("the members' awards", () => LoggedInGame.Shown(result + "btnClose"));
+                Assert.Equal(GameFunction.getServerMergeName("Bob", Social.Other, -1), Social.Text(result + "normalAwardContainer/layout/1/label"));
+                Assert.Equal(ConfigDataUtility.getPercentStr(400, 300), Social.Text(result + "normalAwardContainer/layout/0/content"));
+                Assert.Equal("1", Social.Text(result + "normalAwardContainer/layout/1/content2"));
+                LoggedInGame.Input("click " + result + "btnClose");
+                LoggedInGame.Until("the city's main windows", () => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Push(new MessageExitTeam { teamid = 33, charid = GameCommonInfo.MY_UID }, MessageExitTeam.msgIdentifity);
+                Close();
+                AreaSteps.BackToCity();
             }
         }
         /// <summary>The team runs of the day (day limit 47, 3 at level 1): with none left the list shows 0 and its create
