@@ -1,7 +1,7 @@
 // The game server stand-in (a game server is not rebuilt): started in-process by the Player before GameIndex, it
 // answers on 127.0.0.1 at the HTTP address of the shipped gameurl row (HttpSide) and, with ActSocket's framing, on the
 // client's own server port (TcpSide). It holds only what clients sent it (accounts, the roles they created, the
-// statistics records) and what the game's config tables say, in memory for one run. No game content is made up here.
+// statistics records, the moves) and what the game's config tables say, in memory for one run. No game content is made up here.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -43,6 +43,7 @@ namespace GameServer
         private static readonly object s_lock = new object();
         private static readonly List<Role> s_roles = new List<Role>();
         private static readonly List<Dictionary<string, string>> s_statistics = new List<Dictionary<string, string>>();
+        private static readonly List<com.bridano.v2.scene.EntityMove> s_moves = new List<com.bridano.v2.scene.EntityMove>();
         private static bool s_started;
 
         internal sealed class Role
@@ -180,6 +181,23 @@ namespace GameServer
             lock (s_lock)
             {
                 return new List<Dictionary<string, string>>(s_statistics);
+            }
+        }
+
+        internal static void AddMove(com.bridano.v2.scene.EntityMove move)
+        {
+            lock (s_lock)
+            {
+                s_moves.Add(move);
+            }
+        }
+
+        /// <summary>The moves the clients sent (MessageEntityMove) so far, oldest first.</summary>
+        public static List<com.bridano.v2.scene.EntityMove> Moves()
+        {
+            lock (s_lock)
+            {
+                return new List<com.bridano.v2.scene.EntityMove>(s_moves);
             }
         }
 

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using com.bridano.v2.gang;
+using com.bridano.v2.scene;
 using UnityEngine;
 using Xunit;
 
@@ -81,6 +83,40 @@ namespace CyviDor.Tests
             Assert.True(wrapper.m_btnGain.visible);
             Assert.True(wrapper.m_btnCenterGain.visible);
             Assert.False(wrapper.m_btnGold.visible);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void A_route_to_an_npc_walks_the_player_there_and_the_server_gets_each_move()
+        {
+            IMyPlayerApplicationController me = ApplicationControllerCenter.getInstance().myPlayerApplicationController();
+            int before = GameServer.Server.Moves().Count;
+            OpenWorldMap();
+            LoggedInGame.Input("click " + WorldMap + "uiNpcContainer/4");
+            // The harbour master's find location (10, 0, 8.5), at the city walk speed of the role's row.
+            LoggedInGame.Until("the player at the harbour master", () => me.getPlayer().getFighter().getState() == PlayerStateDefine.IDLE
+                && Vector3.Distance(me.getPosition(), new Vector3(10f, 0f, 8.5f)) < 0.01f);
+            LoggedInGame.Until("the stop at the server", () => GameServer.Server.Moves().Count > before + 2
+                && GameServer.Server.Moves()[GameServer.Server.Moves().Count - 1].move_type == EntityMove_MoveType.MOVE_TYPE_SYNC_STOP_MOVE);
+
+            // The way's end first, then where the player is every half second, then where it stopped.
+            List<EntityMove> moves = GameServer.Server.Moves().GetRange(before, GameServer.Server.Moves().Count - before);
+            Assert.All(moves, m => Assert.Equal(GameCommonInfo.MY_UID, m.entity_id));
+            Assert.Equal(new[] { EntityMove_MoveType.MOVE_TYPE_MOVE_TO, 10000, 8500 }, new[] { moves[0].move_type, moves[0].dest_x, moves[0].dest_z });
+            List<EntityMove> walk = moves.GetRange(1, moves.Count - 2);
+            Assert.All(walk, m => Assert.Equal(EntityMove_MoveType.MOVE_TYPE_MOVE_TO, m.move_type));
+            Assert.True(walk.Count >= 3);
+            for (int i = 1; i < walk.Count; i++)
+            {
+                Assert.True(walk[i].dest_x > walk[i - 1].dest_x);
+            }
+            Assert.Equal(new[] { 10000, 0, 8500 }, new[] { moves[moves.Count - 1].dest_x, moves[moves.Count - 1].dest_y, moves[moves.Count - 1].dest_z });
+
+            // No trigger area is touched here (the engine stand-in simulates no physics): the way's hint is closed as
+            // the NPC's event would close it, and the player goes back where the city put it.
+            ApplicationFacade.getInstance().SendNotification("NPC_FIND_END");
+            Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.NPC_FIND_MEDIATOR));
+            me.setPositionDirectly(Vector3.zero);
             Assert.Empty(EngineHost.Exceptions);
         }
 
