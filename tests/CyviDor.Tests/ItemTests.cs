@@ -520,7 +520,7 @@ namespace CyviDor.Tests
         public PetTests(LoggedInGame game) { }
 
         /// <summary>The server's pets (5378, the pet package 7): level 1, rank 1.</summary>
-        private static void Pets(params (string uid, int id, int count)[] pets)
+        internal static void Pets(params (string uid, int id, int count)[] pets)
         {
             MessageSendItems message = new MessageSendItems();
             foreach ((string uid, int id, int count) in pets)
@@ -529,7 +529,7 @@ namespace CyviDor.Tests
         }
 
         /// <summary>The list's cell showing the pet.</summary>
-        private static GameObject Pet(int id)
+        internal static GameObject Pet(int id)
         {
             foreach (NPetItemSelectWrapper cell in Object.FindObjectsOfType<NPetItemSelectWrapper>())
                 if (cell.m_baseid == id && cell.gameObject.activeInHierarchy)

@@ -629,7 +629,7 @@ namespace CyviDor.Tests
     }
 
     /// <summary>The common windows, each from where the game opens it: the chat window's loudspeaker and speaker, the role
-    /// head's buff icon and next-system button, the role window's power rise.</summary>
+    /// head's buff icon and next-system button, a pet's food slot, the role window's power rise.</summary>
     [Collection("loggedin")]
     public class CommonWindowTests
     {
@@ -754,6 +754,51 @@ namespace CyviDor.Tests
                 ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
                 Social.Close("NO_MASK_WINDOW_MEDIATOR");
                 Social.Close("CHAT_MEDIATOR");
+            }
+        }
+
+        private static GameObject Food(string uid)
+        {
+            foreach (NewPetItemWrapper cell in UnityEngine.Object.FindObjectsOfType<NewPetItemWrapper>())
+                if (cell.gameObject.activeInHierarchy && cell.getParam() is com.bridano.v2.item.ClientItem item && item.item_id == uid)
+                    return cell.gameObject;
+            return null;
+        }
+
+        [Fact]
+        public void A_pets_empty_food_slot_opens_the_food_pets_and_the_one_chosen_is_fed_and_without_food_pets_it_leads_to_where_to_get_them()
+        {
+            PetTests.Pets(("pet-1", 1401, 1), ("pet-3", 1403, 0));
+            Items.Values((kValueType.enmValueType_Coin, 500));
+            Social.Open(Items.Main + "pet", "NPET_MEDIATOR");
+            string pets = Social.Window("NPetPF");
+            try
+            {
+                Social.Click(PetTests.Pet(1401));
+                Items.Click(pets + "detailsWrapperParts/btnLevelUp");
+                object where = Social.Listen("OPEN_ATTR_GET", () => Items.Click(pets + "enhanceWrapperParts/shitList/0"));
+                Assert.Equal(AttrGetView.ATTR_PET, where);
+                Assert.False(LoggedInGame.IsWindowShown("COMMON_WINDOW3_MEDIATOR"));
+                Social.Close("ATTR_GET_MEDIATOR");
+
+                PetTests.Pets(("pet-3", 1403, 2));
+                Social.Open(pets + "enhanceWrapperParts/shitList/0", "COMMON_WINDOW3_MEDIATOR");
+                string list = Social.Window("CommonWindowp3PF") + "petWrapper/";
+                Assert.Null(Food("pet-1"));
+                Social.Listen("ADD_OR_REMOVE_PET_SHIT_FINISH", () => Social.Click(Food("pet-3")));
+                LoggedInGame.Input("click " + list + "btnClose");
+                LoggedInGame.Until("the food list to close", () => !LoggedInGame.IsWindowShown("COMMON_WINDOW3_MEDIATOR"));
+
+                com.bridano.v2.item.MessagePetEnhanceReq fed = (com.bridano.v2.item.MessagePetEnhanceReq)Social.Listen("ENHANCE_PET_DO", () => Items.Click(pets + "enhanceWrapperParts/btnFeed"));
+                Assert.Equal("pet-1", fed.item_id);
+                Assert.Equal(new[] { "pet-3" }, fed.item_ids);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("ATTR_GET_MEDIATOR");
+                Social.Close("COMMON_WINDOW3_MEDIATOR");
+                Social.Close("NPET_MEDIATOR");
             }
         }
 
