@@ -613,5 +613,40 @@ namespace CyviDor.Tests
             Play.LeaveCopy("PROCESS_END_ELITE_COPY", 10500);
             Assert.Empty(UnityEngine.EngineHost.Exceptions);
         }
+
+        private const string DayShop = "DayCopyShopPF(Clone)/";
+
+        [Fact]
+        public void The_day_copy_shop_sells_the_servers_goods_for_risk_points_only_to_who_has_them()
+        {
+            using (Play.Heard heard = new Play.Heard("GET_MG_SHOP_DO", "BUY_MG_SHOP_DO"))
+            {
+                // Where the game's links lead to it: its path (a window path).
+                ApplicationFacade.getInstance().SendNotification("TRY_FIND_PATH_BY_PATHID", 1606);
+                Play.Shown(WindowMediatorNameDefine.DAYCOPY_SHOP_MEDIATOR);
+                Assert.Equal(5, heard.Body("GET_MG_SHOP_DO"));
+                // The server's goods of shop 5: goods 501, a healing potion for 10 risk points.
+                com.bridano.v2.shop.MessageShopInfoNoti goods = new com.bridano.v2.shop.MessageShopInfoNoti { shoptype = 5 };
+                goods.items.Add(new AttrKeyValue { key = 501, value = 0 });
+                Play.Feed(goods, com.bridano.v2.shop.MessageShopInfoNoti.msgIdentifity);
+                Assert.Equal("Healing Potion", Play.Get<UILabelWrapper>(DayShop + "nameTxt/label").text);
+                Assert.Equal("10", Play.Get<UILabelWrapper>(DayShop + "mySelectList/0/labelTxt").text);
+                // No points: no buying.
+                Assert.Equal("0", Play.Get<UILabelWrapper>(DayShop + "myScoreTxt/content").text);
+                Assert.False(Play.Get<UIImageButtonWrapper>(DayShop + "btnBuy").isEnabled);
+
+                Play.Value(kValueType.enmValueType_RiskPoint, 50);
+                Assert.Equal("50", Play.Get<UILabelWrapper>(DayShop + "myScoreTxt/content").text);
+                Play.Click(DayShop + "mySelectList/0");
+                Assert.True(Play.Get<UIImageButtonWrapper>(DayShop + "btnBuy").isEnabled);
+                Play.Click(DayShop + "btnBuy");
+                Play.RunUntil(() => AppCC.instance.itemController.getMgShopItem(5, 501).value == 1);
+                Assert.Equal(501, ((KeyValueVO)heard.Body("BUY_MG_SHOP_DO")).m_value);
+            }
+            Play.Value(kValueType.enmValueType_RiskPoint, 0);
+            Play.Click(DayShop + "btnClose");
+            Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.DAYCOPY_SHOP_MEDIATOR));
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
     }
 }
