@@ -90,6 +90,9 @@ namespace CyviDor.Tests
         public void A_route_to_an_npc_walks_the_player_there_and_the_server_gets_each_move()
         {
             IMyPlayerApplicationController me = ApplicationControllerCenter.getInstance().myPlayerApplicationController();
+            // From where the city put the player (a task walk before may have left it elsewhere); that move reaches the server first.
+            me.setPositionDirectly(Vector3.zero);
+            EngineHost.RunRealTime(0.5f);
             int before = GameServer.Server.Moves().Count;
             OpenWorldMap();
             LoggedInGame.Input("click " + WorldMap + "uiNpcContainer/4");
