@@ -648,5 +648,47 @@ namespace CyviDor.Tests
             Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.DAYCOPY_SHOP_MEDIATOR));
             Assert.Empty(UnityEngine.EngineHost.Exceptions);
         }
+
+        [Fact]
+        public void The_world_boss_is_entered_from_its_activity_while_it_runs_and_its_end_ranks_the_damage()
+        {
+            using (Play.Heard heard = new Play.Heard("JOIN_ACITIVITY_DO", "REQ_SERVER_ENTER_SCENE_DO", "LEAVE_ACITIVITY_DO"))
+            {
+                // Before it runs, the activity's enter button (its path 1605) only tells so.
+                Activity(5, 4);
+                Play.DismissPrompt();
+                ApplicationFacade.getInstance().SendNotification("TRY_FIND_PATH_BY_PATHID", 1605);
+                Play.RunUntil(() => (Play.Prompt() ?? "").Contains("The world boss has not come yet"));
+                Play.DismissPrompt();
+                Assert.False(heard.Has("JOIN_ACITIVITY_DO"));
+
+                Activity(5, 2);
+                ApplicationFacade.getInstance().SendNotification("TRY_FIND_PATH_BY_PATHID", 1605);
+                Play.RunUntil(() => heard.Has("JOIN_ACITIVITY_DO"));
+                Assert.Equal(5, ((KeyValueVO)heard.Body("JOIN_ACITIVITY_DO")).m_key);
+                // The server sends the player into the boss's lair; its fight opens the boss window.
+                Play.Feed(new MessageBossCopyEnterNoti { sceneid = 2022 }, MessageBossCopyEnterNoti.msgIdentifity);
+                Play.RunUntil(() => Play.Visible(WindowMediatorNameDefine.WORLD_BOSS_MEDIATOR), 60);
+                Assert.Equal(2022, heard.Body("REQ_SERVER_ENTER_SCENE_DO"));
+
+                // The server's damage ranking: Bob 300, Alice 100.
+                MessageBattleFightInfoNoti ranking = new MessageBattleFightInfoNoti { total_hurt = 400 };
+                ranking.players.Add(new ClientBattleFightPlayerInfo { playerid = GameCommonInfo.MY_UID + 1, name = "Bob", hurt = 300, career = 1 });
+                ranking.players.Add(new ClientBattleFightPlayerInfo { playerid = GameCommonInfo.MY_UID, name = "Alice", hurt = 100, career = 2 });
+                Play.Feed(ranking, MessageBattleFightInfoNoti.msgIdentifity);
+                Assert.Equal("Bob", Play.Get<UILabelWrapper>("WorldBossPF(Clone)/rankListIDLabels/0/content").text);
+                Assert.Equal("2", Play.Get<UILabelWrapper>("WorldBossPF(Clone)/selfRankLabel/label").text);
+
+                // The activity's end shows the ranking.
+                Activity(5, 3);
+                Play.Shown(WindowMediatorNameDefine.WORLD_BOSS_RESULT_MEDIATOR);
+                Assert.Equal("Bob", Play.Get<UILabelWrapper>("WorldBossResultPF(Clone)/grid/item(Clone)/nameTxt").text);
+                Assert.Equal("300", Play.Get<UILabelWrapper>("WorldBossResultPF(Clone)/grid/item(Clone)/demageTxt").text);
+                Play.Click("WorldBossResultPF(Clone)/btnClose");
+                Play.RunUntil(() => heard.Has("LEAVE_ACITIVITY_DO"));
+            }
+            Play.RunUntil(() => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown), 60);
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
     }
 }
