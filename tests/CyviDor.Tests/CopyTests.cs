@@ -570,19 +570,24 @@ namespace CyviDor.Tests
 
         private const string Elite = "ElitePF(Clone)/";
 
-        [Fact]
-        public void An_elite_spot_enters_its_floor_where_the_picked_bosses_are_fought_while_fights_are_left()
+        /// <summary>What a click on elite spot 1 on the island sends, with boss bag 105 open on the server: the floor's copy is
+        /// entered, its level holds the bosses.</summary>
+        private static void EnterEliteFloor()
         {
-            // The elite island's state from the server: boss bag 105 open.
             MessageOtherIslandInfoNoti island = new MessageOtherIslandInfoNoti { islandid = 500 };
             island.opencopybag.Add(105);
             Play.Feed(island, MessageOtherIslandInfoNoti.msgIdentifity);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_ENTER_ELITE_COPY, 1);
+            Play.RunUntil(() => Play.Visible(WindowMediatorNameDefine.ELITE_MEDIATOR), 60);
+            Play.Frames(5);
+        }
+
+        [Fact]
+        public void An_elite_spot_enters_its_floor_where_the_picked_bosses_are_fought_while_fights_are_left()
+        {
             using (Play.Heard heard = new Play.Heard("ENTER_SINGLE_COPY_DO", "REQ_SERVER_ENTER_SCENE_DO", "ADD_DYNAMIC_KILL_TARGET", "TRY_ENTER_REAL_ELITE_COPY"))
             {
-                // What a click on elite spot 1 on the island sends: the floor's copy is entered, its level holds the bosses.
-                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_ENTER_ELITE_COPY, 1);
-                Play.RunUntil(() => Play.Visible(WindowMediatorNameDefine.ELITE_MEDIATOR), 60);
-                Play.Frames(5);
+                EnterEliteFloor();
                 Assert.Equal(10500, heard.Body("ENTER_SINGLE_COPY_DO"));
                 Assert.Equal(2005, heard.Body("REQ_SERVER_ENTER_SCENE_DO"));
                 Assert.Equal("Elite Floor", Play.Get<UILabelWrapper>(Elite + "titleTxt").text);
@@ -611,41 +616,6 @@ namespace CyviDor.Tests
             }
             DayLimit(kDayLimitType.enmDayLimitType_BuyEliteCopyCount, 0);
             Play.LeaveCopy("PROCESS_END_ELITE_COPY", 10500);
-            Assert.Empty(UnityEngine.EngineHost.Exceptions);
-        }
-
-        private const string DayShop = "DayCopyShopPF(Clone)/";
-
-        [Fact]
-        public void The_day_copy_shop_sells_the_servers_goods_for_risk_points_only_to_who_has_them()
-        {
-            using (Play.Heard heard = new Play.Heard("GET_MG_SHOP_DO", "BUY_MG_SHOP_DO"))
-            {
-                // Where the game's links lead to it: its path (a window path).
-                ApplicationFacade.getInstance().SendNotification("TRY_FIND_PATH_BY_PATHID", 1606);
-                Play.Shown(WindowMediatorNameDefine.DAYCOPY_SHOP_MEDIATOR);
-                Assert.Equal(5, heard.Body("GET_MG_SHOP_DO"));
-                // The server's goods of shop 5: goods 501, a healing potion for 10 risk points.
-                com.bridano.v2.shop.MessageShopInfoNoti goods = new com.bridano.v2.shop.MessageShopInfoNoti { shoptype = 5 };
-                goods.items.Add(new AttrKeyValue { key = 501, value = 0 });
-                Play.Feed(goods, com.bridano.v2.shop.MessageShopInfoNoti.msgIdentifity);
-                Assert.Equal("Healing Potion", Play.Get<UILabelWrapper>(DayShop + "nameTxt/label").text);
-                Assert.Equal("10", Play.Get<UILabelWrapper>(DayShop + "mySelectList/0/labelTxt").text);
-                // No points: no buying.
-                Assert.Equal("0", Play.Get<UILabelWrapper>(DayShop + "myScoreTxt/content").text);
-                Assert.False(Play.Get<UIImageButtonWrapper>(DayShop + "btnBuy").isEnabled);
-
-                Play.Value(kValueType.enmValueType_RiskPoint, 50);
-                Assert.Equal("50", Play.Get<UILabelWrapper>(DayShop + "myScoreTxt/content").text);
-                Play.Click(DayShop + "mySelectList/0");
-                Assert.True(Play.Get<UIImageButtonWrapper>(DayShop + "btnBuy").isEnabled);
-                Play.Click(DayShop + "btnBuy");
-                Play.RunUntil(() => AppCC.instance.itemController.getMgShopItem(5, 501).value == 1);
-                Assert.Equal(501, ((KeyValueVO)heard.Body("BUY_MG_SHOP_DO")).m_value);
-            }
-            Play.Value(kValueType.enmValueType_RiskPoint, 0);
-            Play.Click(DayShop + "btnClose");
-            Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.DAYCOPY_SHOP_MEDIATOR));
             Assert.Empty(UnityEngine.EngineHost.Exceptions);
         }
 
@@ -688,6 +658,76 @@ namespace CyviDor.Tests
                 Play.RunUntil(() => heard.Has("LEAVE_ACITIVITY_DO"));
             }
             Play.RunUntil(() => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown), 60);
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void A_fall_in_an_elite_fight_offers_one_revive_whose_click_pays_copper_for_it()
+        {
+            // A weak role (2 HP), as the server sends it.
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 2, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 2, 10, 100);
+            Play.Value(kValueType.enmValueType_Coin, 10);
+            EnterEliteFloor();
+            Play.Click(Elite + "sceneBtnDelegate");
+            DayLimit(kDayLimitType.enmDayLimitType_BuyEliteCopyCount, 1);
+            using (Play.Heard heard = new Play.Heard("SINGLE_COPY_REVIVE_DO", "SINGLE_COPY_REVIVE_END", "ASK_UP_VIP"))
+            {
+                // The boss strikes the role until it falls: an elite fight (copy_fight row of type 5) offers a revive.
+                Play.Click(Elite + "btnFight");
+                Play.RunUntil(() => Play.Visible(WindowMediatorNameDefine.REVIVE_MEDIATOR), 60);
+                Assert.Equal("x20", Play.Get<UILabelWrapper>("RevivePF(Clone)/reviveCostLabel").text);
+                // 10 copper is too little: the VIP offer, no request.
+                Play.Click("RevivePF(Clone)/reviveButton");
+                Assert.True(heard.Has("ASK_UP_VIP"));
+                Assert.False(heard.Has("SINGLE_COPY_REVIVE_DO"));
+                Play.Click("PromptPF(Clone)/confirm/container/cancel");
+
+                Play.Value(kValueType.enmValueType_Coin, 500);
+                Play.Click("RevivePF(Clone)/reviveButton");
+                Play.RunUntil(() => heard.Has("SINGLE_COPY_REVIVE_END"));
+                Assert.Equal(5, ((KeyValue)heard.Body("SINGLE_COPY_REVIVE_DO")).nKey);
+                Assert.Equal(0, ((KeyValue)heard.Body("SINGLE_COPY_REVIVE_DO")).nValue);
+                Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.REVIVE_MEDIATOR));
+                Assert.Equal(1, ApplicationControllerCenter.getInstance().battleApplicationController().getReviveCount());
+            }
+            DayLimit(kDayLimitType.enmDayLimitType_BuyEliteCopyCount, 0);
+            ApplicationFacade.getInstance().SendNotification("PROCESS_END_ELITE_COPY", 10500);
+            Play.RunUntil(() => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown), 60);
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
+
+        private const string DayShop = "DayCopyShopPF(Clone)/";
+
+        [Fact]
+        public void The_day_copy_shop_sells_the_servers_goods_for_risk_points_only_to_who_has_them()
+        {
+            using (Play.Heard heard = new Play.Heard("GET_MG_SHOP_DO", "BUY_MG_SHOP_DO"))
+            {
+                // Where the game's links lead to it: its path (a window path).
+                ApplicationFacade.getInstance().SendNotification("TRY_FIND_PATH_BY_PATHID", 1606);
+                Play.Shown(WindowMediatorNameDefine.DAYCOPY_SHOP_MEDIATOR);
+                Assert.Equal(5, heard.Body("GET_MG_SHOP_DO"));
+                // The server's goods of shop 5: goods 501, a healing potion for 10 risk points.
+                com.bridano.v2.shop.MessageShopInfoNoti goods = new com.bridano.v2.shop.MessageShopInfoNoti { shoptype = 5 };
+                goods.items.Add(new AttrKeyValue { key = 501, value = 0 });
+                Play.Feed(goods, com.bridano.v2.shop.MessageShopInfoNoti.msgIdentifity);
+                Assert.Equal("Healing Potion", Play.Get<UILabelWrapper>(DayShop + "nameTxt/label").text);
+                Assert.Equal("10", Play.Get<UILabelWrapper>(DayShop + "mySelectList/0/labelTxt").text);
+                // No points: no buying.
+                Assert.Equal("0", Play.Get<UILabelWrapper>(DayShop + "myScoreTxt/content").text);
+                Assert.False(Play.Get<UIImageButtonWrapper>(DayShop + "btnBuy").isEnabled);
+
+                Play.Value(kValueType.enmValueType_RiskPoint, 50);
+                Assert.Equal("50", Play.Get<UILabelWrapper>(DayShop + "myScoreTxt/content").text);
+                Play.Click(DayShop + "mySelectList/0");
+                Assert.True(Play.Get<UIImageButtonWrapper>(DayShop + "btnBuy").isEnabled);
+                Play.Click(DayShop + "btnBuy");
+                Play.RunUntil(() => AppCC.instance.itemController.getMgShopItem(5, 501).value == 1);
+                Assert.Equal(501, ((KeyValueVO)heard.Body("BUY_MG_SHOP_DO")).m_value);
+            }
+            Play.Value(kValueType.enmValueType_RiskPoint, 0);
+            Play.Click(DayShop + "btnClose");
+            Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.DAYCOPY_SHOP_MEDIATOR));
             Assert.Empty(UnityEngine.EngineHost.Exceptions);
         }
     }
