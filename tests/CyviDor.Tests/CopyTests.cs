@@ -569,19 +569,24 @@ namespace CyviDor.Tests
 
         private const string Elite = "ElitePF(Clone)/";
 
-        [Fact]
-        public void An_elite_spot_enters_its_floor_where_the_picked_bosses_are_fought_while_fights_are_left()
+        /// <summary>What a click on elite spot 1 on the island sends, with boss bag 105 open on the server: the floor's copy is
+        /// entered, its level holds the bosses.</summary>
+        private static void EnterEliteFloor()
         {
-            // The elite island's state from the server: boss bag 105 open.
             MessageOtherIslandInfoNoti island = new MessageOtherIslandInfoNoti { islandid = 500 };
             island.opencopybag.Add(105);
             Play.Feed(island, MessageOtherIslandInfoNoti.msgIdentifity);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_ENTER_ELITE_COPY, 1);
+            Play.RunUntil(() => Play.Visible(WindowMediatorNameDefine.ELITE_MEDIATOR), 60);
+            Play.Frames(5);
+        }
+
+        [Fact]
+        public void An_elite_spot_enters_its_floor_where_the_picked_bosses_are_fought_while_fights_are_left()
+        {
             using (Play.Heard heard = new Play.Heard("ENTER_SINGLE_COPY_DO", "REQ_SERVER_ENTER_SCENE_DO", "ADD_DYNAMIC_KILL_TARGET", "TRY_ENTER_REAL_ELITE_COPY"))
             {
-                // What a click on elite spot 1 on the island sends: the floor's copy is entered, its level holds the bosses.
-                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_ENTER_ELITE_COPY, 1);
-                Play.RunUntil(() => Play.Visible(WindowMediatorNameDefine.ELITE_MEDIATOR), 60);
-                Play.Frames(5);
+                EnterEliteFloor();
                 Assert.Equal(10500, heard.Body("ENTER_SINGLE_COPY_DO"));
                 Assert.Equal(2005, heard.Body("REQ_SERVER_ENTER_SCENE_DO"));
                 Assert.Equal("Elite Floor", Play.Get<UILabelWrapper>(Elite + "titleTxt").text);
@@ -610,6 +615,83 @@ namespace CyviDor.Tests
             }
             DayLimit(kDayLimitType.enmDayLimitType_BuyEliteCopyCount, 0);
             Play.LeaveCopy("PROCESS_END_ELITE_COPY", 10500);
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void The_world_boss_is_entered_from_its_activity_while_it_runs_and_its_end_ranks_the_damage()
+        {
+            using (Play.Heard heard = new Play.Heard("JOIN_ACITIVITY_DO", "REQ_SERVER_ENTER_SCENE_DO", "LEAVE_ACITIVITY_DO"))
+            {
+                // Before it runs, the activity's enter button (its path 1605) only tells so.
+                Activity(5, 4);
+                Play.DismissPrompt();
+                ApplicationFacade.getInstance().SendNotification("TRY_FIND_PATH_BY_PATHID", 1605);
+                Play.RunUntil(() => (Play.Prompt() ?? "").Contains("The world boss has not come yet"));
+                Play.DismissPrompt();
+                Assert.False(heard.Has("JOIN_ACITIVITY_DO"));
+
+                Activity(5, 2);
+                ApplicationFacade.getInstance().SendNotification("TRY_FIND_PATH_BY_PATHID", 1605);
+                Play.RunUntil(() => heard.Has("JOIN_ACITIVITY_DO"));
+                Assert.Equal(5, ((KeyValueVO)heard.Body("JOIN_ACITIVITY_DO")).m_key);
+                // The server sends the player into the boss's lair; its fight opens the boss window.
+                Play.Feed(new MessageBossCopyEnterNoti { sceneid = 2022 }, MessageBossCopyEnterNoti.msgIdentifity);
+                Play.RunUntil(() => Play.Visible(WindowMediatorNameDefine.WORLD_BOSS_MEDIATOR), 60);
+                Assert.Equal(2022, heard.Body("REQ_SERVER_ENTER_SCENE_DO"));
+
+                // The server's damage ranking: Bob 300, Alice 100.
+                MessageBattleFightInfoNoti ranking = new MessageBattleFightInfoNoti { total_hurt = 400 };
+                ranking.players.Add(new ClientBattleFightPlayerInfo { playerid = GameCommonInfo.MY_UID + 1, name = "Bob", hurt = 300, career = 1 });
+                ranking.players.Add(new ClientBattleFightPlayerInfo { playerid = GameCommonInfo.MY_UID, name = "Alice", hurt = 100, career = 2 });
+                Play.Feed(ranking, MessageBattleFightInfoNoti.msgIdentifity);
+                Assert.Equal("Bob", Play.Get<UILabelWrapper>("WorldBossPF(Clone)/rankListIDLabels/0/content").text);
+                Assert.Equal("2", Play.Get<UILabelWrapper>("WorldBossPF(Clone)/selfRankLabel/label").text);
+
+                // The activity's end shows the ranking.
+                Activity(5, 3);
+                Play.Shown(WindowMediatorNameDefine.WORLD_BOSS_RESULT_MEDIATOR);
+                Assert.Equal("Bob", Play.Get<UILabelWrapper>("WorldBossResultPF(Clone)/grid/item(Clone)/nameTxt").text);
+                Assert.Equal("300", Play.Get<UILabelWrapper>("WorldBossResultPF(Clone)/grid/item(Clone)/demageTxt").text);
+                Play.Click("WorldBossResultPF(Clone)/btnClose");
+                Play.RunUntil(() => heard.Has("LEAVE_ACITIVITY_DO"));
+            }
+            Play.RunUntil(() => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown), 60);
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void A_fall_in_an_elite_fight_offers_one_revive_whose_click_pays_copper_for_it()
+        {
+            // A weak role (2 HP), as the server sends it.
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 2, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 2, 10, 100);
+            Play.Value(kValueType.enmValueType_Coin, 10);
+            EnterEliteFloor();
+            Play.Click(Elite + "sceneBtnDelegate");
+            DayLimit(kDayLimitType.enmDayLimitType_BuyEliteCopyCount, 1);
+            using (Play.Heard heard = new Play.Heard("SINGLE_COPY_REVIVE_DO", "SINGLE_COPY_REVIVE_END", "ASK_UP_VIP"))
+            {
+                // The boss strikes the role until it falls: an elite fight (copy_fight row of type 5) offers a revive.
+                Play.Click(Elite + "btnFight");
+                Play.RunUntil(() => Play.Visible(WindowMediatorNameDefine.REVIVE_MEDIATOR), 60);
+                Assert.Equal("x20", Play.Get<UILabelWrapper>("RevivePF(Clone)/reviveCostLabel").text);
+                // 10 copper is too little: the VIP offer, no request.
+                Play.Click("RevivePF(Clone)/reviveButton");
+                Assert.True(heard.Has("ASK_UP_VIP"));
+                Assert.False(heard.Has("SINGLE_COPY_REVIVE_DO"));
+                Play.Click("PromptPF(Clone)/confirm/container/cancel");
+
+                Play.Value(kValueType.enmValueType_Coin, 500);
+                Play.Click("RevivePF(Clone)/reviveButton");
+                Play.RunUntil(() => heard.Has("SINGLE_COPY_REVIVE_END"));
+                Assert.Equal(5, ((KeyValue)heard.Body("SINGLE_COPY_REVIVE_DO")).nKey);
+                Assert.Equal(0, ((KeyValue)heard.Body("SINGLE_COPY_REVIVE_DO")).nValue);
+                Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.REVIVE_MEDIATOR));
+                Assert.Equal(1, ApplicationControllerCenter.getInstance().battleApplicationController().getReviveCount());
+            }
+            DayLimit(kDayLimitType.enmDayLimitType_BuyEliteCopyCount, 0);
+            ApplicationFacade.getInstance().SendNotification("PROCESS_END_ELITE_COPY", 10500);
+            Play.RunUntil(() => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown), 60);
             Assert.Empty(UnityEngine.EngineHost.Exceptions);
         }
 
