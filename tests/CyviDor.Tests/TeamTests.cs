@@ -13,6 +13,7 @@ namespace CyviDor.Tests
     {
         private const int TeamBattle = 901;
         private const int TeamCopy = 10601;
+        private const int EliteCopy = 20000101;
 
         public TeamTests(LoggedInGame game) { }
 
@@ -152,6 +153,35 @@ namespace CyviDor.Tests
                 AreaSteps.BackToCity();
             }
         }
+        /// <summary>The team list's elite mode (its toggle 5): its create button opens the team window (TeamWindowPF) with the
+        /// elite copies the server says the role has reached; the one picked asks the server for an elite team of it.</summary>
+        [Fact]
+        public void The_elite_mode_creates_a_team_of_an_elite_copy_picked_in_the_team_window()
+        {
+            MessageMainCopyBagInfoNoti progress = new MessageMainCopyBagInfoNoti { bagtype = 1, configid = 102 };
+            progress.fincopylist.Add(new ClientCopyDetail { copyid = EliteCopy });
+            Social.Push(progress, MessageMainCopyBagInfoNoti.msgIdentifity);
+            using (Heard heard = new Heard("CREATE_ELITE_TEAM_DO"))
+            try
+            {
+                string window = OpenTeams();
+                LoggedInGame.Input("click " + window + "teamListWrapper/5");
+                LoggedInGame.Input("click " + window + "teamListWrapper/btnCreate");
+                LoggedInGame.Until("the team window", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.TEAM_WINDOW_MEDIATOR));
+                Transform elite = Social.Row(Social.Window("TeamWindowPF") + "copyWrapper/MyGrid", "nameTxt/content", "Elite Reef");
+                Assert.Equal("Elite 1-1", elite.Find("nameTxt/label").GetComponent<UILabel>().text);
+                Social.Click(elite.gameObject);
+                Assert.Equal(EliteCopy, heard.Bodies["CREATE_ELITE_TEAM_DO"]);
+                LoggedInGame.Until("the team window's closing", () => !LoggedInGame.IsWindowShown(WindowMediatorNameDefine.TEAM_WINDOW_MEDIATOR));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close(WindowMediatorNameDefine.TEAM_WINDOW_MEDIATOR);
+                Close();
+            }
+        }
+
         /// <summary>The team runs of the day (day limit 47, 3 at level 1): with none left the list shows 0 and its create
         /// button is off.</summary>
         [Fact]
