@@ -98,6 +98,35 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>The single duel's award page (its award button): the rank awards of the pksinglescore_rank rows, by their
+        /// rank names.</summary>
+        [Fact]
+        public void The_single_duels_award_button_lists_its_rank_awards()
+        {
+            Social.Open(Arena, "JINGJI_MEDIATOR");
+            try
+            {
+                Click(Items("PkShowPF", "MyGrid")[2]);
+                Social.Push(new MessageSinglePKScoreListNoti { my_player = new ClientSinglePKScorePlayerInfo { charid = GameCommonInfo.MY_UID, score = 20, rank = 3 } }, 16705);
+                Social.Push(new MessageSinglePKScoreRankInfoNoti(), 16711);
+                LoggedInGame.Until("the single duel", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.SINGLE_SCORE_MEDIATOR));
+                LoggedInGame.Input("click " + Social.Window("SingleScorePF") + "btnAward");
+                LoggedInGame.Until("the award page", () => LoggedInGame.Shown(Social.Window("SingleScoreWindowPF") + "awardWrapper/MyGrid"));
+                string award = Social.Window("SingleScoreWindowPF") + "awardWrapper/";
+                Transform grid = GameObject.Find(award + "MyGrid").transform;
+                Assert.Equal(new[] { "Champion", "Top three", "Top fifty" }, Enumerable.Range(0, grid.childCount).Select(grid.GetChild)
+                    .Where(row => row.gameObject.activeSelf && row.name != "itemTemplate").Select(row => row.Find("rankCon/rankTxt").GetComponent<UILabel>().text));
+                Assert.Equal("3", Social.Text(award + "rankTxt/content"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("SINGLE_SCORE_WINDOW_MEDIATOR");
+                Social.Close(WindowMediatorNameDefine.SINGLE_SCORE_MEDIATOR);
+                Social.Close("JINGJI_MEDIATOR");
+            }
+        }
+
         [Fact]
         public void The_band_duel_fights_an_npc_band_picked_in_its_window_and_the_win_shows_the_bands_new_score()
         {
