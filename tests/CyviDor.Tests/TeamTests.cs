@@ -77,7 +77,7 @@ namespace CyviDor.Tests
         }
 
         [Fact]
-        public void The_captain_creates_a_team_of_the_team_copy_and_its_start_asks_the_server_to_enter_it()
+        public void The_captain_creates_a_team_of_the_team_copy_and_gets_its_start_button()
         {
             using (Heard heard = new Heard("CREATE_TEAM_DO", "ENTER_TEAM_COPY_DO"))
             try
