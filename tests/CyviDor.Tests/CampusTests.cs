@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using com.bridano.v2.campus;
 using com.bridano.v2.character;
 using com.bridano.v2.copy;
@@ -178,6 +179,62 @@ namespace CyviDor.Tests
             // START_CAMPUS_GAME_DO goes out; once the server confirms it the start button is gone.
             Play.Click(Game + "btnStartGame");
             LoggedInGame.Until("the start confirmed", () => Play.Find(Game + "btnStartGame") == null);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        /// <summary>The server's start of the entrance's game (6660): the copy of its template, 300401, to enter.</summary>
+        private static void GameStarts()
+        {
+            AreaSteps.Push(new MessageStartGameNoti { gameid = 4, grade = 1 }, 6660);
+        }
+
+        [Fact]
+        public void The_started_game_enters_its_copy_whose_level_sets_out_the_count_box_buttons()
+        {
+            EnterCampus();
+            WalkUpToTheGate();
+            Team(true);
+            Play.Click("NPCEventPF(Clone)/eventMask");
+            LoggedInGame.Until("the mini-game", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_SMALLGAME_MEDIATOR));
+            Play.Click(Game + "btnStartGame");
+            LoggedInGame.Until("the start confirmed", () => Play.Find(Game + "btnStartGame") == null);
+
+            // The captain asks to enter the team copy; the server lets the team in (4899) and the client loads it.
+            using (Play.Heard heard = new Play.Heard("ENTER_TEAM_COPY_DO"))
+            {
+                Operating.Acknowledged((int)kCopy.kMessageCopy_EnterCopy_C, GameStarts);
+                Assert.True(heard.Has("ENTER_TEAM_COPY_DO"));
+                Assert.Equal(300401, AppCC.instance.campusApplicationcontroller().getCurCopyId());
+            }
+            AreaSteps.Push(new MessageEnterTeamCopyNoti { copyid = 300401 }, MessageEnterTeamCopyNoti.msgIdentifity);
+            AreaSteps.UntilIn(300401);
+            Assert.Equal(CopyDefine.COPY_TYPE_CAMPUS, AppCC.instance.terrainApplicationController().getCurrentCopyType());
+
+            // The level's box game opens its answer buttons: ten numbers from the template's least count (1) up.
+            LoggedInGame.Until("the count box buttons", () => LoggedInGame.IsWindowShown("CAMPUS_COUNTBOX_MEDIATOR"));
+            Transform container = Play.Find("SmallGameCountBoxPF(Clone)/container").transform;
+            List<string> numbers = new List<string>();
+            foreach (UISpriteWrapper digit in container.GetComponentsInChildren<UISpriteWrapper>(true))
+            {
+                if (digit.name == "imgGe" && digit.transform.parent.name != "countNumBtn")
+                    numbers.Add(digit.spriteName);
+            }
+            Assert.Equal(new[] { "countbox_1", "countbox_2", "countbox_3", "countbox_4", "countbox_5", "countbox_6", "countbox_7", "countbox_8", "countbox_9", "countbox_0" }, numbers.ToArray());
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void A_started_game_leaves_a_member_waiting_for_the_captain_to_ask_for_its_copy()
+        {
+            EnterCampus();
+            Team(false);
+            using (Play.Heard heard = new Play.Heard("ENTER_TEAM_COPY_DO", "ENTER_SINGLE_COPY_DO"))
+            {
+                GameStarts();
+                Play.Frames(10);
+                Assert.Empty(heard.All);
+            }
+            Assert.Equal(200001, AreaSteps.Scene);
             Assert.Empty(EngineHost.Exceptions);
         }
 

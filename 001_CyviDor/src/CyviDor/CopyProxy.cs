@@ -743,6 +743,7 @@ namespace CyviDor
 
         private void onTeamCopyTryEnterAndLoad(MessageEnterTeamCopyNoti msg)
         {
+            SendNotification("TRY_ENTER_COPY", msg.copyid);
         }
 
         private void onMyTeamPlayerExit(MessageExitTeam msg)
