@@ -18,6 +18,7 @@ namespace CyviDor.Tests
         public const int Copy = 10101;
         public const int Pirate = 200101;
         public const string Attack = "UIRoot/Camera/center/BattlePF(Clone)/toolsBar/ToolAttack";
+        public const string Skill1 = "UIRoot/Camera/center/BattlePF(Clone)/toolsBar/ToolSkill1";
 
         public static IBattleApplicationController Controller
         {
@@ -215,6 +216,41 @@ namespace CyviDor.Tests
                 HitVO dodged = blow(1f);
                 Assert.Equal(0, dodged.hit);
                 Assert.Equal(HitVO.HIT_TYPE_MISS, dodged.type);
+            }
+            finally
+            {
+                Battle.Leave();
+            }
+        }
+
+        /// <summary>The gold copy 10401 (not a story copy, so its skill buttons show): the role's first skill, the slash 1101
+        /// the server gave it in slot 11, cast with the battle window's first skill button; its 5 s cooldown shows on the button
+        /// and keeps a second touch from casting it again.</summary>
+        [Fact]
+        public void The_skill_button_casts_the_roles_first_skill_once_until_its_cooldown_ends()
+        {
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
+            MessageSkillInfoNoti skills = new MessageSkillInfoNoti();
+            skills.vskillinfo.Add(new ClientSkillInfo { id = 11, level = 1, realSkillID = 1101 });
+            Social.Push(skills, MessageSkillInfoNoti.msgIdentifity);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ENTER_SINGLE_COPY_DO, 10401);
+            try
+            {
+                LoggedInGame.Until("the fight", () => Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING && LoggedInGame.Shown(Battle.Skill1));
+                IFightPlayer role = Battle.Fighter(GameCommonInfo.MY_UID).getFighter();
+                GameObject button = GameObject.Find(Battle.Skill1);
+                UICamera.Notify(button, "OnPress", true);
+                LoggedInGame.Until("the slash", () => role.getState() == PlayerStateDefine.SKILLS && role.getPlayerDataMediator().getCurrentSkillInfoID() == 1101);
+                UICamera.Notify(button, "OnPress", false);
+                LoggedInGame.Until("the slash's end", () => role.getState() != PlayerStateDefine.SKILLS);
+                Assert.True(LoggedInGame.Shown(Battle.Skill1 + "/mask"));
+
+                Assert.Equal(BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING, Battle.Controller.getBattleState());
+                UICamera.Notify(button, "OnPress", true);
+                EngineHost.RunRealTime(0.2f);
+                UICamera.Notify(button, "OnPress", false);
+                Assert.NotEqual(PlayerStateDefine.SKILLS, role.getState());
+                Assert.Empty(EngineHost.Exceptions);
             }
             finally
             {

@@ -79,6 +79,11 @@ namespace CyviDor
             {
                 if (activityKeyStateObjectManager.isKeyPressed(SkillKeys[i]))
                 {
+                    // The receiver starts the skill's cooldown and takes its MP; a skill it refuses does not start.
+                    if (m_skillAttackReceiver != null && !m_skillAttackReceiver.canReleaseSkillAttack(getAttackSkillIDByIndex(i)))
+                    {
+                        return;
+                    }
                     m_currentAttackIndex = i;
                     activeImmediately();
                     return;
