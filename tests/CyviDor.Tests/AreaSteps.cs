@@ -19,6 +19,14 @@ namespace CyviDor.Tests
             EngineHost.RunRealTime(0.2f);
         }
 
+        /// <summary>What the server counts as done today of one day limit (4627).</summary>
+        public static void DayLimit(com.bridano.v2.enm.kDayLimitType type, int done)
+        {
+            com.bridano.v2.character.MessageDayLimitiNoti limits = new com.bridano.v2.character.MessageDayLimitiNoti();
+            limits.vars.Add(new com.bridano.v2.character.AttrKeyValue { key = (int)type, value = done });
+            Push(limits, 4627);
+        }
+
         /// <summary>One line of the start's input file raised now, with no frame after it (what it does at once).</summary>
         public static void RaiseNow(string line)
         {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using com.bridano.v2.campus;
 using com.bridano.v2.character;
+using com.bridano.v2.enm;
 using com.bridano.v2.copy;
 using com.bridano.v2.host;
 using com.bridano.v2.shop;
@@ -149,13 +150,6 @@ namespace CyviDor.Tests
             AreaSteps.Push(team, MessageMyTeamInfoChangeNoti.msgIdentifity);
         }
 
-        private static void CampusPlaysDone(int done)
-        {
-            MessageDayLimitiNoti limits = new MessageDayLimitiNoti();
-            limits.vars.Add(new AttrKeyValue { key = (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_CampusGameCount, value = done });
-            AreaSteps.Push(limits, 4627);
-        }
-
         /// <summary>What the gate's trigger area sends when the player walks up to it; its label names the entrance's game.</summary>
         private static void WalkUpToTheGate()
         {
@@ -242,14 +236,14 @@ namespace CyviDor.Tests
         public void The_gate_opens_no_game_without_plays_left_and_only_the_captain_may_start_one()
         {
             EnterCampus();
-            CampusPlaysDone(5);
+            AreaSteps.DayLimit(kDayLimitType.enmDayLimitType_CampusGameCount, 5);
             WalkUpToTheGate();
             Play.Click("NPCEventPF(Clone)/eventMask");
             Play.Frames(10);
             Assert.False(LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_SMALLGAME_MEDIATOR));
             Assert.Contains("No campus games left today", Play.Prompt());
             Play.DismissPrompt();
-            CampusPlaysDone(0);
+            AreaSteps.DayLimit(kDayLimitType.enmDayLimitType_CampusGameCount, 0);
 
             // A member of another's team waits for the captain: no start button.
             WalkUpToTheGate();

@@ -1,5 +1,6 @@
 using System;
 using com.bridano.v2.character;
+using com.bridano.v2.enm;
 using com.bridano.v2.item;
 using com.bridano.v2.social;
 using UnityEngine;
@@ -31,18 +32,10 @@ namespace CyviDor.Tests
 
         public void Dispose()
         {
-            Runs(0);
+            AreaSteps.DayLimit(kDayLimitType.enmDayLimitType_TravelCount, 0);
             GameFunction.hideMediator(WindowMediatorNameDefine.BOAT_MEDIATOR);
             GameFunction.hideMediator(WindowMediatorNameDefine.SHIP_SELECT_MEDIATOR);
             AreaSteps.BackToCity();
-        }
-
-        /// <summary>The trade runs the server counts as done today.</summary>
-        private static void Runs(int done)
-        {
-            MessageDayLimitiNoti limits = new MessageDayLimitiNoti();
-            limits.vars.Add(new AttrKeyValue { key = (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_TravelCount, value = done });
-            AreaSteps.Push(limits, 4627);
         }
 
         /// <summary>What the boat window's sail button sends (ENTER_SHIP_SCENE): to the trade waters and their window.</summary>
@@ -73,7 +66,7 @@ namespace CyviDor.Tests
                 Play.RunUntil(() => heard.Has("START_CARGO_END"));
             }
             Assert.False(Play.Visible(WindowMediatorNameDefine.SHIP_SELECT_MEDIATOR));
-            Runs(1);
+            AreaSteps.DayLimit(kDayLimitType.enmDayLimitType_TravelCount, 1);
             Assert.Equal("1/2", Play.Get<UILabelWrapper>(Sea + "shipCountTxt/content").text);
             Assert.Empty(EngineHost.Exceptions);
         }
@@ -129,7 +122,7 @@ namespace CyviDor.Tests
         [Fact]
         public void With_no_runs_left_the_ship_button_is_gone()
         {
-            Runs(2);
+            AreaSteps.DayLimit(kDayLimitType.enmDayLimitType_TravelCount, 2);
             Sail();
             Assert.Equal("0/2", Play.Get<UILabelWrapper>(Sea + "shipCountTxt/content").text);
             Assert.Null(Play.Find(Sea + "btnShip"));
@@ -159,13 +152,6 @@ namespace CyviDor.Tests
             Play.Click("NPCEventPF(Clone)/eventMask");
         }
 
-        private static void Picks(int done)
-        {
-            MessageDayLimitiNoti limits = new MessageDayLimitiNoti();
-            limits.vars.Add(new AttrKeyValue { key = (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_BottlePickCount, value = done });
-            AreaSteps.Push(limits, 4627);
-        }
-
         /// <summary>A drift bottle: with the day's picks used up it stays shut; else the server tells what it holds, the award
         /// window shows it, and its pick claims it.</summary>
         [Fact]
@@ -173,11 +159,11 @@ namespace CyviDor.Tests
         {
             ISceneNPCObject bottle = SailToTheIsle();
             Assert.NotNull(bottle);
-            Picks(3);
+            AreaSteps.DayLimit(kDayLimitType.enmDayLimitType_BottlePickCount, 3);
             Open(bottle);
             Assert.Contains("No bottles left to open today", Play.Prompt());
             Play.DismissPrompt();
-            Picks(0);
+            AreaSteps.DayLimit(kDayLimitType.enmDayLimitType_BottlePickCount, 0);
 
             Open(bottle);
             MessageOpenBottleNoti found = new MessageOpenBottleNoti { bottleID = 5, bottle_type = 1, rolename = "Bob", charid = 77, level = 12, modelid = 2 };
@@ -199,14 +185,6 @@ namespace CyviDor.Tests
             }
             Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.BOTTLE_AWARD_MEDIATOR));
             Assert.Empty(EngineHost.Exceptions);
-        }
-
-        /// <summary>The robs the server counts as done today.</summary>
-        private static void Robs(int done)
-        {
-            MessageDayLimitiNoti limits = new MessageDayLimitiNoti();
-            limits.vars.Add(new AttrKeyValue { key = (int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_ShipRobTravelCount, value = done });
-            AreaSteps.Push(limits, 4627);
         }
 
         /// <summary>In the trade waters the server's cargo list (GET_CARGO_INFO_DO) sails another's sloop past; a tap on it
@@ -233,14 +211,14 @@ namespace CyviDor.Tests
             Assert.Equal("+10", Play.Get<UILabelWrapper>(Rob + "rob34AwardTxt/label").text);
             Assert.Equal(AppCC.instance.myPlayerController.getRoleData().getGangID() <= 0, Play.Find(Rob + "noGangTxt") != null);
 
-            Robs(3);
+            AreaSteps.DayLimit(kDayLimitType.enmDayLimitType_ShipRobTravelCount, 3);
             using (Play.Heard heard = new Play.Heard("START_ROB_DO", "ENTER_SHIP_ROB_COPY"))
             {
                 Play.Click(Rob + "btnRob");
                 Assert.Equal(9, heard.Body("START_ROB_DO"));
                 Assert.Contains("No robs left today", Play.Prompt());
                 Play.DismissPrompt();
-                Robs(0);
+                AreaSteps.DayLimit(kDayLimitType.enmDayLimitType_ShipRobTravelCount, 0);
 
                 scene.onClickStaticNPC(ship);
                 Play.Frames(2);
