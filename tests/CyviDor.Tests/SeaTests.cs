@@ -10,7 +10,7 @@ namespace CyviDor.Tests
 {
     /// <summary>The drift bottles of the isle (scene 1102) and their award window; the boats and their trade waters (ship
     /// scene 500001): the boat window raising the sloop, the sea window with the day's runs, the ship select and a run
-    /// started through the server.</summary>
+    /// started through the server; the landing on an island from the sea 1101.</summary>
     [Collection("loggedin")]
     public class SeaTests : IDisposable
     {
@@ -19,7 +19,7 @@ namespace CyviDor.Tests
         private const string Boat = "BoatPF(Clone)/buyWrapper/";
         private const string Award = "BottleAwardPF(Clone)/";
         private const string Rob = "ShipRobPF(Clone)/";
-        private const int Isle = 1102, Bottle = 1102901;
+        private const int Isle = 1102, Bottle = 1102901, HarbourSea = 1101, Tern = 13;
 
         public SeaTests(LoggedInGame game)
         {
@@ -143,12 +143,12 @@ namespace CyviDor.Tests
             return AppCC.instance.terrainApplicationController().getStaticNPC(Bottle);
         }
 
-        /// <summary>Walking up to the bottle offers to open it; a tap on the offer opens it (OPEN_BOTTLE_DO).</summary>
-        private static void Open(ISceneNPCObject bottle)
+        /// <summary>Walking up to a spot offers its event (the bottle: to open it, OPEN_BOTTLE_DO); a tap on the offer runs it.</summary>
+        private static void Open(ISceneNPCObject spot, string offer = "Open the bottle")
         {
-            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.NPC_EVENT_START, bottle);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.NPC_EVENT_START, spot);
             Play.Shown(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
-            Assert.Equal("Open the bottle", Play.Get<UIBackgroundLabelWrapper>("NPCEventPF(Clone)/eventLabel").getText());
+            Assert.Equal(offer, Play.Get<UIBackgroundLabelWrapper>("NPCEventPF(Clone)/eventLabel").getText());
             Play.Click("NPCEventPF(Clone)/eventMask");
         }
 
@@ -233,6 +233,64 @@ namespace CyviDor.Tests
             cargo.cargo_infos[0].state = 3;
             AreaSteps.Push(cargo, 8225);
             Assert.Empty(EngineHost.Exceptions);
+        }
+    
+
+        /// <summary>The role's boat: the avatars the server tells (4614) name a bag item whose avatar row is a boat (type 2).
+        /// Without, the role has no boat again.</summary>
+        private static void RoleBoat(bool on)
+        {
+            if (on)
+                Items.Send(1, ("boat-601", 601, 1));
+            MessageCharDetails details = new MessageCharDetails { charbase = new ClientCharBaseInfo { is_avatarsUpdate = true } };
+            if (on)
+                details.charbase.avatars.Add("boat-601");
+            AreaSteps.Push(details, 4614);
+            if (!on)
+                Items.Send(1, ("boat-601", 601, 0));
+        }
+
+        /// <summary>The sea 1101 on the role's boat: the landing spot of island 13 (a newbie island, open with the sea landing)
+        /// shows with the island as its landing id. Its event lands the role (LANDING_ISLAND_DO with the id and the spot's
+        /// index), who then walks the island off the boat; landed, the same spot offers the way back, whose event takes the role
+        /// back onto the boat (LANDING_ISLAND_DO 0).</summary>
+        [Fact]
+        public void A_landing_spot_in_the_sea_lands_the_role_from_its_boat_on_the_island_and_back()
+        {
+            RoleBoat(true);
+            try
+            {
+                ApplicationFacade.getInstance().SendNotification("REQ_SERVER_ENTER_SCENE_DO", HarbourSea);
+                AreaSteps.UntilIn(HarbourSea);
+                IslandLandingNPCObject spot = AppCC.instance.terrainApplicationController().getLandingNPC(Tern, 0);
+                Assert.True(spot.isVisible());
+                IPlayer me = AppCC.instance.myPlayerController.getPlayer();
+                Assert.False(me.isRoleStyle());
+
+                using (Play.Heard heard = new Play.Heard("LANDING_ISLAND_DO", "LANDING_COMPLETE"))
+                {
+                    Open(spot, "Land on Tern Isle");
+                    Assert.Equal(Tern * 1000, heard.Body("LANDING_ISLAND_DO"));
+                    Assert.True(heard.Has("LANDING_COMPLETE"));
+                }
+                Assert.Equal(Tern, me.getLandingId());
+                Assert.True(me.isRoleStyle());
+
+                using (Play.Heard heard = new Play.Heard("LANDING_ISLAND_DO", "UNLANDING_COMPLETE"))
+                {
+                    Open(spot, "Back to the boat");
+                    Assert.Equal(0, heard.Body("LANDING_ISLAND_DO"));
+                    Assert.True(heard.Has("UNLANDING_COMPLETE"));
+                }
+                Assert.Equal(0, me.getLandingId());
+                Assert.False(me.isRoleStyle());
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                AreaSteps.BackToCity();
+                RoleBoat(false);
+            }
         }
     }
 }

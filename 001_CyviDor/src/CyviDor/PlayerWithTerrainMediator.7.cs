@@ -886,7 +886,7 @@ namespace CyviDor
 				if (npcConfigData != null)
 				{
 					onAddNewNPCSuccess(npcConfigData, npcs[i].getAutoFindPosition(), npcs[i].getLeavePosition(), npcs[i].getLeaveRotation());
-					if (npcConfigData.getType() == NPCConfigData.TYPE_LANDING_ENTRY)
+					if (npcConfigData.getType() == NPCConfigData.NPC_TYPE_ISLAND_LANDING)
 					{
 						IsLandBagConfigData islandBagConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ISLAND_DATA_TABLE, npcConfigData.getNPCFuncParam()) as IsLandBagConfigData;
 						if (islandBagConfigData != null)

@@ -3572,7 +3572,7 @@ namespace CyviDor
 						m_suitCfg = clothCfg;
 						bSuit = true;
 					}
-					else if (clothCfg.getAvatarType() == (int)RoleClothConfigData.VEST)
+					else if (clothCfg.getAvatarType() == (int)RoleClothConfigData.TRION)
 					{
 						m_boatState = 1;
 						if (m_boatCfg == null || m_boatCfg.getId() != avatarID)
@@ -3631,7 +3631,7 @@ namespace CyviDor
 						m_suitCfg = clothCfg;
 						bSuit = true;
 					}
-					else if (clothCfg.getAvatarType() == (int)RoleClothConfigData.VEST)
+					else if (clothCfg.getAvatarType() == (int)RoleClothConfigData.TRION)
 					{
 						m_boatState = 1;
 						if (m_boatCfg == null || m_boatCfg.getId() != avatarID)

@@ -72,7 +72,8 @@ namespace CyviDor
         public const int NPC_TYPE_CAMPUS_ENTRY_EXIT_CITY = 310;
         public const int NPC_TYPE_DYNAMIC = 311;
         public const int NPC_TYPE_HEAD_EFFECT = 312;
-        public const int NPC_TYPE_ISLAND_LAND_NEWPLAYER = 313;
+        public const int NPC_TYPE_ISLAND_LANDING = 313;
+        public const int NPC_TYPE_ISLAND_LAND_NEWPLAYER = TYPE_LANDING_ENTRY;
         public const int NPC_TYPE_KAICHENG_CAMPUS_GATE = 314;
         public const int NPC_TYPE_KAICHENG_ENTRANCE = 315;
         public const int NPC_TYPE_KAICHENG_EXIT = 316;

@@ -13,7 +13,6 @@ namespace CyviDor
         public const int TRION = 2;
         public const int CAR = 3;
         public const int FLY = 4;
-        public const int VEST = 6;
 
         private int m_career;       // 时装职业
         private int m_type;         // 时装类型
