@@ -629,7 +629,7 @@ namespace CyviDor.Tests
     }
 
     /// <summary>The common windows, each from where the game opens it: the chat window's loudspeaker and speaker, the role
-    /// head's buff icon and next-system button, a pet's food slot, the role window's power rise.</summary>
+    /// head's buff icon, next-system button and treasure button, a pet's food slot, the role window's power rise.</summary>
     [Collection("loggedin")]
     public class CommonWindowTests
     {
@@ -730,6 +730,38 @@ namespace CyviDor.Tests
             finally
             {
                 Social.Close("SPRITE_PROMPT_MEDIATOR");
+            }
+        }
+
+        /// <summary>The locked treasure boxes the server tells of (4665), counted at the city's treasure points once the
+        /// treasure system (122) is open; the role head's treasure button tells of them in the static pop.</summary>
+        [Fact]
+        public void The_role_heads_treasure_button_counts_the_locked_boxes_at_the_scenes_points_and_pops_up_its_text()
+        {
+            string head = Social.Window("RoleHeadPF");
+            MessageSendLockedMagicBoxListNoti boxes = new MessageSendLockedMagicBoxListNoti { lockedboxlist = { 1001901 } };
+            try
+            {
+                Social.Push(boxes, 4665);
+                Assert.False(LoggedInGame.Shown(head + "btnMgBox"));
+
+                Social.Push(new MessageSysOpenNoti { sysids = { 122 } }, 4620);
+                Social.Push(boxes, 4665);
+                Assert.Equal("1", Social.Text(head + "btnMgBox/imageLabel"));
+                LoggedInGame.Input("click " + head + "btnMgBox");
+                string pop = Social.Window("StaticPopInfoPF");
+                Assert.Equal(Social.Str(1849), Social.Text(pop + "contentWrapper"));
+
+                // A box at none of the scene's points is not counted.
+                Social.Push(new MessageSendLockedMagicBoxListNoti { lockedboxlist = { 1001902 } }, 4665);
+                Assert.False(LoggedInGame.Shown(head + "btnMgBox"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                AppCC.instance.popUpController.hideAllPopUp();
+                AppCC.instance.myPlayerController.removeOpenID(122);
+                Social.Push(new MessageSendLockedMagicBoxListNoti(), 4665);
             }
         }
 
