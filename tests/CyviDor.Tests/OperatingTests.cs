@@ -629,7 +629,8 @@ namespace CyviDor.Tests
     }
 
     /// <summary>The common windows, each from where the game opens it: the chat window's loudspeaker and speaker, the role
-    /// head's buff icon, next-system button and treasure button, a pet's food slot, the role window's power rise.</summary>
+    /// head's buff icon, next-system button and treasure button, a pet's food slot, the role window's power rise, a system
+    /// opened in the city (its guide).</summary>
     [Collection("loggedin")]
     public class CommonWindowTests
     {
@@ -762,6 +763,39 @@ namespace CyviDor.Tests
                 AppCC.instance.popUpController.hideAllPopUp();
                 AppCC.instance.myPlayerController.removeOpenID(122);
                 Social.Push(new MessageSendLockedMagicBoxListNoti(), 4665);
+            }
+        }
+
+        /// <summary>A system the server opens in the city (4620) triggers its guide (trigger 501), whose new-system step
+        /// locks the screen and shows the system's text; closing it ends the guide and unlocks the screen.</summary>
+        [Fact]
+        public void A_system_opened_in_the_city_starts_its_new_system_guide_and_closing_its_window_ends_it()
+        {
+            IGuideApplicationController guide = ApplicationControllerCenter.getInstance().guideApplicationcontroller();
+            try
+            {
+                Social.Push(new MessageSysOpenNoti { sysids = { 203 } }, 4620);
+                LoggedInGame.Until("the new system", () => LoggedInGame.IsWindowShown("NEW_SYS_MEDIATOR"));
+                Assert.True(GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.LOCK_UI_EVENT));
+                string window = Social.Window("NewSysPF");
+                Assert.Equal("The exchange is open", Social.Text(window + "smallTxt/label"));
+                Assert.Equal("203", GameObject.Find(window + "smallTxt/bgSP").GetComponent<UISprite>().spriteName);
+                Assert.False(LoggedInGame.Shown(window + "bigTxt"));
+
+                LoggedInGame.Input("click " + window + "background");
+                LoggedInGame.Until("the guide's end", () => !LoggedInGame.IsWindowShown("NEW_SYS_MEDIATOR") && !guide.hasGuide());
+                Assert.False(GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.LOCK_UI_EVENT));
+                Assert.False(GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.LOCK_JOYSTICK_STATE));
+
+                // A system already open starts nothing.
+                Social.Push(new MessageSysOpenNoti { sysids = { 203 } }, 4620);
+                Assert.False(LoggedInGame.IsWindowShown("NEW_SYS_MEDIATOR"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("NEW_SYS_MEDIATOR");
+                AppCC.instance.myPlayerController.removeOpenID(203);
             }
         }
 
