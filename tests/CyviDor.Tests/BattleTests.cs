@@ -36,9 +36,9 @@ namespace CyviDor.Tests
         }
 
         /// <summary>What the copy details' fight click sends; the battle has begun once the window's tools show.</summary>
-        public static void Enter()
+        public static void Enter(int copy = Copy)
         {
-            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ENTER_SINGLE_COPY_DO, Copy);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ENTER_SINGLE_COPY_DO, copy);
             LoggedInGame.Until("the fight", () => Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING && LoggedInGame.Shown(Attack));
         }
 
@@ -58,9 +58,9 @@ namespace CyviDor.Tests
         }
 
         /// <summary>Back to the city, as the result window's close does for a story copy.</summary>
-        public static void Leave()
+        public static void Leave(int copy = Copy)
         {
-            ApplicationFacade.getInstance().SendNotification("PROCESS_END_SINGLE_COPY", Copy);
+            ApplicationFacade.getInstance().SendNotification("PROCESS_END_SINGLE_COPY", copy);
             LoggedInGame.Until("the city's main windows", () => Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown));
         }
     }
@@ -255,6 +255,37 @@ namespace CyviDor.Tests
             finally
             {
                 Battle.Leave();
+            }
+        }
+
+        /// <summary>The story copy 10102's fight rules (its lemma_list 1,2,3 of copy_lemma), shown as the battle begins, each a
+        /// BattleLemmaPF on the battle window with its name and text: the enemies' HP rule doubles the pirate's 3 HP; the rule
+        /// of blows that holds only while a monster stands shows unlit as the battle begins; the MP rule, whose type the HP rule
+        /// stands against, is refused.</summary>
+        [Fact]
+        public void A_copys_fight_rules_show_on_the_battle_window_and_change_the_fight()
+        {
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
+            Battle.Enter(10102);
+            try
+            {
+                Transform container = GameObject.Find("UIRoot/Camera/center/BattlePF(Clone)/lemmaContainer").transform;
+                LoggedInGame.Until("the fight rules", () => container.childCount == 2);
+                BattleLemma hp = container.GetChild(0).GetComponent<BattleLemma>();
+                BattleLemma blows = container.GetChild(1).GetComponent<BattleLemma>();
+                Assert.Equal("Iron Hide:enemies' HP +100%", hp.descLabel.text);
+                Assert.Equal("Fury:enemies' blows +50% while monsters stand", blows.descLabel.text);
+                Assert.Equal("lemma_fury", blows.icon.spriteName);
+                Assert.Equal(6f, Battle.Fighter(Battle.Pirate).getRoleData().getCurrentHP());
+                Assert.False(Battle.Controller.existCopyLemmaByType(CopyLemmaConfigData.TYPE_MP_COST));
+                // The rule that holds always is lit; the one with a condition shows unlit as the battle begins.
+                Assert.Equal(Color.white, (Color)hp.descLabel.color);
+                Assert.Equal(Color.grey, (Color)blows.descLabel.color);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Battle.Leave(10102);
             }
         }
     }
