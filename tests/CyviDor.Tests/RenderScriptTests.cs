@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 namespace CyviDor.Tests
 {
-    /// <summary>The scene scripts of 002_part where the levels place them: the city's decorations, the sea's water.</summary>
+    /// <summary>The scene scripts of 002_part where the levels place them: the city's decorations, the sea's water; the render
+    /// scripts of 003_com where the game places them: the role window's model, a monster's header in a fight.</summary>
     [Collection("loggedin")]
     public class RenderScriptTests : IDisposable
     {
@@ -66,6 +68,75 @@ namespace CyviDor.Tests
             Assert.NotNull(water.GetComponent<WaterBase>());
             Assert.Same(water.GetComponent<WaterBase>(), GameObject.Find("Scene1101/Water/Tile").GetComponent<WaterTile>().waterBase);
             Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void The_role_windows_model_renders_off_screen_and_a_hit_monsters_header_shows_and_fades_its_hp_bar()
+        {
+            // The role window shows the role through the texture renderer of its key: its own camera, far off, renders the
+            // model into the texture the window shows; a drag turns the model, frame by frame.
+            Social.Open(Items.Main + "role", "ROLE_MEDIATOR");
+            UIRoleRenderHookWrapper avatar = GameObject.Find(Social.Center + "RolePF(Clone)/avatar").GetComponent<UIRoleRenderHookWrapper>();
+            Transform container = avatar.getHookContainer();
+            Transform model = container.GetComponentInChildren<RoleSpriteConfig>().transform;
+            try
+            {
+                Assert.Equal(-3000f - 100f * int.Parse(container.name.Replace("Renderer", string.Empty)), container.position.x);
+                Assert.Same(avatar.getHookCamera().targetTexture, avatar.GetComponent<UITexture>().mainTexture);
+                Assert.Equal(new Vector3(0f, 0.7f, -10f), avatar.getHookCamera().transform.localPosition);
+                Assert.Equal(container.position, model.position);
+                for (int i = 1; i <= 3; i++)
+                {
+                    UICamera.Notify(avatar.gameObject, "OnDrag", new Vector2(10f, 0f));
+                    EngineHost.RunFrames(1);
+                    Assert.Equal(360f - 10f * i * avatar.rotateSpeed, model.localEulerAngles.y, 3);
+                }
+            }
+            finally
+            {
+                Social.Close("ROLE_MEDIATOR");
+            }
+            Assert.False(container.gameObject.activeSelf);
+            Assert.Null(avatar.GetComponent<UITexture>().mainTexture);
+
+            // A monster's header: its hp bar (a batch of two sprites) shows when the monster is hurt, at the hp left, and 5 s
+            // after the last change fades out, the batch handing its alpha to its sprites each frame, then hides. The stand-in
+            // culls nothing: the monster's body coming into the camera's view is raised as the engine sends it.
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
+            Battle.Enter();
+            try
+            {
+                IPlayer pirate = Battle.Fighter(Battle.Pirate);
+                pirate.getVisualObject().SendMessage("OnBecameVisible");
+                RoleHeaderSprite header = GameObject.Find(Battle.Pirate + "Header").GetComponent<RoleHeaderSprite>();
+                LoggedInGame.Until("a hit on the pirate", () =>
+                {
+                    Battle.Hit();
+                    return pirate.getRoleData().getCurrentHP() < 3f;
+                });
+                Assert.True(header.isHpShown());
+                Assert.Equal(pirate.getRoleData().getCurrentHP() / pirate.getRoleData().getHP(), header.hpBar.scaleX, 3);
+                float hit = Time.time, fade = 0f;
+                List<float> alphas = new List<float>();
+                while (header.isHpShown() && Time.time - hit < 7f)
+                {
+                    EngineHost.RunFrames(1);
+                    alphas.Add(header.hpContainer.localAlpha);
+                    fade = alphas[alphas.Count - 1] < 1f && fade == 0f ? Time.time : fade;
+                    Assert.Equal(header.hpContainer.globalAlpha, header.hpBar.basicAlpha);
+                    Assert.Equal(header.hpContainer.globalAlpha, header.hpBackground.basicAlpha);
+                }
+                Assert.InRange(fade - hit, 4f, 5.1f);
+                Assert.InRange(Time.time - fade, 0.4f, 0.6f);
+                Assert.False(header.hpBackground.visible);
+                Assert.Contains(alphas, a => a > 0f && a < 1f);
+                Assert.Equal(alphas.OrderByDescending(a => a), alphas);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Battle.Leave();
+            }
         }
     }
 }
