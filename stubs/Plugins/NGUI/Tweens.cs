@@ -42,11 +42,7 @@ public class TweenPosition : UITweener
         TweenPosition comp = UITweener.Begin<TweenPosition>(go, duration);
         comp.from = comp.value;
         comp.to = pos;
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
+        comp.FinishIfInstant();
         return comp;
     }
 
@@ -56,11 +52,7 @@ public class TweenPosition : UITweener
         comp.worldSpace = worldSpace;
         comp.from = comp.value;
         comp.to = pos;
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
+        comp.FinishIfInstant();
         return comp;
     }
 
@@ -116,11 +108,7 @@ public class TweenRotation : UITweener
         TweenRotation comp = UITweener.Begin<TweenRotation>(go, duration);
         comp.from = comp.value.eulerAngles;
         comp.to = rot.eulerAngles;
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
+        comp.FinishIfInstant();
         return comp;
     }
 
@@ -160,11 +148,7 @@ public class TweenScale : UITweener
         TweenScale comp = UITweener.Begin<TweenScale>(go, duration);
         comp.from = comp.value;
         comp.to = scale;
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
+        comp.FinishIfInstant();
         return comp;
     }
 
@@ -244,11 +228,7 @@ public class TweenAlpha : UITweener
         TweenAlpha comp = UITweener.Begin<TweenAlpha>(go, duration);
         comp.from = comp.value;
         comp.to = alpha;
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
+        comp.FinishIfInstant();
         return comp;
     }
 
@@ -280,11 +260,7 @@ public class TweenFOV : UITweener
         TweenFOV comp = UITweener.Begin<TweenFOV>(go, duration);
         comp.from = comp.value;
         comp.to = to;
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
+        comp.FinishIfInstant();
         return comp;
     }
 

@@ -375,6 +375,16 @@ public abstract class UITweener : MonoBehaviour
         return comp;
     }
 
+    /// <summary>A tween begun with no duration (the tweens' Begin) takes its end value at once and stops.</summary>
+    protected void FinishIfInstant()
+    {
+        if (duration <= 0f)
+        {
+            Sample(1f, true);
+            enabled = false;
+        }
+    }
+
     public virtual void SetStartToCurrentValue() { }
 
     public virtual void SetEndToCurrentValue() { }
