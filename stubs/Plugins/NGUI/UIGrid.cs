@@ -72,8 +72,8 @@ public class UIGrid : UIWidgetContainer
         return list;
     }
 
-    /// <summary>Stable sort (ties keep their child order).</summary>
-    static void Sort(List<Transform> list, System.Comparison<Transform> cmp)
+    /// <summary>Stable sort (ties keep their child order); UITable sorts with it too.</summary>
+    static internal void Sort(List<Transform> list, System.Comparison<Transform> cmp)
     {
         List<KeyValuePair<int, Transform>> tmp = new List<KeyValuePair<int, Transform>>();
         for (int i = 0; i < list.Count; ++i) tmp.Add(new KeyValuePair<int, Transform>(i, list[i]));
@@ -270,17 +270,7 @@ public class UITable : UIWidgetContainer
             else if (sorting == Sorting.Horizontal) cmp = UIGrid.SortHorizontal;
             else if (sorting == Sorting.Vertical) cmp = UIGrid.SortVertical;
             else if (onCustomSort != null) cmp = onCustomSort;
-            if (cmp != null)
-            {
-                List<KeyValuePair<int, Transform>> tmp = new List<KeyValuePair<int, Transform>>();
-                for (int i = 0; i < list.Count; ++i) tmp.Add(new KeyValuePair<int, Transform>(i, list[i]));
-                tmp.Sort(delegate(KeyValuePair<int, Transform> a, KeyValuePair<int, Transform> b)
-                {
-                    int r = cmp(a.Value, b.Value);
-                    return r != 0 ? r : a.Key.CompareTo(b.Key);
-                });
-                for (int i = 0; i < list.Count; ++i) list[i] = tmp[i].Value;
-            }
+            if (cmp != null) UIGrid.Sort(list, cmp);
         }
         return list;
     }
