@@ -148,20 +148,8 @@ public class UIScrollView : MonoBehaviour
             Bounds b = bounds;
             if (panel == null) return Vector2.zero;
             Vector4 clip = mPanel.finalClipRegion;
-            float hx = clip.z * 0.5f;
-            float hy = clip.w * 0.5f;
-            float left = b.min.x + hx;
-            float right = b.max.x - hx;
-            float bottom = b.min.y + hy;
-            float top = b.max.y - hy;
-
-            if (mPanel.clipping == UIDrawCall.Clipping.SoftClip)
-            {
-                left -= mPanel.clipSoftness.x;
-                right += mPanel.clipSoftness.x;
-                bottom -= mPanel.clipSoftness.y;
-                top += mPanel.clipSoftness.y;
-            }
+            float left, right, bottom, top;
+            ScrollRange(b, clip, out left, out right, out bottom, out top);
 
             float x = (right - left) != 0f ? Mathf.Clamp01((clip.x - left) / (right - left)) : 0f;
             float y = (top - bottom) != 0f ? Mathf.Clamp01((top - clip.y) / (top - bottom)) : 0f;
@@ -251,6 +239,25 @@ public class UIScrollView : MonoBehaviour
         }
     }
 
+    /// <summary>Where the clip region's centre can go over the content's bounds (widened by a soft clip's edge).</summary>
+    void ScrollRange(Bounds b, Vector4 clip, out float left, out float right, out float bottom, out float top)
+    {
+        float hx = clip.z * 0.5f;
+        float hy = clip.w * 0.5f;
+        left = b.min.x + hx;
+        right = b.max.x - hx;
+        bottom = b.min.y + hy;
+        top = b.max.y - hy;
+
+        if (mPanel.clipping == UIDrawCall.Clipping.SoftClip)
+        {
+            left -= mPanel.clipSoftness.x;
+            right += mPanel.clipSoftness.x;
+            bottom -= mPanel.clipSoftness.y;
+            top += mPanel.clipSoftness.y;
+        }
+    }
+
     /// <summary>Moves the content so the view sits at x, y (0..1) of it.</summary>
     public virtual void SetDragAmount(float x, float y, bool updateScrollbars)
     {
@@ -262,21 +269,8 @@ public class UIScrollView : MonoBehaviour
         if (b.min.x == b.max.x || b.min.y == b.max.y) return;
 
         Vector4 clip = mPanel.finalClipRegion;
-
-        float hx = clip.z * 0.5f;
-        float hy = clip.w * 0.5f;
-        float left = b.min.x + hx;
-        float right = b.max.x - hx;
-        float bottom = b.min.y + hy;
-        float top = b.max.y - hy;
-
-        if (mPanel.clipping == UIDrawCall.Clipping.SoftClip)
-        {
-            left -= mPanel.clipSoftness.x;
-            right += mPanel.clipSoftness.x;
-            bottom -= mPanel.clipSoftness.y;
-            top += mPanel.clipSoftness.y;
-        }
+        float left, right, bottom, top;
+        ScrollRange(b, clip, out left, out right, out bottom, out top);
 
         float ox = Mathf.Lerp(left, right, x);
         float oy = Mathf.Lerp(top, bottom, y);
