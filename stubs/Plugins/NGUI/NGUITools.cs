@@ -57,15 +57,7 @@ static public class NGUITools
     static public GameObject AddChild(GameObject parent, bool undo)
     {
         GameObject go = new GameObject();
-        if (parent != null)
-        {
-            Transform t = go.transform;
-            t.parent = parent.transform;
-            t.localPosition = Vector3.zero;
-            t.localRotation = Quaternion.identity;
-            t.localScale = Vector3.one;
-            go.layer = parent.layer;
-        }
+        if (parent != null) PlaceUnder(go, parent);
         return go;
     }
 
@@ -73,16 +65,19 @@ static public class NGUITools
     static public GameObject AddChild(GameObject parent, GameObject prefab)
     {
         GameObject go = Object.Instantiate(prefab) as GameObject;
-        if (go != null && parent != null)
-        {
-            Transform t = go.transform;
-            t.parent = parent.transform;
-            t.localPosition = Vector3.zero;
-            t.localRotation = Quaternion.identity;
-            t.localScale = Vector3.one;
-            go.layer = parent.layer;
-        }
+        if (go != null && parent != null) PlaceUnder(go, parent);
         return go;
+    }
+
+    /// <summary>Puts go under parent, on the parent's layer, with identity local transform.</summary>
+    static void PlaceUnder(GameObject go, GameObject parent)
+    {
+        Transform t = go.transform;
+        t.parent = parent.transform;
+        t.localPosition = Vector3.zero;
+        t.localRotation = Quaternion.identity;
+        t.localScale = Vector3.one;
+        go.layer = parent.layer;
     }
 
     static public T AddChild<T>(GameObject parent) where T : Component
