@@ -132,35 +132,22 @@ public class UIProgressBar : UIWidgetContainer
         {
             UIBasicSprite sprite = mFG as UIBasicSprite;
 
-            if (isHorizontal)
-            {
-                if (sprite != null && sprite.type == UIBasicSprite.Type.Filled)
-                {
-                    if (sprite.fillDirection == UIBasicSprite.FillDirection.Horizontal ||
-                        sprite.fillDirection == UIBasicSprite.FillDirection.Vertical)
-                    {
-                        sprite.fillDirection = UIBasicSprite.FillDirection.Horizontal;
-                        sprite.invert = isInverted;
-                    }
-                    sprite.fillAmount = value;
-                }
-                else
-                {
-                    mFG.drawRegion = isInverted ?
-                        new Vector4(1f - value, 0f, 1f, 1f) :
-                        new Vector4(0f, 0f, value, 1f);
-                    mFG.enabled = true;
-                }
-            }
-            else if (sprite != null && sprite.type == UIBasicSprite.Type.Filled)
+            if (sprite != null && sprite.type == UIBasicSprite.Type.Filled)
             {
                 if (sprite.fillDirection == UIBasicSprite.FillDirection.Horizontal ||
                     sprite.fillDirection == UIBasicSprite.FillDirection.Vertical)
                 {
-                    sprite.fillDirection = UIBasicSprite.FillDirection.Vertical;
+                    sprite.fillDirection = isHorizontal ? UIBasicSprite.FillDirection.Horizontal : UIBasicSprite.FillDirection.Vertical;
                     sprite.invert = isInverted;
                 }
                 sprite.fillAmount = value;
+            }
+            else if (isHorizontal)
+            {
+                mFG.drawRegion = isInverted ?
+                    new Vector4(1f - value, 0f, 1f, 1f) :
+                    new Vector4(0f, 0f, value, 1f);
+                mFG.enabled = true;
             }
             else
             {
