@@ -140,32 +140,20 @@ public abstract class UIBasicSprite : UIWidget
 
     public virtual float pixelSize { get { return 1f; } }
 
-    public override int minWidth
-    {
-        get
-        {
-            if (allowSlicedMinWidth && (type == Type.Sliced || type == Type.Advanced))
-            {
-                Vector4 b = border * pixelSize;
-                int min = Mathf.RoundToInt(b.x + b.z);
-                return Mathf.Max(base.minWidth, ((min & 1) == 1) ? min + 1 : min);
-            }
-            return base.minWidth;
-        }
-    }
+    public override int minWidth { get { return SlicedMinSize(base.minWidth, true); } }
 
-    public override int minHeight
+    public override int minHeight { get { return SlicedMinSize(base.minHeight, false); } }
+
+    /// <summary>A sliced sprite is at least its borders' total on the axis (made even), else the widget's own minimum.</summary>
+    int SlicedMinSize(int widgetMin, bool horizontal)
     {
-        get
+        if (allowSlicedMinWidth && (type == Type.Sliced || type == Type.Advanced))
         {
-            if (allowSlicedMinWidth && (type == Type.Sliced || type == Type.Advanced))
-            {
-                Vector4 b = border * pixelSize;
-                int min = Mathf.RoundToInt(b.y + b.w);
-                return Mathf.Max(base.minHeight, ((min & 1) == 1) ? min + 1 : min);
-            }
-            return base.minHeight;
+            Vector4 b = border * pixelSize;
+            int min = Mathf.RoundToInt(horizontal ? b.x + b.z : b.y + b.w);
+            return Mathf.Max(widgetMin, ((min & 1) == 1) ? min + 1 : min);
         }
+        return widgetMin;
     }
 }
 
