@@ -275,23 +275,7 @@ namespace UnityEngine
 
         public static Object[] FindObjectsOfType(Type type)
         {
-            List<Object> found = new List<Object>();
-            foreach (GameObject go in EngineHost.AllGameObjects())
-            {
-                if (!go.activeInHierarchy)
-                    continue;
-                if (type.IsAssignableFrom(typeof(GameObject)))
-                {
-                    found.Add(go);
-                    continue;
-                }
-                foreach (Component c in go.m_Components)
-                {
-                    if (c != null && type.IsInstanceOfType(c))
-                        found.Add(c);
-                }
-            }
-            return found.ToArray();
+            return FindObjectsOfType(type, false);
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object
@@ -305,9 +289,17 @@ namespace UnityEngine
 
         public static Object[] FindObjectsOfTypeAll(Type type)
         {
+            return FindObjectsOfType(type, true);
+        }
+
+        /// <summary>The objects of the type (a game object, or a component on one); inactive ones too where asked.</summary>
+        private static Object[] FindObjectsOfType(Type type, bool includeInactive)
+        {
             List<Object> found = new List<Object>();
             foreach (GameObject go in EngineHost.AllGameObjects())
             {
+                if (!includeInactive && !go.activeInHierarchy)
+                    continue;
                 if (type.IsAssignableFrom(typeof(GameObject)))
                 {
                     found.Add(go);
