@@ -12,11 +12,7 @@ namespace CyviDor.Tests
         /// <summary>A message only a real server would push, through the socket's receive path (as ProtocolTests does).</summary>
         public static void Push(IExtensible message, int id)
         {
-            byte[] packet = ActSocket.PackMessageBody(ActSocket.SerializeProtobuf(message), (ushort)id, 0);
-            int datalen = packet.Length, datasize = packet.Length, offset = 0;
-            ActSocket.GetInstance().onActSocketClientReceiveTCPBytes(ref datalen, ref datasize, ref packet, ref offset);
-            ((KeepConnectionApplicationController)ApplicationControllerCenter.getInstance().keepConnectionApplicationController()).HandleReceivedMessage();
-            EngineHost.RunRealTime(0.2f);
+            Social.Push(message, id);
         }
 
         /// <summary>What the server counts as done today of one day limit (4627).</summary>

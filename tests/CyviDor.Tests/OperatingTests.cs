@@ -206,9 +206,7 @@ namespace CyviDor.Tests
                 Social.Close("VIP_MEDIATOR");
 
                 // The server's first-pay mail (type 10, day 1): its award is taken by reading it.
-                MessageMailInfoNoti mails = new MessageMailInfoNoti();
-                mails.mails.Add(new ClientMailInfo { mailid = 21, mailtype = 10, param1 = 1, sendtime = 1700000200, sendername = "", title = "", content = "" });
-                Social.Push(mails, 6403);
+                Operating.Mail(21, 10, 1);
                 LoggedInGame.Until("the take button", () => LoggedInGame.Shown(first + "awardWrapper/btnFun"));
                 Assert.False(LoggedInGame.Shown(first + "btnPay"));
                 Operating.Acknowledged(6401, () => LoggedInGame.Input("click " + first + "awardWrapper/btnFun"));

@@ -87,13 +87,8 @@ namespace CyviDor.Tests
         {
             foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
                 if (go.name == prefab + "(Clone)" && go.activeInHierarchy)
-                    return PathOf(go.transform) + "/";
+                    return Items.PathOf(go.transform) + "/";
             return null;
-        }
-
-        private static string PathOf(Transform t)
-        {
-            return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
         }
 
         /// <summary>Frames until the prompt shows the text (the game's guide prompt box).</summary>
@@ -582,9 +577,7 @@ namespace CyviDor.Tests
         /// <summary>The diamonds the server says the role holds (the shared game's other tests expect their own).</summary>
         private static void Diamonds(int count)
         {
-            com.bridano.v2.host.MessageAttrChange diamonds = new com.bridano.v2.host.MessageAttrChange();
-            diamonds.values.Add(new com.bridano.v2.host.ClientAttrChange { attrtype = 8, value = count });
-            Social.Push(diamonds, 4352);
+            Items.Values((com.bridano.v2.enm.kValueType.enmValueType_Gold, count));
         }
     }
 }
