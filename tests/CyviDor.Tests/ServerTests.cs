@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Net.Sockets;
 using System.Reflection;
-using System.Threading;
 using com.bridano.v2.character;
-using PureMVC.Interfaces;
-using PureMVC.Patterns;
 using UnityEngine;
 using Xunit;
 
@@ -18,47 +14,19 @@ namespace CyviDor.Tests
     {
         public ServerTests(GameStart game) { }
 
-        private class Listener : Mediator
-        {
-            private readonly List<string> m_interests;
-            public readonly List<string> Heard = new List<string>();
-            public Listener(params string[] names) : base("TEST_SERVER_LISTENER") { m_interests = new List<string>(names); }
-            public override IList<string> ListNotificationInterests() { return m_interests; }
-            public override void HandleNotification(INotification notification) { Heard.Add(notification.Name); }
-        }
-
-        /// <summary>Frames (and the socket's message queue) until the condition holds, at most 10 s.</summary>
-        private static void RunUntil(Func<bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.Elapsed.TotalSeconds < 10)
-            {
-                EngineHost.Step();
-                ApplicationControllerCenter.getInstance().keepConnectionApplicationController().HandleReceivedMessage();
-                Thread.Sleep(5);
-            }
-            Assert.True(done());
-        }
-
         private static void Heard(string notification, Action send)
         {
-            Listener listener = new Listener(notification);
-            ApplicationFacade.getInstance().RegisterMediator(listener);
-            try
+            using (Play.Heard heard = new Play.Heard(notification))
             {
                 send();
-                RunUntil(() => listener.Heard.Count > 0);
-            }
-            finally
-            {
-                ApplicationFacade.getInstance().RemoveMediator("TEST_SERVER_LISTENER");
+                Play.RunUntil(() => heard.Has(notification), 10);
             }
         }
 
         private static void Connect()
         {
             ApplicationControllerCenter.getInstance().keepConnectionApplicationController().connectServer();
-            RunUntil(() => ActSocket.GetInstance().isSocketAlive());
+            Play.RunUntil(() => ActSocket.GetInstance().isSocketAlive(), 10);
         }
 
         [Fact]
@@ -111,7 +79,7 @@ namespace CyviDor.Tests
             // thread's loop ends and the thread returns (a Thread.Abort there would end this process).
             HttpThread.close();
             FieldInfo thread = typeof(HttpThread).GetField("m_thread", BindingFlags.NonPublic | BindingFlags.Instance);
-            RunUntil(() => thread.GetValue(http) == null);
+            Play.RunUntil(() => thread.GetValue(http) == null, 10);
         }
 
         [Fact]
