@@ -5,6 +5,7 @@ using com.bridano.v2.character;
 using com.bridano.v2.enm;
 using com.bridano.v2.copy;
 using com.bridano.v2.host;
+using com.bridano.v2.item;
 using com.bridano.v2.shop;
 using UnityEngine;
 using Xunit;
@@ -41,6 +42,13 @@ namespace CyviDor.Tests
 
         public void Dispose()
         {
+            // A count down left running would tick on its window destroyed by the way back: it runs out first (with the fill after it).
+            BaseAbstractWindowApplicationViewMediator countDown = (BaseAbstractWindowApplicationViewMediator)ApplicationFacade.getInstance().RetrieveMediator(WindowMediatorNameDefine.CAMPUS_COUNTDOWN_MEDIATOR);
+            if (countDown.isWindowWillBecomeVisible() || countDown.isWindowVisibled())
+            {
+                Play.RunUntil(countDown.isWindowCompleteHiden);
+                Play.Frames(60);
+            }
             if (AppCC.instance.teamController.getMyTeam() != null)
             {
                 AreaSteps.Push(new MessageExitTeam { charid = GameCommonInfo.MY_UID }, MessageExitTeam.msgIdentifity);
@@ -176,14 +184,26 @@ namespace CyviDor.Tests
             Assert.Empty(EngineHost.Exceptions);
         }
 
-        /// <summary>The server's start of the entrance's game (6660): the copy of its template, 300401, to enter.</summary>
+        /// <summary>The server's start of the entrance's game (6660): the copy of its template, 300401, to enter; and of its
+        /// first round (6668): the numbers the round's boxes are laid out by (the second, 5, is their count) and the lives.</summary>
         private static void GameStarts()
         {
             AreaSteps.Push(new MessageStartGameNoti { gameid = 4, grade = 1 }, 6660);
+            RoundStarts(1, 3, 0, 5, 0, 0, 0);
         }
 
-        [Fact]
-        public void The_started_game_enters_its_copy_whose_level_sets_out_the_count_box_buttons()
+        /// <summary>The server's start of a round (6668): the player's lives and the numbers its boxes are laid out by.</summary>
+        private static void RoundStarts(int round, int lives, params int[] randoms)
+        {
+            MessageCampusSetStartNoti start = new MessageCampusSetStartNoti { set = round };
+            start.randomarray.AddRange(randoms);
+            start.deadlife.Add(new AttrKeyValue { key = GameCommonInfo.MY_UID, value = lives });
+            AreaSteps.Push(start, 6668);
+        }
+
+        /// <summary>The captain's game from the gate into its copy: the captain asks to enter the team copy once the game
+        /// starts, the server lets the team in (4899) and the client loads the game's small-game scene.</summary>
+        private static void IntoTheGamesCopy()
         {
             EnterCampus();
             WalkUpToTheGate();
@@ -192,19 +212,47 @@ namespace CyviDor.Tests
             LoggedInGame.Until("the mini-game", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_SMALLGAME_MEDIATOR));
             Play.Click(Game + "btnStartGame");
             LoggedInGame.Until("the start confirmed", () => Play.Find(Game + "btnStartGame") == null);
-
-            // The captain asks to enter the team copy; the server lets the team in (4899) and the client loads it.
-            using (Play.Heard heard = new Play.Heard("ENTER_TEAM_COPY_DO"))
-            {
-                Operating.Acknowledged((int)kCopy.kMessageCopy_EnterCopy_C, GameStarts);
-                Assert.True(heard.Has("ENTER_TEAM_COPY_DO"));
-                Assert.Equal(300401, AppCC.instance.campusApplicationcontroller().getCurCopyId());
-            }
+            Operating.Acknowledged((int)kCopy.kMessageCopy_EnterCopy_C, GameStarts);
             AreaSteps.Push(new MessageEnterTeamCopyNoti { copyid = 300401 }, MessageEnterTeamCopyNoti.msgIdentifity);
             AreaSteps.UntilIn(300401);
+        }
+
+        /// <summary>Once the count down has run and the round's boxes have landed (the player's card shows it waits for the
+        /// count): the answer button showing this number.</summary>
+        private static UIToggleImageButtonWrapper AnswerButton(int number)
+        {
+            Play.RunUntil(() => !LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_COUNTDOWN_MEDIATOR) && Play.Find(Game + "PlayerCaptain/ThinkingState") != null);
+            foreach (UIToggleImageButtonWrapper button in Play.Find("SmallGameCountBoxPF(Clone)/container").GetComponentsInChildren<UIToggleImageButtonWrapper>())
+            {
+                if (button.transform.Find("imgGe").GetComponent<UISpriteWrapper>().spriteName == "countbox_" + number && button.isCollideEnabled)
+                    return button;
+            }
+            return null;
+        }
+
+        /// <summary>A touch on that button; what the game reported of the round (LOOP_END_CAMPUS_GAME_DO), once the server acknowledged it.</summary>
+        private static EndCampusGameVO Answer(int number)
+        {
+            UIToggleImageButtonWrapper button = AnswerButton(number);
+            using (Play.Heard heard = new Play.Heard("LOOP_END_CAMPUS_GAME_DO"))
+            {
+                Operating.Acknowledged(6667, () => Play.Click(button.gameObject));
+                return (EndCampusGameVO)heard.Body("LOOP_END_CAMPUS_GAME_DO");
+            }
+        }
+
+        [Fact]
+        public void The_started_game_enters_its_copy_whose_small_game_sets_out_the_count_box_buttons()
+        {
+            using (Play.Heard heard = new Play.Heard("ENTER_TEAM_COPY_DO"))
+            {
+                IntoTheGamesCopy();
+                Assert.True(heard.Has("ENTER_TEAM_COPY_DO"));
+            }
+            Assert.Equal(300401, AppCC.instance.campusApplicationcontroller().getCurCopyId());
             Assert.Equal(CopyDefine.COPY_TYPE_CAMPUS, AppCC.instance.terrainApplicationController().getCurrentCopyType());
 
-            // The level's box game opens its answer buttons: ten numbers from the template's least count (1) up.
+            // The small game's box game opens its answer buttons: ten numbers from the template's least count (1) up.
             LoggedInGame.Until("the count box buttons", () => LoggedInGame.IsWindowShown("CAMPUS_COUNTBOX_MEDIATOR"));
             Transform container = Play.Find("SmallGameCountBoxPF(Clone)/container").transform;
             List<string> numbers = new List<string>();
@@ -214,6 +262,83 @@ namespace CyviDor.Tests
                     numbers.Add(digit.spriteName);
             }
             Assert.Equal(new[] { "countbox_1", "countbox_2", "countbox_3", "countbox_4", "countbox_5", "countbox_6", "countbox_7", "countbox_8", "countbox_9", "countbox_0" }, numbers.ToArray());
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void A_round_counts_down_takes_the_captains_count_and_the_servers_end_shows_the_result_then_the_grade_up()
+        {
+            IntoTheGamesCopy();
+            // The copy's load kept the game's window (now its play side) and opened the count down: the game and what passes it.
+            LoggedInGame.Until("the count down", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_COUNTDOWN_MEDIATOR));
+            Assert.True(LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_SMALLGAME_MEDIATOR));
+            Assert.True(Play.Find(Game + "playWrapper") != null);
+            Assert.Equal("Count the falling boxes", Play.Get<UILabelWrapper>("SmallGameCountDownPF(Clone)/GameInfoLabel").text);
+            Assert.Equal("Win 5 rounds", Play.Get<UILabelWrapper>("SmallGameCountDownPF(Clone)/PassCountLabel").text);
+
+            // Five boxes fall; the right count wins the round, and the game tells the server so.
+            EndCampusGameVO round = Answer(5);
+            Assert.Equal(1, round.kv.nKey);
+            Assert.Equal(1, round.kv.nValue);
+
+            // The server ends the game won, with its awards (points 26 and hours 25) and the hours that lift the grade.
+            MessageAwardDropNoti award = new MessageAwardDropNoti { system = 103 };
+            award.awards.Add(new AttrKeyValue { key = 26, value = 20 });
+            award.awards.Add(new AttrKeyValue { key = 25, value = 150 });
+            AreaSteps.Push(award, 5393);
+            SetValue((int)kValueType.enmValueType_CampusScore, 150);
+            AreaSteps.Push(new MessageEndGameNoti { result = 1 }, 6662);
+            LoggedInGame.Until("the result", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_RESULT_MEDIATOR));
+            Assert.Equal("copy_resultSuccess", Play.Get<UISpriteWrapper>("SmallGameResultPF(Clone)/ConfirmResultLabel").spriteName);
+            Assert.Equal("+20", Play.Get<UILabelWrapper>("SmallGameResultPF(Clone)/CampusPointVal").text);
+            Assert.Equal("+150", Play.Get<UILabelWrapper>("SmallGameResultPF(Clone)/CampusScoreVal").text);
+
+            // Its button leads back to the campus, where the risen grade shows; that window's button enters the new grade.
+            Play.Click("SmallGameResultPF(Clone)/btnOk");
+            AreaSteps.UntilIn(200001);
+            LoggedInGame.Until("the grade up", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_GRADEUP_MEDIATOR));
+            Assert.Equal("grade_2", Play.Get<UISpriteWrapper>("SmallGameGradeUpPF(Clone)/grade0").spriteName);
+            Play.Click("SmallGameGradeUpPF(Clone)/btnOk");
+            AreaSteps.UntilIn(200002);
+            Assert.Equal(2, AppCC.instance.campusApplicationcontroller().getCurGradeId());
+            SetValue((int)kValueType.enmValueType_CampusScore, 0);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void A_round_out_of_time_or_counted_wrong_is_lost_and_a_lost_game_shows_the_failure_and_no_grade_up()
+        {
+            IntoTheGamesCopy();
+            // Nobody counts within the round's 30 s once the boxes have landed: the game reports the round lost and shows the time up.
+            AnswerButton(5);
+            using (Play.Heard heard = new Play.Heard("LOOP_END_CAMPUS_GAME_DO", "CAMPUS_COUNT_TIME_OVER_DO"))
+            {
+                for (int i = 0; i < 31 * 3; i++)
+                    EngineHost.Step(1f / 3);
+                Assert.True(heard.Has("CAMPUS_COUNT_TIME_OVER_DO"));
+                Assert.Equal(0, ((EndCampusGameVO)heard.Body("LOOP_END_CAMPUS_GAME_DO")).kv.nValue);
+            }
+
+            // The server takes a life (6666) and starts round 2, whose boxes number 6: a count of 4 loses it too.
+            MessageCampusGameInfoNoti lost = new MessageCampusGameInfoNoti { setid = 1 };
+            lost.deadlife.Add(new AttrKeyValue { key = GameCommonInfo.MY_UID, value = 2 });
+            AreaSteps.Push(lost, 6666);
+            Assert.Equal(2, AppCC.instance.campusApplicationcontroller().getLifeCount());
+            RoundStarts(2, 2, 0, 6, 0, 0, 0);
+            EndCampusGameVO round = Answer(4);
+            Assert.Equal(2, round.kv.nKey);
+            Assert.Equal(0, round.kv.nValue);
+
+            // The server ends the game lost: no lives left on the player's card, the failure in the result window.
+            AreaSteps.Push(new MessageEndGameNoti { result = 0 }, 6662);
+            LoggedInGame.Until("the result", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_RESULT_MEDIATOR));
+            Assert.Equal("copy_resultFiled", Play.Get<UISpriteWrapper>("SmallGameResultPF(Clone)/ConfirmResultLabel").spriteName);
+            Assert.Equal("life_0", Play.Get<UISpriteWrapper>(Game + "PlayerCaptain/Lifes/0").spriteName);
+
+            Play.Click("SmallGameResultPF(Clone)/btnOk");
+            AreaSteps.UntilIn(200001);
+            Play.Frames(30);
+            Assert.False(LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_GRADEUP_MEDIATOR));
             Assert.Empty(EngineHost.Exceptions);
         }
 

@@ -62,6 +62,12 @@ namespace CyviDor.Tests
         {
             GameObject go = Find(path);
             Assert.True(go != null, "no active object at " + path);
+            Click(go);
+        }
+
+        /// <summary>The same on one object of several that share a path (clones of a template).</summary>
+        public static void Click(GameObject go)
+        {
             // Where a touch on the screen would be (not the corner some handlers ignore).
             Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
             UICamera.Notify(go, "OnPress", true);

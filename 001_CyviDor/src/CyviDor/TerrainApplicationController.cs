@@ -796,8 +796,8 @@ namespace CyviDor
                     CopyConfigData pCopyConfigData = newConfig as CopyConfigData;
                     if (pCopyConfigData != null)
                     {
-                        // 进入宠物副本
-                        if (pCopyConfigData.getCopyType() == CopyDefine.COPY_TYPE_PET)
+                        // 进入宠物副本 (or a campus game's copy)
+                        if (pCopyConfigData.getCopyType() == CopyDefine.COPY_TYPE_PET || pCopyConfigData.getCopyType() == CopyDefine.COPY_TYPE_CAMPUS)
                         {
                             //
                             m_sceneChangeType = CommonEnumDefine.SceneChangeType.ToPrefabScene;
