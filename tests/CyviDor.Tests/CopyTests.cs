@@ -11,8 +11,11 @@ namespace CyviDor.Tests
     {
         private const string Details = "CopyDetailsPF(Clone)/";
 
+        private readonly LoggedInGame m_game;
+
         public CopyTests(LoggedInGame game)
         {
+            m_game = game;
         }
 
         private static void OpenDetails(int copyId)
@@ -432,6 +435,54 @@ namespace CyviDor.Tests
             Play.Value(kValueType.enmValueType_VipLevel, 0);
             // A VIP level never drops in the game: the day limits' totals (VIP 1's since the rise) are VIP 0's again.
             AppCC.instance.myPlayerController.refreshDayLimit();
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void A_secret_floor_entered_from_its_path_is_fought_and_its_win_shows_the_result_and_the_extra_awards_before_the_return()
+        {
+            // The secret floors' window, as its window path opens it.
+            ApplicationFacade.getInstance().SendNotification("TRY_FIND_PATH_BY_PATHID", 1607);
+            Play.Shown(WindowMediatorNameDefine.SECRET_FIGHT_MEDIATOR);
+            Play.Hide(WindowMediatorNameDefine.SECRET_FIGHT_MEDIATOR);
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
+            // The boss's entrance effect, an asset bundle the updater downloads (a blank placeholder).
+            string bundle = System.IO.Path.Combine(m_game.Persistent, "Assets", "fx_bosscsong.kassetbundle");
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(bundle));
+            System.IO.File.Copy(System.IO.Path.Combine(global::Player.Program.FindRoot(System.AppContext.BaseDirectory), "tests", "CyviDor.Tests", "Data", "Bundles", "fx_bosscsong.kassetbundle"), bundle, true);
+            // The server's floor for the player: 11301 (floor 1).
+            Play.Feed(new MessageSecretCopyNoti { copyid = 11301 }, MessageSecretCopyNoti.msgIdentifity);
+            using (Play.Heard heard = new Play.Heard("ENTER_SINGLE_COPY_DO", "EXIT_BATTLE_COPY_NOTI"))
+            {
+                ApplicationFacade.getInstance().SendNotification("TRY_FIND_PATH_BY_PATHID", 1608);
+                Play.RunUntil(() => ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING, 60);
+                Assert.Equal(11301, heard.Body("ENTER_SINGLE_COPY_DO"));
+                Assert.Equal(2013, AreaSteps.Scene);
+                Assert.Equal("1", Play.Get<TextFieldWrapper>("BattlePF(Clone)/secretBarWrapper/centTxt").m_label.text);
+
+                // The server: the floor won in 40 s with its extra awards, the next floor open.
+                Play.Feed(new MessageSecretCopyNoti { copyid = 11302 }, MessageSecretCopyNoti.msgIdentifity);
+                MessageCopyEndNoti won = End(11301, 1);
+                won.time = 40;
+                CopyIDAttrKeyValue extra = new CopyIDAttrKeyValue { copyid = 11301 };
+                extra.extraAttr.Add(new AttrKeyValue { key = 9, value = 50 });
+                won.ballextraAttr.Add(extra);
+                Play.Feed(won, MessageCopyEndNoti.msgIdentifity);
+                Play.Shown(SecretResult);
+                Assert.True(Play.Get<UIImageButtonWrapper>("SecretCopyResultPF(Clone)/btnWinGoOn").isEnabled);
+                Play.Click("SecretCopyResultPF(Clone)/btnWinClose");
+                Play.Shown(WindowMediatorNameDefine.SECRET_EXTRA_MEDIATOR);
+                Assert.Equal("Next: floor 2", Play.Get<TextFieldWrapper>("SecretExtraPF(Clone)/nextCopyTxt").m_label.text);
+                Assert.Equal("Secret Grotto", Play.Get<TextFieldWrapper>("SecretExtraPF(Clone)/MyGrid/item(Clone)/floorCoinTxt").m_label.text);
+                Assert.Equal("50", Play.Get<UILabelWrapper>("SecretExtraPF(Clone)/MyGrid/item(Clone)/itemAwardList/0/labelTxt").text);
+                // Its close leaves the copy back to the city.
+                heard.All.Clear();
+                Play.Click("SecretExtraPF(Clone)/extraCloseBtn");
+                Play.RunUntil(() => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown), 60);
+                Assert.Equal(11301, heard.Body("EXIT_BATTLE_COPY_NOTI"));
+                Assert.False(heard.Has("ENTER_SINGLE_COPY_DO"));
+            }
+            Play.RunUntil(() => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown), 60);
             Assert.Empty(UnityEngine.EngineHost.Exceptions);
         }
 
