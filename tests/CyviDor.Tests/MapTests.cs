@@ -99,12 +99,14 @@ namespace CyviDor.Tests
             // The harbour master's find location (10, 0, 8.5), at the city walk speed of the role's row.
             LoggedInGame.Until("the player at the harbour master", () => me.getPlayer().getFighter().getState() == PlayerStateDefine.IDLE
                 && Vector3.Distance(me.getPosition(), new Vector3(10f, 0f, 8.5f)) < 0.01f);
-            int stop = -1;
-            LoggedInGame.Until("the stop at the server", () => (stop = GameServer.Server.Moves().FindIndex(before,
-                m => m.move_type == EntityMove_MoveType.MOVE_TYPE_SYNC_STOP_MOVE)) > before + 1);
+            // The way's end first (a stop of the move back to where the city put the player may reach the server after
+            // `before` under load), then where the player is every half second, then where it stopped.
+            int start = -1, stop = -1;
+            LoggedInGame.Until("the stop at the server", () => (start = GameServer.Server.Moves().FindIndex(before, m => m.move_type
+                == EntityMove_MoveType.MOVE_TYPE_MOVE_TO && m.dest_x == 10000 && m.dest_z == 8500)) >= 0 && (stop = GameServer.Server
+                .Moves().FindIndex(start, m => m.move_type == EntityMove_MoveType.MOVE_TYPE_SYNC_STOP_MOVE)) > start + 1);
 
-            // The way's end first, then where the player is every half second, then where it stopped.
-            List<EntityMove> moves = GameServer.Server.Moves().GetRange(before, stop + 1 - before);
+            List<EntityMove> moves = GameServer.Server.Moves().GetRange(start, stop + 1 - start);
             Assert.All(moves, m => Assert.Equal(GameCommonInfo.MY_UID, m.entity_id));
             Assert.Equal(new[] { EntityMove_MoveType.MOVE_TYPE_MOVE_TO, 10000, 8500 }, new[] { moves[0].move_type, moves[0].dest_x, moves[0].dest_z });
             List<EntityMove> walk = moves.GetRange(1, moves.Count - 2);
