@@ -1,5 +1,4 @@
 using System;
-using ProtoBuf;
 using UnityEngine;
 
 namespace CyviDor.Tests
@@ -9,18 +8,12 @@ namespace CyviDor.Tests
     {
         public const int City = 1001;
 
-        /// <summary>A message only a real server would push, through the socket's receive path (as ProtocolTests does).</summary>
-        public static void Push(IExtensible message, int id)
-        {
-            Social.Push(message, id);
-        }
-
         /// <summary>What the server counts as done today of one day limit (4627).</summary>
         public static void DayLimit(com.bridano.v2.enm.kDayLimitType type, int done)
         {
             com.bridano.v2.character.MessageDayLimitiNoti limits = new com.bridano.v2.character.MessageDayLimitiNoti();
             limits.vars.Add(new com.bridano.v2.character.AttrKeyValue { key = (int)type, value = done });
-            Push(limits, 4627);
+            Social.Push(limits, 4627);
         }
 
         /// <summary>One line of the start's input file raised now, with no frame after it (what it does at once).</summary>

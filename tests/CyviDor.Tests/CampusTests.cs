@@ -37,7 +37,7 @@ namespace CyviDor.Tests
                 }
                 info.grades.Add(gradeInfo);
             }
-            AreaSteps.Push(info, 6657);
+            Social.Push(info, 6657);
         }
 
         public void Dispose()
@@ -51,7 +51,7 @@ namespace CyviDor.Tests
             }
             if (AppCC.instance.teamController.getMyTeam() != null)
             {
-                AreaSteps.Push(new MessageExitTeam { charid = GameCommonInfo.MY_UID }, MessageExitTeam.msgIdentifity);
+                Social.Push(new MessageExitTeam { charid = GameCommonInfo.MY_UID }, MessageExitTeam.msgIdentifity);
             }
             GameFunction.hideMediator(WindowMediatorNameDefine.CAMPUS_SMALLGAME_MEDIATOR);
             GameFunction.hideMediator("CAMPUS_SHOP_MEDIATOR");
@@ -63,7 +63,7 @@ namespace CyviDor.Tests
         {
             MessageAttrChange change = new MessageAttrChange();
             change.values.Add(new ClientAttrChange { attrtype = type, value = value });
-            AreaSteps.Push(change, 4352);
+            Social.Push(change, 4352);
         }
 
         private static void EnterCampus()
@@ -97,7 +97,7 @@ namespace CyviDor.Tests
             LoggedInGame.Input("click " + WorldMap + "uiNpcContainer/0");
             LoggedInGame.Until("the campus window", () => LoggedInGame.IsWindowShown("CAMPUS_MEDIATOR"));
             // Its GET_CAMPUS_INFO_DO is answered with the campus info again.
-            AreaSteps.Push(new MessageCampusInfoNoti { lastgrade = 1, grades = { new ClientGradeInfo { grade = 1, entrances = { new AttrKeyValue { key = 1, value = 4 } } } } }, 6657);
+            Social.Push(new MessageCampusInfoNoti { lastgrade = 1, grades = { new ClientGradeInfo { grade = 1, entrances = { new AttrKeyValue { key = 1, value = 4 } } } } }, 6657);
             Assert.True(LoggedInGame.Shown(Campus + "HeadList/0/boxesMC"));
             Assert.False(LoggedInGame.Shown(Campus + "HeadList/1/boxesMC"));
 
@@ -125,7 +125,7 @@ namespace CyviDor.Tests
             MessageShopInfoNoti goods = new MessageShopInfoNoti { shoptype = 2 };
             goods.items.Add(new AttrKeyValue { key = 201, value = 0 });
             goods.items.Add(new AttrKeyValue { key = 202, value = 0 });
-            AreaSteps.Push(goods, MessageShopInfoNoti.msgIdentifity);
+            Social.Push(goods, MessageShopInfoNoti.msgIdentifity);
 
             // The first is selected: grade 1 may buy it, for 10 gold the role does not have.
             Assert.Equal("Healing Potion", AreaSteps.Text(Shop + "nameTxt/label"));
@@ -155,7 +155,7 @@ namespace CyviDor.Tests
             {
                 team.mems.Add(new TeamMemberInfo { charid = GameCommonInfo.MY_UID + 1, name = "Bob", isCaptain = true });
             }
-            AreaSteps.Push(team, MessageMyTeamInfoChangeNoti.msgIdentifity);
+            Social.Push(team, MessageMyTeamInfoChangeNoti.msgIdentifity);
         }
 
         /// <summary>What the gate's trigger area sends when the player walks up to it; its label names the entrance's game.</summary>
@@ -188,7 +188,7 @@ namespace CyviDor.Tests
         /// first round (6668): the numbers the round's boxes are laid out by (the second, 5, is their count) and the lives.</summary>
         private static void GameStarts()
         {
-            AreaSteps.Push(new MessageStartGameNoti { gameid = 4, grade = 1 }, 6660);
+            Social.Push(new MessageStartGameNoti { gameid = 4, grade = 1 }, 6660);
             RoundStarts(1, 3, 0, 5, 0, 0, 0);
         }
 
@@ -198,7 +198,7 @@ namespace CyviDor.Tests
             MessageCampusSetStartNoti start = new MessageCampusSetStartNoti { set = round };
             start.randomarray.AddRange(randoms);
             start.deadlife.Add(new AttrKeyValue { key = GameCommonInfo.MY_UID, value = lives });
-            AreaSteps.Push(start, 6668);
+            Social.Push(start, 6668);
         }
 
         /// <summary>The captain's game from the gate into its copy: the captain asks to enter the team copy once the game
@@ -213,7 +213,7 @@ namespace CyviDor.Tests
             Play.Click(Game + "btnStartGame");
             LoggedInGame.Until("the start confirmed", () => Play.Find(Game + "btnStartGame") == null);
             Operating.Acknowledged((int)kCopy.kMessageCopy_EnterCopy_C, GameStarts);
-            AreaSteps.Push(new MessageEnterTeamCopyNoti { copyid = 300401 }, MessageEnterTeamCopyNoti.msgIdentifity);
+            Social.Push(new MessageEnterTeamCopyNoti { copyid = 300401 }, MessageEnterTeamCopyNoti.msgIdentifity);
             AreaSteps.UntilIn(300401);
         }
 
@@ -285,9 +285,9 @@ namespace CyviDor.Tests
             MessageAwardDropNoti award = new MessageAwardDropNoti { system = 103 };
             award.awards.Add(new AttrKeyValue { key = 26, value = 20 });
             award.awards.Add(new AttrKeyValue { key = 25, value = 150 });
-            AreaSteps.Push(award, 5393);
+            Social.Push(award, 5393);
             SetValue((int)kValueType.enmValueType_CampusScore, 150);
-            AreaSteps.Push(new MessageEndGameNoti { result = 1 }, 6662);
+            Social.Push(new MessageEndGameNoti { result = 1 }, 6662);
             LoggedInGame.Until("the result", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_RESULT_MEDIATOR));
             Assert.Equal("copy_resultSuccess", Play.Get<UISpriteWrapper>("SmallGameResultPF(Clone)/ConfirmResultLabel").spriteName);
             Assert.Equal("+20", Play.Get<UILabelWrapper>("SmallGameResultPF(Clone)/CampusPointVal").text);
@@ -322,7 +322,7 @@ namespace CyviDor.Tests
             // The server takes a life (6666) and starts round 2, whose boxes number 6: a count of 4 loses it too.
             MessageCampusGameInfoNoti lost = new MessageCampusGameInfoNoti { setid = 1 };
             lost.deadlife.Add(new AttrKeyValue { key = GameCommonInfo.MY_UID, value = 2 });
-            AreaSteps.Push(lost, 6666);
+            Social.Push(lost, 6666);
             Assert.Equal(2, AppCC.instance.campusApplicationcontroller().getLifeCount());
             RoundStarts(2, 2, 0, 6, 0, 0, 0);
             EndCampusGameVO round = Answer(4);
@@ -330,7 +330,7 @@ namespace CyviDor.Tests
             Assert.Equal(0, round.kv.nValue);
 
             // The server ends the game lost: no lives left on the player's card, the failure in the result window.
-            AreaSteps.Push(new MessageEndGameNoti { result = 0 }, 6662);
+            Social.Push(new MessageEndGameNoti { result = 0 }, 6662);
             LoggedInGame.Until("the result", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_RESULT_MEDIATOR));
             Assert.Equal("copy_resultFiled", Play.Get<UISpriteWrapper>("SmallGameResultPF(Clone)/ConfirmResultLabel").spriteName);
             Assert.Equal("life_0", Play.Get<UISpriteWrapper>(Game + "PlayerCaptain/Lifes/0").spriteName);

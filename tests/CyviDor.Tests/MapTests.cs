@@ -72,7 +72,7 @@ namespace CyviDor.Tests
             // The window asked for the run (GET_FLY_INFO_DO); a server answers with the cards drawn: two of three lucky.
             MessageZhuanYunInfoNoti info = new MessageZhuanYunInfoNoti { flee_count = 0, set_over = false };
             info.zy_infos.AddRange(new[] { 1, 0, 1 });
-            AreaSteps.Push(info, 17465);
+            Social.Push(info, 17465);
 
             FlyMediator fly = (FlyMediator)ApplicationFacade.getInstance().RetrieveMediator("FLY_MEDIATOR");
             FlyWrapper wrapper = fly.getView().m_flyWrapper;
@@ -130,11 +130,11 @@ namespace CyviDor.Tests
         public void The_risk_activitys_time_shows_on_the_small_map_whose_risk_button_opens_the_adventure_board()
         {
             // The countdown follows the activity named by constant 128 once the risk system (114) is open.
-            AreaSteps.Push(new com.bridano.v2.character.MessageSysOpenNoti { sysids = { 114 } }, 4620);
+            Social.Push(new com.bridano.v2.character.MessageSysOpenNoti { sysids = { 114 } }, 4620);
             com.bridano.v2.gmactivity.MesasgeActivityInfoNotify activities = new com.bridano.v2.gmactivity.MesasgeActivityInfoNotify();
             activities.activitys.Add(new com.bridano.v2.gmactivity.ActivityInfo { actid = 301, lefttime = 3600 });
             activities.activitys.Add(new com.bridano.v2.gmactivity.ActivityInfo { actid = 302, lefttime = -1 });
-            AreaSteps.Push(activities, 14612);
+            Social.Push(activities, 14612);
             Assert.Equal("01:00:00", AreaSteps.Text(SmallMap + "riskCDTxt"));
             EngineHost.RunRealTime(2.5f);
             Assert.StartsWith("00:59:5", AreaSteps.Text(SmallMap + "riskCDTxt"));

@@ -27,7 +27,7 @@ namespace CyviDor.Tests
             // The boats the server tells of at login: the sloop (boat 601), sailing.
             MessageGetTransportInfoNoti boats = new MessageGetTransportInfoNoti();
             boats.infos.Add(new ClientTransportInfo { transport_id = 601, status = kTransportStatus.kTransportStatus_Active, exp = 0 });
-            AreaSteps.Push(boats, 5514);
+            Social.Push(boats, 5514);
         }
 
         public void Dispose()
@@ -92,10 +92,10 @@ namespace CyviDor.Tests
             }
             MessageGetTransportInfoNoti boats = new MessageGetTransportInfoNoti();
             boats.infos.Add(new ClientTransportInfo { transport_id = 601, status = kTransportStatus.kTransportStatus_Active, exp = 30 });
-            AreaSteps.Push(boats, 5514);
+            Social.Push(boats, 5514);
             MessageGetTransportInfoAddExpNoti gains = new MessageGetTransportInfoAddExpNoti();
             gains.infos.Add(30);
-            AreaSteps.Push(gains, 5520);
+            Social.Push(gains, 5520);
             Play.RunUntil(() => Play.Get<UILabelWrapper>(Boat + "PBExp/label").text == "30", 5);
             Play.Hide(WindowMediatorNameDefine.BOAT_MEDIATOR);
             Assert.Empty(EngineHost.Exceptions);
@@ -139,7 +139,7 @@ namespace CyviDor.Tests
                 AreaSteps.UntilIn(Isle);
                 Play.RunUntil(() => heard.Has("GET_BOTTLE_DO"));
             }
-            AreaSteps.Push(new MessageBottleInfoNoti { count = 1 }, 8217);
+            Social.Push(new MessageBottleInfoNoti { count = 1 }, 8217);
             return AppCC.instance.terrainApplicationController().getStaticNPC(Bottle);
         }
 
@@ -168,7 +168,7 @@ namespace CyviDor.Tests
             Open(bottle);
             MessageOpenBottleNoti found = new MessageOpenBottleNoti { bottleID = 5, bottle_type = 1, rolename = "Bob", charid = 77, level = 12, modelid = 2 };
             found.vitem.Add(new AttrKeyValue { key = 1101, value = 2 });
-            AreaSteps.Push(found, 8220);
+            Social.Push(found, 8220);
             Play.Shown(WindowMediatorNameDefine.BOTTLE_AWARD_MEDIATOR);
             Assert.Equal("A bottle from Bob", Play.Get<UILabelWrapper>(Award + "headTxt/label").text);
             Assert.Equal("Lv.12", Play.Get<UILabelWrapper>(Award + "headTxt/content").text);
@@ -197,7 +197,7 @@ namespace CyviDor.Tests
             MessageGetAllCargoInfoNoti cargo = new MessageGetAllCargoInfoNoti();
             cargo.cargo_infos.Add(new ClientCargoInfo { cargoid = 9, charid = GameCommonInfo.MY_UID + 5, charname = "Bob", charlevel = 12, power = 340,
                 modelid = 2, transportid = 601, state = 1, lefttime = 600, cargo_type = 1 });
-            AreaSteps.Push(cargo, 8225);
+            Social.Push(cargo, 8225);
             SceneRobNPCObject ship = null;
             Play.RunUntil(() => (ship = Array.Find(UnityEngine.Object.FindObjectsOfType<SceneRobNPCObject>(), s => s.getId() == 9)) != null);
             PlayerWithTerrainMediator scene = (PlayerWithTerrainMediator)ApplicationFacade.getInstance().RetrieveMediator("PLAYER_WITH_MEDIATOR");
@@ -225,13 +225,13 @@ namespace CyviDor.Tests
                 Play.Click(Rob + "btnRob");
                 Assert.Null(Play.Find(Rob + "btnRob"));
                 // The server matches the robber with the ship's owner and starts the fight.
-                AreaSteps.Push(new com.bridano.v2.copy.MessageOfflinePKNoti { type = com.bridano.v2.copy.kOfflinePKType.kOfflinePKType_RobTravel },
+                Social.Push(new com.bridano.v2.copy.MessageOfflinePKNoti { type = com.bridano.v2.copy.kOfflinePKType.kOfflinePKType_RobTravel },
                     com.bridano.v2.copy.MessageOfflinePKNoti.msgIdentifity);
                 Play.RunUntil(() => heard.Has("ENTER_SHIP_ROB_COPY"));
             }
             // The ship's run is over: the server's list drops it.
             cargo.cargo_infos[0].state = 3;
-            AreaSteps.Push(cargo, 8225);
+            Social.Push(cargo, 8225);
             Assert.Empty(EngineHost.Exceptions);
         }
     
@@ -245,7 +245,7 @@ namespace CyviDor.Tests
             MessageCharDetails details = new MessageCharDetails { charbase = new ClientCharBaseInfo { is_avatarsUpdate = true } };
             if (on)
                 details.charbase.avatars.Add("boat-601");
-            AreaSteps.Push(details, 4614);
+            Social.Push(details, 4614);
             if (!on)
                 Items.Send(1, ("boat-601", 601, 0));
         }

@@ -149,7 +149,7 @@ namespace CyviDor.Tests
 
             // The server had told the client into the academy (the role is there for the routes): asked again, it enters,
             // with the campus grade a server sends.
-            AreaSteps.Push(new com.bridano.v2.campus.MessageCampusInfoNoti { lastgrade = 1, grades = { new com.bridano.v2.campus.ClientGradeInfo { grade = 1 } } }, 6657);
+            Social.Push(new com.bridano.v2.campus.MessageCampusInfoNoti { lastgrade = 1, grades = { new com.bridano.v2.campus.ClientGradeInfo { grade = 1 } } }, 6657);
             ApplicationFacade.getInstance().SendNotification("REQ_SERVER_ENTER_SCENE_DO", 200001);
             AreaSteps.UntilIn(200001);
             game.Dispose();
