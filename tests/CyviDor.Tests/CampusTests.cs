@@ -25,15 +25,20 @@ namespace CyviDor.Tests
         public CampusTests(LoggedInGame game)
         {
             AreaSteps.BackToCity();
-            // What a server tells on entering: the campus games each grade's entrances hold (entrance 1 and 2 lead to
-            // the box-counting game, 4).
+            Gates(4);
+        }
+
+        /// <summary>What a server tells on entering: the campus game each grade's entrances hold (entrance 1 and 2 lead to
+        /// the box-counting game, 4).</summary>
+        private static void Gates(int game)
+        {
             MessageCampusInfoNoti info = new MessageCampusInfoNoti { lastgrade = 1 };
             for (int grade = 1; grade <= 2; grade++)
             {
                 ClientGradeInfo gradeInfo = new ClientGradeInfo { grade = grade };
                 for (int entrance = 1; entrance <= grade; entrance++)
                 {
-                    gradeInfo.entrances.Add(new AttrKeyValue { key = entrance, value = 4 });
+                    gradeInfo.entrances.Add(new AttrKeyValue { key = entrance, value = game });
                 }
                 info.grades.Add(gradeInfo);
             }
@@ -159,12 +164,12 @@ namespace CyviDor.Tests
         }
 
         /// <summary>What the gate's trigger area sends when the player walks up to it; its label names the entrance's game.</summary>
-        private static void WalkUpToTheGate()
+        private static void WalkUpToTheGate(string game = "Count the Boxes")
         {
             ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.NPC_EVENT_START,
                 AppCC.instance.terrainApplicationController().getStaticNPC(2000101));
             Play.Shown(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
-            Assert.Equal("Play Count the Boxes", Play.Get<UIBackgroundLabelWrapper>("NPCEventPF(Clone)/eventLabel").getText());
+            Assert.Equal("Play " + game, Play.Get<UIBackgroundLabelWrapper>("NPCEventPF(Clone)/eventLabel").getText());
         }
 
         [Fact]
@@ -184,12 +189,12 @@ namespace CyviDor.Tests
             Assert.Empty(EngineHost.Exceptions);
         }
 
-        /// <summary>The server's start of the entrance's game (6660): the copy of its template, 300401, to enter; and of its
-        /// first round (6668): the numbers the round's boxes are laid out by (the second, 5, is their count) and the lives.</summary>
-        private static void GameStarts()
+        /// <summary>The server's start of the entrance's game (6660): the copy of its template to enter; and of its first
+        /// round (6668): the numbers the round is laid out by (of the count-box game's, the second is the boxes' count) and the lives.</summary>
+        private static void GameStarts(int game, params int[] randoms)
         {
-            Social.Push(new MessageStartGameNoti { gameid = 4, grade = 1 }, 6660);
-            RoundStarts(1, 3, 0, 5, 0, 0, 0);
+            Social.Push(new MessageStartGameNoti { gameid = game, grade = 1 }, 6660);
+            RoundStarts(1, 3, randoms);
         }
 
         /// <summary>The server's start of a round (6668): the player's lives and the numbers its boxes are laid out by.</summary>
@@ -203,18 +208,18 @@ namespace CyviDor.Tests
 
         /// <summary>The captain's game from the gate into its copy: the captain asks to enter the team copy once the game
         /// starts, the server lets the team in (4899) and the client loads the game's small-game scene.</summary>
-        private static void IntoTheGamesCopy()
+        private static void IntoTheGamesCopy(string name, int game, int copy, params int[] randoms)
         {
             EnterCampus();
-            WalkUpToTheGate();
+            WalkUpToTheGate(name);
             Team(true);
             Play.Click("NPCEventPF(Clone)/eventMask");
             LoggedInGame.Until("the mini-game", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_SMALLGAME_MEDIATOR));
             Play.Click(Game + "btnStartGame");
             LoggedInGame.Until("the start confirmed", () => Play.Find(Game + "btnStartGame") == null);
-            Operating.Acknowledged((int)kCopy.kMessageCopy_EnterCopy_C, GameStarts);
-            Social.Push(new MessageEnterTeamCopyNoti { copyid = 300401 }, MessageEnterTeamCopyNoti.msgIdentifity);
-            AreaSteps.UntilIn(300401);
+            Operating.Acknowledged((int)kCopy.kMessageCopy_EnterCopy_C, () => GameStarts(game, randoms));
+            Social.Push(new MessageEnterTeamCopyNoti { copyid = copy }, MessageEnterTeamCopyNoti.msgIdentifity);
+            AreaSteps.UntilIn(copy);
         }
 
         /// <summary>Once the count down has run and the round's boxes have landed (the player's card shows it waits for the
@@ -246,7 +251,7 @@ namespace CyviDor.Tests
         {
             using (Play.Heard heard = new Play.Heard("ENTER_TEAM_COPY_DO"))
             {
-                IntoTheGamesCopy();
+                IntoTheGamesCopy("Count the Boxes", 4, 300401, 0, 5, 0, 0, 0);
                 Assert.True(heard.Has("ENTER_TEAM_COPY_DO"));
             }
             Assert.Equal(300401, AppCC.instance.campusApplicationcontroller().getCurCopyId());
@@ -268,7 +273,7 @@ namespace CyviDor.Tests
         [Fact]
         public void A_round_counts_down_takes_the_captains_count_and_the_servers_end_shows_the_result_then_the_grade_up()
         {
-            IntoTheGamesCopy();
+            IntoTheGamesCopy("Count the Boxes", 4, 300401, 0, 5, 0, 0, 0);
             // The copy's load kept the game's window (now its play side) and opened the count down: the game and what passes it.
             LoggedInGame.Until("the count down", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_COUNTDOWN_MEDIATOR));
             Assert.True(LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_SMALLGAME_MEDIATOR));
@@ -308,7 +313,7 @@ namespace CyviDor.Tests
         [Fact]
         public void A_round_out_of_time_or_counted_wrong_is_lost_and_a_lost_game_shows_the_failure_and_no_grade_up()
         {
-            IntoTheGamesCopy();
+            IntoTheGamesCopy("Count the Boxes", 4, 300401, 0, 5, 0, 0, 0);
             // Nobody counts within the round's 30 s once the boxes have landed: the game reports the round lost and shows the time up.
             AnswerButton(5);
             using (Play.Heard heard = new Play.Heard("LOOP_END_CAMPUS_GAME_DO", "CAMPUS_COUNT_TIME_OVER_DO"))
@@ -342,6 +347,73 @@ namespace CyviDor.Tests
             Assert.Empty(EngineHost.Exceptions);
         }
 
+        /// <summary>The shape game (template 3, copy 300301) from the gate of entrance 1, with the server's numbers of its
+        /// first round: they lay out fifty of the eighty shapes, Red Moon (cell_0_7) first, and pick Yellow Pentagon
+        /// (cell_1_9) and Green Cross (cell_2_6) to find. Once the shapes have moved in the question asks for them and
+        /// the player's card shows it waits for the picks.</summary>
+        private static void IntoTheShapeGame()
+        {
+            Gates(3);
+            IntoTheGamesCopy("Find the Shapes", 3, 300301, 7, 23, 41, 2, 3, 15, 9);
+            Play.RunUntil(() => !LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_COUNTDOWN_MEDIATOR) && Play.Find(Game + "PlayerCaptain/ThinkingState") != null);
+        }
+
+        /// <summary>Back from the ended game's result to the campus, whose gate leads to the count-box game again.</summary>
+        private static void ResultBackToCampus(string result)
+        {
+            LoggedInGame.Until("the result", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_RESULT_MEDIATOR));
+            Assert.Equal(result, Play.Get<UISpriteWrapper>("SmallGameResultPF(Clone)/ConfirmResultLabel").spriteName);
+            Play.Click("SmallGameResultPF(Clone)/btnOk");
+            AreaSteps.UntilIn(200001);
+            Gates(4);
+        }
+
+        [Fact]
+        public void The_shape_game_asks_for_the_shapes_its_round_lays_out_and_finding_them_all_wins_the_round()
+        {
+            IntoTheShapeGame();
+            Assert.True(LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_SHAPE_MEDIATOR));
+            string question = Play.Get<UILabelWrapper>("SmallGameShapePF(Clone)/scrollTextWrapper/numLabel").text;
+            foreach (string word in new[] { "[0000ff]Yellow", "Pentagon", "[ff0000]Green", "Cross" })
+                Assert.Contains(word, question);
+
+            // The first shape found is no end yet; the second is all the question asks: the round is won and reported.
+            using (Play.Heard heard = new Play.Heard("LOOP_END_CAMPUS_GAME_DO"))
+            {
+                Play.Click("cell_1_9");
+                Assert.Empty(heard.All);
+                Operating.Acknowledged(6667, () => Play.Click("cell_2_6"));
+                EndCampusGameVO round = (EndCampusGameVO)heard.Body("LOOP_END_CAMPUS_GAME_DO");
+                Assert.Equal(1, round.kv.nKey);
+                Assert.Equal(1, round.kv.nValue);
+            }
+
+            Social.Push(new MessageEndGameNoti { result = 1 }, 6662);
+            ResultBackToCampus("copy_resultSuccess");
+            Assert.False(LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_SHAPE_MEDIATOR));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void A_shape_the_question_does_not_ask_for_loses_the_round_and_shows_the_shapes_it_asked_for()
+        {
+            IntoTheShapeGame();
+            using (Play.Heard heard = new Play.Heard("LOOP_END_CAMPUS_GAME_DO"))
+            {
+                Operating.Acknowledged(6667, () => Play.Click("cell_0_7"));
+                Assert.Equal(0, ((EndCampusGameVO)heard.Body("LOOP_END_CAMPUS_GAME_DO")).kv.nValue);
+            }
+            // The wrong shape turns into the mark of its colour, then the two it should have found turn into theirs.
+            Play.RunUntil(() => Play.Find("right1/bg") != null);
+            Assert.Equal("ani_0", Play.Get<UISpriteWrapper>("wrong0/bg").spriteName);
+            Assert.Equal("ani_1", Play.Get<UISpriteWrapper>("right0/bg").spriteName);
+            Assert.Equal("ani_2", Play.Get<UISpriteWrapper>("right1/bg").spriteName);
+
+            Social.Push(new MessageEndGameNoti { result = 0 }, 6662);
+            ResultBackToCampus("copy_resultFiled");
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
         [Fact]
         public void A_started_game_leaves_a_member_waiting_for_the_captain_to_ask_for_its_copy()
         {
@@ -349,7 +421,7 @@ namespace CyviDor.Tests
             Team(false);
             using (Play.Heard heard = new Play.Heard("ENTER_TEAM_COPY_DO", "ENTER_SINGLE_COPY_DO"))
             {
-                GameStarts();
+                GameStarts(4, 0, 5, 0, 0, 0);
                 Play.Frames(10);
                 Assert.Empty(heard.All);
             }
