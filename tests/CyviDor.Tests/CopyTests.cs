@@ -780,5 +780,55 @@ namespace CyviDor.Tests
             Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.DAYCOPY_SHOP_MEDIATOR));
             Assert.Empty(UnityEngine.EngineHost.Exceptions);
         }
+
+        #region Expedition
+        private const string ExpeditionEntry = "ExpeditionEntryPF(Clone)/";
+        private const string ExpeditionFight = "ExpeditionFightPF(Clone)/";
+
+        /// <summary>A spot of the current scene (a static NPC of its level): walking up to it and a tap on its offer.</summary>
+        private static void Spot(int npcId, string offer)
+        {
+            SeaTests.Open(AppCC.instance.terrainApplicationController().getStaticNPC(npcId), offer);
+        }
+
+        [Fact]
+        public void The_expedition_gate_leads_to_the_first_gate_whose_foe_offers_its_fight_and_the_fight_click_starts_it()
+        {
+            using (Play.Heard heard = new Play.Heard("GET_EXPEDITION_INFO_DO", "EXPEDITION_START_PK_DO", "ENTER_EXPEDITION_COPY"))
+            {
+                // The city's expedition gate sends the player to the expedition scene, which asks the server for its state.
+                Spot(1001902, "Set out");
+                Play.RunUntil(() => heard.Has("GET_EXPEDITION_INFO_DO"), 60);
+                Assert.Equal(GameCommonInfo.YZ_SCENE, AreaSteps.Scene);
+                // The server: gate 1 is being fought, against Bob.
+                com.bridano.v2.expedition.MessageSendExpeditionInfoNoti info = new com.bridano.v2.expedition.MessageSendExpeditionInfoNoti
+                    { passgate = 1, gatestatus = 0, targetcharid = 9001, targetzoneid = 1, name = "Bob", level = 12, career = 2, pkpower = 300 };
+                Play.Feed(info, com.bridano.v2.expedition.MessageSendExpeditionInfoNoti.msgIdentifity);
+                // The gate's building shows, then the foe, the expedition window and the foe's spot.
+                Play.RunUntil(() => Play.Visible(WindowMediatorNameDefine.EXPEDITION_ENTRY_MEDIATOR), 60);
+                Assert.Equal("1/3", Play.Get<UILabelWrapper>(ExpeditionEntry + "progressTxt/content").text);
+                Assert.NotNull(Play.Find("part1/pass/fight"));
+                Play.Value(kValueType.enmValueType_ExpeditionPoint, 40);
+                Assert.Equal("40", Play.Get<UILabelWrapper>(ExpeditionEntry + "myAttrTxt/label").text);
+                Play.Value(kValueType.enmValueType_ExpeditionPoint, 0);
+
+                // The foe's spot opens the fight window with both sides.
+                Spot(4000101, "Challenge");
+                Play.Shown(WindowMediatorNameDefine.EXPEDITION_FIGHT_MEDIATOR);
+                Assert.Equal("Bob", Play.Get<UILabelWrapper>(ExpeditionFight + "otherWrapper/nameLB/content").text);
+                Assert.Equal("Lv.12", Play.Get<UILabelWrapper>(ExpeditionFight + "otherWrapper/nameLB/label").text);
+                Assert.Equal("S1", Play.Get<UILabelWrapper>(ExpeditionFight + "otherWrapper/serverTxt/content").text);
+                Assert.Equal("Alice", Play.Get<UILabelWrapper>(ExpeditionFight + "myWrapper/nameLB/content").text);
+                // Its fight goes to the server, whose yes starts the expedition's fight.
+                Play.Click(ExpeditionFight + "btnFight");
+                Play.RunUntil(() => heard.Has("ENTER_EXPEDITION_COPY"));
+                Assert.IsType<com.bridano.v2.expedition.MessageStartExpeditionRequest>(heard.Body("EXPEDITION_START_PK_DO"));
+                Assert.False(Play.Visible(WindowMediatorNameDefine.EXPEDITION_FIGHT_MEDIATOR));
+            }
+            AreaSteps.BackToCity();
+            Assert.False(Play.Visible(WindowMediatorNameDefine.EXPEDITION_ENTRY_MEDIATOR));
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
+        #endregion
     }
 }

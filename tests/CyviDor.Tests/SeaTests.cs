@@ -144,7 +144,7 @@ namespace CyviDor.Tests
         }
 
         /// <summary>Walking up to a spot offers its event (the bottle: to open it, OPEN_BOTTLE_DO); a tap on the offer runs it.</summary>
-        private static void Open(ISceneNPCObject spot, string offer = "Open the bottle")
+        internal static void Open(ISceneNPCObject spot, string offer = "Open the bottle")
         {
             ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.NPC_EVENT_START, spot);
             Play.Shown(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
