@@ -829,6 +829,44 @@ namespace CyviDor.Tests
             Assert.False(Play.Visible(WindowMediatorNameDefine.EXPEDITION_ENTRY_MEDIATOR));
             Assert.Empty(UnityEngine.EngineHost.Exceptions);
         }
+        [Fact]
+        public void A_passed_gates_chest_gives_its_award_and_opens_the_next_gate()
+        {
+            using (Play.Heard heard = new Play.Heard("GET_EXPEDITION_INFO_DO", "GAIN_EXPEDITION_AWARD_DO", "EXPEDITION_START_PK_DO"))
+            {
+                // The server: gate 1 was won against Bob, its chest still shut.
+                Spot(1001902, "Set out");
+                Play.RunUntil(() => heard.Has("GET_EXPEDITION_INFO_DO"), 60);
+                Play.Feed(new com.bridano.v2.expedition.MessageSendExpeditionInfoNoti { passgate = 1, gatestatus = 1, targetcharid = 9001, targetzoneid = 1, name = "Bob" },
+                    com.bridano.v2.expedition.MessageSendExpeditionInfoNoti.msgIdentifity);
+                Play.RunUntil(() => Play.Visible(WindowMediatorNameDefine.EXPEDITION_ENTRY_MEDIATOR), 60);
+                TreasureNPCObject chest = AppCC.instance.terrainApplicationController().getStaticNPC(5103001) as TreasureNPCObject;
+                Assert.Equal(TreasureNPCObject.TREASURE_STATE_NOTOPEN, chest.getCurrentState());
+                Assert.Null(Play.Find("part1/pass/fight"));
+
+                // The chest's event (what the route to it runs on arrival) claims the award; the server's yes opens it, its award
+                // shows, and the server's next gate (2, against a made-up foe) follows.
+                heard.All.Clear();
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.EXECUTE_NPC_EVENT, 5103001);
+                Play.RunUntil(() => heard.Has("GET_EXPEDITION_INFO_DO"));
+                Assert.True(heard.Has("GAIN_EXPEDITION_AWARD_DO"));
+                com.bridano.v2.item.MessageAwardDropNoti award = new com.bridano.v2.item.MessageAwardDropNoti { system = 105 };
+                award.awards.Add(new AttrKeyValue { key = (int)kValueType.enmValueType_Coin, value = 100 });
+                Play.Feed(award, 5393);
+                Play.Feed(new com.bridano.v2.expedition.MessageSendExpeditionInfoNoti { passgate = 2, gatestatus = 0, targetcharid = -3 },
+                    com.bridano.v2.expedition.MessageSendExpeditionInfoNoti.msgIdentifity);
+                Play.RunUntil(() => Play.Visible(WindowMediatorNameDefine.EXPEDITION_ENTRY_MEDIATOR) && Play.Find("part1/pass/fight") != null, 60);
+                Assert.Equal("2/3", Play.Get<UILabelWrapper>(ExpeditionEntry + "progressTxt/content").text);
+                Assert.Equal(1, chest.getCurrentState());
+
+                // A made-up foe is fought at once, with no fight window.
+                Spot(4000101, "Challenge");
+                Play.RunUntil(() => heard.Has("EXPEDITION_START_PK_DO"));
+                Assert.False(Play.Visible(WindowMediatorNameDefine.EXPEDITION_FIGHT_MEDIATOR));
+            }
+            AreaSteps.BackToCity();
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
         #endregion
     }
 }
