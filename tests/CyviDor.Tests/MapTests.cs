@@ -99,18 +99,18 @@ namespace CyviDor.Tests
             // The harbour master's find location (10, 0, 8.5), at the city walk speed of the role's row.
             LoggedInGame.Until("the player at the harbour master", () => me.getPlayer().getFighter().getState() == PlayerStateDefine.IDLE
                 && Vector3.Distance(me.getPosition(), new Vector3(10f, 0f, 8.5f)) < 0.01f);
-            // The way's end first (a stop of the move back to where the city put the player may reach the server after
-            // `before` under load), then where the player is every half second, then where it stopped.
-            int start = -1, stop = -1;
-            LoggedInGame.Until("the stop at the server", () => (start = GameServer.Server.Moves().FindIndex(before, m => m.move_type
-                == EntityMove_MoveType.MOVE_TYPE_MOVE_TO && m.dest_x == 10000 && m.dest_z == 8500)) >= 0 && (stop = GameServer.Server
-                .Moves().FindIndex(start, m => m.move_type == EntityMove_MoveType.MOVE_TYPE_SYNC_STOP_MOVE)) > start + 1);
+            // The way's end first (a move back to where the city put the player may reach the server after `before` under
+            // load), then where the player is every half second, up to where it stopped: in the city a walk's end goes
+            // out as a move to there (a stop move only when a half-second sample falls on that frame).
+            int start = -1, end = -1;
+            LoggedInGame.Until("the way's end at the server", () => (start = GameServer.Server.Moves().FindIndex(before, m => m.move_type
+                == EntityMove_MoveType.MOVE_TYPE_MOVE_TO && m.dest_x == 10000 && m.dest_z == 8500)) >= 0 && (end = GameServer.Server
+                .Moves().FindIndex(start + 1, m => m.dest_x == 10000 && m.dest_z == 8500)) > start);
 
-            List<EntityMove> moves = GameServer.Server.Moves().GetRange(start, stop + 1 - start);
+            List<EntityMove> moves = GameServer.Server.Moves().GetRange(start, end + 1 - start);
             Assert.All(moves, m => Assert.Equal(GameCommonInfo.MY_UID, m.entity_id));
-            Assert.Equal(new[] { EntityMove_MoveType.MOVE_TYPE_MOVE_TO, 10000, 8500 }, new[] { moves[0].move_type, moves[0].dest_x, moves[0].dest_z });
-            List<EntityMove> walk = moves.GetRange(1, moves.Count - 2);
-            Assert.All(walk, m => Assert.Equal(EntityMove_MoveType.MOVE_TYPE_MOVE_TO, m.move_type));
+            Assert.All(moves, m => Assert.Equal(EntityMove_MoveType.MOVE_TYPE_MOVE_TO, m.move_type));
+            List<EntityMove> walk = moves.GetRange(1, moves.Count - 1);
             Assert.True(walk.Count >= 3);
             for (int i = 1; i < walk.Count; i++)
             {
@@ -118,9 +118,10 @@ namespace CyviDor.Tests
             }
             Assert.Equal(new[] { 10000, 0, 8500 }, new[] { moves[moves.Count - 1].dest_x, moves[moves.Count - 1].dest_y, moves[moves.Count - 1].dest_z });
 
-            // No trigger area is touched here (the engine stand-in simulates no physics): the way's hint is closed as
-            // the NPC's event would close it, and the player goes back where the city put it.
-            ApplicationFacade.getInstance().SendNotification("NPC_FIND_END");
+            // No trigger area is touched here (the engine stand-in simulates no physics): the way is ended as the game
+            // ends one (which closes its hint; a live way to the same NPC would ignore the next click), and the player
+            // goes back where the city put it.
+            ApplicationFacade.getInstance().SendNotification("TRY_STOP_ALL_PATH_FIND");
             Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.NPC_FIND_MEDIATOR));
             me.setPositionDirectly(Vector3.zero);
             Assert.Empty(EngineHost.Exceptions);
