@@ -439,7 +439,7 @@ namespace CyviDor.Tests
         }
 
         [Fact]
-        public void A_secret_floor_entered_from_its_path_is_fought_and_its_win_shows_the_result_and_the_extra_awards_before_the_return()
+        public void A_secret_floor_entered_from_its_path_is_fought_and_its_win_goes_on_to_the_next_floor_until_the_last_returns()
         {
             // The secret floors' window, as its window path opens it.
             ApplicationFacade.getInstance().SendNotification("TRY_FIND_PATH_BY_PATHID", 1607);
@@ -469,17 +469,29 @@ namespace CyviDor.Tests
                 won.ballextraAttr.Add(extra);
                 Play.Feed(won, MessageCopyEndNoti.msgIdentifity);
                 Play.Shown(SecretResult);
-                Assert.True(Play.Get<UIImageButtonWrapper>("SecretCopyResultPF(Clone)/btnWinGoOn").isEnabled);
-                Play.Click("SecretCopyResultPF(Clone)/btnWinClose");
+                Play.Click("SecretCopyResultPF(Clone)/btnWinGoOn");
                 Play.Shown(WindowMediatorNameDefine.SECRET_EXTRA_MEDIATOR);
                 Assert.Equal("Next: floor 2", Play.Get<TextFieldWrapper>("SecretExtraPF(Clone)/nextCopyTxt").m_label.text);
                 Assert.Equal("Secret Grotto", Play.Get<TextFieldWrapper>("SecretExtraPF(Clone)/MyGrid/item(Clone)/floorCoinTxt").m_label.text);
                 Assert.Equal("50", Play.Get<UILabelWrapper>("SecretExtraPF(Clone)/MyGrid/item(Clone)/itemAwardList/0/labelTxt").text);
-                // Its close leaves the copy back to the city.
+                // Going on: its close asks for the next floor, which is fought in turn.
+                heard.All.Clear();
+                Play.Click("SecretExtraPF(Clone)/extraCloseBtn");
+                Play.RunUntil(() => heard.Has("ENTER_SINGLE_COPY_DO") && ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING, 60);
+                Assert.Equal(11301, heard.Body("EXIT_BATTLE_COPY_NOTI"));
+                Assert.Equal(11302, heard.Body("ENTER_SINGLE_COPY_DO"));
+                Assert.Equal("2", Play.Get<TextFieldWrapper>("BattlePF(Clone)/secretBarWrapper/centTxt").m_label.text);
+
+                // The last floor won: the result's close shows the extra awards, whose close leaves the copy back to the city.
+                Play.Feed(new MessageSecretCopyNoti { copyid = -1 }, MessageSecretCopyNoti.msgIdentifity);
+                Play.Feed(End(11302, 1), MessageCopyEndNoti.msgIdentifity);
+                Play.Shown(SecretResult);
+                Play.Click("SecretCopyResultPF(Clone)/btnWinClose");
+                Play.Shown(WindowMediatorNameDefine.SECRET_EXTRA_MEDIATOR);
                 heard.All.Clear();
                 Play.Click("SecretExtraPF(Clone)/extraCloseBtn");
                 Play.RunUntil(() => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown), 60);
-                Assert.Equal(11301, heard.Body("EXIT_BATTLE_COPY_NOTI"));
+                Assert.Equal(11302, heard.Body("EXIT_BATTLE_COPY_NOTI"));
                 Assert.False(heard.Has("ENTER_SINGLE_COPY_DO"));
             }
             Play.RunUntil(() => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown), 60);

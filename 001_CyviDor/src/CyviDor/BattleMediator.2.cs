@@ -455,7 +455,7 @@ namespace CyviDor
 						else
 						{
 							int nCopyType = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentCopyType();
-							if( nCopyType == CopyDefine.COPY_TYPE_SINGLE || nCopyType == 5 )
+							if( nCopyType == CopyDefine.COPY_TYPE_SECRET || nCopyType == 5 )
 							{
 								ApplicationControllerCenter.getInstance().battleApplicationController().setBattleType(BattleStateDefine.BattleType.BATTLE_TYPE_SINGLE_COPY);
 								return;
