@@ -198,6 +198,36 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>The band duel's award page (its award button): the rank awards of the pkscore_rank rows, by their rank
+        /// names, and the band's rank.</summary>
+        [Fact]
+        public void The_band_duels_award_button_lists_its_rank_awards()
+        {
+            Band(3);
+            Social.Open(Arena, "JINGJI_MEDIATOR");
+            try
+            {
+                Click(Items("PkShowPF", "MyGrid")[1]);
+                Social.Push(BandList(0), 16673);
+                Social.Push(new MessagePKScoreRankInfoNoti(), 16679);
+                LoggedInGame.Until("the band duel", () => LoggedInGame.IsWindowShown("PK_SCORE_MEDIATOR"));
+                LoggedInGame.Input("click " + Social.Window("PkScorePF") + "btnAward");
+                LoggedInGame.Until("the award page", () => LoggedInGame.Shown(Social.Window("PkScoreWindowPF") + "awardWrapper/MyGrid"));
+                string award = Social.Window("PkScoreWindowPF") + "awardWrapper/";
+                Transform grid = GameObject.Find(award + "MyGrid").transform;
+                Assert.Equal(new[] { "Band champion", "Top three bands", "Top fifty bands" }, Enumerable.Range(0, grid.childCount).Select(grid.GetChild)
+                    .Where(row => row.gameObject.activeSelf && row.name != "itemTemplate").Select(row => row.Find("rankCon/rankTxt").GetComponent<UILabel>().text));
+                Assert.Equal("2", Social.Text(award + "rankTxt/content"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("PK_SCORE_WINDOW_MEDIATOR");
+                Social.Close("PK_SCORE_MEDIATOR");
+                Social.Close("JINGJI_MEDIATOR");
+            }
+        }
+
         /// <summary>The band duel's checks: it needs a band; without fights left the fight button offers to buy more (none
         /// left to buy at VIP 0); while a band member (here the role itself) is in a duel no other fight starts.</summary>
         [Fact]
