@@ -455,7 +455,7 @@ namespace CyviDor
 						else
 						{
 							int nCopyType = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentCopyType();
-							if( nCopyType == CopyDefine.COPY_TYPE_SECRET || nCopyType == 5 )
+							if( nCopyType == CopyType.COPY_STORY || nCopyType == 5 )
 							{
 								ApplicationControllerCenter.getInstance().battleApplicationController().setBattleType(BattleStateDefine.BattleType.BATTLE_TYPE_SINGLE_COPY);
 								return;
@@ -868,7 +868,7 @@ namespace CyviDor
 				if( ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING ||
 					ApplicationControllerCenter.getInstance().battleApplicationController().getBattleState() == BattleStateDefine.BattleState.TYPE_READY_FIGHT )
 				{
-					if( m_currentCopyConfig != null && m_currentCopyConfig.getCopyType() != CopyDefine.COPY_TYPE_SINGLE &&
+					if( m_currentCopyConfig != null && m_currentCopyConfig.getCopyType() != CopyType.COPY_STORY &&
 						m_currentCopyConfig.getCopyType() == CopyType.COPY_RANDOM_MONSTERS )
 					{
 					}
