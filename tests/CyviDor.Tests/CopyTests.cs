@@ -780,5 +780,148 @@ namespace CyviDor.Tests
             Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.DAYCOPY_SHOP_MEDIATOR));
             Assert.Empty(UnityEngine.EngineHost.Exceptions);
         }
+
+        #region XiuXing and the pet copy
+        private const string XiuXing = "XiuXingPF(Clone)/";
+
+        /// <summary>The copper the role has: what a test gives back after changing it.</summary>
+        private static int Copper
+        {
+            get { return ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getNumAttriBy(kValueType.enmValueType_Coin); }
+        }
+
+        /// <summary>The training window as its window path (1609) opens it, on its mode's difficulties.</summary>
+        private static void OpenTraining()
+        {
+            ApplicationFacade.getInstance().SendNotification("TRY_FIND_PATH_BY_PATHID", 1609);
+            Play.Shown(WindowMediatorNameDefine.XIUXING_MEDIATOR);
+            Assert.Equal("Training Ground", Play.Get<UILabelWrapper>(XiuXing + "copyScrollGrid/item(Clone)/label").text);
+            Play.Click(XiuXing + "copyScrollGrid/item(Clone)");
+            Assert.Equal("Easy", Play.Get<UILabelWrapper>(XiuXing + "diffItemGroup/children/0/label").text);
+            Assert.Equal("10", Play.Get<UILabelWrapper>(XiuXing + "diffCostLabel").text);
+        }
+
+        [Fact]
+        public void A_training_mode_from_its_path_draws_its_stage_on_the_servers_word_whose_win_shows_the_result_and_returns_to_the_training()
+        {
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
+            // The monsters' entrance effect, an asset bundle the updater downloads (a blank placeholder).
+            string bundle = System.IO.Path.Combine(m_game.Persistent, "Assets", "fx_xiaobcsong.kassetbundle");
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(bundle));
+            System.IO.File.Copy(System.IO.Path.Combine(global::Player.Program.FindRoot(System.AppContext.BaseDirectory), "tests", "CyviDor.Tests", "Data", "Bundles", "fx_xiaobcsong.kassetbundle"), bundle, true);
+            int copper = Copper;
+            Play.Value(kValueType.enmValueType_Coin, 500);
+            using (Play.Heard heard = new Play.Heard("ENTER_XIUXING_COPY_DO", "ENTER_SINGLE_XIUXING_COPY_DO", "REQ_SERVER_ENTER_SCENE_DO", "COPY_END_DO"))
+            {
+                OpenTraining();
+                Play.Click(XiuXing + "diffEnterButton");
+                Play.RunUntil(() => heard.Has("ENTER_XIUXING_COPY_DO"));
+                Assert.Equal(1, ((KeyValuePair)heard.Body("ENTER_XIUXING_COPY_DO")).key);
+                // The server's draw for field 1: one stage (key 1), gate 1 of the training copy, one monster to beat.
+                MessageXiuXingCopyInfoNoti drawn = new MessageXiuXingCopyInfoNoti { field_id = 1 };
+                drawn.copy_list.Add(new AttrKeyValue { key = 1, value = 1 });
+                drawn.monster_count.Add(1);
+                drawn.boss_show_count.Add(0);
+                drawn.boss_count.Add(0);
+                Play.Feed(drawn, MessageXiuXingCopyInfoNoti.msgIdentifity);
+                Assert.Equal("+1", Play.Get<UILabelWrapper>(XiuXing + "partDiffLabel").text);
+                Play.Click(XiuXing + "partsItemGroup/children/0/enterButton");
+                KeyValueVO stage = (KeyValueVO)heard.Body("ENTER_SINGLE_XIUXING_COPY_DO");
+                Assert.Equal(12601, stage.m_key);
+                Assert.Equal(1, stage.m_value);
+
+                // The server lets the player in at gate 1: the copy's fight level, its stage fought to the win.
+                Play.Feed(new MessageEnterSingleXXCopyNoti { copyid = 12601, current_gate = 1 }, MessageEnterSingleXXCopyNoti.msgIdentifity);
+                Play.RunUntil(() => Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING, 60);
+                Assert.Equal(2026, heard.Body("REQ_SERVER_ENTER_SCENE_DO"));
+                Play.RunUntil(() =>
+                {
+                    if (Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING)
+                        Battle.Hit();
+                    return heard.Has("COPY_END_DO");
+                }, 60);
+                Assert.Equal(12601, ((MessageCopyEndNoti)heard.Body("COPY_END_DO")).copyid);
+                // The server's end: the last stage won with its award; the result sums the run's awards.
+                MessageCopyEndNoti won = End(12601, 1);
+                won.vattr.Add(new AttrKeyValue { key = 9, value = 100 });
+                Play.Feed(won, MessageCopyEndNoti.msgIdentifity);
+                Play.Shown(WindowMediatorNameDefine.XIUXING_RESULT_MEDIATOR);
+                Assert.Equal("x100", Play.Get<XiuXingResultView>("XiuXingResultPF(Clone)").awardItemLabels[0].text);
+                Play.Click("XiuXingResultPF(Clone)/exitButton");
+                Play.RunUntil(() => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown) && Play.Visible(WindowMediatorNameDefine.XIUXING_MEDIATOR), 60);
+            }
+            Play.Hide(WindowMediatorNameDefine.XIUXING_MEDIATOR);
+            Play.Value(kValueType.enmValueType_Coin, copper);
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void Training_is_not_entered_without_the_copper_of_its_stages_and_the_prompt_says_so()
+        {
+            int copper = Copper;
+            using (Play.Heard heard = new Play.Heard("ENTER_XIUXING_COPY_DO"))
+            {
+                Play.Value(kValueType.enmValueType_Coin, 5);
+                OpenTraining();
+                Assert.NotNull(Play.Find(XiuXing + "diffCostNotEnoughContainer"));
+                Play.Click(XiuXing + "diffEnterButton");
+                Play.RunUntil(() => Play.Find("PromptPF(Clone)/confirm/container/content") != null);
+                Assert.Contains("Not enough copper to train", Play.Get<UILabelWrapper>("PromptPF(Clone)/confirm/container/content").text);
+                Assert.False(heard.Has("ENTER_XIUXING_COPY_DO"));
+                Play.Click("PromptPF(Clone)/confirm/container/cancel");
+            }
+            Play.Hide(WindowMediatorNameDefine.XIUXING_MEDIATOR);
+            Play.Value(kValueType.enmValueType_Coin, copper);
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
+
+        private const string PetCopy = "PetCopyPF(Clone)/";
+
+        /// <summary>The pet isle's window as its window path (1610) opens it, with the pet copy fights the server gives the role.</summary>
+        private static void OpenPetIsle(int fights)
+        {
+            Play.Value(kValueType.enmValueType_PetCopyFight, fights);
+            ApplicationFacade.getInstance().SendNotification("TRY_FIND_PATH_BY_PATHID", 1610);
+            Play.Shown(WindowMediatorNameDefine.PET_COPY_MEDIATOR);
+        }
+
+        [Fact]
+        public void The_pet_isle_from_its_path_shows_the_servers_copy_and_its_fight_enters_the_pet_copys_scene_whose_end_returns_to_the_isle()
+        {
+            int fights = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getNumAttriBy(kValueType.enmValueType_PetCopyFight);
+            using (Play.Heard heard = new Play.Heard("GET_PET_COPY_INFO_DO", "ENTER_SINGLE_COPY_DO", "REQ_SERVER_ENTER_SCENE_DO", "EXIT_BATTLE_COPY_NOTI"))
+            {
+                // No pet copy fight left: the window asks for the server's copy and offers no fight.
+                OpenPetIsle(0);
+                Assert.True(heard.Has("GET_PET_COPY_INFO_DO"));
+                Play.Feed(new MessagePetCopyInfoNoti { copyid = 12801 }, MessagePetCopyInfoNoti.msgIdentifity);
+                Assert.Equal("Pet Isle", Play.Get<UILabelWrapper>(PetCopy + "titleLabel").text);
+                Assert.NotNull(Play.Find(PetCopy + "noFightCountLabel"));
+                Assert.Null(Play.Find(PetCopy + "fightButton"));
+                Play.Hide(WindowMediatorNameDefine.PET_COPY_MEDIATOR);
+
+                OpenPetIsle(3);
+                Assert.Equal("3", Play.Get<UILabelWrapper>(PetCopy + "fightCountLabels/0").text);
+                Play.Click(PetCopy + "fightButton");
+                // The pet copy loads its small-game scene over the city instead of a level.
+                Play.RunUntil(() => Play.Find("SmallGame_2028(Clone)") != null && !GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.LOADING), 60);
+                Assert.Equal(12801, heard.Body("ENTER_SINGLE_COPY_DO"));
+                Assert.Equal(2028, heard.Body("REQ_SERVER_ENTER_SCENE_DO"));
+
+                // The server's end of the pet copy, won with nothing to dig: the result, whose exit returns to the isle.
+                Play.Feed(End(12801, 1), MessageCopyEndNoti.msgIdentifity);
+                Play.Shown(WindowMediatorNameDefine.XIUXING_RESULT_MEDIATOR);
+                Assert.Null(Play.Find("XiuXingResultPF(Clone)/fightAgainButton"));
+                Play.Click("XiuXingResultPF(Clone)/exitButton");
+                Play.RunUntil(() => Play.Visible(WindowMediatorNameDefine.PET_COPY_MEDIATOR), 60);
+                Assert.Equal(12801, heard.Body("EXIT_BATTLE_COPY_NOTI"));
+                Assert.Null(Play.Find("SmallGame_2028(Clone)"));
+            }
+            Play.Hide(WindowMediatorNameDefine.PET_COPY_MEDIATOR);
+            Play.Value(kValueType.enmValueType_PetCopyFight, fights);
+            Play.RunUntil(() => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown), 60);
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
+        #endregion
     }
 }
