@@ -241,6 +241,81 @@ namespace CyviDor.Tests
                 Social.Close("JINGJI_MEDIATOR");
             }
         }
+        /// <summary>The server's arena list: the role at rank 8 and the five NPC opponents -1 to -5 (npc.xml's pkmatch_npc)
+        /// ranked 1 to 5, above it and on the boat's top rooms.</summary>
+        private static com.bridano.v2.pkmatch.MessagePKMatchListNoti ArenaList()
+        {
+            var list = new com.bridano.v2.pkmatch.MessagePKMatchListNoti { my_player = new com.bridano.v2.pkmatch.ClientPKMatchPlayerInfo { playerid = GameCommonInfo.MY_UID, playertype = 1, rank = 8 } };
+            for (int i = 1; i <= 5; i++)
+            {
+                list.players.Add(new com.bridano.v2.pkmatch.ClientPKMatchPlayerInfo { playerid = -i, playertype = 2, rank = i });
+                list.top_players.Add(new com.bridano.v2.pkmatch.ClientPKMatchPlayerInfo { playerid = -i, playertype = 2, rank = i });
+            }
+            return list;
+        }
+
+        /// <summary>The arena from the arena window's first mode: the boat scene 300001 asks for the server's list, builds its
+        /// rooms and shows the arena window; its fight button lists the opponents, and a fight against one goes to the server,
+        /// whose start (the offline PK news) takes the role to the boat's fight part against the NPC. The win goes to the
+        /// server, and its answer to the result window with the rank the role rose to; its close goes back to the boat.</summary>
+        [Fact]
+        public void The_arena_boat_lists_its_opponents_and_the_fight_against_one_ends_in_the_pvp_result()
+        {
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
+            Social.Open(Arena, "JINGJI_MEDIATOR");
+            using (Heard heard = new Heard("GET_PK_MATCH_FIGHT_LIST_DO", "PK_MATCH_START_PK_DO", "COPY_END_DO"))
+            try
+            {
+                Click(Items("PkShowPF", "MyGrid")[0]);
+                LoggedInGame.Until("the arena list request", () => heard.Bodies.ContainsKey("GET_PK_MATCH_FIGHT_LIST_DO"));
+                Social.Push(ArenaList(), 16643);
+                LoggedInGame.Until("the arena", () => LoggedInGame.IsWindowShown("PK_MATCH_MEDIATOR"));
+                Assert.Equal(AreaSteps.Scene, GameCommonInfo.JJC_SCENE);
+                string arena = Social.Window("PkMatchPF");
+                Assert.Equal("5", Social.Text(arena + "leftCountTxt/content"));
+
+                // The opponents, the highest rank last (the list's first row is rank 5), and the role's own rank.
+                LoggedInGame.Input("click " + arena + "btnFight");
+                LoggedInGame.Until("the opponents", () => LoggedInGame.IsWindowShown("PK_LIST_MEDIATOR"));
+                string list = Social.Window("PkMatchListPF");
+                Assert.Equal("Puffin", Social.Text(list + "HeadList/0/nameLB"));
+                Assert.Equal("5", Social.Text(list + "HeadList/0/rankLB"));
+                Assert.Equal("8", Social.Text(list + "myInfoTxt/label"));
+                LoggedInGame.Input("click " + list + "HeadList/0/btnFight");
+                Assert.Equal(-5, ((com.bridano.v2.pkmatch.MessageStartPKRequest)heard.Bodies["PK_MATCH_START_PK_DO"]).pkcharid);
+
+                Social.Push(new MessageOfflinePKNoti { type = kOfflinePKType.kOfflinePKType_JJC, opp_charid = -5 }, MessageOfflinePKNoti.msgIdentifity);
+                LoggedInGame.Until("the arena's fight", () => Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING && LoggedInGame.Shown(Battle.Attack));
+                Assert.Equal("Puffin", Battle.Fighter(-5).getRoleData().getName());
+                LoggedInGame.Until("the opponent's end", () =>
+                {
+                    if (Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING)
+                        Battle.Hit();
+                    return heard.Bodies.ContainsKey("COPY_END_DO");
+                });
+                MessageCopyEndNoti sent = (MessageCopyEndNoti)heard.Bodies["COPY_END_DO"];
+                Assert.Equal(new[] { GameCommonInfo.JJC_SCENE, GameCommonInfo.MY_UID, -5 }, new[] { sent.copyid, sent.wincharid, sent.losecharid });
+
+                Social.Push(new MessageCopyEndNoti { copyid = GameCommonInfo.JJC_SCENE, sucess = 1 }, 4867);
+                LoggedInGame.Until("the arena's result", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.PVP_RESULT_MEDIATOR));
+                string won = Social.Window("PvPResultPF");
+                Assert.Equal(Social.Str(309, 8, 5), Social.Text(won + "rankTxt/content"));
+                heard.Bodies.Clear();
+                LoggedInGame.Input("click " + won + "btnClose");
+                LoggedInGame.Until("the boat's list request", () => heard.Bodies.ContainsKey("GET_PK_MATCH_FIGHT_LIST_DO"));
+                Social.Push(ArenaList(), 16643);
+                LoggedInGame.Until("the arena again", () => LoggedInGame.IsWindowShown("PK_MATCH_MEDIATOR"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                GameFunction.hideMediator("PK_LIST_MEDIATOR");
+                GameFunction.hideMediator("PK_MATCH_MEDIATOR");
+                GameFunction.hideMediator("JINGJI_MEDIATOR");
+                AreaSteps.BackToCity();
+            }
+        }
+
         /// <summary>The duel from a player's name menu (a chat row's name): the invite goes to the server, and once the
         /// server tells the player is online and sends the player, the invite window shows both sides.</summary>
         private static string Invite()

@@ -124,8 +124,8 @@ namespace CyviDor
 			if (m_loadAniData == null)
 			{
 				m_loadAniData = new UITweenData(UITweenData.TweenType.Alpha);
-				m_loadAniData.setFrom(1);
-				m_loadAniData.setTo(0);
+				m_loadAniData.setFrom(1f);
+				m_loadAniData.setTo(0f);
 				m_loadAniData.duration = 0.4f;
 				m_loadAniData.ignoreTimeScale = false;
 			}
@@ -139,8 +139,8 @@ namespace CyviDor
 			if (m_loadAniDirectlyData == null)
 			{
 				m_loadAniDirectlyData = new UITweenData(UITweenData.TweenType.Alpha);
-				m_loadAniDirectlyData.setFrom(1);
-				m_loadAniDirectlyData.setTo(0);
+				m_loadAniDirectlyData.setFrom(1f);
+				m_loadAniDirectlyData.setTo(0f);
 				// A near-zero duration that hides the labels effectively at once, while still
 				// going through the tween helper.
 				m_loadAniDirectlyData.duration = 0.01f;
@@ -156,8 +156,8 @@ namespace CyviDor
 			if (m_loadRankAniData == null)
 			{
 				m_loadRankAniData = new UITweenData(UITweenData.TweenType.Alpha);
-				m_loadRankAniData.setFrom(0);
-				m_loadRankAniData.setTo(1);
+				m_loadRankAniData.setFrom(0f);
+				m_loadRankAniData.setTo(1f);
 				m_loadRankAniData.duration = 0.4f;
 				m_loadRankAniData.ignoreTimeScale = false;
 			}

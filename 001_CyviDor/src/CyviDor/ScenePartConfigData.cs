@@ -12,7 +12,7 @@ namespace CyviDor
     {
         // gotoCurrentPart 的第几节 (从1开始)
         public const int SCENE_PART_TYPE = 1;
-        public const int COPY_PART_TYPE = 1;
+        public const int COPY_PART_TYPE = 2;
 
         /// <summary>
         /// 朝向
