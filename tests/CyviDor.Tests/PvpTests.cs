@@ -254,6 +254,16 @@ namespace CyviDor.Tests
             return list;
         }
 
+        /// <summary>The arena window's first mode: the boat asks for the server's list and, with it, shows the arena window.</summary>
+        private static string EnterArena(Heard heard)
+        {
+            Click(Items("PkShowPF", "MyGrid")[0]);
+            LoggedInGame.Until("the arena list request", () => heard.Bodies.ContainsKey("GET_PK_MATCH_FIGHT_LIST_DO"));
+            Social.Push(ArenaList(), 16643);
+            LoggedInGame.Until("the arena", () => LoggedInGame.IsWindowShown("PK_MATCH_MEDIATOR"));
+            return Social.Window("PkMatchPF");
+        }
+
         /// <summary>The arena from the arena window's first mode: the boat scene 300001 asks for the server's list, builds its
         /// rooms and shows the arena window; its fight button lists the opponents, and a fight against one goes to the server,
         /// whose start (the offline PK news) takes the role to the boat's fight part against the NPC. The win goes to the
@@ -266,12 +276,8 @@ namespace CyviDor.Tests
             using (Heard heard = new Heard("GET_PK_MATCH_FIGHT_LIST_DO", "PK_MATCH_START_PK_DO", "COPY_END_DO"))
             try
             {
-                Click(Items("PkShowPF", "MyGrid")[0]);
-                LoggedInGame.Until("the arena list request", () => heard.Bodies.ContainsKey("GET_PK_MATCH_FIGHT_LIST_DO"));
-                Social.Push(ArenaList(), 16643);
-                LoggedInGame.Until("the arena", () => LoggedInGame.IsWindowShown("PK_MATCH_MEDIATOR"));
+                string arena = EnterArena(heard);
                 Assert.Equal(AreaSteps.Scene, GameCommonInfo.JJC_SCENE);
-                string arena = Social.Window("PkMatchPF");
                 Assert.Equal("5", Social.Text(arena + "leftCountTxt/content"));
 
                 // The opponents, the highest rank last (the list's first row is rank 5), and the role's own rank.
@@ -309,6 +315,40 @@ namespace CyviDor.Tests
             }
             finally
             {
+                GameFunction.hideMediator("PK_LIST_MEDIATOR");
+                GameFunction.hideMediator("PK_MATCH_MEDIATOR");
+                GameFunction.hideMediator("JINGJI_MEDIATOR");
+                AreaSteps.BackToCity();
+            }
+        }
+
+        /// <summary>The arena's checks: with today's fights used (the server's day limit 13, VIP 0 has 5) the opponent's fight
+        /// says so and starts nothing; with no buys left (VIP 0 buys none) the add button says so and buys nothing.</summary>
+        [Fact]
+        public void The_arena_fights_only_with_fights_left_and_buys_only_with_buys_left()
+        {
+            AreaSteps.DayLimit(com.bridano.v2.enm.kDayLimitType.enmDayLimitType_PKMatchTimes, 5);
+            Social.Open(Arena, "JINGJI_MEDIATOR");
+            using (Heard heard = new Heard("GET_PK_MATCH_FIGHT_LIST_DO", "PK_MATCH_START_PK_DO", "PK_MATCH_BUY_DO"))
+            try
+            {
+                string arena = EnterArena(heard);
+                Assert.Equal("0", Social.Text(arena + "leftCountTxt/content"));
+                LoggedInGame.Input("click " + arena + "btnAddCount");
+                Social.Prompted(Social.Str(674));
+                LoggedInGame.Input("click " + LoggedInGame.Prompt + "/clickableMask");
+
+                LoggedInGame.Input("click " + arena + "btnFight");
+                LoggedInGame.Until("the opponents", () => LoggedInGame.IsWindowShown("PK_LIST_MEDIATOR"));
+                LoggedInGame.Input("click " + Social.Window("PkMatchListPF") + "HeadList/0/btnFight");
+                Social.Prompted(Social.Str(204));
+                Assert.False(heard.Bodies.ContainsKey("PK_MATCH_START_PK_DO") || heard.Bodies.ContainsKey("PK_MATCH_BUY_DO"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
+                AreaSteps.DayLimit(com.bridano.v2.enm.kDayLimitType.enmDayLimitType_PKMatchTimes, 0);
                 GameFunction.hideMediator("PK_LIST_MEDIATOR");
                 GameFunction.hideMediator("PK_MATCH_MEDIATOR");
                 GameFunction.hideMediator("JINGJI_MEDIATOR");
