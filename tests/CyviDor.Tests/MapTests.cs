@@ -72,7 +72,7 @@ namespace CyviDor.Tests
             // The window asked for the run (GET_FLY_INFO_DO); a server answers with the cards drawn: two of three lucky.
             MessageZhuanYunInfoNoti info = new MessageZhuanYunInfoNoti { flee_count = 0, set_over = false };
             info.zy_infos.AddRange(new[] { 1, 0, 1 });
-            AreaSteps.Push(info, 17465);
+            Social.Push(info, 17465);
 
             FlyMediator fly = (FlyMediator)ApplicationFacade.getInstance().RetrieveMediator("FLY_MEDIATOR");
             FlyWrapper wrapper = fly.getView().m_flyWrapper;
@@ -99,12 +99,14 @@ namespace CyviDor.Tests
             // The harbour master's find location (10, 0, 8.5), at the city walk speed of the role's row.
             LoggedInGame.Until("the player at the harbour master", () => me.getPlayer().getFighter().getState() == PlayerStateDefine.IDLE
                 && Vector3.Distance(me.getPosition(), new Vector3(10f, 0f, 8.5f)) < 0.01f);
-            int stop = -1;
-            LoggedInGame.Until("the stop at the server", () => (stop = GameServer.Server.Moves().FindIndex(before,
-                m => m.move_type == EntityMove_MoveType.MOVE_TYPE_SYNC_STOP_MOVE)) > before + 1);
+            // The way's end first (a stop of the move back to where the city put the player may reach the server after
+            // `before` under load), then where the player is every half second, then where it stopped.
+            int start = -1, stop = -1;
+            LoggedInGame.Until("the stop at the server", () => (start = GameServer.Server.Moves().FindIndex(before, m => m.move_type
+                == EntityMove_MoveType.MOVE_TYPE_MOVE_TO && m.dest_x == 10000 && m.dest_z == 8500)) >= 0 && (stop = GameServer.Server
+                .Moves().FindIndex(start, m => m.move_type == EntityMove_MoveType.MOVE_TYPE_SYNC_STOP_MOVE)) > start + 1);
 
-            // The way's end first, then where the player is every half second, then where it stopped.
-            List<EntityMove> moves = GameServer.Server.Moves().GetRange(before, stop + 1 - before);
+            List<EntityMove> moves = GameServer.Server.Moves().GetRange(start, stop + 1 - start);
             Assert.All(moves, m => Assert.Equal(GameCommonInfo.MY_UID, m.entity_id));
             Assert.Equal(new[] { EntityMove_MoveType.MOVE_TYPE_MOVE_TO, 10000, 8500 }, new[] { moves[0].move_type, moves[0].dest_x, moves[0].dest_z });
             List<EntityMove> walk = moves.GetRange(1, moves.Count - 2);
@@ -128,11 +130,11 @@ namespace CyviDor.Tests
         public void The_risk_activitys_time_shows_on_the_small_map_whose_risk_button_opens_the_adventure_board()
         {
             // The countdown follows the activity named by constant 128 once the risk system (114) is open.
-            AreaSteps.Push(new com.bridano.v2.character.MessageSysOpenNoti { sysids = { 114 } }, 4620);
+            Social.Push(new com.bridano.v2.character.MessageSysOpenNoti { sysids = { 114 } }, 4620);
             com.bridano.v2.gmactivity.MesasgeActivityInfoNotify activities = new com.bridano.v2.gmactivity.MesasgeActivityInfoNotify();
             activities.activitys.Add(new com.bridano.v2.gmactivity.ActivityInfo { actid = 301, lefttime = 3600 });
             activities.activitys.Add(new com.bridano.v2.gmactivity.ActivityInfo { actid = 302, lefttime = -1 });
-            AreaSteps.Push(activities, 14612);
+            Social.Push(activities, 14612);
             Assert.Equal("01:00:00", AreaSteps.Text(SmallMap + "riskCDTxt"));
             EngineHost.RunRealTime(2.5f);
             Assert.StartsWith("00:59:5", AreaSteps.Text(SmallMap + "riskCDTxt"));
