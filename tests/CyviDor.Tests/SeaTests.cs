@@ -189,7 +189,8 @@ namespace CyviDor.Tests
 
         /// <summary>In the trade waters the server's cargo list (GET_CARGO_INFO_DO) sails another's sloop past; a tap on it
         /// (what the scene's click on its collider calls) shows its owner and the share of its cargo a rob takes. With robs
-        /// left its rob button asks the server for the fight, whose start the server then sends; with none it sends nothing.</summary>
+        /// left its rob button asks the server for the fight, whose start the server then sends; with none it sends nothing.
+        /// The server's end of the fight shows its result, whose close takes the role back to the waters.</summary>
         [Fact]
         public void Another_ship_in_the_trade_waters_shows_what_a_rob_takes_and_its_rob_button_starts_the_fight_through_the_server()
         {
@@ -229,6 +230,14 @@ namespace CyviDor.Tests
                     com.bridano.v2.copy.MessageOfflinePKNoti.msgIdentifity);
                 Play.RunUntil(() => heard.Has("ENTER_SHIP_ROB_COPY"));
             }
+            // The rob fight runs in the waters' fight part; the server's end of it (copy 500001, a ship rob) opens the
+            // result window, whose close ends the fight and goes back to the waters.
+            Play.RunUntil(() => Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING && Play.Find("BattlePF(Clone)/toolsBar/ToolAttack") != null);
+            Social.Push(new com.bridano.v2.copy.MessageCopyEndNoti { copyid = GameCommonInfo.SHIP_SCENE, sucess = 1 }, 4867);
+            Play.Shown(WindowMediatorNameDefine.PVP_RESULT_MEDIATOR);
+            Play.Click("PvPResultPF(Clone)/btnClose");
+            Play.Shown(WindowMediatorNameDefine.SHIP_SEA_MEDIATOR);
+            Assert.Equal(BattleStateDefine.BattleState.TYPE_OUT_OF_BATTLE, Battle.Controller.getBattleState());
             // The ship's run is over: the server's list drops it.
             cargo.cargo_infos[0].state = 3;
             Social.Push(cargo, 8225);
