@@ -113,9 +113,7 @@ namespace CyviDor.Tests
                 LoggedInGame.Input("click " + Social.Window("SingleScorePF") + "btnAward");
                 LoggedInGame.Until("the award page", () => LoggedInGame.Shown(Social.Window("SingleScoreWindowPF") + "awardWrapper/MyGrid"));
                 string award = Social.Window("SingleScoreWindowPF") + "awardWrapper/";
-                Transform grid = GameObject.Find(award + "MyGrid").transform;
-                Assert.Equal(new[] { "Champion", "Top three", "Top fifty" }, Enumerable.Range(0, grid.childCount).Select(grid.GetChild)
-                    .Where(row => row.gameObject.activeSelf && row.name != "itemTemplate").Select(row => row.Find("rankCon/rankTxt").GetComponent<UILabel>().text));
+                Assert.Equal(new[] { "Champion", "Top three", "Top fifty" }, RankNames(award));
                 Assert.Equal("3", Social.Text(award + "rankTxt/content"));
                 Assert.Empty(EngineHost.Exceptions);
             }
@@ -198,6 +196,14 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>The rank names of an award page's rows (the shown clones of its grid's template).</summary>
+        private static string[] RankNames(string award)
+        {
+            Transform grid = GameObject.Find(award + "MyGrid").transform;
+            return Enumerable.Range(0, grid.childCount).Select(grid.GetChild)
+                .Where(row => row.gameObject.activeSelf && row.name != "itemTemplate").Select(row => row.Find("rankCon/rankTxt").GetComponent<UILabel>().text).ToArray();
+        }
+
         /// <summary>The band duel's award page (its award button): the rank awards of the pkscore_rank rows, by their rank
         /// names, and the band's rank.</summary>
         [Fact]
@@ -214,9 +220,7 @@ namespace CyviDor.Tests
                 LoggedInGame.Input("click " + Social.Window("PkScorePF") + "btnAward");
                 LoggedInGame.Until("the award page", () => LoggedInGame.Shown(Social.Window("PkScoreWindowPF") + "awardWrapper/MyGrid"));
                 string award = Social.Window("PkScoreWindowPF") + "awardWrapper/";
-                Transform grid = GameObject.Find(award + "MyGrid").transform;
-                Assert.Equal(new[] { "Band champion", "Top three bands", "Top fifty bands" }, Enumerable.Range(0, grid.childCount).Select(grid.GetChild)
-                    .Where(row => row.gameObject.activeSelf && row.name != "itemTemplate").Select(row => row.Find("rankCon/rankTxt").GetComponent<UILabel>().text));
+                Assert.Equal(new[] { "Band champion", "Top three bands", "Top fifty bands" }, RankNames(award));
                 Assert.Equal("2", Social.Text(award + "rankTxt/content"));
                 Assert.Empty(EngineHost.Exceptions);
             }
