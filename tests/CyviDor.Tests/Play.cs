@@ -39,15 +39,10 @@ namespace CyviDor.Tests
         {
             foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
             {
-                if (go.activeInHierarchy && ("/" + PathOf(go.transform)).EndsWith("/" + path))
+                if (go.activeInHierarchy && ("/" + Items.PathOf(go.transform)).EndsWith("/" + path))
                     return go;
             }
             return null;
-        }
-
-        private static string PathOf(Transform t)
-        {
-            return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
         }
 
         public static T Get<T>(string path) where T : Component
