@@ -356,6 +356,47 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>The arena fight lost: the opponent's skill fells a weak role; the loss goes to the server with the opponent
+        /// as the winner, and the server's answer shows the result's loss panel with no rank risen to.</summary>
+        [Fact]
+        public void The_arena_opponent_beats_a_weak_role_and_the_loss_goes_to_the_server_and_the_pvp_result()
+        {
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 2, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 2, 10, 100);
+            Social.Open(Arena, "JINGJI_MEDIATOR");
+            using (Heard heard = new Heard("GET_PK_MATCH_FIGHT_LIST_DO", "PK_MATCH_START_PK_DO", "COPY_END_DO"))
+            try
+            {
+                string arena = EnterArena(heard);
+                LoggedInGame.Input("click " + arena + "btnFight");
+                LoggedInGame.Until("the opponents", () => LoggedInGame.IsWindowShown("PK_LIST_MEDIATOR"));
+                LoggedInGame.Input("click " + Social.Window("PkMatchListPF") + "HeadList/0/btnFight");
+                Social.Push(new MessageOfflinePKNoti { type = kOfflinePKType.kOfflinePKType_JJC, opp_charid = -5 }, MessageOfflinePKNoti.msgIdentifity);
+                LoggedInGame.Until("the role's fall", () => heard.Bodies.ContainsKey("COPY_END_DO"));
+                MessageCopyEndNoti sent = (MessageCopyEndNoti)heard.Bodies["COPY_END_DO"];
+                Assert.Equal(new[] { GameCommonInfo.JJC_SCENE, 0, -5, GameCommonInfo.MY_UID }, new[] { sent.copyid, sent.sucess, sent.wincharid, sent.losecharid });
+                Assert.Equal(BattleStateDefine.BattleState.TYPE_BATTLE_FAILED, Battle.Controller.getBattleState());
+
+                Social.Push(new MessageCopyEndNoti { copyid = GameCommonInfo.JJC_SCENE, sucess = 0 }, 4867);
+                LoggedInGame.Until("the arena's result", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.PVP_RESULT_MEDIATOR));
+                string lost = Social.Window("PvPResultPF");
+                Assert.True(LoggedInGame.Shown(lost + "loseContainer"));
+                Assert.False(LoggedInGame.Shown(lost + "winContainer") || LoggedInGame.Shown(lost + "rankTxt"));
+                heard.Bodies.Clear();
+                LoggedInGame.Input("click " + lost + "btnClose");
+                LoggedInGame.Until("the boat's list request", () => heard.Bodies.ContainsKey("GET_PK_MATCH_FIGHT_LIST_DO"));
+                Social.Push(ArenaList(), 16643);
+                LoggedInGame.Until("the arena again", () => LoggedInGame.IsWindowShown("PK_MATCH_MEDIATOR"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                GameFunction.hideMediator("PK_LIST_MEDIATOR");
+                GameFunction.hideMediator("PK_MATCH_MEDIATOR");
+                GameFunction.hideMediator("JINGJI_MEDIATOR");
+                AreaSteps.BackToCity();
+            }
+        }
+
         /// <summary>The arena's checks: with today's fights used (the server's day limit 13, VIP 0 has 5) the opponent's fight
         /// says so and starts nothing; with no buys left (VIP 0 buys none) the add button says so and buys nothing.</summary>
         [Fact]
