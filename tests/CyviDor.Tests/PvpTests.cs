@@ -98,6 +98,47 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>The single duel matched: the server makes the role (its captain) and a computer-run opponent (the role's
+        /// negated id) a team; the matching window shows the opponent under the computer's name and counts down to the fight,
+        /// whose start the captain's client asks of the server (the fight itself goes through the relay).</summary>
+        [Fact]
+        public void A_matched_single_duel_shows_the_opponent_and_the_captain_starts_it_after_the_countdown()
+        {
+            Social.Open(Arena, "JINGJI_MEDIATOR");
+            using (Heard heard = new Heard("START_PK_DO"))
+            try
+            {
+                Click(Items("PkShowPF", "MyGrid")[2]);
+                Social.Push(new MessageSinglePKScoreListNoti { my_player = new ClientSinglePKScorePlayerInfo { charid = GameCommonInfo.MY_UID, score = 20, rank = 3 } }, 16705);
+                Social.Push(new MessageSinglePKScoreRankInfoNoti(), 16711);
+                LoggedInGame.Until("the single duel", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.SINGLE_SCORE_MEDIATOR));
+                MessageCDInfo season = new MessageCDInfo { localtime = 1000 };
+                season.cds.Add(new ClientCDInfo { cdtype = 1006, endtime = 100000 });
+                Social.Push(season, 4616);
+                EngineHost.RunRealTime(1.2f);
+                LoggedInGame.Input("click " + Social.Window("SingleScorePF") + "btnFight");
+                LoggedInGame.Until("the matching window", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.SINGLE_INVITE_MEDIATOR));
+
+                MessageMyTeamInfoChangeNoti team = new MessageMyTeamInfoChangeNoti { changeAction = 1, teamid = 9, battleid = 804 };
+                team.mems.Add(new TeamMemberInfo { charid = GameCommonInfo.MY_UID, name = LoggedInGame.RoleName, isCaptain = true });
+                team.mems.Add(new TeamMemberInfo { charid = -GameCommonInfo.MY_UID, career = 1 });
+                Social.Push(team, MessageMyTeamInfoChangeNoti.msgIdentifity);
+                string invite = Social.Window("SingleInvitePF");
+                Assert.Equal(GameFunction.getServerMergeName(Social.Str(2411), -GameCommonInfo.MY_UID), Social.Text(invite + "otherWrapper/nameLB/content"));
+                Assert.Equal(Social.Str(2397, 5), Social.Text(invite + "countTxt/label"));
+                LoggedInGame.Until("the duel's start", () => heard.Bodies.ContainsKey("START_PK_DO"));
+                Assert.Equal(0, heard.Bodies["START_PK_DO"]);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Push(new MessageExitTeam { teamid = 9, charid = GameCommonInfo.MY_UID }, MessageExitTeam.msgIdentifity);
+                GameFunction.hideMediator(WindowMediatorNameDefine.SINGLE_INVITE_MEDIATOR);
+                Social.Close(WindowMediatorNameDefine.SINGLE_SCORE_MEDIATOR);
+                Social.Close("JINGJI_MEDIATOR");
+            }
+        }
+
         /// <summary>The single duel's award page (its award button): the rank awards of the pksinglescore_rank rows, by their
         /// rank names.</summary>
         [Fact]
