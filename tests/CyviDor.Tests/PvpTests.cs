@@ -518,6 +518,31 @@ namespace CyviDor.Tests
                 Social.Close("CHAT_MEDIATOR");
             }
         }
+
+        /// <summary>The duel invite declined: the player's no stops the wait and says so; the tap on it closes the invite
+        /// window, and no duel starts.</summary>
+        [Fact]
+        public void A_declined_duel_invite_says_so_and_its_tap_closes_the_invite_window()
+        {
+            using (Heard heard = new Heard("START_PK_DO"))
+            try
+            {
+                string invite = Invite();
+                Social.Push(new MessageAnswerInvitePKNoti { agree = false }, MessageAnswerInvitePKNoti.msgIdentifity);
+                Social.Prompted(Social.Str(796));
+                Assert.Equal(string.Empty, Social.Text(invite + "otherWrapper/infoTxt"));
+                LoggedInGame.Input("click " + LoggedInGame.Prompt + "/clickableMask");
+                LoggedInGame.Until("the invite window's closing", () => !LoggedInGame.IsWindowShown("PK_INVITE_MEDIATOR"));
+                Assert.False(heard.Bodies.ContainsKey("START_PK_DO"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
+                GameFunction.hideMediator("PK_INVITE_MEDIATOR");
+                Social.Close("CHAT_MEDIATOR");
+            }
+        }
     }
     /// <summary>The quiz (activity 8, copy 12501 on the quiz deck 2501): entered from the main window's activity button
     /// while the server says it runs; in the quiz's copy its window shows the server's questions and, when the server reveals
