@@ -134,6 +134,10 @@ namespace CyviDor.Tests
             {
                 Social.Push(new MessageExitTeam { teamid = 9, charid = GameCommonInfo.MY_UID }, MessageExitTeam.msgIdentifity);
                 GameFunction.hideMediator(WindowMediatorNameDefine.SINGLE_INVITE_MEDIATOR);
+                // The season's time given back (none left), as the first single duel test begins without it.
+                MessageCDInfo over = new MessageCDInfo { localtime = 1000 };
+                over.cds.Add(new ClientCDInfo { cdtype = 1006, endtime = 1000 });
+                Social.Push(over, 4616);
                 Social.Close(WindowMediatorNameDefine.SINGLE_SCORE_MEDIATOR);
                 Social.Close("JINGJI_MEDIATOR");
             }
