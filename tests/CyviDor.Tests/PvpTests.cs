@@ -98,6 +98,51 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>The single duel matched: the server makes the role (its captain) and a computer-run opponent (the role's
+        /// negated id) a team; the matching window shows the opponent under the computer's name and counts down to the fight,
+        /// whose start the captain's client asks of the server (the fight itself goes through the relay).</summary>
+        [Fact]
+        public void A_matched_single_duel_shows_the_opponent_and_the_captain_starts_it_after_the_countdown()
+        {
+            Social.Open(Arena, "JINGJI_MEDIATOR");
+            using (Heard heard = new Heard("START_PK_DO"))
+            try
+            {
+                Click(Items("PkShowPF", "MyGrid")[2]);
+                Social.Push(new MessageSinglePKScoreListNoti { my_player = new ClientSinglePKScorePlayerInfo { charid = GameCommonInfo.MY_UID, score = 20, rank = 3 } }, 16705);
+                Social.Push(new MessageSinglePKScoreRankInfoNoti(), 16711);
+                LoggedInGame.Until("the single duel", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.SINGLE_SCORE_MEDIATOR));
+                MessageCDInfo season = new MessageCDInfo { localtime = 1000 };
+                season.cds.Add(new ClientCDInfo { cdtype = 1006, endtime = 100000 });
+                Social.Push(season, 4616);
+                EngineHost.RunRealTime(1.2f);
+                LoggedInGame.Input("click " + Social.Window("SingleScorePF") + "btnFight");
+                LoggedInGame.Until("the matching window", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.SINGLE_INVITE_MEDIATOR));
+
+                MessageMyTeamInfoChangeNoti team = new MessageMyTeamInfoChangeNoti { changeAction = 1, teamid = 9, battleid = 804 };
+                team.mems.Add(new TeamMemberInfo { charid = GameCommonInfo.MY_UID, name = LoggedInGame.RoleName, isCaptain = true });
+                team.mems.Add(new TeamMemberInfo { charid = -GameCommonInfo.MY_UID, career = 1 });
+                Social.Push(team, MessageMyTeamInfoChangeNoti.msgIdentifity);
+                string invite = Social.Window("SingleInvitePF");
+                Assert.Equal(GameFunction.getServerMergeName(Social.Str(2411), -GameCommonInfo.MY_UID), Social.Text(invite + "otherWrapper/nameLB/content"));
+                Assert.Equal(Social.Str(2397, 5), Social.Text(invite + "countTxt/label"));
+                LoggedInGame.Until("the duel's start", () => heard.Bodies.ContainsKey("START_PK_DO"));
+                Assert.Equal(0, heard.Bodies["START_PK_DO"]);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Push(new MessageExitTeam { teamid = 9, charid = GameCommonInfo.MY_UID }, MessageExitTeam.msgIdentifity);
+                GameFunction.hideMediator(WindowMediatorNameDefine.SINGLE_INVITE_MEDIATOR);
+                // The season's time given back (none left), as the first single duel test begins without it.
+                MessageCDInfo over = new MessageCDInfo { localtime = 1000 };
+                over.cds.Add(new ClientCDInfo { cdtype = 1006, endtime = 1000 });
+                Social.Push(over, 4616);
+                Social.Close(WindowMediatorNameDefine.SINGLE_SCORE_MEDIATOR);
+                Social.Close("JINGJI_MEDIATOR");
+            }
+        }
+
         /// <summary>The single duel's award page (its award button): the rank awards of the pksinglescore_rank rows, by their
         /// rank names.</summary>
         [Fact]
@@ -356,6 +401,47 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>The arena fight lost: the opponent's skill fells a weak role; the loss goes to the server with the opponent
+        /// as the winner, and the server's answer shows the result's loss panel with no rank risen to.</summary>
+        [Fact]
+        public void The_arena_opponent_beats_a_weak_role_and_the_loss_goes_to_the_server_and_the_pvp_result()
+        {
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 2, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 2, 10, 100);
+            Social.Open(Arena, "JINGJI_MEDIATOR");
+            using (Heard heard = new Heard("GET_PK_MATCH_FIGHT_LIST_DO", "PK_MATCH_START_PK_DO", "COPY_END_DO"))
+            try
+            {
+                string arena = EnterArena(heard);
+                LoggedInGame.Input("click " + arena + "btnFight");
+                LoggedInGame.Until("the opponents", () => LoggedInGame.IsWindowShown("PK_LIST_MEDIATOR"));
+                LoggedInGame.Input("click " + Social.Window("PkMatchListPF") + "HeadList/0/btnFight");
+                Social.Push(new MessageOfflinePKNoti { type = kOfflinePKType.kOfflinePKType_JJC, opp_charid = -5 }, MessageOfflinePKNoti.msgIdentifity);
+                LoggedInGame.Until("the role's fall", () => heard.Bodies.ContainsKey("COPY_END_DO"));
+                MessageCopyEndNoti sent = (MessageCopyEndNoti)heard.Bodies["COPY_END_DO"];
+                Assert.Equal(new[] { GameCommonInfo.JJC_SCENE, 0, -5, GameCommonInfo.MY_UID }, new[] { sent.copyid, sent.sucess, sent.wincharid, sent.losecharid });
+                Assert.Equal(BattleStateDefine.BattleState.TYPE_BATTLE_FAILED, Battle.Controller.getBattleState());
+
+                Social.Push(new MessageCopyEndNoti { copyid = GameCommonInfo.JJC_SCENE, sucess = 0 }, 4867);
+                LoggedInGame.Until("the arena's result", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.PVP_RESULT_MEDIATOR));
+                string lost = Social.Window("PvPResultPF");
+                Assert.True(LoggedInGame.Shown(lost + "loseContainer"));
+                Assert.False(LoggedInGame.Shown(lost + "winContainer") || LoggedInGame.Shown(lost + "rankTxt"));
+                heard.Bodies.Clear();
+                LoggedInGame.Input("click " + lost + "btnClose");
+                LoggedInGame.Until("the boat's list request", () => heard.Bodies.ContainsKey("GET_PK_MATCH_FIGHT_LIST_DO"));
+                Social.Push(ArenaList(), 16643);
+                LoggedInGame.Until("the arena again", () => LoggedInGame.IsWindowShown("PK_MATCH_MEDIATOR"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                GameFunction.hideMediator("PK_LIST_MEDIATOR");
+                GameFunction.hideMediator("PK_MATCH_MEDIATOR");
+                GameFunction.hideMediator("JINGJI_MEDIATOR");
+                AreaSteps.BackToCity();
+            }
+        }
+
         /// <summary>The arena's checks: with today's fights used (the server's day limit 13, VIP 0 has 5) the opponent's fight
         /// says so and starts nothing; with no buys left (VIP 0 buys none) the add button says so and buys nothing.</summary>
         [Fact]
@@ -432,6 +518,31 @@ namespace CyviDor.Tests
             {
                 // The server's news that the role left the duel's team.
                 Social.Push(new MessageExitTeam { teamid = 9, charid = GameCommonInfo.MY_UID }, MessageExitTeam.msgIdentifity);
+                GameFunction.hideMediator("PK_INVITE_MEDIATOR");
+                Social.Close("CHAT_MEDIATOR");
+            }
+        }
+
+        /// <summary>The duel invite declined: the player's no stops the wait and says so; the tap on it closes the invite
+        /// window, and no duel starts.</summary>
+        [Fact]
+        public void A_declined_duel_invite_says_so_and_its_tap_closes_the_invite_window()
+        {
+            using (Heard heard = new Heard("START_PK_DO"))
+            try
+            {
+                string invite = Invite();
+                Social.Push(new MessageAnswerInvitePKNoti { agree = false }, MessageAnswerInvitePKNoti.msgIdentifity);
+                Social.Prompted(Social.Str(796));
+                Assert.Equal(string.Empty, Social.Text(invite + "otherWrapper/infoTxt"));
+                LoggedInGame.Input("click " + LoggedInGame.Prompt + "/clickableMask");
+                LoggedInGame.Until("the invite window's closing", () => !LoggedInGame.IsWindowShown("PK_INVITE_MEDIATOR"));
+                Assert.False(heard.Bodies.ContainsKey("START_PK_DO"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
                 GameFunction.hideMediator("PK_INVITE_MEDIATOR");
                 Social.Close("CHAT_MEDIATOR");
             }
