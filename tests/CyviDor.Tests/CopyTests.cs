@@ -684,7 +684,7 @@ namespace CyviDor.Tests
         [Fact]
         public void The_world_boss_is_entered_from_its_activity_while_it_runs_and_its_end_ranks_the_damage()
         {
-            using (Play.Heard heard = new Play.Heard("JOIN_ACITIVITY_DO", "REQ_SERVER_ENTER_SCENE_DO", "LEAVE_ACITIVITY_DO"))
+            using (Play.Heard heard = new Play.Heard("JOIN_ACITIVITY_DO", "REQ_SERVER_ENTER_SCENE_DO", "LEAVE_ACITIVITY_DO", "TEAM_COPY_REVIVE_AUTO_DO", "TEAM_COPY_REVIVE_DO"))
             {
                 // Before it runs, the activity's enter button (its path 1605) only tells so.
                 Activity(5, 4);
@@ -710,6 +710,29 @@ namespace CyviDor.Tests
                 Play.Feed(ranking, MessageBattleFightInfoNoti.msgIdentifity);
                 Assert.Equal("Bob", Play.Get<UILabelWrapper>("WorldBossPF(Clone)/rankListIDLabels/0/content").text);
                 Assert.Equal("2", Play.Get<UILabelWrapper>("WorldBossPF(Clone)/selfRankLabel/label").text);
+
+                // The server: the boss felled the player. Its first revive costs 10 copper (const 91), too much for 5: the
+                // window counts down to the revive the battle asks for by itself.
+                int copper = Copper;
+                Play.Value(kValueType.enmValueType_Coin, 5);
+                Play.Feed(new MessageTeamCopyReviveNoti { cd = 2, revivetimes = 0 }, MessageTeamCopyReviveNoti.msgIdentifity);
+                Play.RunUntil(() => Play.Find("WorldBossPF(Clone)/reviveContainer") != null);
+                Assert.Equal("10", Play.Get<UILabelWrapper>("WorldBossPF(Clone)/costTxt/label").text);
+                Assert.False(Play.Get<UIImageButtonWrapper>("WorldBossPF(Clone)/reviveButton").isEnabled);
+                Play.RunUntil(() => heard.Has("TEAM_COPY_REVIVE_AUTO_DO"));
+                Play.Feed(new MessageTeamCopyReviveNoti { cd = 0, revivetimes = 1 }, MessageTeamCopyReviveNoti.msgIdentifity);
+                Play.RunUntil(() => Play.Find("WorldBossPF(Clone)/reviveContainer") == null);
+                Assert.False(GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.PLAYER_DEAD_STATE_IN_WORLDBOSS));
+                // The second fall costs 100 copper: with 500 the revive button pays for it at once.
+                Play.Value(kValueType.enmValueType_Coin, 500);
+                Play.Feed(new MessageTeamCopyReviveNoti { cd = 2, revivetimes = 1 }, MessageTeamCopyReviveNoti.msgIdentifity);
+                Play.RunUntil(() => Play.Find("WorldBossPF(Clone)/reviveContainer") != null);
+                Assert.Equal("100", Play.Get<UILabelWrapper>("WorldBossPF(Clone)/costTxt/label").text);
+                Play.Click("WorldBossPF(Clone)/reviveButton");
+                Assert.True(heard.Has("TEAM_COPY_REVIVE_DO"));
+                Play.Feed(new MessageTeamCopyReviveNoti { cd = 0, revivetimes = 2 }, MessageTeamCopyReviveNoti.msgIdentifity);
+                Play.RunUntil(() => Play.Find("WorldBossPF(Clone)/reviveContainer") == null);
+                Play.Value(kValueType.enmValueType_Coin, copper);
 
                 // The activity's end shows the ranking.
                 Activity(5, 3);
