@@ -250,6 +250,42 @@ namespace CyviDor.Tests
                 if (Play.Visible(window))
                     Play.Hide(window);
         }
+
+        [Fact]
+        public void The_pocket_buys_wine_at_its_price_only_with_a_buy_left_today_and_the_buy_draws_it()
+        {
+            Progress(10101, 0, 3);
+            WipeCards(0);
+            using (Play.Heard heard = new Play.Heard("ASK_UP_VIP", "BUY_WINE_DO", "DRAW_WINE_DO"))
+            {
+                ApplicationFacade.getInstance().SendNotification("OPEN_WIPE_COPY", 10101);
+                Play.Shown(WindowMediatorNameDefine.WIPE_MEDIATOR);
+                Play.Click(Wipe + "btnDall");
+                Play.Shown(WindowMediatorNameDefine.POCKET_WIPE_MEDIATOR);
+                // No buy at VIP 0: the buy asks for the VIP level that has one.
+                Assert.Null(Play.Find("PocketWipePF(Clone)/buyLeftContainer"));
+                Play.Click("PocketWipePF(Clone)/buyButton");
+                Assert.Equal("A higher VIP buys more wine.", heard.Body("ASK_UP_VIP"));
+                Play.Click("PromptPF(Clone)/confirm/container/cancel");
+                Assert.False(heard.Has("BUY_WINE_DO"));
+
+                // VIP 1's buy of the day at its price (buy_attri 1); its OK buys, and the bought wine is drawn (const 102).
+                Play.Value(kValueType.enmValueType_VipLevel, 1);
+                Play.RunUntil(() => Play.Find("PocketWipePF(Clone)/buyLeftContainer") != null);
+                Play.Click("PocketWipePF(Clone)/buyButton");
+                Assert.Contains("Buy a wine for 20Diamond? It draws 1 at once.", Play.Get<UILabelWrapper>("PromptPF(Clone)/confirm/container/content").text);
+                Play.Click("PromptPF(Clone)/confirm/container/ok");
+                Play.RunUntil(() => heard.Has("DRAW_WINE_DO"));
+                Assert.True(heard.Has("BUY_WINE_DO"));
+            }
+            Play.Value(kValueType.enmValueType_VipLevel, 0);
+            AppCC.instance.myPlayerController.refreshDayLimit();
+            foreach (string window in new[] { WindowMediatorNameDefine.POCKET_WIPE_MEDIATOR, WindowMediatorNameDefine.WIPE_MEDIATOR })
+                if (Play.Visible(window))
+                    Play.Hide(window);
+            Assert.False(Play.Visible(WindowMediatorNameDefine.WIPE_MEDIATOR));
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
             private static MessageCopyEndNoti End(int copyId, int success)
         {
             return new MessageCopyEndNoti { copyid = copyId, sucess = success, daycopyprogress = new AttrKeyValue { key = 1, value = 1 } };
