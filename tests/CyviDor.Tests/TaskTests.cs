@@ -162,6 +162,33 @@ namespace CyviDor.Tests
         }
 
         [Fact]
+        public void A_task_target_to_talk_to_the_harbour_master_turns_his_event_into_its_talk_whose_button_tells_the_server()
+        {
+            // Task 10101 under way, and the server's side task 10102, whose target (type 2) is a word with the harbour master.
+            Progress(2);
+            Play.Feed(new MessageQuestProgress { progress = new QuestInfoBase { questid = 10102, status = 2 } }, 6150);
+            WalkUpToTheHarbourMaster();
+            Assert.Equal("Psst, captain!", Play.Get<UIBackgroundLabelWrapper>("NPCEventPF(Clone)/eventLabel").getText());
+            using (Play.Heard heard = new Play.Heard("TALK_NPC_TASK_DO"))
+            {
+                Play.Click("NPCEventPF(Clone)/eventMask");
+                Play.RunUntil(() => Play.Find("NPCTalkPF(Clone)/btnFun") != null);
+                Assert.Equal("Listen", Play.Get<UILabelWrapper>("NPCTalkPF(Clone)/btnFun/imageLabel").text);
+                Play.Click("NPCTalkPF(Clone)/btnFun");
+                Play.RunUntil(() => heard.Has("TALK_NPC_TASK_DO"));
+                Assert.Equal(1101001, heard.Body("TALK_NPC_TASK_DO"));
+            }
+            Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.NPC_TALK_MEDIATOR));
+            // The server's word that the side task is over.
+            MessageDeleteQuestProgressNoti over = new MessageDeleteQuestProgressNoti();
+            over.questids.Add(10102);
+            Play.Feed(over, 6151);
+            Assert.False(AppCC.instance.taskController.isCityNpcTaskTrigger(1101001));
+            if (Play.Visible(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR))
+                Play.Hide(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
+        }
+
+        [Fact]
         public void Going_on_with_a_task_finds_the_way_to_its_target_with_a_hint()
         {
             Acceptable();
