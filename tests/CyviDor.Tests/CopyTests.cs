@@ -250,6 +250,42 @@ namespace CyviDor.Tests
                 if (Play.Visible(window))
                     Play.Hide(window);
         }
+
+        [Fact]
+        public void The_pocket_buys_wine_at_its_price_only_with_a_buy_left_today_and_the_buy_draws_it()
+        {
+            Progress(10101, 0, 3);
+            WipeCards(0);
+            using (Play.Heard heard = new Play.Heard("ASK_UP_VIP", "BUY_WINE_DO", "DRAW_WINE_DO"))
+            {
+                ApplicationFacade.getInstance().SendNotification("OPEN_WIPE_COPY", 10101);
+                Play.Shown(WindowMediatorNameDefine.WIPE_MEDIATOR);
+                Play.Click(Wipe + "btnDall");
+                Play.Shown(WindowMediatorNameDefine.POCKET_WIPE_MEDIATOR);
+                // No buy at VIP 0: the buy asks for the VIP level that has one.
+                Assert.Null(Play.Find("PocketWipePF(Clone)/buyLeftContainer"));
+                Play.Click("PocketWipePF(Clone)/buyButton");
+                Assert.Equal("A higher VIP buys more wine.", heard.Body("ASK_UP_VIP"));
+                Play.Click("PromptPF(Clone)/confirm/container/cancel");
+                Assert.False(heard.Has("BUY_WINE_DO"));
+
+                // VIP 1's buy of the day at its price (buy_attri 1); its OK buys, and the bought wine is drawn (const 102).
+                Play.Value(kValueType.enmValueType_VipLevel, 1);
+                Play.RunUntil(() => Play.Find("PocketWipePF(Clone)/buyLeftContainer") != null);
+                Play.Click("PocketWipePF(Clone)/buyButton");
+                Assert.Contains("Buy a wine for 20Diamond? It draws 1 at once.", Play.Get<UILabelWrapper>("PromptPF(Clone)/confirm/container/content").text);
+                Play.Click("PromptPF(Clone)/confirm/container/ok");
+                Play.RunUntil(() => heard.Has("DRAW_WINE_DO"));
+                Assert.True(heard.Has("BUY_WINE_DO"));
+            }
+            Play.Value(kValueType.enmValueType_VipLevel, 0);
+            AppCC.instance.myPlayerController.refreshDayLimit();
+            foreach (string window in new[] { WindowMediatorNameDefine.POCKET_WIPE_MEDIATOR, WindowMediatorNameDefine.WIPE_MEDIATOR })
+                if (Play.Visible(window))
+                    Play.Hide(window);
+            Assert.False(Play.Visible(WindowMediatorNameDefine.WIPE_MEDIATOR));
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
             private static MessageCopyEndNoti End(int copyId, int success)
         {
             return new MessageCopyEndNoti { copyid = copyId, sucess = success, daycopyprogress = new AttrKeyValue { key = 1, value = 1 } };
@@ -684,7 +720,7 @@ namespace CyviDor.Tests
         [Fact]
         public void The_world_boss_is_entered_from_its_activity_while_it_runs_and_its_end_ranks_the_damage()
         {
-            using (Play.Heard heard = new Play.Heard("JOIN_ACITIVITY_DO", "REQ_SERVER_ENTER_SCENE_DO", "LEAVE_ACITIVITY_DO"))
+            using (Play.Heard heard = new Play.Heard("JOIN_ACITIVITY_DO", "REQ_SERVER_ENTER_SCENE_DO", "LEAVE_ACITIVITY_DO", "TEAM_COPY_REVIVE_AUTO_DO", "TEAM_COPY_REVIVE_DO"))
             {
                 // Before it runs, the activity's enter button (its path 1605) only tells so.
                 Activity(5, 4);
@@ -710,6 +746,29 @@ namespace CyviDor.Tests
                 Play.Feed(ranking, MessageBattleFightInfoNoti.msgIdentifity);
                 Assert.Equal("Bob", Play.Get<UILabelWrapper>("WorldBossPF(Clone)/rankListIDLabels/0/content").text);
                 Assert.Equal("2", Play.Get<UILabelWrapper>("WorldBossPF(Clone)/selfRankLabel/label").text);
+
+                // The server: the boss felled the player. Its first revive costs 10 copper (const 91), too much for 5: the
+                // window counts down to the revive the battle asks for by itself.
+                int copper = Copper;
+                Play.Value(kValueType.enmValueType_Coin, 5);
+                Play.Feed(new MessageTeamCopyReviveNoti { cd = 2, revivetimes = 0 }, MessageTeamCopyReviveNoti.msgIdentifity);
+                Play.RunUntil(() => Play.Find("WorldBossPF(Clone)/reviveContainer") != null);
+                Assert.Equal("10", Play.Get<UILabelWrapper>("WorldBossPF(Clone)/costTxt/label").text);
+                Assert.False(Play.Get<UIImageButtonWrapper>("WorldBossPF(Clone)/reviveButton").isEnabled);
+                Play.RunUntil(() => heard.Has("TEAM_COPY_REVIVE_AUTO_DO"));
+                Play.Feed(new MessageTeamCopyReviveNoti { cd = 0, revivetimes = 1 }, MessageTeamCopyReviveNoti.msgIdentifity);
+                Play.RunUntil(() => Play.Find("WorldBossPF(Clone)/reviveContainer") == null);
+                Assert.False(GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.PLAYER_DEAD_STATE_IN_WORLDBOSS));
+                // The second fall costs 100 copper: with 500 the revive button pays for it at once.
+                Play.Value(kValueType.enmValueType_Coin, 500);
+                Play.Feed(new MessageTeamCopyReviveNoti { cd = 2, revivetimes = 1 }, MessageTeamCopyReviveNoti.msgIdentifity);
+                Play.RunUntil(() => Play.Find("WorldBossPF(Clone)/reviveContainer") != null);
+                Assert.Equal("100", Play.Get<UILabelWrapper>("WorldBossPF(Clone)/costTxt/label").text);
+                Play.Click("WorldBossPF(Clone)/reviveButton");
+                Assert.True(heard.Has("TEAM_COPY_REVIVE_DO"));
+                Play.Feed(new MessageTeamCopyReviveNoti { cd = 0, revivetimes = 2 }, MessageTeamCopyReviveNoti.msgIdentifity);
+                Play.RunUntil(() => Play.Find("WorldBossPF(Clone)/reviveContainer") == null);
+                Play.Value(kValueType.enmValueType_Coin, copper);
 
                 // The activity's end shows the ranking.
                 Activity(5, 3);
