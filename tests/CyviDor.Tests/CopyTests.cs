@@ -149,9 +149,23 @@ namespace CyviDor.Tests
                 Play.RunUntil(() => heard.Has("TRY_ENTER_COPY"));
                 Assert.Equal(11901, heard.Body("TRY_ENTER_COPY"));
             }
-            Play.LeaveCopy("PROCESS_END_DAY_FIGHT_COPY", 11901);
-            if (Play.Visible(WindowMediatorNameDefine.DAY_FIGHT_MEDIATOR))
-                Play.Hide(WindowMediatorNameDefine.DAY_FIGHT_MEDIATOR);
+            // The trial won: its result's button claims the award, which the server then sends; its tip returns to the city
+            // and the trials.
+            Play.RunUntil(() => Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING, 60);
+            using (Play.Heard heard = new Play.Heard("GET_DAY_COPY_AWARD_DO", "EXIT_BATTLE_COPY_NOTI"))
+            {
+                CopyEnd(11901, 1, 9, 100);
+                Play.Shown(WindowMediatorNameDefine.DAY_FIGHT_RESULT_MEDIATOR);
+                Play.Click("DayFightResultPF(Clone)/btnClose");
+                Assert.Equal(11901, ((MessageCopyEndNoti)heard.Body("GET_DAY_COPY_AWARD_DO")).copyid);
+                com.bridano.v2.item.MessageAwardDropNoti award = new com.bridano.v2.item.MessageAwardDropNoti { system = 143 };
+                award.awards.Add(new AttrKeyValue { key = (int)kValueType.enmValueType_Coin, value = 100 });
+                Play.Feed(award, 5393);
+                Play.RunUntil(() => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown) && Play.Visible(WindowMediatorNameDefine.DAY_FIGHT_MEDIATOR), 60);
+                Assert.Equal(11901, heard.Body("EXIT_BATTLE_COPY_NOTI"));
+            }
+            Play.Hide(WindowMediatorNameDefine.DAY_FIGHT_MEDIATOR);
+            Play.DismissPrompt();
         }
 
         [Fact]
