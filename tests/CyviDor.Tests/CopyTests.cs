@@ -149,14 +149,23 @@ namespace CyviDor.Tests
                 Play.RunUntil(() => heard.Has("TRY_ENTER_COPY"));
                 Assert.Equal(11901, heard.Body("TRY_ENTER_COPY"));
             }
-            // The trial won: its result's button claims the award, which the server then sends; its tip returns to the city
-            // and the trials.
+            // The trial's first stage of 3 won: its result offers the stage again, only while attempts are left today, and
+            // its button claims the award, which the server then sends; the award's tip returns to the city and the trials.
             Play.RunUntil(() => Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING, 60);
-            using (Play.Heard heard = new Play.Heard("GET_DAY_COPY_AWARD_DO", "EXIT_BATTLE_COPY_NOTI"))
+            using (Play.Heard heard = new Play.Heard("GET_DAY_COPY_AWARD_DO", "EXIT_BATTLE_COPY_NOTI", "FIGHT_COPY_AGAIN"))
             {
-                CopyEnd(11901, 1, 9, 100);
+                MessageCopyEndNoti won = End(11901, 1);
+                won.daycopyprogress.value = 3;
+                won.vattr.Add(new AttrKeyValue { key = 9, value = 100 });
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COPY_END_END, won);
                 Play.Shown(WindowMediatorNameDefine.DAY_FIGHT_RESULT_MEDIATOR);
-                Play.Click("DayFightResultPF(Clone)/btnClose");
+                DayLimit(kDayLimitType.enmDayLimitType_DayCopy1, 3);
+                Play.Click("DayFightResultPF(Clone)/btnAgain");
+                Play.RunUntil(() => (Play.Prompt() ?? "").Contains("No attempts left"));
+                Assert.False(heard.Has("FIGHT_COPY_AGAIN"));
+                Play.DismissPrompt();
+                DayLimit(kDayLimitType.enmDayLimitType_DayCopy1, 0);
+                Play.Click("DayFightResultPF(Clone)/btnClose2");
                 Assert.Equal(11901, ((MessageCopyEndNoti)heard.Body("GET_DAY_COPY_AWARD_DO")).copyid);
                 com.bridano.v2.item.MessageAwardDropNoti award = new com.bridano.v2.item.MessageAwardDropNoti { system = 143 };
                 award.awards.Add(new AttrKeyValue { key = (int)kValueType.enmValueType_Coin, value = 100 });
