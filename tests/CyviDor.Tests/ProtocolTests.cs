@@ -40,7 +40,9 @@ namespace CyviDor.Tests
             ActSocket.GetInstance().onActSocketClientReceiveTCPBytes(ref datalen, ref datasize, ref packet, ref offset);
             KeepConnectionApplicationController keep =
                 (KeepConnectionApplicationController)ApplicationControllerCenter.getInstance().keepConnectionApplicationController();
-            keep.HandleReceivedMessage();
+            // A call handles only part of a longer queue, so messages the game left queued can keep this one waiting a few calls.
+            for (int i = 0; i < 20 && GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.SERVER_TIME) != 77; i++)
+                keep.HandleReceivedMessage();
 
             Assert.Equal(77, GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.SERVER_TIME));
         }
