@@ -52,6 +52,17 @@ namespace CyviDor.Tests
             EngineHost.RunRealTime(0.6f);
         }
 
+        /// <summary>The attack button pressed while the fight goes on, until the condition holds (e.g. the fight's end sent).</summary>
+        public static void HitUntil(string what, Func<bool> done)
+        {
+            LoggedInGame.Until(what, () =>
+            {
+                if (Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING)
+                    Hit();
+                return done();
+            });
+        }
+
         public static IPlayer Fighter(int uid)
         {
             return Controller.getAllPlayer().Find(p => p.getRoleData().uniqueID == uid);
@@ -113,12 +124,7 @@ namespace CyviDor.Tests
                         Battle.Hit();
                         return pirate.getRoleData().getCurrentHP() < 3f;
                     });
-                    LoggedInGame.Until("the pirate's end", () =>
-                    {
-                        if (Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING)
-                            Battle.Hit();
-                        return heard.Bodies.ContainsKey("COPY_END_DO");
-                    });
+                    Battle.HitUntil("the pirate's end", () => heard.Bodies.ContainsKey("COPY_END_DO"));
                     MessageCopyEndNoti sent = (MessageCopyEndNoti)heard.Bodies["COPY_END_DO"];
                     Assert.Equal(Battle.Copy, sent.copyid);
                     Assert.Equal(1, sent.sucess);

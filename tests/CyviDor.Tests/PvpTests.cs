@@ -211,12 +211,7 @@ namespace CyviDor.Tests
                     Social.Push(new MessageOfflinePKNoti { type = kOfflinePKType.kOfflinePKType_PkScore, opp_bandid = -1 }, MessageOfflinePKNoti.msgIdentifity);
                     LoggedInGame.Until("the duel's fight", () => Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING && LoggedInGame.Shown(Battle.Attack));
                     Assert.Equal(30f, Battle.Fighter(-1).getRoleData().getCurrentHP());
-                    LoggedInGame.Until("the NPC band's end", () =>
-                    {
-                        if (Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING)
-                            Battle.Hit();
-                        return end.Bodies.ContainsKey("COPY_END_DO");
-                    });
+                    Battle.HitUntil("the NPC band's end", () => end.Bodies.ContainsKey("COPY_END_DO"));
                     MessageCopyEndNoti sent = (MessageCopyEndNoti)end.Bodies["COPY_END_DO"];
                     Assert.Equal(new[] { GameCommonInfo.PK_SCORE_SCENE, 601, -1 }, new[] { sent.copyid, sent.wincharid, sent.losecharid });
                 }
@@ -372,12 +367,7 @@ namespace CyviDor.Tests
                 Social.Push(new MessageOfflinePKNoti { type = kOfflinePKType.kOfflinePKType_JJC, opp_charid = -5 }, MessageOfflinePKNoti.msgIdentifity);
                 LoggedInGame.Until("the arena's fight", () => Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING && LoggedInGame.Shown(Battle.Attack));
                 Assert.Equal("Puffin", Battle.Fighter(-5).getRoleData().getName());
-                LoggedInGame.Until("the opponent's end", () =>
-                {
-                    if (Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING)
-                        Battle.Hit();
-                    return heard.Bodies.ContainsKey("COPY_END_DO");
-                });
+                Battle.HitUntil("the opponent's end", () => heard.Bodies.ContainsKey("COPY_END_DO"));
                 MessageCopyEndNoti sent = (MessageCopyEndNoti)heard.Bodies["COPY_END_DO"];
                 Assert.Equal(new[] { GameCommonInfo.JJC_SCENE, GameCommonInfo.MY_UID, -5 }, new[] { sent.copyid, sent.wincharid, sent.losecharid });
 
