@@ -1016,12 +1016,7 @@ namespace CyviDor.Tests
                 Play.Feed(new MessageEnterSingleXXCopyNoti { copyid = 12601, current_gate = 1 }, MessageEnterSingleXXCopyNoti.msgIdentifity);
                 Play.RunUntil(() => Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING, 60);
                 Assert.Equal(2026, heard.Body("REQ_SERVER_ENTER_SCENE_DO"));
-                Play.RunUntil(() =>
-                {
-                    if (Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING)
-                        Battle.Hit();
-                    return heard.Has("COPY_END_DO");
-                }, 60);
+                Battle.HitUntil("the stage's win", () => heard.Has("COPY_END_DO"));
                 Assert.Equal(12601, ((MessageCopyEndNoti)heard.Body("COPY_END_DO")).copyid);
                 // The server's end: the last stage won with its award; the result sums the run's awards.
                 MessageCopyEndNoti won = End(12601, 1);
