@@ -4,7 +4,6 @@ using com.bridano.v2.campus;
 using com.bridano.v2.character;
 using com.bridano.v2.enm;
 using com.bridano.v2.copy;
-using com.bridano.v2.host;
 using com.bridano.v2.item;
 using com.bridano.v2.shop;
 using UnityEngine;
@@ -64,13 +63,6 @@ namespace CyviDor.Tests
             AreaSteps.BackToCity();
         }
 
-        private static void SetValue(int type, int value)
-        {
-            MessageAttrChange change = new MessageAttrChange();
-            change.values.Add(new ClientAttrChange { attrtype = type, value = value });
-            Social.Push(change, 4352);
-        }
-
         private static void EnterCampus()
         {
             LoggedInGame.Input("click UIRoot/Camera/topRight/StSmallMapPF(Clone)/btnMap");
@@ -112,11 +104,11 @@ namespace CyviDor.Tests
             Assert.Equal(1, campus.getCurGradeId());
 
             // With 150 points grade 2 is reached: the server confirms the request and the client enters that grade.
-            SetValue((int)com.bridano.v2.enm.kValueType.enmValueType_CampusScore, 150);
+            Items.Values((com.bridano.v2.enm.kValueType.enmValueType_CampusScore, 150));
             LoggedInGame.Input("click " + Campus + "btnUpperGrade");
             LoggedInGame.Until("grade 2", () => campus.getCurGradeId() == 2);
             AreaSteps.UntilIn(200002);
-            SetValue((int)com.bridano.v2.enm.kValueType.enmValueType_CampusScore, 0);
+            Items.Values((com.bridano.v2.enm.kValueType.enmValueType_CampusScore, 0));
             Assert.Empty(EngineHost.Exceptions);
         }
 
@@ -144,7 +136,7 @@ namespace CyviDor.Tests
             Assert.Equal("Needs Sophomore", AreaSteps.Text(Shop + "needGradeTxt"));
 
             // With gold the first can be bought: the server confirms and the client counts the purchase.
-            SetValue((int)com.bridano.v2.enm.kValueType.enmValueType_Gold, 100);
+            Items.Values((com.bridano.v2.enm.kValueType.enmValueType_Gold, 100));
             LoggedInGame.Input("click " + Shop + "MyGrid/line(Clone)/0");
             LoggedInGame.Input("click " + Shop + "btnBuy");
             LoggedInGame.Until("the purchase", () => ApplicationControllerCenter.getInstance().itemController.getMgShopItem(2, 201).value == 1);
@@ -291,7 +283,7 @@ namespace CyviDor.Tests
             award.awards.Add(new AttrKeyValue { key = 26, value = 20 });
             award.awards.Add(new AttrKeyValue { key = 25, value = 150 });
             Social.Push(award, 5393);
-            SetValue((int)kValueType.enmValueType_CampusScore, 150);
+            Items.Values((kValueType.enmValueType_CampusScore, 150));
             Social.Push(new MessageEndGameNoti { result = 1 }, 6662);
             LoggedInGame.Until("the result", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_RESULT_MEDIATOR));
             Assert.Equal("copy_resultSuccess", Play.Get<UISpriteWrapper>("SmallGameResultPF(Clone)/ConfirmResultLabel").spriteName);
@@ -306,7 +298,7 @@ namespace CyviDor.Tests
             Play.Click("SmallGameGradeUpPF(Clone)/btnOk");
             AreaSteps.UntilIn(200002);
             Assert.Equal(2, AppCC.instance.campusApplicationcontroller().getCurGradeId());
-            SetValue((int)kValueType.enmValueType_CampusScore, 0);
+            Items.Values((kValueType.enmValueType_CampusScore, 0));
             Assert.Empty(EngineHost.Exceptions);
         }
 
