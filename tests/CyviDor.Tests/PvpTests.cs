@@ -332,10 +332,25 @@ namespace CyviDor.Tests
         private static string EnterArena(Heard heard)
         {
             Click(Items("PkShowPF", "MyGrid")[0]);
+            return Listed(heard);
+        }
+
+        /// <summary>Once the boat asks for the server's list (on entering, and again when the result closes), the list sent shows the arena window.</summary>
+        private static string Listed(Heard heard)
+        {
             LoggedInGame.Until("the arena list request", () => heard.Bodies.ContainsKey("GET_PK_MATCH_FIGHT_LIST_DO"));
             Social.Push(ArenaList(), 16643);
             LoggedInGame.Until("the arena", () => LoggedInGame.IsWindowShown("PK_MATCH_MEDIATOR"));
             return Social.Window("PkMatchPF");
+        }
+
+        /// <summary>The arena's windows closed, back to the city.</summary>
+        private static void LeaveArena()
+        {
+            GameFunction.hideMediator("PK_LIST_MEDIATOR");
+            GameFunction.hideMediator("PK_MATCH_MEDIATOR");
+            GameFunction.hideMediator("JINGJI_MEDIATOR");
+            AreaSteps.BackToCity();
         }
 
         /// <summary>The arena from the arena window's first mode: the boat scene 300001 asks for the server's list, builds its
@@ -377,17 +392,12 @@ namespace CyviDor.Tests
                 Assert.Equal(Social.Str(309, 8, 5), Social.Text(won + "rankTxt/content"));
                 heard.Bodies.Clear();
                 LoggedInGame.Input("click " + won + "btnClose");
-                LoggedInGame.Until("the boat's list request", () => heard.Bodies.ContainsKey("GET_PK_MATCH_FIGHT_LIST_DO"));
-                Social.Push(ArenaList(), 16643);
-                LoggedInGame.Until("the arena again", () => LoggedInGame.IsWindowShown("PK_MATCH_MEDIATOR"));
+                Listed(heard);
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
             {
-                GameFunction.hideMediator("PK_LIST_MEDIATOR");
-                GameFunction.hideMediator("PK_MATCH_MEDIATOR");
-                GameFunction.hideMediator("JINGJI_MEDIATOR");
-                AreaSteps.BackToCity();
+                LeaveArena();
             }
         }
 
@@ -418,17 +428,12 @@ namespace CyviDor.Tests
                 Assert.False(LoggedInGame.Shown(lost + "winContainer") || LoggedInGame.Shown(lost + "rankTxt"));
                 heard.Bodies.Clear();
                 LoggedInGame.Input("click " + lost + "btnClose");
-                LoggedInGame.Until("the boat's list request", () => heard.Bodies.ContainsKey("GET_PK_MATCH_FIGHT_LIST_DO"));
-                Social.Push(ArenaList(), 16643);
-                LoggedInGame.Until("the arena again", () => LoggedInGame.IsWindowShown("PK_MATCH_MEDIATOR"));
+                Listed(heard);
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
             {
-                GameFunction.hideMediator("PK_LIST_MEDIATOR");
-                GameFunction.hideMediator("PK_MATCH_MEDIATOR");
-                GameFunction.hideMediator("JINGJI_MEDIATOR");
-                AreaSteps.BackToCity();
+                LeaveArena();
             }
         }
 
@@ -459,10 +464,7 @@ namespace CyviDor.Tests
             {
                 ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
                 AreaSteps.DayLimit(com.bridano.v2.enm.kDayLimitType.enmDayLimitType_PKMatchTimes, 0);
-                GameFunction.hideMediator("PK_LIST_MEDIATOR");
-                GameFunction.hideMediator("PK_MATCH_MEDIATOR");
-                GameFunction.hideMediator("JINGJI_MEDIATOR");
-                AreaSteps.BackToCity();
+                LeaveArena();
             }
         }
 
