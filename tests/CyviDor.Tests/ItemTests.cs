@@ -46,15 +46,9 @@ namespace CyviDor.Tests
             Social.Push(message, 5457);
         }
 
-        public static bool Visible(string path)
-        {
-            GameObject go = GameObject.Find(path);
-            return go != null && go.activeInHierarchy;
-        }
-
         public static void Click(string path)
         {
-            Assert.True(Visible(path), path);
+            Assert.True(LoggedInGame.Shown(path), path);
             LoggedInGame.Input("click " + path);
         }
 
@@ -101,7 +95,7 @@ namespace CyviDor.Tests
 
                 // Used: the server takes it (its new can-use mark goes) and sends the new count.
                 Items.Click(Bag + "btnUse");
-                Assert.False(Items.Visible(Bag + "btnUse"));
+                Assert.False(LoggedInGame.Shown(Bag + "btnUse"));
                 LoggedInGame.Until("the server's acknowledgement", () => !AppCC.instance.uiController.hasNewCanUseItem());
                 Items.Send(1, ("bag-1", 1001, 2));
                 LoggedInGame.Until("the used potion", () => Social.Text(Slot(1001) + "/labelTxt") == "2");
@@ -110,7 +104,7 @@ namespace CyviDor.Tests
                 // A ticket cannot be used: no use button.
                 Items.Click(Slot(1003));
                 Assert.Equal("Draw Ticket", Social.Text(Bag + "nameTxt/labelTxt"));
-                Assert.False(Items.Visible(Bag + "btnUse"));
+                Assert.False(LoggedInGame.Shown(Bag + "btnUse"));
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
@@ -250,7 +244,7 @@ namespace CyviDor.Tests
             string draw = OpenDraw();
             try
             {
-                Assert.True(Items.Visible(draw + "btnStart"));
+                Assert.True(LoggedInGame.Shown(draw + "btnStart"));
                 Items.Click(draw + "btnStart");
                 MessageAwardDropNoti award = new MessageAwardDropNoti { system = 128 };
                 foreach (int weapon in new[] { 20001, 20002, 20001 })
@@ -338,8 +332,8 @@ namespace CyviDor.Tests
                 string stones = Social.Window("StonePF");
                 Social.Open(stones + "myGrid/line(Clone)/bagList/0", "STONE_WINDOW_MEDIATOR");
                 string window = Social.Window("StoneWindowPF");
-                Assert.True(Items.Visible(window + "stoneWrapper/compareTips/btnOne"));
-                Assert.False(Items.Visible(window + "stoneWrapper/compareTips/btnList/1"));
+                Assert.True(LoggedInGame.Shown(window + "stoneWrapper/compareTips/btnOne"));
+                Assert.False(LoggedInGame.Shown(window + "stoneWrapper/compareTips/btnList/1"));
                 Social.Close("STONE_WINDOW_MEDIATOR");
 
                 Items.Values((kValueType.enmValueType_Coin, 150));
@@ -393,7 +387,7 @@ namespace CyviDor.Tests
                 Social.Open(decorate + "MyGrid/line(Clone)/bagList/0", "DECORATE_TIPS_MEDIATOR");
                 string tips = Social.Window("DecorateTipsPF") + "compareTips/";
                 Assert.Contains("Pearl Crown", Social.Text(tips + "hookWrapper/labelTxt"));
-                Assert.False(Items.Visible(tips + "btnLayout"));
+                Assert.False(LoggedInGame.Shown(tips + "btnLayout"));
                 Assert.Equal(Social.Str(1921, 30), Social.Text(tips + "errorTxt"));
                 Social.Close("DECORATE_TIPS_MEDIATOR");
 
@@ -424,8 +418,8 @@ namespace CyviDor.Tests
                 Social.Open(decorate + "btnOneKey", "WEAPON_TIPS_MEDIATOR");
                 string sell = Social.Window("WeaponTipsPF") + "sellWrapper/";
                 Assert.Equal(Social.Str(2032), Social.Text(sell + "titleTxt"));
-                Assert.True(Items.Visible(sell + "btnList/3/noticeSP"));
-                Assert.False(Items.Visible(sell + "btnList/4/noticeSP"));
+                Assert.True(LoggedInGame.Shown(sell + "btnList/3/noticeSP"));
+                Assert.False(LoggedInGame.Shown(sell + "btnList/4/noticeSP"));
                 Items.Click(sell + "btnList/2");
                 Items.Click(sell + "btnList/3");
                 Items.Click(sell + "btnSell");
@@ -619,7 +613,7 @@ namespace CyviDor.Tests
                 Assert.Contains("Sea Otter", Social.Text(pets + Details + "nameTxt"));
                 Items.Click(pets + Details + "btnEquip");
                 LoggedInGame.Until("the equipped otter", () => AppCC.instance.myPlayerController.getRoleData().getEquipPetUID(0) == "pet-1");
-                Assert.False(Items.Visible(pets + Details + "btnEquip"));
+                Assert.False(LoggedInGame.Shown(pets + Details + "btnEquip"));
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally

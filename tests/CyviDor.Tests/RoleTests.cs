@@ -43,15 +43,15 @@ namespace CyviDor.Tests
                 // Not awakened: the copper it costs (100, its consume row) is short, so it cannot be awakened.
                 Social.Click(Row(window, 1));
                 Assert.Contains("Sky Crane", Social.Text(window + "nameTxt"));
-                Assert.True(Items.Visible(window + "activeContain"));
+                Assert.True(LoggedInGame.Shown(window + "activeContain"));
                 Assert.False(GameObject.Find(window + "btnActive").GetComponent<UIImageButtonWrapper>().isEnabled);
 
                 Items.Values((kValueType.enmValueType_Coin, 100));
                 Assert.True(GameObject.Find(window + "btnActive").GetComponent<UIImageButtonWrapper>().isEnabled);
                 Social.Listen("ACTIVE_LS_END", () => Items.Click(window + "btnActive"));
                 Beasts((1, 2, 1, kLingShouStatus.KNOWED));
-                LoggedInGame.Until("the awakened beast", () => Items.Visible(window + "rankContain"));
-                Assert.False(Items.Visible(window + "activeContain"));
+                LoggedInGame.Until("the awakened beast", () => LoggedInGame.Shown(window + "rankContain"));
+                Assert.False(LoggedInGame.Shown(window + "activeContain"));
                 Assert.Equal("+1", Social.Text(Items.PathOf(Row(window, 1).transform) + "/labelTxt"));
 
                 // The next beast awakens with the spirit energy: its way leads there.
@@ -190,7 +190,7 @@ namespace CyviDor.Tests
                 Items.Click(Role + "toggleList/3");
                 LoggedInGame.Until("the talents", () => Social.Text(Talents + "talantInfoTxt/label") != string.Empty);
                 Assert.Equal("Might", Social.Text(Talents + "talantInfoTxt/label"));
-                Assert.False(Items.Visible(Talents + "noticeTxt"));
+                Assert.False(LoggedInGame.Shown(Talents + "noticeTxt"));
 
                 object talent = Social.Listen("ROLE_TALANT_UP_DO", () => Items.Click(Talents + "btnSubmit"));
                 Assert.Equal(1, talent);
@@ -231,7 +231,7 @@ namespace CyviDor.Tests
                 Items.Values((kValueType.enmValueType_Rank, 2), (kValueType.enmValueType_Coin, 0));
                 // The last rank: nothing more to pay for.
                 LoggedInGame.Until("the new rank", () => Social.Text(rankUp + "titleTxt/label") == "Novice II");
-                Assert.False(Items.Visible(rankUp + "upNeedContainer"));
+                Assert.False(LoggedInGame.Shown(rankUp + "upNeedContainer"));
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
@@ -260,8 +260,8 @@ namespace CyviDor.Tests
                 Social.Open(ways + "pathList/0", "BUY_ATTR_MEDIATOR");
                 Assert.False(LoggedInGame.IsWindowShown("ATTR_GET_MEDIATOR"));
                 string buy = Social.Window("BuyAttrPF");
-                Assert.False(Items.Visible(buy + "btnBuy"));
-                Assert.True(Items.Visible(buy + "outCountTxt"));
+                Assert.False(LoggedInGame.Shown(buy + "btnBuy"));
+                Assert.True(LoggedInGame.Shown(buy + "outCountTxt"));
                 Social.Close("BUY_ATTR_MEDIATOR");
 
                 Social.Open(Talents + "btnSubmit", "ATTR_GET_MEDIATOR");
