@@ -92,10 +92,7 @@ namespace CyviDor.Tests
         /// <summary>One line of the start's input file ("click path" or "type path text"), raised now.</summary>
         public static void Input(string line)
         {
-            string file = Path.GetTempFileName();
-            File.WriteAllText(file, "0 " + line);
-            global::Player.InputFile.Read(file).RaiseDue(0f);
-            File.Delete(file);
+            AreaSteps.RaiseNow(line);
             EngineHost.RunRealTime(0.3f);
         }
 

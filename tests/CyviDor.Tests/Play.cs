@@ -90,8 +90,7 @@ namespace CyviDor.Tests
 
         public static bool Visible(string mediator)
         {
-            BaseAbstractWindowApplicationViewMediator m = ApplicationFacade.getInstance().RetrieveMediator(mediator) as BaseAbstractWindowApplicationViewMediator;
-            return m != null && m.isWindowCompleteShown();
+            return LoggedInGame.IsWindowShown(mediator);
         }
 
         /// <summary>Until the window is up and its opening tweens have played.</summary>
