@@ -886,9 +886,10 @@ namespace CyviDor.Tests
         }
 
         [Fact]
-        public void The_expedition_gate_leads_to_the_first_gate_whose_foe_offers_its_fight_and_the_fight_click_starts_it()
+        public void The_expedition_gate_leads_to_the_first_gate_whose_foe_offers_its_fight_won_in_the_fight_part_with_the_expedition_result()
         {
-            using (Play.Heard heard = new Play.Heard("GET_EXPEDITION_INFO_DO", "EXPEDITION_START_PK_DO", "ENTER_EXPEDITION_COPY"))
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
+            using (Play.Heard heard = new Play.Heard("GET_EXPEDITION_INFO_DO", "EXPEDITION_START_PK_DO", "ENTER_EXPEDITION_COPY", "COPY_END_DO"))
             {
                 // The city's expedition gate sends the player to the expedition scene, which asks the server for its state.
                 Spot(1001902, "Set out");
@@ -918,6 +919,24 @@ namespace CyviDor.Tests
                 Play.RunUntil(() => heard.Has("ENTER_EXPEDITION_COPY"));
                 Assert.IsType<com.bridano.v2.expedition.MessageStartExpeditionRequest>(heard.Body("EXPEDITION_START_PK_DO"));
                 Assert.False(Play.Visible(WindowMediatorNameDefine.EXPEDITION_FIGHT_MEDIATOR));
+
+                // With its yes the server sends Bob's fight info (a weak Bob); the fight in the scene's fight part is won, the win
+                // goes to the server, and its answer opens the expedition's result, whose close goes back to the scene's part.
+                MessageCharFightInfoNoti bob = new MessageCharFightInfoNoti { publicinfo = new ClientCharPublicInfo { charid = 9001, name = "Bob", career = 2 } };
+                foreach (int[] attr in new[] { new[] { 1, 50 }, new[] { 2, 10 }, new[] { 3, 10 }, new[] { 5, 10 }, new[] { 6, 40 }, new[] { 7, 20 }, new[] { 8, 100 }, new[] { 9, 10 }, new[] { 10, 100 } })
+                    bob.publicinfo.vAttr.Add(new AttrKeyValue { key = attr[0], value = attr[1] });
+                Play.Feed(bob, MessageCharFightInfoNoti.msgIdentifity);
+                LoggedInGame.Until("the expedition's fight", () => Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING && LoggedInGame.Shown(Battle.Attack));
+                Battle.HitUntil("Bob's end", () => heard.Has("COPY_END_DO"));
+                MessageCopyEndNoti sent = (MessageCopyEndNoti)heard.Body("COPY_END_DO");
+                Assert.Equal(new[] { GameCommonInfo.YZ_SCENE, GameCommonInfo.MY_UID, 9001 }, new[] { sent.copyid, sent.wincharid, sent.losecharid });
+                heard.All.Clear();
+                Play.Feed(End(GameCommonInfo.YZ_SCENE, 1), 4867);
+                Play.Shown(WindowMediatorNameDefine.EXPEDITION_RESULT_MEDIATOR);
+                Assert.NotNull(Play.Find("ExpeditionResultPF(Clone)/winContainer"));
+                Play.Click("ExpeditionResultPF(Clone)/btnClose");
+                Play.RunUntil(() => heard.Has("GET_EXPEDITION_INFO_DO"), 60);
+                Assert.Equal(GameCommonInfo.YZ_SCENE, AreaSteps.Scene);
             }
             AreaSteps.BackToCity();
             Assert.False(Play.Visible(WindowMediatorNameDefine.EXPEDITION_ENTRY_MEDIATOR));
