@@ -36,8 +36,11 @@ namespace CyviDor.Tests
             Social.Push(info, MessageMyTeamInfoChangeNoti.msgIdentifity);
         }
 
+        /// <summary>Closes the team windows, and the team battle window that the server's news of a team copy's team opens
+        /// (its battle's fight type 2 is the team battle window's TVT), whose count would start a later duel's team.</summary>
         private static void Close()
         {
+            Social.Close("GB_WINDOW_MEDIATOR");
             Social.Close(WindowMediatorNameDefine.TEAM_MEDIATOR);
             Social.Close("HUO_DONG_MEDIATOR");
         }
@@ -52,10 +55,16 @@ namespace CyviDor.Tests
                 Assert.True(heard.Bodies.ContainsKey("GET_TEAM_LIST_DO"));
                 MessageTeamListNoti list = new MessageTeamListNoti();
                 list.teams.Add(new TeamSimpleInfo { teamid = 31, battleid = TeamBattle, copyid = TeamCopy, captainid = Social.Other, captainname = "Bob", membercount = 1, status = 1 });
+                list.teams.Add(new TeamSimpleInfo { teamid = 30, battleid = TeamBattle, copyid = TeamCopy, captainid = 2003, captainname = "Cat", membercount = 3, status = 1 });
                 Social.Push(list, MessageTeamListNoti.msgIdentifity);
+                // A full team (3 of the battle's 3) can't be joined: its join button is off.
+                Transform full = Social.Row(window + "teamListWrapper/MyGrid", "captainTxt", "Cat");
+                Assert.Equal("(3/3)", full.Find("countTxt").GetComponent<UILabel>().text);
+                Assert.False(full.Find("btnJoin").GetComponent<UIImageButtonWrapper>().isEnabled);
                 Transform team = Social.Row(window + "teamListWrapper/MyGrid", "captainTxt", "Bob");
                 Assert.Equal("Pirate hunt", team.Find("nameTxt").GetComponent<UILabel>().text);
                 Assert.Equal("(1/3)", team.Find("countTxt").GetComponent<UILabel>().text);
+                Assert.True(team.Find("btnJoin").GetComponent<UIImageButtonWrapper>().isEnabled);
 
                 Social.Click(team.Find("btnJoin").gameObject);
                 Assert.Equal(31, heard.Bodies["JOIN_TEAM_DO"]);
@@ -183,24 +192,37 @@ namespace CyviDor.Tests
         }
 
         /// <summary>The team runs of the day (day limit 47, 3 at level 1): with none left the list shows 0 and its create
-        /// button is off.</summary>
+        /// button is off. With runs left today but the team copy's own runs used (the server's count of battle 901: 3 of
+        /// its 3), the list's create button opens the create panel, whose create button is off.</summary>
         [Fact]
-        public void With_no_team_runs_left_today_no_team_is_created()
+        public void With_no_team_runs_left_today_or_none_of_the_battle_no_team_is_created()
         {
             MessageDayLimitiNoti used = new MessageDayLimitiNoti();
             used.vars.Add(new AttrKeyValue { key = 47, value = 3 });
             Social.Push(used, 4627);
+            MessageTeamPVECountNoti played = new MessageTeamPVECountNoti();
             try
             {
                 string window = OpenTeams();
                 Assert.Equal(Social.Str(916, 0), Social.Text(window + "teamListWrapper/leftCount/label"));
                 Assert.False(GameObject.Find(window + "teamListWrapper/btnCreate").GetComponent<UIImageButtonWrapper>().isEnabled);
+
+                used.vars[0].value = 0;
+                Social.Push(used, 4627);
+                played.stars.Add(new AttrKeyValue { key = TeamBattle, value = 3 });
+                Social.Push(played, MessageTeamPVECountNoti.msgIdentifity);
+                Assert.Equal(Social.Str(916, 3), Social.Text(window + "teamListWrapper/leftCount/label"));
+                LoggedInGame.Input("click " + window + "teamListWrapper/btnCreate");
+                LoggedInGame.Until("the create panel", () => LoggedInGame.Shown(window + "createWrapper"));
+                Assert.False(GameObject.Find(window + "createWrapper/btnCreate").GetComponent<UIImageButtonWrapper>().isEnabled);
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
             {
                 used.vars[0].value = 0;
                 Social.Push(used, 4627);
+                played.stars.Clear();
+                Social.Push(played, MessageTeamPVECountNoti.msgIdentifity);
                 Close();
             }
         }
