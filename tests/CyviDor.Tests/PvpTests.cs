@@ -98,14 +98,16 @@ namespace CyviDor.Tests
             }
         }
 
-        /// <summary>The single duel matched: the server makes the role (its captain) and a computer-run opponent (the role's
-        /// negated id) a team; the matching window shows the opponent under the computer's name and counts down to the fight,
-        /// whose start the captain's client asks of the server (the fight itself goes through the relay).</summary>
+        /// <summary>The single duel matched: unmatched through its wait (const 131: 30 s, the server asked to go on every 5 s)
+        /// the matching window asks whether to keep waiting, and yes asks the server to match the role again. Then the server
+        /// makes the role (its captain) and a computer-run opponent (the role's negated id) a team; the matching window shows
+        /// the opponent under the computer's name and counts down to the fight, whose start the captain's client asks of the
+        /// server (the fight itself goes through the relay).</summary>
         [Fact]
-        public void A_matched_single_duel_shows_the_opponent_and_the_captain_starts_it_after_the_countdown()
+        public void A_single_duel_waits_for_its_match_and_the_captain_starts_it_after_the_countdown()
         {
             Social.Open(Arena, "JINGJI_MEDIATOR");
-            using (Heard heard = new Heard("START_PK_DO"))
+            using (Heard heard = new Heard("START_PK_DO", "START_SINGLE_SCORE_DO", "CONTINUE_SINGLE_SCORE_DO"))
             try
             {
                 Click(Items("PkShowPF", "MyGrid")[2]);
@@ -118,12 +120,21 @@ namespace CyviDor.Tests
                 EngineHost.RunRealTime(1.2f);
                 LoggedInGame.Input("click " + Social.Window("SingleScorePF") + "btnFight");
                 LoggedInGame.Until("the matching window", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.SINGLE_INVITE_MEDIATOR));
+                string invite = Social.Window("SingleInvitePF");
+                Assert.Equal(Social.Str(2396, 30), Social.Text(invite + "otherWrapper/infoTxt"));
+                heard.Bodies.Clear();
+                Play.Frames(31 * 30);
+                Assert.True(heard.Bodies.ContainsKey("CONTINUE_SINGLE_SCORE_DO") && !heard.Bodies.ContainsKey("START_SINGLE_SCORE_DO"));
+                string prompt = Social.Window("PromptPF") + "confirm/container/";
+                Assert.Contains(Social.Str(2391), Social.Text(prompt + "content"));
+                LoggedInGame.Input("click " + prompt + "ok");
+                Assert.Equal(true, heard.Bodies["START_SINGLE_SCORE_DO"]);
+                Assert.Equal(Social.Str(2396, 30), Social.Text(invite + "otherWrapper/infoTxt"));
 
                 MessageMyTeamInfoChangeNoti team = new MessageMyTeamInfoChangeNoti { changeAction = 1, teamid = 9, battleid = 804 };
                 team.mems.Add(new TeamMemberInfo { charid = GameCommonInfo.MY_UID, name = LoggedInGame.RoleName, isCaptain = true });
                 team.mems.Add(new TeamMemberInfo { charid = -GameCommonInfo.MY_UID, career = 1 });
                 Social.Push(team, MessageMyTeamInfoChangeNoti.msgIdentifity);
-                string invite = Social.Window("SingleInvitePF");
                 Assert.Equal(GameFunction.getServerMergeName(Social.Str(2411), -GameCommonInfo.MY_UID), Social.Text(invite + "otherWrapper/nameLB/content"));
                 Assert.Equal(Social.Str(2397, 5), Social.Text(invite + "countTxt/label"));
                 LoggedInGame.Until("the duel's start", () => heard.Bodies.ContainsKey("START_PK_DO"));
@@ -515,14 +526,31 @@ namespace CyviDor.Tests
             }
         }
 
-        /// <summary>The duel invite declined: the player's no stops the wait and says so; the tap on it closes the invite
-        /// window, and no duel starts.</summary>
+        /// <summary>A duel invite not taken up: to a player the server says is offline it says so and opens no invite window;
+        /// unanswered through its wait (const 59, 30 s) it asks whether to invite again, and no takes the invite back, whose
+        /// acknowledgement closes the window; declined, the player's no stops the wait and says so, and the tap on it closes
+        /// the invite window. No duel starts.</summary>
         [Fact]
-        public void A_declined_duel_invite_says_so_and_its_tap_closes_the_invite_window()
+        public void A_duel_invite_to_an_offline_unanswering_or_declining_player_starts_no_duel()
         {
-            using (Heard heard = new Heard("START_PK_DO"))
+            using (Heard heard = new Heard("START_PK_DO", "CANCEL_INVITE_PK_DO"))
             try
             {
+                FriendTests.NameMenu(Social.Other, "Bob");
+                Social.Listen("INVITE_PK_END", () => FriendTests.MenuItem(792));
+                Social.Push(new MessageGetOnlineStatueNoti(), 8205);
+                Social.Prompted(Social.Str(175));
+                Assert.False(LoggedInGame.IsWindowShown("PK_INVITE_MEDIATOR"));
+                LoggedInGame.Input("click " + LoggedInGame.Prompt + "/clickableMask");
+
+                Invite();
+                Play.Frames(31 * 30);
+                string prompt = Social.Window("PromptPF") + "confirm/container/";
+                Assert.Contains(Social.Str(797), Social.Text(prompt + "content"));
+                LoggedInGame.Input("click " + prompt + "cancel");
+                Assert.Equal(Social.Other, heard.Bodies["CANCEL_INVITE_PK_DO"]);
+                LoggedInGame.Until("the invite window's closing", () => !LoggedInGame.IsWindowShown("PK_INVITE_MEDIATOR"));
+
                 string invite = Invite();
                 Social.Push(new MessageAnswerInvitePKNoti { agree = false }, MessageAnswerInvitePKNoti.msgIdentifity);
                 Social.Prompted(Social.Str(796));
