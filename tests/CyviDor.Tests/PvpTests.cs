@@ -526,16 +526,27 @@ namespace CyviDor.Tests
             }
         }
 
-        /// <summary>A duel invite not taken up: to a player the server says is offline it says so and opens no invite window;
+        /// <summary>A duel invite not taken up: where no duel battle names the scene (the isle 1102; the duel 803 is the city's)
+        /// the menu's duel says so and invites no one; to a player the server says is offline it says so and opens no invite window;
         /// unanswered through its wait (const 59, 30 s) it asks whether to invite again, and no takes the invite back, whose
         /// acknowledgement closes the window; declined, the player's no stops the wait and says so, and the tap on it closes
         /// the invite window. No duel starts.</summary>
         [Fact]
-        public void A_duel_invite_to_an_offline_unanswering_or_declining_player_starts_no_duel()
+        public void A_duel_invite_outside_the_duels_scene_or_to_an_offline_unanswering_or_declining_player_starts_no_duel()
         {
-            using (Heard heard = new Heard("START_PK_DO", "CANCEL_INVITE_PK_DO"))
+            using (Heard heard = new Heard("START_PK_DO", "CANCEL_INVITE_PK_DO", "INVITE_PK_DO"))
             try
             {
+                ApplicationFacade.getInstance().SendNotification("REQ_SERVER_ENTER_SCENE_DO", 1102);
+                AreaSteps.UntilIn(1102);
+                FriendTests.NameMenu(Social.Other, "Bob");
+                FriendTests.MenuItem(792);
+                Social.Prompted(Social.Str(837));
+                Assert.False(heard.Bodies.ContainsKey("INVITE_PK_DO"));
+                LoggedInGame.Input("click " + LoggedInGame.Prompt + "/clickableMask");
+                Social.Close("CHAT_MEDIATOR");
+                AreaSteps.BackToCity();
+
                 FriendTests.NameMenu(Social.Other, "Bob");
                 Social.Listen("INVITE_PK_END", () => FriendTests.MenuItem(792));
                 Social.Push(new MessageGetOnlineStatueNoti(), 8205);
@@ -565,6 +576,7 @@ namespace CyviDor.Tests
                 ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
                 GameFunction.hideMediator("PK_INVITE_MEDIATOR");
                 Social.Close("CHAT_MEDIATOR");
+                AreaSteps.BackToCity();
             }
         }
     }
