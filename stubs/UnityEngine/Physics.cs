@@ -1,5 +1,6 @@
-// Part of the engine stand-in (UnityEngine): colliders, character controller, rigidbody and physics queries; nothing is simulated and raycasts hit nothing,
-// except that a character controller moving down stands on the top of a solid box collider under it (the ground; the UI layer 5 is not ground).
+// Part of the engine stand-in (UnityEngine): colliders, character controller, rigidbody and physics queries; nothing is simulated and queries hit nothing,
+// except that a character controller moving down stands on the top of a solid box collider under it (the ground; the UI layer 5 is not ground) and a
+// ray going down hits that top.
 using System;
 using System.Collections.Generic;
 
@@ -156,7 +157,7 @@ namespace UnityEngine
             return m_Flags;
         }
 
-        private static bool OnUILayer(Transform t)
+        internal static bool OnUILayer(Transform t)
         {
             for (; t != null; t = t.parent)
                 if (t.gameObject.layer == 5)
@@ -317,7 +318,7 @@ namespace UnityEngine
         }
     }
 
-    // No physics scene exists here: every query finds nothing.
+    // No physics scene exists here: every query finds nothing but the ground a ray going down meets.
     public static class Physics
     {
         public const int IgnoreRaycastLayer = 4;
@@ -334,22 +335,47 @@ namespace UnityEngine
 
         private static readonly HashSet<long> s_IgnoredLayers = new HashSet<long>();
 
-        public static bool Raycast(Vector3 origin, Vector3 direction) { return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction) { return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { hitInfo = new RaycastHit(); return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = new RaycastHit(); return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction) { hitInfo = new RaycastHit(); return false; }
-        public static bool Raycast(Ray ray) { return false; }
-        public static bool Raycast(Ray ray, float maxDistance) { return false; }
-        public static bool Raycast(Ray ray, float maxDistance, int layerMask) { return false; }
-        public static bool Raycast(Ray ray, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction) { return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = new RaycastHit(); return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = new RaycastHit(); return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction) { hitInfo = new RaycastHit(); return false; }
+        public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit h; return Raycast(origin, direction, out h); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { RaycastHit h; return Raycast(origin, direction, out h, maxDistance); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { RaycastHit h; return Raycast(origin, direction, out h, maxDistance, layerMask); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction) { RaycastHit h; return Raycast(origin, direction, out h, maxDistance, layerMask); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Raycast(origin, direction, out hitInfo, float.PositiveInfinity); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { return Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction) { return Raycast(origin, direction, out hitInfo, maxDistance, layerMask); }
+
+        /// <summary>A ray going down hits the top of a solid box collider under it (the ground, as the character controller
+        /// stands on it; the UI layer is not ground); nothing else is hit.</summary>
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
+        {
+            hitInfo = new RaycastHit();
+            Vector3 dir = direction.normalized;
+            if (dir.y >= 0f)
+                return false;
+            foreach (BoxCollider ground in Object.FindObjectsOfType<BoxCollider>())
+            {
+                Bounds g = ground.bounds;
+                float distance = (g.max.y - origin.y) / dir.y;
+                Vector3 point = origin + dir * distance;
+                if (!ground.enabled || ground.isTrigger || (layerMask & (1 << ground.gameObject.layer)) == 0 || CharacterController.OnUILayer(ground.transform)
+                    || distance < 0f || distance > maxDistance || (hitInfo.m_Collider != null && distance >= hitInfo.m_Distance)
+                    || point.x < g.min.x || point.x > g.max.x || point.z < g.min.z || point.z > g.max.z)
+                    continue;
+                hitInfo.m_Point = point;
+                hitInfo.m_Normal = Vector3.up;
+                hitInfo.m_Distance = distance;
+                hitInfo.m_Collider = ground;
+            }
+            return hitInfo.m_Collider != null;
+        }
+
+        public static bool Raycast(Ray ray) { return Raycast(ray.origin, ray.direction); }
+        public static bool Raycast(Ray ray, float maxDistance) { return Raycast(ray.origin, ray.direction, maxDistance); }
+        public static bool Raycast(Ray ray, float maxDistance, int layerMask) { return Raycast(ray.origin, ray.direction, maxDistance, layerMask); }
+        public static bool Raycast(Ray ray, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction) { return Raycast(ray.origin, ray.direction, maxDistance, layerMask); }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray.origin, ray.direction, out hitInfo); }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance); }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask); }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction) { return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask); }
 
         public static RaycastHit[] RaycastAll(Ray ray) { return new RaycastHit[0]; }
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) { return new RaycastHit[0]; }
