@@ -231,6 +231,10 @@ namespace CyviDor.Tests
             }
             finally
             {
+                // A fight not ended goes back as the result window's close does (PVPResultMediator.goBack).
+                if (Battle.Controller.getBattleState() != BattleStateDefine.BattleState.TYPE_OUT_OF_BATTLE)
+                    ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.PROCESS_END_PVP_COPY, GameCommonInfo.PK_SCORE_SCENE);
+                AreaSteps.BackToCity();
                 GameFunction.hideMediator("PK_SCORE_WINDOW_MEDIATOR");
                 Social.Close("PK_SCORE_MEDIATOR");
             }
