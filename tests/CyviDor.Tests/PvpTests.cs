@@ -24,14 +24,6 @@ namespace CyviDor.Tests
                 && go.transform.parent.name == grid && go.transform.parent.parent.name == window + "(Clone)").ToList();
         }
 
-        private static void Click(GameObject go)
-        {
-            UICamera.Notify(go, "OnPress", true);
-            UICamera.Notify(go, "OnPress", false);
-            UICamera.Notify(go, "OnClick", null);
-            EngineHost.RunRealTime(0.3f);
-        }
-
         private static string Label(GameObject parent, string path)
         {
             return parent.transform.Find(path).GetComponent<UILabelWrapper>().text;
@@ -65,7 +57,7 @@ namespace CyviDor.Tests
 
             using (Heard heard = new Heard("GET_SINGLE_SCORE_LIST_DO", "GET_SINGLE_SCORE_RANK_DO", "START_SINGLE_SCORE_DO"))
             {
-                Click(modes[2]);
+                Social.Click(modes[2]);
                 Assert.True(heard.Bodies.ContainsKey("GET_SINGLE_SCORE_LIST_DO") && heard.Bodies.ContainsKey("GET_SINGLE_SCORE_RANK_DO"));
                 // The server's answers: the role's duel record and the ranking.
                 Social.Push(new MessageSinglePKScoreListNoti { my_player = new ClientSinglePKScorePlayerInfo { charid = GameCommonInfo.MY_UID, score = 20, rank = 3 } }, 16705);
@@ -110,7 +102,7 @@ namespace CyviDor.Tests
             using (Heard heard = new Heard("START_PK_DO", "START_SINGLE_SCORE_DO", "CONTINUE_SINGLE_SCORE_DO"))
             try
             {
-                Click(Items("PkShowPF", "MyGrid")[2]);
+                Social.Click(Items("PkShowPF", "MyGrid")[2]);
                 Social.Push(new MessageSinglePKScoreListNoti { my_player = new ClientSinglePKScorePlayerInfo { charid = GameCommonInfo.MY_UID, score = 20, rank = 3 } }, 16705);
                 Social.Push(new MessageSinglePKScoreRankInfoNoti(), 16711);
                 LoggedInGame.Until("the single duel", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.SINGLE_SCORE_MEDIATOR));
@@ -162,7 +154,7 @@ namespace CyviDor.Tests
             Social.Open(Arena, "JINGJI_MEDIATOR");
             try
             {
-                Click(Items("PkShowPF", "MyGrid")[2]);
+                Social.Click(Items("PkShowPF", "MyGrid")[2]);
                 Social.Push(new MessageSinglePKScoreListNoti { my_player = new ClientSinglePKScorePlayerInfo { charid = GameCommonInfo.MY_UID, score = 20, rank = 3 } }, 16705);
                 Social.Push(new MessageSinglePKScoreRankInfoNoti(), 16711);
                 LoggedInGame.Until("the single duel", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.SINGLE_SCORE_MEDIATOR));
@@ -192,7 +184,7 @@ namespace CyviDor.Tests
             using (Heard heard = new Heard("GET_PK_SCORE_LIST_DO", "GET_PK_SCORE_RANK_DO", "START_PK_SCORE_DO"))
             try
             {
-                Click(Items("PkShowPF", "MyGrid")[1]);
+                Social.Click(Items("PkShowPF", "MyGrid")[1]);
                 Assert.True(heard.Bodies.ContainsKey("GET_PK_SCORE_LIST_DO") && heard.Bodies.ContainsKey("GET_PK_SCORE_RANK_DO"));
                 Social.Push(list, 16673);
                 Social.Push(new MessagePKScoreRankInfoNoti(), 16679);
@@ -268,7 +260,7 @@ namespace CyviDor.Tests
             Social.Open(Arena, "JINGJI_MEDIATOR");
             try
             {
-                Click(Items("PkShowPF", "MyGrid")[1]);
+                Social.Click(Items("PkShowPF", "MyGrid")[1]);
                 Social.Push(BandList(0), 16673);
                 Social.Push(new MessagePKScoreRankInfoNoti(), 16679);
                 LoggedInGame.Until("the band duel", () => LoggedInGame.IsWindowShown("PK_SCORE_MEDIATOR"));
@@ -297,13 +289,13 @@ namespace CyviDor.Tests
             using (Heard heard = new Heard("GET_PK_SCORE_LIST_DO", "START_PK_SCORE_DO"))
             try
             {
-                Click(Items("PkShowPF", "MyGrid")[1]);
+                Social.Click(Items("PkShowPF", "MyGrid")[1]);
                 Social.Prompted(Social.Str(2337));
                 Assert.False(heard.Bodies.ContainsKey("GET_PK_SCORE_LIST_DO"));
                 LoggedInGame.Input("click " + LoggedInGame.Prompt + "/clickableMask");
 
                 Band(0);
-                Click(Items("PkShowPF", "MyGrid")[1]);
+                Social.Click(Items("PkShowPF", "MyGrid")[1]);
                 Social.Push(BandList(GameCommonInfo.MY_UID), 16673);
                 Social.Push(new MessagePKScoreRankInfoNoti(), 16679);
                 LoggedInGame.Until("the band duel", () => LoggedInGame.IsWindowShown("PK_SCORE_MEDIATOR"));
@@ -346,7 +338,7 @@ namespace CyviDor.Tests
         /// <summary>The arena window's first mode: the boat asks for the server's list and, with it, shows the arena window.</summary>
         private static string EnterArena(Heard heard)
         {
-            Click(Items("PkShowPF", "MyGrid")[0]);
+            Social.Click(Items("PkShowPF", "MyGrid")[0]);
             return Listed(heard);
         }
 
