@@ -140,8 +140,7 @@ namespace UnityEngine
                 foreach (BoxCollider ground in FindObjectsOfType<BoxCollider>())
                 {
                     Bounds g = ground.bounds;
-                    if (!ground.enabled || ground.isTrigger || OnUILayer(ground.transform) || self.center.x < g.min.x || self.center.x > g.max.x
-                        || self.center.z < g.min.z || self.center.z > g.max.z || self.min.y < g.max.y - 0.001f || self.min.y + motion.y >= g.max.y)
+                    if (!IsGroundAt(ground, self.center) || self.min.y < g.max.y - 0.001f || self.min.y + motion.y >= g.max.y)
                         continue;
                     motion.y = g.max.y - self.min.y;
                     m_Flags |= CollisionFlags.Below;
@@ -157,7 +156,15 @@ namespace UnityEngine
             return m_Flags;
         }
 
-        internal static bool OnUILayer(Transform t)
+        /// <summary>A solid box collider off the UI layer whose top spans the point's x and z: ground to stand on.</summary>
+        internal static bool IsGroundAt(BoxCollider ground, Vector3 point)
+        {
+            Bounds g = ground.bounds;
+            return ground.enabled && !ground.isTrigger && !OnUILayer(ground.transform)
+                && point.x >= g.min.x && point.x <= g.max.x && point.z >= g.min.z && point.z <= g.max.z;
+        }
+
+        private static bool OnUILayer(Transform t)
         {
             for (; t != null; t = t.parent)
                 if (t.gameObject.layer == 5)
@@ -356,9 +363,8 @@ namespace UnityEngine
                 Bounds g = ground.bounds;
                 float distance = (g.max.y - origin.y) / dir.y;
                 Vector3 point = origin + dir * distance;
-                if (!ground.enabled || ground.isTrigger || (layerMask & (1 << ground.gameObject.layer)) == 0 || CharacterController.OnUILayer(ground.transform)
-                    || distance < 0f || distance > maxDistance || (hitInfo.m_Collider != null && distance >= hitInfo.m_Distance)
-                    || point.x < g.min.x || point.x > g.max.x || point.z < g.min.z || point.z > g.max.z)
+                if ((layerMask & (1 << ground.gameObject.layer)) == 0 || distance < 0f || distance > maxDistance
+                    || (hitInfo.m_Collider != null && distance >= hitInfo.m_Distance) || !CharacterController.IsGroundAt(ground, point))
                     continue;
                 hitInfo.m_Point = point;
                 hitInfo.m_Normal = Vector3.up;
