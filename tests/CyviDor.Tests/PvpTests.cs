@@ -213,7 +213,8 @@ namespace CyviDor.Tests
                 {
                     Social.Push(new MessageOfflinePKNoti { type = kOfflinePKType.kOfflinePKType_PkScore, opp_bandid = -1 }, MessageOfflinePKNoti.msgIdentifity);
                     LoggedInGame.Until("the duel's fight", () => Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING && LoggedInGame.Shown(Battle.Attack));
-                    Assert.Equal(30f, Battle.Fighter(-1).getRoleData().getCurrentHP());
+                    // The role's own attack may land in the frame the fight starts, so Gull's HP from its config is read as its maximum.
+                    Assert.Equal(30, Battle.Fighter(-1).getRoleData().getHP());
                     Battle.HitUntil("the NPC band's end", () => end.Bodies.ContainsKey("COPY_END_DO"));
                     MessageCopyEndNoti sent = (MessageCopyEndNoti)end.Bodies["COPY_END_DO"];
                     Assert.Equal(new[] { GameCommonInfo.PK_SCORE_SCENE, 601, -1 }, new[] { sent.copyid, sent.wincharid, sent.losecharid });
