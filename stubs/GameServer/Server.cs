@@ -38,6 +38,9 @@ namespace GameServer
         /// <summary>The systems that open at StartLevel (opencond rows with the level condition).</summary>
         internal static List<int> OpenSystems { get; private set; }
 
+        /// <summary>The skill slots (char_skill rows, by id), whose default_skill names the real skill each career has in them.</summary>
+        internal static List<CharSkillConfigData> CharSkills { get; private set; }
+
         internal static int StartTime { get; private set; }
 
         private static readonly object s_lock = new object();
@@ -103,6 +106,7 @@ namespace GameServer
             config.registerConfigInfo(228, "twresources", "gameurl");
             config.registerConfigInfo(31, "scene", "city");
             config.registerConfigInfo(88, "opencond", "opencond");
+            config.registerConfigInfo(45, "charskill", "char_skill");
 
             Urls = config.getData(228, GameUrlConfig.getConfigKey()) as GameUrlConfig;
             if (Urls == null)
@@ -129,6 +133,8 @@ namespace GameServer
                     OpenSystems.Add(sys.getSystemID());
                 }
             }
+
+            CharSkills = config.getDataArray(45).OrderBy(p => p.Key).Select(p => (CharSkillConfigData)p.Value).ToList();
         }
 
         internal static List<Role> RolesOf(string account)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using com.bridano.v2.copy;
 using com.bridano.v2.enm;
 using com.bridano.v2.host;
-using com.bridano.v2.skill;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnityEngine;
@@ -25,14 +24,13 @@ namespace CyviDor.Tests
             get { return ApplicationControllerCenter.getInstance().battleApplicationController(); }
         }
 
-        /// <summary>What the server sends the role on login: its fight attributes (PK attribute = value) and its skills.</summary>
+        /// <summary>What the server sends the role: its fight attributes (PK attribute = value). Its skills came with its login.</summary>
         public static void RoleFromServer(params int[] attributes)
         {
             MessageAttrChange change = new MessageAttrChange();
             for (int i = 0; i < attributes.Length; i += 2)
                 change.pkattrs.Add(new ClientAttrChange { attrtype = attributes[i], value = attributes[i + 1] });
             Social.Push(change, 4352);
-            Social.Push(new MessageSkillInfoNoti(), 7169);
         }
 
         /// <summary>What the copy details' fight click sends; the battle has begun once the window's tools show.</summary>
@@ -230,15 +228,12 @@ namespace CyviDor.Tests
         }
 
         /// <summary>The gold copy 10401 (not a story copy, so its skill buttons show): the role's first skill, the slash 1101
-        /// the server gave it in slot 11, cast with the battle window's first skill button; its 5 s cooldown shows on the button
-        /// and keeps a second touch from casting it again.</summary>
+        /// the server gave it with its login in slot 11, cast with the battle window's first skill button; its 5 s cooldown shows
+        /// on the button and keeps a second touch from casting it again.</summary>
         [Fact]
         public void The_skill_button_casts_the_roles_first_skill_once_until_its_cooldown_ends()
         {
             Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
-            MessageSkillInfoNoti skills = new MessageSkillInfoNoti();
-            skills.vskillinfo.Add(new ClientSkillInfo { id = 11, level = 1, realSkillID = 1101 });
-            Social.Push(skills, MessageSkillInfoNoti.msgIdentifity);
             ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ENTER_SINGLE_COPY_DO, 10401);
             try
             {
@@ -256,6 +251,42 @@ namespace CyviDor.Tests
                 EngineHost.RunRealTime(0.2f);
                 UICamera.Notify(button, "OnPress", false);
                 Assert.NotEqual(PlayerStateDefine.SKILLS, role.getState());
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Battle.Leave();
+            }
+        }
+
+        /// <summary>The role's skills come with its login, in each skill slot the real skill its career has there (char_skill's
+        /// default_skill: career 2 the slash 1101 in slot 11, the whirl 1201 in slot 12), and a skill's blow takes its attack from
+        /// the skill's level row: the whirl at level 1 adds 15 (1.2 % of the role's attack of 50 is nothing), 15 x 15 / (15 + 5)
+        /// = 11 against the pirate's 5, twice that at its frame's 200 %. The role's critical rate is nothing.</summary>
+        [Fact]
+        public void A_skill_the_role_logs_in_with_strikes_with_the_attack_of_its_level_row()
+        {
+            Assert.Equal(new[] { 1101, 1201 }, AppCC.instance.myPlayerController.getRoleData().getSkillsAttackList());
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
+            Battle.Enter();
+            try
+            {
+                MessageRandomSerialNoti serial = new MessageRandomSerialNoti();
+                serial.rands.AddRange(new[] { 50, 50 });
+                Social.Push(serial, MessageRandomSerialNoti.msgIdentifity);
+
+                IFightPlayer role = Battle.Fighter(GameCommonInfo.MY_UID).getFighter();
+                IFightPlayer pirate = Battle.Fighter(Battle.Pirate).getFighter();
+                role.getPlayerData().setPkAttri((int)kPKAttr.enmPKAttr_Crt, 0);
+                pirate.getPlayerData().setPkAttri((int)kPKAttr.enmPKAttr_Hit, 5);
+                SkillInfoConfigData whirl = (SkillInfoConfigData)ConfigDataManagerCenter.getInstance().getData(1, 1201);
+                // The blow of its frame 5 as the role's attack frame hands it on (SGamePlayer: the frame's percent of the row).
+                AttackDataVo attack = new AttackDataVo { skillInfo = whirl, frameIndex = 5, nFrameData = whirl.getAttackFrame(5) };
+                attack.nFrameData.hitPercent = whirl.getHitPercent(5);
+                HitVO hit = new HitVO();
+                new FightAttackResultCalculation().calculationAttackResult(attack, role, pirate, hit);
+                Assert.Equal(22, hit.hit);
+                Assert.Equal(0, hit.type);
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
