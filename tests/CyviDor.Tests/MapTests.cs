@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using com.bridano.v2.gang;
 using com.bridano.v2.scene;
 using UnityEngine;
@@ -7,7 +8,8 @@ using Xunit;
 
 namespace CyviDor.Tests
 {
-    /// <summary>The small and world maps, the routes of the world map's buttons, the scene changes and the luck run.</summary>
+    /// <summary>The small and world maps, the routes of the world map's buttons, the scene changes, the luck run and the
+    /// joystick's walk.</summary>
     [Collection("loggedin")]
     public class MapTests : IDisposable
     {
@@ -123,6 +125,54 @@ namespace CyviDor.Tests
             // goes back where the city put it.
             ApplicationFacade.getInstance().SendNotification("TRY_STOP_ALL_PATH_FIND");
             Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.NPC_FIND_MEDIATOR));
+            me.setPositionDirectly(Vector3.zero);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        /// <summary>What the joystick plug-in raises for a touch on the main stick: one of EasyJoystick's events, with the
+        /// stick's axis.</summary>
+        private static void Stick(string raised, Vector2 axis)
+        {
+            EasyJoystick stick = Play.Get<EasyJoystick>("ControlPanelPF(Clone)/mainJoystick/joystick");
+            stick.joystickAxis = axis;
+            Delegate handlers = (Delegate)typeof(EasyJoystick).GetField(raised, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            handlers.DynamicInvoke(new MovingJoystick { joystickName = stick.name, joystick = stick, joystickAxis = axis });
+        }
+
+        /// <summary>The stick held to the right (a move event each frame, as the plug-in raises them) walks the role to the
+        /// right at the city walk speed, and the server gets where it is every half second; let go, the role stops and
+        /// the server gets where it stopped.</summary>
+        [Fact]
+        public void The_joystick_walks_the_role_in_the_city_and_the_server_gets_its_moves()
+        {
+            IMyPlayerApplicationController me = ApplicationControllerCenter.getInstance().myPlayerApplicationController();
+            me.setPositionDirectly(Vector3.zero);
+            Play.Frames(10);
+            int before = GameServer.Server.Moves().Count;
+
+            Stick("On_JoystickTouchStart", Vector2.zero);
+            for (int i = 0; i < 60; i++)
+            {
+                Stick("On_JoystickMove", Vector2.right);
+                Play.Frames(1);
+            }
+            Assert.Equal(PlayerStateDefine.WALK, me.getPlayer().getFighter().getState());
+            Assert.InRange(me.getPosition().x, 6f, 8.5f);
+            Assert.InRange(me.getPosition().z, -0.1f, 0.1f);
+
+            Stick("On_JoystickMoveEnd", Vector2.zero);
+            Stick("On_JoystickTouchUp", Vector2.zero);
+            Play.RunUntil(() => me.getPlayer().getFighter().getState() == PlayerStateDefine.IDLE);
+            int stop = Mathf.CeilToInt(me.getPosition().x * 1000);
+            Play.RunUntil(() => GameServer.Server.Moves().FindIndex(before, m => m.dest_x == stop) >= 0);
+            List<EntityMove> walk = GameServer.Server.Moves().GetRange(before, GameServer.Server.Moves().Count - before).FindAll(m => m.dest_x > 0);
+            Assert.All(walk, m => Assert.Equal(EntityMove_MoveType.MOVE_TYPE_MOVE_TO, m.move_type));
+            Assert.True(walk.Count >= 3);
+            for (int i = 1; i < walk.Count; i++)
+            {
+                Assert.True(walk[i].dest_x >= walk[i - 1].dest_x);
+            }
+            Assert.Equal(stop, walk[walk.Count - 1].dest_x);
             me.setPositionDirectly(Vector3.zero);
             Assert.Empty(EngineHost.Exceptions);
         }
