@@ -9,7 +9,7 @@ using Xunit;
 namespace CyviDor.Tests
 {
     /// <summary>The drift bottles of the isle (scene 1102) and their award window; the boats and their trade waters (ship
-    /// scene 500001): the boat window raising the sloop, the sea window with the day's runs, the ship select and a run
+    /// scene 500001): the boat window raising the sloop and its trade button, the sea window with the day's runs, the ship select and a run
     /// started through the server; the landing on an island from the sea 1101.</summary>
     [Collection("loggedin")]
     public class SeaTests : IDisposable
@@ -98,6 +98,21 @@ namespace CyviDor.Tests
             Social.Push(gains, 5520);
             Play.RunUntil(() => Play.Get<UILabelWrapper>(Boat + "PBExp/label").text == "30", 5);
             Play.Hide(WindowMediatorNameDefine.BOAT_MEDIATOR);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        /// <summary>With the trade runs open (system 193), the boat window's trade button leaves the window's boat scene and
+        /// takes the role to the trade waters through the server.</summary>
+        [Fact]
+        public void The_boat_windows_trade_button_takes_the_role_to_the_trade_waters()
+        {
+            Social.Push(new MessageSysOpenNoti { sysids = { 193 } }, 4620);
+            Play.Click(Social.Main + "btnContainer/boat");
+            Play.Shown(WindowMediatorNameDefine.BOAT_MEDIATOR);
+            Play.Click(Boat + "btnPaoShang");
+            AreaSteps.UntilIn(GameCommonInfo.SHIP_SCENE);
+            Play.Shown(WindowMediatorNameDefine.SHIP_SEA_MEDIATOR);
+            Assert.False(Play.Visible(WindowMediatorNameDefine.BOAT_MEDIATOR));
             Assert.Empty(EngineHost.Exceptions);
         }
 

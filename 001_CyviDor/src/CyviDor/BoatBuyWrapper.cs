@@ -382,6 +382,9 @@ namespace CyviDor {
             }
             else if (wrapper.Equals(this.m_btnPaoShang))
             {
+                // The window leaves its boat scene (the role walks back) before the scene change
+                // tears the role's model down.
+                GameFunction.hideMediator(WindowMediatorNameDefine.BOAT_MEDIATOR);
                 ApplicationFacade.getInstance().SendNotification("ENTER_SHIP_SCENE");
             }
             else if (wrapper.Equals(this.m_btnGold))
