@@ -3,6 +3,7 @@
 // stand-in holds for the account), the maintenance notice (there is none: an empty answer) and the statistics POST
 // (accepted, its form kept: Server.Statistics), and the files of the folder Server.Files by their URL path (the
 // updater's version file and resources, put there by a run or a test). Any other address is logged and answered 404.
+// The server list also carries the relay connection's sync settings, which the updater reads into GlobalTimer.
 using System;
 using System.IO;
 using System.Net;
@@ -100,7 +101,7 @@ namespace GameServer
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);
         }
 
-        /// <summary>The form updater.OnParseServerListXML reads: one open server at TcpSide's address.</summary>
+        /// <summary>The form updater.OnParseServerListXML reads: one open server at TcpSide's address, and the relay's sync settings.</summary>
         private static string ServerList()
         {
             SecurityElement server = new SecurityElement("server");
@@ -112,8 +113,16 @@ namespace GameServer
             server.AddAttribute("state", ServerItemData.STATE_OPEN.ToString());
             // The server's tab: 0 would be "in maintenance" (open to the white list only), 1 is open to everyone.
             server.AddAttribute("tap", "1");
+            // The relay connection's settings (updater: GlobalTimer's): ping the relay every 5 s, give up a connect after
+            // 5 s, retry a failed one 3 times at the socket and once more without asking before the retry prompt.
+            SecurityElement sync = new SecurityElement("sync");
+            sync.AddAttribute("ping_delta", "5");
+            sync.AddAttribute("conn_cd", "5");
+            sync.AddAttribute("conn_base_retry", "3");
+            sync.AddAttribute("conn_app_retry", "1");
             SecurityElement list = new SecurityElement("serverlists");
             list.AddChild(server);
+            list.AddChild(sync);
             return list.ToString();
         }
 

@@ -2,6 +2,7 @@
 // answers on 127.0.0.1 at the HTTP address of the shipped gameurl row (HttpSide) and, with ActSocket's framing, on the
 // client's own server port (TcpSide). It holds only what clients sent it (accounts, the roles they created, the
 // statistics records, the moves) and what the game's config tables say, in memory for one run. No game content is made up here.
+// The relay server's plain part answers beside them, on UDP at the port after the TCP one (Relay).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,6 +28,9 @@ namespace GameServer
 
         public static int HttpPort { get; private set; }
         public static int TcpPort { get; private set; }
+
+        /// <summary>The relay stand-in's UDP port (Relay): the one after the TCP port.</summary>
+        public static int RelayPort { get; private set; }
 
         /// <summary>The gameurl row the client uses (GameUrlConfig.getConfigKey()): the addresses HttpSide answers.</summary>
         internal static GameUrlConfig Urls { get; private set; }
@@ -69,10 +73,12 @@ namespace GameServer
             StartTime = Now();
             HttpPort = new Uri(Urls.sServerList).Port;
             TcpPort = GameCommonInfo.SERVER_PORT;
+            RelayPort = TcpPort + 1;
             Listen(() => HttpSide.Start(HttpPort), HttpPort);
             Listen(() => TcpSide.Start(TcpPort), TcpPort);
+            Listen(() => Relay.Start(RelayPort), RelayPort);
             s_started = true;
-            Log(string.Format("listening on {0}: http {1}, tcp {2}", Host, HttpPort, TcpPort));
+            Log(string.Format("listening on {0}: http {1}, tcp {2}, relay (udp) {3}", Host, HttpPort, TcpPort, RelayPort));
         }
 
         /// <summary>Another run of the Player or the tests on this machine holds the ports until it ends: wait a while for them.</summary>
