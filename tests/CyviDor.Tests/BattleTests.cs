@@ -39,6 +39,12 @@ namespace CyviDor.Tests
         public static void Enter(int copy = Copy)
         {
             ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ENTER_SINGLE_COPY_DO, copy);
+            Fighting();
+        }
+
+        /// <summary>Frames until the battle has begun: fighting, the window's tools shown.</summary>
+        public static void Fighting()
+        {
             LoggedInGame.Until("the fight", () => Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING && LoggedInGame.Shown(Attack));
         }
 
@@ -61,6 +67,15 @@ namespace CyviDor.Tests
                     Hit();
                 return done();
             });
+        }
+
+        /// <summary>The game server's start of a team's fight through a relay: the relay's address (MessageTellRelayServerInfo:
+        /// 127.0.0.1 at the port, the relay stand-in's being Server.RelayPort, and the stand-in relay's frame rates), then the
+        /// start, which has the client log in to it.</summary>
+        public static void StartAtRelay(int port)
+        {
+            Social.Push(new MessageTellRelayServerInfo { rs_addr = GameServer.Server.Host, rs_port = port, physical_fps = GameServer.Relay.PhysicalFps, net_fps = GameServer.Relay.NetFps }, MessageTellRelayServerInfo.msgIdentifity);
+            Social.Push(new MessageTeamCopyStartNoti(), MessageTeamCopyStartNoti.msgIdentifity);
         }
 
         public static IPlayer Fighter(int uid)

@@ -1,9 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using com.bridano.v2.character;
 using com.bridano.v2.copy;
 using com.bridano.v2.gang;
 using com.bridano.v2.pkmatch;
+using com.bridano.v2.relay;
+using com.bridano.v2.scene;
+using com.bridano.v2.skill;
 using com.bridano.v2.social;
 using UnityEngine;
 using Xunit;
@@ -14,6 +19,7 @@ namespace CyviDor.Tests
     [Collection("loggedin")]
     public class PvpTests
     {
+        private const int SingleDuel = 800001;
         private const string Arena = "UIRoot/Camera/topRight/TopPF(Clone)/btnRightContainer/jingji";
 
         public PvpTests(LoggedInGame game) { }
@@ -90,6 +96,69 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>The single duel's matching window, as its fight button opens it while the duel season runs (the server's
+        /// cooldown 1006, counted down each second).</summary>
+        private static string Matching()
+        {
+            Social.Click(Items("PkShowPF", "MyGrid")[2]);
+            Social.Push(new MessageSinglePKScoreListNoti { my_player = new ClientSinglePKScorePlayerInfo { charid = GameCommonInfo.MY_UID, score = 20, rank = 3 } }, 16705);
+            Social.Push(new MessageSinglePKScoreRankInfoNoti(), 16711);
+            LoggedInGame.Until("the single duel", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.SINGLE_SCORE_MEDIATOR));
+            MessageCDInfo season = new MessageCDInfo { localtime = 1000 };
+            season.cds.Add(new ClientCDInfo { cdtype = 1006, endtime = 100000 });
+            Social.Push(season, 4616);
+            EngineHost.RunRealTime(1.2f);
+            LoggedInGame.Input("click " + Social.Window("SingleScorePF") + "btnFight");
+            LoggedInGame.Until("the matching window", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.SINGLE_INVITE_MEDIATOR));
+            return Social.Window("SingleInvitePF");
+        }
+
+        /// <summary>The server's match: the role (the captain, side 1) and a computer-run opponent (the role's negated id, side
+        /// 2, of the role's career) made a team of the single duel 804.</summary>
+        private static void Matched()
+        {
+            MessageMyTeamInfoChangeNoti team = new MessageMyTeamInfoChangeNoti { changeAction = 1, teamid = 9, battleid = 804 };
+            team.mems.Add(new TeamMemberInfo { charid = GameCommonInfo.MY_UID, name = LoggedInGame.RoleName, isCaptain = true, groupid = PlayerGroupDefine.FRIEND });
+            team.mems.Add(new TeamMemberInfo { charid = -GameCommonInfo.MY_UID, career = LoggedInGame.Career, groupid = PlayerGroupDefine.ENEMY });
+            Social.Push(team, MessageMyTeamInfoChangeNoti.msgIdentifity);
+        }
+
+        /// <summary>The single duel matched, and the server's answer to the captain's start after the countdown: the duel's copy
+        /// entered, the opponent in it as the server sends a player (its fight values, 20 HP, and its career's common attack
+        /// skill), until the client says it has loaded.</summary>
+        private static void EnterDuel()
+        {
+            using (Heard heard = new Heard("START_PK_DO", "TELL_SERVER_ENTER_LOAD_FINISH_DO"))
+            {
+                Matching();
+                Matched();
+                LoggedInGame.Until("the duel's start", () => heard.Bodies.ContainsKey("START_PK_DO"));
+                Social.Push(new MessageEnterTeamCopyNoti { copyid = SingleDuel }, MessageEnterTeamCopyNoti.msgIdentifity);
+                ClientCharPublicInfo opponent = new ClientCharPublicInfo { charid = -GameCommonInfo.MY_UID, name = "Dummy", career = LoggedInGame.Career, level = 1 };
+                foreach (int[] attr in new[] { new[] { 1, 10 }, new[] { 2, 5 }, new[] { 3, 20 }, new[] { 9, 20 } })
+                    opponent.vAttr.Add(new AttrKeyValue { key = attr[0], value = attr[1] });
+                ScenePlayerInfo player = new ScenePlayerInfo { char_id = -GameCommonInfo.MY_UID, publicinfo = opponent };
+                player.skills.Add(new ClientSkillInfo { id = 11, level = 1, realSkillID = 1101 });
+                MessageAddPlayer add = new MessageAddPlayer { enter_copyid = SingleDuel };
+                add.infos.Add(player);
+                Social.Push(add, MessageAddPlayer.msgIdentifity);
+                LoggedInGame.Until("the duel's load told to the server", () => heard.Bodies.ContainsKey("TELL_SERVER_ENTER_LOAD_FINISH_DO"));
+            }
+        }
+
+        /// <summary>The server's news that the role left the duel's team, the season's time given back (none left, as the first
+        /// single duel test begins without it) and the duel's windows closed.</summary>
+        private static void LeaveDuel()
+        {
+            Social.Push(new MessageExitTeam { teamid = 9, charid = GameCommonInfo.MY_UID }, MessageExitTeam.msgIdentifity);
+            GameFunction.hideMediator(WindowMediatorNameDefine.SINGLE_INVITE_MEDIATOR);
+            MessageCDInfo over = new MessageCDInfo { localtime = 1000 };
+            over.cds.Add(new ClientCDInfo { cdtype = 1006, endtime = 1000 });
+            Social.Push(over, 4616);
+            Social.Close(WindowMediatorNameDefine.SINGLE_SCORE_MEDIATOR);
+            Social.Close("JINGJI_MEDIATOR");
+        }
+
         /// <summary>The single duel matched: unmatched through its wait (const 131: 30 s, the server asked to go on every 5 s)
         /// the matching window asks whether to keep waiting, and yes asks the server to match the role again. Then the server
         /// makes the role (its captain) and a computer-run opponent (the role's negated id) a team; the matching window shows
@@ -102,17 +171,7 @@ namespace CyviDor.Tests
             using (Heard heard = new Heard("START_PK_DO", "START_SINGLE_SCORE_DO", "CONTINUE_SINGLE_SCORE_DO"))
             try
             {
-                Social.Click(Items("PkShowPF", "MyGrid")[2]);
-                Social.Push(new MessageSinglePKScoreListNoti { my_player = new ClientSinglePKScorePlayerInfo { charid = GameCommonInfo.MY_UID, score = 20, rank = 3 } }, 16705);
-                Social.Push(new MessageSinglePKScoreRankInfoNoti(), 16711);
-                LoggedInGame.Until("the single duel", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.SINGLE_SCORE_MEDIATOR));
-                MessageCDInfo season = new MessageCDInfo { localtime = 1000 };
-                season.cds.Add(new ClientCDInfo { cdtype = 1006, endtime = 100000 });
-                Social.Push(season, 4616);
-                EngineHost.RunRealTime(1.2f);
-                LoggedInGame.Input("click " + Social.Window("SingleScorePF") + "btnFight");
-                LoggedInGame.Until("the matching window", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.SINGLE_INVITE_MEDIATOR));
-                string invite = Social.Window("SingleInvitePF");
+                string invite = Matching();
                 Assert.Equal(Social.Str(2396, 30), Social.Text(invite + "otherWrapper/infoTxt"));
                 heard.Bodies.Clear();
                 Play.Frames(31 * 30);
@@ -123,10 +182,7 @@ namespace CyviDor.Tests
                 Assert.Equal(true, heard.Bodies["START_SINGLE_SCORE_DO"]);
                 Assert.Equal(Social.Str(2396, 30), Social.Text(invite + "otherWrapper/infoTxt"));
 
-                MessageMyTeamInfoChangeNoti team = new MessageMyTeamInfoChangeNoti { changeAction = 1, teamid = 9, battleid = 804 };
-                team.mems.Add(new TeamMemberInfo { charid = GameCommonInfo.MY_UID, name = LoggedInGame.RoleName, isCaptain = true });
-                team.mems.Add(new TeamMemberInfo { charid = -GameCommonInfo.MY_UID, career = 1 });
-                Social.Push(team, MessageMyTeamInfoChangeNoti.msgIdentifity);
+                Matched();
                 Assert.Equal(GameFunction.getServerMergeName(Social.Str(2411), -GameCommonInfo.MY_UID), Social.Text(invite + "otherWrapper/nameLB/content"));
                 Assert.Equal(Social.Str(2397, 5), Social.Text(invite + "countTxt/label"));
                 LoggedInGame.Until("the duel's start", () => heard.Bodies.ContainsKey("START_PK_DO"));
@@ -135,14 +191,85 @@ namespace CyviDor.Tests
             }
             finally
             {
-                Social.Push(new MessageExitTeam { teamid = 9, charid = GameCommonInfo.MY_UID }, MessageExitTeam.msgIdentifity);
-                GameFunction.hideMediator(WindowMediatorNameDefine.SINGLE_INVITE_MEDIATOR);
-                // The season's time given back (none left), as the first single duel test begins without it.
-                MessageCDInfo over = new MessageCDInfo { localtime = 1000 };
-                over.cds.Add(new ClientCDInfo { cdtype = 1006, endtime = 1000 });
-                Social.Push(over, 4616);
-                Social.Close(WindowMediatorNameDefine.SINGLE_SCORE_MEDIATOR);
-                Social.Close("JINGJI_MEDIATOR");
+                LeaveDuel();
+            }
+        }
+
+        /// <summary>The matched single duel fought through the relay stand-in: the server's start (its copy 800001 loaded, the
+        /// relay at 127.0.0.1 and Server.RelayPort) has the captain's client connect to the relay and log in, and the relay's
+        /// frames start the fight. The role's attacks go to the relay and come back as frames until the opponent (run by the
+        /// client) falls, and the win goes to the relay as the duel's end (the role the winner, the opponent the loser). The
+        /// server's end shows the win, whose close goes back to the city.</summary>
+        [Fact]
+        public void The_matched_single_duel_is_fought_through_the_relay_until_the_opponent_falls_and_its_win_shows()
+        {
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
+            Social.Open(Arena, "JINGJI_MEDIATOR");
+            using (Heard heard = new Heard("RELAY_SERVER_PLAYER_INPUT_DO"))
+            try
+            {
+                EnterDuel();
+                int ends = GameServer.Relay.Ends().Count;
+                Battle.StartAtRelay(GameServer.Server.RelayPort);
+                Battle.Fighting();
+                Assert.True(ApplicationControllerCenter.getInstance().relayServerApplicationcontroller().isRelayServerLogin() && GlobalTimer.getInstance().isSyncMode());
+
+                Battle.HitUntil("the duel's end at the relay", () => GameServer.Relay.Ends().Count > ends);
+                PlayerInput attack = (PlayerInput)heard.Bodies["RELAY_SERVER_PLAYER_INPUT_DO"];
+                Assert.Equal(new[] { GameCommonInfo.MY_UID, (int)RelayServerAppDefine.PlayerInputKeycode.ATTACK }, new[] { attack.charid, attack.keycode });
+                Assert.True(Battle.Fighter(-GameCommonInfo.MY_UID).getRoleData().getCurrentHP() <= 0);
+                CrossRaceEndGameInfo end = GameServer.Relay.Ends()[ends];
+                Assert.Equal(new[] { 9, SingleDuel, 1, GameCommonInfo.MY_UID, -GameCommonInfo.MY_UID }, new[] { end.raceid, end.copyid, end.sucess, end.pk_info.wincharid, end.pk_info.losecharid });
+
+                Social.Push(new MessageCopyEndNoti { copyid = SingleDuel, sucess = 1 }, 4867);
+                LoggedInGame.Until("the duel's result", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.PVP_RESULT_MEDIATOR));
+                string won = Social.Window("PvPResultPF");
+                Assert.True(LoggedInGame.Shown(won + "winContainer"));
+                LoggedInGame.Input("click " + won + "btnClose");
+                LoggedInGame.Until("the city's main windows", () => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                LeaveDuel();
+                AreaSteps.BackToCity();
+            }
+        }
+
+        /// <summary>A relay that does not answer (a port on 127.0.0.1 that takes the connect and says nothing): the connect's
+        /// countdown (the server list's sync conn_cd, 5 s) runs out, the client connects once more without asking (conn_app_retry
+        /// 1), and when that runs out too it asks whether to retry; its back button leaves the duel for the city.</summary>
+        [Fact]
+        public void A_relay_that_does_not_answer_has_the_duel_ask_whether_to_retry()
+        {
+            Social.Open(Arena, "JINGJI_MEDIATOR");
+            using (UdpClient silent = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+            try
+            {
+                EnterDuel();
+                Battle.StartAtRelay(((IPEndPoint)silent.Client.LocalEndPoint).Port);
+                string prompt = Social.Window("PromptPF") + "confirm/container/";
+                LoggedInGame.Until("the retry prompt", () => LoggedInGame.Shown(prompt + "content"));
+                Assert.Contains(Social.Str(2414), Social.Text(prompt + "content"));
+                int connects = 0;
+                IPEndPoint from = null;
+                while (silent.Available > 0 && silent.Receive(ref from)[0] == UdpDLL.KIND_CONNECT)
+                    connects++;
+                Assert.Equal(2, connects);
+                Assert.False(ApplicationControllerCenter.getInstance().relayServerApplicationcontroller().isRelayServerConnected());
+
+                LoggedInGame.Input("click " + prompt + "cancel");
+                LoggedInGame.Until("the city's main windows", () => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown));
+                Assert.False(ActSocket.GetInstance().isRelaySocketAvailable());
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                // The prompt's back button's own cleanup, should the test stop before it: no connect is left retrying.
+                ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
+                ApplicationControllerCenter.getInstance().relayServerApplicationcontroller().closeConnection();
+                LeaveDuel();
+                AreaSteps.BackToCity();
             }
         }
 

@@ -32,7 +32,7 @@ namespace CyviDor.Tests
         {
             MessageMyTeamInfoChangeNoti info = new MessageMyTeamInfoChangeNoti { changeAction = action, teamid = team, battleid = TeamBattle, copyid = TeamCopy };
             foreach (int id in members)
-                info.mems.Add(new TeamMemberInfo { charid = id, name = id == GameCommonInfo.MY_UID ? LoggedInGame.RoleName : "Bob", level = 1, career = 1, isCaptain = id == members[0] });
+                info.mems.Add(new TeamMemberInfo { charid = id, name = id == GameCommonInfo.MY_UID ? LoggedInGame.RoleName : "Bob", level = 1, career = 1, isCaptain = id == members[0], groupid = PlayerGroupDefine.FRIEND });
             Social.Push(info, MessageMyTeamInfoChangeNoti.msgIdentifity);
         }
 
@@ -111,8 +111,10 @@ namespace CyviDor.Tests
 
         /// <summary>The captain's start asks the server to enter the team copy (4896). The server's word that the team
         /// enters (4899) takes the role into the copy 10601, its loading shows the members' progress (MemberLoadPF) and, loaded,
-        /// tells the server; the server's start has the client log in to the relay server (which connects nothing here).
-        /// At the copy's end the server's fight numbers and end show the team result: each member's share of the damage.</summary>
+        /// tells the server; the server's start has the client log in to the relay server (the stand-in, as the server names
+        /// it), whose frames start the fight: the role's attacks, handed back by the relay frame by frame, fell the pirate, and
+        /// the win goes to the relay. At the copy's end the server's fight numbers and end show the team result: each member's
+        /// share of the damage.</summary>
         [Fact]
         public void The_captains_start_takes_the_team_into_its_copy_with_the_members_loading_and_its_end_shows_the_team_result()
         {
@@ -134,9 +136,14 @@ namespace CyviDor.Tests
                 Assert.Equal(100, heard.Bodies["TEAM_COPY_LOADING_PROGRESS_DO"]);
                 Assert.Equal(TeamCopy, ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentCopyID());
 
-                Social.Push(new MessageTeamCopyStartNoti(), MessageTeamCopyStartNoti.msgIdentifity);
+                int ends = GameServer.Relay.Ends().Count;
+                Battle.StartAtRelay(GameServer.Server.RelayPort);
                 Assert.True(heard.Bodies.ContainsKey("SERVER_TOLD_TEAM_START_LOGIN_RELAYSERVER_NOTI"));
-                Assert.Equal(Social.Str(2413), GameObject.Find(Social.Window("BattlePF") + "battleHintLabel").GetComponent<UIBackgroundLabelWrapper>().getText());
+                Battle.Fighting();
+                Battle.HitUntil("the copy's end at the relay", () => GameServer.Relay.Ends().Count > ends);
+                Assert.Null(Battle.Fighter(Battle.Pirate));
+                CrossRaceEndGameInfo end = GameServer.Relay.Ends()[ends];
+                Assert.Equal(new[] { 33, TeamCopy, 1 }, new[] { end.raceid, end.copyid, end.sucess });
 
                 MessageBattleFightInfoNoti fight = new MessageBattleFightInfoNoti { total_hurt = 400 };
                 fight.players.Add(new ClientBattleFightPlayerInfo { playerid = GameCommonInfo.MY_UID, name = LoggedInGame.RoleName, career = 2, hurt = 300, kill_count = 2 });
