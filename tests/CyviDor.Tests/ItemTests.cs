@@ -185,7 +185,7 @@ namespace CyviDor.Tests
         }
     }
 
-    /// <summary>Weapons: equipping one from the weapon bag, the weapon draw and the gamble.</summary>
+    /// <summary>Weapons: equipping one from the weapon bag, strengthening it, the weapon draw and the gamble.</summary>
     [Collection("loggedin")]
     public class WeaponTests
     {
@@ -218,6 +218,33 @@ namespace CyviDor.Tests
             finally
             {
                 Social.Close("WEAPON_MEDIATOR");
+            }
+        }
+
+        /// <summary>Strengthening the equipped weapon: its panel shows the weapon's level and the next, and the level's cost (its
+        /// enhance row: consume row 2 a hundred times); the role has it, so the submit sends ENHANCE_WEAPON_DO.</summary>
+        [Fact]
+        public void The_enhance_panel_shows_the_next_level_and_its_cost_and_strengthens_the_weapon()
+        {
+            int had = ConsumeUtility.getMyCountBy(8);
+            Items.Weapons(("wp-1", 20001, 1), ("wp-2", 20002, 0));
+            Items.Values((kValueType.enmValueType_Gold, 10000));
+            Social.Open(Items.Main + "weapon", "WEAPON_MEDIATOR");
+            try
+            {
+                string enhance = Weapon + "enhanceWrapper/";
+                Items.Click(Weapon + "btnEnhance");
+                LoggedInGame.Until("the enhance panel", () => LoggedInGame.Shown(enhance + "btnSubmit"));
+                Assert.Equal("+0", Social.Text(enhance + "NameTxt/content"));
+                Assert.Equal("+1", Social.Text(enhance + "NameTxt/content2"));
+                Assert.Contains("10000/", Social.Text(enhance + "HeadList/0/Txt"));
+                Assert.Equal(0, Social.Listen("ENHANCE_WEAPON_DO", () => Items.Click(enhance + "btnSubmit")));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("WEAPON_MEDIATOR");
+                Items.Values((kValueType.enmValueType_Gold, had));
             }
         }
 
