@@ -8,7 +8,8 @@ using Xunit;
 
 namespace CyviDor.Tests
 {
-    /// <summary>Spirit beasts: the server's list, awakening one for its copper, the spirit energy and beast windows.</summary>
+    /// <summary>Spirit beasts: the server's list, awakening one for its copper, the spirit energy and beast windows, one
+    /// following the role.</summary>
     [Collection("loggedin")]
     public class LingShouTests
     {
@@ -33,7 +34,7 @@ namespace CyviDor.Tests
         }
 
         [Fact]
-        public void A_beast_is_awakened_for_its_copper_and_the_next_one_leads_to_the_spirit_energy()
+        public void A_beast_is_awakened_for_its_copper_and_follows_the_role_and_the_next_one_leads_to_the_spirit_energy()
         {
             Items.Values((kValueType.enmValueType_Coin, 50));
             Social.Open(Items.Main + "lingshou", "LING_SHOU_MEDIATOR");
@@ -64,6 +65,11 @@ namespace CyviDor.Tests
                 Social.Click(Row(window, 1));
                 Social.Open(window + "btnRankUp", "LING_SHOU_WINDOW_MEDIATOR");
                 Social.Close("LING_SHOU_WINDOW_MEDIATOR");
+
+                // It follows the role once the server acknowledges the follow button's request, and stops again.
+                Assert.Equal(1, Social.Listen("FOLLOW_LS_CHANGE", () => Items.Click(window + "btnFollow")));
+                Assert.Equal(1, AppCC.instance.myPlayerController.getRoleData().getFollowLingShouBaseID());
+                Assert.Equal(0, Social.Listen("FOLLOW_LS_CHANGE", () => Items.Click(window + "btnFollow")));
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
