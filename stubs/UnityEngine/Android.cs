@@ -1,7 +1,8 @@
 // Part of the engine stand-in (UnityEngine): the device's Java side (AndroidJavaObject/AndroidJavaClass/AndroidJavaProxy/AndroidJNI).
 // There is no device here: the objects a call returns (the current activity, the SDK helpers' objects) are non-null and
 // calls do nothing and return default values, except what the game's Java side answers through UnitySendMessage: the
-// sign-in SDK reports its init complete (it never signs anyone in), billing answers unpaid.
+// sign-in SDK reports its init complete (it never signs anyone in), billing answers unpaid once the pay screen it
+// shows over the game has been up a second (the game's own pay window is open by then).
 using System;
 using System.Collections;
 
@@ -19,9 +20,9 @@ namespace UnityEngine
         public void Call(string methodName, params object[] args)
         {
             if (methodName == "InitSdk")
-                UnitySendMessage("OnCommonSdkInitComplete", "");
+                UnitySendMessage("OnCommonSdkInitComplete", "", 0f);
             else if (methodName == "Pay")
-                UnitySendMessage("OnCommonSdkPayFailed", "");
+                UnitySendMessage("OnCommonSdkPayFailed", "", PayAnswerSeconds);
         }
         public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Default<ReturnType>(methodName); }
         public void CallStatic(string methodName, params object[] args) { }
@@ -42,11 +43,14 @@ namespace UnityEngine
             return default(T);
         }
 
+        /// <summary>How long the device's pay screen stays up before the player leaves it unpaid.</summary>
+        private const float PayAnswerSeconds = 1f;
+
         /// <summary>
         /// What the Java side's UnitySendMessage does: the message reaches the game's callback object (the one carrying
-        /// TraditionalProxy) on the main thread in a later frame.
+        /// TraditionalProxy) on the main thread in a later frame, after the given seconds.
         /// </summary>
-        private static void UnitySendMessage(string methodName, string message)
+        private static void UnitySendMessage(string methodName, string message, float seconds)
         {
             foreach (GameObject go in EngineHost.AllGameObjects())
             {
@@ -56,7 +60,7 @@ namespace UnityEngine
                 {
                     if (c is MonoBehaviour && !c.m_Destroyed && c.GetType().Name == "TraditionalProxy")
                     {
-                        ((MonoBehaviour)c).StartCoroutine(Deliver(go, methodName, message));
+                        ((MonoBehaviour)c).StartCoroutine(Deliver(go, methodName, message, seconds));
                         return;
                     }
                 }
@@ -64,9 +68,11 @@ namespace UnityEngine
             Debug.LogWarning("UnitySendMessage " + methodName + ": no object carries TraditionalProxy");
         }
 
-        private static IEnumerator Deliver(GameObject go, string methodName, string message)
+        private static IEnumerator Deliver(GameObject go, string methodName, string message, float seconds)
         {
             yield return null;
+            if (seconds > 0f)
+                yield return new WaitForSeconds(seconds);
             go.SendMessage(methodName, message);
         }
     }

@@ -152,9 +152,15 @@ namespace CyviDor.Tests
             {
                 string window = Social.Window("VipPF");
                 Transform row = Social.Row(window + "MyGrid", "titleTxt", "diamonds_60");
-                // The billing SDK's Pay call on the device answers unpaid: the pay buttons come back, and no VIP, VIP exp or
-                // diamonds with them.
-                Social.Listen("SDK_COMMON_PAY_FAILED", () => Social.Click(row.gameObject));
+                // The pay notice shows while the device pays. The billing SDK's Pay call on the device answers unpaid: its
+                // prompt, no window left open, the pay buttons back, and no VIP, VIP exp or diamonds with them.
+                Social.Listen("SDK_COMMON_PAY_FAILED", () =>
+                {
+                    Social.Click(row.gameObject);
+                    Assert.Equal(Social.Str(0x8f9), Social.Text(Social.Window("CommonWindowpPF") + "npticeWraper/noticeTxt"));
+                });
+                Social.Prompted(Social.Str(2303));
+                Assert.False(LoggedInGame.IsWindowShown("COMMON_WINDOW_MEDIATOR"));
                 LoggedInGame.Until("the pay buttons", () => row.GetComponent<PayItemWrapper>().isEnabled);
                 Assert.Equal(vip, role.getVipLevel());
                 Assert.Equal(exp, role.getVipExp());
@@ -163,6 +169,7 @@ namespace CyviDor.Tests
             }
             finally
             {
+                ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
                 Social.Close("COMMON_WINDOW_MEDIATOR");
                 Social.Close("VIP_MEDIATOR");
             }

@@ -67,6 +67,9 @@ namespace CyviDor
 			listInnerNotifies.Add("FT_GOOGLE_PAY_SUCCESS");
 			listInnerNotifies.Add("FT_GOOGLE_PAY_FAILED");
 			listInnerNotifies.Add("FT_GOOGLE_PAY_CANCEL");
+			listInnerNotifies.Add("SDK_COMMON_PAY_SUCCESS");
+			listInnerNotifies.Add("SDK_COMMON_PAY_FAILED");
+			listInnerNotifies.Add("SDK_COMMON_PAY_CANCEL");
 			listInnerNotifies.Add("ITEM_INFO_NOTI");
 			listInnerNotifies.Add("OPEN_AWARD_ENERGY");
 			listInnerNotifies.Add("SERVER_TIME_NOTI");
