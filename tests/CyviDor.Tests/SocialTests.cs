@@ -494,6 +494,9 @@ namespace CyviDor.Tests
         [Fact]
         public void A_band_is_created_from_the_band_window_and_shown_once_the_server_sends_it()
         {
+            // The role has the diamonds a band costs (consume row 1002).
+            int had = ConsumeUtility.getMyCountBy(8);
+            Items.Values((com.bridano.v2.enm.kValueType.enmValueType_Gold, 50));
             Social.Open(Social.Top + "band", "MY_BAND_MEDIATOR");
             try
             {
@@ -520,6 +523,7 @@ namespace CyviDor.Tests
             {
                 ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
                 Social.Close("MY_BAND_MEDIATOR");
+                Items.Values((com.bridano.v2.enm.kValueType.enmValueType_Gold, had));
             }
         }
     }
