@@ -1,8 +1,9 @@
 // The start's input (the device's touch screen and keyboard): a file of lines "<second> click <path>" and
 // "<second> type <path> <text>" (blank lines and lines starting with '#' are skipped). When the run has lasted that many
 // seconds, the start raises on the object at the path (as GameObject.Find takes it) the NGUI events a touch or a keyboard
-// would: a click is UICamera's OnPress(true), the selection, OnPress(false) and OnClick; typing selects the object, sets
-// its UIInput's value and submits it (UIInput's onSubmit, then UICamera's OnSubmit). Nothing else is simulated.
+// would: a click is UICamera's OnPress(true), the selection, OnPress(false) and OnClick (none of it on an object whose
+// collider is off, such as a disabled button: a touch does not reach it); typing selects the object, sets its UIInput's
+// value and submits it (UIInput's onSubmit, then UICamera's OnSubmit). Nothing else is simulated.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -82,6 +83,19 @@ namespace Player
                 UICamera.Notify(go, "OnSubmit", null);
                 return;
             }
+            if (!Touch(go))
+                Debug.Log("Input line " + line.number + ": '" + line.path + "' takes no touch (its collider is off)");
+        }
+
+        /// <summary>
+        /// A touch on the object: UICamera's OnPress(true), the selection, OnPress(false) and OnClick. As UICamera's ray hits
+        /// only enabled colliders, an object whose collider is off (a disabled button) gets none of it: false then.
+        /// </summary>
+        public static bool Touch(GameObject go)
+        {
+            Collider collider = go.GetComponent<Collider>();
+            if (collider != null && !collider.enabled)
+                return false;
             UICamera.MouseOrTouch previous = UICamera.currentTouch;
             UICamera.MouseOrTouch touch = UICamera.GetTouch(0);
             UICamera.currentScheme = UICamera.ControlScheme.Touch;
@@ -97,6 +111,7 @@ namespace Player
             UICamera.RemoveTouch(0);
             UICamera.currentTouch = previous;
             UICamera.currentTouchID = -100;
+            return true;
         }
     }
 }

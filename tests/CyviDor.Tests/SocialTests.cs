@@ -66,19 +66,7 @@ namespace CyviDor.Tests
         /// names only the first).</summary>
         public static void Click(GameObject go)
         {
-            UICamera.MouseOrTouch touch = UICamera.GetTouch(0);
-            UICamera.currentTouchID = 0;
-            UICamera.currentTouch = touch;
-            touch.current = go;
-            touch.pressed = go;
-            UICamera.Notify(go, "OnPress", true);
-            UICamera.selectedObject = go;
-            UICamera.Notify(go, "OnPress", false);
-            UICamera.Notify(go, "OnClick", null);
-            touch.pressed = null;
-            UICamera.RemoveTouch(0);
-            UICamera.currentTouch = null;
-            UICamera.currentTouchID = -100;
+            global::Player.InputFile.Touch(go);
             EngineHost.RunRealTime(0.3f);
         }
 

@@ -61,6 +61,9 @@ namespace CyviDor.Tests
                 Transform full = Social.Row(window + "teamListWrapper/MyGrid", "captainTxt", "Cat");
                 Assert.Equal("(3/3)", full.Find("countTxt").GetComponent<UILabel>().text);
                 Assert.False(full.Find("btnJoin").GetComponent<UIImageButtonWrapper>().isEnabled);
+                // A touch does not reach a disabled button: nothing is sent.
+                Social.Click(full.Find("btnJoin").gameObject);
+                Assert.False(heard.Bodies.ContainsKey("JOIN_TEAM_DO"));
                 Transform team = Social.Row(window + "teamListWrapper/MyGrid", "captainTxt", "Bob");
                 Assert.Equal("Pirate hunt", team.Find("nameTxt").GetComponent<UILabel>().text);
                 Assert.Equal("(1/3)", team.Find("countTxt").GetComponent<UILabel>().text);
