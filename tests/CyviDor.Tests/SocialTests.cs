@@ -66,19 +66,7 @@ namespace CyviDor.Tests
         /// names only the first).</summary>
         public static void Click(GameObject go)
         {
-            UICamera.MouseOrTouch touch = UICamera.GetTouch(0);
-            UICamera.currentTouchID = 0;
-            UICamera.currentTouch = touch;
-            touch.current = go;
-            touch.pressed = go;
-            UICamera.Notify(go, "OnPress", true);
-            UICamera.selectedObject = go;
-            UICamera.Notify(go, "OnPress", false);
-            UICamera.Notify(go, "OnClick", null);
-            touch.pressed = null;
-            UICamera.RemoveTouch(0);
-            UICamera.currentTouch = null;
-            UICamera.currentTouchID = -100;
+            global::Player.InputFile.Touch(go);
             EngineHost.RunRealTime(0.3f);
         }
 
@@ -494,6 +482,9 @@ namespace CyviDor.Tests
         [Fact]
         public void A_band_is_created_from_the_band_window_and_shown_once_the_server_sends_it()
         {
+            // The role has the diamonds a band costs (consume row 1002).
+            int had = ConsumeUtility.getMyCountBy(8);
+            Items.Values((com.bridano.v2.enm.kValueType.enmValueType_Gold, 50));
             Social.Open(Social.Top + "band", "MY_BAND_MEDIATOR");
             try
             {
@@ -520,6 +511,7 @@ namespace CyviDor.Tests
             {
                 ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
                 Social.Close("MY_BAND_MEDIATOR");
+                Items.Values((com.bridano.v2.enm.kValueType.enmValueType_Gold, had));
             }
         }
     }
