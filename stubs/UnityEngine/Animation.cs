@@ -245,6 +245,12 @@ namespace UnityEngine
             return s != null && s.Playing;
         }
 
+        /// <summary>As the engine does when the object becomes active: the default clip plays if it plays automatically.</summary>
+        internal void PlayAutomatically()
+        {
+            if (playAutomatically && m_Clip != null) Play();
+        }
+
         public bool Play() { return Play(PlayMode.StopSameLayer); }
         public bool Play(PlayMode mode)
         {

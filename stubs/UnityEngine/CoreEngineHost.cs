@@ -472,6 +472,9 @@ namespace UnityEngine
                 GameObject go = t.m_GameObject;
                 foreach (Component c in go.m_Components.ToArray())
                 {
+                    Animation animation = c as Animation;
+                    if (animation != null && nowActive && go.activeInHierarchy && animation.enabled)
+                        animation.PlayAutomatically();
                     MonoBehaviour mb = c as MonoBehaviour;
                     if (mb == null || mb.m_Destroyed)
                         continue;

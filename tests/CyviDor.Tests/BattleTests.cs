@@ -145,6 +145,56 @@ namespace CyviDor.Tests
             }
         }
     
+        /// <summary>The archer's attack 201 fires its arrow (missile 202) at frame 5: the arrow flies from the archer, its
+        /// model's attack frame strikes the pirate with the arrow's own skill 202 (its emitter's) and the strike ends it
+        /// (att_end) before its 1 s age. The next attack takes the same arrow from the pool, and it strikes again.</summary>
+        [Fact]
+        public void The_archers_attack_fires_an_arrow_that_flies_and_strikes_the_pirate()
+        {
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
+            Battle.Enter();
+            try
+            {
+                IPlayer pirate = Battle.Fighter(Battle.Pirate);
+                Func<IPlayer> shoot = () =>
+                {
+                    pirate.getRoleData().setCurrentHP(3f);
+                    GameObject button = GameObject.Find(Battle.Attack);
+                    UICamera.Notify(button, "OnPress", true);
+                    EngineHost.RunFrames(3);
+                    UICamera.Notify(button, "OnPress", false);
+                    IPlayer arrow = null;
+                    for (int i = 0; i < 30 && arrow == null; i++)
+                    {
+                        EngineHost.RunFrames(1);
+                        arrow = Battle.Controller.getAllPlayer().Find(p => p is IMissile);
+                    }
+                    Assert.NotNull(arrow);
+                    Assert.Equal(202, arrow.getRoleData().getConfigID());
+                    Assert.Equal(GameCommonInfo.MY_UID, arrow.getRoleData().getMissileOwnInfo().ownRoleData.uniqueID);
+                    float from = arrow.getPosition3().x, to = from;
+                    int frames = 0;
+                    while (Battle.Controller.getAllPlayer().Contains(arrow) && frames++ < 60)
+                    {
+                        to = arrow.getPosition3().x;
+                        EngineHost.RunFrames(1);
+                    }
+                    Assert.True(to > from, "the arrow flies toward the pirate");
+                    Assert.True(frames < 30, "the strike ends the arrow before its age");
+                    Assert.True(pirate.getRoleData().getCurrentHP() < 3f);
+                    EngineHost.RunRealTime(0.6f);
+                    return arrow;
+                };
+                IPlayer first = shoot();
+                Assert.Same(first, shoot());
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Battle.Leave();
+            }
+        }
+
         [Fact]
         public void The_copys_monster_beats_a_weak_role_and_the_loss_goes_to_the_server_and_the_result_window()
         {

@@ -58,6 +58,7 @@ namespace CyviDor
             m_playerSprite.setScriptUID(data.uniqueID);
             m_playerSprite.setScriptGroupId(data.groupID);
             m_playerSprite.setScriptSubGroupId(data.subGroupID);
+            m_fighter.reset();
             m_fighter.resetMissile(m_playerSprite, data, particle, fighterData, controlVo, customSkillID);
         }
 

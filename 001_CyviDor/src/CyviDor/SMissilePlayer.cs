@@ -6,7 +6,7 @@ namespace CyviDor
     /// <summary>
     /// 发射物角色类型对应的游戏角色
     /// </summary>
-    public class SMissilePlayer : IFightPlayer
+    public class SMissilePlayer : IFightPlayer, IPlayerSpriteEventListener
     {
 
         protected SPlayerSprite m_playerSprite = null;
@@ -55,6 +55,7 @@ namespace CyviDor
         public SMissilePlayer(SPlayerSprite playerSprite, RoleData playerData, Particle particle, RoleData fighterData, MissileControlVO vo, int customSkillID)
         {
             m_playerSprite = playerSprite;
+            m_playerSprite.setPlayerSpriteEventListener(this);
             m_playerData = playerData;
             m_particle = particle;
             m_fighterData = fighterData;
@@ -1222,9 +1223,90 @@ namespace CyviDor
 
         }
 
+        /// <summary>
+        /// The skill the particle carries: the emitter's skill, or the ground skill an updater or
+        /// cleaner gave it.
+        /// </summary>
         public virtual SkillInfoConfigData getCurrentSkillInfoConfig()
         {
-            return null;
+            return ConfigDataManagerCenter.getInstance().getData(1, m_particle.skillID) as SkillInfoConfigData;
+        }
+
+        /// <summary>
+        /// An attack frame of the missile's model is an attack of its current skill at that frame,
+        /// as a role's attack frame is; a frame the skill has no data for does nothing.
+        /// </summary>
+        public void onAttackFrame(SPlayerSprite pPlayerSprite, int frameid, List<GameObject> objects)
+        {
+            if (m_listener == null || !isAlive())
+            {
+                return;
+            }
+            SkillInfoConfigData currentSkillInfoConfig = getCurrentSkillInfoConfig();
+            if (currentSkillInfoConfig == null || currentSkillInfoConfig.getAttackFrame(frameid) == null)
+            {
+                return;
+            }
+            AttackDataVo vo = new AttackDataVo();
+            vo.skillInfo = currentSkillInfoConfig;
+            vo.frameIndex = frameid;
+            vo.desters = objects;
+            vo.faceRight = isFaceRight();
+            vo.nFrameData = currentSkillInfoConfig.getAttackFrame(frameid);
+            vo.nFrameData.hitPercent = currentSkillInfoConfig.getHitPercent(frameid, 0);
+            m_listener.onAttackFrame(this, vo);
+        }
+
+        public void onBehaviorStart(SPlayerSprite pPlayerSprite, int actionID)
+        {
+        }
+
+        public void onPlayerAlphaChange(SPlayerSprite pPlayerSprite, float alpha)
+        {
+        }
+
+        public void onMoveFrame(SPlayerSprite pPlayerSprite, int frameid, float frameTime)
+        {
+        }
+
+        public void onInSkyFrame(SPlayerSprite pPlayerSprite, bool bInSky)
+        {
+        }
+
+        public void onShakeFrame(SPlayerSprite pPlayerSprite, int nShake)
+        {
+        }
+
+        public void onTriggerStart(SPlayerSprite pPlayerSprite, System.Object trigger)
+        {
+        }
+
+        public void onTriggerEnd(SPlayerSprite pPlayerSprite, System.Object trigger)
+        {
+        }
+
+        public void onShowTimeComplete(SPlayerSprite pPlayerSprite)
+        {
+        }
+
+        public void onCollisionHitSides(SPlayerSprite pPlayerSprite, Vector3 fromPosition, Vector3 toPosition)
+        {
+        }
+
+        public void onPickDrop(SPlayerSprite pPlayerSprite, BattleDropItem dropItem)
+        {
+        }
+
+        public void onPlayerEnter(SPlayerSprite pPlayerSprite, IFightPlayer player)
+        {
+        }
+
+        public void onPlayerExit(SPlayerSprite pPlayerSprite, IFightPlayer player)
+        {
+        }
+
+        public void onCollisionInParkour(SPlayerSprite pPlayerSprite, float angle, float dir)
+        {
         }
 
         public void onTimeScale(SPlayerSprite pPlayerSprite, float scale)
