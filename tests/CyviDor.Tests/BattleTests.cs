@@ -159,17 +159,21 @@ namespace CyviDor.Tests
                 Func<IPlayer> shoot = () =>
                 {
                     pirate.getRoleData().setCurrentHP(3f);
-                    GameObject button = GameObject.Find(Battle.Attack);
-                    UICamera.Notify(button, "OnPress", true);
-                    EngineHost.RunFrames(3);
-                    UICamera.Notify(button, "OnPress", false);
                     IPlayer arrow = null;
-                    for (int i = 0; i < 30 && arrow == null; i++)
+                    // A touch while the pirate's blow holds the role starts no attack: touched again, as a player does.
+                    LoggedInGame.Until("the arrow", () =>
                     {
-                        EngineHost.RunFrames(1);
-                        arrow = Battle.Controller.getAllPlayer().Find(p => p is IMissile);
-                    }
-                    Assert.NotNull(arrow);
+                        GameObject button = GameObject.Find(Battle.Attack);
+                        UICamera.Notify(button, "OnPress", true);
+                        EngineHost.RunRealTime(0.1f);
+                        UICamera.Notify(button, "OnPress", false);
+                        for (int i = 0; i < 15 && arrow == null; i++)
+                        {
+                            EngineHost.RunFrames(1);
+                            arrow = Battle.Controller.getAllPlayer().Find(p => p is IMissile);
+                        }
+                        return arrow != null;
+                    });
                     Assert.Equal(202, arrow.getRoleData().getConfigID());
                     Assert.Equal(GameCommonInfo.MY_UID, arrow.getRoleData().getMissileOwnInfo().ownRoleData.uniqueID);
                     float from = arrow.getPosition3().x, to = from;
@@ -293,6 +297,10 @@ namespace CyviDor.Tests
             try
             {
                 LoggedInGame.Until("the fight", () => Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING && LoggedInGame.Shown(Battle.Skill1));
+                // The copy's pirate (3 HP) would fall to the slash and end the fight: it holds out here, so the cooldown is seen in the fight.
+                RoleData pirate = Battle.Fighter(Battle.Pirate).getRoleData();
+                pirate.setHP(1000);
+                pirate.setCurrentHP(1000f);
                 IFightPlayer role = Battle.Fighter(GameCommonInfo.MY_UID).getFighter();
                 GameObject button = GameObject.Find(Battle.Skill1);
                 UICamera.Notify(button, "OnPress", true);
