@@ -38,6 +38,9 @@ namespace GameServer
         /// <summary>The systems that open at StartLevel (opencond rows with the level condition).</summary>
         internal static List<int> OpenSystems { get; private set; }
 
+        /// <summary>The copy tables (seas, islands, copy bags) the progress answers read.</summary>
+        internal static ConfigDataManagerCenter CopyConfig { get; private set; }
+
         internal static int StartTime { get; private set; }
 
         private static readonly object s_lock = new object();
@@ -103,6 +106,10 @@ namespace GameServer
             config.registerConfigInfo(228, "twresources", "gameurl");
             config.registerConfigInfo(31, "scene", "city");
             config.registerConfigInfo(88, "opencond", "opencond");
+            config.registerConfigInfo(17, "copy", "copybag");
+            config.registerConfigInfo(18, "copy", "islandbag");
+            config.registerConfigInfo(19, "copy", "seabag");
+            CopyConfig = config;
 
             Urls = config.getData(228, GameUrlConfig.getConfigKey()) as GameUrlConfig;
             if (Urls == null)
@@ -128,6 +135,30 @@ namespace GameServer
                 {
                     OpenSystems.Add(sys.getSystemID());
                 }
+            }
+        }
+
+        /// <summary>
+        /// A new role's progress in the copies (GetMainCopyBagInfo's bag types: 5 the seas, 4 the islands of a sea, 2 the
+        /// copy bags of an island, 1 the copies of a bag): every sea, and the islands and copy bags without an opening
+        /// condition (pre_id), are open; of a bag, its first copy; nothing is finished.
+        /// </summary>
+        internal static List<int> OpenAtStart(int bagType, int configId)
+        {
+            IEnumerable<BaseConfigData> rows = CopyConfig.getDataArray(bagType == 5 ? 19 : bagType == 4 ? 18 : 17).OrderBy(p => p.Key).Select(p => p.Value);
+            switch (bagType)
+            {
+                case 5:
+                    return rows.Select(r => ((SeaBagConfigData)r).getID()).ToList();
+                case 4:
+                    return rows.Cast<IsLandBagConfigData>().Where(r => r.getSeaBagID() == configId && r.getOpenCondition().Count == 0).Select(r => r.getID()).ToList();
+                case 2:
+                    return rows.Cast<CopyBagConfigData>().Where(r => r.getIsLandBag() == configId && r.getOpenCondition().Count == 0).Select(r => r.getID()).ToList();
+                case 1:
+                    CopyBagConfigData bag = CopyConfig.getData(17, configId) as CopyBagConfigData;
+                    return bag != null && bag.getCopyList().Count > 0 ? new List<int> { bag.getFirstCopyID() } : new List<int>();
+                default:
+                    return new List<int>();
             }
         }
 
