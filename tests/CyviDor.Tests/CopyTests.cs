@@ -58,6 +58,32 @@ namespace CyviDor.Tests
             Play.LeaveCopy("PROCESS_END_SINGLE_COPY", 10101);
         }
 
+        /// <summary>The main copy list as the world map leads to it: on the isle 1102, a copy island whose progress the server
+        /// gives (a new role's: the isle and its copy bag 103 open), the map's "Gull Cove" (a copy bag's route) finds the bag's
+        /// spot and opens its first copy's details.</summary>
+        [Fact]
+        public void The_isles_map_leads_to_its_copy_spot_whose_first_copy_details_open()
+        {
+            ApplicationFacade.getInstance().SendNotification("REQ_SERVER_ENTER_SCENE_DO", 1102);
+            AreaSteps.UntilIn(1102);
+            try
+            {
+                LoggedInGame.Input("click UIRoot/Camera/topRight/StSmallMapPF(Clone)/btnMap");
+                LoggedInGame.Until("the world map", () => LoggedInGame.IsWindowShown("NEW_MAP_MEDIATOR"));
+                Assert.Equal("Gull Cove", AreaSteps.Text("UIRoot/Camera/center/StMapPF(Clone)/uiNpcContainer/0/imageLabel"));
+                LoggedInGame.Input("click UIRoot/Camera/center/StMapPF(Clone)/uiNpcContainer/0");
+                Play.Shown(WindowMediatorNameDefine.COPY_DETAILS_MEDIATOR);
+                Assert.Equal("2-1", Play.Get<UILabelWrapper>(Details + "nameTxt/label").text);
+                Assert.Equal("Gull Cove", Play.Get<UILabelWrapper>(Details + "nameTxt/content").text);
+                Assert.Empty(UnityEngine.EngineHost.Exceptions);
+            }
+            finally
+            {
+                Play.Hide(WindowMediatorNameDefine.COPY_DETAILS_MEDIATOR);
+                AreaSteps.BackToCity();
+            }
+        }
+
         [Fact]
         public void A_copy_is_not_entered_without_the_energy_or_attempts_it_needs()
         {
