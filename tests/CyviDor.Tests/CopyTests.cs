@@ -58,6 +58,32 @@ namespace CyviDor.Tests
             Play.LeaveCopy("PROCESS_END_SINGLE_COPY", 10101);
         }
 
+        /// <summary>The main copy list as the world map leads to it: on the isle 1102, a copy island whose progress the server
+        /// gives (a new role's: the isle and its copy bag 103 open), the map's "Gull Cove" (a copy bag's route) finds the bag's
+        /// spot and opens its first copy's details.</summary>
+        [Fact]
+        public void The_isles_map_leads_to_its_copy_spot_whose_first_copy_details_open()
+        {
+            ApplicationFacade.getInstance().SendNotification("REQ_SERVER_ENTER_SCENE_DO", 1102);
+            AreaSteps.UntilIn(1102);
+            try
+            {
+                LoggedInGame.Input("click UIRoot/Camera/topRight/StSmallMapPF(Clone)/btnMap");
+                LoggedInGame.Until("the world map", () => LoggedInGame.IsWindowShown("NEW_MAP_MEDIATOR"));
+                Assert.Equal("Gull Cove", AreaSteps.Text("UIRoot/Camera/center/StMapPF(Clone)/uiNpcContainer/0/imageLabel"));
+                LoggedInGame.Input("click UIRoot/Camera/center/StMapPF(Clone)/uiNpcContainer/0");
+                Play.Shown(WindowMediatorNameDefine.COPY_DETAILS_MEDIATOR);
+                Assert.Equal("2-1", Play.Get<UILabelWrapper>(Details + "nameTxt/label").text);
+                Assert.Equal("Gull Cove", Play.Get<UILabelWrapper>(Details + "nameTxt/content").text);
+                Assert.Empty(UnityEngine.EngineHost.Exceptions);
+            }
+            finally
+            {
+                Play.Hide(WindowMediatorNameDefine.COPY_DETAILS_MEDIATOR);
+                AreaSteps.BackToCity();
+            }
+        }
+
         [Fact]
         public void A_copy_is_not_entered_without_the_energy_or_attempts_it_needs()
         {
@@ -505,10 +531,13 @@ namespace CyviDor.Tests
             Play.Shown(WindowMediatorNameDefine.SECRET_FIGHT_MEDIATOR);
             Play.Hide(WindowMediatorNameDefine.SECRET_FIGHT_MEDIATOR);
             Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
-            // The boss's entrance effect, an asset bundle the updater downloads (a blank placeholder).
-            string bundle = System.IO.Path.Combine(m_game.Persistent, "Assets", "fx_bosscsong.kassetbundle");
-            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(bundle));
-            System.IO.File.Copy(System.IO.Path.Combine(global::Player.Program.FindRoot(System.AppContext.BaseDirectory), "tests", "CyviDor.Tests", "Data", "Bundles", "fx_bosscsong.kassetbundle"), bundle, true);
+            // The boss's and the monsters' entrance effects, asset bundles the updater downloads (blank placeholders).
+            foreach (string effect in new[] { "fx_bosscsong", "fx_xiaobcsong" })
+            {
+                string bundle = System.IO.Path.Combine(m_game.Persistent, "Assets", effect + ".kassetbundle");
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(bundle));
+                System.IO.File.Copy(System.IO.Path.Combine(global::Player.Program.FindRoot(System.AppContext.BaseDirectory), "tests", "CyviDor.Tests", "Data", "Bundles", effect + ".kassetbundle"), bundle, true);
+            }
             // The server's floor for the player: 11301 (floor 1).
             Play.Feed(new MessageSecretCopyNoti { copyid = 11301 }, MessageSecretCopyNoti.msgIdentifity);
             using (Play.Heard heard = new Play.Heard("ENTER_SINGLE_COPY_DO", "EXIT_BATTLE_COPY_NOTI"))
