@@ -427,13 +427,18 @@ namespace CyviDor.Tests
             Play.Feed(new com.bridano.v2.quest.MessageQuestProgress { progress = new com.bridano.v2.quest.QuestInfoBase { questid = 11401, status = status } }, 6150);
         }
 
-        [Fact]
-        public void A_wanted_target_can_be_fought_while_its_task_is_on_and_the_win_hands_the_task_in()
+        /// <summary>The server's wanted targets: task 11401 hunts in copy 11401, dropping bag 2001.</summary>
+        private static void WantedTarget()
         {
-            // The server's wanted targets: task 11401 hunts in copy 11401, dropping bag 2001.
             com.bridano.v2.quest.MessageSendShowWantedQuestNoti wanted = new com.bridano.v2.quest.MessageSendShowWantedQuestNoti();
             wanted.targetlist.Add(new com.bridano.v2.quest.WantedTaskTarget { taskid = 11401, copyid = 11401, dropid = 2001 });
             Play.Feed(wanted, 6159);
+        }
+
+        [Fact]
+        public void A_wanted_target_can_be_fought_while_its_task_is_on_and_the_win_hands_the_task_in()
+        {
+            WantedTarget();
             WantedTask(3);
             // What the wanted spot on the sea sends: a target already hunted shows its kill mark and no fight.
             ApplicationFacade.getInstance().SendNotification("OPEN_WANTED_COPY_DETAILS", 11401);
@@ -465,6 +470,38 @@ namespace CyviDor.Tests
             }
             Play.DismissPrompt();
             TaskTests.TakeTheAward();
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
+
+        /// <summary>The wanted spot as a user reaches it: with the server's target under way, the city's world map "Bounty Hunt"
+        /// walks the role to the spot; walking up to it (its trigger area) ends the route, which runs the spot's event: the
+        /// wanted window, whose fight enters the hunt's copy on its fight level, its pirate standing.</summary>
+        [Fact]
+        public void The_world_maps_bounty_route_leads_to_the_wanted_spot_whose_window_enters_the_hunt()
+        {
+            WantedTarget();
+            WantedTask(2);
+            using (Play.Heard heard = new Play.Heard("ENTER_SINGLE_COPY_DO", "REQ_SERVER_ENTER_SCENE_DO"))
+            {
+                LoggedInGame.Input("click UIRoot/Camera/topRight/StSmallMapPF(Clone)/btnMap");
+                LoggedInGame.Until("the world map", () => LoggedInGame.IsWindowShown("NEW_MAP_MEDIATOR"));
+                Assert.Equal("Bounty Hunt", AreaSteps.Text("UIRoot/Camera/center/StMapPF(Clone)/uiNpcContainer/5/imageLabel"));
+                LoggedInGame.Input("click UIRoot/Camera/center/StMapPF(Clone)/uiNpcContainer/5");
+                ISceneNPCObject spot = AppCC.instance.terrainApplicationController().getStaticNPC(1001903);
+                LoggedInGame.Until("the role at the spot", () => UnityEngine.Vector3.Distance(AppCC.instance.myPlayerApplicationController().getPosition(), spot.getPosition()) < 0.01f);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.NPC_EVENT_START, spot);
+                Play.Shown(WindowMediatorNameDefine.WANTED_FIGHT_MEDIATOR);
+                Assert.Equal("Bounty Hunt", Play.Get<UILabelWrapper>("WantedFightPF(Clone)/nameTxt").text);
+                Play.Click("WantedFightPF(Clone)/btnFight");
+                Battle.Fighting();
+                Assert.Equal(11401, heard.Body("ENTER_SINGLE_COPY_DO"));
+                Assert.Equal(2014, heard.Body("REQ_SERVER_ENTER_SCENE_DO"));
+                Assert.Equal(11401, Battle.Controller.getCurrentCopyId());
+                Assert.True(Battle.Fighter(Battle.Pirate).getRoleData().getCurrentHP() > 0);
+            }
+            // The hunt returns to the sea.
+            Play.LeaveCopy("PROCESS_END_WANTED_COPY", 11401);
+            AreaSteps.BackToCity();
             Assert.Empty(UnityEngine.EngineHost.Exceptions);
         }
 

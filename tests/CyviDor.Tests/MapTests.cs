@@ -38,9 +38,9 @@ namespace CyviDor.Tests
         {
             OpenWorldMap();
             Assert.Equal("Harbour Town", AreaSteps.Text(WorldMap + "codinateTxt/label"));
-            Assert.Equal(new[] { "Campus", "Luck Run", "Harbour Sea", "Harbour Academy", "Harbour Master" },
-                Array.ConvertAll(new[] { 0, 1, 2, 3, 4 }, i => AreaSteps.Text(WorldMap + "uiNpcContainer/" + i + "/imageLabel")));
-            Assert.False(LoggedInGame.Shown(WorldMap + "uiNpcContainer/5"));
+            Assert.Equal(new[] { "Campus", "Luck Run", "Harbour Sea", "Harbour Academy", "Harbour Master", "Bounty Hunt" },
+                Array.ConvertAll(new[] { 0, 1, 2, 3, 4, 5 }, i => AreaSteps.Text(WorldMap + "uiNpcContainer/" + i + "/imageLabel")));
+            Assert.False(LoggedInGame.Shown(WorldMap + "uiNpcContainer/6"));
 
             LoggedInGame.Input("click " + SmallMap + "btnMap");
             LoggedInGame.Until("the world map closed", () => !LoggedInGame.Shown(WorldMap + "codinateTxt"));
