@@ -757,14 +757,19 @@ namespace CyviDor.Tests
 
         private const string Elite = "ElitePF(Clone)/";
 
-        /// <summary>What a click on elite spot 1 on the island sends, with boss bag 105 open on the server: the floor's copy is
-        /// entered, its level holds the bosses.</summary>
+        /// <summary>On the isle 1102, with boss bag 105 open on the server (its elite info), elite spot 1 shows its bag; a tap on it
+        /// (what the scene's click on its collider hands on) enters the floor's copy, whose level holds the bosses.</summary>
         private static void EnterEliteFloor()
         {
+            ApplicationFacade.getInstance().SendNotification("REQ_SERVER_ENTER_SCENE_DO", 1102);
+            AreaSteps.UntilIn(1102);
             MessageOtherIslandInfoNoti island = new MessageOtherIslandInfoNoti { islandid = 500 };
             island.opencopybag.Add(105);
             Play.Feed(island, MessageOtherIslandInfoNoti.msgIdentifity);
-            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_ENTER_ELITE_COPY, 1);
+            CopyBagNPCItem spot = (CopyBagNPCItem)AppCC.instance.terrainApplicationController().getStaticNPC(1102109);
+            Assert.True(spot.isVisible());
+            Assert.Equal("Elite Cove", spot.m_labelTxt.text);
+            ((PlayerWithTerrainMediator)ApplicationFacade.getInstance().RetrieveMediator("PLAYER_WITH_MEDIATOR")).onClickStaticNPC(spot);
             Play.RunUntil(() => Play.Visible(WindowMediatorNameDefine.ELITE_MEDIATOR), 60);
             Play.Frames(5);
         }
@@ -776,7 +781,7 @@ namespace CyviDor.Tests
             {
                 EnterEliteFloor();
                 Assert.Equal(10500, heard.Body("ENTER_SINGLE_COPY_DO"));
-                Assert.Equal(2005, heard.Body("REQ_SERVER_ENTER_SCENE_DO"));
+                Assert.Equal(2005, AreaSteps.Scene);
                 Assert.Equal("Elite Floor", Play.Get<UILabelWrapper>(Elite + "titleTxt").text);
                 Assert.Equal("Fights left: 0", Play.Get<TextFieldWrapper>(Elite + "leftcountTxt").m_content.text);
                 Assert.Null(Play.Find(Elite + "btnFight"));
