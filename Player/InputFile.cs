@@ -1,8 +1,9 @@
 // The start's input (the device's touch screen and keyboard): a file of lines "<second> click <path>" and
 // "<second> type <path> <text>" (blank lines and lines starting with '#' are skipped). When the run has lasted that many
 // seconds, the start raises on the object at the path (as GameObject.Find takes it) the NGUI events a touch or a keyboard
-// would: a click is UICamera's OnPress(true), the selection, OnPress(false) and OnClick (none of it on an object whose
-// collider is off, such as a disabled button: a touch does not reach it); typing selects the object, sets its UIInput's
+// would: a click is UICamera's OnPress(true) and the selection, and a finger's tap later (TapSeconds) OnPress(false) and
+// OnClick (none of it on an object whose collider is off, such as a disabled button: a touch
+// does not reach it); typing selects the object, sets its UIInput's
 // value and submits it (UIInput's onSubmit, then UICamera's OnSubmit). Nothing else is simulated.
 using System;
 using System.Collections.Generic;
@@ -25,6 +26,13 @@ namespace Player
 
         private readonly List<Line> m_Lines = new List<Line>();
         private int m_Next;
+
+        /// <summary>How long a click's touch lasts, as a finger's tap on a device: the press's controls (the battle's
+        /// attack button) act on the time it is held.</summary>
+        public const float TapSeconds = 0.1f;
+
+        /// <summary>The objects clicks pressed, with the second each is released at.</summary>
+        private readonly List<KeyValuePair<GameObject, float>> m_Pressed = new List<KeyValuePair<GameObject, float>>();
 
         /// <summary>Reads the file; a line in another form is a FormatException naming it.</summary>
         public static InputFile Read(string file)
@@ -56,11 +64,14 @@ namespace Player
         /// <summary>Raises the lines whose second has come (the frame loop calls it before each frame).</summary>
         public void RaiseDue(float secondsSinceStart)
         {
+            foreach (KeyValuePair<GameObject, float> pressed in m_Pressed.FindAll(p => p.Value <= secondsSinceStart))
+                Release(pressed.Key);
+            m_Pressed.RemoveAll(p => p.Value <= secondsSinceStart);
             while (m_Next < m_Lines.Count && m_Lines[m_Next].second <= secondsSinceStart)
                 Raise(m_Lines[m_Next++]);
         }
 
-        private static void Raise(Line line)
+        private void Raise(Line line)
         {
             GameObject go = GameObject.Find(line.path);
             if (go == null)
@@ -83,7 +94,9 @@ namespace Player
                 UICamera.Notify(go, "OnSubmit", null);
                 return;
             }
-            if (!Touch(go))
+            if (Press(go))
+                m_Pressed.Add(new KeyValuePair<GameObject, float>(go, line.second + TapSeconds));
+            else
                 Debug.Log("Input line " + line.number + ": '" + line.path + "' takes no touch (its collider is off)");
         }
 
@@ -92,6 +105,15 @@ namespace Player
         /// only enabled colliders, an object whose collider is off (a disabled button) gets none of it: false then.
         /// </summary>
         public static bool Touch(GameObject go)
+        {
+            if (!Press(go))
+                return false;
+            Release(go);
+            return true;
+        }
+
+        /// <summary>A touch's start on the object: OnPress(true) and the selection; false on an object whose collider is off.</summary>
+        private static bool Press(GameObject go)
         {
             Collider collider = go.GetComponent<Collider>();
             if (collider != null && !collider.enabled)
@@ -105,13 +127,25 @@ namespace Player
             touch.pressed = go;
             UICamera.Notify(go, "OnPress", true);
             UICamera.selectedObject = go;
+            UICamera.currentTouch = previous;
+            UICamera.currentTouchID = -100;
+            return true;
+        }
+
+        /// <summary>The touch's end on the object it pressed: OnPress(false) and OnClick.</summary>
+        private static void Release(GameObject go)
+        {
+            UICamera.MouseOrTouch previous = UICamera.currentTouch;
+            UICamera.MouseOrTouch touch = UICamera.GetTouch(0);
+            UICamera.currentScheme = UICamera.ControlScheme.Touch;
+            UICamera.currentTouchID = 0;
+            UICamera.currentTouch = touch;
             UICamera.Notify(go, "OnPress", false);
             UICamera.Notify(go, "OnClick", null);
             touch.pressed = null;
             UICamera.RemoveTouch(0);
             UICamera.currentTouch = previous;
             UICamera.currentTouchID = -100;
-            return true;
         }
     }
 }

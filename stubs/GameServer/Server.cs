@@ -48,6 +48,9 @@ namespace GameServer
         /// <summary>The copy tables (seas, islands, copy bags) the progress answers read.</summary>
         internal static ConfigDataManagerCenter CopyConfig { get; private set; }
 
+        /// <summary>The role rows, levels and growth rows a new role's fight values come from (StartFightValues).</summary>
+        private static ConfigDataManagerCenter s_roleConfig;
+
         internal static int StartTime { get; private set; }
 
         private static readonly object s_lock = new object();
@@ -120,6 +123,10 @@ namespace GameServer
             config.registerConfigInfo(18, "copy", "islandbag");
             config.registerConfigInfo(19, "copy", "seabag");
             CopyConfig = config;
+            s_roleConfig = new ConfigDataManagerCenter();
+            s_roleConfig.registerConfigInfo(2, "role", "role");
+            s_roleConfig.registerConfigInfo(25, "host", "role_levelexp");
+            s_roleConfig.registerConfigInfo(42, "growattribute", "grow_attribute");
 
             Urls = config.getData(228, GameUrlConfig.getConfigKey()) as GameUrlConfig;
             if (Urls == null)
@@ -148,6 +155,29 @@ namespace GameServer
             }
 
             CharSkills = config.getDataArray(45).OrderBy(p => p.Key).Select(p => (CharSkillConfigData)p.Value).ToList();
+        }
+
+        /// <summary>
+        /// A new role's fight values (PK attributes 1 to 38) by the rule the client makes a player of a career and level
+        /// from the config with (PlayerApplicationController.createSimulatePlayerData_old): the growth row of the career's
+        /// role row at StartLevel's ability level. It logs in at full HP and MP.
+        /// </summary>
+        internal static List<com.bridano.v2.character.AttrKeyValue> StartFightValues(int career)
+        {
+            Dictionary<int, int> values = new Dictionary<int, int>();
+            RoleConfigData role = s_roleConfig.getData(2, career) as RoleConfigData;
+            RoleLevelConfigData level = s_roleConfig.getData(25, StartLevel) as RoleLevelConfigData;
+            GrowAttriConfigData grow = role == null ? null : s_roleConfig.getData(42, role.getGrowID()) as GrowAttriConfigData;
+            if (level != null && grow != null)
+            {
+                for (int i = 1; i < 39; i++)
+                {
+                    values[i] = grow.getConstValueBy(i) + (int)(grow.getGrowValueBy(i) * level.getAbiltyLevel() + 0.5f);
+                }
+                values[(int)com.bridano.v2.enm.kPKAttr.enmPKAttr_CurrHP] = values[(int)com.bridano.v2.enm.kPKAttr.enmPKAttr_HP];
+                values[(int)com.bridano.v2.enm.kPKAttr.enmPKAttr_CurrMP] = values[(int)com.bridano.v2.enm.kPKAttr.enmPKAttr_MP];
+            }
+            return values.Select(v => new com.bridano.v2.character.AttrKeyValue { key = v.Key, value = v.Value }).ToList();
         }
 
         /// <summary>

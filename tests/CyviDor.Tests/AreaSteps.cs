@@ -16,12 +16,14 @@ namespace CyviDor.Tests
             Social.Push(limits, 4627);
         }
 
-        /// <summary>One line of the start's input file raised now, with no frame after it (what it does at once).</summary>
+        /// <summary>One line of the start's input file raised now, a click's release with it, with no frame after it (what it does at once).</summary>
         public static void RaiseNow(string line)
         {
             string file = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(file, "0 " + line);
-            global::Player.InputFile.Read(file).RaiseDue(0f);
+            global::Player.InputFile lines = global::Player.InputFile.Read(file);
+            lines.RaiseDue(0f);
+            lines.RaiseDue(global::Player.InputFile.TapSeconds);
             System.IO.File.Delete(file);
         }
 

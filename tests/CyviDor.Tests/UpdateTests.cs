@@ -107,9 +107,9 @@ namespace CyviDor.Tests
             while (State() != Complete && State() != text && watch.Elapsed.TotalSeconds < 20)
             {
                 shown = GameObject.Find(PromptOk) != null ? shown + 1 : 0;
-                if (shown == 10)
+                if (shown >= 10)
                 {
-                    s_click.RaiseDue(0);
+                    s_click.RaiseDue((float)watch.Elapsed.TotalSeconds);
                 }
                 EngineHost.Step();
                 Thread.Sleep(5);
