@@ -2,9 +2,9 @@
 // "<second> type <path> <text>" (blank lines and lines starting with '#' are skipped). When the run has lasted that many
 // seconds, the start raises on the object at the path (as GameObject.Find takes it) the NGUI events a touch or a keyboard
 // would: a click is UICamera's OnPress(true) and the selection, and a finger's tap later (TapSeconds) OnPress(false) and
-// OnClick (none of it on an object whose collider is off, such as a disabled button: a touch
-// does not reach it); typing selects the object, sets its UIInput's
-// value and submits it (UIInput's onSubmit, then UICamera's OnSubmit). Nothing else is simulated.
+// OnClick (none of it on an object whose collider is off, such as a disabled button: a touch does not reach it); typing
+// selects the object, sets its UIInput's value and submits it (UIInput's onSubmit, then UICamera's OnSubmit). Nothing
+// else is simulated.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -118,32 +118,39 @@ namespace Player
             Collider collider = go.GetComponent<Collider>();
             if (collider != null && !collider.enabled)
                 return false;
-            UICamera.MouseOrTouch previous = UICamera.currentTouch;
-            UICamera.MouseOrTouch touch = UICamera.GetTouch(0);
-            UICamera.currentScheme = UICamera.ControlScheme.Touch;
-            UICamera.currentTouchID = 0;
-            UICamera.currentTouch = touch;
-            touch.current = go;
-            touch.pressed = go;
+            UICamera.MouseOrTouch previous = BeginTouch();
+            UICamera.currentTouch.current = go;
+            UICamera.currentTouch.pressed = go;
             UICamera.Notify(go, "OnPress", true);
             UICamera.selectedObject = go;
-            UICamera.currentTouch = previous;
-            UICamera.currentTouchID = -100;
+            EndTouch(previous);
             return true;
         }
 
         /// <summary>The touch's end on the object it pressed: OnPress(false) and OnClick.</summary>
         private static void Release(GameObject go)
         {
-            UICamera.MouseOrTouch previous = UICamera.currentTouch;
-            UICamera.MouseOrTouch touch = UICamera.GetTouch(0);
-            UICamera.currentScheme = UICamera.ControlScheme.Touch;
-            UICamera.currentTouchID = 0;
-            UICamera.currentTouch = touch;
+            UICamera.MouseOrTouch previous = BeginTouch();
+            UICamera.MouseOrTouch touch = UICamera.currentTouch;
             UICamera.Notify(go, "OnPress", false);
             UICamera.Notify(go, "OnClick", null);
             touch.pressed = null;
             UICamera.RemoveTouch(0);
+            EndTouch(previous);
+        }
+
+        /// <summary>The finger's touch (0) made UICamera's current one while its events are raised; the one before it is returned.</summary>
+        private static UICamera.MouseOrTouch BeginTouch()
+        {
+            UICamera.MouseOrTouch previous = UICamera.currentTouch;
+            UICamera.currentScheme = UICamera.ControlScheme.Touch;
+            UICamera.currentTouchID = 0;
+            UICamera.currentTouch = UICamera.GetTouch(0);
+            return previous;
+        }
+
+        private static void EndTouch(UICamera.MouseOrTouch previous)
+        {
             UICamera.currentTouch = previous;
             UICamera.currentTouchID = -100;
         }

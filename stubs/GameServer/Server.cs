@@ -45,11 +45,9 @@ namespace GameServer
         /// <summary>The skill slots (char_skill rows, by id), whose default_skill names the real skill each career has in them.</summary>
         internal static List<CharSkillConfigData> CharSkills { get; private set; }
 
-        /// <summary>The copy tables (seas, islands, copy bags) the progress answers read.</summary>
-        internal static ConfigDataManagerCenter CopyConfig { get; private set; }
-
-        /// <summary>The role rows, levels and growth rows a new role's fight values come from (StartFightValues).</summary>
-        private static ConfigDataManagerCenter s_roleConfig;
+        /// <summary>The tables the answers read: the copy tables (seas, islands, copy bags) of the progress, and the role
+        /// rows, levels and growth rows a new role's fight values come from (StartFightValues).</summary>
+        private static ConfigDataManagerCenter s_config;
 
         internal static int StartTime { get; private set; }
 
@@ -122,11 +120,10 @@ namespace GameServer
             config.registerConfigInfo(17, "copy", "copybag");
             config.registerConfigInfo(18, "copy", "islandbag");
             config.registerConfigInfo(19, "copy", "seabag");
-            CopyConfig = config;
-            s_roleConfig = new ConfigDataManagerCenter();
-            s_roleConfig.registerConfigInfo(2, "role", "role");
-            s_roleConfig.registerConfigInfo(25, "host", "role_levelexp");
-            s_roleConfig.registerConfigInfo(42, "growattribute", "grow_attribute");
+            config.registerConfigInfo(2, "role", "role");
+            config.registerConfigInfo(25, "host", "role_levelexp");
+            config.registerConfigInfo(42, "growattribute", "grow_attribute");
+            s_config = config;
 
             Urls = config.getData(228, GameUrlConfig.getConfigKey()) as GameUrlConfig;
             if (Urls == null)
@@ -165,9 +162,9 @@ namespace GameServer
         internal static List<com.bridano.v2.character.AttrKeyValue> StartFightValues(int career)
         {
             Dictionary<int, int> values = new Dictionary<int, int>();
-            RoleConfigData role = s_roleConfig.getData(2, career) as RoleConfigData;
-            RoleLevelConfigData level = s_roleConfig.getData(25, StartLevel) as RoleLevelConfigData;
-            GrowAttriConfigData grow = role == null ? null : s_roleConfig.getData(42, role.getGrowID()) as GrowAttriConfigData;
+            RoleConfigData role = s_config.getData(2, career) as RoleConfigData;
+            RoleLevelConfigData level = s_config.getData(25, StartLevel) as RoleLevelConfigData;
+            GrowAttriConfigData grow = role == null ? null : s_config.getData(42, role.getGrowID()) as GrowAttriConfigData;
             if (level != null && grow != null)
             {
                 for (int i = 1; i < 39; i++)
@@ -187,7 +184,7 @@ namespace GameServer
         /// </summary>
         internal static List<int> OpenAtStart(int bagType, int configId)
         {
-            IEnumerable<BaseConfigData> rows = CopyConfig.getDataArray(bagType == 5 ? 19 : bagType == 4 ? 18 : 17).OrderBy(p => p.Key).Select(p => p.Value);
+            IEnumerable<BaseConfigData> rows = s_config.getDataArray(bagType == 5 ? 19 : bagType == 4 ? 18 : 17).OrderBy(p => p.Key).Select(p => p.Value);
             switch (bagType)
             {
                 case 5:
@@ -197,7 +194,7 @@ namespace GameServer
                 case 2:
                     return rows.Cast<CopyBagConfigData>().Where(r => r.getIsLandBag() == configId && r.getOpenCondition().Count == 0).Select(r => r.getID()).ToList();
                 case 1:
-                    CopyBagConfigData bag = CopyConfig.getData(17, configId) as CopyBagConfigData;
+                    CopyBagConfigData bag = s_config.getData(17, configId) as CopyBagConfigData;
                     return bag != null && bag.getCopyList().Count > 0 ? new List<int> { bag.getFirstCopyID() } : new List<int>();
                 default:
                     return new List<int>();

@@ -1243,7 +1243,8 @@ namespace CyviDor
                 return;
             }
             SkillInfoConfigData currentSkillInfoConfig = getCurrentSkillInfoConfig();
-            if (currentSkillInfoConfig == null || currentSkillInfoConfig.getAttackFrame(frameid) == null)
+            AttackFrameData frameData = currentSkillInfoConfig == null ? null : currentSkillInfoConfig.getAttackFrame(frameid);
+            if (frameData == null)
             {
                 return;
             }
@@ -1252,7 +1253,7 @@ namespace CyviDor
             vo.frameIndex = frameid;
             vo.desters = objects;
             vo.faceRight = isFaceRight();
-            vo.nFrameData = currentSkillInfoConfig.getAttackFrame(frameid);
+            vo.nFrameData = frameData;
             vo.nFrameData.hitPercent = currentSkillInfoConfig.getHitPercent(frameid, 0);
             m_listener.onAttackFrame(this, vo);
         }
