@@ -404,7 +404,7 @@ namespace CyviDor.Tests
 
 namespace CyviDor.Tests
 {
-    /// <summary>Gang and band: the gang list and applying to join, the create window, one's own gang and a member's job, the
+    /// <summary>Gang and band: the gang list and applying to join, creating a gang, one's own gang and a member's job, the
     /// gang task and entry windows, creating a band and the band the server then sends.</summary>
     [Collection("loggedin")]
     public class GangTests
@@ -415,6 +415,7 @@ namespace CyviDor.Tests
         public void Applying_to_a_listed_gang_marks_it_applied_and_in_ones_own_gang_a_members_job_is_changed_from_the_job_menu()
         {
             Assert.True(AppCC.instance.myPlayerController.getRoleData().getGangID() <= 0);
+            int had = ConsumeUtility.getMyCountBy(8);
             Social.Open(Social.Top + "gang", "GANG_MEDIATOR");
             try
             {
@@ -433,14 +434,26 @@ namespace CyviDor.Tests
                 LoggedInGame.Until("the confirmed application", () => AppCC.instance.gangController.isGangApply(501));
                 LoggedInGame.Until("the cancel button", () => row.Find("btnCancelApply").gameObject.activeInHierarchy && !row.Find("btnApply").gameObject.activeInHierarchy);
 
+                // The create panel (tween queue 2) shows the cost, consume row 1001's 100 diamonds: with fewer it asks to
+                // become a VIP, with them it sends the typed name.
+                Items.Values((com.bridano.v2.enm.kValueType.enmValueType_Gold, 0));
                 LoggedInGame.Input("click " + gang + "btnCreate");
-                LoggedInGame.Until("the create window", () => LoggedInGame.IsWindowShown("GANG_WINDOW_MEDIATOR"));
-                Social.Close("GANG_WINDOW_MEDIATOR");
+                string create = "UIRoot/Camera/center/MyGangWindowpPF(Clone)/createWrapper/";
+                LoggedInGame.Until("the create panel", () => LoggedInGame.Shown(create + "btnCreate"));
+                Assert.Equal("100", Social.Text(create + "costTxt/content"));
+                LoggedInGame.Input("type " + create + "nameInputTxt Corsairs");
+                Social.Listen("ASK_OPEN_VIP", () => LoggedInGame.Input("click " + create + "btnCreate"));
+                Items.Values((com.bridano.v2.enm.kValueType.enmValueType_Gold, 100));
+                com.bridano.v2.gang.MessageCreateGangRequest request = (com.bridano.v2.gang.MessageCreateGangRequest)Social.Listen("CREATE_GANG_DO", () => LoggedInGame.Input("click " + create + "btnCreate"));
+                Assert.Equal("Corsairs", request.gang_name);
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
             {
+                ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
+                Social.Close("GANG_WINDOW_MEDIATOR");
                 Social.Close("GANG_MEDIATOR");
+                Items.Values((com.bridano.v2.enm.kValueType.enmValueType_Gold, had));
             }
 
             // The server then sends the gang the player is in: the gang button opens it.
