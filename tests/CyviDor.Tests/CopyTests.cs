@@ -366,7 +366,7 @@ namespace CyviDor.Tests
             secret.vattr.Add(new AttrKeyValue { key = 9, value = 100 });
             ShownAndHidden(SecretResult, secret, () =>
             {
-                Assert.Equal("Cleared in 75s", Play.Get<UILabelWrapper>("SecretCopyResultPF(Clone)/passTimeTxt/content").text);
+                Assert.Equal("75s", Play.Get<UILabelWrapper>("SecretCopyResultPF(Clone)/passTimeTxt/content").text);
                 Assert.NotNull(Play.Find("SecretCopyResultPF(Clone)/awardCon"));
                 Assert.True(Play.Get<UIImageButtonWrapper>("SecretCopyResultPF(Clone)/btnWinGoOn").isEnabled);
             });
