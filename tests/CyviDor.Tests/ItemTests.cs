@@ -221,14 +221,25 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>The server's answer to a strengthening: the equipped weapon at its new level.</summary>
+        private static void Enhanced(int level)
+        {
+            MessageWeaponInfoNoti message = new MessageWeaponInfoNoti();
+            ClientWeapon weapon = new ClientWeapon { uniqueid = "wp-1", weaponid = 20001, status = 1, enhance = level };
+            weapon.buffs.Add(1);
+            message.weapons.Add(weapon);
+            Social.Push(message, 5457);
+        }
+
         /// <summary>Strengthening the equipped weapon: its panel shows the weapon's level and the next, and the level's cost (its
-        /// enhance row: consume row 2 a hundred times); the role has it, so the submit sends ENHANCE_WEAPON_DO.</summary>
+        /// enhance row: consume row 2 a hundred times); the role has it, so the submit sends ENHANCE_WEAPON_DO. Each of the
+        /// server's answers plays the level-up effect and then shows the new level, its next and its cost.</summary>
         [Fact]
         public void The_enhance_panel_shows_the_next_level_and_its_cost_and_strengthens_the_weapon()
         {
             int had = ConsumeUtility.getMyCountBy(8);
             Items.Weapons(("wp-1", 20001, 1), ("wp-2", 20002, 0));
-            Items.Values((kValueType.enmValueType_Gold, 10000));
+            Items.Values((kValueType.enmValueType_Gold, 100000));
             Social.Open(Items.Main + "weapon", "WEAPON_MEDIATOR");
             try
             {
@@ -238,7 +249,15 @@ namespace CyviDor.Tests
                 Assert.Equal("+0", Social.Text(enhance + "NameTxt/content"));
                 Assert.Equal("+1", Social.Text(enhance + "NameTxt/content2"));
                 Assert.Contains("10000/", Social.Text(enhance + "HeadList/0/Txt"));
-                Assert.Equal(0, Social.Listen("ENHANCE_WEAPON_DO", () => Items.Click(enhance + "btnSubmit")));
+                for (int level = 1; level <= 2; level++)
+                {
+                    Assert.Equal(0, Social.Listen("ENHANCE_WEAPON_DO", () => Items.Click(enhance + "btnSubmit")));
+                    Enhanced(level);
+                    LoggedInGame.Until("the weapon at +" + level, () => Social.Text(enhance + "NameTxt/content") == "+" + level
+                        && GameObject.Find(enhance + "btnSubmit").GetComponent<UIImageButtonWrapper>().isEnabled);
+                    Assert.Equal("+" + (level + 1), Social.Text(enhance + "NameTxt/content2"));
+                    Assert.Contains((level + 1) * 10000 + "/", Social.Text(enhance + "HeadList/0/Txt"));
+                }
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
