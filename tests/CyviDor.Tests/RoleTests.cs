@@ -77,6 +77,52 @@ namespace CyviDor.Tests
                 Social.Close("LING_SHOU_MEDIATOR");
             }
         }
+
+        /// <summary>A level-5 beast shows, and once it follows it stands on the city's ground behind the role and keeps near
+        /// it as the role walks (the stick held to the right for two seconds).</summary>
+        [Fact]
+        public void A_following_beast_stands_on_the_citys_ground_and_keeps_near_the_walking_role()
+        {
+            IMyPlayerApplicationController me = ApplicationControllerCenter.getInstance().myPlayerApplicationController();
+            Vector3 from = me.getPosition();
+            Beasts((1, 5, 1, kLingShouStatus.KNOWED));
+            Social.Open(Items.Main + "lingshou", "LING_SHOU_MEDIATOR");
+            string window = Social.Window("LingShouPF");
+            try
+            {
+                Social.Click(Row(window, 1));
+                Assert.Contains("Sky Crane+4", Social.Text(window + "nameTxt"));
+                Assert.Equal(1, Social.Listen("FOLLOW_LS_CHANGE", () => Items.Click(window + "btnFollow")));
+                Social.Close("LING_SHOU_MEDIATOR");
+                Transform beast = System.Array.Find(Object.FindObjectsOfType<CityPetAI>(), ai => ai.name.StartsWith("3001")).transform;
+                Play.Frames(30);
+                Assert.Equal(0f, beast.position.y, 2);
+
+                MapTests.Stick("On_JoystickTouchStart", Vector2.zero);
+                for (int i = 0; i < 60; i++)
+                {
+                    MapTests.Stick("On_JoystickMove", Vector2.right);
+                    Play.Frames(1);
+                }
+                MapTests.Stick("On_JoystickMoveEnd", Vector2.zero);
+                MapTests.Stick("On_JoystickTouchUp", Vector2.zero);
+                Play.Frames(30);
+                Assert.True(me.getPosition().x - from.x > 5f);
+                Assert.InRange(Vector3.Distance(beast.position, me.getPosition()), 0.2f, 2f);
+                Assert.Equal(0f, beast.position.y, 2);
+
+                Social.Open(Items.Main + "lingshou", "LING_SHOU_MEDIATOR");
+                Social.Click(Row(window, 1));
+                Assert.Equal(0, Social.Listen("FOLLOW_LS_CHANGE", () => Items.Click(window + "btnFollow")));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("LING_SHOU_MEDIATOR");
+                Beasts((1, 1, 1, kLingShouStatus.kLingShouStatus_None));
+                me.setPositionDirectly(from);
+            }
+        }
     }
 
     /// <summary>Skills: the role window's skill list, levelling a skill up, the skill window on the way to skill points.</summary>

@@ -250,7 +250,7 @@ namespace CyviDor
 			//怪物类型
 			if (type == RoleData.RoleType.TYPE_MONSTER)
 			{
-				if (subType == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_PET || subType == CopyItemConfig.ItemSubType.SUBTYPE_SKILLPET)
+				if (subType == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_PET || subType == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_LINGSHOU || subType == CopyItemConfig.ItemSubType.SUBTYPE_SKILLPET)
 				{
 					CityPetAI ai = go.GetComponent<CityPetAI>();
 					if (ai == null)
