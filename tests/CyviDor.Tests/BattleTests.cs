@@ -158,6 +158,56 @@ namespace CyviDor.Tests
             }
         }
     
+        /// <summary>The joystick held in copy 10101 walks the role at its row's walk speed, away from the pirate; walked past the
+        /// run time (2.5 s) it goes at its run speed, and the attack button then strikes with its run attack.</summary>
+        [Fact]
+        public void Walked_past_the_run_time_in_a_copy_the_role_runs_and_attacks_with_its_run_attack()
+        {
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
+            Battle.Enter();
+            try
+            {
+                IFightPlayer role = Battle.Fighter(GameCommonInfo.MY_UID).getFighter();
+                PlayerDataMediator data = role.getPlayerDataMediator();
+                MapTests.Stick("On_JoystickTouchStart", Vector2.zero);
+                float x = role.getPosition().x;
+                Vector2 walk = Vector2.zero;
+                for (int i = 0; i < 90; i++)
+                {
+                    MapTests.Stick("On_JoystickMove", Vector2.left);
+                    Play.Frames(1);
+                    if (i == 59)
+                    {
+                        Assert.False(data.isWalkRunState());
+                        Assert.InRange(role.getPosition().x, x - 8.5f, x - 6f);
+                        x = role.getPosition().x;
+                        walk = data.getWalkSpeed();
+                    }
+                }
+                Assert.Equal(PlayerStateDefine.WALK, role.getState());
+                Assert.True(data.isWalkRunState());
+                Assert.Equal(data.getRunSpeed(), data.getWalkSpeed());
+                Assert.True(data.getRunSpeed().x > walk.x);
+                // Half a second more at the walk speed, then half a second at the run speed.
+                Assert.InRange(role.getPosition().x, x - (walk.x + data.getRunSpeed().x) / 2 - 0.3f, x - (walk.x + data.getRunSpeed().x) / 2 + 0.3f);
+
+                GameObject button = GameObject.Find(Battle.Attack);
+                UICamera.Notify(button, "OnPress", true);
+                LoggedInGame.Until("the attack", () => role.getState() == PlayerStateDefine.COMMON_ATTACK);
+                UICamera.Notify(button, "OnPress", false);
+                Assert.True(data.isWalkKeepState());
+                Assert.Equal(data.getRunAttackList()[0], data.getCurrentSkillInfoID());
+                MapTests.Stick("On_JoystickMoveEnd", Vector2.zero);
+                MapTests.Stick("On_JoystickTouchUp", Vector2.zero);
+                LoggedInGame.Until("the attack's end", () => role.getState() != PlayerStateDefine.COMMON_ATTACK);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Battle.Leave();
+            }
+        }
+
         /// <summary>The archer's attack 201 fires its arrow (missile 202) at frame 5: the arrow flies from the archer, its
         /// model's attack frame strikes the pirate with the arrow's own skill 202 (its emitter's) and the strike ends it
         /// (att_end) before its 1 s age. The next attack takes the same arrow from the pool, and it strikes again.</summary>

@@ -131,7 +131,7 @@ namespace CyviDor.Tests
 
         /// <summary>What the joystick plug-in raises for a touch on the main stick: one of EasyJoystick's events, with the
         /// stick's axis.</summary>
-        private static void Stick(string raised, Vector2 axis)
+        internal static void Stick(string raised, Vector2 axis)
         {
             EasyJoystick stick = Play.Get<EasyJoystick>("ControlPanelPF(Clone)/mainJoystick/joystick");
             stick.joystickAxis = axis;

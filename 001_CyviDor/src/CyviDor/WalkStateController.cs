@@ -80,6 +80,11 @@ namespace CyviDor
 
         protected override void updateStateInner(float deltaTime)
         {
+            if (isMyState())
+            {
+                // The time walked counts toward the run (Idle and RunDefault reset it).
+                ((PlayerDataMediator)m_activityDataMediator).addWalkKeepTime(deltaTime);
+            }
             if (!isMyState() || m_isParamControlMove)
             {
                 base.updateStateInner(deltaTime);
