@@ -143,12 +143,14 @@ namespace CyviDor.Tests
                     Assert.Equal(1, sent.sucess);
                     Assert.Equal(BattleStateDefine.BattleState.TYPE_BATTLE_SUCCESS, Battle.Controller.getBattleState());
 
-                    // The server's answer with the copy's result.
-                    Social.Push(new MessageCopyEndNoti { copyid = Battle.Copy, sucess = 1 }, 4867);
+                    // The server stand-in's answer: the end as the client reported it. Its close goes back to the copy's island, the city.
                     LoggedInGame.Until("the result window", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.RESULT_MEDIATOR));
                     string result = Social.Window("ResultPF");
                     Assert.True(LoggedInGame.Shown(result + "winContainer"));
                     Assert.Equal("Pirate Cove", Social.Text(result + "copyNameTxt/label"));
+                    Assert.True(LoggedInGame.Shown(result + "starList/0"));
+                    LoggedInGame.Input("click " + result + "btnClose");
+                    LoggedInGame.Until("the city's main windows", () => Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown));
                     Assert.Empty(EngineHost.Exceptions);
                 }
                 finally
@@ -228,7 +230,7 @@ namespace CyviDor.Tests
                     Assert.Equal(0f, Battle.Fighter(GameCommonInfo.MY_UID).getRoleData().getCurrentHP());
                     Assert.Equal(BattleStateDefine.BattleState.TYPE_BATTLE_FAILED, Battle.Controller.getBattleState());
 
-                    Social.Push(new MessageCopyEndNoti { copyid = Battle.Copy, sucess = 0 }, 4867);
+                    // The server stand-in's answer.
                     LoggedInGame.Until("the result window", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.RESULT_MEDIATOR));
                     string result = Social.Window("ResultPF");
                     Assert.True(LoggedInGame.Shown(result + "loseContainer"));

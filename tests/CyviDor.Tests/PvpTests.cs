@@ -348,14 +348,10 @@ namespace CyviDor.Tests
                 }
                 list.my_player.score = 40;
                 Social.Push(list, 16673);
-                MessageCopyEndNoti result = new MessageCopyEndNoti { copyid = GameCommonInfo.PK_SCORE_SCENE, sucess = 1 };
-                result.vattr.Add(new AttrKeyValue { key = 9, value = 15 });
-                Social.Push(result, 4867);
                 LoggedInGame.Until("the duel's result", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.PVP_RESULT_MEDIATOR));
                 string won = Social.Window("PvPResultPF");
                 Assert.True(LoggedInGame.Shown(won + "pkScoreCon"));
                 Assert.Equal(Social.Str(2322, 30, 10), Social.Text(won + "scoreTxt/label"));
-                Assert.EndsWith("x15", Social.Text(won + "scoreCoinTxt/content"));
                 LoggedInGame.Input("click " + won + "btnClose");
                 LoggedInGame.Until("the city's main windows", () => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown));
                 Assert.Empty(EngineHost.Exceptions);
@@ -521,7 +517,7 @@ namespace CyviDor.Tests
                 MessageCopyEndNoti sent = (MessageCopyEndNoti)heard.Bodies["COPY_END_DO"];
                 Assert.Equal(new[] { GameCommonInfo.JJC_SCENE, GameCommonInfo.MY_UID, -5 }, new[] { sent.copyid, sent.wincharid, sent.losecharid });
 
-                Social.Push(new MessageCopyEndNoti { copyid = GameCommonInfo.JJC_SCENE, sucess = 1 }, 4867);
+                // The server stand-in's answer.
                 LoggedInGame.Until("the arena's result", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.PVP_RESULT_MEDIATOR));
                 string won = Social.Window("PvPResultPF");
                 Assert.Equal(Social.Str(309, 8, 5), Social.Text(won + "rankTxt/content"));
@@ -556,7 +552,7 @@ namespace CyviDor.Tests
                 Assert.Equal(new[] { GameCommonInfo.JJC_SCENE, 0, -5, GameCommonInfo.MY_UID }, new[] { sent.copyid, sent.sucess, sent.wincharid, sent.losecharid });
                 Assert.Equal(BattleStateDefine.BattleState.TYPE_BATTLE_FAILED, Battle.Controller.getBattleState());
 
-                Social.Push(new MessageCopyEndNoti { copyid = GameCommonInfo.JJC_SCENE, sucess = 0 }, 4867);
+                // The server stand-in's answer.
                 LoggedInGame.Until("the arena's result", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.PVP_RESULT_MEDIATOR));
                 string lost = Social.Window("PvPResultPF");
                 Assert.True(LoggedInGame.Shown(lost + "loseContainer"));

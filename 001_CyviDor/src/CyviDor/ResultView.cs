@@ -97,6 +97,7 @@ namespace CyviDor
         protected void setWin(MessageCopyEndNoti endNoti)
         {
             showWrapper(m_winContainer);
+            showWrapper(m_btnClose);
             CopyConfigData copyConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigDataPath.COPY_CONFIG, endNoti.copyid) as CopyConfigData;
             if (m_copyNameTxt != null && copyConfigData != null)
             {
@@ -143,7 +144,7 @@ namespace CyviDor
         }
 
         /// <summary>
-        /// Called on TWEEN_COIN_COMPLETE: once the coins have flown in, the panel can be closed.
+        /// Called on TWEEN_COIN_COMPLETE, once the coins have flown in: the close button (the win shows it already).
         /// </summary>
         public void onTweenCoinComplete()
         {
