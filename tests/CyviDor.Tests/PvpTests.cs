@@ -342,12 +342,13 @@ namespace CyviDor.Tests
                     LoggedInGame.Until("the duel's fight", () => Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING && LoggedInGame.Shown(Battle.Attack));
                     // The role's own attack may land in the frame the fight starts, so Gull's HP from its config is read as its maximum.
                     Assert.Equal(30, Battle.Fighter(-1).getRoleData().getHP());
+                    // The band's new score comes before the server stand-in's answer to the end.
+                    list.my_player.score = 40;
+                    Social.Push(list, 16673);
                     Battle.HitUntil("the NPC band's end", () => end.Bodies.ContainsKey("COPY_END_DO"));
                     MessageCopyEndNoti sent = (MessageCopyEndNoti)end.Bodies["COPY_END_DO"];
                     Assert.Equal(new[] { GameCommonInfo.PK_SCORE_SCENE, 601, -1 }, new[] { sent.copyid, sent.wincharid, sent.losecharid });
                 }
-                list.my_player.score = 40;
-                Social.Push(list, 16673);
                 LoggedInGame.Until("the duel's result", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.PVP_RESULT_MEDIATOR));
                 string won = Social.Window("PvPResultPF");
                 Assert.True(LoggedInGame.Shown(won + "pkScoreCon"));
