@@ -45,8 +45,9 @@ namespace GameServer
         /// <summary>The skill slots (char_skill rows, by id), whose default_skill names the real skill each career has in them.</summary>
         internal static List<CharSkillConfigData> CharSkills { get; private set; }
 
-        /// <summary>The tables the answers read: the copy tables (seas, islands, copy bags) of the progress, and the role
-        /// rows, levels and growth rows a new role's fight values come from (StartFightValues).</summary>
+        /// <summary>The tables the answers read: the copy tables (seas, islands, copy bags) of the progress, the role
+        /// rows, levels and growth rows a new role's fight values come from (StartFightValues), and the start weapons
+        /// with their weapon rows (StartWeapon).</summary>
         private static ConfigDataManagerCenter s_config;
 
         internal static int StartTime { get; private set; }
@@ -64,6 +65,9 @@ namespace GameServer
             public string name;
             public int career;
             public int created;
+            /// <summary>The weapon it wears: its career's start weapon with its template's first buff in the one buff slot,
+            /// given at its creation (none without one).</summary>
+            public com.bridano.v2.item.ClientWeapon weapon;
         }
 
         /// <summary>
@@ -123,6 +127,9 @@ namespace GameServer
             config.registerConfigInfo(2, "role", "role");
             config.registerConfigInfo(25, "host", "role_levelexp");
             config.registerConfigInfo(42, "growattribute", "grow_attribute");
+            config.registerConfigInfo(43, "commondata", "const");
+            config.registerConfigInfo(48, "item", "weapon");
+            config.registerConfigInfo(246, "item", "nweapon_templete");
             s_config = config;
 
             Urls = config.getData(228, GameUrlConfig.getConfigKey()) as GameUrlConfig;
@@ -177,6 +184,18 @@ namespace GameServer
             return values.Select(v => new com.bridano.v2.character.AttrKeyValue { key = v.Key, value = v.Value }).ToList();
         }
 
+        /// <summary>The weapon a new role of the career starts with: of the start weapons (const row INIT_WEAPON), the one
+        /// whose weapon row is of the career; 0 without one.</summary>
+        internal static int StartWeapon(int career)
+        {
+            ConstConfigData start = s_config.getData(43, ConstConfigData.INIT_WEAPON) as ConstConfigData;
+            if (start == null)
+            {
+                return 0;
+            }
+            return start.getValueList().FirstOrDefault(id => s_config.getData(48, id) is WeaponConfigData weapon && weapon.getCareer() == career);
+        }
+
         /// <summary>
         /// A new role's progress in the copies (GetMainCopyBagInfo's bag types: 5 the seas, 4 the islands of a sea, 2 the
         /// copy bags of an island, 1 the copies of a bag): every sea, and the islands and copy bags without an opening
@@ -214,6 +233,13 @@ namespace GameServer
             lock (s_lock)
             {
                 Role role = new Role { id = s_roles.Count + 1, account = account, name = name, career = career, created = Now() };
+                int weapon = StartWeapon(career);
+                if (weapon != 0)
+                {
+                    role.weapon = new com.bridano.v2.item.ClientWeapon { uniqueid = role.id.ToString(), weaponid = weapon, status = 1 };
+                    int templete = ((WeaponConfigData)s_config.getData(48, weapon)).getTemplete();
+                    role.weapon.buffs.Add(((WeaponTempleteConfigData)s_config.getData(246, templete)).getFirstBuff());
+                }
                 s_roles.Add(role);
                 return role;
             }

@@ -26,6 +26,8 @@ namespace CyviDor.Tests
             Assert.Equal(LoggedInGame.Career, role.getCareer());
             Assert.Equal(1, role.getLevel());
             Assert.Equal(1001, ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene());
+            // The server gave it its career's start weapon (const row 2) at its char login.
+            Assert.Equal(20001, AppCC.instance.itemController.getWeaponInfo(GameCommonInfo.MY_UID.ToString()).weaponid);
 
             // A new level-1 role gets the first guide before the city's windows.
             Assert.True(m_game.FirstGuideShown);
