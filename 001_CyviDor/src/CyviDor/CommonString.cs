@@ -8,12 +8,12 @@ namespace CyviDor
         public const int Common1781 = 1781;
         public const int Common1789 = 1789;
 
-        public const int Content_ByDay = 2801;
-        public const int CostForDrawEx = 2802;
-        public const int Dig_Out = 2803;
-        public const int EndDig_Continue = 2804;
-        public const int Tips_Content_3 = 2805;
-        public const int Titile_Any_Money = 2806;
-        public const int Titile_Money = 2807;
+        public const int Content_ByDay = 2818;
+        public const int CostForDrawEx = 2819;
+        public const int Dig_Out = 2820;
+        public const int EndDig_Continue = 2821;
+        public const int Tips_Content_3 = 2822;
+        public const int Titile_Any_Money = 2823;
+        public const int Titile_Money = 2824;
     }
 }
