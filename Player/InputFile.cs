@@ -2,7 +2,9 @@
 // "<second> type <path> <text>" (blank lines and lines starting with '#' are skipped). When the run has lasted that many
 // seconds, the start raises on the object at the path (as GameObject.Find takes it) the NGUI events a touch or a keyboard
 // would: a click is UICamera's OnPress(true) and the selection, and a finger's tap later (TapSeconds) OnPress(false) and
-// OnClick (none of it on an object whose collider is off, such as a disabled button: a touch does not reach it); typing
+// OnClick (none of it on an object whose collider is off, such as a disabled button: a touch does not reach it); as on a
+// device, the touch is also the mouse button 0, down at the press and up at the release, the mouse position at the
+// object (seen by its UI camera) and UICamera's ray hit on it until the frame of the release has run; typing
 // selects the object, sets its UIInput's value and submits it (UIInput's onSubmit, then UICamera's OnSubmit). Nothing
 // else is simulated.
 using System;
@@ -100,24 +102,19 @@ namespace Player
                 Debug.Log("Input line " + line.number + ": '" + line.path + "' takes no touch (its collider is off)");
         }
 
-        /// <summary>
-        /// A touch on the object: UICamera's OnPress(true), the selection, OnPress(false) and OnClick. As UICamera's ray hits
-        /// only enabled colliders, an object whose collider is off (a disabled button) gets none of it: false then.
-        /// </summary>
-        public static bool Touch(GameObject go)
-        {
-            if (!Press(go))
-                return false;
-            Release(go);
-            return true;
-        }
-
-        /// <summary>A touch's start on the object: OnPress(true) and the selection; false on an object whose collider is off.</summary>
-        private static bool Press(GameObject go)
+        /// <summary>A touch's start on the object: the mouse button down there, OnPress(true) and the selection. As UICamera's
+        /// ray hits only enabled colliders, an object whose collider is off (a disabled button) gets none of it: false then.</summary>
+        public static bool Press(GameObject go)
         {
             Collider collider = go.GetComponent<Collider>();
             if (collider != null && !collider.enabled)
                 return false;
+            UICamera camera = UICamera.FindCameraForLayer(go.layer);
+            if (camera != null && camera.cachedCamera != null)
+                Input.mousePosition = camera.cachedCamera.WorldToScreenPoint(go.transform.position);
+            UICamera.GetMouse(0).current = go;
+            Input.keysHeld.Add(KeyCode.Mouse0);
+            Input.keysDown.Add(KeyCode.Mouse0);
             UICamera.MouseOrTouch previous = BeginTouch();
             UICamera.currentTouch.current = go;
             UICamera.currentTouch.pressed = go;
@@ -127,8 +124,8 @@ namespace Player
             return true;
         }
 
-        /// <summary>The touch's end on the object it pressed: OnPress(false) and OnClick.</summary>
-        private static void Release(GameObject go)
+        /// <summary>The touch's end on the object it pressed: OnPress(false), OnClick and the mouse button up.</summary>
+        public static void Release(GameObject go)
         {
             UICamera.MouseOrTouch previous = BeginTouch();
             UICamera.MouseOrTouch touch = UICamera.currentTouch;
@@ -137,6 +134,8 @@ namespace Player
             touch.pressed = null;
             UICamera.RemoveTouch(0);
             EndTouch(previous);
+            Input.keysHeld.Remove(KeyCode.Mouse0);
+            Input.keysUp.Add(KeyCode.Mouse0);
         }
 
         /// <summary>The finger's touch (0) made UICamera's current one while its events are raised; the one before it is returned.</summary>

@@ -16,13 +16,15 @@ namespace CyviDor.Tests
             Social.Push(limits, 4627);
         }
 
-        /// <summary>One line of the start's input file raised now, a click's release with it, with no frame after it (what it does at once).</summary>
+        /// <summary>One line of the start's input file raised now, a click's release after one frame (its press's, as a tap's press
+        /// is seen before its release), with no frame after it (what it does at once).</summary>
         public static void RaiseNow(string line)
         {
             string file = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(file, "0 " + line);
             global::Player.InputFile lines = global::Player.InputFile.Read(file);
             lines.RaiseDue(0f);
+            EngineHost.RunFrames(1);
             lines.RaiseDue(global::Player.InputFile.TapSeconds);
             System.IO.File.Delete(file);
         }

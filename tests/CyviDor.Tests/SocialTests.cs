@@ -66,7 +66,11 @@ namespace CyviDor.Tests
         /// names only the first).</summary>
         public static void Click(GameObject go)
         {
-            global::Player.InputFile.Touch(go);
+            if (global::Player.InputFile.Press(go))
+            {
+                EngineHost.RunFrames(1);
+                global::Player.InputFile.Release(go);
+            }
             EngineHost.RunRealTime(0.3f);
         }
 
@@ -310,6 +314,24 @@ namespace CyviDor.Tests
             for (int i = 0; i < 8; i++)
                 shown += Social.Text(Menu + "btnList" + i + "/imageLabel") + ";";
             Assert.Fail("no menu item " + Social.Str(stringId) + " in " + shown + (EngineHost.Exceptions.Count > 0 ? EngineHost.Exceptions[0].ToString() : ""));
+        }
+
+        /// <summary>A tap anywhere but on the open name menu hides it: the press (the mouse button, as a touch is on a device)
+        /// hides the popups unless it lands on one.</summary>
+        [Fact]
+        public void A_tap_outside_the_name_menu_hides_it()
+        {
+            NameMenu(Social.Other, "Bob");
+            try
+            {
+                LoggedInGame.Input("click " + Chat + "btnSend");
+                LoggedInGame.Until("the menu's hiding", () => !LoggedInGame.Shown(Menu));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("CHAT_MEDIATOR");
+            }
         }
 
         [Fact]

@@ -1,4 +1,4 @@
-// NGUI stand-in (UI plug-in replacement): UICamera, the UI event system: the static touch and hover state, and Notify, which sends an event (OnClick, OnPress, OnDrag, ...) to an object and the generic handler. No input is read; events are raised by code (the game or a test).
+// NGUI stand-in (UI plug-in replacement): UICamera, the UI event system: the static touch and hover state, and Notify, which sends an event (OnClick, OnPress, OnDrag, ...) to an object and the generic handler. No input is read; events are raised by code (the game or a test), and the ray hit is the mouse's object (set by a touch) until a frame ends with the button up.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -175,5 +175,11 @@ public class UICamera : MonoBehaviour
     void OnDisable()
     {
         list.Remove(this);
+    }
+
+    /// <summary>Once a frame has seen the mouse button (a touch) up, nothing is under it any more: the ray hit ends.</summary>
+    void LateUpdate()
+    {
+        if (!Input.GetMouseButton(0)) mMouse.current = null;
     }
 }
