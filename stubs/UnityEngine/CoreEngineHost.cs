@@ -250,6 +250,8 @@ namespace UnityEngine
                         CallOnEnable(mb);
                 }
             }
+            if (c is Renderer)
+                ((Renderer)c).UpdateSeen();
             return c;
         }
 
@@ -497,6 +499,9 @@ namespace UnityEngine
                     }
                 }
             }
+            foreach (Transform t in root.AllTransforms())
+                foreach (Renderer r in t.m_GameObject.GetComponents<Renderer>())
+                    r.UpdateSeen();
         }
 
         internal static void BehaviourEnabledChanged(MonoBehaviour mb)
@@ -912,7 +917,7 @@ namespace UnityEngine
                 bool engineType = k.Assembly == engine;
                 foreach (FieldInfo f in k.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 {
-                    if (f.IsInitOnly || f.IsLiteral)
+                    if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized)
                         continue;
                     if (!engineType && !IsSerialized(f))
                         continue;

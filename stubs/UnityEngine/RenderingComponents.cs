@@ -1,4 +1,4 @@
-// Part of the engine stand-in (UnityEngine): renderers, cameras, lights, projectors and render/quality settings as holders of what is set on them (nothing is drawn).
+// Part of the engine stand-in (UnityEngine): renderers, cameras, lights, projectors and render/quality settings as holders of what is set on them (nothing is drawn; a renderer is in view while it is active and enabled).
 using System;
 using System.Collections.Generic;
 
@@ -23,9 +23,26 @@ namespace UnityEngine
         private Material[] m_SharedMaterials = new Material[0];
         private Material[] m_Instances;
         private bool m_Enabled = true;
+        /// <summary>Whether its object's behaviours were last told it became visible (not copied to a clone).</summary>
+        [NonSerialized] private bool m_Seen;
 
-        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
+        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; UpdateSeen(); } }
         public bool isVisible { get { return m_Enabled && gameObject != null && gameObject.activeInHierarchy; } }
+
+        /// <summary>Nothing is drawn, so a camera sees every renderer that is active and enabled: OnBecameVisible to its
+        /// object's behaviours as it becomes so, OnBecameInvisible as it stops being so.</summary>
+        internal void UpdateSeen()
+        {
+            if (m_Seen == isVisible || EngineHost.s_SuppressMessages > 0)
+                return;
+            m_Seen = !m_Seen;
+            foreach (Component c in gameObject.m_Components.ToArray())
+            {
+                MonoBehaviour mb = c as MonoBehaviour;
+                if (mb != null && !mb.m_Destroyed)
+                    EngineHost.CallMessage(mb, m_Seen ? "OnBecameVisible" : "OnBecameInvisible");
+            }
+        }
         public bool castShadows { get; set; }
         public UnityEngine.Rendering.ShadowCastingMode shadowCastingMode { get; set; }
         public bool receiveShadows { get; set; }
