@@ -684,7 +684,8 @@ namespace CyviDor.Tests
 
                 Items.Click(pets + Enhance + "btnAuto");
                 MessagePetEnhanceReq request = null;
-                Social.Listen("ENHANCE_PET_END", () => request = (MessagePetEnhanceReq)Social.Listen("ENHANCE_PET_DO", () => Items.Click(pets + Enhance + "btnFeed")));
+                // The server's acknowledgement plays the feeding's queue, whose end refreshes the panel.
+                Social.Listen("EHANCE_PET_ANI_COMPLETE", () => Social.Listen("ENHANCE_PET_END", () => request = (MessagePetEnhanceReq)Social.Listen("ENHANCE_PET_DO", () => Items.Click(pets + Enhance + "btnFeed"))));
                 Assert.Equal("pet-1", request.item_id);
                 Assert.Contains("pet-3", request.item_ids);
                 Assert.Empty(EngineHost.Exceptions);

@@ -78,6 +78,39 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>A level-7 beast with both its stones levels up: the server's acknowledgement plays the window's level-up
+        /// queue, whose completion opens the level-up window and lets the list answer again.</summary>
+        [Fact]
+        public void A_beasts_level_up_opens_the_level_up_window_and_the_list_answers_again()
+        {
+            MessageGetLingShouInfoNoti message = new MessageGetLingShouInfoNoti();
+            ClientLingShouInfo beast = new ClientLingShouInfo { lingshou_id = 1, level = 7, rank = 3, status = kLingShouStatus.KNOWED };
+            beast.equip_infos.Add(new AttrKeyValue { key = 0, value = 1101 });
+            beast.equip_infos.Add(new AttrKeyValue { key = 1, value = 1101 });
+            message.infos.Add(beast);
+            Social.Push(message, 5508);
+            Social.Open(Items.Main + "lingshou", "LING_SHOU_MEDIATOR");
+            string window = Social.Window("LingShouPF");
+            try
+            {
+                Social.Click(Row(window, 1));
+                Social.Listen("OPEN_LS_LEVELUP", () => Items.Click(window + "btnlevelUp"));
+                LoggedInGame.Until("the level-up window", () => LoggedInGame.IsWindowShown("LING_SHOU_WINDOW_MEDIATOR"));
+                Social.Close("LING_SHOU_WINDOW_MEDIATOR");
+                Beasts((1, 8, 3, kLingShouStatus.KNOWED));
+                Social.Click(Row(window, 2));
+                Assert.Contains("Sea Turtle", Social.Text(window + "nameTxt"));
+                Social.Click(Row(window, 1));
+                Assert.Contains("Sky Crane+7", Social.Text(window + "nameTxt"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("LING_SHOU_MEDIATOR");
+                Beasts((1, 1, 1, kLingShouStatus.kLingShouStatus_None));
+            }
+        }
+
         /// <summary>A level-5 beast shows, and once it follows it stands on the city's ground behind the role and keeps near
         /// it as the role walks (the stick held to the right for two seconds).</summary>
         [Fact]
