@@ -725,10 +725,18 @@ namespace CyviDor.Tests
                 Assert.False(GameObject.Find(exchange + "btnBuy").GetComponent<UIImageButtonWrapper>().isEnabled);
                 Social.Close("NPET_EXCHANGE_MEDIATOR");
 
-                // With the copper the first wheel draws once and the server takes the draw.
+                // With the copper the first wheel draws once and the server takes the draw; the draw goes on to its award
+                // (the pet the server gives), which closes on its button.
                 Items.Values((kValueType.enmValueType_Coin, 100));
-                MessageWeaponDrawReq draw = (MessageWeaponDrawReq)Social.Listen("WEAPON_DRAW_END", () => Items.Click(gamble + "gambleList/0/btnOne"));
+                MessageWeaponDrawReq draw = null;
+                Social.Listen("SHOW_PET_DRAW_AWARD", () => draw = (MessageWeaponDrawReq)Social.Listen("WEAPON_DRAW_END", () => Items.Click(gamble + "gambleList/0/btnOne")));
                 Assert.Equal(1, draw.type);
+                MessageAwardDropNoti award = new MessageAwardDropNoti { system = 191 };
+                award.awards.Add(new com.bridano.v2.character.AttrKeyValue { key = 1401, value = 1 });
+                Social.Push(award, 5393);
+                LoggedInGame.Until("the award", () => LoggedInGame.IsWindowShown("COMMON_WINDOW3_MEDIATOR"));
+                Social.Listen("HIDE_PET_DRAW_AWARD", () => Items.Click(Social.Window("CommonWindowp3PF") + "petAwardWrapper/btnClose"));
+                LoggedInGame.Until("the award closed", () => !LoggedInGame.IsWindowShown("COMMON_WINDOW3_MEDIATOR"));
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
