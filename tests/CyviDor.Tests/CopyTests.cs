@@ -1014,7 +1014,7 @@ namespace CyviDor.Tests
             Assert.Empty(UnityEngine.EngineHost.Exceptions);
         }
         [Fact]
-        public void A_passed_gates_chest_gives_its_award_and_opens_the_next_gate()
+        public void A_passed_gates_chest_gives_its_award_and_opens_the_next_gate_whose_made_up_foe_is_fought()
         {
             using (Play.Heard heard = new Play.Heard("GET_EXPEDITION_INFO_DO", "GAIN_EXPEDITION_AWARD_DO", "EXPEDITION_START_PK_DO"))
             {
@@ -1043,10 +1043,13 @@ namespace CyviDor.Tests
                 Assert.Equal("2/3", Play.Get<UILabelWrapper>(ExpeditionEntry + "progressTxt/content").text);
                 Assert.Equal(1, chest.getCurrentState());
 
-                // A made-up foe is fought at once, with no fight window.
+                // A made-up foe is fought at once, with no fight window: the expedition's foe (role 1502) at the role's level.
                 Spot(4000101, "Challenge");
                 Play.RunUntil(() => heard.Has("EXPEDITION_START_PK_DO"));
                 Assert.False(Play.Visible(WindowMediatorNameDefine.EXPEDITION_FIGHT_MEDIATOR));
+                LoggedInGame.Until("the made-up foe's fight", () => Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING && LoggedInGame.Shown(Battle.Attack));
+                Assert.Equal(1502, Battle.Fighter(-3).getRoleData().getConfigID());
+                Assert.True(Battle.Fighter(-3).getRoleData().getCurrentHP() > 0);
             }
             AreaSteps.BackToCity();
             Assert.Empty(UnityEngine.EngineHost.Exceptions);

@@ -236,5 +236,34 @@ namespace CyviDor.Tests
                 Close();
             }
         }
+
+        /// <summary>A team copy won with its chest (item 1009, one free card) in the chest pack: the result deals the chest's
+        /// cards, ready to be turned, and its OK (asking first, a free card being left) leads on to the close.</summary>
+        [Fact]
+        public void A_team_copy_won_with_a_chest_deals_its_cards_and_its_ok_leads_to_the_close()
+        {
+            Items.Send(101, ("chest1", 1009, 1));
+            MessageCopyEndNoti end = new MessageCopyEndNoti { copyid = TeamCopy, sucess = 1 };
+            end.vattr.Add(new AttrKeyValue { key = 1009, value = 1 });
+            ApplicationFacade.getInstance().SendNotification("COPY_END_END", end);
+            try
+            {
+                LoggedInGame.Until("the team result", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.TEAM_RESULT_MEDIATOR));
+                string result = Social.Window("TeamResultPF");
+                LoggedInGame.Until("the cards' OK", () => LoggedInGame.Shown(result + "starThreeAwardContainer/btnStarThreeOK"));
+                TeamResultView view = Object.FindObjectOfType<TeamResultView>();
+                Assert.Equal(3, view.m_cardList.Count(c => c.enableWrapper && LoggedInGame.Shown(result + "cardContain/" + c.name + "/SP")));
+                LoggedInGame.Input("click " + result + "starThreeAwardContainer/btnStarThreeOK");
+                string ok = LoggedInGame.Prompt.Replace("/clickable", "/confirm/container/ok");
+                LoggedInGame.Until("the ask", () => LoggedInGame.Shown(ok));
+                LoggedInGame.Input("click " + ok);
+                LoggedInGame.Until("the close", () => LoggedInGame.Shown(result + "btnClose"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close(WindowMediatorNameDefine.TEAM_RESULT_MEDIATOR);
+            }
+        }
     }
 }
