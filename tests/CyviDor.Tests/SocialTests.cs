@@ -457,7 +457,7 @@ namespace CyviDor.Tests
             }
 
             // The server then sends the gang the player is in: the gang button opens it.
-            com.bridano.v2.gang.ClientGangDetailInfo info = new com.bridano.v2.gang.ClientGangDetailInfo { general_info = new com.bridano.v2.gang.ClientGangGeneralInfo { gang_id = 502, gang_name = "Sharks", gang_exp = 150, member_amount = 2, captain_id = GameCommonInfo.MY_UID, captain_name = LoggedInGame.RoleName, invitation = "Join us", gang_type = com.bridano.v2.gang.kGangType.kGangType_Normal }, fund = 500, is_update_memeber = true };
+            com.bridano.v2.gang.ClientGangDetailInfo info = new com.bridano.v2.gang.ClientGangDetailInfo { general_info = new com.bridano.v2.gang.ClientGangGeneralInfo { gang_id = 502, gang_name = "Sharks", gang_exp = 150, member_amount = 2, captain_id = GameCommonInfo.MY_UID, captain_name = LoggedInGame.RoleName, invitation = "Join us", gang_type = com.bridano.v2.gang.kGangType.kGangType_Normal, boat_level = 2 }, fund = 500, is_update_memeber = true };
             info.member_list.Add(new com.bridano.v2.gang.ClientGangMemberInfo { role_id = GameCommonInfo.MY_UID, role_name = LoggedInGame.RoleName, role_level = 1, role_model = LoggedInGame.Career, job = com.bridano.v2.gang.kGangJobType.GangJobType_Captain, gang_id = 502 });
             info.member_list.Add(new com.bridano.v2.gang.ClientGangMemberInfo { role_id = Social.Other, role_name = "Bob", role_level = 12, role_model = 1, job = com.bridano.v2.gang.kGangJobType.GangJobType_Cook, gang_id = 502 });
             Social.Push(new com.bridano.v2.gang.MessageMyGangInfoNoti { ownDetailInfo = info }, 17428);
@@ -484,6 +484,24 @@ namespace CyviDor.Tests
                 GameFunction.showMediator("GANG_ENTRY_MEDIATOR");
                 LoggedInGame.Until("the gang entry", () => LoggedInGame.IsWindowShown("GANG_ENTRY_MEDIATOR"));
                 Social.Close("GANG_ENTRY_MEDIATOR");
+
+                // The houses' tab lists each house at its level; the overview's activities open the gang window's offering,
+                // tech and salary panels with their rows.
+                Social.Close("MY_GANG_MEDIATOR");
+                Social.Open(Social.Top + "gang", "MY_GANG_MEDIATOR");
+                LoggedInGame.Input("click " + gang + "btn5");
+                LoggedInGame.Until("the houses", () => UnityEngine.Object.FindObjectsOfType<GangHouseItemWrapper>().Length > 0);
+                Assert.Contains("A shrine to the sea god.", Array.ConvertAll(UnityEngine.Object.FindObjectsOfType<GangHouseItemWrapper>(), h => h.m_descTxt.text));
+                LoggedInGame.Input("click " + gang + "btn1");
+                string window = "UIRoot/Camera/center/MyGangWindowpPF(Clone)/";
+                foreach (string[] act in new[] { new[] { "Offer", "signWrapper/signList0/titleTxt", "Copper offering" }, new[] { "Train", "skillWrapper/1/nameTxt", "Sharp blades" }, new[] { "Draw", "salaryWrapper/awardList0/titleTxt", "Noon" } })
+                {
+                    GangTypeItemWrapper item = Array.Find(UnityEngine.Object.FindObjectsOfType<GangTypeItemWrapper>(), w => w.gameObject.activeInHierarchy && w.m_btnFun.m_imageLabel.text == act[0]);
+                    Social.Click(item.m_btnFun.gameObject);
+                    LoggedInGame.Until(act[0], () => LoggedInGame.Shown(window + act[1]));
+                    Assert.Equal(act[2], Social.Text(window + act[1]));
+                }
+                Social.Close("GANG_WINDOW_MEDIATOR");
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
