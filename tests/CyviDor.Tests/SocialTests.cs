@@ -486,7 +486,7 @@ namespace CyviDor.Tests
                 Social.Close("GANG_ENTRY_MEDIATOR");
 
                 // The houses' tab lists each house at its level; the overview's activities open the gang window's offering,
-                // tech and salary panels with their rows.
+                // tech and salary panels with their rows, and its week button the week's award of the gang's boat level.
                 Social.Close("MY_GANG_MEDIATOR");
                 Social.Open(Social.Top + "gang", "MY_GANG_MEDIATOR");
                 LoggedInGame.Input("click " + gang + "btn5");
@@ -501,6 +501,8 @@ namespace CyviDor.Tests
                     LoggedInGame.Until(act[0], () => LoggedInGame.Shown(window + act[1]));
                     Assert.Equal(act[2], Social.Text(window + act[1]));
                 }
+                LoggedInGame.Input("click " + gang + "TotleWrapper/btnWeek");
+                LoggedInGame.Until("the week", () => LoggedInGame.Shown(window + "weekWrapper/awardList0"));
                 Social.Close("GANG_WINDOW_MEDIATOR");
                 Assert.Empty(EngineHost.Exceptions);
             }
