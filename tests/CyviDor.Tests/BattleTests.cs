@@ -160,6 +160,30 @@ namespace CyviDor.Tests
             }
         }
     
+        /// <summary>The unique-skill button, hidden at the fight's start, shows once the role's SP is full (BattlePF's queue 14)
+        /// and takes a touch.</summary>
+        [Fact]
+        public void The_unique_skill_button_shows_when_SP_is_full_and_takes_a_touch()
+        {
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
+            Battle.Enter();
+            try
+            {
+                string button = "UIRoot/Camera/center/BattlePF(Clone)/toolsBar/ToolBigSkill";
+                Assert.False(LoggedInGame.Shown(button));
+                RoleData role = Battle.Fighter(GameCommonInfo.MY_UID).getRoleData();
+                role.setCurrentSP(role.getSP());
+                LoggedInGame.Until("the unique-skill button", () => LoggedInGame.Shown(button));
+                LoggedInGame.Input("click " + button);
+                EngineHost.RunRealTime(0.5f);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Battle.Leave();
+            }
+        }
+
         /// <summary>The joystick held in copy 10101 walks the role at its row's walk speed, away from the pirate; walked past the
         /// run time (2.5 s) it goes at its run speed, and the attack button then strikes with its run attack.</summary>
         [Fact]
