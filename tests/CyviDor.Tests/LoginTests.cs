@@ -37,6 +37,32 @@ namespace CyviDor.Tests
         }
 
         [Fact]
+        public void A_returning_player_logs_in_again_through_the_role_screen_to_the_city()
+        {
+            // The settings' change of account leads back to the login screen; the same account has its role now.
+            LoggedInGame.Input("click UIRoot/Camera/bottomLeft/OfficialMainPF(Clone)/btnLeftContainer/set");
+            LoggedInGame.Until("the settings", () => LoggedInGame.IsWindowShown("SYS_SET_MEDIATOR"));
+            LoggedInGame.Input("click UIRoot/Camera/center/SysSetPF(Clone)/btnChangeAcount");
+            LoggedInGame.Until("the login button", () => LoggedInGame.Shown(LoggedInGame.Login + "btnLogin"));
+            LoggedInGame.Input("type " + LoggedInGame.Login + "nameInputTxt " + m_game.Account);
+            LoggedInGame.Input("click " + LoggedInGame.Login + "btnLogin");
+
+            // Login2PF's black fade (tween queue 4) ends in the role screen, which lists the role.
+            LoggedInGame.Until("the role screen", () => LoggedInGame.Shown(LoggedInGame.CreateRole + "select/login"));
+            Assert.Contains(UnityEngine.Object.FindObjectsOfType<RoleSelectItemView>(), item => item.text == LoggedInGame.RoleName);
+            LoggedInGame.Input("click " + LoggedInGame.CreateRole + "select/login");
+            LoggedInGame.Until("the main windows", () =>
+            {
+                if (LoggedInGame.Shown(LoggedInGame.GuideTalk))
+                    LoggedInGame.Input("click " + LoggedInGame.GuideTalk);
+                return !LoggedInGame.Shown(LoggedInGame.GuideTalk) && System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown);
+            });
+            Assert.Equal(LoggedInGame.RoleName, ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getName());
+            Assert.Equal(1001, ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene());
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
         public void A_login_click_with_an_empty_name_shows_the_prompt_and_connects_nothing()
         {
             Assert.Equal(string.Format("[f5d096]{0}[-]", LanguageConfig.instance.getCommonString(1852)), m_game.EmptyNamePrompt);
