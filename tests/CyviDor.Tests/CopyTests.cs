@@ -1016,7 +1016,8 @@ namespace CyviDor.Tests
         [Fact]
         public void A_passed_gates_chest_gives_its_award_and_opens_the_next_gate_whose_made_up_foe_is_fought()
         {
-            using (Play.Heard heard = new Play.Heard("GET_EXPEDITION_INFO_DO", "GAIN_EXPEDITION_AWARD_DO", "EXPEDITION_START_PK_DO"))
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
+            using (Play.Heard heard = new Play.Heard("GET_EXPEDITION_INFO_DO", "GAIN_EXPEDITION_AWARD_DO", "EXPEDITION_START_PK_DO", "COPY_END_DO"))
             {
                 // The server: gate 1 was won against Bob, its chest still shut.
                 Spot(1001902, "Set out");
@@ -1050,6 +1051,14 @@ namespace CyviDor.Tests
                 LoggedInGame.Until("the made-up foe's fight", () => Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING && LoggedInGame.Shown(Battle.Attack));
                 Assert.Equal(1502, Battle.Fighter(-3).getRoleData().getConfigID());
                 Assert.True(Battle.Fighter(-3).getRoleData().getCurrentHP() > 0);
+
+                // The fight is left as it ends: the foe beaten, the win sent, the server's answer's result closed.
+                Battle.HitUntil("the made-up foe's end", () => heard.Has("COPY_END_DO"));
+                heard.All.Clear();
+                Play.Feed(End(GameCommonInfo.YZ_SCENE, 1), 4867);
+                Play.Shown(WindowMediatorNameDefine.EXPEDITION_RESULT_MEDIATOR);
+                Play.Click("ExpeditionResultPF(Clone)/btnClose");
+                Play.RunUntil(() => heard.Has("GET_EXPEDITION_INFO_DO"), 60);
             }
             AreaSteps.BackToCity();
             Assert.Empty(UnityEngine.EngineHost.Exceptions);
