@@ -51,6 +51,8 @@ namespace CyviDor.Tests
             LoggedInGame.Until("the role screen", () => LoggedInGame.Shown(LoggedInGame.CreateRole + "select/login"));
             Assert.Contains(UnityEngine.Object.FindObjectsOfType<RoleSelectItemView>(), item => item.text == LoggedInGame.RoleName);
             LoggedInGame.Input("click " + LoggedInGame.CreateRole + "select/login");
+            // The first guide comes again (the server stand-in keeps no guide's progress); its talk is tapped through.
+            LoggedInGame.Until("the first guide's talk", () => LoggedInGame.Shown(LoggedInGame.GuideTalk));
             LoggedInGame.Until("the main windows", () =>
             {
                 if (LoggedInGame.Shown(LoggedInGame.GuideTalk))
