@@ -89,9 +89,12 @@ namespace CyviDor.Tests
             return m != null && m.isWindowCompleteShown();
         }
 
-        /// <summary>One line of the start's input file ("click path" or "type path text"), raised now.</summary>
+        /// <summary>One line of the start's input file ("click path" or "type path text"), raised once its object shows (a
+        /// user touches only what is on the screen).</summary>
         public static void Input(string line)
         {
+            string path = line.Split(' ')[1];
+            Until(path, () => Shown(path));
             AreaSteps.RaiseNow(line);
             EngineHost.RunRealTime(0.3f);
         }
