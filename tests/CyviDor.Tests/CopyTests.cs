@@ -1120,12 +1120,9 @@ namespace CyviDor.Tests
                 Assert.Equal(2026, heard.Body("REQ_SERVER_ENTER_SCENE_DO"));
                 Battle.HitUntil("the stage's win", () => heard.Has("COPY_END_DO"));
                 Assert.Equal(12601, ((MessageCopyEndNoti)heard.Body("COPY_END_DO")).copyid);
-                // The server's end: the last stage won with its award; the result sums the run's awards.
-                MessageCopyEndNoti won = End(12601, 1);
-                won.vattr.Add(new AttrKeyValue { key = 9, value = 100 });
-                Play.Feed(won, MessageCopyEndNoti.msgIdentifity);
+                // The server's end, the stand-in's answer to that report (without awards: A_training_run_ends_with_the_awards_...
+                // shows them), has the last stage won and opens the result.
                 Play.Shown(WindowMediatorNameDefine.XIUXING_RESULT_MEDIATOR);
-                Assert.Equal("x100", Play.Get<XiuXingResultView>("XiuXingResultPF(Clone)").awardItemLabels[0].text);
                 Play.Click("XiuXingResultPF(Clone)/exitButton");
                 Play.RunUntil(() => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown) && Play.Visible(WindowMediatorNameDefine.XIUXING_MEDIATOR), 60);
             }
