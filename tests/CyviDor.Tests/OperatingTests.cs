@@ -151,7 +151,7 @@ namespace CyviDor.Tests
             try
             {
                 string window = Social.Window("VipPF");
-                Transform row = Social.Row(window + "MyGrid", "titleTxt", "diamonds_60");
+                Transform row = Social.Row(window + "MyGrid", "titleTxt", "60 diamonds");
                 // The pay notice shows while the device pays. The billing SDK's Pay call on the device answers unpaid: its
                 // prompt, no window left open, the pay buttons back, and no VIP, VIP exp or diamonds with them.
                 Social.Listen("SDK_COMMON_PAY_FAILED", () =>
