@@ -42,6 +42,10 @@ namespace Player
             return 0;
         }
 
+        /// <summary>The inspector values the first level gives GameIndex other than its fields' defaults: the client's
+        /// version, that of the version file it ships with (Config/VersionMD5.xml's mainVersion).</summary>
+        public static readonly string[] FirstLevelSettings = { "m_version=1.0.0" };
+
         /// <summary>What Unity does on opening the first scene: the start object with its component, its inspector fields
         /// set as the first level sets them ("m_turnOnUpdater=true"). The levels the game loads are the files of Player/Levels
         /// next to the data folder.</summary>
@@ -53,7 +57,7 @@ namespace Player
             CyviDor.GameCommonInfo.SERVER_IP = GameServer.Server.Host;
             CyviDor.GameCommonInfo.SERVER_PORT = GameServer.Server.TcpPort;
             CyviDor.GameIndex index = new GameObject("GameIndex").AddComponent<CyviDor.GameIndex>();
-            foreach (string[] setting in settings.Select(s => s.Split('=', 2)))
+            foreach (string[] setting in FirstLevelSettings.Concat(settings).Select(s => s.Split('=', 2)))
             {
                 FieldInfo field = typeof(CyviDor.GameIndex).GetField(setting[0]) ?? throw new ArgumentException("GameIndex has no field " + setting[0]);
                 field.SetValue(index, Convert.ChangeType(setting[1], field.FieldType, CultureInfo.InvariantCulture));
