@@ -421,6 +421,25 @@ namespace CyviDor.Tests
                 Social.Close("CHAT_MEDIATOR");
             }
         }
+
+        /// <summary>A VIP's red packet the server sends shows on the main bar for its VIP level's time (vip_bonus), the server's
+        /// messages after it are still handled, and a tap takes it.</summary>
+        [Fact]
+        public void A_red_packet_from_the_server_shows_on_the_main_bar_the_messages_after_it_are_handled_and_a_tap_takes_it()
+        {
+            int copper = ConsumeUtility.getMyCountBy(9);
+            Social.Push(new MessageVIPBonusInfoNoti { vip = 1, bonus_id = 71, charid = Social.Other, name = "Bob" }, 8250);
+            Items.Values((com.bridano.v2.enm.kValueType.enmValueType_Coin, copper + 10));
+            Assert.Equal(copper + 10, ConsumeUtility.getMyCountBy(9));
+            Assert.InRange(AppCC.instance.friendController.getHongBaoBy(71).cd, 1, 60);
+            LoggedInGame.Until("the red packet", () => LoggedInGame.Shown(Social.Main + "btnHongBao"));
+            Assert.Equal(Social.Str(1561, 1), Social.Text(Social.Main + "btnHongBao/imageLabel"));
+
+            Assert.Equal(71, (int)Social.Listen("GAIN_HONG_BAO_DO", () => LoggedInGame.Input("click " + Social.Main + "btnHongBao")));
+            LoggedInGame.Until("the packet taken", () => !LoggedInGame.Shown(Social.Main + "btnHongBao"));
+            Items.Values((com.bridano.v2.enm.kValueType.enmValueType_Coin, copper));
+            Assert.Empty(EngineHost.Exceptions);
+        }
     }
 }
 
