@@ -81,9 +81,10 @@ namespace CyviDor.Tests
             Assert.Equal(new[] { "f1", "f0", "f1" }, wrapper.m_cardList.ConvertAll(c => c.m_SP.spriteName).ToArray());
             Assert.Equal("Gold +200", wrapper.m_attr30Txt.m_label.text);
             Assert.Equal("Gang gold +20", wrapper.m_attr33Txt.m_label.text);
-            // Two lucky cards may be claimed; with no free retry left and no price for a paid one, claiming is all.
+            // Two lucky cards may be claimed, or the unlucky one turned again with the day's free retry (gang const 15).
             Assert.True(wrapper.m_btnGain.visible);
-            Assert.True(wrapper.m_btnCenterGain.visible);
+            Assert.True(wrapper.m_btnFree.visible);
+            Assert.False(wrapper.m_btnCenterGain.visible);
             Assert.False(wrapper.m_btnGold.visible);
             Assert.Empty(EngineHost.Exceptions);
         }
