@@ -65,8 +65,8 @@ namespace GameServer
             public string name;
             public int career;
             public int created;
-            /// <summary>The weapon it wears: its career's start weapon with its template's first buff in the one buff slot,
-            /// given at its creation (none without one).</summary>
+            /// <summary>The weapon it wears: its career's start weapon with its template's first buff in the one buff slot and
+            /// its refine attributes, given at its creation (none without one).</summary>
             public com.bridano.v2.item.ClientWeapon weapon;
         }
 
@@ -130,6 +130,8 @@ namespace GameServer
             config.registerConfigInfo(43, "commondata", "const");
             config.registerConfigInfo(48, "item", "weapon");
             config.registerConfigInfo(246, "item", "nweapon_templete");
+            config.registerConfigInfo(248, "item", "nweapon_r_templete");
+            config.registerConfigInfo(39, "language", "lan_pkAttri");
             s_config = config;
 
             Urls = config.getData(228, GameUrlConfig.getConfigKey()) as GameUrlConfig;
@@ -237,8 +239,17 @@ namespace GameServer
                 if (weapon != 0)
                 {
                     role.weapon = new com.bridano.v2.item.ClientWeapon { uniqueid = role.id.ToString(), weaponid = weapon, status = 1 };
-                    int templete = ((WeaponConfigData)s_config.getData(48, weapon)).getTemplete();
-                    role.weapon.buffs.Add(((WeaponTempleteConfigData)s_config.getData(246, templete)).getFirstBuff());
+                    WeaponTempleteConfigData templete = (WeaponTempleteConfigData)s_config.getData(246, ((WeaponConfigData)s_config.getData(48, weapon)).getTemplete());
+                    role.weapon.buffs.Add(templete.getFirstBuff());
+                    // Its refine attributes: the first default_count attributes (lan_pkAttri) its refine template's level 0
+                    // row gives a range, each at that range's least value.
+                    WeaponRefineConfigData refine = s_config.getDataArray(248).Values.Cast<WeaponRefineConfigData>()
+                        .FirstOrDefault(r => r.getTemplete() == templete.getRefineTemplete() && r.getLevel() == 0);
+                    if (refine != null)
+                    {
+                        foreach (int key in s_config.getDataArray(39).Keys.OrderBy(k => k).Where(k => refine.getAttrMaxValue(k) > 0).Take(templete.getAttrCount()))
+                            role.weapon.refine_attr.Add(new com.bridano.v2.character.AttrKeyValue { key = key, value = refine.getAttrMinValue(key) });
+                    }
                 }
                 s_roles.Add(role);
                 return role;

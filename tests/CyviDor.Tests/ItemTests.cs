@@ -267,6 +267,60 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>The server's worn weapon with its two refine attributes (attack at the value given, defence at 0).</summary>
+        private static void Refined(int attack)
+        {
+            MessageWeaponInfoNoti message = new MessageWeaponInfoNoti();
+            ClientWeapon weapon = new ClientWeapon { uniqueid = "wp-1", weaponid = 20001, status = 1 };
+            weapon.buffs.Add(1);
+            weapon.refine_attr.Add(new com.bridano.v2.character.AttrKeyValue { key = 1, value = attack });
+            weapon.refine_attr.Add(new com.bridano.v2.character.AttrKeyValue { key = 2, value = 0 });
+            message.weapons.Add(weapon);
+            Social.Push(message, 5457);
+        }
+
+        /// <summary>Refining the worn weapon: the panel lists its refine attributes (its refine template's level 0 rows); an
+        /// attribute with no stone of its own in the bag has nothing to refine with, and its submit stays off; with one,
+        /// the submit sends the refine, and the server's answer (the weapon at its new value, the stone gone: sent ahead of
+        /// the stand-in's acknowledgement) shows once the acknowledgement's effect has played.</summary>
+        [Fact]
+        public void The_refine_panel_lists_the_worn_weapons_refine_attributes_and_refines_one_with_its_stone()
+        {
+            Refined(0);
+            Social.Open(Items.Main + "weapon", "WEAPON_MEDIATOR");
+            string foster = Weapon + "fosterWrapper/";
+            try
+            {
+                Items.Click(Weapon + "btnRank");
+                LoggedInGame.Until("the refine panel", () => LoggedInGame.Shown(foster + "attriList/1/btnFoster"));
+                Assert.Equal(new[] { "Attack", "0", "Defence", "0" }, new[] { Social.Text(foster + "attriList/0/attrTxt/label"),
+                    Social.Text(foster + "attriList/0/attrTxt/content"), Social.Text(foster + "attriList/1/attrTxt/label"), Social.Text(foster + "attriList/1/attrTxt/content") });
+
+                Items.Click(foster + "attriList/1/btnFoster");
+                Assert.Equal(Social.Str(1952), Social.Text(foster + "noticeTxt/label"));
+                Assert.False(GameObject.Find(foster + "btnSubmit").GetComponent<UIImageButtonWrapper>().isEnabled);
+
+                Items.Send(1, ("rs-1", 1501, 1));
+                Items.Click(foster + "attriList/0/btnFoster");
+                Assert.Equal("10-20", Social.Text(foster + "grid/item(Clone)/userLabel"));
+                // The server's answer comes ahead of its acknowledgement, which the stand-in sends at once.
+                Refined(15);
+                MessageDeleteItem gone = new MessageDeleteItem();
+                gone.item_ids.Add("rs-1");
+                Social.Push(gone, 5379);
+                MessageWeaponRefineReq sent = (MessageWeaponRefineReq)Social.Listen("REFINE_WEAPON_DO", () => Items.Click(foster + "btnSubmit"));
+                // The panel's one request, which its refresh after the answer clears of the spent stone's id.
+                Assert.Equal(("wp-1", 0, RefineShitVO.SHIT_ITEM), (sent.uniqueid, sent.attr_index, sent.refine_type));
+                LoggedInGame.Until("the refined attack", () => Social.Text(foster + "attriList/0/attrTxt/content") == "15");
+                Assert.Equal("+15", Social.Text(foster + "attrPB/label1"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("WEAPON_MEDIATOR");
+            }
+        }
+
         /// <summary>The draw, as the game reaches it: the bag's draw ticket, its first way to get more.</summary>
         private static string OpenDraw()
         {
