@@ -746,6 +746,39 @@ namespace CyviDor.Tests
         }
 
         [Fact]
+        public void A_ten_draw_shows_its_ten_pets_in_the_award_which_closes()
+        {
+            Items.Values((kValueType.enmValueType_Gold, 100));
+            Social.Open(Social.Window("RoleHeadPF") + "btnEgg", "NPET_GAMBLE_MEDIATOR");
+            MessageWeaponDrawInfoNoti info = new MessageWeaponDrawInfoNoti();
+            info.infos.Add(new ClientWeaponDrawInfo { type = 1, cdlong = -1 });
+            info.infos.Add(new ClientWeaponDrawInfo { type = 2, cdlong = -1 });
+            Social.Push(info, 5473);
+            try
+            {
+                MessageWeaponDrawReq draw = null;
+                Social.Listen("SHOW_PET_DRAW_AWARD", () => draw = (MessageWeaponDrawReq)Social.Listen("WEAPON_DRAW_END", () => Items.Click(Social.Window("NPetGamblePF") + "gambleList/1/btnTen")));
+                Assert.Equal(2, draw.times);
+                MessageAwardDropNoti award = new MessageAwardDropNoti { system = 191 };
+                for (int i = 0; i < 10; i++)
+                    award.awards.Add(new com.bridano.v2.character.AttrKeyValue { key = 1401 + i % 2, value = 1 });
+                Social.Push(award, 5393);
+                LoggedInGame.Until("the award", () => LoggedInGame.IsWindowShown("COMMON_WINDOW3_MEDIATOR"));
+                // The award's queue shows its ten cells, each the pet drawn into it.
+                string cells = Social.Window("CommonWindowp3PF") + "petAwardWrapper/tenAwardList";
+                LoggedInGame.Until("the ten pets", () => LoggedInGame.Shown(cells + "9"));
+                for (int i = 0; i < 10; i++)
+                    Assert.Contains(i % 2 == 0 ? "Sea Otter" : "Fire Fox", Social.Text(cells + i + "/Txt"));
+                Social.Listen("HIDE_PET_DRAW_AWARD", () => Items.Click(Social.Window("CommonWindowp3PF") + "petAwardWrapper/btnClose"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("NPET_GAMBLE_MEDIATOR");
+            }
+        }
+
+        [Fact]
         public void The_pet_shop_opens_from_the_pet_shards_way_to_get_more_and_sells_the_servers_goods()
         {
             Items.Send(1, ("bag-5", 1404, 3));
