@@ -614,10 +614,12 @@ namespace CyviDor.Tests
             return Social.Window("PkInvitePF");
         }
 
+        /// <summary>The invite answered yes: the captain starts the duel, and lost to Bob (career 1) the fight ends when Bob's
+        /// win pose (his career's win trigger in the battle window) has played; the loss shows and its close goes to the city.</summary>
         [Fact]
-        public void A_duel_invite_waits_for_the_players_answer_and_the_captain_starts_the_duel_when_it_is_yes()
+        public void A_duel_invite_answered_yes_starts_the_duel_and_its_loss_shows_after_the_winners_pose()
         {
-            using (Heard heard = new Heard("INVITE_PK_DO", "START_PK_DO"))
+            using (Heard heard = new Heard("INVITE_PK_DO", "START_PK_DO", "TELL_SERVER_ENTER_LOAD_FINISH_DO", "END_BATTLE_NOW"))
             try
             {
                 string invite = Invite();
@@ -627,15 +629,30 @@ namespace CyviDor.Tests
                 Assert.Equal(LoggedInGame.RoleName, Social.Text(invite + "myWrapper/nameLB/content"));
                 Assert.Equal(Social.Str(794, 30), Social.Text(invite + "otherWrapper/infoTxt"));
 
-                // Bob says yes; the server makes the two a team (the role its captain) and the countdown starts the duel.
+                // Bob says yes; the server makes the two a team (the role its captain, Bob its other side) and the countdown
+                // starts the duel.
                 MessageMyTeamInfoChangeNoti team = new MessageMyTeamInfoChangeNoti { changeAction = 1, teamid = 9, battleid = 803 };
-                team.mems.Add(new TeamMemberInfo { charid = GameCommonInfo.MY_UID, name = LoggedInGame.RoleName, isCaptain = true });
-                team.mems.Add(new TeamMemberInfo { charid = Social.Other, name = "Bob" });
+                team.mems.Add(new TeamMemberInfo { charid = GameCommonInfo.MY_UID, name = LoggedInGame.RoleName, isCaptain = true, groupid = PlayerGroupDefine.FRIEND });
+                team.mems.Add(new TeamMemberInfo { charid = Social.Other, name = "Bob", groupid = PlayerGroupDefine.ENEMY });
                 Social.Push(team, MessageMyTeamInfoChangeNoti.msgIdentifity);
                 Social.Push(new MessageAnswerInvitePKNoti { agree = true }, MessageAnswerInvitePKNoti.msgIdentifity);
                 Assert.Equal(Social.Str(795, 5), Social.Text(invite + "countTxt/label"));
                 LoggedInGame.Until("the duel's start", () => heard.Bodies.ContainsKey("START_PK_DO"));
                 Assert.Equal(Social.Other, heard.Bodies["START_PK_DO"]);
+
+                // The server enters the two into the duel's copy 800002 and starts it at the relay; then its end: the role lost.
+                Social.Push(new MessageEnterTeamCopyNoti { copyid = 800002 }, MessageEnterTeamCopyNoti.msgIdentifity);
+                MessageAddPlayer add = new MessageAddPlayer { enter_copyid = 800002 };
+                add.infos.Add(new ScenePlayerInfo { char_id = Social.Other, publicinfo = new ClientCharPublicInfo { charid = Social.Other, name = "Bob", career = 1, level = 1 } });
+                Social.Push(add, MessageAddPlayer.msgIdentifity);
+                LoggedInGame.Until("the duel's load told to the server", () => heard.Bodies.ContainsKey("TELL_SERVER_ENTER_LOAD_FINISH_DO"));
+                Battle.StartAtRelay(GameServer.Server.RelayPort);
+                Battle.Fighting();
+                Social.Push(new MessageCopyEndNoti { copyid = 800002, sucess = 0 }, 4867);
+                LoggedInGame.Until("the duel's loss", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.PVP_RESULT_MEDIATOR) && LoggedInGame.Shown(Social.Window("PvPResultPF") + "loseContainer"));
+                Assert.True(heard.Bodies.ContainsKey("END_BATTLE_NOW"));
+                LoggedInGame.Input("click " + Social.Window("PvPResultPF") + "btnClose");
+                LoggedInGame.Until("the city's main windows", () => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown));
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
@@ -644,6 +661,7 @@ namespace CyviDor.Tests
                 Social.Push(new MessageExitTeam { teamid = 9, charid = GameCommonInfo.MY_UID }, MessageExitTeam.msgIdentifity);
                 GameFunction.hideMediator("PK_INVITE_MEDIATOR");
                 Social.Close("CHAT_MEDIATOR");
+                AreaSteps.BackToCity();
             }
         }
 
