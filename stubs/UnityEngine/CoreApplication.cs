@@ -64,9 +64,11 @@ namespace UnityEngine
             get { return s_PersistentDataPath; }
         }
 
+        /// <summary>The shipped StreamingAssets folder as the Android build gives it: a URL (there "jar:file://…!/assets") that
+        /// WWW reads, here a file:// one.</summary>
         public static string streamingAssetsPath
         {
-            get { return Path.Combine(s_DataPath, "StreamingAssets"); }
+            get { return "file://" + Path.Combine(s_DataPath, "StreamingAssets"); }
         }
 
         public static string temporaryCachePath

@@ -11,11 +11,8 @@ namespace CyviDor.Tests
     {
         private const string Details = "CopyDetailsPF(Clone)/";
 
-        private readonly LoggedInGame m_game;
-
         public CopyTests(LoggedInGame game)
         {
-            m_game = game;
         }
 
         private static void OpenDetails(int copyId)
@@ -568,13 +565,6 @@ namespace CyviDor.Tests
             Play.Shown(WindowMediatorNameDefine.SECRET_FIGHT_MEDIATOR);
             Play.Hide(WindowMediatorNameDefine.SECRET_FIGHT_MEDIATOR);
             Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
-            // The boss's and the monsters' entrance effects, asset bundles the updater downloads (blank placeholders).
-            foreach (string effect in new[] { "fx_bosscsong", "fx_xiaobcsong" })
-            {
-                string bundle = System.IO.Path.Combine(m_game.Persistent, "Assets", effect + ".kassetbundle");
-                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(bundle));
-                System.IO.File.Copy(System.IO.Path.Combine(global::Player.Program.FindRoot(System.AppContext.BaseDirectory), "tests", "CyviDor.Tests", "Data", "Bundles", effect + ".kassetbundle"), bundle, true);
-            }
             // The server's floor for the player: 11301 (floor 1).
             Play.Feed(new MessageSecretCopyNoti { copyid = 11301 }, MessageSecretCopyNoti.msgIdentifity);
             using (Play.Heard heard = new Play.Heard("ENTER_SINGLE_COPY_DO", "EXIT_BATTLE_COPY_NOTI"))
@@ -1089,10 +1079,6 @@ namespace CyviDor.Tests
         public void A_training_mode_from_its_path_draws_its_stage_on_the_servers_word_whose_win_shows_the_result_and_returns_to_the_training()
         {
             Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
-            // The monsters' entrance effect, an asset bundle the updater downloads (a blank placeholder).
-            string bundle = System.IO.Path.Combine(m_game.Persistent, "Assets", "fx_xiaobcsong.kassetbundle");
-            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(bundle));
-            System.IO.File.Copy(System.IO.Path.Combine(global::Player.Program.FindRoot(System.AppContext.BaseDirectory), "tests", "CyviDor.Tests", "Data", "Bundles", "fx_xiaobcsong.kassetbundle"), bundle, true);
             int copper = Copper;
             Play.Value(kValueType.enmValueType_Coin, 500);
             using (Play.Heard heard = new Play.Heard("ENTER_XIUXING_COPY_DO", "ENTER_SINGLE_XIUXING_COPY_DO", "REQ_SERVER_ENTER_SCENE_DO", "COPY_END_DO"))

@@ -2835,7 +2835,9 @@ namespace CyviDor
         public void startUnzipAssetbundles()
         {
             m_nUnzipIndex = 0;
-            if (bNeedUnzip)
+            // With the updater off no version file is compared (analysisLocalVersion runs on the downloaded one), so the
+            // packs shipped in StreamingAssets are unpacked at each start, as on a new install.
+            if (bNeedUnzip || !GameCommonInfo.turn_on_updater)
             {
                 lUzipList = new List<string>();
                 Dictionary<int, BaseConfigData> config = ConfigDataManagerCenter.getInstance().getDataArray(230);
