@@ -152,19 +152,20 @@ namespace CyviDor.Tests
         [Fact]
         public void A_day_trial_card_opens_its_stages_and_the_fight_button_enters_the_selected_stage()
         {
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
             ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_DAY_FIGHT);
             Play.Shown(WindowMediatorNameDefine.DAY_FIGHT_MEDIATOR);
             Assert.Equal("Gold trial", Play.Get<UILabelWrapper>("DayFightPF(Clone)/fightList/0/titleTxt/label").text);
 
-            // Every attempt of the day used: the card gives the prompt, not the stages.
+            // Every attempt of the day used: the card (its system open) gives the prompt, not the stages.
             DayLimit(kDayLimitType.enmDayLimitType_DayCopy1, 3);
             Play.DismissPrompt();
-            Play.Click("DayFightPF(Clone)/fightList/0");
+            Social.Click(Play.Find("DayFightPF(Clone)/fightList/0"));
             Play.RunUntil(() => (Play.Prompt() ?? "").Contains("No attempts left"));
             Play.DismissPrompt();
             DayLimit(kDayLimitType.enmDayLimitType_DayCopy1, 0);
 
-            Play.Click("DayFightPF(Clone)/fightList/0");
+            Social.Click(Play.Find("DayFightPF(Clone)/fightList/0"));
             Play.RunUntil(() => Play.Find("daySeletWrapper/MyGrid/item(Clone)") != null);
             Play.Click("daySeletWrapper/MyGrid/item(Clone)");
             Assert.Equal("Fight", Play.Get<UILabelWrapper>("daySeletWrapper/btnFun/imageLabel").text);
@@ -175,9 +176,12 @@ namespace CyviDor.Tests
                 Play.RunUntil(() => heard.Has("TRY_ENTER_COPY"));
                 Assert.Equal(11901, heard.Body("TRY_ENTER_COPY"));
             }
+            // The stage's pirate beaten counts the trial's gold up (its kill is 1 of the stage's 2 steps: half of the 100).
+            Play.RunUntil(() => Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING, 60);
+            Battle.HitUntil("the trial's gold", () => Play.Get<UILabelWrapper>("dayCopyInfo/itemGetLabel").text == "50");
+            Assert.Equal("100", Play.Get<UILabelWrapper>("dayCopyInfo/itemHasLabel").text);
             // The trial's first stage of 3 won: its result offers the stage again, only while attempts are left today, and
             // its button claims the award, which the server then sends; the award's tip returns to the city and the trials.
-            Play.RunUntil(() => Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING, 60);
             using (Play.Heard heard = new Play.Heard("GET_DAY_COPY_AWARD_DO", "EXIT_BATTLE_COPY_NOTI", "FIGHT_COPY_AGAIN"))
             {
                 MessageCopyEndNoti won = End(11901, 1);
