@@ -161,9 +161,10 @@ namespace CyviDor.Tests
         }
     
         /// <summary>The unique-skill button, hidden at the fight's start, shows once the role's SP is full (BattlePF's queue 14)
-        /// and takes a touch.</summary>
+        /// and its touch plays the career's unique skill (skill slot 14, the archer's arrow storm 1401, given with its login)
+        /// to its end.</summary>
         [Fact]
-        public void The_unique_skill_button_shows_when_SP_is_full_and_takes_a_touch()
+        public void The_unique_skill_button_shows_when_SP_is_full_and_its_touch_plays_the_unique_skill()
         {
             Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
             Battle.Enter();
@@ -174,8 +175,11 @@ namespace CyviDor.Tests
                 RoleData role = Battle.Fighter(GameCommonInfo.MY_UID).getRoleData();
                 role.setCurrentSP(role.getSP());
                 LoggedInGame.Until("the unique-skill button", () => LoggedInGame.Shown(button));
+                IFightPlayer fighter = Battle.Fighter(GameCommonInfo.MY_UID).getFighter();
                 LoggedInGame.Input("click " + button);
-                EngineHost.RunRealTime(0.5f);
+                Assert.Equal(PlayerStateDefine.UNIQUE_SKILLS, fighter.getState());
+                Assert.Equal(1401, fighter.getPlayerDataMediator().getCurrentSkillInfoID());
+                LoggedInGame.Until("the unique skill's end", () => fighter.getState() != PlayerStateDefine.UNIQUE_SKILLS);
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
@@ -409,13 +413,13 @@ namespace CyviDor.Tests
         }
 
         /// <summary>The role's skills come with its login, in each skill slot the real skill its career has there (char_skill's
-        /// default_skill: career 2 the slash 1101 in slot 11, the whirl 1201 in slot 12), and a skill's blow takes its attack from
+        /// default_skill: career 2 the slash 1101 in slot 11, the whirl 1201 in slot 12, the arrow storm 1401 in slot 14), and a skill's blow takes its attack from
         /// the skill's level row: the whirl at level 1 adds 15 (1.2 % of the role's attack of 50 is nothing), 15 x 15 / (15 + 5)
         /// = 11 against the pirate's 5, twice that at its frame's 200 %. The role's critical rate is nothing.</summary>
         [Fact]
         public void A_skill_the_role_logs_in_with_strikes_with_the_attack_of_its_level_row()
         {
-            Assert.Equal(new[] { 1101, 1201 }, AppCC.instance.myPlayerController.getRoleData().getSkillsAttackList());
+            Assert.Equal(new[] { 1101, 1201, 1401 }, AppCC.instance.myPlayerController.getRoleData().getSkillsAttackList());
             Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
             Battle.Enter();
             try

@@ -388,11 +388,13 @@ namespace CyviDor
             }
             processKeyStateInner(activityKeyStateObjectManager);
             // When the state is not active, F1/F2/F3 choose unique skill 0/1/2 and try to enter
-            // the state. While the state is active, a press only counts during the attack window.
+            // the state; the battle window's unique-skill button (UNIQUE_SKILL) chooses skill 0.
+            // While the state is active, a press only counts during the attack window.
             if (!this.isMyState())
             {
                 m_currentAttackIndex = -1;
-                if (activityKeyStateObjectManager.isKeyPressed(PlayerControlKeyCodeDefine.BIG_SKILL_01, true))
+                if (activityKeyStateObjectManager.isKeyPressed(PlayerControlKeyCodeDefine.BIG_SKILL_01, true)
+                    || activityKeyStateObjectManager.isKeyPressed(PlayerControlKeyCodeDefine.UNIQUE_SKILL, true))
                 {
                     m_currentAttackIndex = 0;
                 }
