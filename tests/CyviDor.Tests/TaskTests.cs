@@ -189,6 +189,48 @@ namespace CyviDor.Tests
         }
 
         [Fact]
+        public void The_risk_boards_task_panel_lists_the_daily_quests_and_details_the_one_tapped()
+        {
+            // The server's daily quests (type 4), one under way and one to take, once it has opened the risk tasks (system 37).
+            MessageQuestList list = new MessageQuestList();
+            list.doings.Add(new QuestInfoBase { questid = 40101, status = 2 });
+            list.acceptids.Add(40102);
+            Play.Feed(list, 6149);
+            Play.Feed(new MessageSysOpenNoti { sysids = { 37 } }, 4620);
+            try
+            {
+                Play.Click("StSmallMapPF(Clone)/btnList/risk");
+                Play.Shown(WindowMediatorNameDefine.RISK_MEDIATOR);
+                Play.Click("RiskPF(Clone)/btnTask");
+                string board = Social.Window("RiskPF") + "taskWrapper/";
+                Play.RunUntil(() => Play.Find(board + "detalsWrapper") != null);
+                Transform patrol = Social.Row(board + "Grid", "taskNameTxt", "Cove Patrol");
+                Transform sweep = Social.Row(board + "Grid", "taskNameTxt", "Cove Sweep");
+                Assert.NotNull(patrol);
+                Assert.NotNull(sweep);
+
+                Play.Click(sweep.gameObject);
+                Assert.Equal("Cove Sweep", Play.Get<UILabelWrapper>(board + "detalsWrapper/taskNameTxt/label").text);
+                Assert.Equal("accept", Play.Get<UIImageButtonWrapper>(board + "detalsWrapper/btnFun").buttonKey);
+                Play.Click(patrol.gameObject);
+                Assert.Equal("Keep the cove clear of pirates.", Play.Get<UILabelWrapper>(board + "detalsWrapper/taskNameTxt/content").text);
+                Assert.Equal("100", Play.Get<UILabelWrapper>(board + "detalsWrapper/coinTxt/label").text);
+                Assert.Equal("doing", Play.Get<UIImageButtonWrapper>(board + "detalsWrapper/btnFun").buttonKey);
+            }
+            finally
+            {
+                AppCC.instance.myPlayerController.removeOpenID(37);
+                Play.Hide(WindowMediatorNameDefine.RISK_MEDIATOR);
+                MessageDeleteQuestProgressNoti over = new MessageDeleteQuestProgressNoti();
+                over.questids.AddRange(new[] { 40101, 40102 });
+                Play.Feed(over, 6151);
+                // The role head names its next system (37 again) as it is shown.
+                Play.Hide(WindowMediatorNameDefine.ROLE_HEAD_MEDIATOR);
+                Play.Show(WindowMediatorNameDefine.ROLE_HEAD_MEDIATOR);
+            }
+        }
+
+        [Fact]
         public void Going_on_with_a_task_finds_the_way_to_its_target_with_a_hint()
         {
             Acceptable();

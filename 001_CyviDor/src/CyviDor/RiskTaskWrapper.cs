@@ -19,7 +19,7 @@ namespace CyviDor
 		public TextFieldWrapper m_energyTxt;
 		public UIImageButtonWrapper m_btnReset;
 		public UILabelWrapper m_notaskTxt;
-		protected int m_curSelectType = TaskConfigData.TYPE_WANTED;
+		protected int m_curSelectType = TaskConfigData.TYPE_DAILY;
 		protected List<TaskItemWrapper> m_MySelectList;
 		protected int m_curTaskID = 0;
 		private bool m_bCanNotReset = false;
@@ -554,7 +554,7 @@ namespace CyviDor
 					}
 
 					taskConfigData = ConfigDataManagerCenter.getInstance().getData( ConfigDataType.CONFIG_TASK, item.questid ) as TaskConfigData;
-					if ( taskConfigData.getType()==TaskConfigData.TYPE_WANTED && taskConfigData.getWantedRank() > maxStar )
+					if ( taskConfigData.getType()==TaskConfigData.TYPE_DAILY && taskConfigData.getWantedRank() > maxStar )
 					{
 						maxStar = taskConfigData.getWantedRank();
 						firstItem = m_MySelectList[i].gameObject;
