@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using com.bridano.v2.character;
 using com.bridano.v2.daily;
 using com.bridano.v2.enm;
@@ -328,7 +329,7 @@ namespace CyviDor.Tests
     }
 
     /// <summary>Activity points: the small map's activity window shows the awards the day's points reach, one is taken from
-    /// its award window.</summary>
+    /// its award window; its tabs lead to the activity list, the growth fund and the gold buys.</summary>
     [Collection("loggedin")]
     public class AliveTests
     {
@@ -365,6 +366,51 @@ namespace CyviDor.Tests
             {
                 Social.Close("ALIVE_AWARD_MEDIATOR");
                 Social.Close("ACT_SHOW_MEDIATOR");
+            }
+        }
+
+        [Fact]
+        public void The_activity_windows_tabs_show_the_activity_list_the_growth_fund_bought_and_the_gold_buys()
+        {
+            // The server's running growth fund and gold buys (activities 311, 312: consts 146, 147) and the day's activity
+            // task under way; a VIP 1 role with the fund's 10 gold.
+            RoleData role = AppCC.instance.myPlayerController.getRoleData();
+            int vip = role.getVipLevel(), gold = role.getGold();
+            Operating.Activities(311, 312);
+            com.bridano.v2.quest.MessageQuestList tasks = new com.bridano.v2.quest.MessageQuestList();
+            tasks.doings.Add(new com.bridano.v2.quest.QuestInfoBase { questid = 30101, status = 2 });
+            Social.Push(tasks, 6149);
+            Items.Values((kValueType.enmValueType_VipLevel, 1), (kValueType.enmValueType_Gold, 10));
+            Social.Open(Social.Map + "active", "ACT_SHOW_MEDIATOR");
+            try
+            {
+                string act = Social.Window("ActiveShowPF");
+                Assert.Equal(new[] { "Achievements", "Activity", "Growth fund", "Buy gold" },
+                    new[] { 0, 1, 2, 3 }.Select(i => Social.Text(act + "toggleList" + i + "/imageLabel")));
+
+                LoggedInGame.Input("click " + act + "toggleList1");
+                Transform errands = Social.Row(act + "MyGrid", "nameTxt", "Harbour Errands");
+                Assert.Equal("0/2", errands.Find("countTxt/content").GetComponent<UILabel>().text);
+                Assert.Equal("+10 activity", errands.Find("actPointTxt/content").GetComponent<UILabel>().text);
+
+                LoggedInGame.Input("click " + act + "toggleList2");
+                Assert.Equal(new[] { "10", "20" }, GameObject.Find(act + "growWrapper/MyGrid").GetComponentsInChildren<UISpriteLabelWrapper>().Select(l => l.text));
+                Social.Listen("BUY_GROW_FUND_DO", () => LoggedInGame.Input("click " + act + "growWrapper/btnBuy"));
+                LoggedInGame.Until("the fund bought", () => LoggedInGame.Shown(act + "growWrapper/yetTxt") && !LoggedInGame.Shown(act + "growWrapper/btnBuy"));
+
+                Social.Listen("BUY_GOLD_HIS_DO", () => LoggedInGame.Input("click " + act + "toggleList3"));
+                Assert.True(LoggedInGame.Shown(act + "buyGoldWrapper") && !LoggedInGame.Shown(act + "growWrapper"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("ACT_SHOW_MEDIATOR");
+                Social.Push(new com.bridano.v2.Operating.MessageGrowFundNotify { is_buy = 0 }, 17929);
+                Items.Values((kValueType.enmValueType_VipLevel, vip), (kValueType.enmValueType_Gold, gold));
+                com.bridano.v2.quest.MessageDeleteQuestProgressNoti over = new com.bridano.v2.quest.MessageDeleteQuestProgressNoti();
+                over.questids.Add(30101);
+                Social.Push(over, 6151);
+                Operating.Activities();
             }
         }
     }
