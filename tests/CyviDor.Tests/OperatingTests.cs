@@ -400,6 +400,12 @@ namespace CyviDor.Tests
 
                 Social.Listen("BUY_GOLD_HIS_DO", () => LoggedInGame.Input("click " + act + "toggleList3"));
                 Assert.True(LoggedInGame.Shown(act + "buyGoldWrapper") && !LoggedInGame.Shown(act + "growWrapper"));
+                // The server's history of the buys (a line of one of the panel's texts each), then the role's own buy.
+                com.bridano.v2.Operating.MessageBuyGoldNoti history = new com.bridano.v2.Operating.MessageBuyGoldNoti();
+                history.logs.Add(new com.bridano.v2.Operating.ClientBuyGoldLog { role_id = Social.Other, role_name = "Bob", use_gold = -10, get_gold = 500 });
+                Social.Push(history, 17934);
+                Assert.Contains("Bob prayed with 10 gold and got 500", Social.Text(act + "buyGoldWrapper/LabelSystemContent").Replace("\n", " "));
+                Social.Listen("BUY_GOLD_DO", () => LoggedInGame.Input("click " + act + "buyGoldWrapper/btnPray"));
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
