@@ -221,12 +221,14 @@ namespace CyviDor.Tests
             }
         }
 
-        /// <summary>The server's answer to a strengthening: the equipped weapon at its new level.</summary>
-        private static void Enhanced(int level)
+        /// <summary>The server's worn weapon at its enhance level, with the refine attributes given (key, value).</summary>
+        private static void Enhanced(int level, params (int key, int value)[] refine)
         {
             MessageWeaponInfoNoti message = new MessageWeaponInfoNoti();
             ClientWeapon weapon = new ClientWeapon { uniqueid = "wp-1", weaponid = 20001, status = 1, enhance = level };
             weapon.buffs.Add(1);
+            foreach ((int key, int value) in refine)
+                weapon.refine_attr.Add(new com.bridano.v2.character.AttrKeyValue { key = key, value = value });
             message.weapons.Add(weapon);
             Social.Push(message, 5457);
         }
@@ -267,18 +269,6 @@ namespace CyviDor.Tests
             }
         }
 
-        /// <summary>The server's worn weapon with its two refine attributes (attack at the value given, defence at 0).</summary>
-        private static void Refined(int attack)
-        {
-            MessageWeaponInfoNoti message = new MessageWeaponInfoNoti();
-            ClientWeapon weapon = new ClientWeapon { uniqueid = "wp-1", weaponid = 20001, status = 1 };
-            weapon.buffs.Add(1);
-            weapon.refine_attr.Add(new com.bridano.v2.character.AttrKeyValue { key = 1, value = attack });
-            weapon.refine_attr.Add(new com.bridano.v2.character.AttrKeyValue { key = 2, value = 0 });
-            message.weapons.Add(weapon);
-            Social.Push(message, 5457);
-        }
-
         /// <summary>Refining the worn weapon: the panel lists its refine attributes (its refine template's level 0 rows); an
         /// attribute with no stone of its own in the bag has nothing to refine with, and its submit stays off; with one,
         /// the submit sends the refine, and the server's answer (the weapon at its new value, the stone gone: sent ahead of
@@ -286,7 +276,7 @@ namespace CyviDor.Tests
         [Fact]
         public void The_refine_panel_lists_the_worn_weapons_refine_attributes_and_refines_one_with_its_stone()
         {
-            Refined(0);
+            Enhanced(0, (1, 0), (2, 0));
             Social.Open(Items.Main + "weapon", "WEAPON_MEDIATOR");
             string foster = Weapon + "fosterWrapper/";
             try
@@ -304,7 +294,7 @@ namespace CyviDor.Tests
                 Items.Click(foster + "attriList/0/btnFoster");
                 Assert.Equal("10-20", Social.Text(foster + "grid/item(Clone)/userLabel"));
                 // The server's answer comes ahead of its acknowledgement, which the stand-in sends at once.
-                Refined(15);
+                Enhanced(0, (1, 15), (2, 0));
                 MessageDeleteItem gone = new MessageDeleteItem();
                 gone.item_ids.Add("rs-1");
                 Social.Push(gone, 5379);
