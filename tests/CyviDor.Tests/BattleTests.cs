@@ -162,19 +162,21 @@ namespace CyviDor.Tests
     
         /// <summary>The unique-skill button, hidden at the fight's start, shows once the role's SP is full (BattlePF's queue 14)
         /// and its touch plays the career's unique skill (skill slot 14, the archer's arrow storm 1401, given with its login)
-        /// to its end.</summary>
+        /// to its end. SP is what the fight gives: each blow the role takes adds its damage (the pirate's do 1) up to the
+        /// maximum, 49 % of its HP (4 of the 10 the server gives it here).</summary>
         [Fact]
-        public void The_unique_skill_button_shows_when_SP_is_full_and_its_touch_plays_the_unique_skill()
+        public void The_blows_the_role_takes_fill_its_SP_and_the_unique_skill_button_plays_the_unique_skill()
         {
-            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 10, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 10, 10, 100);
             Battle.Enter();
             try
             {
                 string button = "UIRoot/Camera/center/BattlePF(Clone)/toolsBar/ToolBigSkill";
                 Assert.False(LoggedInGame.Shown(button));
                 RoleData role = Battle.Fighter(GameCommonInfo.MY_UID).getRoleData();
-                role.setCurrentSP(role.getSP());
                 LoggedInGame.Until("the unique-skill button", () => LoggedInGame.Shown(button));
+                Assert.Equal(4f, role.getCurrentSP());
+                Assert.True(role.getCurrentHP() <= 6f);
                 IFightPlayer fighter = Battle.Fighter(GameCommonInfo.MY_UID).getFighter();
                 LoggedInGame.Input("click " + button);
                 Assert.Equal(PlayerStateDefine.UNIQUE_SKILLS, fighter.getState());
