@@ -92,11 +92,12 @@ namespace com.bridano.v2.enm
         PK_ATTR_SPEED = 48,
         [ProtoEnum(Name=@"STRENGHT", Value=53)]
         STRENGHT = 53,
-        [ProtoEnum(Name=@"ATTR_HP", Value=55)]
-        ATTR_HP = 55,
-        [ProtoEnum(Name=@"ATTR_MP", Value=56)]
-        ATTR_MP = 56,
-        [ProtoEnum(Name=@"ATTR_SP", Value=57)]
-        ATTR_SP = 57
+        // The attribute a hurt point's HurtVO carries (SGamePlayer.7 sets it as enmPKAttr_HP/MP/SP, SGamePlayer.8 reads these).
+        [ProtoEnum(Name=@"ATTR_HP", Value=3)]
+        ATTR_HP = 3,
+        [ProtoEnum(Name=@"ATTR_MP", Value=8)]
+        ATTR_MP = 8,
+        [ProtoEnum(Name=@"ATTR_SP", Value=12)]
+        ATTR_SP = 12
     }
 }
