@@ -1152,15 +1152,16 @@ namespace CyviDor.Tests
         }
 
         [Fact]
-        public void The_pet_isle_from_its_path_shows_the_servers_copy_and_its_fight_enters_the_pet_copys_scene_whose_end_returns_to_the_isle()
+        public void The_pet_isle_from_its_path_shows_the_servers_copy_whose_fight_is_won_by_the_attack_button_and_returns_to_the_isle()
         {
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
             int fights = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getNumAttriBy(kValueType.enmValueType_PetCopyFight);
-            using (Play.Heard heard = new Play.Heard("GET_PET_COPY_INFO_DO", "ENTER_SINGLE_COPY_DO", "REQ_SERVER_ENTER_SCENE_DO", "EXIT_BATTLE_COPY_NOTI"))
+            using (Play.Heard heard = new Play.Heard("GET_PET_COPY_INFO_DO", "ENTER_SINGLE_COPY_DO", "REQ_SERVER_ENTER_SCENE_DO", "COPY_END_DO", "EXIT_BATTLE_COPY_NOTI"))
             {
-                // No pet copy fight left: the window asks for the server's copy and offers no fight.
+                // No pet copy fight left: the window asks for the server's copy (one monster to beat, of level and energy level 1) and offers no fight.
                 OpenPetIsle(0);
                 Assert.True(heard.Has("GET_PET_COPY_INFO_DO"));
-                Play.Feed(new MessagePetCopyInfoNoti { copyid = 12801 }, MessagePetCopyInfoNoti.msgIdentifity);
+                Play.Feed(new MessagePetCopyInfoNoti { copyid = 12801, monster_count = 1, copy_level = 1, copy_energy = 1 }, MessagePetCopyInfoNoti.msgIdentifity);
                 Assert.Equal("Pet Isle", Play.Get<UILabelWrapper>(PetCopy + "titleLabel").text);
                 Assert.NotNull(Play.Find(PetCopy + "noFightCountLabel"));
                 Assert.Null(Play.Find(PetCopy + "fightButton"));
@@ -1169,19 +1170,20 @@ namespace CyviDor.Tests
                 OpenPetIsle(3);
                 Assert.Equal("3", Play.Get<UILabelWrapper>(PetCopy + "fightCountLabels/0").text);
                 Play.Click(PetCopy + "fightButton");
-                // The pet copy loads its small-game scene over the city instead of a level.
-                Play.RunUntil(() => Play.Find("SmallGame_2028(Clone)") != null && !GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.LOADING), 60);
+                // The pet copy's fight level: the server's monster comes and is beaten with the attack button.
+                Play.RunUntil(() => Battle.Controller.getAllPlayer().Exists(p => p.getRoleData().getType() == RoleData.RoleType.TYPE_MONSTER), 60);
                 Assert.Equal(12801, heard.Body("ENTER_SINGLE_COPY_DO"));
                 Assert.Equal(2028, heard.Body("REQ_SERVER_ENTER_SCENE_DO"));
+                Battle.HitUntil("the pet copy's win", () => heard.Has("COPY_END_DO"));
+                Assert.Equal(1, ((MessageCopyEndNoti)heard.Body("COPY_END_DO")).sucess);
 
-                // The server's end of the pet copy, won with nothing to dig: the result, whose exit returns to the isle.
-                Play.Feed(End(12801, 1), MessageCopyEndNoti.msgIdentifity);
+                // The server's end (the stand-in's answer to that report), won with nothing to dig: the result, whose exit returns to the isle.
                 Play.Shown(WindowMediatorNameDefine.XIUXING_RESULT_MEDIATOR);
+                Assert.Null(Play.Find("XiuXingResultPF(Clone)/petLoseZiCon"));
                 Assert.Null(Play.Find("XiuXingResultPF(Clone)/fightAgainButton"));
                 Play.Click("XiuXingResultPF(Clone)/exitButton");
                 Play.RunUntil(() => Play.Visible(WindowMediatorNameDefine.PET_COPY_MEDIATOR), 60);
                 Assert.Equal(12801, heard.Body("EXIT_BATTLE_COPY_NOTI"));
-                Assert.Null(Play.Find("SmallGame_2028(Clone)"));
             }
             Play.Hide(WindowMediatorNameDefine.PET_COPY_MEDIATOR);
             Play.Value(kValueType.enmValueType_PetCopyFight, fights);

@@ -782,7 +782,7 @@ namespace CyviDor
             {
                 // Leaving a pet copy marks the change as FromPetCopy. Entering one below overrides
                 // it with ToPetCopy.
-                if (oldConfig.getType() == BaseCopyConfigData.TYPE_COPY && oldConfig is CopyConfigData && (oldConfig as CopyConfigData).getCopyType() == CopyDefine.COPY_TYPE_PET)
+                if (oldConfig.getType() == BaseCopyConfigData.TYPE_COPY && oldConfig is CopyConfigData && (oldConfig as CopyConfigData).getCopyType() == CopyConfigData.COPY_TYPE_PET_COPY)
                 {
                      m_sceneChangeType = CommonEnumDefine.SceneChangeType.FromPrefabScene;
                 }
@@ -797,7 +797,7 @@ namespace CyviDor
                     if (pCopyConfigData != null)
                     {
                         // 进入宠物副本 (or a campus game's copy)
-                        if (pCopyConfigData.getCopyType() == CopyDefine.COPY_TYPE_PET || pCopyConfigData.getCopyType() == CopyDefine.COPY_TYPE_CAMPUS)
+                        if (pCopyConfigData.getCopyType() == CopyConfigData.COPY_TYPE_PET_COPY || pCopyConfigData.getCopyType() == CopyDefine.COPY_TYPE_CAMPUS)
                         {
                             //
                             m_sceneChangeType = CommonEnumDefine.SceneChangeType.ToPrefabScene;

@@ -85,6 +85,8 @@ namespace CyviDor
 		public const int COPY_TYPE_OPERA_MASK_OPERATE = 104;
 		public const int COPY_TYPE_NEW_HAND_COMPETITION = 105;
 		public const int COPY_TYPE_NEW_HAND_PLAYER_TEST = 106;
+		// The pet copy played as a small-game scene over the current one (TerrainApplicationController); the pet isle's fight, a level, is CopyDefine.COPY_TYPE_PET.
+		public const int COPY_TYPE_PET_COPY = 107;
 	
 		private string	m_name;          
 		private string	m_title;		 
