@@ -1,6 +1,6 @@
 // Part of the engine stand-in (UnityEngine): colliders, character controller, rigidbody and physics queries; nothing is simulated and queries hit nothing,
-// except that a character controller moving down stands on the top of a solid box collider under it (the ground; the UI layer 5 is not ground) and a
-// ray going down hits that top.
+// except that a character controller moving down stands on the top of a solid box collider under it (the ground; the UI layer 5 is not ground), a
+// ray going down hits that top, and a character controller moving into or out of a trigger collider sends OnTriggerEnter/OnTriggerExit to both.
 using System;
 using System.Collections.Generic;
 
@@ -110,11 +110,12 @@ namespace UnityEngine
         public float steerAngle { get; set; }
     }
 
-    // Moves by exactly the motion given: there is nothing here to collide with.
+    // Moves by exactly the motion given: there is nothing here to collide with but the ground and trigger colliders.
     public class CharacterController : Collider
     {
         private Vector3 m_Velocity;
         private CollisionFlags m_Flags;
+        private readonly List<Collider> m_Triggers = new List<Collider>();
 
         public CharacterController() { height = 2f; radius = 0.5f; slopeLimit = 45f; stepOffset = 0.3f; skinWidth = 0.08f; minMoveDistance = 0.001f; detectCollisions = true; }
 
@@ -152,8 +153,29 @@ namespace UnityEngine
                     transform.position = transform.position + motion;
                 float dt = Time.deltaTime;
                 m_Velocity = dt > 0f ? motion / dt : Vector3.zero;
+                TouchTriggers();
             }
             return m_Flags;
+        }
+
+        /// <summary>As Unity's physics does for a moved controller: each trigger collider its bounds come to overlap (or stop
+        /// overlapping) gets OnTriggerEnter (OnTriggerExit) with the controller, and the controller's object with the trigger.</summary>
+        private void TouchTriggers()
+        {
+            Bounds self = bounds;
+            foreach (Collider trigger in FindObjectsOfType<Collider>())
+            {
+                bool inside = trigger.isTrigger && trigger.enabled && self.Intersects(trigger.bounds);
+                if (inside == m_Triggers.Contains(trigger))
+                    continue;
+                if (inside)
+                    m_Triggers.Add(trigger);
+                else
+                    m_Triggers.Remove(trigger);
+                string message = inside ? "OnTriggerEnter" : "OnTriggerExit";
+                EngineHost.SendMessageTo(trigger.gameObject, message, this);
+                EngineHost.SendMessageTo(gameObject, message, trigger);
+            }
         }
 
         /// <summary>A solid box collider off the UI layer whose top spans the point's x and z: ground to stand on.</summary>

@@ -173,19 +173,27 @@ namespace CyviDor.Tests
                 Play.RunUntil(() => heard.Has("TRY_ENTER_COPY"));
                 Assert.Equal(11901, heard.Body("TRY_ENTER_COPY"));
             }
-            // The stage's pirate beaten counts the trial's gold up (its kill is 1 of the stage's 2 steps: half of the 100).
+            // The stage's pirate beaten counts the trial's gold up (its kill is 1 of the stage's 2 steps: half of the 100); the
+            // role walked to the stage's trigger point (its action) counts the rest and wins the stage.
             Play.RunUntil(() => Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING, 60);
             Battle.HitUntil("the trial's gold", () => Play.Get<UILabelWrapper>("dayCopyInfo/itemGetLabel").text == "50");
             Assert.Equal("100", Play.Get<UILabelWrapper>("dayCopyInfo/itemHasLabel").text);
-            // The trial's first stage of 3 won: its result offers the stage again, only while attempts are left today, and
-            // its button claims the award, which the server then sends; the award's tip returns to the city and the trials.
-            using (Play.Heard heard = new Play.Heard("GET_DAY_COPY_AWARD_DO", "EXIT_BATTLE_COPY_NOTI", "FIGHT_COPY_AGAIN"))
+            using (Play.Heard heard = new Play.Heard("EXIT_BATTLE_COPY_NOTI", "FIGHT_COPY_AGAIN"))
             {
-                MessageCopyEndNoti won = End(11901, 1);
-                won.daycopyprogress.value = 3;
-                won.vattr.Add(new AttrKeyValue { key = 9, value = 100 });
-                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COPY_END_END, won);
+                MapTests.Stick("On_JoystickTouchStart", UnityEngine.Vector2.zero);
+                // The stick held down, toward the point, while the fight goes on (the won stage takes the stick away).
+                for (int i = 0; i < 150 && Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING; i++)
+                {
+                    MapTests.Stick("On_JoystickMove", UnityEngine.Vector2.down);
+                    Play.Frames(1);
+                }
+                Play.RunUntil(() => Play.Get<UILabelWrapper>("dayCopyInfo/itemGetLabel").text == "100");
+                Assert.Equal("100", Play.Get<UILabelWrapper>("dayCopyInfo/itemGetLabel").text);
+                // The won stage's result (the server's end of what the client reported) offers it again only while
+                // attempts are left today; its close returns to the city and the trials.
                 Play.Shown(WindowMediatorNameDefine.DAY_FIGHT_RESULT_MEDIATOR);
+                Assert.NotNull(Play.Find("DayFightResultPF(Clone)/winContainer"));
+                Assert.Null(Play.Find("DayFightResultPF(Clone)/loseContainer"));
                 DayLimit(kDayLimitType.enmDayLimitType_DayCopy1, 3);
                 Play.Click("DayFightResultPF(Clone)/btnAgain");
                 Play.RunUntil(() => (Play.Prompt() ?? "").Contains("No attempts left"));
@@ -193,10 +201,6 @@ namespace CyviDor.Tests
                 Play.DismissPrompt();
                 DayLimit(kDayLimitType.enmDayLimitType_DayCopy1, 0);
                 Play.Click("DayFightResultPF(Clone)/btnClose2");
-                Assert.Equal(11901, ((MessageCopyEndNoti)heard.Body("GET_DAY_COPY_AWARD_DO")).copyid);
-                com.bridano.v2.item.MessageAwardDropNoti award = new com.bridano.v2.item.MessageAwardDropNoti { system = 143 };
-                award.awards.Add(new AttrKeyValue { key = (int)kValueType.enmValueType_Coin, value = 100 });
-                Play.Feed(award, 5393);
                 Play.RunUntil(() => System.Array.TrueForAll(LoggedInGame.MainWindows, LoggedInGame.IsWindowShown) && Play.Visible(WindowMediatorNameDefine.DAY_FIGHT_MEDIATOR), 60);
                 Assert.Equal(11901, heard.Body("EXIT_BATTLE_COPY_NOTI"));
             }
