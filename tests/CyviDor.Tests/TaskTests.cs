@@ -191,7 +191,11 @@ namespace CyviDor.Tests
         [Fact]
         public void The_risk_boards_task_panel_lists_the_daily_quests_and_details_the_one_tapped()
         {
-            // The server's daily quests (type 4), one under way and one to take, once it has opened the risk tasks (system 37).
+            // The role raised to level 20, then the server's daily quests (type 4), one under way and one to take, and its
+            // opening of the risk tasks (system 37, at level 20).
+            Play.Value(kValueType.enmValueType_Level, 20);
+            Play.Shown(WindowMediatorNameDefine.LEVEL_UP_MEDIATOR);
+            Play.Click("LevelUpPF(Clone)/clickMask");
             MessageQuestList list = new MessageQuestList();
             list.doings.Add(new QuestInfoBase { questid = 40101, status = 2 });
             list.acceptids.Add(40102);
@@ -220,6 +224,7 @@ namespace CyviDor.Tests
             finally
             {
                 AppCC.instance.myPlayerController.removeOpenID(37);
+                Play.Value(kValueType.enmValueType_Level, 1);
                 Play.Hide(WindowMediatorNameDefine.RISK_MEDIATOR);
                 MessageDeleteQuestProgressNoti over = new MessageDeleteQuestProgressNoti();
                 over.questids.AddRange(new[] { 40101, 40102 });
