@@ -216,9 +216,17 @@ namespace CyviDor.Tests
                 Assert.Equal("Keep the cove clear of pirates.", Play.Get<UILabelWrapper>(board + "detalsWrapper/taskNameTxt/content").text);
                 Assert.Equal("100", Play.Get<UILabelWrapper>(board + "detalsWrapper/coinTxt/label").text);
                 Assert.Equal("doing", Play.Get<UIImageButtonWrapper>(board + "detalsWrapper/btnFun").buttonKey);
+                // The day's runs are the VIP row's (risk_day_count 5); the server's word of a hand-in (the quest gone, one
+                // routine task done today) counts down, and with nothing in hand the day's other quest stays listed.
+                Assert.Equal("Runs left today: 5", Social.Text(board + "energyTxt/label"));
+                Play.Feed(new MessageDeleteQuestProgressNoti { questids = { 40101 } }, 6151);
+                AreaSteps.DayLimit(kDayLimitType.enmDayLimitType_FinishRoutineTaskCount, 1);
+                Assert.Equal("Runs left today: 4", Social.Text(board + "energyTxt/label"));
+                Assert.NotNull(Social.Row(board + "Grid", "taskNameTxt", "Cove Sweep"));
             }
             finally
             {
+                AreaSteps.DayLimit(kDayLimitType.enmDayLimitType_FinishRoutineTaskCount, 0);
                 AppCC.instance.myPlayerController.removeOpenID(37);
                 Play.Hide(WindowMediatorNameDefine.RISK_MEDIATOR);
                 MessageDeleteQuestProgressNoti over = new MessageDeleteQuestProgressNoti();
