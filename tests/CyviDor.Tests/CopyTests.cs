@@ -178,7 +178,7 @@ namespace CyviDor.Tests
             Play.RunUntil(() => Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING, 60);
             Battle.HitUntil("the trial's gold", () => Play.Get<UILabelWrapper>("dayCopyInfo/itemGetLabel").text == "50");
             Assert.Equal("100", Play.Get<UILabelWrapper>("dayCopyInfo/itemHasLabel").text);
-            using (Play.Heard heard = new Play.Heard("EXIT_BATTLE_COPY_NOTI", "FIGHT_COPY_AGAIN"))
+            using (Play.Heard heard = new Play.Heard("COPY_END_DO", "EXIT_BATTLE_COPY_NOTI", "FIGHT_COPY_AGAIN"))
             {
                 MapTests.Stick("On_JoystickTouchStart", UnityEngine.Vector2.zero);
                 // The stick held down, toward the point, while the fight goes on (the won stage takes the stick away).
@@ -193,6 +193,9 @@ namespace CyviDor.Tests
                 // attempts are left today; its close returns to the city and the trials.
                 Play.Shown(WindowMediatorNameDefine.DAY_FIGHT_RESULT_MEDIATOR);
                 Assert.NotNull(Play.Find("DayFightResultPF(Clone)/winContainer"));
+                // The copy end sent (4867) carries the stage's progress: both steps of 2.
+                AttrKeyValue progress = ((MessageCopyEndNoti)heard.Body("COPY_END_DO")).daycopyprogress;
+                Assert.Equal("2:2", progress.key + ":" + progress.value);
                 Assert.Null(Play.Find("DayFightResultPF(Clone)/loseContainer"));
                 DayLimit(kDayLimitType.enmDayLimitType_DayCopy1, 3);
                 Play.Click("DayFightResultPF(Clone)/btnAgain");

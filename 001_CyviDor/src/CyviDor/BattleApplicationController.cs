@@ -3975,7 +3975,7 @@ namespace CyviDor
 						this.m_battleResultInfo.bWin = false;
 					}
 				}
-				else if(copyConfig.getCopyType() == (int)(CopyConfigData.COPY_TYPE_ACTIVITY_DAY) || copyConfig.getCopyType() == (int)(CopyConfigData.COPY_TYPE_ACTIVITY_DAY_BONUS) || copyConfig.getCopyType() == (int)(CopyConfigData.COPY_TYPE_ACTIVITY_DAY_LEVEL))
+				else if(copyConfig.getCopyType() == (int)(CopyDefine.COPY_TYPE_DAY1) || copyConfig.getCopyType() == (int)(CopyDefine.COPY_TYPE_DAY2) || copyConfig.getCopyType() == (int)(CopyDefine.COPY_TYPE_DAY3))
 				{
 					if(this.m_currentPassProcessor is DayCopyPassConditionProcessor)
 					{

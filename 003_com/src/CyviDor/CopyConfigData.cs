@@ -44,9 +44,6 @@ namespace CyviDor
 		public const int COPY_TYPE_TEAM_COPY_DIABLO = 63;
 		public const int COPY_TYPE_DAY_COPY_TEAM = 64;
 		public const int COPY_TYPE_ACTIVITY_TEAM_PVE_HARD = 65;
-		public const int COPY_TYPE_ACTIVITY_DAY = 66;
-		public const int COPY_TYPE_ACTIVITY_DAY_BONUS = 67;
-		public const int COPY_TYPE_ACTIVITY_DAY_LEVEL = 68;
 		public const int COPY_TYPE_PVP_WCBT = 69;
 		public const int COPY_TYPE_WAR = 70;
 		public const int COPY_TYPE_STAR = 71;
