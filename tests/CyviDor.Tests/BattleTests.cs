@@ -162,8 +162,9 @@ namespace CyviDor.Tests
     
         /// <summary>The unique-skill button, hidden at the fight's start, shows once the role's SP is full (BattlePF's queue 14)
         /// and its touch plays the career's unique skill (skill slot 14, the archer's arrow storm 1401, given with its login)
-        /// to its end. SP is what the fight gives: each blow the role takes adds its damage (the pirate's do 1) up to the
-        /// maximum, 49 % of its HP (4 of the 10 the server gives it here).</summary>
+        /// to its end; its blow (frame 5 of big_skill_pre, the role's whole attack) kills the pirate in its reach. SP is what
+        /// the fight gives: each blow the role takes adds its damage (the pirate's do 1) up to the maximum, 49 % of its HP (4
+        /// of the 10 the server gives it here).</summary>
         [Fact]
         public void The_blows_the_role_takes_fill_its_SP_and_the_unique_skill_button_plays_the_unique_skill()
         {
@@ -178,10 +179,14 @@ namespace CyviDor.Tests
                 Assert.Equal(4f, role.getCurrentSP());
                 Assert.True(role.getCurrentHP() <= 6f);
                 IFightPlayer fighter = Battle.Fighter(GameCommonInfo.MY_UID).getFighter();
+                IPlayer pirate = Battle.Fighter(Battle.Pirate);
+                Assert.Equal(3f, pirate.getRoleData().getCurrentHP());
                 LoggedInGame.Input("click " + button);
                 Assert.Equal(PlayerStateDefine.UNIQUE_SKILLS, fighter.getState());
                 Assert.Equal(1401, fighter.getPlayerDataMediator().getCurrentSkillInfoID());
                 LoggedInGame.Until("the unique skill's end", () => fighter.getState() != PlayerStateDefine.UNIQUE_SKILLS);
+                Assert.Equal(0f, pirate.getRoleData().getCurrentHP());
+                Assert.Equal(BattleStateDefine.BattleState.TYPE_BATTLE_SUCCESS, Battle.Controller.getBattleState());
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
