@@ -1173,6 +1173,12 @@ namespace CyviDor.Tests
 
                 OpenPetIsle(3);
                 Assert.Equal("3", Play.Get<UILabelWrapper>(PetCopy + "fightCountLabels/0").text);
+                // Of the VIP row's 5 a day: below them, the server's recovery cooldown counts down.
+                Assert.Equal("5", Play.Get<UILabelWrapper>(PetCopy + "fightCountLabels/1").text);
+                MessageCDInfo recovery = new MessageCDInfo { localtime = 1000 };
+                recovery.cds.Add(new ClientCDInfo { cdtype = (int)kCDType.enmCDType_PetCopyCount, endtime = 1060 });
+                Play.Feed(recovery, 4616);
+                Assert.Equal("(" + GameFunction.getCountDownStr(60) + ")", Play.Get<UILabelWrapper>(PetCopy + "fightCDLabel").text);
                 Play.Click(PetCopy + "fightButton");
                 // The pet copy's fight level: the server's monster comes and is beaten with the attack button.
                 Play.RunUntil(() => Battle.Controller.getAllPlayer().Exists(p => p.getRoleData().getType() == RoleData.RoleType.TYPE_MONSTER), 60);

@@ -186,6 +186,8 @@ namespace CyviDor.Tests
                 Items.Click(Social.Center + "RolePF(Clone)/toggleList/2");
                 LoggedInGame.Until("the first skill", () => Social.Text(Skills + "nameTxt/label") == "Slash");
                 Assert.True(GameObject.Find(Skills + "btnSubmit").GetComponent<UIImageButtonWrapper>().isEnabled);
+                // The skill toggle's badge: a skill can be levelled up.
+                Assert.True(LoggedInGame.Shown(Social.Center + "RolePF(Clone)/toggleList/2/noticeSP"));
 
                 object request = Social.Listen("SKILL_LEVEL_UP_END", () => Items.Click(Skills + "btnSubmit"));
                 Assert.Equal(11, ((MessageLevelUpSkillRequest)request).skillid);
