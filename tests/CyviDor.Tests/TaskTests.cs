@@ -227,6 +227,12 @@ namespace CyviDor.Tests
                 AreaSteps.DayLimit(kDayLimitType.enmDayLimitType_FinishRoutineTaskCount, 1);
                 Assert.Equal("Runs left today: 4", Social.Text(board + "energyTxt/label"));
                 Assert.NotNull(Social.Row(board + "Grid", "taskNameTxt", "Cove Sweep"));
+                // The day's last run done: the board empties, its label says so, and the details (with Accept) slide away.
+                AreaSteps.DayLimit(kDayLimitType.enmDayLimitType_FinishRoutineTaskCount, 5);
+                Assert.Equal("Runs left today: 0", Social.Text(board + "energyTxt/label"));
+                Assert.Null(Social.Row(board + "Grid", "taskNameTxt", "Cove Sweep"));
+                Assert.Equal(Social.Str(480), Social.Text(board + "notaskTxt"));
+                Play.RunUntil(() => Play.Find(board + "detalsWrapper/btnFun") == null);
             }
             finally
             {
