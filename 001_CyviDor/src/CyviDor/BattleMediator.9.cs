@@ -438,8 +438,8 @@ namespace CyviDor
                     m_battleView.infoView.hidePropView();
                 }
                 else if (copyType == (int)CopyDefine.COPY_TYPE_DAY1 ||
-                    copyType == (int)CopyConfigData.COPY_TYPE_WEEK ||
-                    copyType == (int)CopyConfigData.COPY_TYPE_MONTH)
+                    copyType == (int)CopyDefine.COPY_TYPE_DAY2 ||
+                    copyType == (int)CopyDefine.COPY_TYPE_DAY3)
                 {
                     m_battleView.dayCopyInfo.show();
                     m_battleView.dayCopyInfo.clearItem();

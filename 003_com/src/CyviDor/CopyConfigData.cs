@@ -58,8 +58,6 @@ namespace CyviDor
 		public const int COPY_TYPE_ARENA = 80;
 		public const int COPY_TYPE_EXPEDITION_SCENARIO = 81;
 		public const int COPY_TYPE_EXPEDITION_SCENARIO_TRU3D = 82;
-		public const int COPY_TYPE_WEEK = 83;
-		public const int COPY_TYPE_MONTH = 84;
 		public const int COPY_TYPE_EXPEDITION_FINAL = 85;
 		public const int COPY_TYPE_TOMBED = 86;
 		public const int COPY_TYPE_PK_STAR = 87;
