@@ -718,6 +718,35 @@ namespace CyviDor.Tests
         }
 
         [Fact]
+        public void The_hundred_floors_and_meters_are_listed_with_the_timed_activities_and_their_go_button_asks_to_join()
+        {
+            Activity(3, 2);
+            Activity(4, 2);
+            Social.Open(Social.Top + "huodong", "HUO_DONG_MEDIATOR");
+            using (Play.Heard heard = new Play.Heard("JOIN_ACITIVITY_DO"))
+            try
+            {
+                string list = Social.Window("HuoDongPF") + "timeWrapper/";
+                Social.Click(Play.Find(Social.Window("HuoDongPF") + "btnTime"));
+                foreach (int id in new[] { 3, 4 })
+                {
+                    heard.All.Clear();
+                    Social.Click(Social.Row(list + "MyGrid", "imageLabel", id == 3 ? "Hundred floors" : "Hundred meters").gameObject);
+                    Social.Click(Play.Find(list + "btnFun"));
+                    Play.RunUntil(() => heard.Has("JOIN_ACITIVITY_DO"));
+                    Assert.Equal(id, ((KeyValueVO)heard.Body("JOIN_ACITIVITY_DO")).m_key);
+                }
+            }
+            finally
+            {
+                Social.Close("HUO_DONG_MEDIATOR");
+                Activity(3, 3);
+                Activity(4, 3);
+            }
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
+
+        [Fact]
         public void The_single_duels_history_button_lists_the_servers_matches_latest_first()
         {
             // The single duel as the arena's list opens it, with the server's record and ranking.
