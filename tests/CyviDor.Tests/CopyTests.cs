@@ -81,6 +81,69 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>The server's stars of the isle's island 12: its copy 10103's, its bag 103 finished, and the star awards drawn.</summary>
+        private static void IslandStars(int stars, params int[] drawn)
+        {
+            MessageMainCopyBagInfoNoti copies = new MessageMainCopyBagInfoNoti { bagtype = 1, configid = 103 };
+            ClientCopyDetail detail = new ClientCopyDetail { copyid = 10103 };
+            for (int star = 1; star <= stars; star++)
+                detail.stars.Add(new AttrKeyValue { key = star, value = 1 });
+            copies.fincopylist.Add(detail);
+            Play.Feed(copies, MessageMainCopyBagInfoNoti.msgIdentifity);
+            MessageMainCopyBagInfoNoti island = new MessageMainCopyBagInfoNoti { bagtype = 2, configid = 12 };
+            island.finlist.Add(103);
+            island.drawlist.AddRange(drawn);
+            Play.Feed(island, MessageMainCopyBagInfoNoti.msgIdentifity);
+        }
+
+        /// <summary>On the isle 1102 the main navigation's star chest (island 12's award of 3 stars) shows the stars won of the
+        /// island's; its tap opens the chest's award, claimed only once the stars are won: the claim asks the server for it and
+        /// the window closes on the answer; a drawn chest shows so.</summary>
+        [Fact]
+        public void The_isles_star_chest_opens_its_award_which_is_claimed_once_its_stars_are_won()
+        {
+            const string Chest = "UIRoot/Camera/bottomLeft/OfficialMainPF(Clone)/islandContainer/PBCopyStarAward/", Award = "StarAwardPF(Clone)/";
+            ApplicationFacade.getInstance().SendNotification("REQ_SERVER_ENTER_SCENE_DO", 1102);
+            AreaSteps.UntilIn(1102);
+            try
+            {
+                IslandStars(2);
+                Assert.Equal("2/3", Play.Get<UILabelWrapper>(Chest + "label").text);
+                Play.Click(Chest + "starAward");
+                Play.Shown(WindowMediatorNameDefine.STAR_AWARD_MEDIATOR);
+                Assert.Equal("X100", Play.Get<UILabelWrapper>(Award + "awardList/0/labelTxt").text);
+                Assert.False(Play.Get<UIImageButtonWrapper>(Award + "btnGet").isEnabled);
+                Play.Click(Award + "btnClose");
+                Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.STAR_AWARD_MEDIATOR));
+
+                IslandStars(3);
+                Assert.Equal("3/3", Play.Get<UILabelWrapper>(Chest + "label").text);
+                Play.Click(Chest + "starAward");
+                Play.Shown(WindowMediatorNameDefine.STAR_AWARD_MEDIATOR);
+                using (Play.Heard heard = new Play.Heard("GAIN_COPY_STAR_AWARD_DO", "GAIN_COPY_STAR_AWARD_END"))
+                {
+                    Play.Click(Award + "btnGet");
+                    Play.RunUntil(() => heard.Has("GAIN_COPY_STAR_AWARD_END") && !Play.Visible(WindowMediatorNameDefine.STAR_AWARD_MEDIATOR));
+                    KeyValueVO chest = (KeyValueVO)heard.Body("GAIN_COPY_STAR_AWARD_DO");
+                    Assert.Equal((12, 3), (chest.m_key, chest.m_value));
+                }
+
+                IslandStars(3, 3);
+                Play.Click(Chest + "starAward");
+                Play.Shown(WindowMediatorNameDefine.STAR_AWARD_MEDIATOR);
+                Assert.NotNull(Play.Find(Award + "getYetSP"));
+                Assert.Null(Play.Find(Award + "btnGet"));
+                Assert.Empty(UnityEngine.EngineHost.Exceptions);
+            }
+            finally
+            {
+                if (Play.Visible(WindowMediatorNameDefine.STAR_AWARD_MEDIATOR))
+                    Play.Hide(WindowMediatorNameDefine.STAR_AWARD_MEDIATOR);
+                IslandStars(0);
+                AreaSteps.BackToCity();
+            }
+        }
+
         [Fact]
         public void A_copy_is_not_entered_without_the_energy_or_attempts_it_needs()
         {
