@@ -718,6 +718,53 @@ namespace CyviDor.Tests
                 AreaSteps.BackToCity();
             }
         }
+
+        /// <summary>Bob's invite to a duel (with the duel system 145 open) shows the answer window with Bob and the wait
+        /// (const 59, 30 s) on its refuse button; refuse and accept each send the answer and close it, and an invite left
+        /// unanswered closes at the wait's end.</summary>
+        [Fact]
+        public void A_duel_invite_from_the_server_shows_the_answer_window_whose_refuse_and_accept_answer_and_whose_wait_closes_it()
+        {
+            Social.Push(new MessageSysOpenNoti { sysids = { 145 } }, 4620);
+            using (Heard heard = new Heard("ANSWER_INVITE_PK_DO"))
+            try
+            {
+                string answer = Invited();
+                Assert.Equal("Bob", Social.Text(answer + "nameLB/content"));
+                Assert.Equal(Social.Str(873, 12), Social.Text(answer + "nameLB/label"));
+                Assert.Equal(Social.Str(798, 30), Social.Text(answer + "btnRefuse/imageLabel"));
+                LoggedInGame.Input("click " + answer + "btnRefuse");
+                KeyValueVO sent = (KeyValueVO)heard.Bodies["ANSWER_INVITE_PK_DO"];
+                Assert.Equal(new[] { Social.Other, 0 }, new[] { sent.m_key, sent.m_value });
+                LoggedInGame.Until("the answer window's closing", () => !LoggedInGame.IsWindowShown("PK_ANSWER_MEDIATOR"));
+
+                LoggedInGame.Input("click " + Invited() + "btnAgree");
+                sent = (KeyValueVO)heard.Bodies["ANSWER_INVITE_PK_DO"];
+                Assert.Equal(new[] { Social.Other, 1 }, new[] { sent.m_key, sent.m_value });
+                LoggedInGame.Until("the answer window's closing", () => !LoggedInGame.IsWindowShown("PK_ANSWER_MEDIATOR"));
+                // The server's acknowledgement asks for Bob, whom the server sends: the duel's window shows both sides.
+                Social.Push(new MessageCharPublicInfoNoti { pub = new ClientCharPublicInfo { charid = Social.Other, zoneid = AppCC.instance.myPlayerController.getMyZoneId(), name = "Bob", career = 1 } }, 4618);
+                LoggedInGame.Until("the duel's window", () => LoggedInGame.IsWindowShown("PK_INVITE_MEDIATOR"));
+                Social.Close("PK_INVITE_MEDIATOR");
+
+                Invited();
+                Play.Frames(31 * 30);
+                Assert.False(LoggedInGame.IsWindowShown("PK_ANSWER_MEDIATOR"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                GameFunction.hideMediator("PK_ANSWER_MEDIATOR");
+                GameFunction.hideMediator("PK_INVITE_MEDIATOR");
+            }
+        }
+
+        private static string Invited()
+        {
+            Social.Push(new MessageInvitePKNoti { inviterid = Social.Other, inviter_name = "Bob", career = 1, inviter_level = 12, inviter_pkpower = 150 }, MessageInvitePKNoti.msgIdentifity);
+            LoggedInGame.Until("the answer window", () => LoggedInGame.IsWindowShown("PK_ANSWER_MEDIATOR"));
+            return Social.Window("AnswerPkPF");
+        }
     }
     /// <summary>The quiz (activity 8, copy 12501 on the quiz deck 2501): entered from the main window's activity button
     /// while the server says it runs; in the quiz's copy its window shows the server's questions and, when the server reveals

@@ -596,7 +596,7 @@ namespace CyviDor
                 return;
             }
             AppCC.instance.copyController.addPKNoti(msg);
-            SendNotification("INVITE_PK_NOTI", msg.inviterid);
+            SendNotification("SHOW_ANSWER_INVITE_PK", msg.inviterid);
         }
 
         private void onCancelInvitePkNoti(MessageCancelInvitePKNoti msg)
