@@ -458,6 +458,62 @@ namespace CyviDor.Tests
                 Social.Close("HUO_DONG_MEDIATOR");
             }
         }
+
+        private static void GangBattle(int state)
+        {
+            com.bridano.v2.activity.MessageActivityInfoNoti info = new com.bridano.v2.activity.MessageActivityInfoNoti();
+            info.activityinfo.Add(new com.bridano.v2.activity.ClientActivityInfo { activityid = 1, state = state, remaintime = 600 });
+            Social.Push(info, 7937);
+        }
+
+        /// <summary>The gang battle (activity 1) while it runs: the timed tab's row says a role without a gang must join one;
+        /// for a role in a gang it leads (path 1613) to the gang battle window, whose island opens its page and the page's
+        /// start the match's invite page.</summary>
+        [Fact]
+        public void The_running_gang_battle_from_the_activity_window_opens_its_window_its_island_and_the_islands_match()
+        {
+            com.bridano.v2.gang.ClientGangDetailInfo had = AppCC.instance.gangController.MyGangInfo();
+            com.bridano.v2.gang.MessageChangeInfoNoti left = new com.bridano.v2.gang.MessageChangeInfoNoti { changetype = com.bridano.v2.gang.kGangChangeType.GangChangeType_Demission };
+            Social.Push(left, 17433);
+            GangBattle(2);
+            Social.Open(Social.Top + "huodong", "HUO_DONG_MEDIATOR");
+            try
+            {
+                string act = Social.Window("HuoDongPF") + "timeWrapper/";
+                LoggedInGame.Input("click " + Social.Window("HuoDongPF") + "btnTime");
+                Transform row = Social.Row(act + "MyGrid", "imageLabel", "Gang battle");
+                Social.Click(row.gameObject);
+                Assert.Equal(Social.Str(2267), Social.Text(act + "needGangTxt"));
+
+                // The server's news of the role's gang.
+                com.bridano.v2.gang.ClientGangDetailInfo gang = new com.bridano.v2.gang.ClientGangDetailInfo { general_info = new com.bridano.v2.gang.ClientGangGeneralInfo { gang_id = 503, gang_name = "Rays", gang_exp = 150, captain_id = GameCommonInfo.MY_UID, member_amount = 1 }, is_update_memeber = true };
+                gang.member_list.Add(new com.bridano.v2.gang.ClientGangMemberInfo { role_id = GameCommonInfo.MY_UID, role_name = LoggedInGame.RoleName, role_level = 1, role_model = LoggedInGame.Career, job = com.bridano.v2.gang.kGangJobType.GangJobType_Captain, gang_id = 503 });
+                Social.Push(new com.bridano.v2.gang.MessageMyGangInfoNoti { ownDetailInfo = gang }, 17428);
+                Social.Click(row.gameObject);
+                Social.Open(act + "btnFun", "GB_MEDIATOR");
+
+                Assert.Equal(1, Social.Listen("OPEN_GB_ISLAND", () => LoggedInGame.Input("click " + Social.Window("GBPF") + "1")));
+                LoggedInGame.Until("the island's page", () => LoggedInGame.Shown(Social.Window("GBWindowPF") + "islandWrapper/btnStart"));
+                Assert.Equal("Palm Island", Social.Text(Social.Window("GBWindowPF") + "islandWrapper/titleTxt"));
+                Assert.Equal(1, Social.Listen("GB_START_MATCH_DO", () => LoggedInGame.Input("click " + Social.Window("GBWindowPF") + "islandWrapper/btnStart")));
+                string invite = Social.Window("GBWindowPF") + "inviteWrapper/";
+                Assert.Equal(LoggedInGame.RoleName, Social.Text(invite + "myWrapper/nameLB/content"));
+                Assert.Equal(1, Social.Listen("GB_CANCEL_MATCH_DO", () => LoggedInGame.Input("click " + invite + "btnClose")));
+                LoggedInGame.Until("the match's page closed", () => !LoggedInGame.IsWindowShown("GB_WINDOW_MEDIATOR"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("GB_WINDOW_MEDIATOR");
+                Social.Close("GB_MEDIATOR");
+                Social.Close("HUO_DONG_MEDIATOR");
+                GangBattle(3);
+                if (had != null)
+                    Social.Push(new com.bridano.v2.gang.MessageMyGangInfoNoti { ownDetailInfo = had }, 17428);
+                else
+                    Social.Push(left, 17433);
+            }
+        }
     }
 
     /// <summary>The other operating windows, each from where the game opens it: the small map's recharge-activity and
