@@ -38,7 +38,7 @@ namespace CyviDor.Tests
                 tints.Add(neon.GetColor("_TintColor"));
                 alphas.Add(light.GetColor("_TintColor").a);
             }
-            Assert.Equal(Mathf.Repeat(turned + 60 * EngineHost.FrameTime * 30f, 360f), windmill.eulerAngles.y, 2);
+            Assert.Equal(0f, Mathf.DeltaAngle(turned + 60 * EngineHost.FrameTime * 30f, windmill.eulerAngles.y), 0.01f);
             Assert.Subset(tints, new HashSet<Color> { Color.red, Color.green, Color.blue });
             Assert.All(alphas, a => Assert.InRange(a, 0.05f, 0.551f));
             Assert.True(alphas[59] != alphas[0]);

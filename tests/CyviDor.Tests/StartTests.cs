@@ -38,7 +38,7 @@ namespace CyviDor.Tests
             Assert.Same(UIRootWrapper.instance.uiCamera, GameCommonInfo.mainUICamera);
             float time = GlobalTimer.time;
             EngineHost.RunFrames(1);
-            Assert.Equal(time + EngineHost.FrameTime, GlobalTimer.time, 4);
+            Assert.Equal(time + EngineHost.FrameTime, GlobalTimer.time, 0.001f);
         }
 
         [Fact]

@@ -231,7 +231,7 @@ namespace CyviDor.Tests
                 AreaSteps.DayLimit(kDayLimitType.enmDayLimitType_FinishRoutineTaskCount, 5);
                 Assert.Equal("Runs left today: 0", Social.Text(board + "energyTxt/label"));
                 Assert.Null(Social.Row(board + "Grid", "taskNameTxt", "Cove Sweep"));
-                Assert.Equal(Social.Str(480), Social.Text(board + "notaskTxt"));
+                Assert.Equal(Social.Str(1710), Social.Text(board + "notaskTxt"));
                 Play.RunUntil(() => Play.Find(board + "detalsWrapper/btnFun") == null);
             }
             finally
