@@ -188,19 +188,41 @@ namespace CyviDor.Tests
                 Play.Hide(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
         }
 
-        [Fact]
-        public void The_risk_boards_task_panel_lists_the_daily_quests_and_details_the_one_tapped()
+        /// <summary>The role raised to level 20, then the server's daily quests (type 4): 40101 in the given status and 40102
+        /// to take, and its opening of the risk tasks (system 37, at level 20).</summary>
+        private static void DailyQuests(int status)
         {
-            // The role raised to level 20, then the server's daily quests (type 4), one under way and one to take, and its
-            // opening of the risk tasks (system 37, at level 20).
             Play.Value(kValueType.enmValueType_Level, 20);
             Play.Shown(WindowMediatorNameDefine.LEVEL_UP_MEDIATOR);
             Play.Click("LevelUpPF(Clone)/clickMask");
             MessageQuestList list = new MessageQuestList();
-            list.doings.Add(new QuestInfoBase { questid = 40101, status = 2 });
+            list.doings.Add(new QuestInfoBase { questid = 40101, status = status });
             list.acceptids.Add(40102);
             Play.Feed(list, 6149);
             Play.Feed(new MessageSysOpenNoti { sysids = { 37 } }, 4620);
+        }
+
+        /// <summary>Back to level 1 with no daily quests and the risk tasks closed.</summary>
+        private static void NoDailyQuests()
+        {
+            AreaSteps.DayLimit(kDayLimitType.enmDayLimitType_FinishRoutineTaskCount, 0);
+            AppCC.instance.myPlayerController.removeOpenID(37);
+            Play.Value(kValueType.enmValueType_Level, 1);
+            foreach (string window in new[] { WindowMediatorNameDefine.RISK_MEDIATOR, WindowMediatorNameDefine.TASK_PANEL_MEDIATOR })
+                if (Play.Visible(window))
+                    Play.Hide(window);
+            MessageDeleteQuestProgressNoti over = new MessageDeleteQuestProgressNoti();
+            over.questids.AddRange(new[] { 40101, 40102 });
+            Play.Feed(over, 6151);
+            // The role head names its next system (37 again) as it is shown.
+            Play.Hide(WindowMediatorNameDefine.ROLE_HEAD_MEDIATOR);
+            Play.Show(WindowMediatorNameDefine.ROLE_HEAD_MEDIATOR);
+        }
+
+        [Fact]
+        public void The_risk_boards_task_panel_lists_the_daily_quests_and_details_the_one_tapped()
+        {
+            DailyQuests(2);
             try
             {
                 Play.Click("StSmallMapPF(Clone)/btnList/risk");
@@ -236,16 +258,35 @@ namespace CyviDor.Tests
             }
             finally
             {
-                AreaSteps.DayLimit(kDayLimitType.enmDayLimitType_FinishRoutineTaskCount, 0);
-                AppCC.instance.myPlayerController.removeOpenID(37);
-                Play.Value(kValueType.enmValueType_Level, 1);
-                Play.Hide(WindowMediatorNameDefine.RISK_MEDIATOR);
-                MessageDeleteQuestProgressNoti over = new MessageDeleteQuestProgressNoti();
-                over.questids.AddRange(new[] { 40101, 40102 });
-                Play.Feed(over, 6151);
-                // The role head names its next system (37 again) as it is shown.
-                Play.Hide(WindowMediatorNameDefine.ROLE_HEAD_MEDIATOR);
-                Play.Show(WindowMediatorNameDefine.ROLE_HEAD_MEDIATOR);
+                NoDailyQuests();
+            }
+        }
+
+        /// <summary>The task window's daily tab (what a main task aiming at the daily quests opens) hands a done daily quest
+        /// in at the risk board: the route walks the role to the board (NPC 1001904) and walking up to it opens the board on
+        /// its task tab.</summary>
+        [Fact]
+        public void Handing_in_a_daily_quest_from_the_task_window_walks_to_the_risk_boards_task_tab()
+        {
+            DailyQuests(3);
+            try
+            {
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_OPEN_TASK_TAP, "4");
+                Play.Shown(WindowMediatorNameDefine.TASK_PANEL_MEDIATOR);
+                Play.Click(Social.Row(Social.Window("NewTaskPF") + "Grid", "taskNameTxt", "Cove Patrol").gameObject);
+                Assert.Equal("finish", Play.Get<UIImageButtonWrapper>(Panel + "detalsWrapper/btnFun").buttonKey);
+                Play.Click(Panel + "detalsWrapper/btnFun");
+                ISceneNPCObject board = AppCC.instance.terrainApplicationController().getStaticNPC(1001904);
+                Play.RunUntil(() => Vector3.Distance(AppCC.instance.myPlayerApplicationController().getPosition(), board.getPosition()) < 0.01f);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.NPC_EVENT_START, board);
+                Play.Shown(WindowMediatorNameDefine.RISK_MEDIATOR);
+                Assert.NotNull(Social.Row(Social.Window("RiskPF") + "taskWrapper/Grid", "taskNameTxt", "Cove Patrol"));
+                // Walking away from the board ends its event.
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.NPC_EVENT_END, board);
+            }
+            finally
+            {
+                NoDailyQuests();
             }
         }
 
