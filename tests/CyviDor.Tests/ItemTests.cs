@@ -394,10 +394,19 @@ namespace CyviDor.Tests
                 Assert.Equal("0", Social.Text(gamble + "attr13Txt/label"));
                 Items.Click(gamble + "btnDirect4");
                 Items.Prompted(Social.Str(243));
+                // VIP 1 buys skill points once a day: the buy window tells how many a buy gives, and its buy goes to the server.
+                Play.Value(kValueType.enmValueType_VipLevel, 1);
+                Social.Open(gamble + "btnBuyAttr13", "BUY_ATTR_MEDIATOR");
+                string buy = Social.Window("BuyAttrPF");
+                Assert.Equal(Social.Str(658, 10), Social.Text(buy + "attrnameTxt"));
+                Assert.Equal(kValueType.enmValueType_Aoyi, Social.Listen("BUY_ATTRI_END", () => Items.Click(buy + "btnBuy")));
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
             {
+                Play.Value(kValueType.enmValueType_VipLevel, 0);
+                AppCC.instance.myPlayerController.refreshDayLimit();
+                Social.Close("BUY_ATTR_MEDIATOR");
                 Social.Close("WEAPON_GAMBLE_MEDIATOR");
                 Social.Close("BAG_MEDIATOR");
             }
