@@ -518,10 +518,7 @@ namespace CyviDor.Tests
                 Assert.Equal(Social.Other, change.char_id);
                 Assert.Equal(3, change.job);
 
-                // The gang windows the configured paths open: the gang task (a notification) and the gang entry (by name).
-                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_GANG_TASK);
-                LoggedInGame.Until("the gang task", () => LoggedInGame.IsWindowShown("GANG_TASK_MEDIATOR"));
-                Social.Close("GANG_TASK_MEDIATOR");
+                // The gang window the configured paths open by name: the gang entry.
                 GameFunction.showMediator("GANG_ENTRY_MEDIATOR");
                 LoggedInGame.Until("the gang entry", () => LoggedInGame.IsWindowShown("GANG_ENTRY_MEDIATOR"));
                 Social.Close("GANG_ENTRY_MEDIATOR");
@@ -550,6 +547,76 @@ namespace CyviDor.Tests
             finally
             {
                 Social.Close("MY_GANG_MEDIATOR");
+            }
+        }
+
+        /// <summary>The gang's tasks (gang_act 3, the business house's), from the gang window's activity: the server's gang
+        /// quests (task.xml's qt 6) listed with their targets, the day's runs (the VIP row's gang_task_count) and each
+        /// quest's button; a gang quest's hand-in in the task window leads back to them.</summary>
+        [Fact]
+        public void The_gang_tasks_list_the_servers_gang_quests_and_their_buttons_accept_go_and_hand_in()
+        {
+            int had = AppCC.instance.myPlayerController.getRoleData().getGangID();
+            com.bridano.v2.gang.ClientGangDetailInfo info = new com.bridano.v2.gang.ClientGangDetailInfo { general_info = new com.bridano.v2.gang.ClientGangGeneralInfo { gang_id = 502, gang_name = "Sharks", gang_exp = 150, member_amount = 1, captain_id = GameCommonInfo.MY_UID, captain_name = LoggedInGame.RoleName, gang_type = com.bridano.v2.gang.kGangType.kGangType_Normal, boat_level = 2 }, is_update_memeber = true };
+            info.member_list.Add(new com.bridano.v2.gang.ClientGangMemberInfo { role_id = GameCommonInfo.MY_UID, role_name = LoggedInGame.RoleName, role_level = 1, role_model = LoggedInGame.Career, job = com.bridano.v2.gang.kGangJobType.GangJobType_Captain, gang_id = 502 });
+            Social.Push(new com.bridano.v2.gang.MessageMyGangInfoNoti { ownDetailInfo = info }, 17428);
+            com.bridano.v2.quest.MessageQuestList quests = new com.bridano.v2.quest.MessageQuestList();
+            quests.doings.Add(new com.bridano.v2.quest.QuestInfoBase { questid = 60101, status = 2 });
+            quests.acceptids.Add(60102);
+            Social.Push(quests, 6149);
+            Social.Open(Social.Top + "gang", "MY_GANG_MEDIATOR");
+            try
+            {
+                LoggedInGame.Input("click " + Social.Window("MyGangNewPF") + "btn1");
+                GangTypeItemWrapper trade = Array.Find(UnityEngine.Object.FindObjectsOfType<GangTypeItemWrapper>(), w => w.gameObject.activeInHierarchy && w.m_btnFun.m_imageLabel.text == "Trade");
+                Social.Click(trade.m_btnFun.gameObject);
+                LoggedInGame.Until("the gang tasks", () => LoggedInGame.IsWindowShown("GANG_TASK_MEDIATOR"));
+                string window = Social.Window("GangTaskPF");
+                string details = window + "detalsWrapper/";
+                // The quest offered: its target and gang gold, and Accept while the day's runs (5) last, then a prompt.
+                Transform cargo = Social.Row(window + "Grid", "taskNameTxt", "Harbour Cargo");
+                Social.Click(Social.Row(window + "Grid", "taskNameTxt", "Gull Cove Escort").gameObject);
+                Assert.Equal(Social.Str(330, "2-1Gull Cove", 1), Social.Text(details + "taskNameTxt/content"));
+                Assert.Equal("20", Social.Text(details + "gangGoldTxt/label"));
+                Assert.Equal(Social.Str(501, 5), Social.Text(window + "energyTxt/label"));
+                Assert.Equal(60102, (int)Social.Listen("ACCEPT_TASK_DO", () => LoggedInGame.Input("click " + details + "btnFun")));
+                AreaSteps.DayLimit(com.bridano.v2.enm.kDayLimitType.enmDayLimitType_GangTaskCount, 5);
+                Assert.Equal(Social.Str(501, 0), Social.Text(window + "energyTxt/label"));
+                Play.DismissPrompt();
+                LoggedInGame.Input("click " + details + "btnFun");
+                Social.Prompted(Social.Str(1707));
+
+                // The quest in hand: its target, and "Go" walks to it (path 1, the harbour master).
+                Social.Click(cargo.gameObject);
+                Assert.Equal("Harbour Cargo", Social.Text(details + "taskNameTxt/label"));
+                Assert.Equal(Social.Str(327, "Harbour Master", 1), Social.Text(details + "taskNameTxt/content"));
+                Assert.Equal(1, ((PathVO)Social.Listen(ApplicationNotificationCenter.TRY_FIND_PATH, () => LoggedInGame.Input("click " + details + "btnFun"))).pathID);
+                // Done, its hand-in in the task window (the risks tab, system 37) leads to the gang tasks, whose button hands it in.
+                Social.Close("GANG_TASK_MEDIATOR");
+                Social.Push(new com.bridano.v2.quest.MessageQuestProgress { progress = new com.bridano.v2.quest.QuestInfoBase { questid = 60101, status = 3 } }, 6150);
+                Social.Push(new MessageSysOpenNoti { sysids = { 37 } }, 4620);
+                Social.Open(Social.Window("RoleHeadPF") + "TaskBtn", "TASK_PANEL_MEDIATOR");
+                LoggedInGame.Input("click " + Social.Window("NewTaskPF") + "toggleList/btn_9");
+                Social.Click(Social.Row(Social.Window("NewTaskPF") + "Grid", "taskNameTxt", "Harbour Cargo").gameObject);
+                LoggedInGame.Input("click " + Social.Window("NewTaskPF") + "detalsWrapper/btnFun");
+                LoggedInGame.Until("the gang tasks", () => LoggedInGame.IsWindowShown("GANG_TASK_MEDIATOR"));
+                Assert.Equal(60101, (int)Social.Listen("COMMIT_TASK_DO", () => LoggedInGame.Input("click " + details + "btnFun")));
+                TaskTests.TakeTheAward();
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
+                AreaSteps.DayLimit(com.bridano.v2.enm.kDayLimitType.enmDayLimitType_GangTaskCount, 0);
+                AppCC.instance.myPlayerController.removeOpenID(37);
+                Social.Push(new com.bridano.v2.quest.MessageDeleteQuestProgressNoti { questids = { 60101, 60102 } }, 6151);
+                Social.Close("TASK_PANEL_MEDIATOR");
+                Social.Close("GANG_TASK_MEDIATOR");
+                Social.Close("MY_GANG_MEDIATOR");
+                Play.Hide(WindowMediatorNameDefine.ROLE_HEAD_MEDIATOR);
+                Play.Show(WindowMediatorNameDefine.ROLE_HEAD_MEDIATOR);
+                if (had <= 0)
+                    Social.Push(new com.bridano.v2.gang.MessageChangeInfoNoti { changetype = com.bridano.v2.gang.kGangChangeType.GangChangeType_Demission }, 17433);
             }
         }
 

@@ -253,11 +253,13 @@ namespace CyviDor
                 m_curTaskID = doing.questid;
                 setCheck(doing.questid);
                 m_detalsWrapper.setDetails(doing);
+                m_detalsWrapper.show();
             }else if( allAccept != null)
             {
                 m_curTaskID = allAccept.questid;
                 setCheck(allAccept.questid);
                 m_detalsWrapper.setDetails(allAccept);
+                m_detalsWrapper.show();
             }
         }
 
