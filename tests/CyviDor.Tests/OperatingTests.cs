@@ -518,7 +518,7 @@ namespace CyviDor.Tests
 
     /// <summary>The other operating windows, each from where the game opens it: the small map's recharge-activity and
     /// seven-day buttons, the open-server window's notification, the gang battle's award window from the gang battle window
-    /// (which the configured paths open by name, as they do the login notice); a box opened from the window a box NPC's event
+    /// (opened here by name, as the login notice is; HuoDongTests enter it from the activity window); a box opened from the window a box NPC's event
     /// opens.</summary>
     [Collection("loggedin")]
     public class OperatingWindowTests
