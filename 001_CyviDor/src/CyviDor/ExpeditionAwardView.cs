@@ -75,7 +75,15 @@ namespace CyviDor
 			com.bridano.v2.expedition.MessageSendExpeditionInfoNoti info = AppCC.instance.copyController.getExpeditionInfo();
 			// Rewards come from the expedition info's awardid, not from the spot id passed in.
 			ExpeditionAwardConfigData data = CDMC.instance.getData(CommonEnumDefine.CfgType_t.CMD_CACHE_TAG_EXPEDITION_AWARD, info.awardid) as ExpeditionAwardConfigData;
-			List<KeyValueVO> dropList = ConsumeUtility.getDropList(data.getDrop());
+			showDrops(data.getDrop());
+		}
+
+		/// <summary>
+		/// Fills the reward slots with the items of a drop.
+		/// </summary>
+		protected void showDrops(int drop)
+		{
+			List<KeyValueVO> dropList = ConsumeUtility.getDropList(drop);
 			int index = 0;
 			foreach (KeyValueVO item in dropList)
 			{
