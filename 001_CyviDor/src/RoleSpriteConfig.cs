@@ -265,7 +265,7 @@ public class RoleSpriteConfig : MonoBehaviour
         {
             return;
         }
-        SceneTriggerBase trigger = other.GetComponent<SceneTriggerBase>();
+        Component trigger = other.GetComponent<SceneTriggerBase>() ?? (Component)other.GetComponent<SceneTriggerArea>();
         if (trigger != null)
         {
             m_listener.onTriggerStart(trigger);
@@ -278,7 +278,7 @@ public class RoleSpriteConfig : MonoBehaviour
         {
             return;
         }
-        SceneTriggerBase trigger = other.GetComponent<SceneTriggerBase>();
+        Component trigger = other.GetComponent<SceneTriggerBase>() ?? (Component)other.GetComponent<SceneTriggerArea>();
         if (trigger != null)
         {
             m_listener.onTriggerEnd(trigger);

@@ -140,6 +140,43 @@ namespace CyviDor.Tests
             handlers.DynamicInvoke(new MovingJoystick { joystickName = stick.name, joystick = stick, joystickAxis = axis });
         }
 
+        /// <summary>The stick, once it shows, held one way for some frames, then let go: the role walks that way, touching
+        /// what it passes.</summary>
+        internal static void Walk(Vector2 axis, int frames)
+        {
+            Play.RunUntil(() => Play.Find("ControlPanelPF(Clone)/mainJoystick/joystick") != null);
+            Stick("On_JoystickTouchStart", Vector2.zero);
+            for (int i = 0; i < frames; i++)
+            {
+                Stick("On_JoystickMove", axis);
+                Play.Frames(1);
+            }
+            Stick("On_JoystickMoveEnd", Vector2.zero);
+            Stick("On_JoystickTouchUp", Vector2.zero);
+        }
+
+        /// <summary>The role, from three steps south and west of an NPC of the level, walked up to it with the stick (held
+        /// aslant: the stick straight up reads as the angle 0 of a stick let go): walking into its trigger area starts its
+        /// event.</summary>
+        internal static void WalkUpTo(ISceneNPCObject npc)
+        {
+            IMyPlayerApplicationController me = ApplicationControllerCenter.getInstance().myPlayerApplicationController();
+            me.setPositionDirectly(npc.getPosition() - new Vector3(3f, 0f, 3f));
+            Play.RunUntil(() => Play.Find("ControlPanelPF(Clone)/mainJoystick/joystick") != null);
+            Stick("On_JoystickTouchStart", Vector2.zero);
+            Play.RunUntil(() =>
+            {
+                Vector3 way = npc.getPosition() - me.getPosition();
+                way.y = 0f;
+                if (way.magnitude < 1f)
+                    return true;
+                Stick("On_JoystickMove", new Vector2(way.x, way.z).normalized);
+                return false;
+            });
+            Stick("On_JoystickMoveEnd", Vector2.zero);
+            Stick("On_JoystickTouchUp", Vector2.zero);
+        }
+
         /// <summary>The stick held to the right (a move event each frame, as the plug-in raises them) walks the role to the
         /// right at the city walk speed, and the server gets where it is every half second; let go, the role stops and
         /// the server gets where it stopped.</summary>

@@ -276,13 +276,14 @@ namespace CyviDor.Tests
                 Play.Click(Social.Row(Social.Window("NewTaskPF") + "Grid", "taskNameTxt", "Cove Patrol").gameObject);
                 Assert.Equal("finish", Play.Get<UIImageButtonWrapper>(Panel + "detalsWrapper/btnFun").buttonKey);
                 Play.Click(Panel + "detalsWrapper/btnFun");
-                ISceneNPCObject board = AppCC.instance.terrainApplicationController().getStaticNPC(1001904);
-                Play.RunUntil(() => Vector3.Distance(AppCC.instance.myPlayerApplicationController().getPosition(), board.getPosition()) < 0.01f);
-                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.NPC_EVENT_START, board);
                 Play.Shown(WindowMediatorNameDefine.RISK_MEDIATOR);
                 Assert.NotNull(Social.Row(Social.Window("RiskPF") + "taskWrapper/Grid", "taskNameTxt", "Cove Patrol"));
-                // Walking away from the board ends its event.
-                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.NPC_EVENT_END, board);
+                Assert.Equal(1001904, GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.CURRENT_NPC_EVENT));
+                // Closed, then walked away from, the board's event ends.
+                Play.Click(Social.Window("RiskPF") + "btnClose");
+                Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.RISK_MEDIATOR));
+                MapTests.Walk(Vector2.down, 30);
+                Play.RunUntil(() => GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.CURRENT_NPC_EVENT) == 0);
             }
             finally
             {
