@@ -913,7 +913,7 @@ namespace CyviDor.Tests
                 Activity(5, 4);
                 Play.DismissPrompt();
                 ApplicationFacade.getInstance().SendNotification("TRY_FIND_PATH_BY_PATHID", 1605);
-                Play.RunUntil(() => (Play.Prompt() ?? "").Contains("The world boss has not come yet"));
+                Play.RunUntil(() => (Play.Prompt() ?? "").Contains("The event is not open now"));
                 Play.DismissPrompt();
                 Assert.False(heard.Has("JOIN_ACITIVITY_DO"));
 

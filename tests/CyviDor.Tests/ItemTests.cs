@@ -381,6 +381,7 @@ namespace CyviDor.Tests
         [Fact]
         public void The_weapon_gamble_opens_from_the_draw_tickets_second_way_with_its_costs_and_a_direct_draw_needs_its_price()
         {
+            int had = ConsumeUtility.getMyCountBy(8);
             Items.Send(1, ("bag-2", 1003, 5));
             Social.Open(Social.Main + "btnLeftContainer/bag", "BAG_MEDIATOR");
             try
@@ -394,17 +395,21 @@ namespace CyviDor.Tests
                 Assert.Equal("0", Social.Text(gamble + "attr13Txt/label"));
                 Items.Click(gamble + "btnDirect4");
                 Items.Prompted(Social.Str(243));
-                // VIP 1 buys skill points once a day: the buy window tells how many a buy gives, and its buy goes to the server.
+                // VIP 1 buys skill points once a day: the buy window tells how many a buy gives and its price, 10 diamonds,
+                // and its buy goes to the server.
                 Play.Value(kValueType.enmValueType_VipLevel, 1);
+                Items.Values((kValueType.enmValueType_Gold, 10));
                 Social.Open(gamble + "btnBuyAttr13", "BUY_ATTR_MEDIATOR");
                 string buy = Social.Window("BuyAttrPF");
                 Assert.Equal(Social.Str(658, 10), Social.Text(buy + "attrnameTxt"));
+                Assert.Equal("10", Social.Text(buy + "btnBuy/userLabel"));
                 Assert.Equal(kValueType.enmValueType_Aoyi, Social.Listen("BUY_ATTRI_END", () => Items.Click(buy + "btnBuy")));
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
             {
                 Play.Value(kValueType.enmValueType_VipLevel, 0);
+                Items.Values((kValueType.enmValueType_Gold, had));
                 AppCC.instance.myPlayerController.refreshDayLimit();
                 Social.Close("BUY_ATTR_MEDIATOR");
                 Social.Close("WEAPON_GAMBLE_MEDIATOR");
