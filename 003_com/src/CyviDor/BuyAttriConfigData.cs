@@ -25,7 +25,7 @@ namespace CyviDor
             KeyValueVO kv = new KeyValueVO(0, 0);
             string strCon = xmlObj.Attribute("attr_13");
             kv.setKeyValue(strCon, '|');
-            // Column "attr_13" is stored under HEALTH_POINT; the column names and enum values must
+            // Column "attr_13" is stored under enmValueType_Aoyi; the column names and enum values must
             // stay paired like this.
             m_attriConsumeDic[(int)kValueType.enmValueType_Aoyi] = kv;
 
