@@ -155,11 +155,10 @@ namespace CyviDor.Tests
             Social.Push(team, MessageMyTeamInfoChangeNoti.msgIdentifity);
         }
 
-        /// <summary>What the gate's trigger area sends when the player walks up to it; its label names the entrance's game.</summary>
+        /// <summary>The role walked up to the gate: its trigger area starts its event, whose label names the entrance's game.</summary>
         private static void WalkUpToTheGate(string game = "Count the Boxes")
         {
-            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.NPC_EVENT_START,
-                AppCC.instance.terrainApplicationController().getStaticNPC(2000101));
+            MapTests.WalkUpTo(AppCC.instance.terrainApplicationController().getStaticNPC(2000101));
             Play.Shown(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
             Assert.Equal("Play " + game, Play.Get<UIBackgroundLabelWrapper>("NPCEventPF(Clone)/eventLabel").getText());
         }
@@ -433,8 +432,11 @@ namespace CyviDor.Tests
             Assert.Contains("No campus games left today", Play.Prompt());
             Play.DismissPrompt();
             AreaSteps.DayLimit(kDayLimitType.enmDayLimitType_CampusGameCount, 0);
+            // Walked away from, the gate's event ends.
+            MapTests.Walk(Vector2.down, 30);
+            Play.RunUntil(() => GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.CURRENT_NPC_EVENT) == 0);
 
-            // A member of another's team waits for the captain: no start button.
+            // A member of another's team, walked up to the gate again, waits for the captain: no start button.
             WalkUpToTheGate();
             Team(false);
             Play.Click("NPCEventPF(Clone)/eventMask");
