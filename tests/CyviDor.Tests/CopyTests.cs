@@ -1043,6 +1043,8 @@ namespace CyviDor.Tests
         private const string ExpeditionEntry = "ExpeditionEntryPF(Clone)/";
         private const string ExpeditionFight = "ExpeditionFightPF(Clone)/";
 
+        private const string Foe = "part1/pass/fight";
+
         /// <summary>A spot of the current scene (a static NPC of its level): walking up to it and a tap on its offer.</summary>
         private static void Spot(int npcId, string offer)
         {
@@ -1072,7 +1074,7 @@ namespace CyviDor.Tests
                 Play.Value(kValueType.enmValueType_ExpeditionPoint, 0);
 
                 // The foe's spot opens the fight window with both sides.
-                Spot(4000101, "Challenge");
+                SeaTests.Open(Play.Get<SceneNPCObject>(Foe), "Challenge");
                 Play.Shown(WindowMediatorNameDefine.EXPEDITION_FIGHT_MEDIATOR);
                 Assert.Equal("Bob", Play.Get<UILabelWrapper>(ExpeditionFight + "otherWrapper/nameLB/content").text);
                 Assert.Equal("Lv.12", Play.Get<UILabelWrapper>(ExpeditionFight + "otherWrapper/nameLB/label").text);
@@ -1138,7 +1140,7 @@ namespace CyviDor.Tests
                 Assert.Equal(1, chest.getCurrentState());
 
                 // A made-up foe is fought at once, with no fight window: the expedition's foe (role 1502) at the role's level.
-                Spot(4000101, "Challenge");
+                SeaTests.Open(Play.Get<SceneNPCObject>(Foe), "Challenge");
                 Play.RunUntil(() => heard.Has("EXPEDITION_START_PK_DO"));
                 Assert.False(Play.Visible(WindowMediatorNameDefine.EXPEDITION_FIGHT_MEDIATOR));
                 LoggedInGame.Until("the made-up foe's fight", () => Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING && LoggedInGame.Shown(Battle.Attack));

@@ -158,10 +158,33 @@ namespace CyviDor.Tests
             return AppCC.instance.terrainApplicationController().getStaticNPC(Bottle);
         }
 
-        /// <summary>Walking up to a spot offers its event (the bottle: to open it, OPEN_BOTTLE_DO); a tap on the offer runs it.</summary>
-        internal static void Open(ISceneNPCObject spot, string offer = "Open the bottle")
+        /// <summary>Walking up to a spot (into its trigger area) offers its event; a tap on the offer runs it.</summary>
+        internal static void Open(ISceneNPCObject spot, string offer)
         {
-            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.NPC_EVENT_START, spot);
+            MapTests.WalkUpTo(spot);
+            Tap(offer);
+        }
+
+        /// <summary>The boat sailed with the stick toward a spot (a little aslant: the stick straight up reads as let go) until the
+        /// spot offers its event; the boat turns as it sails, so the stick follows the spot.</summary>
+        private static void SailUpTo(ISceneNPCObject spot)
+        {
+            IMyPlayerApplicationController me = AppCC.instance.myPlayerApplicationController();
+            Play.RunUntil(() => Play.Find("ControlPanelPF(Clone)/mainJoystick/joystick") != null);
+            MapTests.Stick("On_JoystickTouchStart", Vector2.zero);
+            Play.RunUntil(() =>
+            {
+                Vector3 way = spot.getPosition() - me.getPosition();
+                MapTests.Stick("On_JoystickMove", new Vector2(way.x + 0.05f * way.magnitude, way.z).normalized);
+                return Play.Visible(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
+            });
+            MapTests.Stick("On_JoystickMoveEnd", Vector2.zero);
+            MapTests.Stick("On_JoystickTouchUp", Vector2.zero);
+        }
+
+        /// <summary>The offer of the spot come up to (the bottle's: to open it, OPEN_BOTTLE_DO), read and tapped.</summary>
+        private static void Tap(string offer)
+        {
             Play.Shown(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
             Assert.Equal(offer, Play.Get<UIBackgroundLabelWrapper>("NPCEventPF(Clone)/eventLabel").getText());
             Play.Click("NPCEventPF(Clone)/eventMask");
@@ -175,12 +198,16 @@ namespace CyviDor.Tests
             ISceneNPCObject bottle = SailToTheIsle();
             Assert.NotNull(bottle);
             AreaSteps.DayLimit(kDayLimitType.enmDayLimitType_BottlePickCount, 3);
-            Open(bottle);
+            // On the isle (a copy island, whose entry does not make the role's model again) the role has no model and no stick
+            // to walk with: what its walk into the bottle's area sends, the event's start, is sent here.
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.NPC_EVENT_START, bottle);
+            Tap("Open the bottle");
             Assert.Contains("No bottles left to open today", Play.Prompt());
             Play.DismissPrompt();
             AreaSteps.DayLimit(kDayLimitType.enmDayLimitType_BottlePickCount, 0);
 
-            Open(bottle);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.NPC_EVENT_START, bottle);
+            Tap("Open the bottle");
             MessageOpenBottleNoti found = new MessageOpenBottleNoti { bottleID = 5, bottle_type = 1, rolename = "Bob", charid = 77, level = 12, modelid = 2 };
             found.vitem.Add(new AttrKeyValue { key = 1101, value = 2 });
             Social.Push(found, 8220);
@@ -275,9 +302,9 @@ namespace CyviDor.Tests
         }
 
         /// <summary>The sea 1101 on the role's boat: the landing spot of island 13 (a newbie island, open with the sea landing)
-        /// shows with the island as its landing id. Its event lands the role (LANDING_ISLAND_DO with the id and the spot's
-        /// index), who then walks the island off the boat; landed, the same spot offers the way back, whose event takes the role
-        /// back onto the boat (LANDING_ISLAND_DO 0).</summary>
+        /// shows with the island as its landing id. Sailed up to, its event lands the role (LANDING_ISLAND_DO with the id and the
+        /// spot's index), who then walks the island off the boat; landed, walked away from and up to again, the same spot offers
+        /// the way back, whose event takes the role back onto the boat (LANDING_ISLAND_DO 0).</summary>
         [Fact]
         public void A_landing_spot_in_the_sea_lands_the_role_from_its_boat_on_the_island_and_back()
         {
@@ -293,13 +320,16 @@ namespace CyviDor.Tests
 
                 using (Play.Heard heard = new Play.Heard("LANDING_ISLAND_DO", "LANDING_COMPLETE"))
                 {
-                    Open(spot, "Land on Tern Isle");
+                    SailUpTo(spot);
+                    Tap("Land on Tern Isle");
                     Assert.Equal(Tern * 1000, heard.Body("LANDING_ISLAND_DO"));
                     Assert.True(heard.Has("LANDING_COMPLETE"));
                 }
                 Assert.Equal(Tern, me.getLandingId());
                 Assert.True(me.isRoleStyle());
 
+                // Landed on the spot, the role walks off it and up to it again.
+                MapTests.Walk(Vector2.down, 30);
                 using (Play.Heard heard = new Play.Heard("LANDING_ISLAND_DO", "UNLANDING_COMPLETE"))
                 {
                     Open(spot, "Back to the boat");
