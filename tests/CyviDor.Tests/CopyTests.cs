@@ -558,9 +558,6 @@ namespace CyviDor.Tests
                 LoggedInGame.Until("the world map", () => LoggedInGame.IsWindowShown("NEW_MAP_MEDIATOR"));
                 Assert.Equal("Bounty Hunt", AreaSteps.Text("UIRoot/Camera/center/StMapPF(Clone)/uiNpcContainer/5/imageLabel"));
                 LoggedInGame.Input("click UIRoot/Camera/center/StMapPF(Clone)/uiNpcContainer/5");
-                ISceneNPCObject spot = AppCC.instance.terrainApplicationController().getStaticNPC(1001903);
-                LoggedInGame.Until("the role at the spot", () => UnityEngine.Vector3.Distance(AppCC.instance.myPlayerApplicationController().getPosition(), spot.getPosition()) < 0.01f);
-                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.NPC_EVENT_START, spot);
                 Play.Shown(WindowMediatorNameDefine.WANTED_FIGHT_MEDIATOR);
                 Assert.Equal("Bounty Hunt", Play.Get<UILabelWrapper>("WantedFightPF(Clone)/nameTxt").text);
                 Play.Click("WantedFightPF(Clone)/btnFight");

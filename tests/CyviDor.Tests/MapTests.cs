@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using com.bridano.v2.gang;
+using com.bridano.v2.quest;
 using com.bridano.v2.scene;
 using UnityEngine;
 using Xunit;
@@ -93,22 +94,29 @@ namespace CyviDor.Tests
         public void A_route_to_an_npc_walks_the_player_there_and_the_server_gets_each_move()
         {
             IMyPlayerApplicationController me = ApplicationControllerCenter.getInstance().myPlayerApplicationController();
+            // The harbour master has a task to give (the server's task list), so his trigger area is live.
+            MessageQuestList list = new MessageQuestList();
+            list.acceptids.Add(10101);
+            Play.Feed(list, 6149);
             // From where the city put the player (a task walk before may have left it elsewhere); that move reaches the server first.
             me.setPositionDirectly(Vector3.zero);
             EngineHost.RunRealTime(0.5f);
             int before = GameServer.Server.Moves().Count;
             OpenWorldMap();
             LoggedInGame.Input("click " + WorldMap + "uiNpcContainer/4");
-            // The harbour master's find location (10, 0, 8.5), at the city walk speed of the role's row.
+            // Toward the harbour master's find location (10, 0, 8.5), at the city walk speed of the role's row, until walking
+            // into his area ends the way (its hint closes) and starts his event.
             LoggedInGame.Until("the player at the harbour master", () => me.getPlayer().getFighter().getState() == PlayerStateDefine.IDLE
-                && Vector3.Distance(me.getPosition(), new Vector3(10f, 0f, 8.5f)) < 0.01f);
+                && GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.CURRENT_NPC_EVENT) == 1101001);
+            Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.NPC_FIND_MEDIATOR));
+            int stop = Mathf.CeilToInt(me.getPosition().x * 1000);
             // The way's end first (a move back to where the city put the player may reach the server after `before` under
             // load), then where the player is every half second, up to where it stopped: in the city a walk's end goes
             // out as a move to there (a stop move only when a half-second sample falls on that frame).
             int start = -1, end = -1;
-            LoggedInGame.Until("the way's end at the server", () => (start = GameServer.Server.Moves().FindIndex(before, m => m.move_type
+            LoggedInGame.Until("the stop at the server", () => (start = GameServer.Server.Moves().FindIndex(before, m => m.move_type
                 == EntityMove_MoveType.MOVE_TYPE_MOVE_TO && m.dest_x == 10000 && m.dest_z == 8500)) >= 0 && (end = GameServer.Server
-                .Moves().FindIndex(start + 1, m => m.dest_x == 10000 && m.dest_z == 8500)) > start);
+                .Moves().FindIndex(start + 1, m => m.dest_x == stop)) > start);
 
             List<EntityMove> moves = GameServer.Server.Moves().GetRange(start, end + 1 - start);
             Assert.All(moves, m => Assert.Equal(GameCommonInfo.MY_UID, m.entity_id));
@@ -119,13 +127,11 @@ namespace CyviDor.Tests
             {
                 Assert.True(walk[i].dest_x > walk[i - 1].dest_x);
             }
-            Assert.Equal(new[] { 10000, 0, 8500 }, new[] { moves[moves.Count - 1].dest_x, moves[moves.Count - 1].dest_y, moves[moves.Count - 1].dest_z });
+            Assert.Equal(stop, moves[moves.Count - 1].dest_x);
 
-            // No trigger area is touched here (the engine stand-in simulates no physics): the way is ended as the game
-            // ends one (which closes its hint; a live way to the same NPC would ignore the next click), and the player
-            // goes back where the city put it.
-            ApplicationFacade.getInstance().SendNotification("TRY_STOP_ALL_PATH_FIND");
-            Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.NPC_FIND_MEDIATOR));
+            // Walked away from, his event ends; the player goes back where the city put it.
+            Walk(Vector2.down, 30);
+            Play.RunUntil(() => GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.CURRENT_NPC_EVENT) == 0);
             me.setPositionDirectly(Vector3.zero);
             Assert.Empty(EngineHost.Exceptions);
         }

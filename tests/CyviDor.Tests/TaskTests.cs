@@ -50,11 +50,10 @@ namespace CyviDor.Tests
             return AppCC.instance.taskController.getTaskState(Task);
         }
 
-        /// <summary>What the harbour master's trigger area sends when the player walks up to him.</summary>
+        /// <summary>The player walks up to the harbour master: his trigger area starts his event.</summary>
         private static void WalkUpToTheHarbourMaster()
         {
-            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.NPC_EVENT_START,
-                ApplicationControllerCenter.getInstance().terrainApplicationController().getStaticNPC(1101001));
+            MapTests.WalkUpTo(AppCC.instance.terrainApplicationController().getStaticNPC(1101001));
             Play.Shown(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
         }
 
@@ -139,8 +138,10 @@ namespace CyviDor.Tests
             }
             Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.NPC_TALK_MEDIATOR));
             Play.DismissPrompt();
+            // The task done, its prompt tapped away, the player walks up to him again.
             Progress(3);
-
+            Play.RunUntil(() => Play.Prompt() != null);
+            Play.DismissPrompt();
             WalkUpToTheHarbourMaster();
             using (Play.Heard heard = new Play.Heard("COMMIT_TASK_END", "SHOW_TASK_PROMPT"))
             {
@@ -184,8 +185,9 @@ namespace CyviDor.Tests
             over.questids.Add(10102);
             Play.Feed(over, 6151);
             Assert.False(AppCC.instance.taskController.isCityNpcTaskTrigger(1101001));
-            if (Play.Visible(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR))
-                Play.Hide(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
+            // With nothing more to say to the player (his task under way), his area sleeps and his event ends.
+            Play.RunUntil(() => GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.CURRENT_NPC_EVENT) == 0
+                && !Play.Visible(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR));
         }
 
         /// <summary>The role raised to level 20, then the server's daily quests (type 4): 40101 in the given status and 40102

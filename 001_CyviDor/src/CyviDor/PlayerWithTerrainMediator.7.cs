@@ -417,7 +417,7 @@ namespace CyviDor
 				{
 					processState = true;
 				}
-				else if (npcConfig.getType() == NPCConfigData.TYPE_TRIGGER)
+				else if (npcConfig.getType() == NPCConfigData.TYPE_TRIGGER || npcConfig.getType() == NPCConfigData.TYPE_COPYSPOT)
 				{
 					processState = true;
 				}
