@@ -8,7 +8,7 @@ using Xunit;
 
 namespace CyviDor.Tests
 {
-    /// <summary>The drift bottles of the isle (scene 1102) and their award window; the boats and their trade waters (ship
+    /// <summary>The drift bottles of the sea 1101 and their award window; the boats and their trade waters (ship
     /// scene 500001): the boat window raising the sloop and its trade button, the sea window with the day's runs, the ship select and a run
     /// started through the server; the landing on an island from the sea 1101.</summary>
     [Collection("loggedin")]
@@ -19,7 +19,7 @@ namespace CyviDor.Tests
         private const string Boat = "BoatPF(Clone)/buyWrapper/";
         private const string Award = "BottleAwardPF(Clone)/";
         private const string Rob = "ShipRobPF(Clone)/";
-        private const int Isle = 1102, Bottle = 1102901, HarbourSea = 1101, Tern = 13;
+        private const int Bottle = 1102901, HarbourSea = 1101, Tern = 13;
 
         public SeaTests(LoggedInGame game)
         {
@@ -144,14 +144,14 @@ namespace CyviDor.Tests
             Assert.Empty(EngineHost.Exceptions);
         }
 
-        /// <summary>The isle (scene 1102): entering it asks the server for the day's drift bottles (GET_BOTTLE_DO), and the
-        /// count it tells places that many of the isle's bottles.</summary>
-        private static ISceneNPCObject SailToTheIsle()
+        /// <summary>The sea 1101 on the role's boat: entering it asks the server for the day's drift bottles (GET_BOTTLE_DO), and
+        /// the count it tells places that many of the sea's bottles.</summary>
+        private static ISceneNPCObject SailToTheBottles()
         {
             using (Play.Heard heard = new Play.Heard("GET_BOTTLE_DO"))
             {
-                ApplicationFacade.getInstance().SendNotification("REQ_SERVER_ENTER_SCENE_DO", Isle);
-                AreaSteps.UntilIn(Isle);
+                ApplicationFacade.getInstance().SendNotification("REQ_SERVER_ENTER_SCENE_DO", HarbourSea);
+                AreaSteps.UntilIn(HarbourSea);
                 Play.RunUntil(() => heard.Has("GET_BOTTLE_DO"));
             }
             Social.Push(new MessageBottleInfoNoti { count = 1 }, 8217);
@@ -190,43 +190,52 @@ namespace CyviDor.Tests
             Play.Click("NPCEventPF(Clone)/eventMask");
         }
 
-        /// <summary>A drift bottle: with the day's picks used up it stays shut; else the server tells what it holds, the award
-        /// window shows it, and its pick claims it.</summary>
+        /// <summary>A drift bottle in the sea, sailed up to: with the day's picks used up it stays shut; else the server tells what
+        /// it holds, the award window shows it, and its pick claims it.</summary>
         [Fact]
-        public void A_drift_bottle_on_the_isle_opens_to_its_award_window_whose_pick_claims_it_from_the_server()
+        public void A_drift_bottle_in_the_sea_opens_to_its_award_window_whose_pick_claims_it_from_the_server()
         {
-            ISceneNPCObject bottle = SailToTheIsle();
-            Assert.NotNull(bottle);
-            AreaSteps.DayLimit(kDayLimitType.enmDayLimitType_BottlePickCount, 3);
-            // On the isle (a copy island, whose entry does not make the role's model again) the role has no model and no stick
-            // to walk with: what its walk into the bottle's area sends, the event's start, is sent here.
-            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.NPC_EVENT_START, bottle);
-            Tap("Open the bottle");
-            Assert.Contains("No bottles left to open today", Play.Prompt());
-            Play.DismissPrompt();
-            AreaSteps.DayLimit(kDayLimitType.enmDayLimitType_BottlePickCount, 0);
-
-            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.NPC_EVENT_START, bottle);
-            Tap("Open the bottle");
-            MessageOpenBottleNoti found = new MessageOpenBottleNoti { bottleID = 5, bottle_type = 1, rolename = "Bob", charid = 77, level = 12, modelid = 2 };
-            found.vitem.Add(new AttrKeyValue { key = 1101, value = 2 });
-            Social.Push(found, 8220);
-            Play.Shown(WindowMediatorNameDefine.BOTTLE_AWARD_MEDIATOR);
-            Assert.Equal("A bottle from Bob", Play.Get<UILabelWrapper>(Award + "headTxt/label").text);
-            Assert.Equal("Lv.12", Play.Get<UILabelWrapper>(Award + "headTxt/content").text);
-            Assert.Equal("Wish Bottle", Play.Get<UILabelWrapper>(Award + "bottleTxt/label").text);
-            Assert.Equal("3", Play.Get<UILabelWrapper>(Award + "leftCountTxt/content").text);
-            Assert.Equal("2", Play.Get<UILabelWrapper>(Award + "awards/0/labelTxt").text);
-            // The opened bottle leaves the sea.
-            Assert.False(bottle.getVisualObject().activeSelf);
-
-            using (Play.Heard heard = new Play.Heard("SURE_OPEN_BOTTLE_END"))
+            RoleBoat(true);
+            try
             {
-                Play.Click(Award + "btnPick");
-                Play.RunUntil(() => heard.Has("SURE_OPEN_BOTTLE_END"));
+                ISceneNPCObject bottle = SailToTheBottles();
+                Assert.NotNull(bottle);
+                AreaSteps.DayLimit(kDayLimitType.enmDayLimitType_BottlePickCount, 3);
+                SailUpTo(bottle);
+                Tap("Open the bottle");
+                Assert.Contains("No bottles left to open today", Play.Prompt());
+                Play.DismissPrompt();
+                AreaSteps.DayLimit(kDayLimitType.enmDayLimitType_BottlePickCount, 0);
+
+                // Sailed off the bottle and up to it again.
+                MapTests.Walk(new Vector2(-0.1f, -1f), 30);
+                SailUpTo(bottle);
+                Tap("Open the bottle");
+                MessageOpenBottleNoti found = new MessageOpenBottleNoti { bottleID = 5, bottle_type = 1, rolename = "Bob", charid = 77, level = 12, modelid = 2 };
+                found.vitem.Add(new AttrKeyValue { key = 1101, value = 2 });
+                Social.Push(found, 8220);
+                Play.Shown(WindowMediatorNameDefine.BOTTLE_AWARD_MEDIATOR);
+                Assert.Equal("A bottle from Bob", Play.Get<UILabelWrapper>(Award + "headTxt/label").text);
+                Assert.Equal("Lv.12", Play.Get<UILabelWrapper>(Award + "headTxt/content").text);
+                Assert.Equal("Wish Bottle", Play.Get<UILabelWrapper>(Award + "bottleTxt/label").text);
+                Assert.Equal("3", Play.Get<UILabelWrapper>(Award + "leftCountTxt/content").text);
+                Assert.Equal("2", Play.Get<UILabelWrapper>(Award + "awards/0/labelTxt").text);
+                // The opened bottle leaves the sea.
+                Assert.False(bottle.getVisualObject().activeSelf);
+
+                using (Play.Heard heard = new Play.Heard("SURE_OPEN_BOTTLE_END"))
+                {
+                    Play.Click(Award + "btnPick");
+                    Play.RunUntil(() => heard.Has("SURE_OPEN_BOTTLE_END"));
+                }
+                Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.BOTTLE_AWARD_MEDIATOR));
+                Assert.Empty(EngineHost.Exceptions);
             }
-            Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.BOTTLE_AWARD_MEDIATOR));
-            Assert.Empty(EngineHost.Exceptions);
+            finally
+            {
+                AreaSteps.BackToCity();
+                RoleBoat(false);
+            }
         }
 
         /// <summary>In the trade waters the server's cargo list (GET_CARGO_INFO_DO) sails another's sloop past; a tap on it

@@ -798,7 +798,7 @@ namespace CyviDor
 
             this.SendNotification("GET_ONCE_BOX_LIST_DO");
 
-            if (config.getSceneType() == BaseCopyConfigData.TYPE_COPY_ISLAND)
+            if (config.getSceneType() == BaseCopyConfigData.TYPE_SEA)
             {
                 //是否开启了捡瓶子
                 bool isSysOpenPickBottle = AppCC.instance.myPlayerController.isSysOpen((int)global::com.bridano.v2.enm.kSysID.enmSystemID_Bottle);
