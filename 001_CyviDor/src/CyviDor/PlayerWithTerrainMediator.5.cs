@@ -853,7 +853,7 @@ namespace CyviDor
                 m_lastSceneVO.buildingType = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentBuildingType();
                 m_lastSceneVO.landingId = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getMyLandingId();
                 m_lastSceneVO.landingIndex = m_lastSceneVO.landingId != 0 ? ApplicationControllerCenter.getInstance().myPlayerApplicationController().getMyLandingIndex() : 0;
-                if (config.getSceneType() == BaseCopyConfigData.TYPE_CITY || config.getSceneType() == BaseCopyConfigData.TYPE_COPY_ISLAND)
+                if (config.getSceneType() == BaseCopyConfigData.TYPE_CITY || config.getSceneType() == BaseCopyConfigData.TYPE_SEA)
                 {
                     m_lastCityOrSeaVO.sceneId = m_lastSceneVO.sceneId;
                     m_lastCityOrSeaVO.buildingType = m_lastSceneVO.buildingType;
@@ -904,7 +904,7 @@ namespace CyviDor
             }
 
             //根据离开地图类型判断是否移除能保留角色被代码销毁所引发的相关缓存
-            if (config.getSceneType() == BaseCopyConfigData.TYPE_COPY_ISLAND ||
+            if (config.getSceneType() == BaseCopyConfigData.TYPE_SEA ||
                 config.getSceneType() == 5 ||
                 config.getSceneType() == BaseCopyConfigData.TYPE_CITY ||
                 config.getSceneType() == BaseCopyConfigData.TYPE_GANG ||
