@@ -166,7 +166,8 @@ namespace CyviDor.Tests
         }
 
         /// <summary>The boat sailed with the stick toward a spot (a little aslant: the stick straight up reads as let go) until the
-        /// spot offers its event; the boat turns as it sails, so the stick follows the spot.</summary>
+        /// spot offers its event (the boat may pass another spot's on its way, as the sea keeps where it left); the boat turns
+        /// as it sails, so the stick follows the spot.</summary>
         private static void SailUpTo(ISceneNPCObject spot)
         {
             IMyPlayerApplicationController me = AppCC.instance.myPlayerApplicationController();
@@ -176,7 +177,7 @@ namespace CyviDor.Tests
             {
                 Vector3 way = spot.getPosition() - me.getPosition();
                 MapTests.Stick("On_JoystickMove", new Vector2(way.x + 0.05f * way.magnitude, way.z).normalized);
-                return Play.Visible(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
+                return GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.CURRENT_NPC_EVENT) == spot.getNPCID();
             });
             MapTests.Stick("On_JoystickMoveEnd", Vector2.zero);
             MapTests.Stick("On_JoystickTouchUp", Vector2.zero);
