@@ -433,8 +433,7 @@ namespace CyviDor.Tests
             Play.DismissPrompt();
             AreaSteps.DayLimit(kDayLimitType.enmDayLimitType_CampusGameCount, 0);
             // Walked away from, the gate's event ends.
-            MapTests.Walk(Vector2.down, 30);
-            Play.RunUntil(() => GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.CURRENT_NPC_EVENT) == 0);
+            MapTests.WalkAway();
 
             // A member of another's team, walked up to the gate again, waits for the captain: no start button.
             WalkUpToTheGate();

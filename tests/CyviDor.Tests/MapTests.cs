@@ -107,7 +107,7 @@ namespace CyviDor.Tests
             // Toward the harbour master's find location (10, 0, 8.5), at the city walk speed of the role's row, until walking
             // into his area ends the way (its hint closes) and starts his event.
             LoggedInGame.Until("the player at the harbour master", () => me.getPlayer().getFighter().getState() == PlayerStateDefine.IDLE
-                && GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.CURRENT_NPC_EVENT) == 1101001);
+                && NpcEvent() == 1101001);
             Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.NPC_FIND_MEDIATOR));
             int stop = Mathf.CeilToInt(me.getPosition().x * 1000);
             // The way's end first (a move back to where the city put the player may reach the server after `before` under
@@ -130,17 +130,24 @@ namespace CyviDor.Tests
             Assert.Equal(stop, moves[moves.Count - 1].dest_x);
 
             // Walked away from, his event ends; the player goes back where the city put it.
-            Walk(Vector2.down, 30);
-            Play.RunUntil(() => GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.CURRENT_NPC_EVENT) == 0);
+            WalkAway();
             me.setPositionDirectly(Vector3.zero);
             Assert.Empty(EngineHost.Exceptions);
+        }
+
+        private const string Joystick = "ControlPanelPF(Clone)/mainJoystick/joystick";
+
+        /// <summary>The NPC whose event is running (0 for none).</summary>
+        internal static int NpcEvent()
+        {
+            return GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.CURRENT_NPC_EVENT);
         }
 
         /// <summary>What the joystick plug-in raises for a touch on the main stick: one of EasyJoystick's events, with the
         /// stick's axis.</summary>
         internal static void Stick(string raised, Vector2 axis)
         {
-            EasyJoystick stick = Play.Get<EasyJoystick>("ControlPanelPF(Clone)/mainJoystick/joystick");
+            EasyJoystick stick = Play.Get<EasyJoystick>(Joystick);
             stick.joystickAxis = axis;
             Delegate handlers = (Delegate)typeof(EasyJoystick).GetField(raised, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
             handlers.DynamicInvoke(new MovingJoystick { joystickName = stick.name, joystick = stick, joystickAxis = axis });
@@ -150,7 +157,7 @@ namespace CyviDor.Tests
         /// what it passes.</summary>
         internal static void Walk(Vector2 axis, int frames)
         {
-            Play.RunUntil(() => Play.Find("ControlPanelPF(Clone)/mainJoystick/joystick") != null);
+            Play.RunUntil(() => Play.Find(Joystick) != null);
             Stick("On_JoystickTouchStart", Vector2.zero);
             for (int i = 0; i < frames; i++)
             {
@@ -161,26 +168,45 @@ namespace CyviDor.Tests
             Stick("On_JoystickTouchUp", Vector2.zero);
         }
 
-        /// <summary>The role, from three steps south and west of an NPC of the level, walked up to it with the stick (held
-        /// aslant: the stick straight up reads as the angle 0 of a stick let go): walking into its trigger area starts its
-        /// event.</summary>
-        internal static void WalkUpTo(ISceneNPCObject npc)
+        /// <summary>Walked down and away from the NPC the role stands at, whose event ends.</summary>
+        internal static void WalkAway()
+        {
+            Walk(Vector2.down, 30);
+            Play.RunUntil(() => NpcEvent() == 0);
+        }
+
+        /// <summary>The stick, once it shows, held toward a spot of the level until the role (or its boat) is there, then let
+        /// go: the role turns as it goes, so the stick follows the spot; aslant turns it that share of the way to the right
+        /// (the stick straight up reads as the angle 0 of a stick let go).</summary>
+        internal static void StickToward(ISceneNPCObject spot, Func<bool> there, float aslant = 0f)
         {
             IMyPlayerApplicationController me = ApplicationControllerCenter.getInstance().myPlayerApplicationController();
-            me.setPositionDirectly(npc.getPosition() - new Vector3(3f, 0f, 3f));
-            Play.RunUntil(() => Play.Find("ControlPanelPF(Clone)/mainJoystick/joystick") != null);
+            Play.RunUntil(() => Play.Find(Joystick) != null);
             Stick("On_JoystickTouchStart", Vector2.zero);
             Play.RunUntil(() =>
             {
-                Vector3 way = npc.getPosition() - me.getPosition();
-                way.y = 0f;
-                if (way.magnitude < 1f)
+                if (there())
                     return true;
-                Stick("On_JoystickMove", new Vector2(way.x, way.z).normalized);
+                Vector3 way = spot.getPosition() - me.getPosition();
+                Stick("On_JoystickMove", new Vector2(way.x + aslant * way.magnitude, way.z).normalized);
                 return false;
             });
             Stick("On_JoystickMoveEnd", Vector2.zero);
             Stick("On_JoystickTouchUp", Vector2.zero);
+        }
+
+        /// <summary>The role, from three steps south and west of an NPC of the level (so the stick is held aslant), walked up to
+        /// it with the stick: walking into its trigger area starts its event.</summary>
+        internal static void WalkUpTo(ISceneNPCObject npc)
+        {
+            IMyPlayerApplicationController me = ApplicationControllerCenter.getInstance().myPlayerApplicationController();
+            me.setPositionDirectly(npc.getPosition() - new Vector3(3f, 0f, 3f));
+            StickToward(npc, () =>
+            {
+                Vector3 way = npc.getPosition() - me.getPosition();
+                way.y = 0f;
+                return way.magnitude < 1f;
+            });
         }
 
         /// <summary>The stick held to the right (a move event each frame, as the plug-in raises them) walks the role to the

@@ -170,17 +170,7 @@ namespace CyviDor.Tests
         /// as it sails, so the stick follows the spot.</summary>
         private static void SailUpTo(ISceneNPCObject spot)
         {
-            IMyPlayerApplicationController me = AppCC.instance.myPlayerApplicationController();
-            Play.RunUntil(() => Play.Find("ControlPanelPF(Clone)/mainJoystick/joystick") != null);
-            MapTests.Stick("On_JoystickTouchStart", Vector2.zero);
-            Play.RunUntil(() =>
-            {
-                Vector3 way = spot.getPosition() - me.getPosition();
-                MapTests.Stick("On_JoystickMove", new Vector2(way.x + 0.05f * way.magnitude, way.z).normalized);
-                return GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.CURRENT_NPC_EVENT) == spot.getNPCID();
-            });
-            MapTests.Stick("On_JoystickMoveEnd", Vector2.zero);
-            MapTests.Stick("On_JoystickTouchUp", Vector2.zero);
+            MapTests.StickToward(spot, () => MapTests.NpcEvent() == spot.getNPCID(), 0.05f);
         }
 
         /// <summary>The offer of the spot come up to (the bottle's: to open it, OPEN_BOTTLE_DO), read and tapped.</summary>

@@ -186,7 +186,7 @@ namespace CyviDor.Tests
             Play.Feed(over, 6151);
             Assert.False(AppCC.instance.taskController.isCityNpcTaskTrigger(1101001));
             // With nothing more to say to the player (his task under way), his area sleeps and his event ends.
-            Play.RunUntil(() => GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.CURRENT_NPC_EVENT) == 0
+            Play.RunUntil(() => MapTests.NpcEvent() == 0
                 && !Play.Visible(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR));
         }
 
@@ -280,12 +280,11 @@ namespace CyviDor.Tests
                 Play.Click(Panel + "detalsWrapper/btnFun");
                 Play.Shown(WindowMediatorNameDefine.RISK_MEDIATOR);
                 Assert.NotNull(Social.Row(Social.Window("RiskPF") + "taskWrapper/Grid", "taskNameTxt", "Cove Patrol"));
-                Assert.Equal(1001904, GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.CURRENT_NPC_EVENT));
+                Assert.Equal(1001904, MapTests.NpcEvent());
                 // Closed, then walked away from, the board's event ends.
                 Play.Click(Social.Window("RiskPF") + "btnClose");
                 Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.RISK_MEDIATOR));
-                MapTests.Walk(Vector2.down, 30);
-                Play.RunUntil(() => GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.CURRENT_NPC_EVENT) == 0);
+                MapTests.WalkAway();
             }
             finally
             {
