@@ -304,7 +304,7 @@ namespace CyviDor.Tests
         /// <summary>The sea 1101 on the role's boat: the landing spot of island 13 (a newbie island, open with the sea landing)
         /// shows with the island as its landing id. Sailed up to, its event lands the role (LANDING_ISLAND_DO with the id and the
         /// spot's index), who then walks the island off the boat; landed, walked away from and up to again, the same spot offers
-        /// the way back, whose event takes the role back onto the boat (LANDING_ISLAND_DO 0).</summary>
+        /// the way back, whose event takes the role back onto the boat (LANDING_ISLAND_DO 0), which the stick then sails on.</summary>
         [Fact]
         public void A_landing_spot_in_the_sea_lands_the_role_from_its_boat_on_the_island_and_back()
         {
@@ -338,6 +338,11 @@ namespace CyviDor.Tests
                 }
                 Assert.Equal(0, me.getLandingId());
                 Assert.False(me.isRoleStyle());
+
+                // Back on the boat, the stick sails it on.
+                Vector3 from = AppCC.instance.myPlayerController.getPosition();
+                MapTests.Walk(Vector2.down, 30);
+                Assert.True(Vector3.Distance(from, AppCC.instance.myPlayerController.getPosition()) > 1f);
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
