@@ -1070,8 +1070,11 @@ namespace CyviDor.Tests
                 Assert.Equal("40", Play.Get<UILabelWrapper>(ExpeditionEntry + "myAttrTxt/label").text);
                 Play.Value(kValueType.enmValueType_ExpeditionPoint, 0);
 
-                // The foe's spot opens the fight window with both sides.
-                SeaTests.Open(Play.Get<SceneNPCObject>(Foe), "Challenge");
+                // Walked up to the foe from where the gate puts the role, the foe's spot offers its fight, whose tap opens the
+                // fight window with both sides.
+                SceneNPCObject foe = Play.Get<SceneNPCObject>(Foe);
+                MapTests.StickToward(foe, () => MapTests.NpcEvent() == foe.getNPCID(), 0.05f);
+                SeaTests.Tap("Challenge");
                 Play.Shown(WindowMediatorNameDefine.EXPEDITION_FIGHT_MEDIATOR);
                 Assert.Equal("Bob", Play.Get<UILabelWrapper>(ExpeditionFight + "otherWrapper/nameLB/content").text);
                 Assert.Equal("Lv.12", Play.Get<UILabelWrapper>(ExpeditionFight + "otherWrapper/nameLB/label").text);

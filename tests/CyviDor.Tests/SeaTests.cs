@@ -174,7 +174,7 @@ namespace CyviDor.Tests
         }
 
         /// <summary>The offer of the spot come up to (the bottle's: to open it, OPEN_BOTTLE_DO), read and tapped.</summary>
-        private static void Tap(string offer)
+        internal static void Tap(string offer)
         {
             Play.Shown(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
             Assert.Equal(offer, Play.Get<UIBackgroundLabelWrapper>("NPCEventPF(Clone)/eventLabel").getText());
