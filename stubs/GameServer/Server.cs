@@ -46,8 +46,8 @@ namespace GameServer
         internal static List<CharSkillConfigData> CharSkills { get; private set; }
 
         /// <summary>The tables the answers read: the copy tables (seas, islands, copy bags) of the progress, the role
-        /// rows, levels and growth rows a new role's fight values come from (StartFightValues), and the start weapons
-        /// with their weapon rows (StartWeapon).</summary>
+        /// rows, levels and growth rows a new role's fight values come from (StartFightValues), the start weapons
+        /// with their weapon rows (StartWeapon), and the campus grades, games and entrances (CampusAtStart).</summary>
         private static ConfigDataManagerCenter s_config;
 
         internal static int StartTime { get; private set; }
@@ -132,6 +132,9 @@ namespace GameServer
             config.registerConfigInfo(246, "item", "nweapon_templete");
             config.registerConfigInfo(248, "item", "nweapon_r_templete");
             config.registerConfigInfo(39, "language", "lan_pkAttri");
+            config.registerConfigInfo(93, "campus", "campus_grade");
+            config.registerConfigInfo(94, "campus", "game_templete");
+            config.registerConfigInfo(100, "campus", "entrance");
             s_config = config;
 
             Urls = config.getData(228, GameUrlConfig.getConfigKey()) as GameUrlConfig;
@@ -220,6 +223,26 @@ namespace GameServer
                 default:
                     return new List<int>();
             }
+        }
+
+        /// <summary>
+        /// A new role's campus (GetCampusInfo): its last grade the one a campus score of 0 reaches (campus_grade), whose
+        /// entrances (entrance rows) each hold the game of the first game template campus.xml lists (game_templete).
+        /// </summary>
+        internal static com.bridano.v2.campus.MessageCampusInfoNoti CampusAtStart()
+        {
+            com.bridano.v2.campus.MessageCampusInfoNoti campus = new com.bridano.v2.campus.MessageCampusInfoNoti();
+            CampusGradeConfigData grade = s_config.getDataArray(93).Values.Cast<CampusGradeConfigData>().FirstOrDefault(g => g.getOpenScoreMin() <= 0 && 0 <= g.getOpenScoreMax());
+            int game = s_config.getDataArray(94).Keys.FirstOrDefault();
+            if (grade != null)
+            {
+                campus.lastgrade = grade.getId();
+                com.bridano.v2.campus.ClientGradeInfo info = new com.bridano.v2.campus.ClientGradeInfo { grade = grade.getId() };
+                foreach (int entrance in s_config.getDataArray(100).Keys.OrderBy(k => k))
+                    info.entrances.Add(new com.bridano.v2.character.AttrKeyValue { key = entrance, value = game });
+                campus.grades.Add(info);
+            }
+            return campus;
         }
 
         internal static List<Role> RolesOf(string account)

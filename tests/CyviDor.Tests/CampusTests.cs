@@ -63,7 +63,7 @@ namespace CyviDor.Tests
             AreaSteps.BackToCity();
         }
 
-        private static void EnterCampus()
+        internal static void EnterCampus()
         {
             LoggedInGame.Input("click UIRoot/Camera/topRight/StSmallMapPF(Clone)/btnMap");
             LoggedInGame.Until("the world map", () => LoggedInGame.IsWindowShown("NEW_MAP_MEDIATOR"));
@@ -93,10 +93,10 @@ namespace CyviDor.Tests
             LoggedInGame.Until("the world map", () => LoggedInGame.IsWindowShown("NEW_MAP_MEDIATOR"));
             LoggedInGame.Input("click " + WorldMap + "uiNpcContainer/0");
             LoggedInGame.Until("the campus window", () => LoggedInGame.IsWindowShown("CAMPUS_MEDIATOR"));
-            // Its GET_CAMPUS_INFO_DO is answered with the campus info again.
-            Social.Push(new MessageCampusInfoNoti { lastgrade = 1, grades = { new ClientGradeInfo { grade = 1, entrances = { new AttrKeyValue { key = 1, value = 4 } } } } }, 6657);
+            // Its GET_CAMPUS_INFO_DO is answered by the server: grade 1's two entrances, each with the count-box game.
+            LoggedInGame.Until("the campus info", () => LoggedInGame.Shown(Campus + "HeadList/1/boxesMC"));
             Assert.True(LoggedInGame.Shown(Campus + "HeadList/0/boxesMC"));
-            Assert.False(LoggedInGame.Shown(Campus + "HeadList/1/boxesMC"));
+            Assert.False(LoggedInGame.Shown(Campus + "HeadList/2/boxesMC"));
 
             // A score of 0 reaches grade 1 only, and there is no grade below 1: neither button asks the server.
             LoggedInGame.Input("click " + Campus + "btnUpperGrade");
@@ -156,7 +156,7 @@ namespace CyviDor.Tests
         }
 
         /// <summary>The role walked up to the gate: its trigger area starts its event, whose label names the entrance's game.</summary>
-        private static void WalkUpToTheGate(string game = "Count the Boxes")
+        internal static void WalkUpToTheGate(string game = "Count the Boxes")
         {
             MapTests.WalkUpTo(AppCC.instance.terrainApplicationController().getStaticNPC(2000101));
             Play.Shown(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);

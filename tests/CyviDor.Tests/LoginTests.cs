@@ -37,7 +37,7 @@ namespace CyviDor.Tests
         }
 
         [Fact]
-        public void A_returning_player_logs_in_again_through_the_role_screen_to_the_city()
+        public void A_returning_player_logs_in_again_through_the_role_screen_to_the_city_and_the_campus_the_server_tells()
         {
             // The settings' change of account leads back to the login screen; the same account has its role now.
             LoggedInGame.Input("click UIRoot/Camera/bottomLeft/OfficialMainPF(Clone)/btnLeftContainer/set");
@@ -61,6 +61,12 @@ namespace CyviDor.Tests
             });
             Assert.Equal(LoggedInGame.RoleName, ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getName());
             Assert.Equal(1001, ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene());
+
+            // The change of account dropped the campus the client held; the main bar asked the server for it again
+            // (GET_CAMPUS_INFO_DO), and the academy route enters the grade it told, whose gate offers the game it gave.
+            CampusTests.EnterCampus();
+            CampusTests.WalkUpToTheGate();
+            AreaSteps.BackToCity();
             Assert.Empty(EngineHost.Exceptions);
         }
 

@@ -148,8 +148,7 @@ namespace CyviDor.Tests
             Assert.Contains("filepath=\"/Assets/resourcePack.kpz\"", File.ReadAllText(Path.Combine(game.Persistent, "Assets", "VersionMD5.xml")));
 
             // The server had told the client into the academy (the role is there for the routes): asked again, it enters,
-            // with the campus grade a server sends.
-            Social.Push(new com.bridano.v2.campus.MessageCampusInfoNoti { lastgrade = 1, grades = { new com.bridano.v2.campus.ClientGradeInfo { grade = 1 } } }, 6657);
+            // with the campus the server told on entering the city.
             ApplicationFacade.getInstance().SendNotification("REQ_SERVER_ENTER_SCENE_DO", 200001);
             AreaSteps.UntilIn(200001);
             game.Dispose();
