@@ -31,6 +31,11 @@ namespace CyviDor.Tests
         /// the box-counting game, 4).</summary>
         private static void Gates(int game)
         {
+            // The server answers the client's requests in order (entering the city asks too): once it has answered one more,
+            // no answer still on its way replaces what is pushed.
+            MessageCampusInfoNoti told = AppCC.instance.campusApplicationcontroller().getCampusBaseInfo();
+            ApplicationFacade.getInstance().SendNotification("GET_CAMPUS_INFO_DO");
+            LoggedInGame.Until("the server's campus", () => AppCC.instance.campusApplicationcontroller().getCampusBaseInfo() != told);
             MessageCampusInfoNoti info = new MessageCampusInfoNoti { lastgrade = 1 };
             for (int grade = 1; grade <= 2; grade++)
             {
