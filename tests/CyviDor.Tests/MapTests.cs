@@ -94,10 +94,13 @@ namespace CyviDor.Tests
         public void A_route_to_an_npc_walks_the_player_there_and_the_server_gets_each_move()
         {
             IMyPlayerApplicationController me = ApplicationControllerCenter.getInstance().myPlayerApplicationController();
-            // The harbour master has a task to give (the server's task list), so his trigger area is live.
+            // The harbour master with no task to give or take: the server's task list offers his task (which wakes his area
+            // whatever a task walk before left), then its word that his task and the side task are over.
             MessageQuestList list = new MessageQuestList();
             list.acceptids.Add(10101);
             Play.Feed(list, 6149);
+            Play.Feed(new MessageDeleteQuestProgressNoti { questids = { 10101, 10102 } }, 6151);
+            Assert.Null(AppCC.instance.taskController.getNPCFirstTask(1101001));
             // From where the city put the player (a task walk before may have left it elsewhere); that move reaches the server first.
             me.setPositionDirectly(Vector3.zero);
             EngineHost.RunRealTime(0.5f);
@@ -109,6 +112,8 @@ namespace CyviDor.Tests
             LoggedInGame.Until("the player at the harbour master", () => me.getPlayer().getFighter().getState() == PlayerStateDefine.IDLE
                 && NpcEvent() == 1101001);
             Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.NPC_FIND_MEDIATOR));
+            Play.Shown(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
+            Assert.Equal("Talk", Play.Get<UIBackgroundLabelWrapper>("NPCEventPF(Clone)/eventLabel").getText());
             int stop = Mathf.CeilToInt(me.getPosition().x * 1000);
             // The way's end first (a move back to where the city put the player may reach the server after `before` under
             // load), then where the player is every half second, up to where it stopped: in the city a walk's end goes
