@@ -545,23 +545,22 @@ namespace CyviDor.Tests
         }
 
         /// <summary>The wanted spot as a user reaches it: with the server's target under way, the city's world map "Bounty Hunt"
-        /// walks the role to the spot; walking up to it (its trigger area) ends the route, which runs the spot's event: the
-        /// wanted window, whose fight enters the hunt's copy on its fight level, its pirate standing.</summary>
+        /// walks the role to the spot; walking up to it (its trigger area) ends the route, which runs the spot's event (the
+        /// wanted window), and with the target known goes on into the hunt's copy on its fight level, its pirate standing,
+        /// whether the window is fought or not; back in the city, the stick walks the role.</summary>
         [Fact]
-        public void The_world_maps_bounty_route_leads_to_the_wanted_spot_whose_window_enters_the_hunt()
+        public void The_world_maps_bounty_route_leads_to_the_wanted_spot_whose_arrival_enters_the_hunt()
         {
             WantedTarget();
             WantedTask(2);
-            using (Play.Heard heard = new Play.Heard("ENTER_SINGLE_COPY_DO", "REQ_SERVER_ENTER_SCENE_DO"))
+            using (Play.Heard heard = new Play.Heard("OPEN_WANTED_COPY_DETAILS", "ENTER_SINGLE_COPY_DO", "REQ_SERVER_ENTER_SCENE_DO"))
             {
                 LoggedInGame.Input("click UIRoot/Camera/topRight/StSmallMapPF(Clone)/btnMap");
                 LoggedInGame.Until("the world map", () => LoggedInGame.IsWindowShown("NEW_MAP_MEDIATOR"));
                 Assert.Equal("Bounty Hunt", AreaSteps.Text("UIRoot/Camera/center/StMapPF(Clone)/uiNpcContainer/5/imageLabel"));
                 LoggedInGame.Input("click UIRoot/Camera/center/StMapPF(Clone)/uiNpcContainer/5");
-                Play.Shown(WindowMediatorNameDefine.WANTED_FIGHT_MEDIATOR);
-                Assert.Equal("Bounty Hunt", Play.Get<UILabelWrapper>("WantedFightPF(Clone)/nameTxt").text);
-                Play.Click("WantedFightPF(Clone)/btnFight");
                 Battle.Fighting();
+                Assert.Equal(11401, heard.Body("OPEN_WANTED_COPY_DETAILS"));
                 Assert.Equal(11401, heard.Body("ENTER_SINGLE_COPY_DO"));
                 Assert.Equal(2014, heard.Body("REQ_SERVER_ENTER_SCENE_DO"));
                 Assert.Equal(11401, Battle.Controller.getCurrentCopyId());
@@ -570,6 +569,9 @@ namespace CyviDor.Tests
             // The hunt returns to the sea.
             Play.LeaveCopy("PROCESS_END_WANTED_COPY", 11401);
             AreaSteps.BackToCity();
+            UnityEngine.Vector3 before = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPosition();
+            MapTests.Walk(UnityEngine.Vector2.down, 30);
+            Assert.True(UnityEngine.Vector3.Distance(before, ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPosition()) > 1f);
             Assert.Empty(UnityEngine.EngineHost.Exceptions);
         }
 

@@ -1410,9 +1410,10 @@ namespace CyviDor
 								}
 
 								// The NPC AI is stopped so the NPC stays still while the camera
-								// follows for 0.5. When no camera is available, entry continues at
-								// once.
-								camera.startFollow(0.5f, false, onWantedPauseComplete);
+								// follows for 0.5. When no camera is available, or startFollow
+								// starts no move (and so never calls back), entry continues at once.
+								if (!camera.startFollow(0.5f, false, onWantedPauseComplete))
+									onWantedPauseComplete();
 							}
 							else
 								onWantedPauseComplete();
