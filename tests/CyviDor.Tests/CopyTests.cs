@@ -569,9 +569,7 @@ namespace CyviDor.Tests
             // The hunt returns to the sea.
             Play.LeaveCopy("PROCESS_END_WANTED_COPY", 11401);
             AreaSteps.BackToCity();
-            UnityEngine.Vector3 before = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPosition();
-            MapTests.Walk(UnityEngine.Vector2.down, 30);
-            Assert.True(UnityEngine.Vector3.Distance(before, ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPosition()) > 1f);
+            MapTests.StickMoves();
             Assert.Empty(UnityEngine.EngineHost.Exceptions);
         }
 

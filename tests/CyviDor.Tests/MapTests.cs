@@ -173,6 +173,14 @@ namespace CyviDor.Tests
             Stick("On_JoystickTouchUp", Vector2.zero);
         }
 
+        /// <summary>The stick held down walks the role (or sails its boat) more than a step away.</summary>
+        internal static void StickMoves()
+        {
+            Vector3 from = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPosition();
+            Walk(Vector2.down, 30);
+            Assert.True(Vector3.Distance(from, ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPosition()) > 1f);
+        }
+
         /// <summary>Walked down and away from the NPC the role stands at, whose event ends.</summary>
         internal static void WalkAway()
         {

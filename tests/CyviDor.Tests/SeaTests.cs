@@ -340,9 +340,7 @@ namespace CyviDor.Tests
                 Assert.False(me.isRoleStyle());
 
                 // Back on the boat, the stick sails it on.
-                Vector3 from = AppCC.instance.myPlayerController.getPosition();
-                MapTests.Walk(Vector2.down, 30);
-                Assert.True(Vector3.Distance(from, AppCC.instance.myPlayerController.getPosition()) > 1f);
+                MapTests.StickMoves();
                 Assert.Empty(EngineHost.Exceptions);
             }
             finally
