@@ -547,7 +547,7 @@ namespace CyviDor.Tests
         /// <summary>The wanted spot as a user reaches it: with the server's target under way, the city's world map "Bounty Hunt"
         /// walks the role to the spot; walking up to it (its trigger area) ends the route, which runs the spot's event (the
         /// wanted window), and with the target known goes on into the hunt's copy on its fight level, its pirate standing,
-        /// whether the window is fought or not; back in the city, the stick walks the role.</summary>
+        /// whether the window is fought or not, and its stick walks the role; back in the city, the stick walks the role.</summary>
         [Fact]
         public void The_world_maps_bounty_route_leads_to_the_wanted_spot_whose_arrival_enters_the_hunt()
         {
@@ -565,6 +565,10 @@ namespace CyviDor.Tests
                 Assert.Equal(2014, heard.Body("REQ_SERVER_ENTER_SCENE_DO"));
                 Assert.Equal(11401, Battle.Controller.getCurrentCopyId());
                 Assert.True(Battle.Fighter(Battle.Pirate).getRoleData().getCurrentHP() > 0);
+                // The hunt's stick shows and walks the role.
+                UnityEngine.Vector3 from = Battle.Fighter(GameCommonInfo.MY_UID).getFighter().getPosition();
+                MapTests.Walk(UnityEngine.Vector2.left, 30);
+                Assert.True(UnityEngine.Vector3.Distance(from, Battle.Fighter(GameCommonInfo.MY_UID).getFighter().getPosition()) > 1f);
             }
             // The hunt returns to the sea.
             Play.LeaveCopy("PROCESS_END_WANTED_COPY", 11401);

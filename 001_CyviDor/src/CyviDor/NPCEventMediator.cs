@@ -1410,9 +1410,10 @@ namespace CyviDor
 								}
 
 								// The NPC AI is stopped so the NPC stays still while the camera
-								// follows for 0.5. When no camera is available, or startFollow
-								// starts no move (and so never calls back), entry continues at once.
-								if (!camera.startFollow(0.5f, false, onWantedPauseComplete))
+								// follows for 0.5, forced so the pause runs even when the camera
+								// already holds its framing. When no camera is available, or the
+								// follow is refused (and so never calls back), entry continues at once.
+								if (!camera.startFollow(0.5f, false, onWantedPauseComplete, 0, true))
 									onWantedPauseComplete();
 							}
 							else
