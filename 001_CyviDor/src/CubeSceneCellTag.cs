@@ -101,6 +101,7 @@ public class CubeSceneCellTag
             {
                 wait_tag.time = 0;
             }
+            wait_tag.priority = priority;
             return wait_tag;
         }
         // Any type other than move or wait yields null, which callers must handle.
