@@ -380,6 +380,7 @@ namespace CyviDor
 						
 						ai.SetRandomSerial(ApplicationControllerCenter.getInstance().battleApplicationController().getRandomSerial());
 					
+						player.getFighter().setAIScript(ai);
 						ai.StartAI();
 					}
 					else
