@@ -593,6 +593,7 @@ namespace CyviDor
             {
                 CheckDoReverseAttack(m_monster_ai.m_floor_reverse_attack_list, curr_combo, ref skillid);
             }
+            m_last_combo = curr_combo;
             // A counter skill is pushed onto the current skill list and fired at once, with no
             // regard to the think interval.
             if(skillid != 0)
@@ -610,8 +611,8 @@ namespace CyviDor
                 ReverseAttackInfo info = attack_list[i];
                 // Only the first entry whose combo threshold was crossed since the last check
                 // fires. Going from 2 to 5 hits matches thresholds 3, 4 or 5, and the earliest one
-                // in the list wins. m_last_combo is not updated here, so the same threshold keeps
-                // matching on later calls until the count drops.
+                // in the list wins. m_last_combo is not updated here; the caller raises it after
+                // the check.
                 if (info.combo > m_last_combo && info.combo <= curr_combo)
                 {
                     skillid = info.skillid;
