@@ -114,6 +114,10 @@ namespace CyviDor
 					SetState(1);
 					DoStop(transform.position.x,transform.position.y,transform.position.z);
 				}
+				else
+				{
+					base.HandleChaseState();
+				}
 				if(DebugInfo.DEBUG)
 				{
 					DebugInfo.Log("chase lock 3333");
