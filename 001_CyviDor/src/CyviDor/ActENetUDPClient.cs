@@ -58,7 +58,6 @@ namespace CyviDor
 				{
 				}
 				
-				if (dispose)
 				{
 					closeConnectThread();
 					
