@@ -79,6 +79,7 @@ namespace CyviDor
             
 
             m_sendqueue = new List<ProtoInfo>();
+            m_type = new Dictionary<int, Type>();
 
             m_state = enmConnStatus.enmConnStatus_None;
             m_thread_running = false;
@@ -357,7 +358,7 @@ namespace CyviDor
             lock (m_sendqueue_lock)
             {
                 byte[] bytes = ActSocket.PackMessageBody(
-                                SerializeProtobuf(proto), msgid, 0);
+                                SerializeProtobuf(proto), msgid, sessionid);
                 m_clientSocket.Send(bytes, bytes.Length, 0);
             }
         }
@@ -367,7 +368,7 @@ namespace CyviDor
             int count = 100;
             lock (m_sendqueue_lock)
             {
-                for (int i = 0; i < count && i < m_sendqueue.Count; i=i-1, i++)
+                for (int i = 0; i < count && m_sendqueue.Count > 0; i++)
                 {
                     ProtoInfo item = m_sendqueue[0];
 
@@ -382,8 +383,13 @@ namespace CyviDor
                     }
                     
                     byte[] body = SerializeProtobuf(item.m_proto);
+                    int datalenBefore = m_send_datalen;
                     AppendMessageBody2SendBuf(
                                 body, item.m_msgid, item.m_sessionid);
+                    if (m_send_datalen == datalenBefore && datalenBefore > 0)
+                    {
+                        break;
+                    }
                     if (item.m_msgid == (ushort)MessageEntityMove.msgIdentifity)
                     {
                         MessageEntityMove msg = (MessageEntityMove)item.m_proto;
@@ -581,6 +587,7 @@ namespace CyviDor
                     lock (m_recvbuf_lock)
                     {
                         m_recv_datalen = 0;
+                        offset = 0;
 						if (DebugInfo.DEBUG) ActSocket.printDebug(string.Format("func:HandleReceviedData(), content:head len error, headlen:{0}", len));
                         // 统计指标，普通packageHead的processBinary出错导致的dataLen丢弃
                         StatisticsVo.send(30, "headlen");
@@ -1183,6 +1190,7 @@ namespace CyviDor
                 if (len < MESSAGE_HEADER_TOTAL_LEN)
                 {
                     datalen = 0;
+                    offset = 0;
                     break;
                 }
 
