@@ -142,6 +142,8 @@ namespace CyviDor {
 			m_retryCount = 0;
 			
 			if(!doInitClient(m_addressFamily)) {
+				notifyConnectFailed(ConnectFailReason.NotInit);
+				return;
 			}
 
 			m_isOpened = true;
