@@ -160,7 +160,10 @@ namespace CyviDor {
 			
 			int nBodyBytesLen = bys.Length + 4/*totallen*/ + 2/*msgid*/ + 4/*clientid*/ + 4/*packageserialno*/ + 4/*orgfrom*/;
 			if (m_sendbuf_size - m_send_datalen < nBodyBytesLen) {
-				return;
+				lock(m_sendBufLocker) {
+					Array.Resize(ref m_sendbuf, m_send_datalen + nBodyBytesLen);
+					m_sendbuf_size = m_sendbuf.Length;
+				}
 			}
 
 			byte[] sndbuffer = new byte[nBodyBytesLen];
