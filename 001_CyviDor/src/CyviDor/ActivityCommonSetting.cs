@@ -43,15 +43,17 @@ namespace CyviDor
 		}
 
         /// <summary>
-        /// Setters write the value directly; if called before any getter, the first getter's
-        /// initInfo overwrites g and wind with their defaults.
+        /// Setters run initInfo before writing the value, so a later getter keeps the
+        /// set g and wind.
         /// </summary>
         public static void setMs_g(float g)
         {
+            initInfo();
             ms_gV=g;
         }
         public static void setMs_wind(float wind)
         {
+            initInfo();
             ms_windV=wind;
         }
 
