@@ -124,7 +124,7 @@ namespace CyviDor
 		 */
 		private void freeKeyStateObjectWithCheck(ActivityKeyStateObject pStateObject)
 		{
-            if (m_stateObjectMap.ContainsKey(pStateObject.getKeyCode()))
+            if (m_stateObjectMap.ContainsKey(pStateObject.getKeyCode()) && m_stateObjectMap[pStateObject.getKeyCode()] == pStateObject)
             {
 				ActivityKeyStateObject temp = m_stateObjectMap[pStateObject.getKeyCode()];
 				if(pStateObject != null) {
