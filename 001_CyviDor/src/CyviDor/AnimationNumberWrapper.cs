@@ -51,9 +51,11 @@ namespace CyviDor
         {
             if (null != m_dynamicPlayOverCallback)
             {
-                m_dynamicPlayOverCallback(this, m_dynamicPlayOverParam);
+                UIStatic.UIDelegate<object, object> callback = m_dynamicPlayOverCallback;
+                object callbackParam = m_dynamicPlayOverParam;
                 m_dynamicPlayOverCallback = null;
                 m_dynamicPlayOverParam = null;
+                callback(this, callbackParam);
             }
         }
 
@@ -93,10 +95,10 @@ namespace CyviDor
             {
                 ApplicationControllerCenter.getInstance().audioApplicationController().stopUISound(GameCommonRes.instance.audioId_uiNumber);
                 m_curNum = m_targetNum;
-                tryNotiDynamicPlayOverCallback();
                 // The listener is removed before the finish listeners run, so a listener that
                 // starts a new count through setNum adds it again and is not removed afterwards.
                 GlobalTimer.getInstance().removeGlobalTimerLocalListener(this);
+                tryNotiDynamicPlayOverCallback();
                 iterateListener(processFinishAnimation, m_targetNum);
             }
             // The number is shown and placed again after any clamp, so the last frame always shows
@@ -175,6 +177,9 @@ namespace CyviDor
 
             if (fromNum == targetNum || playSecs == 0) 
             {
+                GlobalTimer.getInstance().removeGlobalTimerLocalListener(this);
+                m_curNum = targetNum;
+                m_targetNum = targetNum;
                 m_numberWrapper.setNum(targetNum);
                 updatePostion();
                 tryNotiDynamicPlayOverCallback();
