@@ -1229,7 +1229,7 @@ namespace CyviDor
 		public const string PRAY_RECORD_NOTI ="PRAY_RECORD_NOTI";
 
 		//获取祈文显示信息
-		public const string GET_PRAY_SHOW_DO ="GET_DAY_LIMIT_DO";
+		public const string GET_PRAY_SHOW_DO ="GET_PRAY_SHOW_DO";
 		public const string PRAY_SHOW_NOTI ="PRAY_SHOW_NOTI";
 
 		//登录
@@ -3576,7 +3576,7 @@ namespace CyviDor
 		//ronging client
 
 		//获取融云token成功
-		public const string RY_GETTOKEN_SUCCESS="RY_CONNECTED_SUCCESS";
+		public const string RY_GETTOKEN_SUCCESS="RY_GETTOKEN_SUCCESS";
 		//获取融云token失败
 		public const string RY_GETTOKEN_FAILED="RY_GETTOKEN_FAILED";
 		//连接融云成功

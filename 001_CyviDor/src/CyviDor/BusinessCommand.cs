@@ -94,7 +94,7 @@ namespace CyviDor
             {
                 proxy.getPrayRecord();
             }
-            else if ("GET_DAY_LIMIT_DO".Equals(notification.Name))
+            else if ("GET_PRAY_SHOW_DO".Equals(notification.Name))
             {
                 proxy.getPrayShowItems();
             }

@@ -102,6 +102,8 @@ namespace CyviDor
             Facade.RegisterCommand("GET_PRAY_RECORD_DO", typeof(BusinessCommand));
             // 取自己的祈福次数
             Facade.RegisterCommand("GET_DAY_LIMIT_DO", typeof(BusinessCommand));
+            // 获取祈文显示信息
+            Facade.RegisterCommand("GET_PRAY_SHOW_DO", typeof(BusinessCommand));
 
             // 取玩家公开信息
             Facade.RegisterCommand("GET_CHAR_PUBLIC_INFO_DO", typeof(BusinessCommand));

@@ -108,7 +108,7 @@ namespace CyviDor {
 					int code = (int)jsonData["code"];
 					if (code == 200) {
 						string token = (string)jsonData["token"];
-						ApplicationFacade.instance.SendNotification("RY_CONNECTED_SUCCESS");
+						ApplicationFacade.instance.SendNotification("RY_GETTOKEN_SUCCESS");
 						ConnectRongyun(token);
 					}
 					else {
