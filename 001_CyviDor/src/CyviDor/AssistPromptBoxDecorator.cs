@@ -103,9 +103,9 @@ namespace CyviDor
 				float gridMinX = 0f;
 				float gridWidth = 0f;
 				// Text space runs from just right of the icon and gap to the right padding;
-				// gridWidth is that right edge, measured from the centre.
+				// gridWidth is the width of that space, from gridMinX to the right edge.
 				gridMinX = -contentWidth * 0.5f + iconWidth + padding.x + iconContentGap;
-				gridWidth = contentWidth * 0.5f - padding.z;
+				gridWidth = contentWidth * 0.5f - padding.z - gridMinX;
 				if (labelPivot == UIWidget.Pivot.Left) {
 					if (UIWidget.Pivot.Center == content.pivot
 						|| UIWidget.Pivot.Top == content.pivot
