@@ -1631,8 +1631,12 @@ namespace CyviDor {
                 return false;
             }
 
-            // This path never calls doPrepareGroup. The indexer throws if the config's group was
-            // never created.
+            // This path never calls doPrepareGroup. A sound whose group was never created cannot
+            // be playing.
+            if (!m_soundGroupMap.ContainsKey(config.getGroupName())) {
+                return false;
+            }
+
             m_cachedSoundGroup = m_soundGroupMap[config.getGroupName()];
 
             return m_cachedSoundGroup.isPlaying(audioEvent, key);
