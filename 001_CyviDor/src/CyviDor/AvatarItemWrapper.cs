@@ -25,6 +25,7 @@ namespace CyviDor
 
         protected override void onDispose(bool destroy)
         {
+            stopTimer();
             base.onDispose(destroy);
             UIWrapperHelper.instance.dispose(m_ownSP, false, destroy);
             m_ownSP = null;
