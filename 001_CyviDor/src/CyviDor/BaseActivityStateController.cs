@@ -107,6 +107,7 @@ namespace CyviDor
 			}
 			if (!preActiveImmediatelyInner(parames))
 			{
+				m_activityDataMediator.cancelState(m_stateID);
 				return false;
 			}
 			
