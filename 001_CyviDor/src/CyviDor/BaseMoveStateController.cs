@@ -309,7 +309,7 @@ namespace CyviDor
                     float m_vSpeedxz = Mathf.Sqrt(m_vSpeed.x * m_vSpeed.x + m_vSpeed.z * m_vSpeed.z);
                     // Speed ramps linearly from 0 to full over cv seconds of acc time, e.g. cv 0.2
                     // and 0.1 s elapsed gives half speed.
-                    m_vSpeedxz = Mathf.MoveTowards(0, m_vSpeedxz, m_boatParamAccTimeCount / cv);
+                    m_vSpeedxz = Mathf.MoveTowards(0, m_vSpeedxz, m_vSpeedxz * m_boatParamAccTimeCount / cv);
 
                     float angle = Mathf.Abs(Vector3.Angle(v, m_boatParamDir));
 

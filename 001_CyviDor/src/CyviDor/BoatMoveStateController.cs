@@ -460,9 +460,9 @@ namespace CyviDor
                 m_boatAccTimeCount += deltaTime;
                 m_boatForward = m_activityVisualController.getVisualObject().transform.right;
 
-                // Third argument is a step, not a fraction: the result is min(sp,
-                // elapsed/accTime). Example: sp 6, accTime 0.2, after 0.1s gives 0.5, not 3.
-                m_vSpeed = m_boatForward * Mathf.MoveTowards(0, sp, m_boatAccTimeCount / m_boatAccTime);
+                // Speed ramps linearly from 0 to sp over accTime. Example: sp 6, accTime 0.2,
+                // after 0.1s gives 3.
+                m_vSpeed = m_boatForward * Mathf.MoveTowards(0, sp, sp * m_boatAccTimeCount / m_boatAccTime);
                 playerDataMediator.updateVelocity(this, m_vSpeed);
 
                 playerDataMediator.setBoatParamMove(false);
