@@ -118,7 +118,7 @@ namespace CyviDor
             for (int idx = 0; idx < total; idx++)
             {
                 // Dots before the current index are used up and hidden; the rest stay visible.
-                if (idx >= m_iconIndex)
+                if (idx >= m_iconIndex && idx < m_iconSprites.Count)
                 {
                     m_iconSpots[idx].show();
                 }
