@@ -130,9 +130,14 @@ namespace CyviDor
             EasyTouch.On_SwipeEnd -= On_SwipeEnd;
             EasyTouch.On_TouchStart -= On_TouchStart;
             EasyTouch.On_TouchUp -= On_TouchEnd;
+            m_bEnableTouch = false;
         }
         public void EnableTouch()
         {
+            if (m_bEnableTouch)
+            {
+                return;
+            }
             m_bEnableTouch = true;
             // Called when the user start a swipe (first finger down)
             EasyTouch.On_SwipeStart += On_SwipeStart;
