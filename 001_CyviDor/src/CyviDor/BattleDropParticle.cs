@@ -188,13 +188,13 @@ namespace CyviDor
             return m_isComplete;
         }
         /// <summary>
-        /// Clears both flags, so after this isComplete is false and update counts down the end wait
-        /// again.
+        /// Stops the move and marks the particle complete, so after this isComplete is true and
+        /// update does nothing.
         /// </summary>
         public void complete()
         {
             m_moving = false;
-            m_isComplete = false;
+            m_isComplete = true;
         }
         public void setupParticle(float endWaitDuration, Vector3 startPosition, Vector3 destPosition, BattleDropData dropData)
         {
