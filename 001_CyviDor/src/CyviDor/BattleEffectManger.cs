@@ -1139,6 +1139,7 @@ namespace CyviDor {
                 return null;
             }
             
+            Object.DontDestroyOnLoad(effectObject);
             var result = effectObject.GetComponent<T>();
             if (result == null) {
                 result = effectObject.AddComponent<T>();
