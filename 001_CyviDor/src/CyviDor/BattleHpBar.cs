@@ -263,7 +263,7 @@ namespace CyviDor
                 offsetValue = valueForegroundRest - cellHp;
                 if (offsetValue <= 0)
                 {
-                    offsetValue = -lastValueForegroundRest;
+                    offsetValue = lastValueForegroundRest == 0 ? -cellHp : -lastValueForegroundRest;
                     suitState = -1;
                 }
                 else
@@ -347,7 +347,7 @@ namespace CyviDor
                     }
                     else
                     {
-                        tempOffsetX = m_middleground.x + m_middleground.width - m_foreground.width - offsetValue;
+                        tempOffsetX = m_middleground.x + m_middleground.width - m_foreground.width;
                         tempOffsetWidth += m_roundWidth;
                     }
 
