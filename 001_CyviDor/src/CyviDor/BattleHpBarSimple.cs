@@ -523,10 +523,10 @@ namespace CyviDor
 				// Indexes above 0 cycle through sprites 2..m_hpBarTotal, and sprite 1 is kept for
 				// the bottom segment. With m_hpBarTotal 5, index 1 maps to sprite 2, 4 maps to 5,
 				// 5 maps back to 2, and 8 maps back to 5.
-				while (index >= m_hpBarTotal - 1)
+				while (index > m_hpBarTotal - 1)
 					index -= m_hpBarTotal - 1;
 				index++;
-				cell.spriteName = string.Format(MONSTER_HP_PREFIX,index+1);
+				cell.spriteName = string.Format(MONSTER_HP_PREFIX,index);
 			}
 			
 			cell.min = hpMin;
@@ -615,8 +615,12 @@ namespace CyviDor
 			}
 			
 			tweenSize = Mathf.Abs(afterSize - beforeSize);
-			// Only reversed bars move x. A normal bar grows from defaultX, so tweenX keeps its
-			// caller value of 0.
+			// Only reversed bars move x. A normal bar grows from defaultX, so the lost region
+			// starts at defaultX plus the smaller width.
+			if( !cell.reverse )
+			{
+				tweenX = cell.defaultX + Mathf.Min(beforeSize, afterSize);
+			}
 			if( cell.reverse )
 			{
 				float tHpBarTweenBefore = cell.defaultX + cell.defaultW - beforeSize;
