@@ -691,7 +691,7 @@ namespace CyviDor
 			bool bCanEar = GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.TEAM_CAN_EAR);
 			bool bCanMic = GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.TEAM_CAN_MIC);
 			// Turning off listening also greys the mic. The runtime voice session starts only when
-			// both ear and mic are on, and it ends whenever ear is on and mic is off.
+			// both ear and mic are on, and it ends otherwise.
 			if (bCanEar)
 			{
 				UIUtility.recoverColorUISprite(m_btnEar.m_btnIconSP);
@@ -710,6 +710,8 @@ namespace CyviDor
 			}
 			else
 			{
+				Debug.Log("EndRuntimeVoice:" + _teamid);
+				RongyunFactory.rongyunHelper.EndRuntimeVoice();
 				UIUtility.grayColorUISprite(m_btnEar.m_btnIconSP);
 				UIUtility.grayColorUISprite(m_btnVoice.m_btnIconSP);
 			}
