@@ -423,6 +423,7 @@ namespace CyviDor
             }
             else
             {
+                onBattleDropProperty(vo, dropNum);
                 onBattleDropComplete(vo, dropNum);
             }
         }
