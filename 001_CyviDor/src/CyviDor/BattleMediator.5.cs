@@ -157,6 +157,8 @@ namespace CyviDor
 											DebugInfo.LogError(string.Format("Miss GrowAttriConfigData with Monster ID: {0}", player.getRoleData().getConfigID()));
 										}
 									}
+									else
+									{
 									// HP is energy level times the HP grow value. For example,
 									// energy level 3 and grow value 120.5 give (int)361.5 = 361.
 									// MP takes the grow value alone, with no energy factor.
@@ -168,6 +170,7 @@ namespace CyviDor
 
 									player.getRoleData().setMp((int)(growAttriData.getGrowValueBy(GrowAttriConfigData.COLUMN_MP)));
 									player.getRoleData().setCurrentMP(player.getRoleData().getMP());
+									}
 
 									player.getRoleData().setSP(player.getRoleData().getSP());
 									// The boss starts with zero SP whatever its maximum is.
