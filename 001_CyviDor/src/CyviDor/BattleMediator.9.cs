@@ -184,7 +184,7 @@ namespace CyviDor
                         // entries 8 to 11. Entries past the end of the list leave that icon value
                         // as it was, and a career of 0 gives a negative index that sets nothing.
                         int index = (career - 1) * 4;
-                        if (index < offsetList.Count)
+                        if (index >= 0 && index < offsetList.Count)
                         {
                             if (index < offsetList.Count)
                             {
