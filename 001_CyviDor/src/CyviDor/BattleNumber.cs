@@ -602,6 +602,7 @@ namespace CyviDor
 			// may still be mid-animation.
 			bossNumber.transform.position = UnityEngine.Vector3.zero;
 			bossNumber.transform.localScale = UnityEngine.Vector3.one;
+			bossNumber.reset();
 			bossNumber.setNumber(prefix,numHeader,num);
 			bossNumber.show();
 			
