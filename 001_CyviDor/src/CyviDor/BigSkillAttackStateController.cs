@@ -209,6 +209,7 @@ namespace CyviDor
 
         protected override bool deactiveImmediatelyInner(BaseParamsObject parames)
         {
+            bool wasRunning = m_running;
             if (m_running)
             {
                 // Stops any jump path still running, so the tween cannot keep moving the fighter
@@ -233,7 +234,7 @@ namespace CyviDor
 				ApplicationControllerCenter.getInstance().terrainApplicationController().setSecondPersonView(false);
               	// The camera is only reset if the skill was still running. After a normal finish,
               	// onStateEnd has already cleared m_running.
-              	if (m_running)
+              	if (wasRunning)
                		ApplicationControllerCenter.getInstance().terrainApplicationController().resetCamera();
                 ApplicationControllerCenter.getInstance().battleApplicationController().leaveBigSkillMode();
 			}
@@ -303,6 +304,7 @@ namespace CyviDor
 						}
                         else
                         {
+                            m_currentAttackIndex = attackIndex;
                             bFaceRight = m_activityVisualController.isFaceRight();
                             ((PlayerDataMediator)m_activityDataMediator).setCurrentSkillInfoID(skillID);
                             m_activityVisualController.doBehavior((int)PlayerBehaviorDefine.BIGSKILL_PRE, this);
@@ -459,8 +461,14 @@ namespace CyviDor
         protected void onJumpEnd()
         {
             if (isHostBigSkill()) {
-                cam.m_offsetPosition = m_endCamoffset;
-                camera.rotation = destRotation;
+                if (null != cam)
+                {
+                    cam.m_offsetPosition = m_endCamoffset;
+                }
+                if (null != camera)
+                {
+                    camera.rotation = destRotation;
+                }
                 Camera.main.fieldOfView = m_endCamField;
             }
             startAttack();
