@@ -26,7 +26,7 @@ namespace CyviDor
 
         public void StartBlur(float fBlurDelay, float fBlurTime, float blurSize = 3, EventDelegate.Callback callback = null)
         {
-            // A negative delay creates the component at once, while a positive delay lets
+            // A zero or negative delay creates the component at once, while a positive delay lets
             // UpdateBlur create it when the delay runs out.
             m_blurState = 1;
             m_fBlurDelay = fBlurDelay;
@@ -38,7 +38,7 @@ namespace CyviDor
             m_fBlurStep = m_fDestBlurSize / fBlurTime;
             m_fAlphaStep = m_fMaxAlpha / fBlurTime;
 
-            if (m_fBlurDelay < 0)
+            if (m_fBlurDelay <= 0)
             {
                 CreatBlurCompoent();
                 m_blurComp.blurSize = 0;
