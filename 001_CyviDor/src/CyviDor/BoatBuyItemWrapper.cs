@@ -146,6 +146,9 @@ public class BoatBuyItemWrapper : ButtonHookWrapper
             }
 
             m_openTxt.m_content2.text = LanguageConfig.instance.getCommonString(873, info.level);
+            m_openTxt.m_content.text = string.Empty;
+            m_openTxt.m_label.text = string.Empty;
+            m_openTxt.show();
             // m_SP is shown only when the UI controller reports this boat can do something.
             bool isShow = AppCC.instance.uiController.canBoatDoSomeThingBy(config.getId());
             if (isShow)
