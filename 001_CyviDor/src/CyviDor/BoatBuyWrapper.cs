@@ -70,7 +70,7 @@ namespace CyviDor {
         /// Fills the grid from m_sortList and reuses existing item wrappers before creating new
         /// ones. Listeners are added only to newly created items, so a reused item is never
         /// subscribed twice. If the list shrinks, the extra pooled items past m_sortList.Count are
-        /// not updated by this loop.
+        /// hidden after this loop.
         /// </summary>
         public void createitem()
         {
@@ -99,8 +99,13 @@ namespace CyviDor {
                 // Reused items can still carry an equip animation from a previous type, so it is
                 // hidden before the new details are applied.
                 item.m_equipAnimation.hide();
+                item.show();
                 item.setDetails(config);
                 num++;
+            }
+            for (int j = num; j < this.m_mySelectList.Count; j++)
+            {
+                this.m_mySelectList[j].hide();
             }
             this.m_bFirstSet = false;
         }
