@@ -27,7 +27,7 @@ public class BoatMediator : BaseFullScreenApplicationViewMediator, IPromptEventL
 
         m_view = view.GetComponent<BoatView>();
 
-        if (m_view.m_asyncLoadSprite != null)
+        if (m_view.m_asyncLoadSprite != null && m_scene != null)
         {
             // m_scene is filled in onAssetLoaded from the loaded scene, so this only wires the
             // loading sprite if the scene asset arrived before the UI was built.
@@ -196,14 +196,17 @@ public class BoatMediator : BaseFullScreenApplicationViewMediator, IPromptEventL
     }
 
     /// <summary>
-    /// Reverses the player move and terrain UI mode set in doPrepareWindow; unlike that method it
-    /// reads m_scene without a null check.
+    /// Reverses the player move and terrain UI mode set in doPrepareWindow; like that method it
+    /// skips them while m_scene is null.
     /// </summary>
     protected override void doPrepareHideWindow()
     {
         base.doPrepareHideWindow();
-        (ApplicationControllerCenter.instance as ApplicationControllerCenter).myPlayerApplicationController().moveBackFromUIScene(false, true);
-        (ApplicationControllerCenter.instance as ApplicationControllerCenter).terrainApplicationController().switchUIMode(false, m_scene.m_sceneRegion, m_scene);
+        if (m_scene != null)
+        {
+            (ApplicationControllerCenter.instance as ApplicationControllerCenter).myPlayerApplicationController().moveBackFromUIScene(false, true);
+            (ApplicationControllerCenter.instance as ApplicationControllerCenter).terrainApplicationController().switchUIMode(false, m_scene.m_sceneRegion, m_scene);
+        }
     }
 
     protected override void doHideWindowInner()
