@@ -94,7 +94,12 @@ namespace CyviDor
             }
 
             // A key event means the player has taken over, so parameter-driven movement ends here
-            // even if the state is already active.
+            // even if the state is already active; a held direction then starts boat movement.
+            if (m_isParamControlMove && isWalkState() && isMyState())
+            {
+                doBehavior();
+                initBoatMove();
+            }
             m_isParamControlMove = false;
             // Only enters while in boat movement mode and a direction is held; re-entry is skipped
             // when already active so initBoatMove runs once per activation.
@@ -382,9 +387,9 @@ namespace CyviDor
                 {
                     if (playerDataMediator.getCarrierNeedRotateOnNext())
                     {
-                        // A queued rotation angle is scaled by 1/90 and then consumed at the
+                        // A queued rotation angle is converted to radians and then consumed at the
                         // per-frame rotate step until it reaches zero.
-                        m_boatAddRotateAngle = playerDataMediator.getCarrierNextRotateAngle() / 90;
+                        m_boatAddRotateAngle = playerDataMediator.getCarrierNextRotateAngle() * Mathf.Deg2Rad;
                         playerDataMediator.clearCarrierNextRotateAngle();
                     }
                     if (m_boatAddRotateAngle != 0)
