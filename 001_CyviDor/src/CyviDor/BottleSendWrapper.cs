@@ -144,16 +144,16 @@ namespace CyviDor
 
         /// <summary>
         /// Marks the selected bottle, keeps m_msg.bottle_type in sync, and updates the preview.
-        /// Every bottle button must have a BottleConfigData param, or the cast fails.
+        /// A bottle button without a BottleConfigData param is never marked.
         /// </summary>
         private void setCheck(int bottleID)
         {
             m_selectBottle = bottleID;
             foreach (UIImageButtonWrapper btn in m_bottleBtnList)
             {
-                BottleConfigData data = (BottleConfigData)btn.getParam();
+                BottleConfigData data = btn.getParam() as BottleConfigData;
 
-                if (data.getId() == bottleID)
+                if (data != null && data.getId() == bottleID)
                 {
                     btn.m_noticeSP.show();
                 }
@@ -239,6 +239,7 @@ namespace CyviDor
 
                 ApplicationFacade.getInstance().SendNotification("THROW_BOTTLE_DO", m_msg);
                 m_addList.Clear();
+                resetItemList();
                 // Send stays disabled until reset, so one fill of the panel throws only one
                 // bottle.
                 m_btnSend.isEnabled = false;
