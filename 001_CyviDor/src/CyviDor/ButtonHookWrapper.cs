@@ -95,8 +95,11 @@ namespace CyviDor
         {
             set
             {
-                m_dragHookWrapper.enableDragDrop = value;
-                m_dragHookWrapper.isEnabled = value;
+                if (null != m_dragHookWrapper)
+                {
+                    m_dragHookWrapper.enableDragDrop = value;
+                    m_dragHookWrapper.isEnabled = value;
+                }
                 isEnabledScroll = !value;
             }
 
