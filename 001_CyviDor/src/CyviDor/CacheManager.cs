@@ -46,8 +46,8 @@ namespace CyviDor
 
         public CacheManager()
         {
-            // The battle map is created here only if battle prefab caching is allowed at
-            // construction time.
+            // The battle map is always created here, and the battle prefab methods check the
+            // switch before using it.
             initGlobalCache();
             initBattleCache();
         }
@@ -443,12 +443,9 @@ namespace CyviDor
         protected void initBattleCache()
         {
             m_battleAssetBundleList = new List<string>();
-            // When this switch is off, m_battleMap is not created. The battle prefab methods below
-            // check the same switch before using it.
-            if (battlePrefabCacheAvailable)
-            {
-                m_battleMap = new Dictionary<CacheType, Dictionary<object, Object>>();
-            }
+            // m_battleMap is always created, since the switch may change later. The battle prefab
+            // methods below check the switch before using it.
+            m_battleMap = new Dictionary<CacheType, Dictionary<object, Object>>();
         }
 
         public bool containsBattleAssetBundleCache(string name)
@@ -473,6 +470,7 @@ namespace CyviDor
         public void addBattleAssetBundleCaches(List<string> list, bool removeExist)
         {
             int vExistIndex = 0;
+            List<string> vRemoved = new List<string>();
 
             int i = 0;
             int count = list.Count;
@@ -490,19 +488,20 @@ namespace CyviDor
                 }
                 if (removeExist)
                 {
+                    vRemoved.Add(list[i]);
                     list.RemoveAt(i);
                 }
             }
             // When battle bundle caching is off, any battle bundle absent from list is unloaded,
-            // so only the bundles this call needs remain. With removeExist set, this includes
-            // names registered before this call.
+            // so only the bundles this call needs remain. With removeExist set, names removed from
+            // list above are still kept.
             if (!battleAssetBundleCacheAvailable)
             {
                 count = m_battleAssetBundleList.Count;
                 for (i = count - 1; i >= 0; --i)
                 {
                     vExistIndex = list.IndexOf(m_battleAssetBundleList[i]);
-                    if (-1 == vExistIndex)
+                    if (-1 == vExistIndex && !vRemoved.Contains(m_battleAssetBundleList[i]))
                     {
                         removeBattleAssetBundleCacheAt(i);
                     }
@@ -970,12 +969,12 @@ namespace CyviDor
 
             public bool getPrefab<T>(object vKey, ref T vPrefab) where T : Object
             {
-                return getPrefabInner<T>(vKey as WeaponModelConfigdata, (string)vKey, ref vPrefab);
+                return getPrefabInner<T>(m_changeKey, vKey as string, ref vPrefab);
             }
 
             protected bool getPrefabInner<T>(WeaponModelConfigdata vChangeKey, string vKey, ref T vPrefab) where T : Object
             {
-                if (m_changeKey.Equals(vChangeKey) && m_prefabs.ContainsKey(vKey))
+                if (object.Equals(m_changeKey, vChangeKey) && null != vKey && m_prefabs.ContainsKey(vKey))
                 {
                     vPrefab = (T)m_prefabs[vKey];
                     return true;
