@@ -23,8 +23,8 @@ namespace CyviDor
 
 
 		/// <summary>
-		/// Both counters stay 0 and are never updated in this class. Because 0 &gt;= 0, every
-		/// entrance click returns early.
+		/// Both counters stay 0 and are never updated in this class. While the total is 0 the
+		/// completion check is skipped, so entrance clicks proceed.
 		/// </summary>
 		private int m_campusTotalCount = 0;
 		private int m_campusDoneCount = 0;
@@ -76,7 +76,7 @@ namespace CyviDor
 			// Equals throws.
 			if(wrapper.buttonKey.Equals("item"))
             {
-				if(m_campusDoneCount>=m_campusTotalCount)
+				if(m_campusTotalCount>0 && m_campusDoneCount>=m_campusTotalCount)
 				{
 					return;
 				}
