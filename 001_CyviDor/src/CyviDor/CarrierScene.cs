@@ -169,9 +169,17 @@ namespace CyviDor
             {
                 return;
             }
-            // A request queued during this load, with another id, is not started here; the loading
-            // sprite stays visible and that model shows on the next showModel.
+            // A request queued during this load, with another id, is started once this one is shown.
             changeModel((int)param);
+            if (m_nextModelId > 0)
+            {
+                showModel(m_nextModelId);
+            }
+            if (m_hideAfterCreate && !m_loading)
+            {
+                m_hideAfterCreate = false;
+                hideModel();
+            }
         }
 
         /// <summary>
@@ -199,6 +207,11 @@ namespace CyviDor
             {
                 m_hideAfterCreate = true;
                 return;
+            }
+
+            if (m_loading)
+            {
+                m_hideAfterCreate = true;
             }
 
             if (m_modelPlayer != null)
