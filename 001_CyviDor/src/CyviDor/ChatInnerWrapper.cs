@@ -292,14 +292,21 @@ namespace CyviDor
 					this.m_contentWrapper = PrefabPoolManager.instance.title.requestUI(msg.chat_border);
 				}
 
-				this.m_contentWrapper.setParam(msg.chat_border);
+				if (this.m_contentWrapper == null)
+				{
+					Debug.LogError("Miss chat_border:" + msg.chat_border);
+				}
+				else
+				{
+					this.m_contentWrapper.setParam(msg.chat_border);
 
-				this.m_contentWrapper.transform.parent = this.m_contentTran;
-				this.m_contentWrapper.transform.localScale = Vector3.one;
-				this.m_contentWrapper.transform.localPosition = Vector3.zero;
+					this.m_contentWrapper.transform.parent = this.m_contentTran;
+					this.m_contentWrapper.transform.localScale = Vector3.one;
+					this.m_contentWrapper.transform.localPosition = Vector3.zero;
 
-				// 背景大小设置
-				this.m_contentWrapper.setChatContent(centerVO.contentChat, this.oneColomHeight, this.maxInviteTxtWidth, this.m_minLenght);
+					// 背景大小设置
+					this.m_contentWrapper.setChatContent(centerVO.contentChat, this.oneColomHeight, this.maxInviteTxtWidth, this.m_minLenght);
+				}
 
 				if (this.m_orgianContain != null)
 				{
