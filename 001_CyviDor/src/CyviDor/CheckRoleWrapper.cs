@@ -237,14 +237,17 @@ namespace CyviDor
                     Debug.LogError(StringUtils.combine("roleid:", roleData.getUID(), " role_ranklv:", roleRankLevel, " not found"));
                 }
             }
-            int lv = roleRankData.getRank();
-            // innerLevel is worked out here but nothing below reads it.
-            int innerLevel = roleRankData.getInnerLevel() - 1;
-            for (int i = 0; i < m_starList.Count; i++)
+            if (roleRankData != null)
             {
-                SkillStarWrapper starWrapper = m_starList[i];
-                // Every star gets the same rank and scale from rank config table 26.
-                starWrapper.setDetails(lv, roleRankData.geticonScale(), false);
+                int lv = roleRankData.getRank();
+                // innerLevel is worked out here but nothing below reads it.
+                int innerLevel = roleRankData.getInnerLevel() - 1;
+                for (int i = 0; i < m_starList.Count; i++)
+                {
+                    SkillStarWrapper starWrapper = m_starList[i];
+                    // Every star gets the same rank and scale from rank config table 26.
+                    starWrapper.setDetails(lv, roleRankData.geticonScale(), false);
+                }
             }
             ApplicationControllerCenter.getInstance().textureRenderApplicationController().trySetRenderTextureByRoleData(roleData, m_avatar, 917);
 
