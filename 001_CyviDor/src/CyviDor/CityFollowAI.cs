@@ -267,6 +267,10 @@ namespace CyviDor
                     // run range.
                     m_curScale = Mathf.Lerp( m_speedScale.y, m_speedScale.z, (dist - getBaseDistance() * m_walkDistance)/(getBaseDistance() * m_runDistance - getBaseDistance()) );
                 }
+                else
+                {
+                    m_curScale = m_speedScale.z;
+                }
                 return 4;
             }
 
