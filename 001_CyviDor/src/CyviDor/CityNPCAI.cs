@@ -402,20 +402,18 @@ namespace CyviDor
 					{
 						if(m_currentBehavior.finishOnCollide)
 						{
+							m_moving = false;
 							m_currentBehavior.bUsing = false;
+							onBehaviorEnd(m_currentBehavior);
 							return true;
 						}
 						else if(m_currentBehavior.adjustOnCollide)
 						{
 							// The direction runs from the last position to the current one. The
 							// overload negates it, so the new patrol point lies back the way the
-							// NPC came. It returns false for non-patrol moves, so the behaviour
-							// keeps running.
-							if(doMove(m_currentBehavior, Vector3.Normalize(m_player.getPosition3() - m_player.getFighter().getLastPosition())))
-							{
-								m_currentBehavior.bUsing = false;
-								return true;
-							}
+							// NPC came. Either way the behaviour keeps running on the new path
+							// (non-patrol moves are not redirected).
+							doMove(m_currentBehavior, Vector3.Normalize(m_player.getPosition3() - m_player.getFighter().getLastPosition()));
 						}
 					}
 					// Without finishOnMoveEnd a new destination is chosen whenever the previous
@@ -424,7 +422,9 @@ namespace CyviDor
 					{
 						if(m_currentBehavior.finishOnMoveEnd)
 						{
+							m_moving = false;
 							m_currentBehavior.bUsing = false;
+							onBehaviorEnd(m_currentBehavior);
 							return true;
 						}
 						else
@@ -721,6 +721,8 @@ namespace CyviDor
 				{
 					m_player.getFighter().stopMove();
 				}
+				m_moving = false;
+				m_currentBehavior.bUsing = false;
 			}
 			m_currentBehavior = behavior;
 			m_currentBehaviorTarget = targetPlayer;
