@@ -158,6 +158,7 @@ namespace CyviDor{
                 nMeshCount += render.sharedMesh.subMeshCount;
             }
             int[] nVertices = new int[nMeshCount];
+            int[] nTexIndex = new int[nRenderCount];
             #endregion
 
             Material[] materials;
@@ -175,12 +176,14 @@ namespace CyviDor{
                 lBones.AddRange(render.bones);
                 materials = render.materials;
                 nLen = materials.Length;
+                nTexIndex[n] = -1;
                 for (int i = 0; i < nLen; i++) 
 				{
 					material = materials[i];
 					if(material.mainTexture != null)
 					{
 
+						if(nTexIndex[n] < 0) nTexIndex[n] = lTextures.Count;
 						lTextures.Add(material.mainTexture as Texture2D);
 						if(null == mat)
 						{
@@ -219,11 +222,12 @@ namespace CyviDor{
             int nVerteIndex = 0;
             int nVerteCount = uvs.Length;
 			nTextureCount = lTextures.Count;
-			// With no textures at this point, source renderers are already disabled and the new
-			// mesh is on go, yet nothing is cached or returned.
+			// With no textures at this point, an empty entry stands in so the merge completes
+			// with the fallback material.
 			if(nTextureCount <1)
 			{
-				return null;
+				lTextures.Add(null);
+				nTextureCount = 1;
 			}
 			bool bOneTexture = true;
 			for(int n = 1;n<nTextureCount;n++)
@@ -266,20 +270,24 @@ namespace CyviDor{
                 int nRectCount = rcs.Length;
 				for (int t = 0; t < nVerteCount; t++)
                 {
-                    // With more parts than rects, vertices after the last rect keep the zero UV
-                    // from the new array.
-                    if (nIndexPart >= nRectCount)
+                    // Vertices of a part without a texture keep the zero UV from the new array.
+                    if (nIndexPart >= nRenderCount)
                     {
                         break;
                     }
-					uvs[t].x = Mathf.Lerp(rcs[nIndexPart].xMin,rcs[nIndexPart].xMax, uv[t].x);
-                    uvs[t].y = Mathf.Lerp(rcs[nIndexPart].yMin,rcs[nIndexPart].yMax, uv[t].y);
 					if(t >= nVertices[nIndexPart]+nVerteIndex)
 					{
                         nVerteIndex += nVertices[nIndexPart];
                         nIndexPart++;
-                        if(nIndexPart >= nRectCount)break;
+                        if(nIndexPart >= nRenderCount)break;
 					}
+                    int nRect = nTexIndex[nIndexPart];
+                    if (nRect < 0 || nRect >= nRectCount)
+                    {
+                        continue;
+                    }
+					uvs[t].x = Mathf.Lerp(rcs[nRect].xMin,rcs[nRect].xMax, uv[t].x);
+                    uvs[t].y = Mathf.Lerp(rcs[nRect].yMin,rcs[nRect].yMax, uv[t].y);
 				}
 			}
 			if(null == mat)
