@@ -80,7 +80,7 @@ namespace CyviDor
                         || m_activityDataMediator.getState() == PlayerStateDefine.SKILLS)
                     {
                         // ◆小技能、方向技、技能连招流程、技能连招等待输入中
-                        if (playerDataMediator.isLastSkillInList() && playerDataMediator.isAttackJumpState())
+                        if (playerDataMediator.isLastSkillInList() || playerDataMediator.isAttackJumpState())
                         {
                             // 是否最后一击或跳跃还未完成类型
                             return ifBeyondFightZ();
