@@ -266,6 +266,7 @@ namespace CyviDor
 		{
 			// Closing the award panel clears the animation lock and cached messages, so the next
 			// draw starts fresh and can open the window again.
+			m_playPetAnimation = false;
 			if(m_type == CommonWindow3View.WINDOW_PETAWARD){
 				m_playPetAnimation = false;
 				m_petAwardMsg = null;
