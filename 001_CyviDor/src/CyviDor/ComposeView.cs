@@ -68,6 +68,8 @@ namespace CyviDor
             m_btnWeapon = null;
             UIWrapperHelper.instance.dispose(m_btnFood, false, destroy, true);
             m_btnFood = null;
+            UIWrapperHelper.instance.dispose(m_btnPet, false, destroy, true);
+            m_btnPet = null;
             UIWrapperHelper.instance.dispose(m_talkInfoTxt, false, destroy, true);
             m_talkInfoTxt = null;
              UIWrapperHelper.instance.dispose(m_fuWenWrapper, false, destroy, true);
@@ -80,6 +82,12 @@ namespace CyviDor
             m_btnBackWeapon = null;
             UIWrapperHelper.instance.dispose(m_btnBackFood, false, destroy, true);
             m_btnBackFood = null;
+            UIWrapperHelper.instance.dispose(m_FoodWrapper, false, destroy, true);
+            m_FoodWrapper = null;
+            UIWrapperHelper.instance.dispose(m_NPetWrapper, false, destroy, true);
+            m_NPetWrapper = null;
+            UIWrapperHelper.instance.dispose(m_btnBackPet, false, destroy, true);
+            m_btnBackPet = null;
 
             UIWrapperHelper.instance.dispose(m_npcAvatar, false, destroy, true);
             m_npcAvatar = null;
@@ -363,13 +371,13 @@ namespace CyviDor
         }
 
         /// <summary>
-        /// Plays rune-craft step 20, but the state and NPC behavior changes are applied to the pet
-        /// panel (m_NPetWrapper).
+        /// Plays rune-craft step 20; the state and NPC behavior changes are applied to the rune
+        /// panel (m_fuWenWrapper).
         /// </summary>
         public void playFuWenComposeTweenerQueue()
         {
-            m_NPetWrapper.isEnterState = false;
-            m_NPetWrapper.m_npcAvater.setRoleDefaultBehavior(916);
+            m_fuWenWrapper.isEnterState = false;
+            m_fuWenWrapper.m_npcAvater.setRoleDefaultBehavior(916);
             UITweenerWrapperManager.instance.playTweenerQueue("ComposePF", 20, null, false, null, null, false, false);
         }
     }
