@@ -740,9 +740,9 @@ namespace CyviDor
             
             int dropEffectID = itemData.getFunValueList()[0];
             DropBagConfigData selectivedropBag = ConsumeUtility.getCareerLevelDropBagConfig(dropEffectID, -1, -1)[0];
-            List<KeyValueVO> dropList = ConsumeUtility.getDropList(selectivedropBag.getId(),-1,-1);
+            List<KeyValueVO> dropList = selectivedropBag == null ? new List<KeyValueVO>() : ConsumeUtility.getDropList(selectivedropBag.getId(),-1,-1);
             m_dropAwardTxt.show();
-            if(selectivedropBag.getDropType() == DropBagConfigData.TYPE_ALL)
+            if(selectivedropBag == null || selectivedropBag.getDropType() == DropBagConfigData.TYPE_ALL)
             {
                m_dropAwardTxt.m_label.text = LanguageConfig.instance.getCommonString(875);
             }

@@ -3431,7 +3431,7 @@ namespace CyviDor
 		protected void pickDropBag(int dropId, List<DropItemVO> dropList, Vector3 dropPosition, int box = -1)
 		{
 			List<DropBagConfigData> dropConfig = ConsumeUtility.getCareerLevelDropBagConfig(dropId, -1, -1);
-			if(dropConfig.Count == 0)
+			if(dropConfig.Count == 0 || dropConfig[0] == null)
 			{
 				return;
 			}

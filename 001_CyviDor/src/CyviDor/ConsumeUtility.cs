@@ -198,6 +198,8 @@ namespace CyviDor
 			
 			foreach (DropBagConfigData configData in dropConfigList)
 			{
+				if (configData == null)
+					continue;
 				List<KeyValueVO> dropList = configData.getDropList ();
 				returnList.AddRange (dropList);
 			}

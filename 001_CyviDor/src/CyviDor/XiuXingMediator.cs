@@ -1311,6 +1311,10 @@ namespace CyviDor
                 count = bagList.Count;
                 for (int k = 0; k < count; k++)
                 {
+                    if (bagList[k] == null)
+                    {
+                        continue;
+                    }
                     UtilityFunction.insertList(list, bagList[k].getDropList());
 
                 }
