@@ -102,12 +102,18 @@ namespace CyviDor
 			{
 				case ApplicationNotificationCenter.BIGSKILL_START:
 				{
-					this.m_view.hideJoystick();
+					if (this.m_view != null)
+					{
+						this.m_view.hideJoystick();
+					}
 					break;
 				}
 				case ApplicationNotificationCenter.BIGSKILL_END:
 				{
-				    this.m_view.showJoystick();
+				    if (this.m_view != null)
+				    {
+				        this.m_view.showJoystick();
+				    }
 					break;
 				}
 				case ApplicationNotificationCenter.SHOW_CONTROLPANEL:
