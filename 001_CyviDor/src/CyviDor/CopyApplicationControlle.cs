@@ -980,9 +980,8 @@ public class CopyApplicationControlle : IApplicationController, ICopyApplication
 			return true;
 		}
 
-        // The elite lookup is checked against the bag finish dictionary but reads from the copy
-        // finish dictionary with the same id.
-        if (m_eliteBagFinishDic.ContainsKey(copyid))
+        // The elite lookup is checked against and reads from the copy finish dictionary.
+        if (m_eliteCopyFinishDic.ContainsKey(copyid))
         {
             detail = m_eliteCopyFinishDic[copyid];
             if (detail.openboxes.Contains(boxID))
