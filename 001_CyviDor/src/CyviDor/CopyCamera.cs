@@ -227,6 +227,10 @@ public class CopyCamera : HostCityCamera
                 }
                 lookAt(m_currentSelectedItem.transform.position, callback);
             }
+            else if (callback != null)
+            {
+                callback.Invoke();
+            }
         }
         else
         {
