@@ -1760,6 +1760,7 @@ namespace CyviDor
             // fresh data. Each refresh is requested only when its system is open.
             m_isFetchElite = false;
             m_isFetchSecretCopy = false;
+            m_isFetchDayCopy = false;
             bool ret = AppCC.instance.myPlayerController.isSysOpen(34);
             if (ret)
             {
@@ -1862,6 +1863,7 @@ namespace CyviDor
         {
             m_isFetchElite = false;
             m_isFetchSecretCopy = false;
+            m_isFetchDayCopy = false;
 
             AppCC.instance.copyController.clearBattleCount();
         }
@@ -2261,7 +2263,7 @@ namespace CyviDor
             }
             else if (msgID == MessageDailyMaxScoreInfoReq.msgIdentifity)
             {
-                // The daily-copy flag is set here and is not cleared by onSkipDay or doResetModel.
+                // The daily-copy flag is set here and is cleared by onSkipDay and doResetModel.
                 m_isFetchDayCopy = true;
                 SendNotification("GET_DAY_COPY_END");
             }
