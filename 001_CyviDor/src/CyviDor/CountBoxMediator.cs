@@ -434,6 +434,10 @@ namespace CyviDor {
 						}
 					}
 					//从记录的相邻格子中随机点亮一个
+					if(ary.Count == 0)
+					{
+						break;
+					}
 					int tmp = getServerRandom() % ary.Count;
 					positions.Add(ary[tmp]);
 					int tmpCol = ary[tmp] % 4;
