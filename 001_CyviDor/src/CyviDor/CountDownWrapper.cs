@@ -104,10 +104,10 @@ namespace CyviDor
             int tempSec = (leftSec - m_silverIndex * 3600) / 60;
             int sec = (leftSec - tempSec * 60 - m_silverIndex * 3600);
 
-            int HourUnit = m_silverIndex % 10;
-            // Only two digits are drawn; 100 hours or more gives a tens digit of 10 or more, which
-            // lies past the ten sprite names.
-            int HourDecade = (m_silverIndex - HourUnit) / 10;
+            int HourUnit = Math.Min(m_silverIndex, 99) % 10;
+            // Only two digits are drawn; 100 hours or more is shown as 99 hours so the tens digit
+            // stays within the ten sprite names.
+            int HourDecade = (Math.Min(m_silverIndex, 99) - HourUnit) / 10;
 
             int MinUnit = tempSec % 10;
             int MinDecade = (tempSec - MinUnit) / 10;
