@@ -187,7 +187,7 @@ namespace CyviDor
 			num2 = 0;
 			while (num2 < num)
 			{
-				if (num2 < m_btnRoleSelectGroup.getChildrenCount())
+				if (num2 >= m_btnRoleSelectGroup.getChildrenCount())
 				{
 					gameObject = UIWrapperHelper.instance.clone(m_btnRoleSelectGroup.getChildWrapperByIndex(0).gameObject, m_btnRoleSelectGroup.gameObject);
 					roleSelectItemView = gameObject.GetComponent<RoleSelectItemView>();
