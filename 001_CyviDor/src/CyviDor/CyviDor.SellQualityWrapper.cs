@@ -70,13 +70,14 @@ namespace CyviDor
 		}
 
 		/// <summary>
-		/// Call after the wrapper is initialised; reset only clears the checked qualities, so ids
-		/// are appended to whatever totleList already holds.
+		/// Call after the wrapper is initialised; reset only clears the checked qualities, and
+		/// totleList is replaced by ids.
 		/// </summary>
 		public void setDetails (List<string> ids, int type)
 		{
 			this.reset ();
 			this.m_type = type;
+			this.totleList.Clear ();
 			this.totleList.AddRange (ids);
 			if (this.m_type == 1) {
 				this.m_titleTxt.text = LanguageConfig.instance.getCommonString (2031, new object[0]);
