@@ -46,6 +46,7 @@ namespace CyviDor
 			m_hookLeft.hide ();
 			m_hookRight.hide ();
 			m_btnCompose.hide ();
+			m_btnMaxCompose.hide ();
 		}
 
 		public void updateDetails ()
