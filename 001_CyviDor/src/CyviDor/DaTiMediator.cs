@@ -194,7 +194,7 @@ namespace CyviDor
                         break;
 
                     case kAnswerCopyProgressStatus.kAnswerCopyProgressStatus_Answer:
-                        if (msg.answerSpecified)
+                        if (msg.answerSpecified && (this.m_scene != null))
                         {
                             if (msg.answer == 1)
                             {
