@@ -25,6 +25,10 @@ namespace CyviDor
 
         protected override void onDispose(bool destroy)
         {
+            if (this.m_timer != null)
+            {
+                this.m_timer.Stop();
+            }
             base.onDispose(destroy);
             UIWrapperHelper.instance.dispose(this.m_btnOneKey, false, destroy, true);
             this.m_btnOneKey = null;
