@@ -169,6 +169,8 @@ namespace CyviDor
                 return;
 
             PlayerDataMediator target1 = (PlayerDataMediator)m_activityDataMediator;
+            if (target1.getPlayerData().getRoleConfig() == null)
+                return;
 
             BattleEffectManger.instance.showDeadEffect(target1.getPlayerData().getRoleConfig().getDeadEffect(), m_activityVisualController.getVisualObject(),
                     m_activityVisualController.getSoundLocation(), target1.getRoleData().getCacheLevel(), 1);
