@@ -135,9 +135,9 @@ namespace CyviDor
                 m_oldTxt.m_SP.show();
                 m_oldTxt.m_content.show();
                 m_oldTxt.m_content2.hide();
-                // The button is shown, given its cost, and then hidden again by the end of this
+                // The button is shown, given its cost, and stays visible by the end of this
                 // branch.
-                m_btnRecover.hide();
+                m_btnRecover.show();
             }
             else
             {
