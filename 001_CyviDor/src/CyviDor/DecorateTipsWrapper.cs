@@ -474,12 +474,12 @@ namespace CyviDor
 				}
 				else if(btnindex==1)
 				{
-					// The single button is always set up as wash, even when transfer was the only
-					// button enabled.
+					// The single button is set up as wash when washing is allowed, otherwise as
+					// transfer.
 					m_btnLayout.hide();
 					m_btnOne.show();
-					m_btnOne.m_imageLabel.text = LanguageConfig.instance.getCommonString(1903);
-					m_btnOne.buttonKey = "wash";
+					m_btnOne.m_imageLabel.text = LanguageConfig.instance.getCommonString(canWash ? 1903 : 1902);
+					m_btnOne.buttonKey = canWash ? "wash" : "transfer";
 					if(t2)
 					{
 						m_oneEffect.show();
