@@ -599,6 +599,8 @@ namespace CyviDor
                     continue;
                 MagicShopConfigData magicShopData = (MagicShopConfigData)m_shopDic[shopType];
                 Boolean open = AppCC.instance.myPlayerController.isSysOpen(magicShopData.getShowSys());
+                if (!open)
+                    continue;
                 // Stops once every tab button has been used, and extra shop types are not shown.
                 if (index >= m_toggleList.Count)
                     break;
