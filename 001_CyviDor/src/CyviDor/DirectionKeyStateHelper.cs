@@ -176,11 +176,11 @@ namespace CyviDor
 				m_down = state;
 			}
 			
-			// The boolean state is ignored for the joystick; the value is read from index 0 here,
-			// not from m_keyIndex as in the Vector3 overload.
+			// The boolean state is ignored for the joystick; the value is read from m_keyIndex,
+			// as in the Vector3 overload.
 			if (key == KEYCODE_EASYJOYSTICK_DIRECTION)
 			{
-				m_moveDir = EasyJoystick.getKeyDirection(0);
+				m_moveDir = EasyJoystick.getKeyDirection(m_keyIndex);
 			}
 		}
 		
