@@ -73,6 +73,7 @@ namespace CyviDor
 					// particle checked dies too.
 					if (m_hitNow)
 					{
+						m_hitNow = false;
 						particle.applyCachedMissileSkill();
 						particle.isAlive = false;
 					}
@@ -87,6 +88,7 @@ namespace CyviDor
 				{
 					if (m_hitRoleNow)
 					{
+						m_hitRoleNow = false;
 						particle.applyCachedMissileSkill();
 						particle.isAlive = false;
 					}

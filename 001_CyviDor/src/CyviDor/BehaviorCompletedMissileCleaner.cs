@@ -55,6 +55,7 @@ namespace CyviDor
 				{
 					if (this.m_hitNow)
 					{
+						this.m_hitNow = false;
 						particle.applyCachedMissileSkill();
 						particle.isAlive = false;
 					}
@@ -67,6 +68,7 @@ namespace CyviDor
 				{
 					if (this.m_hitRoleNow)
 					{
+						this.m_hitRoleNow = false;
 						particle.applyCachedMissileSkill();
 						particle.isAlive = false;
 					}

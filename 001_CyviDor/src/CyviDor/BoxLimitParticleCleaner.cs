@@ -116,6 +116,7 @@ namespace CyviDor
 					// in AgeLimitParticleCleaner.
 					if (m_hitNow)
 					{
+						m_hitNow = false;
 						particle.applyCachedMissileSkill();
 						particle.isAlive = false;
 					}
@@ -130,6 +131,7 @@ namespace CyviDor
 				{
 					if (m_hitRoleNow)
 					{
+						m_hitRoleNow = false;
 						particle.applyCachedMissileSkill();
 						particle.isAlive = false;
 					}

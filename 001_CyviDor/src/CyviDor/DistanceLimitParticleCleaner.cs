@@ -96,6 +96,7 @@ namespace CyviDor
                     // contact.
                     if (m_hitNow)
                     {
+                        m_hitNow = false;
                         particle.applyCachedMissileSkill();
                         particle.isAlive = false;
                     }
@@ -112,6 +113,7 @@ namespace CyviDor
                 {
                     if (m_hitRoleNow)
                     {
+                        m_hitRoleNow = false;
                         particle.applyCachedMissileSkill();
                         particle.isAlive = false;
                     }

@@ -68,6 +68,7 @@ namespace CyviDor
 				{
 					if (this.m_hitNow)
 					{
+						this.m_hitNow = false;
 						particle.applyCachedMissileSkill();
 						particle.isAlive = false;
 					}
@@ -80,6 +81,7 @@ namespace CyviDor
 				{
 					if (this.m_hitRoleNow)
 					{
+						this.m_hitRoleNow = false;
 						particle.applyCachedMissileSkill();
 						particle.isAlive = false;
 					}

@@ -79,6 +79,7 @@ namespace CyviDor
                     // shared by every particle this cleaner checks.
                     if (m_hitNow)
                     {
+                        m_hitNow = false;
                         particle.applyCachedMissileSkill();
                         particle.isAlive = false;
                     }
@@ -92,6 +93,7 @@ namespace CyviDor
                 {
                     if (m_hitRoleNow)
                     {
+                        m_hitRoleNow = false;
                         particle.applyCachedMissileSkill();
                         particle.isAlive = false;
                     }
