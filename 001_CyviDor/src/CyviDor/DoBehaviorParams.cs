@@ -114,6 +114,7 @@ namespace CyviDor {
 			behaviorTimes = obj.behaviorTimes;
 			loop = obj.loop;
 			id = obj.id;
+			triggerSrc = obj.triggerSrc;
 			startDelay = obj.startDelay;
 			endDelay = obj.endDelay;
 			point = obj.point;
@@ -140,6 +141,7 @@ namespace CyviDor {
 			startSkillType = obj.startSkillType;
 			startSkillIndex = obj.startSkillIndex;
 			startBehavior = obj.startBehavior;
+			reverseStartBehavior = obj.reverseStartBehavior;
 			realEndPosition = obj.realEndPosition;
 			endChangeFace = obj.endChangeFace;
 			endFace = obj.endFace;
@@ -161,15 +163,14 @@ namespace CyviDor {
 		}
 		
 		/// <summary>
-		/// behaviorIds must not be null here, since Clear is called on it. Cleared lists are shared
-		/// with any params that took them through assign.
+		/// A fresh behaviorIds list is created, so no list is shared with params assigned earlier.
 		/// </summary>
 		public void reset() {
 			base.reset();
 			
 			behaviorId = 0;
 			behaviorTime = 0f;
-			behaviorIds.Clear();
+			behaviorIds = new List<int>();
 			behaviorTimes = null;
 			loop = false;
 			id = -1;
