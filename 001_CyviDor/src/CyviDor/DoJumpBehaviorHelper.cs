@@ -30,9 +30,9 @@ namespace CyviDor
 			}
 			Vector3 posBeforMove = visual.getPosition();
 			
-			// Zero start-to-end distance makes this a division by zero; the clamp keeps the ratio
+			// Zero start-to-end distance counts as a finished jump; the clamp keeps the ratio
 			// in [0, 1].
-			float horizontalratio = jumpMovement.y / jumpMovement.x;
+			float horizontalratio = jumpMovement.x > 0 ? jumpMovement.y / jumpMovement.x : 1;
 			if(horizontalratio < 0)
 				horizontalratio = 0;
 			else if(horizontalratio > 1)
