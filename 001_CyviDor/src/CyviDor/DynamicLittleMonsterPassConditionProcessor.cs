@@ -92,10 +92,11 @@ namespace CyviDor
             m_cachedMonsterTypes.Clear();
 
             // 随机小怪
+            m_subPart = null;
             initCopySubPart(part);
 
-            // Reads m_subPart right after initCopySubPart, so that call has to have set it first.
-            m_refreshKillMonsterCount = m_subPart.refreshMonsterCount;
+            // Reads m_subPart right after initCopySubPart, which leaves it null when nothing is chosen.
+            m_refreshKillMonsterCount = m_subPart != null ? m_subPart.refreshMonsterCount : 0;
             m_copyLevel = 0;
             m_copyEnergyLevel = 0;
             CopyConfigData cfg = m_currentCopyConfigData as CopyConfigData;
@@ -281,6 +282,10 @@ namespace CyviDor
         /// </summary>
         protected void generateMonster()
         {
+            if (m_subPart == null)
+            {
+                return;
+            }
             int monsterBagCount = m_subPart.randomMonsterBagList.Count;
             if (monsterBagCount <= 0)
             {

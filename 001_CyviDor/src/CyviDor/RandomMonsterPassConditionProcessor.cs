@@ -153,10 +153,11 @@ public class RandomMonsterPassConditionProcessor : KillPassConditionProcessor
         m_preloadBoss.Clear();
         m_cachedMonsterTypes.Clear();
 
+        m_subPart = null;
         initCopySubPart(part);
 
         //副本进度--初始值
-        m_refreshKillMonsterCount = m_subPart.refreshMonsterCount;
+        m_refreshKillMonsterCount = m_subPart != null ? m_subPart.refreshMonsterCount : 0;
 
         //副本多项设置
         m_copyLevel = 0;
@@ -207,6 +208,10 @@ public class RandomMonsterPassConditionProcessor : KillPassConditionProcessor
     //预加载怪物
     protected void doPreload()
     {
+        if (m_subPart == null)
+        {
+            return;
+        }
         doPreloadMonsters();
         // m_bossCount is used as a running count of the bags actually preloaded. With 3 configured
         // but no randomBossBag1, it drops to 1 and only one boss is expected.
@@ -625,6 +630,10 @@ public class RandomMonsterPassConditionProcessor : KillPassConditionProcessor
     //产生怪物
     protected void generateMonster()
     {
+        if (m_subPart == null)
+        {
+            return;
+        }
         int numMonsterBag = m_subPart.randomMonsterBagList.Count;
 
         if (numMonsterBag <= 0)
@@ -741,6 +750,10 @@ public class RandomMonsterPassConditionProcessor : KillPassConditionProcessor
         if (m_bossCount == 0)
         {
             //非BOSS模式
+            return;
+        }
+        if (m_subPart == null)
+        {
             return;
         }
 
