@@ -128,6 +128,10 @@ namespace CyviDor
 
         public void onLoadAssetError(ILoadAsset asset)
         {
+            if (m_currentData != null && object.ReferenceEquals(asset.getParam(), m_currentData))
+            {
+                m_currentData = null;
+            }
         }
 
         public void onLoadAssetComplete(ILoadAsset asset)
