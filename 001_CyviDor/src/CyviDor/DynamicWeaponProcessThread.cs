@@ -204,6 +204,11 @@ namespace CyviDor
                 {
                     ApplicationControllerCenter.getInstance().loadApplicationController().cancelBackgroundLoad(LoadApplicationController.LoadAssetType.GameObject, 
                         ResourcePath.getWeaponPath(m_currentData.srcLoadList[i].m_sScrFile));
+                    if (m_currentData.srcLoadList[i].go != null)
+                    {
+                        Object.Destroy(m_currentData.srcLoadList[i].go);
+                        m_currentData.srcLoadList[i].go = null;
+                    }
                 }
 
                 m_currentData.clear();
