@@ -471,7 +471,7 @@ namespace CyviDor
 			if (m_bTimeCount || m_noticeVOList.Count == 0) {
 				return;	
 			}
-			m_bTimeCount = false;
+			m_bTimeCount = true;
 			// Each queued clone waits interval + WAIT_SECS before it is shown, except the first
 			// clone of a batch, whose interval was forced to 0 so it appears on the next tick. An
 			// interval of 5 gives 5 + 15 = 20 seconds.
