@@ -123,6 +123,10 @@ namespace CyviDor
                 {
                     this.m_sceneBtnDelegate.hide();
                 }
+                else if (eliteCopyBagState == 2)
+                {
+                    this.m_btnWipe.show();
+                }
             }
             // The delegate is positioned only when it is visible, that is, when the bag is open
             // and has attempts left.
