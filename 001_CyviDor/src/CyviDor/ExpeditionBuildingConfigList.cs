@@ -22,6 +22,11 @@ namespace CyviDor
         /// </summary>
         private int m_state = 0;//0:'default', 1:show, 2:hide
 
+        private void Awake()
+        {
+            Awark();
+        }
+
         private void Awark()
         {
             for (int i = cellObjects.Count, j = 0; j < i; j++)
