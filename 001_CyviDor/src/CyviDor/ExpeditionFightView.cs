@@ -50,7 +50,10 @@ namespace CyviDor
 			{
 				// The param is the target charid stored by setCharDetails; before that call it has
 				// not been set.
-				int charid = (int)((IUIParamWrapper)wrapper).getParam();
+				object param = ((IUIParamWrapper)wrapper).getParam();
+				if(param == null)
+					return;
+				int charid = (int)param;
 				RoleUtility.lookInfo(charid, true);
 			}
 		}
@@ -109,6 +112,7 @@ namespace CyviDor
 		public void setDetails(int spotID)
 		{
 			reset();
+			m_btnLook.setParam(null);
 			
 			// The target comes from the current expedition info, not from spotID; spotID only
 			// selects the config row and the spot state.
