@@ -4,7 +4,7 @@ namespace CyviDor
 {
 	public class FightCollisionDetectorWithRectangle:IFightCollisionDetector
 	{
-		private Point4 m_attackOffsetPoint4 = null;
+		private Point4 m_attackOffsetPoint4 = new Point4();
 		
 		public FightCollisionDetectorWithRectangle()
 		{
