@@ -1419,9 +1419,9 @@ namespace CyviDor
                                             if (destPlayer.getPlayerData().getType() == RoleData.RoleType.TYPE_MISSILE)
                                             {
                                                 bAttackerIsMyself = destPlayer.getPlayerData().getMissileOwnInfo().parentOwnRoleData().uniqueID == GameCommonInfo.MY_UID;
-                                                if (!bAttackerIsMyself && fighter.getPlayerData().getMissileOwnInfo().parentOwnRoleData().getSummonOwnInfo() != null)
+                                                if (!bAttackerIsMyself && destPlayer.getPlayerData().getMissileOwnInfo().parentOwnRoleData().getSummonOwnInfo() != null)
                                                 {
-                                                    bAttackerIsMyself = fighter.getPlayerData().getMissileOwnInfo().parentOwnRoleData().getSummonOwnInfo().parentOwnRoleData().uniqueID == GameCommonInfo.MY_UID;
+                                                    bAttackerIsMyself = destPlayer.getPlayerData().getMissileOwnInfo().parentOwnRoleData().getSummonOwnInfo().parentOwnRoleData().uniqueID == GameCommonInfo.MY_UID;
                                                 }
                                             }
                                             else if (destPlayer.getPlayerData().getSummonOwnInfo() != null)
@@ -1463,9 +1463,9 @@ namespace CyviDor
                                                     if (destPlayer.getPlayerData().getType() == RoleData.RoleType.TYPE_MISSILE)
                                                     {
                                                         isMonsterAttacker = destPlayer.getPlayerData().getMissileOwnInfo().parentOwnRoleData().getType() == RoleData.RoleType.TYPE_MONSTER;
-                                                        if (!bAttackerIsMyself && fighter.getPlayerData().getMissileOwnInfo().parentOwnRoleData().getSummonOwnInfo() != null)
+                                                        if (!isMonsterAttacker && destPlayer.getPlayerData().getMissileOwnInfo().parentOwnRoleData().getSummonOwnInfo() != null)
                                                         {
-                                                            bAttackerIsMyself = fighter.getPlayerData().getMissileOwnInfo().parentOwnRoleData().getSummonOwnInfo().parentOwnRoleData().getType() == RoleData.RoleType.TYPE_MONSTER;
+                                                            isMonsterAttacker = destPlayer.getPlayerData().getMissileOwnInfo().parentOwnRoleData().getSummonOwnInfo().parentOwnRoleData().getType() == RoleData.RoleType.TYPE_MONSTER;
                                                         }
                                                     }
                                                     else if (destPlayer.getPlayerData().getSummonOwnInfo() != null)
