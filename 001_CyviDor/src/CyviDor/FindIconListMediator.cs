@@ -396,9 +396,9 @@ namespace CyviDor
                         var randColList = getCanRandColIndexlist(lineLength);
                         if (randColList.Count == 0)
                         {
-                            // When no free run of this length remains, planting stops and the
-                            // filler pass below is skipped as well.
-                            return;
+                            // When no free run of this length remains, planting of this length
+                            // stops and the filler pass below still runs.
+                            break;
                         }
                         var randIndex = getServerRandom() % randColList.Count;
                         // pos.x is the start row and pos.y is the column, as returned by
@@ -451,7 +451,7 @@ namespace CyviDor
                         var randLineList = getCanRandLineIndexlist(lineLength);
                         if (randLineList.Count == 0)
                         {
-                            return;
+                            break;
                         }
                         var randIndex = getServerRandom() % randLineList.Count;
                         // pos.x is the row and pos.y is the start column, as returned by
@@ -520,9 +520,9 @@ namespace CyviDor
                         FindIconGroup findIconGroup = m_iconAry[i, j].GetComponent<FindIconGroup>();
                         findIconGroup.m_btn.spriteName = string.Format("icon{0}",m_randList[num]);
                         findIconGroup.m_btn.snap();
-                        // The filler stores the position in m_randList, not the icon id. The match
-                        // checks compare index with answer ids.
-                        findIconGroup.index = (num);
+                        // The filler stores the icon id. The match checks compare index with
+                        // answer ids.
+                        findIconGroup.index = (m_randList[num]);
                     }
                     m_iconAry[i, j].transform.localPosition = m_iconPos[i, j];
                     FindIconGroup findIconGroup1 = m_iconAry[i, j].GetComponent<FindIconGroup>();
@@ -803,8 +803,8 @@ namespace CyviDor
                         {
                             canUse = false;
                             // No start up to and including the blocked cell can work, so the scan
-                            // skips past it. The loop's own j++ adds one more step.
-                            j += length + 1;
+                            // skips past it. The loop's own j++ supplies the last step.
+                            j += length;
                             break;
                         }
                     }
@@ -840,7 +840,7 @@ namespace CyviDor
                         if (m_dirtyPosAry[j + length, i] == 1)
                         {
                             canUse = false;
-                            j += length + 1;
+                            j += length;
                             break;
                         }
                     }
