@@ -27,6 +27,8 @@ namespace CyviDor
 
 		private UIStatic.UIDelegate<FloatPromptView> m_completeCallback;
 
+		private int m_playCount;
+
 		public FloatPromptView()
 		{
 		}
@@ -173,6 +175,7 @@ namespace CyviDor
 		public void play(UIStatic.UIDelegate<FloatPromptView> callback)
 		{
 			m_completeCallback = callback;
+			m_playCount++;
 
 			// The handler removes itself when the fade ends, so it fires once per play call.
 			EventDelegate.Add( m_tweenAlpha.onFinished, onTweenAlphaComplete );
@@ -192,6 +195,7 @@ namespace CyviDor
 		{
 			EventDelegate.Remove( m_tweenAlpha.onFinished, onTweenAlphaComplete );
 
+			int playCount = m_playCount;
 			if( m_completeCallback != null )
 			{
 				// The field is cleared before the call so a callback that calls play() again can
@@ -201,8 +205,12 @@ namespace CyviDor
 				callback( this );
 			}
 
-			// Content is cleared after the callback, so the callback still sees the shown data.
-			clearContent();
+			// Content is cleared after the callback, so the callback still sees the shown data;
+			// it is kept when the callback started a new play.
+			if( playCount == m_playCount )
+			{
+				clearContent();
+			}
 		}
 
 		protected void clearContent()
