@@ -211,7 +211,7 @@ namespace CyviDor
 				int iDiffNum = limitInfo.totleCount - limitInfo.doneCount;
 				
 				m_sendYetTxt.hide();
-				m_btnSend.isEnabled = true;
+				m_btnSend.isEnabled = iMyNum >= needObject.m_value || 8 == needObject.m_key;
 				m_btnSend.m_userWrapper.hide();
 				
 				int vipLevel = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getVipLevel();
