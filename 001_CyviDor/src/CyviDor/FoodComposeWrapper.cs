@@ -415,6 +415,15 @@ namespace CyviDor
                     }
                 }
             }
+            for (int i = index; i < m_foodWrapperList.Count; i++)
+            {
+                m_foodWrapperList[i].hide();
+            }
+            if (index1 < 2)
+            {
+                m_itemHook2.clearHookData();
+            }
+            m_itemHook2.visible = index1 >= 2 && m_itemHook1.visible;
             judgeNPCComposeBehavior();
         }
        
