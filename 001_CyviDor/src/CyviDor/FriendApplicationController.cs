@@ -952,6 +952,14 @@ namespace CyviDor
         }
 	    public void doResetController()
         {
+            if (m_timer != null)
+            {
+                m_timer.Stop();
+            }
+            if (m_vipTimer != null)
+            {
+                m_vipTimer.Stop();
+            }
             doInitialize();
         }
 
