@@ -565,7 +565,7 @@ namespace CyviDor
             int count = 0;
             foreach (MessageChat msg in message)
             {
-                if (count >= message.Count)
+                if (count >= MAX_CHAT_NUM)
                     break;
                 FriendChatTemplete item = this.m_mySelectList[count];
                 item.setDetails(msg);
@@ -716,10 +716,10 @@ namespace CyviDor
             bool onlinex = ApplicationControllerCenter.getInstance().friendController.isCharOnLine(itemX.charid);
             bool onliney = ApplicationControllerCenter.getInstance().friendController.isCharOnLine(itemY.charid);
 
-            if (onlinex)
+            if (onlinex && !onliney)
                 return 1;
 
-            if (onliney)
+            if (onliney && !onlinex)
                 return -1;
 
             if (itemX.lasttalktime < itemY.lasttalktime)
@@ -742,10 +742,10 @@ namespace CyviDor
             bool onlinex = ApplicationControllerCenter.getInstance().friendController.isCharOnLine(itemX.charid);
             bool onliney = ApplicationControllerCenter.getInstance().friendController.isCharOnLine(itemY.charid);
 
-            if (onlinex)
+            if (onlinex && !onliney)
                 return 1;
 
-            if (onliney)
+            if (onliney && !onlinex)
                 return -1;
 
             return 0;
