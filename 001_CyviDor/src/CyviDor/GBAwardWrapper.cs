@@ -94,6 +94,7 @@ namespace CyviDor
         public void showAward(int type)
         {
             m_showType = type;
+            this.resetScroll();
             if(type == GANG)
             {
                 setRankAward();
