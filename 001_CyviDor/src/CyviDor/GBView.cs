@@ -149,9 +149,9 @@ namespace CyviDor
         {
             foreach (UIImageButtonWrapper wrapper in m_btnList)
             {
-                // Assumes every button received a contest param in onInitWrapper.
-                ContestConfigData data = (ContestConfigData)wrapper.getParam();
-                GBIslandConfigData island = CDMC.instance.getData(277, data.getParam1()) as GBIslandConfigData;
+                // A button that received no contest param in onInitWrapper is hidden like a missing island.
+                ContestConfigData data = wrapper.getParam() as ContestConfigData;
+                GBIslandConfigData island = data == null ? null : CDMC.instance.getData(277, data.getParam1()) as GBIslandConfigData;
                 if (island == null || island == null || (!island.isShow()))
                 {
                     wrapper.hide();
@@ -173,10 +173,11 @@ namespace CyviDor
             }
             foreach (UIImageButtonWrapper wrapper in m_btnList)
             {
-                ContestConfigData data = (ContestConfigData)wrapper.getParam();
-                if (data.getId() == contestInfo.contest_id)
+                ContestConfigData data = wrapper.getParam() as ContestConfigData;
+                if (data != null && data.getId() == contestInfo.contest_id)
                 {
                     string name = ConfigDataManagerCenter.getServerMergeGangName(contestInfo.winner_name, contestInfo.winner_id, contestInfo.winner_zoneid);
+                    wrapper.m_userLabel.text = name;
                 }
             }
         }
