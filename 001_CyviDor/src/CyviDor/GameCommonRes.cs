@@ -201,13 +201,15 @@ namespace CyviDor
 				
 				// A pooled object is reparented only when a parent is given; without one it stays
 				// detached as recyclePrompt left it. If every pooled entry was destroyed this
-				// returns null rather than cloning.
+				// falls through to cloning a new one.
 				if (clonedObj != null && parent != null) {
 					clonedObj.transform.parent = parent.transform;
 					clonedObj.transform.position = Vector3.zero;
 					clonedObj.transform.localScale = Vector3.one;
 				}
-				return clonedObj;
+				if (clonedObj != null) {
+					return clonedObj;
+				}
 			}
 			
 			GameObject cloned = UIWrapperHelper.instance.clone(m_promptPrefabs[index], parent);
