@@ -441,7 +441,7 @@ namespace CyviDor
                 subSec = subSec / 100;
             }
             // Negative time is clamped to zero for the minutes and seconds. The hundredths digits
-            // are still worked out from the unclamped leftSec.
+            // are worked out from the unclamped leftSec and clamped to zero below.
             if( subSec < 0 )
             {
                 subSec = 0;
@@ -473,6 +473,8 @@ namespace CyviDor
             // This is the last two digits, the hundredths. It is only displayed when needSubSecs
             // is set.
             int decimalSeconds = leftSec - decimalValue * 100;
+            if (decimalSeconds < 0)
+                decimalSeconds = 0;
 
             int decimalSecondsLow = decimalSeconds % 10;
             int decimalSecondsHigh = (decimalSeconds - decimalSecondsLow) / 10;
