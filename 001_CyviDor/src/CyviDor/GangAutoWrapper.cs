@@ -85,13 +85,14 @@ namespace CyviDor
             else if (wrapper.Equals(m_btnChange))
             {
                 int gangID = (int)m_btnChange.getParam();
-                // The skipped guild is removed first. If one guild or none is left, a prompt is
-                // shown and the display is not refreshed, so the removed guild can stay on screen.
+                // The skipped guild is removed first. If one guild or none is left, the display is
+                // refreshed and a prompt is shown.
                 AppCC.instance.gangController.removeAutoGang(gangID);
 
                 List<ClientGangGeneralInfo> autoList = AppCC.instance.gangController.getAutoGangList();
                 if (autoList.Count <= 1)
                 {
+                    this.setCurGang();
                     AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(2180), true, PromptDefine.AudioStyle.Common);
                     return;
                 }
