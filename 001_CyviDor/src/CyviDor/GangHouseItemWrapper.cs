@@ -124,13 +124,13 @@ public class GangHouseItemWrapper : UIWrapper,IUIButtonWrapperEventListener {
 				m_openLvTxt.show();
 				m_openLvTxt.text=LanguageConfig.instance.getCommonString(1829,nextHouse.getLevel());
 			}
-			// Matching ids mean max level: the button is relabelled and enabled regardless of
+			// Matching ids mean max level: the button is relabelled and disabled regardless of
 			// funds.
 			if(nextHouse.getId()==curLvData.getId()){
 				m_btnUpgrade.isEnabled=false;
 				m_btnUpgrade.m_imageLabel.text=LanguageConfig.instance.getCommonString(165);
 				m_btnUpgrade.show();
-				m_btnUpgrade.isEnabled=true;
+				m_btnUpgrade.isEnabled=false;
 				m_noneCostTxt.hide();
 				m_captainTxt.hide();
 			}else{
