@@ -103,7 +103,7 @@ namespace CyviDor
                             {
                                 if (data2.getActType() == ActivityConfigData.ACT_WORLD_BOSS)
                                 {
-                                    this.m_gangBossActID = param.getId();
+                                    this.m_gangBossActID = data2.getId();
                                     break;
                                 }
                             }
