@@ -618,6 +618,7 @@ namespace CyviDor
 			m_syncFrameTo = 0;
 			m_syncTimeMS = 0;
 			m_syncTimeSec = 0;
+			m_syncFrameCount = 0;
 		}
 		#endregion
 
