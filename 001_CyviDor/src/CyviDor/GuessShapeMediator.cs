@@ -355,12 +355,19 @@ namespace CyviDor
             for (int i = 0; i < m_questionNum; ++i)
             {
                 int index = getServerRandom();
-                // Answer positions are drawn independently, so two questions may hit the same
-                // slot; then answer holds the same sprite twice and selectedAnswerMap.Count can
-                // never reach m_questionNum, so the round only ends by a wrong tap or the timer.
+                // A position already taken by an earlier question is drawn again, so every
+                // question has its own slot and its own sprite.
                 anw_x[i] = index % wCellNum;
                 index = getServerRandom();
                 anw_y[i] = index % cellColorNum;
+                for (int k = 0; k < i; ++k)
+                {
+                    if (anw_x[k] == anw_x[i] && anw_y[k] == anw_y[i])
+                    {
+                        --i;
+                        break;
+                    }
+                }
             }
             question = LanguageConfig.instance.getCommonString(883);
 
@@ -382,8 +389,7 @@ namespace CyviDor
                 cell.index = new Vector3(y, x, 0f);
                 cell.isShow = true;
 
-                // A slot can match several ii when answer positions repeat, so the same shape is
-                // appended to the question more than once.
+                // Answer positions are distinct, so a slot matches at most one ii.
                 for (int ii = 0; ii < m_questionNum; ++ii)
                 {
                     if(x == anw_x[ii] && y == anw_y[ii])
@@ -569,14 +575,14 @@ namespace CyviDor
             //成功的情况
             if (isRight)
             {
-                // AddOnFinished keeps earlier handlers on a reused tween, so repeated spins of the
-                // same sprite can fire more than one finish handler.
-                tweenRotation.AddOnFinished(new EventDelegate(this, "playRightRotateAnimation"));
+                // SetOnFinished replaces earlier handlers on a reused tween, so each spin fires
+                // only its own finish handler.
+                tweenRotation.SetOnFinished(new EventDelegate(this, "playRightRotateAnimation"));
             }
             else
             {
                 //失败的情况
-                tweenRotation.AddOnFinished(new EventDelegate(this, "playWrongRotateAnimation"));
+                tweenRotation.SetOnFinished(new EventDelegate(this, "playWrongRotateAnimation"));
             }
             tweenRotation.style = UITweener.Style.Once;
             tweenRotation.duration = 0.8f;
