@@ -224,9 +224,9 @@ namespace CyviDor
                                     // not increase the count toward a win.
                                     selectedAnswerMap[name] = 1;
                                     playShapeRotateAnimation(cells[selectX, selectY], true, i);
-                                    // Win requires as many distinct names as m_questionNum; if two
-                                    // answer slots share a cell the count can fall short.
-                                    if (selectedAnswerMap.Count == m_questionNum)
+                                    // Win requires every distinct answer name; two answer slots
+                                    // sharing a cell count as one.
+                                    if (selectedAnswerMap.Count == distinctAnswerCount())
                                     {
                                         isCountStart = false;
                                         m_gameResult = 1;
@@ -308,6 +308,16 @@ namespace CyviDor
             moveColIndex = 0;
             canChooseCell = false;
             randOrderCell();
+        }
+
+        private int distinctAnswerCount()
+        {
+            HashSet<string> names = new HashSet<string>();
+            for (int i = 0; i < m_questionNum; ++i)
+            {
+                names.Add(answer[i].name);
+            }
+            return names.Count;
         }
 
         private void resetRightAndWrongCell()
@@ -557,10 +567,10 @@ namespace CyviDor
                 selectObjects.Add(selectObject);
                 // Right picks queue their result sprite through selectObjects, in order of
                 // selection, consumed by playRightRotateAnimation via m_whichWin.
-                rotation.AddOnFinished(new EventDelegate(this, "playRightRotateAnimation"));
+                rotation.SetOnFinished(new EventDelegate(this, "playRightRotateAnimation"));
             }else
             {
-                rotation.AddOnFinished(new EventDelegate(this, "playWrongRotateAnimation"));
+                rotation.SetOnFinished(new EventDelegate(this, "playWrongRotateAnimation"));
             }
             // Reset before play so a cell that already spun starts again from zero.
             rotation.ResetToBeginning();
