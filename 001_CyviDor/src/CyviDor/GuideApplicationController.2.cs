@@ -468,6 +468,10 @@ namespace CyviDor {
 
         public static bool notifyGuideStart(string noti, int gid)
         {
+            if (((gid > 0) && ApplicationControllerCenter.getInstance().guideApplicationcontroller().isGuideComplete(gid)))
+            {
+                return false;
+            }
             ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideStart(noti);
             return true;
         }
