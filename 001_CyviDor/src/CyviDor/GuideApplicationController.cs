@@ -455,8 +455,11 @@ namespace CyviDor
                 }
                 m_guideTargetMap[containerName].Remove(target.targetName);
             }
-            // The whole container is dropped, even when other targets remain in it.
-            m_guideTargetMap.Remove(containerName);
+            // The container is dropped once no targets remain in it.
+            if (m_guideTargetMap[containerName].Count <= 0)
+            {
+                m_guideTargetMap.Remove(containerName);
+            }
         }
 
         public GuideTarget getGuideTarget(string containerName, string targetName, string searchHandle)
@@ -575,7 +578,7 @@ namespace CyviDor
                 {
                     m_listener.onGuideClear(currentStep);
                 }
-                onGuideVisualComplete(currentStep);
+                onGuideVisualComplete(currentStep, currentStep == null);
                 if (isStoryGuide)
                 {
                     ApplicationControllerCenter.getInstance().myPlayerApplicationController().showMyFollows(false, false);
@@ -2619,7 +2622,11 @@ namespace CyviDor
 
                     sendGuideStepNoti(currentStep.getEndNoti());
                     m_currentGuide.currentStep++;
-                    sendGuideStepNoti(currentStep.getStartNoti());  
+                    GuideStepConfigData nextStep = m_currentGuide.getCurrentStep();
+                    if (nextStep != null)
+                    {
+                        sendGuideStepNoti(nextStep.getStartNoti());
+                    }
                 }
                 else if (notification.Equals(GuideNotifications.GUIDE_TALK_COMPLETE))
                 {
@@ -2783,7 +2790,7 @@ namespace CyviDor
                 ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.SHOW_CONTROLPANEL);
             }
 
-            if (!step.skipFindPath())
+            if (step == null || !step.skipFindPath())
             {
                 ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_RESUME_PATH_FIND);
             }
