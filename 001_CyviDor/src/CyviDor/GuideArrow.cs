@@ -92,6 +92,7 @@ namespace CyviDor {
 
             m_tp.from = transform.localPosition;
             m_tp.to = position;
+            m_tp.ResetToBeginning();
             m_tp.PlayForward();
 
             if (m_tr == null) {
@@ -106,6 +107,7 @@ namespace CyviDor {
 
             m_tr.from = transform.localEulerAngles;
             m_tr.to = rotation;
+            m_tr.ResetToBeginning();
             m_tr.PlayForward();
         }
 
