@@ -47,7 +47,7 @@ namespace CyviDor
                 return;
             }
             System.Collections.Hashtable args = new System.Collections.Hashtable();
-            args.Add("easyType", iTween.EaseType.linear);
+            args.Add("easeType", iTween.EaseType.linear);
             args.Add("speed", speed);
             args.Add("delay", 0.0f);
             args.Add("loopType", "none");
