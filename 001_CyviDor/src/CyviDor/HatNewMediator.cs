@@ -477,9 +477,9 @@ namespace CyviDor
 				
 				int longerMove = Mathf.Abs (fromIndex - toIndex);
 				
-				// This compounds across moves in one round; example 2 s, 4 hats, distance 1: 1 +
-				// 0.25 = 1.25 s for the first move.
-				moveTimeSecs = moveTimeSecs / 2f + longerMove * moveTimeSecs / hatsNum / 2f;
+				// Each move scales from the round time by distance; example 2 s, 4 hats, distance 1: 1 +
+				// 0.25 = 1.25 s.
+				float hatMoveSecs = moveTimeSecs / 2f + longerMove * moveTimeSecs / hatsNum / 2f;
 				
 				// hats[] always follows slot order, so index equals current screen slot after the
 				// swap.
@@ -487,10 +487,10 @@ namespace CyviDor
 				
 				if (speed == updown)
 				{
-					tweenUpMove(worldHeight, this.xPoses [toIndex], hatAry[fromIndex], moveTimeSecs, toIndex);
+					tweenUpMove(worldHeight, this.xPoses [toIndex], hatAry[fromIndex], hatMoveSecs, toIndex);
 				} else
 				{
-					tweenDownMove(worldHeight, this.xPoses [toIndex], hatAry[fromIndex], moveTimeSecs, toIndex);
+					tweenDownMove(worldHeight, this.xPoses [toIndex], hatAry[fromIndex], hatMoveSecs, toIndex);
 				}
 				
 			}
