@@ -14,6 +14,7 @@ namespace CyviDor{
         public const float MIN_UNDER_GAP = 50.0f;
 
         protected bool m_needUsePositionDummy = false;///<是否需要使用位置占位物体为摄像机跟随
+        private bool m_keepFaceCameraDisabled = false;
 
         public override bool usePositionDummy {
             get {
@@ -38,6 +39,7 @@ namespace CyviDor{
             base.setupCameraInner(config);
 
             resetCurrentRotation();
+            m_keepFaceCameraDisabled = config is CopyConfigData && (config as CopyConfigData).getCopyType() == 17;
 
             //根据副本类型设置摄像机参数
             if(config == null){
@@ -73,7 +75,7 @@ namespace CyviDor{
             base.updatePositionInner(ref destPosition, ref destRotation, ref destFOV, forced);
 
             //镜头跟随角色，解除角色控制器转向 -- 非手动转身
-            if(m_host != null)
+            if(m_host != null && !m_keepFaceCameraDisabled)
                 m_host.setKeepFaceCamera(true, getRealTimeRotation().y);
         }
 
