@@ -124,6 +124,13 @@ public class HttpDownloader : BaseHttpDownloader
 						//已下载长度与总长度相等时，直接解压
 						closeDownload();
 						File.Move(tmppath, m_destPath);
+						if (!checkMd5())
+						{
+							Debug.LogWarning (string.Format("md5 check failed {0}",Path.GetFileName(m_destPath)));
+							File.Delete (m_destPath);
+							m_nDownloadState = -1;
+							continue;
+						}
 						m_fPrecent = 100;
 	
 						m_nDownloadState = unzipFile ();
@@ -191,7 +198,7 @@ public class HttpDownloader : BaseHttpDownloader
 					mutex.WaitOne();
 					bPause = m_bPause;
 					mutex.ReleaseMutex();
-					while(bPause)
+					while(bPause && m_bRun)
 					{
 						Thread.Sleep(1000);
 						mutex.WaitOne();
@@ -228,6 +235,7 @@ public class HttpDownloader : BaseHttpDownloader
 				else
 				{
 					Debug.LogWarning (string.Format ("http download failed {0}",m_downloadUrl));
+					closeDownload ();
 					
 					m_nDownloadState = -1;
 				}
