@@ -252,9 +252,11 @@ namespace CyviDor
             {
                 // Timeout is 10 * 1000 = 10000 ms.
                 response = CreateGetHttpResponse(url, 10 * 1000, null, Cookies);
-                StreamReader sr = new StreamReader(response.GetResponseStream());
-
-                return sr.ReadToEnd();
+                using (response)
+                using (StreamReader sr = new StreamReader(response.GetResponseStream()))
+                {
+                    return sr.ReadToEnd();
+                }
             }
             catch (WebException webexecption)
             {
@@ -267,8 +269,11 @@ namespace CyviDor
                         UnityEngine.Debug.Log("&&&&&&&&&&&&&&&&&&&&&&&&&&&&&&request timeout");
                     }
                     response = CreateGetHttpResponse(url, 10 * 1000, null, Cookies);
-                    StreamReader sr = new StreamReader(response.GetResponseStream());
-                    return sr.ReadToEnd();
+                    using (response)
+                    using (StreamReader sr = new StreamReader(response.GetResponseStream()))
+                    {
+                        return sr.ReadToEnd();
+                    }
                 }
             }
             return string.Empty;
@@ -292,8 +297,11 @@ namespace CyviDor
             try
             {
                 response = CreateGetHttpResponse(url, 10 * 1000, null, cookies);
-                StreamReader sr = new StreamReader(response.GetResponseStream());
-                result = sr.ReadToEnd();
+                using (StreamReader sr = new StreamReader(response.GetResponseStream()))
+                {
+                    result = sr.ReadToEnd();
+                }
+                response.Close();
                 return true;
             }
             catch (WebException webexecption)
@@ -323,8 +331,11 @@ namespace CyviDor
             try
             {
                 response = CreateGetHttpResponse(url, 10 * 1000, null, cookies);
-                StreamReader sr = new StreamReader(response.GetResponseStream());
-                result = sr.ReadToEnd();
+                using (StreamReader sr = new StreamReader(response.GetResponseStream()))
+                {
+                    result = sr.ReadToEnd();
+                }
+                response.Close();
                 return true;
             }
             catch (WebException webexecption)
