@@ -72,9 +72,11 @@ namespace CyviDor
         {
             if (m_dynamicPlayOverCallback != null)
             {
-                m_dynamicPlayOverCallback(this, m_dynamicPlayOverParam);
+                UIStatic.UIDelegate<object, object> callback = m_dynamicPlayOverCallback;
+                object callbackParam = m_dynamicPlayOverParam;
                 m_dynamicPlayOverCallback = null;
                 m_dynamicPlayOverParam = null;
+                callback(this, callbackParam);
             }
         }
 
@@ -114,10 +116,11 @@ namespace CyviDor
                 ApplicationControllerCenter.getInstance().audioApplicationController().stopUISound(GameCommonRes.instance.audioId_uiNumber);
 
                 m_curNum = m_targetNum;
+                int finishNum = m_targetNum;
+                GlobalTimer.getInstance().removeGlobalTimerLocalListener(this);
                 //先把动态播放的回调否决掉， 否则在回调里销毁自己， 导致对象空了，但下面还要级联通知
                 tryNotiDynamicPlayOverCallback();
-                GlobalTimer.getInstance().removeGlobalTimerLocalListener(this);
-                iterateListener<int>(processFinishAnimation, m_targetNum);
+                iterateListener<int>(processFinishAnimation, finishNum);
             }
             setCurNum(m_curNum);
         }
@@ -215,6 +218,13 @@ namespace CyviDor
             // this call and no timer is added.
             if (fromNum == targetNum || playSecs == 0)
             {
+                if (GameCommonRes.instance != null)
+                {
+                    ApplicationControllerCenter.getInstance().audioApplicationController().stopUISound(GameCommonRes.instance.audioId_uiNumber);
+                }
+                GlobalTimer.getInstance().removeGlobalTimerLocalListener(this);
+                m_curNum = targetNum;
+                m_targetNum = targetNum;
                 setCurNum(targetNum);
                 tryNotiDynamicPlayOverCallback();
                 iterateListener<int>(processFinishAnimation, targetNum);
