@@ -946,13 +946,14 @@ namespace CyviDor
 		
 		/// <summary>
 		/// New entries take their level from the boat-active config for their exp. For existing
-		/// entries, the lookup uses the incoming exp, even when that exp is not specified.
+		/// entries, the lookup uses the stored exp when the incoming exp is not specified.
 		/// </summary>
 		public void addTransport( ClientTransportInfo info )
 		{
 			ClientTransportInfo oldInfo = this.getTransport( info.transport_id );
 			
-			BoatActiveConfigData tmpBoatConfig = ConfigDataManagerCenter.getBoatActiveConfigBy( info.exp , info.transport_id );
+			int boatExp = ( oldInfo != null && !info.expSpecified ) ? oldInfo.exp : info.exp;
+			BoatActiveConfigData tmpBoatConfig = ConfigDataManagerCenter.getBoatActiveConfigBy( boatExp , info.transport_id );
 
 			if( oldInfo == null )
 			{
@@ -1848,7 +1849,7 @@ namespace CyviDor
 				
 				RoleClothConfigData clothConfig = ConfigDataManagerCenter.getInstance().getData( ( int )ConfigDataType.AVATAR , itemInfo.base_id ) as RoleClothConfigData ;
 				
-				if( clothConfig.getAvatarType() == avatarType )
+				if( clothConfig.getAvatarType() != avatarType )
 				{
 					continue;
 				}
@@ -3670,11 +3671,15 @@ namespace CyviDor
 				oldInfo.his_enhance = info.his_enhance ;
 			}
 
-			// This records the incoming object, not the merged stored one. The previous worn
-			// weapon is never cleared here.
+			// This records the stored weapon object. A weapon that is no longer worn is cleared
+			// here.
 			if( info.status == 1/*WEAPON_WEARED*/ )
 			{
-				m_curWearWeapon = info;
+				m_curWearWeapon = getWeaponInfo( info.uniqueid );
+			}
+			else if( m_curWearWeapon != null && m_curWearWeapon.uniqueid == info.uniqueid )
+			{
+				m_curWearWeapon = null;
 			}
 
 		}
