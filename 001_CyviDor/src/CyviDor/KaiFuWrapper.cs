@@ -201,6 +201,10 @@ namespace CyviDor
             {
                 uiWra.m_btnFun.setParam(0);
                 KaiFuConfigData config = (KaiFuConfigData)uiWra.getParam();
+                if (config == null)
+                {
+                    continue;
+                }
                 int state = 0;
                 // A row is claimable (1) while its reward mail is still pending. It is drawn (2)
                 // only when no mail exists and the mail was read; otherwise it stays 0.
