@@ -1092,8 +1092,8 @@ namespace CyviDor
                             response.recvd_time = info.recvd_time;
 
 							//session 找不到  没发请求
-							if (m_sessiondomain.ContainsKey (m_sessionid)) {
-								l.onReceiveSocketProtocolResponse (response, m_sessiondomain [m_sessionid]);
+							if (m_sessiondomain.ContainsKey (sessionid)) {
+								l.onReceiveSocketProtocolResponse (response, m_sessiondomain [sessionid]);
 							} else {
 								l.onReceiveSocketProtocolResponse (response, null);
 							}
