@@ -83,6 +83,9 @@ namespace CyviDor
 			// only requested again when the companion changes.
 			int destEquipID = m_petAvatar.getParam() != null?(int)m_petAvatar.getParam():0;
 			if(destEquipID == 0 || destEquipID != lsConfig.getConfigID()){
+				if(destEquipID != 0){
+					destroyAvatar(true);
+				}
 				AppCC.instance.textureRenderApplicationController().trySetRenderTextureByModelID(lsConfig.getConfigID(),m_petAvatar,917);
 				destEquipID = lsConfig.getConfigID();
 				m_petAvatar.setParam(destEquipID);
