@@ -618,12 +618,12 @@ namespace CyviDor
 				showIndex ++;
 			}
 			
-			// Status EQUIP runs neither state setter, leaving the containers as they were.
+			// Owned pets, KNOWED or EQUIP, get the active state.
 			if (info.status == kLingShouStatus.kLingShouStatus_None)
 			{
 				setUnActiveState(selectid);	
 			}
-			else if (info.status == kLingShouStatus.KNOWED)
+			else if (info.status == kLingShouStatus.KNOWED || info.status == kLingShouStatus.EQUIP)
 			{
 				setActiveState(selectid);
 			}
