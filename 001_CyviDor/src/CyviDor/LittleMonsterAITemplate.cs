@@ -228,6 +228,11 @@ namespace CyviDor
 			// whichever comes first.
 			if(pretime>=m_warning_start_time+m_warning_time|| WarningChaseDistanceOK())
 			{
+				if(m_hero==null||m_hero.getFighter().isDead())
+				{
+					SetState(AIBase.STATE_IDLE);
+					return;
+				}
 				//先判断攻击预警中是否进入预警范围
 				if(CheckNoAttackInWarning())
 				{
