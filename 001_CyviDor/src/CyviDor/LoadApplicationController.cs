@@ -245,6 +245,7 @@ namespace CyviDor
 			// request builds a fresh item and it cannot be reused, looked up or destroyed by url.
 			if (type == LoadAssetType.Level)
 			{
+				isNew = true;
 				LoadAssetLevelItem item = new LoadAssetLevelItem(name);
 				ret = item;
 				// param must be a boxed int here; a negative scene id marks an additive load, and
@@ -261,6 +262,7 @@ namespace CyviDor
 			}
 			else if (type == LoadAssetType.Timer)
 			{
+				isNew = true;
 				ret = new LoadAssetTimer(name);
 				(ret as LoadAssetTimer).setAsset((float)param);
 				ret.name = name;
@@ -734,6 +736,7 @@ namespace CyviDor
 			{
 				ILoadAssetPackage pkg = m_loadPackageMap[packageId];
 				removeAssetFromThread(LoadLevel.Background, pkg);
+				removeAssetFromThread(LoadLevel.Normal, pkg);
 				pkg.stopLoad();
 				recycleAssetPackage(pkg);
 			}
