@@ -365,6 +365,8 @@ namespace CyviDor
 				int nLen = m_listeners.Count;
 				for (int i = 0; i < nLen; i++) 
 				{
+					if (i >= m_listeners.Count)
+						break;
 					m_listeners[i].onLoadAssetComplete(this);
 
 				}
