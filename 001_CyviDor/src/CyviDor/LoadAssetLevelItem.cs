@@ -93,6 +93,8 @@ namespace CyviDor
 			base.loadInner ();
 			setStateLoading();
 			m_asyncOperation = null;
+			m_async_progress = 0f;
+			m_async_done = false;
 
 			mobileLoad();
 
