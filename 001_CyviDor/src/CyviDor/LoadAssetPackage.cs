@@ -434,7 +434,10 @@ namespace CyviDor
 				
 			}
 			m_errorItems.Add(asset);
-			m_isLoading = false;
+			if(m_loadType == PackageLoadType.Order || allItemsDone())
+			{
+				m_isLoading = false;
+			}
 
 		}
 		
@@ -449,13 +452,26 @@ namespace CyviDor
 			}
 			else
 			{
-				// In Abreast mode the step ends only when every item is complete.
-				if(this.isComplete)
+				// In Abreast mode the step ends only when every item is complete or has failed.
+				if(allItemsDone())
 				{
 					m_currentItem = null;
 					m_isLoading = false;
 				}
 			}
+		}
+
+		private bool allItemsDone()
+		{
+			int len = m_assetItems.Count;
+			for(int i = 0; i < len; ++i)
+			{
+				if(!m_assetItems[i].isComplete && (m_errorItems == null || !m_errorItems.Contains(m_assetItems[i])))
+				{
+					return false;
+				}
+			}
+			return true;
 		}
 
 		protected override void onDispose ()
