@@ -124,10 +124,12 @@ namespace CyviDor
                 m_petAvatar.setParam(m_itemPetID);
             }
 
+            m_careerID = (int)(ApplicationControllerCenter.getInstance().myPlayerApplicationController().getMyCareer());
+
             if (m_skillIconAtlas == null)
             {
-                // m_careerID is never assigned in this class, so it keeps its default unless set
-                // from elsewhere; the atlas path and sprite name both come from it.
+                // m_careerID is taken from the player's career above; the atlas path and sprite
+                // name both come from it.
                 string SkillIconAtlasPath = ResourcePath.getUICareerTotlePath(m_careerID);
 
                 // The atlas is loaded once and cached, so later career changes won't reload it.
