@@ -57,6 +57,10 @@ namespace CyviDor
         /// </summary>
         protected override void onDispose(bool destroy)
         {
+            if (this.m_timer != null)
+            {
+                this.m_timer.Stop();
+            }
             base.onDispose(destroy);
             global::UIWrapperHelper.instance.dispose(this.m_NameTxt, false, destroy, true);
             this.m_NameTxt = null;
