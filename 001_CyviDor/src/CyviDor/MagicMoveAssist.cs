@@ -72,7 +72,7 @@ namespace CyviDor
 					updateMagicLiner (getTargetPlayerBodyPosition ());
 
 					// 计算目的地
-					calMoveDestination (ref m_moveDestination, MouseState.instance.getMousePosition (), Camera.main.transform.position, m_targetPosition, yMove && zMove);
+					calMoveDestination (ref m_moveDestination, MouseState.instance.getMousePosition (), Camera.main.transform.position, m_targetPosition, !yMove && zMove);
 
 					if (xMove) {
 						// 计算X移动速度是否超限
@@ -273,16 +273,17 @@ namespace CyviDor
 				min *= 0.5f;
 				
 				// Past the half-extent, hand over to the linked neighbour; at an open edge, clamp
-				// to the border. A loop of links that never contains pos would recurse without
-				// end.
+				// to the border. Two cells linked to each other clamp pos lying in the gap between
+				// them to the border. A longer loop of links that never contains pos would recurse
+				// without end.
 				if (pos.x < cellPos.x - min) {
-					if (cell.left != null) {
+					if (cell.left != null && !(cell.left.right == cell && pos.x > cell.left.transform.position.x + halfSize (cell.left.size.x, moveCellSize.x))) {
 						warpMovePositionX (cell.left, ref pos);
 					} else {
 						pos.x = cellPos.x - min;
 					}
 				} else if (pos.x > cellPos.x + min) {
-					if (cell.right != null) {
+					if (cell.right != null && !(cell.right.left == cell && pos.x < cell.right.transform.position.x - halfSize (cell.right.size.x, moveCellSize.x))) {
 						warpMovePositionX (cell.right, ref pos);
 					} else {
 						pos.x = cellPos.x + min;
@@ -299,13 +300,13 @@ namespace CyviDor
 				min *= 0.5f;
 				
 				if (pos.y < cellPos.y - min) {
-					if (cell.down != null) {
+					if (cell.down != null && !(cell.down.up == cell && pos.y > cell.down.transform.position.y + halfSize (cell.down.size.y, moveCellSize.y))) {
 						warpMovePositionY (cell.down, ref pos);
 					} else {
 						pos.y = cellPos.y - min;
 					}
 				} else if (pos.y > cellPos.y + min) {
-					if (cell.up != null) {
+					if (cell.up != null && !(cell.up.down == cell && pos.y < cell.up.transform.position.y - halfSize (cell.up.size.y, moveCellSize.y))) {
 						warpMovePositionY (cell.up, ref pos);
 					} else {
 						pos.y = cellPos.y + min;
@@ -322,19 +323,24 @@ namespace CyviDor
 				min *= 0.5f;
 				
 				if (pos.z < cellPos.z - min) {
-					if (cell.back != null) {
+					if (cell.back != null && !(cell.back.forward == cell && pos.z > cell.back.transform.position.z + halfSize (cell.back.size.z, moveCellSize.z))) {
 						warpMovePositionZ (cell.back, ref pos);
 					} else {
 						pos.z = cellPos.z - min;
 					}
 				} else if (pos.z > cellPos.z + min) {
-					if (cell.forward != null) {
+					if (cell.forward != null && !(cell.forward.back == cell && pos.z < cell.forward.transform.position.z - halfSize (cell.forward.size.z, moveCellSize.z))) {
 						warpMovePositionZ (cell.forward, ref pos);
 					} else {
 						pos.z = cellPos.z + min;
 					}
 				}
 			}
+		}
+
+		private float halfSize (float cellSize, float sharedSize)
+		{
+			return ((cellSize > 0f) ? cellSize : sharedSize) * 0.5f;
 		}
 
 		/// <summary>
@@ -452,7 +458,7 @@ namespace CyviDor
 			m_targetPosition = getTargetPlayerPosition ();
 
 			// 计算目的地
-			calMoveDestination (ref m_moveDestination, MouseState.instance.getMousePosition (), Camera.main.transform.position, m_targetPosition, yMove && zMove);
+			calMoveDestination (ref m_moveDestination, MouseState.instance.getMousePosition (), Camera.main.transform.position, m_targetPosition, !yMove && zMove);
 
 			if (m_targetPlayer != null) {
 				// 激活磁力线
