@@ -900,7 +900,10 @@ namespace CyviDor
 		{
 			myPlayer.showHeaderInfo(true);
 
-			myPlayer.getPlayerScript().setProjectorEnable(true);
+			if(myPlayer.getPlayerScript() != null)
+			{
+				myPlayer.getPlayerScript().setProjectorEnable(true);
+			}
 			
 			Vector3 playerOriginalScale = myPlayer.getPlayerAniOriginalScale();
 			if(myPlayer.isRoleStyle())
