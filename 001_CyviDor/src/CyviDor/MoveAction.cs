@@ -55,6 +55,10 @@ namespace CyviDor
 		{
 			base.reset();
 			this.moveState = 0;
+			this.path = null;
+			this.moveStraightly = false;
+			this.maxChaseTime = 0;
+			this.chaseUpdateTime = 0;
 			this.origin = new Vector3(-1, -1, -1);
 			this.dest = Vector3.zero;
 			this.timeDelay = 0;
@@ -101,6 +105,8 @@ namespace CyviDor
 				this.clearReplaceSpeed();
 			}
             this.moveStraightly = action.moveStraightly;
+            this.maxChaseTime = action.maxChaseTime;
+            this.chaseUpdateTime = action.chaseUpdateTime;
 			this.setActionEventListener(action.getActionEventListener());
 			
 			this.used = true;			
