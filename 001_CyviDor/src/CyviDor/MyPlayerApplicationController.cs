@@ -827,7 +827,7 @@ namespace CyviDor
         {
             if (GameCommonInfo.bGameEditor)
             {
-                return this.initPlayer4Editor();
+                return this.initSecondPlayer4Editor();
             }
             if (((nSceneType == 2) && (nCopySubType == 4)) && (this.m_myPlayer2 == null))
             {
