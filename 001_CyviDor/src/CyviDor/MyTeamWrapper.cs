@@ -201,7 +201,7 @@ namespace CyviDor
 				// reset() is what turns it back on.
 				m_btnStart.isEnabled = false;
 				//修性强化
-				if (battleConfigData.getBattleType () == 106) {
+				if (battleConfigData != null && battleConfigData.getBattleType () == 106) {
 					ApplicationFacade.getInstance ().SendNotification ("TRY_OPEN_XIUXING_MEDIATOR_IN_TEAM");
 					return;
 				}
