@@ -986,9 +986,9 @@ namespace CyviDor
 					// reason.
 					global::UIRootWrapper.instance.disableGlobalEvent(WindowMediatorNameDefine.NPC_EVENT_MEDIATOR);
 					ApplicationControllerCenter.getInstance().myPlayerApplicationController().disableKeyControl();
-					// The param comes from m_currentNpcConfig, not npcConfig, so this reads the
-					// current NPC even when another id was executed.
-					int warp = m_currentNpcConfig.getNPCFuncParam();
+					// The param comes from npcConfig, so this reads the executed NPC even when
+					// another id is current.
+					int warp = npcConfig.getNPCFuncParam();
 					ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerMsgSendEventListener((int)com.bridano.v2.scene.kScene.kMessageScene_EnterScene_C, this);
 					ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ENTER_ISLAND_BAG, warp);
 	                }
