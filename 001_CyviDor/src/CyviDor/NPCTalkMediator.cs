@@ -788,9 +788,8 @@ namespace CyviDor
 							// null in that case.
 							m_talkAudios = string.IsNullOrEmpty(audioStr) ? null : audioStr.Split('|');
 
-							// Only the first line is split into name and text here; m_talkNames is
-							// not filled, so later lines in onViewClick rely on it from an earlier
-							// talk.
+							// Only the first line is split into name and text here; the later
+							// lines are split by parseTalkNames below for onViewClick.
 							string content = m_talkContents[m_talkIndex].Replace("\\n", "\n");
 
 							int splitIndex = content.IndexOf(NAME_SPLIT);
@@ -820,6 +819,8 @@ namespace CyviDor
 
 							m_view.talkName.setText(name);
 							m_view.talkLabel.setText(content);
+
+							parseTalkNames(npcConfig != null ? npcConfig.getNpcName() : string.Empty);
 							m_view.talkLabel.startTalk();
 
 							ApplicationControllerCenter.getInstance().audioApplicationController().playTalkAudio(m_talkAudios, m_talkIndex);
@@ -843,8 +844,8 @@ namespace CyviDor
 							
 							m_view.talkName.setText(m_currentNPCConfig.getNpcName());
 							
-							// m_taskTalk still holds the last talk's value, so the default line is
-							// shown only if the previous talk was not a task talk.
+							// With no quest this is not a task talk, so the default line is shown.
+							m_taskTalk = false;
 							if (! m_taskTalk)
 							{
 								removeGlobalListener();
