@@ -23,9 +23,9 @@ namespace CyviDor
         {
             talkBackground.show();
             talkName.show();
-            // The hook is cleared but never shown here, so the portrait stays hidden until hook
-            // data is set again.
+            // The hook is cleared and shown again together with the other wrappers.
             talkNpcHookSp.clearHookData(true);
+            ((UIWrapper)talkNpcHookSp).show();
             ((UILabelWrapper)talkLabel).show();
             talkArrow.show();
         }
