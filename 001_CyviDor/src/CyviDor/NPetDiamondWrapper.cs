@@ -305,8 +305,8 @@ namespace CyviDor
             }
             
             // This builds the blocked types from the gems already set, skipping empty or unknown
-            // ids and the selected slot's own type. It compares getFunSubType here but
-            // getDiamondType at the gem click.
+            // ids and the selected slot's own type. It compares getDiamondType here, as at the
+            // gem click.
             foreach (var tmpStone in avatear.vStone)
             {
                 var tmpItemConfig = ConfigDataManagerCenter.getItemConfig(tmpStone);
@@ -314,12 +314,12 @@ namespace CyviDor
                 {
                     continue;
                 }
-                if (tmpItemConfig.getFunSubType() == curType)
+                if (tmpItemConfig.getDiamondType() == curType)
                 {
                     continue;
                 }
 
-                m_ignorlTypeList.Add(tmpItemConfig.getFunSubType());
+                m_ignorlTypeList.Add(tmpItemConfig.getDiamondType());
             }
 
 
