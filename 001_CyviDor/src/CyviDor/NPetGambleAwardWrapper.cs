@@ -306,6 +306,7 @@ namespace CyviDor
 				{
 					m_btnOne.show();
 					updateCD();
+					updateOneBtnState();
 				}
 				else
 				{
