@@ -457,9 +457,11 @@ namespace CyviDor
         protected override void doHideWindowInner()
         {
             m_isPlayAni = false;
-            // Unlike doPrepareWindow, this does not check for null, so m_scene must be loaded
-            // before the window is hidden.
-            m_scene.gameObject.SetActive(false);
+            // As in doPrepareWindow, the scene is only touched once its asset has loaded.
+            if (m_scene != null)
+            {
+                m_scene.gameObject.SetActive(false);
+            }
         }
 
         protected override void doDestroyWindowInner()
