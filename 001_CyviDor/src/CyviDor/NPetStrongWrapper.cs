@@ -349,12 +349,13 @@ public class NPetStrongWrapper : UIWrapper , IUIButtonWrapperEventListener , IBu
 	/// Rebuilds realList with the paths whose system is open. Type 3 paths go through the copy-bag
 	/// table: non-single bags are added straight away, while single bags with a nonzero state are
 	/// collected in singleCopyList. These are sorted and used to top realList up to at most 2
-	/// entries. singleCopyList is not cleared here, so earlier calls accumulate in it.
+	/// entries. singleCopyList is cleared first, so it only holds entries from this call.
 	/// </summary>
 	public void setPathData(int itemid , ref List<int> realList , ref List<PathConfigData> singleCopyList)
 	{
 		ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig(itemid);
 		realList.Clear();
+		singleCopyList.Clear();
 		List<int> pathlist = itemConfig.getPathList();
 		foreach(int index in pathlist)
 		{
