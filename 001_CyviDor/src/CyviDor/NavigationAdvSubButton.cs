@@ -134,6 +134,7 @@ namespace CyviDor
         {
             if (!this.available)
             {
+                this.m_showState = 0;
                 this.hide();
                 return;
             }
