@@ -152,6 +152,7 @@ namespace CyviDor
         protected override void onDispose(bool destroy)
         {
             base.onDispose(destroy);
+            NavigationButton.removeCurrentNavigation(this);
             UIWrapperHelper.instance.dispose(this.showEffectHook, false, destroy, true);
             this.showEffectHook = null;
             UIWrapperHelper.instance.dispose(this.bubbleSprite, false, destroy, true);
