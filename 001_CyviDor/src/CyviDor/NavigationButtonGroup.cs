@@ -261,7 +261,7 @@ namespace CyviDor
 			button.doCachePosition(positions[buttonIndex]);
 
 			// 如果按钮是在头部位置,就不移动其它按钮,直接做动画
-			if(buttonIndex == 0)
+			if(buttonIndex == 0 || (layoutReverse && buttonIndex == children.Count - 1))
 			{
 				this.m_animateButton = null;
 				animateButton(button);
