@@ -219,18 +219,20 @@ namespace CyviDor
 
 		protected override void doPrepareHideWindow()
 		{
-			// The player is moved back and UI mode is turned off before hiding; m_scene is used
-			// here without a null check, so the scene must have loaded by now.
+			// The player is moved back and UI mode is turned off before hiding; UI mode is only
+			// switched when the preview scene has loaded.
 			base.doPrepareHideWindow();
 			ApplicationControllerCenter.getInstance().myPlayerApplicationController().moveBackFromUIScene(true,true);	
-			ApplicationControllerCenter.getInstance().terrainApplicationController().switchUIMode(false,m_scene.m_sceneRegion,m_view.getWeaponScript());
+			if(m_scene != null)
+				ApplicationControllerCenter.getInstance().terrainApplicationController().switchUIMode(false,m_scene.m_sceneRegion,m_view.getWeaponScript());
 		}
 
 		protected override void doHideWindowInner()
 		{
-			// Deactivating the scene also assumes m_scene is set, while the view calls are guarded
+			// The scene is deactivated only if it has loaded, and the view calls are guarded
 			// because m_view is cleared on destroy.
-			m_scene.gameObject.SetActive(false);
+			if(m_scene != null)
+				m_scene.gameObject.SetActive(false);
 			if(m_view != null){
 				m_view.resetMyAvatar();				
 				m_view.m_titleWrapper.hideTitle();
