@@ -453,13 +453,17 @@ namespace CyviDor
 		
 		/// <summary>
 		/// Entries with itemID 0 sort first, and the rest sort by itemID, highest first. For
-		/// example, 120, 0, 305 sorts to 0, 305, 120. The result is -1 only when itemX is 0.
+		/// example, 120, 0, 305 sorts to 0, 305, 120, whichever side the itemID 0 entry is on.
 		/// </summary>
 		private int Compare(AvatarVO itemX, AvatarVO itemY)
 		{
 			if (itemX.itemID == 0)
 			{
-				return -1;
+				return (itemY.itemID == 0) ? 0 : -1;
+			}
+			if (itemY.itemID == 0)
+			{
+				return 1;
 			}
 			return UtilityFunction.compareInt(itemY.itemID, itemX.itemID);
 		}
