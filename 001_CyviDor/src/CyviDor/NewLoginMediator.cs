@@ -1114,14 +1114,17 @@ namespace CyviDor
 				GameCommonInfo.SHOW_SERVER_TITLE = m_curServer.showServerTitle;
 				GameCommonInfo.FORBIT_RECHARGE = m_curServer.forbitRecharge == 1 ? true : false;
 
-				// The server item's parent is cast to ServerListData and then used without a null
-				// check.
+				// The server item's parent is cast to ServerListData; a locally built entry has no
+				// parent list, so its fields are read only when it exists.
 				ServerListData serverListData = m_curServer.parent as ServerListData;
 
-				GameCommonInfo.NOT_SHOW_GONGGAO = !serverListData.showGongGao;
-				GameCommonInfo.NOT_SHOW_POPIMAGE = !serverListData.showGuangGao;
-				GameCommonInfo.IS_CHECK_WAI_GUA = serverListData.checkWaiGua;
-				GameCommonInfo.GM_INFO = serverListData.gm_info;
+				if (serverListData != null)
+				{
+					GameCommonInfo.NOT_SHOW_GONGGAO = !serverListData.showGongGao;
+					GameCommonInfo.NOT_SHOW_POPIMAGE = !serverListData.showGuangGao;
+					GameCommonInfo.IS_CHECK_WAI_GUA = serverListData.checkWaiGua;
+					GameCommonInfo.GM_INFO = serverListData.gm_info;
+				}
 			}
 			else
 			{
