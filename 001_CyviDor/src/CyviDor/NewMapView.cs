@@ -40,6 +40,8 @@ namespace CyviDor
         private float maxRightBorderX;
         private float maxTopBorderY;
         private float maxBottomBorderY;
+        private Vector4 m_defaultClipRegion;
+        private int m_magicBoxNum;
 
         /// <summary>
         /// Releases every wrapper and list and nulls each reference, so a late call after disposal
@@ -109,6 +111,7 @@ namespace CyviDor
             this.m_uiToMapZeroVec2 = new Vector2();
             this.m_UIZeroSP.hide();
             this.m_uiToMapSP.hide();
+            this.m_defaultClipRegion = this.m_mapPanel.baseClipRegion;
             using (List<UIImageButtonWrapper>.Enumerator enumerator = this.m_uiNpcList.GetEnumerator())
             {
                 while (enumerator.MoveNext())
@@ -173,9 +176,9 @@ namespace CyviDor
             this.m_codinateTxt.m_label.text = this.m_mapConfig.getName();
             float sceneWidth = this.m_mapConfig.getSceneWidth();
             float sceneHeight = this.m_mapConfig.getSceneHeight();
-            // Starts from the panel's current clip region. Only the width is replaced for sea and
+            // Starts from the panel's original clip region. Only the width is replaced for sea and
             // city maps.
-            this.m_maskRange = new Vector4(this.m_mapPanel.baseClipRegion.x, this.m_mapPanel.baseClipRegion.y, this.m_mapPanel.baseClipRegion.z, this.m_mapPanel.baseClipRegion.w);
+            this.m_maskRange = this.m_defaultClipRegion;
             if (this.m_mapConfig.getmapType() == MapConfigData.TYPE_SEA)
             {
                 this.m_maskRange.z = this.seaWidth;
@@ -273,11 +276,17 @@ namespace CyviDor
         public void setMagicBoxListState()
         {
             bool flag = AppCC.instance.myPlayerController.isShowMagicBoxInMap();
+            int count = 0;
             using (List<MapNpcWrapper>.Enumerator enumerator = this.m_magicBoxList.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
                     MapNpcWrapper current = enumerator.Current;
+                    if (count++ >= this.m_magicBoxNum)
+                    {
+                        current.hide();
+                        continue;
+                    }
                     int param = (int) current.getParam();
                     bool flag2 = AppCC.instance.myPlayerController.isBoxNotOpen(param);
                     if (!flag || !flag2)
@@ -421,6 +430,7 @@ namespace CyviDor
                     index++;
                 }
             }
+            this.m_magicBoxNum = index;
         }
 
         /// <summary>
