@@ -34,6 +34,8 @@ namespace CyviDor
 
         protected List<MapNpcWrapper> m_magicBoxList;
 
+        private int m_magicBoxCount;
+
         private MapConfigData m_mapConfig;
 
         private Vector2 m_uiToMapZeroVec2;
@@ -795,8 +797,14 @@ namespace CyviDor
         public void setMagicBoxListState()
         {
             bool isShow = AppCC.instance.myPlayerController.isShowMagicBoxInMap();
+            int boxIndex = 0;
             foreach (MapNpcWrapper mpw in m_magicBoxList)
             {
+                if (boxIndex++ >= m_magicBoxCount)
+                {
+                    mpw.hide();
+                    continue;
+                }
                 int boxId = (int)mpw.getParam();
                 bool isOpen = AppCC.instance.myPlayerController.isBoxNotOpen(boxId);
                 if (!isShow || !isOpen)
@@ -896,6 +904,7 @@ namespace CyviDor
                 mnw.moveToPostion(x, y);
                 currentMagicBoxCount++;
             }
+            m_magicBoxCount = currentMagicBoxCount;
         }
 
         private void initNpcSp()
