@@ -173,6 +173,7 @@ namespace CyviDor {
 
                 // This applies a hide that came in while the window was still opening.
                 if (m_needWaitHide) {
+                    RongyunFactory.rongyunHelper.EndRecord();
                     this.hideWindow(false);
                 }
             }
