@@ -173,7 +173,7 @@ internal class NoticeView : UIWindowWrapper, IUIButtonWrapperEventListener
         }
         else if (wrapper.Equals(m_btnCheckNotice))
         {
-            // Any nonzero stored value is cleared to 0. Otherwise today's day-of-week is stored.
+            // A stored value equal to today's is cleared to 0. Otherwise today's day-of-week is stored.
             int state = (int)m_btnCheckNotice.getParam();
 
             AttrKeyValue clientKv = new AttrKeyValue();
@@ -183,7 +183,7 @@ internal class NoticeView : UIWindowWrapper, IUIButtonWrapperEventListener
             clientKv.key = 8;
             int tmp = UtilityFunction.getDayOfWeek();
 
-            if (state > 0)
+            if (state == tmp)
             {
                 clientKv.value = 0;
             }

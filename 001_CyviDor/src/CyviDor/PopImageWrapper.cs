@@ -274,7 +274,7 @@ namespace CyviDor
             }
             else if (wrapper.Equals(m_btnCheckNotice))
             {
-                // A nonzero stored day means the option is on, so sending 0 turns it off;
+                // A stored day equal to today's means the option is on, so sending 0 turns it off;
                 // otherwise today's day of week is stored. The checkbox refreshes only on the next
                 // setCheckState.
                 int check =(int) ((IUIParamWrapper)wrapper).getParam();
@@ -282,7 +282,7 @@ namespace CyviDor
                 m_msg.vars.Clear();
                 kv.key= 9;
                 int day=UtilityFunction.getDayOfWeek();
-                if(check>0)
+                if(check==day)
                 {
                     kv.value=0;
                 }
