@@ -339,8 +339,6 @@ namespace CyviDor
             MessageDrawGrowFundReq message = new MessageDrawGrowFundReq();
             message.level_id = level;
             sendMessage(message.id, message);
-            sendMessage(message.id, message);
-            sendMessage(message.id, message);
         }
 
         public void buyGold()
