@@ -553,8 +553,11 @@ namespace CyviDor
 				}
 				else
 				{
-					// There is no bound check against m_HeadList.Count, so more non gold awards
-					// than head views throws here.
+					// Non gold awards past the number of head views are dropped.
+					if (index >= m_HeadList.Count)
+					{
+						continue;
+					}
 					var view = m_HeadList[index];
 					UIUtility.hookLazyObjectWithWords(item.key, item.value.ToString(), view);
 					view.show();
