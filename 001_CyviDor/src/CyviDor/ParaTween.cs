@@ -77,12 +77,10 @@ namespace CyviDor
             float dx = from.x - to.x;
             float dy = from.y - to.y;
             this.distance           = Mathf.Abs(dx);
-            // midX is half the straight-line distance, but x runs only up to the horizontal
-            // distance, so a vertical offset shifts the apex and the end height. Example: dx=6,
-            // dy=8 gives midX 5 while x runs to 6.
-            this.midX               = Mathf.Sqrt(dx * dx + dy * dy) / 2;
+            // midX is half the horizontal distance, so the apex sits midway along the x run.
+            this.midX               = Mathf.Abs(dx) / 2;
             this.para               = maxY / (this.midX * this.midX);
-            // Speed covers the straight-line length in time seconds; a zero time or coincident
+            // Speed covers the horizontal distance in time seconds; a zero time or coincident
             // points make these divisions unbounded.
             this.v                  = this.midX * 2 / (time);
             this.upOrDown           = upOrDown;
@@ -113,7 +111,7 @@ namespace CyviDor
             }
             else 
             {
-                this.gameObject.transform.position = new Vector3(curX + deltaX, this.startY + y, 0);
+                this.gameObject.transform.position = new Vector3(curX + deltaX, this.startY + y + (this.toY - this.startY) * this.curX / this.distance, 0);
             }
         }
 
