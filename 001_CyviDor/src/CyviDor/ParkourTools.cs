@@ -183,8 +183,8 @@ namespace CyviDor
 
 		/// <summary>
 		/// An index past the pool leaves every gear where it is. Gears before the current one go to
-		/// the "last" slot and later ones to the "next" slot. Only the immediate neighbours get
-		/// false as the second tweenTo argument.
+		/// the "last" slot and later ones to the "next" slot. Only the current gear and its immediate
+		/// neighbours get false as the second tweenTo argument.
 		/// </summary>
 		public void updateGears(int gearsIndex)
 		{
@@ -208,7 +208,7 @@ namespace CyviDor
 				}
 				else if( i == gearsIndex ) 
 				{	
-					m_toolGearsList[i].tweenTo(gearsLocCur.localPosition,true);	
+					m_toolGearsList[i].tweenTo(gearsLocCur.localPosition,false);	
 					m_toolGearsList[i].localDepth = i;
 				}
 				else if( i == gearsIndex + 1 ) 
