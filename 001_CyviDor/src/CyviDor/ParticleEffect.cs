@@ -99,7 +99,7 @@ namespace CyviDor
         {
             if (bNeedEndFun)
             {
-                if (partic != null)
+                if (partic == null)
                 {
                     if (nAnimCount > 0)
                     {
@@ -200,7 +200,7 @@ namespace CyviDor
         public void Pause()
         {
             if (fStart == -1) return;
-            partic.Pause();
+            if (partic != null) partic.Pause();
             for (int i = 0; i < this.nAnimCount; i++)
             {
                 if (subAnimators[i] == null) continue;
@@ -216,7 +216,7 @@ namespace CyviDor
         {
             if (fStart == -1) return;
             m_bPause = false;
-            partic.Play();
+            if (partic != null) partic.Play();
             for (int i = 0; i < this.nAnimCount; i++)
             {
                 if (subAnimators[i] == null) continue;
@@ -238,7 +238,7 @@ namespace CyviDor
                     if (subAnimators[i] == null) continue;
                     if (!m_bPause) subAnimators[i].speed = 1;
                     stateInfo = subAnimators[i].GetCurrentAnimatorStateInfo(0);
-                    subAnimators[i].Play(stateInfo.nameHash);
+                    subAnimators[i].Play(stateInfo.nameHash, 0, 0f);
                 }
             }
         }
