@@ -638,6 +638,10 @@ namespace CyviDor
 
 		private static UIStatic.UIDelegate<int> m_loadPathCallback = null;
 
+		private static bool m_loadPathPending = false;
+
+		private static int m_loadPathId = 0;
+
 		private static Dictionary<int, ScenePathPointsData> m_scenePathDataMap = new Dictionary<int, ScenePathPointsData>();
 
 		#endregion
@@ -729,6 +733,8 @@ namespace CyviDor
 		public static void loadPathPoints(int id, UIStatic.UIDelegate<int> callback)
 		{
 			clearPathPoints();
+			m_loadPathPending = false;
+			m_loadPathCallback = null;
 
 			if (m_scenePathDataMap.ContainsKey(id))
 			{ 
@@ -753,12 +759,18 @@ namespace CyviDor
             // Only one pending callback is kept. A second load started before the first completes
             // replaces the first callback.
             m_loadPathCallback = callback;
+            m_loadPathId = id;
+            m_loadPathPending = true;
             ApplicationControllerCenter.getInstance().dynamicLoadApplicationcontroller().startLoadPrefabAsync(LoadApplicationController.LoadAssetType.GameObject, strPath, id, onLoadPathPointComplete);
 		}
 		
 		protected static void onLoadPathPointComplete(string url, object param, object prefab)
 		{ 
 			int sid = (int)param;
+			if (!m_loadPathPending || sid != m_loadPathId)
+			{ return; }
+
+			m_loadPathPending = false;
 			if (prefab != null)
 			{
 				string xml = prefab.ToString();
