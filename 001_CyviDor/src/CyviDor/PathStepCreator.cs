@@ -871,9 +871,9 @@ namespace CyviDor
 			               , -1
 			               , -1
 			               , -1
-			               , "waitLandingExitOther");
+			               , "waitLandingExitElse");
 			
-			addExecuteStep("waitLandingExitOther"
+			addExecuteStep("waitLandingExitElse"
 			               , PathStepCreator.STEP_CONFIRM_UNLANDING_END
 			               , curLandingId
 			               , curLandingIndex
@@ -930,8 +930,7 @@ namespace CyviDor
 			               , -1
 			               , "waitLandingExitOther");
 			
-			// This key was also added a few calls earlier. Because the later call overwrites it,
-			// this data is what the step ends up with.
+			// Waits until leaving the current landing has finished before recording the path scene.
 			addExecuteStep("waitLandingExitOther"
 			               , PathStepCreator.STEP_CONFIRM_UNLANDING_END
 			               , curLandingId
@@ -1583,7 +1582,7 @@ namespace CyviDor
 			               , -1
 			               , string.Empty
 			               , "leaveBuildingOther"
-			               , "confirmSeaOther");
+			               , "confirmUpSceneCur");
 			
 			addExecuteStep("leaveBuildingOther"
 			               , PathStepCreator.STEP_FIND_NPC_TYPE
