@@ -463,6 +463,7 @@ namespace CyviDor
 				if (overPanelTmp != null) {
 					// Only empty or border cells can become a drop target. They are dimmed to
 					// alpha 0.5 while hovered.
+					overPanel = null;
 					if (overPanelTmp.type == TYPE_EMPTY || overPanelTmp.type == TYPE_CANNOTREACH) {
 						itweenFadeTo (overObj, 0.5f);
 						overPanel = overObj;								
@@ -650,7 +651,7 @@ namespace CyviDor
 						string backupPath = StringUtils.combine (Application.streamingAssetsPath, "/Resources/", "Config/PipeScene/", input);						
 						backupPath = backupPath + "_" + Time.time.ToString() + ".txt";						
 						UnityEngine.Object obj1 = Resources.Load(file);
-						string t__temp_string = obj1.ToString();						
+						string t__temp_string = obj1 != null ? obj1.ToString() : System.IO.File.ReadAllText(filepath);
 						System.IO.File.WriteAllText(backupPath, t__temp_string);
 					}
 					System.IO.File.WriteAllText(filepath, scene);					
@@ -742,7 +743,7 @@ namespace CyviDor
 				// The saved rotate count becomes a visual turn of rotate times 90 degrees,
 				// matching what OnDoubleClick applies one step at a time.
 				allPanels [posy, posx].transform.Rotate (new Vector3(0, 0, rotate * 90) );
-			} catch (UnityException e) {
+			} catch (Exception e) {
 				Debug.LogException(e);			
 			
 			}

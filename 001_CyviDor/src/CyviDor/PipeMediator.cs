@@ -162,6 +162,7 @@ namespace CyviDor
 				}
 				// Only type 0 tiles and -3 border tiles are highlighted as drop targets. OnDrop
 				// still swaps only when both tiles are type 0.
+				overPanel=null;
 				if (over != null&&(over.type==0||over.type==-3)) {
 					itweenFadeTo(overObj, 0.5f);
 					overPanel=overObj;
