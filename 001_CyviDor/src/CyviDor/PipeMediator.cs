@@ -29,6 +29,7 @@ namespace CyviDor
 		private bool isTouched=false;
 		private bool isFirstTouch=true;
 		private Vector3 offset;
+		private HashSet<PipePanel> visitedPanels=new HashSet<PipePanel>();
 
 		// Use this for initialization
 		void Start ()
@@ -327,6 +328,7 @@ namespace CyviDor
 
 		void checkPipeLine(){
 			//loop from start to children panel,check children one by one
+			visitedPanels.Clear();
 			bool ret=loopPipeChild(start);
 			if(ret){
 				if(DebugInfo.DEBUG){
@@ -340,14 +342,16 @@ namespace CyviDor
 		}
 		
 		/// <summary>
-		/// Depth-first search from obj toward the end tile, matching by grid position. There is no
-		/// visited set, so two tiles that open toward each other will recurse back and forth
-		/// without end.
+		/// Depth-first search from obj toward the end tile, matching by grid position. Tiles
+		/// already visited in the current check are skipped.
 		/// </summary>
 		bool loopPipeChild(GameObject obj){
 			PipePanel end_panel=end.GetComponent<PipePanel>();
 			PipePanel curPanel=obj.GetComponent<PipePanel>();
 			if(curPanel==null){
+				return false;
+			}
+			if(!visitedPanels.Add(curPanel)){
 				return false;
 			}
 			// The search has reached the end tile once the grid positions match, whatever that
@@ -471,6 +475,7 @@ namespace CyviDor
 					if(DebugInfo.DEBUG){
 						UnityEngine.Debug.LogException(new UnityException("panel parse error"));
 					}
+					continue;
 				}
 				try{
 					int posx=int.Parse(propStr[0]);
