@@ -118,6 +118,25 @@ namespace CyviDor.Tests
         }
 
         [Fact]
+        public void An_entrance_of_the_campus_window_picks_its_game()
+        {
+            ICampusApplicationController campus = ApplicationControllerCenter.getInstance().campusApplicationcontroller();
+            campus.setGameId(0);
+            campus.setEntanceId(0);
+            LoggedInGame.Input("click UIRoot/Camera/topRight/StSmallMapPF(Clone)/btnMap");
+            LoggedInGame.Until("the world map", () => LoggedInGame.IsWindowShown("NEW_MAP_MEDIATOR"));
+            LoggedInGame.Input("click " + WorldMap + "uiNpcContainer/0");
+            LoggedInGame.Until("the campus window", () => LoggedInGame.IsWindowShown("CAMPUS_MEDIATOR"));
+            LoggedInGame.Until("the campus info", () => LoggedInGame.Shown(Campus + "HeadList/1/boxesMC"));
+
+            // Grade 1's second entrance holds the count-box game (4).
+            LoggedInGame.Input("click " + Campus + "HeadList/1");
+            Assert.Equal(4, campus.getGameId());
+            Assert.Equal(2, campus.getEntranceId());
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
         public void The_campus_shop_lists_the_goods_the_server_sends_and_buys_only_what_grade_and_purse_allow()
         {
             EnterCampus();
