@@ -368,8 +368,13 @@ namespace CyviDor.Tests
         /// the player's card shows it waits for the picks.</summary>
         private static void IntoTheShapeGame()
         {
+            IntoTheShapeGame(7, 23, 41, 2, 3, 15, 9);
+        }
+
+        private static void IntoTheShapeGame(params int[] randoms)
+        {
             Gates(3);
-            IntoTheGamesCopy("Find the Shapes", 3, 300301, 7, 23, 41, 2, 3, 15, 9);
+            IntoTheGamesCopy("Find the Shapes", 3, 300301, randoms);
             Play.RunUntil(() => !LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_COUNTDOWN_MEDIATOR) && Play.Find(Game + "PlayerCaptain/ThinkingState") != null);
         }
 
@@ -406,6 +411,26 @@ namespace CyviDor.Tests
             Social.Push(new MessageEndGameNoti { result = 1 }, 6662);
             ResultBackToCampus("copy_resultSuccess");
             Assert.False(LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_SHAPE_MEDIATOR));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void Two_questions_drawn_on_one_cell_are_answered_by_finding_that_shape_once()
+        {
+            // Only two server numbers: both questions draw the same cell of the board.
+            IntoTheShapeGame(7, 23);
+            GuessShapeItem asked = null;
+            foreach (GuessShapeItem cell in UnityEngine.Object.FindObjectsOfType<GuessShapeItem>())
+                if (cell.isAnswer)
+                    asked = cell;
+            using (Play.Heard heard = new Play.Heard("LOOP_END_CAMPUS_GAME_DO"))
+            {
+                Operating.Acknowledged(6667, () => Play.Click(asked.name));
+                Assert.Equal(1, ((EndCampusGameVO)heard.Body("LOOP_END_CAMPUS_GAME_DO")).kv.nValue);
+            }
+
+            Social.Push(new MessageEndGameNoti { result = 1 }, 6662);
+            ResultBackToCampus("copy_resultSuccess");
             Assert.Empty(EngineHost.Exceptions);
         }
 
