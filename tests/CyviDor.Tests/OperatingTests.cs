@@ -419,6 +419,37 @@ namespace CyviDor.Tests
                 Operating.Activities();
             }
         }
+
+        [Fact]
+        public void A_growth_fund_level_reached_is_drawn_from_its_row_once()
+        {
+            // The running growth fund (activity 311) bought by a level 10 VIP 1 role with the fund's 10 gold.
+            RoleData role = AppCC.instance.myPlayerController.getRoleData();
+            int level = role.getLevel(), vip = role.getVipLevel(), gold = role.getGold();
+            Operating.Activities(311);
+            Items.Values((kValueType.enmValueType_Level, 10), (kValueType.enmValueType_VipLevel, 1), (kValueType.enmValueType_Gold, 10));
+            Social.Open(Social.Map + "active", "ACT_SHOW_MEDIATOR");
+            try
+            {
+                string act = Social.Window("ActiveShowPF");
+                LoggedInGame.Input("click " + act + "toggleList2");
+                Social.Listen("BUY_GROW_FUND_DO", () => LoggedInGame.Input("click " + act + "growWrapper/btnBuy"));
+                LoggedInGame.Until("the fund bought", () => LoggedInGame.Shown(act + "growWrapper/yetTxt"));
+                LevelAwardItemWrapper ten = GameObject.Find(act + "growWrapper/MyGrid").GetComponentsInChildren<LevelAwardItemWrapper>().First(row => (int)row.m_btnFun.getParam() == 10);
+
+                Operating.Acknowledged(17931, () => Social.Click(ten.m_btnFun.gameObject));
+                EngineHost.RunRealTime(1f);
+                Assert.Equal(new[] { 10 }, AppCC.instance.mailController.getGrowFund().draw_level);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("ACT_SHOW_MEDIATOR");
+                Social.Push(new com.bridano.v2.Operating.MessageGrowFundNotify { is_buy = 0 }, 17929);
+                Items.Values((kValueType.enmValueType_Level, level), (kValueType.enmValueType_VipLevel, vip), (kValueType.enmValueType_Gold, gold));
+                Operating.Activities();
+            }
+        }
     }
 
     /// <summary>Activities: the top bar's activity window lists the activity rows of its table (its competition rows are the
