@@ -268,7 +268,6 @@ namespace CyviDor
 			// draw starts fresh and can open the window again.
 			m_playPetAnimation = false;
 			if(m_type == CommonWindow3View.WINDOW_PETAWARD){
-				m_playPetAnimation = false;
 				m_petAwardMsg = null;
 				m_petExtraMsg = null;
 				SendNotification("HIDE_PET_DRAW_AWARD");
