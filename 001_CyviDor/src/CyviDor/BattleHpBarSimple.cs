@@ -617,16 +617,16 @@ namespace CyviDor
 			tweenSize = Mathf.Abs(afterSize - beforeSize);
 			// Only reversed bars move x. A normal bar grows from defaultX, so the lost region
 			// starts at defaultX plus the smaller width.
-			if( !cell.reverse )
-			{
-				tweenX = cell.defaultX + Mathf.Min(beforeSize, afterSize);
-			}
 			if( cell.reverse )
 			{
 				float tHpBarTweenBefore = cell.defaultX + cell.defaultW - beforeSize;
 				float tHpBarTweenAfter = cell.defaultX + cell.defaultW - afterSize;
 				bar.x = tHpBarTweenAfter;
 				tweenX = tHpBarTweenBefore < tHpBarTweenAfter ? tHpBarTweenBefore : tHpBarTweenAfter;
+			}
+			else
+			{
+				tweenX = cell.defaultX + Mathf.Min(beforeSize, afterSize);
 			}
 		}
 		
