@@ -68,6 +68,17 @@ namespace CyviDor.Tests
             AreaSteps.BackToCity();
         }
 
+        /// <summary>The world map's campus opens the campus window; its GET_CAMPUS_INFO_DO is answered by the server: grade 1's
+        /// two entrances, each with the count-box game.</summary>
+        private static void OpenCampusWindow()
+        {
+            LoggedInGame.Input("click UIRoot/Camera/topRight/StSmallMapPF(Clone)/btnMap");
+            LoggedInGame.Until("the world map", () => LoggedInGame.IsWindowShown("NEW_MAP_MEDIATOR"));
+            LoggedInGame.Input("click " + WorldMap + "uiNpcContainer/0");
+            LoggedInGame.Until("the campus window", () => LoggedInGame.IsWindowShown("CAMPUS_MEDIATOR"));
+            LoggedInGame.Until("the campus info", () => LoggedInGame.Shown(Campus + "HeadList/1/boxesMC"));
+        }
+
         internal static void EnterCampus()
         {
             LoggedInGame.Input("click UIRoot/Camera/topRight/StSmallMapPF(Clone)/btnMap");
@@ -94,12 +105,7 @@ namespace CyviDor.Tests
         public void The_campus_route_opens_the_campus_window_whose_grade_buttons_change_grade_only_up_to_the_players_score()
         {
             ICampusApplicationController campus = ApplicationControllerCenter.getInstance().campusApplicationcontroller();
-            LoggedInGame.Input("click UIRoot/Camera/topRight/StSmallMapPF(Clone)/btnMap");
-            LoggedInGame.Until("the world map", () => LoggedInGame.IsWindowShown("NEW_MAP_MEDIATOR"));
-            LoggedInGame.Input("click " + WorldMap + "uiNpcContainer/0");
-            LoggedInGame.Until("the campus window", () => LoggedInGame.IsWindowShown("CAMPUS_MEDIATOR"));
-            // Its GET_CAMPUS_INFO_DO is answered by the server: grade 1's two entrances, each with the count-box game.
-            LoggedInGame.Until("the campus info", () => LoggedInGame.Shown(Campus + "HeadList/1/boxesMC"));
+            OpenCampusWindow();
             Assert.True(LoggedInGame.Shown(Campus + "HeadList/0/boxesMC"));
             Assert.False(LoggedInGame.Shown(Campus + "HeadList/2/boxesMC"));
 
@@ -123,11 +129,7 @@ namespace CyviDor.Tests
             ICampusApplicationController campus = ApplicationControllerCenter.getInstance().campusApplicationcontroller();
             campus.setGameId(0);
             campus.setEntanceId(0);
-            LoggedInGame.Input("click UIRoot/Camera/topRight/StSmallMapPF(Clone)/btnMap");
-            LoggedInGame.Until("the world map", () => LoggedInGame.IsWindowShown("NEW_MAP_MEDIATOR"));
-            LoggedInGame.Input("click " + WorldMap + "uiNpcContainer/0");
-            LoggedInGame.Until("the campus window", () => LoggedInGame.IsWindowShown("CAMPUS_MEDIATOR"));
-            LoggedInGame.Until("the campus info", () => LoggedInGame.Shown(Campus + "HeadList/1/boxesMC"));
+            OpenCampusWindow();
 
             // Grade 1's second entrance holds the count-box game (4).
             LoggedInGame.Input("click " + Campus + "HeadList/1");
