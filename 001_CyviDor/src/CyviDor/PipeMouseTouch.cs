@@ -184,6 +184,7 @@ namespace CyviDor
                 // Set the pressed and the dragged objects
                 currentTouch.pressed = currentTouch.current;
                 currentTouch.dragged = currentTouch.current;
+                OnPress(currentTouch.pressed, true);
                 // A new press may become a click only if it stays within the click threshold.
                 currentTouch.clickNotification = ClickNotification.BasedOnDelta;
                 currentTouch.totalDelta = Vector2.zero;
