@@ -569,6 +569,23 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>The server's arena rank list: its NPC -5 is filled from npc.xml's pkmatch_npc, one the client has no row
+        /// for (-99) is left as sent, and the list still goes on to the rank window.</summary>
+        [Fact]
+        public void The_arena_rank_list_fills_its_npcs_and_keeps_one_the_client_has_no_row_for()
+        {
+            MessagePKMatchRankNoti rank = new MessagePKMatchRankNoti { rankType = 1 };
+            rank.players.Add(new ClientPKMatchPlayerInfo { playerid = -99, playertype = 2, rank = 1, name = "Tern" });
+            rank.players.Add(new ClientPKMatchPlayerInfo { playerid = -5, playertype = 2, rank = 2 });
+            using (Heard heard = new Heard("PK_MATCH_RANK_NOTI"))
+            {
+                Social.Push(rank, 16645);
+                Assert.True(heard.Bodies.ContainsKey("PK_MATCH_RANK_NOTI"));
+                List<ClientPKMatchPlayerInfo> players = ((MessagePKMatchRankNoti)heard.Bodies["PK_MATCH_RANK_NOTI"]).players;
+                Assert.Equal(new[] { "Tern", "Puffin" }, players.Select(p => p.name));
+            }
+        }
+
         /// <summary>The arena's checks: with today's fights used (the server's day limit 13, VIP 0 has 5) the opponent's fight
         /// says so and starts nothing; with no buys left (VIP 0 buys none) the add button says so and buys nothing.</summary>
         [Fact]

@@ -473,8 +473,8 @@ namespace CyviDor
 			}else if(messageID == 16650){
 				onHistory(response.getResponseBody() as MessagePKMatchInfoNoti);
 			}else if(messageID == 16645){
-				// Rank list entries are filled from table 119 using the negated player id. Unlike
-				// onPkMatchList, there is no check for a missing config row here.
+				// Rank list entries are filled from table 119 using the negated player id. As in
+				// onPkMatchList, an entry with no config row is left as the server sent it.
 				MessagePKMatchRankNoti rankMsg = response.getResponseBody() as MessagePKMatchRankNoti;
 				foreach(ClientPKMatchPlayerInfo playerInfo in rankMsg.players){
 					if(playerInfo.playertype == 1)
@@ -483,6 +483,10 @@ namespace CyviDor
 					else
 					{
 						SimulateNPCConfigData 	simulateNPCConfigData	= ConfigDataManagerCenter.getInstance().getData(119,-playerInfo.playerid) as SimulateNPCConfigData;
+						if( simulateNPCConfigData == null )
+						{
+							continue;
+						}
 						playerInfo.name			= simulateNPCConfigData.getName();
 						playerInfo.career		= simulateNPCConfigData.getCareer();
 						playerInfo.level		= simulateNPCConfigData.getLevel();
@@ -528,7 +532,7 @@ namespace CyviDor
 		{
 			if(msg.my_player == null)
 			{
-				msg.my_player = singleScoreMsg.my_player;
+				msg.my_player = singleScoreMsg != null ? singleScoreMsg.my_player : new ClientSinglePKScorePlayerInfo();
 			}
 			singleScoreMsg = msg;
 			if( msg.award_sendtime_leftSpecified )
@@ -727,7 +731,7 @@ namespace CyviDor
 		{
 			if(msg.my_player == null)
 			{
-				msg.my_player = pkScoreMsg.my_player;
+				msg.my_player = pkScoreMsg != null ? pkScoreMsg.my_player : new ClientPKScorePlayerInfo();
 			}
 			pkScoreMsg = msg;
 			foreach(ClientPKScorePlayerInfo pkScorePlayer in pkScoreMsg.players)
@@ -817,9 +821,9 @@ namespace CyviDor
 			// newHistList is replaced below.
 			if(msg.my_player == null)
 			{
-				msg.my_player = newHistList.my_player;
+				msg.my_player = newHistList != null ? newHistList.my_player : new ClientPKMatchPlayerInfo();
 			}
-			if(msg.top_players.Count == 0)
+			if(msg.top_players.Count == 0 && newHistList != null)
 			{
 				msg.top_players.AddRange(newHistList.top_players);
 			}
