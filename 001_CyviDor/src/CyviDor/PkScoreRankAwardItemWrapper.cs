@@ -109,7 +109,7 @@ namespace CyviDor
 			setAward(config.getDrop());
 			
 			int rank = 0;
-			ClientPKScorePlayerInfo myScoreData = PkMatchProxy.getMyPKScoreInfoHelper();
+			ClientSinglePKScorePlayerInfo myScoreData = PkMatchProxy.getMySingleScoreInfoHelper();
 			
 			if (myScoreData!=null)
 			{
