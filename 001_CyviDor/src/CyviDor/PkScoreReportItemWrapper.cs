@@ -58,12 +58,15 @@ namespace CyviDor
 			reset();
 			setParam(member);
 
-			// Nothing here resets the other branch, so once a reused row shows the home state it
-			// stays that way for away matches.
 			if (member.home > 0)
 			{
 				m_attOrDefTxt.m_label.show();
 				m_attOrDefTxt.m_content.hide();
+			}
+			else
+			{
+				m_attOrDefTxt.m_label.hide();
+				m_attOrDefTxt.m_content.show();
 			}
 
 			string timeStr = GameFunction.getDateFromNowOn(member.time);
@@ -154,6 +157,11 @@ namespace CyviDor
 			{
 				m_attOrDefTxt.m_label.show();
 				m_attOrDefTxt.m_content.hide();
+			}
+			else
+			{
+				m_attOrDefTxt.m_label.hide();
+				m_attOrDefTxt.m_content.show();
 			}
 			
 			string timeStr = GameFunction.getDateFromNowOn(member.time);
