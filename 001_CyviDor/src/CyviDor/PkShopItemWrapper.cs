@@ -39,7 +39,8 @@ namespace CyviDor
             m_sellOutSP.hide();
             m_sellTypeSP.hide();
             m_LimitSP.hide();
-            m_qualitySP.hide();
+            if (m_qualitySP != null)
+                m_qualitySP.hide();
             m_Txt.text = string.Empty;
         }
 
