@@ -212,7 +212,10 @@ namespace CyviDor
             {
                 m_uid = cfg.uniqueID;
                 m_self = ApplicationControllerCenter.getInstance().battleApplicationController().getPlayerByID(m_uid);
-                m_self.getFighter().setKeyEventListener(this);
+                if (m_self != null)
+                {
+                    m_self.getFighter().setKeyEventListener(this);
+                }
             }
         }
 
