@@ -2903,11 +2903,11 @@ public class PlayerDataMediator : IActivityDataMediator
     /// </summary>
     protected void setCarrierGears(int value)
     {
-        // This tests the queued gear, not value. The two agree only because updateCarrierGears
-        // passes m_carrierGearsNext.
-        bool accGears = isCarrierAccGears(m_carrierGearsNext);
+        // This tests the gear being switched to. The current gear is saved as the last
+        // non-acceleration gear only when it is not the acceleration gear itself.
+        bool accGears = isCarrierAccGears(value);
         m_carrierGearsLast = m_carrierGears;
-        if (!accGears)
+        if (!isCarrierAccGears(m_carrierGears))
         {
             m_carrierGearsLastWithoutCD = m_carrierGears;
         }
