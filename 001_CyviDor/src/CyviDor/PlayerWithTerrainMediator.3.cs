@@ -623,9 +623,9 @@ namespace CyviDor
 				int nLen = m_syncMoves.Count;
 				for (int i = 0; i < nLen; ++i)
 				{
-					// Moves are replayed in order while their frame count is at or after the
-					// current frame. The first older move stops the pass and stays queued.
-					if (m_syncMoves[i].framecount >= GlobalTimer.frameCount)
+					// Moves are replayed in order while their frame count is at or before the
+					// current frame. The first later move stops the pass and stays queued.
+					if (m_syncMoves[i].framecount <= GlobalTimer.frameCount)
 					{
 						m_cachedSyncMove = m_syncMoves[i];
 						m_syncMoves.RemoveAt(i);
