@@ -218,9 +218,16 @@ namespace CyviDor
 					if(m_cachedReAddPlayerDataMap.ContainsKey(moveData.entity_id) == true)
 					{
 						AddPlayerVO apd = m_cachedReAddPlayerDataMap[moveData.entity_id];
-						// Raw dest values are stored here without fPosRate scaling, unlike the
-						// loader path below.
-						apd.position = new Vector3(moveData.dest_x, moveData.dest_y, moveData.dest_z);
+						// Dest values are scaled by fPosRate here, like the loader path below.
+						if(moveData.move_type == EntityMove_MoveType.MOVE_TYPE_SYNC_JUMP
+						   || moveData.move_type == EntityMove_MoveType.MOVE_TYPE_SYNC_WALK
+						   || moveData.move_type == EntityMove_MoveType.MOVE_TYPE_SYNC_STOP_MOVE
+						   || moveData.move_type == EntityMove_MoveType.MOVE_TYPE_TO_GROUND
+						   || moveData.move_type == EntityMove_MoveType.MOVE_TYPE_MOVE_TO
+						   || moveData.move_type == EntityMove_MoveType.MOVE_TYPE_NPC_WALK)
+						{
+							apd.position = new Vector3(moveData.dest_x * fPosRate, moveData.dest_y * fPosRate, moveData.dest_z * fPosRate);
+						}
 					}
 					else
 					{
