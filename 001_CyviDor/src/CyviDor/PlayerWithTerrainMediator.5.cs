@@ -194,6 +194,13 @@ namespace CyviDor
                     m_newComingPlayer[roleData.uniqueID] = addPlayer;
                 }
 
+                // An older object of this uid is torn down before the add, because the terrain and
+                // battle registrations it drops are keyed by uid.
+                IPlayer oldPlayer;
+                if (m_cachedAddPlayerDict.TryGetValue(roleData.uniqueID, out oldPlayer) && oldPlayer != null && oldPlayer != addPlayer)
+                {
+                    removeSpecitiedPlayer(oldPlayer);
+                }
                 addSpecitiedPlayer(addPlayer, nSceneType);
 
                 if (curFaceRight)
