@@ -262,8 +262,12 @@ namespace CyviDor
 
         protected void onCallbackExpeditionShowSceneBuildingComplete(object obj)
         {
-            // Assumes npcObject exists; this path is reached only when the target id is not
-            // negative.
+            // When no npcObject was created, the flow goes straight to the completed state.
+            if (m_expeditionOperator.npcObject == null)
+            {
+                onCallbackExpeditionShowPlayerComplete(null);
+                return;
+            }
             m_expeditionOperator.npcObject.activePlayer();
             m_expeditionOperator.npcObject.doObjectsShowAnimation(onCallbackExpeditionShowPlayerComplete);
             if (m_expeditionOperator.npcObject.getPlayer()!=null)
