@@ -26,6 +26,8 @@ namespace CyviDor
         {
             m_dicName2Index = new Dictionary<string, int>();
             m_lProfilerDatas = new List<ProfilerData>();
+            m_nIndex = -1;
+            m_startTime = System.DateTime.Now;
         }
 		
 		private static ProfilerInfo m_instance = null;
@@ -59,7 +61,7 @@ namespace CyviDor
 
             ProfilerData profiler = new ProfilerData(sOpt);
             m_lProfilerDatas.Add(profiler);
-            return profiler.nIndex;
+            return m_lProfilerDatas.Count - 1;
         }
         /// <summary>
         /// idx is a position in the record list. Out-of-range values only log a warning, so a stale
