@@ -594,6 +594,8 @@ namespace CyviDor.Tests
                 // Done, its hand-in in the task window (the risks tab, system 37) leads to the gang tasks, whose button hands it in.
                 Social.Close("GANG_TASK_MEDIATOR");
                 Social.Push(new com.bridano.v2.quest.MessageQuestProgress { progress = new com.bridano.v2.quest.QuestInfoBase { questid = 60101, status = 3 } }, 6150);
+                Social.Prompted("Harbour Cargo");
+                Play.DismissPrompt();
                 Social.Push(new MessageSysOpenNoti { sysids = { 37 } }, 4620);
                 Social.Open(Social.Window("RoleHeadPF") + "TaskBtn", "TASK_PANEL_MEDIATOR");
                 LoggedInGame.Input("click " + Social.Window("NewTaskPF") + "toggleList/btn_9");

@@ -324,19 +324,13 @@ namespace CyviDor
             {
                 return;
             }
-            // When the box does not close, listeners are notified instead.
-            if(!tryClose())
-            {
-                notifyClose();
-            }
+            // A close tells the listeners once, through onTweenHideComplete.
+            tryClose();
         }
         
         public void notifyClick()
         {
-            if(!tryClose())
-            {
-                notifyClose();
-            }
+            tryClose();
         }
         
         public override void clear()

@@ -74,12 +74,8 @@ namespace CyviDor
 				return;
 			}
 
-            // notifyClose is called only when tryClose returns false.
-            if( !tryClose() )
-            {
-                // 关闭了
-                notifyClose();
-            }
+            // A close tells the listeners once, through onTweenHideComplete.
+            tryClose();
         }
 
         protected void updateArrowPosition(float baseY)
@@ -96,11 +92,7 @@ namespace CyviDor
 
 		public void notifyClick()
 		{
-			if( !tryClose() )
-			{
-				// 关闭了
-				notifyClose();
-			}
+			tryClose();
 		}
 	}
 }

@@ -270,9 +270,7 @@ namespace CyviDor
 		{
 			// tryClose returns false only when the close already completed without a hide tween,
 			// and that path has notified already through onTweenHideComplete.
-			if (!tryClose()) {
-				notifyClose();
-			}
+			tryClose();
 		}
 
 		protected override void onDispose(bool destroy)
