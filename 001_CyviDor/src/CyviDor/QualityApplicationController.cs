@@ -39,24 +39,26 @@ namespace CyviDor
         public void beginCheckQuality()
         {
             stopCheck();
+            m_camera = Camera.main.GetComponent<HostCameraBase>();
             resetState();
             // The coroutines run on the main camera's HostCameraBase, so checking does not start
             // when that component is missing.
-            m_camera = Camera.main.GetComponent<HostCameraBase>();
             if (null != m_camera)
             {
-                m_camera.StartCoroutine(beginCheckQualityInner());
+                m_checkInner = beginCheckQualityInner();
+                m_camera.StartCoroutine(m_checkInner);
             }
         }
 
         public void checkQualityImmediately()
         {
             stopCheck();
-            resetState();
             m_camera = Camera.main.GetComponent<HostCameraBase>();
+            resetState();
             if (null != m_camera)
             {
-                m_camera.StartCoroutine(UpdateQuality());
+                m_updateQuality = UpdateQuality();
+                m_camera.StartCoroutine(m_updateQuality);
             }
         }
 
@@ -66,7 +68,8 @@ namespace CyviDor
             {
                 // Waits 2.5 s after the scene starts before the first 3 s sample.
                 yield return new WaitForSeconds(2.5f);
-                m_camera.StartCoroutine(UpdateQuality());
+                m_updateQuality = UpdateQuality();
+                m_camera.StartCoroutine(m_updateQuality);
             }
         }
 
@@ -74,9 +77,11 @@ namespace CyviDor
         {
             if (null != m_camera)
             {
-                m_camera.StopCoroutine(beginCheckQualityInner());
-                m_camera.StopCoroutine(UpdateQuality());
+                if (null != m_checkInner) m_camera.StopCoroutine(m_checkInner);
+                if (null != m_updateQuality) m_camera.StopCoroutine(m_updateQuality);
             }
+            m_checkInner = null;
+            m_updateQuality = null;
             if (-1 != m_nScene)
             {
                 // A scene that stayed at 25 fps or above for the whole visit is allowed one level
@@ -89,7 +94,7 @@ namespace CyviDor
                         // resetState has already added this scene's key, so the direct index
                         // lookup finds it.
                         nLevel = m_dicCopy2Quality[m_nScene];
-                        if ((-1 != nLevel) && (nLevel < m_dicCopy2Quality.Count - 1))
+                        if ((-1 != nLevel) && (nLevel < m_aHitEffectCounts.Length - 1))
                         {
                             m_dicCopy2Quality[m_nScene] = (nLevel + 1);
                         }
@@ -97,7 +102,7 @@ namespace CyviDor
                     else
                     {
                         nLevel = m_dicCity2Quality[m_nScene];
-                        if ((-1 != nLevel) && (nLevel < m_dicCity2Quality.Count - 1))
+                        if ((-1 != nLevel) && (nLevel < m_aCameraRanges.Length - 1))
                         {
                             m_dicCity2Quality[m_nScene] = (nLevel + 1);
                         }
@@ -163,7 +168,7 @@ namespace CyviDor
             }
             else
             {
-                m_nCameraRangeIndex = 0;
+                lowerRangeOfCamera();
             }
         }
 
@@ -214,7 +219,7 @@ namespace CyviDor
             }
             if (m_dicCity2Quality.ContainsKey(m_nScene))
             {
-                m_dicCity2Quality[m_nScene] = m_nHitEffectIndex;
+                m_dicCity2Quality[m_nScene] = m_nCameraRangeIndex;
             }
         }
 
@@ -285,15 +290,22 @@ namespace CyviDor
                 return -1;
             }
             float fResult = 0;
+            int nLimited = 0;
             foreach (int key in dic.Values)
             {
+                if (-1 == key) continue;
                 fResult += key;
+                nLimited++;
+            }
+            if (0 == nLimited)
+            {
+                return -1;
             }
             // Averages the levels stored for other combat scenes and rounds up. With fewer than 3
             // entries it goes one level higher, capped at the top index. For example, {1, 2}
             // averages 1.5, ceil gives 2, the +1 gives 3, and the cap holds it at 3. An empty map
             // gives -1, which means unlimited.
-            fResult = Mathf.Ceil(fResult / (float)ncount);
+            fResult = Mathf.Ceil(fResult / (float)nLimited);
             if (ncount < 3)
             {
                 fResult++;
@@ -397,6 +409,8 @@ namespace CyviDor
         #region Member Variables
 
         private HostCameraBase m_camera;
+        private IEnumerator m_checkInner;
+        private IEnumerator m_updateQuality;
         private Dictionary<int, int> m_dicCity2Quality;
         private Dictionary<int, int> m_dicCopy2Quality;
         private int m_nScene;
