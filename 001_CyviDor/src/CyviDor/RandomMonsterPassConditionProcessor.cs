@@ -217,20 +217,22 @@ public class RandomMonsterPassConditionProcessor : KillPassConditionProcessor
         // but no randomBossBag1, it drops to 1 and only one boss is expected.
         if (m_bossCount > 0)
         {
+            int configuredBossCount = m_bossCount;
             doPreloadBoss(m_subPart.randomBossBag);
-            if (m_bossCount > 1)
+            m_bossCount = 1;
+            if (configuredBossCount > 1)
             {
                 if (null != m_subPart.randomBossBag1)
                 {
-                    // This is set to 1 before the second call so that the m_bossCount > 2 check
-                    // below reads the configured value from the outer test. Keep this order.
-                    m_bossCount = 1;
+                    // The configured value is kept in configuredBossCount, so the checks below
+                    // do not depend on the running count.
+                    m_bossCount = 2;
                     doPreloadBoss(m_subPart.randomBossBag1);
-                    if (m_bossCount > 2)
+                    if (configuredBossCount > 2)
                     {
                         if (null != m_subPart.randomBossBag2)
                         {
-                            m_bossCount = 2;
+                            m_bossCount = 3;
                             doPreloadBoss(m_subPart.randomBossBag2);
                         }
                     }
