@@ -256,9 +256,9 @@ public class RankKaiFuWrapper : UIWrapper,IUIButtonWrapperEventListener
 		foreach (KaiFuConfigData configData in dataArray.Values)
 		{
 			int functype = configData.getFunType();
-			// Rows whose category is not listed in config 222 are ignored, so the lookup below
+			// Rows whose category got no list above are ignored, so the lookup below
 			// always finds a list.
-			if(!kaiFuTypeConfigData.getParamList().Contains(functype))
+			if(!m_typeDic.ContainsKey(functype))
 				continue;
 			
 			if (configData.getStartDay() < minDay)
