@@ -33,6 +33,10 @@ namespace CyviDor
         /// </summary>
         void Start()
         {
+            if (isMove)
+            {
+                return;
+            }
             isComplete = true;
             isMove = false;
         }
@@ -82,11 +86,11 @@ namespace CyviDor
             fromTop = new Vector3(from.x, startY + maxY * upOrDown, from.z);
             toTop = new Vector3(to.x, startY + maxY * upOrDown, to.z);
 
-            // Path length sets a constant speed over the given time; e.g. dx 100, |from.y - maxY|
-            // 50 gives 200, so v is 200 / time.
+            // Path length sets a constant speed over the given time; e.g. dx 100, maxY 50 and a
+            // turn point 50 from the target gives 200, so v is 200 / time.
             float a1 = Mathf.Abs(from.x - to.x);
-            float b2 = Mathf.Abs(from.y - maxY);
-            distance = a1 + b2 * 2;
+            float b2 = Mathf.Abs(maxY);
+            distance = a1 + b2 + Mathf.Abs(fromTop.y - to.y);
 
             // A time of zero gives an infinite or NaN speed.
             v = distance / time;
