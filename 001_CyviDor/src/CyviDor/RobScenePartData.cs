@@ -374,8 +374,8 @@ namespace CyviDor
 			
 			Vector3 position = topLeft.position;
 			// z = top edge minus row offset minus a random band offset. Example: row 3, band 2
-			// gives top.z - 7.5 - 5 = top.z - 12.5.
-			position.z = position.z - m_counter * Z_CELL - UtilityFunction.rangeInt(0, m_zLine - 1) * Z_CELL;
+			// gives top.z - 7.5 - 50 = top.z - 57.5.
+			position.z = position.z - m_counter * Z_CELL - UtilityFunction.rangeInt(0, m_zLine - 1) * Z_CELL * Z_SPLIT;
 			npcObj.setPosition(position);
 			
 			//header深度
