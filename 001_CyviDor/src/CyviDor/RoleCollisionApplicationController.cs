@@ -45,6 +45,8 @@ namespace CyviDor
 			
 			public int state;
 			
+			public bool changed;
+			
 			public ConnectionCheckVO(int vUidA,int vUidB)
 			{
 				this.uidA = vUidA;
@@ -351,6 +353,9 @@ namespace CyviDor
 		}
 		
 		protected void addCheckKeyToList(string key,List<string> list){
+			if (list.Contains (key)) {
+				return;
+			}
 			if (list.Count <= 0) {
 				list.Add(key);
 				return;
@@ -472,14 +477,14 @@ namespace CyviDor
 						state = oldState;
 					}
 				}
-				// Start or end fires when the state changes. It also fires again when the result
+				// Start or end fires when the contact state changes. It also fires again when the result
 				// came from the partner's update this frame, so each side gets its own
 				// notification.
-				if (oldState != state || oldState == GlobalTimer.frameCount || oldState == -GlobalTimer.frameCount) {
-					if (oldState != state) {
-						vo.state = state;
-					}
-
+				if (oldState != state) {
+					vo.changed = (oldState > 0) != (state > 0);
+					vo.state = state;
+				}
+				if (vo.changed) {
 					if (state > 0) {
 						notifyCollistionStart (uid, j);
 					} else {
