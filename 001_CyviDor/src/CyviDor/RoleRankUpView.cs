@@ -114,11 +114,11 @@ namespace CyviDor
             int num2 = 0;
             for (int i = 0; i < comsumeList.Count; i++)
             {
-                // Items beyond the available hook slots are not shown. The loop also stops there,
-                // so a coin entry after that point is never read.
-                if (index >= this.m_HeadListItem.Count)
+                // Items beyond the available hook slots are not shown. The coin entry is still
+                // read wherever it appears.
+                if (index >= this.m_HeadListItem.Count && comsumeList[i].m_key != 9)
                 {
-                    break;
+                    continue;
                 }
                 KeyValueVO evo = comsumeList[i];
                 // Consume key 9 is the coin cost. It goes to the coin label and not to an item
