@@ -338,7 +338,7 @@ namespace CyviDor
 			}
 			m_starLayout.relayoutByGapWidth(2f, UIWidget.Pivot.Center);
 			// Only one of animating or refreshing the cost items happens per call.
-			if(lastSmallStar != null && playSmallAnimation)
+			if(lastSmallStar != null && playSmallAnimation && preRank != null)
 			{
 				lastSmallStar.onSmallUpStart();
 				 preRank.onSmallUpStart();
