@@ -229,6 +229,10 @@ namespace CyviDor
         {
             //prepare to send voice
             yield return new WaitForSeconds(2.0f);
+            if (m_nRunTimeType == 0)
+            {
+                yield break;
+            }
             _jo.Call("EndRecord");
             m_voiceFile = _jo.Call<string>("GetRecordFile");
             Debug.Log(m_voiceFile);
@@ -237,8 +241,7 @@ namespace CyviDor
             {
                 _jo.Call("SendVoiceMessage", m_nRunTimeType, m_sRuntimeTarget, m_voiceFile, m_nVoiceLength);
             }
-            // Recording restarts even when the runtime type has just become 0, so recording can be
-            // left running after the loop ends.
+            // Recording restarts for the next chunk.
             _jo.Call("StartRecord");
             // Once the type is 0 the loop stops rescheduling, and EndRuntimeVoice has sent the
             // last chunk by then.
