@@ -526,6 +526,8 @@ public class RongyunIosHelper : RongyunHelperBase {
 
 	private IEnumerator SendVoice() {
 		yield return new WaitForSeconds(2f);
+		if (m_nRunTimeType == ConversationType_NONE)
+			yield break;
 		IEndRecord();
 		m_voiceFile = IGetRecordFile();
 		m_nVoiceLength = IGetRecordLength();
