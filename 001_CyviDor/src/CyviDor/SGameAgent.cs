@@ -357,7 +357,7 @@ namespace CyviDor
                     bool flag = m_agent.CalculatePath(destination, cacheNavMeshPath);
                     if (flag)
                     {
-                        return true;
+                        return cacheNavMeshPath.status == NavMeshPathStatus.PathComplete;
                     }
                     else
                     {
