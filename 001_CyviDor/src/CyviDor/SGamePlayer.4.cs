@@ -298,11 +298,10 @@ namespace CyviDor
 			}
 			
 			uint moveObjState = moveAction.moveState;
-			// The move state is uint, so this test against UInt64.MaxValue is true only if the
-			// uint value widens to that 64-bit maximum. When it holds, the current state is kept
-			// and no behavior is played, and an idle character becomes RUN so that it actually
-			// moves.
-			if (System.UInt64.MaxValue == moveAction.moveState)
+			// The move state is uint, so this test is against UInt32.MaxValue. When it holds,
+			// the current state is kept and no behavior is played, and an idle character becomes
+			// RUN so that it actually moves.
+			if (System.UInt32.MaxValue == moveAction.moveState)
 			{
 				param.doBehavior = false;
 				moveObjState = m_dataMediator.getState();
