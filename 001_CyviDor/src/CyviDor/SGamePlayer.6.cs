@@ -462,6 +462,7 @@ namespace CyviDor
     		{
     			return;
     		}
+    		m_brokenInfo = info;
     		if(info != null)
     		{
     			if(info.m_nMode != -1)
