@@ -493,7 +493,15 @@ namespace CyviDor
                 bool active = point.activate;
                 if (point.toggle)
                 {
-                    active = !m_dataMediator.existInertia();
+                    active = true;
+                    for (int i = 0; i < m_hurtVOList.Count; ++i)
+                    {
+                        if (point.config.Equals(m_hurtVOList[i].creator))
+                        {
+                            active = false;
+                            break;
+                        }
+                    }
                 }
                 if (active)
                 {
