@@ -109,7 +109,7 @@ namespace CyviDor
                 }
             }
             this.m_isInParkour = false;
-            if (this.getUseLayerCollide())
+            if ((this.m_playerSprite != null) && this.getUseLayerCollide())
             {
                 NGUITools.SetLayer(this.m_playerSprite.getVisualObject(), GameCommonInfo.GAME_LAYER_DEFINE_RoleCollide);
             }
@@ -1337,6 +1337,11 @@ namespace CyviDor
                         {
                             this.hideFollow(player, true);
                             ApplicationControllerCenter.getInstance().playerApplicationController().destroyPlayer(player, false);
+                            this.m_followPlayers.Remove(player);
+                            if (this.m_followLingShou == player)
+                            {
+                                this.m_followLingShou = null;
+                            }
                         }
                     }
                     else
@@ -1419,6 +1424,11 @@ namespace CyviDor
                         {
                             this.hideFollow(player, true);
                             ApplicationControllerCenter.getInstance().playerApplicationController().destroyPlayer(player, false);
+                            this.m_followPlayers.Remove(player);
+                            if (this.m_followPet == player)
+                            {
+                                this.m_followPet = null;
+                            }
                         }
                     }
                     else
