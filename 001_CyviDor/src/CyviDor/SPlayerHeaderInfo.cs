@@ -646,6 +646,7 @@ namespace CyviDor
 			m_needShowStateIcon = (m_rolePlayer.getRoleData().getType() == RoleData.RoleType.TYPE_PLAYER
 			                       && m_rolePlayer.getRoleData().uniqueID != GameCommonInfo.MY_UID);
 			m_needShowBattleStatus = false;
+			m_needShowGang = true;
 			int terrainType = AppCC.instance.terrainApplicationController().getCurrentSceneType();
 			// Scene types 3 and 9 hide name and gang even for players. This is applied after the
 			// role-type rules, so it overrides them.
