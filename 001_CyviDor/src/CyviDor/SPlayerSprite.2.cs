@@ -545,7 +545,8 @@ namespace CyviDor
 		{
 			if (this.m_playerTransform != null)
 			{
-				this.m_playerTransform.rotation = Quaternion.Euler(this.m_playerTransform.rotation.x, this.m_playerTransform.rotation.y, rotate);
+				Vector3 eulerAngles = this.m_playerTransform.eulerAngles;
+				this.m_playerTransform.rotation = Quaternion.Euler(eulerAngles.x, eulerAngles.y, rotate);
 			}
 		}
 		public float getRotateZ()
@@ -554,7 +555,7 @@ namespace CyviDor
 			{
 				return 0f;
 			}
-			return this.m_playerTransform.rotation.z;
+			return this.m_playerTransform.eulerAngles.z;
 		}
 		public bool isGhostAvailable()
 		{
@@ -854,6 +855,13 @@ namespace CyviDor
 					this.m_nModle = m;
 					this.initGameobject(false, false);
 				}
+				else
+				{
+					this.m_playerObject = gameObject;
+					this.m_sWeaponavatars = text;
+					this.m_nModle = m;
+					this.initGameobject(false, false);
+				}
 				this.showVisual();
 			}
 			// flag is true when the pooled object already matched the weapon key. Only otherwise
@@ -982,8 +990,12 @@ namespace CyviDor
 				this.m_bDisposed = false;
 				this.m_playerTransform = this.m_playerObject.transform;
 				RoleSpriteConfig roleSpriteConfig = this.m_playerObject.GetComponent<RoleSpriteConfig>();
-				// This assumes a RoleSpriteConfig exists here. The component is read before the
-				// null check below.
+				if (null == roleSpriteConfig)
+				{
+					this.m_playerObject.AddComponent("PlayerScript");
+					roleSpriteConfig = this.m_playerObject.GetComponent<RoleSpriteConfig>();
+				}
+				// The component is added above when missing, before it is read.
 				this.m_charController = roleSpriteConfig.getCharacterController();
 				if (null != this.m_charController)
 				{
