@@ -408,7 +408,10 @@ namespace CyviDor
                 if (effectCfg.isMirror())
                 {
                     dicActionLeftEffects.Add(effectCfg.getId(), kEffectObject);
-                    kEffectObject.SetActive(true);
+                    if (null != kEffectObject)
+                    {
+                        kEffectObject.SetActive(true);
+                    }
                 }
                 else
                 {
