@@ -861,15 +861,15 @@ namespace CyviDor
 				hitResult = Physics.Raycast(basePoint + new Vector3(m_playerScript.multiGroundCheckRadius * -1f, 0f, 0f), Vector3.down, out roboRay, checkDistance, getHitLayers());
 				if (!hitResult)
 				{
-					m_hitGround = Physics.Raycast(basePoint + new Vector3(m_playerScript.multiGroundCheckRadius, 0f, 0f), Vector3.down, out roboRay, checkDistance, getHitLayers());
+					hitResult = Physics.Raycast(basePoint + new Vector3(m_playerScript.multiGroundCheckRadius, 0f, 0f), Vector3.down, out roboRay, checkDistance, getHitLayers());
 				}
 				if (!hitResult)
 				{
-					m_hitGround = Physics.Raycast(basePoint + new Vector3(0f, 0f, m_playerScript.multiGroundCheckRadius * -1f), Vector3.down, out roboRay, checkDistance, getHitLayers());
+					hitResult = Physics.Raycast(basePoint + new Vector3(0f, 0f, m_playerScript.multiGroundCheckRadius * -1f), Vector3.down, out roboRay, checkDistance, getHitLayers());
 				}
 				if (!hitResult)
 				{
-					m_hitGround = Physics.Raycast(basePoint + new Vector3(0f, 0f, m_playerScript.multiGroundCheckRadius), Vector3.down, out roboRay, checkDistance, getHitLayers());
+					hitResult = Physics.Raycast(basePoint + new Vector3(0f, 0f, m_playerScript.multiGroundCheckRadius), Vector3.down, out roboRay, checkDistance, getHitLayers());
 				}
 			}
 		}
