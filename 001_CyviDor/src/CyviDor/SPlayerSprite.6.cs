@@ -321,6 +321,7 @@ namespace CyviDor {
             //切換皮肤前 釋放引用计数
             if (null!=m_comSkinInfo) {
                 m_comSkinInfo.removeUser();
+                m_comSkinInfo = null;
             }
 
             // A cached result for this key is reused; the else branch builds and caches a new one.
@@ -841,10 +842,14 @@ namespace CyviDor {
         /// have its own callback fired by this call.
         /// </summary>
         protected void onMagicEffectComplete() {
+            GameObject go = m_magicEffectGo;
             if(m_magicEffectCallback!=null) {
                 UIStatic.UIDelegate<GameObject,object> cb = m_magicEffectCallback;
                 m_magicEffectCallback = null;
                 cb(m_magicEffectGo,m_magicParam);
+                if(m_magicEffectGo!=go) {
+                    return;
+                }
             }
 
             if(m_magicEffectGo!=null) {
