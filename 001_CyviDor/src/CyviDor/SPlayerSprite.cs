@@ -331,6 +331,7 @@ namespace CyviDor
             {
                 m_dynamicGrounds.clearUsers();
             }
+            m_dynamicGroundMain = null;
         }
 
         /// <summary>
@@ -750,14 +751,14 @@ namespace CyviDor
 
         public void setPlayerRotationZ(float z)
         {
-            // Quaternion.Euler takes angles in degrees, but here it is given the quaternion's raw
-            // x and y components.
-            m_playerTransform.rotation = Quaternion.Euler(m_playerTransform.rotation.x, m_playerTransform.rotation.y, z);
+            // Quaternion.Euler takes angles in degrees, so it is given the transform's Euler x and
+            // y angles.
+            m_playerTransform.rotation = Quaternion.Euler(m_playerTransform.eulerAngles.x, m_playerTransform.eulerAngles.y, z);
         }
 
         public float getPlayerRotationZ()
         {
-            return m_playerTransform.rotation.z;
+            return m_playerTransform.eulerAngles.z;
         }
 
         public GameObject getPlayerContainer()
