@@ -89,9 +89,9 @@ namespace CyviDor
 				if (f_CurTime >= f_TriggerTime)
 				{
 					f_CurTime = 0;
-					// tick must be non-null here; after unregisterEvent a running timer is
-					// detached, so this is not reached.
-					tick();
+					// tick is null after unregisterEvent, and the timer may have been started again.
+					if (tick != null)
+						tick();
 				}
 			}
 		}
