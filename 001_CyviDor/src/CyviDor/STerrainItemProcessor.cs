@@ -694,6 +694,7 @@ namespace CyviDor
 			bool canFollowPlayer = false;
 			bool isInBattle = false;
 			bool hidePlayer = false;
+			m_isInCity = (m_currentCopyConfigData.getType() != BaseCopyConfigData.TYPE_COPY);
 			
 			List<Transform> bornPositions = null;
 			// Any type other than COPY is treated as a city-like scene. Building exit points are
@@ -703,7 +704,7 @@ namespace CyviDor
 				isInCity = true;
 				
 				m_buildingPointMap.Clear();
-				if (m_currentSceneConfig.buildingPoints.Count > 0)
+				if (m_currentSceneConfig != null && m_currentSceneConfig.buildingPoints.Count > 0)
 				{
 					int nType = 0;
 					for (int i = 0, nCount = m_currentSceneConfig.buildingPoints.Count; i < nCount; ++i)
@@ -868,8 +869,8 @@ namespace CyviDor
 					initMonstersAndNpcsInScene(m_currentSceneConfig);
 				}
 			}
-			// m_isInCity is only assigned after characters are built, so the init methods above
-			// see the previous scene's value.
+			// m_isInCity is set before characters are built, so the init methods above see
+			// this scene's value.
 			m_isInCity = isInCity;
 			
 			BattleStateDefine.BattleType battleType = ApplicationControllerCenter.getInstance().battleApplicationController().getBattleType();
@@ -906,7 +907,7 @@ namespace CyviDor
 				
 				// The guide position wins only when its condition expression holds. Only the plain
 				// or team show-time path asks the terrain for a born position.
-				if (m_currentSceneConfig.guidePosition != null && GameExpressionAssist.instance.isExpressionRight(m_currentSceneConfig.guidePosCondition))
+				if (m_currentSceneConfig != null && m_currentSceneConfig.guidePosition != null && GameExpressionAssist.instance.isExpressionRight(m_currentSceneConfig.guidePosCondition))
 				{
 					playerBornPos = m_currentSceneConfig.guidePosition.position;
 					playerBornAngles = m_currentSceneConfig.guidePosition.localEulerAngles;
@@ -1658,10 +1659,10 @@ namespace CyviDor
 				player.setInCopy();
 				// Copy types 22 and 25 are also exempt from falling kills here, beside the fallen
 				// types.
-				if ((m_currentCopyConfigData as CopyConfigData).getCopyType() == CopyConfigData.COPY_TYPE_FALLEN || (m_currentCopyConfigData as CopyConfigData).getCopyType() == CopyConfigData.COPY_TYPE_NEW_FALLEN
-				    || (m_currentCopyConfigData as CopyConfigData).getCopyType() == CopyConfigData.COPY_TYPE_NEXT_FALLEN
-				    || (m_currentCopyConfigData as CopyConfigData).getCopyType() == 22
-				    || (m_currentCopyConfigData as CopyConfigData).getCopyType() == 25)
+				if (copyConfigData.getCopyType() == CopyConfigData.COPY_TYPE_FALLEN || copyConfigData.getCopyType() == CopyConfigData.COPY_TYPE_NEW_FALLEN
+				    || copyConfigData.getCopyType() == CopyConfigData.COPY_TYPE_NEXT_FALLEN
+				    || copyConfigData.getCopyType() == 22
+				    || copyConfigData.getCopyType() == 25)
 				{
 					player.getFighter().setIgnoreFallingKill(true);
 				}
