@@ -235,7 +235,7 @@ namespace CyviDor
 					m_animators[i].speed = m_playBack ? -1f : 1f;
 					AnimatorStateInfo state = m_animators[i].GetCurrentAnimatorStateInfo(0);
 					// Restarts whatever state layer 0 is in rather than a fixed state.
-					m_animators[i].Play(state.nameHash);
+					m_animators[i].Play(state.nameHash, 0, m_playBack ? 1f : 0f);
 				}
 			}
 			if(m_animationComps.Count > 0)
