@@ -109,7 +109,7 @@ namespace CyviDor
                     if (m_initChanged) m_initChangeCount++;
                 }
 
-                if (forced || (null == m_preRender && !m_dontNeedMainRenderer))
+                if (!m_dontNeedMainRenderer && (forced || null == m_preRender))
                 {
                     m_initChanged = (null == m_preRender && !m_dontNeedMainRenderer) ? true : false;
                     m_preRender = UtilityFunction.AddComponent<PreRender>(m_mainRenderer.gameObject);
