@@ -54,6 +54,7 @@ namespace CyviDor
         protected MotionType m_motionType = MotionType.Move;
         protected bool m_isPlaying = false;
         protected bool m_reverse = false;
+        protected bool m_finishNotified = false;
         protected SoundLocation m_soundLoc;
 
         protected bool m_animationDataDefinesParsed = false;
@@ -447,6 +448,7 @@ namespace CyviDor
             // Locking goes through setLockPlayerControl with this object as the key; it has an
             // effect only when lockPlayerControl is set.
             setLockPlayerControl(lockPlayerControl, true);
+            m_finishNotified = false;
             onStartMotionInner(reverse, skip);
         }
 
@@ -534,14 +536,16 @@ namespace CyviDor
         }
         
         /// <summary>
-        /// Normal completion runs the callback and then releases any lock taken in startMotion.
+        /// Normal completion runs the callback unless a finish notification already ran it, and
+        /// then releases any lock taken in startMotion.
         /// </summary>
         protected void onMotionComplete()
         {
-            if (m_callback != null)
+            if (m_callback != null && !m_finishNotified)
             {
                 m_callback(this);
             }
+            m_finishNotified = false;
             setLockPlayerControl(lockPlayerControl, false);
         }
 
@@ -560,6 +564,7 @@ namespace CyviDor
             if (FINISH_EVENT.Equals(noti))
             {
                 m_isPlaying = false;
+                m_finishNotified = true;
                 if (m_callback != null)
                 {
                     m_callback(this);
