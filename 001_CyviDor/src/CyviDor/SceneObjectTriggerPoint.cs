@@ -303,7 +303,7 @@ namespace CyviDor
                 // the trigger.
                 if (!m_completeObjectList.Contains(obj))
                 {
-                    m_completeObjectList.Add(obj);
+                    m_completeObjectList.Add(new object());
                 }
                 return;
             }
@@ -355,7 +355,7 @@ namespace CyviDor
             {
                 if (!m_completeObjectList.Contains(obj))
                 {
-                    m_completeObjectList.Add(obj);
+                    m_completeObjectList.Add(new object());
                 }
                 return;
             }
