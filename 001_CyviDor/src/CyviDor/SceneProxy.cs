@@ -106,7 +106,8 @@ namespace CyviDor
                 com.bridano.v2.scene.MessageEntityMove msg = response.getResponseBody() as com.bridano.v2.scene.MessageEntityMove;
                 // The receive time is stored on the move before onMovement runs, because the delay
                 // calculation there reads crecvdtime for our own entity.
-                msg.moves.crecvdtime = response.getRecvdTime();
+                if (msg.moves != null)
+                    msg.moves.crecvdtime = response.getRecvdTime();
                 onMovement(msg);
             }
             else if (protocolID == com.bridano.v2.scene.MessageCityRegionNoti.msgIdentifity)
