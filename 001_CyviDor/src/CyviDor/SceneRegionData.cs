@@ -1031,7 +1031,7 @@ namespace CyviDor
 			}
 			else if (type == RegionType.Quad)
 			{
-				ret = Mathf.Abs(vZ - m_startPoint.z) / Mathf.Abs(m_endPoint.z - m_startPoint.z);
+				ret = Mathf.Abs(vZ - m_startPoint.z) / Mathf.Abs(m_middlePoint.z - m_startPoint.z);
 			}
 
 			if (ret < 0)
@@ -1153,9 +1153,9 @@ namespace CyviDor
 				if (point.x < m_startPoint.x)
 				{
 					float subZVal1 = Mathf.Abs(m_middlePoint.z - m_startPoint.z);
-					// If the edge has no z extent, the edge angle is taken as 0, so any point off
-					// the apex column in this half is rejected.
-					float mTan = subZVal1 == 0 ? 0f : Mathf.Atan(Mathf.Abs(m_middlePoint.x - m_startPoint.x) / subZVal1);//m_ab与Z轴夹角
+					// If the edge has no z extent, the edge angle is taken as 90 degrees, so no point
+					// below the apex in this half is rejected by the angle.
+					float mTan = subZVal1 == 0 ? Mathf.PI * 0.5f : Mathf.Atan(Mathf.Abs(m_middlePoint.x - m_startPoint.x) / subZVal1);//m_ab与Z轴夹角
 					float subZVal2 = Mathf.Abs(point.z - m_startPoint.z);
 					float tTan = subZVal2 == 0 ? 0f : Mathf.Atan(Mathf.Abs(point.x - m_startPoint.x) / subZVal2);//点与Z轴夹角
 					if (tTan > mTan)
@@ -1167,7 +1167,7 @@ namespace CyviDor
 				else if(point.x > m_startPoint.x)
 				{
 					float subZVal1 = Mathf.Abs(m_endPoint.z - m_startPoint.z);
-					float mTan = subZVal1 == 0 ? 0f : Mathf.Atan(Mathf.Abs(m_endPoint.x - m_startPoint.x) / subZVal1);//m_bc与Z轴夹角
+					float mTan = subZVal1 == 0 ? Mathf.PI * 0.5f : Mathf.Atan(Mathf.Abs(m_endPoint.x - m_startPoint.x) / subZVal1);//m_bc与Z轴夹角
 					float subZVal2 = Mathf.Abs(point.z - m_startPoint.z);
 					float tTan = subZVal2 == 0 ? 0f : Mathf.Atan(Mathf.Abs(point.x - m_startPoint.x) / subZVal2);//点与Z轴夹角
 					if (tTan > mTan)
@@ -1214,13 +1214,13 @@ namespace CyviDor
 				{
 					return false;
 				}
-				if (isPointInHorizonHalf(m_extraPoint, m_endPoint, point, false))
+				if (isPointInHorizonHalf(m_endPoint, m_extraPoint, point, false))
 				{
 					return false;
 				}
 				
 				//垂直方向
-				if (isPointInVerticalHalf(m_endPoint, m_startPoint, point, true))
+				if (isPointInVerticalHalf(m_startPoint, m_endPoint, point, true))
 				{
 					return false;
 				}
@@ -1236,10 +1236,14 @@ namespace CyviDor
 		/// <summary>
 		/// Compares, in the XZ plane, the angle from the point to the edge against the edge's own
 		/// angle, measured against back or forward depending on the edge direction. If start.x
-		/// equals end.x, neither branch runs and the method returns true.
+		/// equals end.x, the point's x is compared with the edge's x instead.
 		/// </summary>
 		protected bool isPointInHorizonHalf(Vector3 start, Vector3 end, Vector3 point, bool leftOrRight)
 		{
+			if (start.x == end.x)
+			{
+				return leftOrRight ? point.x < start.x : point.x > start.x;
+			}
 			if (start.x < end.x)
 			{
 				Vector3 subVal = end - start;
@@ -1296,11 +1300,15 @@ namespace CyviDor
 
 		protected bool isPointInVerticalHalf(Vector3 start, Vector3 end, Vector3 point, bool topOrBottom)
 		{
+			if (start.z == end.z)
+			{
+				return topOrBottom ? point.z > start.z : point.z < start.z;
+			}
 			if (start.z < end.z)
 			{
 				Vector3 subVal = end - start;
 				subVal.y = 0f;
-				Vector3 pVal = new Vector3(point.z - start.z, 0f, point.z - start.z);
+				Vector3 pVal = new Vector3(point.x - start.x, 0f, point.z - start.z);
 				
 				float angle1 = Vector3.Angle(subVal, Vector3.left);
 				float angle2 = Vector3.Angle(pVal, Vector3.left);
@@ -1321,11 +1329,11 @@ namespace CyviDor
 					}
 				}
 			}
-			else if (start.x > end.x)
+			else if (start.z >= end.z)
 			{
 				Vector3 subVal = start - end;
 				subVal.y = 0f;
-				Vector3 pVal = new Vector3(point.z - end.z, 0f, point.z - end.z);
+				Vector3 pVal = new Vector3(point.x - end.x, 0f, point.z - end.z);
 				
 				float angle1 = Vector3.Angle(subVal, Vector3.right);
 				float angle2 = Vector3.Angle(pVal, Vector3.right);
@@ -1347,7 +1355,7 @@ namespace CyviDor
 				}
 			}
 			
-			return false;
+			return true;
 		}
 	}
 
