@@ -166,8 +166,8 @@ namespace CyviDor
             bool xFinished = false;
             bool yFinished = false;
             // An axis with zero speed counts as finished so a one-axis scroll can still end.
-            xFinished = scrollSpeed.x == 0f || isValueFinished(ref m_scrollOffset.x, m_reverse);
-            yFinished = scrollSpeed.y == 0f || isValueFinished(ref m_scrollOffset.y, m_reverse);
+            xFinished = scrollSpeed.x == 0f || isValueFinished(ref m_scrollOffset.x, m_reverse != (scrollSpeed.x < 0f));
+            yFinished = scrollSpeed.y == 0f || isValueFinished(ref m_scrollOffset.y, m_reverse != (scrollSpeed.y < 0f));
 
             if (scrollStyle == UITweener.Style.PingPong)
             {
