@@ -154,6 +154,7 @@ namespace CyviDor
             {
                 // Skip runs every step's animation and camera in skip mode at once and then ends
                 // the trigger.
+                m_triggering = true;
                 processSkipTrigger();
             }
             else
