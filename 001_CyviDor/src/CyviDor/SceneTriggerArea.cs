@@ -532,7 +532,8 @@ namespace CyviDor
         }
 
         /// <summary>
-        /// New listeners get an enter call right away for every fighter already inside. A listener
+        /// New listeners get an enter call right away for every fighter already inside, unless the
+        /// zone is locked. A listener
         /// is added only once.
         /// </summary>
         public void addListener(ISceneTriggerAreaEventListener listener)
@@ -546,7 +547,7 @@ namespace CyviDor
                 //直接通知原触发区域的对象直接进入trigger
                 //应该只记录有被触发区域的对象列表 
                 //等到添加监听时自动调用其onEnter方法
-                if (m_cachedPlayer.Count > 0)
+                if (!m_locked && m_cachedPlayer.Count > 0)
                 {
                     for (int i = 0, cnt = m_cachedPlayer.Count; i < cnt; ++i)
                     {
