@@ -74,7 +74,16 @@ namespace CyviDor
 			
 			// Duplicate enter events are ignored, so onAddClosePlayer fires once per player until
 			// it leaves.
-			if(!m_closePlayers.Contains(player))
+			if(m_removeClosePlayers.RemoveAll(p => p == player) > 0)
+			{
+				if(!m_closePlayers.Contains(player))
+				{
+					m_closePlayers.Add(player);
+				}
+				
+				this.onAddClosePlayer(player);
+			}
+			else if(!m_closePlayers.Contains(player))
 			{
 				m_closePlayers.Add(player);
 				
