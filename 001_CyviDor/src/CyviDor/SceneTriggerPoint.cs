@@ -579,6 +579,7 @@ namespace CyviDor
                 }
             }
 
+            minPlayerCount = triggerablePlayerCount;
             return getPlayerAliveCount() >= minPlayerCount;
         }
 
