@@ -139,8 +139,8 @@ namespace CyviDor
 				if(!m_jumpAvailable)
 				{
 					// Nothing was hit below the probe, so with jumping off the vertical move
-					// becomes m_fallSpeed.
-					offset.y = m_fallSpeed;
+					// becomes a fall of m_fallSpeed.
+					offset.y = -m_fallSpeed;
 				}
 				controllerComp.Move(offset);
 				vehiclePosition = m_transform.position;
