@@ -130,16 +130,16 @@ namespace CyviDor
                 return;
             }
 
-            // A long frame moves several units at once, rounded up, so the scroll keeps its pace
+            // A long frame moves several units at once, rounded down, so the scroll keeps its pace
             // when frames are slow.
-            int passedRounds = Mathf.CeilToInt(rounds);
+            int passedRounds = Mathf.FloorToInt(rounds);
             if (passedRounds > 1)
             {
                 step = passedRounds;
             }
-            // Leftover time past the last whole step is dropped rather than carried to the next
+            // Leftover time past the last whole step is carried to the next
             // tick.
-            m_curDelatTimeAdd = 0f;
+            m_curDelatTimeAdd -= passedRounds * m_oneRoundSecs;
 
             bool reached = false;
             if (m_targetX < m_curpositionV3.x)
