@@ -111,8 +111,9 @@ namespace CyviDor
                     jo.Call("doPay", pay_num, submit_time);
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Debug.LogError("Pay order request failed: " + e);
             }
         }
 

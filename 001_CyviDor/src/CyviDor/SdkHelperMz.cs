@@ -117,7 +117,7 @@ namespace CyviDor
                 Debug.Log(order);
                 JsonData jd = JsonMapper.ToObject(order);
                 // The SDK is opened only when code equals 200 and a value object exists. Missing
-                // sign fields or a non-int code throw and are swallowed below.
+                // sign fields or a non-int code throw and are logged below.
                 if (jd.Keys.Contains("code") && (int)jd["code"] == 200 && jd.Keys.Contains("value"))
                 {
                     JsonData jdValue = jd["value"];
@@ -130,8 +130,9 @@ namespace CyviDor
             productBody,productUnit,productUnitPrice,createTime);
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Debug.LogError("Pay order request failed: " + e);
             }
         }
 

@@ -122,7 +122,7 @@ public class SdkHelperVivo
 			}
 		}
 		catch (Exception ex) {
-			
+			Debug.LogError("Pay order request failed: " + ex);
 		}
 	}
 }
