@@ -224,6 +224,7 @@ namespace CyviDor{
             if(m_rotateVal + delta < m_rotateLimit.x) {
                 delta = m_rotateLimit.x - m_rotateVal;
                 m_rotateVal = m_rotateLimit.x;
+                m_rotateAngle = 0.0f;
             }
             else {
                 m_rotateVal += delta;
@@ -256,6 +257,7 @@ namespace CyviDor{
             if(m_rotateVal + delta > m_rotateLimit.y) {
                 delta = m_rotateLimit.y - m_rotateVal;
                 m_rotateVal = m_rotateLimit.y;
+                m_rotateAngle = 0.0f;
 
             }
             else {
