@@ -80,8 +80,7 @@ namespace CyviDor {
 
         /// <summary>
         /// If const config 140 is missing, this returns before the timer is created, so m_timer
-        /// stays null. stopTimer tolerates a null timer, but setWin calls m_timer.Start without a
-        /// check.
+        /// stays null. stopTimer and setWin both tolerate a null timer.
         /// </summary>
         protected override void onInitWrapper() {
             m_btnCheck.addListener(this);
@@ -171,6 +170,9 @@ namespace CyviDor {
                 return;
             }
             KeyValueVO costInfo = (KeyValueVO)m_costTxt.getParam();
+            if (costInfo == null) {
+                return;
+            }
             int myCount = ConsumeUtility.getMyCountBy(costInfo.m_key, string.Empty);
             // The content's param records affordability, 0 or 1. onCheckBei reads it back as an
             // int, so it must always be set before the button can be clicked.
@@ -188,6 +190,7 @@ namespace CyviDor {
             // greater than the team's battleid + 1.
             if ((curSecretBattleID > nextAwardBattleID) || (curSecretBattleID < 0)) {
                 m_hasNextAward = false;
+                ApplicationFacade.getInstance().SendNotification("SET_TEAM_SECRET_BEI_DO", 1);
                 return;
             }
             m_btnCheck.show();
@@ -244,7 +247,9 @@ namespace CyviDor {
                 }
             } else if ((copyConfig != null) && (copyConfig.getCopyType() == 34)) {
                 m_passTimeTxt.m_content2.text = copyConfig.getTitle();
-                m_timer.Start();
+                if (m_timer != null) {
+                    m_timer.Start();
+                }
                 m_countTxt.show();
                 this.setWaitCountDownMC(this.m_countIndex);
                 int teamCaptain = AppCC.instance.teamController.getTeamCaptain();
