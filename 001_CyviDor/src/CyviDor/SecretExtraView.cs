@@ -161,6 +161,7 @@ namespace CyviDor
                 }
 
                 this.m_oneKeyTxt.m_label.text = LanguageConfig.instance.getCommonString(1318, lastCopyData.getFloor());
+                this.m_oneKeyTxt.show();
             }
             else
             {
