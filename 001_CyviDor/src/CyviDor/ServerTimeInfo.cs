@@ -18,7 +18,7 @@ namespace CyviDor
         public static ulong delay;
 
         public static ulong delaytotal;
-        public static ulong MainDelay = 0;
+        public static long MainDelay = 0;
         //记录每次时差检测的时候的客户端时间
         public ulong checker_start_client_time;
 
@@ -86,7 +86,7 @@ namespace CyviDor
             checker_start_client_time = (ulong)UtilityFunction.getTimeInMillis();
 
             // 计算客户端时间和服务器时间的偏差
-            MainDelay = checker_start_client_time - clienttime;
+            MainDelay = (long)(checker_start_client_time - checker_start_server_time);
             // Unscaled time of this sync, so later code can measure how long ago it happened.
             MainDelayTime = UnityEngine.Time.unscaledTime;
         }
