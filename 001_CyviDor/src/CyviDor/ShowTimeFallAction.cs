@@ -43,6 +43,16 @@ namespace CyviDor
             }
             return false;
         }
+        public override void complete(IFightPlayer player)
+        {
+            base.complete(player);
+            FallInfo info;
+            // Puts back the player's own setting, also for a fall cut short.
+            if (m_cacheMap.TryGetValue(player, out info))
+            {
+                player.getPlayerDataMediator().setIgnoreGravity(info.originIgnoreGravity);
+            }
+        }
         public override void skip(IFightPlayer player)
         {
             base.skip(player);

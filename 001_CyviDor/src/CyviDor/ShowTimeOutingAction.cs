@@ -62,8 +62,12 @@ namespace CyviDor
 		protected override void processStopAction()
 		{
 			base.processStopAction();
+			if(m_isPlaying && m_curAction != null)
+				m_curAction.complete(m_player);
 			m_isPlaying		= false;
-			m_index			= 0;
+			// A paused main step is done again from its start at the next update.
+			if(state != ShowTimeState.Ing)
+				m_index			= 0;
 		}
 		
 		protected override void processReadyState(int deltaMS)

@@ -125,6 +125,18 @@ namespace CyviDor
 			return false;
 		}
 
+		public override void complete(IFightPlayer player)
+		{
+			base.complete(player);
+			DrillOutInfo cacheInfo = null;
+			// Puts back what prepare changed, also for a rise cut short.
+			if(m_cacheMap.TryGetValue(player, out cacheInfo))
+			{
+				player.getPlayerData().groupID = cacheInfo.originGroup;
+				player.getPlayerDataMediator().setIgnoreGravity(cacheInfo.originIgnoreGravity);
+			}
+		}
+
 		public override void skip(IFightPlayer player)
 		{
 			base.skip(player);
