@@ -201,7 +201,12 @@ namespace CyviDor
 			com.bridano.v2.daily.MessageSignInDataNoti signInfo = AppCC.instance.friendController.getSignInfo();
 			foreach (SignAwardItemWrapper current in this.m_signList)
 			{
-				int param = (int)current.getParam();
+				object dayParam = current.getParam();
+				if (dayParam == null)
+				{
+					continue;
+				}
+				int param = (int)dayParam;
 				current.setState(param);
 			}
 			this.m_tottleTxt.m_label.text = LanguageConfig.instance.getCommonString(0x712, new object[]
@@ -214,6 +219,10 @@ namespace CyviDor
 			{
 				current2.buttonKey = "can";
 				KeyValueVO keyValueVO = (KeyValueVO)current2.getParam();
+				if (keyValueVO == null)
+				{
+					continue;
+				}
 				// award_list holds milestone keys already claimed. A claimed milestone shows the
 				// notice mark; otherwise m_userWrapper shows once the signed count reaches the
 				// key, for example 7 signed days against key 7.
@@ -276,8 +285,8 @@ namespace CyviDor
 					{
 						this.m_btnResign.setParam(0);
 					}
-					// A cost of 0 or less leaves the label and its param as they were. The click
-					// handler then reads whatever param a previous refresh left there.
+					// A cost of 0 or less needs nothing, so the label param marks the catch-up as
+					// affordable.
 					int resignConsume = this.m_config.getResignConsume(signInfo.resigncount);
 					if (resignConsume > 0)
 					{
@@ -299,6 +308,10 @@ namespace CyviDor
 							this.m_btnResign.m_userLabel.setOrignalColor();
 							this.m_btnResign.m_userLabel.setParam(1);
 						}
+					}
+					else
+					{
+						this.m_btnResign.m_userLabel.setParam(1);
 					}
 				}
 			}
