@@ -208,6 +208,11 @@ namespace CyviDor
 				state |= newState;
 			}
 			else
+			if (canSet == SimpleActivityStateJudge.STATE_HAVE_SET)
+			{
+				return state;
+			}
+			else
 			{
 				state = newState;
 			}
