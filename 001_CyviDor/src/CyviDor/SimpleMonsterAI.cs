@@ -26,6 +26,7 @@ namespace CyviDor
         private float nLastThinkTime = 0f;
         public IPlayer m_self;
         private Vector3 m_orgin_pos;//出生点
+        private bool m_wandering = false;
         private Vector3 m_dest_pos;//AI寻路的目的点   
         private bool m_start_ai=false;
         public SimpleMonsterAI()
@@ -36,6 +37,7 @@ namespace CyviDor
         {
             nNowState = 0;
             m_start_ai = false;
+            m_orgin_pos = this.transform.position;
         }
 
         public void SetIPlayer(IPlayer ip)
@@ -117,6 +119,7 @@ namespace CyviDor
                     moveaction.dest.x = x;
                     moveaction.dest.y = 0;
                     moveaction.dest.z = z;
+                    m_wandering = true;
                     moveaction.timeDelay = 0;
                     moveaction.needBounce = false;
                     moveaction.used = false;
@@ -145,7 +148,7 @@ namespace CyviDor
                 DoStop(this.transform.position.x, 0, this.transform.position.z);
                 nNowState = STATE_ATTACK;
             }
-            else if (Vector3.Distance(this.transform.position,herotransform.position) >= AI_CHASE_DISTANCE)
+            else if (!m_wandering && Vector3.Distance(this.transform.position,herotransform.position) >= AI_CHASE_DISTANCE)
             {
                 MoveAction moveaction = new MoveAction();
                 moveaction.moveState = (uint)ActivityStateDefine.STATE_RUN;
@@ -252,6 +255,7 @@ namespace CyviDor
             moveaction.used = false;
             nNowState = 1;
             m_dest_pos = moveaction.dest;
+            m_wandering = false;
             m_self.gotoPosition(moveaction.dest, null);
         }
 
