@@ -126,8 +126,10 @@ namespace CyviDor
 					list[item.m_key] = tempCount + item.m_value;
 				}
 			}
-			// These base values are only overwritten when the key exists, so a stage without the
-			// reward keeps the previous stage's value.
+			// These base values are cleared first, so a stage without the reward shows zero for it.
+			attr2BaseValue = 0;
+			attr9BaseValue = 0;
+			attr20BaseValue = 0;
 			if(list.ContainsKey((int)AttributeType.ATT_EXP)){
 				attr2BaseValue = list[(int)AttributeType.ATT_EXP];		
 			}
