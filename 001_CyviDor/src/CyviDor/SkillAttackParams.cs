@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace CyviDor {
 	/// <summary>
-	/// Skill attack parameters. The id list is created once in the constructor.
+	/// Skill attack parameters. The id list is created in the constructor and copied by assign.
 	/// </summary>
 	public class SkillAttackParams : BaseParamsObject {
 		public List<int> skillIDList;
@@ -18,8 +18,8 @@ namespace CyviDor {
 		
 		public void assign(SkillAttackParams obj) {
 			targetID = obj.targetID;
-			// The list is shared by reference, so a reset of either object clears both.
-			skillIDList = obj.skillIDList;
+			// The list is copied, so a reset of either object leaves the other intact.
+			skillIDList = new List<int>(obj.skillIDList);
 			aimTargetID = obj.aimTargetID;
 			userObject = obj.userObject;
 			used = true;
