@@ -274,7 +274,7 @@ namespace CyviDor
                     foreach (UIImageButtonWrapper tmpWrapper in m_skillSetList)
                     {
                         ReplaceSkillConfigData tmpConfig = (ReplaceSkillConfigData)tmpWrapper.getParam();
-                        if (curSkillInfo.realSkillID == tmpConfig.getId())
+                        if ((tmpConfig != null) && (curSkillInfo.realSkillID == tmpConfig.getId()))
                         {
                             tmpWrapper.notifyClickButton(true);
                             break;
