@@ -964,7 +964,7 @@ namespace CyviDor
 			// an upgrade, because the click handler checks for a non-empty key first.
 			if (!isSoulCountEnough && !isFull)
 			{
-				int itemID = 12;
+				int itemID = config.getType() == 1 ? 12 : 13;
 				m_btnSubmit.buttonKey = itemID.ToString();
 				m_btnSubmit.isEnabled = true;
 			}
