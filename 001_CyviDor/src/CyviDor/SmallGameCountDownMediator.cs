@@ -112,7 +112,7 @@ namespace CyviDor
 
         protected override void doHideWindowInner()
         {
-            
+            GlobalTimer.getInstance().removeGlobalTimerEventListener(this);
         }
 
         public void onUIButtonWrapperClick(IUIButtonWrapper wrapper)
@@ -158,7 +158,7 @@ namespace CyviDor
         }
         
         /// <summary>
-        /// Returning false keeps the listener registered; only the end of the countdown removes it.
+        /// Returning false keeps the listener registered; the end of the countdown, hiding or destroying the window removes it.
         /// </summary>
         public bool onGlobalTimerEvent(GlobalTimerParam param)
         {
@@ -169,6 +169,7 @@ namespace CyviDor
         protected override void doDestroyWindowInner()
         {
             base.doDestroyWindowInner();
+            GlobalTimer.getInstance().removeGlobalTimerEventListener(this);
             m_view = null;
         }
     }
