@@ -48,8 +48,8 @@ namespace CyviDor
                     return;
                 }
 
-                // The listener is removed with the view as the target, not this mediator.
-                m_view.m_btnInviteWorldSend.removeListener(m_view);
+                // The listener is removed with this mediator as the target.
+                m_view.m_btnInviteWorldSend.removeListener(this);
                 hideWindow(false);
 
             }
@@ -84,6 +84,7 @@ namespace CyviDor
 
         protected override void removeEvent()
         {
+            m_view.m_btnInviteWorldSend.removeListener(this);
             m_view.m_btnClose.removeListener(this);
         }
 
