@@ -64,9 +64,9 @@ namespace CyviDor
             // Holds the local second of the last invite, as set by the mediator.
             int questID = GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.CAMPUS_WORLD_INVITE_CD);
 
-            // The button becomes usable only after more than 10 seconds. Sent at 100 and now 104
+            // The button becomes usable once 10 seconds have passed. Sent at 100 and now 104
             // gives 6 seconds left.
-            if (curSec - questID > INVITE_BTN_CD)
+            if (curSec - questID >= INVITE_BTN_CD)
             {
                 m_btnInviteWorldSend.isEnabled = true;
             }
