@@ -206,6 +206,27 @@ namespace CyviDor.Tests
             Assert.Empty(EngineHost.Exceptions);
         }
 
+        [Fact]
+        public void A_random_entrance_the_server_turns_down_leaves_the_gate_to_open_its_mini_game_next()
+        {
+            EnterCampus();
+            // The random entrance (2) asks the server for a game, which answers with no game (6665, result not 0).
+            AppCC.instance.campusApplicationcontroller().setEntanceId(2);
+            using (Play.Heard heard = new Play.Heard("RANDOM_CAMPUS_ENTRANCE_DO"))
+            {
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.CAMPUS_SMALLGAME_OPEN_REQUEST);
+                Assert.True(heard.Has("RANDOM_CAMPUS_ENTRANCE_DO"));
+            }
+            Social.Push(new MessageRandomEntranceOpenNoti { result = 2 }, 6665);
+
+            // The gate still opens its mini-game.
+            WalkUpToTheGate();
+            Team(true);
+            Play.Click("NPCEventPF(Clone)/eventMask");
+            LoggedInGame.Until("the mini-game", () => LoggedInGame.IsWindowShown(WindowMediatorNameDefine.CAMPUS_SMALLGAME_MEDIATOR));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
         /// <summary>The server's start of the entrance's game (6660): the copy of its template to enter; and of its first
         /// round (6668): the numbers the round is laid out by (of the count-box game's, the second is the boxes' count) and the lives.</summary>
         private static void GameStarts(int game, params int[] randoms)

@@ -107,6 +107,9 @@ namespace CyviDor
                     // Entrance type 2 takes the random path. The game id is not known yet, so the
                     // team is created later in RANDOM_CAMPUS_ENTRANCE_NOTI, once the server picks
                     // a game.
+                    // Set on both paths before any request goes out. It is cleared again if no
+                    // team request can be sent.
+                    m_isSentRequest = true;
                     if (config.getType() == 2)
                     {
                         int gradeid = AppCC.instance.campusApplicationcontroller().getCurGradeId();
@@ -123,9 +126,6 @@ namespace CyviDor
                         AppCC.instance.campusApplicationcontroller().setRandomGame(false);
                         sendCreateTeamRequest(gameid);
                     }
-                    // Set on both paths, including the random one where no team request has been
-                    // sent yet.
-                    m_isSentRequest = true;
                 }
                 return;
             }
@@ -141,8 +141,8 @@ namespace CyviDor
 
                     int gameid = AppCC.instance.campusApplicationcontroller().getGameId();
                     AppCC.instance.campusApplicationcontroller().setRandomGame(false);
-                    sendCreateTeamRequestWithActivity(gameid);
                     m_isSentRequest = true;
+                    sendCreateTeamRequestWithActivity(gameid);
                 }
                 return;
             }
@@ -188,6 +188,10 @@ namespace CyviDor
                     int gameid = msg.gameidx;
                     AppCC.instance.campusApplicationcontroller().setGameId(gameid);
                     sendCreateTeamRequest(gameid);
+                }
+                else
+                {
+                    m_isSentRequest = false;
                 }
                 return;
             }
@@ -696,6 +700,7 @@ namespace CyviDor
             CampusGameTempleteConfigData cconfiguration = (CampusGameTempleteConfigData)(ConfigDataManagerCenter.getInstance().getData(ConfigDataType.ConfigDataTemplateTable, gameid));
             if (cconfiguration == null)
             {
+                m_isSentRequest = false;
                 return;
             }
             int gametype = cconfiguration.getGameType();
@@ -715,6 +720,7 @@ namespace CyviDor
             CampusGameTempleteConfigData cconfiguration = (CampusGameTempleteConfigData)(ConfigDataManagerCenter.getInstance().getData(ConfigDataType.ConfigDataTemplateTable, gameid));
             if (cconfiguration == null)
             {
+                m_isSentRequest = false;
                 return;
             }
             int gametype = cconfiguration.getGameType();
