@@ -153,8 +153,7 @@ namespace CyviDor
 
         /// <summary>
         /// Activity mode shows the event score. Otherwise the point and hour rewards are written
-        /// only when both are non-zero, so a reward where one of the two is 0 keeps the "+0" text
-        /// set by reset.
+        /// when either is non-zero; when both are 0 the "+0" text set by reset stays.
         /// </summary>
         protected void initData()
         {
@@ -162,7 +161,7 @@ namespace CyviDor
             {
                 m_view.updateConfirmPanelValueWithActivity(m_activityPoint);
             }
-            else if (m_campusPoint != 0 && m_campusScore != 0)
+            else if (m_campusPoint != 0 || m_campusScore != 0)
             {
                 m_view.updateConfirmPanelValue(m_campusPoint, m_campusScore);
             }
