@@ -95,14 +95,15 @@ namespace CyviDor
                 {
                     BandTypeConfigData data = CDMC.instance.getData(0xff, this.m_type) as BandTypeConfigData;
                     KeyValueVO comsumeListFirstVO = ConsumeUtility.getComsumeListFirstVO(data.getConsume());
-                    // When the first consume's key is 9, Start opens OPEN_ATTR_GET for 9; when it
-                    // is 8, it asks to raise VIP. Only other keys send the request and close the
-                    // window.
-                    if (comsumeListFirstVO.m_key == 9)
+                    // When the cost is not met and the first consume's key is 9, Start opens
+                    // OPEN_ATTR_GET for 9; when it is 8, it asks to raise VIP. Otherwise Start sends
+                    // the request and closes the window.
+                    bool satisfied = ConsumeUtility.isConsumeSatisfy(data.getConsume());
+                    if (!satisfied && comsumeListFirstVO.m_key == 9)
                     {
                         ApplicationFacade.getInstance().SendNotification("OPEN_ATTR_GET", 9);
                     }
-                    else if (comsumeListFirstVO.m_key == 8)
+                    else if (!satisfied && comsumeListFirstVO.m_key == 8)
                     {
                         string content = LanguageConfig.instance.getCommonString(0x735, new object[0]);
                         ApplicationFacade.getInstance().SendNotification("ASK_UP_VIP", content);
