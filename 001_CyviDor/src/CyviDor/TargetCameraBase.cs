@@ -86,7 +86,7 @@ namespace CyviDor
         //例如：世界坐标上的CameraPoint信息
         public Vector3 getOriginalTargetPosition()
         {
-            if (secondTarget != null)
+            if (secondTarget != null && target != null)
                 return Vector3.Lerp(target.transform.position, secondTarget.transform.position, 0.5f);
             else if (target != null)
                 return target.transform.position;
