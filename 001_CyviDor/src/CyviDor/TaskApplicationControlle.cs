@@ -435,7 +435,7 @@ namespace CyviDor
 			{
 				m_tempNpcList.Add(configid);
 			}
-			for(int i=0;i<needCount;i++)
+			for(int i=0;i<needCount && m_tempNpcList.Count>0;i++)
 			{
 				int size = m_tempNpcList.Count -1;
 				int randomInt = UtilityFunction.rangeInt(0,size);
