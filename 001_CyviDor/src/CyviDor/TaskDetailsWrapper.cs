@@ -417,7 +417,7 @@ namespace CyviDor
 			{
 				showMainName = true;
 			}
-			else if (taskConfigData.isRealSubTask() && taskTargetConfigData.getType() == TaskTargetConfigData.TYPE_COPY_WIPE)
+			else if (taskConfigData.isRealSubTask() && taskTargetConfigData.getType() == TaskTargetConfigData.TYPE_COPY_WIPE && this.m_copyStarTxt != null)
 			{
 				this.m_copyStarTxt.show();
 				hideTarget = true;
