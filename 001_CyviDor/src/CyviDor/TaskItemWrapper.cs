@@ -169,8 +169,11 @@ namespace CyviDor
 				{
 					copyConfigData.getCopyName()
 				});
-				this.m_wantedSP.show();
-				this.m_wantedSP.spriteName = StringUtils.combine("wanted_", taskConfigData.getWantedRank());
+				if (this.m_wantedSP != null)
+				{
+					this.m_wantedSP.show();
+					this.m_wantedSP.spriteName = StringUtils.combine("wanted_", taskConfigData.getWantedRank());
+				}
 			}
 			else if (isMainTask)
 			{
