@@ -516,7 +516,14 @@ namespace CyviDor
                 // giving a ratio of about 0.31.
                 int dir = aim - maxLen + 1;
                 int dij = total - maxLen;
-                m_taskListWrapper.scrollTo(0, (float)dir / (float)dij);
+                if (dij > 0)
+                {
+                    m_taskListWrapper.scrollTo(0, (float)dir / (float)dij);
+                }
+                else
+                {
+                    m_taskListWrapper.scrollToTop(true);
+                }
 
                 m_curTaskID = curQuestInfo.questid;
                 setCheck(curQuestInfo.questid);
