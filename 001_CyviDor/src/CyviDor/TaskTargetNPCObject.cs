@@ -67,6 +67,10 @@ namespace CyviDor
 			else
 			{
 				this.openInner();
+				if (this.callbackBehaviorCompleted != null)
+				{
+					this.callbackBehaviorCompleted(this);
+				}
 			}
 		}
 

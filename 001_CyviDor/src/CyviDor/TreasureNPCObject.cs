@@ -228,6 +228,10 @@ namespace CyviDor
 				else
 				{
 					this.openInner();
+					if (player == null && this.callbackBehaviorCompleted != null)
+					{
+						this.callbackBehaviorCompleted(this);
+					}
 				}
 			}
 		}
