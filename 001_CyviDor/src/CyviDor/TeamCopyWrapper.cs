@@ -207,9 +207,9 @@ namespace CyviDor
 				for (int i = 0, iLen = m_mySelectList.Count; i < iLen; ++i)
 				{
 					if (m_mySelectList[i] == null) continue;
-					// Rows store a KeyValueVO as their parameter, so this cast to ClientItem
-					// throws for any row that has been filled in.
-					info = (ClientItem)m_mySelectList[i].getParam();
+					// Rows store a KeyValueVO as their parameter, so rows whose parameter is
+					// not a ClientItem are skipped.
+					info = m_mySelectList[i].getParam() as ClientItem;
 					if (info == null) continue;
 					int slot = roleInfo.getEquipPetSlot(info.item_id);
 					if (slot >= 0) continue;
@@ -232,7 +232,7 @@ namespace CyviDor
 				ClientItem info = null;
 				for (int i = 0, iLen = m_mySelectList.Count; i < iLen; ++i)
 				{
-					info = (ClientItem)m_mySelectList[i].getParam();
+					info = m_mySelectList[i].getParam() as ClientItem;
 					if (info == null) continue;
 
 					if (info.base_id == itemID)
