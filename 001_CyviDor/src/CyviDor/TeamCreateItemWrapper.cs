@@ -108,6 +108,7 @@ namespace CyviDor
             // Destroying the cached title prefab here is what lets the next setIcon load the icon
             // for the new entry.
             recycleUI(m_contentWrapper);
+            m_contentWrapper = null;
 
             foreach (ButtonHookWrapper hookW in m_awardList)
             {
