@@ -566,7 +566,7 @@ namespace CyviDor
                 else
                 {
                     BattleConfigData lastBattleData = ConfigDataManagerCenter.getInstance().getData(82, lastTeamInfo.battleid) as BattleConfigData;
-                    CopyConfigData lastMonsterTypeInfo = ConfigDataManagerCenter.getInstance().getData(9, lastBattleData.getCopyList()[0]) as CopyConfigData;
+                    CopyConfigData lastMonsterTypeInfo = ConfigDataManagerCenter.getInstance().getData(9, lastBattleData.getCopyList().Count > 0 ? lastBattleData.getCopyList()[0] : 0) as CopyConfigData;
                     // Adventure prefers the highest open level. On a tie, the team with more
                     // members wins, and an equal count keeps the earlier team.
                     if (battleData.getFightType() == (int)BattleConfigData.FIGHT_TYPE_PVE) // 冒险 [怪物集合按等级排序]
@@ -817,8 +817,8 @@ namespace CyviDor
                 return;
             }
 
-            // The pending team id is read and cleared before any branch runs, so a later prompt
-            // never reuses it.
+            // The pending team id is read and cleared before any branch runs. Only a re-check
+            // that does not pass stores it again, for the prompt it may open.
             int curTeamID = m_curJoinTeamID;
             m_curJoinTeamID = 0;
 
@@ -833,6 +833,10 @@ namespace CyviDor
                     if (canJoinWeaponCopy(curTeamID, true))
                     {
                         joinTeam = true;
+                    }
+                    else
+                    {
+                        m_curJoinTeamID = curTeamID;
                     }
                 }
             }
