@@ -335,6 +335,10 @@ namespace CyviDor
             {
                 m_contentWrapper = loadTitlePrefabInner(id.ToString());
             }
+            if (m_contentWrapper == null)
+            {
+                return;
+            }
             // Reparenting and the depth of 20 are reapplied on every call so the prefab sits
             // inside m_contentTran above the item's own widgets.
             m_contentWrapper.transform.parent = m_contentTran;

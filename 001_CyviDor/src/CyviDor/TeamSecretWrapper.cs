@@ -174,9 +174,10 @@ namespace CyviDor
         }
         public  void reset()
         {
-            // Destroys the loaded icon prefab. The field itself is not cleared, because recycleUI
-            // only nulls its own parameter, so setIcon skips reloading afterwards.
+            // Destroys the loaded icon prefab and clears the field, because recycleUI
+            // only nulls its own parameter, so setIcon loads it again afterwards.
             recycleUI(m_contentWrapper);
+            m_contentWrapper = null;
             m_maxFloorTxt.hide();
             m_curTxt.hide();
 
@@ -346,6 +347,10 @@ namespace CyviDor
             if (m_contentWrapper==null)
             {
                  m_contentWrapper = loadTitlePrefabInner(id.ToString());
+            }
+            if (m_contentWrapper == null)
+            {
+                return;
             }
             // Reparenting happens after loading, so scale and position are reset to fit under
             // m_contentTran.
