@@ -4410,7 +4410,7 @@ namespace CyviDor
 
         public Vector3 getPetPlayerBornPositionDir2(Vector3 basePosition, bool faceRight, float baseRadius, float radius)
         {
-            Vector3 dir = Vector3.zero;
+            Vector3 dir = Vector3.right;
             if (!faceRight)
             {
                 dir = Vector3.left;
