@@ -497,6 +497,14 @@ namespace CyviDor
                     m_rendererMap.Remove(oldKey);
                 }
             }
+            if (!oldKey.Equals(key) && m_renderWaitMap.ContainsKey(oldKey))
+            {
+                m_renderWaitMap[oldKey].Remove(wrapper);
+                if (m_renderWaitMap[oldKey].Count <= 0)
+                {
+                    m_renderWaitMap.Remove(oldKey);
+                }
+            }
             // Records the wrapper's new key before anything else, so a later switch or release
             // finds it.
             if (!m_wrapperKeyMap.ContainsKey(wrapper))
@@ -589,7 +597,8 @@ namespace CyviDor
                 // The pet and monster wrappers take two players: the role at index 0 and the
                 // second model at index 1.
                 ApplicationControllerCenter.getInstance().timerController.addPlayer(modelPlayers[0]);
-                ApplicationControllerCenter.getInstance().timerController.addPlayer(modelPlayers[1]);
+                if (modelPlayers.Count > 1)
+                    ApplicationControllerCenter.getInstance().timerController.addPlayer(modelPlayers[1]);
                 petWrapper.setRolePlayer(modelPlayers.Count > 0 ? modelPlayers[0] : null);
                 petWrapper.setPetPlayer(modelPlayers.Count > 1 ? modelPlayers[1] : null);
                 if (!withoutRender)
@@ -604,7 +613,8 @@ namespace CyviDor
             if (montWrapper != null)
             {
                 ApplicationControllerCenter.getInstance().timerController.addPlayer(modelPlayers[0]);
-                ApplicationControllerCenter.getInstance().timerController.addPlayer(modelPlayers[1]);
+                if (modelPlayers.Count > 1)
+                    ApplicationControllerCenter.getInstance().timerController.addPlayer(modelPlayers[1]);
                 montWrapper.setRolePlayer(modelPlayers.Count > 0 ? modelPlayers[0] : null);
                 montWrapper.setMonsterPlayer(modelPlayers.Count > 1 ? modelPlayers[1] : null);
                 if (!withoutRender)
