@@ -178,8 +178,8 @@ namespace CyviDor
 		{
 			m_gameTimeScale = scale;
 			// The effective speed is the product of both scales, e.g. game 2 and sync 0.5 give 1.
-			// The adjustAudio argument is not forwarded; pitch always follows the speed.
-			updateTimeScale(m_gameTimeScale * m_syncTimeScale,true);
+			// The adjustAudio argument is forwarded to decide whether pitch follows the speed.
+			updateTimeScale(m_gameTimeScale * m_syncTimeScale,adjustAudio);
 		}
 
 		/// <summary>
@@ -189,7 +189,7 @@ namespace CyviDor
 		public void setSyncTimeScale(float scale, bool adjustAudio = true)
 		{
 			m_syncTimeScale = scale;
-			updateTimeScale(m_gameTimeScale * m_syncTimeScale,true);
+			updateTimeScale(m_gameTimeScale * m_syncTimeScale,adjustAudio);
 		}
 
 		/// <summary>
