@@ -246,7 +246,7 @@ namespace CyviDor
 			}
 			else
 			{
-				ApplicationFacade.instance.SendNotification("SDK_COMMON_PAY_SUCCESS");
+				ApplicationFacade.instance.SendNotification(noity);
 			}
 		}
 
