@@ -289,7 +289,7 @@ namespace CyviDor
             
             // The failure check runs only if this same action did not just finish the stage, so
             // success takes priority when one action meets both conditions.
-            if(!m_finished) {
+            if(!m_finished && m_needTriggerFailedActionID.Count > 0) {
                 switch(m_failedActionType) {
                     case CopyPartConfigData.PassActionType.AnyAll:
                         {
