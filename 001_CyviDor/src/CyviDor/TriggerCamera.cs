@@ -1137,12 +1137,17 @@ namespace CyviDor
 			}
 			triggerCameraMoveThread.m_hostCamera = this.m_hostCamera;
 			triggerCameraMoveThread.preapre(path, replaceTarget, defaultTime, endCameraLock, endCameraState, smoothly, endPauseTime, followPlayer, lockPlayerControl, endLockPlayerControl, endIgnoreRegion, ignoreRoleDistance, ignoreCameraLimitRegion, reverse, 0);
-			// Dictionary.Add throws if this path is still cached, for example when a skipped path
-			// run never reached onThreadComplete to remove its entry.
+			// Dictionary.Add throws if this path is still cached; a skipped path run removes its
+			// entry and runs the callback itself, since it never reaches onThreadComplete.
 			this.m_pointStateMap.Add(path, new TriggerCamera.PointCacheData(SceneConfigEnums.CameraActionType.None, param, callback));
 			if (skip)
 			{
 				triggerCameraMoveThread.skip();
+				this.m_pointStateMap.Remove(path);
+				if (callback != null)
+				{
+					callback(null, param, true);
+				}
 			}
 			else
 			{
