@@ -254,7 +254,7 @@ namespace CyviDor
                         {
                             player = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer();
                         }
-                        startTriggerWith(TRIGGER_SRC_SCENE_SCRIPT, currentPart.characterData.scriptTriggers[i], player.getFighter());
+                        startTriggerWith(TRIGGER_SRC_SCENE_SCRIPT, currentPart.characterData.scriptTriggers[i], player != null ? player.getFighter() : null);
                     }
                 }
             }
