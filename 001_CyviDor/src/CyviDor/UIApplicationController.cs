@@ -1325,9 +1325,8 @@ public class UIApplicationController : IApplicationController,
             Dictionary<int, BaseConfigData> gConfig = CDMC.instance.getDataArray(ConfigDataType.KAIFU_DROP_ACT);
             foreach (KaiFuConfigData vo in gConfig.Values)
             {
-                // This searches mail by the activity config's id, unlike canKaiFuTypeCanGain,
-                // which searches by each row's own id.
-                com.bridano.v2.mail.ClientMailInfo mailInfo = AppCC.instance.mailController.getActMailBy(vo.getMailType(), config.getId());
+                // This searches mail by each row's own id, like canKaiFuTypeCanGain.
+                com.bridano.v2.mail.ClientMailInfo mailInfo = AppCC.instance.mailController.getActMailBy(vo.getMailType(), vo.getId());
                 if (mailInfo != null)
                 {
                     return true;
@@ -1857,7 +1856,7 @@ public class UIApplicationController : IApplicationController,
     }
     public CenterNoticeVO getFirstShowVO(int showPlace,int tv_type = 0)
     {
-        if (m_noticeVOList.Count==0)
+        if (m_noticeVOList.Count==0 && m_noticeVOChatList.Count==0)
         {
             return null;
         }
@@ -2110,13 +2109,13 @@ public class UIApplicationController : IApplicationController,
             {
                 continue;
             }
-            int curPetLv = item.pet_lv;
+            int curPetLv = item.pet_rank;
             int diValue = scoreConfig.getNpetRank();
             if (diValue <= 0)
             {
                 diValue = 1;
             }
-            // This score and the star score use pet level against their own config targets.
+            // This score uses pet rank, and the star score uses pet star, against their own config targets.
             float rate = (float)curPetLv / diValue;
             int score = (int)(rate * 100);
             if (score > 100)
@@ -2145,7 +2144,7 @@ public class UIApplicationController : IApplicationController,
             {
                 continue;
             }
-            int curPetLv = item.pet_lv;
+            int curPetLv = item.pet_star;
             int diValue = scoreConfig.getNpetStar();
             if (diValue <= 0)
             {
