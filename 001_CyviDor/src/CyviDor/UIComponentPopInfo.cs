@@ -24,8 +24,9 @@ namespace CyviDor
             m_btnList = null;
         }
 
-        public void initData()
+        public override void initData()
         {
+            base.initData();
             // Each button's name must be "btn" followed by the role id, e.g. "btn3" gives role 3;
             // any other name makes int.Parse throw.
             foreach(UIImageButtonWrapper btnwrapper in m_btnList)
