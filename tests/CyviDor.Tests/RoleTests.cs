@@ -293,6 +293,18 @@ namespace CyviDor.Tests
         }
 
         [Fact]
+        public void A_change_of_the_roles_attributes_tells_each_changed_attribute_with_the_power()
+        {
+            int attack = AppCC.instance.myPlayerController.getRoleData().getRealPkAttr((kPKAttr)2);
+            MessageAttrChange change = new MessageAttrChange();
+            change.pkattrs.Add(new ClientAttrChange { attrtype = 2, value = attack + 5 });
+            System.Collections.Generic.List<KeyValueVO> changed = (System.Collections.Generic.List<KeyValueVO>)Social.Listen("ROLE_ATTR_CHANGE", () => Social.Push(change, 4352));
+            Assert.Contains(changed, kv => kv.m_key == 2 && kv.m_value == 5);
+            Assert.Contains(changed, kv => kv.m_key == UserInfoProxy.POWER_KEY);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
         public void Without_talent_points_the_talent_leads_to_the_rank_up_which_needs_its_copper()
         {
             TalentFromServer(2, 0, 0, 5);

@@ -121,6 +121,7 @@ namespace CyviDor
 			RegistMessageProto (4670, new Message<MessageShowCharAtrrNoti>());
 			RegistMessageProto (4672, new Message<MessageSendCanDrawPeriodEnergyInfo>());
 			RegistMessageProto (4680, new Message<MessageKnowledgeNoti>());
+			RegistMessageProto (4689, new Message<MessageFTLoginNoity>());
 			RegistMessageProto (4690, new Message<MessageBuyWineRequest>());
 			RegistMessageProto (4691, new Message<MessageDrawWineReq>());
 			
@@ -333,6 +334,7 @@ namespace CyviDor
 			RegistMessageProto (4990, new Message<MessageBattleFightInfoNoti>());
 			RegistMessageProto (4994, new Message<MessageDrawTeamCopyAwardNoti>());
 			//SDK
+			RegistMessageProto (18180, new Message<MessageSdkVivoLoginNoity>());
 			RegistMessageProto (18184, new Message<MessageSdkAliPayNotiy>());
 			RegistMessageProto (5027, new Message<MessageTellRelayServerInfo>());
 			RegistMessageProto (20481, new Message<MessageRelayServerLoginReq> ());

@@ -126,6 +126,7 @@ namespace CyviDor
 			listInnerNotifies.Add(ApplicationNotificationCenter.OPENING_CG_SKIP);
 			listInnerNotifies.Add(ApplicationNotificationCenter.STARTUP_UPDATE_COMPLETE);
 			listInnerNotifies.Add(ApplicationNotificationCenter.FT_LOGIN_SERVER_SUCCESS);
+			listInnerNotifies.Add(ApplicationNotificationCenter.SDK_VIVO_LOGIN_SERVER_SUCCESS);
 			listInnerNotifies.Add(ApplicationNotificationCenter.LOGIN_NAME_INPUT_SHOW);
 			listInnerNotifies.Add(ApplicationNotificationCenter.COMMON_SDK_LOGIN_SUCCESS);
 			listInnerNotifies.Add(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED);

@@ -299,6 +299,8 @@ namespace CyviDor
             list.Add(8451);
             list.Add(4670);
             list.Add(4672);
+            list.Add(4689);
+            list.Add(18180);
             return list;
         }
 
@@ -875,6 +877,7 @@ namespace CyviDor
                         {
                             continue;
                         }
+                        changeAttr.Add(kv);
                     }
                 }
                 // The power entry is always added when this block runs, even when the power change
