@@ -191,7 +191,7 @@ namespace CyviDor
 
 			float friction = pM.getFriction();
 			if(m_activityVisualController.isFaceRight())
-				friction -= friction;
+				friction = -friction;
 			a.x += friction;
 
 			pM.updatePlayerVelocity(deltaTime, friction);
@@ -205,7 +205,7 @@ namespace CyviDor
 
 				friction = pM.getFriction();
 				if(m_activityVisualController.isFaceRight())
-					friction -= friction;
+					friction = -friction;
 				a.x += friction;
 
 				updateGroundInner(deltaTime - pM.getLastMovementTime());
