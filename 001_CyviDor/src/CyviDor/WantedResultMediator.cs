@@ -71,6 +71,10 @@ namespace CyviDor
 				int enterServerCopy = AppCC.instance.taskController.getEnterServerCopy();
 				int wantedTaskRealEnterCopyID = AppCC.instance.taskController.getWantedTaskRealEnterCopyID(enterServerCopy);
 				WantedTaskTarget wantedTaskBy = AppCC.instance.taskController.getWantedTaskBy(enterServerCopy);
+				if (wantedTaskBy == null)
+				{
+					return;
+				}
 				// Listens for send failures of message 6146 so a failed quest submission gets
 				// logged. The listener is removed on hide and on destroy.
 				ApplicationControllerCenter.getInstance().keepConnectionApplicationController().registerMsgSendEventListener(6146, this);
