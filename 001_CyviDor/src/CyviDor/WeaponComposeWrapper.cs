@@ -465,7 +465,10 @@ namespace CyviDor
 
             }
 
-            onSelectItem(m_curWeaponID);
+            if (m_curWeaponID != 0)
+            {
+                onSelectItem(m_curWeaponID);
+            }
         }
 
          /// <summary>
