@@ -540,6 +540,8 @@ namespace CyviDor
 
             m_attrPB.setValue(nowValue, 0, totalValue, false);
             m_attrPB.setLableText(StringUtils.combine(nowValue, "/", totalValue));
+            object prevParam = m_attrPB.getParam();
+            int nowValue1 = prevParam is int ? (int) prevParam : nowValue;
             m_attrPB.setParam(nowValue);
             int lackValue = totalValue - nowValue;
             m_addVO.m_value2 = lackValue;
@@ -549,7 +551,6 @@ namespace CyviDor
                 m_addVO.m_bool = true;
             }
 
-            int nowValue1 = (int) m_attrPB.getParam();
             rtv = nowValue - nowValue1;
 
             string name = ConfigDataManagerCenter.getPkAttriName(kv.key);
