@@ -395,6 +395,9 @@ namespace CyviDor
 			if (successEffect != null) {
 				successEffect.play(onSuccessEffectAllComplete , 0f);
 			}
+			else {
+				onSuccessEffectAllComplete(null);
+			}
 		}
 
 		protected void onSuccessEffectAllComplete(SceneEffectObject effect) {
