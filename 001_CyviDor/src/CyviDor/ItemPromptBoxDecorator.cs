@@ -311,10 +311,9 @@ namespace CyviDor
                 {
                     int weaponId = item.getFunSubType();
                     WeaponConfigData weaponConfig = ConfigDataManagerCenter.getInstance().getData(48, weaponId) as WeaponConfigData;
-                    int weaponLv = 0;
-                    // The weapon buff lookup always uses level 0, and weaponId is read but unused
-                    // here.
-                    WeaponBuffConfigData weaponBuffConfig = ConfigDataManagerCenter.getInstance().getData(49, weaponLv) as WeaponBuffConfigData;
+                    // The weapon buff is the first one that the weapon's template lists.
+                    WeaponTempleteConfigData weaponTemplete = weaponConfig == null ? null : ConfigDataManagerCenter.getInstance().getData(246, weaponConfig.getTemplete()) as WeaponTempleteConfigData;
+                    WeaponBuffConfigData weaponBuffConfig = weaponTemplete == null ? null : ConfigDataManagerCenter.getInstance().getData(49, weaponTemplete.getFirstBuff()) as WeaponBuffConfigData;
                     if (spt.m_userSP != null)
                     {
                         if (weaponBuffConfig != null)

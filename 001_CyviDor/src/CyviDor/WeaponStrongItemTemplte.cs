@@ -36,9 +36,10 @@ namespace CyviDor
 					break;
 				}
 
-				// Every pass reads the same config entry, keys 49 and 0, whatever weapon is
-				// current.
-				var wbd = ConfigDataManagerCenter.getInstance().getData(49 , 0) as WeaponBuffConfigData;
+				// Each pass reads the buff entry (key 49) that the current weapon's template (key 246)
+				// lists first.
+				var wtd = ConfigDataManagerCenter.getInstance().getData(246 , wd.getTemplete()) as WeaponTempleteConfigData;
+				var wbd = wtd == null ? null : ConfigDataManagerCenter.getInstance().getData(49 , wtd.getFirstBuff()) as WeaponBuffConfigData;
 				if (wbd == null) {
 					continue;
 				}
