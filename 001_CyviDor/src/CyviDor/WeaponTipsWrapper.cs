@@ -261,10 +261,17 @@ namespace CyviDor
 				string desc = WeaponDetailsWrapper.getWeaponBuffDesc(buffData, m_curWeapon.enhance_level, curWeaponCD.getQuality(), curWeaponCD.getId());
 				m_buffTxt.m_content.text = StringUtils.combine(desc);
 				m_buffTxt.m_label.text = buffData.getName();
-				// The buff level comes from the enhance row, so duanData must exist whenever a
-				// buff is found.
-				int level = duanData.getBuffLevel();
-				m_buffTxt.m_content2.text = LanguageConfig.instance.getCommonString(873, level);
+				// The buff level comes from the enhance row; without one the level text stays
+				// empty.
+				if (duanData != null)
+				{
+					int level = duanData.getBuffLevel();
+					m_buffTxt.m_content2.text = LanguageConfig.instance.getCommonString(873, level);
+				}
+				else
+				{
+					m_buffTxt.m_content2.text = string.Empty;
+				}
 				m_buffTxt.show();
 			}
 			else
