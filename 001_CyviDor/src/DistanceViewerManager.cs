@@ -373,7 +373,7 @@ public class DistanceViewerManager {
                 if (i == 0) {
                     // 是第一个，并于目前数量未满，则直接添加到最后，这样
                     // 会导致与第一个相同的永远会显示在其后
-                    if (m_topViewerDataList.Count < m_maxCount) {
+                    if (addIndex == -1 && m_topViewerDataList.Count < m_maxCount) {
                         m_topViewerDataList.Add(data);
                     }
                 }
