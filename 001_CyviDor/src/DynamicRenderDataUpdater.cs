@@ -12,7 +12,7 @@ public class DynamicRenderDataUpdater : EnvironmentDataUpdater<DynamicRenderData
     protected override void onPrepareInner(DynamicRenderData vData)
     {
         //设置雾效当前的状态
-        if (vData.fog.isPropertyCached() != vData.fog_To.isPropertyCached() && vData.fog.isPropertyCached())
+        if (vData.fog_To.isPropertyCached() && vData.fog_To.getProperty() != RenderSettings.fog)
         {
             RenderSettings.fog = vData.fog_To.getProperty();
         }
