@@ -118,6 +118,10 @@ public class HostAIKeyController
 	public void removeNextDownKey(int keycode)
 	{
 		int index = m_nextDownKeys.IndexOf(keycode);
+		if (index == -1)
+		{
+			index = m_nextDownKeys.IndexOf(-keycode);
+		}
 		if (index != -1)
 		{
 			m_nextDownKeys.RemoveAt(index);
