@@ -124,7 +124,7 @@ public class HttpThread
             // posted.
             lock (m_sendqueue_lock)
             {
-                for (int i = 0; i < MAX_SEND_COUNT && i < m_sendqueue.Count;i--, i++ )
+                for (int i = 0; i < MAX_SEND_COUNT && m_sendqueue.Count > 0; i++ )
                 {
                     HTTPReqData req = m_sendqueue[0];
                     try
