@@ -12,11 +12,11 @@ public class LookAtCameraBehaviour : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		if ( null == Camera.current )
+		if ( null == Camera.main )
 		{
 			return;
 		}
 		// Uses its own height for the camera point, so it only turns about the vertical axis.
-		transform.LookAt(new Vector3(Camera.current.transform.position.x,transform.position.y,Camera.current.transform.position.z) );
+		transform.LookAt(new Vector3(Camera.main.transform.position.x,transform.position.y,Camera.main.transform.position.z) );
 	}
 }
