@@ -40,12 +40,11 @@ public class QuitView:MonoBehaviour,IUIButtonWrapperEventListener
 		int i,count;
 		for(i = 0, count = list.Count;i < count;i ++)
 		{
-			list[i].y = (int)(startY - i * buttonGapH -  buttonGapH  * 0.5f);
+			list[i].y = (int)(buttonGapH  * 0.5f - startY - i * (buttonH + buttonGap));
 		}
-		// Both backgrounds are sized from a single button height plus padding, not from the whole
-		// stack height.
-		innerBackground.height = buttonH  + backgroundInnerExtend * 2;
-		containerBackground.height = buttonH  + backgroundInnerExtend * 2 + backgroundExtend * 2;
+		// Both backgrounds are sized from the whole stack height plus padding.
+		innerBackground.height = buttonGapH  + backgroundInnerExtend * 2;
+		containerBackground.height = buttonGapH  + backgroundInnerExtend * 2 + backgroundExtend * 2;
 		// Puts the memory label inside the outer padding band at the top edge of the container
 		// background.
 		memoryLabel.y = (int)(containerBackground.y + containerBackground.height * 0.5f - backgroundExtend * 0.5f);
