@@ -144,10 +144,12 @@ public class RoleHeaderSprite : MonoBehaviour
         }
         if (show) {
             hpBar.show();
-            hpBackground.show();
+            if (hpBackground != null) {
+                hpBackground.show();
+            }
             // The fade tween is found or created once and cached; one added here fades alpha from
             // 1 to 0 over 0.5 s regardless of time scale, then hides the bar.
-            if (m_hpTween == null) {
+            if (m_hpTween == null && hpContainer != null) {
                 m_hpTween = hpContainer.gameObject.GetComponent<TweenAlpha>();
                 if (m_hpTween == null) {
                     m_hpTween = hpContainer.gameObject.AddComponent<TweenAlpha>();
@@ -161,12 +163,18 @@ public class RoleHeaderSprite : MonoBehaviour
                 // its own.
                 m_hpTween.Cache();
             }
-            m_hpTween.enabled = false;
-            hpContainer.localAlpha = 1.0f;
+            if (m_hpTween != null) {
+                m_hpTween.enabled = false;
+            }
+            if (hpContainer != null) {
+                hpContainer.localAlpha = 1.0f;
+            }
         }
         else {
             hpBar.hide();
-            hpBackground.hide();
+            if (hpBackground != null) {
+                hpBackground.hide();
+            }
         }
     }
 
@@ -184,7 +192,7 @@ public class RoleHeaderSprite : MonoBehaviour
     /// </summary>
     public void tweenHideRoleHp()
     {
-        if (hpBar == null) {
+        if (hpBar == null || hpContainer == null) {
             return;
         }
         if (m_hpTween != null && m_hpTween.enabled) {
