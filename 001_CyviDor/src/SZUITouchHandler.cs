@@ -60,6 +60,7 @@ public class SZUITouchHandler : MonoBehaviour
 		// Inst creates.
 		if (_inst == null || _inst == this )//which means runtime start the object or object is the singleton
 		{
+			_inst = this;
 			thisGO = this.gameObject;
 			UICamera.genericEventHandler = thisGO;
 
@@ -76,13 +77,13 @@ public class SZUITouchHandler : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Forwards only while this object is the drag target and is still under the pointer.
+	/// Forwards only while the dragged widget is still under the pointer.
 	/// </summary>
 	bool CanProcessEvent()
 	{
 		bool isOk = false;
 
-		if ((UICamera.currentTouch.dragged == thisGO) && (UICamera.hoveredObject == UICamera.currentTouch.dragged)) 
+		if (UICamera.hoveredObject == UICamera.currentTouch.dragged) 
 		{
 			isOk = true;
 		}
