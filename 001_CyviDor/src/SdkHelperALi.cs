@@ -81,8 +81,9 @@ class SdkHelperALi
                 jo.Call("pay", accountId, cpOrderID, amount, zoneid, charId, roleName, level, callbackInfo, notifyUrl, "MD5", sign);    
             }
         }
-        catch (System.Exception)
+        catch (System.Exception e)
         {
+            Debug.LogError("SdkHelperALi.pay sign request failed: " + e);
         }
     }
 
