@@ -212,19 +212,19 @@ public class SoundRegion : MonoBehaviour {
             }
             // In the ring between the inner and outer boxes, each slanted edge is tested by angle;
             // a point on the outer side is rejected.
-            if (isPointInHorizonHalf(m_startPoint, m_middlePoint, point, true))
+            if (m_startPoint.x != m_middlePoint.x && isPointInHorizonHalf(m_startPoint, m_middlePoint, point, true))
             {
                 return false;
             }
-            if (isPointInHorizonHalf(m_extraPoint, m_endPoint, point, false))
+            if (m_extraPoint.x != m_endPoint.x && isPointInHorizonHalf(m_extraPoint, m_endPoint, point, false))
             {
                 return false;
             }
-            if (isPointInVerticalHalf(m_endPoint, m_startPoint, point, true))
+            if (m_endPoint.z != m_startPoint.z && isPointInVerticalHalf(m_endPoint, m_startPoint, point, true))
             {
                 return false;
             }
-            if (isPointInVerticalHalf(m_middlePoint, m_extraPoint, point, false))
+            if (m_middlePoint.z != m_extraPoint.z && isPointInVerticalHalf(m_middlePoint, m_extraPoint, point, false))
             {
                 return false;
             }
