@@ -52,8 +52,7 @@ public class UIAssetInfo : MonoBehaviour
 		initUIBackgroundLabelWrapper(bindComponent as UIBackgroundLabelWrapper);
 		initUIMovieClipWrapper(bindComponent as UIMovieClipWrapper);
 		initUISpriteWrapper(bindComponent as UISpriteWrapper);
-		// initUILabelWrapper is not called here, so a bound UILabelWrapper gets no font from this
-		// component.
+		initUILabelWrapper(bindComponent as UILabelWrapper);
 		initNumberWrapper(bindComponent as CyviDor.NumberWrapper);
 	}
 	
