@@ -134,7 +134,11 @@ public class UIRootWrapper : MonoBehaviour
     private void Awake()
     {
         // Only the first instance sets itself up and persists across scene loads. Later instances
-        // stay uninitialised.
+        // stay uninitialised and are disabled.
+        if (m_instance != this && m_instance != null)
+        {
+            this.enabled = false;
+        }
         if (m_instance == null)
         {
             m_instance = this;
@@ -672,11 +676,13 @@ public class UIRootWrapper : MonoBehaviour
     {
         if (string.IsNullOrEmpty(m_movieName) == false && m_movieCallback != null)
         {
-            // The callback is cleared before it is invoked, so a callback that starts another
+            // The state is reset before the callback is invoked, so a callback that starts another
             // movie is not wiped by onMovieEnd's reset.
             UIStatic.UIDelegate<string> callback = m_movieCallback;
-            m_movieCallback = null;
-            callback(m_movieName);
+            string movieName = m_movieName;
+            onMovieEnd();
+            callback(movieName);
+            return;
         }
         onMovieEnd();
     }
@@ -1391,8 +1397,10 @@ public class UIRootWrapper : MonoBehaviour
         destroyChildUIs(this.bottomRightArea);
 
         destroyChildUIs(this.dynamicLayerArea);
-        // Unlike the other panels, the dynamic number panel is read here without a null check.
-        destroyChildUIs(this.dynamicNumberPanel.gameObject);
+        if (this.dynamicNumberPanel != null)
+        {
+            destroyChildUIs(this.dynamicNumberPanel.gameObject);
+        }
 
         if (this.m_backgroundPanel != null)
         {
