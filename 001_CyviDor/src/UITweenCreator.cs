@@ -917,9 +917,9 @@ public class UITweenCreator {
 				
 				if(tweenData.fromCurrentX != UITweenData.TweenFromType.None){
 					if(toVector3.x <= curVector3.x){
-						curAngle = Vector2.Angle(new Vector3(toVector3.x-curVector3.x, toVector3.z-curVector3.z, 0), Vector3.forward);
+						curAngle = Vector2.Angle(new Vector3(toVector3.x-curVector3.x, toVector3.z-curVector3.z, 0), Vector2.down);
 					}else{
-						curAngle = 360-Vector2.Angle(new Vector3(toVector3.x-curVector3.x, toVector3.z-curVector3.z, 0), Vector3.forward);
+						curAngle = 360-Vector2.Angle(new Vector3(toVector3.x-curVector3.x, toVector3.z-curVector3.z, 0), Vector2.down);
 					}
 				}
 			}else if(realTween.dir == TweenPositionCircle.Direction.YZ){
