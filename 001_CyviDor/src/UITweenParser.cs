@@ -85,7 +85,7 @@ public class UITweenParser{
 		if(indexStart == -1){
 			return;
 		}
-		int indexEnd = script.IndexOf(DESCRIPTION_END);
+		int indexEnd = script.IndexOf(DESCRIPTION_END, indexStart + DESCRIPTION_START.Length);
 		if(indexEnd == -1){
 			script = script.Substring(0, indexStart);
 		}else{
