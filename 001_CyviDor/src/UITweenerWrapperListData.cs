@@ -145,17 +145,24 @@ public class UITweenerWrapperListData: IUITweenerWrapperList
 							}
 						}
 
-						container.tweeners[tweenerIdList[i]].resetTweenerState(reverse);
+						if(container.tweeners[tweenerIdList[i]] != null)
+						{
+							container.tweeners[tweenerIdList[i]].resetTweenerState(reverse);
+						}
 					}
 				}
 			}
 		}
 		else if(resetState)
 		{
-			// This branch indexes tweenerObjList and tweenerIdList by the same position, relying
-			// on them staying aligned.
+			// This branch works only on the cached objects in tweenerObjList.
 			for(int i = 0, iMax = tweenerObjList.Count; i < iMax; ++i)
 			{
+				if(tweenerObjList[i] == null)
+				{
+					continue;
+				}
+
 				if(ignoreDeactive)
 				{
 					//go->component
@@ -169,7 +176,7 @@ public class UITweenerWrapperListData: IUITweenerWrapperList
 						continue;
 					}
 				}
-				else if(ignoreGo != null && container.tweeners[tweenerIdList[i]] != null && arrayContainsItem(ignoreGo, container.tweeners[tweenerIdList[i]].gameObject))
+				else if(ignoreGo != null && arrayContainsItem(ignoreGo, tweenerObjList[i].gameObject))
 				{
 					continue;
 				}
