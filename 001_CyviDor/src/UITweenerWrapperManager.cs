@@ -191,10 +191,11 @@ public class UITweenerWrapperManager : IUITweenerWrapperQueuePlayerEventListener
 			}
 		}
 		
-		// A duplicate id is logged, but the Add on the next line then throws.
+		// A duplicate id is logged and the later entry is skipped.
 		if(dicQueue.ContainsKey(queue.id))
 		{
 			DebugInfo.LogError(config.getKey() + "error same key:" + queue.id);
+			return;
 		}
 		
 		dicQueue.Add(queue.id, queue);
@@ -354,7 +355,7 @@ public class UITweenerWrapperManager : IUITweenerWrapperQueuePlayerEventListener
 			dicQueue = m_tweenerQueueMap[key];
 		}
 		
-		// Unlike addTweenerByConfig, an existing id is kept and the new queue is ignored.
+		// As in addTweenerByConfig, an existing id is kept and the new queue is ignored.
 		if(!dicQueue.ContainsKey(id))
 		{
 			dicQueue.Add(id, queue);
