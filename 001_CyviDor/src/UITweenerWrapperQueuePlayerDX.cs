@@ -589,13 +589,13 @@ public class UITweenerWrapperQueuePlayerDX : IUITWeenerWrapperQueuePlayer
 						data.scaleFrom = (Vector3)properties[key];
 						break;
 					case "se":
-						data.scaleFrom = (Vector3)properties[key];
+						data.scaleTo = (Vector3)properties[key];
 						break;
 					case "rs":
 						data.rotationFrom = (Vector3)properties[key];
 						break;
 					case "re":
-						data.rotationFrom = (Vector3)properties[key];
+						data.rotationTo = (Vector3)properties[key];
 						break;
 					case "sss":
 						data.sizeFrom = (Vector2)properties[key];
@@ -804,6 +804,8 @@ public class UITweenerWrapperQueuePlayerDX : IUITWeenerWrapperQueuePlayer
 				return;
 			}
 		}
+
+		m_currentRoleHook = null;
 
 		var needFinish = true;
 		var reverse = m_currentQueue[m_currentIndex].getReverse();
@@ -1084,8 +1086,6 @@ public class UITweenerWrapperQueuePlayerDX : IUITWeenerWrapperQueuePlayer
 			tweener.isEffectEnd = true;
 		}
 		
-		m_currentRoleHook = null;
-		
 		if (tweener.waitForBehaviorEnd)
 		{
 			var behavior = tweener.getBindRenderHookWrapper() as UIRoleRenderHookWrapper;
@@ -1255,7 +1255,8 @@ public class UITweenerWrapperQueuePlayerDX : IUITWeenerWrapperQueuePlayer
 			}
 			else
 			{
-				onTweenerComplete(tweener);
+				tweener.isEffectEnd = true;
+				processTweenerComplete(tweener);
 			}
 		}
 	}
@@ -1480,7 +1481,13 @@ public class UITweenerWrapperQueuePlayerDX : IUITWeenerWrapperQueuePlayer
 	
 	public void onUITweenWrapperComplete(IUITweenWrapper tween)
 	{
-		onTweenerComplete(tween.getParam() as UITweenerWrapper);
+		var tweener = tween.getParam() as UITweenerWrapper;
+
+		if (tweener != null)
+		{
+			tweener.isTweenEnd = true;
+			processTweenerComplete(tweener);
+		}
 	}
 	
 	#endregion
