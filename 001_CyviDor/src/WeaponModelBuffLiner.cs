@@ -195,7 +195,10 @@ public class WeaponModelBuffLiner : ModelUILiner
 				// B reads the segment points from the end of the list, so it mirrors A from the
 				// opposite end.
 				segPointReverse = m_segmentPoints[m_segmentPoints.Count - i];
-				m_aniLinerRendererA.setPositionAt(i, segPoint.curPos - new Vector3(0, offsetY, 0) - offset);
+				if(i < halfCountHalf)
+				{
+					m_aniLinerRendererA.setPositionAt(i, segPoint.curPos - new Vector3(0, offsetY, 0) - offset);
+				}
 				m_aniLinerRendererB.setPositionAt(i, segPointReverse.curPos - new Vector3(0, offsetY, 0) + offset);
 			}
 		}
@@ -223,9 +226,10 @@ public class WeaponModelBuffLiner : ModelUILiner
 		if(m_animationCallback != null)
 		{
 			// The callback runs after the state is reset, so it can start a new animation right
-			// away; the reference is cleared after the call returns.
-			m_animationCallback();
+			// away; the reference is cleared before the call.
+			EventDelegate.Callback callback = m_animationCallback;
 			m_animationCallback = null;
+			callback();
 		}
 	}
 
