@@ -423,10 +423,14 @@ public class SmartWaterBrain : MonoBehaviour
 		bool flag = true;
 		if (SmartWaterBrain.statusunderwater == flag)
 		{
-			// In this branch currentundermaterial must already be set, because its shader is read
-			// straight away.
+			// In this branch currentundermaterial is loaded when it is unset, because its shader is
+			// read straight away.
 			if (materialindependant)
 			{
+				if ((UnityEngine.Object)currentundermaterial == (UnityEngine.Object)null)
+				{
+					currentundermaterial = (Material)Resources.Load(pathsu[watertype], typeof(Material));
+				}
 				currentmaterial = currentundermaterial;
 				currentshader = currentmaterial.shader;
 			}
@@ -532,9 +536,8 @@ public class SmartWaterBrain : MonoBehaviour
 			rotation2.x = Mathf.Cos(Time.time) * 0.0005f;
 			base.transform.rotation = rotation2;
 		}
-		// Needs the storedmaterialwater array to exist already. It is created by the first getter
-		// call in PrivateInit.
-		if (this.storedmaterialwater[watertype] == (UnityEngine.Object)null)
+		// The getter creates the storedmaterialwater array when it does not exist yet.
+		if ((UnityEngine.Object)getStoredMaterialWater(watertype) == (UnityEngine.Object)null)
 		{
 			InitShaders();
 		}
