@@ -29,7 +29,7 @@ public 		virtual void Update ()
 				float px = (pX / Screen.width);
 				// Pixel offsets become viewport fractions, e.g. pX 200 on an 800-wide screen gives
 				// 0.25.
-				float py = (pY / Screen.height);
+				float py = 1 - (pY / Screen.height);
 
 		transform.position = new Vector3 (px, py - ydist, transform.position.z);
 		}
@@ -70,7 +70,7 @@ public 		virtual void Update ()
 						Camera.main.SendMessage ("fadeOut");
 						GUI.depth = -10;
 						if (Application.isPlaying == true)
-								Camera.main.SendMessage ("fadeIn");
+								GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), Loading_Screen);
 				}
 				// Once no level is loading, the flag clears and the scene fades back in.
 				if (!Application.isLoadingLevel) {
