@@ -83,7 +83,7 @@ namespace CyviDor
         string mid;
         string mType;
         string mPrice;
-        int mPriceAmountMicros;
+        long mPriceAmountMicros;
         string mCurrency;
         string mTitle;
         string mDescription;
@@ -103,9 +103,9 @@ namespace CyviDor
             mid = (string) root["productId"];
             mType = (string) root["type"];
             mPrice = (string) root["price"];
-            // The explicit cast needs the micros value to be stored as an int in the JSON; a value
-            // parsed as a long fails the cast.
-            mPriceAmountMicros = (int) root["price_amount_micros"];
+            // The micros value may be parsed as an int or a long; both are kept as a long.
+            JsonData micros = root["price_amount_micros"];
+            mPriceAmountMicros = micros.IsLong ? (long) micros : (int) micros;
             mCurrency = (string) root["price_currency_code"];
             mTitle = (string) root["title"];
             mDescription = (string) root["description"];
