@@ -723,10 +723,10 @@ namespace CyviDor
                 // tablet gives about 1.333.
                 float scrFactor = (float)Screen.width / (float)Screen.height;
 
-                // At 1.5 or narrower the width is held at the design width and the height grows.
+                // At the design aspect or narrower the width is held at the design width and the height grows.
                 // Wider screens hold the height instead, so the design area is never cropped on
                 // either axis.
-                if (scrFactor <= 1.5f)
+                if (scrFactor <= (float)DEFAULT_GAME_WINDOW_WIDTH / (float)DEFAULT_GAME_WINDOW_HEIGHT)
                 {
                     // 宽度固定
                     GAME_UI_FIXED_WIDTH = true;
