@@ -130,6 +130,7 @@ namespace CyviDor
             }
             else
             {
+                m_addAppendList.Remove(listener);
                 if (!m_deleteAppendList.Contains(listener))
                 {
                     m_deleteAppendList.Add(listener);
