@@ -323,9 +323,9 @@ namespace CyviDor
         public const int SKILL08_WALK = 1126;
         public const int SKILL08_RUN = 1127;
         /// <summary>
-        /// SKILL08_ATTACK has the same value as SKILL08_RUN.
+        /// SKILL08_ATTACK takes the first free value, after SKILL20_ATTACK.
         /// </summary>
-        public const int SKILL08_ATTACK = 1127;
+        public const int SKILL08_ATTACK = 1172;
         public const int SKILL09_IDLE = 1128;
         public const int SKILL09_WALK = 1129;
         public const int SKILL09_RUN = 1130;
