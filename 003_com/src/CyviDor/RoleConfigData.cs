@@ -806,7 +806,7 @@ namespace CyviDor
             }
             this.m_jumpVocal = ConfigDataUtility.getXmlAttribute(xmlObj, "jump_vocal");
             this.m_defaultFootStep = ConfigDataUtility.getXmlAttribute(xmlObj, "footstep_audio");
-            this.m_hasFootStep = string.IsNullOrEmpty(this.m_defaultFootStep);
+            this.m_hasFootStep = !string.IsNullOrEmpty(this.m_defaultFootStep);
             this.m_isStatic = ConfigDataUtility.getBoolXmlAttribute(xmlObj, "is_static");
         }
 
