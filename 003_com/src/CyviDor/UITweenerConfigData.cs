@@ -3,6 +3,7 @@ using System.Security.Permissions;
 
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace CyviDor
 {
@@ -47,9 +48,8 @@ namespace CyviDor
             this.m_key = xmlObj.Attribute("key");
             this.m_type = int.Parse(xmlObj.Attribute("type"));
             this.m_index = int.Parse(xmlObj.Attribute("index"));
-            // float.Parse follows the current culture, so the decimal separator in "delay" must
-            // match it.
-            this.m_delay = float.Parse(xmlObj.Attribute("delay"));
+            // "delay" is parsed with the invariant culture, so its decimal separator is '.'.
+            this.m_delay = float.Parse(xmlObj.Attribute("delay"), CultureInfo.InvariantCulture);
             this.m_queue = xmlObj.Attribute("queue");
             // Language IDs are read through the utility helper instead of int.Parse, unlike type
             // and index just above.
