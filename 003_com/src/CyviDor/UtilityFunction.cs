@@ -228,10 +228,13 @@ namespace CyviDor
                 for (int i = 0; i < length; i++)
                 {
                     // One random pick is taken from each gap between excluded values, then one
-                    // gap's pick is chosen. Gaps are weighted equally regardless of their size. An
-                    // empty gap returns its start, since rangeInt returns min when max <= min.
-                    legalList.Add(rangeInt(start, excludeList[i] - 1));
-                    start = excludeList[i] + 1;
+                    // gap's pick is chosen. Gaps are weighted equally regardless of their size.
+                    // Empty gaps are skipped; with every value excluded the list is ignored.
+                    if (start <= excludeList[i] - 1)
+                    {
+                        legalList.Add(rangeInt(start, excludeList[i] - 1));
+                    }
+                    start = Math.Max(start, excludeList[i] + 1);
                     if (start > max)
                     {
                         break; 
@@ -242,6 +245,10 @@ namespace CyviDor
                     legalList.Add(rangeInt(start, max));
                 }
                 length = legalList.Count;
+                if (length == 0)
+                {
+                    return rangeInt(min, max);
+                }
                 // The chosen index lies between 0 and Count - 1 inclusive.
                 int selIndex = rangeInt(0, (legalList.Count - 1));
                 return legalList[selIndex];
@@ -511,10 +518,10 @@ namespace CyviDor
         public static Vector3 getRotateAngle(Vector3 forward)
         {
             float tmpDist = Mathf.Sqrt(forward.x * forward.x + forward.z * forward.z);
-            float rotateX = Mathf.Atan2(forward.y, tmpDist) * Mathf.Rad2Deg; ;
+            float rotateX = Mathf.Abs(Mathf.Atan2(forward.y, tmpDist) * Mathf.Rad2Deg); ;
             float rotateY = 0;
 
-            if (forward.y < 0)
+            if (forward.y > 0)
             {
                 rotateX = -rotateX;
             }
@@ -528,7 +535,7 @@ namespace CyviDor
             }
             else
             {
-                rotateY = Mathf.Atan2(Mathf.Abs(forward.x), Mathf.Abs(forward.z)) * Mathf.Rad2Deg + 180;
+                rotateY = 180 - Mathf.Atan2(Mathf.Abs(forward.x), Mathf.Abs(forward.z)) * Mathf.Rad2Deg;
                 if (forward.x < 0)
                 {
                     rotateY = -rotateY;
@@ -898,7 +905,7 @@ namespace CyviDor
         public static float ParseVersion(string sVersion)
         {
             // Every dot after the first is removed, so "1.2.3" becomes 1.23 for numeric
-            // comparison. float.Parse throws on non-numeric input and depends on the current
+            // comparison. float.Parse throws on non-numeric input and uses the invariant
             // culture.
             int iSecond = sVersion.IndexOf('.');
             if (iSecond != -1)
@@ -921,7 +928,7 @@ namespace CyviDor
                 }
             }
 
-            return float.Parse(sVersion);
+            return float.Parse(sVersion, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         //根据文件size返回mb
