@@ -54,7 +54,7 @@ namespace CyviDor
             m_maxLuck = 0;
             String tmpS = xmlObj.Attribute("special_loop");
             luckVo = new KeyValueVO(0, 0);
-            if (!tmpS.Equals(string.Empty))
+            if (!string.IsNullOrEmpty(tmpS))
             {
                 luckVo.setKeyValue(tmpS, '|');
                 m_maxLuck = luckVo.m_value;
