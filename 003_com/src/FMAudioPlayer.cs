@@ -594,9 +594,8 @@ public class FMAudioPlayer
 		}
 		else
 		{
-			// The immediate resume sets the fade level to 1 instead of m_volume, so the sound
-			// returns at full scaled volume.
-			m_gradientVolume = 1f;
+			// The immediate resume sets the fade level straight back to m_volume.
+			m_gradientVolume = m_volume;
 			onSetVolume(m_volumeScale, m_gradientVolume);
 		}
 	}
@@ -814,7 +813,7 @@ public class FMAudioPlayer
 				if (m_loop > 0)
 				{
 					// Each update that finds the position at or past the end adds one to the loop
-					// count, so it rises once per frame while the position stays there.
+					// count and moves the timeline back to the start for the next pass.
 					if (m_position >= m_length * m_percent)
 					{
 						m_loopCount++;
@@ -829,6 +828,8 @@ public class FMAudioPlayer
 								return true;
 							}
 						}
+						onSetTimelinePosition(0);
+						m_position = 0;
 					}
 				}
 
@@ -1253,8 +1254,12 @@ public class FMAudioPlayer
 		{
 			m_lastUpdateFrame = Time.frameCount;
 			
-			// No null check on m_inst here; callers guard it with m_playing or m_stopping, and
-			// onGetTime covers the rest.
+			// Without an instance there is nothing to poll.
+			if (m_inst == null)
+			{
+				return;
+			}
+			
 			m_inst.getTimelinePosition(out m_position);
 			m_inst.getPlaybackState(out m_playbackState);
 			
