@@ -315,7 +315,10 @@ public class FMSoundGroup
 				track.setPitchScale(m_pitchScale);
 				
 				m_trackMap.Add(vPath, track);
-				m_trackPathList.Add(vPath);
+				if (!m_trackPathList.Contains(vPath))
+				{
+					m_trackPathList.Add(vPath);
+				}
 
 				// Called after the track is added to the map, so the callback sees it registered.
 				callOnTrackCreated(track);
