@@ -147,6 +147,7 @@ public class FMSoundSimple
             }
             this.m_currentPlayer.stop(vPreStopMode);
         }
+        this.m_nextPlayData = null;
         EventDescription vEvt = null;
         // An unavailable path plays nothing, but any stop issued above still takes effect.
         if (FMSoundGroup.isPathAvailable(vPath, ref vEvt))
