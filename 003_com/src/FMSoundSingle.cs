@@ -438,6 +438,8 @@ public class FMSoundSingle
             {
                 if (vStopPause)
                 {
+                    this.m_currentData.cached = true;
+                    this.addToCacheQueue(this.m_currentData.path);
                     // Fade-out speeds apply only with mode 0. Any other mode passes straight to
                     // pause or stop.
                     if (vStopMode == 0 && vFadeOutSpeed > 0f)
@@ -555,7 +557,16 @@ public class FMSoundSingle
     public void clear()
     {
         this.clearCurrent();
-        // Clearing the cache queue leaves the data and players of paused sounds in the map.
+        // Paused sounds return their players to the pool and their data leaves the map.
+        foreach (PlayData data in this.m_playDataMap.Values)
+        {
+            if (data.cached && data.player != null)
+            {
+                FMAudioPlayer.cachePool.recycleMember(data.player);
+                data.player = null;
+            }
+        }
+        this.m_playDataMap.Clear();
         this.clearCacheQueue();
         this.clearWaitQueue();
     }
@@ -568,5 +579,6 @@ public class FMSoundSingle
     public void dispose()
     {
         this.clear();
+        this.setBankId(0);
     }
 }
