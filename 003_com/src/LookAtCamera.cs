@@ -292,7 +292,7 @@ public class LookAtCamera : MonoBehaviour
 
 		// v1.9.8
 		if (this.scaleDistance.x == this.scaleDistance.y) {
-			scale = this.scaleDistance.x;
+			scale = (angle > scaleDistance.y) ? this.scaleRate.y : this.scaleRate.x;
 		} else if (angle < scaleDistance.x) {
 			scale = this.scaleRate.x;
 		} else if (angle > scaleDistance.y) {
