@@ -40,11 +40,11 @@ public class MeshUIHook : MonoBehaviour
         // The url is filtered before the early-return check, so the comparison uses the filtered
         // value.
         url = TrueUIControllerCenter.instance.filterHookUrl(url, spriteName);
-        if (m_prefabName.Equals(url) && m_spriteName.Equals(url))
+        spriteName = TrueUIControllerCenter.instance.filterHookSpriteName(url, spriteName, pet_rank);
+        if (m_prefabName.Equals(url) && m_spriteName.Equals(spriteName))
         {
             return;
         }
-        spriteName = TrueUIControllerCenter.instance.filterHookSpriteName(url, spriteName, pet_rank);
 
         m_prefabName = url;
         m_spriteName = spriteName;
