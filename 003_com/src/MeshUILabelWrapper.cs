@@ -616,9 +616,9 @@ public class MeshUILabelWrapper : MeshUIWrapperBase
         indices.Add(index);
         if (updateValues)
         {
-            // The pen advances by the glyph's right edge (v1.x) rather than by advance, so the gap
-            // between glyphs follows the glyph bounds and spacingX.
-            vx += tmpGlyph.v1.x;
+            // The pen advances by the glyph's right edge (v1.x), or by advance when the quad has no
+            // width, so the gap between glyphs follows the glyph bounds and spacingX.
+            vx += (tmpGlyph.v1.x != tmpGlyph.v0.x) ? tmpGlyph.v1.x : tmpGlyph.advance;
         }
         index += 4;
     }
