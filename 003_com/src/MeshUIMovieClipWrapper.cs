@@ -24,7 +24,7 @@ public class MeshUIMovieClipWrapper : MeshUIWrapper, IUIMovieClipWrapper
 	private int m_currentFrameIndex;
 	/// <summary>
 	/// Cached count used by increaseFrameIndex. It is refreshed only by the spriteList setter and
-	/// gotoAndPlay, so the add and remove methods leave it stale until the next play.
+	/// gotoAndPlay and removeSpriteAt, so the add method leaves it stale until the next play.
 	/// </summary>
 	private int m_totalFrames;
     private float m_playTime = 0f;
@@ -290,6 +290,11 @@ public class MeshUIMovieClipWrapper : MeshUIWrapper, IUIMovieClipWrapper
 			return;
         }
 		m_spriteList.RemoveAt(index);
+		m_totalFrames = m_spriteList.Count;
+		if (m_totalFrames == 0)
+		{
+			this.stop();
+		}
 	}
 
 	public void gotoAndStop(int frameIndex)
