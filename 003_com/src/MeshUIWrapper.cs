@@ -392,11 +392,10 @@ public class MeshUIWrapper : MeshUIWrapperBase
 			return;
 		}
 
-		// The check uses the current sprite name, not the new one, so passing a valid name while
-		// the current one is empty clears the texture and never stores the new name.
+		// The new sprite name is stored first, so the check uses it rather than the old one.
+		m_spriteName = sprite;
 		if (isRenderAvailable())
 		{
-			m_spriteName = sprite;
 			if (immediately)
 			{
 				updateTextureAtOnce();
@@ -510,10 +509,8 @@ public class MeshUIWrapper : MeshUIWrapperBase
 		var vw = m_realWidth;
 		var vh = m_realHeight;
 
-		// m_realWidth already includes m_scale through getVerticesWidth, so scale is applied a
-		// second time here. drawSpriteVertices does the same for the unsliced path.
-		vw *= scale;
-		vh *= scale;
+		// m_realWidth already includes m_scale through getVerticesWidth, so it is not scaled
+		// again here. The unsliced path passes a unit scale to drawSpriteVertices.
 
 		var pivot_offset = getSpritePivotOffset(pivot, vw, vh);
 		var v_tl = Vector3.zero;
@@ -686,7 +683,7 @@ public class MeshUIWrapper : MeshUIWrapperBase
 		pos_bl.x = pos_tl.x;
 		pos_bl.y = pos_br.y;
 
-		drawSpriteVertices(pivot, 0f, 0f, m_realWidth, m_realHeight, new Vector3(scale, scale, scale), verts);
+		drawSpriteVertices(pivot, 0f, 0f, m_realWidth, m_realHeight, Vector3.one, verts);
 
 		//color
 		if (alpha >= 1f)
@@ -964,7 +961,7 @@ public class MeshUIWrapper : MeshUIWrapperBase
 			{
 				var bc = collider as BoxCollider;
 				bc.size = new Vector3(m_realWidth, m_realHeight, 0);
-				bc.center = new Vector3(cx, cy, 0);
+				bc.center = new Vector3(cx * m_realWidth, cy * m_realHeight, 0);
 			}
 			else if (collider is SphereCollider)
 			{
