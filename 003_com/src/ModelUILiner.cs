@@ -586,9 +586,9 @@ public class ModelUILiner : MonoBehaviour
     protected Vector3 updatePointHandleFloat(int index, float posPercent, Vector3 point)
     {
         // The y of the curve through the handles at this fraction of the line becomes the side
-        // offset. The ends are displaced too, not pinned.
+        // offset. The ends are displaced too, not pinned; the end point uses the last segment.
         Vector3 p = BezierPoint.calculatePositions(posPercent, m_handleFloatPoints);
-        Vector3 dir = (!customFloatDir) ? m_lineRenderer.getPositionLeftDir(index + 1) : floatDir;
+        Vector3 dir = (!customFloatDir) ? m_lineRenderer.getPositionLeftDir(Mathf.Min(index, m_segment - 1)) : floatDir;
         return point + dir * p.y;
     }
 
