@@ -68,6 +68,7 @@ public class TweenPositionCircle : UITweener
         float tmpThird = thirdTo * factor + thirdFrom * (1 - factor);
         // target must be assigned; its world position is the centre.
         Vector3 targetPos = target.transform.position;
+        if (!worldSpace && cachedTransform.parent != null) targetPos = cachedTransform.parent.InverseTransformPoint(targetPos);
         Vector2 deltaPos = Vector2.zero;
         // Wraps the angle into [0, 360), e.g. -90 becomes 270 and 450 becomes 90.
         while (degree < 0f)
