@@ -250,7 +250,7 @@ public abstract class UIAbstractEffectHookWrapper : UIParamWrapper
     
     /// <summary>
     /// Timed play: completes and stops after duration seconds of Update. The particle protect time
-    /// is not reset here.
+    /// keeps its last value; only its counter is reset here.
     /// </summary>
     public void play(float duration, 
                         string animationName = "", 
@@ -269,6 +269,7 @@ public abstract class UIAbstractEffectHookWrapper : UIParamWrapper
         m_allowConfigDuration = true;
         m_configDuration = duration;
         m_configDurationCount = 0f;
+        m_particleProtectTimeCount = 0f;
         m_playing = true;
         m_skipDelay = skipDelay;
         m_animationName = animationName;
@@ -317,6 +318,7 @@ public abstract class UIAbstractEffectHookWrapper : UIParamWrapper
         m_playing = true;
         m_stopOnComplete = false;
         m_configDurationCount = 0f;
+        m_particleProtectTimeCount = 0f;
         m_completeCallback = completeCallback;
 
         playAudio();
@@ -419,7 +421,7 @@ public abstract class UIAbstractEffectHookWrapper : UIParamWrapper
 
         // m_stopOnComplete is read after the callback, which may have started a new play and reset
         // the flag.
-        if(m_stopOnComplete || isCompleteStop)
+        if(!m_playing && (m_stopOnComplete || isCompleteStop))
         {
             stop(true);
             m_stopOnComplete = false;
