@@ -20,7 +20,7 @@ public class UIAnimationHookWrapper : UIAbstractEffectHookWrapper
             // Backward playback uses a negative speed. isComplete then waits for normalizedTime to
             // reach 0.
             m_animator.speed = m_playBack ? -1f : 1f;
-            m_animator.Play(m_animationName);
+            m_animator.Play(m_animationName, -1, m_playBack ? 1f : float.NegativeInfinity);
         }
     }
 
@@ -109,6 +109,7 @@ public class UIAnimationHookWrapper : UIAbstractEffectHookWrapper
                     if (tmpOrder != m_sprites[i].sortingOrder)
                     {
                         spriteDepth++;
+                        tmpOrder = m_sprites[i].sortingOrder;
                     }
                     depthAgent.addVirtualMaterial(spriteDepth, m_sprites[i].material);
                 }
