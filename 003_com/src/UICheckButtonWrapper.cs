@@ -479,6 +479,10 @@ public class UICheckButtonWrapper : UIEventWrapper<IUICheckButtonWrapperEventLis
 
     protected void onToggleValueChange()
     {
+        if (m_toggle.value == m_isChecked)
+        {
+            return;
+        }
         onCheckChange(m_toggle.value, true);
     }
 
@@ -517,7 +521,7 @@ public class UICheckButtonWrapper : UIEventWrapper<IUICheckButtonWrapperEventLis
     {
         m_isChecked = value;
         // Setting the toggle value can raise onChange, which comes back here through
-        // onCheckChange; the cached flag is set first so that repeat writes the same value.
+        // onToggleValueChange; the cached flag is set first so that handler sees no change and returns.
         m_toggle.value = value;
 
         if (noti)
