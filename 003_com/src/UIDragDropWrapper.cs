@@ -38,6 +38,14 @@ public class UIDragDropWrapper : UIEventWrapper<IUIDragDropWrapperEventListener>
 	[HideInInspector]
 	public float pressAndHoldDelay = 1f;
 	
+	void OnPress(bool isPressed)
+	{
+		if(isPressed)
+		{
+			m_pressTime = RealTime.time;
+		}
+	}
+	
 	void OnDragStart()
 	{
 		if(!isEnabled)
@@ -126,9 +134,13 @@ public class UIDragDropWrapper : UIEventWrapper<IUIDragDropWrapperEventListener>
 			return;
 		}
 		
-		// A refused drop returns before cleanup, so the drag data and the disabled state remain.
+		// A refused drop still cleans up the drag, but reports no drop target.
 		if(!getCurrentDropAvailable())
 		{
+			if(m_touchId == UICamera.currentTouchID)
+			{
+				onDragRealEnd(null);
+			}
 			return;
 		}
 		
