@@ -649,10 +649,10 @@ public class UIDrawingLineRenderer : MonoBehaviour,IDispose
             verts.Add(_endRPos);
             verts.Add(_endLPos);
             verts.Add(_startLPos);
-            // Unsliced mode spreads U over the segments as listIndex/(count+1). Example: 3
-            // segments gives U from 0 to 0.25, 0.25 to 0.5, and 0.5 to 0.75.
-            var _startU = (float)listIndex/(float)(m_lineSegmentCount+1);
-            var _endU = (float)(listIndex+1)/(float)(m_lineSegmentCount + 1);
+            // Unsliced mode spreads U over the segments as listIndex/count. Example: 3
+            // segments gives U from 0 to 1/3, 1/3 to 2/3, and 2/3 to 1.
+            var _startU = (float)listIndex/(float)(m_lineSegmentCount);
+            var _endU = (float)(listIndex+1)/(float)(m_lineSegmentCount);
 
             uvs.Add(new Vector2(_startU, 1));
             uvs.Add(new Vector2(_endU, 1));
