@@ -569,7 +569,7 @@ public class UIDrawingLineWrapper : UIWrapper {
 		if (point != null) {
 			if(m_endLength > 1){
 				int i = m_points.Count - 1 - point.getPointWeight();
-				return i > 0 && i < m_endLength;
+				return i >= 0 && i < m_endLength;
 			}else{
 				return isTailPoint(point);
 			}
