@@ -577,7 +577,7 @@ public class UIDrawingPointWrapper : MonoBehaviour, IDispose
     /// </summary>
     protected void Update()
     {
-        if( !m_useCollider )
+        if( !m_useCollider || m_disposed )
         {
             return;
         }
