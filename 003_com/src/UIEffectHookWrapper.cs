@@ -364,6 +364,7 @@ public class UIEffectHookWrapper : UIAbstractEffectHookWrapper
                     if (lastSpriteDepth != m_sprites[i].sortingOrder)
                     {
                         lastIndex++;
+                        lastSpriteDepth = m_sprites[i].sortingOrder;
                     }
 
                     depthAgent.addVirtualMaterial(lastIndex, m_sprites[i].material);
