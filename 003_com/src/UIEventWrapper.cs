@@ -90,6 +90,7 @@ public abstract class UIEventWrapper<T> : UICollideWrapper {
     /// 迭代监听者
     /// </summary>
     protected void iterateListener(IteratingListenerDelegate handler) {
+        bool wasNotifying = m_isNotifying;
         m_isNotifying = true;
 
         // The count is taken up front, so listeners added during notification are not called in
@@ -98,39 +99,47 @@ public abstract class UIEventWrapper<T> : UICollideWrapper {
             handler(m_listeners[i]);
         }
 
-        m_isNotifying = false;
+        m_isNotifying = wasNotifying;
 
-        processRemoveListeners();
+        if (!wasNotifying) {
+            processRemoveListeners();
+        }
     }
 
     /// <summary>
     /// 迭代监听者
     /// </summary>
     protected void iterateListener<PARAM>(IteratingListenerDelegate<PARAM> handler, PARAM param) {
+        bool wasNotifying = m_isNotifying;
         m_isNotifying = true;
 
         for (int i = 0, count = m_listeners.Count; i < count; i++) {
             handler(m_listeners[i], param);
         }
 
-        m_isNotifying = false;
+        m_isNotifying = wasNotifying;
 
-        processRemoveListeners();
+        if (!wasNotifying) {
+            processRemoveListeners();
+        }
     }
 
     /// <summary>
     /// 迭代监听者
     /// </summary>
     protected void iterateListener<PARAMA, PARAMB>(IteratingListenerDelegate<PARAMA, PARAMB> handler, PARAMA paramA, PARAMB paramB) {
+        bool wasNotifying = m_isNotifying;
         m_isNotifying = true;
 
         for (int i = 0, count = m_listeners.Count; i < count; i++) {
             handler(m_listeners[i], paramA, paramB);
         }
 
-        m_isNotifying = false;
+        m_isNotifying = wasNotifying;
 
-        processRemoveListeners();
+        if (!wasNotifying) {
+            processRemoveListeners();
+        }
     }
 
     /// <summary>
