@@ -593,7 +593,7 @@ public class UIExtNeonLight : UIWrapper
                 // Example: 7 lights have half 3, so index 1 lights 2 and 4; index 0 lights 3
                 // twice.
                 int half = (int)( m_lightTweens.Count / 2f );
-                tweenLightDirectlyAt( half - index );
+                tweenLightDirectlyAt( m_lightTweens.Count - 1 - half - index );
                 tweenLightDirectlyAt( half + index );
             }           
         }
