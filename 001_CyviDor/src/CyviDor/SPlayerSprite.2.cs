@@ -849,19 +849,12 @@ namespace CyviDor
 					// to the pool under its old key.
 					gameObject.transform.position = this.m_playerTransform.position;
 					ApplicationControllerCenter.getInstance().playerApplicationController().unuseModelObject(this.m_nModle, this.m_sWeaponavatars, this.m_playerObject);
-					this.m_playerObject = gameObject;
-					this.m_playerObject.transform.parent = parent;
-					this.m_sWeaponavatars = text;
-					this.m_nModle = m;
-					this.initGameobject(false, false);
+					gameObject.transform.parent = parent;
 				}
-				else
-				{
-					this.m_playerObject = gameObject;
-					this.m_sWeaponavatars = text;
-					this.m_nModle = m;
-					this.initGameobject(false, false);
-				}
+				this.m_playerObject = gameObject;
+				this.m_sWeaponavatars = text;
+				this.m_nModle = m;
+				this.initGameobject(false, false);
 				this.showVisual();
 			}
 			// flag is true when the pooled object already matched the weapon key. Only otherwise

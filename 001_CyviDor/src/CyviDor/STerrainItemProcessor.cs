@@ -694,6 +694,8 @@ namespace CyviDor
 			bool canFollowPlayer = false;
 			bool isInBattle = false;
 			bool hidePlayer = false;
+			// m_isInCity is set before characters are built, so the init methods below see this
+			// scene's value.
 			m_isInCity = (m_currentCopyConfigData.getType() != BaseCopyConfigData.TYPE_COPY);
 			
 			List<Transform> bornPositions = null;
@@ -869,10 +871,6 @@ namespace CyviDor
 					initMonstersAndNpcsInScene(m_currentSceneConfig);
 				}
 			}
-			// m_isInCity is set before characters are built, so the init methods above see
-			// this scene's value.
-			m_isInCity = isInCity;
-			
 			BattleStateDefine.BattleType battleType = ApplicationControllerCenter.getInstance().battleApplicationController().getBattleType();
 			int nSceneType = ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType();
 			

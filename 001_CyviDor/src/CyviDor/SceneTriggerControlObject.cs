@@ -73,20 +73,15 @@ namespace CyviDor
 			base.onSceneTriggerEnterInner (player);
 			
 			// Duplicate enter events are ignored, so onAddClosePlayer fires once per player until
-			// it leaves.
-			if(m_removeClosePlayers.RemoveAll(p => p == player) > 0)
-			{
-				if(!m_closePlayers.Contains(player))
-				{
-					m_closePlayers.Add(player);
-				}
-				
-				this.onAddClosePlayer(player);
-			}
-			else if(!m_closePlayers.Contains(player))
+			// it leaves; a player whose leave is still queued enters again.
+			bool entered = m_removeClosePlayers.RemoveAll(p => p == player) > 0;
+			if(!m_closePlayers.Contains(player))
 			{
 				m_closePlayers.Add(player);
-				
+				entered = true;
+			}
+			if(entered)
+			{
 				this.onAddClosePlayer(player);
 			}
 		}
