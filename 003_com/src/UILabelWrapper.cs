@@ -534,6 +534,10 @@ public class UILabelWrapper : UILabel, IDispose, IUIWrapper , IUIWrapperInitiali
 		}
 		
 		this.m_isDisposed = true;
+		TrueUIControllerCenter.instance.removeGlobalTimer (this.onTimeCount);
+		if (this.m_startFlash) {
+			this.stopErrorFlash ();
+		}
 		this.text = string.Empty;
 		this.onDispose (destroy);
 		
@@ -627,6 +631,7 @@ public class UILabelWrapper : UILabel, IDispose, IUIWrapper , IUIWrapperInitiali
 		
 		
 		if (fromNum == targetNum || playSecs == 0) {
+			TrueUIControllerCenter.instance.removeGlobalTimer (this.onTimeCount);
 			this.tryNotiDynamicPlayOverCallback();
 			
 			this.setLabelNum (targetNum);
