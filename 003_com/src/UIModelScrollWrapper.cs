@@ -143,7 +143,7 @@ public class UIModelScrollWrapper : UICollideWrapper {
 
             m_draging = false;
 
-            focusItem(iTimes, false);
+            focusItem(iTimes - centerIndex, false);
             return true;
         }
 
