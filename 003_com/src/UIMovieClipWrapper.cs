@@ -27,6 +27,10 @@ public class UIMovieClipWrapper : UISpriteWrapper, IUIMovieClipWrapper
 				m_totalFrames = 0;
 			}
 			
+			if(m_totalFrames <= 0){
+				stop();
+			}
+			
 			updateFpsValue();
 		}
 	}
@@ -221,6 +225,10 @@ public class UIMovieClipWrapper : UISpriteWrapper, IUIMovieClipWrapper
 		}
 		
 		m_spriteList.RemoveAt(index);
+		m_totalFrames = m_spriteList.Count;
+		if(m_totalFrames <= 0){
+			stop();
+		}
 	}
 	
 	public void gotoAndStop(int frameIndex)
