@@ -22,7 +22,10 @@ public class UIObjectClipWrapper : UIWrapper
 		{
 			for(int i = 0; i < m_objectList.Count; i++)
 			{
-				onObjectAdded(i, m_objectList [i]);
+				if(m_objectList [i] != null)
+				{
+					onObjectAdded(i, m_objectList [i]);
+				}
 			}
 		}
 	}
@@ -167,6 +170,11 @@ public class UIObjectClipWrapper : UIWrapper
 		}
 		
 		m_objectList.RemoveAt(frame);
+		
+		if(m_currentFrameIndex > 0 && m_currentFrameIndex >= m_objectList.Count)
+		{
+			m_currentFrameIndex = m_objectList.Count - 1;
+		}
 		
 		return removedGo;
 	}
