@@ -186,14 +186,14 @@ public class UIPageControlWrapper : UIPureEventWrapper<IUIPageControlWrapperEven
 
         UIWrapperLayout.instance.sort(m_leftButton, m_uiPivot, 0f, 0f, width, height);
 
-        // Vertical centring here uses width, not height.
-        m_leftButton.y = width * 0.5f + m_leftButton.height * 0.5f;
+        // Vertical centring here uses height.
+        m_leftButton.y = height * 0.5f + m_leftButton.height * 0.5f;
         // The parts are laid out left to right, each separated by gap: left button, label, right
         // button.
         m_pageLabel.x = m_leftButton.x + m_leftButton.width + m_gap;
-        m_pageLabel.y = width * 0.5f + m_pageLabel.height * 0.5f;
+        m_pageLabel.y = height * 0.5f + m_pageLabel.height * 0.5f;
         m_rightButton.x = m_pageLabel.x + m_pageLabel.width + m_gap;
-        m_rightButton.y = width * 0.5f + m_rightButton.height * 0.5f;
+        m_rightButton.y = height * 0.5f + m_rightButton.height * 0.5f;
     }
 
 	public void setMinPage(int page)
