@@ -58,6 +58,7 @@ public abstract class UIPureEventWrapper<T>:UIParamWrapper {
 	
 	//---------------------------------------------------
 	protected void iterateListener(IteratingListenerDelegate handler) {
+		bool wasNotifying = m_isNotifying;
 		m_isNotifying = true;
 		// The count is read once, so listeners added by a handler during this pass are not called
 		// until the next pass.
@@ -65,28 +66,30 @@ public abstract class UIPureEventWrapper<T>:UIParamWrapper {
 		for (int i=0;i<total;i++) {
 			handler(m_listeners[i]);
 		}
-		m_isNotifying = false;
-		processRemoveListeners();
+		m_isNotifying = wasNotifying;
+		if (!wasNotifying) processRemoveListeners();
 	}
 	
 	protected void iterateListener<PARAM>(IteratingListenerDelegate<PARAM> handler,PARAM param) {
+		bool wasNotifying = m_isNotifying;
 		m_isNotifying = true;
 		int total = m_listeners.Count;
 		for (int i=0;i<total;i++) {
 			handler(m_listeners[i],param);
 		}
-		m_isNotifying = false;
-		processRemoveListeners();
+		m_isNotifying = wasNotifying;
+		if (!wasNotifying) processRemoveListeners();
 	}
 	
 	protected void iterateListener<PARAMA,PARAMB>(IteratingListenerDelegate<PARAMA,PARAMB> handler,PARAMA paramA,PARAMB paramB) {
+		bool wasNotifying = m_isNotifying;
 		m_isNotifying = true;
 		int total = m_listeners.Count;
 		for (int i=0;i<total;i++) {
 			handler(m_listeners[i],paramA,paramB);
 		}
-		m_isNotifying = false;
-		processRemoveListeners();
+		m_isNotifying = wasNotifying;
+		if (!wasNotifying) processRemoveListeners();
 	}
 	
 	protected void processRemoveListeners() {
