@@ -177,6 +177,14 @@ public class UIScreenMaskWrapper : UIParamWrapper
 	/// </summary>
 	protected void playInner(float duration)
 	{
+		if(m_cellSprites != null)
+		{
+			for(int c = 0, cnt = m_cellSprites.Count; c < cnt; ++c)
+			{
+				m_cellSprites[c].color = mask.color;
+			}
+		}
+
 		if(m_currentStyle == MaskStyle.Alpha)
 		{
 			mask.pivot = UIWidget.Pivot.Center;
@@ -187,6 +195,11 @@ public class UIScreenMaskWrapper : UIParamWrapper
 			mask.height = getGameHeight();
 
 			mask.show();
+
+			if(m_cellSprites != null)
+			{
+				hideRest(1);
+			}
 
 			if(!m_currentShow)
 			{
