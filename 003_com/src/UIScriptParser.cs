@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Line-based parser for UI scripts. A directive line starts with "#", such as "#def name:int=5",
@@ -115,9 +116,8 @@ public class UIScriptParser
         return false;
     }
     /// <summary>
-    /// Removes the ":type" part, so "x:int=5" becomes "x=5". The type is searched in the whole
-    /// string, so a name containing "int" could match; the removal length always comes from the
-    /// matched type.
+    /// Removes the ":type" part, so "x:int=5" becomes "x=5". The type must directly follow the
+    /// colon; the removal length always comes from the matched type.
     /// </summary>
     protected bool convertDefineStr(ref string defineStr)
     {
@@ -126,26 +126,26 @@ public class UIScriptParser
         {
             return true;
         }
-        int findIndex = defineStr.IndexOf(SYNTAX_TYPE_INT);
-        if (findIndex != -1)
+        int findIndex = defineStr.IndexOf(SYNTAX_TYPE_INT, spliteIndex + 1, System.StringComparison.Ordinal);
+        if (findIndex == spliteIndex + 1)
         {
             defineStr = defineStr.Remove(spliteIndex, SYNTAX_TYPE_INT.Length + 1);
             return true;
         }
-        findIndex = defineStr.IndexOf(SYNTAX_TYPE_FLOAT);
-        if (findIndex != -1)
+        findIndex = defineStr.IndexOf(SYNTAX_TYPE_FLOAT, spliteIndex + 1, System.StringComparison.Ordinal);
+        if (findIndex == spliteIndex + 1)
         {
             defineStr = defineStr.Remove(spliteIndex, SYNTAX_TYPE_FLOAT.Length + 1);
             return true;
         }
-        findIndex = defineStr.IndexOf(SYNTAX_TYPE_STRING);
-        if (findIndex != -1)
+        findIndex = defineStr.IndexOf(SYNTAX_TYPE_STRING, spliteIndex + 1, System.StringComparison.Ordinal);
+        if (findIndex == spliteIndex + 1)
         {
             defineStr = defineStr.Remove(spliteIndex, SYNTAX_TYPE_STRING.Length + 1);
             return true;
         }
-        findIndex = defineStr.IndexOf(SYNTAX_TYPE_BOOL);
-        if (findIndex != -1)
+        findIndex = defineStr.IndexOf(SYNTAX_TYPE_BOOL, spliteIndex + 1, System.StringComparison.Ordinal);
+        if (findIndex == spliteIndex + 1)
         {
             defineStr = defineStr.Remove(spliteIndex, SYNTAX_TYPE_BOOL.Length + 1);
             return true;
@@ -538,7 +538,7 @@ public class UIScriptParser
             return new UIIntVariable(value);
         }
         float value2 = 0f;
-        if (float.TryParse(content, out value2))
+        if (float.TryParse(content, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value2))
         {
             return new UIFloatVariable(value2);
         }

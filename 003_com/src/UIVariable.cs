@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// 
@@ -362,9 +363,8 @@ public class UIFloatVariable : UIVariable{
 		{
 			return;
 		}
-		// A failed parse sets value to 0; parsing uses the current culture, so a decimal comma or
-		// point may differ between machines.
-		float.TryParse(stringVal, out value);
+		// A failed parse sets value to 0.
+		float.TryParse(stringVal, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value);
 	}
 
 	public override UIVariable clone()
