@@ -556,7 +556,7 @@ public class UISpriteWrapper : UISprite, IDispose, IUIWrapper, IUIWrapperInitial
 		m_childWrapperInitialzedCount = 0;
 		m_childInitialzedTotal = 0;
 		if (childrenCacheInitialized == false) {
-			onInitChildrenInner (m_transform);
+			onInitChildrenInner (m_transform != null ? m_transform : transform);
 		} else {
 			onInitChildrenInnerByCachedChildren();
 		}
