@@ -41,6 +41,7 @@ public class UITalkLabelWrapper : UILabelWrapper
     private float m_talkTimeCount = 0f;
     private int m_lineStartIndex = 0;
     private string m_talkText = string.Empty;
+    private string m_sourceText = string.Empty;
     private List<TalkFormatData> m_talkFormats = new List<TalkFormatData>();
     private List<UISpriteWrapper> m_usingImages = new List<UISpriteWrapper>();
     private List<UISpriteWrapper> m_imageCache = new List<UISpriteWrapper>();
@@ -110,12 +111,13 @@ public class UITalkLabelWrapper : UILabelWrapper
             return;
         }
         // Setting the same text again keeps the images already placed and any talk in progress.
-        if (m_talkText.Equals(value))
+        if (m_sourceText.Equals(value))
         {
             return;
         }
         clearTalkImages();
         base.clearText();
+        m_sourceText = value;
         m_talkText = value;
         updateTalkImages();
     }
@@ -130,14 +132,17 @@ public class UITalkLabelWrapper : UILabelWrapper
         // Tags in the appended part are parsed on their own and added to the end of m_talkFormats,
         // so the '\0' markers stay in step with the list.
         updateTalkImagesWith(ref newValue);
+        m_sourceText = string.Format("{0}{1}", m_sourceText, value);
         m_talkText = string.Format("{0}{1}", m_talkText, newValue);
     }
 
     public override void clearText()
     {
         clearTalkImages();
+        base.clearText();
         m_talkIndex = 0;
         m_talkText = string.Empty;
+        m_sourceText = string.Empty;
         m_talkFormats.Clear();
         m_lineStartIndex = 0;
     }
@@ -202,19 +207,13 @@ public class UITalkLabelWrapper : UILabelWrapper
         {
             if (m_talkFormats.Count > 0)
             {
-                // m_talkImageIndex is advanced only when an image is placed, because a failed
-                // entry is removed and the next one moves into the same slot.
+                // m_talkImageIndex is advanced for every marker, so each entry keeps the slot of
+                // its own marker and the list can be replayed.
                 int indx = m_talkImageIndex;
                 var format = m_talkFormats[indx];
                 format.lineStartIndex = m_lineStartIndex;
-                if (setTalkFormat(format) == false)
-                {
-                    m_talkFormats.RemoveAt(indx);
-                }
-                else
-                {
-                    m_talkImageIndex++;
-                }
+                setTalkFormat(format);
+                m_talkImageIndex++;
             }
         }
         else
@@ -239,6 +238,7 @@ public class UITalkLabelWrapper : UILabelWrapper
     /// </summary>
     protected void clearTalkImages()
     {
+        m_talkImageIndex = 0;
         if (m_usingImages.Count <= 0)
         {
             return;
@@ -254,13 +254,12 @@ public class UITalkLabelWrapper : UILabelWrapper
             }
         }
         m_usingImages.Clear();
-        m_talkImageIndex = 0;
     }
 
     protected bool setTalkFormat(TalkFormatData formatData)
     {
         // A tag that begins with "#" becomes NGUI bracket markup. For example, "{#ff0000}" appends
-        // "[ff0000]". It returns false so the entry is dropped and places no image.
+        // "[ff0000]". It returns false and places no image.
         if (formatData.formatContent.IndexOf(FORMAT_CHAR) == 0)
         {
             string str = string.Format("[{0}]", formatData.formatContent.Substring(1));
@@ -380,7 +379,7 @@ public class UITalkLabelWrapper : UILabelWrapper
     }
 
     /// <summary>
-    /// The list size is re-checked on every pass because entries can be removed while talking.
+    /// The list size is re-checked on every pass.
     /// </summary>
     protected void refreshTalkFormats()
     {
