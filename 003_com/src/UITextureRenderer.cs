@@ -91,8 +91,9 @@ public class UITextureRenderer : IDispose
 	}
 	
 	/// <summary>
-	/// Only drops references and sets the guard flag; cameras, GameObjects and temporary textures
-	/// are left as they are, and later calls are ignored.
+	/// With destroy false, only drops references and sets the guard flag; cameras, GameObjects and
+	/// temporary textures are left as they are. With destroy true they are released first. Later
+	/// calls are ignored.
 	/// </summary>
 	public void dispose(bool destroy)
 	{
@@ -101,6 +102,27 @@ public class UITextureRenderer : IDispose
 			return;
 		}
 		m_disposed = true;
+		
+		if(destroy)
+		{
+			destroyAdditiveRender();
+			destroyShadowRender();
+			
+			if(m_renderTexture != null)
+			{
+				RenderTexture.ReleaseTemporary(m_renderTexture);
+			}
+			
+			if(m_renderCamera != null)
+			{
+				UIWrapperHelper.instance.destroy(m_renderCamera, true, true);
+			}
+			
+			if(m_renderer != null)
+			{
+				UIWrapperHelper.instance.destroy(m_renderer, true, true);
+			}
+		}
 		
 		m_renderCamera = null;
 		m_renderer = null;
