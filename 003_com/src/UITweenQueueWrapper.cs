@@ -362,6 +362,7 @@ public class UITweenQueueWrapper : IUITweenWrapper
             {
                 // temporary doing this for reversing order
                 stepIndex = m_tweenDataQueue.count - 1 - m_currentStepIndex;
+                m_stepTweens = getStepTweens(stepIndex);
             }
 
             var data = m_tweenDataQueue.getDataAt(stepIndex);
@@ -505,6 +506,7 @@ public class UITweenQueueWrapper : IUITweenWrapper
 			return;
 		}
         m_isPlaying = false;
+        m_isReady = false;
 
         if (m_currentTweens.Count > 0)
         {
