@@ -200,7 +200,7 @@ public class UITweenWrapper : IUITweenerEventListener, IUITweenWrapper
 			// 发生在pre和play之前并且只发生一次
 			TrueUITweenControllerCenter.instance.applyTweenFromValue(m_target, m_tweenData, m_agentList, m_globalAgentList);
 		}
-		else if (skip || (m_tweenData.type != UITweenData.TweenType.Behavior && m_tweenData.type != UITweenData.TweenType.PositionSpeed && (m_tweenData.delay + m_tweenData.duration) <= 0)) 
+		else if (skip || (m_tweenData.type != UITweenData.TweenType.Behavior && m_tweenData.type != UITweenData.TweenType.PositionSpeed && (m_tweenData.delay + Mathf.Max(m_tweenData.duration, 0.0f)) <= 0)) 
 		{
 			// When skipping, audio steps are completed without applying a value; an audio step
 			// that has no time but is not skipped is still applied.
