@@ -430,8 +430,8 @@ public abstract class UITweenerWrapper : MonoBehaviour, IDispose
     /// </summary>
     public void createTweenerDataAt(int index)
     {
-        // Only fills an existing null slot, or appends one when given the last index. An index at
-        // or past Count does nothing, so this can never grow the list by more than one.
+        // Only fills an existing null slot. An index at or past Count does nothing, so this never
+        // grows the list.
         if (index < 0)
         {
             return;
@@ -442,7 +442,14 @@ public abstract class UITweenerWrapper : MonoBehaviour, IDispose
         }
         if (index == tweenerDataList.Count - 1)
         {
-            createTweenerData();
+            if (tweenerDataList[index] != null)
+            {
+                return;
+            }
+
+            UITweenerWrapperData last = gameObject.AddComponent<UITweenerWrapperData>();
+            last.id = index;
+            tweenerDataList[index] = last;
         }
         else
         {
@@ -597,9 +604,12 @@ public abstract class UITweenerWrapper : MonoBehaviour, IDispose
             id = tweenerDataList.Count - 1;
         }
         
-        // A clamped id may point at a null slot that removal left behind, and then applyTo throws.
+        // A clamped id may point at a null slot that removal left behind, and then no setup is applied.
         m_currentTweenerData = tweenerDataList[id];
-        m_currentTweenerData.applyTo(this);
+        if (m_currentTweenerData != null)
+        {
+            m_currentTweenerData.applyTo(this);
+        }
     }
     public IUITweenData createTweenData(bool reverse)
     {
