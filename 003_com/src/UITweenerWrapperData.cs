@@ -2119,7 +2119,7 @@ public class UITweenerWrapperData : MonoBehaviour, IDispose
 							}
 							else
 							{
-								tweener.transform.position = this.m_originGlobalPos + this.positionTo;
+								tweener.transform.position = this.positionFrom + this.positionTo;
 							}
 						}
 						else
@@ -2145,7 +2145,7 @@ public class UITweenerWrapperData : MonoBehaviour, IDispose
 							}
 							else
 							{
-								tweener.transform.localPosition = this.m_originPos + this.positionTo;
+								tweener.transform.localPosition = this.positionFrom + this.positionTo;
 							}
 						}
 						else
@@ -2203,7 +2203,7 @@ public class UITweenerWrapperData : MonoBehaviour, IDispose
                         }
                         else
                         {
-                            tweener.transform.localScale = this.m_originScale + this.scaleTo;
+                            tweener.transform.localScale = this.scaleFrom + this.scaleTo;
                         }
                     }
                     else
@@ -2246,7 +2246,7 @@ public class UITweenerWrapperData : MonoBehaviour, IDispose
                         }
                         else
                         {
-                            tweener.transform.localEulerAngles = this.m_originRotation + this.rotationTo;
+                            tweener.transform.localEulerAngles = this.rotationFrom + this.rotationTo;
                         }
                     }
                     else
@@ -2754,6 +2754,7 @@ public class UITweenerWrapperData : MonoBehaviour, IDispose
         this.percentMethod = data.percentMethod;
         this.percentCurve = data.percentCurve;
 
+        this.enableNumberMove = data.enableNumberMove;
         this.numberOffsetOnly = data.numberOffsetOnly;
         this.numberFromBaseOnOriginal = data.numberFromBaseOnOriginal;
         this.numberFrom = data.numberFrom;
