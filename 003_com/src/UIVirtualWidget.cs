@@ -11,6 +11,7 @@ public class UIVirtualWidget:UIWidget {
 	private bool m_selfRender = false;
 	//--------------------------------------
 	private int m_renderQueue = 0;
+	private bool m_renderQueueDirty = false;
 	[HideInInspector]public bool cacheInitialized = false;
 	[HideInInspector]public UIRect cachedRect = null;
 	[HideInInspector]public UIPanel cachedPanel = null;
@@ -96,6 +97,7 @@ public class UIVirtualWidget:UIWidget {
 		}
 		if (!m_virtualMaterials[index].Contains(mat)) {
 			m_virtualMaterials[index].Add(mat);
+			m_renderQueueDirty = true;
 		}
 	}
 	
@@ -148,8 +150,9 @@ public class UIVirtualWidget:UIWidget {
 	}
 	
 	public void updateRenderQueues(int value) {
-		if (m_renderQueue == value) return;
+		if (m_renderQueue == value && !m_renderQueueDirty) return;
 		m_renderQueue = value;
+		m_renderQueueDirty = false;
 		
 		if (m_virtualMaterials.Count>0) {
 			int total1 = m_virtualMaterials.Count;
