@@ -506,6 +506,7 @@ using UnityEngine;
 		if (children.Count>0) {
 			int total = children.Count;
 			for (var i=0;i<total;i++) {
+				if (children[i] == null) continue;
 				(children[i] as IUIWrapper).basicDepth = value;
 			}
 		}
