@@ -210,6 +210,10 @@ public class UIWrapperHelper
                         {
                             widget.alpha = alphaVal;
                         }
+                        else
+                        {
+                            adjustChildrenAlpha(childTrans, alphaVal);
+                        }
                     }
                 }
             }
