@@ -863,6 +863,10 @@ public class UIWrapperLayout
             {
                 calX = -widgetW - widgetPaddingX;
             }
+            else
+            {
+                calX = -widgetPaddingX;
+            }
         }
         else
         {
@@ -887,6 +891,10 @@ public class UIWrapperLayout
             else if (widgetPivot == UIWidget.Pivot.Bottom || widgetPivot == UIWidget.Pivot.BottomLeft || widgetPivot == UIWidget.Pivot.BottomRight)
             {
                 calY = -widgetH - widgetPaddingY;
+            }
+            else
+            {
+                calY = -widgetPaddingY;
             }
         }
         else if (pivot == UIWidget.Pivot.Bottom || pivot == UIWidget.Pivot.BottomLeft || pivot == UIWidget.Pivot.BottomRight)
