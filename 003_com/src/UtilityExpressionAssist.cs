@@ -59,9 +59,10 @@ public class UtilityExpressionAssist
         int end;
         if (start != -1)
         {
-            end = exp.IndexOf(EXPRESSION_TO);
+            end = exp.IndexOf(EXPRESSION_TO, start);
             if (end != -1)
             {
+                start = exp.LastIndexOf(EXPRESSION_FROM, end);
                 // Each group becomes a single marker, and the method recurses until no '('
                 // remains. A '(' with no ')' yields false.
                 if (isExpressionRight(exp.Substring(start + 1, end - start - 1)))
