@@ -1,10 +1,12 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Builds XML element and attribute text from game values and reads attribute text back. Bools are
-/// written as 1 or 0; numbers use plain ToString and are read back with Parse or TryParse.
+/// written as 1 or 0; numbers use plain ToString and are read back with Parse or TryParse, floats
+/// in the invariant culture.
 /// </summary>
 public class XmlUtils {	
 
@@ -317,7 +319,7 @@ public class XmlUtils {
     }
 
     public static string encodeValue(float value) {
-        return value.ToString();
+        return value.ToString(CultureInfo.InvariantCulture);
     }
 
     public static string encodeValue(double value) {
@@ -334,15 +336,15 @@ public class XmlUtils {
 
     public static string encodeValue(Vector2 value, char split) {
         // The format order puts split between x and y, so (1.5, 2) with ',' gives "1.5,2".
-        return string.Format("{0}{2}{1}", value.x, value.y, split);
+        return string.Format(CultureInfo.InvariantCulture, "{0}{2}{1}", value.x, value.y, split);
     }
 
     public static string encodeValue(Vector3 value, char split) {
-        return string.Format("{0}{3}{1}{3}{2}", value.x, value.y, value.z, split);
+        return string.Format(CultureInfo.InvariantCulture, "{0}{3}{1}{3}{2}", value.x, value.y, value.z, split);
     }
 
     public static string encodeValue(Vector4 value, char split) {
-        return string.Format("{0}{4}{1}{4}{2}{4}{3}", value.x, value.y, value.z, value.w, split);
+        return string.Format(CultureInfo.InvariantCulture, "{0}{4}{1}{4}{2}{4}{3}", value.x, value.y, value.z, value.w, split);
     }
 
     /// <summary>
@@ -363,10 +365,10 @@ public class XmlUtils {
                 if (i == 0) {
                     // The fields are always joined with ',', so a curve placed in a list joined
                     // with ',' would be split apart when the list is decoded.
-                    value2 = string.Format("{0},{1},{2},{3},{4}", end.time, end.value, end.inTangent, end.outTangent, end.tangentMode);
+                    value2 = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4}", end.time, end.value, end.inTangent, end.outTangent, end.tangentMode);
                 }
                 else {
-                    value2 = string.Format("{0},{1},{2},{3},{4},{5}", value2, end.time, end.value, end.inTangent, end.outTangent, end.tangentMode);
+                    value2 = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4},{5}", value2, end.time, end.value, end.inTangent, end.outTangent, end.tangentMode);
                 }
             }
         }
@@ -408,7 +410,7 @@ public class XmlUtils {
 
     public static float decodePropertyFloat(string value) {
         float dValue = 0;
-        if (float.TryParse(value, out dValue)) {
+        if (float.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dValue)) {
             return dValue;
         } else {
             return 0;
@@ -495,10 +497,10 @@ public class XmlUtils {
                 // text that is not a number.
                 for (int i = 0; i < count; i += 5) {
                     item = new Keyframe();
-                    item.time = float.Parse(args[i]);
-                    item.value = float.Parse(args[i + 1]);
-                    item.inTangent = float.Parse(args[i + 2]);
-                    item.outTangent = float.Parse(args[i + 3]);
+                    item.time = float.Parse(args[i], CultureInfo.InvariantCulture);
+                    item.value = float.Parse(args[i + 1], CultureInfo.InvariantCulture);
+                    item.inTangent = float.Parse(args[i + 2], CultureInfo.InvariantCulture);
+                    item.outTangent = float.Parse(args[i + 3], CultureInfo.InvariantCulture);
                     item.tangentMode = int.Parse(args[i + 4]);
                     curve.AddKey(item);
                 }
@@ -555,7 +557,7 @@ public class XmlUtils {
                             // decodePropertyInt and decodePropertyFloat, which return 0.
                             values.Add((T)(object)(int.Parse(args[i])));
                         } else if (type.Equals(typeof(float))) {
-                            values.Add((T)(object)(float.Parse(args[i])));
+                            values.Add((T)(object)(float.Parse(args[i], CultureInfo.InvariantCulture)));
                         } else if (type.Equals(typeof(bool))) {
                             // Uses int.Parse, so text that is not a number throws here instead of
                             // giving false as decodePropertyBool does. Only 1 becomes true.
