@@ -66,7 +66,7 @@ namespace com.bridano.v2.cross
 				{
 					bool flag = value;
 					kCross? kCross = this._id;
-					bool flag2 = flag != (kCross == null);
+					bool flag2 = flag == (kCross == null);
 					// Acts only on a change of state. True on an unset field stores the default
 					// kCross value, and false drops any value already assigned.
 					if (flag2)
@@ -103,7 +103,7 @@ namespace com.bridano.v2.cross
 				{
 					bool flag = value;
 					int? num = this._charid;
-					bool flag2 = flag != (num == null);
+					bool flag2 = flag == (num == null);
 					if (flag2)
 					{
 						this._charid = (value ? new int?(this.charid) : null);
@@ -150,7 +150,7 @@ namespace com.bridano.v2.cross
 				{
 					bool flag = value;
 					int? num = this._battleid;
-					bool flag2 = flag != (num == null);
+					bool flag2 = flag == (num == null);
 					if (flag2)
 					{
 						this._battleid = (value ? new int?(this.battleid) : null);
@@ -197,7 +197,7 @@ namespace com.bridano.v2.cross
 				{
 					bool flag = value;
 					int? num = this._copyid;
-					bool flag2 = flag != (num == null);
+					bool flag2 = flag == (num == null);
 					if (flag2)
 					{
 						this._copyid = (value ? new int?(this.copyid) : null);
@@ -244,7 +244,7 @@ namespace com.bridano.v2.cross
 				{
 					bool flag = value;
 					bool? flag2 = this._enternow;
-					bool flag3 = flag != (flag2 == null);
+					bool flag3 = flag == (flag2 == null);
 					if (flag3)
 					{
 						// Enabling the flag on an unset field stores false, so an explicit false
