@@ -68,7 +68,7 @@ namespace com.bridano.v2.cross
 					// Acts only when the requested state differs from the current one. True on an
 					// unset field stores the getter's default, and false clears the field. True on
 					// a set field keeps its value.
-					bool flag2 = flag != (kCross == null);
+					bool flag2 = flag == (kCross == null);
 					if (flag2)
 					{
 						this._id = (value ? new kCross?(this.id) : null);
@@ -119,7 +119,7 @@ namespace com.bridano.v2.cross
 				{
 					bool flag = value;
 					int? num = this._charid;
-					bool flag2 = flag != (num == null);
+					bool flag2 = flag == (num == null);
 					if (flag2)
 					{
 						this._charid = (value ? new int?(this.charid) : null);
@@ -164,7 +164,7 @@ namespace com.bridano.v2.cross
 				{
 					bool flag = value;
 					int? num = this._copyid;
-					bool flag2 = flag != (num == null);
+					bool flag2 = flag == (num == null);
 					if (flag2)
 					{
 						this._copyid = (value ? new int?(this.copyid) : null);
@@ -209,7 +209,7 @@ namespace com.bridano.v2.cross
 				{
 					bool flag = value;
 					int? num = this._current_gate;
-					bool flag2 = flag != (num == null);
+					bool flag2 = flag == (num == null);
 					if (flag2)
 					{
 						this._current_gate = (value ? new int?(this.current_gate) : null);
@@ -254,7 +254,7 @@ namespace com.bridano.v2.cross
 				{
 					bool flag = value;
 					int? num = this._current_key;
-					bool flag2 = flag != (num == null);
+					bool flag2 = flag == (num == null);
 					if (flag2)
 					{
 						this._current_key = (value ? new int?(this.current_key) : null);
