@@ -69,7 +69,7 @@ namespace com.bridano.v2.cross
 				{
 					bool flag = value;
 					kCross? kCross = this._id;
-					bool flag2 = flag != (kCross == null);
+					bool flag2 = flag == (kCross == null);
 					if (flag2)
 					{
 						this._id = (value ? new kCross?(this.id) : null);
@@ -148,7 +148,7 @@ namespace com.bridano.v2.cross
 				{
 					bool flag = value;
 					bool? flag2 = this._doit;
-					bool flag3 = flag != (flag2 == null);
+					bool flag3 = flag == (flag2 == null);
 					if (flag3)
 					{
 						// Turning the flag on for an unset field stores false, which puts an
