@@ -49,7 +49,7 @@ namespace com.bridano.v2.cross
 				{
 					bool flag = value;
 					kCross? kCross = this._id;
-					bool flag2 = flag != (kCross == null);
+					bool flag2 = flag == (kCross == null);
 					if (flag2)
 					{
 						this._id = (value ? new kCross?(this.id) : null);
@@ -100,7 +100,7 @@ namespace com.bridano.v2.cross
 				{
 					bool flag = value;
 					int? num = this._charid;
-					bool flag2 = flag != (num == null);
+					bool flag2 = flag == (num == null);
 					if (flag2)
 					{
 						this._charid = (value ? new int?(this.charid) : null);
