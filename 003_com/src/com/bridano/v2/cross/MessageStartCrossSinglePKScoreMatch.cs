@@ -56,7 +56,7 @@ namespace com.bridano.v2.cross
 				{
 					bool flag = value;
 					kCross? kCross = this._id;
-					bool flag2 = flag != (kCross == null);
+					bool flag2 = flag == (kCross == null);
 					if (flag2)
 					{
 						this._id = (value ? new kCross?(this.id) : null);
@@ -134,7 +134,7 @@ namespace com.bridano.v2.cross
 				{
 					bool flag = value;
 					bool? flag2 = this._doit;
-					bool flag3 = flag != (flag2 == null);
+					bool flag3 = flag == (flag2 == null);
 					if (flag3)
 					{
 						// Setting the flag true on an unset field stores false, so false is sent
