@@ -54,7 +54,7 @@ namespace com.bridano.v2.cross
 				{
 					bool flag = value;
 					kCross? kCross = this._id;
-					bool flag2 = flag != (kCross == null);
+					bool flag2 = flag == (kCross == null);
 					if (flag2)
 					{
 						this._id = (value ? new kCross?(this.id) : null);
