@@ -440,28 +440,14 @@ public abstract class UITweenerWrapper : MonoBehaviour, IDispose
         {
             return;
         }
-        if (index == tweenerDataList.Count - 1)
+        if (tweenerDataList[index] != null)
         {
-            if (tweenerDataList[index] != null)
-            {
-                return;
-            }
-
-            UITweenerWrapperData last = gameObject.AddComponent<UITweenerWrapperData>();
-            last.id = index;
-            tweenerDataList[index] = last;
+            return;
         }
-        else
-        {
-            if (tweenerDataList[index] != null)
-            {
-                return;
-            }
 
-            UITweenerWrapperData data = gameObject.AddComponent<UITweenerWrapperData>();
-            data.id = index;
-            tweenerDataList[index] = data;
-        }
+        UITweenerWrapperData data = gameObject.AddComponent<UITweenerWrapperData>();
+        data.id = index;
+        tweenerDataList[index] = data;
     }
     /// <summary>
     /// 追加UITweenerData到末尾下标
