@@ -105,23 +105,9 @@ public class UITextureRenderer : IDispose
 		
 		if(destroy)
 		{
-			destroyAdditiveRender();
-			destroyShadowRender();
-			
-			if(m_renderTexture != null)
-			{
-				RenderTexture.ReleaseTemporary(m_renderTexture);
-			}
-			
-			if(m_renderCamera != null)
-			{
-				UIWrapperHelper.instance.destroy(m_renderCamera, true, true);
-			}
-			
-			if(m_renderer != null)
-			{
-				UIWrapperHelper.instance.destroy(m_renderer, true, true);
-			}
+			// The pass cameras are children of the renderer and go with it.
+			destroyTextures();
+			UIWrapperHelper.instance.destroy(m_renderer, true, true);
 		}
 		
 		m_renderCamera = null;
