@@ -6,8 +6,8 @@ using Xunit;
 
 namespace CyviDor.Tests
 {
-    /// <summary>The scene scripts of 002_part where the levels place them: the city's decorations, the sea's water; the render
-    /// scripts of 003_com where the game places them: the role window's model, a monster's header in a fight.</summary>
+    /// <summary>The scene scripts where the levels place them: the city's decorations, the sea's water; the render
+    /// scripts where the game places them: the role window's model, a monster's header in a fight.</summary>
     [Collection("loggedin")]
     public class RenderScriptTests : IDisposable
     {
