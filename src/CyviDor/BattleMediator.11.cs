@@ -53,7 +53,7 @@ namespace CyviDor
 						ApplicationControllerCenter.getInstance().battleApplicationController().pauseBattle(-1);
 					}
 					
-					string text = LanguageConfig.instance.getCommonString(1480);
+					string promptText = LanguageConfig.instance.getCommonString(1480);
 					if (m_currentCopyConfig != null)
 					{
 						// WAR, STAR and SKY_TOWER copies use a prompt with an extra line and a
@@ -63,8 +63,8 @@ namespace CyviDor
 							|| (m_currentCopyConfig.getCopyType() == (int)CopyConfigData.COPY_TYPE_STAR) 
 							|| (m_currentCopyConfig.getCopyType() == (int)CopyConfigData.COPY_TYPE_SKY_TOWER))
 						{
-							text = StringUtils.combine(text, "\n");
-							ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(text, LanguageConfig.instance.getCommonString(1479), string.Empty, "quitcopy", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
+							promptText = StringUtils.combine(promptText, "\n");
+							ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(promptText, LanguageConfig.instance.getCommonString(1479), string.Empty, "quitcopy", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
 							return;
 						}
 					}
@@ -75,17 +75,17 @@ namespace CyviDor
 					{
 						if (m_currentCopyConfig.getCopyType() == (int)CopyDefine.COPY_TYPE_TEAM_GVG)
 						{
-							text = LanguageConfig.instance.getCommonString(2003);
+							promptText = LanguageConfig.instance.getCommonString(2003);
 						}
 						else if (m_currentCopyConfig.getCopyType() == (int)CopyConfigData.COPY_TYPE_TEAM_ACTIVITY)
 						{
-							text = LanguageConfig.instance.getCommonString(2078);
+							promptText = LanguageConfig.instance.getCommonString(2078);
 						}
 					}
 					
 					
 					
-					ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(text, string.Empty, "quitcopy", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
+					ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(promptText, string.Empty, "quitcopy", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
 				}
 			}
 			else if (m_battleView.autoFightButton != null && wrapper.Equals(m_battleView.autoFightButton))
@@ -746,9 +746,9 @@ namespace CyviDor
 			bool canExecute = false;
 			if (null != m_currentCopyPart)
 			{
-				int num = m_currentCopyPart.copyCharacterData.magicAssistList.Count;
+				int assistCount = m_currentCopyPart.copyCharacterData.magicAssistList.Count;
 				MagicAssistBase assist;
-				for (int i = 0; i < num; ++i)
+				for (int i = 0; i < assistCount; ++i)
 				{
 					assist = m_currentCopyPart.copyCharacterData.magicAssistList[i];
 					if (assist.magicId == magicID && assist.canExecute() && assist.isInDistance())
