@@ -100,10 +100,10 @@ namespace CyviDor {
             string guildValueAt = this.getGuildValueAt(index);
             if (!string.IsNullOrEmpty(guildValueAt))
             {
-                int num;
-                if (int.TryParse(guildValueAt, out num))
+                int parsedValue;
+                if (int.TryParse(guildValueAt, out parsedValue))
                 {
-                    return num;
+                    return parsedValue;
                 }
             }
             return 0;
@@ -498,16 +498,16 @@ namespace CyviDor {
         {
             if ((gids != null) && (gids.Length > 0))
             {
-                bool flag = false;
+                bool hasIncompleteGuide = false;
                 for (int i = 0; i < gids.Length; i++)
                 {
                     if (!ApplicationControllerCenter.getInstance().guideApplicationcontroller().isGuideComplete(gids[i]))
                     {
-                        flag = true;
+                        hasIncompleteGuide = true;
                         break;
                     }
                 }
-                if (!flag)
+                if (!hasIncompleteGuide)
                 {
                     return false;
                 }
@@ -520,16 +520,16 @@ namespace CyviDor {
         {
             if ((gids != null) && (gids.Length > 0))
             {
-                bool flag = false;
+                bool hasIncompleteGuide = false;
                 for (int i = 0; i < gids.Length; i++)
                 {
                     if (!ApplicationControllerCenter.getInstance().guideApplicationcontroller().isGuideComplete(gids[i]))
                     {
-                        flag = true;
+                        hasIncompleteGuide = true;
                         break;
                     }
                 }
-                if (!flag)
+                if (!hasIncompleteGuide)
                 {
                     return false;
                 }
