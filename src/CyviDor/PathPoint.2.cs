@@ -867,18 +867,18 @@ namespace CyviDor
 			}
 			else if (point.gs_buildingType > 0)
 			{ 
-				List<IPathPointData> list = null;
+				List<IPathPointData> buildingPoints = null;
 				if (!m_buildingPathPoints.ContainsKey(point.gs_buildingType))
 				{ 
-					list = new List<IPathPointData>();
-					list.Add(point);
+					buildingPoints = new List<IPathPointData>();
+					buildingPoints.Add(point);
 
-					m_buildingPathPoints.Add(point.gs_buildingType, list);
+					m_buildingPathPoints.Add(point.gs_buildingType, buildingPoints);
 				}
 				else
 				{ 
-					list = m_buildingPathPoints[point.gs_buildingType];
-					list.Add(point);
+					buildingPoints = m_buildingPathPoints[point.gs_buildingType];
+					buildingPoints.Add(point);
 				}
 			}
 			else
