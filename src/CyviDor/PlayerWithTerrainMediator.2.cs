@@ -605,8 +605,8 @@ namespace CyviDor
 					bool sysOpen_pkScene = ApplicationControllerCenter.getInstance().myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_PKMatch);
 					if (!sysOpen_pkScene)
 					{
-						string str = ConfigDataManagerCenter.getOpenConditonStr((int)com.bridano.v2.enm.kSysID.enmSystemID_PKMatch, true);
-						ApplicationControllerCenter.instance.promptController.showSimplePromptMessageBox(str, PromptDefine.AudioStyle.None);
+						string conditionText = ConfigDataManagerCenter.getOpenConditonStr((int)com.bridano.v2.enm.kSysID.enmSystemID_PKMatch, true);
+						ApplicationControllerCenter.instance.promptController.showSimplePromptMessageBox(conditionText, PromptDefine.AudioStyle.None);
 						return;
 					}
 
@@ -620,8 +620,8 @@ namespace CyviDor
 					bool sysOpen_campuscene = ApplicationControllerCenter.getInstance().myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Campus);
 					if (!sysOpen_campuscene)
 					{
-						string str = ConfigDataManagerCenter.getOpenConditonStr((int)com.bridano.v2.enm.kSysID.enmSystemID_Campus, true);
-						ApplicationControllerCenter.instance.promptController.showSimplePromptMessageBox(str, PromptDefine.AudioStyle.None);
+						string conditionText = ConfigDataManagerCenter.getOpenConditonStr((int)com.bridano.v2.enm.kSysID.enmSystemID_Campus, true);
+						ApplicationControllerCenter.instance.promptController.showSimplePromptMessageBox(conditionText, PromptDefine.AudioStyle.None);
                         return;
 					}
 					
@@ -643,8 +643,8 @@ namespace CyviDor
 					bool sysOpen_gangScene = ApplicationControllerCenter.getInstance().myPlayerController.isSysOpen(com.bridano.v2.enm.kSysID.enmSystemID_Gang);
 					if (!sysOpen_gangScene)
 						{
-						string str = ConfigDataManagerCenter.getOpenConditonStr((int)com.bridano.v2.enm.kSysID.enmSystemID_Gang, true);
-						ApplicationControllerCenter.instance.promptController.showSimplePromptMessageBox(str, PromptDefine.AudioStyle.None);
+						string conditionText = ConfigDataManagerCenter.getOpenConditonStr((int)com.bridano.v2.enm.kSysID.enmSystemID_Gang, true);
+						ApplicationControllerCenter.instance.promptController.showSimplePromptMessageBox(conditionText, PromptDefine.AudioStyle.None);
                         return;
 					}
 

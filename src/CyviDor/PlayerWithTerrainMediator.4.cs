@@ -486,9 +486,9 @@ namespace CyviDor
 				{
 					int avatar_id = moveData.param1;
 					RoleData rd = movePlayer.getRoleData();
-					List<int> list = new List<int>();
-					list.Add (avatar_id);
-					rd.setAvatarList(list);
+					List<int> avatarList = new List<int>();
+					avatarList.Add (avatar_id);
+					rd.setAvatarList(avatarList);
 					movePlayer.getRoleData().clearSuitModel ();
 					movePlayer.getRoleData().clearRealModelID ();
 					// Suit and real-model caches are cleared so the model ID is recomputed from

@@ -590,8 +590,8 @@ namespace CyviDor
             if (m_cachedReAddPlayerIdList.Count > 0)
             {
                 AddPlayerVO vo = null;
-                int num = m_cachedReAddPlayerIdList.Count;
-                for (int i = 0; i < num; ++i)
+                int count = m_cachedReAddPlayerIdList.Count;
+                for (int i = 0; i < count; ++i)
                 {
                     vo = null;
 
@@ -620,8 +620,8 @@ namespace CyviDor
 		{
 			AddPlayerVO vo = null;
 			IPlayer player = null;
-			int num = m_cachedPlayerList.Count;
-			for (int i = 0; i < num; ++i)
+			int count = m_cachedPlayerList.Count;
+			for (int i = 0; i < count; ++i)
 			{
 				// 如果已经被移除了
 				if (!m_cachedAddPlayerDict.ContainsKey(m_cachedPlayerList[i]))

@@ -24,7 +24,7 @@ namespace CyviDor
         {
             // type picks the NPC type whose leave position is used and param narrows it to one NPC
             // of that type; -1 in either means nothing has been chosen yet.
-            bool flag = false;
+            bool isFound = false;
             int type = -1;
             int param = -1;
 
@@ -215,19 +215,19 @@ namespace CyviDor
                 {
                     if ( getNPCLeavePositionByTypeValue( type, param, ref savePos, ref saveRotation ) )
                     {
-                        flag = true;
+                        isFound = true;
                     }
                 }
                 else
                 {
                     if ( getNPCLeavePositionByType( type, ref savePos, ref saveRotation ) )
                     {
-                        flag = true;
+                        isFound = true;
                     }
                 }
             }
 
-            return flag;
+            return isFound;
         }
 
         #region ITerrainApplicationControllerEventListener implement

@@ -531,8 +531,8 @@ namespace CyviDor
 
                 if (m_currentPathParams.vo.transport == false)
                 {
-                    string text = GameFunction.getFindPathText(m_currentPathParams.getConfigPathType(), m_currentPathParams.getConfigPathDesc(), m_currentPathParams.getConfigPathParam1());
-                    sendNotification(ApplicationNotificationCenter.NPC_FIND_START, new PathHintVO(m_currentPathParams.getFinalConfig(), text));
+                    string hintText = GameFunction.getFindPathText(m_currentPathParams.getConfigPathType(), m_currentPathParams.getConfigPathDesc(), m_currentPathParams.getConfigPathParam1());
+                    sendNotification(ApplicationNotificationCenter.NPC_FIND_START, new PathHintVO(m_currentPathParams.getFinalConfig(), hintText));
                     sendNotification(ApplicationNotificationCenter.PLAYER_FIND_PATH_RUN_START);
 
                     ApplicationControllerCenter.getInstance().windowApplicationController().hideAllWindowAndFullScreen(onHideAllWindowAndFullScreen);
@@ -718,8 +718,8 @@ namespace CyviDor
         {
             if (m_currentPathParams.vo.transport == false)
             {
-                string text = GameFunction.getFindPathText(m_currentPathParams.getConfigPathType(), m_currentPathParams.getConfigPathDesc(), m_currentPathParams.getConfigPathParam1());
-                sendNotification(ApplicationNotificationCenter.NPC_FIND_START, new PathHintVO(m_currentPathParams.getFinalConfig(), text));
+                string hintText = GameFunction.getFindPathText(m_currentPathParams.getConfigPathType(), m_currentPathParams.getConfigPathDesc(), m_currentPathParams.getConfigPathParam1());
+                sendNotification(ApplicationNotificationCenter.NPC_FIND_START, new PathHintVO(m_currentPathParams.getFinalConfig(), hintText));
             }
             m_pathStepCreator.createStepsByType(m_currentPathParams);
             if (m_currentPathParams.startStep != null)
@@ -742,8 +742,8 @@ namespace CyviDor
             {
                 if (m_currentPathParams.vo.transport == false)
                 {
-                    string text = GameFunction.getFindPathText(m_currentPathParams.getConfigPathType(), m_currentPathParams.getConfigPathDesc(), m_currentPathParams.getConfigPathParam1());
-                    sendNotification(ApplicationNotificationCenter.NPC_FIND_START, new PathHintVO(m_currentPathParams.getFinalConfig(), text));
+                    string hintText = GameFunction.getFindPathText(m_currentPathParams.getConfigPathType(), m_currentPathParams.getConfigPathDesc(), m_currentPathParams.getConfigPathParam1());
+                    sendNotification(ApplicationNotificationCenter.NPC_FIND_START, new PathHintVO(m_currentPathParams.getFinalConfig(), hintText));
                 }
 
                 string nextStepName = m_currentPathParams.startStep.nextStep;
@@ -920,8 +920,8 @@ namespace CyviDor
                                     break;
                                 }
                             }
-                            List<IslandLandingNPCObject> list = ApplicationControllerCenter.getInstance().terrainApplicationController().getLandingNPCs(step.paramB);
-                            if (list != null && list.Count > 0)
+                            List<IslandLandingNPCObject> landingNPCs = ApplicationControllerCenter.getInstance().terrainApplicationController().getLandingNPCs(step.paramB);
+                            if (landingNPCs != null && landingNPCs.Count > 0)
                             {
                                 // A negative paramC takes the current landing index when landed;
                                 // still negative, the nearest auto landing spot is used, or the
@@ -931,7 +931,7 @@ namespace CyviDor
                                 {
                                     step.paramC = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getMyLandingIndex();
                                 }
-                                int count = list.Count;
+                                int count = landingNPCs.Count;
                                 if (step.paramC < 0)
                                 {
                                     Vector3 myPos = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPosition();
@@ -940,16 +940,16 @@ namespace CyviDor
                                     float curDis = 0f;
                                     for (int i = 0; i < count; i++)
                                     {
-                                        if (list[i].autoLandingSpot)
+                                        if (landingNPCs[i].autoLandingSpot)
                                         {
                                             if (minInxe == -1)
                                             {
                                                 minInxe = i;
-                                                minDis = Vector3.Distance(myPos, list[i].getPosition());
+                                                minDis = Vector3.Distance(myPos, landingNPCs[i].getPosition());
                                             }
                                             else
                                             {
-                                                curDis = Vector3.Distance(myPos, list[i].getPosition());
+                                                curDis = Vector3.Distance(myPos, landingNPCs[i].getPosition());
                                                 if (curDis < minDis)
                                                 {
                                                     minInxe = i;
@@ -961,11 +961,11 @@ namespace CyviDor
                                     }
                                     if (minInxe == -1)
                                     {
-                                        findNPC(list[0], transport);
+                                        findNPC(landingNPCs[0], transport);
                                     }
                                     else
                                     {
-                                        findNPC(list[minInxe], transport);
+                                        findNPC(landingNPCs[minInxe], transport);
                                     }
                                     return;
                                 }
@@ -973,9 +973,9 @@ namespace CyviDor
                                 {
                                     for (int i = 0; i < count; i++)
                                     {
-                                        if (list[i].getLandingIndex() == step.paramC)
+                                        if (landingNPCs[i].getLandingIndex() == step.paramC)
                                         {
-                                            findNPC(list[i], transport);
+                                            findNPC(landingNPCs[i], transport);
                                             return;
                                         }
                                     }
