@@ -1188,10 +1188,10 @@ namespace CyviDor
                 return;
             }
 
-            int num = m_leaveExecuteTriggers.Count;
+            int count = m_leaveExecuteTriggers.Count;
             // Each recorded trigger gets one leave call (start == false), newest first, and the
             // list is emptied afterwards.
-            for (int i = num - 1; i >= 0; --i)
+            for (int i = count - 1; i >= 0; --i)
             {
                 //notify trigger collision
                 processSceneTrigger(m_leaveExecuteTriggers[i], false);
