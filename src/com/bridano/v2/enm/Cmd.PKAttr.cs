@@ -92,7 +92,7 @@ namespace com.bridano.v2.enm
         PK_ATTR_SPEED = 48,
         [ProtoEnum(Name=@"STRENGHT", Value=53)]
         STRENGHT = 53,
-        // The attribute a hurt point's HurtVO carries (SGamePlayer.7 sets it as enmPKAttr_HP/MP/SP, SGamePlayer.8 reads these).
+        // The attribute a hurt point's HurtVO carries (SGamePlayer.SceneTriggers sets it as enmPKAttr_HP/MP/SP, SGamePlayer.TriggersAndHurts reads these).
         [ProtoEnum(Name=@"ATTR_HP", Value=3)]
         ATTR_HP = 3,
         [ProtoEnum(Name=@"ATTR_MP", Value=8)]
