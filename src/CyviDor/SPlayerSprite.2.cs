@@ -381,10 +381,10 @@ namespace CyviDor
 			// The vertical part is dropped after normalizing, so the angle is only a yaw around
 			// the up axis. The vector can end up shorter than unit length.
 			direction.y = 0f;
-			float num = UtilityFunction.angle_360(Vector3.right, direction);
+			float yaw = UtilityFunction.angle_360(Vector3.right, direction);
 			if (this.m_playerTransform != null)
 			{
-				this.m_playerTransform.rotation = Quaternion.Euler(this.m_playerTransform.rotation.x, num, this.m_playerTransform.rotation.z);
+				this.m_playerTransform.rotation = Quaternion.Euler(this.m_playerTransform.rotation.x, yaw, this.m_playerTransform.rotation.z);
 			}
 			this.m_direction = direction;
 			if (null != this.m_playerScript)
@@ -414,21 +414,21 @@ namespace CyviDor
 			direction = Vector3.Normalize(direction);
 			direction.y = 0f;
 			float scaleX = this.getScaleX();
-			float num = 0f;
+			float yaw = 0f;
 			// When the model is mirrored (negative x scale), the angle is measured from
 			// Vector3.left. Because the mirror already flips the body, the yaw then has to be
 			// relative to the side it faces.
 			if (0f > scaleX)
 			{
-				num = UtilityFunction.angle_360(Vector3.left, direction);
+				yaw = UtilityFunction.angle_360(Vector3.left, direction);
 			}
 			else
 			{
-				num = UtilityFunction.angle_360(Vector3.right, direction);
+				yaw = UtilityFunction.angle_360(Vector3.right, direction);
 			}
 			if (this.m_playerTransform != null)
 			{
-				this.m_playerTransform.rotation = Quaternion.Euler(this.m_playerTransform.rotation.x, num, this.m_playerTransform.rotation.z);
+				this.m_playerTransform.rotation = Quaternion.Euler(this.m_playerTransform.rotation.x, yaw, this.m_playerTransform.rotation.z);
 			}
 			this.m_direction = direction;
 			if (null != this.m_playerScript)
@@ -491,13 +491,13 @@ namespace CyviDor
 			}
 			// The facing is read before the scale is replaced, because the new localScale has to
 			// keep the sign of the old x scale.
-			bool flag = this.isFaceRight();
+			bool facedRight = this.isFaceRight();
 			this.m_playerScale = scale;
 			if (null != this.m_playerScript)
 			{
 				if (this.m_playerTransform != null)
 				{
-					this.m_playerTransform.localScale = new Vector3(flag ? this.m_playerScale : (-this.m_playerScale), this.m_playerScale, this.m_playerScale);
+					this.m_playerTransform.localScale = new Vector3(facedRight ? this.m_playerScale : (-this.m_playerScale), this.m_playerScale, this.m_playerScale);
 				}
 				this.m_playerScript.setScale(scale);
 				if (this.m_fInitOutline > 0f && null != this.m_playerScript.mainRender && this.m_playerScript.mainRender.material.HasProperty("_Outline"))
@@ -597,9 +597,9 @@ namespace CyviDor
 		{
 			if (this.m_dicBodyEffects.Count > 0)
 			{
-				foreach (KeyValuePair<int, GameObject> current in this.m_dicBodyEffects)
+				foreach (KeyValuePair<int, GameObject> bodyEffect in this.m_dicBodyEffects)
 				{
-					BattleEffectManger.instance.recircleBodyEffect(current.Key, current.Value);
+					BattleEffectManger.instance.recircleBodyEffect(bodyEffect.Key, bodyEffect.Value);
 				}
 			}
 			// The dictionary is cleared unconditionally, after the entries have been handed back,
@@ -733,7 +733,7 @@ namespace CyviDor
 		{
 			// This records whether the same model id is being reloaded because the object was
 			// missing. In that case the cached position is reapplied afterwards.
-			bool flag = this.m_nModle == m;
+			bool isSameModel = this.m_nModle == m;
 			if (this.m_nModle == m && null != this.m_playerObject)
 			{
 				return;
@@ -765,24 +765,24 @@ namespace CyviDor
 			this.m_sWeaponavatars = string.Format("{0}", this.m_nModle);
 			this.initGameobject(false, true);
 			this.showVisual();
-			if (flag)
+			if (isSameModel)
 			{
 				this.setInitPosition(this.m_tempCurrentPosition, false);
 			}
 		}
 		private UnityEngine.Object getPrefab(int nModel, int nConfigId = 0)
 		{
-			int num = nConfigId;
-			if (num <= 0 && this.m_dataMediator != null)
+			int configId = nConfigId;
+			if (configId <= 0 && this.m_dataMediator != null)
 			{
-				num = this.m_dataMediator.getPlayerData().getRoleConfig().getId();
+				configId = this.m_dataMediator.getPlayerData().getRoleConfig().getId();
 			}
 			CacheManager.CacheLevel none = CacheManager.CacheLevel.None;
 			if (this.m_pListener != null)
 			{
 				this.m_pListener.onRequestCacheLevel(this, ref none);
 			}
-			return ApplicationControllerCenter.getInstance().playerApplicationController().getModelPrefab(nModel, num, none);
+			return ApplicationControllerCenter.getInstance().playerApplicationController().getModelPrefab(nModel, configId, none);
 		}
 		public int getModel()
 		{
@@ -815,15 +815,15 @@ namespace CyviDor
 			{
 				return;
 			}
-			bool flag = false;
+			bool isSameKey = false;
 			// The pool key joins the model id with the weapon avatar string of the current action.
 			// When it misses, the key falls back to the bare id, since a fresh instance has no
 			// weapon parts.
-			string text = (this.m_weaponModelCfg != null) ? string.Format("{0}_{1}", m, this.m_weaponModelCfg.getBehaviorAvatarsStr(this.m_nCurrentAction)) : string.Format("{0}", m);
-			GameObject gameObject = ApplicationControllerCenter.getInstance().playerApplicationController().getModelObjectByKey(m, text, ref flag);
+			string modelKey = (this.m_weaponModelCfg != null) ? string.Format("{0}_{1}", m, this.m_weaponModelCfg.getBehaviorAvatarsStr(this.m_nCurrentAction)) : string.Format("{0}", m);
+			GameObject gameObject = ApplicationControllerCenter.getInstance().playerApplicationController().getModelObjectByKey(m, modelKey, ref isSameKey);
 			if (null == gameObject)
 			{
-				text = string.Format("{0}", m);
+				modelKey = string.Format("{0}", m);
 				UnityEngine.Object prefab = this.getPrefab(m, 0);
 				if (prefab == null)
 				{
@@ -852,14 +852,14 @@ namespace CyviDor
 					gameObject.transform.parent = parent;
 				}
 				this.m_playerObject = gameObject;
-				this.m_sWeaponavatars = text;
+				this.m_sWeaponavatars = modelKey;
 				this.m_nModle = m;
 				this.initGameobject(false, false);
 				this.showVisual();
 			}
-			// flag is true when the pooled object already matched the weapon key. Only otherwise
+			// isSameKey is true when the pooled object already matched the weapon key. Only otherwise
 			// are the weapon avatars rebuilt.
-			if (!flag)
+			if (!isSameKey)
 			{
 				this.changeWeaponavatars(this.m_nCurrentAction, true);
 			}
@@ -874,12 +874,12 @@ namespace CyviDor
 			{
 				return;
 			}
-			bool flag = false;
-			string text = (this.m_weaponModelCfg != null) ? string.Format("{0}_{1}", m, this.m_weaponModelCfg.getBehaviorAvatarsStr(this.m_nCurrentAction)) : string.Format("{0}", m);
-			GameObject gameObject = ApplicationControllerCenter.getInstance().playerApplicationController().getModelObjectByKey(m, text, ref flag);
+			bool isSameKey = false;
+			string modelKey = (this.m_weaponModelCfg != null) ? string.Format("{0}_{1}", m, this.m_weaponModelCfg.getBehaviorAvatarsStr(this.m_nCurrentAction)) : string.Format("{0}", m);
+			GameObject gameObject = ApplicationControllerCenter.getInstance().playerApplicationController().getModelObjectByKey(m, modelKey, ref isSameKey);
 			if (null == gameObject)
 			{
-				text = string.Format("{0}", m);
+				modelKey = string.Format("{0}", m);
 				UnityEngine.Object prefab = this.getPrefab(m, 0);
 				if (prefab == null)
 				{
@@ -908,12 +908,12 @@ namespace CyviDor
 				}
 				this.m_playerObject = gameObject;
 				this.m_nModle = m;
-				this.m_sWeaponavatars = text;
+				this.m_sWeaponavatars = modelKey;
 				this.initGameobject(false, false);
 				this.updateDefaultShader();
 				this.showVisual();
 			}
-			if (!flag)
+			if (!isSameKey)
 			{
 				this.changeWeaponavatars(this.m_nCurrentAction, true);
 			}
@@ -939,12 +939,12 @@ namespace CyviDor
 			{
 				Dictionary<string, Texture> dictionary = new Dictionary<string, Texture>();
 				Dictionary<string, string> skinInfo = skinInfoConfigData.getSkinInfo();
-				foreach (KeyValuePair<string, string> current in skinInfo)
+				foreach (KeyValuePair<string, string> skinEntry in skinInfo)
 				{
-					Texture texture = (Texture)Resources.Load(current.Value);
+					Texture texture = (Texture)Resources.Load(skinEntry.Value);
 					if (null != texture)
 					{
-						dictionary[current.Key] = texture;
+						dictionary[skinEntry.Key] = texture;
 					}
 				}
 				this.m_playerScript.ChangeTexture(dictionary);
@@ -954,12 +954,12 @@ namespace CyviDor
 		{
 			// In team activity battles the behavior owner is looked up in a different mode while
 			// no activity battle is running.
-			bool flag = ApplicationControllerCenter.getInstance().battleApplicationController().getBattleType() == BattleStateDefine.BattleType.BATTLE_TYPE_TEAM_ACTIVITY;
-			if (flag)
+			bool inActivity = ApplicationControllerCenter.getInstance().battleApplicationController().getBattleType() == BattleStateDefine.BattleType.BATTLE_TYPE_TEAM_ACTIVITY;
+			if (inActivity)
 			{
-				flag = !GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.ACTIVITY_BATTLE_NOW);
+				inActivity = !GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.ACTIVITY_BATTLE_NOW);
 			}
-			int behaviorOwner = BehaviorConfigData.getBehaviorOwner(behaviorType, flag);
+			int behaviorOwner = BehaviorConfigData.getBehaviorOwner(behaviorType, inActivity);
 			// The config is rebuilt only when the behavior belongs to the current action. The old
 			// one is recovered before clearing, so its changes are undone.
 			if (behaviorOwner == this.m_nCurrentAction)
