@@ -111,19 +111,19 @@ namespace CyviDor
             }
             // Matching is by substring, so a name that contains "ui_" or "skill" anywhere is
             // skipped, not only names that start with it.
-            foreach (string str in originAni)
+            foreach (string aniName in originAni)
             {
                 if (isInCopy)
                 {
                     //副本中不添加头像动作
-                    if (!str.Contains("ui_"))
-                        checkBehaviorClip(kCareer, -1, str);
+                    if (!aniName.Contains("ui_"))
+                        checkBehaviorClip(kCareer, -1, aniName);
                 }
                 else
                 {
                     //圣灵不会有技能动作, 而且头像动作会阻止其他动作的播放
-                    if (!str.Contains("skill") && !str.Contains("ui_"))
-                        checkBehaviorClip(kCareer, -1, str);
+                    if (!aniName.Contains("skill") && !aniName.Contains("ui_"))
+                        checkBehaviorClip(kCareer, -1, aniName);
                 }
             }
         }
@@ -149,23 +149,23 @@ namespace CyviDor
             {
                 return attackAnis;
             }
-            List<int> list = null;
-            list = m_dataMediator.getCommonAttackList();
-            getAnimationsBySkills(list, attackAnis);
-            list = m_dataMediator.getSkillAttackList();
-            getAnimationsBySkills(list, attackAnis);
-            list = m_dataMediator.getRemoteAttackList();
-            getAnimationsBySkills(list, attackAnis);
-            list = m_dataMediator.getCommonAttackInSkyList();
-            getAnimationsBySkills(list, attackAnis);
-			list = m_dataMediator.getCommonRunAttackInSkyList();
-			getAnimationsBySkills(list, attackAnis);
-            list = m_dataMediator.getRunAttackList();
-            getAnimationsBySkills(list, attackAnis);
-            list = m_dataMediator.getJumpAttackList();
-            getAnimationsBySkills(list, attackAnis);
-            list = m_dataMediator.getSkillAttackInSkyList();
-            getAnimationsBySkills(list, attackAnis);
+            List<int> skillIds = null;
+            skillIds = m_dataMediator.getCommonAttackList();
+            getAnimationsBySkills(skillIds, attackAnis);
+            skillIds = m_dataMediator.getSkillAttackList();
+            getAnimationsBySkills(skillIds, attackAnis);
+            skillIds = m_dataMediator.getRemoteAttackList();
+            getAnimationsBySkills(skillIds, attackAnis);
+            skillIds = m_dataMediator.getCommonAttackInSkyList();
+            getAnimationsBySkills(skillIds, attackAnis);
+			skillIds = m_dataMediator.getCommonRunAttackInSkyList();
+			getAnimationsBySkills(skillIds, attackAnis);
+            skillIds = m_dataMediator.getRunAttackList();
+            getAnimationsBySkills(skillIds, attackAnis);
+            skillIds = m_dataMediator.getJumpAttackList();
+            getAnimationsBySkills(skillIds, attackAnis);
+            skillIds = m_dataMediator.getSkillAttackInSkyList();
+            getAnimationsBySkills(skillIds, attackAnis);
 
             // The clip for action 3030 is always kept alongside the skill clips.
             string uiSkill = PlayerBehaviorDefine.getInstance().getBehaviorNameByActionID(3030);
