@@ -164,8 +164,8 @@ namespace CyviDor
 
 		private void pauseAudioEffects(float pauseTime, bool bLastAttackPause, bool bSoundExtension)
 		{
-			float num = 0f;
-			float num2 = 1f;
+			float frameDelta = 0f;
+			float pitchScale = 1f;
 			int count = m_lActionAudios.Count;
 			for (int i = 0; i < count; i++)
 			{
@@ -176,12 +176,12 @@ namespace CyviDor
 						m_lActionAudios[i].pauseSelf();
 						continue;
 					}
-					num = GlobalTimer.deltaTime;
+					frameDelta = GlobalTimer.deltaTime;
 					// The pitch shrinks with the pause length, stretching the sound instead of
 					// stopping it. For example, a frame time of 0.02 and a pause of 0.18 give 0.02
 					// / 0.2 = 0.1.
-					num2 = num / (num + pauseTime);
-					m_lActionAudios[i].setPitchSelf(num2);
+					pitchScale = frameDelta / (frameDelta + pauseTime);
+					m_lActionAudios[i].setPitchSelf(pitchScale);
 				}
 			}
 		}
@@ -402,8 +402,8 @@ namespace CyviDor
 				{
 					Transform[] bones = component2.bones;
 					Transform[] bones2 = component.bones;
-					int num = bones.Length;
-					for (int i = 0; i < num; i++)
+					int boneCount = bones.Length;
+					for (int i = 0; i < boneCount; i++)
 					{
 						Transform[] array = bones2;
 						foreach (Transform transform2 in array)
@@ -434,14 +434,14 @@ namespace CyviDor
 
 		public void setWeaponModels(List<WeaponLoadAsyncVO> asyncVOs)
 		{
-			bool flag = true;
+			bool isLatest = true;
 			if (asyncVOs != null && asyncVOs.Count > 0)
 			{
 				// The async load is only current if its first entry carries the latest request id.
 				// Results from an older request, or that arrive after release, are not applied.
-				flag = asyncVOs[0].id == m_asyncAvatarIdCounter;
+				isLatest = asyncVOs[0].id == m_asyncAvatarIdCounter;
 			}
-			if (m_bDisposed || !flag)
+			if (m_bDisposed || !isLatest)
 			{
 				// Stale or late results still hand their meshes to the shared avatar table or
 				// destroy duplicates, so loaded objects are not left orphaned.
@@ -526,8 +526,8 @@ namespace CyviDor
 			{
 				Transform[] bones = component2.bones;
 				Transform[] bones2 = component.bones;
-				int num = bones.Length;
-				for (int i = 0; i < num; i++)
+				int boneCount = bones.Length;
+				for (int i = 0; i < boneCount; i++)
 				{
 					Transform[] array = bones2;
 					foreach (Transform transform2 in array)
