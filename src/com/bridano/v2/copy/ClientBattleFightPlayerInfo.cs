@@ -54,10 +54,10 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable = this._kill_boss_id;
+                int? stored = this._kill_boss_id;
                 // An unset field reads as 0, which looks the same as a sent 0. Check
                 // kill_boss_idSpecified to tell them apart.
-                return (int) (nullable.HasValue ? nullable.GetValueOrDefault() : 0);
+                return stored.HasValue ? stored.GetValueOrDefault() : 0;
             }
             set
             {
@@ -150,8 +150,8 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable = this._zoneid;
-                return (int) (nullable.HasValue ? nullable.GetValueOrDefault() : 0);
+                int? stored = this._zoneid;
+                return stored.HasValue ? stored.GetValueOrDefault() : 0;
             }
             set
             {
@@ -190,8 +190,8 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable = this._career;
-                return (int) (nullable.HasValue ? nullable.GetValueOrDefault() : 0);
+                int? stored = this._career;
+                return stored.HasValue ? stored.GetValueOrDefault() : 0;
             }
             set
             {
@@ -230,8 +230,8 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable = this._level;
-                return (int) (nullable.HasValue ? nullable.GetValueOrDefault() : 0);
+                int? stored = this._level;
+                return stored.HasValue ? stored.GetValueOrDefault() : 0;
             }
             set
             {
@@ -270,8 +270,8 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable = this._viplevel;
-                return (int) (nullable.HasValue ? nullable.GetValueOrDefault() : 0);
+                int? stored = this._viplevel;
+                return stored.HasValue ? stored.GetValueOrDefault() : 0;
             }
             set
             {
@@ -310,8 +310,8 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable = this._power;
-                return (int) (nullable.HasValue ? nullable.GetValueOrDefault() : 0);
+                int? stored = this._power;
+                return stored.HasValue ? stored.GetValueOrDefault() : 0;
             }
             set
             {
@@ -354,8 +354,8 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable = this._hurt;
-                return (int) (nullable.HasValue ? nullable.GetValueOrDefault() : 0);
+                int? stored = this._hurt;
+                return stored.HasValue ? stored.GetValueOrDefault() : 0;
             }
             set
             {
@@ -424,8 +424,8 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable = this._be_kill_count;
-                return (int) (nullable.HasValue ? nullable.GetValueOrDefault() : 0);
+                int? stored = this._be_kill_count;
+                return stored.HasValue ? stored.GetValueOrDefault() : 0;
             }
             set
             {
@@ -516,8 +516,8 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable = this._be_hurt;
-                return (int) (nullable.HasValue ? nullable.GetValueOrDefault() : 0);
+                int? stored = this._be_hurt;
+                return stored.HasValue ? stored.GetValueOrDefault() : 0;
             }
             set
             {
@@ -530,8 +530,8 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable = this._param1;
-                return (int) (nullable.HasValue ? nullable.GetValueOrDefault() : 0);
+                int? stored = this._param1;
+                return stored.HasValue ? stored.GetValueOrDefault() : 0;
             }
             set
             {
@@ -544,8 +544,8 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable = this._kill_count;
-                return (int) (nullable.HasValue ? nullable.GetValueOrDefault() : 0);
+                int? stored = this._kill_count;
+                return stored.HasValue ? stored.GetValueOrDefault() : 0;
             }
             set
             {

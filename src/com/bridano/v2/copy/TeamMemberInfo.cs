@@ -74,8 +74,8 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable = this._chartype;
-                return (int) (nullable.HasValue ? nullable.GetValueOrDefault() : 0);
+                int? stored = this._chartype;
+                return stored.HasValue ? stored.GetValueOrDefault() : 0;
             }
             set
             {
@@ -117,8 +117,8 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable = this._groupid;
-                return (int) (nullable.HasValue ? nullable.GetValueOrDefault() : 0);
+                int? stored = this._groupid;
+                return stored.HasValue ? stored.GetValueOrDefault() : 0;
             }
             set
             {
@@ -157,8 +157,8 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable = this._horselevel;
-                return (int) (nullable.HasValue ? nullable.GetValueOrDefault() : 0);
+                int? stored = this._horselevel;
+                return stored.HasValue ? stored.GetValueOrDefault() : 0;
             }
             set
             {
@@ -197,8 +197,8 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable = this._select_roleid;
-                return (int) (nullable.HasValue ? nullable.GetValueOrDefault() : 0);
+                int? stored = this._select_roleid;
+                return stored.HasValue ? stored.GetValueOrDefault() : 0;
             }
             set
             {
@@ -237,8 +237,8 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable = this._zoneid;
-                return (int) (nullable.HasValue ? nullable.GetValueOrDefault() : 0);
+                int? stored = this._zoneid;
+                return stored.HasValue ? stored.GetValueOrDefault() : 0;
             }
             set
             {
@@ -290,8 +290,8 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable = this._param2;
-                return (int) (nullable.HasValue ? nullable.GetValueOrDefault() : 0);
+                int? stored = this._param2;
+                return stored.HasValue ? stored.GetValueOrDefault() : 0;
             }
             set
             {
@@ -330,8 +330,8 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable = this._param3;
-                return (int) (nullable.HasValue ? nullable.GetValueOrDefault() : 0);
+                int? stored = this._param3;
+                return stored.HasValue ? stored.GetValueOrDefault() : 0;
             }
             set
             {
@@ -396,8 +396,8 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable = this._param1;
-                return (int) (nullable.HasValue ? nullable.GetValueOrDefault() : 0);
+                int? stored = this._param1;
+                return stored.HasValue ? stored.GetValueOrDefault() : 0;
             }
             set
             {

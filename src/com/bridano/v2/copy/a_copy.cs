@@ -53,12 +53,12 @@ namespace com.bridano.v2.copy
             // default value, turns it on.
             set
             {
-                bool flag = value;
-                kCopy? nullable = this._id;
+                bool shouldExist = value;
+                kCopy? stored = this._id;
                 // The branch runs only when the request changes state: true while absent, or false
                 // while present. Setting true on a present field, or false on an absent one,
                 // leaves the stored value alone.
-                if (flag == ((nullable == null) ? true : false))
+                if (shouldExist == (stored == null))
                 {
                     // Turning presence on stores the getter's current value, which is the default
                     // when absent. Turning it off clears the stored value, and a later read falls
@@ -88,9 +88,9 @@ namespace com.bridano.v2.copy
             // serialized explicitly.
             set
             {
-                bool flag = value;
-                int? nullable = this._copyid;
-                if (flag == ((nullable == null) ? true : false))
+                bool shouldExist = value;
+                int? stored = this._copyid;
+                if (shouldExist == (stored == null))
                 {
                     this._copyid = value ? new int?(this.copyid) : null;
                 }
@@ -102,11 +102,11 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable;
-                nullable = this._current_gate;
+                int? stored;
+                stored = this._current_gate;
                 // Both branches yield 0 when the field is absent, because GetValueOrDefault on an
                 // empty int? also returns 0.
-                return (nullable == null) ? 0 : nullable.GetValueOrDefault();
+                return (stored == null) ? 0 : stored.GetValueOrDefault();
             }
             set =>
                 _current_gate = new int?(value);
@@ -119,9 +119,9 @@ namespace com.bridano.v2.copy
                 _current_gate != null;
             set
             {
-                bool flag = value;
-                int? nullable = this._current_gate;
-                if (flag == ((nullable == null) ? true : false))
+                bool shouldExist = value;
+                int? stored = this._current_gate;
+                if (shouldExist == (stored == null))
                 {
                     this._current_gate = value ? new int?(this.current_gate) : null;
                 }
@@ -133,9 +133,9 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable;
-                nullable = this._current_key;
-                return (nullable == null) ? 0 : nullable.GetValueOrDefault();
+                int? stored;
+                stored = this._current_key;
+                return (stored == null) ? 0 : stored.GetValueOrDefault();
             }
             set =>
                 _current_key = new int?(value);
@@ -148,9 +148,9 @@ namespace com.bridano.v2.copy
                 _current_key != null;
             set
             {
-                bool flag = value;
-                int? nullable = this._current_key;
-                if (flag == ((nullable == null) ? true : false))
+                bool shouldExist = value;
+                int? stored = this._current_key;
+                if (shouldExist == (stored == null))
                 {
                     this._current_key = value ? new int?(this.current_key) : null;
                 }
@@ -240,9 +240,9 @@ namespace com.bridano.v2.copy
                 _id != null;
             set
             {
-                bool flag = value;
-                kCopy? nullable = this._id;
-                if (flag == ((nullable == null) ? true : false))
+                bool shouldExist = value;
+                kCopy? stored = this._id;
+                if (shouldExist == (stored == null))
                 {
                     this._id = value ? new kCopy?(this.id) : null;
                 }
@@ -254,9 +254,9 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable;
-                nullable = this._battleid;
-                return (nullable == null) ? 0 : nullable.GetValueOrDefault();
+                int? stored;
+                stored = this._battleid;
+                return (stored == null) ? 0 : stored.GetValueOrDefault();
             }
             set =>
                 _battleid = new int?(value);
@@ -269,9 +269,9 @@ namespace com.bridano.v2.copy
                 _battleid != null;
             set
             {
-                bool flag = value;
-                int? nullable = this._battleid;
-                if (flag == ((nullable == null) ? true : false))
+                bool shouldExist = value;
+                int? stored = this._battleid;
+                if (shouldExist == (stored == null))
                 {
                     this._battleid = value ? new int?(this.battleid) : null;
                 }
@@ -283,9 +283,9 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable;
-                nullable = this._copyid;
-                return (nullable == null) ? 0 : nullable.GetValueOrDefault();
+                int? stored;
+                stored = this._copyid;
+                return (stored == null) ? 0 : stored.GetValueOrDefault();
             }
             set =>
                 _copyid = new int?(value);
@@ -298,9 +298,9 @@ namespace com.bridano.v2.copy
                 _copyid != null;
             set
             {
-                bool flag = value;
-                int? nullable = this._copyid;
-                if (flag == ((nullable == null) ? true : false))
+                bool shouldExist = value;
+                int? stored = this._copyid;
+                if (shouldExist == (stored == null))
                 {
                     this._copyid = value ? new int?(this.copyid) : null;
                 }
@@ -328,9 +328,9 @@ namespace com.bridano.v2.copy
                 _enternow != null;
             set
             {
-                bool flag = value;
-                bool? nullable = this._enternow;
-                if (flag == ((nullable == null) ? true : false))
+                bool shouldExist = value;
+                bool? stored = this._enternow;
+                if (shouldExist == (stored == null))
                 {
                     // Turning presence on while absent stores false, so an explicit false is then
                     // sent.
@@ -402,9 +402,9 @@ namespace com.bridano.v2.copy
                 _id != null;
             set
             {
-                bool flag = value;
-                kCopy? nullable = this._id;
-                if (flag == ((nullable == null) ? true : false))
+                bool shouldExist = value;
+                kCopy? stored = this._id;
+                if (shouldExist == (stored == null))
                 {
                     this._id = value ? new kCopy?(this.id) : ((kCopy?)null);
                 }
@@ -458,9 +458,9 @@ namespace com.bridano.v2.copy
                 _id != null;
             set
             {
-                bool flag = value;
-                kCopy? nullable = this._id;
-                if (flag == ((nullable == null) ? true : false))
+                bool shouldExist = value;
+                kCopy? stored = this._id;
+                if (shouldExist == (stored == null))
                 {
                     this._id = value ? new kCopy?(this.id) : null;
                 }
@@ -553,9 +553,9 @@ namespace com.bridano.v2.copy
                 _id != null;
             set
             {
-                bool flag = value;
-                kCopy? nullable = this._id;
-                if (flag == ((nullable == null) ? true : false))
+                bool shouldExist = value;
+                kCopy? stored = this._id;
+                if (shouldExist == (stored == null))
                 {
                     this._id = value ? new kCopy?(this.id) : ((kCopy?)null);
                 }
@@ -609,9 +609,9 @@ namespace com.bridano.v2.copy
                 _id != null;
             set
             {
-                bool flag = value;
-                kCopy? nullable = this._id;
-                if (flag == ((nullable == null) ? true : false))
+                bool shouldExist = value;
+                kCopy? stored = this._id;
+                if (shouldExist == (stored == null))
                 {
                     this._id = value ? new kCopy?(this.id) : ((kCopy?)null);
                 }
@@ -623,11 +623,11 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable;
-                nullable = this._cur_floor;
+                int? stored;
+                stored = this._cur_floor;
                 // 0 is also what an unsent floor reads as, so use cur_floorSpecified when 0 could
                 // be a real floor.
-                return (nullable == null) ? 0 : nullable.GetValueOrDefault();
+                return (stored == null) ? 0 : stored.GetValueOrDefault();
             }
             set =>
                 _cur_floor = new int?(value);
@@ -640,9 +640,9 @@ namespace com.bridano.v2.copy
                 _cur_floor != null;
             set
             {
-                bool flag = value;
-                int? nullable = this._cur_floor;
-                if (flag == ((nullable == null) ? true : false))
+                bool shouldExist = value;
+                int? stored = this._cur_floor;
+                if (shouldExist == (stored == null))
                 {
                     this._cur_floor = value ? new int?(this.cur_floor) : null;
                 }
@@ -654,9 +654,9 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable;
-                nullable = this._hitory_floor;
-                return (nullable == null) ? 0 : nullable.GetValueOrDefault();
+                int? stored;
+                stored = this._hitory_floor;
+                return (stored == null) ? 0 : stored.GetValueOrDefault();
             }
             set =>
                 _hitory_floor = new int?(value);
@@ -669,9 +669,9 @@ namespace com.bridano.v2.copy
                 _hitory_floor != null;
             set
             {
-                bool flag = value;
-                int? nullable = this._hitory_floor;
-                if (flag == ((nullable == null) ? true : false))
+                bool shouldExist = value;
+                int? stored = this._hitory_floor;
+                if (shouldExist == (stored == null))
                 {
                     this._hitory_floor = value ? new int?(this.hitory_floor) : null;
                 }
@@ -683,9 +683,9 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable;
-                nullable = this._cur_battleid;
-                return (nullable == null) ? 0 : nullable.GetValueOrDefault();
+                int? stored;
+                stored = this._cur_battleid;
+                return (stored == null) ? 0 : stored.GetValueOrDefault();
             }
             set =>
                 _cur_battleid = new int?(value);
@@ -698,9 +698,9 @@ namespace com.bridano.v2.copy
                 _cur_battleid != null;
             set
             {
-                bool flag = value;
-                int? nullable = this._cur_battleid;
-                if (flag == ((nullable == null) ? true : false))
+                bool shouldExist = value;
+                int? stored = this._cur_battleid;
+                if (shouldExist == (stored == null))
                 {
                     this._cur_battleid = value ? new int?(this.cur_battleid) : null;
                 }
@@ -712,9 +712,9 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable;
-                nullable = this._hitory_battleid;
-                return (nullable == null) ? 0 : nullable.GetValueOrDefault();
+                int? stored;
+                stored = this._hitory_battleid;
+                return (stored == null) ? 0 : stored.GetValueOrDefault();
             }
             set =>
                 _hitory_battleid = new int?(value);
@@ -727,9 +727,9 @@ namespace com.bridano.v2.copy
                 _hitory_battleid != null;
             set
             {
-                bool flag = value;
-                int? nullable = this._hitory_battleid;
-                if (flag == ((nullable == null) ? true : false))
+                bool shouldExist = value;
+                int? stored = this._hitory_battleid;
+                if (shouldExist == (stored == null))
                 {
                     this._hitory_battleid = value ? new int?(this.hitory_battleid) : null;
                 }
@@ -811,9 +811,9 @@ namespace com.bridano.v2.copy
                 _id != null;
             set
             {
-                bool flag = value;
-                kCopy? nullable = this._id;
-                if (flag == ((nullable == null) ? true : false))
+                bool shouldExist = value;
+                kCopy? stored = this._id;
+                if (shouldExist == (stored == null))
                 {
                     this._id = value ? new kCopy?(this.id) : ((kCopy?)null);
                 }
@@ -825,9 +825,9 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable;
-                nullable = this._charid;
-                return (nullable == null) ? 0 : nullable.GetValueOrDefault();
+                int? stored;
+                stored = this._charid;
+                return (stored == null) ? 0 : stored.GetValueOrDefault();
             }
             set =>
                 _charid = new int?(value);
@@ -840,9 +840,9 @@ namespace com.bridano.v2.copy
                 _charid != null;
             set
             {
-                bool flag = value;
-                int? nullable = this._charid;
-                if (flag == ((nullable == null) ? true : false))
+                bool shouldExist = value;
+                int? stored = this._charid;
+                if (shouldExist == (stored == null))
                 {
                     this._charid = value ? new int?(this.charid) : null;
                 }
@@ -858,9 +858,9 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable;
-                nullable = this._type;
-                return (nullable == null) ? 0 : nullable.GetValueOrDefault();
+                int? stored;
+                stored = this._type;
+                return (stored == null) ? 0 : stored.GetValueOrDefault();
             }
             set =>
                 _type = new int?(value);
@@ -873,9 +873,9 @@ namespace com.bridano.v2.copy
                 _type != null;
             set
             {
-                bool flag = value;
-                int? nullable = this._type;
-                if (flag == ((nullable == null) ? true : false))
+                bool shouldExist = value;
+                int? stored = this._type;
+                if (shouldExist == (stored == null))
                 {
                     this._type = value ? new int?(this.type) : null;
                 }
@@ -887,9 +887,9 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                int? nullable;
-                nullable = this._teamid;
-                return (nullable == null) ? 0 : nullable.GetValueOrDefault();
+                int? stored;
+                stored = this._teamid;
+                return (stored == null) ? 0 : stored.GetValueOrDefault();
             }
             set =>
                 _teamid = new int?(value);
@@ -902,9 +902,9 @@ namespace com.bridano.v2.copy
                 _teamid != null;
             set
             {
-                bool flag = value;
-                int? nullable = this._teamid;
-                if (flag == ((nullable == null) ? true : false))
+                bool shouldExist = value;
+                int? stored = this._teamid;
+                if (shouldExist == (stored == null))
                 {
                     this._teamid = value ? new int?(this.teamid) : null;
                 }

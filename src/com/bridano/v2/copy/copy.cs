@@ -56,10 +56,10 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<kCopy> local1 = this._id;
+                System.Nullable<kCopy> stored = this._id;
                 // An unset id falls back to this message's own kind, so readers still see the
                 // right kind when field 1 was omitted.
-                return (local1 == null) ? kCopy.kMessageCopy_CheckWaiGua_CS : local1.Value;
+                return (stored == null) ? kCopy.kMessageCopy_CheckWaiGua_CS : stored.Value;
             }
             set
             {
@@ -76,25 +76,25 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<kCopy> local1 = this._id;
-                return local1 != null;
+                System.Nullable<kCopy> stored = this._id;
+                return stored != null;
             }
             set
             {
-                bool local1 = value;
-                System.Nullable<kCopy> local2 = this._id;
+                bool shouldExist = value;
+                System.Nullable<kCopy> stored = this._id;
                 // Only a change of state does anything. Setting true on a field that is already
                 // set keeps its value rather than resetting it.
-                if (local1 != (local2 != null))
+                if (shouldExist != (stored != null))
                 {
-                    MessageCheckWaiGuaNoti noti1;
+                    MessageCheckWaiGuaNoti self;
                     if (value)
                     {
-                        noti1 = this;
+                        self = this;
                         // Marking the field present without a value stores whatever the getter
                         // returns right now, here kMessageCopy_CheckWaiGua_CS, and that value will
                         // then be written.
-                        noti1._id = new System.Nullable<kCopy>(this.id);
+                        self._id = new System.Nullable<kCopy>(this.id);
                     }
                     else
                     {
@@ -129,10 +129,10 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._type;
+                System.Nullable<int> stored = this._type;
                 // An unset field reads as 0, the same as an explicit 0. Use typeSpecified to tell
                 // them apart.
-                return ((local1 == null) ? 0 : local1.Value);
+                return ((stored == null) ? 0 : stored.Value);
             }
             set
             {
@@ -146,22 +146,22 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._type;
-                return local1 != null;
+                System.Nullable<int> stored = this._type;
+                return stored != null;
             }
             set
             {
-                bool local1 = value;
-                System.Nullable<int> local2 = this._type;
-                if (local1 != (local2 != null))
+                bool shouldExist = value;
+                System.Nullable<int> stored = this._type;
+                if (shouldExist != (stored != null))
                 {
-                    MessageCheckWaiGuaNoti noti1;
+                    MessageCheckWaiGuaNoti self;
                     if (value)
                     {
-                        noti1 = this;
+                        self = this;
                         // Turning the flag on when nothing was set stores 0, which then goes out
                         // as field 2.
-                        noti1._type = new System.Nullable<int>(this.type);
+                        self._type = new System.Nullable<int>(this.type);
                     }
                     else
                     {
@@ -186,9 +186,9 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._value;
+                System.Nullable<int> stored = this._value;
                 // Unset reads as 0. valueSpecified separates an omitted field from a sent 0.
-                return ((local1 == null) ? 0 : local1.Value);
+                return ((stored == null) ? 0 : stored.Value);
             }
             set
             {
@@ -201,21 +201,21 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._value;
-                return local1 != null;
+                System.Nullable<int> stored = this._value;
+                return stored != null;
             }
             set
             {
-                bool local1 = value;
-                System.Nullable<int> local2 = this._value;
-                if (local1 != (local2 != null))
+                bool shouldExist = value;
+                System.Nullable<int> stored = this._value;
+                if (shouldExist != (stored != null))
                 {
-                    MessageCheckWaiGuaNoti noti1;
+                    MessageCheckWaiGuaNoti self;
                     if (value)
                     {
-                        noti1 = this;
+                        self = this;
                         // Stores 0 when the flag is switched on for an unset field.
-                        noti1._value = new System.Nullable<int>(this.value);
+                        self._value = new System.Nullable<int>(this.value);
                     }
                     else
                     {
@@ -240,9 +240,9 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._param1;
+                System.Nullable<int> stored = this._param1;
                 // Unset reads as 0. param1Specified separates an omitted field from a sent 0.
-                return ((local1 == null) ? 0 : local1.Value);
+                return ((stored == null) ? 0 : stored.Value);
             }
             set
             {
@@ -255,20 +255,20 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._param1;
-                return local1 != null;
+                System.Nullable<int> stored = this._param1;
+                return stored != null;
             }
             set
             {
-                bool local1 = value;
-                System.Nullable<int> local2 = this._param1;
-                if (local1 != (local2 != null))
+                bool shouldExist = value;
+                System.Nullable<int> stored = this._param1;
+                if (shouldExist != (stored != null))
                 {
-                    MessageCheckWaiGuaNoti noti1;
+                    MessageCheckWaiGuaNoti self;
                     if (value)
                     {
-                        noti1 = this;
-                        noti1._param1 = new System.Nullable<int>(this.param1);
+                        self = this;
+                        self._param1 = new System.Nullable<int>(this.param1);
                     }
                     else
                     {
@@ -297,21 +297,21 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._param2;
-                return local1 != null;
+                System.Nullable<int> stored = this._param2;
+                return stored != null;
             }
             set
             {
-                bool local1 = value;
-                System.Nullable<int> local2 = this._param2;
-                if (local1 != (local2 != null))
+                bool shouldExist = value;
+                System.Nullable<int> stored = this._param2;
+                if (shouldExist != (stored != null))
                 {
-                    MessageCheckWaiGuaNoti noti1;
+                    MessageCheckWaiGuaNoti self;
                     if (value)
                     {
-                        noti1 = this;
+                        self = this;
                         // Stores 0 when the flag is switched on for an unset field.
-                        noti1._param2 = new System.Nullable<int>(this.param2);
+                        self._param2 = new System.Nullable<int>(this.param2);
                     }
                     else
                     {
@@ -339,8 +339,8 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._param2;
-                return ((local1 == null) ? 0 : local1.Value);
+                System.Nullable<int> stored = this._param2;
+                return ((stored == null) ? 0 : stored.Value);
             }
             set
             {
@@ -356,20 +356,20 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._param3;
-                return local1 != null;
+                System.Nullable<int> stored = this._param3;
+                return stored != null;
             }
             set
             {
-                bool local1 = value;
-                System.Nullable<int> local2 = this._param3;
-                if (local1 != (local2 != null))
+                bool shouldExist = value;
+                System.Nullable<int> stored = this._param3;
+                if (shouldExist != (stored != null))
                 {
-                    MessageCheckWaiGuaNoti noti1;
+                    MessageCheckWaiGuaNoti self;
                     if (value)
                     {
-                        noti1 = this;
-                        noti1._param3 = new System.Nullable<int>(this.param3);
+                        self = this;
+                        self._param3 = new System.Nullable<int>(this.param3);
                     }
                     else
                     {
@@ -397,8 +397,8 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._param3;
-                return ((local1 == null) ? 0 : local1.Value);
+                System.Nullable<int> stored = this._param3;
+                return ((stored == null) ? 0 : stored.Value);
             }
             set
             {
@@ -452,10 +452,10 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<kCopy> local1 = this._id;
+                System.Nullable<kCopy> stored = this._id;
                 // An unset id falls back to kMessageCopy_OfflinePKNoti_S, but it is only written
                 // once assigned or flagged.
-                return (local1 == null) ? kCopy.kMessageCopy_OfflinePKNoti_S : local1.Value;
+                return (stored == null) ? kCopy.kMessageCopy_OfflinePKNoti_S : stored.Value;
             }
             set
             {
@@ -468,20 +468,20 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<kCopy> local1 = this._id;
-                return local1 != null;
+                System.Nullable<kCopy> stored = this._id;
+                return stored != null;
             }
             set
             {
-                bool local1 = value;
-                System.Nullable<kCopy> local2 = this._id;
-                if (local1 != (local2 != null))
+                bool shouldExist = value;
+                System.Nullable<kCopy> stored = this._id;
+                if (shouldExist != (stored != null))
                 {
-                    MessageOfflinePKNoti noti1;
+                    MessageOfflinePKNoti self;
                     if (value)
                     {
-                        noti1 = this;
-                        noti1._id = new System.Nullable<kCopy>(this.id);
+                        self = this;
+                        self._id = new System.Nullable<kCopy>(this.id);
                     }
                     else
                     {
@@ -506,10 +506,10 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._opp_charid;
+                System.Nullable<int> stored = this._opp_charid;
                 // 0 comes back both when opp_charid was omitted and when it was sent as 0.
                 // opp_charidSpecified tells which.
-                return ((local1 == null) ? 0 : local1.Value);
+                return ((stored == null) ? 0 : stored.Value);
             }
             set
             {
@@ -522,20 +522,20 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._opp_charid;
-                return local1 != null;
+                System.Nullable<int> stored = this._opp_charid;
+                return stored != null;
             }
             set
             {
-                bool local1 = value;
-                System.Nullable<int> local2 = this._opp_charid;
-                if (local1 != (local2 != null))
+                bool shouldExist = value;
+                System.Nullable<int> stored = this._opp_charid;
+                if (shouldExist != (stored != null))
                 {
-                    MessageOfflinePKNoti noti1;
+                    MessageOfflinePKNoti self;
                     if (value)
                     {
-                        noti1 = this;
-                        noti1._opp_charid = new System.Nullable<int>(this.opp_charid);
+                        self = this;
+                        self._opp_charid = new System.Nullable<int>(this.opp_charid);
                     }
                     else
                     {
@@ -560,10 +560,10 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<kOfflinePKType> local1 = this._type;
+                System.Nullable<kOfflinePKType> stored = this._type;
                 // An unset type reads as kOfflinePKType_JJC, which looks the same as an explicit
                 // kOfflinePKType_JJC except through typeSpecified.
-                return ((local1 == null) ? kOfflinePKType.kOfflinePKType_JJC : local1.Value);
+                return ((stored == null) ? kOfflinePKType.kOfflinePKType_JJC : stored.Value);
             }
             set
             {
@@ -578,21 +578,21 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<kOfflinePKType> local1 = this._type;
-                return local1 != null;
+                System.Nullable<kOfflinePKType> stored = this._type;
+                return stored != null;
             }
             set
             {
-                bool local1 = value;
-                System.Nullable<kOfflinePKType> local2 = this._type;
-                if (local1 != (local2 != null))
+                bool shouldExist = value;
+                System.Nullable<kOfflinePKType> stored = this._type;
+                if (shouldExist != (stored != null))
                 {
-                    MessageOfflinePKNoti noti1;
+                    MessageOfflinePKNoti self;
                     if (value)
                     {
-                        noti1 = this;
+                        self = this;
                         // Switching the flag on for an unset field stores kOfflinePKType_JJC.
-                        noti1._type = new System.Nullable<kOfflinePKType>(this.type);
+                        self._type = new System.Nullable<kOfflinePKType>(this.type);
                     }
                     else
                     {
@@ -621,20 +621,20 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._opp_bandid;
-                return local1 != null;
+                System.Nullable<int> stored = this._opp_bandid;
+                return stored != null;
             }
             set
             {
-                bool local1 = value;
-                System.Nullable<int> local2 = this._opp_bandid;
-                if (local1 != (local2 != null))
+                bool shouldExist = value;
+                System.Nullable<int> stored = this._opp_bandid;
+                if (shouldExist != (stored != null))
                 {
-                    MessageOfflinePKNoti noti1;
+                    MessageOfflinePKNoti self;
                     if (value)
                     {
-                        noti1 = this;
-                        noti1._opp_bandid = new System.Nullable<int>(this.opp_bandid);
+                        self = this;
+                        self._opp_bandid = new System.Nullable<int>(this.opp_bandid);
                     }
                     else
                     {
@@ -662,8 +662,8 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._opp_bandid;
-                return ((local1 == null) ? 0 : local1.Value);
+                System.Nullable<int> stored = this._opp_bandid;
+                return ((stored == null) ? 0 : stored.Value);
             }
             set
             {
@@ -698,9 +698,9 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<kCopy> local1 = this._id;
+                System.Nullable<kCopy> stored = this._id;
                 // An unset id falls back to kMessageCopy_EnterSingleXXCopyNoti_CS.
-                return (local1 == null) ? kCopy.kMessageCopy_EnterSingleXXCopyNoti_CS : local1.Value;
+                return (stored == null) ? kCopy.kMessageCopy_EnterSingleXXCopyNoti_CS : stored.Value;
             }
             set
             {
@@ -713,20 +713,20 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<kCopy> local1 = this._id;
-                return local1 != null;
+                System.Nullable<kCopy> stored = this._id;
+                return stored != null;
             }
             set
             {
-                bool local1 = value;
-                System.Nullable<kCopy> local2 = this._id;
-                if (local1 != (local2 != null))
+                bool shouldExist = value;
+                System.Nullable<kCopy> stored = this._id;
+                if (shouldExist != (stored != null))
                 {
-                    MessageEnterSingleXXCopyNoti noti1;
+                    MessageEnterSingleXXCopyNoti self;
                     if (value)
                     {
-                        noti1 = this;
-                        noti1._id = new System.Nullable<kCopy>(this.id);
+                        self = this;
+                        self._id = new System.Nullable<kCopy>(this.id);
                     }
                     else
                     {
@@ -751,9 +751,9 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._copyid;
+                System.Nullable<int> stored = this._copyid;
                 // Unset reads as 0. copyidSpecified separates an omitted field from a sent 0.
-                return ((local1 == null) ? 0 : local1.Value);
+                return ((stored == null) ? 0 : stored.Value);
             }
             set
             {
@@ -766,20 +766,20 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._copyid;
-                return local1 != null;
+                System.Nullable<int> stored = this._copyid;
+                return stored != null;
             }
             set
             {
-                bool local1 = value;
-                System.Nullable<int> local2 = this._copyid;
-                if (local1 != (local2 != null))
+                bool shouldExist = value;
+                System.Nullable<int> stored = this._copyid;
+                if (shouldExist != (stored != null))
                 {
-                    MessageEnterSingleXXCopyNoti noti1;
+                    MessageEnterSingleXXCopyNoti self;
                     if (value)
                     {
-                        noti1 = this;
-                        noti1._copyid = new System.Nullable<int>(this.copyid);
+                        self = this;
+                        self._copyid = new System.Nullable<int>(this.copyid);
                     }
                     else
                     {
@@ -804,9 +804,9 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._current_gate;
+                System.Nullable<int> stored = this._current_gate;
                 // 0 is returned both when current_gate is unset and when it was sent as 0.
-                return ((local1 == null) ? 0 : local1.Value);
+                return ((stored == null) ? 0 : stored.Value);
             }
             set
             {
@@ -819,21 +819,21 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._current_gate;
-                return local1 != null;
+                System.Nullable<int> stored = this._current_gate;
+                return stored != null;
             }
             set
             {
-                bool local1 = value;
-                System.Nullable<int> local2 = this._current_gate;
-                if (local1 != (local2 != null))
+                bool shouldExist = value;
+                System.Nullable<int> stored = this._current_gate;
+                if (shouldExist != (stored != null))
                 {
-                    MessageEnterSingleXXCopyNoti noti1;
+                    MessageEnterSingleXXCopyNoti self;
                     if (value)
                     {
-                        noti1 = this;
+                        self = this;
                         // Stores 0 when the flag is switched on for an unset field.
-                        noti1._current_gate = new System.Nullable<int>(this.current_gate);
+                        self._current_gate = new System.Nullable<int>(this.current_gate);
                     }
                     else
                     {
@@ -877,14 +877,14 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<kCopy> local1 = this._id;
-                return local1 != null;
+                System.Nullable<kCopy> stored = this._id;
+                return stored != null;
             }
             set
             {
-                bool local1 = value;
-                System.Nullable<kCopy> local2 = this._id;
-                if (local1 != (local2 != null))
+                bool shouldExist = value;
+                System.Nullable<kCopy> stored = this._id;
+                if (shouldExist != (stored != null))
                 {
                     MessageGetPetCopyRequet requet1;
                     if (value)
@@ -920,9 +920,9 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<kCopy> local1 = this._id;
+                System.Nullable<kCopy> stored = this._id;
                 // An unset id falls back to kMessageCopy_GetPetCopyReq_C.
-                return ((local1 == null) ? kCopy.kMessageCopy_GetPetCopyReq_C : local1.Value);
+                return ((stored == null) ? kCopy.kMessageCopy_GetPetCopyReq_C : stored.Value);
             }
             set
             {
@@ -972,9 +972,9 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<kCopy> local1 = this._id;
+                System.Nullable<kCopy> stored = this._id;
                 // An unset id falls back to kMessageCopy_PetCopyInfoNoti_S.
-                return ((local1 == null) ? kCopy.kMessageCopy_PetCopyInfoNoti_S : local1.Value);
+                return ((stored == null) ? kCopy.kMessageCopy_PetCopyInfoNoti_S : stored.Value);
             }
             set
             {
@@ -987,20 +987,20 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<kCopy> local1 = this._id;
-                return local1 != null;
+                System.Nullable<kCopy> stored = this._id;
+                return stored != null;
             }
             set
             {
-                bool local1 = value;
-                System.Nullable<kCopy> local2 = this._id;
-                if (local1 != (local2 != null))
+                bool shouldExist = value;
+                System.Nullable<kCopy> stored = this._id;
+                if (shouldExist != (stored != null))
                 {
-                    MessagePetCopyInfoNoti noti1;
+                    MessagePetCopyInfoNoti self;
                     if (value)
                     {
-                        noti1 = this;
-                        noti1._id = new System.Nullable<kCopy>(this.id);
+                        self = this;
+                        self._id = new System.Nullable<kCopy>(this.id);
                     }
                     else
                     {
@@ -1103,9 +1103,9 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._copy_level;
+                System.Nullable<int> stored = this._copy_level;
                 // Unset reads as 0. copy_levelSpecified separates an omitted field from a sent 0.
-                return ((local1 == null) ? 0 : local1.Value);
+                return ((stored == null) ? 0 : stored.Value);
             }
             set
             {
@@ -1118,21 +1118,21 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._copy_level;
-                return local1 != null;
+                System.Nullable<int> stored = this._copy_level;
+                return stored != null;
             }
             set
             {
-                bool local1 = value;
-                System.Nullable<int> local2 = this._copy_level;
-                if (local1 != (local2 != null))
+                bool shouldExist = value;
+                System.Nullable<int> stored = this._copy_level;
+                if (shouldExist != (stored != null))
                 {
-                    MessagePetCopyInfoNoti noti1;
+                    MessagePetCopyInfoNoti self;
                     if (value)
                     {
-                        noti1 = this;
+                        self = this;
                         // Stores 0 when the flag is switched on for an unset field.
-                        noti1._copy_level = new System.Nullable<int>(this.copy_level);
+                        self._copy_level = new System.Nullable<int>(this.copy_level);
                     }
                     else
                     {
@@ -1161,21 +1161,21 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._copy_energy;
-                return local1 != null;
+                System.Nullable<int> stored = this._copy_energy;
+                return stored != null;
             }
             set
             {
-                bool local1 = value;
-                System.Nullable<int> local2 = this._copy_energy;
-                if (local1 != (local2 != null))
+                bool shouldExist = value;
+                System.Nullable<int> stored = this._copy_energy;
+                if (shouldExist != (stored != null))
                 {
-                    MessagePetCopyInfoNoti noti1;
+                    MessagePetCopyInfoNoti self;
                     if (value)
                     {
-                        noti1 = this;
+                        self = this;
                         // Stores 0 when the flag is switched on for an unset field.
-                        noti1._copy_energy = new System.Nullable<int>(this.copy_energy);
+                        self._copy_energy = new System.Nullable<int>(this.copy_energy);
                     }
                     else
                     {
@@ -1203,20 +1203,20 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._icon_info;
-                return local1 != null;
+                System.Nullable<int> stored = this._icon_info;
+                return stored != null;
             }
             set
             {
-                bool local1 = value;
-                System.Nullable<int> local2 = this._icon_info;
-                if (local1 != (local2 != null))
+                bool shouldExist = value;
+                System.Nullable<int> stored = this._icon_info;
+                if (shouldExist != (stored != null))
                 {
-                    MessagePetCopyInfoNoti noti1;
+                    MessagePetCopyInfoNoti self;
                     if (value)
                     {
-                        noti1 = this;
-                        noti1._icon_info = new System.Nullable<int>(this.icon_info);
+                        self = this;
+                        self._icon_info = new System.Nullable<int>(this.icon_info);
                     }
                     else
                     {
@@ -1244,8 +1244,8 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._copy_energy;
-                return ((local1 == null) ? 0 : local1.Value);
+                System.Nullable<int> stored = this._copy_energy;
+                return ((stored == null) ? 0 : stored.Value);
             }
             set
             {
@@ -1261,8 +1261,8 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._icon_info;
-                return ((local1 == null) ? 0 : local1.Value);
+                System.Nullable<int> stored = this._icon_info;
+                return ((stored == null) ? 0 : stored.Value);
             }
             set
             {
@@ -1295,14 +1295,14 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<kCopy> local1 = this._id;
-                return local1 != null;
+                System.Nullable<kCopy> stored = this._id;
+                return stored != null;
             }
             set
             {
-                bool local1 = value;
-                System.Nullable<kCopy> local2 = this._id;
-                if (local1 != (local2 != null))
+                bool shouldExist = value;
+                System.Nullable<kCopy> stored = this._id;
+                if (shouldExist != (stored != null))
                 {
                     MessageRefreshPetCopyRequet requet1;
                     if (value)
@@ -1335,9 +1335,9 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<kCopy> local1 = this._id;
+                System.Nullable<kCopy> stored = this._id;
                 // An unset id falls back to kMessageCopy_RefreshPetCopyReq_C.
-                return ((local1 == null) ? kCopy.kMessageCopy_RefreshPetCopyReq_C : local1.Value);
+                return ((stored == null) ? kCopy.kMessageCopy_RefreshPetCopyReq_C : stored.Value);
             }
             set
             {
@@ -1350,14 +1350,14 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._free_refresh;
-                return local1 != null;
+                System.Nullable<int> stored = this._free_refresh;
+                return stored != null;
             }
             set
             {
-                bool local1 = value;
-                System.Nullable<int> local2 = this._free_refresh;
-                if (local1 != (local2 != null))
+                bool shouldExist = value;
+                System.Nullable<int> stored = this._free_refresh;
+                if (shouldExist != (stored != null))
                 {
                     MessageRefreshPetCopyRequet requet1;
                     if (value)
@@ -1390,10 +1390,10 @@ namespace com.bridano.v2.copy
         {
             get
             {
-                System.Nullable<int> local1 = this._free_refresh;
+                System.Nullable<int> stored = this._free_refresh;
                 // 0 comes back both when free_refresh is unset and when it was sent as 0.
                 // free_refreshSpecified tells which.
-                return ((local1 == null) ? 0 : local1.Value);
+                return ((stored == null) ? 0 : stored.Value);
             }
             set
             {
