@@ -30,10 +30,10 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					kCross? current = this._id;
+					kCross? stored = this._id;
 					// An unset id reads as kMessageCross_ChangeCrossTeamInfo_SR and is not written
 					// until assigned.
-					return (current != null) ? current.GetValueOrDefault() : kCross.kMessageCross_ChangeCrossTeamInfo_SR;
+					return (stored != null) ? stored.GetValueOrDefault() : kCross.kMessageCross_ChangeCrossTeamInfo_SR;
 				}
 				set
 				{
@@ -59,17 +59,17 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					kCross? kCross = this._id;
-					return kCross != null;
+					kCross? stored = this._id;
+					return stored != null;
 				}
 				set
 				{
-					bool flag = value;
-					kCross? kCross = this._id;
-					bool flag2 = flag == (kCross == null);
+					bool shouldExist = value;
+					kCross? stored = this._id;
+					bool presenceChanges = shouldExist == (stored == null);
 					// Acts only on a change of state. True on an unset field stores the default
 					// kCross value, and false drops any value already assigned.
-					if (flag2)
+					if (presenceChanges)
 					{
 						this._id = (value ? new kCross?(this.id) : null);
 					}
@@ -81,8 +81,8 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					int? num = this._charid;
-					return (int)((num == null) ? 0 : num.GetValueOrDefault());
+					int? stored = this._charid;
+					return (int)((stored == null) ? 0 : stored.GetValueOrDefault());
 				}
 				set
 				{
@@ -96,15 +96,15 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					int? num = this._charid;
-					return num != null;
+					int? stored = this._charid;
+					return stored != null;
 				}
 				set
 				{
-					bool flag = value;
-					int? num = this._charid;
-					bool flag2 = flag == (num == null);
-					if (flag2)
+					bool shouldExist = value;
+					int? stored = this._charid;
+					bool presenceChanges = shouldExist == (stored == null);
+					if (presenceChanges)
 					{
 						this._charid = (value ? new int?(this.charid) : null);
 					}
@@ -126,10 +126,10 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					int? num = this._battleid;
+					int? stored = this._battleid;
 					// Unset battleid reads as 0. Only battleidSpecified separates that from a sent
 					// 0.
-					return (int)((num == null) ? 0 : num.GetValueOrDefault());
+					return (int)((stored == null) ? 0 : stored.GetValueOrDefault());
 				}
 				set
 				{
@@ -143,15 +143,15 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					int? num = this._battleid;
-					return num != null;
+					int? stored = this._battleid;
+					return stored != null;
 				}
 				set
 				{
-					bool flag = value;
-					int? num = this._battleid;
-					bool flag2 = flag == (num == null);
-					if (flag2)
+					bool shouldExist = value;
+					int? stored = this._battleid;
+					bool presenceChanges = shouldExist == (stored == null);
+					if (presenceChanges)
 					{
 						this._battleid = (value ? new int?(this.battleid) : null);
 					}
@@ -175,8 +175,8 @@ namespace com.bridano.v2.cross
 				{
 					// copyid is tag 4 here but tag 3 in MessageEnterCrossTeamXXCopyNoti, because
 					// tags are numbered per message.
-					int? num = this._copyid;
-					return (int)((num == null) ? 0 : num.GetValueOrDefault());
+					int? stored = this._copyid;
+					return (int)((stored == null) ? 0 : stored.GetValueOrDefault());
 				}
 				set
 				{
@@ -190,15 +190,15 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					int? num = this._copyid;
-					return num != null;
+					int? stored = this._copyid;
+					return stored != null;
 				}
 				set
 				{
-					bool flag = value;
-					int? num = this._copyid;
-					bool flag2 = flag == (num == null);
-					if (flag2)
+					bool shouldExist = value;
+					int? stored = this._copyid;
+					bool presenceChanges = shouldExist == (stored == null);
+					if (presenceChanges)
 					{
 						this._copyid = (value ? new int?(this.copyid) : null);
 					}
@@ -220,10 +220,10 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					bool? flag = this._enternow;
+					bool? stored = this._enternow;
 					// Unset reads as false. No enternow field is sent unless it was assigned or
 					// enternowSpecified was set true.
-					return flag != null && flag.GetValueOrDefault();
+					return stored != null && stored.GetValueOrDefault();
 				}
 				set
 				{
@@ -237,15 +237,15 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					bool? flag = this._enternow;
-					return flag != null;
+					bool? stored = this._enternow;
+					return stored != null;
 				}
 				set
 				{
-					bool flag = value;
-					bool? flag2 = this._enternow;
-					bool flag3 = flag == (flag2 == null);
-					if (flag3)
+					bool shouldExist = value;
+					bool? stored = this._enternow;
+					bool presenceChanges = shouldExist == (stored == null);
+					if (presenceChanges)
 					{
 						// Enabling the flag on an unset field stores false, so an explicit false
 						// is sent.

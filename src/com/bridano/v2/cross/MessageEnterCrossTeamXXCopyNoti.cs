@@ -36,15 +36,15 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					kCross? current = this._id;
+					kCross? stored = this._id;
 
-					if (current == null)
+					if (stored == null)
 					{
 						// An unset id still reads as this message's own kCross value. idSpecified
 						// stays false, so the value is not written until it is assigned.
 						return kCross.kMessageCross_EnterTeamXXCopyNoti_SR;
 					}
-					return current.GetValueOrDefault();
+					return stored.GetValueOrDefault();
 				}
 				set
 				{
@@ -58,18 +58,18 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					kCross? kCross = this._id;
-					return kCross != null;
+					kCross? stored = this._id;
+					return stored != null;
 				}
 				set
 				{
-					bool flag = value;
-					kCross? kCross = this._id;
+					bool shouldExist = value;
+					kCross? stored = this._id;
 					// Acts only when the requested state differs from the current one. True on an
 					// unset field stores the getter's default, and false clears the field. True on
 					// a set field keeps its value.
-					bool flag2 = flag == (kCross == null);
-					if (flag2)
+					bool presenceChanges = shouldExist == (stored == null);
+					if (presenceChanges)
 					{
 						this._id = (value ? new kCross?(this.id) : null);
 					}
@@ -95,10 +95,10 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					int? num = this._charid;
+					int? stored = this._charid;
 					// Unset reads as 0. Assigning 0 still marks the field specified, so an
 					// explicit 0 is sent.
-					return (int)((num == null) ? 0 : num.GetValueOrDefault());
+					return (int)((stored == null) ? 0 : stored.GetValueOrDefault());
 				}
 				set
 				{
@@ -112,15 +112,15 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					int? num = this._charid;
-					return num != null;
+					int? stored = this._charid;
+					return stored != null;
 				}
 				set
 				{
-					bool flag = value;
-					int? num = this._charid;
-					bool flag2 = flag == (num == null);
-					if (flag2)
+					bool shouldExist = value;
+					int? stored = this._charid;
+					bool presenceChanges = shouldExist == (stored == null);
+					if (presenceChanges)
 					{
 						this._charid = (value ? new int?(this.charid) : null);
 					}
@@ -142,8 +142,8 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					int? num = this._copyid;
-					return (int)((num == null) ? 0 : num.GetValueOrDefault());
+					int? stored = this._copyid;
+					return (int)((stored == null) ? 0 : stored.GetValueOrDefault());
 				}
 				set
 				{
@@ -157,15 +157,15 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					int? num = this._copyid;
-					return num != null;
+					int? stored = this._copyid;
+					return stored != null;
 				}
 				set
 				{
-					bool flag = value;
-					int? num = this._copyid;
-					bool flag2 = flag == (num == null);
-					if (flag2)
+					bool shouldExist = value;
+					int? stored = this._copyid;
+					bool presenceChanges = shouldExist == (stored == null);
+					if (presenceChanges)
 					{
 						this._copyid = (value ? new int?(this.copyid) : null);
 					}
@@ -187,8 +187,8 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					int? num = this._current_gate;
-					return (int)((num == null) ? 0 : num.GetValueOrDefault());
+					int? stored = this._current_gate;
+					return (int)((stored == null) ? 0 : stored.GetValueOrDefault());
 				}
 				set
 				{
@@ -202,15 +202,15 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					int? num = this._current_gate;
-					return num != null;
+					int? stored = this._current_gate;
+					return stored != null;
 				}
 				set
 				{
-					bool flag = value;
-					int? num = this._current_gate;
-					bool flag2 = flag == (num == null);
-					if (flag2)
+					bool shouldExist = value;
+					int? stored = this._current_gate;
+					bool presenceChanges = shouldExist == (stored == null);
+					if (presenceChanges)
 					{
 						this._current_gate = (value ? new int?(this.current_gate) : null);
 					}
@@ -232,8 +232,8 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					int? num = this._current_key;
-					return (int)((num == null) ? 0 : num.GetValueOrDefault());
+					int? stored = this._current_key;
+					return (int)((stored == null) ? 0 : stored.GetValueOrDefault());
 				}
 				set
 				{
@@ -247,15 +247,15 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					int? num = this._current_key;
-					return num != null;
+					int? stored = this._current_key;
+					return stored != null;
 				}
 				set
 				{
-					bool flag = value;
-					int? num = this._current_key;
-					bool flag2 = flag == (num == null);
-					if (flag2)
+					bool shouldExist = value;
+					int? stored = this._current_key;
+					bool presenceChanges = shouldExist == (stored == null);
+					if (presenceChanges)
 					{
 						this._current_key = (value ? new int?(this.current_key) : null);
 					}

@@ -31,10 +31,10 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					kCross? current = this._id;
+					kCross? stored = this._id;
 					// Falls back to this message's own kCross value when unset. That value is not
 					// written unless id is assigned.
-					return (current != null) ? current.GetValueOrDefault() : kCross.kMessageCross_StartCrossFreePKMatch_SR;
+					return (stored != null) ? stored.GetValueOrDefault() : kCross.kMessageCross_StartCrossFreePKMatch_SR;
 				}
 				set
 				{
@@ -62,15 +62,15 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					kCross? kCross = this._id;
-					return kCross != null;
+					kCross? stored = this._id;
+					return stored != null;
 				}
 				set
 				{
-					bool flag = value;
-					kCross? kCross = this._id;
-					bool flag2 = flag == (kCross == null);
-					if (flag2)
+					bool shouldExist = value;
+					kCross? stored = this._id;
+					bool presenceChanges = shouldExist == (stored == null);
+					if (presenceChanges)
 					{
 						this._id = (value ? new kCross?(this.id) : null);
 					}
@@ -124,10 +124,10 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					bool? flag = this._doit;
+					bool? stored = this._doit;
 					// Unset reads as false, so "not sent" and "sent false" differ only through
 					// doitSpecified.
-					return flag != null && flag.GetValueOrDefault();
+					return stored != null && stored.GetValueOrDefault();
 				}
 				set
 				{
@@ -141,15 +141,15 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					bool? flag = this._doit;
-					return flag != null;
+					bool? stored = this._doit;
+					return stored != null;
 				}
 				set
 				{
-					bool flag = value;
-					bool? flag2 = this._doit;
-					bool flag3 = flag == (flag2 == null);
-					if (flag3)
+					bool shouldExist = value;
+					bool? stored = this._doit;
+					bool presenceChanges = shouldExist == (stored == null);
+					if (presenceChanges)
 					{
 						// Turning the flag on for an unset field stores false, which puts an
 						// explicit false on the wire.

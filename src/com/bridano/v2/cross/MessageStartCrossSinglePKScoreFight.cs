@@ -25,10 +25,10 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					kCross? current = this._id;
+					kCross? stored = this._id;
 					// An unset id reads as kMessageCross_StartCrossSinglePKScoreFight_SR without
 					// being written.
-					return (current != null) ? current.GetValueOrDefault() : kCross.kMessageCross_StartCrossSinglePKScoreFight_SR;
+					return (stored != null) ? stored.GetValueOrDefault() : kCross.kMessageCross_StartCrossSinglePKScoreFight_SR;
 				}
 				set
 				{
@@ -42,15 +42,15 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					kCross? kCross = this._id;
-					return kCross != null;
+					kCross? stored = this._id;
+					return stored != null;
 				}
 				set
 				{
-					bool flag = value;
-					kCross? kCross = this._id;
-					bool flag2 = flag == (kCross == null);
-					if (flag2)
+					bool shouldExist = value;
+					kCross? stored = this._id;
+					bool presenceChanges = shouldExist == (stored == null);
+					if (presenceChanges)
 					{
 						this._id = (value ? new kCross?(this.id) : null);
 					}
@@ -76,10 +76,10 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					int? num = this._charid;
+					int? stored = this._charid;
 					// Unset charid reads as 0. Check charidSpecified to tell it apart from an
 					// explicit 0.
-					return (int)((num == null) ? 0 : num.GetValueOrDefault());
+					return (int)((stored == null) ? 0 : stored.GetValueOrDefault());
 				}
 				set
 				{
@@ -93,15 +93,15 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					int? num = this._charid;
-					return num != null;
+					int? stored = this._charid;
+					return stored != null;
 				}
 				set
 				{
-					bool flag = value;
-					int? num = this._charid;
-					bool flag2 = flag == (num == null);
-					if (flag2)
+					bool shouldExist = value;
+					int? stored = this._charid;
+					bool presenceChanges = shouldExist == (stored == null);
+					if (presenceChanges)
 					{
 						this._charid = (value ? new int?(this.charid) : null);
 					}

@@ -32,10 +32,10 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					kCross? current = this._id;
+					kCross? stored = this._id;
 					// An unset id reads as kMessageCross_StartCrossSinglePKScoreMatch_SR but is
 					// not sent until assigned.
-					return (current != null) ? current.GetValueOrDefault() : kCross.kMessageCross_StartCrossSinglePKScoreMatch_SR;
+					return (stored != null) ? stored.GetValueOrDefault() : kCross.kMessageCross_StartCrossSinglePKScoreMatch_SR;
 				}
 				set
 				{
@@ -49,15 +49,15 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					kCross? kCross = this._id;
-					return kCross != null;
+					kCross? stored = this._id;
+					return stored != null;
 				}
 				set
 				{
-					bool flag = value;
-					kCross? kCross = this._id;
-					bool flag2 = flag == (kCross == null);
-					if (flag2)
+					bool shouldExist = value;
+					kCross? stored = this._id;
+					bool presenceChanges = shouldExist == (stored == null);
+					if (presenceChanges)
 					{
 						this._id = (value ? new kCross?(this.id) : null);
 					}
@@ -111,9 +111,9 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					bool? flag = this._doit;
+					bool? stored = this._doit;
 					// False when unset. Only doitSpecified shows whether the sender set it.
-					return flag != null && flag.GetValueOrDefault();
+					return stored != null && stored.GetValueOrDefault();
 				}
 				set
 				{
@@ -127,15 +127,15 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					bool? flag = this._doit;
-					return flag != null;
+					bool? stored = this._doit;
+					return stored != null;
 				}
 				set
 				{
-					bool flag = value;
-					bool? flag2 = this._doit;
-					bool flag3 = flag == (flag2 == null);
-					if (flag3)
+					bool shouldExist = value;
+					bool? stored = this._doit;
+					bool presenceChanges = shouldExist == (stored == null);
+					if (presenceChanges)
 					{
 						// Setting the flag true on an unset field stores false, so false is sent
 						// explicitly.

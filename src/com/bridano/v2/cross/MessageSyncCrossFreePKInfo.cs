@@ -30,10 +30,10 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					kCross? current = this._id;
+					kCross? stored = this._id;
 					// An unset id reads as kMessageCross_SyncCrossFreePKInfo_SR. It is only sent
 					// once assigned or once idSpecified is set true.
-					return (current != null) ? current.GetValueOrDefault() : kCross.kMessageCross_SyncCrossFreePKInfo_SR;
+					return (stored != null) ? stored.GetValueOrDefault() : kCross.kMessageCross_SyncCrossFreePKInfo_SR;
 				}
 				set
 				{
@@ -47,15 +47,15 @@ namespace com.bridano.v2.cross
 			{
 				get
 				{
-					kCross? kCross = this._id;
-					return kCross != null;
+					kCross? stored = this._id;
+					return stored != null;
 				}
 				set
 				{
-					bool flag = value;
-					kCross? kCross = this._id;
-					bool flag2 = flag == (kCross == null);
-					if (flag2)
+					bool shouldExist = value;
+					kCross? stored = this._id;
+					bool presenceChanges = shouldExist == (stored == null);
+					if (presenceChanges)
 					{
 						this._id = (value ? new kCross?(this.id) : null);
 					}
