@@ -73,8 +73,8 @@ namespace com.bridano.v2.gang
 				// Acts only when the requested state differs from the current one. Setting true on
 				// an unset field stores the getter's 0; setting true on a set field keeps its
 				// value; setting false clears it.
-				bool flag = value == (this._cabinid == null);
-				if (flag)
+				bool presenceChanges = value == (this._cabinid == null);
+				if (presenceChanges)
 				{
 					this._cabinid = (value ? new int?(this.cabinid) : null);
 				}
@@ -148,8 +148,8 @@ namespace com.bridano.v2.gang
 			}
 			set
 			{
-				bool flag = value == (this._dorealjob == null);
-				if (flag)
+				bool presenceChanges = value == (this._dorealjob == null);
+				if (presenceChanges)
 				{
 					this._dorealjob = (value ? new int?(this.dorealjob) : null);
 				}
@@ -201,8 +201,8 @@ namespace com.bridano.v2.gang
 			}
 			set
 			{
-				bool flag = value == (this._donationgold == null);
-				if (flag)
+				bool presenceChanges = value == (this._donationgold == null);
+				if (presenceChanges)
 				{
 					this._donationgold = (value ? new int?(this.donationgold) : null);
 				}
@@ -242,8 +242,8 @@ namespace com.bridano.v2.gang
 			}
 			set
 			{
-				bool flag = value == (this._incomegold == null);
-				if (flag)
+				bool presenceChanges = value == (this._incomegold == null);
+				if (presenceChanges)
 				{
 					this._incomegold = (value ? new int?(this.incomegold) : null);
 				}

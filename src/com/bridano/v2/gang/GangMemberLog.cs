@@ -132,8 +132,8 @@ namespace com.bridano.v2.gang
 			}
 			set
 			{
-				bool flag = value == (this._target_roleid == null);
-				if (flag)
+				bool presenceChanges = value == (this._target_roleid == null);
+				if (presenceChanges)
 				{
 					this._target_roleid = (value ? new int?(this.target_roleid) : null);
 				}
@@ -174,10 +174,10 @@ namespace com.bridano.v2.gang
 			}
 			set
 			{
-				bool flag = value == (this._target_charname == null);
+				bool presenceChanges = value == (this._target_charname == null);
 				// Setting true on an unset name stores "" (the getter's fallback), which marks the
 				// field as sent with an empty value.
-				if (flag)
+				if (presenceChanges)
 				{
 					this._target_charname = (value ? this.target_charname : null);
 				}
@@ -217,8 +217,8 @@ namespace com.bridano.v2.gang
 			}
 			set
 			{
-				bool flag = value == (this._contribution == null);
-				if (flag)
+				bool presenceChanges = value == (this._contribution == null);
+				if (presenceChanges)
 				{
 					this._contribution = (value ? new int?(this.contribution) : null);
 				}
@@ -258,8 +258,8 @@ namespace com.bridano.v2.gang
 			}
 			set
 			{
-				bool flag = value == (this._newjob == null);
-				if (flag)
+				bool presenceChanges = value == (this._newjob == null);
+				if (presenceChanges)
 				{
 					this._newjob = (value ? new global::com.bridano.v2.gang.kGangJobType?(this.newjob) : null);
 				}
@@ -299,8 +299,8 @@ namespace com.bridano.v2.gang
 			}
 			set
 			{
-				bool flag = value == (this._foodid == null);
-				if (flag)
+				bool presenceChanges = value == (this._foodid == null);
+				if (presenceChanges)
 				{
 					this._foodid = (value ? new int?(this.foodid) : null);
 				}
@@ -340,8 +340,8 @@ namespace com.bridano.v2.gang
 			}
 			set
 			{
-				bool flag = value == (this._ranktype == null);
-				if (flag)
+				bool presenceChanges = value == (this._ranktype == null);
+				if (presenceChanges)
 				{
 					this._ranktype = (value ? new int?(this.ranktype) : null);
 				}
@@ -381,8 +381,8 @@ namespace com.bridano.v2.gang
 			}
 			set
 			{
-				bool flag = value == (this._rank == null);
-				if (flag)
+				bool presenceChanges = value == (this._rank == null);
+				if (presenceChanges)
 				{
 					this._rank = (value ? new int?(this.rank) : null);
 				}
@@ -422,8 +422,8 @@ namespace com.bridano.v2.gang
 			}
 			set
 			{
-				bool flag = value == (this._weaponid == null);
-				if (flag)
+				bool presenceChanges = value == (this._weaponid == null);
+				if (presenceChanges)
 				{
 					this._weaponid = (value ? new int?(this.weaponid) : null);
 				}
@@ -463,8 +463,8 @@ namespace com.bridano.v2.gang
 			}
 			set
 			{
-				bool flag = value == (this._housetype == null);
-				if (flag)
+				bool presenceChanges = value == (this._housetype == null);
+				if (presenceChanges)
 				{
 					this._housetype = (value ? new int?(this.housetype) : null);
 				}
@@ -504,8 +504,8 @@ namespace com.bridano.v2.gang
 			}
 			set
 			{
-				bool flag = value == (this._houselevel == null);
-				if (flag)
+				bool presenceChanges = value == (this._houselevel == null);
+				if (presenceChanges)
 				{
 					this._houselevel = (value ? new int?(this.houselevel) : null);
 				}
@@ -545,8 +545,8 @@ namespace com.bridano.v2.gang
 			}
 			set
 			{
-				bool flag = value == (this._param1 == null);
-				if (flag)
+				bool presenceChanges = value == (this._param1 == null);
+				if (presenceChanges)
 				{
 					this._param1 = (value ? new int?(this.param1) : null);
 				}
@@ -586,8 +586,8 @@ namespace com.bridano.v2.gang
 			}
 			set
 			{
-				bool flag = value == (this._gang_gold == null);
-				if (flag)
+				bool presenceChanges = value == (this._gang_gold == null);
+				if (presenceChanges)
 				{
 					this._gang_gold = (value ? new int?(this.gang_gold) : null);
 				}
