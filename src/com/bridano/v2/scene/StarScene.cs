@@ -46,11 +46,11 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._id;
+                int? stored = this._id;
                 // An unset id reads back as this message's own kScene constant, so the getter
                 // cannot tell unset from set; only idSpecified can. Any stored int comes back cast
                 // to kScene, even one with no named member.
-                return (!nullable1.HasValue ? com.bridano.v2.scene.kScene.kMessageScene_Movement_CS : ((com.bridano.v2.scene.kScene) nullable1.GetValueOrDefault()));
+                return (!stored.HasValue ? com.bridano.v2.scene.kScene.kMessageScene_Movement_CS : ((com.bridano.v2.scene.kScene) stored.GetValueOrDefault()));
             }
             set
             {
@@ -65,19 +65,19 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._id;
-                return nullable1.HasValue;
+                int? stored = this._id;
+                return stored.HasValue;
             }
             set
             {
-                int? nullable2;
+                int? updated;
                 // Acts only when the request changes presence: true while unset, or false while
                 // set. Turning it on copies the getter's fallback into _id, so an unset id becomes
                 // kMessageScene_Movement_CS. Turning it on again leaves a stored value alone.
                 if (value == (this._id == null))
                 {
-                    nullable2 = !value ? null : new int?((int) this.id);
-                    this._id = nullable2;
+                    updated = !value ? null : new int?((int) this.id);
+                    this._id = updated;
                 }
             }
         }
@@ -195,8 +195,8 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                com.bridano.v2.scene.kScene? nullable1 = this._id;
-                return (!nullable1.HasValue ? com.bridano.v2.scene.kScene.kMessageScene_BattleFrameRecord_S : nullable1.GetValueOrDefault());
+                com.bridano.v2.scene.kScene? stored = this._id;
+                return (!stored.HasValue ? com.bridano.v2.scene.kScene.kMessageScene_BattleFrameRecord_S : stored.GetValueOrDefault());
             }
             set
             {
@@ -209,25 +209,25 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                com.bridano.v2.scene.kScene? nullable1 = this._id;
-                return nullable1.HasValue;
+                com.bridano.v2.scene.kScene? stored = this._id;
+                return stored.HasValue;
             }
             set
             {
-                com.bridano.v2.scene.kScene? nullable2;
+                com.bridano.v2.scene.kScene? updated;
                 // Same flip rule as MessageEntityMove: turning it on while unset stores
                 // kMessageScene_BattleFrameRecord_S.
                 if (value == (this._id == null))
                 {
                     if (value)
                     {
-                        nullable2 = new com.bridano.v2.scene.kScene?(this.id);
+                        updated = new com.bridano.v2.scene.kScene?(this.id);
                     }
                     else
                     {
-                        nullable2 = null;
+                        updated = null;
                     }
-                    this._id = nullable2;
+                    this._id = updated;
                 }
             }
         }
@@ -277,23 +277,23 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._id;
-                return nullable1.HasValue;
+                int? stored = this._id;
+                return stored.HasValue;
             }
             set
             {
-                int? nullable2;
+                int? updated;
                 if (value == (this._id == null))
                 {
                     if (value)
                     {
-                        nullable2 = new int?((int) this.id);
+                        updated = new int?((int) this.id);
                     }
                     else
                     {
-                        nullable2 = null;
+                        updated = null;
                     }
-                    this._id = nullable2;
+                    this._id = updated;
                 }
             }
         }
@@ -303,8 +303,8 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._id;
-                return (!nullable1.HasValue ? com.bridano.v2.scene.kScene.kMessageScene_AddPlayer_S : ((com.bridano.v2.scene.kScene) nullable1.GetValueOrDefault()));
+                int? stored = this._id;
+                return (!stored.HasValue ? com.bridano.v2.scene.kScene.kMessageScene_AddPlayer_S : ((com.bridano.v2.scene.kScene) stored.GetValueOrDefault()));
             }
             set
             {
@@ -338,10 +338,10 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._new_coming;
+                int? stored = this._new_coming;
                 // Unset reads as 0, the same as an explicit 0; check new_comingSpecified to tell
                 // them apart.
-                return (!nullable1.HasValue ? 0 : ((int) nullable1.GetValueOrDefault()));
+                return (!stored.HasValue ? 0 : stored.GetValueOrDefault());
             }
             set
             {
@@ -354,17 +354,17 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._new_coming;
-                return nullable1.HasValue;
+                int? stored = this._new_coming;
+                return stored.HasValue;
             }
             set
             {
-                int? nullable2;
+                int? updated;
                 if (value == (this._new_coming == null))
                 {
                     // Turning presence on while unset stores 0, which is then written.
-                    nullable2 = !value ? null : new int?(this.new_coming);
-                    this._new_coming = nullable2;
+                    updated = !value ? null : new int?(this.new_coming);
+                    this._new_coming = updated;
                 }
             }
         }
@@ -415,23 +415,23 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._id;
-                return nullable1.HasValue;
+                int? stored = this._id;
+                return stored.HasValue;
             }
             set
             {
-                int? nullable2;
+                int? updated;
                 if (value == (this._id == null))
                 {
                     if (value)
                     {
-                        nullable2 = new int?((int) this.id);
+                        updated = new int?((int) this.id);
                     }
                     else
                     {
-                        nullable2 = null;
+                        updated = null;
                     }
-                    this._id = nullable2;
+                    this._id = updated;
                 }
             }
         }
@@ -441,8 +441,8 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._id;
-                return (!nullable1.HasValue ? com.bridano.v2.scene.kScene.kMessageScene_AddNpc_S : ((com.bridano.v2.scene.kScene) nullable1.GetValueOrDefault()));
+                int? stored = this._id;
+                return (!stored.HasValue ? com.bridano.v2.scene.kScene.kMessageScene_AddNpc_S : ((com.bridano.v2.scene.kScene) stored.GetValueOrDefault()));
             }
             set
             {
@@ -492,8 +492,8 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._id;
-                return (!nullable1.HasValue ? com.bridano.v2.scene.kScene.kMessageScene_RemoveEntity_S : ((com.bridano.v2.scene.kScene) nullable1.GetValueOrDefault()));
+                int? stored = this._id;
+                return (!stored.HasValue ? com.bridano.v2.scene.kScene.kMessageScene_RemoveEntity_S : ((com.bridano.v2.scene.kScene) stored.GetValueOrDefault()));
             }
             set
             {
@@ -506,23 +506,23 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._id;
-                return nullable1.HasValue;
+                int? stored = this._id;
+                return stored.HasValue;
             }
             set
             {
-                int? nullable2;
+                int? updated;
                 if (value == (this._id == null))
                 {
                     if (value)
                     {
-                        nullable2 = new int?((int) this.id);
+                        updated = new int?((int) this.id);
                     }
                     else
                     {
-                        nullable2 = null;
+                        updated = null;
                     }
-                    this._id = nullable2;
+                    this._id = updated;
                 }
             }
         }
@@ -532,18 +532,18 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._entity_type;
-                return nullable1.HasValue;
+                int? stored = this._entity_type;
+                return stored.HasValue;
             }
             set
             {
-                int? nullable2;
+                int? updated;
                 if (value == (this._entity_type == null))
                 {
                     // Turning this on while unset stores 0, which is then written although no type
                     // was assigned.
-                    nullable2 = !value ? null : new int?(this.entity_type);
-                    this._entity_type = nullable2;
+                    updated = !value ? null : new int?(this.entity_type);
+                    this._entity_type = updated;
                 }
             }
         }
@@ -553,16 +553,16 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._entity_id;
-                return nullable1.HasValue;
+                int? stored = this._entity_id;
+                return stored.HasValue;
             }
             set
             {
-                int? nullable2;
+                int? updated;
                 if (value == (this._entity_id == null))
                 {
-                    nullable2 = !value ? null : new int?(this.entity_id);
-                    this._entity_id = nullable2;
+                    updated = !value ? null : new int?(this.entity_id);
+                    this._entity_id = updated;
                 }
             }
         }
@@ -582,8 +582,8 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._entity_type;
-                return (!nullable1.HasValue ? 0 : ((int) nullable1.GetValueOrDefault()));
+                int? stored = this._entity_type;
+                return (!stored.HasValue ? 0 : stored.GetValueOrDefault());
             }
             set
             {
@@ -596,8 +596,8 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._entity_id;
-                return (!nullable1.HasValue ? 0 : ((int) nullable1.GetValueOrDefault()));
+                int? stored = this._entity_id;
+                return (!stored.HasValue ? 0 : stored.GetValueOrDefault());
             }
             set
             {
@@ -652,8 +652,8 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._id;
-                return (!nullable1.HasValue ? com.bridano.v2.scene.kScene.kMessageScene_EnterScene_C : ((com.bridano.v2.scene.kScene) nullable1.GetValueOrDefault()));
+                int? stored = this._id;
+                return (!stored.HasValue ? com.bridano.v2.scene.kScene.kMessageScene_EnterScene_C : ((com.bridano.v2.scene.kScene) stored.GetValueOrDefault()));
             }
             set
             {
@@ -666,23 +666,23 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._id;
-                return nullable1.HasValue;
+                int? stored = this._id;
+                return stored.HasValue;
             }
             set
             {
-                int? nullable2;
+                int? updated;
                 if (value == (this._id == null))
                 {
                     if (value)
                     {
-                        nullable2 = new int?((int) this.id);
+                        updated = new int?((int) this.id);
                     }
                     else
                     {
-                        nullable2 = null;
+                        updated = null;
                     }
-                    this._id = nullable2;
+                    this._id = updated;
                 }
             }
         }
@@ -692,8 +692,8 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._sceneid;
-                return (!nullable1.HasValue ? 0 : ((int) nullable1.GetValueOrDefault()));
+                int? stored = this._sceneid;
+                return (!stored.HasValue ? 0 : stored.GetValueOrDefault());
             }
             set
             {
@@ -706,16 +706,16 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._sceneid;
-                return nullable1.HasValue;
+                int? stored = this._sceneid;
+                return stored.HasValue;
             }
             set
             {
-                int? nullable2;
+                int? updated;
                 if (value == (this._sceneid == null))
                 {
-                    nullable2 = !value ? null : new int?(this.sceneid);
-                    this._sceneid = nullable2;
+                    updated = !value ? null : new int?(this.sceneid);
+                    this._sceneid = updated;
                 }
             }
         }
@@ -769,8 +769,8 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._id;
-                return (!nullable1.HasValue ? com.bridano.v2.scene.kScene.kMessageScene_FightPlayerHPNoti_S : ((com.bridano.v2.scene.kScene) nullable1.GetValueOrDefault()));
+                int? stored = this._id;
+                return (!stored.HasValue ? com.bridano.v2.scene.kScene.kMessageScene_FightPlayerHPNoti_S : ((com.bridano.v2.scene.kScene) stored.GetValueOrDefault()));
             }
             set
             {
@@ -806,23 +806,23 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._id;
-                return nullable1.HasValue;
+                int? stored = this._id;
+                return stored.HasValue;
             }
             set
             {
-                int? nullable2;
+                int? updated;
                 if (value == (this._id == null))
                 {
                     if (value)
                     {
-                        nullable2 = new int?((int) this.id);
+                        updated = new int?((int) this.id);
                     }
                     else
                     {
-                        nullable2 = null;
+                        updated = null;
                     }
-                    this._id = nullable2;
+                    this._id = updated;
                 }
             }
         }
@@ -874,16 +874,16 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._attacker;
-                return nullable1.HasValue;
+                int? stored = this._attacker;
+                return stored.HasValue;
             }
             set
             {
-                int? nullable2;
+                int? updated;
                 if (value == (this._attacker == null))
                 {
-                    nullable2 = !value ? null : new int?(this.attacker);
-                    this._attacker = nullable2;
+                    updated = !value ? null : new int?(this.attacker);
+                    this._attacker = updated;
                 }
             }
         }
@@ -893,16 +893,16 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._attacker_hp;
-                return nullable1.HasValue;
+                int? stored = this._attacker_hp;
+                return stored.HasValue;
             }
             set
             {
-                int? nullable2;
+                int? updated;
                 if (value == (this._attacker_hp == null))
                 {
-                    nullable2 = !value ? null : new int?(this.attacker_hp);
-                    this._attacker_hp = nullable2;
+                    updated = !value ? null : new int?(this.attacker_hp);
+                    this._attacker_hp = updated;
                 }
             }
         }
@@ -912,16 +912,16 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._skill;
-                return nullable1.HasValue;
+                int? stored = this._skill;
+                return stored.HasValue;
             }
             set
             {
-                int? nullable2;
+                int? updated;
                 if (value == (this._skill == null))
                 {
-                    nullable2 = !value ? null : new int?(this.skill);
-                    this._skill = nullable2;
+                    updated = !value ? null : new int?(this.skill);
+                    this._skill = updated;
                 }
             }
         }
@@ -931,16 +931,16 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._frame;
-                return nullable1.HasValue;
+                int? stored = this._frame;
+                return stored.HasValue;
             }
             set
             {
-                int? nullable2;
+                int? updated;
                 if (value == (this._frame == null))
                 {
-                    nullable2 = !value ? null : new int?(this.frame);
-                    this._frame = nullable2;
+                    updated = !value ? null : new int?(this.frame);
+                    this._frame = updated;
                 }
             }
         }
@@ -950,23 +950,23 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._id;
-                return nullable1.HasValue;
+                int? stored = this._id;
+                return stored.HasValue;
             }
             set
             {
-                int? nullable2;
+                int? updated;
                 if (value == (this._id == null))
                 {
                     if (value)
                     {
-                        nullable2 = new int?((int) this.id);
+                        updated = new int?((int) this.id);
                     }
                     else
                     {
-                        nullable2 = null;
+                        updated = null;
                     }
-                    this._id = nullable2;
+                    this._id = updated;
                 }
             }
         }
@@ -976,8 +976,8 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._id;
-                return (!nullable1.HasValue ? com.bridano.v2.scene.kScene.kMessageScene_FightPlayerRestHPRequest_C : ((com.bridano.v2.scene.kScene) nullable1.GetValueOrDefault()));
+                int? stored = this._id;
+                return (!stored.HasValue ? com.bridano.v2.scene.kScene.kMessageScene_FightPlayerRestHPRequest_C : ((com.bridano.v2.scene.kScene) stored.GetValueOrDefault()));
             }
             set
             {
@@ -990,8 +990,8 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._attacker;
-                return (!nullable1.HasValue ? 0 : ((int) nullable1.GetValueOrDefault()));
+                int? stored = this._attacker;
+                return (!stored.HasValue ? 0 : stored.GetValueOrDefault());
             }
             set
             {
@@ -1004,8 +1004,8 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._attacker_hp;
-                return (!nullable1.HasValue ? 0 : ((int) nullable1.GetValueOrDefault()));
+                int? stored = this._attacker_hp;
+                return (!stored.HasValue ? 0 : stored.GetValueOrDefault());
             }
             set
             {
@@ -1026,8 +1026,8 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._skill;
-                return (!nullable1.HasValue ? 0 : ((int) nullable1.GetValueOrDefault()));
+                int? stored = this._skill;
+                return (!stored.HasValue ? 0 : stored.GetValueOrDefault());
             }
             set
             {
@@ -1040,8 +1040,8 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._frame;
-                return (!nullable1.HasValue ? 0 : ((int) nullable1.GetValueOrDefault()));
+                int? stored = this._frame;
+                return (!stored.HasValue ? 0 : stored.GetValueOrDefault());
             }
             set
             {
@@ -1125,16 +1125,16 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._id;
-                return nullable1.HasValue;
+                int? stored = this._id;
+                return stored.HasValue;
             }
             set
             {
-                int? nullable2;
+                int? updated;
                 if (value == (this._id == null))
                 {
-                    nullable2 = !value ? null : new int?((int) this.id);
-                    this._id = nullable2;
+                    updated = !value ? null : new int?((int) this.id);
+                    this._id = updated;
                 }
             }
         }
@@ -1144,8 +1144,8 @@ namespace com.bridano.v2.scene
         {
             get
             {
-                int? nullable1 = this._id;
-                return (!nullable1.HasValue ? com.bridano.v2.scene.kScene.kMessageScene_CityRegionOpt_C : ((com.bridano.v2.scene.kScene) nullable1.GetValueOrDefault()));
+                int? stored = this._id;
+                return (!stored.HasValue ? com.bridano.v2.scene.kScene.kMessageScene_CityRegionOpt_C : ((com.bridano.v2.scene.kScene) stored.GetValueOrDefault()));
             }
             set
             {
