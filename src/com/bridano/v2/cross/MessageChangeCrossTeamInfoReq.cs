@@ -82,7 +82,7 @@ namespace com.bridano.v2.cross
 				get
 				{
 					int? stored = this._charid;
-					return (int)((stored == null) ? 0 : stored.GetValueOrDefault());
+					return (stored == null) ? 0 : stored.GetValueOrDefault();
 				}
 				set
 				{
@@ -129,7 +129,7 @@ namespace com.bridano.v2.cross
 					int? stored = this._battleid;
 					// Unset battleid reads as 0. Only battleidSpecified separates that from a sent
 					// 0.
-					return (int)((stored == null) ? 0 : stored.GetValueOrDefault());
+					return (stored == null) ? 0 : stored.GetValueOrDefault();
 				}
 				set
 				{
@@ -176,7 +176,7 @@ namespace com.bridano.v2.cross
 					// copyid is tag 4 here but tag 3 in MessageEnterCrossTeamXXCopyNoti, because
 					// tags are numbered per message.
 					int? stored = this._copyid;
-					return (int)((stored == null) ? 0 : stored.GetValueOrDefault());
+					return (stored == null) ? 0 : stored.GetValueOrDefault();
 				}
 				set
 				{

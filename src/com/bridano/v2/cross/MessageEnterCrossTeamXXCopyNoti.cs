@@ -98,7 +98,7 @@ namespace com.bridano.v2.cross
 					int? stored = this._charid;
 					// Unset reads as 0. Assigning 0 still marks the field specified, so an
 					// explicit 0 is sent.
-					return (int)((stored == null) ? 0 : stored.GetValueOrDefault());
+					return (stored == null) ? 0 : stored.GetValueOrDefault();
 				}
 				set
 				{
@@ -143,7 +143,7 @@ namespace com.bridano.v2.cross
 				get
 				{
 					int? stored = this._copyid;
-					return (int)((stored == null) ? 0 : stored.GetValueOrDefault());
+					return (stored == null) ? 0 : stored.GetValueOrDefault();
 				}
 				set
 				{
@@ -188,7 +188,7 @@ namespace com.bridano.v2.cross
 				get
 				{
 					int? stored = this._current_gate;
-					return (int)((stored == null) ? 0 : stored.GetValueOrDefault());
+					return (stored == null) ? 0 : stored.GetValueOrDefault();
 				}
 				set
 				{
@@ -233,7 +233,7 @@ namespace com.bridano.v2.cross
 				get
 				{
 					int? stored = this._current_key;
-					return (int)((stored == null) ? 0 : stored.GetValueOrDefault());
+					return (stored == null) ? 0 : stored.GetValueOrDefault();
 				}
 				set
 				{

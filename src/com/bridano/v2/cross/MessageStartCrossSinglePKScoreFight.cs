@@ -79,7 +79,7 @@ namespace com.bridano.v2.cross
 					int? stored = this._charid;
 					// Unset charid reads as 0. Check charidSpecified to tell it apart from an
 					// explicit 0.
-					return (int)((stored == null) ? 0 : stored.GetValueOrDefault());
+					return (stored == null) ? 0 : stored.GetValueOrDefault();
 				}
 				set
 				{
