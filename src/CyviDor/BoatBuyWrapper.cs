@@ -74,7 +74,7 @@ namespace CyviDor {
         /// </summary>
         public void createitem()
         {
-            int num = 0;
+            int usedCount = 0;
             int count = this.m_sortList.Count;
             // m_totleCount is the denominator of the "current/total" counter shown by setCheck.
             this.m_totleCount = count;
@@ -83,10 +83,10 @@ namespace CyviDor {
             {
                 BoatModelConfigData config = this.m_sortList[i];
                 BoatBuyItemWrapper item = null;
-                if (num >= this.m_mySelectList.Count)
+                if (usedCount >= this.m_mySelectList.Count)
                 {
-                    GameObject obj = this.m_MyGrid.createItem();
-                    item = obj.GetComponent<BoatBuyItemWrapper>();
+                    GameObject itemObject = this.m_MyGrid.createItem();
+                    item = itemObject.GetComponent<BoatBuyItemWrapper>();
                     item.addListener(this);
                     item.buttonKey = StringUtils.combine("avatar", new object[0]);
                     item.m_equipAnimation.initWrapperImmediate();
@@ -94,16 +94,16 @@ namespace CyviDor {
                 }
                 else
                 {
-                    item = this.m_mySelectList[num];
+                    item = this.m_mySelectList[usedCount];
                 }
                 // Reused items can still carry an equip animation from a previous type, so it is
                 // hidden before the new details are applied.
                 item.m_equipAnimation.hide();
                 item.show();
                 item.setDetails(config);
-                num++;
+                usedCount++;
             }
-            for (int j = num; j < this.m_mySelectList.Count; j++)
+            for (int j = usedCount; j < this.m_mySelectList.Count; j++)
             {
                 this.m_mySelectList[j].hide();
             }
@@ -273,19 +273,19 @@ namespace CyviDor {
             // an int, or int.Parse throws during init.
             foreach (TextFieldWrapper wrapper in this.m_totleAttrList)
             {
-                int num = int.Parse(wrapper.name);
-                wrapper.m_SP.spriteName = StringUtils.combine("icon_pkAttr_", num);
-                wrapper.setParam(num);
+                int attrID = int.Parse(wrapper.name);
+                wrapper.m_SP.spriteName = StringUtils.combine("icon_pkAttr_", attrID);
+                wrapper.setParam(attrID);
             }
             foreach (UIImageButtonWrapper wrapper2 in this.m_talantList)
             {
                 // Talent buttons also carry their talent id as the GameObject name. The parsed id
                 // becomes the button param that onUIButtonWrapperClick and updateTalantInfo read
                 // back.
-                int num2 = int.Parse(wrapper2.name);
-                wrapper2.setParam(num2);
-                wrapper2.m_btnIconSP.spriteName = StringUtils.combine("spe", num2);
-                wrapper2.m_imageLabel.text = ConfigDataManagerCenter.getTalantName(num2);
+                int talantID = int.Parse(wrapper2.name);
+                wrapper2.setParam(talantID);
+                wrapper2.m_btnIconSP.spriteName = StringUtils.combine("spe", talantID);
+                wrapper2.m_imageLabel.text = ConfigDataManagerCenter.getTalantName(talantID);
                 wrapper2.addListener(this);
                 wrapper2.buttonKey = "talant";
             }
@@ -323,8 +323,8 @@ namespace CyviDor {
             {
                 // A user-label param of 0 means the player lacks the normal cost (set in
                 // updateFosterInfo), so the acquisition screen opens instead.
-                int num2 = (int) this.m_btnLow.m_userLabel.getParam();
-                if (num2 == 0)
+                int lowAffordable = (int) this.m_btnLow.m_userLabel.getParam();
+                if (lowAffordable == 0)
                 {
                     ApplicationFacade.getInstance().SendNotification("OPEN_ATTR_GET", 0x22);
                 }
@@ -357,10 +357,10 @@ namespace CyviDor {
             }
             else if (wrapper.Equals(this.m_btnHigh))
             {
-                int num3 = (int) this.m_btnHigh.m_userLabel.getParam();
+                int highAffordable = (int) this.m_btnHigh.m_userLabel.getParam();
                 // Param 0 means the advanced cost is unaffordable, so a VIP upgrade prompt is
                 // raised instead.
-                if (num3 == 0)
+                if (highAffordable == 0)
                 {
                     string s = LanguageConfig.instance.getCommonString(0x73d, new object[0]);
                     ApplicationFacade.getInstance().SendNotification("ASK_UP_VIP", s);
@@ -426,10 +426,10 @@ namespace CyviDor {
                     this.m_addExpList = new List<int>();
                 }
                 this.m_addOn = transport.exp;
-                foreach (int num in expList)
+                foreach (int gainExp in expList)
                 {
-                    this.m_addExpList.Add(num);
-                    this.m_addOn -= num;
+                    this.m_addExpList.Add(gainExp);
+                    this.m_addOn -= gainExp;
                 }
                 if (!this.m_isPlay)
                 {
@@ -461,12 +461,12 @@ namespace CyviDor {
                 ClientTransportInfo transport = AppCC.instance.itemController.getTransport(this.m_selectBoatid);
                 if (transport != null)
                 {
-                    int num = this.m_addExpList[this.m_curIndex];
+                    int gainExp = this.m_addExpList[this.m_curIndex];
                     // The configs before and after adding this gain are compared below to detect a
                     // level-up.
-                    BoatActiveConfigData boatActiveConfigBy = ConfigDataManagerCenter.getBoatActiveConfigBy(this.m_addOn, transport.transport_id);
-                    this.m_addOn += num;
-                    BoatActiveConfigData data2 = ConfigDataManagerCenter.getBoatActiveConfigBy(this.m_addOn, transport.transport_id);
+                    BoatActiveConfigData oldConfig = ConfigDataManagerCenter.getBoatActiveConfigBy(this.m_addOn, transport.transport_id);
+                    this.m_addOn += gainExp;
+                    BoatActiveConfigData newConfig = ConfigDataManagerCenter.getBoatActiveConfigBy(this.m_addOn, transport.transport_id);
                     // A scratch transport info carries the intermediate exp and level so the panel
                     // shows partial progress without touching the real transport.
                     if (this.fakeInfo == null)
@@ -477,19 +477,19 @@ namespace CyviDor {
                     this.fakeInfo.gain_time = transport.gain_time;
                     this.fakeInfo.status = transport.status;
                     this.fakeInfo.exp = this.m_addOn;
-                    this.fakeInfo.level = data2.getLevel();
+                    this.fakeInfo.level = newConfig.getLevel();
                     this.updateFosterInfo(this.fakeInfo);
-                    int num3 = (int) this.m_PBExp.m_content.getParam();
-                    bool flag = false;
-                    if (num3 == 1)
+                    int riseType = (int) this.m_PBExp.m_content.getParam();
+                    bool isCritical = false;
+                    if (riseType == 1)
                     {
-                        flag = data2.isNormalBestGet(num);
+                        isCritical = newConfig.isNormalBestGet(gainExp);
                     }
-                    else if (num3 == 2)
+                    else if (riseType == 2)
                     {
-                        flag = data2.isAdvanceBestGet(num);
+                        isCritical = newConfig.isAdvanceBestGet(gainExp);
                     }
-                    if (flag)
+                    if (isCritical)
                     {
                         // Stopping and hiding first lets the effect restart even when it is still
                         // playing from the previous gain.
@@ -497,7 +497,7 @@ namespace CyviDor {
                         this.m_effectBaoji.hide();
                         this.m_effectBaoji.play(string.Empty, null, false, 0f);
                     }
-                    if (boatActiveConfigBy.getLevel() != data2.getLevel())
+                    if (oldConfig.getLevel() != newConfig.getLevel())
                     {
                         this.m_effectLv1.stop(false);
                         this.m_effectLv1.hide();
@@ -508,10 +508,10 @@ namespace CyviDor {
                     }
                     // Each gain floats on its own clone of the hidden source label inside
                     // m_containFloat.
-                    GameObject obj2 = UIWrapperHelper.instance.clone(this.m_sourceTxt.gameObject, this.m_containFloat.gameObject);
-                    obj2.SetActive(true);
-                    EffectUILablWrapper component = obj2.GetComponent<EffectUILablWrapper>();
-                    component.showEffectTxt(num.ToString());
+                    GameObject floatObject = UIWrapperHelper.instance.clone(this.m_sourceTxt.gameObject, this.m_containFloat.gameObject);
+                    floatObject.SetActive(true);
+                    EffectUILablWrapper component = floatObject.GetComponent<EffectUILablWrapper>();
+                    component.showEffectTxt(gainExp.ToString());
                     this.m_curIndex++;
                     // The timer keeps firing onTimeCount, which calls back here until the queue is
                     // drained.
@@ -575,8 +575,7 @@ namespace CyviDor {
             {
                 this.m_btnPaoShang.m_noticeSP.hide();
             }
-            bool flag = AppCC.instance.myPlayerController.isSysOpen(193);
-            if (flag)
+            if (AppCC.instance.myPlayerController.isSysOpen(193))
             {
                 this.m_btnPaoShang.show();
             }
@@ -602,10 +601,10 @@ namespace CyviDor {
         public void updateMyValue()
         {
             RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
-            string str = GameFunction.formatNumberText(roleData.getWood());
-            this.m_attr34Txt.m_label.text = str;
-            string str2 = GameFunction.formatNumberText(roleData.getGold());
-            this.m_goldTxt.m_label.text = str2;
+            string woodText = GameFunction.formatNumberText(roleData.getWood());
+            this.m_attr34Txt.m_label.text = woodText;
+            string goldText = GameFunction.formatNumberText(roleData.getGold());
+            this.m_goldTxt.m_label.text = goldText;
         }
 
         /// <summary>
@@ -632,13 +631,13 @@ namespace CyviDor {
             foreach (TextFieldWrapper wrapper in this.m_totleAttrList)
             {
                 int key = (int) wrapper.getParam();
-                int num2 = 0;
+                int attrValue = 0;
                 if (transportAddAttrDic.ContainsKey(key))
                 {
-                    num2 = transportAddAttrDic[key];
+                    attrValue = transportAddAttrDic[key];
                 }
                 string pkAttriName = ConfigDataManagerCenter.getPkAttriName(key);
-                wrapper.m_content.text = LanguageConfig.instance.getCommonString(0x76d, new object[] { pkAttriName, num2 });
+                wrapper.m_content.text = LanguageConfig.instance.getCommonString(0x76d, new object[] { pkAttriName, attrValue });
             }
         }
 
@@ -666,31 +665,31 @@ namespace CyviDor {
                 int count = this.m_mySelectList.Count;
                 for (int i = 0; i < count; i++)
                 {
-                    BoatBuyItemWrapper wrapper4 = this.m_mySelectList[i];
-                    if (wrapper4.visible)
+                    BoatBuyItemWrapper item = this.m_mySelectList[i];
+                    if (item.visible)
                     {
                         if (wrapper3 == null)
                         {
-                            wrapper3 = wrapper4;
+                            wrapper3 = item;
                             // Each candidate stores its grid index on its label so lookAt can
                             // scroll to it afterwards.
                             wrapper3.m_labelTxt.setParam(i);
                         }
-                        int num3 = wrapper4.m_itemID;
-                        if (wrapper4.m_status == (kTransportStatus) 2)
+                        int itemID = item.m_itemID;
+                        if (item.m_status == (kTransportStatus) 2)
                         {
-                            string avatarID = wrapper4.m_uid;
+                            string avatarID = item.m_uid;
                             if (roleData.isAvatarEquip(avatarID))
                             {
-                                wrapper2 = wrapper4;
+                                wrapper2 = item;
                                 wrapper2.m_labelTxt.setParam(i);
                             }
                         }
                         // The loop stops on the remembered key. An equipped boat found earlier can
                         // still be overridden by this higher-priority match.
-                        if (num3.Equals(this.m_curWearKey))
+                        if (itemID.Equals(this.m_curWearKey))
                         {
-                            wrapper = wrapper4;
+                            wrapper = item;
                             wrapper.m_labelTxt.setParam(i);
                             break;
                         }
@@ -699,20 +698,20 @@ namespace CyviDor {
                 if (wrapper != null)
                 {
                     wrapper.notifyClick(true);
-                    int data = (int) wrapper.m_labelTxt.getParam();
-                    this.m_MyGrid.lookAt(data);
+                    int gridIndex = (int) wrapper.m_labelTxt.getParam();
+                    this.m_MyGrid.lookAt(gridIndex);
                 }
                 else if (wrapper2 != null)
                 {
                     wrapper2.notifyClick(true);
-                    int num5 = (int) wrapper2.m_labelTxt.getParam();
-                    this.m_MyGrid.lookAt(num5);
+                    int gridIndex = (int) wrapper2.m_labelTxt.getParam();
+                    this.m_MyGrid.lookAt(gridIndex);
                 }
                 else if (wrapper3 != null)
                 {
                     wrapper3.notifyClick(true);
-                    int num6 = (int) wrapper3.m_labelTxt.getParam();
-                    this.m_MyGrid.lookAt(num6);
+                    int gridIndex = (int) wrapper3.m_labelTxt.getParam();
+                    this.m_MyGrid.lookAt(gridIndex);
                 }
             }
         }
@@ -724,16 +723,16 @@ namespace CyviDor {
         private void updateFosterInfo(ClientTransportInfo transinfo)
         {
             BoatActiveConfigData boatActiveConfigByLevel = ConfigDataManagerCenter.getBoatActiveConfigByLevel(transinfo.level, transinfo.transport_id);
-            bool flag = boatActiveConfigByLevel.isFull();
+            bool isFullLevel = boatActiveConfigByLevel.isFull();
             int exp = transinfo.exp;
-            int num2 = exp - boatActiveConfigByLevel.getExpRange().m_key;
+            int curExp = exp - boatActiveConfigByLevel.getExpRange().m_key;
             int totleExp = (boatActiveConfigByLevel.getExpRange().m_value - boatActiveConfigByLevel.getExpRange().m_key) + 1;
-            this.updatePBState(num2, totleExp);
+            this.updatePBState(curExp, totleExp);
             Dictionary<int, int> boatAddAttrDic = getBoatAddAttrDic(transinfo, transinfo.level);
             // Next-level bonuses are used to show the gain per level. At the top level this
             // dictionary can be empty.
-            Dictionary<int, int> dictionary2 = getBoatAddAttrDic(transinfo, transinfo.level + 1);
-            if (flag)
+            Dictionary<int, int> nextAttrDic = getBoatAddAttrDic(transinfo, transinfo.level + 1);
+            if (isFullLevel)
             {
                 this.m_fullTxt.show();
                 this.m_btnLow.hide();
@@ -743,19 +742,19 @@ namespace CyviDor {
                 this.m_PBExp.m_content2.hide();
                 // At full level the raise buttons are hidden and each bonus is listed as "+0",
                 // since no further gain is possible.
-                int num4 = 0;
-                foreach (int num5 in boatAddAttrDic.Keys)
+                int attrIndex = 0;
+                foreach (int attrID in boatAddAttrDic.Keys)
                 {
-                    if (num4 >= this.m_attrList.Count)
+                    if (attrIndex >= this.m_attrList.Count)
                     {
                         break;
                     }
-                    int num6 = boatAddAttrDic[num5];
-                    TextFieldWrapper wrapper = this.m_attrList[num4];
-                    wrapper.m_SP.spriteName = StringUtils.combine("icon_pkAttr_", num5);
+                    int attrValue = boatAddAttrDic[attrID];
+                    TextFieldWrapper wrapper = this.m_attrList[attrIndex];
+                    wrapper.m_SP.spriteName = StringUtils.combine("icon_pkAttr_", attrID);
                     wrapper.m_label.text = StringUtils.combine("+", 0);
                     wrapper.show();
-                    num4++;
+                    attrIndex++;
                 }
             }
             else
@@ -764,7 +763,7 @@ namespace CyviDor {
                 this.m_btnLow.show();
                 this.m_btnHigh.show();
                 KeyValueVO comsumeListFirstVO = ConsumeUtility.getComsumeListFirstVO(boatActiveConfigByLevel.getConsume().m_key, boatActiveConfigByLevel.getConsume().m_value);
-                KeyValueVO vo2 = ConsumeUtility.getComsumeListFirstVO(boatActiveConfigByLevel.getAdvConsume().m_key, boatActiveConfigByLevel.getAdvConsume().m_value);
+                KeyValueVO advConsumeVO = ConsumeUtility.getComsumeListFirstVO(boatActiveConfigByLevel.getAdvConsume().m_key, boatActiveConfigByLevel.getAdvConsume().m_value);
                 int enhanceCount = boatActiveConfigByLevel.getEnhanceCount();
                 this.m_LowCountTxt.text = LanguageConfig.instance.getCommonString(0x798, new object[] { enhanceCount });
                 this.m_LowCountTxt.setParam(enhanceCount);
@@ -782,9 +781,9 @@ namespace CyviDor {
                     this.m_btnLow.m_userLabel.setOrignalColor();
                     this.m_btnLow.m_userLabel.setParam(1);
                 }
-                this.m_btnHigh.m_userLabel.text = vo2.m_value.ToString();
-                int num8 = ConsumeUtility.getMyCountBy(vo2.m_key, string.Empty);
-                if (num8 < vo2.m_value)
+                this.m_btnHigh.m_userLabel.text = advConsumeVO.m_value.ToString();
+                int advCount = ConsumeUtility.getMyCountBy(advConsumeVO.m_key, string.Empty);
+                if (advCount < advConsumeVO.m_value)
                 {
                     this.m_btnHigh.m_userLabel.startErrorFlash();
                     this.m_btnHigh.m_userLabel.setParam(0);
@@ -794,23 +793,23 @@ namespace CyviDor {
                     this.m_btnHigh.m_userLabel.setOrignalColor();
                     this.m_btnHigh.m_userLabel.setParam(1);
                 }
-                int num10 = 0;
-                foreach (int num11 in boatAddAttrDic.Keys)
+                int attrIndex = 0;
+                foreach (int attrID in boatAddAttrDic.Keys)
                 {
-                    if (num10 >= this.m_attrList.Count)
+                    if (attrIndex >= this.m_attrList.Count)
                     {
                         break;
                     }
-                    int num12 = boatAddAttrDic[num11];
+                    int curValue = boatAddAttrDic[attrID];
                     // This indexer throws if the next level lacks an attribute that the current
                     // level has. It relies on both configs sharing the same keys.
-                    int num13 = dictionary2[num11];
-                    int num14 = num13 - num12;
-                    TextFieldWrapper wrapper2 = this.m_attrList[num10];
-                    wrapper2.m_SP.spriteName = StringUtils.combine("icon_pkAttr_", num11);
-                    wrapper2.m_label.text = StringUtils.combine("+", num14.ToString());
+                    int nextValue = nextAttrDic[attrID];
+                    int addValue = nextValue - curValue;
+                    TextFieldWrapper wrapper2 = this.m_attrList[attrIndex];
+                    wrapper2.m_SP.spriteName = StringUtils.combine("icon_pkAttr_", attrID);
+                    wrapper2.m_label.text = StringUtils.combine("+", addValue.ToString());
                     wrapper2.show();
-                    num10++;
+                    attrIndex++;
                 }
             }
         }
@@ -841,19 +840,19 @@ namespace CyviDor {
             }
             string norAttriColor = UIUtility.getNorAttriColor();
             Dictionary<int, int> boatAddAttrDic = getBoatAddAttrDic(transport, transport.level);
-            int num2 = 0;
-            foreach (int num3 in boatAddAttrDic.Keys)
+            int attrIndex = 0;
+            foreach (int attrID in boatAddAttrDic.Keys)
             {
-                if (num2 >= this.m_attrList.Count)
+                if (attrIndex >= this.m_attrList.Count)
                 {
                     break;
                 }
-                int num4 = boatAddAttrDic[num3];
-                TextFieldWrapper wrapper = this.m_attrList[num2];
-                wrapper.m_SP.spriteName = StringUtils.combine("icon_pkAttr_", num3);
-                wrapper.m_label.text = StringUtils.combine("+", num4.ToString());
+                int attrValue = boatAddAttrDic[attrID];
+                TextFieldWrapper wrapper = this.m_attrList[attrIndex];
+                wrapper.m_SP.spriteName = StringUtils.combine("icon_pkAttr_", attrID);
+                wrapper.m_label.text = StringUtils.combine("+", attrValue.ToString());
                 wrapper.show();
-                num2++;
+                attrIndex++;
             }
             ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig(param.getItemID());
             this.m_nameTxt.m_label.text = itemConfig.getName();
@@ -864,35 +863,34 @@ namespace CyviDor {
             // resetRight clears m_selectBoatid, so the id must be set after this call.
             this.resetRight();
             this.m_selectBoatid = transport.transport_id;
-            BoatActiveConfigData data3 = CDMC.instance.getData(ConfigDataType.Boat_Active, param.getBoatActiveID()) as BoatActiveConfigData;
+            BoatActiveConfigData activeConfig = CDMC.instance.getData(ConfigDataType.Boat_Active, param.getBoatActiveID()) as BoatActiveConfigData;
             if (transport.status == 0)
             {
                 this.m_btnEquip.show();
                 this.m_btnEquip.m_imageLabel.setParam(0);
                 this.m_notGetCon.show();
-                string str2 = "none can get";
-                if (data3 != null)
+                string openTips = "none can get";
+                if (activeConfig != null)
                 {
-                    BoatModelConfigData data4 = CDMC.instance.getData(ConfigDataType.Boat, data3.getBoatID()) as BoatModelConfigData;
-                    str2 = LanguageConfig.instance.getCommonString(0x796, new object[] { data4.getName(), data3.getLevel() });
+                    BoatModelConfigData boatConfig = CDMC.instance.getData(ConfigDataType.Boat, activeConfig.getBoatID()) as BoatModelConfigData;
+                    openTips = LanguageConfig.instance.getCommonString(0x796, new object[] { boatConfig.getName(), activeConfig.getLevel() });
                 }
-                this.m_openTxt.text = str2;
+                this.m_openTxt.text = openTips;
             }
             else if (transport.status == (kTransportStatus) 1)
             {
                 this.m_btnEquip.show();
                 this.m_btnEquip.m_imageLabel.setParam(0);
                 this.m_copyCon.show();
-                int param1 = param.getCopyID();
-                this.m_btnFight.setParam(param1);
+                int copyID = param.getCopyID();
+                this.m_btnFight.setParam(copyID);
             }
             else
             {
                 this.m_btnEquip.m_imageLabel.setParam(1);
                 this.m_levelCon.show();
                 // The equip button is hidden when the item already shows as equipped.
-                bool flag = avatarWrapper.m_equipSP.visible;
-                if (flag)
+                if (avatarWrapper.m_equipSP.visible)
                 {
                     this.m_btnEquip.hide();
                 }
@@ -944,8 +942,8 @@ namespace CyviDor {
         private void updatePBState(int curExp, int totleExp)
         {
             // Guards against a zero or negative total so the fill never divides by zero.
-            float num = (totleExp > 0) ? (((float) curExp) / ((float) totleExp)) : 0f;
-            this.m_PBExp.m_SP.fillAmount = num;
+            float progress = (totleExp > 0) ? (((float) curExp) / ((float) totleExp)) : 0f;
+            this.m_PBExp.m_SP.fillAmount = progress;
             this.m_PBExp.m_label.text = curExp.ToString();
             this.m_PBExp.m_content.text = totleExp.ToString();
             this.m_PBExp.m_label.show();
