@@ -228,86 +228,86 @@ public class UIWhirlpool : MonoBehaviour, IUIAnimationAssist
         // Half-size of the quad grows with progress, for example a percent of 0.5 with
         // whirlpoolDrawScale 2 gives 0.5 + 0.5 * 0.5 * 2 = 1.0, then it is capped when
         // limitDrawScale is set.
-        float num = 0.5f;
-        num += num * m_whirlpoolPercent * whirlpoolDrawScale;
-        if (limitDrawScale && num > whirlpoolDrawScaleLimit)
+        float halfSize = 0.5f;
+        halfSize += halfSize * m_whirlpoolPercent * whirlpoolDrawScale;
+        if (limitDrawScale && halfSize > whirlpoolDrawScaleLimit)
         {
-            num = whirlpoolDrawScaleLimit;
+            halfSize = whirlpoolDrawScaleLimit;
         }
-        Vector3 topLeft = new Vector3(0f - num, num, 0f);
-        Vector3 topRight = new Vector3(num, num, 0f);
-        Vector3 bottomRight = new Vector3(num, 0f - num, 0f);
-        Vector3 bottomLeft = new Vector3(0f - num, 0f - num, 0f);
+        Vector3 topLeft = new Vector3(0f - halfSize, halfSize, 0f);
+        Vector3 topRight = new Vector3(halfSize, halfSize, 0f);
+        Vector3 bottomRight = new Vector3(halfSize, 0f - halfSize, 0f);
+        Vector3 bottomLeft = new Vector3(0f - halfSize, 0f - halfSize, 0f);
         Vector3 vert1a = topLeft;
         Vector3 vert2a = topRight;
         Vector3 vert3a = bottomRight;
         Vector3 vert4a = bottomLeft;
         // A negative angle draws nothing for this frame.
-        float num2 = m_whirlpoolAngle;
-        if (num2 < 0f)
+        float angle = m_whirlpoolAngle;
+        if (angle < 0f)
         {
             return;
         }
         // Brings the angle into 0 to 360 so that exactly one quarter branch applies; exactly 360
         // is left as it is and uses the last branch.
-        while (num2 > 360f)
+        while (angle > 360f)
         {
-            num2 -= 360f;
+            angle -= 360f;
         }
         // Within each quarter every corner is turned toward the next corner clockwise by the
         // remaining angle in radians; each new quarter starts from the corners shifted one place,
         // so the motion stays continuous across 90, 180 and 270 degrees.
-        if (num2 <= 90f)
+        if (angle <= 90f)
         {
-            num2 *= (float)Math.PI / 180f;
-            vert1a = Vector3.RotateTowards(topLeft, topRight, num2, 0f);
-            vert2a = Vector3.RotateTowards(topRight, bottomRight, num2, 0f);
-            vert3a = Vector3.RotateTowards(bottomRight, bottomLeft, num2, 0f);
-            vert4a = Vector3.RotateTowards(bottomLeft, topLeft, num2, 0f);
+            angle *= (float)Math.PI / 180f;
+            vert1a = Vector3.RotateTowards(topLeft, topRight, angle, 0f);
+            vert2a = Vector3.RotateTowards(topRight, bottomRight, angle, 0f);
+            vert3a = Vector3.RotateTowards(bottomRight, bottomLeft, angle, 0f);
+            vert4a = Vector3.RotateTowards(bottomLeft, topLeft, angle, 0f);
         }
-        else if (num2 <= 180f)
+        else if (angle <= 180f)
         {
-            num2 -= 90f;
-            num2 *= (float)Math.PI / 180f;
-            vert1a = Vector3.RotateTowards(topRight, bottomRight, num2, 0f);
-            vert2a = Vector3.RotateTowards(bottomRight, bottomLeft, num2, 0f);
-            vert3a = Vector3.RotateTowards(bottomLeft, topLeft, num2, 0f);
-            vert4a = Vector3.RotateTowards(topLeft, topRight, num2, 0f);
+            angle -= 90f;
+            angle *= (float)Math.PI / 180f;
+            vert1a = Vector3.RotateTowards(topRight, bottomRight, angle, 0f);
+            vert2a = Vector3.RotateTowards(bottomRight, bottomLeft, angle, 0f);
+            vert3a = Vector3.RotateTowards(bottomLeft, topLeft, angle, 0f);
+            vert4a = Vector3.RotateTowards(topLeft, topRight, angle, 0f);
         }
-        else if (num2 <= 270f)
+        else if (angle <= 270f)
         {
-            num2 -= 180f;
-            num2 *= (float)Math.PI / 180f;
-            vert1a = Vector3.RotateTowards(bottomRight, bottomLeft, num2, 0f);
-            vert2a = Vector3.RotateTowards(bottomLeft, topLeft, num2, 0f);
-            vert3a = Vector3.RotateTowards(topLeft, topRight, num2, 0f);
-            vert4a = Vector3.RotateTowards(topRight, bottomRight, num2, 0f);
+            angle -= 180f;
+            angle *= (float)Math.PI / 180f;
+            vert1a = Vector3.RotateTowards(bottomRight, bottomLeft, angle, 0f);
+            vert2a = Vector3.RotateTowards(bottomLeft, topLeft, angle, 0f);
+            vert3a = Vector3.RotateTowards(topLeft, topRight, angle, 0f);
+            vert4a = Vector3.RotateTowards(topRight, bottomRight, angle, 0f);
         }
         else
         {
-            num2 -= 270f;
-            num2 *= (float)Math.PI / 180f;
-            vert1a = Vector3.RotateTowards(bottomLeft, topLeft, num2, 0f);
-            vert2a = Vector3.RotateTowards(topLeft, topRight, num2, 0f);
-            vert3a = Vector3.RotateTowards(topRight, bottomRight, num2, 0f);
-            vert4a = Vector3.RotateTowards(bottomRight, bottomLeft, num2, 0f);
+            angle -= 270f;
+            angle *= (float)Math.PI / 180f;
+            vert1a = Vector3.RotateTowards(bottomLeft, topLeft, angle, 0f);
+            vert2a = Vector3.RotateTowards(topLeft, topRight, angle, 0f);
+            vert3a = Vector3.RotateTowards(topRight, bottomRight, angle, 0f);
+            vert4a = Vector3.RotateTowards(bottomRight, bottomLeft, angle, 0f);
         }
         // The UV square shrinks toward the centre as m_whirlpoolUVScaleSpeed grows, for example
         // 0.2 gives the UV range 0.2 to 0.8.
         float x = 0f;
-        float num3 = 1f;
-        float num4 = 0.5f;
-        x += num3 * m_whirlpoolUVScaleSpeed;
-        num3 -= num3 * m_whirlpoolUVScaleSpeed;
+        float uvMax = 1f;
+        float uvCenter = 0.5f;
+        x += uvMax * m_whirlpoolUVScaleSpeed;
+        uvMax -= uvMax * m_whirlpoolUVScaleSpeed;
         if (limitUVScale)
         {
             if (x > whirlpoolUVScaleLimit)
             {
                 x = whirlpoolUVScaleLimit;
             }
-            if (num3 < 1f - whirlpoolUVScaleLimit)
+            if (uvMax < 1f - whirlpoolUVScaleLimit)
             {
-                num3 = 1f - whirlpoolUVScaleLimit;
+                uvMax = 1f - whirlpoolUVScaleLimit;
             }
         }
         else
@@ -318,16 +318,16 @@ public class UIWhirlpool : MonoBehaviour, IUIAnimationAssist
             {
                 x = 0.47f;
             }
-            if (num3 < 0.53f)
+            if (uvMax < 0.53f)
             {
-                num3 = 0.53f;
+                uvMax = 0.53f;
             }
         }
-        Vector2 topLeft2 = new Vector2(x, num3);
-        Vector2 topRight2 = new Vector2(num3, num3);
-        Vector2 bottomRight2 = new Vector2(num3, x);
+        Vector2 topLeft2 = new Vector2(x, uvMax);
+        Vector2 topRight2 = new Vector2(uvMax, uvMax);
+        Vector2 bottomRight2 = new Vector2(uvMax, x);
         Vector2 bottomLeft2 = new Vector2(x, x);
-        Vector2 center2 = new Vector2(num4, num4);
+        Vector2 center2 = new Vector2(uvCenter, uvCenter);
         if (!(m_whirlpoolAngle < 0f))
         {
             // Quads are passed in the order top, right, bottom, left, and each one reads
