@@ -100,8 +100,8 @@ namespace CyviDor
                 {
                     // int.Parse throws if a toggle's name is not a plain integer, which would
                     // abort initialisation of every toggle after it.
-                    int num = int.Parse(wrapper.name);
-                    wrapper.setParam(num);
+                    int toggleType = int.Parse(wrapper.name);
+                    wrapper.setParam(toggleType);
                     wrapper.addListener(this);
                     wrapper.buttonKey = "toggle";
                 }
@@ -119,8 +119,8 @@ namespace CyviDor
             }
             else if (wrapper.Equals(this.m_btnFight))
             {
-                int num2 = (int) this.m_btnFight.getParam();
-                ApplicationFacade.instance.SendNotification("TRY_FIND_PATH_BY_COPYBAG", num2);
+                int copyBag = (int) this.m_btnFight.getParam();
+                ApplicationFacade.instance.SendNotification("TRY_FIND_PATH_BY_COPYBAG", copyBag);
             }
             else if (wrapper.buttonKey.Equals("wipe"))
             {
@@ -242,8 +242,8 @@ namespace CyviDor
                 }
                 index++;
             }
-            int num2 = 0;
-            int num3 = 0;
+            int itemIndex = 0;
+            int attrIndex = 0;
             List<int> copyDropBags = null;
             // Monster drops are merged with the chosen drop bags by summing per key, e.g. monster
             // drop {1001:2} plus bag drop {1001:3} shows 5.
@@ -259,9 +259,9 @@ namespace CyviDor
             {
                 copyDropBags = data.getFirstShowDropBag();
             }
-            foreach (int num5 in copyDropBags)
+            foreach (int dropBagID in copyDropBags)
             {
-                List<KeyValueVO> dropList = ConsumeUtility.getDropList(num5, -1, -1);
+                List<KeyValueVO> dropList = ConsumeUtility.getDropList(dropBagID, -1, -1);
                 foreach (KeyValueVO evo2 in dropList)
                 {
                     int key = 0;
@@ -272,35 +272,35 @@ namespace CyviDor
                     dictionary[evo2.m_key] = key + evo2.m_value;
                 }
             }
-            foreach (int num6 in dictionary.Keys)
+            foreach (int dropID in dictionary.Keys)
             {
-                int num7 = dictionary[num6];
+                int dropCount = dictionary[dropID];
                 // Item ids fill the item slots and every other key is treated as an attribute;
                 // surplus entries of either kind are skipped without showing anything.
-                if (ItemConfigData.isItemRange(num6))
+                if (ItemConfigData.isItemRange(dropID))
                 {
-                    if (num2 >= this.m_itemAwardList.Count)
+                    if (itemIndex >= this.m_itemAwardList.Count)
                     {
                         continue;
                     }
-                    ButtonHookWrapper wrapper2 = this.m_itemAwardList[num2];
-                    UIUtility.hookLazyObjectWithWords(num6, string.Empty, wrapper2);
-                    wrapper2.m_bgSP.spriteName = ConfigDataManagerCenter.getItemBgSpriteName(num6);
-                    num2++;
+                    ButtonHookWrapper wrapper2 = this.m_itemAwardList[itemIndex];
+                    UIUtility.hookLazyObjectWithWords(dropID, string.Empty, wrapper2);
+                    wrapper2.m_bgSP.spriteName = ConfigDataManagerCenter.getItemBgSpriteName(dropID);
+                    itemIndex++;
                     continue;
                 }
-                if (num3 >= this.m_attrAwardList.Count)
+                if (attrIndex >= this.m_attrAwardList.Count)
                 {
                     continue;
                 }
                 // Attribute rewards that sum to zero take no slot.
-                if (num7 != 0)
+                if (dropCount != 0)
                 {
-                    TextFieldWrapper wrapper3 = this.m_attrAwardList[num3];
+                    TextFieldWrapper wrapper3 = this.m_attrAwardList[attrIndex];
                     wrapper3.show();
-                    wrapper3.m_label.text = num7.ToString();
-                    wrapper3.m_bgSP.spriteName = StringUtils.combine("attr", new object[] { num6.ToString() });
-                    num3++;
+                    wrapper3.m_label.text = dropCount.ToString();
+                    wrapper3.m_bgSP.spriteName = StringUtils.combine("attr", new object[] { dropID.ToString() });
+                    attrIndex++;
                 }
             }
             this.m_btnWipe.setParam(copyid);
@@ -333,34 +333,32 @@ namespace CyviDor
             }
             List<int> boxList = data.getBoxList();
             List<int> magicBoxList = data.getMagicBoxList();
-            int num8 = boxList.Count;
-            int num9 = magicBoxList.Count;
-            int num10 = 0;
-            foreach (int num12 in boxList)
+            int boxCount = boxList.Count;
+            int magicBoxCount = magicBoxList.Count;
+            int openBoxCount = 0;
+            foreach (int boxID in boxList)
             {
-                bool flag = AppCC.instance.copyController.isCopyBoxOpen(data.getId(), num12);
-                if (flag)
+                if (AppCC.instance.copyController.isCopyBoxOpen(data.getId(), boxID))
                 {
-                    num10++;
+                    openBoxCount++;
                 }
             }
-            int num13 = 0;
-            foreach (int num15 in magicBoxList)
+            int openMagicBoxCount = 0;
+            foreach (int magicBoxID in magicBoxList)
             {
                 // Magic chests are looked up by island id, not stage id, so stages on the same
                 // island report the same magic chest state.
-                bool flag2 = AppCC.instance.copyController.isCopyMagicBoxOpen(data.getIslandID(), num15);
-                if (flag2)
+                if (AppCC.instance.copyController.isCopyMagicBoxOpen(data.getIslandID(), magicBoxID))
                 {
-                    num13++;
+                    openMagicBoxCount++;
                 }
             }
             // Shown as opened/total over both chest kinds, e.g. 2 of 3 chests plus 1 of 1 magic
             // chest reads "3/4"; elite stages hide the count.
-            int num16 = num10 + num13;
-            int num17 = num8 + num9;
-            this.m_boxTxt.m_label.text = num16.ToString();
-            this.m_boxTxt.m_content.text = StringUtils.combine("/", new object[] { num17.ToString() });
+            int openCount = openBoxCount + openMagicBoxCount;
+            int totalCount = boxCount + magicBoxCount;
+            this.m_boxTxt.m_label.text = openCount.ToString();
+            this.m_boxTxt.m_content.text = StringUtils.combine("/", new object[] { totalCount.ToString() });
             if (CopyConfigData.isEliteCopy(data.getId()))
             {
                 this.m_boxTxt.hide();
@@ -396,11 +394,11 @@ namespace CyviDor
                     continue;
                 }
                 WipeCopyItemWrapper wrapper = null;
-                GameObject obj2 = null;
+                GameObject itemObject = null;
                 if (index >= this.m_MySelectList.Count)
                 {
-                    obj2 = this.m_Grid.createItem();
-                    wrapper = obj2.GetComponent<WipeCopyItemWrapper>();
+                    itemObject = this.m_Grid.createItem();
+                    wrapper = itemObject.GetComponent<WipeCopyItemWrapper>();
                     wrapper.addListener(this);
                     wrapper.buttonKey = "wipe";
                     this.m_MySelectList.Add(wrapper);
@@ -429,8 +427,8 @@ namespace CyviDor
         {
             foreach (UIImageButtonWrapper wrapper in this.m_toggleList)
             {
-                int num = (int) wrapper.getParam();
-                if (num == this.m_showType)
+                int toggleType = (int) wrapper.getParam();
+                if (toggleType == this.m_showType)
                 {
                     wrapper.m_noticeSP.show();
                 }
