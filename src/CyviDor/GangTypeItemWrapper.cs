@@ -99,11 +99,11 @@ namespace CyviDor
                         // later clicks reuse it without scanning the activity table again.
                         if (this.m_gangBossActID == 0)
                         {
-                            foreach (ActivityConfigData data2 in CDMC.instance.getDataArray(0xbb).Values)
+                            foreach (ActivityConfigData actConfig in CDMC.instance.getDataArray(0xbb).Values)
                             {
-                                if (data2.getActType() == ActivityConfigData.ACT_WORLD_BOSS)
+                                if (actConfig.getActType() == ActivityConfigData.ACT_WORLD_BOSS)
                                 {
-                                    this.m_gangBossActID = data2.getId();
+                                    this.m_gangBossActID = actConfig.getId();
                                     break;
                                 }
                             }
@@ -129,15 +129,15 @@ namespace CyviDor
 
         /// <summary>
         /// Shows the button's notice marker when the activity can be done now. Ids not handled
-        /// below leave flag false, so their marker is always hidden.
+        /// below leave canDo false, so their marker is always hidden.
         /// </summary>
         public void setCanDoState()
         {
             GangActConfigData param = (GangActConfigData) this.m_btnFun.getParam();
-            bool flag = false;
+            bool canDo = false;
             if (param.getId() == 2)
             {
-                flag = AppCC.instance.uiController.canGangRoleSkillUpGrade();
+                canDo = AppCC.instance.uiController.canGangRoleSkillUpGrade();
             }
             else if (param.getId() == 5)
             {
@@ -145,7 +145,7 @@ namespace CyviDor
                 com.bridano.v2.gang.MessageSendCanDrawGangFuLiInfo awardGangMsg = data.getAwardGangMsg();
                 if ((awardGangMsg != null) && awardGangMsg.candraw)
                 {
-                    flag = true;
+                    canDo = true;
                 }
             }
             else if (param.getId() == 3)
@@ -156,7 +156,7 @@ namespace CyviDor
                 LimitInfo dayLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo(0x3d);
                 if (dayLimitInfo.doneCount < dayLimitInfo.totleCount)
                 {
-                    flag = true;
+                    canDo = true;
                 }
             }
             else if (param.getId() == 4)
@@ -164,16 +164,16 @@ namespace CyviDor
                 LimitInfo info3 = AppCC.instance.myPlayerController.getDayLimitInfo(0x3b);
                 if (info3.doneCount < info3.totleCount)
                 {
-                    flag = true;
+                    canDo = true;
                 }
             }
             else if (param.getId() == 9)
             {
                 LimitInfo info5 = AppCC.instance.myPlayerController.getDayLimitInfo(0x51);
-                int num5 = info5.totleCount - info5.doneCount;
-                if (num5 > 0)
+                int leftCount = info5.totleCount - info5.doneCount;
+                if (leftCount > 0)
                 {
-                    flag = true;
+                    canDo = true;
                 }
             }
             else if (param.getId() == 10)
@@ -181,7 +181,7 @@ namespace CyviDor
                 com.bridano.v2.activity.ClientActivityInfo info6 = AppCC.instance.mailController.getAliveActivityBy(com.bridano.v2.activity.kActivityType.enmActivityType_GangBoss);
                 if (info6 != null)
                 {
-                    flag = true;
+                    canDo = true;
                 }
             }
             else if (param.getId() == 8)
@@ -189,13 +189,13 @@ namespace CyviDor
                 // m_copyList is read here without calling initCopyList. It is only filled once
                 // setLeftCount has run for id 8, and updateState keeps that order.
                 int dayOfWeek = UtilityFunction.getDayOfWeek();
-                foreach (GangCopyConfigData data3 in this.m_copyList)
+                foreach (GangCopyConfigData copyConfig in this.m_copyList)
                 {
                     int doneCount;
-                    int num7;
+                    int boughtCount;
                     // A missing LimitInfo counts as 0, both for entries done and for entries
                     // bought.
-                    LimitInfo info8 = AppCC.instance.myPlayerController.getDayLimitInfo(data3.getDayLimitType());
+                    LimitInfo info8 = AppCC.instance.myPlayerController.getDayLimitInfo(copyConfig.getDayLimitType());
                     if (info8 != null)
                     {
                         doneCount = info8.doneCount;
@@ -204,28 +204,28 @@ namespace CyviDor
                     {
                         doneCount = 0;
                     }
-                    LimitInfo other = AppCC.instance.myPlayerController.getDayLimitInfo(data3.getDayBuyLimitType());
+                    LimitInfo other = AppCC.instance.myPlayerController.getDayLimitInfo(copyConfig.getDayBuyLimitType());
                     if (other != null)
                     {
-                        num7 = other.doneCount;
+                        boughtCount = other.doneCount;
                     }
                     else
                     {
-                        num7 = 0;
+                        boughtCount = 0;
                     }
                     // The uses left for one copy are its base total plus the ones bought, minus
                     // the ones done. For example, a total of 2 with 1 bought and 1 done leaves 2.
                     // Only copies open on today's weekday count toward the marker.
-                    int num8 = num7 + data3.getTotleCount();
-                    int num9 = num8 - doneCount;
-                    bool flag2 = data3.isOpen(dayOfWeek);
-                    if (flag2 && (num9 > 0))
+                    int totalCount = boughtCount + copyConfig.getTotleCount();
+                    int leftCount = totalCount - doneCount;
+                    bool isOpenToday = copyConfig.isOpen(dayOfWeek);
+                    if (isOpenToday && (leftCount > 0))
                     {
-                        flag = true;
+                        canDo = true;
                     }
                 }
             }
-            if (flag)
+            if (canDo)
             {
                 this.m_btnFun.m_noticeSP.show();
             }
@@ -269,39 +269,39 @@ namespace CyviDor
         public void setLeftCount()
         {
             GangActConfigData param = (GangActConfigData) this.m_btnFun.getParam();
-            int num = -1;
+            int leftCount = -1;
             if (param.getId() == 1)
             {
                 LimitInfo dayLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo(0x44);
-                num = dayLimitInfo.totleCount - dayLimitInfo.doneCount;
+                leftCount = dayLimitInfo.totleCount - dayLimitInfo.doneCount;
             }
             else if (param.getId() == 3)
             {
                 LimitInfo info2 = AppCC.instance.myPlayerController.getDayLimitInfo(0x3d);
-                num = info2.totleCount - info2.doneCount;
+                leftCount = info2.totleCount - info2.doneCount;
             }
             else if (param.getId() == 4)
             {
                 LimitInfo info3 = AppCC.instance.myPlayerController.getDayLimitInfo(0x3b);
-                num = info3.totleCount - info3.doneCount;
+                leftCount = info3.totleCount - info3.doneCount;
             }
             else if (param.getId() == 9)
             {
                 LimitInfo info4 = AppCC.instance.myPlayerController.getDayLimitInfo(0x51);
-                num = info4.totleCount - info4.doneCount;
+                leftCount = info4.totleCount - info4.doneCount;
             }
             else if (param.getId() == 8)
             {
                 // The total starts at 0 rather than -1, so a copy activity always shows a count,
                 // even when no copy is open today.
-                num = 0;
+                leftCount = 0;
                 this.initCopyList();
                 int dayOfWeek = UtilityFunction.getDayOfWeek();
-                foreach (GangCopyConfigData data2 in this.m_copyList)
+                foreach (GangCopyConfigData copyConfig in this.m_copyList)
                 {
                     int doneCount;
-                    int num12;
-                    LimitInfo info5 = AppCC.instance.myPlayerController.getDayLimitInfo(data2.getDayLimitType());
+                    int boughtCount;
+                    LimitInfo info5 = AppCC.instance.myPlayerController.getDayLimitInfo(copyConfig.getDayLimitType());
                     if (info5 != null)
                     {
                         doneCount = info5.doneCount;
@@ -310,30 +310,29 @@ namespace CyviDor
                     {
                         doneCount = 0;
                     }
-                    LimitInfo other = AppCC.instance.myPlayerController.getDayLimitInfo(data2.getDayBuyLimitType());
+                    LimitInfo other = AppCC.instance.myPlayerController.getDayLimitInfo(copyConfig.getDayBuyLimitType());
                     if (other != null)
                     {
-                        num12 = other.doneCount;
+                        boughtCount = other.doneCount;
                     }
                     else
                     {
-                        num12 = 0;
+                        boughtCount = 0;
                     }
                     // This adds up what is left for each copy that is open today. If a copy has
                     // more done than its total plus the ones bought, its negative value lowers the
                     // sum.
-                    int num13 = num12 + data2.getTotleCount();
-                    int num14 = num13 - doneCount;
-                    bool flag = data2.isOpen(dayOfWeek);
-                    if (flag)
+                    int totalCount = boughtCount + copyConfig.getTotleCount();
+                    int copyLeftCount = totalCount - doneCount;
+                    if (copyConfig.isOpen(dayOfWeek))
                     {
-                        num += num14;
+                        leftCount += copyLeftCount;
                     }
                 }
             }
-            if (num != -1)
+            if (leftCount != -1)
             {
-                this.m_leftCountTxt.text = LanguageConfig.instance.getCommonString(0x12b, new object[] { num });
+                this.m_leftCountTxt.text = LanguageConfig.instance.getCommonString(0x12b, new object[] { leftCount });
             }
             else
             {
