@@ -62,71 +62,71 @@ namespace CyviDor
 			this.reset ();
 			// The next grade is taken to be the source id plus one; when either config is missing
 			// the window stays hidden.
-			int num = itemID + 1;
+			int targetItemID = itemID + 1;
 			ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig (itemID);
-			ItemConfigData itemConfig2 = ConfigDataManagerCenter.getItemConfig (num);
+			ItemConfigData itemConfig2 = ConfigDataManagerCenter.getItemConfig (targetItemID);
 			if (itemConfig2 == null || itemConfig == null) {
 				return;
 			}
-			this.m_targetItemID = num;
+			this.m_targetItemID = targetItemID;
 			this.m_hookLeft.show ();
 			this.m_hookRight.show ();
 			this.m_btnCompose.show ();
 			this.m_btnMaxCompose.show ();
 			int totalItemCount = AppCC.instance.itemController.getTotalItemCount (itemID);
 			UIUtility.hookLazyObjectWithWords (itemID, totalItemCount.ToString (), this.m_hookLeft);
-			UIUtility.hookLazyObjectWithWords (num, string.Empty, this.m_hookRight);
+			UIUtility.hookLazyObjectWithWords (targetItemID, string.Empty, this.m_hookRight);
 			List<KeyValueVO> comsumeList = ConsumeUtility.getComsumeList (itemConfig2.getDiamondComposeConsume (), 1);
 			int count = 0;
 			int itemid = 0;
-			int num2 = 0;
-			foreach (KeyValueVO current in comsumeList) {
+			int needItemCount = 0;
+			foreach (KeyValueVO consume in comsumeList) {
 				// Key 9 is the currency cost; any key within the item range is the gem that gets
 				// consumed, with its required amount.
-				if (current.m_key == 9) {
-					count = current.m_value;
-				} else if (ItemConfigData.isItemRange (current.m_key)) {
-					itemid = current.m_key;
-					num2 = current.m_value;
+				if (consume.m_key == 9) {
+					count = consume.m_value;
+				} else if (ItemConfigData.isItemRange (consume.m_key)) {
+					itemid = consume.m_key;
+					needItemCount = consume.m_value;
 				}
 			}
 			this.m_hookLeft.m_Txt.text = LanguageConfig.instance.getCommonString (2013, new object[]{
 				itemConfig.getHtmlName (1),
-				num2
+				needItemCount
 			});
 			this.m_hookRight.m_Txt.text = LanguageConfig.instance.getCommonString (2013, new object[]{
 				itemConfig2.getHtmlName (1),
 				1
 			});
 			// Maximum merges equals owned / required, for example 10 owned at 3 per merge gives 3.
-			// A cost list with no item entry leaves num2 at 0 and makes this division throw.
-			int num3 = totalItemCount / num2;
-			this.m_hookRight.m_labelTxt.text = num3.ToString ();
-			this.m_btnMaxCompose.setParam (num3);
+			// A cost list with no item entry leaves needItemCount at 0 and makes this division throw.
+			int maxCount = totalItemCount / needItemCount;
+			this.m_hookRight.m_labelTxt.text = maxCount.ToString ();
+			this.m_btnMaxCompose.setParam (maxCount);
 			int myCountBy = ConsumeUtility.getMyCountBy (9, string.Empty);
-			bool flag = false;
+			bool hasEnoughMoney = false;
 			this.m_btnCompose.m_userLabel.text = count.ToString ();
 			if (myCountBy < count) {
 				this.m_btnCompose.m_userLabel.startErrorFlash ();
 			} else {
-				flag = true;
+				hasEnoughMoney = true;
 				this.m_btnCompose.m_userLabel.setOrignalColor ();
 			}
 			int myCountBy2 = ConsumeUtility.getMyCountBy (itemid, string.Empty);
-			bool flag2 = false;
-			if (myCountBy2 >= num2) {
-				flag2 = true;
+			bool hasEnoughStone = false;
+			if (myCountBy2 >= needItemCount) {
+				hasEnoughStone = true;
 			}
 			// Image param 1 means both costs are met; 0 means gems are enough but currency is
 			// short, and the button stays clickable so it can open the currency source; 2 means
 			// not enough gems.
-			if (flag2 && flag) {
+			if (hasEnoughStone && hasEnoughMoney) {
 				this.m_btnCompose.m_imageLabel.setParam (1);
 				this.m_btnCompose.isEnabled = true;
-			} else if (!flag2 && flag) {
+			} else if (!hasEnoughStone && hasEnoughMoney) {
 				this.m_btnCompose.m_imageLabel.setParam (2);
 				this.m_btnCompose.isEnabled = false;
-			} else if (flag2 && !flag) {
+			} else if (hasEnoughStone && !hasEnoughMoney) {
 				this.m_btnCompose.m_imageLabel.setParam (0);
 				this.m_btnCompose.isEnabled = true;
 			} else {
@@ -138,10 +138,10 @@ namespace CyviDor
 		public void onUIButtonWrapperClick (IUIButtonWrapper wrapper)
 		{
 			if (wrapper.Equals (this.m_btnCompose)) {
-				int num = (int)this.m_btnCompose.m_imageLabel.getParam ();
+				int composeState = (int)this.m_btnCompose.m_imageLabel.getParam ();
 				// With currency short, clicking opens the currency source instead of sending a
 				// merge.
-				if (num == 0) {
+				if (composeState == 0) {
 					ApplicationFacade.getInstance ().SendNotification ("OPEN_ATTR_GET", 9);
 					return;
 				}
@@ -154,17 +154,17 @@ namespace CyviDor
 				ApplicationFacade.getInstance ().SendNotification ("STONE_COMPOSE_DO", this.msg);
 				GameFunction.hideMediator ("STONE_WINDOW_MEDIATOR");
 			} else if (wrapper.Equals (this.m_btnMaxCompose)) {
-				int num2 = (int)this.m_btnCompose.m_imageLabel.getParam ();
-				if (num2 == 0) {
+				int composeState = (int)this.m_btnCompose.m_imageLabel.getParam ();
+				if (composeState == 0) {
 					ApplicationFacade.getInstance ().SendNotification ("OPEN_ATTR_GET", 9);
 					return;
 				}
 				if (this.msg == null) {
 					this.msg = new MessageItemMergeReq ();
 				}
-				int num3 = (int)this.m_btnMaxCompose.getParam ();
+				int maxCount = (int)this.m_btnMaxCompose.getParam ();
 				this.msg.itemid = this.m_targetItemID;
-				this.msg.count = num3;
+				this.msg.count = maxCount;
 				this.msg.onekey = 0;
 				ApplicationFacade.getInstance ().SendNotification ("STONE_COMPOSE_DO", this.msg);
 				GameFunction.hideMediator ("STONE_WINDOW_MEDIATOR");
