@@ -61,18 +61,18 @@ namespace CyviDor
             }
             else if (wrapper.Equals(this.m_sceneBtnDelegate))
             {
-                int num2 = (int) wrapper.getParam();
-                ApplicationFacade.instance.SendNotification("ADD_ELITE_BOSS", num2);
+                int copyID = (int) wrapper.getParam();
+                ApplicationFacade.instance.SendNotification("ADD_ELITE_BOSS", copyID);
             }
         }
 
         private void onClickFunBtn(int copyID)
         {
-            int num = AppCC.instance.copyApplicationController().getEliteDoneCout(copyID);
-            int num2 = AppCC.instance.copyApplicationController().getEliteTotleCout(copyID);
+            int doneCount = AppCC.instance.copyApplicationController().getEliteDoneCout(copyID);
+            int totalCount = AppCC.instance.copyApplicationController().getEliteTotleCout(copyID);
             // The wipe is refused when no attempts remain for this copy.
-            int num3 = num2 - num;
-            if (num3 <= 0)
+            int leftCount = totalCount - doneCount;
+            if (leftCount <= 0)
             {
                 AppCC.instance.promptApplicationController().showSimplePromptMessageBox(LanguageConfig.instance.getCommonString(0xe7, new object[0]), PromptDefine.AudioStyle.None);
             }
@@ -135,8 +135,8 @@ namespace CyviDor
                 this.updateSceneDelegatePosition(pos, size.x, size.y);
             }
             string resName = string.Empty;
-            string str2 = ResourcePath.getCopyBossAtlasPath(ApplicationControllerCenter.getInstance().copyApplicationController().getCopyBossAtlasIDByBossId(data.getBossID(), ref resName));
-            UIAtlas resource = ApplicationControllerCenter.getInstance().loadApplicationController().startLoadNow<UIAtlas>(LoadApplicationController.LoadAssetType.Atlas, str2, str2, false, false, false);
+            string atlasPath = ResourcePath.getCopyBossAtlasPath(ApplicationControllerCenter.getInstance().copyApplicationController().getCopyBossAtlasIDByBossId(data.getBossID(), ref resName));
+            UIAtlas resource = ApplicationControllerCenter.getInstance().loadApplicationController().startLoadNow<UIAtlas>(LoadApplicationController.LoadAssetType.Atlas, atlasPath, atlasPath, false, false, false);
             this.m_bossSP.atlas = resource;
             this.m_bossSP.spriteName = resName;
             this.m_nameTxt.text = data.getCopyName();
@@ -152,31 +152,31 @@ namespace CyviDor
             // 5 of item 100 show 10.
             Dictionary<int, int> dictionary = new Dictionary<int, int>();
             List<int> dropBag = data.getDropBag();
-            foreach (int num3 in dropBag)
+            foreach (int dropBagID in dropBag)
             {
-                List<KeyValueVO> list = ConsumeUtility.getDropList(num3, -1, -1);
-                foreach (KeyValueVO edvo in list)
+                List<KeyValueVO> bagDrops = ConsumeUtility.getDropList(dropBagID, -1, -1);
+                foreach (KeyValueVO edvo in bagDrops)
                 {
-                    int num7 = 0;
+                    int prevCount = 0;
                     if (dictionary.ContainsKey(edvo.m_key))
                     {
-                        num7 = dictionary[edvo.m_key];
+                        prevCount = dictionary[edvo.m_key];
                     }
-                    dictionary[edvo.m_key] = num7 + edvo.m_value;
+                    dictionary[edvo.m_key] = prevCount + edvo.m_value;
                 }
             }
-            int num8 = 0;
+            int slotIndex = 0;
             // Fills hook slots in dictionary order. Entries beyond the slot count are not shown.
-            foreach (int num9 in dictionary.Keys)
+            foreach (int itemID in dictionary.Keys)
             {
-                int num10 = dictionary[num9];
-                if (num8 >= this.m_itemAwardList.Count)
+                int itemCount = dictionary[itemID];
+                if (slotIndex >= this.m_itemAwardList.Count)
                 {
                     break;
                 }
-                ButtonHookWrapper wrapper = this.m_itemAwardList[num8];
-                UIUtility.hookLazyObjectWithWords(num9, num10.ToString(), wrapper);
-                num8++;
+                ButtonHookWrapper wrapper = this.m_itemAwardList[slotIndex];
+                UIUtility.hookLazyObjectWithWords(itemID, itemCount.ToString(), wrapper);
+                slotIndex++;
             }
             this.m_btnDel.setParam(copyBagConfig.getFirstCopyID());
             this.m_btnWipe.setParam(copyBagConfig.getFirstCopyID());
@@ -186,21 +186,20 @@ namespace CyviDor
 
         protected void updateSceneDelegatePosition(Vector3 pos, float width, float height)
         {
-            Vector3 zero = Vector3.zero;
-            Vector3 vector2 = Vector3.zero;
+            Vector3 footPos = Vector3.zero;
+            Vector3 topPos = Vector3.zero;
             // Projects the model's foot and its top (pos + height) into UI space, and uses the
             // on-screen height as the button height.
-            UIUtility.worldToUIPosition(pos, ref zero, true, true);
-            UIUtility.worldToUIPosition(pos + new Vector3(0f, height, 0f), ref vector2, true, true);
-            this.m_sceneBtnDelegate.transform.position = new Vector3(zero.x, zero.y, 0f);
-            float num = vector2.y - zero.y;
-            float num2 = height;
+            UIUtility.worldToUIPosition(pos, ref footPos, true, true);
+            UIUtility.worldToUIPosition(pos + new Vector3(0f, height, 0f), ref topPos, true, true);
+            this.m_sceneBtnDelegate.transform.position = new Vector3(footPos.x, footPos.y, 0f);
+            float uiHeight = topPos.y - footPos.y;
             // The width is twice the model width, scaled by the same ratio from world to UI that
             // the height uses.
-            float f = width * 2f;
-            float num4 = (num / num2) * f;
-            this.m_sceneBtnDelegate.width = (int) UIWrapperLayout.instance.globalToPixel(num4);
-            this.m_sceneBtnDelegate.height = (int) UIWrapperLayout.instance.globalToPixel(num);
+            float doubleWidth = width * 2f;
+            float uiWidth = (uiHeight / height) * doubleWidth;
+            this.m_sceneBtnDelegate.width = (int) UIWrapperLayout.instance.globalToPixel(uiWidth);
+            this.m_sceneBtnDelegate.height = (int) UIWrapperLayout.instance.globalToPixel(uiHeight);
         }
 
         public void updateDetails(bool open, Vector3 pos, Vector2 size)
