@@ -240,8 +240,8 @@ namespace CyviDor
 				List<int> imgIds = new List<int>();
 				
 				int l = 0;
-				int num = m_finalImageIDList.Count;
-				for(l=0;l<num;l++)
+				int count = m_finalImageIDList.Count;
+				for(l=0;l<count;l++)
 				{
 					// Every entry is compared with the first one, so a single mismatch anywhere
 					// clears isAllSame; an empty list stays "all same".
@@ -267,8 +267,8 @@ namespace CyviDor
 				
 				if(imgIds.Count > 0)
 				{
-					num = imgIds.Count;
-					for(l=0;l<num;l++)
+					count = imgIds.Count;
+					for(l=0;l<count;l++)
 					{
 						// Only the first target effect carries the callback, so the chain
 						// continues once even when several reels match; the other effects play
@@ -351,8 +351,8 @@ namespace CyviDor
 			stopLights(m_reelLightList);
 			
 			int l = 0;
-			int num = m_reelLightList.Count;
-			for(l=0;l<num;l++)
+			int count = m_reelLightList.Count;
+			for(l=0;l<count;l++)
 			{
 				// The alpha is set to 0 to hide the per-reel highlight between spins; the stop
 				// just above does not set it.
@@ -556,8 +556,8 @@ namespace CyviDor
 		
 		private void playLights(List<UIExtNeonLight> list)
 		{
-			int num = list.Count;
-			for(int l=0;l<num;l++)
+			int count = list.Count;
+			for(int l=0;l<count;l++)
 			{
 				list[l].show();
 				list[l].start();
@@ -566,8 +566,8 @@ namespace CyviDor
 		
 		private void playLightAnimations(List<UIExtNeonLight> list)
 		{
-			int num = list.Count;
-			for(int l=0;l<num;l++)
+			int count = list.Count;
+			for(int l=0;l<count;l++)
 			{
 				list[l].show();
 				list[l].startAnimation();
@@ -576,8 +576,8 @@ namespace CyviDor
 		
 		private void stopLights(List<UIExtNeonLight> list,bool hide = false)
 		{
-			int num = list.Count;
-			for(int l=0;l<num;l++)
+			int count = list.Count;
+			for(int l=0;l<count;l++)
 			{
 				list[l].stop();
 				
@@ -600,8 +600,8 @@ namespace CyviDor
 		
 		private void playReels(List<UIExtReel> list)
 		{
-			int num = list.Count;
-			for(int l=0;l<num;l++)
+			int count = list.Count;
+			for(int l=0;l<count;l++)
 			{
 				list[l].start();
 			}
@@ -609,8 +609,8 @@ namespace CyviDor
 		
 		private void stopReels(List<UIExtReel> list)
 		{
-			int num = list.Count;
-			for(int l=0;l<num;l++)
+			int count = list.Count;
+			for(int l=0;l<count;l++)
 			{
 				// ready() is called before stop() for each reel; reset and initialisation use the
 				// same call order.
@@ -1297,9 +1297,9 @@ namespace CyviDor
 			
 			int maxLen = cconf.getFirstIntValue();
 			
-			List<ClientWeapon> list = ApplicationControllerCenter.getInstance().itemController.getALLWeaponList();
+			List<ClientWeapon> weaponList = ApplicationControllerCenter.getInstance().itemController.getALLWeaponList();
 			
-			int currLen = list.Count;
+			int currLen = weaponList.Count;
 			
 			// The bag is full once the weapon count reaches the configured maximum.
 			if(currLen >= maxLen)
