@@ -68,9 +68,9 @@ namespace CyviDor
 
 		public void reset()
 		{
-			foreach (TextFieldWrapper current in this.m_attrList)
+			foreach (TextFieldWrapper attrTxt in this.m_attrList)
 			{
-				current.hide();
+				attrTxt.hide();
 			}
 		}
 
@@ -104,55 +104,55 @@ namespace CyviDor
 			LingShouConfigData lingShouConfigData = CDMC.instance.getData(237, selectid) as LingShouConfigData;
 			Dictionary<int, int> lingShouAttrDic = AppCC.instance.itemController.getLingShouAttrDic(lingShou);
 			Dictionary<int, int> lingShouAttrDic2 = AppCC.instance.itemController.getLingShouAttrDic(targetData);
-			int num = 0;
+			int rowIndex = 0;
 			// Only attributes present on the current beast are listed; one missing from the lower
 			// copy counts as 0 there.
-			foreach (int current in lingShouAttrDic.Keys)
+			foreach (int attrID in lingShouAttrDic.Keys)
 			{
-				int num2 = lingShouAttrDic[current];
-				int num3 = 0;
-				if (lingShouAttrDic2.ContainsKey(current))
+				int curValue = lingShouAttrDic[attrID];
+				int lowerValue = 0;
+				if (lingShouAttrDic2.ContainsKey(attrID))
 				{
-					num3 = lingShouAttrDic2[current];
+					lowerValue = lingShouAttrDic2[attrID];
 				}
-				int num4 = num2 - num3;
+				int growth = curValue - lowerValue;
 				// Attributes that did not grow are skipped, so m_attrList must hold at least as
 				// many rows as attributes that can grow.
-				if (num4 <= 0)
+				if (growth <= 0)
 				{
 				}
 				else
 				{
 					// This only shows rows and never hides them, so reset() must run before it or
 					// rows from the last beast stay visible.
-					TextFieldWrapper textFieldWrapper = this.m_attrList[num];
-					textFieldWrapper.m_label.text = ConfigDataManagerCenter.getPkAttriName(current);
-					textFieldWrapper.m_SP.spriteName = "icon_pkAttr_" + current;
-					textFieldWrapper.m_content.text = num3.ToString();
-					textFieldWrapper.m_content2.text = num2.ToString();
+					TextFieldWrapper textFieldWrapper = this.m_attrList[rowIndex];
+					textFieldWrapper.m_label.text = ConfigDataManagerCenter.getPkAttriName(attrID);
+					textFieldWrapper.m_SP.spriteName = "icon_pkAttr_" + attrID;
+					textFieldWrapper.m_content.text = lowerValue.ToString();
+					textFieldWrapper.m_content2.text = curValue.ToString();
 					textFieldWrapper.show();
-					num++;
+					rowIndex++;
 				}
 			}
 			int skill = lingShouConfigData.getSkill();
 			string color = lingShouLvConfigBy.getColor();
 			// Displayed suffix is level minus one, for example level 4 shows "+3" and level 1
 			// shows no suffix.
-			int num5 = targetData.level - 1;
-			string text = lingShouConfigData.getName();
-			if (num5 > 0)
+			int levelSuffix = targetData.level - 1;
+			string levelName = lingShouConfigData.getName();
+			if (levelSuffix > 0)
 			{
-				text = text + "+" + num5;
+				levelName = levelName + "+" + levelSuffix;
 			}
-			this.m_levelNameTxt.m_label.text = ConfigDataUtility.getColorText(text, color);
+			this.m_levelNameTxt.m_label.text = ConfigDataUtility.getColorText(levelName, color);
 			color = lingShouLvConfigBy2.getColor();
-			num5 = lingShou.level - 1;
-			text = lingShouConfigData.getName();
-			if (num5 > 0)
+			levelSuffix = lingShou.level - 1;
+			levelName = lingShouConfigData.getName();
+			if (levelSuffix > 0)
 			{
-				text = text + "+" + num5;
+				levelName = levelName + "+" + levelSuffix;
 			}
-			this.m_levelNameTxt.m_content.text = ConfigDataUtility.getColorText(text, color);
+			this.m_levelNameTxt.m_content.text = ConfigDataUtility.getColorText(levelName, color);
 			string shouAttrStr = SkillAttriWrapper.getShouAttrStr(skill, targetData.level, targetData.rank, SkillAttriWrapper.NORMAL);
 			this.m_curHook.m_label.text = LanguageConfig.instance.getCommonString(1935, new object[]
 			{
