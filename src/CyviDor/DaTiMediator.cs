@@ -52,12 +52,12 @@ namespace CyviDor
             EntityMove proto = new EntityMove();
             proto.entity_id = GameCommonInfo.MY_UID;
             proto.move_type = 0x18;
-            Vector3 vector = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer().getPosition3();
+            Vector3 playerPos = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer().getPosition3();
             // Coordinates are sent as integers in thousandths, rounded up; for example x = 1.2345
             // becomes 1235.
-            proto.dest_x = Mathf.CeilToInt(vector.x * 1000f);
-            proto.dest_y = Mathf.CeilToInt(vector.y * 1000f);
-            proto.dest_z = Mathf.CeilToInt(vector.z * 1000f);
+            proto.dest_x = Mathf.CeilToInt(playerPos.x * 1000f);
+            proto.dest_y = Mathf.CeilToInt(playerPos.y * 1000f);
+            proto.dest_z = Mathf.CeilToInt(playerPos.z * 1000f);
             proto.framecount = GlobalTimer.frameCount;
             proto.random = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer().getFighter().getPlayerDataMediator().getRandomIndex();
             proto.keycode = 0x3e9;
@@ -147,8 +147,8 @@ namespace CyviDor
                 {
                     return;
                 }
-                int num = (int) notification.Body;
-                this.m_curAnswer.m_value = num;
+                int myAnswer = (int) notification.Body;
+                this.m_curAnswer.m_value = myAnswer;
             }
             else if (notification.Name.Equals("ANSWER_COPY_ENTER_SCENE_NOTI"))
             {
@@ -235,7 +235,7 @@ namespace CyviDor
                                 base.SendNotification("ANSWER_DATE_DO", body);
                             }
                         }
-                        int num2 = msg.answer;
+                        int rightAnswer = msg.answer;
                         // Progress counts from 1 while the list counts from 0; for example
                         // progress 3 writes entry 2. An index outside the list is skipped.
                         int index = msg.progress - 1;
@@ -243,7 +243,7 @@ namespace CyviDor
                         {
                             // 1 marks a right answer, -1 no answer and 0 a wrong one;
                             // DaTiView.setMyRightCount draws these three values.
-                            if (this.m_curAnswer.m_value == num2)
+                            if (this.m_curAnswer.m_value == rightAnswer)
                             {
                                 this.m_rightList[index] = 1;
                             }
@@ -348,8 +348,8 @@ namespace CyviDor
                 {
                     return;
                 }
-                int num3 = (int) notification.Body;
-                if (num3 != this.m_activityInfo.activityid)
+                int activityID = (int) notification.Body;
+                if (activityID != this.m_activityInfo.activityid)
                 {
                     return;
                 }
@@ -370,8 +370,8 @@ namespace CyviDor
                 {
                     return;
                 }
-                int num4 = (int) notification.Body;
-                if (num4 != this.m_activityInfo.activityid)
+                int activityID = (int) notification.Body;
+                if (activityID != this.m_activityInfo.activityid)
                 {
                     return;
                 }
@@ -520,14 +520,14 @@ namespace CyviDor
         {
             if (null != this.m_scene)
             {
-                int num = this.m_scene.getLocState();
-                if (num == 2)
+                int locState = this.m_scene.getLocState();
+                if (locState == 2)
                 {
-                    this.m_lastPosState = num;
+                    this.m_lastPosState = locState;
                 }
-                else if ((this.m_lastPosState == 2) && (num == 1))
+                else if ((this.m_lastPosState == 2) && (locState == 1))
                 {
-                    this.m_lastPosState = num;
+                    this.m_lastPosState = locState;
                     this.tellServerMyNewPosition();
                 }
             }
