@@ -85,10 +85,10 @@ namespace CyviDor
 			this.m_dayCon.hide();
 			this.m_winContainer.hide();
 			this.m_topTxt.hide();
-			foreach (ButtonHookWrapper current in this.m_awardHookList)
+			foreach (ButtonHookWrapper hook in this.m_awardHookList)
 			{
-				current.hide();
-				current.reset();
+				hook.hide();
+				hook.reset();
 			}
 			this.m_topAwardTxt.hide();
 			this.m_endSP.hide();
@@ -103,10 +103,10 @@ namespace CyviDor
 		{
 			this.m_activeCon.show();
 			int time = endNoti.time;
-			int i = time / 100;
-			int num = time - i * 100;
-			this.m_scoreActiveTxt.setCountDownMC(i);
-			this.m_scoreActiveTxt.setSubSecs(num);
+			int wholeUnits = time / 100;
+			int hundredths = time - wholeUnits * 100;
+			this.m_scoreActiveTxt.setCountDownMC(wholeUnits);
+			this.m_scoreActiveTxt.setSubSecs(hundredths);
 			CopyConfigData copyConfigData = ConfigDataManagerCenter.getInstance().getData(9, endNoti.copyid) as CopyConfigData;
 			// Type 30 shows the floor reached and type 31 shows the meter reached; both read the
 			// same floorid field.
@@ -134,18 +134,18 @@ namespace CyviDor
 			this.m_dayCon.show();
 			if (endNoti.vattr.Count > 0)
 			{
-				int num = 0;
+				int hookIndex = 0;
 				// Rewards beyond the number of hook slots are dropped.
-				foreach (AttrKeyValue current in endNoti.vattr)
+				foreach (AttrKeyValue award in endNoti.vattr)
 				{
-					if (num >= this.m_awardHookList.Count)
+					if (hookIndex >= this.m_awardHookList.Count)
 					{
 						break;
 					}
-					ButtonHookWrapper buttonHookWrapper = this.m_awardHookList[num];
-					UIUtility.hookLazyObject(current.key, current.value, buttonHookWrapper, false);
+					ButtonHookWrapper buttonHookWrapper = this.m_awardHookList[hookIndex];
+					UIUtility.hookLazyObject(award.key, award.value, buttonHookWrapper, false);
 					buttonHookWrapper.show();
-					num++;
+					hookIndex++;
 				}
 			}
 			// The top reward is shown only when the flag is set and at least one entry exists;
@@ -172,8 +172,8 @@ namespace CyviDor
 			}
 			else
 			{
-				int time2 = endNoti.time;
-				this.m_scoreTxt.setCountDownMC(time2);
+				int time = endNoti.time;
+				this.m_scoreTxt.setCountDownMC(time);
 				this.m_topTxt.hide();
 			}
 		}
@@ -190,18 +190,18 @@ namespace CyviDor
 			CopyConfigData copyConfigData = ConfigDataManagerCenter.getInstance().getData(9, endNoti.copyid) as CopyConfigData;
 			if (sucess > 0)
 			{
-				bool flag = false;
+				bool useDayLayout = false;
 				ConstConfigData constConfig = ConfigDataManagerCenter.getConstConfig(39);
 				// Copy ids listed in const config 39 use the daily layout whatever their type.
 				if (constConfig.getValueList().Contains(endNoti.copyid))
 				{
-					flag = true;
+					useDayLayout = true;
 				}
 				else if (copyConfigData.getCopyType() == 4 || copyConfigData.getCopyType() == 3 || copyConfigData.getCopyType() == 21)
 				{
-					flag = true;
+					useDayLayout = true;
 				}
-				if (flag)
+				if (useDayLayout)
 				{
 					this.setDayResult(endNoti);
 					return;
