@@ -55,25 +55,25 @@ namespace CyviDor
 		{
 			this.m_curDay = day;
 			List<int> dropList = this.config.getDropList();
-			int num = dropList[day - 1];
-			this.m_awardWrapper.setAward(num);
+			int dropBagID = dropList[day - 1];
+			this.m_awardWrapper.setAward(dropBagID);
 			this.m_effect.show();
-			List<KeyValueVO> dropList2 = ConsumeUtility.getDropList(num, -1, -1);
-			int num2 = 0;
+			List<KeyValueVO> dropList2 = ConsumeUtility.getDropList(dropBagID, -1, -1);
+			int clothItemID = 0;
 			// Only the first item whose function type is 4 is treated as a cloth item; its avatar
 			// is shown only when the cloth config has avatar type 1.
-			foreach (KeyValueVO current in dropList2)
+			foreach (KeyValueVO drop in dropList2)
 			{
-				ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig(current.m_key);
+				ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig(drop.m_key);
 				if (itemConfig.getFuncType() == 4)
 				{
-					num2 = current.m_key;
+					clothItemID = drop.m_key;
 					break;
 				}
 			}
-			if (num2 > 0)
+			if (clothItemID > 0)
 			{
-				RoleClothConfigData roleClothConfig = ConfigDataManagerCenter.getRoleClothConfig(num2);
+				RoleClothConfigData roleClothConfig = ConfigDataManagerCenter.getRoleClothConfig(clothItemID);
 				if (roleClothConfig != null && roleClothConfig.getAvatarType() == 1)
 				{
 					this.m_avatar.changeModel(roleClothConfig.getAvatarID());
