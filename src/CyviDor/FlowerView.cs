@@ -119,8 +119,7 @@ namespace CyviDor
 			int charid = 0;
 			foreach (ClientFriendInfo clientFriendInfo in friendListBy)
 			{
-				bool flag = AppCC.instance.friendController.isCharBeSend(clientFriendInfo.charid);
-				if (!flag)
+				if (!AppCC.instance.friendController.isCharBeSend(clientFriendInfo.charid))
 				{
 					charid = clientFriendInfo.charid;
 					break;
@@ -204,8 +203,7 @@ namespace CyviDor
 		/// </summary>
 		private void setSelectBtnState()
 		{
-			bool flag = AppCC.instance.friendController.isCharBeSend(this.m_charID);
-			if (flag && this.m_charID > 0)
+			if (AppCC.instance.friendController.isCharBeSend(this.m_charID) && this.m_charID > 0)
 			{
 				this.m_btnSelect.show();
 				this.m_btnOneKey.show();
@@ -275,14 +273,14 @@ namespace CyviDor
 			LimitInfo dayLimitInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getDayLimitInfo(10);
 			// Remaining gifts today are total minus done, clamped at zero. For example, a total of
 			// 5 with 7 done shows 0, not -2.
-			int num = dayLimitInfo.totleCount - dayLimitInfo.doneCount;
-			if (num < 0)
+			int leftCount = dayLimitInfo.totleCount - dayLimitInfo.doneCount;
+			if (leftCount < 0)
 			{
-				num = 0;
+				leftCount = 0;
 			}
 			this.m_leftCountTxt.text = LanguageConfig.instance.getCommonString(1524, new object[]
 			{
-				num
+				leftCount
 			});
 		}
 
