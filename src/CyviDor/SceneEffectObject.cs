@@ -325,7 +325,7 @@ namespace CyviDor
 		/// </summary>
 		protected bool isComplete()
 		{
-			bool flag = true;
+			bool isDone = true;
 			if(m_customDuration > 0f)
 			{
 				m_customDuration -= Time.deltaTime;
@@ -340,7 +340,7 @@ namespace CyviDor
 				{
 					if(m_particles[i].IsAlive(false))
 					{
-						flag = false;
+						isDone = false;
 						break;
 					}
 				}
@@ -361,13 +361,13 @@ namespace CyviDor
 					{
 						if(info.normalizedTime > 0f)
 						{
-							flag = false;
+							isDone = false;
 							break;
 						}
 					}
 					else if(info.normalizedTime < 1f)
 					{
-						flag = false;
+						isDone = false;
 						break;
 					}
 				}
@@ -382,14 +382,14 @@ namespace CyviDor
 				{
 					if(m_animationComps[i].isPlaying)
 					{
-						flag = false;
+						isDone = false;
 						break;
 					}
 				}
 			}
-			// Nothing cached leaves flag true, so the effect completes on the first Update after
+			// Nothing cached leaves isDone true, so the effect completes on the first Update after
 			// play.
-			return flag;
+			return isDone;
 		}
 
 		public void playAudio()
