@@ -66,26 +66,26 @@ namespace CyviDor
 			this.m_codeContain.hide();
 			this.m_awardContain.show();
 			ExchangeCodeConfigData exchangeCodeConfigData = CDMC.instance.getData(257, awardid) as ExchangeCodeConfigData;
-			foreach (ButtonHookWrapper current in this.m_HeadList)
+			foreach (ButtonHookWrapper head in this.m_HeadList)
 			{
-				current.reset();
+				head.reset();
 			}
 			if (exchangeCodeConfigData == null)
 			{
 				return;
 			}
 			List<KeyValueVO> dropList = ConsumeUtility.getDropList(exchangeCodeConfigData.getDropID(), -1, -1);
-			int num = 0;
+			int slotIndex = 0;
 			// Drop entries beyond the number of head slots are silently not shown.
-			foreach (KeyValueVO current2 in dropList)
+			foreach (KeyValueVO drop in dropList)
 			{
-				if (num >= this.m_HeadList.Count)
+				if (slotIndex >= this.m_HeadList.Count)
 				{
 					break;
 				}
-				ButtonHookWrapper wrapper = this.m_HeadList[num];
-				UIUtility.hookLazyObjectWithWords(current2.m_key, current2.m_value.ToString(), wrapper);
-				num++;
+				ButtonHookWrapper wrapper = this.m_HeadList[slotIndex];
+				UIUtility.hookLazyObjectWithWords(drop.m_key, drop.m_value.ToString(), wrapper);
+				slotIndex++;
 			}
 		}
 		/// <summary>
