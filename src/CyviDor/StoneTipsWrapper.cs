@@ -98,13 +98,13 @@ namespace CyviDor
             // before this, leaving the panel in its reset state with no buttons.
             UIUtility.hookLazyObjectWithWords(itemid, configItem.getHtmlName(1), m_hookWrapper);   
             int atrr = configItem.getFunSubType();
-            int num = configItem.getDiamondAddValue();
+            int addValue = configItem.getDiamondAddValue();
 
             int lv = configItem.getDiamondLevel();
             m_hookWrapper.m_Txt.text = LanguageConfig.instance.getCommonString(873, lv);
 
             m_attrTxt.m_SP.spriteName = "icon_pkAttr_" + atrr;
-            m_attrTxt.m_content.text = "+" + num;
+            m_attrTxt.m_content.text = "+" + addValue;
             m_attrTxt.m_label.text = ConfigDataManagerCenter.getPkAttriName(atrr);
 
             // Only keys 1 to 4 get buttons. Any other key shows the level and attribute but no
@@ -142,7 +142,7 @@ namespace CyviDor
                 int slotId = m_showVO.m_value2;
                 // An empty string means no better stone is available.
                 string bestStone = AppCC.instance.uiController.getBestStoneBy(itemId);
-                bool flag = AppCC.instance.uiController.canUpgradeCompose(m_showVO);
+                bool canCompose = AppCC.instance.uiController.canUpgradeCompose(m_showVO);
 
                 // A better stone in the bag takes priority over composing. "upgrade" swaps in that
                 // stone, while "compose_upgrade" merges the socketed one in place.
@@ -161,7 +161,7 @@ namespace CyviDor
                     btn2.buttonKey = "unequip";
                     
                 }
-                else if (flag)
+                else if (canCompose)
                 {
                     //升级 卸下 
                     this.m_btnContain.show();
@@ -190,8 +190,7 @@ namespace CyviDor
                 // Compose availability is checked against the next item id, so this relies on a
                 // stone's next level having an id exactly one higher than its own.
                 int nextItemid = itemId + 1;
-                bool flag = AppCC.instance.uiController.canStoneComposeBy(nextItemid);
-                if (flag)
+                if (AppCC.instance.uiController.canStoneComposeBy(nextItemid))
                 {
                     //镶嵌 合成
                     this.m_btnContain.show();
