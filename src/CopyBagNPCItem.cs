@@ -79,8 +79,8 @@ public class CopyBagNPCItem : SceneNPCObject
         // to the base handler.
         if (tween.getParam() != null)
         {
-            string str = (string)tween.getParam();
-            if (str.Equals("playSpotAnimation"))
+            string tweenKey = (string)tween.getParam();
+            if (tweenKey.Equals("playSpotAnimation"))
             {
                 // Pop-in finished: start the looping badge animation, then release the static
                 // animating slot.
