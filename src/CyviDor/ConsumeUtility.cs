@@ -51,7 +51,7 @@ namespace CyviDor
 			foreach(KeyValueVO vo in dropList)
 			{
 				List<KeyValueVO> itemList = getDropList(vo.m_value);
-				int num = vo.m_key;
+				int multiple = vo.m_key;
 				foreach (KeyValueVO vo1 in itemList)
 				{
 					int count = 0;
@@ -59,7 +59,7 @@ namespace CyviDor
 					{
 						count = dic[vo1.m_key];
 					}
-					dic[vo1.m_key] = count + vo1.m_value * num;
+					dic[vo1.m_key] = count + vo1.m_value * multiple;
 				}
 			}
 			
@@ -164,11 +164,11 @@ namespace CyviDor
 				List<KeyValueVO> dropList = getDropList(bagid,career,mylevel);
 				foreach (KeyValueVO keyvo in dropList)
 				{
-					int num = 0;
+					int prevCount = 0;
 					if(dropbagDic.ContainsKey(keyvo.m_key))
-						num=dropbagDic[keyvo.m_key];
-					int _num = num+keyvo.m_value;
-					dropbagDic[keyvo.m_key] = _num;
+						prevCount=dropbagDic[keyvo.m_key];
+					int newCount = prevCount+keyvo.m_value;
+					dropbagDic[keyvo.m_key] = newCount;
 				}
 			}
 			return dropbagDic;
