@@ -566,9 +566,9 @@ namespace CyviDor
 			// the list until each prompt's response removes its own one.
 			for (int i = 0; i < m_taskProgressTextList.Count; i ++) {
 				KeyValueVO vo = m_taskProgressTextList [i];
-				string str = vo.m_param as String;
+				string taskText = vo.m_param as String;
 				isShow = true;
-				ApplicationControllerCenter.getInstance ().promptApplicationController ().showPromptAssistBox (str,
+				ApplicationControllerCenter.getInstance ().promptApplicationController ().showPromptAssistBox (taskText,
 					StringUtils.combine ("progress_finish", vo.m_key), this,
 					GameCommonRes.IconType.Task, PromptDefine.AudioStyle.CompleteTask);
 			}
@@ -618,7 +618,7 @@ namespace CyviDor
 			// Only the head entry is shown here. The rest wait until its response removes it and
 			// calls back into this method.
 			KeyValueVO kvalueVO = m_taskTextList [0];
-			string str = kvalueVO.m_param as String;
+			string taskText = kvalueVO.m_param as String;
 			TaskConfigData cfgData = ConfigDataManagerCenter.getInstance()
 				.getData (53, kvalueVO.m_key) as TaskConfigData;
 			// 副本中不显示该提示
@@ -630,7 +630,7 @@ namespace CyviDor
 			if (cfgData.noShowCompleteNotice ()) {
 				onPromptResponse (PromptDefine.ButtonStyle.Ok, global::StringUtils.combine ("complete", kvalueVO.m_key));	
 			} else {
-				ApplicationControllerCenter.getInstance ().promptApplicationController ().showPromptAssistBox (str,
+				ApplicationControllerCenter.getInstance ().promptApplicationController ().showPromptAssistBox (taskText,
 					StringUtils.combine ("complete", kvalueVO.m_key), this,
 					GameCommonRes.IconType.Task, PromptDefine.AudioStyle.CompleteTask);
 			}
@@ -641,20 +641,20 @@ namespace CyviDor
 		 */
 		public void onPromptResponse (PromptDefine.ButtonStyle buttonStyle, object param)
 		{
-			string str = param as string;
+			string promptTag = param as string;
 			// Params with this prefix carry a notification name after it.
 			// "endnoti_EXPEDITION_AWARD_PROMPT_END" sends EXPEDITION_AWARD_PROMPT_END.
-			if (str.StartsWith ("endnoti_")) {
+			if (promptTag.StartsWith ("endnoti_")) {
 				{
-					sendNotification (str.Substring ("endnoti_".Length), null);	   // 发送通知
+					sendNotification (promptTag.Substring ("endnoti_".Length), null);	   // 发送通知
 				}
 				return;	
 			}
 			// Params are a tag plus a task id, for example "complete1001". The tag is stripped and
 			// the rest parsed with int.Parse, which throws if anything but a number remains.
-			if (str.Contains ("complete")) {
+			if (promptTag.Contains ("complete")) {
 				
-				string valueStr = str.Substring ("complete".Length);
+				string valueStr = promptTag.Substring ("complete".Length);
 				int value = int.Parse (valueStr);
 				
 				// Only one matching entry is removed, searching from the end. The next head entry
@@ -669,8 +669,8 @@ namespace CyviDor
 				}
 				showTaskCompleteStr (true);
 				ApplicationControllerCenter.getInstance ().guideApplicationcontroller ().tryActiveGuideByCompleteTask (value);
-			} else if (str.Contains ("progress_finish")) {
-				string valueStr = str.Substring ("progress_finish".Length);
+			} else if (promptTag.Contains ("progress_finish")) {
+				string valueStr = promptTag.Substring ("progress_finish".Length);
 				int value = int.Parse (valueStr.Trim ());
 				
 				for (int i = m_taskProgressTextList.Count - 1; i >= 0; i --) {
@@ -682,13 +682,13 @@ namespace CyviDor
 					}
 				}
 				ApplicationControllerCenter.getInstance ().guideApplicationcontroller ().tryActiveGuideByProgressTask (value);
-			} else if (str.Contains ("commit")) {
+			} else if (promptTag.Contains ("commit")) {
 				// Both commit flags are cleared before branching, so a later TRY_OPEN_LEVEL_UP
 				// opens directly.
 				m_isShowCommitTaskPrompt = false;
 				m_isWaitCommitTask = false;
 				if (m_levelVO == null) {
-					string valueStr = str.Substring ("commit".Length);
+					string valueStr = promptTag.Substring ("commit".Length);
 					int value = int.Parse (valueStr);
 					
 					if (ApplicationControllerCenter.getInstance ().guideApplicationcontroller ().tryActiveGuideByCommitTask (value)) {	
@@ -712,16 +712,16 @@ namespace CyviDor
 				} else {
 					// The commit string is kept so that LEVEL_UP_CLOSE can finish this commit
 					// after the level-up panel shuts.
-					m_cacheTaskStr = str;
+					m_cacheTaskStr = promptTag;
 					SendNotification ("OPEN_LEVEL_UP", m_levelVO);	
 					m_levelVO = null;
 				}
 								
-			} else if (str.Contains ("auto_accept_click")) {
-				string valueStr = str.Substring ("auto_accept_click".Length);
+			} else if (promptTag.Contains ("auto_accept_click")) {
+				string valueStr = promptTag.Substring ("auto_accept_click".Length);
 				int value = int.Parse (valueStr);
 				ApplicationControllerCenter.getInstance ().guideApplicationcontroller ().tryActiveGuideByAcceptTask (value);	
-			} else if (str.Equals ("wg")) {
+			} else if (promptTag.Equals ("wg")) {
 				// Only the Ok button resets. Any other button leaves the paused state as it is.
 				if (buttonStyle == PromptDefine.ButtonStyle.Ok) {
 					sendNotification ("RESET_GAME", null);	
