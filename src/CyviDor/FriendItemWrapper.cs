@@ -91,8 +91,7 @@ namespace CyviDor
 				return;
 			}
 			int charID = (int)base.getParam();
-			bool flag = AppCC.instance.friendController.charHasNewPrivateChatMsg(charID);
-			if (flag)
+			if (AppCC.instance.friendController.charHasNewPrivateChatMsg(charID))
 			{
 				this.m_msgSP.show();
 			}
@@ -125,8 +124,7 @@ namespace CyviDor
 			{
 				this.m_stateSP.hide();
 			}
-			bool flag = ApplicationControllerCenter.getInstance().friendController.isCharOnLine(charid);
-			if (flag)
+			if (ApplicationControllerCenter.getInstance().friendController.isCharOnLine(charid))
 			{
 				this.updateOnlineState(1);
 			}
