@@ -210,8 +210,8 @@ namespace CyviDor
 			{
 				// The prompt param is the tag given to showPromptMessageBox; only the "delete"
 				// confirmation acts here.
-				string text = (string)param;
-				if (text.Equals("delete"))
+				string promptTag = (string)param;
+				if (promptTag.Equals("delete"))
 				{
 					// The friend to delete is read from the delete button's param, not passed
 					// through the prompt.
@@ -229,15 +229,15 @@ namespace CyviDor
 			}
 			else if (wrapper.Equals(this.m_view.m_btnSend))
 			{
-				string text = this.m_view.m_chatInputWrapper.getText();
+				string chatText = this.m_view.m_chatInputWrapper.getText();
 				// The input is cleared before the empty check, so even an empty send resets the
 				// field.
 				this.m_view.m_chatInputWrapper.setText(string.Empty);
-				if (text.Equals(string.Empty))
+				if (chatText.Equals(string.Empty))
 				{
 					return;
 				}
-				this.sendChat(text);
+				this.sendChat(chatText);
 			}
 			else if (wrapper.Equals(this.m_view.m_btnDelFriend))
 			{
@@ -249,8 +249,7 @@ namespace CyviDor
 		{
 			// Chat is sent only to online friends; an offline friend gets a prompt and the message
 			// is dropped.
-			bool flag = ApplicationControllerCenter.getInstance().friendController.isCharOnLine(this.m_view.getCurCharID());
-			if (!flag)
+			if (!ApplicationControllerCenter.getInstance().friendController.isCharOnLine(this.m_view.getCurCharID()))
 			{
 				ApplicationControllerCenter.getInstance().promptApplicationController().showPromptGuideBox(LanguageConfig.instance.getCommonString(175, new object[0]), true, PromptDefine.AudioStyle.Common);
 				return;
