@@ -394,16 +394,16 @@ namespace CyviDor
             {
                 if (m_loadData != null)
                 {
-                    List<string> list = (List<string>)notification.Body;
-                    if (list != null && list.Count > 0)
+                    List<string> resList = (List<string>)notification.Body;
+                    if (resList != null && resList.Count > 0)
                     {
                         if (m_loadData.appendRes == null)
                         {
                             m_loadData.appendRes = new List<string>();
                         }
-                        for (int i = 0; i < list.Count; i++)
+                        for (int i = 0; i < resList.Count; i++)
                         {
-                            m_loadData.appendRes.Add(list[i]);
+                            m_loadData.appendRes.Add(resList[i]);
                         }
                     }
                 }
