@@ -151,8 +151,8 @@ namespace CyviDor
             int boat_level = AppCC.instance.gangController.MyGangInfo().general_info.boat_level;
             if (boat_level < needLv)
             {
-                string str = LanguageConfig.instance.getCommonString(1607, new object[] { needLv, configData.getName() });
-                AppCC.instance.promptController.showPromptGuideBox(str, true, PromptDefine.AudioStyle.Common);
+                string hint = LanguageConfig.instance.getCommonString(1607, new object[] { needLv, configData.getName() });
+                AppCC.instance.promptController.showPromptGuideBox(hint, true, PromptDefine.AudioStyle.Common);
                 return false;
             }
 
