@@ -166,18 +166,18 @@ namespace CyviDor {
             if (m_imageLabel != null && configData.getPetType() == 2) {
                 NPetMediator mediator = ApplicationFacade.getInstance().RetrieveMediator("NPET_MEDIATOR") as NPetMediator;
                 List<string> selectList = mediator.getEnhanceShitList();
-                int num = 0;
+                int selectedCount = 0;
                 foreach (var id in selectList) {
                     // The list can hold the same id more than once, and each entry uses up one
                     // copy.
                     if (id.Equals(itemData.item_id)) {
-                        num++;
+                        selectedCount++;
                     }
                 }
                 int tmpRestNum = itemData.count;
-                int num1 = tmpRestNum - num;
-                m_imageLabel.text = num1.ToString();
-                m_imageLabel.setParam(num1);
+                int restCount = tmpRestNum - selectedCount;
+                m_imageLabel.text = restCount.ToString();
+                m_imageLabel.setParam(restCount);
             }
         }
 
