@@ -89,9 +89,9 @@ namespace CyviDor
             LookAtCamera[] cameras = header.GetComponentsInChildren<LookAtCamera>(true);
             if(cameras != null && cameras.Length > 0)
             {
-                for(int i = cameras.Length, num = 0; num < i; num ++)
+                for(int count = cameras.Length, index = 0; index < count; index ++)
                 {
-                    cameras[num].updateSelf();
+                    cameras[index].updateSelf();
                 }
             }
         }
@@ -106,10 +106,10 @@ namespace CyviDor
             LookAtCamera[] cameras = header.GetComponentsInChildren<LookAtCamera>(true);
             if (cameras != null && cameras.Length > 0)
             {
-                for (int i = cameras.Length, num = 0; num < i; num++)
+                for (int count = cameras.Length, index = 0; index < count; index++)
                 {
-                    cameras[num].setBindCam(null, false);
-                    cameras[num].updateSelf();
+                    cameras[index].setBindCam(null, false);
+                    cameras[index].updateSelf();
                 }
             }
         }
