@@ -399,7 +399,7 @@ namespace CyviDor
             if (!useMultiRoleGroup) return false;
             if (multiRoleGroups.Count <= 0) return false;
 
-            bool flag = false;
+            bool isInGroup = false;
 
             for (int i = 0, imax = multiRoleGroups.Count; i < imax; ++i)
             {
@@ -409,19 +409,19 @@ namespace CyviDor
                     {
                         if (subGroup == (int)multiRoleGroups[i].y)
                         {
-                            flag = true;
+                            isInGroup = true;
                             break;
                         }
                     }
                     else
                     {
-                        flag = true;
+                        isInGroup = true;
                         break;
                     }
                 }
             }
 
-            return flag;
+            return isInGroup;
         }
 
         /// <summary>
