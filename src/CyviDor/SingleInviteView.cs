@@ -259,11 +259,11 @@ namespace CyviDor
 
 		public void onPromptResponse(PromptDefine.ButtonStyle buttonStyle, object param)
 		{
-			string obj = (string)param;
+			string promptTag = (string)param;
 
 			// Only the "invite" prompt from countWait is handled here. Any answer other than Ok
 			// cancels matching and closes the panel.
-			if (obj.Equals("invite")) {
+			if (promptTag.Equals("invite")) {
 				if (buttonStyle == PromptDefine.ButtonStyle.Ok) {
 					setReady();
 				} else {
