@@ -457,8 +457,8 @@ namespace CyviDor{
         /// </summary>
         public void tryEquipEmptySlot(int slot, int showType)
         {
-            List<ClientItem> list = AppCC.instance.itemController.getItemListByFuncType(ItemConfigData.FUN_TYPE_DIAMOND);
-            if (list.Count == 0)
+            List<ClientItem> diamondList = AppCC.instance.itemController.getItemListByFuncType(ItemConfigData.FUN_TYPE_DIAMOND);
+            if (diamondList.Count == 0)
             {
                 return;
             }
@@ -475,7 +475,7 @@ namespace CyviDor{
                 int curType = typeList[slot];
                 string curitemid = string.Empty;
                 int curlevel = 0;
-                foreach (ClientItem item in list)
+                foreach (ClientItem item in diamondList)
                 {
                     ItemConfigData itemconfig = ConfigDataManagerCenter.getItemConfig(item.base_id);
                     if (itemconfig.getDiamondType() == curType)
@@ -506,7 +506,7 @@ namespace CyviDor{
                 int curType = typeList[slot];
                 string curitemid = string.Empty;
                 int curlevel = 0;
-                foreach (ClientItem item in list)
+                foreach (ClientItem item in diamondList)
                 {
                     ItemConfigData itemconfig = ConfigDataManagerCenter.getItemConfig(item.base_id);
                     if (itemconfig.getDiamondType() == curType)
@@ -535,7 +535,7 @@ namespace CyviDor{
                 int curType = typeList[slot];
                 string curitemid = string.Empty;
                 int curlevel = 0;
-                foreach (ClientItem item in list)
+                foreach (ClientItem item in diamondList)
                 {
                     ItemConfigData itemconfig = ConfigDataManagerCenter.getItemConfig(item.base_id);
                     if (itemconfig.getDiamondType() == curType)
@@ -565,7 +565,7 @@ namespace CyviDor{
                 int curType = typeList[slot];
                 string curitemid = string.Empty;
                 int curlevel = 0;
-                foreach (ClientItem item in list)
+                foreach (ClientItem item in diamondList)
                 {
                     ItemConfigData itemconfig = ConfigDataManagerCenter.getItemConfig(item.base_id);
                     if (itemconfig.getDiamondType() == curType)
@@ -960,8 +960,8 @@ namespace CyviDor{
                 {
                     value = buffdic[curid];
                 }
-                string str = ConfigDataManagerCenter.getPkAttriName(curid);
-                wrapper.m_label.text = LanguageConfig.instance.getCommonString(1901, str, value);
+                string attrName = ConfigDataManagerCenter.getPkAttriName(curid);
+                wrapper.m_label.text = LanguageConfig.instance.getCommonString(1901, attrName, value);
             }
         }
 
@@ -1541,9 +1541,9 @@ namespace CyviDor{
         {
             RoleData data = AppCC.instance.myPlayerApplicationController().getRoleData();
             List<int> avatarIDList = data.getAvatarList();
-            foreach (int current in avatarIDList)
+            foreach (int avatarID in avatarIDList)
             {
-                RoleClothConfigData config = CDMC.instance.getData(ConfigDataType.AVATAR, current) as RoleClothConfigData;
+                RoleClothConfigData config = CDMC.instance.getData(ConfigDataType.AVATAR, avatarID) as RoleClothConfigData;
                 if (config == null)
                 {
                     continue;
@@ -1917,10 +1917,10 @@ namespace CyviDor{
         /// </summary>
         public void onPromptResponse(PromptDefine.ButtonStyle buttonStyle, object param)
         {
-            string str = (string)param;
+            string promptTag = (string)param;
             if (buttonStyle == PromptDefine.ButtonStyle.Ok)
             {
-                if (str.Contains("slotWeapon"))
+                if (promptTag.Contains("slotWeapon"))
                 {
                     m_msg.item_id = AppCC.instance.itemController.getCurEquipWeapon().uniqueid;
                     m_msg.slot = getWeaponEmptySlot();
@@ -1931,7 +1931,7 @@ namespace CyviDor{
                     }
                     ApplicationFacade.getInstance().SendNotification("OPEN_SLOT_DO", m_msg);
                 }
-                else if (str.Contains("slotNpet"))
+                else if (promptTag.Contains("slotNpet"))
                 {
                     m_msg.item_id = m_curPetUID;
                     m_msg.slot = getCurPetEmptySlot();
@@ -1942,7 +1942,7 @@ namespace CyviDor{
                     }
                     ApplicationFacade.getInstance().SendNotification("OPEN_SLOT_DO", m_msg);
                 }
-                else if (str.Contains("slotLingShou"))
+                else if (promptTag.Contains("slotLingShou"))
                 {
                     m_msg.item_id = m_selectID.ToString();
                     m_msg.slot = getCurLingShouEmptySlot();
@@ -1953,7 +1953,7 @@ namespace CyviDor{
                     }
                     ApplicationFacade.getInstance().SendNotification("OPEN_SLOT_DO", m_msg);
                 }
-                else if (str.Contains("slotAvatar"))
+                else if (promptTag.Contains("slotAvatar"))
                 {
                     m_msg.item_id = m_curAvatarUID;
                     m_msg.slot = getCurAvatarEmptySlot();
@@ -2205,8 +2205,8 @@ namespace CyviDor{
                 bool isopen = AppCC.instance.myPlayerApplicationController().isSysOpen(104);
                 if (!isopen)
                 {
-                    string str = ConfigDataManagerCenter.getOpenStrWithoutSystemName(104);
-                    AppCC.instance.promptController.showPromptGuideBox(str, true);
+                    string openHint = ConfigDataManagerCenter.getOpenStrWithoutSystemName(104);
+                    AppCC.instance.promptController.showPromptGuideBox(openHint, true);
                     return;
                 }
                 if (m_curShowType == WEAPON)
@@ -2250,8 +2250,8 @@ namespace CyviDor{
                 bool isopen = AppCC.instance.myPlayerApplicationController().isSysOpen(204);
                 if (!isopen)
                 {
-                    string str = ConfigDataManagerCenter.getOpenStrWithoutSystemName(204);
-                    AppCC.instance.promptController.showPromptGuideBox(str, true);
+                    string openHint = ConfigDataManagerCenter.getOpenStrWithoutSystemName(204);
+                    AppCC.instance.promptController.showPromptGuideBox(openHint, true);
                     return;
                 }
                 // The player model is bound to the outfit render view before the list selects and
@@ -2273,8 +2273,8 @@ namespace CyviDor{
                 bool isopen = AppCC.instance.myPlayerApplicationController().isSysOpen(179);
                 if (!isopen)
                 {
-                    string str = ConfigDataManagerCenter.getOpenStrWithoutSystemName(179);
-                    AppCC.instance.promptController.showPromptGuideBox(str, true);
+                    string openHint = ConfigDataManagerCenter.getOpenStrWithoutSystemName(179);
+                    AppCC.instance.promptController.showPromptGuideBox(openHint, true);
                     return;
                 }
                 setCheck(wrapper.buttonKey);
