@@ -48,8 +48,8 @@ namespace CyviDor
 			{
 				// Each info field must be named "Info" followed by an integer property id, for
 				// example "Info12" gives 12; any other name makes int.Parse throw.
-				string num = wrapper.name.Substring("Info".Length );
-				int property = int.Parse(num);
+				string idText = wrapper.name.Substring("Info".Length );
+				int property = int.Parse(idText);
 				wrapper.setParam(property);
 			}
 
