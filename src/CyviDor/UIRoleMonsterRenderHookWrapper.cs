@@ -66,8 +66,8 @@ namespace CyviDor
 			if (ids != null && ids.Length > 0)
 			{
 				int index = 0;
-				int num = ids.Length;
-				while (index < num)
+				int count = ids.Length;
+				while (index < count)
 				{
 					attackAction.m_skillIDList.Add(ids[index]);
 					index++;
@@ -85,8 +85,8 @@ namespace CyviDor
 			if (ids != null && ids.Length > 0)
 			{
 				int index = 0;
-				int num = ids.Length;
-				while (index < num)
+				int count = ids.Length;
+				while (index < count)
 				{
 					attackAction.m_skillIDList.Add(ids[index]);
 					index++;
