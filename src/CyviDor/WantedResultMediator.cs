@@ -156,11 +156,11 @@ namespace CyviDor
 			// Failures are only logged, and only in debug builds. The window stays open.
 			if (msgId == 6146 && DebugInfo.DEBUG)
 			{
-				int num = -1;
-				int num2 = -1;
+				int copyID = -1;
+				int taskID = -1;
 				if (this.m_config != null)
 				{
-					num = this.m_config.getCopyID();
+					copyID = this.m_config.getCopyID();
 				}
 				if (this.m_copyEndMsg.sucess > 0)
 				{
@@ -169,10 +169,10 @@ namespace CyviDor
 					WantedTaskTarget wantedTaskBy = AppCC.instance.taskController.getWantedTaskBy(enterServerCopy);
 					if (wantedTaskBy != null)
 					{
-						num2 = wantedTaskBy.taskid;
+						taskID = wantedTaskBy.taskid;
 					}
 				}
-				UnityEngine.Debug.LogError(string.Format("commit wanted copy {0} 's quest {1} failed", num, num2));
+				UnityEngine.Debug.LogError(string.Format("commit wanted copy {0} 's quest {1} failed", copyID, taskID));
 			}
 		}
 	}
