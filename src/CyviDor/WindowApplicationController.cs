@@ -949,21 +949,21 @@ namespace CyviDor
 				}
 				return guideList;
 			}
-			List<string> list = new List<string>();
-			list.Add(getPreloadPath("NPC_EVENT_MEDIATOR"));
+			List<string> preloadList = new List<string>();
+			preloadList.Add(getPreloadPath("NPC_EVENT_MEDIATOR"));
 			if (GameCommonInfo.nMemoryLevel != GameCommonInfo.MachineLevel.LOW)
 			{
-				list.Add(getPreloadPath("CONTROL_PANEL_MEDIATOR"));
-				list.Add(getPreloadPath("OFFICIAL_MAIN_NAVIGATION_MEDIATOR"));
-				list.Add(getPreloadPath("ROLE_HEAD_MEDIATOR"));
-				list.Add(getPreloadPath("MAP_MEDIATOR"));
-				list.Add(getPreloadPath("TOP_MEDIATOR"));
+				preloadList.Add(getPreloadPath("CONTROL_PANEL_MEDIATOR"));
+				preloadList.Add(getPreloadPath("OFFICIAL_MAIN_NAVIGATION_MEDIATOR"));
+				preloadList.Add(getPreloadPath("ROLE_HEAD_MEDIATOR"));
+				preloadList.Add(getPreloadPath("MAP_MEDIATOR"));
+				preloadList.Add(getPreloadPath("TOP_MEDIATOR"));
 				if (isLowLevel)
 				{
-					list.Add(getPreloadPath("LEVEL_UP_MEDIATOR"));
+					preloadList.Add(getPreloadPath("LEVEL_UP_MEDIATOR"));
 				}
 			}
-			return list;
+			return preloadList;
 		}
 
 		/// <summary>
