@@ -1305,7 +1305,7 @@ namespace CyviDor
                     UtilityFunction.insertList(bagList, tempBagList);
                 }
             }
-            List<KeyValueVO> list = new List<KeyValueVO>();
+            List<KeyValueVO> dropList = new List<KeyValueVO>();
             if (bagList.Count > 0)
             {
                 count = bagList.Count;
@@ -1315,15 +1315,15 @@ namespace CyviDor
                     {
                         continue;
                     }
-                    UtilityFunction.insertList(list, bagList[k].getDropList());
+                    UtilityFunction.insertList(dropList, bagList[k].getDropList());
 
                 }
             }
             // The list is cleared after setDatas, so the assist must keep its own copy of the
             // entries.
-            m_dropAssist.setDatas(list);
+            m_dropAssist.setDatas(dropList);
 
-            list.Clear();
+            dropList.Clear();
         }
         /// <summary>
         /// 显示副本难度界面
@@ -1992,8 +1992,8 @@ namespace CyviDor
             {
                 if (!ignoreHint)
                 {
-                    string str = LanguageConfig.instance.getCommonString(2067);
-                    ApplicationControllerCenter.getInstance().promptApplicationController().showPromptGuideBox(str, false, PromptDefine.AudioStyle.Common);
+                    string hint = LanguageConfig.instance.getCommonString(2067);
+                    ApplicationControllerCenter.getInstance().promptApplicationController().showPromptGuideBox(hint, false, PromptDefine.AudioStyle.Common);
                 }
                 return false;
             }
@@ -2019,9 +2019,9 @@ namespace CyviDor
             }
             if (ApplicationControllerCenter.getInstance().itemController.getWeaponListRestCount() < restCount)
             {
-                string str = LanguageConfig.instance.getCommonString(2068);
+                string hint = LanguageConfig.instance.getCommonString(2068);
                 ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(
-                        str,
+                        hint,
                         string.Empty,
                         new PromptParams(PromptParams.ParamType.PackCheck, forRestart, bInTeam),
                         PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel,
@@ -2043,8 +2043,8 @@ namespace CyviDor
             // multiplies by gate count.
             if (ApplicationControllerCenter.getInstance().itemController.getWeaponListRestCount() < clearCount)
             {
-                string str = LanguageConfig.instance.getCommonString(2069);
-                ApplicationControllerCenter.getInstance().promptApplicationController().showPromptGuideBox(str, false, PromptDefine.AudioStyle.Common);
+                string hint = LanguageConfig.instance.getCommonString(2069);
+                ApplicationControllerCenter.getInstance().promptApplicationController().showPromptGuideBox(hint, false, PromptDefine.AudioStyle.Common);
                 return false;
             }
             return true;
@@ -2310,9 +2310,9 @@ namespace CyviDor
         /// </summary>
         protected static void promptNoGold(bool forRestart, bool bInTeam, IPromptEventListener listener)
         {
-            string str = LanguageConfig.instance.getCommonString(1594);
+            string hint = LanguageConfig.instance.getCommonString(1594);
             ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(
-                    str,
+                    hint,
                     string.Empty,
                     new PromptParams(PromptParams.ParamType.NoGold, forRestart, bInTeam),
                     PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel,
@@ -2326,9 +2326,9 @@ namespace CyviDor
         /// </summary>
         protected static void promptNoCoin(bool forRestart, bool bInTeam, IPromptEventListener listener)
         {
-            string str = LanguageConfig.instance.getCommonString(2071);
+            string hint = LanguageConfig.instance.getCommonString(2071);
             ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(
-                    str,
+                    hint,
                     string.Empty,
                     new PromptParams(PromptParams.ParamType.NoCoin, forRestart, bInTeam),
                     PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel,
