@@ -1297,33 +1297,33 @@ public class UITweenerWrapperQueuePlayerDX : IUITWeenerWrapperQueuePlayer
 	{
 		if (m_stepNotifications != null)
 		{
-			var str = (m_currentIndex >= 0 && m_currentIndex < m_stepNotifications.Count
+			var notificationName = (m_currentIndex >= 0 && m_currentIndex < m_stepNotifications.Count
 				? m_stepNotifications[m_currentIndex] : string.Empty);
 
-			if (!string.IsNullOrEmpty(str))
+			if (!string.IsNullOrEmpty(notificationName))
 			{
 				if (m_param != null)
 				{
 					ApplicationFacade.getInstance().SendNotification(
-						str
+						notificationName
 						, m_param.getStaticStepEndNotificationParam(m_currentIndex)
 					);
 				}
 				else
 				{
-					ApplicationFacade.getInstance().SendNotification(str);
+					ApplicationFacade.getInstance().SendNotification(notificationName);
 				}
 			}
 		}
 
 		if (m_stepAudios != null)
 		{
-			var str = (m_currentIndex >= 0 && m_currentIndex < m_stepAudios.Count
+			var audioName = (m_currentIndex >= 0 && m_currentIndex < m_stepAudios.Count
 				? m_stepAudios[m_currentIndex] : string.Empty);
 
-			if (!string.IsNullOrEmpty(str))
+			if (!string.IsNullOrEmpty(audioName))
 			{
-				ApplicationControllerCenter.getInstance().audioApplicationController().playUISound(str);
+				ApplicationControllerCenter.getInstance().audioApplicationController().playUISound(audioName);
 			}
 		}
 	}
