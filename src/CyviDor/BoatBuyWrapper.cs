@@ -146,8 +146,8 @@ namespace CyviDor {
             {
                 this.m_sortList.Clear();
             }
-            Dictionary<int, BaseConfigData> dictionary = CDMC.instance.getDataArray(ConfigDataType.Boat);
-            foreach (BoatModelConfigData item in dictionary.Values)
+            Dictionary<int, BaseConfigData> boatConfigs = CDMC.instance.getDataArray(ConfigDataType.Boat);
+            foreach (BoatModelConfigData item in boatConfigs.Values)
             {
                 if (item.getType() == this.m_curBoatType)
                 {
@@ -277,17 +277,17 @@ namespace CyviDor {
                 wrapper.m_SP.spriteName = StringUtils.combine("icon_pkAttr_", attrID);
                 wrapper.setParam(attrID);
             }
-            foreach (UIImageButtonWrapper wrapper2 in this.m_talantList)
+            foreach (UIImageButtonWrapper talantBtn in this.m_talantList)
             {
                 // Talent buttons also carry their talent id as the GameObject name. The parsed id
                 // becomes the button param that onUIButtonWrapperClick and updateTalantInfo read
                 // back.
-                int talantID = int.Parse(wrapper2.name);
-                wrapper2.setParam(talantID);
-                wrapper2.m_btnIconSP.spriteName = StringUtils.combine("spe", talantID);
-                wrapper2.m_imageLabel.text = ConfigDataManagerCenter.getTalantName(talantID);
-                wrapper2.addListener(this);
-                wrapper2.buttonKey = "talant";
+                int talantID = int.Parse(talantBtn.name);
+                talantBtn.setParam(talantID);
+                talantBtn.m_btnIconSP.spriteName = StringUtils.combine("spe", talantID);
+                talantBtn.m_imageLabel.text = ConfigDataManagerCenter.getTalantName(talantID);
+                talantBtn.addListener(this);
+                talantBtn.buttonKey = "talant";
             }
         }
 
@@ -510,8 +510,8 @@ namespace CyviDor {
                     // m_containFloat.
                     GameObject floatObject = UIWrapperHelper.instance.clone(this.m_sourceTxt.gameObject, this.m_containFloat.gameObject);
                     floatObject.SetActive(true);
-                    EffectUILablWrapper component = floatObject.GetComponent<EffectUILablWrapper>();
-                    component.showEffectTxt(gainExp.ToString());
+                    EffectUILablWrapper floatLabel = floatObject.GetComponent<EffectUILablWrapper>();
+                    floatLabel.showEffectTxt(gainExp.ToString());
                     this.m_curIndex++;
                     // The timer keeps firing onTimeCount, which calls back here until the queue is
                     // drained.
@@ -659,21 +659,21 @@ namespace CyviDor {
                 this.updateTotleAttr();
                 this.initAvatarList();
                 this.createitem();
-                BoatBuyItemWrapper wrapper = null;
-                BoatBuyItemWrapper wrapper2 = null;
-                BoatBuyItemWrapper wrapper3 = null;
+                BoatBuyItemWrapper wearKeyItem = null;
+                BoatBuyItemWrapper equippedItem = null;
+                BoatBuyItemWrapper firstItem = null;
                 int count = this.m_mySelectList.Count;
                 for (int i = 0; i < count; i++)
                 {
                     BoatBuyItemWrapper item = this.m_mySelectList[i];
                     if (item.visible)
                     {
-                        if (wrapper3 == null)
+                        if (firstItem == null)
                         {
-                            wrapper3 = item;
+                            firstItem = item;
                             // Each candidate stores its grid index on its label so lookAt can
                             // scroll to it afterwards.
-                            wrapper3.m_labelTxt.setParam(i);
+                            firstItem.m_labelTxt.setParam(i);
                         }
                         int itemID = item.m_itemID;
                         if (item.m_status == (kTransportStatus) 2)
@@ -681,36 +681,36 @@ namespace CyviDor {
                             string avatarID = item.m_uid;
                             if (roleData.isAvatarEquip(avatarID))
                             {
-                                wrapper2 = item;
-                                wrapper2.m_labelTxt.setParam(i);
+                                equippedItem = item;
+                                equippedItem.m_labelTxt.setParam(i);
                             }
                         }
                         // The loop stops on the remembered key. An equipped boat found earlier can
                         // still be overridden by this higher-priority match.
                         if (itemID.Equals(this.m_curWearKey))
                         {
-                            wrapper = item;
-                            wrapper.m_labelTxt.setParam(i);
+                            wearKeyItem = item;
+                            wearKeyItem.m_labelTxt.setParam(i);
                             break;
                         }
                     }
                 }
-                if (wrapper != null)
+                if (wearKeyItem != null)
                 {
-                    wrapper.notifyClick(true);
-                    int gridIndex = (int) wrapper.m_labelTxt.getParam();
+                    wearKeyItem.notifyClick(true);
+                    int gridIndex = (int) wearKeyItem.m_labelTxt.getParam();
                     this.m_MyGrid.lookAt(gridIndex);
                 }
-                else if (wrapper2 != null)
+                else if (equippedItem != null)
                 {
-                    wrapper2.notifyClick(true);
-                    int gridIndex = (int) wrapper2.m_labelTxt.getParam();
+                    equippedItem.notifyClick(true);
+                    int gridIndex = (int) equippedItem.m_labelTxt.getParam();
                     this.m_MyGrid.lookAt(gridIndex);
                 }
-                else if (wrapper3 != null)
+                else if (firstItem != null)
                 {
-                    wrapper3.notifyClick(true);
-                    int gridIndex = (int) wrapper3.m_labelTxt.getParam();
+                    firstItem.notifyClick(true);
+                    int gridIndex = (int) firstItem.m_labelTxt.getParam();
                     this.m_MyGrid.lookAt(gridIndex);
                 }
             }
@@ -805,10 +805,10 @@ namespace CyviDor {
                     // level has. It relies on both configs sharing the same keys.
                     int nextValue = nextAttrDic[attrID];
                     int addValue = nextValue - curValue;
-                    TextFieldWrapper wrapper2 = this.m_attrList[attrIndex];
-                    wrapper2.m_SP.spriteName = StringUtils.combine("icon_pkAttr_", attrID);
-                    wrapper2.m_label.text = StringUtils.combine("+", addValue.ToString());
-                    wrapper2.show();
+                    TextFieldWrapper attrTxt = this.m_attrList[attrIndex];
+                    attrTxt.m_SP.spriteName = StringUtils.combine("icon_pkAttr_", attrID);
+                    attrTxt.m_label.text = StringUtils.combine("+", addValue.ToString());
+                    attrTxt.show();
                     attrIndex++;
                 }
             }
@@ -922,17 +922,17 @@ namespace CyviDor {
             int count = this.m_mySelectList.Count;
             for (int i = 0; i < count; i++)
             {
-                BoatBuyItemWrapper wrapper2 = this.m_mySelectList[i];
-                if (wrapper2.visible)
+                BoatBuyItemWrapper item = this.m_mySelectList[i];
+                if (item.visible)
                 {
-                    if (wrapper2.Equals(wrapper))
+                    if (item.Equals(wrapper))
                     {
-                        wrapper2.m_userWrapper.show();
+                        item.m_userWrapper.show();
                         this.m_curCount = i + 1;
                     }
                     else
                     {
-                        wrapper2.m_userWrapper.hide();
+                        item.m_userWrapper.hide();
                     }
                 }
             }
