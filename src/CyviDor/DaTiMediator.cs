@@ -306,8 +306,8 @@ namespace CyviDor
                 {
                     return;
                 }
-                com.bridano.v2.character.ClientCDInfo info3 = (com.bridano.v2.character.ClientCDInfo) notification.Body;
-                if (info3.cdtype != 0x3eb)
+                com.bridano.v2.character.ClientCDInfo cdInfo = (com.bridano.v2.character.ClientCDInfo) notification.Body;
+                if (cdInfo.cdtype != 0x3eb)
                 {
                     return;
                 }
@@ -315,7 +315,7 @@ namespace CyviDor
                 {
                     return;
                 }
-                this.m_view.updateCD(info3.lefttime, this.m_msg.status);
+                this.m_view.updateCD(cdInfo.lefttime, this.m_msg.status);
                 // Only the end countdown finishing in the end phase leaves the activity; if it
                 // finishes earlier, only the label changes.
                 if (notification.Name.Equals("END_CD_COUNT_DONW"))
