@@ -150,26 +150,26 @@ namespace CyviDor
             }
             // Sums the amount of each item across all drop bags. For example, two bags each giving
             // 5 of item 100 show 10.
-            Dictionary<int, int> dictionary = new Dictionary<int, int>();
+            Dictionary<int, int> dropDic = new Dictionary<int, int>();
             List<int> dropBag = data.getDropBag();
             foreach (int dropBagID in dropBag)
             {
                 List<KeyValueVO> bagDrops = ConsumeUtility.getDropList(dropBagID, -1, -1);
-                foreach (KeyValueVO edvo in bagDrops)
+                foreach (KeyValueVO drop in bagDrops)
                 {
                     int prevCount = 0;
-                    if (dictionary.ContainsKey(edvo.m_key))
+                    if (dropDic.ContainsKey(drop.m_key))
                     {
-                        prevCount = dictionary[edvo.m_key];
+                        prevCount = dropDic[drop.m_key];
                     }
-                    dictionary[edvo.m_key] = prevCount + edvo.m_value;
+                    dropDic[drop.m_key] = prevCount + drop.m_value;
                 }
             }
             int slotIndex = 0;
             // Fills hook slots in dictionary order. Entries beyond the slot count are not shown.
-            foreach (int itemID in dictionary.Keys)
+            foreach (int itemID in dropDic.Keys)
             {
-                int itemCount = dictionary[itemID];
+                int itemCount = dropDic[itemID];
                 if (slotIndex >= this.m_itemAwardList.Count)
                 {
                     break;
