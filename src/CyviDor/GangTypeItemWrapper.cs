@@ -161,16 +161,16 @@ namespace CyviDor
             }
             else if (param.getId() == 4)
             {
-                LimitInfo info3 = AppCC.instance.myPlayerController.getDayLimitInfo(0x3b);
-                if (info3.doneCount < info3.totleCount)
+                LimitInfo dayLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo(0x3b);
+                if (dayLimitInfo.doneCount < dayLimitInfo.totleCount)
                 {
                     canDo = true;
                 }
             }
             else if (param.getId() == 9)
             {
-                LimitInfo info5 = AppCC.instance.myPlayerController.getDayLimitInfo(0x51);
-                int leftCount = info5.totleCount - info5.doneCount;
+                LimitInfo dayLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo(0x51);
+                int leftCount = dayLimitInfo.totleCount - dayLimitInfo.doneCount;
                 if (leftCount > 0)
                 {
                     canDo = true;
@@ -178,8 +178,8 @@ namespace CyviDor
             }
             else if (param.getId() == 10)
             {
-                com.bridano.v2.activity.ClientActivityInfo info6 = AppCC.instance.mailController.getAliveActivityBy(com.bridano.v2.activity.kActivityType.enmActivityType_GangBoss);
-                if (info6 != null)
+                com.bridano.v2.activity.ClientActivityInfo bossActivity = AppCC.instance.mailController.getAliveActivityBy(com.bridano.v2.activity.kActivityType.enmActivityType_GangBoss);
+                if (bossActivity != null)
                 {
                     canDo = true;
                 }
@@ -195,19 +195,19 @@ namespace CyviDor
                     int boughtCount;
                     // A missing LimitInfo counts as 0, both for entries done and for entries
                     // bought.
-                    LimitInfo info8 = AppCC.instance.myPlayerController.getDayLimitInfo(copyConfig.getDayLimitType());
-                    if (info8 != null)
+                    LimitInfo doneInfo = AppCC.instance.myPlayerController.getDayLimitInfo(copyConfig.getDayLimitType());
+                    if (doneInfo != null)
                     {
-                        doneCount = info8.doneCount;
+                        doneCount = doneInfo.doneCount;
                     }
                     else
                     {
                         doneCount = 0;
                     }
-                    LimitInfo other = AppCC.instance.myPlayerController.getDayLimitInfo(copyConfig.getDayBuyLimitType());
-                    if (other != null)
+                    LimitInfo buyInfo = AppCC.instance.myPlayerController.getDayLimitInfo(copyConfig.getDayBuyLimitType());
+                    if (buyInfo != null)
                     {
-                        boughtCount = other.doneCount;
+                        boughtCount = buyInfo.doneCount;
                     }
                     else
                     {
@@ -277,18 +277,18 @@ namespace CyviDor
             }
             else if (param.getId() == 3)
             {
-                LimitInfo info2 = AppCC.instance.myPlayerController.getDayLimitInfo(0x3d);
-                leftCount = info2.totleCount - info2.doneCount;
+                LimitInfo dayLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo(0x3d);
+                leftCount = dayLimitInfo.totleCount - dayLimitInfo.doneCount;
             }
             else if (param.getId() == 4)
             {
-                LimitInfo info3 = AppCC.instance.myPlayerController.getDayLimitInfo(0x3b);
-                leftCount = info3.totleCount - info3.doneCount;
+                LimitInfo dayLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo(0x3b);
+                leftCount = dayLimitInfo.totleCount - dayLimitInfo.doneCount;
             }
             else if (param.getId() == 9)
             {
-                LimitInfo info4 = AppCC.instance.myPlayerController.getDayLimitInfo(0x51);
-                leftCount = info4.totleCount - info4.doneCount;
+                LimitInfo dayLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo(0x51);
+                leftCount = dayLimitInfo.totleCount - dayLimitInfo.doneCount;
             }
             else if (param.getId() == 8)
             {
@@ -301,19 +301,19 @@ namespace CyviDor
                 {
                     int doneCount;
                     int boughtCount;
-                    LimitInfo info5 = AppCC.instance.myPlayerController.getDayLimitInfo(copyConfig.getDayLimitType());
-                    if (info5 != null)
+                    LimitInfo doneInfo = AppCC.instance.myPlayerController.getDayLimitInfo(copyConfig.getDayLimitType());
+                    if (doneInfo != null)
                     {
-                        doneCount = info5.doneCount;
+                        doneCount = doneInfo.doneCount;
                     }
                     else
                     {
                         doneCount = 0;
                     }
-                    LimitInfo other = AppCC.instance.myPlayerController.getDayLimitInfo(copyConfig.getDayBuyLimitType());
-                    if (other != null)
+                    LimitInfo buyInfo = AppCC.instance.myPlayerController.getDayLimitInfo(copyConfig.getDayBuyLimitType());
+                    if (buyInfo != null)
                     {
-                        boughtCount = other.doneCount;
+                        boughtCount = buyInfo.doneCount;
                     }
                     else
                     {
