@@ -830,10 +830,10 @@ namespace CyviDor
                 {
                     return;
                 }
-                CameraBase component = Camera.main.gameObject.GetComponent<CameraBase>();
-                if (component)
+                CameraBase mainCamera = Camera.main.gameObject.GetComponent<CameraBase>();
+                if (mainCamera)
                 {
-                    component.startShake(nShake, 0f, null);
+                    mainCamera.startShake(nShake, 0f, null);
                 }
             }
         }
