@@ -165,9 +165,9 @@ namespace CyviDor
                 wrapper.reset();
                 wrapper.m_bgSP.spriteName = ConfigDataManagerCenter.getItemBgSpriteName(0);
             }
-            foreach (TextFieldWrapper wrapper2 in this.m_attrAwardList)
+            foreach (TextFieldWrapper attrTxt in this.m_attrAwardList)
             {
-                wrapper2.hide();
+                attrTxt.hide();
             }
         }
 
@@ -225,14 +225,14 @@ namespace CyviDor
             int index = 0;
             // Stars beyond the number of star sprites are ignored rather than overflowing the
             // list.
-            foreach (KeyValueVO evo in passConditionList)
+            foreach (KeyValueVO condition in passConditionList)
             {
                 if (index >= this.m_starLableList.Count)
                 {
                     break;
                 }
                 UISpriteWrapper wrapper = this.m_starLableList[index];
-                if (ApplicationControllerCenter.getInstance().copyApplicationController().isCopyStarGet(evo.m_key, data.getID()))
+                if (ApplicationControllerCenter.getInstance().copyApplicationController().isCopyStarGet(condition.m_key, data.getID()))
                 {
                     wrapper.spriteName = "copy_crown";
                 }
@@ -247,7 +247,7 @@ namespace CyviDor
             List<int> copyDropBags = null;
             // Monster drops are merged with the chosen drop bags by summing per key, e.g. monster
             // drop {1001:2} plus bag drop {1001:3} shows 5.
-            Dictionary<int, int> dictionary = ConsumeUtility.getDropDicBy(data.getAllMonsterDropList());
+            Dictionary<int, int> dropDic = ConsumeUtility.getDropDicBy(data.getAllMonsterDropList());
             int copyStar = AppCC.instance.copyController.getCopyStar(data.getId());
             // A stage with no stars yet shows its first-clear drops; once any star is earned it
             // shows the regular drops.
@@ -262,19 +262,19 @@ namespace CyviDor
             foreach (int dropBagID in copyDropBags)
             {
                 List<KeyValueVO> dropList = ConsumeUtility.getDropList(dropBagID, -1, -1);
-                foreach (KeyValueVO evo2 in dropList)
+                foreach (KeyValueVO drop in dropList)
                 {
                     int key = 0;
-                    if (dictionary.ContainsKey(evo2.m_key))
+                    if (dropDic.ContainsKey(drop.m_key))
                     {
-                        key = dictionary[evo2.m_key];
+                        key = dropDic[drop.m_key];
                     }
-                    dictionary[evo2.m_key] = key + evo2.m_value;
+                    dropDic[drop.m_key] = key + drop.m_value;
                 }
             }
-            foreach (int dropID in dictionary.Keys)
+            foreach (int dropID in dropDic.Keys)
             {
-                int dropCount = dictionary[dropID];
+                int dropCount = dropDic[dropID];
                 // Item ids fill the item slots and every other key is treated as an attribute;
                 // surplus entries of either kind are skipped without showing anything.
                 if (ItemConfigData.isItemRange(dropID))
@@ -283,9 +283,9 @@ namespace CyviDor
                     {
                         continue;
                     }
-                    ButtonHookWrapper wrapper2 = this.m_itemAwardList[itemIndex];
-                    UIUtility.hookLazyObjectWithWords(dropID, string.Empty, wrapper2);
-                    wrapper2.m_bgSP.spriteName = ConfigDataManagerCenter.getItemBgSpriteName(dropID);
+                    ButtonHookWrapper itemHook = this.m_itemAwardList[itemIndex];
+                    UIUtility.hookLazyObjectWithWords(dropID, string.Empty, itemHook);
+                    itemHook.m_bgSP.spriteName = ConfigDataManagerCenter.getItemBgSpriteName(dropID);
                     itemIndex++;
                     continue;
                 }
@@ -296,10 +296,10 @@ namespace CyviDor
                 // Attribute rewards that sum to zero take no slot.
                 if (dropCount != 0)
                 {
-                    TextFieldWrapper wrapper3 = this.m_attrAwardList[attrIndex];
-                    wrapper3.show();
-                    wrapper3.m_label.text = dropCount.ToString();
-                    wrapper3.m_bgSP.spriteName = StringUtils.combine("attr", new object[] { dropID.ToString() });
+                    TextFieldWrapper attrTxt = this.m_attrAwardList[attrIndex];
+                    attrTxt.show();
+                    attrTxt.m_label.text = dropCount.ToString();
+                    attrTxt.m_bgSP.spriteName = StringUtils.combine("attr", new object[] { dropID.ToString() });
                     attrIndex++;
                 }
             }
