@@ -308,7 +308,7 @@ public class UITweenerWrapperManager : IUITweenerWrapperQueuePlayerEventListener
 							{
 								// Without an explicit flag, only queues of type -1 skip hidden
 								// tweeners.
-								data.tweenerSkipIfHidenList.Add((queueType == -1) ? true : false);
+								data.tweenerSkipIfHidenList.Add(queueType == -1);
 							}
 						}
 					}
@@ -774,10 +774,10 @@ public class UITweenerWrapperManager : IUITweenerWrapperQueuePlayerEventListener
 			{
 				// The remaining list is written back only if the player has params; with one queue
 				// left the list is already empty after RemoveAt.
-				UITweenerWrapperQueueParams param2 = player.getQueueParams();
-				if(param2 != null)
+				UITweenerWrapperQueueParams queueParams = player.getQueueParams();
+				if(queueParams != null)
 				{
-					param2.queues = queues;
+					queueParams.queues = queues;
 				}
 			}
 
