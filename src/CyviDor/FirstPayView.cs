@@ -58,11 +58,11 @@ namespace CyviDor
 			int dropBagID = dropList[day - 1];
 			this.m_awardWrapper.setAward(dropBagID);
 			this.m_effect.show();
-			List<KeyValueVO> dropList2 = ConsumeUtility.getDropList(dropBagID, -1, -1);
+			List<KeyValueVO> drops = ConsumeUtility.getDropList(dropBagID, -1, -1);
 			int clothItemID = 0;
 			// Only the first item whose function type is 4 is treated as a cloth item; its avatar
 			// is shown only when the cloth config has avatar type 1.
-			foreach (KeyValueVO drop in dropList2)
+			foreach (KeyValueVO drop in drops)
 			{
 				ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig(drop.m_key);
 				if (itemConfig.getFuncType() == 4)
