@@ -88,32 +88,32 @@ namespace CyviDor
 			// must cope with it.
 			targetData.level = lingShou.level - 1;
 			targetData.status = lingShou.status;
-			LingShouLvConfigData lingShouLvConfigBy = ConfigDataManagerCenter.getLSLvConfigBy(lingShou.lingshou_id, targetData.level);
-			LingShouLvConfigData lingShouLvConfigBy2 = ConfigDataManagerCenter.getLSLvConfigBy(lingShou.lingshou_id, lingShou.level);
+			LingShouLvConfigData lowerLvConfig = ConfigDataManagerCenter.getLSLvConfigBy(lingShou.lingshou_id, targetData.level);
+			LingShouLvConfigData curLvConfig = ConfigDataManagerCenter.getLSLvConfigBy(lingShou.lingshou_id, lingShou.level);
 			// The copy's equipment slots come from the lower level's item list, so its attributes
 			// are computed as at that level.
-			for (int i = 0; i < lingShouLvConfigBy.getItemList().Count; i++)
+			for (int i = 0; i < lowerLvConfig.getItemList().Count; i++)
 			{
 				AttrKeyValue item = new AttrKeyValue
 				{
 					key = i,
-					value = lingShouLvConfigBy.getItemList()[i]
+					value = lowerLvConfig.getItemList()[i]
 				};
 				targetData.equip_infos.Add(item);
 			}
 			LingShouConfigData lingShouConfigData = CDMC.instance.getData(237, selectid) as LingShouConfigData;
-			Dictionary<int, int> lingShouAttrDic = AppCC.instance.itemController.getLingShouAttrDic(lingShou);
-			Dictionary<int, int> lingShouAttrDic2 = AppCC.instance.itemController.getLingShouAttrDic(targetData);
+			Dictionary<int, int> curAttrDic = AppCC.instance.itemController.getLingShouAttrDic(lingShou);
+			Dictionary<int, int> lowerAttrDic = AppCC.instance.itemController.getLingShouAttrDic(targetData);
 			int rowIndex = 0;
 			// Only attributes present on the current beast are listed; one missing from the lower
 			// copy counts as 0 there.
-			foreach (int attrID in lingShouAttrDic.Keys)
+			foreach (int attrID in curAttrDic.Keys)
 			{
-				int curValue = lingShouAttrDic[attrID];
+				int curValue = curAttrDic[attrID];
 				int lowerValue = 0;
-				if (lingShouAttrDic2.ContainsKey(attrID))
+				if (lowerAttrDic.ContainsKey(attrID))
 				{
-					lowerValue = lingShouAttrDic2[attrID];
+					lowerValue = lowerAttrDic[attrID];
 				}
 				int growth = curValue - lowerValue;
 				// Attributes that did not grow are skipped, so m_attrList must hold at least as
@@ -135,7 +135,7 @@ namespace CyviDor
 				}
 			}
 			int skill = lingShouConfigData.getSkill();
-			string color = lingShouLvConfigBy.getColor();
+			string color = lowerLvConfig.getColor();
 			// Displayed suffix is level minus one, for example level 4 shows "+3" and level 1
 			// shows no suffix.
 			int levelSuffix = targetData.level - 1;
@@ -145,7 +145,7 @@ namespace CyviDor
 				levelName = levelName + "+" + levelSuffix;
 			}
 			this.m_levelNameTxt.m_label.text = ConfigDataUtility.getColorText(levelName, color);
-			color = lingShouLvConfigBy2.getColor();
+			color = curLvConfig.getColor();
 			levelSuffix = lingShou.level - 1;
 			levelName = lingShouConfigData.getName();
 			if (levelSuffix > 0)
