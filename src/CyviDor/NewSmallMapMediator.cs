@@ -481,7 +481,7 @@ namespace CyviDor
                 }
                 else if (btn.buttonKey.Equals("risk"))
                 {
-                    bool showRisk = (bool)m_view.m_showRisk;
+                    bool showRisk = m_view.m_showRisk;
                     // The risk button ignores the unlock state and follows only the view's
                     // m_showRisk flag.
                     sysOpen = showRisk;
@@ -701,19 +701,19 @@ namespace CyviDor
 
             // Alive, sign and shop data are requested only for unlocked systems, 36, 22 and 23.
             // Replies come back as notifications that refresh the badges.
-            bool alive = (bool)AppCC.instance.myPlayerController.isSysOpen(36);
+            bool alive = AppCC.instance.myPlayerController.isSysOpen(36);
             if (alive)
             {
                 this.SendNotification(ApplicationNotificationCenter.GET_ALIVE_INFO_DO);
             }
             //发送消息如果有签到信息则签到
-            bool bIsSysOpen = (bool)AppCC.instance.myPlayerController.isSysOpen(22);
+            bool bIsSysOpen = AppCC.instance.myPlayerController.isSysOpen(22);
             if (bIsSysOpen)
             {
                 this.SendNotification(ApplicationNotificationCenter.GET_SIGN_DO);
             }
 
-            bIsSysOpen = (bool)AppCC.instance.myPlayerController.isSysOpen(23);
+            bIsSysOpen = AppCC.instance.myPlayerController.isSysOpen(23);
             if (bIsSysOpen)
             {
                 this.SendNotification(ApplicationNotificationCenter.GET_MG_SHOP_DO, 4);
