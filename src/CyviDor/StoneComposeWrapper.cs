@@ -64,8 +64,8 @@ namespace CyviDor
 			// the window stays hidden.
 			int targetItemID = itemID + 1;
 			ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig (itemID);
-			ItemConfigData itemConfig2 = ConfigDataManagerCenter.getItemConfig (targetItemID);
-			if (itemConfig2 == null || itemConfig == null) {
+			ItemConfigData targetConfig = ConfigDataManagerCenter.getItemConfig (targetItemID);
+			if (targetConfig == null || itemConfig == null) {
 				return;
 			}
 			this.m_targetItemID = targetItemID;
@@ -76,7 +76,7 @@ namespace CyviDor
 			int totalItemCount = AppCC.instance.itemController.getTotalItemCount (itemID);
 			UIUtility.hookLazyObjectWithWords (itemID, totalItemCount.ToString (), this.m_hookLeft);
 			UIUtility.hookLazyObjectWithWords (targetItemID, string.Empty, this.m_hookRight);
-			List<KeyValueVO> comsumeList = ConsumeUtility.getComsumeList (itemConfig2.getDiamondComposeConsume (), 1);
+			List<KeyValueVO> comsumeList = ConsumeUtility.getComsumeList (targetConfig.getDiamondComposeConsume (), 1);
 			int count = 0;
 			int itemid = 0;
 			int needItemCount = 0;
@@ -95,7 +95,7 @@ namespace CyviDor
 				needItemCount
 			});
 			this.m_hookRight.m_Txt.text = LanguageConfig.instance.getCommonString (2013, new object[]{
-				itemConfig2.getHtmlName (1),
+				targetConfig.getHtmlName (1),
 				1
 			});
 			// Maximum merges equals owned / required, for example 10 owned at 3 per merge gives 3.
