@@ -57,77 +57,77 @@ namespace CyviDor
 			List<int> paramList = data.getParamList();
 			// -1 marks "not set yet", so the first activity seen always sets both bounds; if no
 			// activity matches, both stay -1 and are formatted as they are.
-			int num = -1;
-			int num2 = -1;
+			int startTime = -1;
+			int endTime = -1;
 			int roleCreateTime = roleData.getRoleCreateTime();
 			// Day-based activities count from midnight of the creation day, not from the creation
 			// instant.
 			int zeorDateSecs = UtilityFunction.getZeorDateSecs(roleCreateTime);
 			int serverStartTime = roleData.getServerStartTime();
 			int zeorDateSecs2 = UtilityFunction.getZeorDateSecs(serverStartTime);
-			foreach (int current in paramList)
+			foreach (int actID in paramList)
 			{
-				ConsumePayActConfigData data2 = CDMC.instance.getData(209, (long)current) as ConsumePayActConfigData;
-				if (data2 != null)
+				ConsumePayActConfigData payActConfig = CDMC.instance.getData(209, (long)actID) as ConsumePayActConfigData;
+				if (payActConfig != null)
 				{
-					if (data2.getFunType() == ConsumePayActConfigData.FUN_SPE_TIME_ACT)
+					if (payActConfig.getFunType() == ConsumePayActConfigData.FUN_SPE_TIME_ACT)
 					{
-						if (num == -1)
+						if (startTime == -1)
 						{
-							num = data2.getStartTime();
+							startTime = payActConfig.getStartTime();
 						}
-						else if (data2.getStartTime() < num)
+						else if (payActConfig.getStartTime() < startTime)
 						{
-							num = data2.getStartTime();
+							startTime = payActConfig.getStartTime();
 						}
-						if (num2 == -1)
+						if (endTime == -1)
 						{
-							num2 = data2.getEndTime();
+							endTime = payActConfig.getEndTime();
 						}
-						else if (data2.getEndTime() > num2)
+						else if (payActConfig.getEndTime() > endTime)
 						{
-							num2 = data2.getEndTime();
+							endTime = payActConfig.getEndTime();
 						}
 					}
-					else if (data2.getFunType() == ConsumePayActConfigData.FUN_SPE_CREATE_ACT)
+					else if (payActConfig.getFunType() == ConsumePayActConfigData.FUN_SPE_CREATE_ACT)
 					{
 						// Start day 1 means offset 0, and the end day is inclusive. Example: days
 						// 1..3 give 0 and 259200 seconds, so the window runs from midnight of day
 						// 1 to midnight after day 3.
-						int num3 = (data2.getStartDay() - 1) * 3600 * 24;
-						int num4 = data2.getEndDay() * 3600 * 24;
-						int num5 = num3 + zeorDateSecs;
-						int num6 = num4 + zeorDateSecs;
-						if (num == -1 || num5 < num)
+						int startOffset = (payActConfig.getStartDay() - 1) * 3600 * 24;
+						int endOffset = payActConfig.getEndDay() * 3600 * 24;
+						int actStart = startOffset + zeorDateSecs;
+						int actEnd = endOffset + zeorDateSecs;
+						if (startTime == -1 || actStart < startTime)
 						{
-							num = num5;
+							startTime = actStart;
 						}
-						if (num2 == -1 || num6 > num2)
+						if (endTime == -1 || actEnd > endTime)
 						{
-							num2 = num6;
+							endTime = actEnd;
 						}
 					}
-					else if (data2.getFunType() == ConsumePayActConfigData.FUN_SPE_SERVER_ACT)
+					else if (payActConfig.getFunType() == ConsumePayActConfigData.FUN_SPE_SERVER_ACT)
 					{
 						// Same day arithmetic as above, anchored to midnight of the server start
 						// day.
-						int num7 = (data2.getStartDay() - 1) * 3600 * 24;
-						int num8 = data2.getEndDay() * 3600 * 24;
-						int num9 = num7 + zeorDateSecs2;
-						int num10 = num8 + zeorDateSecs2;
-						if (num == -1 || num9 < num)
+						int startOffset = (payActConfig.getStartDay() - 1) * 3600 * 24;
+						int endOffset = payActConfig.getEndDay() * 3600 * 24;
+						int actStart = startOffset + zeorDateSecs2;
+						int actEnd = endOffset + zeorDateSecs2;
+						if (startTime == -1 || actStart < startTime)
 						{
-							num = num9;
+							startTime = actStart;
 						}
-						if (num2 == -1 || num10 > num2)
+						if (endTime == -1 || actEnd > endTime)
 						{
-							num2 = num10;
+							endTime = actEnd;
 						}
 					}
 				}
 			}
-			string dataWithYMDHMS = GameFunction.getDataWithYMDHMS(num, false);
-			string dataWithYMDHMS2 = GameFunction.getDataWithYMDHMS(num2, false);
+			string dataWithYMDHMS = GameFunction.getDataWithYMDHMS(startTime, false);
+			string dataWithYMDHMS2 = GameFunction.getDataWithYMDHMS(endTime, false);
 			this.m_timeTxt.m_content.text = LanguageConfig.instance.getCommonString(1630, new object[]
 			{
 				dataWithYMDHMS,
