@@ -575,7 +575,7 @@ namespace CyviDor {
             {
                 this.m_btnPaoShang.m_noticeSP.hide();
             }
-            if (AppCC.instance.myPlayerController.isSysOpen(193))
+            if (AppCC.instance.myPlayerController.isSysOpen((int) com.bridano.v2.enm.kSysID.enmSystemID_PaoShang))
             {
                 this.m_btnPaoShang.show();
             }

@@ -363,7 +363,7 @@ namespace CyviDor
 
 		private void judgeAcitveNotice ()
 		{
-			bool isOpen = AppCC.instance.myPlayerController.isSysOpen (189);	
+			bool isOpen = AppCC.instance.myPlayerController.isSysOpen ((int)com.bridano.v2.enm.kSysID.enmSystemID_HuoDong);	
 			if (!isOpen) {
 				return;	
 			}

@@ -600,7 +600,7 @@ namespace CyviDor
             GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.IS_IMAGE_POP_YET, true);
 
             //是否弹签到
-            isTodayOpen = AppCC.instance.myPlayerController.isSysOpen(22);
+            isTodayOpen = AppCC.instance.myPlayerController.isSysOpen((int)com.bridano.v2.enm.kSysID.enmSystemID_Sign);
             var isShowSign = GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.IS_SIGN_SHOW);
             var signData = AppCC.instance.friendController.getSignInfo();
             // The sign-in screen needs sign info to be loaded already. When signData is still
@@ -701,13 +701,13 @@ namespace CyviDor
 
             // Alive, sign and shop data are requested only for unlocked systems, 36, 22 and 23.
             // Replies come back as notifications that refresh the badges.
-            bool alive = AppCC.instance.myPlayerController.isSysOpen(36);
+            bool alive = AppCC.instance.myPlayerController.isSysOpen((int)com.bridano.v2.enm.kSysID.enmSystemID_AliveTask);
             if (alive)
             {
                 this.SendNotification(ApplicationNotificationCenter.GET_ALIVE_INFO_DO);
             }
             //发送消息如果有签到信息则签到
-            bool bIsSysOpen = AppCC.instance.myPlayerController.isSysOpen(22);
+            bool bIsSysOpen = AppCC.instance.myPlayerController.isSysOpen((int)com.bridano.v2.enm.kSysID.enmSystemID_Sign);
             if (bIsSysOpen)
             {
                 this.SendNotification(ApplicationNotificationCenter.GET_SIGN_DO);

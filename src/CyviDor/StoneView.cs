@@ -2202,10 +2202,10 @@ namespace CyviDor{
             }
             else if (wrapper.buttonKey.Equals("weapon"))
             {
-                bool isopen = AppCC.instance.myPlayerApplicationController().isSysOpen(104);
+                bool isopen = AppCC.instance.myPlayerApplicationController().isSysOpen((int)com.bridano.v2.enm.kSysID.enmSystemID_WeaponEnter);
                 if (!isopen)
                 {
-                    string openHint = ConfigDataManagerCenter.getOpenStrWithoutSystemName(104);
+                    string openHint = ConfigDataManagerCenter.getOpenStrWithoutSystemName((int)com.bridano.v2.enm.kSysID.enmSystemID_WeaponEnter);
                     AppCC.instance.promptController.showPromptGuideBox(openHint, true);
                     return;
                 }
@@ -2247,10 +2247,10 @@ namespace CyviDor{
                 {
                     return;
                 }
-                bool isopen = AppCC.instance.myPlayerApplicationController().isSysOpen(204);
+                bool isopen = AppCC.instance.myPlayerApplicationController().isSysOpen((int)com.bridano.v2.enm.kSysID.enmSystemID_AvatarStone);
                 if (!isopen)
                 {
-                    string openHint = ConfigDataManagerCenter.getOpenStrWithoutSystemName(204);
+                    string openHint = ConfigDataManagerCenter.getOpenStrWithoutSystemName((int)com.bridano.v2.enm.kSysID.enmSystemID_AvatarStone);
                     AppCC.instance.promptController.showPromptGuideBox(openHint, true);
                     return;
                 }
@@ -2270,10 +2270,10 @@ namespace CyviDor{
             }
             else if (wrapper.buttonKey.Equals("lingshou"))
             {
-                bool isopen = AppCC.instance.myPlayerApplicationController().isSysOpen(179);
+                bool isopen = AppCC.instance.myPlayerApplicationController().isSysOpen((int)com.bridano.v2.enm.kSysID.enmSystemID_LingShou);
                 if (!isopen)
                 {
-                    string openHint = ConfigDataManagerCenter.getOpenStrWithoutSystemName(179);
+                    string openHint = ConfigDataManagerCenter.getOpenStrWithoutSystemName((int)com.bridano.v2.enm.kSysID.enmSystemID_LingShou);
                     AppCC.instance.promptController.showPromptGuideBox(openHint, true);
                     return;
                 }

@@ -1398,7 +1398,7 @@ namespace CyviDor
             {
                 m_view.m_btnTeam.addListener(this);
                 // The team button is shown only when system 200 is open for the player.
-                var bEnable = AppCC.instance.myPlayerController.isSysOpen(200);
+                var bEnable = AppCC.instance.myPlayerController.isSysOpen((int)com.bridano.v2.enm.kSysID.enmSystemID_XiuXingTeam);
                 if (bEnable)
                 {
                     m_view.m_btnTeam.show();
