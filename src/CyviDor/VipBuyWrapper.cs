@@ -126,12 +126,12 @@ namespace CyviDor
 					}
 				}
 			}
-			string dataWithYMDHMS = GameFunction.getDataWithYMDHMS(startTime, false);
-			string dataWithYMDHMS2 = GameFunction.getDataWithYMDHMS(endTime, false);
+			string startTimeText = GameFunction.getDataWithYMDHMS(startTime, false);
+			string endTimeText = GameFunction.getDataWithYMDHMS(endTime, false);
 			this.m_timeTxt.m_content.text = LanguageConfig.instance.getCommonString(1630, new object[]
 			{
-				dataWithYMDHMS,
-				dataWithYMDHMS2
+				startTimeText,
+				endTimeText
 			});
 		}
 
