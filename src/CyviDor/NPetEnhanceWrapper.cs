@@ -51,34 +51,34 @@ namespace CyviDor
             {
                 count = item.count;
             }
-            int num2 = 0;
+            int queuedCount = 0;
             // Counts queued units of this UID across all slots. A stack may overflow into more
             // than one slot.
-            foreach (List<string> list2 in this.m_addShitDic.Values)
+            foreach (List<string> slotUIDs in this.m_addShitDic.Values)
             {
-                using (List<string>.Enumerator enumerator2 = list2.GetEnumerator())
+                using (List<string>.Enumerator enumerator2 = slotUIDs.GetEnumerator())
                 {
                     while (enumerator2.MoveNext())
                     {
                         if (enumerator2.Current.Equals(uid))
                         {
-                            num2++;
+                            queuedCount++;
                         }
                     }
                 }
             }
             // More than one owned and not all queued: queue one more unit.
-            if ((num2 < count) && (count > 1))
+            if ((queuedCount < count) && (count > 1))
             {
                 this.addShit(uid, true);
             }
-            else if ((num2 == count) && (count == 1))
+            else if ((queuedCount == count) && (count == 1))
             {
                 this.removeShit(uid, -1);
             }
-            else if ((num2 != count) || (count <= 1))
+            else if ((queuedCount != count) || (count <= 1))
             {
-                if (num2 == 0)
+                if (queuedCount == 0)
                 {
                     this.addShit(uid, true);
                 }
@@ -93,21 +93,21 @@ namespace CyviDor
         /// </summary>
         public bool addShit(string uid, bool needNotice = true)
         {
-            ClientItem item = AppCC.instance.itemController.getItem(this.m_curPetUID);
-            if (item == null)
+            ClientItem petItem = AppCC.instance.itemController.getItem(this.m_curPetUID);
+            if (petItem == null)
             {
                 return false;
             }
-            ClientItem item2 = AppCC.instance.itemController.getItem(uid);
-            if (item2 == null)
+            ClientItem foodItem = AppCC.instance.itemController.getItem(uid);
+            if (foodItem == null)
             {
                 return false;
             }
-            NPetConfigData data = ConfigDataManagerCenter.getInstance().getData(0xc2, (long) item.base_id) as NPetConfigData;
-            int maxEnhance = data.getMaxEnhance();
+            NPetConfigData petConfig = ConfigDataManagerCenter.getInstance().getData(0xc2, (long) petItem.base_id) as NPetConfigData;
+            int maxEnhance = petConfig.getMaxEnhance();
             // Level lookup uses pet_lv + 1, the level the pet would grow into. A null config (no
             // next level) means no role-level requirement.
-            NPetEnhanceConfigData configByLevel = ConfigDataManagerCenter.getConfigByLevel(data.getEnhanceID(), item.pet_lv + 1);
+            NPetEnhanceConfigData configByLevel = ConfigDataManagerCenter.getConfigByLevel(petConfig.getEnhanceID(), petItem.pet_lv + 1);
             int needRoleLevel = 0;
             if (configByLevel != null)
             {
@@ -122,12 +122,12 @@ namespace CyviDor
                 }
                 return false;
             }
-            NPetConfigData data2 = ConfigDataManagerCenter.getInstance().getData(0xc2, (long) item2.base_id) as NPetConfigData;
-            int addExp = data2.getAddExp();
+            NPetConfigData foodConfig = ConfigDataManagerCenter.getInstance().getData(0xc2, (long) foodItem.base_id) as NPetConfigData;
+            int addExp = foodConfig.getAddExp();
             // Uses the already queued exp, not just the pet's stored exp, so each added unit is
             // measured from the level the earlier units already reach.
-            int curExp = this.m_curAddExp + item.pet_exp;
-            NPetEnhanceConfigData curConfig = ConfigDataManagerCenter.getConfigByExp(data.getEnhanceID(), (long) curExp);
+            int curExp = this.m_curAddExp + petItem.pet_exp;
+            NPetEnhanceConfigData curConfig = ConfigDataManagerCenter.getConfigByExp(petConfig.getEnhanceID(), (long) curExp);
             int curLevel = curConfig.getLevel();
             if (curLevel >= maxEnhance)
             {
@@ -139,7 +139,7 @@ namespace CyviDor
                 return false;
             }
             int targetExp = curExp + addExp;
-            NPetEnhanceConfigData targetConfig = ConfigDataManagerCenter.getConfigByExp(data.getEnhanceID(), (long) targetExp);
+            NPetEnhanceConfigData targetConfig = ConfigDataManagerCenter.getConfigByExp(petConfig.getEnhanceID(), (long) targetExp);
             // A const config value gives how many levels the pet may go above the player's role
             // level. For example, role 30 with offset 5 rejects any food that would push the pet
             // past level 35.
@@ -175,48 +175,48 @@ namespace CyviDor
                 }
                 return false;
             }
-            int feedLimit = data2.getFeedLimit();
+            int feedLimit = foodConfig.getFeedLimit();
             int emptySlot = -1;
-            bool flag = false;
+            bool isStacked = false;
             // First pass: stack onto a slot that already holds this UID and is below the UID's
             // feed limit. While scanning, remember the first empty slot as a fallback.
             for (int i = 0; i < this.m_shitList.Count; i++)
             {
                 ButtonHookWrapper wrapper = this.m_shitList[i];
-                List<string> list = this.m_addShitDic[i];
-                bool flag2 = false;
-                using (List<string>.Enumerator enumerator = list.GetEnumerator())
+                List<string> slotUIDs = this.m_addShitDic[i];
+                bool hasUID = false;
+                using (List<string>.Enumerator enumerator = slotUIDs.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
                         if (enumerator.Current.Equals(uid))
                         {
-                            flag2 = true;
+                            hasUID = true;
                             break;
                         }
                     }
                 }
-                if (flag2 && (list.Count < feedLimit))
+                if (hasUID && (slotUIDs.Count < feedLimit))
                 {
-                    flag = true;
-                    list.Add(uid);
-                    wrapper.m_Txt.text = list.Count.ToString();
+                    isStacked = true;
+                    slotUIDs.Add(uid);
+                    wrapper.m_Txt.text = slotUIDs.Count.ToString();
                     break;
                 }
-                if ((list.Count == 0) && (emptySlot == -1))
+                if ((slotUIDs.Count == 0) && (emptySlot == -1))
                 {
                     emptySlot = i;
                 }
             }
             // No existing stack could take the unit, so it starts a new stack in the first empty
             // slot. canThisUIDSlot above makes sure such room exists.
-            if (!flag && (emptySlot >= 0))
+            if (!isStacked && (emptySlot >= 0))
             {
-                ButtonHookWrapper wrapper2 = this.m_shitList[emptySlot];
-                List<string> list2 = this.m_addShitDic[emptySlot];
-                UIUtility.hookPetData(item2.base_id, string.Empty, wrapper2, item2.pet_rank);
-                list2.Add(uid);
-                wrapper2.m_Txt.text = list2.Count.ToString();
+                ButtonHookWrapper emptyWrapper = this.m_shitList[emptySlot];
+                List<string> emptySlotUIDs = this.m_addShitDic[emptySlot];
+                UIUtility.hookPetData(foodItem.base_id, string.Empty, emptyWrapper, foodItem.pet_rank);
+                emptySlotUIDs.Add(uid);
+                emptyWrapper.m_Txt.text = emptySlotUIDs.Count.ToString();
             }
             this.updateEnhanceExpInfo();
             return true;
@@ -233,14 +233,14 @@ namespace CyviDor
                 while (enumerator.MoveNext())
                 {
                     int feedLimit;
-                    List<string> current = enumerator.Current;
-                    if (current.Count == 0)
+                    List<string> slotUIDs = enumerator.Current;
+                    if (slotUIDs.Count == 0)
                     {
                         return true;
                     }
-                    if (current[0].Equals(addUID))
+                    if (slotUIDs[0].Equals(addUID))
                     {
-                        ClientItem item = AppCC.instance.itemController.getItem(current[0]);
+                        ClientItem item = AppCC.instance.itemController.getItem(slotUIDs[0]);
                         if (item != null)
                         {
                             NPetConfigData data = CDMC.instance.getData(0xc2, (long) item.base_id) as NPetConfigData;
@@ -249,7 +249,7 @@ namespace CyviDor
                                 continue;
                             }
                             feedLimit = data.getFeedLimit();
-                            if (current.Count < feedLimit)
+                            if (slotUIDs.Count < feedLimit)
                             {
                                 return true;
                             }
@@ -270,12 +270,12 @@ namespace CyviDor
             {
                 while (enumerator.MoveNext())
                 {
-                    List<string> current = enumerator.Current;
-                    if (current.Count == 0)
+                    List<string> slotUIDs = enumerator.Current;
+                    if (slotUIDs.Count == 0)
                     {
                         return false;
                     }
-                    ClientItem item = AppCC.instance.itemController.getItem(current[0]);
+                    ClientItem item = AppCC.instance.itemController.getItem(slotUIDs[0]);
                     if (item != null)
                     {
                         NPetConfigData data = CDMC.instance.getData(0xc2, (long) item.base_id) as NPetConfigData;
@@ -284,7 +284,7 @@ namespace CyviDor
                             continue;
                         }
                         int feedLimit = data.getFeedLimit();
-                        if (current.Count < feedLimit)
+                        if (slotUIDs.Count < feedLimit)
                         {
                             return false;
                         }
@@ -300,19 +300,19 @@ namespace CyviDor
         /// </summary>
         public int getShitUIDTotleCount(string uid)
         {
-            int num = 0;
+            int total = 0;
             using (Dictionary<int, List<string>>.ValueCollection.Enumerator enumerator = this.m_addShitDic.Values.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
-                    List<string> current = enumerator.Current;
-                    if ((current.Count > 0) && current[0].Equals(uid))
+                    List<string> slotUIDs = enumerator.Current;
+                    if ((slotUIDs.Count > 0) && slotUIDs[0].Equals(uid))
                     {
-                        num += current.Count;
+                        total += slotUIDs.Count;
                     }
                 }
             }
-            return num;
+            return total;
         }
 
         /// <summary>
@@ -366,15 +366,15 @@ namespace CyviDor
         {
             // The tween parameters and the level-step count are those stored by the last
             // updateEnhanceExpInfo. More than one step plays queue 4, otherwise queue 5.
-            UITweenerWrapperQueueParams param2 = (UITweenerWrapperQueueParams) base.getParam();
-            int num = (int) this.m_enPB.getParam();
-            if (num > 1)
+            UITweenerWrapperQueueParams tweenParams = (UITweenerWrapperQueueParams) base.getParam();
+            int levelSteps = (int) this.m_enPB.getParam();
+            if (levelSteps > 1)
             {
-                UITweenerWrapperManager.instance.playTweenerQueueDX("NPetPF", 4, false, param2, null, false);
+                UITweenerWrapperManager.instance.playTweenerQueueDX("NPetPF", 4, false, tweenParams, null, false);
             }
             else
             {
-                UITweenerWrapperManager.instance.playTweenerQueueDX("NPetPF", 5, false, param2, null, false);
+                UITweenerWrapperManager.instance.playTweenerQueueDX("NPetPF", 5, false, tweenParams, null, false);
             }
         }
 
@@ -382,8 +382,8 @@ namespace CyviDor
         {
             if (buttonStyle == PromptDefine.ButtonStyle.Ok)
             {
-                string str = (string) param;
-                if (str.Equals("eat"))
+                string promptKey = (string) param;
+                if (promptKey.Equals("eat"))
                 {
                     this.tryFeed(false);
                 }
@@ -405,50 +405,50 @@ namespace CyviDor
         {
             // The confirm label's param is a small tag set by updateEnhanceExpInfo: "lv" plus the
             // required role level when feeding is blocked, "full" at max level, empty otherwise.
-            string str = (string) this.m_confirmTxt.m_label.getParam();
-            if (str.Contains("lv"))
+            string confirmTag = (string) this.m_confirmTxt.m_label.getParam();
+            if (confirmTag.Contains("lv"))
             {
-                string s = str.Substring("lv".Length);
-                int num = int.Parse(s);
-                string text = LanguageConfig.instance.getCommonString(0x5d2, new object[] { num });
-                AppCC.instance.promptController.showPromptGuideBox(text, true, PromptDefine.AudioStyle.Common);
+                string levelText = confirmTag.Substring("lv".Length);
+                int needLevel = int.Parse(levelText);
+                string message = LanguageConfig.instance.getCommonString(0x5d2, new object[] { needLevel });
+                AppCC.instance.promptController.showPromptGuideBox(message, true, PromptDefine.AudioStyle.Common);
             }
             else
             {
                 // At max level the prompt is shown, but the slot click still goes on below, so
                 // filled slots can still be emptied.
-                if (str.Equals("full"))
+                if (confirmTag.Equals("full"))
                 {
-                    string str3 = LanguageConfig.instance.getCommonString(0x3a1, new object[0]);
-                    AppCC.instance.promptController.showPromptGuideBox(str3, true, PromptDefine.AudioStyle.Common);
+                    string fullMessage = LanguageConfig.instance.getCommonString(0x3a1, new object[0]);
+                    AppCC.instance.promptController.showPromptGuideBox(fullMessage, true, PromptDefine.AudioStyle.Common);
                 }
                 ClientItem item = AppCC.instance.itemController.getItem(this.m_curPetUID);
                 NPetConfigData data = ConfigDataManagerCenter.getInstance().getData(0xc2, (long) item.base_id) as NPetConfigData;
                 ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig(item.base_id);
-                int num3 = itemConfig.getQuality();
+                int quality = itemConfig.getQuality();
                 int key = (int) wrapper.m_labelTxt.getParam();
-                List<string> list = this.m_addShitDic[key];
+                List<string> slotUIDs = this.m_addShitDic[key];
                 // Empty slot: open the food list only if there is another pet whose pet type is
                 // not 1. Otherwise open the screen for getting pets.
-                if (list.Count == 0)
+                if (slotUIDs.Count == 0)
                 {
                     List<ClientItem> petSortList = AppCC.instance.itemController.getPetSortList(2);
-                    bool flag = false;
+                    bool hasFood = false;
                     RoleData roleData = AppCC.instance.myPlayerController.getRoleData();
                     for (int i = 0; i < petSortList.Count; i++)
                     {
-                        ClientItem item3 = petSortList[i];
-                        if (!item3.item_id.Equals(this.m_curPetUID))
+                        ClientItem candidate = petSortList[i];
+                        if (!candidate.item_id.Equals(this.m_curPetUID))
                         {
-                            NPetConfigData data2 = CDMC.instance.getData(0xc2, (long) item3.base_id) as NPetConfigData;
-                            if (data2.getPetType() != 1)
+                            NPetConfigData candidateConfig = CDMC.instance.getData(0xc2, (long) candidate.base_id) as NPetConfigData;
+                            if (candidateConfig.getPetType() != 1)
                             {
-                                flag = true;
+                                hasFood = true;
                                 break;
                             }
                         }
                     }
-                    if (!flag)
+                    if (!hasFood)
                     {
                         ApplicationFacade.getInstance().SendNotification("OPEN_ATTR_GET", AttrGetView.ATTR_PET);
                     }
@@ -459,8 +459,8 @@ namespace CyviDor
                 }
                 else
                 {
-                    string str4 = list[0];
-                    this.removeShit(str4, key);
+                    string firstUID = slotUIDs[0];
+                    this.removeShit(firstUID, key);
                 }
             }
         }
@@ -526,13 +526,13 @@ namespace CyviDor
             {
                 while (enumerator.MoveNext())
                 {
-                    ButtonHookWrapper current = enumerator.Current;
-                    current.addListener(this);
-                    List<string> list = new List<string>();
-                    this.m_addShitDic[key] = list;
+                    ButtonHookWrapper slotWrapper = enumerator.Current;
+                    slotWrapper.addListener(this);
+                    List<string> slotUIDs = new List<string>();
+                    this.m_addShitDic[key] = slotUIDs;
                     // The slot index is kept on the label so onSelectShit can find the slot's
                     // list.
-                    current.m_labelTxt.setParam(key);
+                    slotWrapper.m_labelTxt.setParam(key);
                     key++;
                 }
             }
@@ -548,25 +548,25 @@ namespace CyviDor
             for (int i = 0; i < this.m_shitList.Count; i++)
             {
                 ButtonHookWrapper wrapper = this.m_shitList[i];
-                List<string> list = this.m_addShitDic[i];
+                List<string> slotUIDs = this.m_addShitDic[i];
                 if ((slot < 0) || (slot == i))
                 {
-                    bool flag = false;
-                    using (List<string>.Enumerator enumerator = list.GetEnumerator())
+                    bool hasUID = false;
+                    using (List<string>.Enumerator enumerator = slotUIDs.GetEnumerator())
                     {
                         while (enumerator.MoveNext())
                         {
                             if (enumerator.Current.Equals(uid))
                             {
-                                flag = true;
+                                hasUID = true;
                                 break;
                             }
                         }
                     }
-                    if (flag)
+                    if (hasUID)
                     {
-                        list.RemoveAt(0);
-                        if (list.Count == 0)
+                        slotUIDs.RemoveAt(0);
+                        if (slotUIDs.Count == 0)
                         {
                             wrapper.reset();
                             wrapper.m_labelTxt.text = "+";
@@ -574,7 +574,7 @@ namespace CyviDor
                         }
                         else
                         {
-                            wrapper.m_Txt.text = list.Count.ToString();
+                            wrapper.m_Txt.text = slotUIDs.Count.ToString();
                         }
                         break;
                     }
@@ -605,11 +605,11 @@ namespace CyviDor
             {
                 while (enumerator.MoveNext())
                 {
-                    ButtonHookWrapper current = enumerator.Current;
-                    current.reset();
-                    current.m_labelTxt.text = "+";
-                    current.m_Txt.text = string.Empty;
-                    current.show();
+                    ButtonHookWrapper slotWrapper = enumerator.Current;
+                    slotWrapper.reset();
+                    slotWrapper.m_labelTxt.text = "+";
+                    slotWrapper.m_Txt.text = string.Empty;
+                    slotWrapper.show();
                 }
             }
             using (Dictionary<int, List<string>>.ValueCollection.Enumerator enumerator2 = this.m_addShitDic.Values.GetEnumerator())
@@ -641,8 +641,8 @@ namespace CyviDor
             this.m_confirmTxt.m_label.setParam(string.Empty);
             NPetConfigData data = ConfigDataManagerCenter.getInstance().getData(0xc2, (long) this.m_petInfo.base_id) as NPetConfigData;
             int maxEnhance = data.getMaxEnhance();
-            int num2 = 0;
-            int num3 = 0;
+            int totalAddExp = 0;
+            int filledSlots = 0;
             if (this.m_curPetUID.Equals(string.Empty))
             {
                 this.m_btnFeed.hide();
@@ -655,31 +655,31 @@ namespace CyviDor
             {
                 while (enumerator.MoveNext())
                 {
-                    List<string> current = enumerator.Current;
-                    if (current.Count <= 0)
+                    List<string> slotUIDs = enumerator.Current;
+                    if (slotUIDs.Count <= 0)
                     {
                         continue;
                     }
-                    ClientItem item = AppCC.instance.itemController.getItem(current[0]);
+                    ClientItem item = AppCC.instance.itemController.getItem(slotUIDs[0]);
                     if (item == null)
                     {
                         continue;
                     }
-                    NPetConfigData data2 = ConfigDataManagerCenter.getInstance().getData(0xc2, (long) item.base_id) as NPetConfigData;
-                    int addExp = data2.getAddExp();
+                    NPetConfigData foodConfig = ConfigDataManagerCenter.getInstance().getData(0xc2, (long) item.base_id) as NPetConfigData;
+                    int addExp = foodConfig.getAddExp();
                     // Each slot holds units of one item, so its exp is the per-unit exp times the
                     // unit count.
-                    int num7 = addExp * current.Count;
-                    num2 += num7;
-                    num3++;
+                    int slotExp = addExp * slotUIDs.Count;
+                    totalAddExp += slotExp;
+                    filledSlots++;
                 }
             }
             // The last slot is hidden while two or more slots are empty, and the auto button is
             // shown in its place. For example, with 6 slots and 4 filled, 2 are empty, so the last
             // slot is hidden.
             ButtonHookWrapper wrapper = this.m_shitList[this.m_shitList.Count - 1];
-            int num = this.m_shitList.Count - num3;
-            if (num > 1)
+            int emptySlots = this.m_shitList.Count - filledSlots;
+            if (emptySlots > 1)
             {
                 wrapper.hide();
                 this.m_btnAuto.show();
@@ -689,17 +689,17 @@ namespace CyviDor
                 wrapper.show();
                 this.m_btnAuto.hide();
             }
-            int num4 = 0;
+            int needCoin = 0;
             int firstIntValue = ConfigDataManagerCenter.getConstConfig(0x53).getFirstIntValue();
             // Coin cost is queued exp divided by a const config value, using integer division.
             // With a divisor of 10, 95 exp costs 9 coins.
-            num4 = num2 / firstIntValue;
+            needCoin = totalAddExp / firstIntValue;
             int myCountBy = ConsumeUtility.getMyCountBy(9, string.Empty);
-            UIUtility.setNeedFormat(this.m_needGameCoinTxt.m_content, num4, string.Empty, string.Empty);
+            UIUtility.setNeedFormat(this.m_needGameCoinTxt.m_content, needCoin, string.Empty, string.Empty);
             UIUtility.setOwnFormat(this.m_needGameCoinTxt.m_content2, myCountBy, "none", string.Empty);
             // The coin state param (0 = short, 1 = enough) is read by tryFeed to block sending. At
             // max level it is never set to short.
-            if ((myCountBy < num4) && (this.m_petInfo.pet_lv < maxEnhance))
+            if ((myCountBy < needCoin) && (this.m_petInfo.pet_lv < maxEnhance))
             {
                 this.m_needGameCoinTxt.setParam(0);
                 this.m_needGameCoinTxt.m_content2.startErrorFlash();
@@ -709,120 +709,120 @@ namespace CyviDor
                 this.m_needGameCoinTxt.setParam(1);
                 this.m_needGameCoinTxt.m_content2.setOrignalColor();
             }
-            this.m_curAddExp = num2;
-            int num8 = this.m_petInfo.pet_exp + num2;
+            this.m_curAddExp = totalAddExp;
+            int targetExp = this.m_petInfo.pet_exp + totalAddExp;
             NPetEnhanceConfigData configByExp = ConfigDataManagerCenter.getConfigByExp(data.getEnhanceID(), (long) this.m_petInfo.pet_exp);
-            NPetEnhanceConfigData data4 = ConfigDataManagerCenter.getConfigByExp(data.getEnhanceID(), (long) num8);
+            NPetEnhanceConfigData targetConfig = ConfigDataManagerCenter.getConfigByExp(data.getEnhanceID(), (long) targetExp);
             // A copy of the pet with the predicted exp and level, used only to compute the stat
             // preview.
-            ClientItem item2 = new ClientItem {
+            ClientItem preview = new ClientItem {
                 base_id = this.m_petInfo.base_id,
-                pet_exp = num8,
-                pet_lv = data4.getLevel(),
+                pet_exp = targetExp,
+                pet_lv = targetConfig.getLevel(),
                 pet_rank = this.m_petInfo.pet_rank,
                 pet_star = this.m_petInfo.pet_star,
                 pet_luck = this.m_petInfo.pet_luck
             };
-            item2.vStone.AddRange(this.m_petInfo.vStone);
+            preview.vStone.AddRange(this.m_petInfo.vStone);
             this.m_levelTxt.setPlusNum(this.m_petInfo.pet_lv);
-            this.m_levelNextTxt.setPlusNum(item2.pet_lv);
-            int num9 = 0;
+            this.m_levelNextTxt.setPlusNum(preview.pet_lv);
+            int row = 0;
             Dictionary<int, int> nPetAddOnBy = AppCC.instance.itemController.getNPetAddOnBy(this.m_petInfo);
-            Dictionary<int, int> dictionary5 = AppCC.instance.itemController.getNPetAddOnBy(item2);
+            Dictionary<int, int> previewAddOn = AppCC.instance.itemController.getNPetAddOnBy(preview);
             // Attribute rows follow the current pet's attributes. This assumes the preview
             // dictionary has the same keys, and rows beyond m_attrList.Count are dropped.
-            foreach (int num10 in nPetAddOnBy.Keys)
+            foreach (int attrId in nPetAddOnBy.Keys)
             {
-                if (num9 >= this.m_attrList.Count)
+                if (row >= this.m_attrList.Count)
                 {
                     break;
                 }
-                int num11 = nPetAddOnBy[num10];
-                int num12 = dictionary5[num10];
-                string pkAttrValueStrWithouTitle = ConfigDataUtility.getPkAttrValueStrWithouTitle(num10, num11, "f1");
-                string str2 = ConfigDataUtility.getPkAttrValueStrWithouTitle(num10, num12, "f1");
-                CyviDor.TextFieldWrapper wrapper2 = this.m_attrList[num9];
-                wrapper2.m_SP.spriteName = "icon_pkAttr_" + num10;
-                wrapper2.m_label.text = pkAttrValueStrWithouTitle;
-                wrapper2.m_content.text = str2;
-                wrapper2.show();
-                num9++;
+                int curValue = nPetAddOnBy[attrId];
+                int nextValue = previewAddOn[attrId];
+                string curValueText = ConfigDataUtility.getPkAttrValueStrWithouTitle(attrId, curValue, "f1");
+                string nextValueText = ConfigDataUtility.getPkAttrValueStrWithouTitle(attrId, nextValue, "f1");
+                CyviDor.TextFieldWrapper attrRow = this.m_attrList[row];
+                attrRow.m_SP.spriteName = "icon_pkAttr_" + attrId;
+                attrRow.m_label.text = curValueText;
+                attrRow.m_content.text = nextValueText;
+                attrRow.show();
+                row++;
             }
-            int num13 = configByExp.getMaxExp();
-            int num14 = configByExp.getMinExp();
-            int num15 = this.m_petInfo.pet_exp - num14;
+            int curMaxExp = configByExp.getMaxExp();
+            int curMinExp = configByExp.getMinExp();
+            int curLevelExp = this.m_petInfo.pet_exp - curMinExp;
             // The +1 makes the range inclusive. A level spanning exp 100 to 199 holds 100 points.
-            int num16 = num13 - num14;
-            num16++;
-            int num17 = data4.getMaxExp();
-            int num18 = data4.getMinExp();
-            int num19 = num8 - num18;
-            int num20 = num17 - num18;
-            num20++;
-            float num21 = 0f;
-            float num22 = 0f;
-            int num23 = 0;
-            int num24 = AppCC.instance.myPlayerController.getRoleData().getLevel();
+            int curLevelRange = curMaxExp - curMinExp;
+            curLevelRange++;
+            int targetMaxExp = targetConfig.getMaxExp();
+            int targetMinExp = targetConfig.getMinExp();
+            int targetLevelExp = targetExp - targetMinExp;
+            int targetLevelRange = targetMaxExp - targetMinExp;
+            targetLevelRange++;
+            float startRatio = 0f;
+            float endRatio = 0f;
+            int levelSteps = 0;
+            int roleLevel = AppCC.instance.myPlayerController.getRoleData().getLevel();
             if (this.m_petInfo.pet_lv < maxEnhance)
             {
-                object[] objArray3 = new object[] { num19, "/", num20 };
-                string str3 = string.Concat(objArray3);
-                if (num2 > 0)
+                object[] objArray3 = new object[] { targetLevelExp, "/", targetLevelRange };
+                string expText = string.Concat(objArray3);
+                if (totalAddExp > 0)
                 {
                     string nextAttriColor = UIUtility.getNextAttriColor();
-                    this.m_enPB.setLableText(ConfigDataUtility.getColorText(str3, nextAttriColor));
-                    int num25 = data4.getLevel();
-                    if (num25 == maxEnhance)
+                    this.m_enPB.setLableText(ConfigDataUtility.getColorText(expText, nextAttriColor));
+                    int targetLevel = targetConfig.getLevel();
+                    if (targetLevel == maxEnhance)
                     {
                         this.m_enPB.setLableText(ConfigDataUtility.getColorText(LanguageConfig.instance.getCommonString(0xa5, new object[0]), nextAttriColor));
                     }
                     // Still the same level after feeding: the bar shows current progress, with the
                     // gain drawn as a filter overlay. The step count is 1.
-                    if (num25 == this.m_petInfo.pet_lv)
+                    if (targetLevel == this.m_petInfo.pet_lv)
                     {
                         this.m_enPB.setMinValue(0);
-                        this.m_enPB.setMaxValue(num16);
-                        this.m_enPB.setCurrentValue(num15);
+                        this.m_enPB.setMaxValue(curLevelRange);
+                        this.m_enPB.setCurrentValue(curLevelExp);
                         this.m_enPB.m_filterAmoutSP.show();
-                        int num26 = num15 + num2;
-                        this.m_enPB.setFilterAmoutSPWidth(num26, num16);
-                        object[] objArray2 = new object[] { num26, "/", num20 };
-                        str3 = string.Concat(objArray2);
-                        this.m_enPB.setLableText(ConfigDataUtility.getColorText(str3, nextAttriColor));
-                        num22 = ((float) (num15 + num2)) / num16;
-                        num23 = (num25 - this.m_petInfo.pet_lv) + 1;
+                        int filledExp = curLevelExp + totalAddExp;
+                        this.m_enPB.setFilterAmoutSPWidth(filledExp, curLevelRange);
+                        object[] objArray2 = new object[] { filledExp, "/", targetLevelRange };
+                        expText = string.Concat(objArray2);
+                        this.m_enPB.setLableText(ConfigDataUtility.getColorText(expText, nextAttriColor));
+                        endRatio = ((float) (curLevelExp + totalAddExp)) / curLevelRange;
+                        levelSteps = (targetLevel - this.m_petInfo.pet_lv) + 1;
                     }
-                    else if (num25 > this.m_petInfo.pet_lv)
+                    else if (targetLevel > this.m_petInfo.pet_lv)
                     {
-                        int num27 = num8 - num18;
-                        int num28 = num17 - num18;
-                        num28++;
+                        int newLevelExp = targetExp - targetMinExp;
+                        int newLevelRange = targetMaxExp - targetMinExp;
+                        newLevelRange++;
                         this.m_enPB.setMinValue(0);
-                        this.m_enPB.setMaxValue(num28);
+                        this.m_enPB.setMaxValue(newLevelRange);
                         this.m_enPB.setCurrentValue(0L);
                         this.m_enPB.m_filterAmoutSP.show();
-                        this.m_enPB.setFilterAmoutSPWidth(num27, num28);
-                        object[] objArray1 = new object[] { num27, "/", num28 };
-                        str3 = string.Concat(objArray1);
-                        this.m_enPB.setLableText(ConfigDataUtility.getColorText(str3, nextAttriColor));
-                        num21 = ((float) num15) / num16;
-                        num22 = ((float) num27) / num28;
-                        num23 = (num25 - this.m_petInfo.pet_lv) + 1;
+                        this.m_enPB.setFilterAmoutSPWidth(newLevelExp, newLevelRange);
+                        object[] objArray1 = new object[] { newLevelExp, "/", newLevelRange };
+                        expText = string.Concat(objArray1);
+                        this.m_enPB.setLableText(ConfigDataUtility.getColorText(expText, nextAttriColor));
+                        startRatio = ((float) curLevelExp) / curLevelRange;
+                        endRatio = ((float) newLevelExp) / newLevelRange;
+                        levelSteps = (targetLevel - this.m_petInfo.pet_lv) + 1;
                     }
                 }
                 else
                 {
                     // Nothing queued: check whether the role level allows the next pet level. If
                     // not, disable feeding and mark the label with the "lv" tag.
-                    NPetEnhanceConfigData data6 = ConfigDataManagerCenter.getConfigByLevel(data.getEnhanceID(), this.m_petInfo.pet_lv + 1);
-                    int needRoleLevel = data6.getNeedRoleLevel();
+                    NPetEnhanceConfigData nextConfig = ConfigDataManagerCenter.getConfigByLevel(data.getEnhanceID(), this.m_petInfo.pet_lv + 1);
+                    int needRoleLevel = nextConfig.getNeedRoleLevel();
                     string addonNorAttriColor = UIUtility.geAddonNorAttriColor();
                     this.m_enPB.setMinValue(0);
-                    this.m_enPB.setMaxValue(num16);
-                    this.m_enPB.setCurrentValue(num15);
-                    this.m_enPB.setLableText(ConfigDataUtility.getColorText(str3, addonNorAttriColor));
+                    this.m_enPB.setMaxValue(curLevelRange);
+                    this.m_enPB.setCurrentValue(curLevelExp);
+                    this.m_enPB.setLableText(ConfigDataUtility.getColorText(expText, addonNorAttriColor));
                     this.m_enPB.m_filterAmoutSP.hide();
-                    if (num24 < needRoleLevel)
+                    if (roleLevel < needRoleLevel)
                     {
                         this.m_btnFeed.isEnabled = false;
                         wrapper.show();
@@ -834,10 +834,10 @@ namespace CyviDor
                     }
                 }
                 UITweenerWrapperQueueParams param = new UITweenerWrapperQueueParams();
-                param.setTweenerProperty("DKEY_PET_ENHANCE_BAREXP", "pps", num21);
-                param.setTweenerProperty("DKEY_PET_ENHANCE_BAREXP", "ppe", num22);
-                param.setTweenerProperty("DKEY_PET_ENHANCE_BAREXP", "ppr", num23);
-                this.m_enPB.setParam(num23);
+                param.setTweenerProperty("DKEY_PET_ENHANCE_BAREXP", "pps", startRatio);
+                param.setTweenerProperty("DKEY_PET_ENHANCE_BAREXP", "ppe", endRatio);
+                param.setTweenerProperty("DKEY_PET_ENHANCE_BAREXP", "ppr", levelSteps);
+                this.m_enPB.setParam(levelSteps);
                 base.setParam(param);
             }
             else
@@ -845,7 +845,7 @@ namespace CyviDor
                 this.m_enPB.setMinValue(0);
                 this.m_enPB.setMaxValue(1);
                 this.m_enPB.setCurrentValue(1L);
-                string str5 = UIUtility.getNextAttriColor();
+                string fullColor = UIUtility.getNextAttriColor();
                 this.m_enPB.setLableText(LanguageConfig.instance.getCommonString(0xa5, new object[0]));
                 this.m_btnFeed.isEnabled = false;
                 wrapper.show();
@@ -858,8 +858,8 @@ namespace CyviDor
         private void adjustNoticeBg()
         {
             // The background is sized to the printed label width plus 20 pixels of padding.
-            int num = (int) this.m_confirmTxt.m_label.printedSize.x;
-            this.m_confirmTxt.m_bgSP.width = num + 20;
+            int labelWidth = (int) this.m_confirmTxt.m_label.printedSize.x;
+            this.m_confirmTxt.m_bgSP.width = labelWidth + 20;
         }
 
         /// <summary>
@@ -870,27 +870,27 @@ namespace CyviDor
         /// </summary>
         private void tryAutoAddShit()
         {
-            string str = (string) this.m_confirmTxt.m_label.getParam();
-            if (str.Contains("lv"))
+            string confirmTag = (string) this.m_confirmTxt.m_label.getParam();
+            if (confirmTag.Contains("lv"))
             {
-                string s = str.Substring("lv".Length);
-                int num = int.Parse(s);
-                string text = LanguageConfig.instance.getCommonString(0x5d2, new object[] { num });
-                AppCC.instance.promptController.showPromptGuideBox(text, true, PromptDefine.AudioStyle.Common);
+                string levelText = confirmTag.Substring("lv".Length);
+                int needLevel = int.Parse(levelText);
+                string message = LanguageConfig.instance.getCommonString(0x5d2, new object[] { needLevel });
+                AppCC.instance.promptController.showPromptGuideBox(message, true, PromptDefine.AudioStyle.Common);
             }
             else
             {
                 List<string> shitIDList = this.getShitIDList();
-                ClientItem item1 = AppCC.instance.itemController.getItem(this.m_curPetUID);
-                NPetConfigData data = ConfigDataManagerCenter.getInstance().getData(0xc2, (long) item1.base_id) as NPetConfigData;
+                ClientItem petItem = AppCC.instance.itemController.getItem(this.m_curPetUID);
+                NPetConfigData data = ConfigDataManagerCenter.getInstance().getData(0xc2, (long) petItem.base_id) as NPetConfigData;
                 int maxEnhance = data.getMaxEnhance();
                 RoleData roleData = AppCC.instance.myPlayerController.getRoleData();
-                int num3 = ConfigDataManagerCenter.getConstConfig(0x4d).getFirstIntValue();
+                int levelOverLimit = ConfigDataManagerCenter.getConstConfig(0x4d).getFirstIntValue();
                 int level = roleData.getLevel();
                 List<ClientItem> petSortList = AppCC.instance.itemController.getPetSortList(2);
-                bool flag = false;
-                bool flag1 = false;
-                int num5 = ConfigDataManagerCenter.getConstConfig(0x53).getFirstIntValue();
+                bool isAdded = false;
+                bool isOverLimit = false;
+                int coinDivisor = ConfigDataManagerCenter.getConstConfig(0x53).getFirstIntValue();
                 int myCountBy = ConsumeUtility.getMyCountBy(9, string.Empty);
                 bool coinEnough = false;
                 int leftTotal = 0;
@@ -898,50 +898,50 @@ namespace CyviDor
                 for (int i = petSortList.Count - 1; i >= 0; i--)
                 {
                     int count;
-                    int num8;
-                    ClientItem item2 = petSortList[i];
-                    NPetConfigData data2 = ConfigDataManagerCenter.getInstance().getData(0xc2, (long) item2.base_id) as NPetConfigData;
-                    ItemConfigData data3 = ConfigDataManagerCenter.getItemConfig(item2.base_id);
-                    count = item2.count;
-                    int shitUIDTotleCount = this.getShitUIDTotleCount(item2.item_id);
-                    int num7 = count - shitUIDTotleCount;
-                    if (num7 <= 0)
+                    int unit;
+                    ClientItem foodItem = petSortList[i];
+                    NPetConfigData foodConfig = ConfigDataManagerCenter.getInstance().getData(0xc2, (long) foodItem.base_id) as NPetConfigData;
+                    ItemConfigData data3 = ConfigDataManagerCenter.getItemConfig(foodItem.base_id);
+                    count = foodItem.count;
+                    int shitUIDTotleCount = this.getShitUIDTotleCount(foodItem.item_id);
+                    int leftCount = count - shitUIDTotleCount;
+                    if (leftCount <= 0)
                     {
                         continue;
                     }
                     // Counts unqueued units across all items, even after stopping. This lets the
                     // closing message tell "no coin" apart from "no food".
-                    leftTotal += num7;
-                    int num11 = this.m_curAddExp + item1.pet_exp;
+                    leftTotal += leftCount;
+                    int curExp = this.m_curAddExp + petItem.pet_exp;
                     if (stop)
                     {
                         continue;
                     }
-                    for (num8 = 0; num8 < num7; num8++)
+                    for (unit = 0; unit < leftCount; unit++)
                     {
-                        int num9 = data2.getAddExp();
-                        int num12 = num9 + num11;
-                        int num13 = this.m_curAddExp + num9;
+                        int addExp = foodConfig.getAddExp();
+                        int targetExp = addExp + curExp;
+                        int queuedExp = this.m_curAddExp + addExp;
                         // Coin check for this unit: queued exp plus one more unit, divided by the
                         // coin divisor. m_curAddExp is updated by addShit through
                         // updateEnhanceExpInfo.
-                        int num14 = num13 / num5;
-                        if (myCountBy >= num14)
+                        int needCoin = queuedExp / coinDivisor;
+                        if (myCountBy >= needCoin)
                         {
-                            NPetEnhanceConfigData configByExp = ConfigDataManagerCenter.getConfigByExp(data.getEnhanceID(), (long) num12);
-                            int num15 = configByExp.getLevel();
-                            if (num15 > (level + num3))
+                            NPetEnhanceConfigData configByExp = ConfigDataManagerCenter.getConfigByExp(data.getEnhanceID(), (long) targetExp);
+                            int targetLevel = configByExp.getLevel();
+                            if (targetLevel > (level + levelOverLimit))
                             {
-                                flag1 = true;
+                                isOverLimit = true;
                                 break;
                             }
-                            if (!this.addShit(item2.item_id, false))
+                            if (!this.addShit(foodItem.item_id, false))
                             {
                                 stop = true;
                                 break;
                             }
-                            flag = true;
-                            if (num15 >= maxEnhance)
+                            isAdded = true;
+                            if (targetLevel >= maxEnhance)
                             {
                                 stop = true;
                                 break;
@@ -955,14 +955,14 @@ namespace CyviDor
                         }
                     }
                 }
-                if (!flag)
+                if (!isAdded)
                 {
-                    string str3;
-                    if (flag1)
+                    string overLimitMessage;
+                    if (isOverLimit)
                     {
-                        object[] args = new object[] { num3 };
-                        str3 = LanguageConfig.instance.getCommonString(0x664, args);
-                        AppCC.instance.promptController.showPromptGuideBox(str3, true, PromptDefine.AudioStyle.Common);
+                        object[] args = new object[] { levelOverLimit };
+                        overLimitMessage = LanguageConfig.instance.getCommonString(0x664, args);
+                        AppCC.instance.promptController.showPromptGuideBox(overLimitMessage, true, PromptDefine.AudioStyle.Common);
                     }
                     else if (petSortList.Count == 0)
                     {
@@ -990,17 +990,17 @@ namespace CyviDor
             // The message object is reused, so old ids must be cleared first.
             this.m_msg.item_ids.Clear();
             this.m_msg.item_id = this.m_curPetUID;
-            bool flag = false;
+            bool needQualityConfirm = false;
             List<string> shitIDList = this.getShitIDList();
             using (List<string>.Enumerator enumerator = shitIDList.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
-                    string current = enumerator.Current;
-                    ClientItem item = AppCC.instance.itemController.getItem(current);
+                    string foodUID = enumerator.Current;
+                    ClientItem item = AppCC.instance.itemController.getItem(foodUID);
                     ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig(item.base_id);
                     NPetConfigData data = ConfigDataManagerCenter.getInstance().getData(0xc2, (long) item.base_id) as NPetConfigData;
-                    this.m_msg.item_ids.Add(current);
+                    this.m_msg.item_ids.Add(foodUID);
                 }
             }
             if (this.m_msg.item_ids.Count == 0)
@@ -1011,7 +1011,7 @@ namespace CyviDor
             {
                 ApplicationFacade.getInstance().SendNotification("OPEN_ATTR_GET", 9);
             }
-            else if (flag && isAskQuality)
+            else if (needQualityConfirm && isAskQuality)
             {
                 ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(0x63c, new object[0]), string.Empty, "eat", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
             }
