@@ -116,9 +116,9 @@ namespace CyviDor
             {
                 while (enumerator.MoveNext())
                 {
-                    UIImageButtonWrapper current = enumerator.Current;
-                    current.addListener(this);
-                    current.buttonKey = "npc";
+                    UIImageButtonWrapper npcButton = enumerator.Current;
+                    npcButton.addListener(this);
+                    npcButton.buttonKey = "npc";
                 }
             }
             this.m_btnBackCity.addListener(this);
@@ -137,11 +137,10 @@ namespace CyviDor
                 // also completes it.
                 ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideComplete("AUTO_PATH_AT_MAP");
                 MapNpcConfigData param = (MapNpcConfigData) wrapper.getParam();
-                bool flag = AppCC.instance.myPlayerController.isSysOpen(param.getSysID());
-                if (!flag)
+                if (!AppCC.instance.myPlayerController.isSysOpen(param.getSysID()))
                 {
-                    string str = ConfigDataManagerCenter.getOpenConditonStr(param.getSysID(), true);
-                    AppCC.instance.promptController.showPromptGuideBox(str, true, PromptDefine.AudioStyle.Common);
+                    string conditionText = ConfigDataManagerCenter.getOpenConditonStr(param.getSysID(), true);
+                    AppCC.instance.promptController.showPromptGuideBox(conditionText, true, PromptDefine.AudioStyle.Common);
                 }
                 else
                 {
@@ -212,24 +211,24 @@ namespace CyviDor
             }
             else if ((this.m_mapConfig.getUIWidht() < this.m_mapPanel.width) && (this.m_mapConfig.getUIHeight() >= this.m_mapPanel.height))
             {
-                Vector4 vector2 = this.m_mapPanel.baseClipRegion;
-                vector2.z = this.m_mapConfig.getUIWidht();
-                this.m_mapPanel.baseClipRegion = vector2;
+                Vector4 clipRegion = this.m_mapPanel.baseClipRegion;
+                clipRegion.z = this.m_mapConfig.getUIWidht();
+                this.m_mapPanel.baseClipRegion = clipRegion;
                 this.m_scrollVIew.movement = UIScrollView.Movement.Vertical;
             }
             // The configured top-left corner is in scene units, so it is scaled into UI units
             // before it is subtracted.
-            float num3 = this.m_mapConfig.getTopLeft().x / this.m_xRate;
-            float num4 = this.m_mapConfig.getTopLeft().y / this.m_yRate;
+            float topLeftX = this.m_mapConfig.getTopLeft().x / this.m_xRate;
+            float topLeftY = this.m_mapConfig.getTopLeft().y / this.m_yRate;
             this.m_UIZeroSP.x = 0f;
             this.m_UIZeroSP.y = 0f;
             // The map image is centred on the panel origin, so its left edge is at -width/2 and
             // its top at +height/2, with y increasing upward. Subtracting the scaled top-left
             // gives where scene (0,0) lands in the UI.
-            float num5 = -this.m_mapConfig.getUIWidht() / 2f;
-            float num6 = this.m_mapConfig.getUIHeight() / 2f;
-            float x = num5 - num3;
-            float y = num6 - num4;
+            float mapLeft = -this.m_mapConfig.getUIWidht() / 2f;
+            float mapTop = this.m_mapConfig.getUIHeight() / 2f;
+            float x = mapLeft - topLeftX;
+            float y = mapTop - topLeftY;
             this.m_uiToMapZeroVec2.x = x;
             this.m_uiToMapZeroVec2.y = y;
             this.m_uiToMapSP.x = x;
@@ -259,10 +258,10 @@ namespace CyviDor
             {
                 while (enumerator.MoveNext())
                 {
-                    MapPlayerWrapper current = enumerator.Current;
-                    if (current.visible && (current.m_playerData.m_charid == charid))
+                    MapPlayerWrapper playerMarker = enumerator.Current;
+                    if (playerMarker.visible && (playerMarker.m_playerData.m_charid == charid))
                     {
-                        current.hide();
+                        playerMarker.hide();
                         break;
                     }
                 }
@@ -275,27 +274,27 @@ namespace CyviDor
         /// </summary>
         public void setMagicBoxListState()
         {
-            bool flag = AppCC.instance.myPlayerController.isShowMagicBoxInMap();
+            bool isBoxShown = AppCC.instance.myPlayerController.isShowMagicBoxInMap();
             int count = 0;
             using (List<MapNpcWrapper>.Enumerator enumerator = this.m_magicBoxList.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
-                    MapNpcWrapper current = enumerator.Current;
+                    MapNpcWrapper boxMarker = enumerator.Current;
                     if (count++ >= this.m_magicBoxNum)
                     {
-                        current.hide();
+                        boxMarker.hide();
                         continue;
                     }
-                    int param = (int) current.getParam();
-                    bool flag2 = AppCC.instance.myPlayerController.isBoxNotOpen(param);
-                    if (!flag || !flag2)
+                    int boxId = (int) boxMarker.getParam();
+                    bool isNotOpen = AppCC.instance.myPlayerController.isBoxNotOpen(boxId);
+                    if (!isBoxShown || !isNotOpen)
                     {
-                        current.hide();
+                        boxMarker.hide();
                     }
                     else
                     {
-                        current.show();
+                        boxMarker.show();
                     }
                 }
             }
@@ -440,55 +439,54 @@ namespace CyviDor
         private void setLeftCount(UIImageButtonWrapper uiNpcWrapper)
         {
             MapNpcConfigData param = (MapNpcConfigData) uiNpcWrapper.getParam();
-            bool flag = AppCC.instance.myPlayerApplicationController().isSysOpen(param.getSysID());
-            if (!flag)
+            if (!AppCC.instance.myPlayerApplicationController().isSysOpen(param.getSysID()))
             {
                 uiNpcWrapper.m_userWrapper.hide();
             }
             else
             {
-                int num2 = 0;
+                int leftCount = 0;
                 if (param.getSysID() == 0x25)
                 {
                     LimitInfo dayLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo(0x24);
                     LimitInfo info2 = AppCC.instance.myPlayerController.getDayLimitInfo(0x1d);
                     LimitInfo info3 = AppCC.instance.myPlayerController.getDayLimitInfo(30);
                     // Remaining equals total minus done. For example, 5 total and 2 done leaves 3.
-                    int num3 = dayLimitInfo.totleCount - dayLimitInfo.doneCount;
+                    int firstLeft = dayLimitInfo.totleCount - dayLimitInfo.doneCount;
                     // Adds the done count of a second limit to what is left of the first. For
                     // example, 1 + 3 - 2 = 2. The badge takes the larger value only when the extra
                     // system is open.
-                    int num4 = (info3.doneCount + info2.totleCount) - info2.doneCount;
-                    num2 = num3;
-                    bool flag2 = AppCC.instance.myPlayerApplicationController().isSysOpen(0x72);
-                    if (flag2 && (num4 > num2))
+                    int combinedLeft = (info3.doneCount + info2.totleCount) - info2.doneCount;
+                    leftCount = firstLeft;
+                    bool isExtraOpen = AppCC.instance.myPlayerApplicationController().isSysOpen(0x72);
+                    if (isExtraOpen && (combinedLeft > leftCount))
                     {
-                        num2 = num4;
+                        leftCount = combinedLeft;
                     }
                 }
                 else if (param.getSysID() == 0x22)
                 {
                     Dictionary<int, BaseConfigData> dataArray = ConfigDataManagerCenter.getInstance().getDataArray(ConfigDataManagerCenter.ConfigDataType.ExpeditionConfigData);
-                    int num5 = dataArray.Count;
-                    int num6 = 1;
-                    int num7 = -1;
+                    int gateCount = dataArray.Count;
+                    int passedGate = 1;
+                    int gateStatus = -1;
                     com.bridano.v2.expedition.MessageSendExpeditionInfoNoti expeditionInfo = AppCC.instance.copyController.getExpeditionInfo();
                     if (expeditionInfo != null)
                     {
-                        num6 = expeditionInfo.passgate;
-                        num7 = expeditionInfo.gatestatus;
+                        passedGate = expeditionInfo.passgate;
+                        gateStatus = expeditionInfo.gatestatus;
                     }
-                    if (num7 < 2)
+                    if (gateStatus < 2)
                     {
-                        num6--;
+                        passedGate--;
                     }
-                    num2 = (num5 - num6) + 1;
-                    num2 = 0;
+                    leftCount = (gateCount - passedGate) + 1;
+                    leftCount = 0;
                 }
                 else if (param.getSysID() == 0x21)
                 {
                     LimitInfo info5 = AppCC.instance.myPlayerController.getDayLimitInfo(0x13);
-                    num2 = info5.totleCount - info5.doneCount;
+                    leftCount = info5.totleCount - info5.doneCount;
                 }
                 else if (param.getSysID() == 0x1b)
                 {
@@ -496,23 +494,23 @@ namespace CyviDor
                     LimitInfo info7 = AppCC.instance.myPlayerController.getDayLimitInfo(0x0e);
                     // Same combination: 1 done on the second limit, plus 4 total minus 3 done on
                     // the first, gives 2.
-                    num2 = (info7.doneCount + info6.totleCount) - info6.doneCount;
+                    leftCount = (info7.doneCount + info6.totleCount) - info6.doneCount;
                 }
                 else if (param.getSysID() == 0x6d)
                 {
                     com.bridano.v2.copy.MessageSecretCopyNoti secretCopyInfo = AppCC.instance.copyController.getSecretCopyInfo();
                     Dictionary<int, BaseConfigData> dictionary2 = ConfigDataManagerCenter.getInstance().getDataArray(ConfigDataManagerCenter.ConfigDataType.SecretCopyConfigData);
-                    int num8 = dictionary2.Count;
+                    int floorCount = dictionary2.Count;
                     if (secretCopyInfo.copyid > 0)
                     {
                         SecretCopyConfigData data3 = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigDataType.SecretCopyConfigData, secretCopyInfo.copyid) as SecretCopyConfigData;
-                        int num9 = data3.getFloor();
-                        num2 = (num8 - num9) + 1;
+                        int floor = data3.getFloor();
+                        leftCount = (floorCount - floor) + 1;
                     }
-                    num2 = 0;
+                    leftCount = 0;
                 }
-                uiNpcWrapper.m_userLabel.text = num2.ToString();
-                if (num2 <= 0)
+                uiNpcWrapper.m_userLabel.text = leftCount.ToString();
+                if (leftCount <= 0)
                 {
                     uiNpcWrapper.m_userWrapper.hide();
                 }
@@ -572,8 +570,7 @@ namespace CyviDor
                         uiNpcWrapper.show();
                         // Locked systems keep their button, shown grayed. A click then shows how
                         // to unlock the system instead of walking there.
-                        bool flag = AppCC.instance.myPlayerApplicationController().isSysOpen(data.getSysID());
-                        if (!flag)
+                        if (!AppCC.instance.myPlayerApplicationController().isSysOpen(data.getSysID()))
                         {
                             UIUtility.grayColorUISprite(uiNpcWrapper.m_noticeSP);
                         }
@@ -667,15 +664,15 @@ namespace CyviDor
         /// </summary>
         public void initTransData()
         {
-            float num1 = this.m_mapConfig.getUIWidht() / 2f;
-            this.maxRightBorderX = num1;
+            float halfWidth = this.m_mapConfig.getUIWidht() / 2f;
+            this.maxRightBorderX = halfWidth;
             if (this.maxRightBorderX < 0f)
             {
                 this.maxRightBorderX = 0f;
             }
             this.maxLeftBorderX = -this.maxRightBorderX;
-            float num2 = this.m_mapConfig.getUIHeight() / 2f;
-            this.maxTopBorderY = num2;
+            float halfHeight = this.m_mapConfig.getUIHeight() / 2f;
+            this.maxTopBorderY = halfHeight;
             if (this.maxTopBorderY < 0f)
             {
                 this.maxTopBorderY = 0f;
@@ -735,18 +732,18 @@ namespace CyviDor
                 {
                     while (enumerator.MoveNext())
                     {
-                        MapPlayerWrapper current = enumerator.Current;
-                        if (current.visible)
+                        MapPlayerWrapper playerMarker = enumerator.Current;
+                        if (playerMarker.visible)
                         {
-                            if (current.m_playerData.m_charid != charid)
+                            if (playerMarker.m_playerData.m_charid != charid)
                             {
                                 continue;
                             }
-                            current.updateRealPos(vec3.x, vec3.z);
-                            float realPosX = current.getRealPosX();
-                            float realPosY = current.getRealPosY();
+                            playerMarker.updateRealPos(vec3.x, vec3.z);
+                            float realPosX = playerMarker.getRealPosX();
+                            float realPosY = playerMarker.getRealPosY();
                             this.transferPostion(ref realPosX, ref realPosY);
-                            current.moveToNewPostion(realPosX, realPosY);
+                            playerMarker.moveToNewPostion(realPosX, realPosY);
                             break;
                         }
                     }
@@ -761,10 +758,10 @@ namespace CyviDor
         /// </summary>
         private void transferPostion(ref float x, ref float y)
         {
-            float num = x / this.m_xRate;
-            float num2 = y / this.m_yRate;
-            x = this.m_uiToMapZeroVec2.x + num;
-            y = this.m_uiToMapZeroVec2.y + num2;
+            float mapX = x / this.m_xRate;
+            float mapY = y / this.m_yRate;
+            x = this.m_uiToMapZeroVec2.x + mapX;
+            y = this.m_uiToMapZeroVec2.y + mapY;
         }
     }
 }
