@@ -43,12 +43,12 @@ namespace CyviDor
             // nothing after the reset.
             List<CenterNoticeVO> showList = AppCC.instance.uiController.getShowList(CenterNoticeVO.SHOW_PLACE_CHAT);
             int count = showList.Count;
-            int num2 = 0;
+            int startIndex = 0;
             if (count > this.max_chat_count)
             {
-                num2 = count - this.max_chat_count;
+                startIndex = count - this.max_chat_count;
             }
-            for (int i = num2; i < count; i++)
+            for (int i = startIndex; i < count; i++)
             {
                 CenterNoticeVO aVO = showList[i];
                 this.m_chatWrapper.addChatData(aVO);
@@ -69,8 +69,8 @@ namespace CyviDor
         {
             if (buttonStyle == PromptDefine.ButtonStyle.Ok)
             {
-                string str = (string)param;
-                if (str.Equals("reset"))
+                string promptKey = (string)param;
+                if (promptKey.Equals("reset"))
                 {
                     int comsumeID = (int) this.m_btnReset.getParam();
                     if (!ConsumeUtility.isConsumeSatisfy(comsumeID, 1))
@@ -83,13 +83,13 @@ namespace CyviDor
                         ApplicationFacade.instance.SendNotification("RESET_ELITE_DO");
                     }
                 }
-                else if (str.Equals("buy"))
+                else if (promptKey.Equals("buy"))
                 {
-                    int num2 = (int) this.m_btnBuy.getParam();
-                    if (!ConsumeUtility.isConsumeSatisfy(num2, 1))
+                    int buyConsumeID = (int) this.m_btnBuy.getParam();
+                    if (!ConsumeUtility.isConsumeSatisfy(buyConsumeID, 1))
                     {
-                        string str3 = LanguageConfig.instance.getCommonString(0x73d, new object[0]);
-                        ApplicationFacade.instance.SendNotification("ASK_UP_VIP", str3);
+                        string askVipText = LanguageConfig.instance.getCommonString(0x73d, new object[0]);
+                        ApplicationFacade.instance.SendNotification("ASK_UP_VIP", askVipText);
                     }
                     else
                     {
@@ -183,8 +183,8 @@ namespace CyviDor
                     // (limit 0x15 done count), minus attempts already used. Example: total 3, used
                     // 3, bought 1 gives 1 left. At zero or below, the reset prompt is replaced by
                     // a notice.
-                    int num = (info2.doneCount + dayLimitInfo.totleCount) - dayLimitInfo.doneCount;
-                    if (num <= 0)
+                    int leftCount = (info2.doneCount + dayLimitInfo.totleCount) - dayLimitInfo.doneCount;
+                    if (leftCount <= 0)
                     {
                         AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(480, new object[0]), true, PromptDefine.AudioStyle.Common);
                     }
@@ -193,11 +193,11 @@ namespace CyviDor
                         int iD = (int) wrapper.getParam();
                         LimitInfo info3 = AppCC.instance.myPlayerController.getDayLimitInfo(40);
                         // Resets left today, shown in the second line of the confirmation prompt.
-                        int num3 = info3.totleCount - info3.doneCount;
+                        int resetLeft = info3.totleCount - info3.doneCount;
                         KeyValueVO comsumeListFirstVO = ConsumeUtility.getComsumeListFirstVO(iD, 1);
                         string commonString = LanguageConfig.instance.getCommonString(0x202, new object[0]);
-                        string text = LanguageConfig.instance.getCommonString(299, new object[] { num3 });
-                        ApplicationControllerCenter.getInstance().promptApplicationController().showPromptCostTwoLineBox(commonString, text, comsumeListFirstVO, "reset", this, PromptDefine.AudioStyle.Confirm);
+                        string resetLeftText = LanguageConfig.instance.getCommonString(299, new object[] { resetLeft });
+                        ApplicationControllerCenter.getInstance().promptApplicationController().showPromptCostTwoLineBox(commonString, resetLeftText, comsumeListFirstVO, "reset", this, PromptDefine.AudioStyle.Confirm);
                     }
                 }
             }
@@ -216,8 +216,8 @@ namespace CyviDor
             }
             else if (wrapper.Equals(this.m_btnBuy))
             {
-                int num5 = (int) wrapper.getParam();
-                KeyValueVO segment = ConsumeUtility.getComsumeListFirstVO(num5, 1);
+                int buyConsumeID = (int) wrapper.getParam();
+                KeyValueVO segment = ConsumeUtility.getComsumeListFirstVO(buyConsumeID, 1);
                 string pContent = LanguageConfig.instance.getCommonString(0x203, new object[0]);
                 ApplicationControllerCenter.getInstance().promptApplicationController().showPromptCostBox(pContent, segment, "buy", this, PromptDefine.AudioStyle.Confirm);
             }
@@ -257,22 +257,22 @@ namespace CyviDor
 
         private void receiveChatMsg(com.bridano.v2.chat.MessageChat msg)
         {
-            string str = string.Empty;
+            string chatText = string.Empty;
             string serverMergeName = GameFunction.getServerMergeName(msg.name, msg.player_id, -1);
             if (msg.channel == 1)
             {
                 if (msg.player_id == GameCommonInfo.MY_UID)
                 {
-                    str = LanguageConfig.instance.getCommonString(0x2bb, new object[] { serverMergeName, msg.msg });
+                    chatText = LanguageConfig.instance.getCommonString(0x2bb, new object[] { serverMergeName, msg.msg });
                 }
                 else
                 {
-                    str = LanguageConfig.instance.getCommonString(700, new object[] { serverMergeName, msg.msg });
+                    chatText = LanguageConfig.instance.getCommonString(700, new object[] { serverMergeName, msg.msg });
                 }
             }
             else
             {
-                str = LanguageConfig.instance.getCommonString(0x658, new object[] { serverMergeName, msg.msg });
+                chatText = LanguageConfig.instance.getCommonString(0x658, new object[] { serverMergeName, msg.msg });
             }
         }
 
@@ -293,7 +293,7 @@ namespace CyviDor
                 }
                 if (voMsg.m_bNeedSysTitle)
                 {
-                    string str3 = LanguageConfig.instance.getCommonString(0x2ba, new object[] { voMsg.contentChat });
+                    string titleText = LanguageConfig.instance.getCommonString(0x2ba, new object[] { voMsg.contentChat });
                 }
             }
         }
@@ -319,10 +319,10 @@ namespace CyviDor
                 com.bridano.v2.activity.ClientActivityInfo aliveActivity = AppCC.instance.mailController.getAliveActivity();
                 if (aliveActivity != null)
                 {
-                    int num = 0;
+                    int timeLeft = 0;
                     // While the activity is running (state 2) the remaining time is shown.
                     // Otherwise the countdown to the start is shown.
-                    num = (aliveActivity.state != 2) ? aliveActivity.countdown : aliveActivity.remaintime;
+                    timeLeft = (aliveActivity.state != 2) ? aliveActivity.countdown : aliveActivity.remaintime;
                     // State 4 hides the button whatever the time value.
                     if (aliveActivity.state == 4)
                     {
@@ -330,42 +330,42 @@ namespace CyviDor
                     }
                     else
                     {
-                        string str = string.Empty;
+                        string timeText = string.Empty;
                         // Under 60 the value is shown in seconds. Otherwise it is shown in whole
                         // minutes, truncated: 125 becomes 2.
-                        if (num < 60)
+                        if (timeLeft < 60)
                         {
                             if (aliveActivity.state == 2)
                             {
                                 // A running activity with no time left gets its own text without a
                                 // number.
-                                if (num > 0)
+                                if (timeLeft > 0)
                                 {
-                                    str = LanguageConfig.instance.getCommonString(0x74e, new object[] { num });
+                                    timeText = LanguageConfig.instance.getCommonString(0x74e, new object[] { timeLeft });
                                 }
                                 else
                                 {
-                                    str = LanguageConfig.instance.getCommonString(0x94e, new object[0]);
+                                    timeText = LanguageConfig.instance.getCommonString(0x94e, new object[0]);
                                 }
                             }
                             else if (aliveActivity.state == 1)
                             {
-                                str = LanguageConfig.instance.getCommonString(0x74c, new object[] { num });
+                                timeText = LanguageConfig.instance.getCommonString(0x74c, new object[] { timeLeft });
                             }
                         }
                         else
                         {
-                            int num2 = num / 60;
+                            int minutes = timeLeft / 60;
                             if (aliveActivity.state == 2)
                             {
-                                str = LanguageConfig.instance.getCommonString(0x74d, new object[] { num2 });
+                                timeText = LanguageConfig.instance.getCommonString(0x74d, new object[] { minutes });
                             }
                             else if (aliveActivity.state == 1)
                             {
-                                str = LanguageConfig.instance.getCommonString(0x74b, new object[] { num2 });
+                                timeText = LanguageConfig.instance.getCommonString(0x74b, new object[] { minutes });
                             }
                         }
-                        this.m_btnAct.m_userLabel.text = str;
+                        this.m_btnAct.m_userLabel.text = timeText;
                         ActivityConfigData data = ConfigDataManagerCenter.getInstance().getData(0xbb, aliveActivity.activityid) as ActivityConfigData;
                         if (data != null)
                         {
@@ -447,8 +447,7 @@ namespace CyviDor
 
         public void setHongBaoState()
         {
-            bool flag = AppCC.instance.myPlayerController.isSysOpen(0xa4);
-            if (!flag)
+            if (!AppCC.instance.myPlayerController.isSysOpen(0xa4))
             {
                 this.m_btnHongBao.hide();
             }
@@ -480,13 +479,13 @@ namespace CyviDor
             LimitInfo info2 = AppCC.instance.myPlayerController.getDayLimitInfo(0x15);
             // Uses the same formula as the reset click, so the label and the click check always
             // agree. Example: total 5, used 2, bought 0 shows 3.
-            int num = (info2.doneCount + dayLimitInfo.totleCount) - dayLimitInfo.doneCount;
+            int leftCount = (info2.doneCount + dayLimitInfo.totleCount) - dayLimitInfo.doneCount;
             // Base total plus purchases made, without subtracting attempts used.
-            int num2 = info2.doneCount + dayLimitInfo.totleCount;
+            int totalCount = info2.doneCount + dayLimitInfo.totleCount;
             // Purchases still allowed today. At zero or below, the buy button is hidden.
-            int num3 = info2.totleCount - info2.doneCount;
-            this.m_leftcountTxt.m_content.text = LanguageConfig.instance.getCommonString(0x200, new object[] { num });
-            if (num3 <= 0)
+            int buyLeft = info2.totleCount - info2.doneCount;
+            this.m_leftcountTxt.m_content.text = LanguageConfig.instance.getCommonString(0x200, new object[] { leftCount });
+            if (buyLeft <= 0)
             {
                 this.m_btnBuy.hide();
             }
@@ -510,8 +509,8 @@ namespace CyviDor
                 }
             }
             LimitInfo info3 = AppCC.instance.myPlayerController.getDayLimitInfo(40);
-            int num4 = info3.totleCount - info3.doneCount;
-            if (num4 <= 0)
+            int resetLeft = info3.totleCount - info3.doneCount;
+            if (resetLeft <= 0)
             {
                 this.m_btnReset.isEnabled = false;
             }
@@ -541,22 +540,22 @@ namespace CyviDor
                 // Stored for star-award clicks, which send it as the island key.
                 this.m_curIslandBagid = data.getSceneValue();
                 IsLandBagConfigData data2 = (IsLandBagConfigData) ConfigDataManagerCenter.getInstance().getData(0x12, data.getSceneValue());
-                int num = 0;
-                int num2 = 0;
+                int earnedStars = 0;
+                int totalStars = 0;
                 List<int> copyBagList = data2.getCopyBagList();
                 // Earned (key) and total (value) stars are summed over every copy bag on the
                 // island. Example: bags 3/6 and 2/6 give 5/12.
-                foreach (int num3 in copyBagList)
+                foreach (int copyBagId in copyBagList)
                 {
-                    CopyBagConfigData data3 = (CopyBagConfigData) ConfigDataManagerCenter.getInstance().getData(0x11, num3);
-                    KeyValueVO copyBagStar = AppCC.instance.copyController.getCopyBagStar(num3);
-                    num += copyBagStar.m_key;
-                    num2 += copyBagStar.m_value;
+                    CopyBagConfigData data3 = (CopyBagConfigData) ConfigDataManagerCenter.getInstance().getData(0x11, copyBagId);
+                    KeyValueVO copyBagStar = AppCC.instance.copyController.getCopyBagStar(copyBagId);
+                    earnedStars += copyBagStar.m_key;
+                    totalStars += copyBagStar.m_value;
                 }
-                this.m_PBCopyStarAward.setValue((long) num, 0L, (long) num2, false);
-                this.m_PBCopyStarAward.setLableText(StringUtils.combine(num.ToString(), new object[] { "/", num2.ToString() }));
+                this.m_PBCopyStarAward.setValue((long) earnedStars, 0L, (long) totalStars, false);
+                this.m_PBCopyStarAward.setLableText(StringUtils.combine(earnedStars.ToString(), new object[] { "/", totalStars.ToString() }));
                 List<KeyValueVO> starAwardList = data2.getStarAwardList();
-                int num4 = starAwardList.Count;
+                int awardCount = starAwardList.Count;
                 if (starAwardList.Count == 0)
                 {
                     this.m_PBCopyStarAward.hide();
@@ -601,8 +600,8 @@ namespace CyviDor
             // The bar runs from 0 to the experience needed for the current level, and the label
             // shows cur/need.
             this.m_PBExp.setValue(curExp, 0L, needExp, false);
-            string text = StringUtils.combine(curExp.ToString(), new object[] { "/", needExp.ToString() });
-            this.m_PBExp.setLableText(text);
+            string expText = StringUtils.combine(curExp.ToString(), new object[] { "/", needExp.ToString() });
+            this.m_PBExp.setLableText(expText);
         }
     }
 }
