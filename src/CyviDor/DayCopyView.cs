@@ -64,9 +64,9 @@ namespace CyviDor
             for (int i = 0; i < 15; i++)
             {
                 UIImageButtonWrapper item = null;
-                GameObject obj2 = null;
-                obj2 = this.m_Grid.createItem();
-                item = obj2.GetComponent<UIImageButtonWrapper>();
+                GameObject itemObject = null;
+                itemObject = this.m_Grid.createItem();
+                item = itemObject.GetComponent<UIImageButtonWrapper>();
                 item.addListener(this);
                 item.buttonKey = "taskItem";
                 this.m_MySelectList.Add(item);
@@ -102,9 +102,9 @@ namespace CyviDor
             // Looks through the task list of type 6 for the first pass-stage task whose stage has
             // this kind; that stage becomes the preferred selection.
             List<QuestInfoBase> taskListBy = ApplicationControllerCenter.getInstance().taskController.getTaskListBy(6, false);
-            foreach (QuestInfoBase base2 in taskListBy)
+            foreach (QuestInfoBase quest in taskListBy)
             {
-                TaskConfigData data = CDMC.instance.getData(0x35, base2.questid) as TaskConfigData;
+                TaskConfigData data = CDMC.instance.getData(0x35, quest.questid) as TaskConfigData;
                 if (data == null)
                 {
                     continue;
@@ -132,67 +132,67 @@ namespace CyviDor
                 }
             }
             // The stage last entered from this window, or 0 if none has been entered yet.
-            int num3 = this.m_mediator.getLastFightCopy();
+            int lastCopyID = this.m_mediator.getLastFightCopy();
             this.m_copyType = copyType;
             this.m_copyList.Clear();
             Dictionary<int, BaseConfigData> dataArray = ConfigDataManagerCenter.getInstance().getDataArray(9);
             if (dataArray != null)
             {
-                foreach (int num4 in dataArray.Keys)
+                foreach (int copyID in dataArray.Keys)
                 {
-                    CopyConfigData data4 = (CopyConfigData) dataArray[num4];
-                    if (data4.getCopyType() == this.m_copyType)
+                    CopyConfigData stageConfig = (CopyConfigData) dataArray[copyID];
+                    if (stageConfig.getCopyType() == this.m_copyType)
                     {
-                        this.m_copyList.Add(data4);
+                        this.m_copyList.Add(stageConfig);
                     }
                 }
                 // Every stage is listed; stages above the player's level are greyed but still
                 // selectable.
                 int level = AppCC.instance.myPlayerController.getRoleData().getLevel();
-                int num6 = 0;
-                int num7 = 1;
+                int row = 0;
+                int lastRow = 1;
                 int index = -1;
                 CopyConfigData copyConfigData = null;
-                CopyConfigData data7 = null;
-                foreach (CopyConfigData data8 in this.m_copyList)
+                CopyConfigData lastCopyConfig = null;
+                foreach (CopyConfigData stage in this.m_copyList)
                 {
                     UIImageButtonWrapper buttonWrapper = null;
-                    GameObject obj4 = null;
+                    GameObject itemObject = null;
                     // Reuses pooled items by position and creates extra items only when the pool
                     // runs short.
-                    if (num6 >= this.m_MySelectList.Count)
+                    if (row >= this.m_MySelectList.Count)
                     {
-                        obj4 = this.m_Grid.createItem();
-                        buttonWrapper = obj4.GetComponent<UIImageButtonWrapper>();
+                        itemObject = this.m_Grid.createItem();
+                        buttonWrapper = itemObject.GetComponent<UIImageButtonWrapper>();
                         buttonWrapper.addListener(this);
                         buttonWrapper.buttonKey = "taskItem";
                         this.m_MySelectList.Add(buttonWrapper);
                     }
                     else
                     {
-                        buttonWrapper = this.m_MySelectList[num6];
+                        buttonWrapper = this.m_MySelectList[row];
                     }
-                    if (data8.getId() == num3)
+                    if (stage.getId() == lastCopyID)
                     {
-                        data7 = ConfigDataManagerCenter.getInstance().getData(9, data8.getId()) as CopyConfigData;
+                        lastCopyConfig = ConfigDataManagerCenter.getInstance().getData(9, stage.getId()) as CopyConfigData;
                     }
-                    // index is the list position of the task stage. num7 counts from 1 and stops
+                    // index is the list position of the task stage. lastRow counts from 1 and stops
                     // growing once the last entered stage is found, so it is that stage's 1-based
                     // position.
-                    if (data8.getId() == firstCopy)
+                    if (stage.getId() == firstCopy)
                     {
-                        copyConfigData = ConfigDataManagerCenter.getInstance().getData(9, data8.getId()) as CopyConfigData;
-                        index = num6;
+                        copyConfigData = ConfigDataManagerCenter.getInstance().getData(9, stage.getId()) as CopyConfigData;
+                        index = row;
                     }
-                    else if (data7 == null)
+                    else if (lastCopyConfig == null)
                     {
-                        num7++;
+                        lastRow++;
                     }
-                    buttonWrapper.setParam(data8);
+                    buttonWrapper.setParam(stage);
                     buttonWrapper.m_imageLabel.text = string.Empty;
-                    buttonWrapper.m_userLabel.text = data8.getTitle();
+                    buttonWrapper.m_userLabel.text = stage.getTitle();
                     buttonWrapper.m_userWrapper.hide();
-                    int openLevel = data8.getOpenLevel();
+                    int openLevel = stage.getOpenLevel();
                     if (level < openLevel)
                     {
                         UIUtility.grayColorUISprite(buttonWrapper.m_noticeSP);
@@ -201,26 +201,26 @@ namespace CyviDor
                     {
                         UIUtility.recoverColorUISprite(buttonWrapper.m_noticeSP);
                     }
-                    this.m_Grid.activeItemAt(num6);
-                    num6++;
+                    this.m_Grid.activeItemAt(row);
+                    row++;
                 }
                 // Treated as the number of rows visible without scrolling: no scrolling is needed
                 // unless the target lies beyond that.
-                int num9 = 5;
-                int num10 = num6;
+                int visibleRows = 5;
+                int rowCount = row;
                 if (this.m_copyList.Count > 0)
                 {
                     // Selection priority: task stage, then last entered stage, then the first
                     // stage.
                     if (copyConfigData != null)
                     {
-                        if (index > num9)
+                        if (index > visibleRows)
                         {
                             // Scroll fraction, for example 20 stages with the target at index 9
                             // gives (9-5+1)/(20-5) = 5/15.
-                            int num11 = (index - num9) + 1;
-                            int num12 = num10 - num9;
-                            this.m_taskListWrapper.scrollTo(0f, ((float) num11) / ((float) num12), false);
+                            int scrollRows = (index - visibleRows) + 1;
+                            int scrollRange = rowCount - visibleRows;
+                            this.m_taskListWrapper.scrollTo(0f, ((float) scrollRows) / ((float) scrollRange), false);
                         }
                         else
                         {
@@ -228,19 +228,19 @@ namespace CyviDor
                         }
                         this.setDetails(copyConfigData);
                     }
-                    else if (data7 != null)
+                    else if (lastCopyConfig != null)
                     {
-                        if (num7 > num9)
+                        if (lastRow > visibleRows)
                         {
-                            int num13 = (num7 - num9) + 1;
-                            int num14 = num10 - num9;
-                            this.m_taskListWrapper.scrollTo(0f, ((float) num13) / ((float) num14), false);
+                            int lastScrollRows = (lastRow - visibleRows) + 1;
+                            int lastScrollRange = rowCount - visibleRows;
+                            this.m_taskListWrapper.scrollTo(0f, ((float) lastScrollRows) / ((float) lastScrollRange), false);
                         }
                         else
                         {
                             this.m_taskListWrapper.scrollToTop(true);
                         }
-                        this.setDetails(data7);
+                        this.setDetails(lastCopyConfig);
                     }
                     else
                     {
@@ -340,13 +340,13 @@ namespace CyviDor
             if (data != null)
             {
                 DailyCopyInfo info = AppCC.instance.copyController.getDayCopyInfo(data.getId());
-                int num = 0;
+                int maxScore = 0;
                 if (info != null)
                 {
-                    num = info.maxScore;
+                    maxScore = info.maxScore;
                 }
                 // A best score of 0 or no record means never played, so the "none" label is shown.
-                if (num == 0)
+                if (maxScore == 0)
                 {
                     this.m_topTxt.hide();
                     this.m_topNoneTxt.show();
@@ -355,7 +355,7 @@ namespace CyviDor
                 {
                     this.m_topNoneTxt.hide();
                     this.m_topTxt.show();
-                    this.m_topTxt.setCountDownMC(num);
+                    this.m_topTxt.setCountDownMC(maxScore);
                 }
             }
         }
@@ -364,20 +364,20 @@ namespace CyviDor
         {
             // Only kinds 3 and 4 map to a daily limit; other kinds use limit type 0.
             int kind = 0;
-            kDayLimitType zero = (kDayLimitType) 0;
+            kDayLimitType limitType = (kDayLimitType) 0;
             if (this.m_copyType == 3)
             {
                 kind = 2;
-                zero = kDayLimitType.enmDayLimitType_ExpCopyTimes;
+                limitType = kDayLimitType.enmDayLimitType_ExpCopyTimes;
             }
             else if (this.m_copyType == 4)
             {
                 kind = 3;
-                zero = kDayLimitType.enmDayLimitType_GoldCopyTimes;
+                limitType = kDayLimitType.enmDayLimitType_GoldCopyTimes;
             }
-            LimitInfo dayLimitInfo = ApplicationControllerCenter.instance.myPlayerApplicationController().getDayLimitInfo((int) zero);
-            int num = dayLimitInfo.totleCount - dayLimitInfo.doneCount;
-            if (num <= 0)
+            LimitInfo dayLimitInfo = ApplicationControllerCenter.instance.myPlayerApplicationController().getDayLimitInfo((int) limitType);
+            int leftCount = dayLimitInfo.totleCount - dayLimitInfo.doneCount;
+            if (leftCount <= 0)
             {
                 this.m_btnFight.isEnabled = false;
             }
