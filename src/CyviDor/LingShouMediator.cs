@@ -96,16 +96,16 @@ namespace CyviDor
 				// Power is taken out of the list and sent as its own notification; every other
 				// attribute goes to the float-up prompt.
 				this.m_attrvoList.Clear();
-				List<KeyValueVO> list = (List<KeyValueVO>)notification.Body;
-				foreach (KeyValueVO current in list)
+				List<KeyValueVO> attrList = (List<KeyValueVO>)notification.Body;
+				foreach (KeyValueVO attrVO in attrList)
 				{
-					if (current.m_key == UserInfoProxy.POWER_KEY)
+					if (attrVO.m_key == UserInfoProxy.POWER_KEY)
 					{
-						this.m_addPower = current.m_value;
+						this.m_addPower = attrVO.m_value;
 					}
 					else
 					{
-						this.m_attrvoList.Add(current);
+						this.m_attrvoList.Add(attrVO);
 					}
 				}
 				this.playPowerNum();
@@ -201,24 +201,24 @@ namespace CyviDor
 		/// </summary>
 		protected override void doPrepareWindow()
 		{
-			int num = 0;
-			int num2 = 0;
+			int rankUpID = 0;
+			int growID = 0;
 			int curUnAcitveLingShou = AppCC.instance.itemController.getCurUnAcitveLingShou();
-			foreach (LingShouConfigData current in this.m_view.m_Dic.Values)
+			foreach (LingShouConfigData lingShou in this.m_view.m_Dic.Values)
 			{
-				bool flag = AppCC.instance.uiController.canLingShouRankUpBy(current.getId());
+				bool canRankUp = AppCC.instance.uiController.canLingShouRankUpBy(lingShou.getId());
 				// Only the first match is kept, following the iteration order of m_Dic.
-				if (flag && num == 0)
+				if (canRankUp && rankUpID == 0)
 				{
-					num = current.getId();
+					rankUpID = lingShou.getId();
 				}
-				bool flag2 = AppCC.instance.uiController.canLingShouEquipStoneBy(current.getId());
-				bool flag3 = AppCC.instance.uiController.canLingShouLevelUpBy(current.getId());
-				if (flag2 || flag3)
+				bool canEquipStone = AppCC.instance.uiController.canLingShouEquipStoneBy(lingShou.getId());
+				bool canLevelUp = AppCC.instance.uiController.canLingShouLevelUpBy(lingShou.getId());
+				if (canEquipStone || canLevelUp)
 				{
-					if (num2 == 0)
+					if (growID == 0)
 					{
-						num2 = current.getId();
+						growID = lingShou.getId();
 					}
 				}
 			}
@@ -227,13 +227,13 @@ namespace CyviDor
 			{
 				this.m_view.m_selectID = this.m_selectID;
 			}
-			else if (num > 0)
+			else if (rankUpID > 0)
 			{
-				this.m_view.m_selectID = num;
+				this.m_view.m_selectID = rankUpID;
 			}
-			else if (num2 > 0)
+			else if (growID > 0)
 			{
-				this.m_view.m_selectID = num2;
+				this.m_view.m_selectID = growID;
 			}
 			else if (curUnAcitveLingShou != 2147483647)
 			{
@@ -243,8 +243,8 @@ namespace CyviDor
 			{
 				this.m_view.m_selectID = this.m_lastSelectID;
 			}
-			int num3 = this.m_view.m_Dic.Count;
-			int num4 = 4;
+			int beastCount = this.m_view.m_Dic.Count;
+			int topIdLimit = 4;
 			int currentGuideID = ApplicationControllerCenter.getInstance().guideApplicationcontroller().getCurrentGuideID();
 			// While a guide is running the selection is forced to 0, overriding every choice
 			// above.
@@ -255,7 +255,7 @@ namespace CyviDor
 			this.initData();
 			// Ids below 4 scroll to the top and all others to the bottom; this compares the id,
 			// not a list position.
-			if (this.m_view.m_selectID < num4)
+			if (this.m_view.m_selectID < topIdLimit)
 			{
 				this.m_view.m_ScrollWrapper.scrollToTop(true);
 			}
@@ -314,10 +314,10 @@ namespace CyviDor
 			if (this.m_view != null)
 			{
 				// A param of 0 or less means no model is bound, so no render texture is released.
-				int num = (int)this.m_view.m_petAvatar.getParam();
-				if (num > 0)
+				int modelID = (int)this.m_view.m_petAvatar.getParam();
+				if (modelID > 0)
 				{
-					ApplicationControllerCenter.getInstance().textureRenderApplicationController().tryReleaseRenderTextureByModelID(num, this.m_view.m_petAvatar, true);
+					ApplicationControllerCenter.getInstance().textureRenderApplicationController().tryReleaseRenderTextureByModelID(modelID, this.m_view.m_petAvatar, true);
 				}
 			}
 		}
@@ -343,8 +343,8 @@ namespace CyviDor
 
 		public void onPromptResponse(PromptDefine.ButtonStyle buttonStyle, object param)
 		{
-			string text = (string)param;
-			if (text.Equals("jinjie-big"))
+			string promptKey = (string)param;
+			if (promptKey.Equals("jinjie-big"))
 			{
 			}
 		}
@@ -355,15 +355,15 @@ namespace CyviDor
 		/// </summary>
 		public GuideTarget onEquipLineShouUpMaterialByIndex(string targetName)
 		{
-			int num = 0;
-			if (int.TryParse(targetName, out num) && num >= 0 && num < this.m_view.m_HeadList.Count && this.m_view.m_HeadList[num] != null)
+			int index = 0;
+			if (int.TryParse(targetName, out index) && index >= 0 && index < this.m_view.m_HeadList.Count && this.m_view.m_HeadList[index] != null)
 			{
 				// An existing GuideTarget is reused so repeated lookups do not add duplicate
 				// components.
-				GuideTarget guideTarget = this.m_view.m_HeadList[num].gameObject.GetComponent<GuideTarget>();
+				GuideTarget guideTarget = this.m_view.m_HeadList[index].gameObject.GetComponent<GuideTarget>();
 				if (guideTarget == null)
 				{
-					guideTarget = this.m_view.m_HeadList[num].gameObject.AddComponent<GuideTarget>();
+					guideTarget = this.m_view.m_HeadList[index].gameObject.AddComponent<GuideTarget>();
 				}
 				guideTarget.targetType = GuideTarget.TargetType.Button;
 				guideTarget.updatePositionAlways = true;
