@@ -99,13 +99,13 @@ namespace CyviDor
                 wrapper.buttonKey = "pet";
                 index++;
             }
-            foreach (UIImageButtonWrapper wrapper2 in this.m_toggleList)
+            foreach (UIImageButtonWrapper toggle in this.m_toggleList)
             {
                 // Throws FormatException if a toggle's name is not an integer.
-                int num3 = int.Parse(wrapper2.name);
-                wrapper2.setParam(num3);
-                wrapper2.buttonKey = "toggle";
-                wrapper2.addListener(this);
+                int toggleType = int.Parse(toggle.name);
+                toggle.setParam(toggleType);
+                toggle.buttonKey = "toggle";
+                toggle.addListener(this);
             }
         }
 
@@ -116,8 +116,7 @@ namespace CyviDor
         {
             foreach (UIImageButtonWrapper wrapper in this.m_toggleList)
             {
-                bool flag = AppCC.instance.myPlayerController.isSysOpen(wrapper.m_systemid);
-                if (flag)
+                if (AppCC.instance.myPlayerController.isSysOpen(wrapper.m_systemid))
                 {
                     wrapper.m_userWrapper.hide();
                     wrapper.m_imageLabel.setParam(1);
@@ -139,19 +138,19 @@ namespace CyviDor
             if (wrapper.buttonKey.Equals("pet"))
             {
                 AppCC.instance.audioApplicationController().playUISound(this.m_clickPetItemAudio, false, false);
-                NPetEquipItemWrapper wrapper2 = (NPetEquipItemWrapper) wrapper;
+                NPetEquipItemWrapper petItem = (NPetEquipItemWrapper) wrapper;
                 // The lock sprite's param holds the minimum player level for this slot.
-                int num = (int) wrapper2.m_lockSP.getParam();
+                int needLevel = (int) petItem.m_lockSP.getParam();
                 int level = AppCC.instance.myPlayerController.getRoleData().getLevel();
-                if (level < num)
+                if (level < needLevel)
                 {
-                    string commonString = LanguageConfig.instance.getCommonString(0x3b3, new object[] { num });
+                    string commonString = LanguageConfig.instance.getCommonString(0x3b3, new object[] { needLevel });
                     AppCC.instance.promptController.showPromptGuideBox(commonString, true, PromptDefine.AudioStyle.Common);
                 }
                 else
                 {
                     this.setPetCheck((NPetEquipItemWrapper)wrapper);
-                    this.m_curSelectSlot = (int) wrapper2.m_labelTxt.getParam();
+                    this.m_curSelectSlot = (int) petItem.m_labelTxt.getParam();
                     // An empty uid means nothing is equipped. A null uid here would throw on
                     // Equals.
                     string uid = (string) wrapper.getParam();
@@ -180,11 +179,11 @@ namespace CyviDor
         {
             foreach (UIImageButtonWrapper wrapper in this.m_toggleList)
             {
-                int num = (int) wrapper.getParam();
+                int toggleType = (int) wrapper.getParam();
                 bool isTag = false;
                 // The details toggle carries the pet indicators, because the pet slots live on the
                 // details panel.
-                if (num == 1)
+                if (toggleType == DETAILS)
                 {
                     isTag = AppCC.instance.uiController.hasCanEquipPet();
                     if (!isTag)
@@ -192,15 +191,15 @@ namespace CyviDor
                         isTag = AppCC.instance.uiController.isEquipPetHasBestQuality();
                     }
                 }
-                else if (num == 2)
+                else if (toggleType == SKILL_WRAPPER)
                 {
                     isTag = AppCC.instance.uiController.canSKillDoSomeThing();
                 }
-                else if (num == 3)
+                else if (toggleType == TALANT_WRAPPER)
                 {
                     isTag = AppCC.instance.uiController.getRoleCurCanDoTalant();
                 }
-                else if (num == 5)
+                else if (toggleType == MG_SKILL)
                 {
                     isTag = AppCC.instance.uiController.canMgSkillDoSomthing();
                 }
@@ -251,11 +250,11 @@ namespace CyviDor
         /// </summary>
         public void onPromptResponse(PromptDefine.ButtonStyle buttonStyle, object param)
         {
-            string str = (string) param;
-            if (str.Contains("backDetails"))
+            string promptKey = (string) param;
+            if (promptKey.Contains("backDetails"))
             {
-                string s = str.Substring("backDetails".Length);
-                int infoid = int.Parse(s);
+                string systemIdText = promptKey.Substring("backDetails".Length);
+                int infoid = int.Parse(systemIdText);
             }
         }
 
@@ -310,13 +309,13 @@ namespace CyviDor
             {
                 // Closing the picker goes back to details without a tween-out, because the details
                 // panel is still shown beneath the picker.
-                this.m_curShowType = 1;
+                this.m_curShowType = DETAILS;
                 this.m_TotleDetailsWrapper.setDetails();
                 this.resetPetSelet();
                 // Param is the panel that was shown when the picker opened (set in
                 // tryOpenSelectPet).
-                int num = (int) this.m_petSelectWrapper.getParam();
-                if (num == 1)
+                int fromShowType = (int) this.m_petSelectWrapper.getParam();
+                if (fromShowType == DETAILS)
                 {
                     UITweenerWrapperManager.instance.playTweenerQueue("RolePF", 14, null, false, null, null, false, false);
                 }
@@ -351,52 +350,52 @@ namespace CyviDor
             {
                 return;
             }
-            string str = (string) param;
-            if (str.Equals("tweenOut"))
+            string tag = (string) param;
+            if (tag.Equals("tweenOut"))
             {
                 // m_targetShowType is read here. tweenInWrapper then resets it to 0, so a second
                 // tweenOut completion would tween in panel 0 and show nothing.
                 this.tweenInWrapper(this.m_targetShowType);
             }
-            else if (str.Equals("tweenIn"))
+            else if (tag.Equals("tweenIn"))
             {
-                if (this.m_curShowType == 2)
+                if (this.m_curShowType == SKILL_WRAPPER)
                 {
                     ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideStart("SKILL_LV_UP_UI_PREPARED");
                 }
-                else if (this.m_curShowType == 3)
+                else if (this.m_curShowType == TALANT_WRAPPER)
                 {
                     ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideStart("ROLE_TALENT_UI_PREPARED_S");
                 }
-                else if (this.m_curShowType == 4)
+                else if (this.m_curShowType == PET_WRAPPER)
                 {
                     ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideStart("ROLE_NPET_UI_PREPARED");
                 }
-                else if (this.m_curShowType == 5)
+                else if (this.m_curShowType == MG_SKILL)
                 {
                     ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideStart("ROLE_MAGIC_SKILL_UI_PREPARED");
                 }
             }
             else
             {
-                if (this.m_curShowType == 3)
+                if (this.m_curShowType == TALANT_WRAPPER)
                 {
                     GuideNotifications.notifyGuideStart("ROLE_TALENT_UI_PREPARED_S", 0x3ef);
                 }
-                if ("judge_pet".Equals(str))
+                if ("judge_pet".Equals(tag))
                 {
                     ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideStart("ROLE_NPET_UI_PREPARED");
                 }
-                else if ("judge_skill".Equals(str))
+                else if ("judge_skill".Equals(tag))
                 {
                     ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideStart("SKILL_LV_UP_UI_PREPARED");
                 }
-                else if (str.Contains("judgeSys_"))
+                else if (tag.Contains("judgeSys_"))
                 {
                     // Only "judgeSys_gift" maps to a system id. Any other judgeSys_ tag checks
                     // system 0.
                     int systemId = 0;
-                    if (str.Equals("judgeSys_gift"))
+                    if (tag.Equals("judgeSys_gift"))
                     {
                         systemId = 0x65;
                     }
@@ -456,7 +455,7 @@ namespace CyviDor
             if ((this.m_equipPetList != null) && (this.m_equipPetList.Count > 0))
             {
                 string paramString = string.Empty;
-                int num = 0;
+                int itemSlot = 0;
                 int count = this.m_equipPetList.Count;
                 int index = 0;
                 while (index < count)
@@ -468,8 +467,8 @@ namespace CyviDor
                         {
                             return this.m_equipPetList[index].gameObject;
                         }
-                        num = (int) this.m_equipPetList[index].m_labelTxt.getParam();
-                        if (num == slot)
+                        itemSlot = (int) this.m_equipPetList[index].m_labelTxt.getParam();
+                        if (itemSlot == slot)
                         {
                             return this.m_equipPetList[index].gameObject;
                         }
@@ -486,8 +485,8 @@ namespace CyviDor
         /// </summary>
         public void reset()
         {
-            this.m_curShowType = 1;
-            this.m_targetShowType = 0;
+            this.m_curShowType = DETAILS;
+            this.m_targetShowType = NONE;
             this.setCheck(this.m_curShowType);
             this.m_TotleDetailsWrapper.show();
             this.m_talantWrapper.hide();
@@ -513,8 +512,8 @@ namespace CyviDor
         {
             foreach (UIImageButtonWrapper wrapper in this.m_toggleList)
             {
-                int num = (int) wrapper.getParam();
-                if (num == showType)
+                int toggleType = (int) wrapper.getParam();
+                if (toggleType == showType)
                 {
                     wrapper.m_btnIconSP.show();
                 }
@@ -539,15 +538,15 @@ namespace CyviDor
 
         private void setPetCheck(NPetEquipItemWrapper wrapper)
         {
-            foreach (NPetEquipItemWrapper wrapper2 in this.m_equipPetList)
+            foreach (NPetEquipItemWrapper petItem in this.m_equipPetList)
             {
-                if (wrapper2.Equals(wrapper))
+                if (petItem.Equals(wrapper))
                 {
-                    wrapper2.m_selectFilter.show();
+                    petItem.m_selectFilter.show();
                 }
                 else
                 {
-                    wrapper2.m_selectFilter.hide();
+                    petItem.m_selectFilter.hide();
                 }
             }
         }
@@ -578,15 +577,15 @@ namespace CyviDor
         public void tryOpenSelectPet(int slot)
         {
             this.m_curSelectSlot = slot;
-            int num = this.m_curShowType;
-            this.m_curShowType = 4;
+            int prevShowType = this.m_curShowType;
+            this.m_curShowType = PET_WRAPPER;
             this.m_petSelectWrapper.setPetList(false, LanguageConfig.instance.getCommonString(0x3b4, new object[0]), null, this.m_curSelectSlot);
             if (!this.m_petSelectWrapper.visible)
             {
-                this.m_petSelectWrapper.setParam(num);
+                this.m_petSelectWrapper.setParam(prevShowType);
                 // The slide-in tween runs only when opening from details. The "judge_pet" tag then
                 // triggers the pet guide step on completion.
-                if (num == 1)
+                if (prevShowType == DETAILS)
                 {
                     UITweenerWrapperManager.instance.playTweenerQueue("RolePF", 13, null, false, this, "judge_pet", false, false);
                 }
@@ -601,28 +600,28 @@ namespace CyviDor
         private void tweenInWrapper(int targetType)
         {
             this.m_curShowType = targetType;
-            if ((this.m_curShowType == 1) || (this.m_curShowType == 4))
+            if ((this.m_curShowType == DETAILS) || (this.m_curShowType == PET_WRAPPER))
             {
                 this.setDetailWrapper();
                 UITweenerWrapperManager.instance.playTweenerQueue("RolePF", 15, null, false, this, "tweenIn", false, false);
             }
-            else if (this.m_curShowType == 2)
+            else if (this.m_curShowType == SKILL_WRAPPER)
             {
                 this.setSkillWrapper();
                 UITweenerWrapperManager.instance.playTweenerQueue("RolePF", 2, null, false, this, "tweenIn", false, false);
             }
-            else if (this.m_curShowType == 3)
+            else if (this.m_curShowType == TALANT_WRAPPER)
             {
                 this.setTalantWrapper();
                 UITweenerWrapperManager.instance.playTweenerQueue("RolePF", 4, null, false, this, "tweenIn", false, false);
             }
-            else if (this.m_curShowType == 5)
+            else if (this.m_curShowType == MG_SKILL)
             {
                 this.setMgWrapper();
                 UITweenerWrapperManager.instance.playTweenerQueue("RolePF", 0x12, null, false, this, "tweenIn", false, false);
             }
             // Clears the pending target so later tween completions do not start another switch.
-            this.m_targetShowType = 0;
+            this.m_targetShowType = NONE;
         }
 
         /// <summary>
@@ -634,25 +633,25 @@ namespace CyviDor
             if (showType != this.m_curShowType)
             {
                 this.m_targetShowType = showType;
-                if (this.m_curShowType == 1)
+                if (this.m_curShowType == DETAILS)
                 {
                     UITweenerWrapperManager.instance.playTweenerQueue("RolePF", 0x10, null, false, this, "tweenOut", false, false);
                 }
-                else if (this.m_curShowType == 2)
+                else if (this.m_curShowType == SKILL_WRAPPER)
                 {
                     // Leaving the skill panel clears the newly-acquired-skill marks.
                     AppCC.instance.uiController.clearNewGetSkillList();
                     UITweenerWrapperManager.instance.playTweenerQueue("RolePF", 3, null, false, this, "tweenOut", false, false);
                 }
-                else if (this.m_curShowType == 3)
+                else if (this.m_curShowType == TALANT_WRAPPER)
                 {
                     UITweenerWrapperManager.instance.playTweenerQueue("RolePF", 5, null, false, this, "tweenOut", false, false);
                 }
-                else if (this.m_curShowType == 5)
+                else if (this.m_curShowType == MG_SKILL)
                 {
                     UITweenerWrapperManager.instance.playTweenerQueue("RolePF", 0x13, null, false, this, "tweenOut", false, false);
                 }
-                else if (this.m_curShowType == 4)
+                else if (this.m_curShowType == PET_WRAPPER)
                 {
                     this.m_petSelectWrapper.hide();
                     UITweenerWrapperManager.instance.playTweenerQueue("RolePF", 0x10, null, false, this, "tweenOut", false, false);
