@@ -95,32 +95,32 @@ namespace CyviDor
             for (int i = 0; i < this.m_gambleBtnList.Count; i++)
             {
                 UIImageButtonWrapper wrapper = this.m_gambleBtnList[i];
-                TextFieldWrapper wrapper2 = this.m_gambleNeedTxtList[i];
+                TextFieldWrapper needTxt = this.m_gambleNeedTxtList[i];
                 wrapper.addListener(this);
                 wrapper.buttonKey = "gamble";
-                wrapper2.m_label.initOrigianColor();
+                needTxt.m_label.initOrigianColor();
                 // Button GameObjects must be named "btn" plus the tier number, e.g. "btn3" gives
                 // tier 3; any other name makes int.Parse throw.
-                string s = wrapper.name.Substring("btn".Length);
-                int num2 = int.Parse(s);
-                wrapper.setParam(num2);
+                string tierText = wrapper.name.Substring("btn".Length);
+                int tier = int.Parse(tierText);
+                wrapper.setParam(tier);
                 // A missing config entry leaves the cost label unchanged here, but
                 // updateBtnCanDoState dereferences the same data without a check.
-                WeaponGambelConfigData data = ConfigDataManagerCenter.getInstance().getData(0xa5, num2) as WeaponGambelConfigData;
+                WeaponGambelConfigData data = ConfigDataManagerCenter.getInstance().getData(0xa5, tier) as WeaponGambelConfigData;
                 if (data != null)
                 {
                     // Only the first entry of the consume list is shown as the price.
                     KeyValueVO lvVO = ConsumeUtility.getComsumeListFirstVO(data.getConsume().m_key, data.getConsume().m_value);
-                    wrapper2.m_label.text = lvVO.m_value.ToString();
+                    needTxt.m_label.text = lvVO.m_value.ToString();
                 }
             }
             this.m_btnDirect4.addListener(this);
             this.m_btnDirect4.setParam(4);
             // The direct draw always uses tier 4 and reads its direct-consume cost, not the
             // regular cost.
-            WeaponGambelConfigData data2 = ConfigDataManagerCenter.getInstance().getData(0xa5, 4) as WeaponGambelConfigData;
-            KeyValueVO valueVO2 = ConsumeUtility.getComsumeListFirstVO(data2.getDirectConsume().m_key, data2.getDirectConsume().m_value);
-            this.m_btnDirect4.m_userLabel.text = valueVO2.m_value.ToString();
+            WeaponGambelConfigData directConfig = ConfigDataManagerCenter.getInstance().getData(0xa5, 4) as WeaponGambelConfigData;
+            KeyValueVO directVO = ConsumeUtility.getComsumeListFirstVO(directConfig.getDirectConsume().m_key, directConfig.getDirectConsume().m_value);
+            this.m_btnDirect4.m_userLabel.text = directVO.m_value.ToString();
             this.m_btnDirect4.m_userLabel.initOrigianColor();
             this.m_btnIn.addListener(this);
             this.m_btnOut.addListener(this);
@@ -181,20 +181,19 @@ namespace CyviDor
             for (int i = 0; i < this.m_gambleBtnList.Count; i++)
             {
                 UIImageButtonWrapper wrapper = this.m_gambleBtnList[i];
-                TextFieldWrapper wrapper2 = this.m_gambleNeedTxtList[i];
-                int num2 = (int)wrapper.getParam();
-                WeaponGambelConfigData data = ConfigDataManagerCenter.getInstance().getData(0xa5, num2) as WeaponGambelConfigData;
+                TextFieldWrapper needTxt = this.m_gambleNeedTxtList[i];
+                int tier = (int)wrapper.getParam();
+                WeaponGambelConfigData data = ConfigDataManagerCenter.getInstance().getData(0xa5, tier) as WeaponGambelConfigData;
                 KeyValueVO consume = data.getConsume();
-                bool flag = ConsumeUtility.isConsumeSatisfy(consume.m_key, consume.m_value);
-                if (flag)
+                if (ConsumeUtility.isConsumeSatisfy(consume.m_key, consume.m_value))
                 {
                     wrapper.isEnabled = true;
-                    wrapper2.m_label.setOrignalColor();
+                    needTxt.m_label.setOrignalColor();
                 }
                 else
                 {
                     wrapper.isEnabled = false;
-                    wrapper2.m_label.startErrorFlash();
+                    needTxt.m_label.startErrorFlash();
                 }
             }
         }
@@ -208,15 +207,15 @@ namespace CyviDor
             for (int i = 0; i < this.m_gambleBtnList.Count; i++)
             {
                 UIImageButtonWrapper wrapper = this.m_gambleBtnList[i];
-                UISpriteWrapper wrapper2 = null;
+                UISpriteWrapper iconSP = null;
                 if (i < this.m_gambleIconSpList.Count)
                 {
-                    wrapper2 = this.m_gambleIconSpList[i];
+                    iconSP = this.m_gambleIconSpList[i];
                 }
-                int num2 = (int)wrapper.getParam();
+                int tier = (int)wrapper.getParam();
                 this.updateBtnCanDoState();
             }
-            int num3 = (int)this.m_btnDirect4.getParam();
+            int directTier = (int)this.m_btnDirect4.getParam();
         }
 
         protected void onLevelMaxOnComplete(SceneTriggerPoint point, object param)
@@ -275,17 +274,17 @@ namespace CyviDor
             }
             for(int i=0; i<awardDataList.Count; ++i)
             {
-                int num = i + 1;
+                int order = i + 1;
                 AttrKeyValue vundefined = awardDataList[i];
-                string str = ConfigDataManagerCenter.getKeyValueStr(vundefined.key, vundefined.value, true);
+                string awardText = ConfigDataManagerCenter.getKeyValueStr(vundefined.key, vundefined.value, true);
                 // A count of 1 shows only the item name, without a quantity.
                 if (vundefined.value == 1)
                 {
-                    str = ConfigDataManagerCenter.getKeyHtmName(vundefined.key);
+                    awardText = ConfigDataManagerCenter.getKeyHtmName(vundefined.key);
                 }
                 // Entries are numbered from 1, e.g. "(1)" followed by the item text.
-                string str2 = StringUtils.combine("(", num, ")", str).ToString();
-                m_LabelAwardContent.appendScrollText(str2, true);
+                string line = StringUtils.combine("(", order, ")", awardText).ToString();
+                m_LabelAwardContent.appendScrollText(line, true);
             }
         }
 
@@ -453,10 +452,9 @@ namespace CyviDor
             }
             else if (wrapper.Equals(this.m_btnDirect4))
             {
-                int num2 = (int)wrapper.getParam();
-                WeaponGambelConfigData data = ConfigDataManagerCenter.getInstance().getData(0xa5, num2) as WeaponGambelConfigData;
-                bool flag = ConsumeUtility.isConsumeSatisfy(data.getDirectConsume().m_key, data.getDirectConsume().m_value);
-                if (!flag)
+                int tier = (int)wrapper.getParam();
+                WeaponGambelConfigData data = ConfigDataManagerCenter.getInstance().getData(0xa5, tier) as WeaponGambelConfigData;
+                if (!ConsumeUtility.isConsumeSatisfy(data.getDirectConsume().m_key, data.getDirectConsume().m_value))
                 {
                     AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(243), true, PromptDefine.AudioStyle.Common);
                 }
@@ -466,7 +464,7 @@ namespace CyviDor
                     string messageTxt = LanguageConfig.instance.getCommonString(0x233);
                     // The tier is encoded in the prompt tag so that onPromptResponse can recover
                     // it without keeping extra state.
-                    AppCC.instance.promptController.showPromptCostBox(messageTxt, consumeVO, "draw" + num2, this, PromptDefine.AudioStyle.Confirm);
+                    AppCC.instance.promptController.showPromptCostBox(messageTxt, consumeVO, "draw" + tier, this, PromptDefine.AudioStyle.Confirm);
                 }
             }
             else if (wrapper.Equals(this.m_btnOut))
@@ -510,13 +508,13 @@ namespace CyviDor
                 // The cast assumes every other prompt passes a string param; a non-string param
                 // would throw here.
                 string labelTile = (string)param;
-                if ((buttonStyle == PromptDefine.ButtonStyle.Ok) && (labelTile.Contains("draw") == true))
+                if ((buttonStyle == PromptDefine.ButtonStyle.Ok) && labelTile.Contains("draw"))
                 {
                     // The tag is "draw" followed by the tier number, so "draw4" sends a direct
                     // draw for tier 4.
-                    string str2 = labelTile.Substring("draw".Length);
-                    int num = int.Parse(str2);
-                    ApplicationFacade.getInstance().SendNotification("WEAPON_GAMEBLE_DIRECT_DO", num);
+                    string tierText = labelTile.Substring("draw".Length);
+                    int tier = int.Parse(tierText);
+                    ApplicationFacade.getInstance().SendNotification("WEAPON_GAMEBLE_DIRECT_DO", tier);
                 }
             }
         }
