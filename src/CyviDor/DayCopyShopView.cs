@@ -88,26 +88,26 @@ namespace CyviDor
                 {
                     m_selectedTween = selectObj.m_dragHookWrapper.gameObject.AddComponent<TweenPosition>();
                 }
-                var vector3 = selectObj.m_dragHookWrapper.transform.localPosition;
+                var tweenPos = selectObj.m_dragHookWrapper.transform.localPosition;
                 // The rest y stored by onInitWrapper. Reading the live y here would let the bob
                 // offset pile up on every pick.
                 var offect = (float) selectObj.m_dragHookWrapper.getParam();
                 if (wrapper.Equals(selectObj))
                 {
                     selectObj.m_selectFilter.show();
-                    vector3.y = offect;
-                    m_selectedTween.from = vector3;
-                    vector3.y = offect + BagView.OFFECT;
-                    m_selectedTween.to = vector3;
+                    tweenPos.y = offect;
+                    m_selectedTween.from = tweenPos;
+                    tweenPos.y = offect + BagView.OFFECT;
+                    m_selectedTween.to = tweenPos;
                     m_selectedTween.style = UITweener.Style.PingPong;
                     m_selectedTween.duration = 1f;
                 }
                 else
                 {
                     selectObj.m_selectFilter.hide();
-                    m_selectedTween.from = vector3;
-                    vector3.y = offect;
-                    m_selectedTween.to = vector3;
+                    m_selectedTween.from = tweenPos;
+                    tweenPos.y = offect;
+                    m_selectedTween.to = tweenPos;
                     m_selectedTween.style = UITweener.Style.Once;
                     m_selectedTween.duration = BagView.OFFECT_DURATION;
                 }
@@ -146,15 +146,15 @@ namespace CyviDor
             {
                 m_attriExpAddTxt.show();
                 m_addBaoShiTxt.show();
-                int num = itemConfig.getPetAddBaoShiDu();
+                int baoShiIconNum = itemConfig.getPetAddBaoShiDu();
                 // Icon i is shown when the config value is at least i + 1. With a value of 2 the
                 // first two icons show and the rest are hidden. A value of 0 or less hides them
                 // all.
                 for (int i = 0; i < m_baoSPList.Count; i++)
                 {
                     UISpriteWrapper uispriteWrapper = m_baoSPList[i];
-                    int num2 = i + 1;
-                    if (num >= num2)
+                    int iconCount = i + 1;
+                    if (baoShiIconNum >= iconCount)
                     {
                         uispriteWrapper.show();
                     }
@@ -163,12 +163,12 @@ namespace CyviDor
                         uispriteWrapper.hide();
                     }
                 }
-                int num3 = itemConfig.getPetAddExpIconNum();
+                int expIconNum = itemConfig.getPetAddExpIconNum();
                 for (int j = 0; j < m_growSPList.Count; j++)
                 {
                     UISpriteWrapper uispriteWrapper = m_growSPList[j];
-                    int num4 = j + 1;
-                    if (num3 >= num4)
+                    int expIconCount = j + 1;
+                    if (expIconNum >= expIconCount)
                     {
                         uispriteWrapper.show();
                     }
@@ -192,9 +192,8 @@ namespace CyviDor
             m_nameTxt.m_content.text = itemConfig.getDesc();
             m_nameTxt.m_content2.setParam(itemConfig.getId());
             updateMy();
-            bool flag = ConsumeUtility.isConsumeSatisfy(magicShopItemInfoConfigData.getConsume().m_key,
-                magicShopItemInfoConfigData.getConsume().m_value);
-            if (!flag)
+            if (!ConsumeUtility.isConsumeSatisfy(magicShopItemInfoConfigData.getConsume().m_key,
+                magicShopItemInfoConfigData.getConsume().m_value))
             {
                 m_btnBuy.isEnabled = false;
             }
@@ -275,27 +274,27 @@ namespace CyviDor
         /// </summary>
         private void createitem(List<AttrKeyValue> list)
         {
-            int num = 0;
-            ButtonHookWrapper buttonHookWrapper = null;
+            int slotIndex = 0;
+            ButtonHookWrapper firstSlot = null;
             foreach (AttrKeyValue attrKeyValue in list)
             {
-                if (num >= m_mySelectList.Count)
+                if (slotIndex >= m_mySelectList.Count)
                 {
                     break;
                 }
-                ButtonHookWrapper buttonHookWrapper2 = m_mySelectList[num];
-                setItemData(buttonHookWrapper2, attrKeyValue);
-                buttonHookWrapper2.m_selectFilter.hide();
-                buttonHookWrapper2.show();
-                if (buttonHookWrapper == null)
+                ButtonHookWrapper slot = m_mySelectList[slotIndex];
+                setItemData(slot, attrKeyValue);
+                slot.m_selectFilter.hide();
+                slot.show();
+                if (firstSlot == null)
                 {
-                    buttonHookWrapper = buttonHookWrapper2;
+                    firstSlot = slot;
                 }
-                num++;
+                slotIndex++;
             }
-            if (buttonHookWrapper != null)
+            if (firstSlot != null)
             {
-                buttonHookWrapper.notifyClick(true);
+                firstSlot.notifyClick(true);
             }
         }
 
@@ -305,10 +304,10 @@ namespace CyviDor
                 ConfigDataManagerCenter.getInstance().getData(78,
                     itemInfo.key) as MagicShopItemInfoConfigData;
             ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig(magicShopItemInfoConfigData.getItemID());
-            var list = ConsumeUtility.getComsumeList(magicShopItemInfoConfigData.getConsume().m_key,
+            var consumeList = ConsumeUtility.getComsumeList(magicShopItemInfoConfigData.getConsume().m_key,
                 magicShopItemInfoConfigData.getConsume().m_value);
             // Only the first consume entry's amount is shown on the slot.
-            wrapper.m_labelTxt.text = list[0].m_value.ToString();
+            wrapper.m_labelTxt.text = consumeList[0].m_value.ToString();
             var atlasLabel = ResourcePath.ITEM_ICON_ATLAS;
             wrapper.setHookData(atlasLabel, magicShopItemInfoConfigData.getItemID().ToString(),
                 1);
@@ -353,10 +352,10 @@ namespace CyviDor
         /// </summary>
         public void refreshList()
         {
-            var num = 0;
+            var selectedKey = 0;
             if (m_btnBuy.getParam() != null)
             {
-                num = (int)m_btnBuy.getParam();
+                selectedKey = (int)m_btnBuy.getParam();
             }
             foreach (ButtonHookWrapper buttonHookWrapper in m_mySelectList)
             {
@@ -364,11 +363,11 @@ namespace CyviDor
                 {
                     continue;
                 }
-                var num2 = (int) buttonHookWrapper.getParam();
+                var shopKey = (int) buttonHookWrapper.getParam();
                 var mgShopItem = ApplicationControllerCenter.instance.itemController.getMgShopItem(
-                    5, num2);
+                    5, shopKey);
                 setItemData(buttonHookWrapper, mgShopItem);
-                if (num2 == num)
+                if (shopKey == selectedKey)
                 {
                     buttonHookWrapper.notifyClick(true);
                 }
