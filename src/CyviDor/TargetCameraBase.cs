@@ -301,23 +301,23 @@ namespace CyviDor
             m_targetDummyPos.x = targetPos.x;
             m_targetDummyPos.z = targetPos.z;
 
-            bool flag1 = false;
-            bool flag2 = false;
+            bool needSnap = false;
+            bool needSmooth = false;
             // While LOCK_CAMERA_RESET is set, both snapping and the smooth-follow request are
             // suppressed. Only the screen-edge correction below can then move the dummy height.
             if (!GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.LOCK_CAMERA_RESET)) {
-                flag1 = needUpdateTargetPos() || m_targetPosNeedUpdate;
-                flag2 = needUpdateTargetPosSmoothly();
+                needSnap = needUpdateTargetPos() || m_targetPosNeedUpdate;
+                needSmooth = needUpdateTargetPosSmoothly();
             }
 
             // A snap sets both the current and goal heights and returns at once, so the tween
             // below is skipped for this frame.
-            if (flag1) {
+            if (needSnap) {
                 m_targetPosNeedUpdate = false;
                 m_targetDummyPos.y = targetPos.y;
                 m_targetDummyPosTo = m_targetDummyPos.y;
                 return;
-            } else if (flag2) {
+            } else if (needSmooth) {
                 m_targetPosNeedUpdate = false;
                 m_targetDummyPosTo = targetPos.y;
             } else {
@@ -612,11 +612,11 @@ namespace CyviDor
                 // The move is refused, returning false with no callback, when every requested
                 // component already matches exactly. The float and vector comparisons are exact,
                 // so a tiny difference still starts a move.
-                bool flag1 = !needRotation || transform.eulerAngles.Equals(destRotation);
-                bool flag2 = !needDistance || m_vRealTimeDistance == destDistance;
-                bool flag3 = !needOffset || m_vRealTimeOffset.Equals(destOffset);
-                bool flag4 = !needFOV || getThisCameraFOV() == destFOV;
-                if (flag1 && flag2 && flag3 && flag4) {
+                bool isRotationSame = !needRotation || transform.eulerAngles.Equals(destRotation);
+                bool isDistanceSame = !needDistance || m_vRealTimeDistance == destDistance;
+                bool isOffsetSame = !needOffset || m_vRealTimeOffset.Equals(destOffset);
+                bool isFOVSame = !needFOV || getThisCameraFOV() == destFOV;
+                if (isRotationSame && isDistanceSame && isOffsetSame && isFOVSame) {
                     return false;
                 }
             }

@@ -39,13 +39,13 @@ namespace CyviDor
 			this.m_currentDeltaTime = 0f;
 			this.m_currentCount = 0;
 			// The first batch goes out on start, clamped so it never exceeds totalCount.
-			int num = this.m_eachCount;
-			if (this.m_currentCount + num > this.m_totalCount)
+			int batchCount = this.m_eachCount;
+			if (this.m_currentCount + batchCount > this.m_totalCount)
 			{
-				num = this.m_totalCount - this.m_currentCount;
+				batchCount = this.m_totalCount - this.m_currentCount;
 			}
-			this.m_currentCount += num;
-			for (int i = 0; i < num; i++)
+			this.m_currentCount += batchCount;
+			for (int i = 0; i < batchCount; i++)
 			{
 				this.addParticleInner(this.m_emitter.emitParticle());
 				this.m_isStart = true;
@@ -78,20 +78,20 @@ namespace CyviDor
 			{
 				// With eachMs 100 and 250 ms accumulated, two intervals have passed, so two
 				// batches go out and 50 ms is kept.
-				float num = this.m_currentDeltaTime / (float)this.m_eachMs;
-				int num2 = (int)num;
-				int i = num2 * this.m_eachCount;
-				if (this.m_currentCount + i > this.m_totalCount)
+				float intervalRatio = this.m_currentDeltaTime / (float)this.m_eachMs;
+				int intervals = (int)intervalRatio;
+				int batchCount = intervals * this.m_eachCount;
+				if (this.m_currentCount + batchCount > this.m_totalCount)
 				{
-					i = this.m_totalCount - this.m_currentCount;
+					batchCount = this.m_totalCount - this.m_currentCount;
 				}
-				this.m_currentCount += i;
+				this.m_currentCount += batchCount;
 				// Outside a battle, particles are counted as dead instead of emitted so isAlive
 				// can still reach totalCount.
-				bool flag = ApplicationControllerCenter.getInstance().battleApplicationController().getBattleType() == BattleStateDefine.BattleType.BATTLE_TYPE_NONE;
-				for (int j = 0; j < i; j++)
+				bool isOutOfBattle = ApplicationControllerCenter.getInstance().battleApplicationController().getBattleType() == BattleStateDefine.BattleType.BATTLE_TYPE_NONE;
+				for (int j = 0; j < batchCount; j++)
 				{
-					if (flag)
+					if (isOutOfBattle)
 					{
 						this.processDeadParticle(null);
 					}
@@ -101,9 +101,9 @@ namespace CyviDor
 						this.m_isStart = true;
 					}
 				}
-				if (i > 0)
+				if (batchCount > 0)
 				{
-					this.m_currentDeltaTime -= (float)(num2 * this.m_eachMs);
+					this.m_currentDeltaTime -= intervals * this.m_eachMs;
 				}
 			}
 			base.update(deltaTime);
