@@ -55,8 +55,8 @@ public class UIExtReel : UIPureEventWrapper<IUIExtReelEventListener>
 		UISpriteWrapper sprite = null;
 		// One cell more than reelCount is created so that a spare cell sits above the visible
 		// window and scrolls into view as the strip moves down.
-		int num = reelCount + 1;	//要比真正显示出来的数量多一个，所以是reelCount+1
-		for (int i = 0; i < num; ++i) {
+		int cellCount = reelCount + 1;	//要比真正显示出来的数量多一个，所以是reelCount+1
+		for (int i = 0; i < cellCount; ++i) {
 			sprite = UIWrapperCreator.instance.createUISpriteWrapper(
 				gameObject, UIBasicSprite.Type.Simple,
 				atlas, string.Empty, true, UIWidget.Pivot.Center, 0);
@@ -152,7 +152,7 @@ public class UIExtReel : UIPureEventWrapper<IUIExtReelEventListener>
 	public void reset()
 	{
 		UISpriteWrapper sprite = null;
-		for (int i = 0, num = m_sprites.Count; i < num; ++i) { //按Index重置位置
+		for (int i = 0, spriteCount = m_sprites.Count; i < spriteCount; ++i) { //按Index重置位置
 			sprite = m_sprites[i];
 			sprite.y = getSptY(i);
 			sprite.spriteName = string.Empty;
@@ -180,7 +180,7 @@ public class UIExtReel : UIPureEventWrapper<IUIExtReelEventListener>
 
 		float factor = 0f;
 		float value = 0f;
-		int num = m_sprites.Count;
+		int spriteCount = m_sprites.Count;
 		int i = 0;
 
 		if (m_ending) { //剩下最后的自动定位
@@ -200,7 +200,7 @@ public class UIExtReel : UIPureEventWrapper<IUIExtReelEventListener>
 				factor = 1f;
 			}
 			value = factor * cellHeight * 0.2f;
-			for (i = 0; i < num; ++i) {
+			for (i = 0; i < spriteCount; ++i) {
 				m_sprites[i].y = getSptY(i) - value;
 			}
 
@@ -218,7 +218,7 @@ public class UIExtReel : UIPureEventWrapper<IUIExtReelEventListener>
 		//切换
 		factor = m_roundTimeCount / roundDuration;
 		value = factor * cellHeight;
-		for (i = 0; i < num; ++i) {
+		for (i = 0; i < spriteCount; ++i) {
 			m_sprites[i].y = getSptY(i) - value;
 		}
 
@@ -247,8 +247,8 @@ public class UIExtReel : UIPureEventWrapper<IUIExtReelEventListener>
 		m_imageIds.Clear();
 		// Each round uses up one image id from the front, and the last reelCount ids remain on
 		// screen once the spin stops.
-		int num = m_round + reelCount/*这是两头额外增加的*/;
-		for (int i = 0; i < num; ++i) {
+		int idCount = m_round + reelCount/*这是两头额外增加的*/;
+		for (int i = 0; i < idCount; ++i) {
 			m_imageIds.Add(RandomUtils.randomInt(reelImageIdFrom, reelImageIdTo));
 		}
 		applyFinalImageId();
@@ -291,8 +291,8 @@ public class UIExtReel : UIPureEventWrapper<IUIExtReelEventListener>
 		// The cells are filled from the bottom of the list up, so image id 0 goes into the last
 		// cell.
 		int i = 0;
-		int num = m_sprites.Count;
-		for (int j = num - 1; j >= 0; j--) {
+		int spriteCount = m_sprites.Count;
+		for (int j = spriteCount - 1; j >= 0; j--) {
 			m_sprites[j].spriteName = StringUtils.combine(reelImagePrefix, m_imageIds[i]);
 			i++;
 		}

@@ -55,9 +55,9 @@ namespace CyviDor
 
 		public void reset()
 		{
-			foreach (ButtonHookWrapper current in this.m_awardList)
+			foreach (ButtonHookWrapper awardBtn in this.m_awardList)
 			{
-				current.reset();
+				awardBtn.reset();
 			}
 			this.m_needTxt.hide();
 		}
@@ -121,26 +121,26 @@ namespace CyviDor
 			}
 			int dropBag = signConfigData.getDropBag(day - 1);
 			List<KeyValueVO> dropList = ConsumeUtility.getDropList(dropBag, -1, -1);
-			int num = 0;
+			int slotIndex = 0;
 			// Zero-quantity drops are skipped without using a slot, and any drops past the last
 			// slot are dropped.
-			foreach (KeyValueVO current in dropList)
+			foreach (KeyValueVO drop in dropList)
 			{
-				if (num >= this.m_awardList.Count)
+				if (slotIndex >= this.m_awardList.Count)
 				{
 					break;
 				}
-				if (current.m_value != 0)
+				if (drop.m_value != 0)
 				{
-					ButtonHookWrapper btn = this.m_awardList[num];
-					UIUtility.hookLazyObjectWithWords(current.m_key, StringUtils.combine(string.Empty, current.m_value), btn);
-					num++;
+					ButtonHookWrapper btn = this.m_awardList[slotIndex];
+					UIUtility.hookLazyObjectWithWords(drop.m_key, StringUtils.combine(string.Empty, drop.m_value), btn);
+					slotIndex++;
 				}
 			}
 			com.bridano.v2.daily.MessageSignInDataNoti signInfo = AppCC.instance.friendController.getSignInfo();
 			int curDay = AppCC.instance.friendController.getCurDay();
 			int resignDay = AppCC.instance.friendController.getResignDay();
-			bool flag = AppCC.instance.friendController.isDaySign(day);
+			bool isSigned = AppCC.instance.friendController.isDaySign(day);
 			if (day < curDay)
 			{
 				this.m_iconTxt.m_label.text = LanguageConfig.instance.getCommonString(0x70f, new object[]
@@ -167,14 +167,14 @@ namespace CyviDor
 			// Branch order matters. Past days that are signed show as accepted before the
 			// resign-day check, and the catch-up branch applies only to an unsigned day before
 			// today that equals the resign day.
-			if (day == curDay && !flag)
+			if (day == curDay && !isSigned)
 			{
 				this.m_btnSure.isEnabled = true;
 				this.m_btnSure.show();
 				this.m_btnReSign.hide();
 				this.m_acceptLabel.hide();
 			}
-			else if (day == curDay && flag)
+			else if (day == curDay && isSigned)
 			{
 				this.m_btnSure.isEnabled = false;
 				this.m_btnSure.hide();
@@ -188,14 +188,14 @@ namespace CyviDor
 				this.m_acceptLabel.hide();
 				this.m_btnReSign.hide();
 			}
-			else if (day < curDay && flag)
+			else if (day < curDay && isSigned)
 			{
 				this.m_btnSure.isEnabled = false;
 				this.m_btnSure.hide();
 				this.m_btnReSign.hide();
 				this.m_acceptLabel.show();
 			}
-			else if (day == resignDay && !flag)
+			else if (day == resignDay && !isSigned)
 			{
 				this.m_btnSure.isEnabled = false;
 				this.m_btnSure.hide();
