@@ -89,33 +89,33 @@ namespace CyviDor
       ConfigDataUtility.parseRange2(xmlObj.Attribute("level_range"), ref this.m_levelRange);
       this.m_growValueMap = new Dictionary<int, float>();
       this.m_constValueMap = new Dictionary<int, int>();
-      string text = string.Empty;
-      float num = 0f;
-      int num2 = 0;
+      string attrName = string.Empty;
+      float growValue = 0f;
+      int constValue = 0;
       // Attribute types 1 to 38 are read; a missing grow_ or const_ attribute counts as 0, so both
       // maps always hold 38 keys.
       for (int i = 1; i < 39; i++)
       {
-        text = StringUtils.combine("grow_", i);
-        if (xmlObj.Attribute(text) == null)
+        attrName = StringUtils.combine("grow_", i);
+        if (xmlObj.Attribute(attrName) == null)
         {
-          num = 0f;
+          growValue = 0f;
         }
         else
         {
-          num = float.Parse(xmlObj.Attribute(text));
+          growValue = float.Parse(xmlObj.Attribute(attrName));
         }
-        this.m_growValueMap.Add(i, num);
-        text = StringUtils.combine("const_", i);
-        if (xmlObj.Attribute(text) == null)
+        this.m_growValueMap.Add(i, growValue);
+        attrName = StringUtils.combine("const_", i);
+        if (xmlObj.Attribute(attrName) == null)
         {
-          num2 = 0;
+          constValue = 0;
         }
         else
         {
-          num2 = int.Parse(xmlObj.Attribute(text));
+          constValue = int.Parse(xmlObj.Attribute(attrName));
         }
-        this.m_constValueMap.Add(i, num2);
+        this.m_constValueMap.Add(i, constValue);
       }
       // Added only after parsing completes, so a row that throws while parsing is never cached.
       cachedGrowAttriConfigList.Add(this);

@@ -133,30 +133,30 @@ namespace CyviDor
             // m_title keeps the raw text; m_titleIndex stays 0 when the title is not an integer,
             // e.g. "12" gives 12 and "abc" gives 0.
             int.TryParse(this.m_title, out this.m_titleIndex);
-            string text = xmlObj.Attribute("dc");
-            List<string> list = new List<string>();
-            ConfigDataUtility.splitLite(text, '|', ref list);
+            string descText = xmlObj.Attribute("dc");
+            List<string> descParts = new List<string>();
+            ConfigDataUtility.splitLite(descText, '|', ref descParts);
             this.m_desc = string.Empty;
             // "dc" splits on '|' into description and target description, e.g. "Go north|Find the
             // gate" gives both parts. Extra parts beyond two are ignored; with no parts
             // m_targetdesc is left unset.
-            if (list.Count == 1)
+            if (descParts.Count == 1)
             {
-                this.m_desc = list[0];
+                this.m_desc = descParts[0];
                 this.m_targetdesc = string.Empty;
             }
-            else if (list.Count > 1)
+            else if (descParts.Count > 1)
             {
-                this.m_desc = list[0];
-                this.m_targetdesc = list[1];
+                this.m_desc = descParts[0];
+                this.m_targetdesc = descParts[1];
             }
             this.m_bMainTask = false;
             this.m_bRealSubTask = false;
-            int num = int.Parse(xmlObj.Attribute("imt"));
+            int mainTaskValue = int.Parse(xmlObj.Attribute("imt"));
             this.m_achieveID = int.Parse(xmlObj.Attribute("ac"));
             // A quest counts as main only when "imt" is positive and it carries no achievement ID,
             // so an achievement quest is never main.
-            if (num > 0 && this.m_achieveID == 0)
+            if (mainTaskValue > 0 && this.m_achieveID == 0)
             {
                 this.m_bMainTask = true;
             }
@@ -196,10 +196,10 @@ namespace CyviDor
             {
                 this.m_param = 0;
             }
-            string text2 = xmlObj.Attribute("p2");
-            if (!text2.Equals(string.Empty))
+            string param2Str = xmlObj.Attribute("p2");
+            if (!param2Str.Equals(string.Empty))
             {
-                this.m_param2 = int.Parse(text2);
+                this.m_param2 = int.Parse(param2Str);
             }
             else
             {
@@ -207,9 +207,9 @@ namespace CyviDor
             }
             this.m_taskPriod = int.Parse(xmlObj.Attribute("qp"));
             this.m_follows = new List<int>();
-            string text3 = xmlObj.Attribute("fl");
+            string followsStr = xmlObj.Attribute("fl");
             // Follow-up IDs in "fl" are '|'-separated, while "tar" above uses ','.
-            ConfigDataUtility.splitIntLite(text3, '|', ref this.m_follows);
+            ConfigDataUtility.splitIntLite(followsStr, '|', ref this.m_follows);
             this.m_addFollows = 0;
             this.m_removeFollows = 0;
             // "afl", "rfl" and "nn" are optional: absent or empty leaves the default of 0 or
