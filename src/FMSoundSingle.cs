@@ -283,8 +283,8 @@ public class FMSoundSingle
             }
             else
             {
-                int num = this.m_playWaitQueue.IndexOf(vPath);
-                if (num < this.m_playWaitQueue.Count - 1)
+                int queueIndex = this.m_playWaitQueue.IndexOf(vPath);
+                if (queueIndex < this.m_playWaitQueue.Count - 1)
                 {
                     this.m_playWaitQueue.Add(vPath);
                 }
@@ -414,13 +414,13 @@ public class FMSoundSingle
             {
                 this.removeFromCacheQueue(vPath);
             }
-            int num = this.m_playWaitQueue.IndexOf(vPath);
-            if (num != -1)
+            int queueIndex = this.m_playWaitQueue.IndexOf(vPath);
+            if (queueIndex != -1)
             {
                 // Stopping a queued path also drops every entry ahead of it, along with their map
                 // data. For example, with the queue [a, b, c], stopping b leaves [c]. The current
                 // sound is then stopped as well.
-                for (int i = num; i >= 0; i--)
+                for (int i = queueIndex; i >= 0; i--)
                 {
                     this.removeFromMap(this.m_playWaitQueue[i]);
                     this.m_playWaitQueue.RemoveAt(i);

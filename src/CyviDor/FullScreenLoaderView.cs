@@ -584,8 +584,8 @@ namespace CyviDor
             int index = UtilityFunction.rangeInt(0, m_randomStrList.Count - 1);
             if (index <= m_randomStrList.Count)
             {
-                string str = m_randomStrList[index];
-                showTips(str);
+                string tip = m_randomStrList[index];
+                showTips(tip);
             }
             else
             {
@@ -608,8 +608,7 @@ namespace CyviDor
             int index = UtilityFunction.rangeInt(0, m_randomStrList.Count - 1);
             if (index <= m_randomStrList.Count)
             {
-                string str = m_randomStrList[index];
-                return str;
+                return m_randomStrList[index];
             }
 
             return string.Empty;
@@ -629,17 +628,17 @@ namespace CyviDor
 
             // A number in 0..100 taken modulo the count picks the picture; the clamps below only
             // matter if rangeInt returns values outside that range.
-            int num = UtilityFunction.rangeInt(0, 100);
-            num %= LoadMediator.loadingBgs.Count;
-            if (num < 0)
+            int bgIndex = UtilityFunction.rangeInt(0, 100);
+            bgIndex %= LoadMediator.loadingBgs.Count;
+            if (bgIndex < 0)
             {
-                num = 0;
+                bgIndex = 0;
             }
-            else if (num >= LoadMediator.loadingBgs.Count)
+            else if (bgIndex >= LoadMediator.loadingBgs.Count)
             {
-                num = LoadMediator.loadingBgs.Count - 1;
+                bgIndex = LoadMediator.loadingBgs.Count - 1;
             }
-            string url = LoadMediator.loadingBgs[num];
+            string url = LoadMediator.loadingBgs[bgIndex];
 
             // Hidden until the texture arrives, so the previous picture is not shown stretched or
             // stale.
