@@ -28,9 +28,9 @@ public class SeaDriftBottleManager
 			List<CyviDor.NPCConfigData> configs = this.m_npcConfigMap[sceneId];
 			if (configs.Count > 0)
 			{
-				int num = configs.Count;
+				int configCount = configs.Count;
 				int i = 0;
-				while (i < num)
+				while (i < configCount)
 				{
 					this.addBottleNPC(configs[i]);
 					i++;
@@ -136,9 +136,9 @@ public class SeaDriftBottleManager
 		List<CyviDor.NPCConfigData> npcs = this.m_npcConfigMap[sceneId];
 		if (npcs.Count > 0)
 		{
-			int num = npcs.Count;
+			int npcCount = npcs.Count;
 			int i = 0;
-			while (i < num)
+			while (i < npcCount)
 			{
 				if (npcs[i].getId() == npcId)
 				{

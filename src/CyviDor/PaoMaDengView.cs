@@ -79,14 +79,14 @@ namespace CyviDor
             }
             var newValue = firstShowVO.content.Replace("\n", string.Empty);
             newValue = newValue.Replace("\r", string.Empty);
-            var num = firstShowVO.times - 1;
-            if (num <= 0)
+            var timesLeft = firstShowVO.times - 1;
+            if (timesLeft <= 0)
             {
                 AppCC.instance.uiController.removeShowVO(firstShowVO.uniqueid);
             }
             else
             {
-                firstShowVO.times = num;
+                firstShowVO.times = timesLeft;
                 AppCC.instance.uiController.changeShowVO(firstShowVO);
             }
             m_scrollTextWrapper.setParam(newValue);
@@ -120,14 +120,14 @@ namespace CyviDor
                 return;
             }
             var content = firstShowVO.content;
-            var num = firstShowVO.times - 1;
-            if (num <= 0)
+            var timesLeft = firstShowVO.times - 1;
+            if (timesLeft <= 0)
             {
                 AppCC.instance.uiController.removeShowVO(firstShowVO.uniqueid);
             }
             else
             {
-                firstShowVO.times = num;
+                firstShowVO.times = timesLeft;
                 AppCC.instance.uiController.changeShowVO(firstShowVO);
             }
             m_justShowTxtWrapper.show();

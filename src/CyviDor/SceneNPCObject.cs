@@ -1265,13 +1265,13 @@ namespace CyviDor
         {
 
             ParticleEffect pfle = null;
-            Transform obj = null;
+            Transform childTransform = null;
             int childCount = transform.childCount;
             // Iterating backwards keeps child indices valid if EndPlay removes children.
             for (int index = childCount - 1; index >= 0; --index)
             {
-                obj = transform.GetChild(index);
-                pfle = obj.GetComponent<ParticleEffect>();
+                childTransform = transform.GetChild(index);
+                pfle = childTransform.GetComponent<ParticleEffect>();
                 if (null != pfle)
                 {
                     pfle.EndPlay();
