@@ -33,18 +33,18 @@ namespace CyviDor
 
     public bool isInRankRange(int rank)
     {
-      bool flag;
+      bool inRange;
       // Both bounds are inclusive: with rank_range giving min 10 and max 20, ranks 10 and 20 match
       // and 21 does not.
       if (rank >= this.m_rankRange.min && rank <= this.m_rankRange.max)
       {
-        flag = true;
+        inRange = true;
       }
       else
       {
-        flag = false;
+        inRange = false;
       }
-      return flag;
+      return inRange;
     }
   }
 
@@ -71,11 +71,11 @@ namespace CyviDor
       // and reports no special time.
       this.m_specialTimeVO = new KeyValueVO(0, 0);
       this.m_hasSpecialTime = false;
-      string text = xmlObj.Attribute("rank_range");
+      string rankRangeText = xmlObj.Attribute("rank_range");
       // An empty attribute is treated like a missing one, leaving the flag false.
-      if (!string.IsNullOrEmpty(text))
+      if (!string.IsNullOrEmpty(rankRangeText))
       {
-        this.m_specialTimeVO.setKeyValue(text, '|');
+        this.m_specialTimeVO.setKeyValue(rankRangeText, '|');
         this.m_hasSpecialTime = true;
       }
     }

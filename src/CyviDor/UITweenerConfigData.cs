@@ -62,36 +62,36 @@ namespace CyviDor
             // "stepNoti" and "stepAudio" are ','-separated lists. An absent or empty attribute
             // leaves an empty list, and an empty entry such as in "a,,b" is kept as an empty
             // string so positions still line up.
-            string text = xmlObj.Attribute("stepNoti");
-            if (!string.IsNullOrEmpty(text))
+            string attrText = xmlObj.Attribute("stepNoti");
+            if (!string.IsNullOrEmpty(attrText))
             {
-                string[] array = text.Split(new char[]
+                string[] notiNames = attrText.Split(new char[]
                 {
                     ','
                 });
-                if (array != null && array.Length > 0)
+                if (notiNames != null && notiNames.Length > 0)
                 {
-                    int num = array.Length;
-                    for (int i = 0; i < num; i++)
+                    int notiCount = notiNames.Length;
+                    for (int i = 0; i < notiCount; i++)
                     {
-                        this.m_stepNoti.Add(array[i]);
+                        this.m_stepNoti.Add(notiNames[i]);
                     }
                 }
             }
             this.m_stepAudio = new List<string>();
-            text = xmlObj.Attribute("stepAudio");
-            if (!string.IsNullOrEmpty(text))
+            attrText = xmlObj.Attribute("stepAudio");
+            if (!string.IsNullOrEmpty(attrText))
             {
-                string[] array2 = text.Split(new char[]
+                string[] audioNames = attrText.Split(new char[]
                 {
                     ','
                 });
-                if (array2 != null && array2.Length > 0)
+                if (audioNames != null && audioNames.Length > 0)
                 {
-                    int num2 = array2.Length;
-                    for (int j = 0; j < num2; j++)
+                    int audioCount = audioNames.Length;
+                    for (int j = 0; j < audioCount; j++)
                     {
-                        this.m_stepAudio.Add(array2[j]);
+                        this.m_stepAudio.Add(audioNames[j]);
                     }
                 }
             }
