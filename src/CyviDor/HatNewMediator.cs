@@ -496,10 +496,10 @@ namespace CyviDor
 			}
 			
 				// The built string is not used.
-				string str = string.Empty;
+				string hatPosText = string.Empty;
 				for (int i = 0; i < hatsNum; i++)
 				{
-					str += hats[i].name + ":" + hats[i].transform.localPosition.z + "\t";
+					hatPosText += hats[i].name + ":" + hats[i].transform.localPosition.z + "\t";
 				} 
 			
 			loopTimes--;
@@ -523,20 +523,20 @@ namespace CyviDor
 			// index gives the hat count moved, else the last entry's value is used.
 			int loopIndex = m_loopTimes - loopTimes;
 			int beginNum = 0;
-			int num = 0;
+			int moveHatCount = 0;
 			foreach(KeyValuePair<int, int> item in moveTimesHatsMap)
 			{
 				beginNum = item.Value;
 				if (loopIndex <= item.Key - 1)
 				{
-					num = item.Value;
+					moveHatCount = item.Value;
 					break;
 				}
 			}
-			num = (num == 0) ? beginNum : num;
+			moveHatCount = (moveHatCount == 0) ? beginNum : moveHatCount;
 			string[] hatMoveAry = null;
 			// Unknown hat/move combinations fall back to the 3-hat two-move set.
-			switch (hatsNum + "_" + num)
+			switch (hatsNum + "_" + moveHatCount)
 			{
 				case "3_2":
 				hatMoveAry = hat3Move2Ary;

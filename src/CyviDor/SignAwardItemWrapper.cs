@@ -62,8 +62,8 @@ namespace CyviDor
 		public void setState(int day)
 		{
 			m_curDaySP.hide();
-			bool flag = AppCC.instance.friendController.isDaySign(day);
-			if(flag)
+			bool isSigned = AppCC.instance.friendController.isDaySign(day);
+			if(isSigned)
 			{
 				m_SP.show();
 				m_dragHookWrapper.hide();

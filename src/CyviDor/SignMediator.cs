@@ -111,9 +111,9 @@ namespace CyviDor
 
             // The flag is read before being set, so the first-enter-scene guide trigger fires only
             // on the first hide after the flag was false.
-            bool flag = GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.IS_SIGN_SHOW);
+            bool isSignShow = GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.IS_SIGN_SHOW);
             
-            if (!flag)
+            if (!isSignShow)
             {
                 sendNotification(ApplicationNotificationCenter.GUIDE_TRIGGER_TYPE_FIRST_ENTER_SCENE_1);
             }
