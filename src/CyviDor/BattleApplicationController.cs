@@ -3758,7 +3758,7 @@ namespace CyviDor
 			bool syncMode = this.isSyncKeyMode();
 			IPlayer minPlayer = null;
 			float minDist = 0f;
-			List<IPlayer> list = null;
+			List<IPlayer> groupPlayers = null;
 			if(ApplicationControllerCenter.getInstance().terrainApplicationController().useCustomGroupConnections())
 			{
 				if(syncMode)
@@ -3767,8 +3767,8 @@ namespace CyviDor
 					{
 						if(ApplicationControllerCenter.getInstance().terrainApplicationController().getCustomGroupSearchConnection(myGroup, mySubGroup, PlayerGroupDefine.FRIEND, i, syncMode))
 						{
-							list = this.getPlayerListByGroupDouble(PlayerGroupDefine.FRIEND, i);
-							getNearestEnemyFrom(list, ref myPos, ref minPlayer, ref minDist);
+							groupPlayers = this.getPlayerListByGroupDouble(PlayerGroupDefine.FRIEND, i);
+							getNearestEnemyFrom(groupPlayers, ref myPos, ref minPlayer, ref minDist);
 						}
 					}
 				}
@@ -3776,26 +3776,26 @@ namespace CyviDor
 				{
 					if(ApplicationControllerCenter.getInstance().terrainApplicationController().getCustomGroupSearchConnection(myGroup, mySubGroup, PlayerGroupDefine.FRIEND, (int)(-1), syncMode))
 					{
-						list = this.getPlayerListByGroup(PlayerGroupDefine.FRIEND);
-						getNearestEnemyFrom(list, ref myPos, ref minPlayer, ref minDist);
+						groupPlayers = this.getPlayerListByGroup(PlayerGroupDefine.FRIEND);
+						getNearestEnemyFrom(groupPlayers, ref myPos, ref minPlayer, ref minDist);
 					}
 				}
 				if(ApplicationControllerCenter.getInstance().terrainApplicationController().getCustomGroupSearchConnection(myGroup, mySubGroup, PlayerGroupDefine.BOTH, (int)(-1), syncMode))
 				{
-					list = this.getPlayerListByGroup(PlayerGroupDefine.BOTH);
-					getNearestEnemyFrom(list, ref myPos, ref minPlayer, ref minDist);
+					groupPlayers = this.getPlayerListByGroup(PlayerGroupDefine.BOTH);
+					getNearestEnemyFrom(groupPlayers, ref myPos, ref minPlayer, ref minDist);
 				}
 				if(ApplicationControllerCenter.getInstance().terrainApplicationController().getCustomGroupSearchConnection(myGroup, mySubGroup, PlayerGroupDefine.NEUTRAL, (int)(-1), syncMode))
 				{
-					list = this.getPlayerListByGroup(PlayerGroupDefine.NEUTRAL);
-					getNearestEnemyFrom(list, ref myPos, ref minPlayer, ref minDist);
+					groupPlayers = this.getPlayerListByGroup(PlayerGroupDefine.NEUTRAL);
+					getNearestEnemyFrom(groupPlayers, ref myPos, ref minPlayer, ref minDist);
 				}
 				for(int i = 0; i <= 5; i++) //MAX TEAM
 				{
 					if(ApplicationControllerCenter.getInstance().terrainApplicationController().getCustomGroupSearchConnection(myGroup, mySubGroup, PlayerGroupDefine.ENEMY, i, syncMode))
 					{
-						list = this.getPlayerListByGroupDouble(PlayerGroupDefine.ENEMY, i);
-						getNearestEnemyFrom(list, ref myPos, ref minPlayer, ref minDist);
+						groupPlayers = this.getPlayerListByGroupDouble(PlayerGroupDefine.ENEMY, i);
+						getNearestEnemyFrom(groupPlayers, ref myPos, ref minPlayer, ref minDist);
 					}
 				}
 				//no more
@@ -3804,13 +3804,13 @@ namespace CyviDor
 			{
 				if(myGroup == PlayerGroupDefine.FRIEND)
 				{
-					list = this.getPlayerListByGroup(PlayerGroupDefine.ENEMY);
-					getNearestEnemyFrom(list, ref myPos, ref minPlayer, ref minDist);
+					groupPlayers = this.getPlayerListByGroup(PlayerGroupDefine.ENEMY);
+					getNearestEnemyFrom(groupPlayers, ref myPos, ref minPlayer, ref minDist);
 				}
 				else
 				{
-					list = this.getPlayerListByGroup(PlayerGroupDefine.FRIEND);
-					getNearestEnemyFrom(list, ref myPos, ref minPlayer, ref minDist);
+					groupPlayers = this.getPlayerListByGroup(PlayerGroupDefine.FRIEND);
+					getNearestEnemyFrom(groupPlayers, ref myPos, ref minPlayer, ref minDist);
 					if(myGroup == PlayerGroupDefine.ENEMY)
 					{
 						int[] arr = PlayerGroupDefine.getEnemyTeamElse(mySubGroup);
@@ -3818,8 +3818,8 @@ namespace CyviDor
 						{
 							for(int i = 0, count = arr.Length; i < count; i++)
 							{
-								list = this.getPlayerListByEnemyTeam(arr[i]);
-								getNearestEnemyFrom(list, ref myPos, ref minPlayer, ref minDist);
+								groupPlayers = this.getPlayerListByEnemyTeam(arr[i]);
+								getNearestEnemyFrom(groupPlayers, ref myPos, ref minPlayer, ref minDist);
 							}
 						}
 					}

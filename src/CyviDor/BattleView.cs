@@ -400,8 +400,8 @@ namespace CyviDor
 			if (m_chatWrapper == null)
 				return;
 			m_chatWrapper.reset();
-			List < CenterNoticeVO > list = AppCC.instance.uiController.getShowList(CenterNoticeVO.SHOW_PLACE_CHAT);
-			int len = list.Count;
+			List < CenterNoticeVO > showList = AppCC.instance.uiController.getShowList(CenterNoticeVO.SHOW_PLACE_CHAT);
+			int len = showList.Count;
 			int start = 0;
 			// Only the most recent max_chat_count notices are shown. With 20 notices and a cap of
 			// 15, notices 5 to 19 are added.
@@ -411,7 +411,7 @@ namespace CyviDor
 			}
 			for (int i = start; i < len; i++)
 			{
-				m_chatWrapper.addChatData(list[i]);
+				m_chatWrapper.addChatData(showList[i]);
 			}
 		}
 
@@ -528,13 +528,13 @@ namespace CyviDor
 			}
 			UISpriteWrapper star = m_starOutList [index];
 			UISpriteWrapper star_BG = m_starOutBGList [index];
-			TextFieldWrapper text = m_starInList [index];
+			TextFieldWrapper starText = m_starInList [index];
 			// Only the first call ever writes a condition text, until init resets the flag. Later
 			// stars keep whatever text setCopyStarAt has already set.
 			if (!m_bInitText)
 			{
 				string temp = ConfigDataManagerCenter.getPassStrBy(key, value);
-				text.m_label.text = temp;
+				starText.m_label.text = temp;
 				m_bInitText = true;
 			}
 			bool isCopyStarGet = ApplicationControllerCenter.getInstance().copyApplicationController().isCopyStarGet(key, copyId);
@@ -543,15 +543,15 @@ namespace CyviDor
 			{
 				star.hide();
 				star_BG.show();
-				text.m_bgSP.hide();
-				text.m_SP.show();
+				starText.m_bgSP.hide();
+				starText.m_SP.show();
 			}
 			else
 			{
 				star.show();
 				star_BG.hide();
-				text.m_bgSP.show();
-				text.m_SP.hide();
+				starText.m_bgSP.show();
+				starText.m_SP.hide();
 			}
 		}
 
@@ -581,30 +581,30 @@ namespace CyviDor
 					m_copyStarContainer.hide();
 				}
 
-				List < KeyValueVO > list = config.getPassConditionList();
+				List < KeyValueVO > conditions = config.getPassConditionList();
 				int index = 0;
-				int len = list.Count;
+				int len = conditions.Count;
 				KeyValueVO keyValue = null;
 				// Star slots are filled in the order of the pass conditions. There must be at
 				// least as many star, text and background slots as there are conditions.
 				for (int i = 0; i < len; i++) {
-					keyValue = list [i];
+					keyValue = conditions [i];
 					UISpriteWrapper star = m_starOutList [index];
-					TextFieldWrapper text = m_starInList [index];
+					TextFieldWrapper starText = m_starInList [index];
 					UISpriteWrapper star_BG = m_starOutBGList [index];
 					string temp = ConfigDataManagerCenter.getPassStrValueBy (keyValue.m_key, config);
-					text.m_label.text = temp;
+					starText.m_label.text = temp;
 					bool isCopyStarGet = ApplicationControllerCenter.getInstance().copyApplicationController().isCopyStarGet(keyValue.m_key,config.getID());
 					if (!isCopyStarGet) {
 						star.hide();
 						star_BG.show();
-						text.m_bgSP.hide();
-						text.m_SP.show();
+						starText.m_bgSP.hide();
+						starText.m_SP.show();
 					} else {
 						star.show();
 						star_BG.hide();
-						text.m_bgSP.show();
-						text.m_SP.hide();
+						starText.m_bgSP.show();
+						starText.m_SP.hide();
 					}
 					index ++;
 				}
