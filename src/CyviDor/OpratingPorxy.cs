@@ -36,17 +36,17 @@ namespace CyviDor
 
         protected override List<int> interestNeedConformRequestIDs()
         {
-            List<int> list = new List<int>();
-            list.Add(17920);
-            list.Add(17921);
-            list.Add(17923);
-            list.Add(17924);
-            list.Add(14601);
-            list.Add(12544);
-            list.Add(17930);
-            list.Add(17931);
-            list.Add(17932);
-            return list;
+            List<int> requestIDs = new List<int>();
+            requestIDs.Add(17920);
+            requestIDs.Add(17921);
+            requestIDs.Add(17923);
+            requestIDs.Add(17924);
+            requestIDs.Add(14601);
+            requestIDs.Add(12544);
+            requestIDs.Add(17930);
+            requestIDs.Add(17931);
+            requestIDs.Add(17932);
+            return requestIDs;
         }
 
         protected override void processReceiveNeedConformRequest(IDomainMessageProtocolRequest request)
@@ -101,26 +101,26 @@ namespace CyviDor
 
         protected override List<int> interestErrorCodes()
         {
-            List<int> list = new List<int>();
-            return list;
+            List<int> errorCodes = new List<int>();
+            return errorCodes;
         }
 
         protected override List<int> interestProtocolResponseIDs()
         {
-            List<int> list = new List<int>();
-            list.Add(17922);
-            list.Add(17925);
-            list.Add(14610);
-            list.Add(14599);
-            list.Add(14612);
-            list.Add(14614);
-            list.Add(14618);
-            list.Add(12546);
-            list.Add(14620);
-            list.Add(17927);
-            list.Add(17929);
-            list.Add(17934);
-            return list;
+            List<int> responseIDs = new List<int>();
+            responseIDs.Add(17922);
+            responseIDs.Add(17925);
+            responseIDs.Add(14610);
+            responseIDs.Add(14599);
+            responseIDs.Add(14612);
+            responseIDs.Add(14614);
+            responseIDs.Add(14618);
+            responseIDs.Add(12546);
+            responseIDs.Add(14620);
+            responseIDs.Add(17927);
+            responseIDs.Add(17929);
+            responseIDs.Add(17934);
+            return responseIDs;
         }
 
         protected override void processReceiveProtocolResponse(IDomainMessageProtocolResponse response,
@@ -436,8 +436,8 @@ namespace CyviDor
 
         public void getKaiFuName(int rushType)
         {
-            List<com.bridano.v2.gmactivity.RushAwardInfo> list = AppCC.instance.mailController.getRushNameList(rushType);
-            if(list.Count>0)
+            List<com.bridano.v2.gmactivity.RushAwardInfo> rushList = AppCC.instance.mailController.getRushNameList(rushType);
+            if(rushList.Count>0)
             {
                 SendNotification("KAI_FU_RANK_NAME_NOTI", rushType);
                 return;

@@ -786,8 +786,8 @@ namespace CyviDor
 
 			this.m_nameTxt.m_label.text = config.getName();
 
-			string current = SkillAttriWrapper.getAtrriStr(this.m_curSkillInfo);
-			m_curTxt.m_label.text = LanguageConfig.instance.getCommonString(367, current);
+			string curAttrText = SkillAttriWrapper.getAtrriStr(this.m_curSkillInfo);
+			m_curTxt.m_label.text = LanguageConfig.instance.getCommonString(367, curAttrText);
 			int curLevel = this.m_curSkillInfo.level;
 			int nextLevel = this.m_curSkillInfo.level + 1;
 			bool isFull = false;
@@ -807,7 +807,7 @@ namespace CyviDor
 			{
 				// At max level the next-level text repeats the current stats, and the displayed
 				// next level equals the current one.
-				m_nextTxt.m_label.text = LanguageConfig.instance.getCommonString(367, current);
+				m_nextTxt.m_label.text = LanguageConfig.instance.getCommonString(367, curAttrText);
 				nextLevel = curLevel;
 				isFull = true;
 			}
@@ -904,10 +904,10 @@ namespace CyviDor
 			CharSkillLevelConfigData needLevelConfig = 
 				ConfigDataManagerCenter.getSkillLevelConfig(this.m_curSkillInfo.id, nextLevel);
 
-			List<KeyValueVO> list = ConsumeUtility.getComsumeList(needLevelConfig.getConsmue().
+			List<KeyValueVO> consumeList = ConsumeUtility.getComsumeList(needLevelConfig.getConsmue().
 				 m_key, needLevelConfig.getConsmue().m_value);
 			//搜寻.银币和强化等级需求.
-			foreach(KeyValueVO vo in list)
+			foreach(KeyValueVO vo in consumeList)
 			{
 				if(vo.m_key == 9)
 				{
