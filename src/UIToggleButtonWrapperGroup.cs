@@ -64,8 +64,8 @@ public class UIToggleButtonWrapperGroup : UIWrapperSelectGroup<IUIToggleButtonWr
 			// Listener removal is deferred during this loop; the listener count is taken once,
 			// before it starts.
 			m_isNotifying = true; //开始通知消息,此时不能移除监听者
-			var num = m_listeners.Count;
-			for (int i = 0; i < num; ++i) {
+			var listenerCount = m_listeners.Count;
+			for (int i = 0; i < listenerCount; ++i) {
 				m_listeners[i].onGroupSelectUIToggleButtonWrapper(this, wrapper);
 			}
 			m_isNotifying = false; //通知完毕,可以移除监听者了

@@ -24,8 +24,8 @@ namespace CyviDor
                 // Shows only the first entry of the first drop bag; an empty drop list would make
                 // this index fail.
                 KeyValueVO evo = ConsumeUtility.getDropList(data.getDropBag()[0], -1, -1)[0];
-                string text = StringUtils.combine("x", evo.m_value);
-                UIUtility.hookLazyObjectWithWords(evo.m_key, text, this.m_awardHook);
+                string countText = StringUtils.combine("x", evo.m_value);
+                UIUtility.hookLazyObjectWithWords(evo.m_key, countText, this.m_awardHook);
             }
         }
 
@@ -47,7 +47,7 @@ namespace CyviDor
             {
                 return false;
             }
-            bool flag = false;
+            bool isOpen = false;
             base.m_imageLabel.text = config.getTitle();
             int level = AppCC.instance.myPlayerController.getRoleData().getLevel();
             int openLevel = config.getOpenLevel();
@@ -64,7 +64,7 @@ namespace CyviDor
                 base.isEnabled = true;
                 base.m_userLabel.text = string.Empty;
                 this.m_awardHook.show();
-                flag = true;
+                isOpen = true;
             }
             // Icon sprite name is "d" followed by the kind, for example "d3".
             base.m_btnIconSP.spriteName = StringUtils.combine("d", config.getCopyType());
@@ -74,7 +74,7 @@ namespace CyviDor
             {
                 this.hookItemIcon();
             }
-            return flag;
+            return isOpen;
         }
     }
 }

@@ -163,12 +163,12 @@ namespace CyviDor
 			{
 				return this.blackMaxDuration;
 			}
-			float num = Vector3.Distance(this.blackDestination.position, pos);
-			if (num >= this.blackMaxDistance)
+			float distance = Vector3.Distance(this.blackDestination.position, pos);
+			if (distance >= this.blackMaxDistance)
 			{
 				return this.blackMaxDuration;
 			}
-			return num / this.blackMaxDistance * this.blackMaxDuration;
+			return distance / this.blackMaxDistance * this.blackMaxDuration;
 		}
 
 		public Vector3 getCareerPlayerDirection(int career)
@@ -188,9 +188,9 @@ namespace CyviDor
 			}
 			else
 			{
-				Vector3 vector = this.careerPlayerDirections[index];
+				Vector3 direction = this.careerPlayerDirections[index];
 				Vector3 result = Vector3.zero;
-				result = Quaternion.AngleAxis(vector.y, Vector3.up) * Vector3.right;
+				result = Quaternion.AngleAxis(direction.y, Vector3.up) * Vector3.right;
 				return result;
 			}
 		}

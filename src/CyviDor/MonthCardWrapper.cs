@@ -183,12 +183,12 @@ namespace CyviDor
         {
             resetList();
             m_config = config;
-            List<KeyValueVO> list = ConsumeUtility.getDropList(config.getDropID());
+            List<KeyValueVO> dropList = ConsumeUtility.getDropList(config.getDropID());
             // Reads the first drop's count, so a drop list with no entries throws here.
-            int num = list[0].m_value;
+            int firstDropCount = dropList[0].m_value;
             int index = 0;
 
-            foreach (KeyValueVO value in list)
+            foreach (KeyValueVO value in dropList)
             {
                 if (index >= m_HeadList.Count)
                 {
@@ -199,7 +199,7 @@ namespace CyviDor
 
                 index++;
             }
-            int totleNum = m_config.getReturnDay() * num;
+            int totleNum = m_config.getReturnDay() * firstDropCount;
             ReChargeConfigData reConfig = CDMC.instance.getData(ConfigDataType.RECHARGE, config.getRechargeID()) as ReChargeConfigData;
 
         }
