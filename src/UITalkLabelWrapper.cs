@@ -262,8 +262,8 @@ public class UITalkLabelWrapper : UILabelWrapper
         // "[ff0000]". It returns false and places no image.
         if (formatData.formatContent.IndexOf(FORMAT_CHAR) == 0)
         {
-            string str = string.Format("[{0}]", formatData.formatContent.Substring(1));
-            base.appendText(str);
+            string colorTag = string.Format("[{0}]", formatData.formatContent.Substring(1));
+            base.appendText(colorTag);
             return false;
         }
         if (imageAtlas == null)

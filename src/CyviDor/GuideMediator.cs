@@ -623,9 +623,9 @@ namespace CyviDor
         {
             if (m_currentStep != null && m_currentStep.getGuideId() == 100001)
             {
-                var text = m_currentStep.getText();
+                var stepText = m_currentStep.getText();
                 List<string> tmpTexts = new List<string>();
-                ConfigDataUtility.parseMultiSection(text, ref tmpTexts);
+                ConfigDataUtility.parseMultiSection(stepText, ref tmpTexts);
                 string realText = String.Empty;
                 RoleData role = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
                 int count = role.getCommonAttackList().Count;

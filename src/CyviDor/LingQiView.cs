@@ -280,8 +280,8 @@ namespace CyviDor
                     GameObject floatObj = UIWrapperHelper.instance.clone(m_sourceTxt.gameObject, m_containFloat.gameObject);
                     floatObj.SetActive(true);
                     EffectUILablWrapper floatWrapper = floatObj.GetComponent<EffectUILablWrapper>();
-                    string str = StringUtils.combine("+", plusExp);
-                    floatWrapper.showEffectTxt(str);
+                    string expText = StringUtils.combine("+", plusExp);
+                    floatWrapper.showEffectTxt(expText);
                 }
 
             }
@@ -458,16 +458,16 @@ namespace CyviDor
                 // between take getMindStrBy(i).
                 if (i == 0)
                 { continue; }
-                string str = string.Empty;
+                string totemSprite = string.Empty;
                 if (i == m_SpList.Count - 1)
                 {
-                    str = StringUtils.combine("totem_h_" , data1.getHeadStr());
+                    totemSprite = StringUtils.combine("totem_h_" , data1.getHeadStr());
                 }
                 else
                 {
-                    str = StringUtils.combine("totem_m_" , data1.getMindStrBy(i));
+                    totemSprite = StringUtils.combine("totem_m_" , data1.getMindStrBy(i));
                 }
-                wrapper.spriteName = str;
+                wrapper.spriteName = totemSprite;
                 wrapper.snap();
             }
             //大阶数
@@ -476,8 +476,8 @@ namespace CyviDor
             string innerRankStr1 = ConfigDataManagerCenter.getChinaNum(innerRank1);
 
             string color = QualityDefine.getQualityColorTap(configData.getQuality());
-            string text = ConfigDataUtility.getColorText(LanguageConfig.instance.getCommonString("app.ShowText.StoneLayer", innerRankStr1,innerlevel1), color);
-            m_rankNameTxt.m_label.text = text;
+            string rankName = ConfigDataUtility.getColorText(LanguageConfig.instance.getCommonString("app.ShowText.StoneLayer", innerRankStr1,innerlevel1), color);
+            m_rankNameTxt.m_label.text = rankName;
             // The inner rank starts at 1 and the position table at 0. Example: inner rank 3 reads
             // index 2.
             int rankIndex = configData.getInnerRank() - 1;
@@ -641,8 +641,8 @@ namespace CyviDor
         /// </summary>
         public void onPromptResponse(PromptDefine.ButtonStyle buttonStyle, object param)
         {
-            string str = param as string;
-            if (str.Contains("shenghua"))
+            string promptKey = param as string;
+            if (promptKey.Contains("shenghua"))
             {
                 GameFunction.hideMediator(WindowMediatorNameDefine.LING_QI_MEDIATOR);
             }

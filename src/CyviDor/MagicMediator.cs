@@ -150,7 +150,7 @@ namespace CyviDor
                 // kept, though.
                 if (!open)
                 {
-                    string str = ConfigDataManagerCenter.getOpenConditonStr(magicData.getSystemID());
+                    string conditionText = ConfigDataManagerCenter.getOpenConditonStr(magicData.getSystemID());
                     return;
                 }
 
@@ -164,7 +164,7 @@ namespace CyviDor
                 bool open = AppCC.instance.myPlayerController.isSysOpen(magicData.getSystemID());
                 if (!open)
                 {
-                    string str = ConfigDataManagerCenter.getOpenConditonStr(magicData.getSystemID());
+                    string conditionText = ConfigDataManagerCenter.getOpenConditonStr(magicData.getSystemID());
                     return;
                 }
 
