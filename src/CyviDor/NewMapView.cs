@@ -170,8 +170,8 @@ namespace CyviDor
             {
                 return;
             }
-            string uIMapPath = ResourcePath.getUIMapPath(sceneResID);
-            this.m_MapHookSP.setHookData(uIMapPath, sceneResID.ToString(), 1);
+            string mapPath = ResourcePath.getUIMapPath(sceneResID);
+            this.m_MapHookSP.setHookData(mapPath, sceneResID.ToString(), 1);
             this.m_codinateTxt.m_label.text = this.m_mapConfig.getName();
             float sceneWidth = this.m_mapConfig.getSceneWidth();
             float sceneHeight = this.m_mapConfig.getSceneHeight();
@@ -347,14 +347,14 @@ namespace CyviDor
 
         private void initSeaTapSp()
         {
-            System.Collections.Generic.List<int> nPCList = this.m_mapConfig.getNPCList();
+            System.Collections.Generic.List<int> npcIDs = this.m_mapConfig.getNPCList();
             int index = 0;
-            using (List<int>.Enumerator enumerator = nPCList.GetEnumerator())
+            using (List<int>.Enumerator enumerator = npcIDs.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
-                    MapNpcConfigData data = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigDataType.MapNpcConfigData, enumerator.Current) as MapNpcConfigData;
-                    if (data.getMapNpcType() != MapNpcConfigData.TYPE_SEATAP)
+                    MapNpcConfigData mapNpc = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigDataType.MapNpcConfigData, enumerator.Current) as MapNpcConfigData;
+                    if (mapNpc.getMapNpcType() != MapNpcConfigData.TYPE_SEATAP)
                     {
                         continue;
                     }
@@ -392,8 +392,8 @@ namespace CyviDor
             {
                 while (enumerator.MoveNext())
                 {
-                    MapNpcConfigData data = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigDataType.MapNpcConfigData, enumerator.Current) as MapNpcConfigData;
-                    if (data.getMapNpcType() != MapNpcConfigData.TYPE_MAGIC_BOX)
+                    MapNpcConfigData mapNpc = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigDataType.MapNpcConfigData, enumerator.Current) as MapNpcConfigData;
+                    if (mapNpc.getMapNpcType() != MapNpcConfigData.TYPE_MAGIC_BOX)
                     {
                         continue;
                     }
@@ -408,16 +408,16 @@ namespace CyviDor
                         item.gameObject.SetActive(true);
                         this.m_magicBoxList.Add(item);
                     }
-                    PathConfigData data2 = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigDataType.PathConfigData, data.getPathID()) as PathConfigData;
-                    NPCConfigData data3 = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigDataType.NpcConfigData, data2.getParam1()) as NPCConfigData;
-                    if (data3 == null)
+                    PathConfigData pathConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigDataType.PathConfigData, mapNpc.getPathID()) as PathConfigData;
+                    NPCConfigData npcConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigDataType.NpcConfigData, pathConfig.getParam1()) as NPCConfigData;
+                    if (npcConfig == null)
                     {
                         // When the NPC config is missing, the entry is logged and skipped. A slot
                         // added to the pool just before stays hidden.
-                        Debug.LogError("configNpc ID:" + data2.getParam1());
+                        Debug.LogError("configNpc ID:" + pathConfig.getParam1());
                         continue;
                     }
-                    item.setParam(data3.getMagicBoxID());
+                    item.setParam(npcConfig.getMagicBoxID());
                     // Hidden here because visibility is decided afterwards by
                     // setMagicBoxListState.
                     item.hide();
@@ -499,12 +499,12 @@ namespace CyviDor
                 else if (param.getSysID() == 0x6d)
                 {
                     com.bridano.v2.copy.MessageSecretCopyNoti secretCopyInfo = AppCC.instance.copyController.getSecretCopyInfo();
-                    Dictionary<int, BaseConfigData> dictionary2 = ConfigDataManagerCenter.getInstance().getDataArray(ConfigDataManagerCenter.ConfigDataType.SecretCopyConfigData);
-                    int floorCount = dictionary2.Count;
+                    Dictionary<int, BaseConfigData> secretCopyConfigs = ConfigDataManagerCenter.getInstance().getDataArray(ConfigDataManagerCenter.ConfigDataType.SecretCopyConfigData);
+                    int floorCount = secretCopyConfigs.Count;
                     if (secretCopyInfo.copyid > 0)
                     {
-                        SecretCopyConfigData data3 = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigDataType.SecretCopyConfigData, secretCopyInfo.copyid) as SecretCopyConfigData;
-                        int floor = data3.getFloor();
+                        SecretCopyConfigData secretCopyConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigDataType.SecretCopyConfigData, secretCopyInfo.copyid) as SecretCopyConfigData;
+                        int floor = secretCopyConfig.getFloor();
                         leftCount = (floorCount - floor) + 1;
                     }
                     leftCount = 0;
@@ -528,31 +528,31 @@ namespace CyviDor
         /// </summary>
         private void initNpcSp()
         {
-            System.Collections.Generic.List<int> nPCList = this.m_mapConfig.getNPCList();
+            System.Collections.Generic.List<int> npcIDs = this.m_mapConfig.getNPCList();
             int index = 0;
-            using (List<int>.Enumerator enumerator = nPCList.GetEnumerator())
+            using (List<int>.Enumerator enumerator = npcIDs.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
-                    MapNpcConfigData data = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigDataType.MapNpcConfigData, enumerator.Current) as MapNpcConfigData;
-                    if (data.getMapNpcType() != MapNpcConfigData.TYPE_NORMAL)
+                    MapNpcConfigData mapNpc = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigDataType.MapNpcConfigData, enumerator.Current) as MapNpcConfigData;
+                    if (mapNpc.getMapNpcType() != MapNpcConfigData.TYPE_NORMAL)
                     {
                         continue;
                     }
-                    PathConfigData data2 = CDMC.instance.getData(ConfigDataManagerCenter.ConfigDataType.PathConfigData, data.getPathID()) as PathConfigData;
-                    if (data2 == null)
+                    PathConfigData pathConfig = CDMC.instance.getData(ConfigDataManagerCenter.ConfigDataType.PathConfigData, mapNpc.getPathID()) as PathConfigData;
+                    if (pathConfig == null)
                     {
                         continue;
                     }
                     // For path type 4 pointing to an island of type 1, an island whose state is 0
                     // gets no button.
-                    if (data2.getType() == 4)
+                    if (pathConfig.getType() == 4)
                     {
-                        int param1 = data2.getParam1();
-                        IsLandBagConfigData data3 = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigDataType.IslandConfigData, param1) as IsLandBagConfigData;
-                        if ((data3 != null) && (data3.getIslandType() == 1))
+                        int param1 = pathConfig.getParam1();
+                        IsLandBagConfigData islandConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigDataType.IslandConfigData, param1) as IsLandBagConfigData;
+                        if ((islandConfig != null) && (islandConfig.getIslandType() == 1))
                         {
-                            int islandState = AppCC.instance.copyController.getIslandState(data3.getID());
+                            int islandState = AppCC.instance.copyController.getIslandState(islandConfig.getID());
                             if (islandState == 0)
                             {
                                 continue;
@@ -564,13 +564,13 @@ namespace CyviDor
                     if (index < this.m_uiNpcList.Count)
                     {
                         UIImageButtonWrapper uiNpcWrapper = this.m_uiNpcList[index];
-                        uiNpcWrapper.m_imageLabel.text = data.getName();
-                        uiNpcWrapper.m_noticeSP.spriteName = data.getIcon().ToString();
+                        uiNpcWrapper.m_imageLabel.text = mapNpc.getName();
+                        uiNpcWrapper.m_noticeSP.spriteName = mapNpc.getIcon().ToString();
                         uiNpcWrapper.m_noticeSP.snap();
                         uiNpcWrapper.show();
                         // Locked systems keep their button, shown grayed. A click then shows how
                         // to unlock the system instead of walking there.
-                        if (!AppCC.instance.myPlayerApplicationController().isSysOpen(data.getSysID()))
+                        if (!AppCC.instance.myPlayerApplicationController().isSysOpen(mapNpc.getSysID()))
                         {
                             UIUtility.grayColorUISprite(uiNpcWrapper.m_noticeSP);
                         }
@@ -578,25 +578,25 @@ namespace CyviDor
                         {
                             UIUtility.recoverColorUISprite(uiNpcWrapper.m_noticeSP);
                         }
-                        uiNpcWrapper.setParam(data);
+                        uiNpcWrapper.setParam(mapNpc);
                         this.setLeftCount(uiNpcWrapper);
                     }
                     index++;
                 }
             }
             index = 0;
-            using (List<int>.Enumerator enumerator2 = nPCList.GetEnumerator())
+            using (List<int>.Enumerator enumerator2 = npcIDs.GetEnumerator())
             {
                 while (enumerator2.MoveNext())
                 {
-                    MapNpcConfigData data4 = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigDataType.MapNpcConfigData, enumerator2.Current) as MapNpcConfigData;
-                    if (data4.getMapNpcType() != MapNpcConfigData.TYPE_NORMAL)
+                    MapNpcConfigData markerNpc = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigDataType.MapNpcConfigData, enumerator2.Current) as MapNpcConfigData;
+                    if (markerNpc.getMapNpcType() != MapNpcConfigData.TYPE_NORMAL)
                     {
                         continue;
                     }
                     // This pass does not apply the island filter, so an NPC can have a map marker
                     // without a button.
-                    if (!data4.isIconShowInMap())
+                    if (!markerNpc.isIconShowInMap())
                     {
                         continue;
                     }
