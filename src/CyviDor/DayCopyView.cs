@@ -104,30 +104,30 @@ namespace CyviDor
             List<QuestInfoBase> taskListBy = ApplicationControllerCenter.getInstance().taskController.getTaskListBy(6, false);
             foreach (QuestInfoBase quest in taskListBy)
             {
-                TaskConfigData data = CDMC.instance.getData(0x35, quest.questid) as TaskConfigData;
-                if (data == null)
+                TaskConfigData taskConfig = CDMC.instance.getData(0x35, quest.questid) as TaskConfigData;
+                if (taskConfig == null)
                 {
                     continue;
                 }
                 // Only the first target of each task is checked.
-                int key = data.getTargetList()[0];
-                TaskTargetConfigData data2 = CDMC.instance.getData(0x36, key) as TaskTargetConfigData;
-                if (data2 == null)
+                int key = taskConfig.getTargetList()[0];
+                TaskTargetConfigData targetConfig = CDMC.instance.getData(0x36, key) as TaskTargetConfigData;
+                if (targetConfig == null)
                 {
                     continue;
                 }
-                if (data2.getType() != TaskTargetConfigData.TYPE_PASS_COPY)
+                if (targetConfig.getType() != TaskTargetConfigData.TYPE_PASS_COPY)
                 {
                     continue;
                 }
-                CopyConfigData data3 = CDMC.instance.getData(9, data2.getParam1()) as CopyConfigData;
-                if (data3 == null)
+                CopyConfigData copyConfig = CDMC.instance.getData(9, targetConfig.getParam1()) as CopyConfigData;
+                if (copyConfig == null)
                 {
                     continue;
                 }
-                if (data3.getCopyType() == copyType)
+                if (copyConfig.getCopyType() == copyType)
                 {
-                    firstCopy = data3.getId();
+                    firstCopy = copyConfig.getId();
                     break;
                 }
             }

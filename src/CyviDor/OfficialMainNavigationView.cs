@@ -50,8 +50,8 @@ namespace CyviDor
             }
             for (int i = startIndex; i < count; i++)
             {
-                CenterNoticeVO aVO = showList[i];
-                this.m_chatWrapper.addChatData(aVO);
+                CenterNoticeVO notice = showList[i];
+                this.m_chatWrapper.addChatData(notice);
             }
         }
 
@@ -190,11 +190,11 @@ namespace CyviDor
                     }
                     else
                     {
-                        int iD = (int) wrapper.getParam();
+                        int resetConsumeID = (int) wrapper.getParam();
                         LimitInfo info3 = AppCC.instance.myPlayerController.getDayLimitInfo(40);
                         // Resets left today, shown in the second line of the confirmation prompt.
                         int resetLeft = info3.totleCount - info3.doneCount;
-                        KeyValueVO comsumeListFirstVO = ConsumeUtility.getComsumeListFirstVO(iD, 1);
+                        KeyValueVO comsumeListFirstVO = ConsumeUtility.getComsumeListFirstVO(resetConsumeID, 1);
                         string commonString = LanguageConfig.instance.getCommonString(0x202, new object[0]);
                         string resetLeftText = LanguageConfig.instance.getCommonString(299, new object[] { resetLeft });
                         ApplicationControllerCenter.getInstance().promptApplicationController().showPromptCostTwoLineBox(commonString, resetLeftText, comsumeListFirstVO, "reset", this, PromptDefine.AudioStyle.Confirm);
@@ -495,12 +495,12 @@ namespace CyviDor
                 // The price row is picked by the next purchase number, done count + 1. Example:
                 // after 2 purchases row 3 is read. With no row for that number the button is
                 // hidden, so the price can't be missing.
-                WantedComsumeConfigData data = ConfigDataManagerCenter.getConfig(info2.doneCount + 1, 5);
-                if (data != null)
+                WantedComsumeConfigData buyConfig = ConfigDataManagerCenter.getConfig(info2.doneCount + 1, 5);
+                if (buyConfig != null)
                 {
                     // The consume id stored here is read back on click and again in
                     // onPromptResponse to check the cost.
-                    this.m_btnBuy.setParam(data.getConsume());
+                    this.m_btnBuy.setParam(buyConfig.getConsume());
                     this.m_btnBuy.show();
                 }
                 else
@@ -519,14 +519,14 @@ namespace CyviDor
                 this.m_btnReset.isEnabled = true;
                 // Reset prices use the same next-number rule, from table 6. With no row the button
                 // stays disabled, so its param is set only while it is clickable.
-                WantedComsumeConfigData data2 = ConfigDataManagerCenter.getConfig(info3.doneCount + 1, 6);
-                if (data2 == null)
+                WantedComsumeConfigData resetConfig = ConfigDataManagerCenter.getConfig(info3.doneCount + 1, 6);
+                if (resetConfig == null)
                 {
                     this.m_btnReset.isEnabled = false;
                 }
                 else
                 {
-                    this.m_btnReset.setParam(data2.getConsume());
+                    this.m_btnReset.setParam(resetConfig.getConsume());
                 }
             }
         }
@@ -534,27 +534,27 @@ namespace CyviDor
         public void updateCopyStarAward()
         {
             int currentScene = AppCC.instance.terrainApplicationController().getCurrentScene();
-            SceneConfigData data = (SceneConfigData) ConfigDataManagerCenter.getInstance().getData(10, currentScene);
-            if (data.getSceneType() == 3)
+            SceneConfigData sceneConfig = (SceneConfigData) ConfigDataManagerCenter.getInstance().getData(10, currentScene);
+            if (sceneConfig.getSceneType() == 3)
             {
                 // Stored for star-award clicks, which send it as the island key.
-                this.m_curIslandBagid = data.getSceneValue();
-                IsLandBagConfigData data2 = (IsLandBagConfigData) ConfigDataManagerCenter.getInstance().getData(0x12, data.getSceneValue());
+                this.m_curIslandBagid = sceneConfig.getSceneValue();
+                IsLandBagConfigData islandConfig = (IsLandBagConfigData) ConfigDataManagerCenter.getInstance().getData(0x12, sceneConfig.getSceneValue());
                 int earnedStars = 0;
                 int totalStars = 0;
-                List<int> copyBagList = data2.getCopyBagList();
+                List<int> copyBagList = islandConfig.getCopyBagList();
                 // Earned (key) and total (value) stars are summed over every copy bag on the
                 // island. Example: bags 3/6 and 2/6 give 5/12.
                 foreach (int copyBagId in copyBagList)
                 {
-                    CopyBagConfigData data3 = (CopyBagConfigData) ConfigDataManagerCenter.getInstance().getData(0x11, copyBagId);
+                    CopyBagConfigData copyBagConfig = (CopyBagConfigData) ConfigDataManagerCenter.getInstance().getData(0x11, copyBagId);
                     KeyValueVO copyBagStar = AppCC.instance.copyController.getCopyBagStar(copyBagId);
                     earnedStars += copyBagStar.m_key;
                     totalStars += copyBagStar.m_value;
                 }
                 this.m_PBCopyStarAward.setValue((long) earnedStars, 0L, (long) totalStars, false);
                 this.m_PBCopyStarAward.setLableText(StringUtils.combine(earnedStars.ToString(), new object[] { "/", totalStars.ToString() }));
-                List<KeyValueVO> starAwardList = data2.getStarAwardList();
+                List<KeyValueVO> starAwardList = islandConfig.getStarAwardList();
                 int awardCount = starAwardList.Count;
                 if (starAwardList.Count == 0)
                 {
