@@ -727,17 +727,17 @@ namespace CyviDor
             this.m_levelTxt.setPlusNum(this.m_petInfo.pet_lv);
             this.m_levelNextTxt.setPlusNum(preview.pet_lv);
             int row = 0;
-            Dictionary<int, int> nPetAddOnBy = AppCC.instance.itemController.getNPetAddOnBy(this.m_petInfo);
+            Dictionary<int, int> curAddOn = AppCC.instance.itemController.getNPetAddOnBy(this.m_petInfo);
             Dictionary<int, int> previewAddOn = AppCC.instance.itemController.getNPetAddOnBy(preview);
             // Attribute rows follow the current pet's attributes. This assumes the preview
             // dictionary has the same keys, and rows beyond m_attrList.Count are dropped.
-            foreach (int attrId in nPetAddOnBy.Keys)
+            foreach (int attrId in curAddOn.Keys)
             {
                 if (row >= this.m_attrList.Count)
                 {
                     break;
                 }
-                int curValue = nPetAddOnBy[attrId];
+                int curValue = curAddOn[attrId];
                 int nextValue = previewAddOn[attrId];
                 string curValueText = ConfigDataUtility.getPkAttrValueStrWithouTitle(attrId, curValue, "f1");
                 string nextValueText = ConfigDataUtility.getPkAttrValueStrWithouTitle(attrId, nextValue, "f1");
@@ -901,7 +901,7 @@ namespace CyviDor
                     int unit;
                     ClientItem foodItem = petSortList[i];
                     NPetConfigData foodConfig = ConfigDataManagerCenter.getInstance().getData(0xc2, (long) foodItem.base_id) as NPetConfigData;
-                    ItemConfigData data3 = ConfigDataManagerCenter.getItemConfig(foodItem.base_id);
+                    ItemConfigData foodItemConfig = ConfigDataManagerCenter.getItemConfig(foodItem.base_id);
                     count = foodItem.count;
                     int shitUIDTotleCount = this.getShitUIDTotleCount(foodItem.item_id);
                     int leftCount = count - shitUIDTotleCount;

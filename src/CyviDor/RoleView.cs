@@ -287,14 +287,14 @@ namespace CyviDor
         {
             if (wrapper.buttonKey.Equals("toggle"))
             {
-                UIImageButtonWrapper wrapper2 = (UIImageButtonWrapper) wrapper;
+                UIImageButtonWrapper toggle = (UIImageButtonWrapper) wrapper;
                 int showType = (int) wrapper.getParam();
                 // Closed systems only get the opening-condition prompt. The selection and tween
                 // are left unchanged.
-                bool state = AppCC.instance.myPlayerController.isSysOpen(wrapper2.m_systemid);
+                bool state = AppCC.instance.myPlayerController.isSysOpen(toggle.m_systemid);
                 if (!state)
                 {
-                    string openStrWithoutSystemName = ConfigDataManagerCenter.getOpenStrWithoutSystemName(wrapper2.m_systemid, true);
+                    string openStrWithoutSystemName = ConfigDataManagerCenter.getOpenStrWithoutSystemName(toggle.m_systemid, true);
                     AppCC.instance.promptController.showPromptGuideBox(openStrWithoutSystemName, true, PromptDefine.AudioStyle.Common);
                 }
                 else
@@ -668,8 +668,8 @@ namespace CyviDor
             RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
             int level = roleData.getLevel();
             string name = roleData.getName();
-            int pKPower = roleData.getPKPower();
-            this.m_powerNumberWrapper.setNum(pKPower, pKPower, 0f, 0f, null, null, false);
+            int power = roleData.getPKPower();
+            this.m_powerNumberWrapper.setNum(power, power, 0f, 0f, null, null, false);
         }
 
         public void updatePetEquipState()
