@@ -45,30 +45,30 @@ namespace CyviDor
 		public void turnLeft()
 		{
 			this.m_faceRight = false;
-			ITurnTwoSideAbility turnTwoSideAbility = this.m_emitter as ITurnTwoSideAbility;
-			ITurnTwoSideAbility turnTwoSideAbility2 = this.m_generator as ITurnTwoSideAbility;
-			if (turnTwoSideAbility != null)
+			ITurnTwoSideAbility emitterTurner = this.m_emitter as ITurnTwoSideAbility;
+			ITurnTwoSideAbility generatorTurner = this.m_generator as ITurnTwoSideAbility;
+			if (emitterTurner != null)
 			{
-				turnTwoSideAbility.turnLeft();
+				emitterTurner.turnLeft();
 			}
-			if (turnTwoSideAbility2 != null)
+			if (generatorTurner != null)
 			{
-				turnTwoSideAbility2.turnLeft();
+				generatorTurner.turnLeft();
 			}
 		}
 
 		public void turnRight()
 		{
 			this.m_faceRight = true;
-			ITurnTwoSideAbility turnTwoSideAbility = this.m_emitter as ITurnTwoSideAbility;
-			ITurnTwoSideAbility turnTwoSideAbility2 = this.m_generator as ITurnTwoSideAbility;
-			if (turnTwoSideAbility != null)
+			ITurnTwoSideAbility emitterTurner = this.m_emitter as ITurnTwoSideAbility;
+			ITurnTwoSideAbility generatorTurner = this.m_generator as ITurnTwoSideAbility;
+			if (emitterTurner != null)
 			{
-				turnTwoSideAbility.turnRight();
+				emitterTurner.turnRight();
 			}
-			if (turnTwoSideAbility2 != null)
+			if (generatorTurner != null)
 			{
-				turnTwoSideAbility2.turnRight();
+				generatorTurner.turnRight();
 			}
 		}
 
