@@ -147,9 +147,9 @@ namespace CyviDor
             {
                 wrapper.hide();
             }
-            foreach (UIWrapper wrapper2 in this.m_awardConatainerList)
+            foreach (UIWrapper awardContainer in this.m_awardConatainerList)
             {
-                wrapper2.hide();
+                awardContainer.hide();
             }
             this.resetAward();
             this.m_curClickIndex = 0;
@@ -294,7 +294,7 @@ namespace CyviDor
             int career = data.getCareer();
             if (msg.param == 5)
             {
-                if (ConfigDataManagerCenter.isWeaponItemRange(msg.awards[0].key) == true)
+                if (ConfigDataManagerCenter.isWeaponItemRange(msg.awards[0].key))
                 {
                     // Weapons use the career weapon atlas at 0.6 scale with a tilt that depends on
                     // career 1, 2 or 3; all other items use the item atlas at 1.2 scale with no
@@ -345,7 +345,7 @@ namespace CyviDor
             else
             {
                 ButtonHookWrapper buttonWrapper = this.m_awardList[this.m_curAwardIndex];
-                if (ConfigDataManagerCenter.isWeaponItemRange(msg.awards[0].key) == true)
+                if (ConfigDataManagerCenter.isWeaponItemRange(msg.awards[0].key))
                 {
                     buttonWrapper.setHookData("Icon/weapon/WeaponIconCareer", msg.awards[0].key.ToString(), 1);
 
