@@ -357,7 +357,7 @@ namespace CyviDor
 								{
 									// Any non-zero up land value turns on scene landing; 0 turns
 									// it off.
-									pathParams.sceneLanding = tmpCityConfig.getUpLand()==0?false:true;
+									pathParams.sceneLanding = tmpCityConfig.getUpLand()!=0;
 									hasFindUp = true;
 									
 									int tmpEntryId;
@@ -425,7 +425,7 @@ namespace CyviDor
 				{
 					int tmpLandingId = pathParams.getConfigPathLandingId();
 					// A landing id of 0 means no landing is needed to reach the building.
-					pathParams.landing = tmpLandingId == 0?false:true;
+					pathParams.landing = tmpLandingId != 0;
 					
 					int tmpEntryType = -1;
 					int tmpUpSceneId = -1;
@@ -478,7 +478,7 @@ namespace CyviDor
 						                    , ref tmpEndStep);
 					}else
 					{
-						pathParams.landing = tmpLandingId == 0?false:true;
+						pathParams.landing = tmpLandingId != 0;
 						int tmpEntryType = -1;
 						int tmpUpSceneId = -1;
 						if(tmpSceneConfig.getType() == BaseCopyConfigData.TYPE_CITY)
@@ -523,7 +523,7 @@ namespace CyviDor
 								                      (int)ConfigDataManagerCenter.ConfigDataType.Scene, tmpCityConfig.getUpScene()) as SceneConfigData;
 								if(null != tmpList)
 								{
-									pathParams.sceneLanding = tmpCityConfig.getUpLand()==0?false:true;
+									pathParams.sceneLanding = tmpCityConfig.getUpLand()!=0;
 									hasFindUp = true;
 
 									int tmpEntryId;
