@@ -263,8 +263,8 @@ namespace CyviDor
 			}
 
 			// Any other role only reuses an existing CityAI and may return null.
-			CityAI ai1 = go.GetComponent<CityAI>();
-			return ai1;
+			CityAI cityAI = go.GetComponent<CityAI>();
+			return cityAI;
 		}
 
 		/// <summary>
@@ -294,18 +294,18 @@ namespace CyviDor
 				return;
 			}
 
-			CityAI ai1 = ai as CityAI;
-			CityFollowAI ai2 = ai as CityFollowAI;
-			if (ai1 != null)
+			CityAI cityAI = ai as CityAI;
+			CityFollowAI followAI = ai as CityFollowAI;
+			if (cityAI != null)
 			{
 				// CityAI components are destroyed, while CityFollowAI is only stopped and stays
 				// attached.
-				global::UIWrapperHelper.instance.destroy(ai1, false, true);
-				ai1 = null;
+				global::UIWrapperHelper.instance.destroy(cityAI, false, true);
+				cityAI = null;
 			}
-			else if (ai2 != null)
+			else if (followAI != null)
 			{
-				ai2.StopAI();
+				followAI.StopAI();
 			}
 		}
 

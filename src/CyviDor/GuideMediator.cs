@@ -1686,10 +1686,10 @@ namespace CyviDor
                     }
                     else
                     {
-                        UIToggleImageButtonWrapper button2 = target.GetComponent<UIToggleImageButtonWrapper>();
-                        if (button2 != null)
+                        UIToggleImageButtonWrapper toggleButton = target.GetComponent<UIToggleImageButtonWrapper>();
+                        if (toggleButton != null)
                         {
-                            button2.notifyClickButton(true);
+                            toggleButton.notifyClickButton(true);
                             UIButtonScale tmpScale = target.GetComponent<UIButtonScale>();
                             if (tmpScale != null)
                             {
@@ -1698,25 +1698,25 @@ namespace CyviDor
                         }
                         else
                         {
-                            UICheckButtonWrapper button3 = target.GetComponent<UICheckButtonWrapper>();
-                            if (button3 != null)
+                            UICheckButtonWrapper checkButton = target.GetComponent<UICheckButtonWrapper>();
+                            if (checkButton != null)
                             {
-                                button3.notifyClickButton();
+                                checkButton.notifyClickButton();
                             }
                             else
                             {
-                                UITextButtonWrapper button4 = target.GetComponent<UITextButtonWrapper>();
-                                if (button4 != null)
+                                UITextButtonWrapper textButton = target.GetComponent<UITextButtonWrapper>();
+                                if (textButton != null)
                                 {
-                                    button4.notifyClickButton(true);
+                                    textButton.notifyClickButton(true);
                                 }
                                 else
                                 {
                                     //类似于复兴广场的引导按钮
-                                    ButtonHookWrapper button5 = target.GetComponent<ButtonHookWrapper>();
-                                    if (button5 != null)
+                                    ButtonHookWrapper hookButton = target.GetComponent<ButtonHookWrapper>();
+                                    if (hookButton != null)
                                     {
-                                        button5.notifyClick(true);
+                                        hookButton.notifyClick(true);
                                     }
                                 }
                             }

@@ -439,8 +439,8 @@ namespace CyviDor
             { m_needContain.show(); }
 
             //頭部內容
-            LingQConfigData data1 = CDMC.instance.getData(ConfigDataType.LINGQI,curRank) as LingQConfigData;
-            m_nameTxt.m_label.text = data1.getName();
+            LingQConfigData rankConfig = CDMC.instance.getData(ConfigDataType.LINGQI,curRank) as LingQConfigData;
+            m_nameTxt.m_label.text = rankConfig.getName();
             int lightCount = configData.getLightCount();
             for (int i = 0; i < m_SpList.Count; i++)
             {
@@ -461,11 +461,11 @@ namespace CyviDor
                 string totemSprite = string.Empty;
                 if (i == m_SpList.Count - 1)
                 {
-                    totemSprite = StringUtils.combine("totem_h_" , data1.getHeadStr());
+                    totemSprite = StringUtils.combine("totem_h_" , rankConfig.getHeadStr());
                 }
                 else
                 {
-                    totemSprite = StringUtils.combine("totem_m_" , data1.getMindStrBy(i));
+                    totemSprite = StringUtils.combine("totem_m_" , rankConfig.getMindStrBy(i));
                 }
                 wrapper.spriteName = totemSprite;
                 wrapper.snap();
@@ -481,7 +481,7 @@ namespace CyviDor
             // The inner rank starts at 1 and the position table at 0. Example: inner rank 3 reads
             // index 2.
             int rankIndex = configData.getInnerRank() - 1;
-            m_rankNameTxt.y= data1.getPotionY(rankIndex);
+            m_rankNameTxt.y= rankConfig.getPotionY(rankIndex);
             Dictionary<int, int> attrDic = configData.getAttrDic();
             string descTxt = string.Empty;
             int attrCount = 0;
@@ -741,8 +741,8 @@ namespace CyviDor
                 // last head sprite lights first so it shows during the effect.
                 m_curTimes = MAX_COUNT;
                 wrapper.isEnabled = false;
-                UISpriteWrapper wrapper1 = m_SpList[m_SpList.Count - 1];
-                UIUtility.recoverColorUISprite(wrapper1);
+                UISpriteWrapper headSprite = m_SpList[m_SpList.Count - 1];
+                UIUtility.recoverColorUISprite(headSprite);
                 m_effect.play(string.Empty, onBigFinish);
             }
         }
