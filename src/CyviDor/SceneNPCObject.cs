@@ -83,7 +83,7 @@ namespace CyviDor
             // changes state.
             if (forced || (null == m_animationFrame && !m_dontNeedAnimationFrame))
             {
-                m_initChanged = (null == m_animationFrame && !m_dontNeedAnimationFrame) ? true : false;
+                m_initChanged = (null == m_animationFrame && !m_dontNeedAnimationFrame);
                 AnimationFrame[] frame = gameObject.GetComponentsInChildren<AnimationFrame>(true);
                 if (frame != null && frame.Length > 0)
                 {
@@ -99,7 +99,7 @@ namespace CyviDor
             {
                 if (forced || (null == m_mainRenderer && !m_dontNeedMainRenderer))
                 {
-                    m_initChanged = (null == m_mainRenderer && !m_dontNeedMainRenderer) ? true : false;
+                    m_initChanged = (null == m_mainRenderer && !m_dontNeedMainRenderer);
                     m_mainRenderer = gameObject.GetComponentInChildren<Renderer>();
                     if (null != m_mainRenderer)
                     {
@@ -111,7 +111,7 @@ namespace CyviDor
 
                 if (!m_dontNeedMainRenderer && (forced || null == m_preRender))
                 {
-                    m_initChanged = (null == m_preRender && !m_dontNeedMainRenderer) ? true : false;
+                    m_initChanged = (null == m_preRender && !m_dontNeedMainRenderer);
                     m_preRender = UtilityFunction.AddComponent<PreRender>(m_mainRenderer.gameObject);
                     if (m_initChanged) m_initChangeCount++;
                 }
@@ -124,7 +124,7 @@ namespace CyviDor
             }
             else if(forced || null != m_preRender || null != m_mainRenderer || !m_dontNeedMainRenderer)
             {
-                m_initChanged = (null != m_preRender || null != m_mainRenderer || !m_dontNeedMainRenderer) ? true : false;
+                m_initChanged = (null != m_preRender || null != m_mainRenderer || !m_dontNeedMainRenderer);
                 if (null != m_preRender)
                 {
                     UIWrapperHelper.instance.destroy(m_preRender, false, true);
