@@ -178,12 +178,12 @@ namespace CyviDor
                 else
                 {
                     LimitInfo dayLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo(20);
-                    LimitInfo info2 = AppCC.instance.myPlayerController.getDayLimitInfo(0x15);
+                    LimitInfo buyLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo(0x15);
                     // Elite attempts left today: the base daily total plus extra attempts bought
                     // (limit 0x15 done count), minus attempts already used. Example: total 3, used
                     // 3, bought 1 gives 1 left. At zero or below, the reset prompt is replaced by
                     // a notice.
-                    int leftCount = (info2.doneCount + dayLimitInfo.totleCount) - dayLimitInfo.doneCount;
+                    int leftCount = (buyLimitInfo.doneCount + dayLimitInfo.totleCount) - dayLimitInfo.doneCount;
                     if (leftCount <= 0)
                     {
                         AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(480, new object[0]), true, PromptDefine.AudioStyle.Common);
@@ -191,9 +191,9 @@ namespace CyviDor
                     else
                     {
                         int resetConsumeID = (int) wrapper.getParam();
-                        LimitInfo info3 = AppCC.instance.myPlayerController.getDayLimitInfo(40);
+                        LimitInfo resetLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo(40);
                         // Resets left today, shown in the second line of the confirmation prompt.
-                        int resetLeft = info3.totleCount - info3.doneCount;
+                        int resetLeft = resetLimitInfo.totleCount - resetLimitInfo.doneCount;
                         KeyValueVO comsumeListFirstVO = ConsumeUtility.getComsumeListFirstVO(resetConsumeID, 1);
                         string commonString = LanguageConfig.instance.getCommonString(0x202, new object[0]);
                         string resetLeftText = LanguageConfig.instance.getCommonString(299, new object[] { resetLeft });
@@ -476,14 +476,14 @@ namespace CyviDor
         public void setIslandLimitInfo()
         {
             LimitInfo dayLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo(20);
-            LimitInfo info2 = AppCC.instance.myPlayerController.getDayLimitInfo(0x15);
+            LimitInfo buyLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo(0x15);
             // Uses the same formula as the reset click, so the label and the click check always
             // agree. Example: total 5, used 2, bought 0 shows 3.
-            int leftCount = (info2.doneCount + dayLimitInfo.totleCount) - dayLimitInfo.doneCount;
+            int leftCount = (buyLimitInfo.doneCount + dayLimitInfo.totleCount) - dayLimitInfo.doneCount;
             // Base total plus purchases made, without subtracting attempts used.
-            int totalCount = info2.doneCount + dayLimitInfo.totleCount;
+            int totalCount = buyLimitInfo.doneCount + dayLimitInfo.totleCount;
             // Purchases still allowed today. At zero or below, the buy button is hidden.
-            int buyLeft = info2.totleCount - info2.doneCount;
+            int buyLeft = buyLimitInfo.totleCount - buyLimitInfo.doneCount;
             this.m_leftcountTxt.m_content.text = LanguageConfig.instance.getCommonString(0x200, new object[] { leftCount });
             if (buyLeft <= 0)
             {
@@ -495,7 +495,7 @@ namespace CyviDor
                 // The price row is picked by the next purchase number, done count + 1. Example:
                 // after 2 purchases row 3 is read. With no row for that number the button is
                 // hidden, so the price can't be missing.
-                WantedComsumeConfigData buyConfig = ConfigDataManagerCenter.getConfig(info2.doneCount + 1, 5);
+                WantedComsumeConfigData buyConfig = ConfigDataManagerCenter.getConfig(buyLimitInfo.doneCount + 1, 5);
                 if (buyConfig != null)
                 {
                     // The consume id stored here is read back on click and again in
@@ -508,8 +508,8 @@ namespace CyviDor
                     this.m_btnBuy.hide();
                 }
             }
-            LimitInfo info3 = AppCC.instance.myPlayerController.getDayLimitInfo(40);
-            int resetLeft = info3.totleCount - info3.doneCount;
+            LimitInfo resetLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo(40);
+            int resetLeft = resetLimitInfo.totleCount - resetLimitInfo.doneCount;
             if (resetLeft <= 0)
             {
                 this.m_btnReset.isEnabled = false;
@@ -519,7 +519,7 @@ namespace CyviDor
                 this.m_btnReset.isEnabled = true;
                 // Reset prices use the same next-number rule, from table 6. With no row the button
                 // stays disabled, so its param is set only while it is clickable.
-                WantedComsumeConfigData resetConfig = ConfigDataManagerCenter.getConfig(info3.doneCount + 1, 6);
+                WantedComsumeConfigData resetConfig = ConfigDataManagerCenter.getConfig(resetLimitInfo.doneCount + 1, 6);
                 if (resetConfig == null)
                 {
                     this.m_btnReset.isEnabled = false;
