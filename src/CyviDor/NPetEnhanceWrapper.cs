@@ -765,8 +765,7 @@ namespace CyviDor
             int roleLevel = AppCC.instance.myPlayerController.getRoleData().getLevel();
             if (this.m_petInfo.pet_lv < maxEnhance)
             {
-                object[] objArray3 = new object[] { targetLevelExp, "/", targetLevelRange };
-                string expText = string.Concat(objArray3);
+                string expText = string.Concat(new object[] { targetLevelExp, "/", targetLevelRange });
                 if (totalAddExp > 0)
                 {
                     string nextAttriColor = UIUtility.getNextAttriColor();
@@ -786,8 +785,7 @@ namespace CyviDor
                         this.m_enPB.m_filterAmoutSP.show();
                         int filledExp = curLevelExp + totalAddExp;
                         this.m_enPB.setFilterAmoutSPWidth(filledExp, curLevelRange);
-                        object[] objArray2 = new object[] { filledExp, "/", targetLevelRange };
-                        expText = string.Concat(objArray2);
+                        expText = string.Concat(new object[] { filledExp, "/", targetLevelRange });
                         this.m_enPB.setLableText(ConfigDataUtility.getColorText(expText, nextAttriColor));
                         endRatio = ((float) (curLevelExp + totalAddExp)) / curLevelRange;
                         levelSteps = (targetLevel - this.m_petInfo.pet_lv) + 1;
@@ -802,8 +800,7 @@ namespace CyviDor
                         this.m_enPB.setCurrentValue(0L);
                         this.m_enPB.m_filterAmoutSP.show();
                         this.m_enPB.setFilterAmoutSPWidth(newLevelExp, newLevelRange);
-                        object[] objArray1 = new object[] { newLevelExp, "/", newLevelRange };
-                        expText = string.Concat(objArray1);
+                        expText = string.Concat(new object[] { newLevelExp, "/", newLevelRange });
                         this.m_enPB.setLableText(ConfigDataUtility.getColorText(expText, nextAttriColor));
                         startRatio = ((float) curLevelExp) / curLevelRange;
                         endRatio = ((float) newLevelExp) / newLevelRange;
