@@ -348,7 +348,7 @@ namespace CyviDor
         /// <summary>
         /// Redraws filled slots from current shop data and clicks the slot whose key matches the
         /// buy button's param again, so the selection and detail panel come back. Before any pick
-        /// the param is null, num stays 0, and no slot is clicked unless a key equals 0.
+        /// the param is null, selectedKey stays 0, and no slot is clicked unless a key equals 0.
         /// </summary>
         public void refreshList()
         {
