@@ -86,8 +86,8 @@ namespace CyviDor
 		public void updateMyAttr()
 		{
 			RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
-			string text = GameFunction.formatNumberText(roleData.getGold());
-			this.m_goldTxt.m_label.text = text;
+			string goldText = GameFunction.formatNumberText(roleData.getGold());
+			this.m_goldTxt.m_label.text = goldText;
 		}
 		
 		protected override void onDispose(bool destroy)
@@ -155,40 +155,40 @@ namespace CyviDor
 			{
 				while (enumerator.MoveNext())
 				{
-					global::UIImageButtonWrapper current = enumerator.Current;
-					string name = current.name;
+					global::UIImageButtonWrapper toggleButton = enumerator.Current;
+					string name = toggleButton.name;
 					// Each toggle button's GameObject name must be an integer category id.
 					// int.Parse throws on any other name, which stops initialisation.
-					int num = int.Parse(name);
-					current.setParam(num);
-					current.addListener(this);
-					current.buttonKey = "toggle";
+					int categoryId = int.Parse(name);
+					toggleButton.setParam(categoryId);
+					toggleButton.addListener(this);
+					toggleButton.buttonKey = "toggle";
 					// Every category starts at zero, so updateToggleBtnOwnNum can index these
 					// dictionaries without a key check.
-					this.m_numOwnDic[num] = 0;
-					this.m_numTotleDic[num] = 0;
+					this.m_numOwnDic[categoryId] = 0;
+					this.m_numTotleDic[categoryId] = 0;
 				}
 			}
 			using (List<TextFieldWrapper>.Enumerator enumerator2 = this.m_totleAttrList.GetEnumerator())
 			{
 				while (enumerator2.MoveNext())
 				{
-					TextFieldWrapper current2 = enumerator2.Current;
+					TextFieldWrapper totleAttrField = enumerator2.Current;
 					// Attribute field names are pk attribute ids. The same id picks the icon and,
 					// later, the value from the attribute dictionaries.
-					int num2 = int.Parse(current2.name);
-					current2.m_SP.spriteName = StringUtils.combine("icon_pkAttr_", num2);
-					current2.setParam(num2);
+					int totleAttrId = int.Parse(totleAttrField.name);
+					totleAttrField.m_SP.spriteName = StringUtils.combine("icon_pkAttr_", totleAttrId);
+					totleAttrField.setParam(totleAttrId);
 				}
 			}
 			using (List<TextFieldWrapper>.Enumerator enumerator3 = this.m_attrList.GetEnumerator())
 			{
 				while (enumerator3.MoveNext())
 				{
-					TextFieldWrapper current3 = enumerator3.Current;
-					int num3 = int.Parse(current3.name);
-					current3.m_SP.spriteName = StringUtils.combine("icon_pkAttr_", num3);
-					current3.setParam(num3);
+					TextFieldWrapper attrField = enumerator3.Current;
+					int attrId = int.Parse(attrField.name);
+					attrField.m_SP.spriteName = StringUtils.combine("icon_pkAttr_", attrId);
+					attrField.setParam(attrId);
 				}
 			}
 			this.m_buyVO = new KeyValueVO(0, 0);
@@ -327,8 +327,8 @@ namespace CyviDor
 			{
 				while (enumerator.MoveNext())
 				{
-					AttrKeyValue current = enumerator.Current;
-					MagicShopItemInfoConfigData magicShopItemInfoConfigData = ConfigDataManagerCenter.getInstance().getData(78, current.key) as MagicShopItemInfoConfigData;
+					AttrKeyValue shopEntry = enumerator.Current;
+					MagicShopItemInfoConfigData magicShopItemInfoConfigData = ConfigDataManagerCenter.getInstance().getData(78, shopEntry.key) as MagicShopItemInfoConfigData;
 					int totalItemCount = AppCC.instance.itemController.getTotalItemCount(magicShopItemInfoConfigData.getItemID());
 					// A shop entry is listed only while the player holds none of that item. An
 					// owned copy comes in through the inventory loop below, so no item appears
@@ -342,7 +342,7 @@ namespace CyviDor
 							{
 								AvatarVO avatarVO2 = new AvatarVO();
 								avatarVO2.itemID = magicShopItemInfoConfigData.getItemID();
-								avatarVO2.shopKv = current;
+								avatarVO2.shopKv = shopEntry;
 								this.m_sortList.Add(avatarVO2);
 							}
 						}
@@ -353,15 +353,15 @@ namespace CyviDor
 			{
 				while (enumerator2.MoveNext())
 				{
-					ClientItem current2 = enumerator2.Current;
+					ClientItem clothItem = enumerator2.Current;
 					AvatarVO avatarVO3 = new AvatarVO();
-					avatarVO3.itemID = current2.base_id;
+					avatarVO3.itemID = clothItem.base_id;
 					RoleClothConfigData roleClothConfigData2 = ConfigDataManagerCenter.getInstance().getData(57, avatarVO3.itemID) as RoleClothConfigData;
 					if (roleClothConfigData2 != null)
 					{
 						if (roleClothConfigData2.getAvatarType() == avatarType)
 						{
-							avatarVO3.ownAvatar = current2;
+							avatarVO3.ownAvatar = clothItem;
 							this.m_sortList.Add(avatarVO3);
 						}
 					}
@@ -376,20 +376,19 @@ namespace CyviDor
 			{
 				while (enumerator3.MoveNext())
 				{
-					AvatarBuyItemWrapper current3 = enumerator3.Current;
-					if (current3.visible)
+					AvatarBuyItemWrapper itemWrapper = enumerator3.Current;
+					if (itemWrapper.visible)
 					{
-						AvatarVO avatarVO4 = (AvatarVO)current3.getParam();
+						AvatarVO avatarVO4 = (AvatarVO)itemWrapper.getParam();
 						if (avatarVO4.itemID == 0)
 						{
-							avatarBuyItemWrapper = current3;
+							avatarBuyItemWrapper = itemWrapper;
 						}
 						if (avatarVO4.ownAvatar != null)
 						{
-							bool flag = roleData.isAvatarEquip(avatarVO4.ownAvatar.item_id);
-							if (flag)
+							if (roleData.isAvatarEquip(avatarVO4.ownAvatar.item_id))
 							{
-								avatarBuyItemWrapper2 = current3;
+								avatarBuyItemWrapper2 = itemWrapper;
 							}
 						}
 					}
@@ -418,7 +417,7 @@ namespace CyviDor
 		
 		private void createitem(List<AvatarVO> list)
 		{
-			int num = 0;
+			int itemIndex = 0;
 			AvatarVO avatarVO = null;
 			this.resetList();
 			int count = list.Count;
@@ -430,7 +429,7 @@ namespace CyviDor
 				// Wrappers are pooled and reused by index. New ones are created and get a listener
 				// only when the list is longer than any list shown before, so a listener is never
 				// added twice.
-				if (num >= this.m_mySelectList.Count)
+				if (itemIndex >= this.m_mySelectList.Count)
 				{
 					gameObject = this.m_MyGrid.createItem();
 					avatarBuyItemWrapper = gameObject.GetComponent<AvatarBuyItemWrapper>();
@@ -440,14 +439,14 @@ namespace CyviDor
 				}
 				else
 				{
-					avatarBuyItemWrapper = this.m_mySelectList[num];
+					avatarBuyItemWrapper = this.m_mySelectList[itemIndex];
 				}
 				// The selection marker is cleared on reuse so that a marker from the previous list
 				// does not carry over.
 				avatarBuyItemWrapper.m_noticeSP.hide();
 				avatarBuyItemWrapper.setAvatar(avatarVO, this.m_cuAvatarType);
-				this.m_MyGrid.activeItemAt(num);
-				num++;
+				this.m_MyGrid.activeItemAt(itemIndex);
+				itemIndex++;
 			}
 		}
 		
@@ -478,15 +477,15 @@ namespace CyviDor
 			{
 				while (enumerator.MoveNext())
 				{
-					AvatarBuyItemWrapper current = enumerator.Current;
+					AvatarBuyItemWrapper itemWrapper = enumerator.Current;
 					// Stopping at the first hidden wrapper relies on createitem activating items
 					// contiguously from index 0. Hidden pooled wrappers after that point hold
 					// stale data.
-					if (!current.visible)
+					if (!itemWrapper.visible)
 					{
 						break;
 					}
-					AvatarVO avatarVO = (AvatarVO)current.getParam();
+					AvatarVO avatarVO = (AvatarVO)itemWrapper.getParam();
 					// Once the item shows up in the fashion container, the entry switches from
 					// shop to owned. Dropping shopKv makes setAvatarDetails offer equip instead of
 					// buy.
@@ -496,7 +495,7 @@ namespace CyviDor
 						avatarVO.ownAvatar = itemListBy[0];
 						avatarVO.shopKv = null;
 					}
-					current.setAvatar(avatarVO, this.m_cuAvatarType);
+					itemWrapper.setAvatar(avatarVO, this.m_cuAvatarType);
 				}
 			}
 		}
@@ -504,29 +503,29 @@ namespace CyviDor
 		public void updateTitleOwnAndTotle()
 		{
 			List<int> titleList = AppCC.instance.friendController.getTitleList();
-			int num = 1;
-			int num2 = 1;
+			int ownTitle1Count = 1;
+			int ownTitle2Count = 1;
 			using (List<int>.Enumerator enumerator = titleList.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
-					int current = enumerator.Current;
-					TitleConfigData titleConfigData = CDMC.instance.getData(214, current) as TitleConfigData;
+					int titleId = enumerator.Current;
+					TitleConfigData titleConfigData = CDMC.instance.getData(214, titleId) as TitleConfigData;
 					if (titleConfigData == null)
 					{
-						Debug.LogError("Miss title config id"+ current);
+						Debug.LogError("Miss title config id"+ titleId);
 					}
 					else
 					{
 						if (titleConfigData.getTitleType() == TitleConfigData.TYPE_1)
 						{
-							num++;
+							ownTitle1Count++;
 						}
 						else
 						{
 							if (titleConfigData.getTitleType() == TitleConfigData.TYPE_2)
 							{
-								num2++;
+								ownTitle2Count++;
 							}
 						}
 					}
@@ -536,19 +535,19 @@ namespace CyviDor
 			{
 				while (enumerator2.MoveNext())
 				{
-					global::UIImageButtonWrapper current2 = enumerator2.Current;
-					int num3 = (int)current2.getParam();
-					if (num3 == TYPE_TITLE)
+					global::UIImageButtonWrapper toggleButton = enumerator2.Current;
+					int toggleType = (int)toggleButton.getParam();
+					if (toggleType == TYPE_TITLE)
 					{
-						current2.m_userLabel.text = StringUtils.combine("/", this.m_totleTitle1Count);
-						current2.m_imageLabel.text = num.ToString();
+						toggleButton.m_userLabel.text = StringUtils.combine("/", this.m_totleTitle1Count);
+						toggleButton.m_imageLabel.text = ownTitle1Count.ToString();
 					}
 					else
 					{
-						if (num3 == TYPE_DIKUANG)
+						if (toggleType == TYPE_DIKUANG)
 						{
-							current2.m_userLabel.text = StringUtils.combine("/", this.m_totleTitle2Count);
-							current2.m_imageLabel.text = num2.ToString();
+							toggleButton.m_userLabel.text = StringUtils.combine("/", this.m_totleTitle2Count);
+							toggleButton.m_imageLabel.text = ownTitle2Count.ToString();
 						}
 					}
 				}
@@ -561,17 +560,17 @@ namespace CyviDor
 			{
 				while (enumerator.MoveNext())
 				{
-					global::UIImageButtonWrapper current = enumerator.Current;
-					int num = (int)current.getParam();
-					if (num != TYPE_TITLE)
+					global::UIImageButtonWrapper toggleButton = enumerator.Current;
+					int toggleType = (int)toggleButton.getParam();
+					if (toggleType != TYPE_TITLE)
 					{
-						if (num != TYPE_DIKUANG)
+						if (toggleType != TYPE_DIKUANG)
 						{
 							// Counts for title buttons are left alone because
 							// updateTitleOwnAndTotle fills those. The ContainsKey checks below
 							// skip avatar types that have no button.
-							this.m_numOwnDic[num] = 0;
-							this.m_numTotleDic[num] = 0;
+							this.m_numOwnDic[toggleType] = 0;
+							this.m_numTotleDic[toggleType] = 0;
 						}
 					}
 				}
@@ -582,8 +581,8 @@ namespace CyviDor
 			{
 				while (enumerator2.MoveNext())
 				{
-					AttrKeyValue current2 = enumerator2.Current;
-					MagicShopItemInfoConfigData magicShopItemInfoConfigData = ConfigDataManagerCenter.getInstance().getData(78, current2.key) as MagicShopItemInfoConfigData;
+					AttrKeyValue shopEntry = enumerator2.Current;
+					MagicShopItemInfoConfigData magicShopItemInfoConfigData = ConfigDataManagerCenter.getInstance().getData(78, shopEntry.key) as MagicShopItemInfoConfigData;
 					int totalItemCount = AppCC.instance.itemController.getTotalItemCount(magicShopItemInfoConfigData.getItemID());
 					if (totalItemCount <= 0)
 					{
@@ -593,8 +592,8 @@ namespace CyviDor
 							int avatarType = roleClothConfigData.getAvatarType();
 							if (this.m_numTotleDic.ContainsKey(avatarType))
 							{
-								int num2 = this.m_numTotleDic[avatarType];
-								this.m_numTotleDic[avatarType] = num2 + 1;
+								int listedCount = this.m_numTotleDic[avatarType];
+								this.m_numTotleDic[avatarType] = listedCount + 1;
 							}
 						}
 					}
@@ -604,19 +603,19 @@ namespace CyviDor
 			{
 				while (enumerator3.MoveNext())
 				{
-					ClientItem current3 = enumerator3.Current;
+					ClientItem clothItem = enumerator3.Current;
 					AvatarVO avatarVO = new AvatarVO();
-					avatarVO.itemID = current3.base_id;
+					avatarVO.itemID = clothItem.base_id;
 					RoleClothConfigData roleClothConfigData2 = ConfigDataManagerCenter.getInstance().getData(57, avatarVO.itemID) as RoleClothConfigData;
 					if (roleClothConfigData2 != null)
 					{
 						int avatarType2 = roleClothConfigData2.getAvatarType();
 						if (this.m_numTotleDic.ContainsKey(avatarType2))
 						{
-							int num3 = this.m_numTotleDic[avatarType2];
-							this.m_numTotleDic[avatarType2] = num3 + 1;
-							int num4 = this.m_numOwnDic[avatarType2];
-							this.m_numOwnDic[avatarType2] = num4 + 1;
+							int listedCount = this.m_numTotleDic[avatarType2];
+							this.m_numTotleDic[avatarType2] = listedCount + 1;
+							int ownedCount = this.m_numOwnDic[avatarType2];
+							this.m_numOwnDic[avatarType2] = ownedCount + 1;
 						}
 					}
 				}
@@ -625,23 +624,23 @@ namespace CyviDor
 			{
 				while (enumerator4.MoveNext())
 				{
-					global::UIImageButtonWrapper current4 = enumerator4.Current;
-					int num5 = (int)current4.getParam();
-					if (num5 != TYPE_TITLE)
+					global::UIImageButtonWrapper toggleButton = enumerator4.Current;
+					int toggleType = (int)toggleButton.getParam();
+					if (toggleType != TYPE_TITLE)
 					{
-						if (num5 != TYPE_DIKUANG)
+						if (toggleType != TYPE_DIKUANG)
 						{
-							int num6 = this.m_numOwnDic[num5];
-							int num7 = this.m_numTotleDic[num5];
+							int ownedCount = this.m_numOwnDic[toggleType];
+							int listedCount = this.m_numTotleDic[toggleType];
 							// Types 5 and 6 always get an extra itemID 0 entry in setAvatarList.
 							// It counts as both owned and listed, so 2 owned of 7 displays as 3/8.
-							if (num5 == 5 || num5 == 6)
+							if (toggleType == 5 || toggleType == 6)
 							{
-								num6++;
-								num7++;
+								ownedCount++;
+								listedCount++;
 							}
-							current4.m_userLabel.text = StringUtils.combine("/", num7);
-							current4.m_imageLabel.text = num6.ToString();
+							toggleButton.m_userLabel.text = StringUtils.combine("/", listedCount);
+							toggleButton.m_imageLabel.text = ownedCount.ToString();
 						}
 					}
 				}
@@ -664,20 +663,20 @@ namespace CyviDor
 			{
 				while (enumerator.MoveNext())
 				{
-					TextFieldWrapper current = enumerator.Current;
-					int num = (int)current.getParam();
+					TextFieldWrapper attrField = enumerator.Current;
+					int attrId = (int)attrField.getParam();
 					// An attribute the item does not raise is shown as 0, so every field is
 					// rewritten and no value is left over from the previous item.
-					int num2 = 0;
-					if (addDic.ContainsKey(num))
+					int attrValue = 0;
+					if (addDic.ContainsKey(attrId))
 					{
-						num2 = addDic[num];
+						attrValue = addDic[attrId];
 					}
-					string pkAttriName = ConfigDataManagerCenter.getPkAttriName(num);
-					current.m_content.text = LanguageConfig.instance.getCommonString(1901, new object[]
+					string pkAttriName = ConfigDataManagerCenter.getPkAttriName(attrId);
+					attrField.m_content.text = LanguageConfig.instance.getCommonString(1901, new object[]
 					{
 						pkAttriName,
-						num2
+						attrValue
 					});
 				}
 			}
@@ -692,18 +691,18 @@ namespace CyviDor
 			{
 				while (enumerator.MoveNext())
 				{
-					TextFieldWrapper current = enumerator.Current;
-					int num = (int)current.getParam();
-					int num2 = 0;
-					if (ownAvatarAndTitleDic.ContainsKey(num))
+					TextFieldWrapper attrField = enumerator.Current;
+					int attrId = (int)attrField.getParam();
+					int attrValue = 0;
+					if (ownAvatarAndTitleDic.ContainsKey(attrId))
 					{
-						num2 = ownAvatarAndTitleDic[num];
+						attrValue = ownAvatarAndTitleDic[attrId];
 					}
-					string pkAttriName = ConfigDataManagerCenter.getPkAttriName(num);
-					current.m_content.text = LanguageConfig.instance.getCommonString(1901, new object[]
+					string pkAttriName = ConfigDataManagerCenter.getPkAttriName(attrId);
+					attrField.m_content.text = LanguageConfig.instance.getCommonString(1901, new object[]
 					{
 						pkAttriName,
-						num2
+						attrValue
 					});
 				}
 			}
@@ -738,8 +737,7 @@ namespace CyviDor
 				if (itemInfo.ownAvatar != null)
 				{
 					RoleClothConfigData roleClothConfigData = ConfigDataManagerCenter.getInstance().getData(57, itemInfo.itemID) as RoleClothConfigData;
-					bool flag = roleData.isAvatarEquip(itemInfo.ownAvatar.item_id);
-					if (!flag)
+					if (!roleData.isAvatarEquip(itemInfo.ownAvatar.item_id))
 					{
 						this.m_btnEquiip.show();
 					}
@@ -754,7 +752,7 @@ namespace CyviDor
 						// means the VIP level is too low, 0 means the cost cannot be met, and 1
 						// means the item can be bought. The button stays enabled in every state so
 						// that a click can route to the matching VIP prompt.
-						bool flag2 = ConsumeUtility.isConsumeSatisfy(magicShopItemInfoConfigData.getConsume().m_key, magicShopItemInfoConfigData.getConsume().m_value);
+						bool isConsumeSatisfied = ConsumeUtility.isConsumeSatisfy(magicShopItemInfoConfigData.getConsume().m_key, magicShopItemInfoConfigData.getConsume().m_value);
 						int needVip = magicShopItemInfoConfigData.getNeedVip();
 						if (roleData.getVipLevel() < needVip)
 						{
@@ -768,7 +766,7 @@ namespace CyviDor
 						}
 						else
 						{
-							if (!flag2)
+							if (!isConsumeSatisfied)
 							{
 								this.m_btnBuy.sprite.setParam(0);
 								this.m_btnBuy.isEnabled = true;
@@ -797,8 +795,8 @@ namespace CyviDor
 			{
 				// Param is the tag passed to showPromptCostBox, so only "buy" is handled here. The
 				// entry is read from m_btnBuy at confirm time.
-				string text = (string)param;
-				if (text.Equals("buy"))
+				string promptTag = (string)param;
+				if (promptTag.Equals("buy"))
 				{
 					AvatarVO avatarVO = (AvatarVO)this.m_btnBuy.getParam();
 					int key = avatarVO.shopKv.key;
@@ -812,25 +810,24 @@ namespace CyviDor
 		{
 			if (wrapper.buttonKey.Equals("toggle"))
 			{
-				int num = (int)wrapper.getParam();
-				if (num == TYPE_TITLE || num == TYPE_DIKUANG)
+				int toggleType = (int)wrapper.getParam();
+				if (toggleType == TYPE_TITLE || toggleType == TYPE_DIKUANG)
 				{
 					// When the title system is closed, the click does nothing and the panel stays
 					// where it was.
-					bool flag = AppCC.instance.myPlayerController.isSysOpen(21);
-					if (!flag)
+					if (!AppCC.instance.myPlayerController.isSysOpen(21))
 					{
 						string openStrWithoutSystemName = ConfigDataManagerCenter.getOpenStrWithoutSystemName(21, true);
 						return;
 					}
 					this.m_goldTxt.hide();
 					int type = TitleConfigData.TYPE_1;
-					if (num == TYPE_DIKUANG)
+					if (toggleType == TYPE_DIKUANG)
 					{
 						type = TitleConfigData.TYPE_2;
 					}
 					// The type switches only after the open check passes.
-					this.m_cuAvatarType = num;
+					this.m_cuAvatarType = toggleType;
 					this.m_titleWrapper.reset();
 					this.m_titleWrapper.setList(type);
 					this.m_titleWrapper.updateList();
@@ -842,7 +839,7 @@ namespace CyviDor
 				{
 					this.m_goldTxt.show();
 					this.m_titleWrapper.hideTitle();
-					this.m_cuAvatarType = num;
+					this.m_cuAvatarType = toggleType;
 					this.m_btnEquiip.hide();
 					this.m_btnunEquiip.hide();
 					this.m_btnBuy.hide();
@@ -889,13 +886,13 @@ namespace CyviDor
 							{
 								if (wrapper.Equals(this.m_btnBuy))
 								{
-									int num2 = (int)this.m_btnBuy.sprite.getParam();
-									if (num2 == 0)
+									int buyState = (int)this.m_btnBuy.sprite.getParam();
+									if (buyState == 0)
 									{
 										ApplicationFacade.getInstance().SendNotification("ASK_OPEN_VIP");
 										return;
 									}
-									if (num2 == 2)
+									if (buyState == 2)
 									{
 										ApplicationFacade.getInstance().SendNotification("ASK_UPGRADE_VIP");
 										return;
@@ -976,8 +973,8 @@ namespace CyviDor
 			{
 				while (enumerator.MoveNext())
 				{
-					int current = enumerator.Current;
-					RoleClothConfigData roleClothConfigData = CDMC.instance.getData(57, current) as RoleClothConfigData;
+					int itemId = enumerator.Current;
+					RoleClothConfigData roleClothConfigData = CDMC.instance.getData(57, itemId) as RoleClothConfigData;
 					if (roleClothConfigData != null)
 					{
 						if (roleClothConfigData.getAvatarType() == 1)
@@ -1013,15 +1010,15 @@ namespace CyviDor
 			// is registered only while one of them is showing.
 			if (param is int)
 			{
-				int num = (int)param;
-				if (num == 1)
+				int avatarType = (int)param;
+				if (avatarType == 1)
 				{
 					this.removeGlobalListen();
 					ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideStart("NEW_AVATAR_SUIT_PREPARED");
 				}
 				else
 				{
-					if (num == 6 || num == 5)
+					if (avatarType == 6 || avatarType == 5)
 					{
 						this.addGlobalListen();
 					}
