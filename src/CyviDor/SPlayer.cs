@@ -253,15 +253,15 @@ namespace CyviDor
             {
                 if (this.m_roleData.getType() == RoleData.RoleType.TYPE_PLAYER)
                 {
-                    int num = 0;
+                    int airshipModel = 0;
                     this.m_roleData.clearAirshipModel();
                     if (this.m_airshipSprite != null)
                     {
-                        if (this.m_roleData.getAirshipModel(ref num))
+                        if (this.m_roleData.getAirshipModel(ref airshipModel))
                         {
-                            if (this.m_airshipSprite.getModel() != num)
+                            if (this.m_airshipSprite.getModel() != airshipModel)
                             {
-                                this.m_airshipSprite.changeOtherModel(num, false);
+                                this.m_airshipSprite.changeOtherModel(airshipModel, false);
                             }
                         }
                     }
@@ -280,7 +280,7 @@ namespace CyviDor
             {
                 if (this.m_roleData.getType() == RoleData.RoleType.TYPE_PLAYER)
                 {
-                    int num = 0;
+                    int boatModel = 0;
                     this.m_roleData.clearBoatModel();
                     if (this.m_boatSprite != null)
                     {
@@ -288,11 +288,11 @@ namespace CyviDor
                         {
                             this.m_roleData.setConfigBoatId(configBoat);
                         }
-                        if (this.m_roleData.getBoatModel(ref num))
+                        if (this.m_roleData.getBoatModel(ref boatModel))
                         {
-                            if (this.m_boatSprite.getModel() != num)
+                            if (this.m_boatSprite.getModel() != boatModel)
                             {
-                                this.m_boatSprite.changeOtherModel(num, false);
+                                this.m_boatSprite.changeOtherModel(boatModel, false);
                             }
                         }
                     }
@@ -306,15 +306,15 @@ namespace CyviDor
             {
                 if (this.m_roleData.getType() == RoleData.RoleType.TYPE_PLAYER)
                 {
-                    int num = 0;
+                    int carModel = 0;
                     this.m_roleData.clearCarModel();
                     if (this.m_carSprite != null)
                     {
-                        if (this.m_roleData.getCarModel(ref num))
+                        if (this.m_roleData.getCarModel(ref carModel))
                         {
-                            if (this.m_carSprite.getModel() != num)
+                            if (this.m_carSprite.getModel() != carModel)
                             {
-                                this.m_carSprite.changeOtherModel(num, false);
+                                this.m_carSprite.changeOtherModel(carModel, false);
                             }
                         }
                     }
@@ -676,14 +676,14 @@ namespace CyviDor
         /// </summary>
         public void doLandingAction(SceneActionTriggerPoint point, IFightActionEventListener listener = null, bool hideOnStart = false)
         {
-            bool flag = false;
-            int num = 0;
-            float num2 = 0f;
+            bool hasFollowers = false;
+            int actIndex = 0;
+            float totalDelay = 0f;
             if ((this.m_followPlayers != null) && (this.m_followPlayers.Count > 0))
             {
                 CityFollowAI component = null;
                 // This total delay is computed but not used.
-                num2 = this.m_followPlayers.Count * 0.6f;
+                totalDelay = this.m_followPlayers.Count * 0.6f;
                 int count = this.m_followPlayers.Count;
                 for (int i = 0; i < count; i++)
                 {
@@ -701,21 +701,21 @@ namespace CyviDor
                         component.LockAI();
                         component.setPositionDirectly(this.getPosition3(), this.getDirection(), this.getFighter().isFaceRight());
                     }
-                    flag = true;
+                    hasFollowers = true;
                     // Action objects are pooled in actList by index and reset on reuse. Their
                     // "landing" entry is cleared because only one action should carry it.
-                    if (num >= this.actList.Count)
+                    if (actIndex >= this.actList.Count)
                     {
                         this.act = new DoBehaviorAction();
                         this.actList.Add(this.act);
                     }
                     else
                     {
-                        this.act = this.actList[num];
+                        this.act = this.actList[actIndex];
                         this.act.reset();
                         this.act.addUserObject("landing", null);
                     }
-                    num++;
+                    actIndex++;
                     this.act.point = point;
                     this.act.startDelay = 0.6f * (i + 1f);
                     this.act.addUserObject("landing_ex", this.m_followPlayers[i]);
@@ -731,20 +731,20 @@ namespace CyviDor
                     this.m_followPlayers[i].getFighter().doAction(this.act);
                 }
             }
-            if (num >= this.actList.Count)
+            if (actIndex >= this.actList.Count)
             {
                 this.act = new DoBehaviorAction();
                 this.actList.Add(this.act);
             }
             else
             {
-                this.act = this.actList[num];
+                this.act = this.actList[actIndex];
                 this.act.reset();
                 this.act.addUserObject("landing", null);
             }
             this.act.point = point;
             this.act.addUserObject("landing_ex", this);
-            if (!flag)
+            if (!hasFollowers)
             {
                 this.act.addUserObject("landing", this);
             }
@@ -1182,16 +1182,16 @@ namespace CyviDor
         {
             if ((this.m_followPlayers != null) && (this.m_followPlayers.Count > 0))
             {
-                List<IPlayer> list = new List<IPlayer>();
+                List<IPlayer> matchedFollows = new List<IPlayer>();
                 int count = this.m_followPlayers.Count;
                 for (int i = 0; i < count; i++)
                 {
                     if (ids.Contains(this.m_followPlayers[i].getRoleData().getConfigID()))
                     {
-                        list.Add(this.m_followPlayers[i]);
+                        matchedFollows.Add(this.m_followPlayers[i]);
                     }
                 }
-                return list;
+                return matchedFollows;
             }
             return null;
         }
@@ -1377,7 +1377,7 @@ namespace CyviDor
         {
             if (this.m_roleData.uniqueID == GameCommonInfo.MY_UID)
             {
-                int num3;
+                int followIndex;
                 int length;
                 if (!forDestroy)
                 {
@@ -1388,21 +1388,21 @@ namespace CyviDor
                     else
                     {
                         length = this.m_taskFollows.Count;
-                        for (num3 = 0; num3 < length; num3++)
+                        for (followIndex = 0; followIndex < length; followIndex++)
                         {
-                            this.initFollowNPC(this.m_taskFollows[num3]);
+                            this.initFollowNPC(this.m_taskFollows[followIndex]);
                         }
                     }
                 }
                 if (forDestroy && (this.m_followPlayers.Count > 0))
                 {
                     length = this.m_followPlayers.Count;
-                    for (num3 = length - 1; num3 >= 0; num3--)
+                    for (followIndex = length - 1; followIndex >= 0; followIndex--)
                     {
-                        if (this.m_followPlayers[num3].getRoleData().getType() == RoleData.RoleType.TYPE_NPC)
+                        if (this.m_followPlayers[followIndex].getRoleData().getType() == RoleData.RoleType.TYPE_NPC)
                         {
-                            this.destroyFollow(this.m_followPlayers[num3]);
-                            this.m_followPlayers.RemoveAt(num3);
+                            this.destroyFollow(this.m_followPlayers[followIndex]);
+                            this.m_followPlayers.RemoveAt(followIndex);
                         }
                     }
                 }
@@ -1433,9 +1433,9 @@ namespace CyviDor
                     }
                     else
                     {
-                        int num2 = data.getConfigID(1);
+                        int petConfigId = data.getConfigID(1);
                         this.m_followPetActivated = true;
-                        if (this.initFollowPetWith(num2, ref this.m_followPet, (CopyItemConfig.ItemSubType) 12) && updateAtOnce)
+                        if (this.initFollowPetWith(petConfigId, ref this.m_followPet, (CopyItemConfig.ItemSubType) 12) && updateAtOnce)
                         {
                             this.updateFollowOnAsyncComplete();
                         }
@@ -1512,16 +1512,16 @@ namespace CyviDor
             {
                 if (this.m_roleData.getType() != RoleData.RoleType.TYPE_DUMMY)
                 {
-                    bool flag = this.m_roleData.getType() == RoleData.RoleType.TYPE_PLAYER;
-                    if (!flag)
+                    bool needsHeader = this.m_roleData.getType() == RoleData.RoleType.TYPE_PLAYER;
+                    if (!needsHeader)
                     {
-                        flag = (this.m_roleData.getType() == RoleData.RoleType.TYPE_NPC) && ((this.m_roleData.getSubType() != ((CopyItemConfig.ItemSubType) 0)) || (this.m_playerSprite.getNPCId() > 0));
+                        needsHeader = (this.m_roleData.getType() == RoleData.RoleType.TYPE_NPC) && ((this.m_roleData.getSubType() != ((CopyItemConfig.ItemSubType) 0)) || (this.m_playerSprite.getNPCId() > 0));
                     }
-                    if (!flag)
+                    if (!needsHeader)
                     {
-                        flag = (this.m_roleData.getType() == RoleData.RoleType.TYPE_MONSTER) && (this.m_roleData.getSubType() == ((CopyItemConfig.ItemSubType) 0));
+                        needsHeader = (this.m_roleData.getType() == RoleData.RoleType.TYPE_MONSTER) && (this.m_roleData.getSubType() == ((CopyItemConfig.ItemSubType) 0));
                     }
-                    if (flag)
+                    if (needsHeader)
                     {
                         this.m_playerHeaderInfo = new SPlayerHeaderInfo();
                         this.m_playerHeaderInfo.setupHeader(this, false);
@@ -1592,10 +1592,10 @@ namespace CyviDor
         /// </summary>
         protected void initCarrier(ref SPlayerSprite carrierSprite, int carrierType, bool ignoreFreeTurn)
         {
-            int num = 0;
-            if (this.m_roleData.getCarrierModel(carrierType, ref num))
+            int carrierModel = 0;
+            if (this.m_roleData.getCarrierModel(carrierType, ref carrierModel))
             {
-                if (this.m_playerSprite.getModel() == num)
+                if (this.m_playerSprite.getModel() == carrierModel)
                 {
                     if (((carrierSprite != null) && (carrierSprite != this.m_playerSprite)) && (carrierSprite != this.m_playerSprite))
                     {
@@ -1617,7 +1617,7 @@ namespace CyviDor
                     if (carrierSprite == null)
                     {
                         carrierSprite = new SPlayerSprite();
-                        carrierSprite.SetModel(num, true, 0);
+                        carrierSprite.SetModel(carrierModel, true, 0);
                         carrierSprite.setScriptUID(this.m_roleData.uniqueID);
                         carrierSprite.setScriptGroupId(this.m_roleData.groupID);
                         carrierSprite.setScriptSubGroupId(this.m_roleData.subGroupID);
@@ -1637,7 +1637,7 @@ namespace CyviDor
                     }
                     else
                     {
-                        carrierSprite.changeOtherModel(num, false);
+                        carrierSprite.changeOtherModel(carrierModel, false);
                     }
                     if (this.m_playerSprite.getCustomShader() != null)
                     {
@@ -2131,9 +2131,9 @@ namespace CyviDor
             {
                 // Followers are re-shown only if they were shown already and the owner is in role
                 // style. On a carrier they stay hidden.
-                bool flag = !this.m_followsShown || !this.isRoleStyle();
+                bool keepHidden = !this.m_followsShown || !this.isRoleStyle();
                 this.sortFollows();
-                if (flag)
+                if (keepHidden)
                 {
                     this.hideFollows(true);
                 }
@@ -2666,7 +2666,7 @@ namespace CyviDor
             this.m_nSceneMoveType = 0;
             // A pending weapon change is remembered so it can be re-applied after the scene's
             // carriers and models settle.
-            bool flag = this.m_nextChangeRoleWeapon > 0;
+            bool hadPendingWeapon = this.m_nextChangeRoleWeapon > 0;
             this.m_nextChangeRoleWeapon = -1;
             this.m_nextChangeRoleModel = 0;
             this.m_nextChangeRoleKeepWeapon = false;
@@ -2722,19 +2722,19 @@ namespace CyviDor
                     // Landing ids are cleared when leaving carriers in every non-sea scene except
                     // types 3 and 9. A city with an up-land value instead sets that value as its
                     // landing id and keeps it.
-                    bool flag2 = (this.m_nSceneType != 3) && (this.m_nSceneType != 9);
-                    if (flag2 && (this.m_nSceneType == 1))
+                    bool clearLandingId = (this.m_nSceneType != 3) && (this.m_nSceneType != 9);
+                    if (clearLandingId && (this.m_nSceneType == 1))
                     {
                         CityConfigData data2 = ConfigDataManagerCenter.getInstance().getData(0x1f, data.getSceneValue()) as CityConfigData;
                         if ((data2 != null) && (data2.getUpLand() != 0))
                         {
                             this.setLandingId(data2.getUpLand(), this.getLandingIndex());
-                            flag2 = false;
+                            clearLandingId = false;
                         }
                     }
-                    this.deactiveBoat(flag2);
-                    this.deactiveCar(flag2);
-                    this.deactiveAirship(flag2);
+                    this.deactiveBoat(clearLandingId);
+                    this.deactiveCar(clearLandingId);
+                    this.deactiveAirship(clearLandingId);
                     // Scene type 5 locks the direction and swaps in the child model.
                     if (this.m_nSceneType == 5)
                     {
@@ -2758,7 +2758,7 @@ namespace CyviDor
                         }
                     }
                 }
-                if (flag)
+                if (hadPendingWeapon)
                 {
                     this.changeWeapon(this.getRoleData().weaponid, true);
                 }
@@ -2803,7 +2803,7 @@ namespace CyviDor
         public void setInCopy()
         {
             this.m_isInCity = false;
-            bool flag = this.m_nextChangeRoleWeapon > 0;
+            bool hadPendingWeapon = this.m_nextChangeRoleWeapon > 0;
             this.m_nextChangeRoleWeapon = -1;
             this.m_nextChangeRoleModel = 0;
             this.m_nextChangeRoleKeepWeapon = false;
@@ -2840,12 +2840,12 @@ namespace CyviDor
                                 this.m_playerSprite.setEnableMouseClick(false);
                             }
                         }
-                        if (flag)
+                        if (hadPendingWeapon)
                         {
                             this.changeWeapon(this.getRoleData().weaponid, true);
                         }
                     }
-                    else if (flag)
+                    else if (hadPendingWeapon)
                     {
                         // On the boat, the pending weapon is re-queued rather than applied,
                         // because changeWeapon would only queue it outside the role style anyway.
