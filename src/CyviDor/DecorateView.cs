@@ -120,21 +120,21 @@ namespace CyviDor
 			base.onInitWrapper();
 			foreach (ButtonHookWrapper buttonHookWrapper in this.m_equipList)
 			{
-				int num = int.Parse(((UnityEngine.Object)buttonHookWrapper).name);
+				int slotIndex = int.Parse(buttonHookWrapper.name);
 				buttonHookWrapper.m_labelTxt.text = string.Empty;
 				// The slot index is kept on the label, because the label text is overwritten later
 				// and updateEquipState reads the index back from here.
-				buttonHookWrapper.m_labelTxt.setParam(num);
+				buttonHookWrapper.m_labelTxt.setParam(slotIndex);
 				buttonHookWrapper.addListener(this);
                 buttonHookWrapper.buttonKey = "slot";
 			}
 			for (int i = 0; i < this.m_attriList.Count; i++)
 			{
 				TextFieldWrapper textFieldWrapper = this.m_attriList[i];
-				int num2 = int.Parse(((UnityEngine.Object)textFieldWrapper).name);
-				string pkAttriName = ConfigDataManagerCenter.getPkAttriName(num2);
+				int attrId = int.Parse(textFieldWrapper.name);
+				string pkAttriName = ConfigDataManagerCenter.getPkAttriName(attrId);
 				textFieldWrapper.m_content.text = pkAttriName;
-				textFieldWrapper.setParam(num2);
+				textFieldWrapper.setParam(attrId);
 				// Label param holds the current attribute total, which updateAtrrState uses as the
 				// baseline for the preview difference.
 				textFieldWrapper.m_label.setParam(0);
@@ -144,9 +144,9 @@ namespace CyviDor
 			PackageConfigData packageConfigData = (PackageConfigData)CDMC.instance.getData(37, 9);
 			// Capacity of package config 37/9 minus the equip slots gives the bag cells; for
 			// example 55 - 5 = 50, which makes 10 rows of 5.
-			int num3 = packageConfigData.getMaxSize() - DecorateTempleteConfigData.MAX_SLOT;
-			int num4 = num3 / DecorateView.PER_LINE_COUNT;
-			for (int j = 0; j < num4; j++)
+			int bagCellCount = packageConfigData.getMaxSize() - DecorateTempleteConfigData.MAX_SLOT;
+			int lineCount = bagCellCount / DecorateView.PER_LINE_COUNT;
+			for (int j = 0; j < lineCount; j++)
 			{
 				this.createSingleLine();
 			}
@@ -216,7 +216,7 @@ namespace CyviDor
 		{
 			RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
 			int level = roleData.getLevel();
-			string text = "[726f6f]";
+			string slotNameColor = "[726f6f]";
 			foreach (ButtonHookWrapper buttonHookWrapper in this.m_equipList)
 			{
 				int slot = (int)buttonHookWrapper.m_labelTxt.getParam();
@@ -233,7 +233,7 @@ namespace CyviDor
 					// An empty param makes a locked slot's click stop after the prompt, with no
 					// tips opened.
 					buttonHookWrapper.setParam(string.Empty);
-					buttonHookWrapper.m_labelTxt.text = ConfigDataUtility.getColorText(slotName, text);
+					buttonHookWrapper.m_labelTxt.text = ConfigDataUtility.getColorText(slotName, slotNameColor);
 					buttonHookWrapper.m_Txt.text = LanguageConfig.instance.getCommonString(873, new object[]
 					{
 						decorateOpenLv
@@ -263,7 +263,7 @@ namespace CyviDor
 						buttonHookWrapper.m_SP2.hide();
 						buttonHookWrapper.m_userWrapper.show();
 						buttonHookWrapper.m_SP.hide();
-						buttonHookWrapper.m_labelTxt.text = ConfigDataUtility.getColorText(slotName, text);
+						buttonHookWrapper.m_labelTxt.text = ConfigDataUtility.getColorText(slotName, slotNameColor);
 					}
 				}
 			}
@@ -297,8 +297,8 @@ namespace CyviDor
 					{
 						// A negative slot means not equipped, so equipped decorates never appear
 						// in the bag.
-						int num = roleData.getEquipDecorateSlot(clientItem.item_id);
-						if (num < 0)
+						int equipSlot = roleData.getEquipDecorateSlot(clientItem.item_id);
+						if (equipSlot < 0)
 						{
 							this.m_sortList.Add(clientItem);
 						}
@@ -358,8 +358,7 @@ namespace CyviDor
             UIUtility.hookLazyObjectWithWords(item.base_id, string.Empty, wrapper);
 			// Badges are exclusive: "better" wins over "refinable", and the early returns keep
 			// both from showing.
-			bool flag = AppCC.instance.itemController.isBetterDecorate(item);
-			if (flag)
+			if (AppCC.instance.itemController.isBetterDecorate(item))
 			{
 				wrapper.m_labelTxt.text = string.Empty;
 				wrapper.m_SP.show();
@@ -367,8 +366,7 @@ namespace CyviDor
 				wrapper.m_SP.snap();
 				return;
 			}
-			bool flag2 = AppCC.instance.itemController.canItemBeWash(item);
-			if (flag2)
+			if (AppCC.instance.itemController.canItemBeWash(item))
 			{
 				wrapper.m_labelTxt.text = string.Empty;
 				wrapper.m_SP.show();
@@ -386,20 +384,19 @@ namespace CyviDor
 		{
 			ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig(itemx.base_id);
 			ItemConfigData itemConfig2 = ConfigDataManagerCenter.getItemConfig(itemy.base_id);
-			int num = UtilityFunction.compareInt((int)itemConfig2.getQuality(), (int)itemConfig.getQuality());
-			if (num != 0)
+			int qualityOrder = UtilityFunction.compareInt((int)itemConfig2.getQuality(), (int)itemConfig.getQuality());
+			if (qualityOrder != 0)
 			{
-				return num;
+				return qualityOrder;
 			}
 			DecorateTempleteConfigData decorateTempleteConfigData = (DecorateTempleteConfigData)CDMC.instance.getData(233, itemConfig.getFunValueList()[0]);
 			DecorateTempleteConfigData decorateTempleteConfigData2 = (DecorateTempleteConfigData)CDMC.instance.getData(233, itemConfig2.getFunValueList()[0]);
-			int num2 = UtilityFunction.compareInt(decorateTempleteConfigData.getDeType(), decorateTempleteConfigData2.getDeType());
-			if (num2 != 0)
+			int typeOrder = UtilityFunction.compareInt(decorateTempleteConfigData.getDeType(), decorateTempleteConfigData2.getDeType());
+			if (typeOrder != 0)
 			{
-				return num2;
+				return typeOrder;
 			}
-			int num3 = UtilityFunction.compareInt(decorateTempleteConfigData2.getSelfAttr().m_value, decorateTempleteConfigData.getSelfAttr().m_value);
-			return num3;
+			return UtilityFunction.compareInt(decorateTempleteConfigData2.getSelfAttr().m_value, decorateTempleteConfigData.getSelfAttr().m_value);
 		}
 
 		/// <summary>
@@ -415,13 +412,13 @@ namespace CyviDor
 			foreach (TextFieldWrapper textFieldWrapper in this.m_attriList)
 			{
 				int key = (int)textFieldWrapper.getParam();
-				int num = 0;
+				int attrTotal = 0;
 				if (totleEquipDecorateAttrDic.ContainsKey(key))
 				{
-					num = totleEquipDecorateAttrDic[key];
+					attrTotal = totleEquipDecorateAttrDic[key];
 				}
-				textFieldWrapper.m_label.text = ConfigDataUtility.getColorText(num.ToString(), norAttriColor);
-				textFieldWrapper.m_label.setParam(num);
+				textFieldWrapper.m_label.text = ConfigDataUtility.getColorText(attrTotal.ToString(), norAttriColor);
+				textFieldWrapper.m_label.setParam(attrTotal);
 			}
 			if (itemSelect != null)
 			{
@@ -430,26 +427,26 @@ namespace CyviDor
 				foreach (TextFieldWrapper textFieldWrapper2 in this.m_attriList)
 				{
 					int key2 = (int)textFieldWrapper2.getParam();
-					int num2 = (int)textFieldWrapper2.m_label.getParam();
-					int num3 = 0;
+					int currentTotal = (int)textFieldWrapper2.m_label.getParam();
+					int selectTotal = 0;
 					if (totleEquipDecorateAttrDic2.ContainsKey(key2))
 					{
-						num3 = totleEquipDecorateAttrDic2[key2];
+						selectTotal = totleEquipDecorateAttrDic2[key2];
 					}
 					// Difference against the current total; for example 120 with the item against
 					// 100 now shows 100 with +20.
-					int num4 = num3 - num2;
-					if (num4 > 0)
+					int totalDiff = selectTotal - currentTotal;
+					if (totalDiff > 0)
 					{
-						textFieldWrapper2.m_label.text = UIUtility.getCurAndAddonStr(num2, num4, false, "+");
+						textFieldWrapper2.m_label.text = UIUtility.getCurAndAddonStr(currentTotal, totalDiff, false, "+");
 					}
-					else if (num4 < 0)
+					else if (totalDiff < 0)
 					{
-						textFieldWrapper2.m_label.text = UIUtility.getCurAndDescStr(num2, num4, false, string.Empty);
+						textFieldWrapper2.m_label.text = UIUtility.getCurAndDescStr(currentTotal, totalDiff, false, string.Empty);
 					}
 					else
 					{
-						textFieldWrapper2.m_label.text = ConfigDataUtility.getColorText(num2.ToString(), norAttriColor);
+						textFieldWrapper2.m_label.text = ConfigDataUtility.getColorText(currentTotal.ToString(), norAttriColor);
 					}
 				}
 			}
@@ -479,19 +476,19 @@ namespace CyviDor
 		{
 			if (wrapper.buttonKey.Equals("bagitem"))
 			{
-				string text = (string)wrapper.getParam();
-				if (text.Equals(string.Empty))
+				string itemUid = (string)wrapper.getParam();
+				if (itemUid.Equals(string.Empty))
 				{
 					return;
 				}
-				ClientItem item = AppCC.instance.itemController.getItem(text);
+				ClientItem item = AppCC.instance.itemController.getItem(itemUid);
 				if (item != null)
 				{
 					// Called with null, so this only redraws current totals and clears any
 					// previous preview.
 					this.updateAtrrState(null);
 				}
-                ApplicationFacade.getInstance().SendNotification("OPEN_DECO_TIPS", text);
+                ApplicationFacade.getInstance().SendNotification("OPEN_DECO_TIPS", itemUid);
 			}
             else if (wrapper.buttonKey.Equals("slot"))
             {
@@ -505,20 +502,19 @@ namespace CyviDor
 					}), true, PromptDefine.AudioStyle.Common);
                     return;
                 }
-				string text2 = (string)wrapper.getParam();
-				if (text2.Equals(string.Empty))
+				string itemUid = (string)wrapper.getParam();
+				if (itemUid.Equals(string.Empty))
 				{
 					return;
 				}
 
-                ApplicationFacade.getInstance().SendNotification("OPEN_DECO_TIPS", text2);
+                ApplicationFacade.getInstance().SendNotification("OPEN_DECO_TIPS", itemUid);
 			}
 		}
 
 		private void judgeShowPet()
 		{
-			bool flag = AppCC.instance.myPlayerController.isSysOpen(161);
-			if (flag)
+			if (AppCC.instance.myPlayerController.isSysOpen(161))
 			{
 				this.m_petContain.show();
 			}
@@ -536,27 +532,27 @@ namespace CyviDor
 		private void oneKeyDel()
 		{
 			RoleData roleData = AppCC.instance.myPlayerController.getRoleData();
-			List<string> list = new List<string>();
+			List<string> sellUids = new List<string>();
 			foreach (ClientItem clientItem in this.m_sortList)
 			{
-				int num = roleData.getEquipDecorateSlot(clientItem.item_id);
-				if (num >= 0)
+				int equipSlot = roleData.getEquipDecorateSlot(clientItem.item_id);
+				if (equipSlot >= 0)
 				{
 					continue;
 				}
 				ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig(clientItem.base_id);
 				if ((int)itemConfig.getQuality() <= 4)
 				{
-					list.Add(clientItem.item_id);
+					sellUids.Add(clientItem.item_id);
 				}
 			}
-			if (list.Count == 0)
+			if (sellUids.Count == 0)
 			{
 				AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(2030, new object[0]), true, PromptDefine.AudioStyle.Common);
 				return;
 			}
 
-            ApplicationFacade.getInstance().SendNotification("OPEN_DECORATE_SELL", list);
+            ApplicationFacade.getInstance().SendNotification("OPEN_DECORATE_SELL", sellUids);
 		}
 
 		public void onUIButtonWrapperClick(IUIButtonWrapper wrapper)
@@ -573,8 +569,8 @@ namespace CyviDor
 
 		public void onPromptResponse(PromptDefine.ButtonStyle buttonStyle, object param)
 		{
-			string text = (string)param;
-			if (text.Contains("backDetails"))
+			string promptTag = (string)param;
+			if (promptTag.Contains("backDetails"))
 			{
 			}
 		}
@@ -594,7 +590,7 @@ namespace CyviDor
 		public GameObject getItemByItemID(int itemID)
 		{
 			object param = null;
-			string text = string.Empty;
+			string itemUid = string.Empty;
 			ClientItem item = null;
 			int count = this.m_mySelectList.Count;
 			for (int i = 0; i < count; i++)
@@ -604,10 +600,10 @@ namespace CyviDor
 				{
 					if (param is string)
 					{
-						text = (string)param;
-						if (!string.IsNullOrEmpty(text))
+						itemUid = (string)param;
+						if (!string.IsNullOrEmpty(itemUid))
 						{
-							item = ApplicationControllerCenter.getInstance().itemController.getItem(text);
+							item = ApplicationControllerCenter.getInstance().itemController.getItem(itemUid);
 							if (item != null)
 							{
 								if (item.base_id == itemID)
