@@ -141,15 +141,15 @@ namespace CyviDor
 		{
 			// m_Txt param 1 marks a card already flipped by setDrawAward, so clicking it again
 			// does nothing.
-			int num = (int)wrapper.m_Txt.getParam();
-			if (num > 0)
+			int flippedMark = (int)wrapper.m_Txt.getParam();
+			if (flippedMark > 0)
 			{
 				return;
 			}
 			// Param 0 is set by setCardLeftState when the player cannot afford the next paid draw.
 			// That blocks the draw and asks the player to raise their VIP level.
-			int num2 = (int)this.m_cardExtraCostTxt.m_content.getParam();
-			if (num2 == 0)
+			int affordMark = (int)this.m_cardExtraCostTxt.m_content.getParam();
+			if (affordMark == 0)
 			{
 				string commonString = LanguageConfig.instance.getCommonString(1853, new object[0]);
 				ApplicationFacade.getInstance().SendNotification("ASK_UP_VIP", commonString);
@@ -190,15 +190,15 @@ namespace CyviDor
 		{
 			if (buttonStyle == PromptDefine.ButtonStyle.Ok)
 			{
-				string text = (string)param;
+				string promptTag = (string)param;
 				// The prompt param is matched by substring, so the prompt keys must stay distinct
 				// from each other.
-				if (text.Contains("digout"))
+				if (promptTag.Contains("digout"))
 				{
 					ApplicationFacade.getInstance().SendNotification("END_DIG_DO", this.m_digUID);
 					UITweenerWrapperManager.instance.playTweenerQueue("TeamResultPF", 9, null, false, this, "threeOut", false, false);
 				}
-				else if (text.Contains("digextra"))
+				else if (promptTag.Contains("digextra"))
 				{
 					this.dig2Server();
 				}
@@ -211,8 +211,8 @@ namespace CyviDor
 			{
 				// Param 1 means free draws remain (set in setCardLeftState). Leaving now asks for
 				// confirmation so they are not lost by accident.
-				int num = (int)wrapper.getParam();
-				if (num > 0)
+				int freeDrawsMark = (int)wrapper.getParam();
+				if (freeDrawsMark > 0)
 				{
 					string commonString = LanguageConfig.instance.getCommonString(1855, new object[0]);
 					ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(commonString, string.Empty, "digout", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
@@ -239,9 +239,9 @@ namespace CyviDor
 		/// </summary>
 		public void reset()
 		{
-			foreach (TextFieldWrapper current in this.m_awardList)
+			foreach (TextFieldWrapper awardField in this.m_awardList)
 			{
-				current.hide();
+				awardField.hide();
 			}
 			for (int i = 0; i < this.m_cardList.Count; i++)
 			{
@@ -321,31 +321,31 @@ namespace CyviDor
 		/// </summary>
 		private void playGetNewStar(bool isFirstThreeStar)
 		{
-			int num = 4;
-			float num2 = 0.2f;
+			int queueBase = 4;
+			float delayStep = 0.2f;
 			for (int i = 0; i < this.m_starGetKeyList.Count; i++)
 			{
-				int num3 = num + this.m_starGetKeyList[i];
-				int num4 = i + 1;
-				float delaySecs = num2 * (float)i;
+				int queueId = queueBase + this.m_starGetKeyList[i];
+				int starNumber = i + 1;
+				float delaySecs = delayStep * (float)i;
 				UITweenerWrapperQueueParams uITweenerWrapperQueueParams = new UITweenerWrapperQueueParams();
 				uITweenerWrapperQueueParams.delaySecs = delaySecs;
 				if (isFirstThreeStar)
 				{
-					uITweenerWrapperQueueParams.publicParam = StringUtils.combine("firstStarCount", (object)num4);
+					uITweenerWrapperQueueParams.publicParam = StringUtils.combine("firstStarCount", (object)starNumber);
 				}
 				else
 				{
-					uITweenerWrapperQueueParams.publicParam = StringUtils.combine("starCount", (object)num4);
+					uITweenerWrapperQueueParams.publicParam = StringUtils.combine("starCount", (object)starNumber);
 				}
-				UITweenerWrapperManager.instance.playTweenerQueueDX("TeamResultPF", num3, false, uITweenerWrapperQueueParams, this, false);
+				UITweenerWrapperManager.instance.playTweenerQueueDX("TeamResultPF", queueId, false, uITweenerWrapperQueueParams, this, false);
 			}
 		}
 
 		public void onUITweenerWrapperQueueComplete(IUITWeenerWrapperQueuePlayer player, object param)
 		{
-			string text = (string)param;
-			if (text.Equals("firstThreeAward"))
+			string queueTag = (string)param;
+			if (queueTag.Equals("firstThreeAward"))
 			{
 				// With no newly earned stars, the chain skips straight to the card stage.
 				if (this.m_starGetKeyList.Count > 0)
@@ -357,31 +357,31 @@ namespace CyviDor
 					this.playFirstThreeAwardScript();
 				}
 			}
-			else if (text.Contains("starCount"))
+			else if (queueTag.Contains("starCount"))
 			{
-				string s = text.Substring("starCount".Length);
-				int num = int.Parse(s);
+				string s = queueTag.Substring("starCount".Length);
+				int starNumber = int.Parse(s);
 				// Only the last staggered star tween moves the chain forward. Earlier completions
 				// are ignored.
-				if (num == this.m_starGetKeyList.Count)
+				if (starNumber == this.m_starGetKeyList.Count)
 				{
 					this.playNormalAwardScript();
 				}
 			}
-			else if (text.Contains("firstStarCount"))
+			else if (queueTag.Contains("firstStarCount"))
 			{
-				string s2 = text.Substring("firstStarCount".Length);
-				int num2 = int.Parse(s2);
-				if (num2 == this.m_starGetKeyList.Count)
+				string s2 = queueTag.Substring("firstStarCount".Length);
+				int starNumber = int.Parse(s2);
+				if (starNumber == this.m_starGetKeyList.Count)
 				{
 					this.playFirstThreeAwardScript();
 				}
 			}
-			else if (text.Equals("threeOut"))
+			else if (queueTag.Equals("threeOut"))
 			{
 				this.playNormalAwardScript();
 			}
-			else if (text.Contains("onCardIn"))
+			else if (queueTag.Contains("onCardIn"))
 			{
 				// m_needCard is true only if setWin found the chest item in the player's pack.
 				if (this.m_needCard)
@@ -393,7 +393,7 @@ namespace CyviDor
 					this.m_btnStarThreeOK.show();
 				}
 			}
-			else if (text.Contains("onCardWait"))
+			else if (queueTag.Contains("onCardWait"))
 			{
 				// Shows every card face-down and marks it unflipped (param 0) before the shuffle
 				// tween.
@@ -407,7 +407,7 @@ namespace CyviDor
 				}
 				UITweenerWrapperManager.instance.playTweenerQueue("TeamResultPF", 10, null, false, this, "onCardWashEnd", false, false);
 			}
-			else if (text.Contains("onCardWashEnd"))
+			else if (queueTag.Contains("onCardWashEnd"))
 			{
 				for (int j = 0; j < this.m_cardList.Count; j++)
 				{
@@ -493,14 +493,14 @@ namespace CyviDor
 			{
 				this.m_btnStarThreeOK.setParam(0);
 				this.m_cardLeftCountTxt.hide();
-				int num = this.m_curDrawCount - this.m_totleCanDrawCount;
+				int paidDrawCount = this.m_curDrawCount - this.m_totleCanDrawCount;
 				DigConfigData digConfig = ConfigDataManagerCenter.getDigConfig(this.m_curDrawCount + 1, this.m_digItemID);
 				int vipLevel = AppCC.instance.myPlayerController.getRoleData().getVipLevel();
 				VipConfigData vipConfigData = CDMC.instance.getData(56, vipLevel) as VipConfigData;
 				int teamExtraDrawCount = vipConfigData.getTeamExtraDrawCount();
 				// Drawing ends when the VIP allowance is used up or no cost row exists for the
 				// next draw index.
-				if (num >= teamExtraDrawCount || digConfig == null)
+				if (paidDrawCount >= teamExtraDrawCount || digConfig == null)
 				{
 					this.m_cardTitleTxt.hide();
 					this.m_cardExtraCostTxt.hide();
@@ -567,44 +567,44 @@ namespace CyviDor
 				string.Empty
 			});
 			List<KeyValueVO> passConditionList = copyConfigData.getPassConditionList();
-			int num = 0;
-			int num2 = 3;
-			foreach (KeyValueVO current in passConditionList)
+			int starIndex = 0;
+			int maxAnimatedStars = 3;
+			foreach (KeyValueVO passCondition in passConditionList)
 			{
 				// Stars beyond the number of star widgets are not shown. m_labelList must be at
 				// least as long as m_starList.
-				if (num >= this.m_starList.Count)
+				if (starIndex >= this.m_starList.Count)
 				{
 					break;
 				}
-				string passStrValueBy = ConfigDataManagerCenter.getPassStrValueBy(current.m_key, copyConfigData);
-				UISpriteWrapper uISpriteWrapper = this.m_starList[num];
-				TextFieldWrapper textFieldWrapper = this.m_labelList[num];
+				string passStrValueBy = ConfigDataManagerCenter.getPassStrValueBy(passCondition.m_key, copyConfigData);
+				UISpriteWrapper uISpriteWrapper = this.m_starList[starIndex];
+				TextFieldWrapper textFieldWrapper = this.m_labelList[starIndex];
 				textFieldWrapper.m_label.text = passStrValueBy;
-				int num4 = 0;
+				int starValue = 0;
 				using (List<AttrKeyValue>.Enumerator enumerator2 = endNoti.stars.GetEnumerator())
 				{
 					while (enumerator2.MoveNext())
 					{
-						AttrKeyValue current2 = enumerator2.Current;
-						if (current2.key == current.m_key)
+						AttrKeyValue starInfo = enumerator2.Current;
+						if (starInfo.key == passCondition.m_key)
 						{
-							num4 = current2.value;
+							starValue = starInfo.value;
 							// Marks the condition as met on the shared config object, so this
 							// change persists beyond this screen.
-							current.m_value2 = 1;
+							passCondition.m_value2 = 1;
 							break;
 						}
 					}
 				}
-				bool flag = this.isNewStar(copyid, current.m_key);
-				if (num4 > 0)
+				bool isNew = this.isNewStar(copyid, passCondition.m_key);
+				if (starValue > 0)
 				{
 					// At most three stars animate in. Those start hidden so the animation can
 					// reveal them; any others are shown at once.
-					if (flag && this.m_starGetKeyList.Count < num2)
+					if (isNew && this.m_starGetKeyList.Count < maxAnimatedStars)
 					{
-						this.m_starGetKeyList.Add(num);
+						this.m_starGetKeyList.Add(starIndex);
 						uISpriteWrapper.hide();
 					}
 					else
@@ -612,7 +612,7 @@ namespace CyviDor
 						uISpriteWrapper.show();
 					}
 				}
-				else if (!flag)
+				else if (!isNew)
 				{
 					uISpriteWrapper.show();
 				}
@@ -620,7 +620,7 @@ namespace CyviDor
 				{
 					uISpriteWrapper.hide();
 				}
-				num++;
+				starIndex++;
 			}
 			if (endNoti.vattr.Count == 0)
 			{
@@ -663,12 +663,12 @@ namespace CyviDor
 		private void setMemberInfo()
 		{
 			List<ClientBattleFightPlayerInfo> battleFighterList = AppCC.instance.teamController.getBattleFighterList();
-			int num = 1;
+			int totalHurt = 1;
 			MessageBattleFightInfoNoti battleFightInfo = AppCC.instance.teamController.getBattleFightInfo();
 			// The divisor defaults to 1 so a missing or zero total never divides by zero.
 			if (battleFightInfo != null && battleFightInfo.total_hurt > 0)
 			{
-				num = battleFightInfo.total_hurt;
+				totalHurt = battleFightInfo.total_hurt;
 			}
 			for (int i = 0; i < battleFighterList.Count; i++)
 			{
@@ -678,7 +678,7 @@ namespace CyviDor
 				textFieldWrapper.m_SP.spriteName = RoleData.getCareerHeadStr(clientBattleFightPlayerInfo.career);
 				textFieldWrapper.m_label.text = GameFunction.getServerMergeName(clientBattleFightPlayerInfo.name, clientBattleFightPlayerInfo.playerid, -1);
 				int hurt = clientBattleFightPlayerInfo.hurt;
-				string percentStr = ConfigDataUtility.getPercentStr(num, hurt);
+				string percentStr = ConfigDataUtility.getPercentStr(totalHurt, hurt);
 				textFieldWrapper.m_content.text = percentStr;
 				textFieldWrapper.m_content2.text = clientBattleFightPlayerInfo.kill_count.ToString();
 				textFieldWrapper.show();
