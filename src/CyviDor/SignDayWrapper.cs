@@ -78,35 +78,35 @@ namespace CyviDor
 			{
 				return;
 			}
-			int num = 0;
+			int dayIndex = 0;
 			int count = this.m_config.getDropBagList().Count;
 			// Indexes m_signList by the config's drop-bag count, so the scene must hold at least
 			// that many day cells. Cell N gets day N+1, which makes its param 1-based.
-			while (num < count)
+			while (dayIndex < count)
 			{
-				SignAwardItemWrapper signAwardItemWrapper = this.m_signList[num];
-				signAwardItemWrapper.setDetails(num + 1);
+				SignAwardItemWrapper signAwardItemWrapper = this.m_signList[dayIndex];
+				signAwardItemWrapper.setDetails(dayIndex + 1);
 				signAwardItemWrapper.addListener(this);
 				signAwardItemWrapper.buttonKey = "day";
-				num++;
+				dayIndex++;
 			}
 			List<KeyValueVO> risitList = this.m_config.getRisitList();
-			int num2 = 0;
+			int risitIndex = 0;
 			// Milestone buttons pair with risitList entries by position. Extra buttons stay
 			// unconfigured, with a null param.
-			foreach (UIImageButtonWrapper current in this.m_actBtnList)
+			foreach (UIImageButtonWrapper actBtn in this.m_actBtnList)
 			{
-				if (num2 >= risitList.Count)
+				if (risitIndex >= risitList.Count)
 				{
 					break;
 				}
-				KeyValueVO keyValueVO = risitList[num2];
-				current.m_userLabel.text = StringUtils.combine("x", keyValueVO.m_key);
-				current.m_noticeSP.hide();
-				current.setParam(keyValueVO);
-				current.addListener(this);
-				current.buttonKey = "award";
-				num2++;
+				KeyValueVO keyValueVO = risitList[risitIndex];
+				actBtn.m_userLabel.text = StringUtils.combine("x", keyValueVO.m_key);
+				actBtn.m_noticeSP.hide();
+				actBtn.setParam(keyValueVO);
+				actBtn.addListener(this);
+				actBtn.buttonKey = "award";
+				risitIndex++;
 			}
 			this.m_pagebtn.addListener(this);
 		}
@@ -118,8 +118,8 @@ namespace CyviDor
 		{
 			if (wrapper.buttonKey.Equals("day"))
 			{
-				int num = (int)wrapper.getParam();
-				ApplicationFacade.getInstance().SendNotification("SHOW_SIGN_DAY_AWARD", num);
+				int day = (int)wrapper.getParam();
+				ApplicationFacade.getInstance().SendNotification("SHOW_SIGN_DAY_AWARD", day);
 			}
 		}
 
@@ -128,13 +128,13 @@ namespace CyviDor
 			this.m_btnSign.hide();
 			this.m_btnResign.hide();
 			this.m_bResign = false;
-			foreach (UIWrapper current in this.m_pageList)
+			foreach (UIWrapper pageWrapper in this.m_pageList)
 			{
-				current.hide();
+				pageWrapper.hide();
 			}
-			foreach (UISpriteWrapper current2 in this.m_pagePartList)
+			foreach (UISpriteWrapper pagePartSprite in this.m_pagePartList)
 			{
-				current2.hide();
+				pagePartSprite.hide();
 			}
 			this.m_pagebtn.show();
 		}
@@ -199,15 +199,15 @@ namespace CyviDor
 		public void updateState()
 		{
 			com.bridano.v2.daily.MessageSignInDataNoti signInfo = AppCC.instance.friendController.getSignInfo();
-			foreach (SignAwardItemWrapper current in this.m_signList)
+			foreach (SignAwardItemWrapper signItem in this.m_signList)
 			{
-				object dayParam = current.getParam();
+				object dayParam = signItem.getParam();
 				if (dayParam == null)
 				{
 					continue;
 				}
 				int param = (int)dayParam;
-				current.setState(param);
+				signItem.setState(param);
 			}
 			this.m_tottleTxt.m_label.text = LanguageConfig.instance.getCommonString(0x712, new object[]
 			{
@@ -215,10 +215,10 @@ namespace CyviDor
 			});
 			// Milestone buttons switch to the "can" key here, which is what the click handler
 			// looks for. This must run before any milestone click is handled.
-			foreach (UIImageButtonWrapper current2 in this.m_actBtnList)
+			foreach (UIImageButtonWrapper actBtn in this.m_actBtnList)
 			{
-				current2.buttonKey = "can";
-				KeyValueVO keyValueVO = (KeyValueVO)current2.getParam();
+				actBtn.buttonKey = "can";
+				KeyValueVO keyValueVO = (KeyValueVO)actBtn.getParam();
 				if (keyValueVO == null)
 				{
 					continue;
@@ -226,25 +226,24 @@ namespace CyviDor
 				// award_list holds milestone keys already claimed. A claimed milestone shows the
 				// notice mark; otherwise m_userWrapper shows once the signed count reaches the
 				// key, for example 7 signed days against key 7.
-				bool flag = signInfo.award_list.Contains(keyValueVO.m_key);
-				if (flag)
+				if (signInfo.award_list.Contains(keyValueVO.m_key))
 				{
-					current2.m_userWrapper.hide();
-					current2.isEnabled = true;
-					current2.m_noticeSP.show();
+					actBtn.m_userWrapper.hide();
+					actBtn.isEnabled = true;
+					actBtn.m_noticeSP.show();
 				}
 				else
 				{
-					current2.m_noticeSP.hide();
+					actBtn.m_noticeSP.hide();
 					if (signInfo.signedid.Count >= keyValueVO.m_key)
 					{
-						current2.isEnabled = true;
-						current2.m_userWrapper.show();
+						actBtn.isEnabled = true;
+						actBtn.m_userWrapper.show();
 					}
 					else
 					{
-						current2.isEnabled = true;
-						current2.m_userWrapper.hide();
+						actBtn.isEnabled = true;
+						actBtn.m_userWrapper.hide();
 					}
 				}
 			}
@@ -316,19 +315,19 @@ namespace CyviDor
 				}
 			}
 			int curDay = AppCC.instance.friendController.getCurDay();
-			int num = 0;
+			int weekPage = 0;
 			if (this.m_bResign)
 			{
-				num = this.getResignDayPage();
+				weekPage = this.getResignDayPage();
 			}
 			else
 			{
-				num = SignDayWrapper.getCurDayPage(curDay);
+				weekPage = SignDayWrapper.getCurDayPage(curDay);
 			}
-			// Pages are 1-based in the pager, hence num + 1 against the 0-based week index.
+			// Pages are 1-based in the pager, hence weekPage + 1 against the 0-based week index.
 			this.m_pagebtn.setMinPage(1);
 			this.m_pagebtn.setMaxPage(this.m_pageList.Count);
-			this.m_pagebtn.forceTurnPageTo(num + 1, true);
+			this.m_pagebtn.forceTurnPageTo(weekPage + 1, true);
 		}
 
 		public void onUIPageControlWrapperPageChange(UIPageControlWrapper wrapper, int currentPage)
@@ -346,8 +345,8 @@ namespace CyviDor
 			{
 				UIWrapper uIWrapper = this.m_pageList[i];
 				UISpriteWrapper uISpriteWrapper = this.m_pagePartList[i];
-				int num = i + 1;
-				if (num == page)
+				int pageNumber = i + 1;
+				if (pageNumber == page)
 				{
 					uIWrapper.show();
 					uISpriteWrapper.show();
@@ -375,11 +374,11 @@ namespace CyviDor
 		{
 			if (wrapper.Equals(this.m_btnSign))
 			{
-				int num = (int)wrapper.getParam();
+				int needVip = (int)wrapper.getParam();
 				int vipLevel = AppCC.instance.myPlayerController.getRoleData().getVipLevel();
 				// Below the day's required premium level, clicking opens the day's award detail
 				// instead of signing.
-				if (vipLevel < num)
+				if (vipLevel < needVip)
 				{
 					int curDay = AppCC.instance.friendController.getCurDay();
 					ApplicationFacade.getInstance().SendNotification("SHOW_SIGN_DAY_AWARD", curDay);
@@ -392,17 +391,17 @@ namespace CyviDor
 			}
 			else if (wrapper.Equals(this.m_btnResign))
 			{
-				int num2 = (int)this.m_btnResign.m_userLabel.getParam();
+				int affordMark = (int)this.m_btnResign.m_userLabel.getParam();
 				// A label param of 0 means the player cannot afford the catch-up, so the premium
 				// prompt opens instead.
-				if (num2 == 0)
+				if (affordMark == 0)
 				{
 					ApplicationFacade.getInstance().SendNotification("ASK_OPEN_VIP");
 					return;
 				}
-				int num3 = (int)wrapper.getParam();
+				int needVip = (int)wrapper.getParam();
 				int vipLevel2 = AppCC.instance.myPlayerController.getRoleData().getVipLevel();
-				if (vipLevel2 < num3)
+				if (vipLevel2 < needVip)
 				{
 					int resignDay = AppCC.instance.friendController.getResignDay();
 					ApplicationFacade.getInstance().SendNotification("SHOW_SIGN_DAY_AWARD", resignDay);
