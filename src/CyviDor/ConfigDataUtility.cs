@@ -44,12 +44,12 @@ namespace CyviDor
 			// totle of zero gives infinity or NaN rather than an exception, since the division is
 			// in float. Only values above 100 are clamped; negatives pass through. Example: cur 3,
 			// totle 8 gives 37.5, shown as "37.5%".
-			float num = ((float)cur / totle) * 100;
-			if (num > 100)
+			float percent = ((float)cur / totle) * 100;
+			if (percent > 100)
 			{
-				num = 100;
+				percent = 100;
 			}
-			string value = num.ToString("f1");
+			string value = percent.ToString("f1");
 			string per = StringUtils.combine(value,"%");
 			return per;
 		}
@@ -57,13 +57,13 @@ namespace CyviDor
 		{
 			// Same clamp as getPercentStr, but the cast truncates toward zero: 3 of 8 gives 37.5,
 			// shown as "37%".
-			float num = ((float)cur / totle) * 100;
-			if (num > 100)
+			float percent = ((float)cur / totle) * 100;
+			if (percent > 100)
 			{
-				num = 100;
+				percent = 100;
 			}
-			int num2 = (int)num;
-			return StringUtils.combine(num2.ToString(), "%");
+			int wholePercent = (int)percent;
+			return StringUtils.combine(wholePercent.ToString(), "%");
 		}
 		public static Color getTextRGBColor(float r,float g,float b)
 		{
@@ -633,12 +633,12 @@ namespace CyviDor
 		{
 			if (xmlObj != null)
 			{
-				int flag = 0;
+				int parsed = 0;
 				// A missing or unparseable attribute gives 0, which cannot be told apart from a
 				// stored 0.
-				if (int.TryParse(xmlObj.Attribute(name), out flag))
+				if (int.TryParse(xmlObj.Attribute(name), out parsed))
 				{
-					return flag;
+					return parsed;
 				}
 			}
 			return 0;
@@ -648,10 +648,10 @@ namespace CyviDor
 		{
 			if (xmlObj != null)
 			{
-				long flag = 0;
-				if (long.TryParse(xmlObj.Attribute(name), out flag))
+				long parsed = 0;
+				if (long.TryParse(xmlObj.Attribute(name), out parsed))
 				{
-					return flag;
+					return parsed;
 				}
 			}
 			return 0;
@@ -681,10 +681,10 @@ namespace CyviDor
 		{
 			if (xmlObj != null)
 			{
-				float flag = 0;
-				if (float.TryParse(xmlObj.Attribute(name), out flag))
+				float parsed = 0;
+				if (float.TryParse(xmlObj.Attribute(name), out parsed))
 				{
-					return flag;
+					return parsed;
 				}
 			}
 			return 0;
