@@ -106,27 +106,27 @@ public class SceneConfigManager
             string path = string.Format("{0}/Develop/Data/scene/{1}.xml", Application.dataPath, nRes);
             if (File.Exists(path))
             {
-                string text1 = File.ReadAllText(path);
-                if (!string.IsNullOrEmpty(text1))
+                string xmlText = File.ReadAllText(path);
+                if (!string.IsNullOrEmpty(xmlText))
                 {
                     SecurityParser parser = new SecurityParser();
-                    parser.LoadXml(text1);
+                    parser.LoadXml(xmlText);
                     SecurityElement element = parser.ToXml();
                     if (element != null)
                     {
                         SecurityElement element2 = element.SearchForChildByTag("staticNpcs");
                         if (element2 != null)
                         {
-                            List<int> list = new List<int>();
-                            int num = (element2.Children != null) ? element2.Children.Count : 0;
-                            for (int i = 0; i < num; i++)
+                            List<int> npcConfigIds = new List<int>();
+                            int childCount = (element2.Children != null) ? element2.Children.Count : 0;
+                            for (int i = 0; i < childCount; i++)
                             {
                                 SecurityElement child = (SecurityElement) element2.Children[i];
                                 BaseXmlConfigData data = new BaseXmlConfigData(child);
                                 data.initData(child);
-                                list.Add(data.getId());
+                                npcConfigIds.Add(data.getId());
                             }
-                            this.m_sceneCharData.Add(nRes, list);
+                            this.m_sceneCharData.Add(nRes, npcConfigIds);
                         }
                     }
                 }
@@ -164,16 +164,16 @@ public class SceneConfigManager
             }
             else
             {
-                object obj2 = ApplicationControllerCenter.getInstance().loadApplicationController().startLoadNow(LoadApplicationController.LoadAssetType.GameObject, sceneLayoutXMLConfigPath, sceneLayoutXMLConfigPath, false, false, true);
-                if (obj2 != null)
+                object asset = ApplicationControllerCenter.getInstance().loadApplicationController().startLoadNow(LoadApplicationController.LoadAssetType.GameObject, sceneLayoutXMLConfigPath, sceneLayoutXMLConfigPath, false, false, true);
+                if (asset != null)
                 {
-                    if (obj2 is TextAsset)
+                    if (asset is TextAsset)
                     {
-                        src = (obj2 as TextAsset).text;
+                        src = (asset as TextAsset).text;
                     }
                     else
                     {
-                        src = obj2.ToString();
+                        src = asset.ToString();
                     }
                 }
             }
@@ -223,16 +223,16 @@ public class SceneConfigManager
             }
             else
             {
-                object obj2 = ApplicationControllerCenter.getInstance().loadApplicationController().startLoadNow(LoadApplicationController.LoadAssetType.GameObject, sceneXMLConfigPath, sceneXMLConfigPath, false, false, true);
-                if (obj2 != null)
+                object asset = ApplicationControllerCenter.getInstance().loadApplicationController().startLoadNow(LoadApplicationController.LoadAssetType.GameObject, sceneXMLConfigPath, sceneXMLConfigPath, false, false, true);
+                if (asset != null)
                 {
-                    if (obj2 is TextAsset)
+                    if (asset is TextAsset)
                     {
-                        src = (obj2 as TextAsset).text;
+                        src = (asset as TextAsset).text;
                     }
                     else
                     {
-                        src = obj2.ToString();
+                        src = asset.ToString();
                     }
                 }
             }
@@ -266,12 +266,12 @@ public class SceneConfigManager
             else if (nodeName.Equals("monsterbag"))
             {
                 int intXmlAttribute = ConfigDataUtility.getIntXmlAttribute(xmlElement, "configID");
-                int num2 = ConfigDataUtility.getIntXmlAttribute(xmlElement, "isboss");
+                int isBoss = ConfigDataUtility.getIntXmlAttribute(xmlElement, "isboss");
                 if (intXmlAttribute > 0)
                 {
                     // isboss equal to 1 puts the bag in the boss list, and any other value puts it
                     // in the little-monster list. monsterBagConfigs always collects both kinds.
-                    if (num2 == 1)
+                    if (isBoss == 1)
                     {
                         if (!data.bossBagConfigs.Contains(intXmlAttribute))
                         {
@@ -307,15 +307,15 @@ public class SceneConfigManager
             layout.cellSize = XmlUtils.decodePropertyInt(xmlElement.Attribute("cellSize"));
             layout.sceneSize = XmlUtils.decodePropertyVector3(xmlElement.Attribute("sceneSize"), '|');
             layout.topleft = XmlUtils.decodePropertyVector3(xmlElement.Attribute("topleft"), '|');
-            int num = XmlUtils.decodePropertyInt(xmlElement.Attribute("goalCount"));
-            List<string> list = XmlUtils.decodePropertyList<string>(xmlElement.Attribute("goals"), typeof(string), '|', ',', false);
+            int goalCount = XmlUtils.decodePropertyInt(xmlElement.Attribute("goalCount"));
+            List<string> goalTexts = XmlUtils.decodePropertyList<string>(xmlElement.Attribute("goals"), typeof(string), '|', ',', false);
             // goalCount fixes how many goals there are. Missing entries in the goal list become
             // goals with empty text, and extra entries are ignored.
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < goalCount; i++)
             {
-                if (i < list.Count)
+                if (i < goalTexts.Count)
                 {
-                    layout.goals.Add(new CubeSceneGoal(i, list[i]));
+                    layout.goals.Add(new CubeSceneGoal(i, goalTexts[i]));
                 }
                 else
                 {
@@ -328,12 +328,12 @@ public class SceneConfigManager
             CubeSceneLayout layout = param as CubeSceneLayout;
             CubeSceneGroup item = new CubeSceneGroup();
             item.id = XmlUtils.decodePropertyInt(xmlElement.Attribute("id"));
-            List<string> list2 = XmlUtils.decodePropertyList<string>(xmlElement.Attribute("goals"), typeof(string), '|', ',', false);
+            List<string> groupGoalTexts = XmlUtils.decodePropertyList<string>(xmlElement.Attribute("goals"), typeof(string), '|', ',', false);
             CubeSceneGoal goal = null;
-            int num3 = list2.Count;
-            for (int j = 0; j < num3; j++)
+            int groupGoalCount = groupGoalTexts.Count;
+            for (int j = 0; j < groupGoalCount; j++)
             {
-                goal = new CubeSceneGoal(j, list2[j]);
+                goal = new CubeSceneGoal(j, groupGoalTexts[j]);
                 // Goals that have success limit positions go into limitGoals as well as goals.
                 if (goal.successLimitPositions.Count > 0)
                 {
@@ -348,21 +348,21 @@ public class SceneConfigManager
             CubeSceneLayout layout = param as CubeSceneLayout;
             CubeSceneCell cell = new CubeSceneCell();
             cell.center = XmlUtils.decodePropertyVector3(xmlElement.Attribute("center"), '|');
-            Vector3 vector = XmlUtils.decodePropertyVector3(xmlElement.Attribute("index"), '|');
-            cell.xIndex = (int) vector.x;
-            cell.yIndex = (int) vector.y;
-            cell.zIndex = (int) vector.z;
+            Vector3 cellIndex = XmlUtils.decodePropertyVector3(xmlElement.Attribute("index"), '|');
+            cell.xIndex = (int) cellIndex.x;
+            cell.yIndex = (int) cellIndex.y;
+            cell.zIndex = (int) cellIndex.z;
             cell.type = (CubeSceneDefines.CellType) XmlUtils.decodePropertyInt(xmlElement.Attribute("type"));
-            List<string> list3 = XmlUtils.decodePropertyList<string>(xmlElement.Attribute("tags"), typeof(string), '|', ',', false);
-            int num4 = list3.Count;
-            for (int k = 0; k < num4; k++)
+            List<string> tagTexts = XmlUtils.decodePropertyList<string>(xmlElement.Attribute("tags"), typeof(string), '|', ',', false);
+            int tagCount = tagTexts.Count;
+            for (int k = 0; k < tagCount; k++)
             {
-                List<string> list4 = XmlUtils.decodePropertyList<string>(list3[k], typeof(string), '|', '|', false);
-                if (list4.Count > 0)
+                List<string> tagParts = XmlUtils.decodePropertyList<string>(tagTexts[k], typeof(string), '|', '|', false);
+                if (tagParts.Count > 0)
                 {
                     // A tag is written as "name|value". The value is 0 when it is left out, and
                     // int.Parse throws when it is not a number.
-                    CubeSceneCellTag tag = CubeSceneCellTag.create(list4[0], (list4.Count <= 1) ? 0 : int.Parse(list4[1]));
+                    CubeSceneCellTag tag = CubeSceneCellTag.create(tagParts[0], (tagParts.Count <= 1) ? 0 : int.Parse(tagParts[1]));
                     if (tag != null)
                     {
                         cell.tags.Add(tag);
@@ -370,20 +370,20 @@ public class SceneConfigManager
                 }
             }
             cell.moveDirs = XmlUtils.decodePropertyList<Vector3>(xmlElement.Attribute("dir"), typeof(Vector3), '|', ',', false);
-            string str = xmlElement.Attribute("trigger");
-            if (!string.IsNullOrEmpty(str))
+            string triggerText = xmlElement.Attribute("trigger");
+            if (!string.IsNullOrEmpty(triggerText))
             {
-                List<string> list5 = XmlUtils.decodePropertyList<string>(str, typeof(string), '|', '|', false);
+                List<string> triggerParts = XmlUtils.decodePropertyList<string>(triggerText, typeof(string), '|', '|', false);
                 // When a field fails to parse, the value is set to 0.
-                if ((list5.Count > 0) && !int.TryParse(list5[0], out cell.triggerGroup))
+                if ((triggerParts.Count > 0) && !int.TryParse(triggerParts[0], out cell.triggerGroup))
                 {
                     cell.triggerGroup = 0;
                 }
-                if ((list5.Count > 1) && !int.TryParse(list5[1], out cell.magicID))
+                if ((triggerParts.Count > 1) && !int.TryParse(triggerParts[1], out cell.magicID))
                 {
                     cell.magicID = 0;
                 }
-                cell.triggerName = (list5.Count <= 2) ? string.Empty : list5[2];
+                cell.triggerName = (triggerParts.Count <= 2) ? string.Empty : triggerParts[2];
                 cell.triggerID = 0;
                 // A numeric third field is stored in triggerID and the name is cleared, so each
                 // trigger cell keeps either a number or a name, never both. For example, "4|0|12"
