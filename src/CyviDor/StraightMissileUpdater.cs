@@ -169,19 +169,19 @@ namespace CyviDor
 						this.m_direction.z = 0f;
 					}
 				}
-				float num = this.m_speed * deltaTime;
+				float step = this.m_speed * deltaTime;
 				// A step is clamped to the distance left. With max 10, 9.5 traveled and a step of
 				// 1, it moves 0.5.
-				if (this.m_maxDistanceCount + num > this.m_maxDistance)
+				if (this.m_maxDistanceCount + step > this.m_maxDistance)
 				{
-					num = this.m_maxDistance - this.m_maxDistanceCount;
-					if (num < 0f)
+					step = this.m_maxDistance - this.m_maxDistanceCount;
+					if (step < 0f)
 					{
-						num = 0f;
+						step = 0f;
 					}
 				}
-				this.m_maxDistanceCount += num;
-				particle.position += this.m_direction * num;
+				this.m_maxDistanceCount += step;
+				particle.position += this.m_direction * step;
 				particle.destination = particle.position;
 				particle.cachedMissileSkillId = this.m_groundSkillID;
 				// Rotate type 1 turns toward the direction, type 2 copies the player's rotation
@@ -212,17 +212,17 @@ namespace CyviDor
 			if (particle.lastCollisionFlags == CollisionFlags.None && this.m_maxDistanceCount < this.m_maxDistance)
 			{
 				particle.updateInnerRotation = false;
-				float num2 = this.m_speed * deltaTime;
-				if (this.m_maxDistanceCount + num2 > this.m_maxDistance)
+				float step = this.m_speed * deltaTime;
+				if (this.m_maxDistanceCount + step > this.m_maxDistance)
 				{
-					num2 = this.m_maxDistance - this.m_maxDistanceCount;
-					if (num2 < 0f)
+					step = this.m_maxDistance - this.m_maxDistanceCount;
+					if (step < 0f)
 					{
-						num2 = 0f;
+						step = 0f;
 					}
 				}
-				this.m_maxDistanceCount += num2;
-				particle.position += this.m_direction * num2;
+				this.m_maxDistanceCount += step;
+				particle.position += this.m_direction * step;
 				particle.destination = particle.position;
 				return;
 			}
