@@ -35,10 +35,10 @@ namespace CyviDor
 		}
 		public void createList()
 		{
-			foreach (ButtonHookWrapper current in this.m_awardList)
+			foreach (ButtonHookWrapper awardHook in this.m_awardList)
 			{
-				current.reset();
-				current.hide();
+				awardHook.reset();
+				awardHook.hide();
 			}
 			Dictionary<int, BaseConfigData> dataArray = ConfigDataManagerCenter.getInstance().getDataArray(218);
 			if (dataArray == null)
@@ -51,8 +51,8 @@ namespace CyviDor
 				return;
 			}
 			int boat_level = clientGangDetailInfo.general_info.boat_level;
-			int num = 0;
-			int num2 = 0;
+			int awardIndex = 0;
+			int maxExp = 0;
 			using (Dictionary<int, BaseConfigData>.ValueCollection.Enumerator enumerator2 = dataArray.Values.GetEnumerator())
 			{
 				while (enumerator2.MoveNext())
@@ -65,13 +65,13 @@ namespace CyviDor
 					}
 					else
 					{
-						ButtonHookWrapper buttonHookWrapper = this.m_awardList[num];
+						ButtonHookWrapper buttonHookWrapper = this.m_awardList[awardIndex];
 						buttonHookWrapper.setParam(gangWeekAwardConfigData);
 						// Only the first drop entry is shown as the marker icon.
 						KeyValueVO firstVO = ConsumeUtility.getDropList(gangWeekAwardConfigData.getDrop(), -1, -1)[0];
-						if (gangWeekAwardConfigData.getExpRange().m_key > num2)
+						if (gangWeekAwardConfigData.getExpRange().m_key > maxExp)
 						{
-							num2 = gangWeekAwardConfigData.getExpRange().m_key;
+							maxExp = gangWeekAwardConfigData.getExpRange().m_key;
 						}
 						buttonHookWrapper.m_Txt.text = LanguageConfig.instance.getCommonString(1701, new object[]
 						{
@@ -79,7 +79,7 @@ namespace CyviDor
 						});
 						UIUtility.hookLazyObject(firstVO.m_key, firstVO.m_value, buttonHookWrapper, false);
 						buttonHookWrapper.show();
-						num++;
+						awardIndex++;
 					}
 				}
 			}
@@ -87,9 +87,9 @@ namespace CyviDor
 			int week_active = gangMember.week_active;
 			// The bar maximum is the largest threshold among the shown rows. When no rows match it
 			// stays 0, so the bar range is empty.
-			this.m_PBCopyStarAward.setValue((long)week_active, 0L, (long)num2, false);
-			this.m_PBCopyStarAward.setLableText(week_active.ToString() + "/" + num2.ToString());
-			int num3 = this.m_cellOneWidth / 2;
+			this.m_PBCopyStarAward.setValue((long)week_active, 0L, (long)maxExp, false);
+			this.m_PBCopyStarAward.setLableText(week_active.ToString() + "/" + maxExp.ToString());
+			int halfCellWidth = this.m_cellOneWidth / 2;
 			for (int i = 0; i < this.m_awardList.Count; i++)
 			{
 				ButtonHookWrapper buttonHookWrapper2 = this.m_awardList[i];
@@ -102,8 +102,8 @@ namespace CyviDor
 					int key = gangWeekAwardConfigData2.getExpRange().m_key;
 					// Marker x is its threshold's share of the total width. A threshold of 50 with
 					// a maximum of 200 and a width of 400 gives x = 100.
-					float num4 = (float)key / (float)num2 * (float)this.m_totleWidth;
-					buttonHookWrapper2.x = (float)Mathf.CeilToInt(num4);
+					float markerX = (float)key / (float)maxExp * (float)this.m_totleWidth;
+					buttonHookWrapper2.x = (float)Mathf.CeilToInt(markerX);
 				}
 			}
 		}
@@ -142,13 +142,13 @@ namespace CyviDor
 		{
 			if (wrapper.Equals(this.m_btnAccpet))
 			{
-				int num = (int)wrapper.getParam();
+				int mailId = (int)wrapper.getParam();
 				// A param of 0 means no mail id was stored, so nothing is sent.
-				if (num == 0)
+				if (mailId == 0)
 				{
 					return;
 				}
-				ApplicationFacade.getInstance().SendNotification("READ_MAIL_DO", num);
+				ApplicationFacade.getInstance().SendNotification("READ_MAIL_DO", mailId);
 				// Hidden right away so the same mail is not sent twice before the mail list
 				// refreshes.
 				wrapper.hide();
