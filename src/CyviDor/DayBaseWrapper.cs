@@ -58,9 +58,9 @@ namespace CyviDor
             Dictionary<int, BaseConfigData> dataArray = ConfigDataManagerCenter.getInstance().getDataArray(9);
             if (dataArray != null)
             {
-                foreach (int num in dataArray.Keys)
+                foreach (int copyId in dataArray.Keys)
                 {
-                    CopyConfigData data = (CopyConfigData) dataArray[num];
+                    CopyConfigData data = (CopyConfigData) dataArray[copyId];
                     if (data.getCopyType() == this.m_copyType)
                     {
                         this.m_copyList.Add(data);
@@ -107,27 +107,27 @@ namespace CyviDor
             string commonString = string.Empty;
             // Only kinds 3 and 4 have a daily limit; any other kind falls through with limit type
             // 0 and an empty label prefix.
-            kDayLimitType empty = (kDayLimitType) 0;
+            kDayLimitType limitType = (kDayLimitType) 0;
             if (this.m_copyType == 3)
             {
                 commonString = LanguageConfig.instance.getCommonString(150, new object[0]);
-                empty = kDayLimitType.enmDayLimitType_ExpCopyTimes;
+                limitType = kDayLimitType.enmDayLimitType_ExpCopyTimes;
             }
             else if (this.m_copyType == 4)
             {
                 commonString = LanguageConfig.instance.getCommonString(0x97, new object[0]);
-                empty = kDayLimitType.enmDayLimitType_GoldCopyTimes;
+                limitType = kDayLimitType.enmDayLimitType_GoldCopyTimes;
             }
-            LimitInfo dayLimitInfo = ApplicationControllerCenter.instance.myPlayerApplicationController().getDayLimitInfo((int) empty);
+            LimitInfo dayLimitInfo = ApplicationControllerCenter.instance.myPlayerApplicationController().getDayLimitInfo((int) limitType);
             // Attempts left, for example total 5 and done 2 gives 3; the count is also stored as
             // the label's param for the enter check.
-            int num = dayLimitInfo.totleCount - dayLimitInfo.doneCount;
-            string str2 = StringUtils.combine(commonString, new object[] { dayLimitInfo.doneCount.ToString(), "/", dayLimitInfo.totleCount.ToString() });
-            this.m_leftCountTxt.m_label.text = str2;
-            this.m_leftCountTxt.setParam(num);
+            int leftCount = dayLimitInfo.totleCount - dayLimitInfo.doneCount;
+            string countText = StringUtils.combine(commonString, new object[] { dayLimitInfo.doneCount.ToString(), "/", dayLimitInfo.totleCount.ToString() });
+            this.m_leftCountTxt.m_label.text = countText;
+            this.m_leftCountTxt.setParam(leftCount);
             // With no attempts left the one-step button is disabled and the cooldown hidden, even
             // if a cooldown is still counting.
-            if (num <= 0)
+            if (leftCount <= 0)
             {
                 this.m_btnOneKey.isEnabled = false;
                 this.m_btnCD.hide();
@@ -156,10 +156,10 @@ namespace CyviDor
             int level = ApplicationControllerCenter.instance.myPlayerApplicationController().getRoleData().getLevel();
             // The first value of the const config is the level needed to unlock the one-step
             // clear.
-            int num3 = data.getValueList()[0];
-            if (level < num3)
+            int needLevel = data.getValueList()[0];
+            if (level < needLevel)
             {
-                this.m_needLvLabel.text = LanguageConfig.instance.getCommonString(0x98, num3);
+                this.m_needLvLabel.text = LanguageConfig.instance.getCommonString(0x98, needLevel);
                 this.m_btnOneKey.isEnabled = false;
             }
             else
@@ -168,9 +168,9 @@ namespace CyviDor
                 this.m_btnOneKey.isEnabled = true;
             }
             this.m_btnOneKey.setParam(this.m_copyType);
-            int num4 = (int) this.m_btnCD.getParam();
+            int cdId = (int) this.m_btnCD.getParam();
             int lefttime = 0;
-            ClientCDInfo cDInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getCDInfo(num4);
+            ClientCDInfo cDInfo = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getCDInfo(cdId);
             // No cooldown record counts as no time left.
             if (cDInfo != null)
             {
@@ -200,8 +200,8 @@ namespace CyviDor
             {
                 // Reads the attempts left stored by setLimit; setDetails must have run before a
                 // click.
-                int num = (int) this.m_leftCountTxt.getParam();
-                if (num <= 0)
+                int leftCount = (int) this.m_leftCountTxt.getParam();
+                if (leftCount <= 0)
                 {
                     ApplicationControllerCenter.instance.promptApplicationController().showSimplePromptMessageBox(LanguageConfig.instance.getCommonString(0x99, new object[0]), PromptDefine.AudioStyle.None);
                 }
