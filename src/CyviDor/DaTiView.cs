@@ -52,18 +52,18 @@ namespace CyviDor
             this.m_nextTxt.hide();
             this.m_myResultCon.hide();
             // Cells are numbered from 1 and shown grey with their number until a result is known.
-            int num = 1;
+            int cellNumber = 1;
             using (List<TextFieldWrapper>.Enumerator enumerator = this.m_resultList.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
-                    TextFieldWrapper current = enumerator.Current;
-                    current.m_SP.hide();
-                    UIUtility.grayColorUISprite(current.m_bgSP);
-                    current.m_label.show();
-                    current.m_label.text = num.ToString();
-                    current.m_bgSP.spriteName = "cell_1";
-                    num++;
+                    TextFieldWrapper resultCell = enumerator.Current;
+                    resultCell.m_SP.hide();
+                    UIUtility.grayColorUISprite(resultCell.m_bgSP);
+                    resultCell.m_label.show();
+                    resultCell.m_label.text = cellNumber.ToString();
+                    resultCell.m_bgSP.spriteName = "cell_1";
+                    cellNumber++;
                 }
             }
         }
@@ -148,7 +148,7 @@ namespace CyviDor
 
         public void setMyRightCount(List<int> rightList, int curProgress, kAnswerCopyProgressStatus status)
         {
-            int num = curProgress - 1;
+            int curIndex = curProgress - 1;
             // Entries past the number of cells are ignored. An entry that is not -1, 0 or 1 keeps
             // its earlier look, apart from the background sprite.
             for (int i = 0; i < rightList.Count; i++)
@@ -159,21 +159,21 @@ namespace CyviDor
                 }
                 TextFieldWrapper wrapper = this.m_resultList[i];
                 wrapper.m_bgSP.spriteName = "cell_1";
-                int num3 = rightList[i];
-                if (num3 == -1)
+                int answerResult = rightList[i];
+                if (answerResult == -1)
                 {
                     wrapper.m_label.show();
                     UIUtility.grayColorUISprite(wrapper.m_bgSP);
                     wrapper.m_SP.hide();
                 }
-                else if (num3 == 1)
+                else if (answerResult == 1)
                 {
                     wrapper.m_label.hide();
                     UIUtility.recoverColorUISprite(wrapper.m_bgSP);
                     wrapper.m_SP.show();
                     wrapper.m_SP.spriteName = StringUtils.combine("s_ggggg", new object[0]);
                 }
-                else if (num3 == 0)
+                else if (answerResult == 0)
                 {
                     wrapper.m_label.hide();
                     UIUtility.recoverColorUISprite(wrapper.m_bgSP);
@@ -183,11 +183,11 @@ namespace CyviDor
             }
             // The cell for the current question (progress - 1) is highlighted only in the question
             // and answer phases.
-            if (((num >= 0) && (num < this.m_resultList.Count)) && ((status == kAnswerCopyProgressStatus.kAnswerCopyProgressStatusQuestion) || (status == kAnswerCopyProgressStatus.kAnswerCopyProgressStatus_Answer)))
+            if (((curIndex >= 0) && (curIndex < this.m_resultList.Count)) && ((status == kAnswerCopyProgressStatus.kAnswerCopyProgressStatusQuestion) || (status == kAnswerCopyProgressStatus.kAnswerCopyProgressStatus_Answer)))
             {
-                TextFieldWrapper wrapper2 = this.m_resultList[num];
-                UIUtility.recoverColorUISprite(wrapper2.m_bgSP);
-                wrapper2.m_bgSP.spriteName = "cell_2";
+                TextFieldWrapper curCell = this.m_resultList[curIndex];
+                UIUtility.recoverColorUISprite(curCell.m_bgSP);
+                curCell.m_bgSP.spriteName = "cell_2";
             }
         }
     }
