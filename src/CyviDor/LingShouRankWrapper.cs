@@ -54,8 +54,8 @@ namespace CyviDor
 			{
 				// The beast id comes from the button param set in setDetails, so setDetails must
 				// run before the button can be clicked.
-				int num = (int)((IUIParamWrapper)wrapper).getParam();
-				ApplicationFacade.getInstance().SendNotification("RANK_LS_DO", num);
+				int lingShouId = (int)((IUIParamWrapper)wrapper).getParam();
+				ApplicationFacade.getInstance().SendNotification("RANK_LS_DO", lingShouId);
 				GameFunction.hideMediator("LING_SHOU_WINDOW_MEDIATOR");
 			}
 		}
@@ -76,9 +76,9 @@ namespace CyviDor
 
 		public void reset()
 		{
-			foreach (TextFieldWrapper current in this.m_attrList)
+			foreach (TextFieldWrapper attrField in this.m_attrList)
 			{
-				current.hide();
+				attrField.hide();
 			}
 		}
 
@@ -99,46 +99,46 @@ namespace CyviDor
 			Dictionary<int, int> lingShouAttrDic = AppCC.instance.itemController.getLingShouAttrDic(lingShou);
 			Dictionary<int, int> lingShouAttrDic2 = AppCC.instance.itemController.getLingShouAttrDic(targetData);
 			int skill = lingShouConfigData.getSkill();
-			int num = 0;
+			int rowIndex = 0;
 			// This walks the higher-rank attributes, so one that first appears at the next rank
 			// shows its full value as the gain.
-			foreach (int current in lingShouAttrDic2.Keys)
+			foreach (int attrKey in lingShouAttrDic2.Keys)
 			{
-				int num2 = lingShouAttrDic2[current];
-				int num3 = 0;
-				if (lingShouAttrDic.ContainsKey(current))
+				int nextValue = lingShouAttrDic2[attrKey];
+				int curValue = 0;
+				if (lingShouAttrDic.ContainsKey(attrKey))
 				{
-					num3 = lingShouAttrDic[current];
+					curValue = lingShouAttrDic[attrKey];
 				}
-				int num4 = num2 - num3;
+				int gain = nextValue - curValue;
 				// Attributes with no gain are skipped; m_attrList must have a row for every
 				// attribute that can grow.
-				if (num4 <= 0)
+				if (gain <= 0)
 				{
 				}
 				else
 				{
-					TextFieldWrapper textFieldWrapper = this.m_attrList[num];
-					textFieldWrapper.m_SP.spriteName = "icon_pkAttr_" + current;
+					TextFieldWrapper textFieldWrapper = this.m_attrList[rowIndex];
+					textFieldWrapper.m_SP.spriteName = "icon_pkAttr_" + attrKey;
 					textFieldWrapper.m_label.text = string.Concat(new object[]
 					{
 						"+",
-						num4
+						gain
 					});
-					textFieldWrapper.m_content.text = ConfigDataManagerCenter.getPkAttriName(current);
+					textFieldWrapper.m_content.text = ConfigDataManagerCenter.getPkAttriName(attrKey);
 					textFieldWrapper.show();
-					num++;
+					rowIndex++;
 				}
 			}
 			UIUtility.hookLingShouData(lingShouConfigData.getId(), this.m_curHook);
 			UIUtility.hookLingShouData(lingShouConfigData.getId(), this.m_nextHook);
 			// Level suffix matches on both sides because only rank changes, for example level 3
 			// shows "+2" on each.
-			int num5 = lingShou.level - 1;
-			if (num5 > 0)
+			int levelSuffix = lingShou.level - 1;
+			if (levelSuffix > 0)
 			{
-				this.m_curHook.m_labelTxt.text = "+" + num5;
-				this.m_nextHook.m_labelTxt.text = "+" + num5;
+				this.m_curHook.m_labelTxt.text = "+" + levelSuffix;
+				this.m_nextHook.m_labelTxt.text = "+" + levelSuffix;
 			}
 			else
 			{
@@ -146,10 +146,10 @@ namespace CyviDor
 				this.m_nextHook.m_labelTxt.text = string.Empty;
 			}
 			// Rank is shown minus one, for example rank 1 shows 0 now and 1 next.
-			int num6 = lingShou.rank - 1;
-			int num7 = targetData.rank - 1;
-			this.m_curHook.m_Txt2.text = num6.ToString();
-			this.m_nextHook.m_Txt2.text = num7.ToString();
+			int curRankShown = lingShou.rank - 1;
+			int nextRankShown = targetData.rank - 1;
+			this.m_curHook.m_Txt2.text = curRankShown.ToString();
+			this.m_nextHook.m_Txt2.text = nextRankShown.ToString();
 			string shouAttrStr = SkillAttriWrapper.getShouAttrStr(skill, lingShou.level, lingShou.rank, SkillAttriWrapper.NORMAL);
 			this.m_curSkillTxt.m_label.text = LanguageConfig.instance.getCommonString(1935, new object[]
 			{
@@ -163,8 +163,7 @@ namespace CyviDor
 			// The cost is read from the current rank's config, which holds the price of moving to
 			// the next rank.
 			LingShouRankConfigData lSRankConfigBy = ConfigDataManagerCenter.getLSRankConfigBy(selectid, lingShou.rank);
-			bool flag = ConsumeUtility.isConsumeSatisfy(lSRankConfigBy.getConsume());
-			if (flag)
+			if (ConsumeUtility.isConsumeSatisfy(lSRankConfigBy.getConsume()))
 			{
 				this.m_btnRankUp.show();
 				this.m_errorTxt.hide();
