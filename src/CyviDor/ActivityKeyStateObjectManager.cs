@@ -366,18 +366,18 @@ namespace CyviDor
          */
         public bool ifMatchKeys(List<ActivityKeyStateObject> keyStateObjects)
         {
-            int num = keyStateObjects.Count;
-            if (num > m_stateObjectArray.Count)
+            int keyCount = keyStateObjects.Count;
+            if (keyCount > m_stateObjectArray.Count)
             {
                 return false;
             }
-            if (num <= 0)
+            if (keyCount <= 0)
             {
                 return false;
             }
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < keyCount; i++)
             {
-                ActivityKeyStateObject temp1 = keyStateObjects[num - 1 - i];
+                ActivityKeyStateObject temp1 = keyStateObjects[keyCount - 1 - i];
                 ActivityKeyStateObject temp2 = m_stateObjectArray[m_stateObjectArray.Count - 1 - i];
 
                 if (temp1.getKeyCode() != temp2.getKeyCode() || ( temp1.getKeyState() != (int)ActivityState.AS_MAX && temp1.getKeyState() != temp2.getKeyState()))
@@ -399,15 +399,15 @@ namespace CyviDor
         public void reset()
         {
             // Copies first because freeKeyStateObject removes from the array being iterated.
-            List<ActivityKeyStateObject> vector = new List<ActivityKeyStateObject>();
+            List<ActivityKeyStateObject> snapshot = new List<ActivityKeyStateObject>();
             for (int i = 0; i < m_stateObjectArray.Count; i++)
             {
-				vector.Add(m_stateObjectArray[i]);
+				snapshot.Add(m_stateObjectArray[i]);
             }
 
-            for (int i = 0; i < vector.Count; i++)
+            for (int i = 0; i < snapshot.Count; i++)
             {
-                freeKeyStateObject(vector[i]);
+                freeKeyStateObject(snapshot[i]);
             }
         }
 
