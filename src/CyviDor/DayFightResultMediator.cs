@@ -107,13 +107,13 @@ namespace CyviDor
             RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
             int level = roleData.getLevel();
             this.m_levelVO.m_key = level;
-            int num = 0;
+            int expAward = 0;
             // If several awards have key 2, the last one wins.
-            foreach (AttrKeyValue current in msg.awards)
+            foreach (AttrKeyValue award in msg.awards)
             {
-                if (current.key == 2)
+                if (award.key == 2)
                 {
-                    num = current.value;
+                    expAward = award.value;
                 }
             }
             RoleLevelConfigData roleLevelConfigData = ConfigDataManagerCenter.getInstance().getData(25, level) as RoleLevelConfigData;
@@ -121,9 +121,9 @@ namespace CyviDor
             long needExp = roleLevelConfigData.getNeedExp();
             // Experience still missing for this level. Example: need 1000, have 850, gives 150, so
             // an award of 150 or more counts as a level-up.
-            long num2 = needExp - curExp;
+            long expToNext = needExp - curExp;
             RoleLevelConfigData roleLevelConfigData2 = ConfigDataManagerCenter.getInstance().getData(25, level + 1) as RoleLevelConfigData;
-            if ((long)num >= num2 && roleLevelConfigData2 != null)
+            if (expAward >= expToNext && roleLevelConfigData2 != null)
             {
                 this.m_levelVO.m_value = level + 1;
                 // The copy id goes with the level data so the level-up popup can route back out of
@@ -149,8 +149,8 @@ namespace CyviDor
         /// </summary>
         public void onPromptResponse(PromptDefine.ButtonStyle buttonStyle, object param = null)
         {
-            string text = (string)param;
-            if (text.Equals("award"))
+            string promptTag = (string)param;
+            if (promptTag.Equals("award"))
             {
                 processReturnDayFightCopy(this.m_config.getId());
             }
@@ -206,9 +206,8 @@ namespace CyviDor
             ApplicationFacade.getInstance().SendNotification("EXIT_BATTLE_COPY_NOTI", copyid);
             CopyConfigData copyConfigData = ConfigDataManagerCenter.getInstance().getData(9, copyid) as CopyConfigData;
             int guideId = ConfigDataManagerCenter.getConstConfig(70).getFirstIntValue();
-            bool flag = AppCC.instance.guideApplicationcontroller().isGuideComplete(guideId);
             // A guide id of 0 means no guide gate, so the day-fight window reopens anyway.
-            if (flag || guideId == 0)
+            if (AppCC.instance.guideApplicationcontroller().isGuideComplete(guideId) || guideId == 0)
             {
                 AppCC.instance.windowController.addSceneAppendNotification("OPEN_DAY_FIGHT", string.Empty, null);
             }
@@ -259,8 +258,8 @@ namespace CyviDor
                 }
                 // Remaining tries for today. Example: total 3, done 3, gives 0, so the prompt
                 // shows instead of a retry.
-                int num = limitInfo.totleCount - limitInfo.doneCount;
-                if (num <= 0)
+                int leftCount = limitInfo.totleCount - limitInfo.doneCount;
+                if (leftCount <= 0)
                 {
                     AppCC.instance.promptController.showBottomPromptGuideBox(LanguageConfig.instance.getCommonString(1454), true, PromptDefine.AudioStyle.Common);
                 }
