@@ -179,19 +179,19 @@ namespace CyviDor
 		
 		private int[][] shuffleOptionAnswer()
 		{
-			int[][] list = m_optionAnswer.ToArray();
-			int count = list.Length;
+			int[][] shuffled = m_optionAnswer.ToArray();
+			int count = shuffled.Length;
 			for (int i = 0; i < count; i++)
 			{
-				int[] tmp = list[i];
+				int[] tmp = shuffled[i];
 				// Each slot swaps with a position 0 to count-2 steps ahead, wrapping around; with
 				// one element count-1 is 0 and the modulo throws.
 				int index =getServerRandom()%(count - 1);
 				index =(i +index)%count;
-				list[i] = list[index];
-				list[index] = tmp;
+				shuffled[i] = shuffled[index];
+				shuffled[index] = tmp;
 			}
-			return list;
+			return shuffled;
 		}
 		
 		private void randOptionAnswer()
