@@ -58,15 +58,15 @@ namespace CyviDor
                 pathBtn.addListener(this);
             }
 
-            foreach (TextFieldWrapper flag in m_attrList)
+            foreach (TextFieldWrapper attrField in m_attrList)
             {
                 // Each attribute field's GameObject name must be a number (the attribute id), or
                 // int.Parse throws.
-                int attrId = int.Parse(flag.name);
-                flag.m_SP.spriteName = StringUtils.combine("icon_pkAttr_",attrId);
+                int attrId = int.Parse(attrField.name);
+                attrField.m_SP.spriteName = StringUtils.combine("icon_pkAttr_",attrId);
                 string name = ConfigDataManagerCenter.getPkAttriName(attrId);
-                flag.m_label.text = name;
-                flag.setParam(attrId);
+                attrField.m_label.text = name;
+                attrField.setParam(attrId);
             }
         }
 
