@@ -321,9 +321,9 @@ namespace CyviDor
             int chose = 0;
             if (rndSeed >= 0) {
                 float f2 = this.m_max_angry_rate + 1;
-                float num3 = ((float)rndSeed) * 0.01f;
-                num3 *= f2;
-                chose = (int)num3;
+                float roll = ((float)rndSeed) * 0.01f;
+                roll *= f2;
+                chose = (int)roll;
             }
             else {
                 chose = UnityEngine.Random.Range(0, this.m_max_angry_rate + 1);
@@ -354,9 +354,9 @@ namespace CyviDor
             int chose = 0;
             if (rndSeed >= 0) {
                 float f2 = this.m_max_common_rate + 1;
-                float num3 = ((float)rndSeed) * 0.01f;
-                num3 *= f2;
-                chose = (int)num3;
+                float roll = ((float)rndSeed) * 0.01f;
+                roll *= f2;
+                chose = (int)roll;
             }
             else {
                 chose = UnityEngine.Random.Range(0, this.m_max_common_rate + 1);
