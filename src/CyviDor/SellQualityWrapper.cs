@@ -42,13 +42,13 @@ namespace CyviDor
 			this.sellList = new List<string> ();
 			this.totleList = new List<string> ();
 			this.sellQuality = new List<int> ();
-			foreach (UIImageButtonWrapper current in this.m_btnList) {
+			foreach (UIImageButtonWrapper qualityButton in this.m_btnList) {
 				// Each quality button's GameObject name must parse as an integer; that integer is
 				// the quality it toggles, and a non-numeric name throws here.
-				int param = int.Parse (current.name);
-				current.addListener (this);
-				current.buttonKey = "quality";
-				current.setParam (param);
+				int param = int.Parse (qualityButton.name);
+				qualityButton.addListener (this);
+				qualityButton.buttonKey = "quality";
+				qualityButton.setParam (param);
 			}
 		}
 
@@ -56,15 +56,15 @@ namespace CyviDor
 		{
 			this.m_btnSell.isEnabled = true;
 			this.sellQuality.Clear ();
-			foreach (UIImageButtonWrapper current in this.m_btnList) {
-				int num = (int)current.getParam ();
+			foreach (UIImageButtonWrapper qualityButton in this.m_btnList) {
+				int quality = (int)qualityButton.getParam ();
 				// Qualities below 4 start checked, so opening the panel preselects only the lower
 				// grades.
-				if (num < 4) {
-					this.sellQuality.Add (num);
-					current.m_noticeSP.show ();
+				if (quality < 4) {
+					this.sellQuality.Add (quality);
+					qualityButton.m_noticeSP.show ();
 				} else {
-					current.m_noticeSP.hide ();
+					qualityButton.m_noticeSP.hide ();
 				}
 			}
 		}
@@ -90,21 +90,21 @@ namespace CyviDor
 		private void setCheck ()
 		{
 			this.sellList.Clear ();
-			foreach (UIImageButtonWrapper current in this.m_btnList) {
-				int item = (int)current.getParam ();
-				if (this.sellQuality.Contains (item)) {
-					current.m_noticeSP.show ();
+			foreach (UIImageButtonWrapper qualityButton in this.m_btnList) {
+				int quality = (int)qualityButton.getParam ();
+				if (this.sellQuality.Contains (quality)) {
+					qualityButton.m_noticeSP.show ();
 				} else {
-					current.m_noticeSP.hide ();
+					qualityButton.m_noticeSP.hide ();
 				}
 			}
 			RoleData roleData = AppCC.instance.myPlayerController.getRoleData ();
-			foreach (string current2 in this.totleList) {
-				int num = 0;
+			foreach (string itemUid in this.totleList) {
+				int itemQuality = 0;
 				// Weapons with status 1, or with no item or config entry, are skipped and never
 				// reach the sell list.
 				if (this.m_type == 1) {
-					ClientWeapon weaponInfo = AppCC.instance.itemController.getWeaponInfo (current2);
+					ClientWeapon weaponInfo = AppCC.instance.itemController.getWeaponInfo (itemUid);
 					if (weaponInfo == null) {
 						continue;
 					}
@@ -115,28 +115,28 @@ namespace CyviDor
 					if (weaponConfigData == null) {
 						continue;
 					}
-					num = weaponConfigData.getQuality ();
+					itemQuality = weaponConfigData.getQuality ();
 				} else if (this.m_type == 2) {
-					ClientItem item2 = AppCC.instance.itemController.getItem (current2);
-					if (item2 == null) {
+					ClientItem decorateItem = AppCC.instance.itemController.getItem (itemUid);
+					if (decorateItem == null) {
 						continue;
 					}
-					int equipDecorateSlot = roleData.getEquipDecorateSlot (item2.item_id);
+					int equipDecorateSlot = roleData.getEquipDecorateSlot (decorateItem.item_id);
 					// A non-negative slot means the ornament is currently equipped, so it is left
 					// out of the sale.
 					if (equipDecorateSlot >= 0) {
 						continue;
 					}
-					ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig (item2.base_id);
+					ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig (decorateItem.base_id);
 					if (itemConfig == null) {
 						continue;
 					}
-					num = itemConfig.getQuality ();
+					itemQuality = itemConfig.getQuality ();
 				}
-				// Qualities are compared by value; a type other than 1 or 2 leaves num at 0, which
+				// Qualities are compared by value; a type other than 1 or 2 leaves itemQuality at 0, which
 				// matches only if quality 0 is checked.
-				if (this.sellQuality.Contains (num)) {
-					this.sellList.Add (current2);
+				if (this.sellQuality.Contains (itemQuality)) {
+					this.sellList.Add (itemUid);
 				}
 			}
 			if (this.sellList.Count > 0) {
