@@ -238,8 +238,8 @@ namespace CyviDor
             else if (ApplicationNotificationCenter.TRY_ANSWER_INVITE_CAMPUS == notification.Name)
             {
                 ClientInviteLog log = (ClientInviteLog)notification.Body;
-                string str = log.param;
-                string[] arrStr = str.Split("_".ToCharArray());
+                string inviteParam = log.param;
+                string[] arrStr = inviteParam.Split("_".ToCharArray());
                 InviteSmallGameRequestData data = new InviteSmallGameRequestData();
                 data.gameid = int.Parse(arrStr[1]);
                 data.charid = log.target_charid;
