@@ -68,17 +68,17 @@ namespace CyviDor
 			} else {
 				KeyValueVO keyValueVO = null;
 				if (vo.m_key == 1) {
-					int num3 = 0;
-					int num4 = StoneView.getWeaponSameStoneSlot (vo.m_value, ref num3);
+					int inlaidStoneId = 0;
+					int sameSlot = StoneView.getWeaponSameStoneSlot (vo.m_value, ref inlaidStoneId);
 					// For weapon gems (key 1), a negative slot means no same-type gem is inlaid,
 					// so only the compare tip is shown.
-					if (num4 >= 0) {
+					if (sameSlot >= 0) {
 						keyValueVO = new KeyValueVO (0, 0);
 						keyValueVO.m_key = 1;
-						keyValueVO.m_value = num3;
+						keyValueVO.m_value = inlaidStoneId;
 						keyValueVO.m_param = this.m_showVO.m_param;
 						keyValueVO.m_bool = true;
-						keyValueVO.m_value2 = num4;
+						keyValueVO.m_value2 = sameSlot;
 					}
 				}
 				if (keyValueVO != null) {
