@@ -161,8 +161,8 @@ public abstract class UIWrapperGroup<T> : UIParamWrapper where T: UIWrapper
 		var maxHeight = 0f;
 		var totalWidth = 0f;
 		var totalHeight = 0f;
-		var num = m_children.Count;
-		for (int i = 0, j = 0; i < num; ++i) {
+		var childCount = m_children.Count;
+		for (int i = 0, j = 0; i < childCount; ++i) {
 			var child = m_children[i];
 			if (!child.visible) {
 				continue;
@@ -238,7 +238,7 @@ public abstract class UIWrapperGroup<T> : UIParamWrapper where T: UIWrapper
 		}
 		// In reverse order the last child is placed first, so the order on screen is flipped.
 		if (m_layoutReverse) { //反排
-			for (int i = num - 1; i >= 0; --i) {
+			for (int i = childCount - 1; i >= 0; --i) {
 				var child = m_children[i];
 				if (!child.visible) {
 					continue;
@@ -252,7 +252,7 @@ public abstract class UIWrapperGroup<T> : UIParamWrapper where T: UIWrapper
 				onResortChild(m_children[i]);
 			}
 		} else { //正排
-			for (int i = 0; i < num; ++i) {
+			for (int i = 0; i < childCount; ++i) {
 				var child = m_children[i];
 				if (!child.visible) {
 					continue;
@@ -307,8 +307,8 @@ public abstract class UIWrapperGroup<T> : UIParamWrapper where T: UIWrapper
 		var maxHeight = 0f;
 		var totalWidth = 0f;
 		var totalHeight = 0f;
-		var num = m_children.Count;
-		for (int i = 0, j = 0; i < num; ++i) {
+		var childCount = m_children.Count;
+		for (int i = 0, j = 0; i < childCount; ++i) {
 			var child = m_children[i];
 			if (!child.visible) {
 				continue;
@@ -383,7 +383,7 @@ public abstract class UIWrapperGroup<T> : UIParamWrapper where T: UIWrapper
 
 		var v3 = Vector3.zero;
 		if (m_layoutReverse) { //反排
-			for (int i = num - 1; i >= 0; --i) {
+			for (int i = childCount - 1; i >= 0; --i) {
 				var child = m_children[i];
 				if (!child.visible) {
 					continue;
@@ -401,7 +401,7 @@ public abstract class UIWrapperGroup<T> : UIParamWrapper where T: UIWrapper
 				buttons.Insert(0, m_children[i]);
 			}
 		} else { //正排
-			for (int i = 0; i < num; ++i) {
+			for (int i = 0; i < childCount; ++i) {
 				var child = m_children[i];
 				if (!child.visible) {
 					continue;
