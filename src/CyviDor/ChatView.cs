@@ -335,17 +335,17 @@ using com.bridano.v2.chat;
 			String name = GameFunction.getServerMergeName(msg.name,charID);
 			int type = msg.chartype;
 			name = StringUtils.combine(string.Empty, name, ":");
-			string str = string.Empty;
+			string chatStr = string.Empty;
 			String dtStr = UtilityFunction.getDataHM(msg.chat_date);
 			if(charID == GameCommonInfo.MY_UID)
 			{
-				str = LanguageConfig.instance.getCommonString(244,dtStr, msg.player_id, name , msg.msg);
+				chatStr = LanguageConfig.instance.getCommonString(244,dtStr, msg.player_id, name , msg.msg);
 			}
 			else
 			{
-				str = LanguageConfig.instance.getCommonString(49,dtStr, msg.player_id, name , msg.msg); 
+				chatStr = LanguageConfig.instance.getCommonString(49,dtStr, msg.player_id, name , msg.msg); 
 			}
-			return str;
+			return chatStr;
 		}
 		
 		/// <summary>
@@ -528,8 +528,8 @@ using com.bridano.v2.chat;
 				// Emoji buttons carry their index as param; index 3 inserts the text 'em3' at the
 				// input.
 				int i = (int)wrapper.getParam();
-				var str = StringUtils.combine("'em",i.ToString(),"'");
-				m_chatInputWrapper.appendText(str);
+				var emotionCode = StringUtils.combine("'em",i.ToString(),"'");
+				m_chatInputWrapper.appendText(emotionCode);
 			}
 			else if(m_btnLaba.Equals(wrapper))
 			{
