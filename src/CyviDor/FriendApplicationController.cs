@@ -1166,20 +1166,20 @@ namespace CyviDor
         /// </summary>
         public void addZan(int charid,int type)
         {
-            List<int> list = null;
+            List<int> zanCharIds = null;
             if(!m_zanList.ContainsKey(type))
             {
-                list=new List<int>();
+                zanCharIds=new List<int>();
             }
             else
             {
-                list =m_zanList[type];
+                zanCharIds =m_zanList[type];
             }
-            if(!list.Contains(charid))
+            if(!zanCharIds.Contains(charid))
             {
-                list.Add(charid);
+                zanCharIds.Add(charid);
             }
-            m_zanList[type]=list;
+            m_zanList[type]=zanCharIds;
         }
 
         public bool getIsZan(int charid,int type)
@@ -1188,8 +1188,8 @@ namespace CyviDor
             {
                 return false;
             }
-            List<int> list =m_zanList[type];
-            if(list.Contains(charid))
+            List<int> zanCharIds =m_zanList[type];
+            if(zanCharIds.Contains(charid))
             {
                 return true;
             }
@@ -1208,8 +1208,8 @@ namespace CyviDor
             {
                 return ;
             }
-            List<int> list =m_zanList[type];
-            list.Clear();
+            List<int> zanCharIds =m_zanList[type];
+            zanCharIds.Clear();
         }
 
         public void addOnlineList(List<int> onlineList)
@@ -1393,21 +1393,21 @@ namespace CyviDor
                 // arrive.
                 msg.time_str = UtilityFunction.getCurHourAndMinStr();
             }
-            List<MessageChat> list = null;
+            List<MessageChat> chatList = null;
             int charid = 0;
             // Private chats are keyed by the other party: the sender for incoming messages and
-            // dst_charid for outgoing ones. Messages without dst_charid leave list null and are
+            // dst_charid for outgoing ones. Messages without dst_charid leave chatList null and are
             // not stored.
             if (msg.dst_charidSpecified && msg.dst_charid == GameCommonInfo.MY_UID)//我被别人私聊
             {
                 charid = msg.player_id;
                 if (m_PrivateChatDic.ContainsKey(msg.player_id))
                 {
-                    list = m_PrivateChatDic[msg.player_id];
+                    chatList = m_PrivateChatDic[msg.player_id];
                 }
                 else
                 {
-                    list = new List<MessageChat>();
+                    chatList = new List<MessageChat>();
                 }
             }
             else if (msg.dst_charidSpecified && msg.dst_charid != GameCommonInfo.MY_UID)//我的聊天信息
@@ -1415,17 +1415,17 @@ namespace CyviDor
                 charid = msg.dst_charid;
                 if (m_PrivateChatDic.ContainsKey(msg.dst_charid))
                 {
-                    list = m_PrivateChatDic[msg.dst_charid];
+                    chatList = m_PrivateChatDic[msg.dst_charid];
                 }
                 else
                 {
-                    list = new List<MessageChat>();
+                    chatList = new List<MessageChat>();
                 }
             }
-            if (list != null)
+            if (chatList != null)
             {
-                list.Add(msg);
-                m_PrivateChatDic[charid] = list;
+                chatList.Add(msg);
+                m_PrivateChatDic[charid] = chatList;
             }
         }
         public List<MessageChat> getChatMsg(int charid)
