@@ -698,14 +698,14 @@ namespace CyviDor
                     key = getGuideTriggerKey(type, values[0], null);
                 }
 
-                List<GuideTriggerConfigData> list = null;
-                if (!m_guideTriggerMap.TryGetValue(key, out list))
+                List<GuideTriggerConfigData> triggerConfigs = null;
+                if (!m_guideTriggerMap.TryGetValue(key, out triggerConfigs))
                 {
                     //兼容简易配置
                     if (type == GuideTriggerConfigData.TRIGGER_TYPE_ENTERSCENE)
                     {
                         key = getGuideSimpleTriggerKey(type, values[0]);
-                        if (!m_guideTriggerMap.TryGetValue(key, out list))
+                        if (!m_guideTriggerMap.TryGetValue(key, out triggerConfigs))
                         {
                             return false;
                         }
@@ -715,14 +715,14 @@ namespace CyviDor
                         return false;
                     }
                 }
-                int total = list.Count;
+                int total = triggerConfigs.Count;
                 bool ret = false;
                 for (int i = 0; i < total; i++)
                 {
-                    if (judgeGuideConditions(list[i]))
+                    if (judgeGuideConditions(triggerConfigs[i]))
                     {
                         //进入副本的引导延迟触发
-                        if (triggerGuide(list[i], type == GuideTriggerConfigData.TRIGGER_TYPE_PREPARELOADSCENE))
+                        if (triggerGuide(triggerConfigs[i], type == GuideTriggerConfigData.TRIGGER_TYPE_PREPARELOADSCENE))
                         {
                             ret = true;
                             break;
