@@ -67,8 +67,8 @@ class MagicChuanSongWrapper : UIWrapper,IUIButtonWrapperEventListener
 			tempSpotButton.setParam (spotID);
 		}
 		foreach (UIImageButtonWrapper tempButton in m_toggleBtList) {
-			string str = tempButton.name.Substring ("btn".Length);
-			int depth = int.Parse (str);
+			string depthStr = tempButton.name.Substring ("btn".Length);
+			int depth = int.Parse (depthStr);
 			// The param holds the bag type, which the click handler compares with m_curBagType.
 			tempButton.setParam (depth);
 			tempButton.addListener (this);
@@ -89,8 +89,8 @@ class MagicChuanSongWrapper : UIWrapper,IUIButtonWrapperEventListener
 	private void setToggleCheck ()
 	{
 		foreach (UIImageButtonWrapper tempBtn in m_toggleBtList) {
-			string str = tempBtn.buttonKey.Substring ("toggle".Length);
-			int bagType = int.Parse (str);
+			string bagTypeStr = tempBtn.buttonKey.Substring ("toggle".Length);
+			int bagType = int.Parse (bagTypeStr);
 			float spotX = (float)tempBtn.m_btnIconSP.getParam ();
 			int myLocalDepth = (int)tempBtn.getParam ();
 			if (myLocalDepth == m_curBagType) {
@@ -268,11 +268,11 @@ class MagicChuanSongWrapper : UIWrapper,IUIButtonWrapperEventListener
 		foreach (int copybagid in cfg.getCopyBagList()) {
 			//classify
 			CopyBagConfigData copyBagCfg = ConfigDataManagerCenter.getInstance ().getData (17, copybagid) as CopyBagConfigData;
-			KeyValueVO flag = AppCC.instance.copyController.getCopyBagStar (copybagid);
+			KeyValueVO bagStar = AppCC.instance.copyController.getCopyBagStar (copybagid);
 			// Per copy bag, the key of the star flag is added to the stars earned and the value to
 			// the stars available.
-			cown += flag.m_key;
-			cownt += flag.m_value;
+			cown += bagStar.m_key;
+			cownt += bagStar.m_value;
 			CopyConfigData copyRealCfg = ConfigDataManagerCenter.getInstance ().getData (9, copyBagCfg.getFirstCopyID ()) as CopyConfigData;
 			List<int> boxList = copyRealCfg.getBoxList ();
 			List<int> magicList = copyRealCfg.getMagicBoxList ();
