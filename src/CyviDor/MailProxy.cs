@@ -24,11 +24,11 @@ namespace CyviDor
         /// </summary>
         protected override List<int> interestNeedConformRequestIDs()
         {
-            List<int> list = new List<int>();
-            list.Add(6405);
-            list.Add(6401);
-            list.Add(6400);
-            return list;
+            List<int> requestIds = new List<int>();
+            requestIds.Add(6405);
+            requestIds.Add(6401);
+            requestIds.Add(6400);
+            return requestIds;
         }
 
         protected override void processReceiveNeedConformRequest(IDomainMessageProtocolRequest request)
@@ -90,8 +90,8 @@ namespace CyviDor
         /// </summary>
         protected override List<int> interestErrorCodes()
         {
-            List<int> list = new List<int>();
-            return list;
+            List<int> errorCodes = new List<int>();
+            return errorCodes;
         }
 
         /// <summary>
@@ -100,12 +100,12 @@ namespace CyviDor
         /// </summary>
         protected override List<int> interestProtocolResponseIDs()
         {
-            List<int> list = new List<int>();
-            list.Add(6403);
-            list.Add(6402);
-            list.Add(6411);
-            list.Add(6413);
-            return list;
+            List<int> responseIds = new List<int>();
+            responseIds.Add(6403);
+            responseIds.Add(6402);
+            responseIds.Add(6411);
+            responseIds.Add(6413);
+            return responseIds;
         }
 
         protected override void processReceiveProtocolResponse(IDomainMessageProtocolResponse response,
