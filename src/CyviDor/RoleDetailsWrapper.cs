@@ -28,10 +28,10 @@ namespace CyviDor
 			base.onInitWrapper();
 			foreach (TextFieldWrapper textFieldWrapper in this.m_attriList)
 			{
-				string text = textFieldWrapper.name.Substring("attri".Length + 1);
-				int num = int.Parse(text);
-				textFieldWrapper.m_content.text = ConfigDataManagerCenter.getPkAttriName(num);
-				textFieldWrapper.setParam(num);
+				string attrIdText = textFieldWrapper.name.Substring("attri".Length + 1);
+				int attrId = int.Parse(attrIdText);
+				textFieldWrapper.m_content.text = ConfigDataManagerCenter.getPkAttriName(attrId);
+				textFieldWrapper.setParam(attrId);
 			}
 		}
 
@@ -59,7 +59,7 @@ namespace CyviDor
 			int roleRankLevel = roleData.getRoleRankLevel();
 			RoleRankConfigData roleRankConfigData = (RoleRankConfigData)ConfigDataManagerCenter.getInstance().getData(26, roleRankLevel);
 			int rank = roleRankConfigData.getRank();
-			int num = roleRankConfigData.getInnerLevel() - 1;
+			int innerLevel = roleRankConfigData.getInnerLevel() - 1;
 		}
 	}
 }
