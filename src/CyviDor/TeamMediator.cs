@@ -454,10 +454,10 @@ namespace CyviDor
             {
                 // Builds the text as teamID_battleID_copyID with underscores, and the field
                 // becomes the invite's m_param.
-                string text = string.Format("{0}_{1}_{2}", teamID, battleID, copyID);
+                string inviteParam = string.Format("{0}_{1}_{2}", teamID, battleID, copyID);
                 KeyValueVO vo = new KeyValueVO(0, 0);
                 vo.m_key = (int)info.charid;
-                vo.m_param = text;
+                vo.m_param = inviteParam;
                 ApplicationFacade.getInstance().SendNotification("COPY_TEAM_INVITE_DO",vo);
             }
         }
@@ -476,8 +476,8 @@ namespace CyviDor
 
             if (!isOpen)
             {
-                string str = ConfigDataManagerCenter.getOpenStrWithoutSystemName(199);
-                AppCC.instance.promptController.showPromptGuideBox(str, true);
+                string openTip = ConfigDataManagerCenter.getOpenStrWithoutSystemName(199);
+                AppCC.instance.promptController.showPromptGuideBox(openTip, true);
 
                 return;
             }
@@ -651,8 +651,8 @@ namespace CyviDor
                 bool isOpen = AppCC.instance.myPlayerController.isSysOpen(180);
                 if (!isOpen)
                 {
-                    string str = ConfigDataManagerCenter.getOpenConditonStr(180);
-                    AppCC.instance.promptController.showPromptGuideBox(str, true);
+                    string openTip = ConfigDataManagerCenter.getOpenConditonStr(180);
+                    AppCC.instance.promptController.showPromptGuideBox(openTip, true);
 
                     return;
                 }
@@ -807,9 +807,9 @@ namespace CyviDor
                 // onPromptResponse, not here.
                 if (teamID > 0)
                 {
-                    string str = LanguageConfig.instance.getCommonString(917);
+                    string quitTip = LanguageConfig.instance.getCommonString(917);
                     ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(
-                        str, string.Empty,
+                        quitTip, string.Empty,
                         "quitteam", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel,
                         this, PromptDefine.AudioStyle.Confirm);
                 }
