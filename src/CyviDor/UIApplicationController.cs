@@ -2427,7 +2427,7 @@ public class UIApplicationController : IApplicationController,
 	//时装  avatar troon car  fly
     public int getAvatarScore(int avatarType)
     {
-        List<com.bridano.v2.item.ClientItem> list = AppCC.instance.itemController.getAvatarListBy(avatarType);
+        List<com.bridano.v2.item.ClientItem> avatarItems = AppCC.instance.itemController.getAvatarListBy(avatarType);
         RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
         int level = roleData.getLevel();
         JianCeComputeConfigData scoreConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.JIANCE_COMPUTE, level) as JianCeComputeConfigData;
@@ -2449,7 +2449,7 @@ public class UIApplicationController : IApplicationController,
         {
             totle = scoreConfig.getFly();
         }
-        int curAll = list.Count;
+        int curAll = avatarItems.Count;
         float curLv = (float)curAll / totle;
         int score = (int)(curLv * 100);
         if (score > 100)
