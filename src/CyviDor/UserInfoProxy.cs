@@ -34,26 +34,26 @@ namespace CyviDor
 
 		protected override List<int> interestNeedConformRequestIDs()
 		{
-			List<int> list = new List<int>();
-			list.Add(4626);
-			list.Add(4615);
-			list.Add(4629);
-			list.Add(4652);
-			list.Add(4661);
-			list.Add(4662);
-			list.Add(4666);
-			list.Add(4664);
-			list.Add(4645);
-			list.Add(8448);
-			list.Add(4624);
-			list.Add(4628);
-			list.Add(4674);
-			list.Add(4673);
-			list.Add(4612);
-			list.Add(4675);
-			list.Add(4690);
-			list.Add(4691);
-			return list;
+			List<int> requestIds = new List<int>();
+			requestIds.Add(4626);
+			requestIds.Add(4615);
+			requestIds.Add(4629);
+			requestIds.Add(4652);
+			requestIds.Add(4661);
+			requestIds.Add(4662);
+			requestIds.Add(4666);
+			requestIds.Add(4664);
+			requestIds.Add(4645);
+			requestIds.Add(8448);
+			requestIds.Add(4624);
+			requestIds.Add(4628);
+			requestIds.Add(4674);
+			requestIds.Add(4673);
+			requestIds.Add(4612);
+			requestIds.Add(4675);
+			requestIds.Add(4690);
+			requestIds.Add(4691);
+			return requestIds;
 		}
 
         protected override void processReceiveNeedConformRequest(IDomainMessageProtocolRequest request)
@@ -218,19 +218,19 @@ namespace CyviDor
 
 		protected override List<int> interestErrorCodes()
 		{
-			List<int> list = new List<int>();
-			list.Add(-1862270968);
-			list.Add(-1862270975);
-			list.Add(-1862270969);
-			list.Add(-1862270971);
-			list.Add(-1862270972);
-			list.Add(-1862270917);
-			list.Add(-1862270923);
-			list.Add(-1862270773);
-			list.Add(-1862270772);
-			list.Add(-2113400034);
-			list.Add(-1862270762);
-			return list;
+			List<int> errorCodes = new List<int>();
+			errorCodes.Add(-1862270968);
+			errorCodes.Add(-1862270975);
+			errorCodes.Add(-1862270969);
+			errorCodes.Add(-1862270971);
+			errorCodes.Add(-1862270972);
+			errorCodes.Add(-1862270917);
+			errorCodes.Add(-1862270923);
+			errorCodes.Add(-1862270773);
+			errorCodes.Add(-1862270772);
+			errorCodes.Add(-2113400034);
+			errorCodes.Add(-1862270762);
+			return errorCodes;
 		}
 
         protected override void processErrorCode(int errorCode, IDomainMessageProtocolRequest request)
@@ -276,32 +276,32 @@ namespace CyviDor
 
         protected override List<int> interestProtocolResponseIDs()
         {
-            List<int> list = new List<int>();
-            list.Add(4609);
-            list.Add(4611);
-            list.Add(4614);
-            list.Add(4352);
-            list.Add(4616);
-            list.Add(4627);
-            list.Add(4647);
-            list.Add(4649);
-            list.Add(4651);
-            list.Add(4618);
-            list.Add(4658);
-            list.Add(4620);
-            list.Add(4663);
-            list.Add(4665);
-            list.Add(4669);
-            list.Add(4680);
-            list.Add(8964);
-            list.Add(4099);
-            list.Add(8449);
-            list.Add(8451);
-            list.Add(4670);
-            list.Add(4672);
-            list.Add(4689);
-            list.Add(18180);
-            return list;
+            List<int> responseIds = new List<int>();
+            responseIds.Add(4609);
+            responseIds.Add(4611);
+            responseIds.Add(4614);
+            responseIds.Add(4352);
+            responseIds.Add(4616);
+            responseIds.Add(4627);
+            responseIds.Add(4647);
+            responseIds.Add(4649);
+            responseIds.Add(4651);
+            responseIds.Add(4618);
+            responseIds.Add(4658);
+            responseIds.Add(4620);
+            responseIds.Add(4663);
+            responseIds.Add(4665);
+            responseIds.Add(4669);
+            responseIds.Add(4680);
+            responseIds.Add(8964);
+            responseIds.Add(4099);
+            responseIds.Add(8449);
+            responseIds.Add(8451);
+            responseIds.Add(4670);
+            responseIds.Add(4672);
+            responseIds.Add(4689);
+            responseIds.Add(18180);
+            return responseIds;
         }
 
 		protected override void processReceiveProtocolResponse(IDomainMessageProtocolResponse response, IDomainMessageProtocolRequest request)
