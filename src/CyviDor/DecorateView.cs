@@ -307,8 +307,8 @@ namespace CyviDor
 			}
 			this.m_sortList.Sort(new Comparison<ClientItem>(this.compare));
 			ButtonHookWrapper buttonHookWrapper = null;
-			int count2 = this.m_mySelectList.Count;
-			for (int j = 0; j < count2; j++)
+			int cellCount = this.m_mySelectList.Count;
+			for (int j = 0; j < cellCount; j++)
 			{
 				buttonHookWrapper = this.m_mySelectList[j];
 				ClientItem item = null;
@@ -422,31 +422,31 @@ namespace CyviDor
 			}
 			if (itemSelect != null)
 			{
-				List<ClientItem> equipDecorateList2 = AppCC.instance.itemController.getEquipDecorateList(itemSelect);
-				Dictionary<int, int> totleEquipDecorateAttrDic2 = AppCC.instance.itemController.getTotleEquipDecorateAttrDic(equipDecorateList2);
-				foreach (TextFieldWrapper textFieldWrapper2 in this.m_attriList)
+				List<ClientItem> previewDecorateList = AppCC.instance.itemController.getEquipDecorateList(itemSelect);
+				Dictionary<int, int> previewAttrDic = AppCC.instance.itemController.getTotleEquipDecorateAttrDic(previewDecorateList);
+				foreach (TextFieldWrapper previewField in this.m_attriList)
 				{
-					int key2 = (int)textFieldWrapper2.getParam();
-					int currentTotal = (int)textFieldWrapper2.m_label.getParam();
+					int previewKey = (int)previewField.getParam();
+					int currentTotal = (int)previewField.m_label.getParam();
 					int selectTotal = 0;
-					if (totleEquipDecorateAttrDic2.ContainsKey(key2))
+					if (previewAttrDic.ContainsKey(previewKey))
 					{
-						selectTotal = totleEquipDecorateAttrDic2[key2];
+						selectTotal = previewAttrDic[previewKey];
 					}
 					// Difference against the current total; for example 120 with the item against
 					// 100 now shows 100 with +20.
 					int totalDiff = selectTotal - currentTotal;
 					if (totalDiff > 0)
 					{
-						textFieldWrapper2.m_label.text = UIUtility.getCurAndAddonStr(currentTotal, totalDiff, false, "+");
+						previewField.m_label.text = UIUtility.getCurAndAddonStr(currentTotal, totalDiff, false, "+");
 					}
 					else if (totalDiff < 0)
 					{
-						textFieldWrapper2.m_label.text = UIUtility.getCurAndDescStr(currentTotal, totalDiff, false, string.Empty);
+						previewField.m_label.text = UIUtility.getCurAndDescStr(currentTotal, totalDiff, false, string.Empty);
 					}
 					else
 					{
-						textFieldWrapper2.m_label.text = ConfigDataUtility.getColorText(currentTotal.ToString(), norAttriColor);
+						previewField.m_label.text = ConfigDataUtility.getColorText(currentTotal.ToString(), norAttriColor);
 					}
 				}
 			}
