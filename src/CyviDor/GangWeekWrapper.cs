@@ -92,18 +92,18 @@ namespace CyviDor
 			int halfCellWidth = this.m_cellOneWidth / 2;
 			for (int i = 0; i < this.m_awardList.Count; i++)
 			{
-				ButtonHookWrapper buttonHookWrapper2 = this.m_awardList[i];
-				if (!buttonHookWrapper2.visible)
+				ButtonHookWrapper markerHook = this.m_awardList[i];
+				if (!markerHook.visible)
 				{
 				}
 				else
 				{
-					GangWeekAwardConfigData gangWeekAwardConfigData2 = (GangWeekAwardConfigData)buttonHookWrapper2.getParam();
-					int key = gangWeekAwardConfigData2.getExpRange().m_key;
+					GangWeekAwardConfigData markerConfig = (GangWeekAwardConfigData)markerHook.getParam();
+					int key = markerConfig.getExpRange().m_key;
 					// Marker x is its threshold's share of the total width. A threshold of 50 with
 					// a maximum of 200 and a width of 400 gives x = 100.
 					float markerX = (float)key / (float)maxExp * (float)this.m_totleWidth;
-					buttonHookWrapper2.x = (float)Mathf.CeilToInt(markerX);
+					markerHook.x = (float)Mathf.CeilToInt(markerX);
 				}
 			}
 		}
