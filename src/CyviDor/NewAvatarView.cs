@@ -340,10 +340,10 @@ namespace CyviDor
 						{
 							if (roleClothConfigData.getAvatarType() == avatarType)
 							{
-								AvatarVO avatarVO2 = new AvatarVO();
-								avatarVO2.itemID = magicShopItemInfoConfigData.getItemID();
-								avatarVO2.shopKv = shopEntry;
-								this.m_sortList.Add(avatarVO2);
+								AvatarVO shopAvatar = new AvatarVO();
+								shopAvatar.itemID = magicShopItemInfoConfigData.getItemID();
+								shopAvatar.shopKv = shopEntry;
+								this.m_sortList.Add(shopAvatar);
 							}
 						}
 					}
@@ -354,23 +354,23 @@ namespace CyviDor
 				while (enumerator2.MoveNext())
 				{
 					ClientItem clothItem = enumerator2.Current;
-					AvatarVO avatarVO3 = new AvatarVO();
-					avatarVO3.itemID = clothItem.base_id;
-					RoleClothConfigData roleClothConfigData2 = ConfigDataManagerCenter.getInstance().getData(57, avatarVO3.itemID) as RoleClothConfigData;
-					if (roleClothConfigData2 != null)
+					AvatarVO ownedAvatar = new AvatarVO();
+					ownedAvatar.itemID = clothItem.base_id;
+					RoleClothConfigData ownedClothConfig = ConfigDataManagerCenter.getInstance().getData(57, ownedAvatar.itemID) as RoleClothConfigData;
+					if (ownedClothConfig != null)
 					{
-						if (roleClothConfigData2.getAvatarType() == avatarType)
+						if (ownedClothConfig.getAvatarType() == avatarType)
 						{
-							avatarVO3.ownAvatar = clothItem;
-							this.m_sortList.Add(avatarVO3);
+							ownedAvatar.ownAvatar = clothItem;
+							this.m_sortList.Add(ownedAvatar);
 						}
 					}
 				}
 			}
 			this.m_sortList.Sort(new global::System.Comparison<AvatarVO>(this.Compare));
 			this.createitem(this.m_sortList);
-			AvatarBuyItemWrapper avatarBuyItemWrapper = null;
-			AvatarBuyItemWrapper avatarBuyItemWrapper2 = null;
+			AvatarBuyItemWrapper emptyEntryWrapper = null;
+			AvatarBuyItemWrapper equippedWrapper = null;
 			RoleData roleData = AppCC.instance.myPlayerController.getRoleData();
 			using (List<AvatarBuyItemWrapper>.Enumerator enumerator3 = this.m_mySelectList.GetEnumerator())
 			{
@@ -379,16 +379,16 @@ namespace CyviDor
 					AvatarBuyItemWrapper itemWrapper = enumerator3.Current;
 					if (itemWrapper.visible)
 					{
-						AvatarVO avatarVO4 = (AvatarVO)itemWrapper.getParam();
-						if (avatarVO4.itemID == 0)
+						AvatarVO entryAvatar = (AvatarVO)itemWrapper.getParam();
+						if (entryAvatar.itemID == 0)
 						{
-							avatarBuyItemWrapper = itemWrapper;
+							emptyEntryWrapper = itemWrapper;
 						}
-						if (avatarVO4.ownAvatar != null)
+						if (entryAvatar.ownAvatar != null)
 						{
-							if (roleData.isAvatarEquip(avatarVO4.ownAvatar.item_id))
+							if (roleData.isAvatarEquip(entryAvatar.ownAvatar.item_id))
 							{
-								avatarBuyItemWrapper2 = itemWrapper;
+								equippedWrapper = itemWrapper;
 							}
 						}
 					}
@@ -396,15 +396,15 @@ namespace CyviDor
 			}
 			// The equipped item takes precedence over the empty entry as the initial selection. If
 			// neither exists, nothing is selected and the details stay as they were.
-			if (avatarBuyItemWrapper2 != null)
+			if (equippedWrapper != null)
 			{
-				avatarBuyItemWrapper2.notifyClickButton(true);
+				equippedWrapper.notifyClickButton(true);
 			}
 			else
 			{
-				if (avatarBuyItemWrapper != null)
+				if (emptyEntryWrapper != null)
 				{
-					avatarBuyItemWrapper.notifyClickButton(true);
+					emptyEntryWrapper.notifyClickButton(true);
 				}
 			}
 		}
@@ -606,16 +606,16 @@ namespace CyviDor
 					ClientItem clothItem = enumerator3.Current;
 					AvatarVO avatarVO = new AvatarVO();
 					avatarVO.itemID = clothItem.base_id;
-					RoleClothConfigData roleClothConfigData2 = ConfigDataManagerCenter.getInstance().getData(57, avatarVO.itemID) as RoleClothConfigData;
-					if (roleClothConfigData2 != null)
+					RoleClothConfigData ownedClothConfig = ConfigDataManagerCenter.getInstance().getData(57, avatarVO.itemID) as RoleClothConfigData;
+					if (ownedClothConfig != null)
 					{
-						int avatarType2 = roleClothConfigData2.getAvatarType();
-						if (this.m_numTotleDic.ContainsKey(avatarType2))
+						int ownedAvatarType = ownedClothConfig.getAvatarType();
+						if (this.m_numTotleDic.ContainsKey(ownedAvatarType))
 						{
-							int listedCount = this.m_numTotleDic[avatarType2];
-							this.m_numTotleDic[avatarType2] = listedCount + 1;
-							int ownedCount = this.m_numOwnDic[avatarType2];
-							this.m_numOwnDic[avatarType2] = ownedCount + 1;
+							int listedCount = this.m_numTotleDic[ownedAvatarType];
+							this.m_numTotleDic[ownedAvatarType] = listedCount + 1;
+							int ownedCount = this.m_numOwnDic[ownedAvatarType];
+							this.m_numOwnDic[ownedAvatarType] = ownedCount + 1;
 						}
 					}
 				}
@@ -911,38 +911,38 @@ namespace CyviDor
 								{
 									if (wrapper.Equals(this.m_btnEquiip))
 									{
-										AvatarVO avatarVO2 = (AvatarVO)this.m_btnEquiip.getParam();
-										if (avatarVO2.itemID == 0)
+										AvatarVO equipAvatar = (AvatarVO)this.m_btnEquiip.getParam();
+										if (equipAvatar.itemID == 0)
 										{
 											// Key 1 carries the uid of the item currently equipped
 											// in this type, which setAvatarDetails stored on the
 											// label. Key 0 below carries the id of the owned item
 											// to equip.
 											string uid = (string)this.m_btnEquiip.m_imageLabel.getParam();
-											KeyValueVO keyValueVO = new KeyValueVO(0, 0);
-											keyValueVO.m_key = 1;
-											keyValueVO.m_param = uid;
-											ApplicationFacade.getInstance().SendNotification("AVATAR_REQ_DO", keyValueVO);
+											KeyValueVO unequipReq = new KeyValueVO(0, 0);
+											unequipReq.m_key = 1;
+											unequipReq.m_param = uid;
+											ApplicationFacade.getInstance().SendNotification("AVATAR_REQ_DO", unequipReq);
 										}
 										else
 										{
-											string item_id = avatarVO2.ownAvatar.item_id;
-											KeyValueVO keyValueVO2 = new KeyValueVO(0, 0);
-											keyValueVO2.m_key = 0;
-											keyValueVO2.m_param = item_id;
-											ApplicationFacade.getInstance().SendNotification("AVATAR_REQ_DO", keyValueVO2);
+											string item_id = equipAvatar.ownAvatar.item_id;
+											KeyValueVO equipReq = new KeyValueVO(0, 0);
+											equipReq.m_key = 0;
+											equipReq.m_param = item_id;
+											ApplicationFacade.getInstance().SendNotification("AVATAR_REQ_DO", equipReq);
 										}
 									}
 									else
 									{
 										if (wrapper.Equals(this.m_btnunEquiip))
 										{
-											AvatarVO avatarVO3 = (AvatarVO)this.m_btnunEquiip.getParam();
-											string item_id2 = avatarVO3.ownAvatar.item_id;
-											KeyValueVO keyValueVO3 = new KeyValueVO(0, 0);
-											keyValueVO3.m_key = 1;
-											keyValueVO3.m_param = item_id2;
-											ApplicationFacade.getInstance().SendNotification("AVATAR_REQ_DO", keyValueVO3);
+											AvatarVO unequipAvatar = (AvatarVO)this.m_btnunEquiip.getParam();
+											string item_id2 = unequipAvatar.ownAvatar.item_id;
+											KeyValueVO unequipReq = new KeyValueVO(0, 0);
+											unequipReq.m_key = 1;
+											unequipReq.m_param = item_id2;
+											ApplicationFacade.getInstance().SendNotification("AVATAR_REQ_DO", unequipReq);
 										}
 									}
 								}
