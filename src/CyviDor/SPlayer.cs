@@ -1806,8 +1806,8 @@ namespace CyviDor
                     this.m_followPlayers.Add(oldFollow);
                     if (configID != 700)
                     {
-                        NPetConfigData data;
-                        LingShouConfigData data2;
+                        NPetConfigData petConfig;
+                        LingShouConfigData lingShouConfig;
                         if (oldFollow.getRoleData().getSubType() == ((CopyItemConfig.ItemSubType) 14))
                         {
                             this.m_followLingShou = oldFollow;
@@ -1818,8 +1818,8 @@ namespace CyviDor
                             }
                             else
                             {
-                                data2 = ConfigDataManagerCenter.getInstance().getData(0xed, followLingShouBaseID) as LingShouConfigData;
-                                if ((data2 == null) || (data2.getConfigID() != configID))
+                                lingShouConfig = ConfigDataManagerCenter.getInstance().getData(0xed, followLingShouBaseID) as LingShouConfigData;
+                                if ((lingShouConfig == null) || (lingShouConfig.getConfigID() != configID))
                                 {
                                     this.deactiveFollowLingShou();
                                 }
@@ -1839,8 +1839,8 @@ namespace CyviDor
                             }
                             else
                             {
-                                data = ConfigDataManagerCenter.getInstance().getData(0xc2, followPetBaseID) as NPetConfigData;
-                                if ((data == null) || (data.getConfigID(1) != configID))
+                                petConfig = ConfigDataManagerCenter.getInstance().getData(0xc2, followPetBaseID) as NPetConfigData;
+                                if ((petConfig == null) || (petConfig.getConfigID(1) != configID))
                                 {
                                     this.deactiveFollowPet();
                                 }
@@ -2725,10 +2725,10 @@ namespace CyviDor
                     bool clearLandingId = (this.m_nSceneType != 3) && (this.m_nSceneType != 9);
                     if (clearLandingId && (this.m_nSceneType == 1))
                     {
-                        CityConfigData data2 = ConfigDataManagerCenter.getInstance().getData(0x1f, data.getSceneValue()) as CityConfigData;
-                        if ((data2 != null) && (data2.getUpLand() != 0))
+                        CityConfigData cityConfig = ConfigDataManagerCenter.getInstance().getData(0x1f, data.getSceneValue()) as CityConfigData;
+                        if ((cityConfig != null) && (cityConfig.getUpLand() != 0))
                         {
-                            this.setLandingId(data2.getUpLand(), this.getLandingIndex());
+                            this.setLandingId(cityConfig.getUpLand(), this.getLandingIndex());
                             clearLandingId = false;
                         }
                     }
