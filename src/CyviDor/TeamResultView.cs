@@ -160,8 +160,8 @@ namespace CyviDor
 			// and needs confirmation first.
 			if (this.m_cardExtraCostTxt.visible)
 			{
-				string commonString2 = LanguageConfig.instance.getCommonString(2532, new object[0]);
-				ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(commonString2, string.Empty, StringUtils.combine("digextra", new object[0]), PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
+				string confirmText = LanguageConfig.instance.getCommonString(2532, new object[0]);
+				ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(confirmText, string.Empty, StringUtils.combine("digextra", new object[0]), PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
 				return;
 			}
 			this.dig2Server();
@@ -411,9 +411,9 @@ namespace CyviDor
 			{
 				for (int j = 0; j < this.m_cardList.Count; j++)
 				{
-					ButtonHookWrapper buttonHookWrapper2 = this.m_cardList[j];
-					buttonHookWrapper2.m_Txt2.show();
-					buttonHookWrapper2.enableWrapper = true;
+					ButtonHookWrapper cardHook = this.m_cardList[j];
+					cardHook.m_Txt2.show();
+					cardHook.enableWrapper = true;
 				}
 				if (this.m_blockSp != null)
 				{
