@@ -99,21 +99,21 @@ namespace CyviDor
             }
             this.m_nameTxt.text = data.getCopyName();
             List<KeyValueVO> dropList = ConsumeUtility.getDropList(task.dropid, -1, -1);
-            int num3 = 0;
+            int awardIndex = 0;
             // Drops beyond the number of award slots are left out.
             foreach (KeyValueVO lightvo in dropList)
             {
-                if (num3 >= this.m_itemAwardList.Count)
+                if (awardIndex >= this.m_itemAwardList.Count)
                 {
                     break;
                 }
-                ButtonHookWrapper wrapper = this.m_itemAwardList[num3];
+                ButtonHookWrapper wrapper = this.m_itemAwardList[awardIndex];
                 UIUtility.hookLazyObject(lightvo.m_key, lightvo.m_value, wrapper, false);
-                num3++;
+                awardIndex++;
             }
-            QuestInfoBase base2 = AppCC.instance.taskController.getTask(taskid);
+            QuestInfoBase taskInfo = AppCC.instance.taskController.getTask(taskid);
             // Status 2 shows the fight button; any other status shows the kill mark instead.
-            if (base2.status == 2)
+            if (taskInfo.status == 2)
             {
                 this.m_btnFight.show();
             }
