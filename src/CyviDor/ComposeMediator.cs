@@ -96,9 +96,9 @@ namespace CyviDor
 				// 如果没开启， 则显示
 				if (ret == false)
 				{
-					string str = ConfigDataManagerCenter.getOpenConditonStr(61, true);
+					string openTip = ConfigDataManagerCenter.getOpenConditonStr(61, true);
 					
-					AppCC.instance.promptController.showPromptGuideBox(str, true,PromptDefine.AudioStyle.Common);
+					AppCC.instance.promptController.showPromptGuideBox(openTip, true,PromptDefine.AudioStyle.Common);
 					
 					return;
 				}
