@@ -182,9 +182,9 @@ namespace CyviDor
             }
 
             //接一次subType 排序
-            foreach (List<ItemConfigData> list in itemBySubTypeMap.Values)
+            foreach (List<ItemConfigData> subTypeItems in itemBySubTypeMap.Values)
             {
-                list.Sort(this.Compare);
+                subTypeItems.Sort(this.Compare);
             }
             m_foodList.Clear();
             foreach (List<ItemConfigData> allList in itemBySubTypeMap.Values)
