@@ -117,13 +117,13 @@ namespace CyviDor
 
         public void createitem()
         {
-            List<ClientFriendInfo> list = ApplicationControllerCenter.instance.friendController.getFriendListBy(kTargetStatusType.enmTargetStatusType_Friend);
+            List<ClientFriendInfo> friendList = ApplicationControllerCenter.instance.friendController.getFriendListBy(kTargetStatusType.enmTargetStatusType_Friend);
             // Sort changes the list returned by the controller in place.
-            list.Sort(compare);
+            friendList.Sort(compare);
 
             int index = 0;
             int openType = m_mediator.getOpenType();
-            foreach (ClientFriendInfo _item in list)
+            foreach (ClientFriendInfo _item in friendList)
             {
                 // Gang and band filters match the checks the mediator ran before opening, so the
                 // list is not empty when shown.
@@ -238,7 +238,7 @@ namespace CyviDor
         public void setFriendList()
         {
             this.resetList();
-            List<ClientFriendInfo> list = ApplicationControllerCenter.instance.friendController.getFriendListBy(kTargetStatusType.enmTargetStatusType_Friend);
+            List<ClientFriendInfo> friendList = ApplicationControllerCenter.instance.friendController.getFriendListBy(kTargetStatusType.enmTargetStatusType_Friend);
             // The list is reused, not replaced, because the same instance is sent with
             // GET_ONLINE_STATE_DO.
             if (m_onlineList == null)
@@ -250,7 +250,7 @@ namespace CyviDor
                 m_onlineList.Clear();
             }
 
-            foreach (ClientFriendInfo _item in list)
+            foreach (ClientFriendInfo _item in friendList)
             {
                 m_onlineList.Add(_item.charid);
             }
