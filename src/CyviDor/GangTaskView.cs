@@ -134,18 +134,18 @@ namespace CyviDor
             m_taskList.Clear();
             List<QuestInfoBase> taskInfoList = ApplicationControllerCenter.getInstance().taskController.getTaskListBy(6, false);
             int lastCommitTask = GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.LAST_COMMIT_TASK);
-            bool flag = false;
+            bool hasLastCommitTask = false;
             foreach (QuestInfoBase info in taskInfoList)
             {
                 m_taskList.Add(info);
                 if(info.questid == lastCommitTask)
                 {
-                    flag = true;
+                    hasLastCommitTask = true;
                 }
             }
             // The last-commit id is cleared once it has been used, so later refreshes keep the
             // player's own selection.
-            if(flag)
+            if(hasLastCommitTask)
             {
                 m_curTaskID = lastCommitTask;
                 GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.LAST_COMMIT_TASK, 0);
