@@ -27,8 +27,8 @@ namespace CyviDor
         {
           ','
         });
-        int num = array.Length;
-        for (int i = 0; i < num; i++)
+        int bundleCount = array.Length;
+        for (int i = 0; i < bundleCount; i++)
         {
           this.m_lAssetbundle.Add(array[i]);
         }
