@@ -53,14 +53,14 @@ namespace CyviDor
                 {
                     return;
                 }
-                var flag = (bool) notification.Body;
+                var refreshWanted = (bool) notification.Body;
                 // Shown type 4 is the task tab and 3 is the wanted tab; initData starts on 3.
                 // Wanted is redrawn only when the body flag is true.
                 if (m_view.m_curShowType == 4)
                 {
                     m_view.m_taskWrapper.refreshTaskList(false);
                 }
-                else if (m_view.m_curShowType == 3 && flag)
+                else if (m_view.m_curShowType == 3 && refreshWanted)
                 {
                     m_view.m_wantedWrapper.setRankTask(false);
                     m_view.m_wantedWrapper.setTapBanState();
