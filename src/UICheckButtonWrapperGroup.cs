@@ -80,8 +80,8 @@ public class UICheckButtonWrapperGroup : UIWrapperSelectGroup<IUICheckButtonWrap
 			// processRemoveListeners afterwards. The count is taken before the loop, so listeners
 			// added during notification are not called this time.
 			m_isNotifying = true; //开始通知消息,此时不能移除监听者
-			var num = m_listeners.Count;
-			for (int i = 0; i < num; ++i) {
+			var listenerCount = m_listeners.Count;
+			for (int i = 0; i < listenerCount; ++i) {
 				m_listeners[i].onGroupSelectUICheckButtonWrapper(this, wrapper);
 			}
 			m_isNotifying = false; //通知完毕,可以移除监听者了
