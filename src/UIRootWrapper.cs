@@ -1378,11 +1378,11 @@ public class UIRootWrapper : MonoBehaviour
             if (panels != null && panels.Length > 0)
             {
                 int totalcount = panels.Length;
-                int index2 = 0;
-                for (index2 = 0; index2 < totalcount; ++index2)
+                int panelIndex = 0;
+                for (panelIndex = 0; panelIndex < totalcount; ++panelIndex)
                 {
-                    panels[index2].usePanelPriority = true;
-                    panels[index2].panelPriority = (int)index;
+                    panels[panelIndex].usePanelPriority = true;
+                    panels[panelIndex].panelPriority = (int)index;
                 }
             }
         }
