@@ -160,13 +160,13 @@ namespace CyviDor
 		/// </summary>
 		protected void createSingleLine()
 		{
-			GameObject gameObject = this.m_MyGrid.createItem();
-			BagContainerTemplete component = gameObject.GetComponent<BagContainerTemplete>();
+			GameObject lineObject = this.m_MyGrid.createItem();
+			BagContainerTemplete lineTemplete = lineObject.GetComponent<BagContainerTemplete>();
 			ButtonHookWrapper buttonHookWrapper = null;
-			int count = component.m_bagList.Count;
+			int count = lineTemplete.m_bagList.Count;
 			for (int i = 0; i < count; i++)
 			{
-				buttonHookWrapper = component.m_bagList[i];
+				buttonHookWrapper = lineTemplete.m_bagList[i];
 				this.m_mySelectList.Add(buttonHookWrapper);
 				buttonHookWrapper.addListener(this);
                 buttonHookWrapper.buttonKey = "bagitem";
