@@ -425,14 +425,14 @@ namespace CyviDor
 			{
 				avatarVO = list[i];
 				AvatarBuyItemWrapper avatarBuyItemWrapper = null;
-				GameObject gameObject = null;
+				GameObject itemObject = null;
 				// Wrappers are pooled and reused by index. New ones are created and get a listener
 				// only when the list is longer than any list shown before, so a listener is never
 				// added twice.
 				if (itemIndex >= this.m_mySelectList.Count)
 				{
-					gameObject = this.m_MyGrid.createItem();
-					avatarBuyItemWrapper = gameObject.GetComponent<AvatarBuyItemWrapper>();
+					itemObject = this.m_MyGrid.createItem();
+					avatarBuyItemWrapper = itemObject.GetComponent<AvatarBuyItemWrapper>();
 					avatarBuyItemWrapper.addListener(this);
 					avatarBuyItemWrapper.buttonKey = StringUtils.combine("avatar", new object[0]);
 					this.m_mySelectList.Add(avatarBuyItemWrapper);
