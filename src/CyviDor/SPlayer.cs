@@ -681,7 +681,7 @@ namespace CyviDor
             float totalDelay = 0f;
             if ((this.m_followPlayers != null) && (this.m_followPlayers.Count > 0))
             {
-                CityFollowAI component = null;
+                CityFollowAI followAI = null;
                 // This total delay is computed but not used.
                 totalDelay = this.m_followPlayers.Count * 0.6f;
                 int count = this.m_followPlayers.Count;
@@ -695,11 +695,11 @@ namespace CyviDor
                     {
                         this.showFollow(this.m_followPlayers[i], this.m_followPlayers[i - 1], false, true);
                     }
-                    component = this.m_followPlayers[i].getVisualObject().GetComponent<CityFollowAI>();
-                    if (component != null)
+                    followAI = this.m_followPlayers[i].getVisualObject().GetComponent<CityFollowAI>();
+                    if (followAI != null)
                     {
-                        component.LockAI();
-                        component.setPositionDirectly(this.getPosition3(), this.getDirection(), this.getFighter().isFaceRight());
+                        followAI.LockAI();
+                        followAI.setPositionDirectly(this.getPosition3(), this.getDirection(), this.getFighter().isFaceRight());
                     }
                     hasFollowers = true;
                     // Action objects are pooled in actList by index and reset on reuse. Their
@@ -1669,10 +1669,10 @@ namespace CyviDor
         {
             if (this.m_gamePlayer.getPlayerData().getType() == RoleData.RoleType.TYPE_PLAYER)
             {
-                PlayerAttackAI component = this.getVisualObject().GetComponent<PlayerAttackAI>();
-                if (component != null)
+                PlayerAttackAI attackAI = this.getVisualObject().GetComponent<PlayerAttackAI>();
+                if (attackAI != null)
                 {
-                    return component.enabled;
+                    return attackAI.enabled;
                 }
             }
             return false;
