@@ -343,18 +343,18 @@ namespace CyviDor
 		{
 			for (int i = 0; i < this.m_pageList.Count; i++)
 			{
-				UIWrapper uIWrapper = this.m_pageList[i];
-				UISpriteWrapper uISpriteWrapper = this.m_pagePartList[i];
+				UIWrapper pageWrapper = this.m_pageList[i];
+				UISpriteWrapper pagePartSprite = this.m_pagePartList[i];
 				int pageNumber = i + 1;
 				if (pageNumber == page)
 				{
-					uIWrapper.show();
-					uISpriteWrapper.show();
+					pageWrapper.show();
+					pagePartSprite.show();
 				}
 				else
 				{
-					uIWrapper.hide();
-					uISpriteWrapper.hide();
+					pageWrapper.hide();
+					pagePartSprite.hide();
 				}
 			}
 			this.m_pagebtn.getLeftBtn().isEnabled = true;
