@@ -578,7 +578,7 @@ namespace CyviDor
 					break;
 				}
 				string passStrValueBy = ConfigDataManagerCenter.getPassStrValueBy(passCondition.m_key, copyConfigData);
-				UISpriteWrapper uISpriteWrapper = this.m_starList[starIndex];
+				UISpriteWrapper starSprite = this.m_starList[starIndex];
 				TextFieldWrapper textFieldWrapper = this.m_labelList[starIndex];
 				textFieldWrapper.m_label.text = passStrValueBy;
 				int starValue = 0;
@@ -605,20 +605,20 @@ namespace CyviDor
 					if (isNew && this.m_starGetKeyList.Count < maxAnimatedStars)
 					{
 						this.m_starGetKeyList.Add(starIndex);
-						uISpriteWrapper.hide();
+						starSprite.hide();
 					}
 					else
 					{
-						uISpriteWrapper.show();
+						starSprite.show();
 					}
 				}
 				else if (!isNew)
 				{
-					uISpriteWrapper.show();
+					starSprite.show();
 				}
 				else
 				{
-					uISpriteWrapper.hide();
+					starSprite.hide();
 				}
 				starIndex++;
 			}
