@@ -1801,7 +1801,7 @@ namespace CyviDor
                     int ifOn = 0;
                     if (int.TryParse(condValue, out ifOn))
                     {
-                        if (MagicState.instance.isOpenMagicBook == (ifOn == 1 ? true : false))
+                        if (MagicState.instance.isOpenMagicBook == (ifOn == 1))
                         {
                             ++result;
                         }
