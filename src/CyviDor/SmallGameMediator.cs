@@ -478,7 +478,7 @@ namespace CyviDor
                 {
                     // The pass counter only animates when the win count changed. On set 1 it never
                     // animates.
-                    bool playanimation = (AppCC.instance.campusApplicationcontroller().getPassCount() == msg.winsets) ? false : true;
+                    bool playanimation = AppCC.instance.campusApplicationcontroller().getPassCount() != msg.winsets;
                     if (msg.set == 1) { 
                         playanimation = false;
                     }
