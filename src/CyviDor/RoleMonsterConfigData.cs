@@ -86,7 +86,7 @@ namespace CyviDor
 
             ConfigDataUtility.parseMultiValueFloat(xmlObj.Attribute("void_warnning"),ref m_void_warning_time);
             // Any non-zero value turns the state display on.
-            m_needShowAngryState = IntUtils.parse(xmlObj.Attribute("show_angry_state")) == 0 ? false : true;
+            m_needShowAngryState = IntUtils.parse(xmlObj.Attribute("show_angry_state")) != 0;
 
             // Without a think_time attribute the default is one second; otherwise milliseconds are
             // converted, so 1500 becomes 1.5.
