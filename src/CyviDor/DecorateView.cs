@@ -249,7 +249,7 @@ namespace CyviDor
 					ClientItem item = AppCC.instance.itemController.getItem(equipDecorateUID);
 					if (item != null)
 					{
-						ItemConfigData itemByID = (ItemConfigData)ConfigDataManagerCenter.getInstance().getData(32, (int)item.base_id);
+						ItemConfigData itemByID = (ItemConfigData)ConfigDataManagerCenter.getInstance().getData(32, item.base_id);
 						DecorateTempleteConfigData decorateTempleteConfigData = (DecorateTempleteConfigData)ConfigDataManagerCenter.getInstance().getData(233, itemByID.getDecorateTemplete());
                         UIUtility.hookLazyObjectWithWords(item.base_id, itemByID.getHtmlName(1), buttonHookWrapper);
 						buttonHookWrapper.m_SP2.show();
@@ -384,7 +384,7 @@ namespace CyviDor
 		{
 			ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig(itemx.base_id);
 			ItemConfigData itemConfig2 = ConfigDataManagerCenter.getItemConfig(itemy.base_id);
-			int qualityOrder = UtilityFunction.compareInt((int)itemConfig2.getQuality(), (int)itemConfig.getQuality());
+			int qualityOrder = UtilityFunction.compareInt(itemConfig2.getQuality(), itemConfig.getQuality());
 			if (qualityOrder != 0)
 			{
 				return qualityOrder;
@@ -541,7 +541,7 @@ namespace CyviDor
 					continue;
 				}
 				ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig(clientItem.base_id);
-				if ((int)itemConfig.getQuality() <= 4)
+				if (itemConfig.getQuality() <= 4)
 				{
 					sellUids.Add(clientItem.item_id);
 				}
