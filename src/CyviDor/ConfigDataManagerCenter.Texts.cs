@@ -197,8 +197,8 @@ namespace CyviDor
 			}
 			int tens = num / 10;
 			int ones = num % 10;
-			string str = tens == 1 ? "十" : digits[tens] + "十";
-			return ones == 0 ? str : str + digits[ones];
+			string tensText = tens == 1 ? "十" : digits[tens] + "十";
+			return ones == 0 ? tensText : tensText + digits[ones];
 		}
 
 		/// <summary>
@@ -275,8 +275,8 @@ namespace CyviDor
 			{
 				return string.Empty;
 			}
-			string str = StringUtils.combine(config.getSysName(), getOpenConditonShortStr(sysId));
-			return color ? ConfigDataUtility.getColorText(str, COLOR_NOT_OPEN) : str;
+			string openText = StringUtils.combine(config.getSysName(), getOpenConditonShortStr(sysId));
+			return color ? ConfigDataUtility.getColorText(openText, COLOR_NOT_OPEN) : openText;
 		}
 
 		public static string getOpenConditonStrWithoutColor(int sysId)
@@ -286,8 +286,8 @@ namespace CyviDor
 
 		public static string getOpenStrWithoutSystemName(int sysId, bool color = false)
 		{
-			string str = getOpenConditonShortStr(sysId);
-			return color && str.Length > 0 ? ConfigDataUtility.getColorText(str, COLOR_NOT_OPEN) : str;
+			string conditionText = getOpenConditonShortStr(sysId);
+			return color && conditionText.Length > 0 ? ConfigDataUtility.getColorText(conditionText, COLOR_NOT_OPEN) : conditionText;
 		}
 
 		/// <summary>
