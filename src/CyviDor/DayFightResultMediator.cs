@@ -122,8 +122,8 @@ namespace CyviDor
             // Experience still missing for this level. Example: need 1000, have 850, gives 150, so
             // an award of 150 or more counts as a level-up.
             long expToNext = needExp - curExp;
-            RoleLevelConfigData roleLevelConfigData2 = ConfigDataManagerCenter.getInstance().getData(25, level + 1) as RoleLevelConfigData;
-            if (expAward >= expToNext && roleLevelConfigData2 != null)
+            RoleLevelConfigData nextLevelConfig = ConfigDataManagerCenter.getInstance().getData(25, level + 1) as RoleLevelConfigData;
+            if (expAward >= expToNext && nextLevelConfig != null)
             {
                 this.m_levelVO.m_value = level + 1;
                 // The copy id goes with the level data so the level-up popup can route back out of
