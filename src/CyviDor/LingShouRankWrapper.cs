@@ -97,14 +97,14 @@ namespace CyviDor
 			targetData.status = lingShou.status;
 			LingShouConfigData lingShouConfigData = CDMC.instance.getData(237, selectid) as LingShouConfigData;
 			Dictionary<int, int> lingShouAttrDic = AppCC.instance.itemController.getLingShouAttrDic(lingShou);
-			Dictionary<int, int> lingShouAttrDic2 = AppCC.instance.itemController.getLingShouAttrDic(targetData);
+			Dictionary<int, int> nextRankAttrDic = AppCC.instance.itemController.getLingShouAttrDic(targetData);
 			int skill = lingShouConfigData.getSkill();
 			int rowIndex = 0;
 			// This walks the higher-rank attributes, so one that first appears at the next rank
 			// shows its full value as the gain.
-			foreach (int attrKey in lingShouAttrDic2.Keys)
+			foreach (int attrKey in nextRankAttrDic.Keys)
 			{
-				int nextValue = lingShouAttrDic2[attrKey];
+				int nextValue = nextRankAttrDic[attrKey];
 				int curValue = 0;
 				if (lingShouAttrDic.ContainsKey(attrKey))
 				{
