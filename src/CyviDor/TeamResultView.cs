@@ -328,17 +328,17 @@ namespace CyviDor
 				int queueId = queueBase + this.m_starGetKeyList[i];
 				int starNumber = i + 1;
 				float delaySecs = delayStep * (float)i;
-				UITweenerWrapperQueueParams uITweenerWrapperQueueParams = new UITweenerWrapperQueueParams();
-				uITweenerWrapperQueueParams.delaySecs = delaySecs;
+				UITweenerWrapperQueueParams queueParams = new UITweenerWrapperQueueParams();
+				queueParams.delaySecs = delaySecs;
 				if (isFirstThreeStar)
 				{
-					uITweenerWrapperQueueParams.publicParam = StringUtils.combine("firstStarCount", (object)starNumber);
+					queueParams.publicParam = StringUtils.combine("firstStarCount", (object)starNumber);
 				}
 				else
 				{
-					uITweenerWrapperQueueParams.publicParam = StringUtils.combine("starCount", (object)starNumber);
+					queueParams.publicParam = StringUtils.combine("starCount", (object)starNumber);
 				}
-				UITweenerWrapperManager.instance.playTweenerQueueDX("TeamResultPF", queueId, false, uITweenerWrapperQueueParams, this, false);
+				UITweenerWrapperManager.instance.playTweenerQueueDX("TeamResultPF", queueId, false, queueParams, this, false);
 			}
 		}
 
@@ -456,8 +456,8 @@ namespace CyviDor
 			{
 				return;
 			}
-			UIEffectHookWrapper uIEffectHookWrapper = this.m_effectList[this.m_curClickIndex];
-			uIEffectHookWrapper.play(string.Empty, null, false, 0f);
+			UIEffectHookWrapper cardEffect = this.m_effectList[this.m_curClickIndex];
+			cardEffect.play(string.Empty, null, false, 0f);
 			AttrKeyValue attrKeyValue = this.m_digAwardList[curDrawIndex];
 			// Counts every reveal, free or paid, so it can exceed m_totleCanDrawCount once paid
 			// draws begin.
