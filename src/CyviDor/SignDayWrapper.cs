@@ -275,10 +275,10 @@ namespace CyviDor
 					this.m_bResign = true;
 					this.m_btnResign.show();
 					int resignDay = AppCC.instance.friendController.getResignDay();
-					KeyValueVO vipDate2 = this.m_config.getVipDate(resignDay);
-					if (vipDate2 != null)
+					KeyValueVO resignVipDate = this.m_config.getVipDate(resignDay);
+					if (resignVipDate != null)
 					{
-						this.m_btnResign.setParam(vipDate2.m_value);
+						this.m_btnResign.setParam(resignVipDate.m_value);
 					}
 					else
 					{
