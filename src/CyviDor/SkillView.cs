@@ -105,20 +105,20 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
         base.onInitWrapper();
         this.m_TotleDetailsWrapper.setIconAtlas(BattleMediator.getSkillIconAtlas());
         List<CharSkillConfigData> roleSkillSlotList = ConfigDataManagerCenter.getRoleSkillSlotList();
-        int num = 0;
+        int slotIndex = 0;
         using (List<UIImageButtonWrapper>.Enumerator enumerator = this.m_toggleList.GetEnumerator())
         {
             while (enumerator.MoveNext())
             {
-                UIImageButtonWrapper current = enumerator.Current;
-                CharSkillConfigData charSkillConfigData = roleSkillSlotList[num];
+                UIImageButtonWrapper toggle = enumerator.Current;
+                CharSkillConfigData charSkillConfigData = roleSkillSlotList[slotIndex];
                 int id = charSkillConfigData.getId();
-                current.setParam(id);
-                current.m_btnIconSP.setParam(charSkillConfigData.getSys());
-                current.buttonKey = "skill";
-                current.addListener(this);
-                current.m_btnIconSP.atlas = BattleMediator.getSkillIconAtlas();
-                num++;
+                toggle.setParam(id);
+                toggle.m_btnIconSP.setParam(charSkillConfigData.getSys());
+                toggle.buttonKey = "skill";
+                toggle.addListener(this);
+                toggle.m_btnIconSP.atlas = BattleMediator.getSkillIconAtlas();
+                slotIndex++;
             }
         }
         this.m_TotleDetailsWrapper.m_view = this;
@@ -137,13 +137,13 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
         this.m_TotleDetailsWrapper.m_btnRank.m_userWrapper.hide();
         this.m_TotleDetailsWrapper.m_btnSpecialRank.m_userWrapper.hide();
         this.m_TotleDetailsWrapper.m_btnLevel.m_userWrapper.hide();
-        bool flag = AppCC.instance.myPlayerController.isSysOpen(102);
-        if (!flag)
+        bool isOpen = AppCC.instance.myPlayerController.isSysOpen(102);
+        if (!isOpen)
         {
             this.m_TotleDetailsWrapper.m_btnRank.m_userWrapper.show();
         }
-        flag = AppCC.instance.myPlayerController.isSysOpen(169);
-        if (!flag)
+        isOpen = AppCC.instance.myPlayerController.isSysOpen(169);
+        if (!isOpen)
         {
             this.m_TotleDetailsWrapper.m_btnSpecialRank.m_userWrapper.show();
         }
@@ -154,26 +154,26 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
     /// </summary>
     public void judegeSkillCanDo()
     {
-        foreach (UIImageButtonWrapper current in this.m_toggleList)
+        foreach (UIImageButtonWrapper toggle in this.m_toggleList)
         {
-            int num = (int)current.getParam();
-            bool flag = AppCC.instance.uiController.canSkillLevelUpBy(num);
-            bool flag2 = AppCC.instance.uiController.canSkillRankUpBy(num, false);
-            if (flag)
+            int slotId = (int)toggle.getParam();
+            bool canLevelUp = AppCC.instance.uiController.canSkillLevelUpBy(slotId);
+            bool canRankUp = AppCC.instance.uiController.canSkillRankUpBy(slotId, false);
+            if (canLevelUp)
             {
-                current.m_noticeSP.spriteName = "new_notice_level";
-                current.m_noticeSP.show();
+                toggle.m_noticeSP.spriteName = "new_notice_level";
+                toggle.m_noticeSP.show();
             }
             else
             {
-                if (flag2)
+                if (canRankUp)
                 {
-                    current.m_noticeSP.spriteName = "new_notice_rank";
-                    current.m_noticeSP.show();
+                    toggle.m_noticeSP.spriteName = "new_notice_rank";
+                    toggle.m_noticeSP.show();
                 }
                 else
                 {
-                    current.m_noticeSP.hide();
+                    toggle.m_noticeSP.hide();
                 }
             }
         }
@@ -188,8 +188,8 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
         {
             UIImageButtonWrapper uIImageButtonWrapper = this.m_toggleList[i];
             SkillToggleStarWrapper skillToggleStarWrapper = this.m_toggleStarLayoutList[i];
-            int num = (int)uIImageButtonWrapper.getParam();
-            ClientSkillInfo slotSkillDataBy = AppCC.instance.myPlayerController.getRoleData().getSlotSkillDataBy(num);
+            int slotId = (int)uIImageButtonWrapper.getParam();
+            ClientSkillInfo slotSkillDataBy = AppCC.instance.myPlayerController.getRoleData().getSlotSkillDataBy(slotId);
             if (slotSkillDataBy != null)
             {
                 skillToggleStarWrapper.setDetails(slotSkillDataBy);
@@ -207,30 +207,30 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
         {
             UIImageButtonWrapper uIImageButtonWrapper = this.m_toggleList[i];
             SkillToggleStarWrapper skillToggleStarWrapper = this.m_toggleStarLayoutList[i];
-            int num = (int)uIImageButtonWrapper.getParam();
-            ClientSkillInfo slotSkillDataBy = AppCC.instance.myPlayerController.getRoleData().getSlotSkillDataBy(num);
+            int slotId = (int)uIImageButtonWrapper.getParam();
+            ClientSkillInfo slotSkillDataBy = AppCC.instance.myPlayerController.getRoleData().getSlotSkillDataBy(slotId);
             if (slotSkillDataBy != null)
             {
 				ReplaceSkillConfigData replaceSkillConfigData = ConfigDataManagerCenter.getInstance().getData(137, slotSkillDataBy.realSkillID) as ReplaceSkillConfigData;
                 if (replaceSkillConfigData != null)
                 {
-                    string text = StringUtils.combine("skill_", replaceSkillConfigData.getIconID());
-                    uIImageButtonWrapper.m_btnIconSP.spriteName = text;
+                    string iconName = StringUtils.combine("skill_", replaceSkillConfigData.getIconID());
+                    uIImageButtonWrapper.m_btnIconSP.spriteName = iconName;
                 }
                 // The icon sprite's param holds the system id that gates this toggle.
-                int num2 = (int)uIImageButtonWrapper.m_btnIconSP.getParam();
-                bool flag = AppCC.instance.myPlayerController.isSysOpen(num2);
-                bool flag2 = AppCC.instance.myPlayerController.isSysCanShow(num2);
+                int sysId = (int)uIImageButtonWrapper.m_btnIconSP.getParam();
+                bool isOpen = AppCC.instance.myPlayerController.isSysOpen(sysId);
+                bool canShow = AppCC.instance.myPlayerController.isSysCanShow(sysId);
                 uIImageButtonWrapper.m_imageLabel.hide();
                 // During guide 1001 slot 13 is hidden outright, even if its system is open.
-                if (this.m_curGuide == 1001 && num == 13)
+                if (this.m_curGuide == 1001 && slotId == 13)
                 {
                     uIImageButtonWrapper.m_btnIconSP.localAlpha = 0f;
                     skillToggleStarWrapper.hide();
                 }
                 else
                 {
-                    if (!flag || !flag2)
+                    if (!isOpen || !canShow)
                     {
                         skillToggleStarWrapper.hide();
                         uIImageButtonWrapper.m_btnIconSP.localAlpha = 0f;
@@ -324,11 +324,11 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
         {
             while (enumerator.MoveNext())
             {
-                UIImageButtonWrapper current = enumerator.Current;
-                int num = (int)current.getParam();
-                if (num == this.m_lastSkillSlotID)
+                UIImageButtonWrapper toggle = enumerator.Current;
+                int slotId = (int)toggle.getParam();
+                if (slotId == this.m_lastSkillSlotID)
                 {
-                    uIImageButtonWrapper = current;
+                    uIImageButtonWrapper = toggle;
                     break;
                 }
             }
@@ -336,8 +336,8 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
         if (uIImageButtonWrapper && uIImageButtonWrapper.isEnabled)
         {
             this.setCheck(uIImageButtonWrapper);
-            int num2 = (int)uIImageButtonWrapper.getParam();
-            this.m_TotleDetailsWrapper.setDetails(num2);
+            int selectedSlotId = (int)uIImageButtonWrapper.getParam();
+            this.m_TotleDetailsWrapper.setDetails(selectedSlotId);
         }
     }
 
@@ -348,8 +348,8 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
         {
             UIImageButtonWrapper uIImageButtonWrapper = this.m_toggleList[i];
             SkillToggleStarWrapper skillToggleStarWrapper = this.m_toggleStarLayoutList[i];
-            int num = (int)uIImageButtonWrapper.getParam();
-            ClientSkillInfo skillBy = roleData.getSkillBy(num);
+            int slotId = (int)uIImageButtonWrapper.getParam();
+            ClientSkillInfo skillBy = roleData.getSkillBy(slotId);
             // A toggle is clickable only while the role owns a skill in that slot.
             if (skillBy == null)
             {
@@ -359,18 +359,18 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
             {
                 uIImageButtonWrapper.isEnabled = true;
             }
-            int num2 = (int)uIImageButtonWrapper.m_btnIconSP.getParam();
-            bool flag = AppCC.instance.myPlayerController.isSysOpen(num2);
-            bool flag2 = AppCC.instance.myPlayerController.isSysCanShow(num2);
+            int sysId = (int)uIImageButtonWrapper.m_btnIconSP.getParam();
+            bool isOpen = AppCC.instance.myPlayerController.isSysOpen(sysId);
+            bool canShow = AppCC.instance.myPlayerController.isSysCanShow(sysId);
             uIImageButtonWrapper.m_imageLabel.hide();
-            if (this.m_curGuide == 1001 && num == 13)
+            if (this.m_curGuide == 1001 && slotId == 13)
             {
                 skillToggleStarWrapper.hide();
                 uIImageButtonWrapper.m_btnIconSP.localAlpha = 0f;
             }
             else
             {
-                if (!flag || !flag2)
+                if (!isOpen || !canShow)
                 {
                     skillToggleStarWrapper.hide();
                     uIImageButtonWrapper.m_btnIconSP.localAlpha = 0f;
@@ -483,9 +483,9 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
     private void selectSkill(IUIButtonWrapper wrapper)
     {
         int index = this.m_toggleList.IndexOf(wrapper as UIImageButtonWrapper);
-        int num = (int)wrapper.getParam();
-        CharSkillConfigData charSkillConfigData = ConfigDataManagerCenter.getInstance().getData(45, num) as CharSkillConfigData;
-        ClientSkillInfo skillBy = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getSkillBy(num);
+        int slotId = (int)wrapper.getParam();
+        CharSkillConfigData charSkillConfigData = ConfigDataManagerCenter.getInstance().getData(45, slotId) as CharSkillConfigData;
+        ClientSkillInfo skillBy = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getSkillBy(slotId);
         if (this.m_curShowType == 2)
         {
             int sys = 102;
@@ -493,11 +493,11 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
             {
                 sys = 169;
             }
-            bool flag = AppCC.instance.myPlayerController.isSysOpen(sys);
-            if (!flag)
+            bool isOpen = AppCC.instance.myPlayerController.isSysOpen(sys);
+            if (!isOpen)
             {
-                string text = ConfigDataManagerCenter.getOpenStrWithoutSystemName(sys, true);
-                AppCC.instance.promptController.showPromptGuideBox(text, true, PromptDefine.AudioStyle.Common);
+                string openTip = ConfigDataManagerCenter.getOpenStrWithoutSystemName(sys, true);
+                AppCC.instance.promptController.showPromptGuideBox(openTip, true, PromptDefine.AudioStyle.Common);
                 return;
             }
         }
@@ -509,7 +509,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
             {
                 this.m_TotleDetailsWrapper.reset();
             }
-            this.m_TotleDetailsWrapper.setDetails(num);
+            this.m_TotleDetailsWrapper.setDetails(slotId);
             // If the set container is open, a simulated click on the out button closes it for the
             // new skill.
             if (this.m_TotleDetailsWrapper.m_setContainer.visible)
@@ -540,7 +540,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
                 // panel content.
                 if (charSkillConfigData.getType() == 1)
                 {
-                    this.m_LevelUpWrapper.setDetails(num);
+                    this.m_LevelUpWrapper.setDetails(slotId);
                 }
             }
             else
@@ -555,7 +555,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
                     {
                         this.setHelp(22);
                     }
-                    this.m_RankUpWrapper.setDetails(num, false, true);
+                    this.m_RankUpWrapper.setDetails(slotId, false, true);
                 }
             }
         }
@@ -596,30 +596,30 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
         }
         // The param is "judgeSys_rankup" followed by the slot id, for example
         // "judgeSys_rankup1001"; the suffix must parse as an int.
-        string text = (string)param;
-        if (text.Contains("judgeSys_"))
+        string paramText = (string)param;
+        if (paramText.Contains("judgeSys_"))
         {
-            int num = 0;
-            if (text.Contains("judgeSys_rankup"))
+            int sysId = 0;
+            if (paramText.Contains("judgeSys_rankup"))
             {
-                num = 102;
-                string s = text.Substring("judgeSys_rankup".Length);
-                int num2 = int.Parse(s);
-				CharSkillConfigData charSkillConfigData = CDMC.instance.getData(45, num2) as CharSkillConfigData;
+                sysId = 102;
+                string slotIdText = paramText.Substring("judgeSys_rankup".Length);
+                int slotId = int.Parse(slotIdText);
+				CharSkillConfigData charSkillConfigData = CDMC.instance.getData(45, slotId) as CharSkillConfigData;
                 if (charSkillConfigData.getType() == 2)
                 {
-                    num = 169;
+                    sysId = 169;
                 }
-                this.m_RankUpWrapper.setDetails(num2, false, true);
+                this.m_RankUpWrapper.setDetails(slotId, false, true);
             }
-            // Without the rankup prefix num stays 0 and system 0 is checked.
-            bool flag = AppCC.instance.myPlayerController.isSysOpen(num);
-            if (!flag)
+            // Without the rankup prefix sysId stays 0 and system 0 is checked.
+            bool isOpen = AppCC.instance.myPlayerController.isSysOpen(sysId);
+            if (!isOpen)
             {
-                string text2 = ConfigDataManagerCenter.getOpenStrWithoutSystemName(num, true);
+                string openTip = ConfigDataManagerCenter.getOpenStrWithoutSystemName(sysId, true);
                 // The prompt param "backDetails" plus the system id comes back in
                 // onPromptResponse.
-                AppCC.instance.promptController.showPromptAssistBox(text2, StringUtils.combine("backDetails", num), this, GameCommonRes.IconType.None, PromptDefine.AudioStyle.Item);
+                AppCC.instance.promptController.showPromptAssistBox(openTip, StringUtils.combine("backDetails", sysId), this, GameCommonRes.IconType.None, PromptDefine.AudioStyle.Item);
             }
         }
     }
@@ -630,12 +630,12 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
     /// </summary>
     public void onPromptResponse(PromptDefine.ButtonStyle buttonStyle, object param)
     {
-        string text = (string)param;
-        if (text.Contains("backDetails"))
+        string paramText = (string)param;
+        if (paramText.Contains("backDetails"))
         {
-            string s = text.Substring("backDetails".Length);
-            int num = int.Parse(s);
-            if (num == 102)
+            string sysIdText = paramText.Substring("backDetails".Length);
+            int sysId = int.Parse(sysIdText);
+            if (sysId == 102)
             {
                 // Closing goes through a simulated click so the usual close path in
                 // onUIButtonWrapperClick runs.
@@ -655,20 +655,20 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
         }
         if (wrapper.Equals(this.m_TotleDetailsWrapper.m_btnRank))
         {
-            bool flag = AppCC.instance.myPlayerController.isSysOpen(102);
-            if (!flag)
+            bool isOpen = AppCC.instance.myPlayerController.isSysOpen(102);
+            if (!isOpen)
             {
-                string text = ConfigDataManagerCenter.getOpenStrWithoutSystemName(102, true);
-                AppCC.instance.promptController.showPromptGuideBox(text, true, PromptDefine.AudioStyle.Common);
+                string openTip = ConfigDataManagerCenter.getOpenStrWithoutSystemName(102, true);
+                AppCC.instance.promptController.showPromptGuideBox(openTip, true, PromptDefine.AudioStyle.Common);
                 return;
             }
             this.m_curShowType = 2;
-            int num = (int)wrapper.getParam();
+            int slotId = (int)wrapper.getParam();
             this.m_TotleDetailsWrapper.m_setContainer.hide();
             // The tween queue gets this window as listener and the rank-up param, so the system
             // check runs once the tween ends.
-            UITweenerWrapperManager.instance.playTweenerQueue("SkillPF", 4, null, false, this, StringUtils.combine("judgeSys_rankup", num), false, false);
-            this.m_RankUpWrapper.setDetails(num, false, false);
+            UITweenerWrapperManager.instance.playTweenerQueue("SkillPF", 4, null, false, this, StringUtils.combine("judgeSys_rankup", slotId), false, false);
+            this.m_RankUpWrapper.setDetails(slotId, false, false);
             return;
         }
         else
@@ -676,9 +676,9 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
             if (wrapper.Equals(this.m_RankUpWrapper.m_btnClose))
             {
                 this.m_curShowType = 1;
-                int num2 = (int)wrapper.getParam();
-                this.m_TotleDetailsWrapper.setDetails(num2);
-                CharSkillConfigData charSkillConfigData = ConfigDataManagerCenter.getInstance().getData(45, num2) as CharSkillConfigData;
+                int slotId = (int)wrapper.getParam();
+                this.m_TotleDetailsWrapper.setDetails(slotId);
+                CharSkillConfigData charSkillConfigData = ConfigDataManagerCenter.getInstance().getData(45, slotId) as CharSkillConfigData;
                 // Type 2 skills use tween queue 7 to return to details; other types use queue 5.
                 if (charSkillConfigData.getType() == 2)
                 {
@@ -692,18 +692,18 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
             {
                 if (wrapper.Equals(this.m_TotleDetailsWrapper.m_btnSpecialRank))
                 {
-                    bool flag2 = AppCC.instance.myPlayerController.isSysOpen(169);
-                    if (!flag2)
+                    bool isOpen = AppCC.instance.myPlayerController.isSysOpen(169);
+                    if (!isOpen)
                     {
-                        string text2 = ConfigDataManagerCenter.getOpenStrWithoutSystemName(169, true);
-                        AppCC.instance.promptController.showPromptGuideBox(text2, true, PromptDefine.AudioStyle.Common);
+                        string openTip = ConfigDataManagerCenter.getOpenStrWithoutSystemName(169, true);
+                        AppCC.instance.promptController.showPromptGuideBox(openTip, true, PromptDefine.AudioStyle.Common);
                         return;
                     }
                     this.m_curShowType = 2;
-                    int num3 = (int)wrapper.getParam();
+                    int slotId = (int)wrapper.getParam();
                     this.m_TotleDetailsWrapper.m_setContainer.hide();
-                    UITweenerWrapperManager.instance.playTweenerQueue("SkillPF", 6, null, false, this, StringUtils.combine("judgeSys_rankup", num3), false, false);
-                    this.m_RankUpWrapper.setDetails(num3, false, false);
+                    UITweenerWrapperManager.instance.playTweenerQueue("SkillPF", 6, null, false, this, StringUtils.combine("judgeSys_rankup", slotId), false, false);
+                    this.m_RankUpWrapper.setDetails(slotId, false, false);
                     return;
                 }
                 else
@@ -711,8 +711,8 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
                     if (wrapper.Equals(this.m_TotleDetailsWrapper.m_btnLevel))
                     {
                         this.m_curShowType = 3;
-                        int num4 = (int)wrapper.getParam();
-                        this.m_LevelUpWrapper.setDetails(num4);
+                        int slotId = (int)wrapper.getParam();
+                        this.m_LevelUpWrapper.setDetails(slotId);
                         this.m_TotleDetailsWrapper.m_setContainer.hide();
                         // The level-up tween gets no param, so only the guide event fires on
                         // completion.
