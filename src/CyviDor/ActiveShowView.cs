@@ -101,11 +101,11 @@ namespace CyviDor
             {
                 while (enumerator.MoveNext())
                 {
-                    UIImageButtonWrapper current = enumerator.Current;
+                    UIImageButtonWrapper toggle = enumerator.Current;
                     // Toggle buttons all share the key "toggle"; the clicked tab is identified by
                     // the type param that initBtnList assigns, not by which button it is.
-                    current.addListener(this);
-                    current.buttonKey = "toggle";
+                    toggle.addListener(this);
+                    toggle.buttonKey = "toggle";
                 }
             }
             using (List<UIImageButtonWrapper>.Enumerator enumerator2 = this.m_actBtnList.GetEnumerator())
@@ -116,8 +116,8 @@ namespace CyviDor
                     // Reward buttons must be named "btn" followed by an integer award id, e.g.
                     // "btn40" gives param 40; any other name makes int.Parse throw and stops
                     // initialisation.
-                    string str = wrapper.name.Substring("btn".Length);
-                    int result = int.Parse(str);
+                    string awardIdText = wrapper.name.Substring("btn".Length);
+                    int result = int.Parse(awardIdText);
                     if (wrapper.m_userWrapper != null)
                     {
                         wrapper.m_userWrapper.hide();
@@ -133,8 +133,8 @@ namespace CyviDor
             // list is longer.
             for (int i = 0; i < 20; i++)
             {
-                GameObject obj2 = this.m_MyGrid.createItem();
-                ActiveItemWrapper item = obj2.GetComponent<ActiveItemWrapper>();
+                GameObject itemObj = this.m_MyGrid.createItem();
+                ActiveItemWrapper item = itemObj.GetComponent<ActiveItemWrapper>();
                 this.m_mySelectList.Add(item);
             }
             this.m_MyGrid.resetPosition();
@@ -145,9 +145,9 @@ namespace CyviDor
                     UILabelWrapper wrapper3 = enumerator4.Current;
                     // Labels must be named "Label" followed by an integer, e.g. "Label60" gives
                     // 60; the digits are also passed as the argument of common string 990.
-                    string str2 = wrapper3.name.Substring("Label".Length);
-                    int token2 = int.Parse(str2);
-                    wrapper3.text = LanguageConfig.instance.getCommonString(990, new object[] { str2 });
+                    string pointText = wrapper3.name.Substring("Label".Length);
+                    int token2 = int.Parse(pointText);
+                    wrapper3.text = LanguageConfig.instance.getCommonString(990, new object[] { pointText });
                     wrapper3.setParam(token2);
                 }
             }
@@ -231,11 +231,11 @@ namespace CyviDor
                     enumerator.Current.hide();
                 }
             }
-            int num = 0;
+            int slotIndex = 0;
             for (int i = 0; i < this.m_btnTypeList.Count; i++)
             {
                 // Stops when toggle slots run out; later qualifying types are then dropped.
-                if (num >= this.m_toggleList.Count)
+                if (slotIndex >= this.m_toggleList.Count)
                 {
                     break;
                 }
@@ -243,11 +243,11 @@ namespace CyviDor
                 int id = this.m_btnTypeLanList[i];
                 if (this.isShowBtn(token))
                 {
-                    UIImageButtonWrapper wrapper = this.m_toggleList[num];
+                    UIImageButtonWrapper wrapper = this.m_toggleList[slotIndex];
                     wrapper.m_imageLabel.text = LanguageConfig.instance.getCommonString(id, new object[0]);
                     wrapper.setParam(token);
                     wrapper.show();
-                    num++;
+                    slotIndex++;
                 }
             }
         }
@@ -266,22 +266,22 @@ namespace CyviDor
             {
                 while (enumerator.MoveNext())
                 {
-                    UIImageButtonWrapper current = enumerator.Current;
-                    if (current.visible)
+                    UIImageButtonWrapper toggle = enumerator.Current;
+                    if (toggle.visible)
                     {
                         // Hidden slots may still hold a param from an earlier reset, so only
                         // visible toggles are considered.
-                        if (current.getParam() == null)
+                        if (toggle.getParam() == null)
                         {
                             continue;
                         }
-                        int num = (int) current.getParam();
-                        if (num == showType)
+                        int toggleType = (int) toggle.getParam();
+                        if (toggleType == showType)
                         {
-                            current.m_noticeSP.show();
+                            toggle.m_noticeSP.show();
                             continue;
                         }
-                        current.m_noticeSP.hide();
+                        toggle.m_noticeSP.hide();
                     }
                 }
             }
@@ -398,34 +398,34 @@ namespace CyviDor
             {
                 while (enumerator.MoveNext())
                 {
-                    UIImageButtonWrapper current = enumerator.Current;
-                    if (!current.visible || (current.getParam() == null))
+                    UIImageButtonWrapper toggle = enumerator.Current;
+                    if (!toggle.visible || (toggle.getParam() == null))
                     {
-                        current.m_userWrapper.hide();
+                        toggle.m_userWrapper.hide();
                     }
                     else
                     {
-                        int num = (int) current.getParam();
-                        bool flag = false;
-                        if (num == ACHIEVE)
+                        int toggleType = (int) toggle.getParam();
+                        bool hasAward = false;
+                        if (toggleType == ACHIEVE)
                         {
-                            flag = AppCC.instance.uiController.hasFinishAchieve();
+                            hasAward = AppCC.instance.uiController.hasFinishAchieve();
                         }
-                        else if (num == ACTIVE)
+                        else if (toggleType == ACTIVE)
                         {
-                            flag = AppCC.instance.uiController.hasAliveAward();
+                            hasAward = AppCC.instance.uiController.hasAliveAward();
                         }
-                        else if (num == GROW_FUND)
+                        else if (toggleType == GROW_FUND)
                         {
-                            flag = AppCC.instance.uiController.canGrowFundGain();
+                            hasAward = AppCC.instance.uiController.canGrowFundGain();
                         }
-                        if (flag)
+                        if (hasAward)
                         {
-                            current.m_userWrapper.show();
+                            toggle.m_userWrapper.show();
                         }
                         else
                         {
-                            current.m_userWrapper.hide();
+                            toggle.m_userWrapper.hide();
                         }
                     }
                 }
@@ -438,7 +438,7 @@ namespace CyviDor
             // making it visible.
             if (this.m_achieveCon.visible)
             {
-                int num;
+                int index;
                 if (this.m_sortList == null)
                 {
                     this.m_sortList = new List<AchieveVO>();
@@ -457,19 +457,19 @@ namespace CyviDor
                     {
                         while (enumerator.MoveNext())
                         {
-                            AchieveTypeConfigData current = (AchieveTypeConfigData) enumerator.Current;
-                            if (current.isShow())
+                            AchieveTypeConfigData typeConfig = (AchieveTypeConfigData) enumerator.Current;
+                            if (typeConfig.isShow())
                             {
-                                this.m_configList.Add(current);
+                                this.m_configList.Add(typeConfig);
                             }
                         }
                     }
                 }
                 this.m_configList.Sort(new Comparison<AchieveTypeConfigData>(this.compare));
-                for (num = 0; num < this.m_configList.Count; num++)
+                for (index = 0; index < this.m_configList.Count; index++)
                 {
-                    AchieveTypeConfigData data2 = this.m_configList[num];
-                    bool flag = false;
+                    AchieveTypeConfigData data2 = this.m_configList[index];
+                    bool hasTask = false;
                     // A type is listed only if at least one of its achievements maps to a task the
                     // player currently has.
                     for (int i = 0; i < data2.getAchieveIDs().Count; i++)
@@ -481,12 +481,12 @@ namespace CyviDor
                             QuestInfoBase base2 = AppCC.instance.taskController.getTask(data3.getTaskID());
                             if (base2 != null)
                             {
-                                flag = true;
+                                hasTask = true;
                                 break;
                             }
                         }
                     }
-                    if (flag)
+                    if (hasTask)
                     {
                         AchieveVO item = new AchieveVO();
                         item.type = AchieveVO.TASK;
@@ -496,17 +496,17 @@ namespace CyviDor
                 }
                 this.resetAchList();
                 int count = 0;
-                for (num = 0; num < this.m_sortList.Count; num++)
+                for (index = 0; index < this.m_sortList.Count; index++)
                 {
-                    AchieveVO vo = this.m_sortList[num];
+                    AchieveVO vo = this.m_sortList[index];
                     AchieveItemWrapper widget = null;
-                    GameObject obj2 = null;
+                    GameObject itemObj = null;
                     // Rows are reused by index. New rows are wired to this listener once, when
                     // created, so reused rows are not subscribed twice.
                     if (count >= this.m_achMySelectList.Count)
                     {
-                        obj2 = this.m_achMyGrid.createItem();
-                        widget = obj2.GetComponent<AchieveItemWrapper>();
+                        itemObj = this.m_achMyGrid.createItem();
+                        widget = itemObj.GetComponent<AchieveItemWrapper>();
                         widget.m_btnGet.addListener(this);
                         widget.m_btnGet.buttonKey = "achieve";
                         widget.m_btnGoTo.addListener(this);
@@ -528,12 +528,12 @@ namespace CyviDor
         }
 
         /// <summary>
-        /// Types with a task at status 3 sort first, because flagy and flag are passed in swapped
+        /// Types with a task at status 3 sort first, because yCanCommit and xCanCommit are passed in swapped
         /// order; ties fall back to ascending getSort().
         /// </summary>
         private int compare(AchieveTypeConfigData configx, AchieveTypeConfigData configy)
         {
-            bool flag = false;
+            bool xCanCommit = false;
             for (int i = 0; i < configx.getAchieveIDs().Count; i++)
             {
                 int token = configx.getAchieveIDs()[i];
@@ -543,30 +543,30 @@ namespace CyviDor
                     QuestInfoBase base2 = AppCC.instance.taskController.getTask(data.getTaskID());
                     if ((base2 != null) && (base2.status == 3))
                     {
-                        flag = true;
+                        xCanCommit = true;
                         break;
                     }
                 }
             }
-            bool flagy = false;
+            bool yCanCommit = false;
             for (int j = 0; j < configy.getAchieveIDs().Count; j++)
             {
-                int num3 = configy.getAchieveIDs()[j];
-                AchieveConfigData data2 = CDMC.instance.getData(0xfc, num3) as AchieveConfigData;
+                int achieveId = configy.getAchieveIDs()[j];
+                AchieveConfigData data2 = CDMC.instance.getData(0xfc, achieveId) as AchieveConfigData;
                 if (data2 != null)
                 {
                     QuestInfoBase base3 = AppCC.instance.taskController.getTask(data2.getTaskID());
                     if ((base3 != null) && (base3.status == 3))
                     {
-                        flagy = true;
+                        yCanCommit = true;
                         break;
                     }
                 }
             }
-            int num5 = UtilityFunction.compareBool(flagy, flag);
-            if (num5 != 0)
+            int result = UtilityFunction.compareBool(yCanCommit, xCanCommit);
+            if (result != 0)
             {
-                return num5;
+                return result;
             }
             return UtilityFunction.compareInt(configx.getSort(), configy.getSort());
         }
@@ -601,11 +601,11 @@ namespace CyviDor
             {
                 AliveShowConfigData data = recordList[i];
                 ActiveItemWrapper widget = null;
-                GameObject obj2 = null;
+                GameObject itemObj = null;
                 if (count >= this.m_mySelectList.Count)
                 {
-                    obj2 = this.m_MyGrid.createItem();
-                    widget = obj2.GetComponent<ActiveItemWrapper>();
+                    itemObj = this.m_MyGrid.createItem();
+                    widget = itemObj.GetComponent<ActiveItemWrapper>();
                     this.m_mySelectList.Add(widget);
                 }
                 else
@@ -636,23 +636,23 @@ namespace CyviDor
             }
             else if (wrapper.buttonKey.Equals("path"))
             {
-                int num2 = (int) wrapper.getParam();
-                ApplicationFacade.getInstance().SendNotification("TRY_FIND_PATH_BY_PATHID", num2, null);
+                int pathId = (int) wrapper.getParam();
+                ApplicationFacade.getInstance().SendNotification("TRY_FIND_PATH_BY_PATHID", pathId, null);
             }
             else if (wrapper.buttonKey.Equals("achieve"))
             {
-                int num3 = (int) wrapper.getParam();
+                int sourceId = (int) wrapper.getParam();
                 UIImageButtonWrapper wrapper2 = (UIImageButtonWrapper) wrapper;
                 // The get button's label param holds the source kind (TASK or MAIL), which decides
                 // whether the id is committed as a task or read as a mail.
-                int num4 = (int) wrapper2.m_imageLabel.getParam();
-                if (num4 == AchieveVO.TASK)
+                int sourceKind = (int) wrapper2.m_imageLabel.getParam();
+                if (sourceKind == AchieveVO.TASK)
                 {
-                    ApplicationFacade.getInstance().SendNotification("COMMIT_TASK_DO", num3, null);
+                    ApplicationFacade.getInstance().SendNotification("COMMIT_TASK_DO", sourceId, null);
                 }
-                else if (num4 == AchieveVO.MAIL)
+                else if (sourceKind == AchieveVO.MAIL)
                 {
-                    ApplicationFacade.getInstance().SendNotification("READ_MAIL_DO", num3, null);
+                    ApplicationFacade.getInstance().SendNotification("READ_MAIL_DO", sourceId, null);
                 }
                 // The button is hidden at once so a second click cannot send the request again
                 // before the list refreshes.
@@ -676,47 +676,47 @@ namespace CyviDor
             this.m_reFinishList.Clear();
             using (Dictionary<int, BaseConfigData>.ValueCollection.Enumerator enumerator = this.m_dic.Values.GetEnumerator())
             {
-                AliveShowConfigData current;
+                AliveShowConfigData showConfig;
                 while (enumerator.MoveNext())
                 {
-                    current = (AliveShowConfigData) enumerator.Current;
-                    bool flag = AppCC.instance.myPlayerController.isSysOpen(current.getSys());
-                    QuestInfoBase questData = AppCC.instance.taskController.getTask(current.getTask());
+                    showConfig = (AliveShowConfigData) enumerator.Current;
+                    bool isOpen = AppCC.instance.myPlayerController.isSysOpen(showConfig.getSys());
+                    QuestInfoBase questData = AppCC.instance.taskController.getTask(showConfig.getTask());
                     if (questData == null)
                     {
-                        flag = false;
+                        isOpen = false;
                     }
-                    if (isShowOpen && flag)
+                    if (isShowOpen && isOpen)
                     {
-                        bool flag2 = current.isRecommand();
-                        if ((questData.status == 3) && flag2)
+                        bool isRecommend = showConfig.isRecommand();
+                        if ((questData.status == 3) && isRecommend)
                         {
-                            this.m_reCanCommitList.Add(current);
+                            this.m_reCanCommitList.Add(showConfig);
                         }
-                        else if ((questData.status == 3) && !flag2)
+                        else if ((questData.status == 3) && !isRecommend)
                         {
-                            this.m_canCommitList.Add(current);
+                            this.m_canCommitList.Add(showConfig);
                         }
-                        else if ((questData.status == 2) && flag2)
+                        else if ((questData.status == 2) && isRecommend)
                         {
-                            this.m_reDoingList.Add(current);
+                            this.m_reDoingList.Add(showConfig);
                         }
-                        else if ((questData.status == 2) && !flag2)
+                        else if ((questData.status == 2) && !isRecommend)
                         {
-                            this.m_doingList.Add(current);
+                            this.m_doingList.Add(showConfig);
                         }
-                        else if ((questData.status == 4) && flag2)
+                        else if ((questData.status == 4) && isRecommend)
                         {
-                            this.m_reFinishList.Add(current);
+                            this.m_reFinishList.Add(showConfig);
                         }
-                        else if ((questData.status == 4) && !flag2)
+                        else if ((questData.status == 4) && !isRecommend)
                         {
-                            this.m_finishList.Add(current);
+                            this.m_finishList.Add(showConfig);
                         }
                     }
-                    else if (!isShowOpen && !flag)
+                    else if (!isShowOpen && !isOpen)
                     {
-                        this.m_doingList.Add(current);
+                        this.m_doingList.Add(showConfig);
                     }
                 }
             }
@@ -726,48 +726,48 @@ namespace CyviDor
             {
                 while (enumerator2.MoveNext())
                 {
-                    AliveShowConfigData current2 = enumerator2.Current;
-                    this.m_tempList.Add(current2);
+                    AliveShowConfigData showConfig = enumerator2.Current;
+                    this.m_tempList.Add(showConfig);
                 }
             }
             using (List<AliveShowConfigData>.Enumerator enumerator3 = this.m_doingList.GetEnumerator())
             {
                 while (enumerator3.MoveNext())
                 {
-                    AliveShowConfigData current3 = enumerator3.Current;
-                    this.m_tempList.Add(current3);
+                    AliveShowConfigData showConfig = enumerator3.Current;
+                    this.m_tempList.Add(showConfig);
                 }
             }
             using (List<AliveShowConfigData>.Enumerator enumerator4 = this.m_reCanCommitList.GetEnumerator())
             {
                 while (enumerator4.MoveNext())
                 {
-                    AliveShowConfigData current4 = enumerator4.Current;
-                    this.m_tempList.Add(current4);
+                    AliveShowConfigData showConfig = enumerator4.Current;
+                    this.m_tempList.Add(showConfig);
                 }
             }
             using (List<AliveShowConfigData>.Enumerator enumerator5 = this.m_reFinishList.GetEnumerator())
             {
                 while (enumerator5.MoveNext())
                 {
-                    AliveShowConfigData current5 = enumerator5.Current;
-                    this.m_tempList.Add(current5);
+                    AliveShowConfigData showConfig = enumerator5.Current;
+                    this.m_tempList.Add(showConfig);
                 }
             }
             using (List<AliveShowConfigData>.Enumerator enumerator6 = this.m_finishList.GetEnumerator())
             {
                 while (enumerator6.MoveNext())
                 {
-                    AliveShowConfigData current6 = enumerator6.Current;
-                    this.m_tempList.Add(current6);
+                    AliveShowConfigData showConfig = enumerator6.Current;
+                    this.m_tempList.Add(showConfig);
                 }
             }
             using (List<AliveShowConfigData>.Enumerator enumerator7 = this.m_canCommitList.GetEnumerator())
             {
                 while (enumerator7.MoveNext())
                 {
-                    AliveShowConfigData current7 = enumerator7.Current;
-                    this.m_tempList.Add(current7);
+                    AliveShowConfigData showConfig = enumerator7.Current;
+                    this.m_tempList.Add(showConfig);
                 }
             }
             this.setRecordList(this.m_tempList);
