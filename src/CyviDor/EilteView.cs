@@ -96,10 +96,10 @@ namespace CyviDor
                 // button param holds the consume ID that was set in setLimitInfo.
                 if (((string) param).Equals("reset"))
                 {
-                    int num = (int) this.m_btnReset.getParam();
+                    int consumeId = (int) this.m_btnReset.getParam();
                     // If the player cannot pay the cost, an upgrade prompt is shown instead of the
                     // request.
-                    if (!ConsumeUtility.isConsumeSatisfy(num, 1))
+                    if (!ConsumeUtility.isConsumeSatisfy(consumeId, 1))
                     {
                         string content = LanguageConfig.instance.getCommonString(0x73d, new object[0]);
                         ApplicationFacade.getInstance().SendNotification("ASK_UP_VIP", content);
@@ -111,11 +111,11 @@ namespace CyviDor
                 }
                 else if (((string) param).Equals("buy"))
                 {
-                    int num2 = (int) this.m_btnBuy.getParam();
-                    if (!ConsumeUtility.isConsumeSatisfy(num2, 1))
+                    int consumeId = (int) this.m_btnBuy.getParam();
+                    if (!ConsumeUtility.isConsumeSatisfy(consumeId, 1))
                     {
-                        string str2 = LanguageConfig.instance.getCommonString(0x73d, new object[0]);
-                        ApplicationFacade.getInstance().SendNotification("ASK_UP_VIP", str2);
+                        string content = LanguageConfig.instance.getCommonString(0x73d, new object[0]);
+                        ApplicationFacade.getInstance().SendNotification("ASK_UP_VIP", content);
                     }
                     else
                     {
@@ -132,8 +132,8 @@ namespace CyviDor
                 // Day limit 0x15 tracks purchases. Buying is refused when no purchases remain
                 // today.
                 LimitInfo info = AppCC.instance.myPlayerController.getDayLimitInfo(0x15);
-                int num = info.totleCount - info.doneCount;
-                if (num == 0)
+                int buyLeft = info.totleCount - info.doneCount;
+                if (buyLeft == 0)
                 {
                     AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(0x2a2, new object[0]), true, PromptDefine.AudioStyle.Common);
                 }
@@ -151,10 +151,10 @@ namespace CyviDor
                 LimitInfo info3 = AppCC.instance.myPlayerController.getDayLimitInfo(0x15);
                 // Attempts left = bought (0x15 done) + base allowance (20 total) - used (20 done).
                 // For example, 2 + 5 - 4 gives 3.
-                int num2 = (info3.doneCount + info2.totleCount) - info2.doneCount;
+                int fightLeft = (info3.doneCount + info2.totleCount) - info2.doneCount;
                 // Each picked boss uses one attempt, so the selection cannot exceed the attempts
                 // left.
-                if (num2 < this.m_fightCopyList.Count)
+                if (fightLeft < this.m_fightCopyList.Count)
                 {
                     AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(0x287, new object[] { this.m_fightCopyList.Count }), true, PromptDefine.AudioStyle.Common);
                 }
@@ -164,14 +164,14 @@ namespace CyviDor
                     // registered as a kill target. A monster ID of 0 means no target and is
                     // skipped.
                     AppCC.instance.copyController.saveEliteEnterCopyList(this.m_realEnterCopyID, this.m_fightCopyList);
-                    int num3 = 0;
-                    int num4 = this.m_fightCopyList.Count;
-                    for (int i = 0; i < num4; i++)
+                    int monsterId = 0;
+                    int copyCount = this.m_fightCopyList.Count;
+                    for (int i = 0; i < copyCount; i++)
                     {
-                        num3 = this.m_sceneScript.getCopyMonster(this.m_fightCopyList[i]);
-                        if (num3 != 0)
+                        monsterId = this.m_sceneScript.getCopyMonster(this.m_fightCopyList[i]);
+                        if (monsterId != 0)
                         {
-                            ApplicationFacade.getInstance().SendNotification("ADD_DYNAMIC_KILL_TARGET", num3);
+                            ApplicationFacade.getInstance().SendNotification("ADD_DYNAMIC_KILL_TARGET", monsterId);
                         }
                     }
                     ApplicationFacade.getInstance().SendNotification("TRY_ENTER_REAL_ELITE_COPY", this.m_realEnterCopyID);
@@ -188,23 +188,23 @@ namespace CyviDor
                 {
                     LimitInfo info4 = AppCC.instance.myPlayerController.getDayLimitInfo(20);
                     LimitInfo info5 = AppCC.instance.myPlayerController.getDayLimitInfo(0x15);
-                    int num5 = (info5.doneCount + info4.totleCount) - info4.doneCount;
+                    int fightLeft = (info5.doneCount + info4.totleCount) - info4.doneCount;
                     // Uses the same attempts-left formula as the fight button. Reset is refused
                     // when none remain.
-                    if (num5 <= 0)
+                    if (fightLeft <= 0)
                     {
                         AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(0x1e0, new object[0]), true, PromptDefine.AudioStyle.Common);
                     }
                     else
                     {
-                        // Day limit 40 tracks resets. num6 and str2 are computed, but the box that
+                        // Day limit 40 tracks resets. resetLeft and resetLeftText are computed, but the box that
                         // is shown uses only the title and the cost.
                         LimitInfo info6 = AppCC.instance.myPlayerController.getDayLimitInfo(40);
-                        int num6 = info6.totleCount - info6.doneCount;
-                        int num7 = (int) wrapper.getParam();
-                        KeyValueVO firstVO = ConsumeUtility.getComsumeListFirstVO(num7, 1);
+                        int resetLeft = info6.totleCount - info6.doneCount;
+                        int consumeId = (int) wrapper.getParam();
+                        KeyValueVO firstVO = ConsumeUtility.getComsumeListFirstVO(consumeId, 1);
                         string title = LanguageConfig.instance.getCommonString(0x202, new object[0]);
-                        string str2 = LanguageConfig.instance.getCommonString(0x12b, new object[] { num6 });
+                        string resetLeftText = LanguageConfig.instance.getCommonString(0x12b, new object[] { resetLeft });
                         ApplicationControllerCenter.getInstance().promptApplicationController().showPromptCostBox(title, firstVO, "reset", this, PromptDefine.AudioStyle.Confirm);
                     }
                 }
@@ -271,7 +271,7 @@ namespace CyviDor
         {
             // Caches this flag for the reset button check.
             this.m_hasFinishCopy = AppCC.instance.copyController.hasFightYetEliteCopy();
-            int num = 0;
+            int headIndex = 0;
             int count = this.m_HeadList.Count;
             EliteBossItemWrapper wrapper = null;
             CopyBagConfigData data = null;
@@ -280,15 +280,15 @@ namespace CyviDor
                 wrapper = this.m_HeadList[i];
                 // If there are more heads than configs, the extra heads reuse the last config.
                 // With no configs at all, data stays null.
-                if (num < configList.Count)
+                if (headIndex < configList.Count)
                 {
-                    data = configList[num];
+                    data = configList[headIndex];
                 }
                 wrapper.hide();
                 // The head index doubles as the scene monster slot, which sets the position and
                 // size.
-                wrapper.setDetails(data, this.m_sceneScript.getMonsterPosition(num), this.m_sceneScript.getMonsterSize(num));
-                num++;
+                wrapper.setDetails(data, this.m_sceneScript.getMonsterPosition(headIndex), this.m_sceneScript.getMonsterSize(headIndex));
+                headIndex++;
             }
             this.m_realEnterCopyID = realCopyID;
         }
@@ -297,13 +297,13 @@ namespace CyviDor
         {
             LimitInfo info = AppCC.instance.myPlayerController.getDayLimitInfo(20);
             LimitInfo info2 = AppCC.instance.myPlayerController.getDayLimitInfo(0x15);
-            // num counts attempts left (see onUIButtonWrapperClick), and num3 counts purchases
+            // fightLeft counts attempts left (see onUIButtonWrapperClick), and buyLeft counts purchases
             // left today.
-            int num = (info2.doneCount + info.totleCount) - info.doneCount;
-            int num2 = info2.doneCount + info.totleCount;
-            int num3 = info2.totleCount - info2.doneCount;
-            this.m_leftcountTxt.m_content.text = LanguageConfig.instance.getCommonString(0x200, new object[] { num });
-            if (num3 <= 0)
+            int fightLeft = (info2.doneCount + info.totleCount) - info.doneCount;
+            int fightTotal = info2.doneCount + info.totleCount;
+            int buyLeft = info2.totleCount - info2.doneCount;
+            this.m_leftcountTxt.m_content.text = LanguageConfig.instance.getCommonString(0x200, new object[] { fightLeft });
+            if (buyLeft <= 0)
             {
                 this.m_btnBuy.hide();
             }
@@ -325,8 +325,8 @@ namespace CyviDor
             }
             this.m_btnBuy.show();
             LimitInfo info3 = AppCC.instance.myPlayerController.getDayLimitInfo(40);
-            int num4 = info3.totleCount - info3.doneCount;
-            if (num4 <= 0)
+            int resetLeft = info3.totleCount - info3.doneCount;
+            if (resetLeft <= 0)
             {
                 this.m_btnReset.isEnabled = false;
             }
@@ -406,10 +406,10 @@ namespace CyviDor
         {
             EliteBossItemWrapper wrapper = null;
             this.m_hasFinishCopy = AppCC.instance.copyController.hasFightYetEliteCopy();
-            int num = this.m_HeadList.Count;
+            int headCount = this.m_HeadList.Count;
             // The first pass plays tweens for the visibility changes. The second pass forces the
             // final show/hide state and the scene delegate position.
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < headCount; i++)
             {
                 wrapper = this.m_HeadList[i];
                 if (wrapper.m_config == null)
@@ -461,17 +461,17 @@ namespace CyviDor
                 else
                 {
                     open = false;
-                    int num6 = AppCC.instance.copyController.getEliteCopyBagState(wrapper.m_config.getCopyBag());
-                    if (num6 == 0)
+                    int bagState = AppCC.instance.copyController.getEliteCopyBagState(wrapper.m_config.getCopyBag());
+                    if (bagState == 0)
                     {
                         wrapper.hide();
                     }
-                    else if ((num6 == 2) || (num6 == 1))
+                    else if ((bagState == 2) || (bagState == 1))
                     {
                         open = true;
-                        int num7 = AppCC.instance.copyApplicationController().getEliteTotleCout(wrapper.m_config.getId());
-                        int num8 = AppCC.instance.copyApplicationController().getEliteDoneCout(wrapper.m_config.getId());
-                        if (num8 >= num7)
+                        int totalCount = AppCC.instance.copyApplicationController().getEliteTotleCout(wrapper.m_config.getId());
+                        int doneCount = AppCC.instance.copyApplicationController().getEliteDoneCout(wrapper.m_config.getId());
+                        if (doneCount >= totalCount)
                         {
                             wrapper.hide();
                             open = false;
