@@ -137,11 +137,11 @@ namespace CyviDor
 		public void setLimit()
 		{
 			LimitInfo dayLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo(81);
-			int num = dayLimitInfo.totleCount - dayLimitInfo.doneCount;
-			this.m_leftCountTxt.m_content.text = num.ToString();
+			int roundsLeft = dayLimitInfo.totleCount - dayLimitInfo.doneCount;
+			this.m_leftCountTxt.m_content.text = roundsLeft.ToString();
 			LimitInfo dayLimitInfo2 = AppCC.instance.myPlayerController.getDayLimitInfo(80);
-			int num2 = dayLimitInfo2.totleCount - dayLimitInfo2.doneCount;
-			this.m_freeCountTxt.m_content.text = num2.ToString();
+			int freeLeft = dayLimitInfo2.totleCount - dayLimitInfo2.doneCount;
+			this.m_freeCountTxt.m_content.text = freeLeft.ToString();
 		}
 		public void updateShow()
 		{
@@ -164,8 +164,8 @@ namespace CyviDor
 			{
 				this.reset();
 				LimitInfo dayLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo(81);
-				int num = dayLimitInfo.totleCount - dayLimitInfo.doneCount;
-				if (num > 0)
+				int roundsLeft = dayLimitInfo.totleCount - dayLimitInfo.doneCount;
+				if (roundsLeft > 0)
 				{
 					this.m_btnStart.show();
 				}
@@ -182,9 +182,9 @@ namespace CyviDor
 				for (int i = 0; i < this.m_cardList.Count; i++)
 				{
 					TextFieldWrapper textFieldWrapper = this.m_cardList[i];
-					int num2 = (int)textFieldWrapper.getParam();
+					int cardResult = (int)textFieldWrapper.getParam();
 					// Cards that already hit keep their face and do not flip again.
-					if (num2 != 1)
+					if (cardResult != 1)
 					{
 						TweenScale tweenScale = this.m_rotateList[i];
 						tweenScale.ResetToBeginning();
@@ -205,11 +205,11 @@ namespace CyviDor
 				TextFieldWrapper textFieldWrapper = this.m_cardList[i];
 				// Expects m_resultList to be at least as long as m_cardList; setCardResult checks
 				// this, but this method does not.
-				int num = this.m_resultList[i];
+				int cardResult = this.m_resultList[i];
 				textFieldWrapper.m_SP.show();
 				textFieldWrapper.m_bgSP.hide();
-				textFieldWrapper.m_SP.spriteName = StringUtils.combine("f", num);
-				textFieldWrapper.setParam(num);
+				textFieldWrapper.m_SP.spriteName = StringUtils.combine("f", cardResult);
+				textFieldWrapper.setParam(cardResult);
 			}
 		}
 		/// <summary>
@@ -219,7 +219,7 @@ namespace CyviDor
 		private void setCardResult()
 		{
 			this.hideAllBtn();
-			int num = 0;
+			int hitCount = 0;
 			// A result list shorter than the card list leaves every button hidden.
 			if (this.m_resultList.Count < this.m_cardList.Count)
 			{
@@ -228,35 +228,35 @@ namespace CyviDor
 			for (int i = 0; i < this.m_cardList.Count; i++)
 			{
 				TextFieldWrapper textFieldWrapper = this.m_cardList[i];
-				int num2 = this.m_resultList[i];
-				if (num2 == 1)
+				int cardResult = this.m_resultList[i];
+				if (cardResult == 1)
 				{
-					num++;
+					hitCount++;
 					textFieldWrapper.m_content2.show();
 				}
 				textFieldWrapper.m_bgSP.hide();
 				textFieldWrapper.m_SP.show();
-				textFieldWrapper.m_SP.spriteName = StringUtils.combine("f", num2);
+				textFieldWrapper.m_SP.spriteName = StringUtils.combine("f", cardResult);
 				TweenScale tweenScale = this.m_rotateList[i];
 				tweenScale.ResetToBeginning();
 				tweenScale.enabled = false;
 				textFieldWrapper.m_label.scaleX = 1f;
 				textFieldWrapper.m_content.scaleX = 0f;
-				textFieldWrapper.setParam(num2);
+				textFieldWrapper.setParam(cardResult);
 			}
 			// Boat level defaults to 1 when the player has no guild info, and it selects the drop
 			// tier.
-			int num3 = 1;
+			int boatLevel = 1;
 			com.bridano.v2.gang.ClientGangDetailInfo clientGangDetailInfo = AppCC.instance.gangController.MyGangInfo();
 			if (clientGangDetailInfo != null)
 			{
-				num3 = clientGangDetailInfo.general_info.boat_level;
+				boatLevel = clientGangDetailInfo.general_info.boat_level;
 			}
-			GangFlyConfigData flyConfig = ConfigDataManagerCenter.getFlyConfig(num);
-			if (flyConfig != null && flyConfig.getDrop(num3) > 0)
+			GangFlyConfigData flyConfig = ConfigDataManagerCenter.getFlyConfig(hitCount);
+			if (flyConfig != null && flyConfig.getDrop(boatLevel) > 0)
 			{
 				// Claiming from the centre button is used only when every card hits.
-				if (num == this.m_cardList.Count)
+				if (hitCount == this.m_cardList.Count)
 				{
 					this.m_btnCenterGain.isEnabled = true;
 					this.m_btnCenterGain.show();
@@ -269,9 +269,9 @@ namespace CyviDor
 				this.m_sCon.show();
 				for (int j = 0; j < this.m_sCountList.Count; j++)
 				{
-					int num4 = j + 1;
+					int starNumber = j + 1;
 					UISpriteWrapper uISpriteWrapper = this.m_sCountList[j];
-					if (num >= num4)
+					if (hitCount >= starNumber)
 					{
 						uISpriteWrapper.show();
 					}
@@ -281,41 +281,41 @@ namespace CyviDor
 					}
 				}
 				this.m_awardCon.show();
-				List<KeyValueVO> dropList = ConsumeUtility.getDropList(flyConfig.getDrop(num3), -1, -1);
-				// Reuses the name num2 for the amount of attribute 30; attribute 33 goes to num5.
+				List<KeyValueVO> dropList = ConsumeUtility.getDropList(flyConfig.getDrop(boatLevel), -1, -1);
+				// attr30Amount is the amount of attribute 30 and attr33Amount that of attribute 33.
 				// Keys that are missing show 0.
-				int num2 = 0;
-				int num5 = 0;
+				int attr30Amount = 0;
+				int attr33Amount = 0;
 				using (List<KeyValueVO>.Enumerator enumerator = dropList.GetEnumerator())
 				{
 					while (enumerator.MoveNext())
 					{
-						KeyValueVO current = enumerator.Current;
-						if (current.m_key == 33)
+						KeyValueVO drop = enumerator.Current;
+						if (drop.m_key == 33)
 						{
-							num5 = current.m_value;
+							attr33Amount = drop.m_value;
 						}
-						else if (current.m_key == 30)
+						else if (drop.m_key == 30)
 						{
-							num2 = current.m_value;
+							attr30Amount = drop.m_value;
 						}
 					}
 				}
 				this.m_attr30Txt.m_label.text = LanguageConfig.instance.getCommonString(2238, new object[]
 				{
-					num2
+					attr30Amount
 				});
 				this.m_attr33Txt.m_label.text = LanguageConfig.instance.getCommonString(2239, new object[]
 				{
-					num5
+					attr33Amount
 				});
 			}
 			LimitInfo dayLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo(80);
-			int num6 = dayLimitInfo.totleCount - dayLimitInfo.doneCount;
+			int freeLeft = dayLimitInfo.totleCount - dayLimitInfo.doneCount;
 			// With no free retries left, the paid price comes from consume config row m_flee_count
 			// + 1, so it rises with each paid retry. When no row exists, the only choice left is
 			// to claim.
-			if (num6 <= 0 && num < this.m_cardList.Count)
+			if (freeLeft <= 0 && hitCount < this.m_cardList.Count)
 			{
 				WantedComsumeConfigData config = ConfigDataManagerCenter.getConfig(this.m_flee_count + 1, 51);
 				if (config != null)
@@ -343,20 +343,20 @@ namespace CyviDor
 					this.m_btnCenterGain.show();
 				}
 			}
-			else if (num < this.m_cardList.Count)
+			else if (hitCount < this.m_cardList.Count)
 			{
 				this.m_btnFree.show();
 			}
 		}
 		public void onUITweenerWrapperQueueComplete(IUITWeenerWrapperQueuePlayer player, object param)
 		{
-			string text = (string)param;
-			if (text.Contains("onRotateBack"))
+			string paramText = (string)param;
+			if (paramText.Contains("onRotateBack"))
 			{
 				UITweenerWrapperManager.instance.playTweenerQueue("FlyPF", 2, null, false, this, "onRotateEnd", false, false);
 				this.setCardRealSp();
 			}
-			else if (text.Contains("onRotateEnd"))
+			else if (paramText.Contains("onRotateEnd"))
 			{
 				this.setCardResult();
 			}
@@ -365,8 +365,8 @@ namespace CyviDor
 		{
 			if (buttonStyle == PromptDefine.ButtonStyle.Ok)
 			{
-				string text = (string)param;
-				if (text.Contains("digout"))
+				string paramText = (string)param;
+				if (paramText.Contains("digout"))
 				{
 				}
 			}
@@ -398,8 +398,8 @@ namespace CyviDor
 			}
 			else if (wrapper.Equals(this.m_btnGold))
 			{
-				int num = (int)this.m_btnGold.m_userLabel.getParam();
-				if (num == 0)
+				int canPay = (int)this.m_btnGold.m_userLabel.getParam();
+				if (canPay == 0)
 				{
 					string msg = LanguageConfig.instance.getCommonString(1853, new object[0]);
 					ApplicationFacade.getInstance().SendNotification("ASK_UP_VIP", msg);
