@@ -115,8 +115,8 @@ namespace CyviDor
             foreach (UIImageButtonWrapper wrapper in this.m_btnmySelectList)
             {
                 int vip = (int) wrapper.getParam();
-                bool flag = AppCC.instance.uiController.canVipAwardCanGet(vip);
-                if (flag)
+                bool canGet = AppCC.instance.uiController.canVipAwardCanGet(vip);
+                if (canGet)
                 {
                     wrapper.m_btnIconSP.show();
                 }
@@ -147,14 +147,14 @@ namespace CyviDor
             int needVip = data.getNeedVip();
             int vipLevel = AppCC.instance.myPlayerController.getRoleData().getVipLevel();
             int limitCount = data.getLimitCount();
-            int num4 = 0;
+            int boughtCount = 0;
             AttrKeyValue value = ApplicationControllerCenter.instance.itemController.getMgShopItem(11, mecharntItemID);
             if (value != null)
             {
-                num4 = value.value;
+                boughtCount = value.value;
             }
             // Any bought count of 1 or more hides the buy button, whatever the config limit says.
-            if (num4 >= 1)
+            if (boughtCount >= 1)
             {
                 this.m_buyYetTxt.show();
                 this.m_needVipTxt.hide();
@@ -217,17 +217,17 @@ namespace CyviDor
             if (funValue > 0)
             {
                 List<KeyValueVO> dropList = ConsumeUtility.getDropList(funValue, -1, -1);
-                int num6 = 0;
+                int slotIndex = 0;
                 foreach (KeyValueVO _vo3 in dropList)
                 {
                     // Drops beyond the number of slots are not shown.
-                    if (num6 >= this.m_HeadList.Count)
+                    if (slotIndex >= this.m_HeadList.Count)
                     {
                         break;
                     }
-                    ButtonHookWrapper wrapper2 = this.m_HeadList[num6];
+                    ButtonHookWrapper wrapper2 = this.m_HeadList[slotIndex];
                     UIUtility.hookLazyObject(_vo3.m_key, _vo3.m_value, wrapper2, false);
-                    num6++;
+                    slotIndex++;
                 }
             }
         }
@@ -244,16 +244,16 @@ namespace CyviDor
         /// </summary>
         public static List<VipDescConfigData> getVipConfigList(int vip)
         {
-            List<VipDescConfigData> list = new List<VipDescConfigData>();
+            List<VipDescConfigData> descList = new List<VipDescConfigData>();
             Dictionary<int, BaseConfigData> dictionary = ConfigDataManagerCenter.getInstance().getDataArray(0xdb);
             foreach (VipDescConfigData data in dictionary.Values)
             {
                 if (vip == data.getVip())
                 {
-                    list.Add(data);
+                    descList.Add(data);
                 }
             }
-            return list;
+            return descList;
         }
 
         /// <summary>
@@ -268,37 +268,37 @@ namespace CyviDor
             this.setVipAward(rechargeID);
             this.m_vipHook.setNum(vip, vip, 0f, 0f, null, null, false);
             this.resetList();
-            List<VipDescConfigData> list = getVipConfigList(vip);
-            int num2 = 0;
-            string str = "[f5d096]";
-            string str2 = "[feda31]";
-            foreach (VipDescConfigData data2 in list)
+            List<VipDescConfigData> descList = getVipConfigList(vip);
+            int rowIndex = 0;
+            string normalColor = "[f5d096]";
+            string lightColor = "[feda31]";
+            foreach (VipDescConfigData data2 in descList)
             {
                 TextFieldWrapper wrapper = null;
-                GameObject obj2 = null;
+                GameObject itemObj = null;
                 // Rows are reused from earlier selections and only created when a level has more
                 // lines than any before it.
-                if (num2 < this.m_mySelectList.Count)
+                if (rowIndex < this.m_mySelectList.Count)
                 {
-                    wrapper = this.m_mySelectList[num2];
+                    wrapper = this.m_mySelectList[rowIndex];
                 }
                 else
                 {
-                    obj2 = this.m_MyGrid.createItem();
-                    wrapper = obj2.GetComponent<TextFieldWrapper>();
+                    itemObj = this.m_MyGrid.createItem();
+                    wrapper = itemObj.GetComponent<TextFieldWrapper>();
                     this.m_mySelectList.Add(wrapper);
                 }
                 // Lines with a positive light flag get the brighter colour.
                 if (data2.getLight() > 0)
                 {
-                    wrapper.m_label.text = ConfigDataUtility.getColorText(data2.getDesc(), str2);
+                    wrapper.m_label.text = ConfigDataUtility.getColorText(data2.getDesc(), lightColor);
                 }
                 else
                 {
-                    wrapper.m_label.text = ConfigDataUtility.getColorText(data2.getDesc(), str);
+                    wrapper.m_label.text = ConfigDataUtility.getColorText(data2.getDesc(), normalColor);
                 }
-                this.m_MyGrid.activeItemAt(num2);
-                num2++;
+                this.m_MyGrid.activeItemAt(rowIndex);
+                rowIndex++;
             }
         }
 
@@ -308,27 +308,27 @@ namespace CyviDor
         /// </summary>
         public void defaultSelect()
         {
-            int num = AppCC.instance.myPlayerController.getRoleData().getVipLevel();
-            if (num == 0)
+            int vipLevel = AppCC.instance.myPlayerController.getRoleData().getVipLevel();
+            if (vipLevel == 0)
             {
-                num = 1;
+                vipLevel = 1;
             }
-            this.setCheck(num);
-            this.setVipInfo(num);
+            this.setCheck(vipLevel);
+            this.setVipInfo(vipLevel);
             // With 6 tabs visible, scroll position is (level-6)/(tabs-6); e.g. level 9 of 15 tabs
             // scrolls to 3/9. If there are exactly 6 tabs and level is 6 or more, this divides by
             // zero.
-            int num2 = 6;
+            int visibleTabs = 6;
             int count = this.m_btnmySelectList.Count;
-            int num4 = num - num2;
-            int num5 = count - num2;
-            if (num < num2)
+            int levelOffset = vipLevel - visibleTabs;
+            int scrollRange = count - visibleTabs;
+            if (vipLevel < visibleTabs)
             {
                 this.m_btnScrollWrapper.scrollToTop(true);
             }
             else
             {
-                this.m_btnScrollWrapper.scrollTo(0f, ((float) num4) / ((float) num5), true);
+                this.m_btnScrollWrapper.scrollTo(0f, ((float) levelOffset) / ((float) scrollRange), true);
             }
         }
 
@@ -336,8 +336,8 @@ namespace CyviDor
         {
             foreach (UIImageButtonWrapper wrapper in this.m_btnmySelectList)
             {
-                int num = (int) wrapper.getParam();
-                if (vip == num)
+                int tabVip = (int) wrapper.getParam();
+                if (vip == tabVip)
                 {
                     wrapper.m_noticeSP.show();
                 }
@@ -356,8 +356,8 @@ namespace CyviDor
         {
             if (buttonStyle == PromptDefine.ButtonStyle.Ok)
             {
-                string str = (string) param;
-                if (str.Equals("vip"))
+                string promptKey = (string) param;
+                if (promptKey.Equals("vip"))
                 {
                     this.m_view.m_payBtn.notifyClickButton(true);
                 }
@@ -378,15 +378,15 @@ namespace CyviDor
             }
             else if (wrapper.Equals(this.m_btnbuy))
             {
-                int num2 = (int) this.m_discountTxt.m_label.getParam();
-                if (num2 == 0)
+                int canPay = (int) this.m_discountTxt.m_label.getParam();
+                if (canPay == 0)
                 {
                     ApplicationControllerCenter.getInstance().promptApplicationController().showPromptMessageBox(LanguageConfig.instance.getCommonString(0x63a, new object[0]), string.Empty, "vip", PromptDefine.ButtonStyle.Ok | PromptDefine.ButtonStyle.Cancel, this, PromptDefine.AudioStyle.Confirm);
                 }
                 else
                 {
-                    int num3 = (int) ((IUIParamWrapper) wrapper).getParam();
-                    this.m_buyVO.m_value = num3;
+                    int shopItemId = (int) ((IUIParamWrapper) wrapper).getParam();
+                    this.m_buyVO.m_value = shopItemId;
                     ApplicationFacade.getInstance().SendNotification("BUY_MG_SHOP_DO", this.m_buyVO);
                 }
             }
