@@ -48,11 +48,11 @@ namespace CyviDor
             base.onInitWrapper();
             // Attribute labels are named "attri" plus a separator plus an attribute id. For
             // example, "attri_5" gives id 5.
-            int num = "attri".Length + 1;
+            int idStart = "attri".Length + 1;
             foreach (TextFieldWrapper wrapper in this.m_pageList)
             {
-                int num2 = int.Parse(wrapper.name.Substring(num));
-                wrapper.setParam(num2);
+                int attriId = int.Parse(wrapper.name.Substring(idStart));
+                wrapper.setParam(attriId);
             }
             RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
             RoleConfigData data = ConfigDataManagerCenter.getInstance().getData((byte) 2, roleData.getConfigID()) as RoleConfigData;
@@ -78,10 +78,10 @@ namespace CyviDor
             {
                 if (growAttriList.ContainsKey(evo.m_key))
                 {
-                    int num3 = growAttriList[evo.m_key];
+                    int growValue = growAttriList[evo.m_key];
                     // Addons add to the growth value for the same id. For example, growth 100 plus
                     // addon 20 gives 120.
-                    growAttriList[evo.m_key] = evo.m_value + num3;
+                    growAttriList[evo.m_key] = evo.m_value + growValue;
                 }
                 else
                 {
@@ -107,11 +107,11 @@ namespace CyviDor
         private void setNeed(RoleRankConfigData nextLvConfig)
         {
             RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
-            bool flag = true;
+            bool canRankUp = true;
             this.resetHook();
             List<KeyValueVO> comsumeList = ConsumeUtility.getComsumeList(nextLvConfig.getConsmue().m_key, nextLvConfig.getConsmue().m_value);
             int index = 0;
-            int num2 = 0;
+            int needCoin = 0;
             for (int i = 0; i < comsumeList.Count; i++)
             {
                 // Items beyond the available hook slots are not shown. The coin entry is still
@@ -125,7 +125,7 @@ namespace CyviDor
                 // slot.
                 if (evo.m_key == 9)
                 {
-                    num2 = evo.m_value;
+                    needCoin = evo.m_value;
                 }
                 else
                 {
@@ -134,7 +134,7 @@ namespace CyviDor
                     // A positive count means the player lacks some of this item.
                     if (lazyCout > 0)
                     {
-                        flag = false;
+                        canRankUp = false;
                     }
                     wrapper.show();
                     index++;
@@ -145,13 +145,13 @@ namespace CyviDor
             string colorTap = "[ff0000]";
             colorTap = QualityDefine.getQualityColorTap(1);
             // Coin shortfall makes the cost red and disables the button.
-            if (coin < num2)
+            if (coin < needCoin)
             {
                 colorTap = "[ff0000]";
-                flag = false;
+                canRankUp = false;
             }
-            this.m_needCoinTxt.m_content.text = ConfigDataUtility.getColorText(num2.ToString(), colorTap);
-            this.m_btnNormal.isEnabled = flag;
+            this.m_needCoinTxt.m_content.text = ConfigDataUtility.getColorText(needCoin.ToString(), colorTap);
+            this.m_btnNormal.isEnabled = canRankUp;
         }
 
         public void updateShow()
@@ -187,27 +187,27 @@ namespace CyviDor
             }
             foreach (TextFieldWrapper wrapper in this.m_pageList)
             {
-                int num3 = (int) wrapper.getParam();
-                string pkAttriName = ConfigDataManagerCenter.getPkAttriName(num3);
-                int num4 = 0;
-                if (totleAttriList.ContainsKey(num3))
+                int attriId = (int) wrapper.getParam();
+                string pkAttriName = ConfigDataManagerCenter.getPkAttriName(attriId);
+                int curValue = 0;
+                if (totleAttriList.ContainsKey(attriId))
                 {
-                    num4 = totleAttriList[num3];
+                    curValue = totleAttriList[attriId];
                 }
-                wrapper.m_label.text = StringUtils.combine(pkAttriName, "：", num4.ToString());
-                int num5 = 0;
-                if (dictionary2.ContainsKey(num3))
+                wrapper.m_label.text = StringUtils.combine(pkAttriName, "：", curValue.ToString());
+                int nextValue = 0;
+                if (dictionary2.ContainsKey(attriId))
                 {
-                    num5 = dictionary2[num3];
+                    nextValue = dictionary2[attriId];
                 }
                 // Shows only positive gains. For example, current 120 and next 150 show "30". A
                 // loss or no change hides the gain label.
-                int num6 = num5 - num4;
-                if (num6 > 0)
+                int gain = nextValue - curValue;
+                if (gain > 0)
                 {
                     wrapper.m_bgSP.show();
                     wrapper.m_content.show();
-                    wrapper.m_content.text = num6.ToString();
+                    wrapper.m_content.text = gain.ToString();
                 }
                 else
                 {
