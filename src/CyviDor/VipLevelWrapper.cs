@@ -48,7 +48,7 @@ namespace CyviDor
 
 		/// <summary>
 		/// Builds one row per VIP award config entry, in the config dictionary's enumeration order;
-		/// index num must track createItem so activeItemAt shows the row just made.
+		/// index rowIndex must track createItem so activeItemAt shows the row just made.
 		/// </summary>
 		protected override void onInitWrapperCreate()
 		{
@@ -58,8 +58,8 @@ namespace CyviDor
 			{
 				return;
 			}
-			int num = 0;
-			foreach (VipAwardConfigData current in dataArray.Values)
+			int rowIndex = 0;
+			foreach (VipAwardConfigData awardConfig in dataArray.Values)
 			{
 				AwardTempleteWrapper awardTempleteWrapper = null;
 				GameObject gameObject = null;
@@ -69,20 +69,20 @@ namespace CyviDor
 				// All rows share the key "award", so the click handler tells rows apart by the
 				// mail id in the param, not by the key.
 				awardTempleteWrapper.m_btnFun.buttonKey = StringUtils.combine("award", new object[0]);
-				awardTempleteWrapper.setParam(current);
+				awardTempleteWrapper.setParam(awardConfig);
 				awardTempleteWrapper.resest();
-				this.m_MyGrid.activeItemAt(num);
+				this.m_MyGrid.activeItemAt(rowIndex);
 				this.m_mySelectList.Add(awardTempleteWrapper);
-				num++;
+				rowIndex++;
 			}
 		}
 
 		public void setMyVip()
 		{
-			int num = AppCC.instance.myPlayerController.getRoleData().getVipLevel();
-			int num2 = AppCC.instance.myPlayerController.getRoleData().getVipExp();
-			VipConfigData vipConfigData = CDMC.instance.getData(56, num) as VipConfigData;
-			VipConfigData vipConfigData2 = CDMC.instance.getData(56, num + 1) as VipConfigData;
+			int vipLevel = AppCC.instance.myPlayerController.getRoleData().getVipLevel();
+			int vipExp = AppCC.instance.myPlayerController.getRoleData().getVipExp();
+			VipConfigData vipConfigData = CDMC.instance.getData(56, vipLevel) as VipConfigData;
+			VipConfigData vipConfigData2 = CDMC.instance.getData(56, vipLevel + 1) as VipConfigData;
 			// Top level: no next level, so the bar is drawn full with the max-level text.
 			if (vipConfigData2 == null)
 			{
@@ -96,62 +96,62 @@ namespace CyviDor
 			int totlePay2 = vipConfigData2.getTotlePay();
 			// Progress is counted within the current level. Example: level thresholds 100 and 300
 			// with 180 exp give 80/200 and 120 more to level up.
-			int num3 = num2 - totlePay;
-			int num4 = totlePay2 - totlePay;
-			this.m_PBExp.setValue((long)num3, 0L, (long)num4, false);
-			this.m_PBExp.setLableText(StringUtils.combine(num3.ToString(), new object[]
+			int levelExp = vipExp - totlePay;
+			int levelNeedExp = totlePay2 - totlePay;
+			this.m_PBExp.setValue(levelExp, 0L, levelNeedExp, false);
+			this.m_PBExp.setLableText(StringUtils.combine(levelExp.ToString(), new object[]
 			{
 				"/",
-				num4.ToString()
+				levelNeedExp.ToString()
 			}));
-			int num5 = num4 - num3;
-			int num6 = num + 1;
+			int expToNext = levelNeedExp - levelExp;
+			int nextLevel = vipLevel + 1;
 			this.m_PBExp.m_label2.text = LanguageConfig.instance.getCommonString(1493, new object[]
 			{
-				num5,
-				num6
+				expToNext,
+				nextLevel
 			});
 		}
 
 		public void setAward()
 		{
 			this.m_ScrollWrapper.scrollToTop(true);
-			foreach (AwardTempleteWrapper current in this.m_mySelectList)
+			foreach (AwardTempleteWrapper awardWrapper in this.m_mySelectList)
 			{
-				VipAwardConfigData vipAwardConfigData = (VipAwardConfigData)current.getParam();
-				current.setAward(vipAwardConfigData.getDropID());
-				current.m_titleTxt.text = LanguageConfig.instance.getCommonString(1616, new object[]
+				VipAwardConfigData vipAwardConfigData = (VipAwardConfigData)awardWrapper.getParam();
+				awardWrapper.setAward(vipAwardConfigData.getDropID());
+				awardWrapper.m_titleTxt.text = LanguageConfig.instance.getCommonString(1616, new object[]
 				{
 					vipAwardConfigData.getId()
 				});
-				current.setAward(vipAwardConfigData.getDropID());
+				awardWrapper.setAward(vipAwardConfigData.getDropID());
 			}
 		}
 
 		public void updateAwardState()
 		{
 			int vipLevel = AppCC.instance.myPlayerApplicationController().getRoleData().getVipLevel();
-			foreach (AwardTempleteWrapper current in this.m_mySelectList)
+			foreach (AwardTempleteWrapper awardWrapper in this.m_mySelectList)
 			{
 				// 0 means "nothing to claim", which the click handler ignores.
-				current.m_btnFun.setParam(0);
+				awardWrapper.m_btnFun.setParam(0);
 				int state = 0;
-				VipAwardConfigData vipAwardConfigData = (VipAwardConfigData)current.getParam();
+				VipAwardConfigData vipAwardConfigData = (VipAwardConfigData)awardWrapper.getParam();
 				int id = vipAwardConfigData.getId();
-				bool flag = AppCC.instance.mailController.isActMailRead(vipAwardConfigData.getMailType(), vipAwardConfigData.getId());
+				bool isRead = AppCC.instance.mailController.isActMailRead(vipAwardConfigData.getMailType(), vipAwardConfigData.getId());
 				ClientMailInfo actMailBy = AppCC.instance.mailController.getActMailBy(vipAwardConfigData.getMailType(), vipAwardConfigData.getId());
 				// State 1 means the reward mail is waiting and can be claimed; 2 means it was
 				// already read; 0 means neither.
 				if (actMailBy != null)
 				{
 					state = 1;
-					current.m_btnFun.setParam(actMailBy.mailid);
+					awardWrapper.m_btnFun.setParam(actMailBy.mailid);
 				}
-				else if (flag)
+				else if (isRead)
 				{
 					state = 2;
 				}
-				current.setState(state);
+				awardWrapper.setState(state);
 			}
 		}
 
@@ -159,12 +159,12 @@ namespace CyviDor
 		{
 			if (wrapper.buttonKey.Equals("award"))
 			{
-				int num = (int)wrapper.getParam();
-				if (num == 0)
+				int mailId = (int)wrapper.getParam();
+				if (mailId == 0)
 				{
 					return;
 				}
-				ApplicationFacade.getInstance().SendNotification("READ_MAIL_DO", num);
+				ApplicationFacade.getInstance().SendNotification("READ_MAIL_DO", mailId);
 				// Disabled until updateAwardState runs again after the read, to stop a second read
 				// request.
 				wrapper.isEnabled = false;
