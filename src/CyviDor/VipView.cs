@@ -78,8 +78,8 @@ namespace CyviDor
             {
                 // Creates (count/2)+1 rows plus one more because of <=, e.g. 10 configs give 7
                 // items; updateList never fills more than that.
-                int num = (this.listConfig.Count / PER_LINE_COUNT) + 1;
-                for (int i = 0; i <= num; i++)
+                int lineCount = (this.listConfig.Count / PER_LINE_COUNT) + 1;
+                for (int i = 0; i <= lineCount; i++)
                 {
                     PayItemWrapper wrapper = null;
                     GameObject item = null;
@@ -121,17 +121,17 @@ namespace CyviDor
             else
             {
                 int totlePay = data.getTotlePay();
-                int num4 = data2.getTotlePay();
-                int num5 = vipExp - totlePay;
-                int _max2 = num4 - totlePay;
-                this.m_PBExp.setValue((long) num5, 0L, (long) _max2, false);
+                int nextTotlePay = data2.getTotlePay();
+                int levelExp = vipExp - totlePay;
+                int levelNeedExp = nextTotlePay - totlePay;
+                this.m_PBExp.setValue(levelExp, 0L, levelNeedExp, false);
                 this.m_PBExp.setLableText(string.Empty);
                 this.m_expTxt.show();
-                this.m_expTxt.m_label.text = num5.ToString();
-                this.m_expTxt.m_content.text = _max2.ToString();
-                int num6 = _max2 - num5;
-                int num7 = vipLevel + 1;
-                this.m_PBExp.m_label2.text = LanguageConfig.instance.getCommonString(0x5d5, new object[] { num6, num7 });
+                this.m_expTxt.m_label.text = levelExp.ToString();
+                this.m_expTxt.m_content.text = levelNeedExp.ToString();
+                int expToNext = levelNeedExp - levelExp;
+                int nextLevel = vipLevel + 1;
+                this.m_PBExp.m_label2.text = LanguageConfig.instance.getCommonString(0x5d5, new object[] { expToNext, nextLevel });
             }
         }
 
@@ -329,8 +329,8 @@ namespace CyviDor
         /// </summary>
         public void setAwardState()
         {
-            bool flag = AppCC.instance.uiController.hasVipAward();
-            if (flag)
+            bool hasAward = AppCC.instance.uiController.hasVipAward();
+            if (hasAward)
             {
                 this.m_vipBtn.m_noticeSP.show();
             }
