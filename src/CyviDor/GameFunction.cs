@@ -60,28 +60,28 @@ namespace CyviDor
             {
                 // A month is fixed at 30 days. Example: 5,184,001 seconds is just over 60 days,
                 // which gives 2.
-                int num = useSeconds/_monthInSec;
-                return LanguageConfig.instance.getCommonString(706, num);
+                int count = useSeconds/_monthInSec;
+                return LanguageConfig.instance.getCommonString(706, count);
             }
             else if (useSeconds > _weekInSec)
             {
-                int num = useSeconds / _weekInSec;
-                return LanguageConfig.instance.getCommonString(707, num);
+                int count = useSeconds / _weekInSec;
+                return LanguageConfig.instance.getCommonString(707, count);
             }
             else if (useSeconds > _dayInSec)
             {
-                int num = useSeconds / _dayInSec;
-                return LanguageConfig.instance.getCommonString(708, num);
+                int count = useSeconds / _dayInSec;
+                return LanguageConfig.instance.getCommonString(708, count);
             }
             else if (useSeconds > _hourInSec)
             {
-                int num = useSeconds / _hourInSec;
-                return LanguageConfig.instance.getCommonString(709, num);
+                int count = useSeconds / _hourInSec;
+                return LanguageConfig.instance.getCommonString(709, count);
             }
             else if (useSeconds > _minInSec)
             {
-                int num = useSeconds / _minInSec;
-                return LanguageConfig.instance.getCommonString(710, num);
+                int count = useSeconds / _minInSec;
+                return LanguageConfig.instance.getCommonString(710, count);
             }
             return LanguageConfig.instance.getCommonString(711);
 
@@ -1799,16 +1799,16 @@ namespace CyviDor
                     return name;
 
                 //击杀
-                string str = LanguageConfig.instance.getCommonString(321, param3, name, curCount);
+                string targetText = LanguageConfig.instance.getCommonString(321, param3, name, curCount);
                 // A requirement of 1 always shows the finished wording, even before the target is
                 // done.
                 if (curCount >= param3 || param3 == 1)
                 {
-					str = LanguageConfig.instance.getCommonString(326, param3, name);
+					targetText = LanguageConfig.instance.getCommonString(326, param3, name);
                 }
                
 
-                return str;
+                return targetText;
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_PASS_WORD)
             {
@@ -1822,9 +1822,9 @@ namespace CyviDor
                     return npcConfigData.getNpcName();
 
 
-                string str = getNpcPassWordStr(config, questID, npcConfigData);
+                string targetText = getNpcPassWordStr(config, questID, npcConfigData);
 
-                return str;
+                return targetText;
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_REACH_LEVEL)
             {
@@ -1836,13 +1836,13 @@ namespace CyviDor
                 if (justReturnTargeStr)
                     return LanguageConfig.instance.getCommonString(31, reqLevel);
 
-                string str = LanguageConfig.instance.getCommonString(323, reqLevel, curLevel);
+                string targetText = LanguageConfig.instance.getCommonString(323, reqLevel, curLevel);
                 if (curLevel >= reqLevel)
                 {
-                    str = LanguageConfig.instance.getCommonString(328, reqLevel);
+                    targetText = LanguageConfig.instance.getCommonString(328, reqLevel);
                 }
 
-                return str;
+                return targetText;
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_COLLECT_ITEM_ID)
             {
@@ -1855,13 +1855,13 @@ namespace CyviDor
 
                 //收集 1/1件
                 //收集
-                string str = LanguageConfig.instance.getCommonString(324, param3, name, curCount);
+                string targetText = LanguageConfig.instance.getCommonString(324, param3, name, curCount);
                 if (curCount >= param3 || param3 == 1)
                 {
-					str = LanguageConfig.instance.getCommonString(329, param3, name);
+					targetText = LanguageConfig.instance.getCommonString(329, param3, name);
                 }
 
-                return str;
+                return targetText;
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_PASS_COPY)
             {
@@ -1907,30 +1907,30 @@ namespace CyviDor
                 if (justReturnTargeStr)
                     return name;
 
-                string str = String.Empty;
+                string targetText = String.Empty;
 
                 //向狄仁杰报告 1/1
                 if (copyConfig != null && copyConfig.getCopyType() == 14)
                 {
-                    str = LanguageConfig.instance.getCommonString(469, name, param3, curCount);
+                    targetText = LanguageConfig.instance.getCommonString(469, name, param3, curCount);
                     if (curCount >= param3  || param3 == 1)
                     {
-                        str = LanguageConfig.instance.getCommonString(470, name, param3);
+                        targetText = LanguageConfig.instance.getCommonString(470, name, param3);
                     }
                 }
                 else
                 {
                     //挑战 头衔+名称 1/1
-                    str = LanguageConfig.instance.getCommonString(325, name, param3, curCount);
+                    targetText = LanguageConfig.instance.getCommonString(325, name, param3, curCount);
                     if (curCount >= param3 || param3 == 1)
                     {
-                        str = LanguageConfig.instance.getCommonString(330, name, param3);
+                        targetText = LanguageConfig.instance.getCommonString(330, name, param3);
                     }
                 }
 
                
 
-                return str;
+                return targetText;
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_UP_SKILL)
             {
@@ -1942,13 +1942,13 @@ namespace CyviDor
                     return name;
 
                 //提升 1/1
-                string str = LanguageConfig.instance.getCommonString(315, name, param3, curCount);
+                string targetText = LanguageConfig.instance.getCommonString(315, name, param3, curCount);
                 if (curCount >= param3 || param3 == 1)
                 {
-					str = LanguageConfig.instance.getCommonString(335, name, param3);
+					targetText = LanguageConfig.instance.getCommonString(335, name, param3);
                 }
 
-                return str;
+                return targetText;
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_USE_ITEM)
             {
@@ -1960,12 +1960,12 @@ namespace CyviDor
                     return name;
 
                 //使用 1/1
-                string str = LanguageConfig.instance.getCommonString(316, name, param3, curCount);
+                string targetText = LanguageConfig.instance.getCommonString(316, name, param3, curCount);
                 if (curCount >= param3 || param3 == 1)
                 {
-					str = LanguageConfig.instance.getCommonString(336, name, param3);
+					targetText = LanguageConfig.instance.getCommonString(336, name, param3);
                 }
-                return str;
+                return targetText;
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_CAMPUS_GAME)
             {
@@ -1975,13 +1975,13 @@ namespace CyviDor
                         return LanguageConfig.instance.getCommonString(440);
 
                     //前往谈南北 1/1
-                    string str = LanguageConfig.instance.getCommonString(387, param3, curCount);
+                    string targetText = LanguageConfig.instance.getCommonString(387, param3, curCount);
                     if (curCount >= param3 || param3 == 1)
                     {
-                        str = LanguageConfig.instance.getCommonString(388, param3);
+                        targetText = LanguageConfig.instance.getCommonString(388, param3);
                     }
 
-                    return str;
+                    return targetText;
                 }
 
 
@@ -1990,26 +1990,26 @@ namespace CyviDor
                     return name;
 
                 //体验轮回庭院 1/1
-                string str2 = LanguageConfig.instance.getCommonString(385, name, param3, curCount);
+                string gameTargetText = LanguageConfig.instance.getCommonString(385, name, param3, curCount);
                 if (curCount >= param3 || param3 == 1)
                 {
-					str2 = LanguageConfig.instance.getCommonString(386, name, param3);
+					gameTargetText = LanguageConfig.instance.getCommonString(386, name, param3);
                 }
 
-                return str2;
+                return gameTargetText;
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_PK_MATCH_COUNT)
             {
                 if (justReturnTargeStr)
                     return LanguageConfig.instance.getCommonString(441);
 
-                string str2 = LanguageConfig.instance.getCommonString(389, param3, curCount);
+                string targetText = LanguageConfig.instance.getCommonString(389, param3, curCount);
                 if (curCount >= param3 || param3 == 1)
                 {
-                    str2 = LanguageConfig.instance.getCommonString(390, param3);
+                    targetText = LanguageConfig.instance.getCommonString(390, param3);
                 }
 
-                return str2;
+                return targetText;
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_WANTED_TASK)
             {
@@ -2017,12 +2017,12 @@ namespace CyviDor
                     return LanguageConfig.instance.getCommonString(518);
 
                 //悬赏 1/3
-                string str = LanguageConfig.instance.getCommonString(519, param3, curCount);
+                string targetText = LanguageConfig.instance.getCommonString(519, param3, curCount);
                 if (curCount >= param3 || param3 == 1)
                 {
-                    str = LanguageConfig.instance.getCommonString(520, param3);
+                    targetText = LanguageConfig.instance.getCommonString(520, param3);
                 }
-                return str;
+                return targetText;
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_PVP)
             {
@@ -2030,12 +2030,12 @@ namespace CyviDor
                     return LanguageConfig.instance.getCommonString(2713);
 
                 //切磋 1/3
-                string str = LanguageConfig.instance.getCommonString(2714, param3, curCount);
+                string targetText = LanguageConfig.instance.getCommonString(2714, param3, curCount);
                 if (curCount >= param3 || param3 == 1)
                 {
-                    str = LanguageConfig.instance.getCommonString(2715, param3);
+                    targetText = LanguageConfig.instance.getCommonString(2715, param3);
                 }
-                return str;
+                return targetText;
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_EXPEDITION)
             {
@@ -2043,12 +2043,12 @@ namespace CyviDor
                     return LanguageConfig.instance.getCommonString(573);
 
                 //远征 1/3
-                string str = LanguageConfig.instance.getCommonString(574, param3);
+                string targetText = LanguageConfig.instance.getCommonString(574, param3);
                 if (curCount >= param3 || param3 == 1)
                 {
-                    str = LanguageConfig.instance.getCommonString(575, param3);
+                    targetText = LanguageConfig.instance.getCommonString(575, param3);
                 }
-                return str;
+                return targetText;
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_DAILY_TASK)
             {
@@ -2056,13 +2056,13 @@ namespace CyviDor
                     return LanguageConfig.instance.getCommonString(521);
 
                 //5次日环任务
-                string str = LanguageConfig.instance.getCommonString(522, param3, curCount);
+                string targetText = LanguageConfig.instance.getCommonString(522, param3, curCount);
                 if (curCount >= param3 || param3 == 1)
                 {
-                    str = LanguageConfig.instance.getCommonString(523, param3);
+                    targetText = LanguageConfig.instance.getCommonString(523, param3);
                 }
 
-                return str;
+                return targetText;
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_BUY_ENERGY)
             {
@@ -2070,12 +2070,12 @@ namespace CyviDor
                     return LanguageConfig.instance.getCommonString(524);
 
                 //使用5000点元宝进行购买
-                string str = LanguageConfig.instance.getCommonString(525,param3,curCount);
+                string targetText = LanguageConfig.instance.getCommonString(525,param3,curCount);
                 if (curCount >= param3 || param3 == 1)
                 {
-                    str = LanguageConfig.instance.getCommonString(526, param3);
+                    targetText = LanguageConfig.instance.getCommonString(526, param3);
                 }
-                return str;
+                return targetText;
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_BUY_COIN_NORMAL)
             {
@@ -2083,12 +2083,12 @@ namespace CyviDor
                     return LanguageConfig.instance.getCommonString(527);
 
                 //使用5000元宝进行购买
-                string str = LanguageConfig.instance.getCommonString(528, param3, curCount);
+                string targetText = LanguageConfig.instance.getCommonString(528, param3, curCount);
                 if (curCount >= param3 || param3 == 1)
                 {
-                    str = LanguageConfig.instance.getCommonString(529, param3);
+                    targetText = LanguageConfig.instance.getCommonString(529, param3);
                 }
-                return str;
+                return targetText;
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_GANG_BUSINESS)
             {
@@ -2096,91 +2096,91 @@ namespace CyviDor
                     return LanguageConfig.instance.getCommonString(530);
 
                 //进行一次帮派通商
-                string str = LanguageConfig.instance.getCommonString(531, param3, curCount);
+                string targetText = LanguageConfig.instance.getCommonString(531, param3, curCount);
                 if (curCount >= param3 || param3 == 1)
                 {
-                    str = LanguageConfig.instance.getCommonString(532, param3);
+                    targetText = LanguageConfig.instance.getCommonString(532, param3);
                 }
-                return str;
+                return targetText;
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_GANG_DONATE)
             {
                 if (justReturnTargeStr)
                     return LanguageConfig.instance.getCommonString(533);
 
-                string str = LanguageConfig.instance.getCommonString(534, param3, curCount);
+                string targetText = LanguageConfig.instance.getCommonString(534, param3, curCount);
                 if (curCount >= param3 || param3 == 1)
                 {
-                    str = LanguageConfig.instance.getCommonString(535, param3);
+                    targetText = LanguageConfig.instance.getCommonString(535, param3);
                 }
-                return str;
+                return targetText;
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_GANG_TASK)
             {
                 if (justReturnTargeStr)
                     return LanguageConfig.instance.getCommonString(1702);
 
-                string str = LanguageConfig.instance.getCommonString(1703, param3, curCount);
+                string targetText = LanguageConfig.instance.getCommonString(1703, param3, curCount);
                 if (curCount >= param3 || param3 == 1)
                 {
-                    str = LanguageConfig.instance.getCommonString(1704, param3);
+                    targetText = LanguageConfig.instance.getCommonString(1704, param3);
                 }
-                return str;
+                return targetText;
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_ASSIT_SHIP)
             {
                 if (justReturnTargeStr)
                     return LanguageConfig.instance.getCommonString(1692);
 
-                string str = LanguageConfig.instance.getCommonString(1693, param3, curCount);
+                string targetText = LanguageConfig.instance.getCommonString(1693, param3, curCount);
                 if (curCount >= param3 || param3 == 1)
                 {
-                    str = LanguageConfig.instance.getCommonString(1694, param3);
+                    targetText = LanguageConfig.instance.getCommonString(1694, param3);
                 }
-                return str;
+                return targetText;
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_ROB_SHIP)
             {
                 if (justReturnTargeStr)
                     return LanguageConfig.instance.getCommonString(1689);
 
-                string str = LanguageConfig.instance.getCommonString(1690, param3, curCount);
+                string targetText = LanguageConfig.instance.getCommonString(1690, param3, curCount);
                 if (curCount >= param3 || param3 == 1)
                 {
-                    str = LanguageConfig.instance.getCommonString(1691, param3);
+                    targetText = LanguageConfig.instance.getCommonString(1691, param3);
                 }
-                return str;
+                return targetText;
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_SHIP)
             {
                 if (justReturnTargeStr)
                     return LanguageConfig.instance.getCommonString(1684);
 
-                string str = string.Empty;
+                string targetText = string.Empty;
                 // A param1 of 0 means no quality requirement. Otherwise the quality colour name is
                 // inserted.
                 if (param1 == 0)
                 {
-                    str = LanguageConfig.instance.getCommonString(1686, param3, curCount);
+                    targetText = LanguageConfig.instance.getCommonString(1686, param3, curCount);
                 }
                 else
                 {
                     string color = QualityDefine.getColorChineseNameHtml(param1);
-                    str = LanguageConfig.instance.getCommonString(1685, param3, color, curCount);
+                    targetText = LanguageConfig.instance.getCommonString(1685, param3, color, curCount);
                 }
                 if (curCount >= param3 || param3 == 1)
                 {
                     if (param1 == 0)
                     {
-                        str = LanguageConfig.instance.getCommonString(1688, param3, curCount);
+                        targetText = LanguageConfig.instance.getCommonString(1688, param3, curCount);
                     }
                     else
                     {
                         string color = QualityDefine.getColorChineseNameHtml(param1);
-                        str = LanguageConfig.instance.getCommonString(1687, param3, color, curCount);
+                        targetText = LanguageConfig.instance.getCommonString(1687, param3, color, curCount);
                     }
                 }
-                return str;
+                return targetText;
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_COPY_WIPE)
             {
@@ -2206,12 +2206,12 @@ namespace CyviDor
                     return name;
 
                 //扫荡 1/1
-                string str = LanguageConfig.instance.getCommonString(576, name, param3, curCount);
+                string targetText = LanguageConfig.instance.getCommonString(576, name, param3, curCount);
                 if (curCount >= param3 || param3 == 1)
                 {
-                    str = LanguageConfig.instance.getCommonString(577, name, param3);
+                    targetText = LanguageConfig.instance.getCommonString(577, name, param3);
                 }
-                return str;
+                return targetText;
             }
             else if (config.getType() == TaskTargetConfigData.TYPE_COPY_TYPE)
             {
@@ -2219,15 +2219,15 @@ namespace CyviDor
                 if (justReturnTargeStr)
                     return name;
 
-                string str = string.Empty;
+                string targetText = string.Empty;
                 //挑战 头衔+名称 1/x
-                str = LanguageConfig.instance.getCommonString(612, name, param3, curCount);
+                targetText = LanguageConfig.instance.getCommonString(612, name, param3, curCount);
                 if (curCount >= param3 || param3 == 1)
                 {
-                    str = LanguageConfig.instance.getCommonString(613, name, param3);
+                    targetText = LanguageConfig.instance.getCommonString(613, name, param3);
                 }
 
-                return str;
+                return targetText;
             }
 			else if (config.getType() == TaskTargetConfigData.TYPE_LOGIN)
 			{
@@ -2243,13 +2243,13 @@ namespace CyviDor
 				if (justReturnTargeStr)
 					return LanguageConfig.instance.getCommonString(1743);
 				
-				string str = string.Empty;
-				str = LanguageConfig.instance.getCommonString(1744, param3, curCount);
+				string targetText = string.Empty;
+				targetText = LanguageConfig.instance.getCommonString(1744, param3, curCount);
 				if (curCount >= param3 || param3 == 1)
 				{
-					str = LanguageConfig.instance.getCommonString(1745, param3);
+					targetText = LanguageConfig.instance.getCommonString(1745, param3);
 				}
-				return str;
+				return targetText;
 			}
 			
 			else if (config.getType() == TaskTargetConfigData.TYPE_CARD_GAIN)
@@ -2257,13 +2257,13 @@ namespace CyviDor
 				if (justReturnTargeStr)
 					return LanguageConfig.instance.getCommonString(1746);
 				
-				string str = string.Empty;
-				str = LanguageConfig.instance.getCommonString(1747);
+				string targetText = string.Empty;
+				targetText = LanguageConfig.instance.getCommonString(1747);
 				if (curCount >= param3 || param3 == 1)
 				{
-					str = LanguageConfig.instance.getCommonString(1747);
+					targetText = LanguageConfig.instance.getCommonString(1747);
 				}
-				return str;
+				return targetText;
 			}
 
             // Target types not listed here give an empty string.
@@ -2283,14 +2283,14 @@ namespace CyviDor
             //当前进度
             int curCount = AppCC.instance.taskController.getTargetFinishCount(questID, config.getId());
             string name = npcConfig.getNpcName();
-            string str = string.Empty;
+            string targetText = string.Empty;
             if (config.getNpcTalkSubType() == TaskTargetConfigData.NPC_JUST_TALK)
             {
                 //和狄仁杰对话 1/1
-                str = LanguageConfig.instance.getCommonString(322, name, param3, curCount);
+                targetText = LanguageConfig.instance.getCommonString(322, name, param3, curCount);
                 if (curCount >= param3 || param3 == 1)
                 {
-					str = LanguageConfig.instance.getCommonString(327, name, param3);
+					targetText = LanguageConfig.instance.getCommonString(327, name, param3);
                 }
             }
             else if (config.getNpcTalkSubType() == TaskTargetConfigData.NPC_USE_MAGIC)
@@ -2310,59 +2310,59 @@ namespace CyviDor
                 {
                     MagicConfigData magicConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.MAGIC, magicId) as MagicConfigData;
                     // This assumes the magic config exists for these ids.
-                    str = LanguageConfig.instance.getCommonString(644, name, param3, curCount, magicConfig.getName());
+                    targetText = LanguageConfig.instance.getCommonString(644, name, param3, curCount, magicConfig.getName());
                     if (curCount >= param3 || param3 == 1)
                     {
-                        str = LanguageConfig.instance.getCommonString(645, name, param3, magicConfig.getName());
+                        targetText = LanguageConfig.instance.getCommonString(645, name, param3, magicConfig.getName());
                     }
                 }
                 else if (magicId == MagicConfigData.mg_cure)
                 {
                     //库里美克法术:狄仁杰 1/1
-                    str = LanguageConfig.instance.getCommonString(311, name, param3, curCount);
+                    targetText = LanguageConfig.instance.getCommonString(311, name, param3, curCount);
                     if (curCount >= param3 || param3 == 1)
                     {
-						str = LanguageConfig.instance.getCommonString(331, name, param3);
+						targetText = LanguageConfig.instance.getCommonString(331, name, param3);
                     }
                 }
                 else if (magicId == MagicConfigData.mg_piece)
                 {
                     //碎梦魔法:狄仁杰 1/1
-                    str = LanguageConfig.instance.getCommonString(312, name, param3, curCount);
+                    targetText = LanguageConfig.instance.getCommonString(312, name, param3, curCount);
                     if (curCount >= param3 || param3 == 1)
                     {
-						str = LanguageConfig.instance.getCommonString(332, name, param3);
+						targetText = LanguageConfig.instance.getCommonString(332, name, param3);
                     }
                 }
                 else if (magicId == MagicConfigData.mg_unlock)
                 {
                     //张开手印
-                    str = LanguageConfig.instance.getCommonString(319, npcConfig.getNpcName());
+                    targetText = LanguageConfig.instance.getCommonString(319, npcConfig.getNpcName());
                 }
                 else if (magicId == MagicConfigData.mg_talk)
                 {
-					str = LanguageConfig.instance.getCommonString(446,name,param3,curCount);
+					targetText = LanguageConfig.instance.getCommonString(446,name,param3,curCount);
 					if (curCount >= param3 || param3 == 1)
 					{
-						str = LanguageConfig.instance.getCommonString(448, name, param3);
+						targetText = LanguageConfig.instance.getCommonString(448, name, param3);
 					}
                 }
 				else if (magicId == MagicConfigData.mg_heartTalk)
 				{
-					str = LanguageConfig.instance.getCommonString(447,name,param3,curCount);
+					targetText = LanguageConfig.instance.getCommonString(447,name,param3,curCount);
 					if (curCount >= param3 || param3 == 1)
 					{
-						str = LanguageConfig.instance.getCommonString(449, name, param3);
+						targetText = LanguageConfig.instance.getCommonString(449, name, param3);
 					}
 				}
             }
             else if (config.getNpcTalkSubType() == TaskTargetConfigData.NPC_CLEAN )
             {
                 //清扫
-                str = LanguageConfig.instance.getCommonString(313, name, param3, curCount);
+                targetText = LanguageConfig.instance.getCommonString(313, name, param3, curCount);
                 if (curCount >= param3 || param3 == 1)
                 {
-					str = LanguageConfig.instance.getCommonString(333, name, param3);
+					targetText = LanguageConfig.instance.getCommonString(333, name, param3);
                 }
             }
             else if (config.getNpcTalkSubType() == TaskTargetConfigData.NPC_CAIJI )
@@ -2370,20 +2370,20 @@ namespace CyviDor
                 //扫雷 1/1
                 CopyConfigData _copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, npcConfig.getCaiJiCopyID()) as CopyConfigData;
                 // This assumes the NPC's gathering copy exists in config.
-                str = LanguageConfig.instance.getCommonString(314, _copyConfig.getCopyName(), param3, name, curCount);
+                targetText = LanguageConfig.instance.getCommonString(314, _copyConfig.getCopyName(), param3, name, curCount);
                 if (curCount >= param3 || param3 == 1)
                 {
-					str = LanguageConfig.instance.getCommonString(334, _copyConfig.getCopyName(), param3,name);
+					targetText = LanguageConfig.instance.getCommonString(334, _copyConfig.getCopyName(), param3,name);
                 }
             }
             else if (config.getNpcTalkSubType() == TaskTargetConfigData.NPC_SUBMIT_CAIJI)
             {
                 CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, param2) as CopyConfigData;
-                str = LanguageConfig.instance.getCommonString(317, npcConfig.getNpcName());
+                targetText = LanguageConfig.instance.getCommonString(317, npcConfig.getNpcName());
                
             }
 
-            return str;
+            return targetText;
         }
 
         /// <summary>
