@@ -265,26 +265,26 @@ namespace CyviDor {
 		//随机显示的格子数
 		private int[] randBoxNum()
 		{
-			int num = 0;
-			num = getServerRandom();
-			if(num > 48)
+			int totalNum = 0;
+			totalNum = getServerRandom();
+			if(totalNum > 48)
 			{
 				// Values above 48 are wrapped into 17..47. For example, 60 becomes (60-17)%31+17 =
 				// 29.
 				int dif = 48 - 17;
-				num = (num - 17) % dif + 17;
+				totalNum = (totalNum - 17) % dif + 17;
 				if (DebugInfo.DEBUG){UnityEngine.Debug.LogError("随机数不对，检查下配置表的min,max字段，48位最大格子数");}
 			}
 			
-			answer = num;
+			answer = totalNum;
 			int r1 = getServerRandom();
 			// The bottom layer gets about half the total, plus up to another quarter scaled by
-			// r1/m_maxBoxNum. Integer division applies, so num=20 with r1=0 gives 10. The second
+			// r1/m_maxBoxNum. Integer division applies, so totalNum=20 with r1=0 gives 10. The second
 			// layer then gets 5 and the third gets 5.
-			int r1Num = (int)(num/2 + 1.0f * r1 / m_maxBoxNum * (num/4) );
+			int r1Num = (int)(totalNum/2 + 1.0f * r1 / m_maxBoxNum * (totalNum/4) );
 			int r2 = getServerRandom();
-			int r2Num = (int)((num - r1Num)/2 + 1.0f * r2 / m_maxBoxNum * ((num - r1Num)/2));
-			int r3Num = num - r1Num - r2Num;
+			int r2Num = (int)((totalNum - r1Num)/2 + 1.0f * r2 / m_maxBoxNum * ((totalNum - r1Num)/2));
+			int r3Num = totalNum - r1Num - r2Num;
 			r3Num = r3Num < 0 ? 0 : r3Num;
 
 			// The swap keeps the third layer no larger than the second, because a layer can only
