@@ -42,8 +42,8 @@ namespace CyviDor
 
 		public void setDetail()
 		{
-			bool flag = AppCC.instance.myPlayerController.isSysOpen(179);
-			if (flag)
+			bool isOpen = AppCC.instance.myPlayerController.isSysOpen(179);
+			if (isOpen)
 			{
 				this.m_btnGo.show();
 			}
@@ -53,18 +53,18 @@ namespace CyviDor
 			}
 			ReChargeActConfigData reChargeActConfigData = CDMC.instance.getData(201, ReChargeActConfigData.RE_LING_SHOU) as ReChargeActConfigData;
 			// Only the first param is used, as the pet config id.
-			int num = reChargeActConfigData.getParamList()[0];
-			this.m_btnGo.setParam(num);
-			LingShouConfigData lingShouConfigData = CDMC.instance.getData(237, num) as LingShouConfigData;
+			int lingShouId = reChargeActConfigData.getParamList()[0];
+			this.m_btnGo.setParam(lingShouId);
+			LingShouConfigData lingShouConfigData = CDMC.instance.getData(237, lingShouId) as LingShouConfigData;
 			this.m_nameTxt.text = reChargeActConfigData.getName();
 			// The avatar param caches the model shown now, so the render texture is rebuilt only
 			// when the config points to another model.
-			int num2 = (int)this.m_petAvatar.getParam();
-			if (num2 != lingShouConfigData.getConfigID())
+			int shownModelId = (int)this.m_petAvatar.getParam();
+			if (shownModelId != lingShouConfigData.getConfigID())
 			{
 				AppCC.instance.textureRenderApplicationController().trySetRenderTextureByModelID(lingShouConfigData.getConfigID(), this.m_petAvatar, 917);
-				num2 = lingShouConfigData.getConfigID();
-				this.m_petAvatar.setParam(num2);
+				shownModelId = lingShouConfigData.getConfigID();
+				this.m_petAvatar.setParam(shownModelId);
 			}
 		}
 
@@ -72,8 +72,8 @@ namespace CyviDor
 		{
 			if (wrapper.Equals(this.m_btnGo))
 			{
-				int num = (int)wrapper.getParam();
-				ApplicationFacade.getInstance().SendNotification("OPEN_LING_SHOU_BY", num);
+				int lingShouId = (int)wrapper.getParam();
+				ApplicationFacade.getInstance().SendNotification("OPEN_LING_SHOU_BY", lingShouId);
 			}
 		}
 
