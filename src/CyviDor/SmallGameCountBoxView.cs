@@ -160,10 +160,10 @@ namespace CyviDor
             }
             else
             {
-                int _temp_1 = num % 10;
-                int _temp_2 = num / 10;
-                btn.imgShi.spriteName = string.Format("countbox_{0}", _temp_2);
-                btn.imgGe.spriteName = string.Format("countbox_{0}", _temp_1);
+                int ones = num % 10;
+                int tens = num / 10;
+                btn.imgShi.spriteName = string.Format("countbox_{0}", tens);
+                btn.imgGe.spriteName = string.Format("countbox_{0}", ones);
                 btn.imgShi.snap();
                 btn.imgGe.snap();
             }
@@ -182,10 +182,10 @@ namespace CyviDor
             }
             else
             {
-                int _temp_1 = num%10;
-                int _temp_2 = num / 10;
-                m_resultGe.spriteName = string.Format("Combo3{0}", _temp_1);
-                m_resultShi.spriteName = string.Format("Combo3{0}", _temp_2);
+                int ones = num%10;
+                int tens = num / 10;
+                m_resultGe.spriteName = string.Format("Combo3{0}", ones);
+                m_resultShi.spriteName = string.Format("Combo3{0}", tens);
             }
         }
         /// <summary>
