@@ -81,9 +81,9 @@ namespace CyviDor
             }
             else if (wrapper.Equals(this.m_btnStart))
             {
-                string text = this.m_nameInputTxt.getText();
+                string bandName = this.m_nameInputTxt.getText();
                 // An empty name and a missing type show the same prompt text.
-                if (text.Equals(string.Empty))
+                if (bandName.Equals(string.Empty))
                 {
                     AppCC.instance.promptController.showSimplePromptMessageBox(LanguageConfig.instance.getCommonString(0x847, new object[0]), PromptDefine.AudioStyle.None);
                 }
@@ -110,7 +110,7 @@ namespace CyviDor
                     }
                     else
                     {
-                        this.msg.band_name = text;
+                        this.msg.band_name = bandName;
                         this.msg.type = this.m_type;
                         ApplicationFacade.getInstance().SendNotification("START_BAND_DO", this.msg);
                         GameFunction.hideMediator("BAND_WINDOW_MEDIATOR");
@@ -151,18 +151,18 @@ namespace CyviDor
         {
             if (this.m_type > 0)
             {
-                int num;
+                int canPay;
                 BandTypeConfigData data = CDMC.instance.getData(0xff, this.m_type) as BandTypeConfigData;
-                bool flag = ConsumeUtility.isConsumeSatisfy(data.getConsume());
-                if (!flag)
+                bool isSatisfy = ConsumeUtility.isConsumeSatisfy(data.getConsume());
+                if (!isSatisfy)
                 {
-                    num = 0;
+                    canPay = 0;
                 }
                 else
                 {
-                    num = 1;
+                    canPay = 1;
                 }
-                this.m_btnStart.setParam(num);
+                this.m_btnStart.setParam(canPay);
                 this.m_btnStart.isEnabled = true;
             }
             else
@@ -196,8 +196,8 @@ namespace CyviDor
             foreach (UIImageButtonWrapper wrapper in this.m_btnList)
             {
                 BandTypeConfigData param = (BandTypeConfigData) wrapper.getParam();
-                bool flag = ConsumeUtility.isConsumeSatisfy(param.getConsume());
-                if (!flag)
+                bool isSatisfy = ConsumeUtility.isConsumeSatisfy(param.getConsume());
+                if (!isSatisfy)
                 {
                     wrapper.m_userLabel.startErrorFlash();
                 }
