@@ -200,8 +200,8 @@ namespace CyviDor
 			float posX = paddingLeft*ratio;
 			float height = Screen.height;
 
-			int num = 5;
-			int center = num / 2;
+			int exampleCount = 5;
+			int center = exampleCount / 2;
 			Vector3 pos = Camera.main.ScreenToWorldPoint(new Vector3(posX, height / 2f, 0));
 			float center_pos = height/2f;
 			exmplePos [center] = new Vector3(pos.x, pos.y, 0);
@@ -210,14 +210,14 @@ namespace CyviDor
 				pos = Camera.main.ScreenToWorldPoint(new Vector3(posX, tmp_pos, 0));
 				exmplePos [i] = new Vector3(pos.x, pos.y, 0);
 			}
-			for (int j =center + 1; j <num; j++) {
+			for (int j =center + 1; j <exampleCount; j++) {
 				float tmp_pos = center_pos - cellWidth*ratio*(j - center);;
 				pos = Camera.main.ScreenToWorldPoint(new Vector3(posX, tmp_pos, 0));
 				exmplePos [j] = new Vector3(pos.x, pos.y, 0);
 			}
 		
 
-			for(int i=0; i<num; i++)
+			for(int i=0; i<exampleCount; i++)
 			{
 				exampleObj[i] = new GameObject();
 				exampleObj[i].name = "base_"+i;
@@ -650,9 +650,9 @@ namespace CyviDor
 						string file = StringUtils.combine("Config/PipeScene/",input);
 						string backupPath = StringUtils.combine (Application.streamingAssetsPath, "/Resources/", "Config/PipeScene/", input);						
 						backupPath = backupPath + "_" + Time.time.ToString() + ".txt";						
-						UnityEngine.Object obj1 = Resources.Load(file);
-						string t__temp_string = obj1 != null ? obj1.ToString() : System.IO.File.ReadAllText(filepath);
-						System.IO.File.WriteAllText(backupPath, t__temp_string);
+						UnityEngine.Object sceneAsset = Resources.Load(file);
+						string sceneText = sceneAsset != null ? sceneAsset.ToString() : System.IO.File.ReadAllText(filepath);
+						System.IO.File.WriteAllText(backupPath, sceneText);
 					}
 					System.IO.File.WriteAllText(filepath, scene);					
 				}
@@ -672,11 +672,11 @@ namespace CyviDor
 
 				loadFilePath = StringUtils.combine("Config/PipeScene/", input);				
 				try {			
-				UnityEngine.Object obj1 = Resources.Load(loadFilePath);
+				UnityEngine.Object sceneAsset = Resources.Load(loadFilePath);
 			 
-				string t__temp_string = obj1.ToString();
+				string sceneText = sceneAsset.ToString();
 
-				initPanelsByScene(t__temp_string);
+				initPanelsByScene(sceneText);
 				
 				
 				} catch (UnityException e) {
