@@ -251,7 +251,7 @@ namespace CyviDor
 			{
 				return true;
 			}
-			int num = 0;
+			int metCount = 0;
 			int len = info.conditions.Count;
 			for(int i=0; i<len; i++)
 			{
@@ -261,7 +261,7 @@ namespace CyviDor
 				{
 					if(ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getLevel() >= (int)info.conditions[i].value)
 					{
-						num++;
+						metCount++;
 					}
 					break;
 				}
@@ -270,7 +270,7 @@ namespace CyviDor
 					var task = ApplicationControllerCenter.getInstance().taskController.getTask((int)info.conditions[i].value);
 					if(task != null && task.status == 2)
 					{
-						num++;
+						metCount++;
 					}
 					break;
 				}
@@ -279,7 +279,7 @@ namespace CyviDor
 					var task = ApplicationControllerCenter.getInstance().taskController.getTask((int)info.conditions[i].value);
 					if(task != null && task.status == 4)
 					{
-						num++;
+						metCount++;
 					}
 					break;
 				}
@@ -288,7 +288,7 @@ namespace CyviDor
 					var task = ApplicationControllerCenter.getInstance().taskController.getTask((int)info.conditions[i].value);
 					if(task != null && task.status == 3)
 					{
-						num++;
+						metCount++;
 					}
 					break;
 				}
@@ -299,9 +299,9 @@ namespace CyviDor
 			
 			if(info.conditionCount <= 0)
 			{
-				return (num >= info.conditions.Count);
+				return (metCount >= info.conditions.Count);
 			}
-			return (num >= info.conditionCount);
+			return (metCount >= info.conditionCount);
 		}
 		
 		//deal with behavior
