@@ -129,18 +129,18 @@ namespace CyviDor
             m_btnOpen.setParam(mailInfo.mailid);
 
             int gangGold = mailInfo.param2;     //帮贡奖励
-            int num = mailInfo.param1;          //总共几个箱子
+            int boxCount = mailInfo.param1;          //总共几个箱子
 
             // Constant 97 holds a percentage. For example, 10 with 2 boxes gives dropP 0.10 and
             // newP = 1 - 0.10*2 = 0.80.
             int shengYu = ConfigDataManagerCenter.getConstConfig(97).getFirstIntValue();
             float dropP = shengYu / 100f;               //随机公式中的小数
-            // If dropP * num reaches 1, newP becomes 0 or negative, and the divisions below
+            // If dropP * boxCount reaches 1, newP becomes 0 or negative, and the divisions below
             // produce infinity or negative values before the int cast.
-            float newP = 1 - dropP * num;               //新的整体的掉落道具的概率
+            float newP = 1 - dropP * boxCount;               //新的整体的掉落道具的概率
 
             //创建箱子
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < boxCount; i++)
             {
                 // This index throws if param1 exceeds the number of slots. Only the item loop
                 // below checks the slot count.
@@ -158,7 +158,7 @@ namespace CyviDor
             int exp = 0;            //经验
 
             // Item slots start right after the boxes, so boxes and items never share a slot.
-            int begin_pos = num;
+            int begin_pos = boxCount;
             foreach (ProtoKeyValue item in mailInfo.vkv)
             {
                 // Keys 33, 34 and 9 are read before the item-range check, so a key can set a total
@@ -226,7 +226,7 @@ namespace CyviDor
             m_gangGoldTxt.m_label.text = StringUtils.combine("+", gangGold_Max);
 
 			// The minus line only appears when at least one box reduced the reward.
-			if (num > 0)
+			if (boxCount > 0)
 			{
 				m_attr33Txt.m_content.text = StringUtils.combine ("-", fuJia_coin);
 				m_attr34Txt.m_content.text = StringUtils.combine ("-", fuJia_gang);
