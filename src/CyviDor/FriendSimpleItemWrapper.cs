@@ -101,11 +101,11 @@ namespace CyviDor
 			{
 				this.m_btnSelect.isEnabled = false;
 			}
-			bool flag = AppCC.instance.friendController.isCharOnLine(this.m_friendInfo.charid);
+			bool isOnline = AppCC.instance.friendController.isCharOnLine(this.m_friendInfo.charid);
 			// The online flag is stored on the select button's label for whoever handles the
 			// click.
-			this.m_btnSelect.m_imageLabel.setParam(flag);
-			if (!flag)
+			this.m_btnSelect.m_imageLabel.setParam(isOnline);
+			if (!isOnline)
 			{
 				UIUtility.grayColorUISprite(this.m_headSP);
 				this.m_onlineTxt.hide();
@@ -132,8 +132,8 @@ namespace CyviDor
 			// logic just showed.
 			if (this.m_openType == FriendSimpleMediator.FLOWER)
 			{
-				bool flag2 = AppCC.instance.friendController.isCharBeSend(this.m_friendInfo.charid);
-				if (flag2)
+				bool isSent = AppCC.instance.friendController.isCharBeSend(this.m_friendInfo.charid);
+				if (isSent)
 				{
 					this.m_ziLabel.show();
 					this.m_btnSelect.hide();
