@@ -262,8 +262,8 @@ namespace CyviDor
                     this.bGroupsUpdated = false;
                     // m_lElements has no initializer, and this branch does not check it for null,
                     // unlike the culled branch below.
-                    int num2 = this.m_lElements.Count;
-                    for (int j = 0; j < num2; j++)
+                    int elementCount = this.m_lElements.Count;
+                    for (int j = 0; j < elementCount; j++)
                     {
                         this.m_lElements[j].setVisible(true);
                     }
@@ -282,8 +282,8 @@ namespace CyviDor
                 // example, frames 10, 20 and 30 update, while frame 15 keeps the previous state.
                 if ((UnityEngine.Time.frameCount % 10) == 0)
                 {
-                    int num4 = this.m_lElements.Count;
-                    for (int k = 0; k < num4; k++)
+                    int elementCount = this.m_lElements.Count;
+                    for (int k = 0; k < elementCount; k++)
                     {
                         this.m_lElements[k].updateVisible();
                     }
