@@ -117,22 +117,22 @@ namespace CyviDor {
                 return;
             }
             int total_hp = msg.total_hp;
-            int num2 = 0;
+            int bossHp = 0;
             using (List<AttrKeyValue>.Enumerator enumerator = msg.boss_hp.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
-                    num2 += enumerator.Current.value;
+                    bossHp += enumerator.Current.value;
                 }
             }
             // If either side is zero both become 1, so the percentage reads as 1 of 1 instead of
             // dividing by zero.
-            if ((total_hp == 0) || (num2 == 0))
+            if ((total_hp == 0) || (bossHp == 0))
             {
                 total_hp = 1;
-                num2 = 1;
+                bossHp = 1;
             }
-            string percentStrInt = ConfigDataUtility.getPercentStrInt(total_hp, num2);
+            string percentStrInt = ConfigDataUtility.getPercentStrInt(total_hp, bossHp);
             this.m_gangProgressTxt.m_label.text = LanguageConfig.instance.getCommonString(0x8fa, msg.boss_index);
             this.m_gangProgressTxt.m_content.text = LanguageConfig.instance.getCommonString(0x8fb, percentStrInt);
             this.m_gangProgressTxt.show();
