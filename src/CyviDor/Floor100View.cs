@@ -79,8 +79,8 @@ namespace CyviDor
         public void clearRankList()
         {
            
-            int num = this.rankListIDLabels.Count;
-            for (int i = 0; i < num; i++)
+            int labelCount = this.rankListIDLabels.Count;
+            for (int i = 0; i < labelCount; i++)
             {
                 this.rankListIDLabels[i].hide();
             }
@@ -93,7 +93,7 @@ namespace CyviDor
         public void updateRankList(com.bridano.v2.copy.MessageActivityCopyAllDataInfoNoti msg )
         {
             clearRankList();
-            bool flag = false;
+            bool isSelfShown = false;
             for (int i = 0; i < msg.players.Count; i++ )
             {
                 if (i >= this.rankListIDLabels.Count)
@@ -116,7 +116,7 @@ namespace CyviDor
                     this.rankListIDLabels[id].m_content2.text = ConfigDataUtility.getColorText("[ff0000]", playerInfo.floor.ToString());
                     this.selfRankLabel.m_label.text = iRank.ToString();
                      
-                    flag = true;
+                    isSelfShown = true;
                 }
                 else
                 {
@@ -125,7 +125,7 @@ namespace CyviDor
                     this.rankListIDLabels[id].m_content2.text = playerInfo.floor.ToString();
                 }
             }
-            if (flag)
+            if (isSelfShown)
             {
                 this.selfRankLabel.show();
             }
