@@ -75,14 +75,14 @@ namespace CyviDor
 					return;
 				}
 				this.m_attrvoList.Clear ();
-				List<KeyValueVO> list = (List<KeyValueVO>)notification.Body;
-				foreach (KeyValueVO current in list) {
+				List<KeyValueVO> attrList = (List<KeyValueVO>)notification.Body;
+				foreach (KeyValueVO attr in attrList) {
 					// The power entry is kept apart from the list of attributes that float up, so
 					// it is never shown among them.
-					if (current.m_key == UserInfoProxy.POWER_KEY) {
-						this.m_addPower = current.m_value;
+					if (attr.m_key == UserInfoProxy.POWER_KEY) {
+						this.m_addPower = attr.m_value;
 					} else {
-						this.m_attrvoList.Add (current);
+						this.m_attrvoList.Add (attr);
 					}
 				}
 				this.playPowerNum ();
@@ -179,18 +179,18 @@ namespace CyviDor
 		private void judgeSendBtn ()
 		{
 			ClientCDInfo cDInfo = AppCC.instance.myPlayerController.getCDInfo (9999);
-			int num = 0;
+			int leftTime = 0;
 			if (cDInfo != null) {
-				num = cDInfo.lefttime;
+				leftTime = cDInfo.lefttime;
 			}
 			// A missing cooldown counts as zero, so the button is enabled.
-			if (num <= 0) {
+			if (leftTime <= 0) {
 				this.m_view.m_btnOne.isEnabled = true;
 				this.m_view.m_btnOne.m_imageLabel.text = LanguageConfig.instance.getCommonString (2280, new object[0]);
 			} else {
 				this.m_view.m_btnOne.isEnabled = false;
 				this.m_view.m_btnOne.m_imageLabel.text = LanguageConfig.instance.getCommonString (703, new object[]{
-					num
+					leftTime
 				});
 			}
 		}
@@ -276,8 +276,8 @@ namespace CyviDor
 
 		public void onPromptResponse (PromptDefine.ButtonStyle buttonStyle, object param)
 		{
-			string text = (string)param;
-			if (text.Equals ("jinjie-big")) {
+			string promptKey = (string)param;
+			if (promptKey.Equals ("jinjie-big")) {
 			}
 		}
 
