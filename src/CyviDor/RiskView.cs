@@ -79,8 +79,8 @@ namespace CyviDor
                 LimitInfo wantFreeInfo = AppCC.instance.myPlayerController.getDayLimitInfo( (int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_BuyWantedWantedTaskCount );
                 // Wanted count adds free runs used to the paid runs left; e.g. 2 free used, 5
                 // total, 3 done gives 4.
-                int num = wantFreeInfo.doneCount + wantLimitInfo.totleCount - wantLimitInfo.doneCount;
-                m_btnWanted.m_userLabel.text = num.ToString();
+                int wantedLeft = wantFreeInfo.doneCount + wantLimitInfo.totleCount - wantLimitInfo.doneCount;
+                m_btnWanted.m_userLabel.text = wantedLeft.ToString();
                 m_btnWanted.m_noticeSP.show();
             }
 
@@ -93,8 +93,8 @@ namespace CyviDor
             else
             {
                 LimitInfo riskLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo( (int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_FinishRoutineTaskCount );
-                int num = riskLimitInfo.totleCount - riskLimitInfo.doneCount;
-                m_btnTask.m_userLabel.text = num.ToString();
+                int taskLeft = riskLimitInfo.totleCount - riskLimitInfo.doneCount;
+                m_btnTask.m_userLabel.text = taskLeft.ToString();
                 m_btnTask.m_noticeSP.show();
             }
 		}
