@@ -943,7 +943,7 @@ namespace CyviDor
 						// text alone decides whether this is a kick-out, a forced copy exit, or a
 						// plain prompt that shows the raw hex code.
 						if (er.error_code < 0) {
-							string str = StringUtils.combine("error:", er.error_code.ToString("X"));
+							string errorText = StringUtils.combine("error:", er.error_code.ToString("X"));
 							ErrorCodeConfigData errcd = ConfigDataManagerCenter.getInstance().getData(112, er.error_code) as ErrorCodeConfigData;
 							if (errcd == null) {
 								if(er.error_code.ToString("X").Equals("91000100")){
@@ -952,14 +952,14 @@ namespace CyviDor
 									this.notiKickedOut(1);
 								} else if(er.error_code.ToString("X").Equals("930000AC")){     // 章节战副本挑战出错
 									ApplicationFacade.getInstance().SendNotification("EXIT_COPY_DIRECTLY");
-									ApplicationControllerCenter.getInstance().promptApplicationController().showPromptGuideBox(str, false, PromptDefine.AudioStyle.Error);
+									ApplicationControllerCenter.getInstance().promptApplicationController().showPromptGuideBox(errorText, false, PromptDefine.AudioStyle.Error);
 									
 									StatisticsVo mvo = new StatisticsVo();
 									mvo.nType = 50;
 									mvo.nValue = 0;
 									ApplicationFacade.getInstance().SendNotification("POST_STATISTICS_MESSAGE", mvo);
 								} else {
-									ApplicationControllerCenter.getInstance().promptApplicationController().showPromptGuideBox(str, false, PromptDefine.AudioStyle.Error);
+									ApplicationControllerCenter.getInstance().promptApplicationController().showPromptGuideBox(errorText, false, PromptDefine.AudioStyle.Error);
 								}
 							} else {
 								// When a config entry exists, the listed string ids suppress the
