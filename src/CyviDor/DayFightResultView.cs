@@ -78,20 +78,20 @@ namespace CyviDor
             int key = endNoti.daycopyprogress.key;
             int value = endNoti.daycopyprogress.value;
             List<AttrKeyValue> vattr = endNoti.vattr;
-            bool flag = false;
+            bool hasAward = false;
             // Only the first reward entry is shown, and only when progress is positive and its
             // count is above zero.
             if (vattr.Count > 0 && key > 0 && vattr[0].value > 0)
             {
                 AttrKeyValue attrKeyValue = vattr[0];
-                string text = StringUtils.combine("x", attrKeyValue.value);
-                UIUtility.hookLazyObjectWithWords(attrKeyValue.key, text, this.m_hookWrapper);
+                string countText = StringUtils.combine("x", attrKeyValue.value);
+                UIUtility.hookLazyObjectWithWords(attrKeyValue.key, countText, this.m_hookWrapper);
                 string keyName = ConfigDataManagerCenter.getKeyName(attrKeyValue.key, false);
                 this.m_hookWrapper.m_Txt.text = keyName;
                 this.m_hookWrapper.show();
-                flag = true;
+                hasAward = true;
             }
-            if (key >= value && flag)
+            if (key >= value && hasAward)
             {
                 this.m_btnClose.show();
             }
@@ -100,7 +100,7 @@ namespace CyviDor
                 this.m_btnClose2.show();
                 this.m_btnAgain.show();
                 // With no claimable reward the second button just closes; with one it claims.
-                if (key <= 0 || !flag)
+                if (key <= 0 || !hasAward)
                 {
                     this.m_btnClose2.m_imageLabel.text = LanguageConfig.instance.getCommonString(1417);
                     this.m_btnClose2.buttonKey = "close";
