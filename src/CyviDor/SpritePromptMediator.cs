@@ -333,10 +333,10 @@ namespace CyviDor
             {
                 // If the pet is already in a slot, the slot selector opens; otherwise tryEquip is
                 // called with -1 and no slot given.
-                int num2 = AppCC.instance.myPlayerController.getRoleData().getEquipPetSlot(this.m_petUID);
-                if (num2 >= 0)
+                int petSlot = AppCC.instance.myPlayerController.getRoleData().getEquipPetSlot(this.m_petUID);
+                if (petSlot >= 0)
                 {
-                    this.SendNotification("TRY_OPEN_SELECT_PET", num2);
+                    this.SendNotification("TRY_OPEN_SELECT_PET", petSlot);
                 }
                 else
                 {
@@ -358,10 +358,10 @@ namespace CyviDor
         {
             if (param is string)
             {
-                string str = (string) param;
+                string tweenKey = (string) param;
                 // The pet tween finishing starts the guide and returns early, skipping the base
                 // handler.
-                if (str.Equals("pet"))
+                if (tweenKey.Equals("pet"))
                 {
                     ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideStart("PET_TIPS_PROMPT_UI_PREPARED");
                     return;
