@@ -527,8 +527,8 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
 			// (300-75)/300*100 = 75.
 			int percent = (int)(((float)totalSec - (float)(cdInfo.lefttime)) / totalSec * 100);
 			m_view.autoCDProgressBar.setValue(percent, 0, 100);
-			string str = GameFunction.getCountDownWithoutHourStr(cdInfo.lefttime);
-			m_view.autoCDProgressLabel.setText(str);
+			string cdText = GameFunction.getCountDownWithoutHourStr(cdInfo.lefttime);
+			m_view.autoCDProgressLabel.setText(cdText);
 		}
 	}
 	
@@ -551,8 +551,8 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
 			return;
 		}
 		
-		string str = GameFunction.getCountDownWithoutHourStr(cdInfo.lefttime);
-		m_view.autoCDProgressLabel.setText(str);
+		string cdText = GameFunction.getCountDownWithoutHourStr(cdInfo.lefttime);
+		m_view.autoCDProgressLabel.setText(cdText);
 		
 		int totalSec = cdInfo.lefttime;
 		CDTimeConfigData cdTimeConfigData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataManagerCenter.DataType.cdTimeList, cdInfo.cdtype) as CDTimeConfigData;
