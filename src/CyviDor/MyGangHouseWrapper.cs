@@ -54,9 +54,9 @@ namespace CyviDor
                         continue;
                     }
                     GangHouseItemWrapper component = null;
-                    UnityEngine.GameObject obj2 = null;
-                    obj2 = this.m_MyGrid.createItem();
-                    component = obj2.GetComponent<GangHouseItemWrapper>();
+                    UnityEngine.GameObject itemObj = null;
+                    itemObj = this.m_MyGrid.createItem();
+                    component = itemObj.GetComponent<GangHouseItemWrapper>();
                     // This records the label's original color so it can be restored later.
                     component.m_btnUpgrade.m_userLabel.initOrigianColor();
                     this.m_mySelectList.Add(component);
