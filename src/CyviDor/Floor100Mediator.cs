@@ -186,15 +186,15 @@ namespace CyviDor
             this.m_view.m_curFloor.setNum(this.m_curFloor, this.m_curFloor, 0f, 0f, null, null, false);
             float timeCost = AppCC.instance.battleApplicationController().getTimeCost();
             // Time is sent in hundredths; for example 12.345 becomes 1234 after truncation.
-            int num = (int) (timeCost * 100f);
-            this.m_view.setCountDown(num);
+            int timeHundredths = (int) (timeCost * 100f);
+            this.m_view.setCountDown(timeHundredths);
             // Only a floor above the best known one is sent, and the best is updated at once so
             // the same floor is sent once.
             if (this.m_bestFloor < this.m_curFloor)
             {
                 MessageMyActivityCopyDataReq body = new MessageMyActivityCopyDataReq();
                 body.activityid = this.m_actid;
-                body.time = num;
+                body.time = timeHundredths;
                 body.floor = this.m_curFloor;
                 base.SendNotification("UPDATE_100_DATE_DO", body);
                 this.m_bestFloor = this.m_curFloor;
