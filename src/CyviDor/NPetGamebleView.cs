@@ -84,8 +84,8 @@ namespace CyviDor
                 }
                 string time = GameFunction.getDateFromNowOn(info.time);
                 string itemNmae = ConfigDataManagerCenter.getItemHtmlName(info.get_item);
-                string text = LanguageConfig.instance.getCommonString(1643, time, name, itemNmae);
-                m_LabelSystemContent.appendScrollText(text, true);
+                string logText = LanguageConfig.instance.getCommonString(1643, time, name, itemNmae);
+                m_LabelSystemContent.appendScrollText(logText, true);
             }
             m_LabelSystemContent.scrollToTop();
          
@@ -94,8 +94,8 @@ namespace CyviDor
         {
             // The count shown comes from ConsumeUtility for id 16, and each wheel then refreshes
             // its own sub item count so that all the figures agree.
-            int num = ConsumeUtility.getMyCountBy(16);
-            m_myNumTxt.m_label.text = num.ToString();
+            int myCount = ConsumeUtility.getMyCountBy(16);
+            m_myNumTxt.m_label.text = myCount.ToString();
             //更新转盘数目
             foreach (NPetGambleWrapper wrapper in m_gambleList)
             {
