@@ -302,9 +302,9 @@ namespace CyviDor
             resetScroll();
 
             int index = 0;
-            int num = myData.Count;
+            int logCount = myData.Count;
 
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < logCount; i++)
             {
                 InviteLogItemWrapper wrapper = null;
 
