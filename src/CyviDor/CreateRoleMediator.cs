@@ -1615,10 +1615,10 @@ namespace CyviDor
 		/// </summary>
 		protected void doRealDeletePlayer()
 		{
-			string text = m_view.m_deleteInput.getText();
-			text = text.ToLower();
+			string confirmText = m_view.m_deleteInput.getText();
+			confirmText = confirmText.ToLower();
 
-			if(text.Equals("yes")  && m_lastDeletePlayerId > 0)
+			if(confirmText.Equals("yes")  && m_lastDeletePlayerId > 0)
 			{
 				m_view.m_btnDeleteOk.isEnabled = false;
 				m_view.m_btnDeleteCancel.isEnabled = false;
