@@ -225,7 +225,7 @@ namespace CyviDor
 		/// </summary>
 		private void newSysOpen( int sysID, bool guideMode)
 		{
-			bool flag1 = m_view.m_cityContainer.visible;
+			bool cityVisible = m_view.m_cityContainer.visible;
 			
 			if( m_view.m_btnRightContainer.containsButton(sysID,guideMode) && 
 			    !m_view.m_btnRightContainer.activeButton(sysID,this,onActiveComplete))
