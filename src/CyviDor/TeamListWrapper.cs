@@ -701,12 +701,12 @@ namespace CyviDor
             {
                 UIImageButtonWrapper toggle = (UIImageButtonWrapper)wrapper;
                 int sysID = (int)toggle.m_imageLabel.getParam();
-                bool b = AppCC.instance.myPlayerController.isSysOpen(sysID);
+                bool isOpen = AppCC.instance.myPlayerController.isSysOpen(sysID);
                 // A locked mode shows its unlock hint and stays on the current mode.
-                if (!b)
+                if (!isOpen)
                 {
-                    string str = ConfigDataManagerCenter.getOpenStrWithoutSystemName(sysID, true);
-                    AppCC.instance.promptController.showPromptGuideBox(str, true, PromptDefine.AudioStyle.Common);
+                    string openTip = ConfigDataManagerCenter.getOpenStrWithoutSystemName(sysID, true);
+                    AppCC.instance.promptController.showPromptGuideBox(openTip, true, PromptDefine.AudioStyle.Common);
                     return;
                 }
 
