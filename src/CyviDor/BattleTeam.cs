@@ -43,8 +43,8 @@ namespace CyviDor
 			}
 			
 			TextFieldWrapper item = m_teamStarList[index];
-			string text = ConfigDataManagerCenter.getPassStrBy(key, value);
-			item.m_label.text = text;
+			string passText = ConfigDataManagerCenter.getPassStrBy(key, value);
+			item.m_label.text = passText;
 			
 			if(!ok){
 				item.m_SP.hide();
@@ -62,8 +62,8 @@ namespace CyviDor
 
 		public void initView()
 		{
-			uint num = (uint)members.Count;
-			for (uint i = 0; i < num; ++i)
+			uint memberCount = (uint)members.Count;
+			for (uint i = 0; i < memberCount; ++i)
 			{
 				if (members[(int)i] == null)
 				{
@@ -77,8 +77,8 @@ namespace CyviDor
 
 		public void clearDatas()
 		{
-			uint num = (uint)members.Count;
-			for (uint i = 0; i < num; ++i)
+			uint memberCount = (uint)members.Count;
+			for (uint i = 0; i < memberCount; ++i)
 			{
 				if (members[(int)i] == null)
 				{
@@ -107,8 +107,8 @@ namespace CyviDor
 		public void updateMemberData(RoleData roleData)
 		{
 
-			uint num = (uint)members.Count;
-			for (uint i = 0; i < num; ++i)
+			uint memberCount = (uint)members.Count;
+			for (uint i = 0; i < memberCount; ++i)
 			{
 				if (members[(int)i] == null)
 				{
@@ -122,7 +122,7 @@ namespace CyviDor
 					continue;
 				}
 
-				if (members[(int)i].updateMemberData(roleData) == true)
+				if (members[(int)i].updateMemberData(roleData))
 				{
 					break;
 				}
@@ -131,8 +131,8 @@ namespace CyviDor
 		public void updateMemberNetState(int charid, int state)
 		{
 			
-			uint num = (uint)members.Count;
-			for (uint i = 0; i < num; ++i)
+			uint memberCount = (uint)members.Count;
+			for (uint i = 0; i < memberCount; ++i)
 			{
 				if (members[(int)i] == null)
 				{
@@ -144,7 +144,7 @@ namespace CyviDor
 					continue;
 				}
 				
-				if (members[(int)i].updateMemberNetState(charid,state) == true)
+				if (members[(int)i].updateMemberNetState(charid,state))
 				{
 					break;
 				}
