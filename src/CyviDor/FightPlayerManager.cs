@@ -417,7 +417,7 @@ namespace CyviDor
                 //bati动作中免疫非bati动作
                 return false;
             }
-            if(this.existFateBati(destFighter) == true)
+            if(this.existFateBati(destFighter))
             {
                 return false;
             }
