@@ -52,7 +52,7 @@ public class TweenNumber : UITweener
                 int rst = 0;
                 // Label text is parsed as an int, so larger numbers or non-numeric text read back
                 // as 0.
-                if (int.TryParse(mLabel.text, out rst) == true)
+                if (int.TryParse(mLabel.text, out rst))
                 {
                     return rst;
                 }
