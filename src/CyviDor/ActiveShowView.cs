@@ -142,13 +142,13 @@ namespace CyviDor
             {
                 while (enumerator4.MoveNext())
                 {
-                    UILabelWrapper wrapper3 = enumerator4.Current;
+                    UILabelWrapper label = enumerator4.Current;
                     // Labels must be named "Label" followed by an integer, e.g. "Label60" gives
                     // 60; the digits are also passed as the argument of common string 990.
-                    string pointText = wrapper3.name.Substring("Label".Length);
-                    int token2 = int.Parse(pointText);
-                    wrapper3.text = LanguageConfig.instance.getCommonString(990, new object[] { pointText });
-                    wrapper3.setParam(token2);
+                    string pointText = label.name.Substring("Label".Length);
+                    int points = int.Parse(pointText);
+                    label.text = LanguageConfig.instance.getCommonString(990, new object[] { pointText });
+                    label.setParam(points);
                 }
             }
             this.m_tempList = new List<AliveShowConfigData>();
@@ -204,12 +204,12 @@ namespace CyviDor
             }
             else if (type == BUY_GOLD)
             {
-                ActivityInfo info2 = AppCC.instance.mailController.getGMActivity(this.m_buyGoldActID);
+                ActivityInfo buyGoldActivity = AppCC.instance.mailController.getGMActivity(this.m_buyGoldActID);
                 int buyGoldCount = AppCC.instance.myPlayerController.getRoleData().getBuyGoldCount();
                 // The offer shows only while a config row exists for the next purchase, e.g. after
                 // 3 purchases row 4 must exist, and the activity must be live.
-                BuyGoldConfigData data2 = CDMC.instance.getData(0x113, buyGoldCount + 1) as BuyGoldConfigData;
-                if ((data2 != null) && (info2 != null))
+                BuyGoldConfigData nextBuyConfig = CDMC.instance.getData(0x113, buyGoldCount + 1) as BuyGoldConfigData;
+                if ((nextBuyConfig != null) && (buyGoldActivity != null))
                 {
                     return true;
                 }
@@ -468,18 +468,18 @@ namespace CyviDor
                 this.m_configList.Sort(new Comparison<AchieveTypeConfigData>(this.compare));
                 for (index = 0; index < this.m_configList.Count; index++)
                 {
-                    AchieveTypeConfigData data2 = this.m_configList[index];
+                    AchieveTypeConfigData achieveType = this.m_configList[index];
                     bool hasTask = false;
                     // A type is listed only if at least one of its achievements maps to a task the
                     // player currently has.
-                    for (int i = 0; i < data2.getAchieveIDs().Count; i++)
+                    for (int i = 0; i < achieveType.getAchieveIDs().Count; i++)
                     {
-                        int token = data2.getAchieveIDs()[i];
-                        AchieveConfigData data3 = CDMC.instance.getData(0xfc, token) as AchieveConfigData;
-                        if (data3 != null)
+                        int token = achieveType.getAchieveIDs()[i];
+                        AchieveConfigData achieveConfig = CDMC.instance.getData(0xfc, token) as AchieveConfigData;
+                        if (achieveConfig != null)
                         {
-                            QuestInfoBase base2 = AppCC.instance.taskController.getTask(data3.getTaskID());
-                            if (base2 != null)
+                            QuestInfoBase quest = AppCC.instance.taskController.getTask(achieveConfig.getTaskID());
+                            if (quest != null)
                             {
                                 hasTask = true;
                                 break;
@@ -490,7 +490,7 @@ namespace CyviDor
                     {
                         AchieveVO item = new AchieveVO();
                         item.type = AchieveVO.TASK;
-                        item.achieveTypeConfig = data2;
+                        item.achieveTypeConfig = achieveType;
                         this.m_sortList.Add(item);
                     }
                 }
@@ -540,8 +540,8 @@ namespace CyviDor
                 AchieveConfigData data = CDMC.instance.getData(0xfc, token) as AchieveConfigData;
                 if (data != null)
                 {
-                    QuestInfoBase base2 = AppCC.instance.taskController.getTask(data.getTaskID());
-                    if ((base2 != null) && (base2.status == 3))
+                    QuestInfoBase quest = AppCC.instance.taskController.getTask(data.getTaskID());
+                    if ((quest != null) && (quest.status == 3))
                     {
                         xCanCommit = true;
                         break;
@@ -552,11 +552,11 @@ namespace CyviDor
             for (int j = 0; j < configy.getAchieveIDs().Count; j++)
             {
                 int achieveId = configy.getAchieveIDs()[j];
-                AchieveConfigData data2 = CDMC.instance.getData(0xfc, achieveId) as AchieveConfigData;
-                if (data2 != null)
+                AchieveConfigData data = CDMC.instance.getData(0xfc, achieveId) as AchieveConfigData;
+                if (data != null)
                 {
-                    QuestInfoBase base3 = AppCC.instance.taskController.getTask(data2.getTaskID());
-                    if ((base3 != null) && (base3.status == 3))
+                    QuestInfoBase quest = AppCC.instance.taskController.getTask(data.getTaskID());
+                    if ((quest != null) && (quest.status == 3))
                     {
                         yCanCommit = true;
                         break;
@@ -642,10 +642,10 @@ namespace CyviDor
             else if (wrapper.buttonKey.Equals("achieve"))
             {
                 int sourceId = (int) wrapper.getParam();
-                UIImageButtonWrapper wrapper2 = (UIImageButtonWrapper) wrapper;
+                UIImageButtonWrapper getButton = (UIImageButtonWrapper) wrapper;
                 // The get button's label param holds the source kind (TASK or MAIL), which decides
                 // whether the id is committed as a task or read as a mail.
-                int sourceKind = (int) wrapper2.m_imageLabel.getParam();
+                int sourceKind = (int) getButton.m_imageLabel.getParam();
                 if (sourceKind == AchieveVO.TASK)
                 {
                     ApplicationFacade.getInstance().SendNotification("COMMIT_TASK_DO", sourceId, null);
