@@ -131,8 +131,8 @@ namespace CyviDor
             {
                 // Day limit 0x15 tracks purchases. Buying is refused when no purchases remain
                 // today.
-                LimitInfo info = AppCC.instance.myPlayerController.getDayLimitInfo(0x15);
-                int buyLeft = info.totleCount - info.doneCount;
+                LimitInfo buyLimit = AppCC.instance.myPlayerController.getDayLimitInfo(0x15);
+                int buyLeft = buyLimit.totleCount - buyLimit.doneCount;
                 if (buyLeft == 0)
                 {
                     AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(0x2a2, new object[0]), true, PromptDefine.AudioStyle.Common);
@@ -147,11 +147,11 @@ namespace CyviDor
             }
             else if (wrapper.Equals(this.m_btnFight))
             {
-                LimitInfo info2 = AppCC.instance.myPlayerController.getDayLimitInfo(20);
-                LimitInfo info3 = AppCC.instance.myPlayerController.getDayLimitInfo(0x15);
+                LimitInfo fightLimit = AppCC.instance.myPlayerController.getDayLimitInfo(20);
+                LimitInfo buyLimit = AppCC.instance.myPlayerController.getDayLimitInfo(0x15);
                 // Attempts left = bought (0x15 done) + base allowance (20 total) - used (20 done).
                 // For example, 2 + 5 - 4 gives 3.
-                int fightLeft = (info3.doneCount + info2.totleCount) - info2.doneCount;
+                int fightLeft = (buyLimit.doneCount + fightLimit.totleCount) - fightLimit.doneCount;
                 // Each picked boss uses one attempt, so the selection cannot exceed the attempts
                 // left.
                 if (fightLeft < this.m_fightCopyList.Count)
@@ -186,9 +186,9 @@ namespace CyviDor
                 }
                 else
                 {
-                    LimitInfo info4 = AppCC.instance.myPlayerController.getDayLimitInfo(20);
-                    LimitInfo info5 = AppCC.instance.myPlayerController.getDayLimitInfo(0x15);
-                    int fightLeft = (info5.doneCount + info4.totleCount) - info4.doneCount;
+                    LimitInfo fightLimit = AppCC.instance.myPlayerController.getDayLimitInfo(20);
+                    LimitInfo buyLimit = AppCC.instance.myPlayerController.getDayLimitInfo(0x15);
+                    int fightLeft = (buyLimit.doneCount + fightLimit.totleCount) - fightLimit.doneCount;
                     // Uses the same attempts-left formula as the fight button. Reset is refused
                     // when none remain.
                     if (fightLeft <= 0)
@@ -199,8 +199,8 @@ namespace CyviDor
                     {
                         // Day limit 40 tracks resets. resetLeft and resetLeftText are computed, but the box that
                         // is shown uses only the title and the cost.
-                        LimitInfo info6 = AppCC.instance.myPlayerController.getDayLimitInfo(40);
-                        int resetLeft = info6.totleCount - info6.doneCount;
+                        LimitInfo resetLimit = AppCC.instance.myPlayerController.getDayLimitInfo(40);
+                        int resetLeft = resetLimit.totleCount - resetLimit.doneCount;
                         int consumeId = (int) wrapper.getParam();
                         KeyValueVO firstVO = ConsumeUtility.getComsumeListFirstVO(consumeId, 1);
                         string title = LanguageConfig.instance.getCommonString(0x202, new object[0]);
@@ -295,13 +295,13 @@ namespace CyviDor
 
         public void setLimitInfo()
         {
-            LimitInfo info = AppCC.instance.myPlayerController.getDayLimitInfo(20);
-            LimitInfo info2 = AppCC.instance.myPlayerController.getDayLimitInfo(0x15);
+            LimitInfo fightLimit = AppCC.instance.myPlayerController.getDayLimitInfo(20);
+            LimitInfo buyLimit = AppCC.instance.myPlayerController.getDayLimitInfo(0x15);
             // fightLeft counts attempts left (see onUIButtonWrapperClick), and buyLeft counts purchases
             // left today.
-            int fightLeft = (info2.doneCount + info.totleCount) - info.doneCount;
-            int fightTotal = info2.doneCount + info.totleCount;
-            int buyLeft = info2.totleCount - info2.doneCount;
+            int fightLeft = (buyLimit.doneCount + fightLimit.totleCount) - fightLimit.doneCount;
+            int fightTotal = buyLimit.doneCount + fightLimit.totleCount;
+            int buyLeft = buyLimit.totleCount - buyLimit.doneCount;
             this.m_leftcountTxt.m_content.text = LanguageConfig.instance.getCommonString(0x200, new object[] { fightLeft });
             if (buyLeft <= 0)
             {
@@ -312,10 +312,10 @@ namespace CyviDor
                 this.m_btnBuy.show();
                 // The price of the next purchase is looked up by the purchase number (done + 1) in
                 // config table 5. If there is no entry, the buy button is hidden.
-                WantedComsumeConfigData data = ConfigDataManagerCenter.getConfig(info2.doneCount + 1, 5);
-                if (data != null)
+                WantedComsumeConfigData buyConsume = ConfigDataManagerCenter.getConfig(buyLimit.doneCount + 1, 5);
+                if (buyConsume != null)
                 {
-                    this.m_btnBuy.setParam(data.getConsume());
+                    this.m_btnBuy.setParam(buyConsume.getConsume());
                     this.m_btnBuy.show();
                 }
                 else
@@ -324,8 +324,8 @@ namespace CyviDor
                 }
             }
             this.m_btnBuy.show();
-            LimitInfo info3 = AppCC.instance.myPlayerController.getDayLimitInfo(40);
-            int resetLeft = info3.totleCount - info3.doneCount;
+            LimitInfo resetLimit = AppCC.instance.myPlayerController.getDayLimitInfo(40);
+            int resetLeft = resetLimit.totleCount - resetLimit.doneCount;
             if (resetLeft <= 0)
             {
                 this.m_btnReset.isEnabled = false;
@@ -335,14 +335,14 @@ namespace CyviDor
                 this.m_btnReset.isEnabled = true;
                 // The next reset price comes from table 6, keyed by the reset number. If there is
                 // no entry, reset is disabled.
-                WantedComsumeConfigData data2 = ConfigDataManagerCenter.getConfig(info3.doneCount + 1, 6);
-                if (data2 == null)
+                WantedComsumeConfigData resetConsume = ConfigDataManagerCenter.getConfig(resetLimit.doneCount + 1, 6);
+                if (resetConsume == null)
                 {
                     this.m_btnReset.isEnabled = false;
                 }
                 else
                 {
-                    this.m_btnReset.setParam(data2.getConsume());
+                    this.m_btnReset.setParam(resetConsume.getConsume());
                 }
             }
         }
