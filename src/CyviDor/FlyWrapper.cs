@@ -94,9 +94,9 @@ namespace CyviDor
 				TweenScale tweenScale = this.m_rotateList[i];
 				tweenScale.ResetToBeginning();
 				tweenScale.enabled = false;
-				TweenScale tweenScale2 = this.m_rotateBgList[i];
-				tweenScale2.ResetToBeginning();
-				tweenScale2.enabled = false;
+				TweenScale bgTweenScale = this.m_rotateBgList[i];
+				bgTweenScale.ResetToBeginning();
+				bgTweenScale.enabled = false;
 				textFieldWrapper.m_label.scaleX = 1f;
 				textFieldWrapper.m_content.scaleX = 0f;
 			}
@@ -136,11 +136,11 @@ namespace CyviDor
 		/// </summary>
 		public void setLimit()
 		{
-			LimitInfo dayLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo(81);
-			int roundsLeft = dayLimitInfo.totleCount - dayLimitInfo.doneCount;
+			LimitInfo roundLimit = AppCC.instance.myPlayerController.getDayLimitInfo(81);
+			int roundsLeft = roundLimit.totleCount - roundLimit.doneCount;
 			this.m_leftCountTxt.m_content.text = roundsLeft.ToString();
-			LimitInfo dayLimitInfo2 = AppCC.instance.myPlayerController.getDayLimitInfo(80);
-			int freeLeft = dayLimitInfo2.totleCount - dayLimitInfo2.doneCount;
+			LimitInfo freeLimit = AppCC.instance.myPlayerController.getDayLimitInfo(80);
+			int freeLeft = freeLimit.totleCount - freeLimit.doneCount;
 			this.m_freeCountTxt.m_content.text = freeLeft.ToString();
 		}
 		public void updateShow()
@@ -190,10 +190,10 @@ namespace CyviDor
 						tweenScale.ResetToBeginning();
 						tweenScale.enabled = true;
 						tweenScale.PlayForward();
-						TweenScale tweenScale2 = this.m_rotateBgList[i];
-						tweenScale2.ResetToBeginning();
-						tweenScale2.enabled = true;
-						tweenScale2.PlayForward();
+						TweenScale bgTweenScale = this.m_rotateBgList[i];
+						bgTweenScale.ResetToBeginning();
+						bgTweenScale.enabled = true;
+						bgTweenScale.PlayForward();
 					}
 				}
 			}
