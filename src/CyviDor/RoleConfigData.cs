@@ -456,11 +456,11 @@ namespace CyviDor
         /// </summary>
         public int GetSkillInSkyBySkill(int skill)
         {
-            int num = -1;
-            // TryGetValue sets num to default(int) (0) on a miss, which overwrites the -1 set
+            int skySkill = -1;
+            // TryGetValue sets skySkill to default(int) (0) on a miss, which overwrites the -1 set
             // above. A miss therefore also returns 0.
-            this.m_dicSkill2SkillSky.TryGetValue(skill, out num);
-            return num;
+            this.m_dicSkill2SkillSky.TryGetValue(skill, out skySkill);
+            return skySkill;
         }
 
         public List<int> getHostInitSkillList()
@@ -596,26 +596,26 @@ namespace CyviDor
             this.m_hostInitCharSkillListID = new List<int>();
             ConfigDataUtility.splitInt(ConfigDataUtility.getXmlAttribute(xmlObj, "init_char_skill_id_list"), ',', ref this.m_hostInitCharSkillListID);
             List<string> multiStrings = new List<string>();
-            List<int> item = null;
+            List<int> idList = null;
             multiStrings.Clear();
             // Each section becomes its own list of attack ids. Sections are chosen later by index
             // through the getters.
             ConfigDataUtility.parseMultiSection(ConfigDataUtility.getXmlAttribute(xmlObj, "common_attack_list"), ref multiStrings);
             this.m_commonAttackListList.Clear();
-            foreach (string str2 in multiStrings)
+            foreach (string section in multiStrings)
             {
-                item = new List<int>();
-                ConfigDataUtility.parseMultiValueInt(str2, ref item);
-                this.m_commonAttackListList.Add(item);
+                idList = new List<int>();
+                ConfigDataUtility.parseMultiValueInt(section, ref idList);
+                this.m_commonAttackListList.Add(idList);
             }
             multiStrings.Clear();
             ConfigDataUtility.parseMultiSection(ConfigDataUtility.getXmlAttribute(xmlObj, "remote_attack_list"), ref multiStrings);
             this.m_remoteAttackListList.Clear();
-            foreach (string str3 in multiStrings)
+            foreach (string section in multiStrings)
             {
-                item = new List<int>();
-                ConfigDataUtility.parseMultiValueInt(str3, ref item);
-                this.m_remoteAttackListList.Add(item);
+                idList = new List<int>();
+                ConfigDataUtility.parseMultiValueInt(section, ref idList);
+                this.m_remoteAttackListList.Add(idList);
             }
             // The sky lists are filled only when their attribute is non-empty. Unlike the ground
             // lists, they are not cleared first.
@@ -624,11 +624,11 @@ namespace CyviDor
             {
                 multiStrings.Clear();
                 ConfigDataUtility.parseMultiSection(xmlAttribute, ref multiStrings);
-                foreach (string str4 in multiStrings)
+                foreach (string section in multiStrings)
                 {
-                    item = new List<int>();
-                    ConfigDataUtility.parseMultiValueInt(str4, ref item);
-                    this.m_commonAttackInSkyListList.Add(item);
+                    idList = new List<int>();
+                    ConfigDataUtility.parseMultiValueInt(section, ref idList);
+                    this.m_commonAttackInSkyListList.Add(idList);
                 }
             }
             xmlAttribute = ConfigDataUtility.getXmlAttribute(xmlObj, "common_run_attack_list_in_sky");
@@ -636,31 +636,31 @@ namespace CyviDor
             {
                 multiStrings.Clear();
                 ConfigDataUtility.parseMultiSection(xmlAttribute, ref multiStrings);
-                foreach (string str5 in multiStrings)
+                foreach (string section in multiStrings)
                 {
-                    item = new List<int>();
-                    ConfigDataUtility.parseMultiValueInt(str5, ref item);
-                    this.m_commonRunAttackInSkyListList.Add(item);
+                    idList = new List<int>();
+                    ConfigDataUtility.parseMultiValueInt(section, ref idList);
+                    this.m_commonRunAttackInSkyListList.Add(idList);
                 }
             }
             multiStrings.Clear();
             ConfigDataUtility.parseMultiSection(ConfigDataUtility.getXmlAttribute(xmlObj, "skills_attack_list"), ref multiStrings);
-            foreach (string str6 in multiStrings)
+            foreach (string section in multiStrings)
             {
-                item = new List<int>();
-                ConfigDataUtility.parseMultiValueInt(str6, ref item);
-                this.m_skillAttackListList.Add(item);
+                idList = new List<int>();
+                ConfigDataUtility.parseMultiValueInt(section, ref idList);
+                this.m_skillAttackListList.Add(idList);
             }
             xmlAttribute = ConfigDataUtility.getXmlAttribute(xmlObj, "skills_attack_list_in_sky");
             if (xmlAttribute.Length > 0)
             {
                 multiStrings.Clear();
                 ConfigDataUtility.parseMultiSection(xmlAttribute, ref multiStrings);
-                foreach (string str7 in multiStrings)
+                foreach (string section in multiStrings)
                 {
-                    item = new List<int>();
-                    ConfigDataUtility.parseMultiValueInt(str7, ref item);
-                    this.m_skillAttackInSkyListList.Add(item);
+                    idList = new List<int>();
+                    ConfigDataUtility.parseMultiValueInt(section, ref idList);
+                    this.m_skillAttackInSkyListList.Add(idList);
                 }
             }
             this.m_dicSkill2SkillSky = new Dictionary<int, int>();
@@ -672,10 +672,10 @@ namespace CyviDor
             if ((this.m_skillAttackListList.Count > 0) && (this.m_skillAttackInSkyListList.Count > 0))
             {
                 int count = this.m_skillAttackListList[0].Count;
-                int num2 = this.m_skillAttackInSkyListList[0].Count;
+                int skyCount = this.m_skillAttackInSkyListList[0].Count;
                 for (int i = 0; i < count; i++)
                 {
-                    if (i < num2)
+                    if (i < skyCount)
                     {
                         this.m_dicSkill2SkillSky.Add(this.m_skillAttackListList[0][i], this.m_skillAttackInSkyListList[0][i]);
                     }
@@ -688,11 +688,11 @@ namespace CyviDor
             multiStrings.Clear();
             ConfigDataUtility.parseMultiSection(ConfigDataUtility.getXmlAttribute(xmlObj, "run_attack_list"), ref multiStrings);
             this.m_runAttackListList.Clear();
-            foreach (string str8 in multiStrings)
+            foreach (string section in multiStrings)
             {
-                item = new List<int>();
-                ConfigDataUtility.parseMultiValueInt(str8, ref item);
-                this.m_runAttackListList.Add(item);
+                idList = new List<int>();
+                ConfigDataUtility.parseMultiValueInt(section, ref idList);
+                this.m_runAttackListList.Add(idList);
             }
             ConfigDataUtility.parseMultiValueInt(ConfigDataUtility.getXmlAttribute(xmlObj, "jump_attack_list"), ref this.m_jumpAttackList);
             ConfigDataUtility.parseMultiValueInt(ConfigDataUtility.getXmlAttribute(xmlObj, "uni_skills_attack_list"), ref this.m_uniqueSkillsAttackList);
@@ -742,47 +742,47 @@ namespace CyviDor
             this.m_nProtectedResume = ConfigDataUtility.getIntXmlAttribute(xmlObj, "protected_resume");
             ConfigDataUtility.parsePoint4(ConfigDataUtility.getXmlAttribute(xmlObj, "attack_rect"), ref this.m_attackRect);
             this.m_noShadow = ConfigDataUtility.getBoolXmlAttribute(xmlObj, "no_shadow");
-            string s = ConfigDataUtility.getXmlAttribute(xmlObj, "missile_model_list");
-            if (s.Length > 0)
+            string missileModels = ConfigDataUtility.getXmlAttribute(xmlObj, "missile_model_list");
+            if (missileModels.Length > 0)
             {
-                ConfigDataUtility.parseMultiValueInt(s, ref this.m_missileModelList);
+                ConfigDataUtility.parseMultiValueInt(missileModels, ref this.m_missileModelList);
             }
             // null or empty leaves the kill mode list empty.
-            string str10 = ConfigDataUtility.getXmlAttribute(xmlObj, "killskillske");
-            if ((str10 != null) && (str10.Length > 0))
+            string killModes = ConfigDataUtility.getXmlAttribute(xmlObj, "killskillske");
+            if ((killModes != null) && (killModes.Length > 0))
             {
-                ConfigDataUtility.parseMultiValueInt(str10, ref this.m_vKillModes);
+                ConfigDataUtility.parseMultiValueInt(killModes, ref this.m_vKillModes);
             }
             this.m_nDeadEffect = ConfigDataUtility.getIntXmlAttribute(xmlObj, "dead_effect");
             // The behaviour name is turned into an action id here. m_deadBehavior keeps 0 when the
             // attribute is empty.
-            string str11 = ConfigDataUtility.getXmlAttribute(xmlObj, "dead_behavior");
-            if ((str11 != null) && (string.Empty != str11))
+            string deadBehaviorName = ConfigDataUtility.getXmlAttribute(xmlObj, "dead_behavior");
+            if ((deadBehaviorName != null) && (string.Empty != deadBehaviorName))
             {
-                this.m_deadBehavior = PlayerBehaviorDefine.getInstance().getActionIDyBehaviorName(str11);
+                this.m_deadBehavior = PlayerBehaviorDefine.getInstance().getActionIDyBehaviorName(deadBehaviorName);
             }
-            string str12 = ConfigDataUtility.getXmlAttribute(xmlObj, "dead_audio");
-            if ((str12 != null) && (string.Empty != str12))
+            string deadAudio = ConfigDataUtility.getXmlAttribute(xmlObj, "dead_audio");
+            if ((deadAudio != null) && (string.Empty != deadAudio))
             {
-                this.m_deadAudio = str12;
+                this.m_deadAudio = deadAudio;
             }
             // Without a dead_speed attribute, x is set to positive infinity. That marks "no fly
             // speed configured", so callers must test for infinity before using this vector.
-            string str13 = ConfigDataUtility.getXmlAttribute(xmlObj, "dead_speed");
-            if ((str13 != null) && (string.Empty != str13))
+            string deadSpeed = ConfigDataUtility.getXmlAttribute(xmlObj, "dead_speed");
+            if ((deadSpeed != null) && (string.Empty != deadSpeed))
             {
-                ConfigDataUtility.parsePoint(str13, ref this.m_deadFlySpeed);
+                ConfigDataUtility.parsePoint(deadSpeed, ref this.m_deadFlySpeed);
             }
             else
             {
                 this.m_deadFlySpeed.x = float.PositiveInfinity;
             }
             // -1 means no hit effect. A non-numeric value makes int.Parse throw.
-            string str14 = ConfigDataUtility.getXmlAttribute(xmlObj, "fx_be_attack");
-            if ((str14 != null) && (str14.Length > 0))
+            string beAttackEffect = ConfigDataUtility.getXmlAttribute(xmlObj, "fx_be_attack");
+            if ((beAttackEffect != null) && (beAttackEffect.Length > 0))
             {
                 // The attribute must be a plain integer; int.Parse throws on anything else.
-                this.m_beAttackEffect = int.Parse(str14);
+                this.m_beAttackEffect = int.Parse(beAttackEffect);
             }
             else
             {
@@ -794,9 +794,9 @@ namespace CyviDor
             // The attribute is read directly from the element, so a missing attribute passes null
             // into parseMultiValue. Every entry must be an integer, or int.Parse throws.
             ConfigDataUtility.parseMultiValue(xmlObj.Attribute("unskill_effect"), ref multiStrings);
-            foreach (string str15 in multiStrings)
+            foreach (string effectId in multiStrings)
             {
-                this.m_lUnskillEffects.Add(int.Parse(str15));
+                this.m_lUnskillEffects.Add(int.Parse(effectId));
             }
             this.m_beattackVocal = ConfigDataUtility.getXmlAttribute(xmlObj, "beattack_vocal");
             this.m_beattack2Vocal = ConfigDataUtility.getXmlAttribute(xmlObj, "beattack_vocal");
@@ -822,31 +822,31 @@ namespace CyviDor
             string xmlAttribute = ConfigDataUtility.getXmlAttribute(xmlObj, "mult_broken");
             List<string> items = new List<string>();
             ConfigDataUtility.split(xmlAttribute, ',', ref items);
-            List<string> list2 = new List<string>();
-            List<string> list3 = new List<string>();
-            foreach (string str2 in items)
+            List<string> fields = new List<string>();
+            List<string> pair = new List<string>();
+            foreach (string stage in items)
             {
-                list2.Clear();
-                ConfigDataUtility.split(str2, '|', ref list2);
+                fields.Clear();
+                ConfigDataUtility.split(stage, '|', ref fields);
                 RoleBrokenInfo item = new RoleBrokenInfo();
-                int count = list2.Count;
+                int count = fields.Count;
                 if (count > 1)
                 {
-                    item.m_nBlood = int.Parse(list2[0]);
+                    item.m_nBlood = int.Parse(fields[0]);
                     for (int i = 1; i < count; i++)
                     {
-                        list3.Clear();
-                        ConfigDataUtility.split(list2[i], ':', ref list3);
+                        pair.Clear();
+                        ConfigDataUtility.split(fields[i], ':', ref pair);
                         // A part without a ':' and its id is skipped, so that field keeps -1.
-                        if (list3.Count > 1)
+                        if (pair.Count > 1)
                         {
-                            if (int.Parse(list3[0]) == 1)
+                            if (int.Parse(pair[0]) == 1)
                             {
-                                item.m_nMode = int.Parse(list3[1]);
+                                item.m_nMode = int.Parse(pair[1]);
                             }
                             else
                             {
-                                item.m_nTexture = int.Parse(list3[1]);
+                                item.m_nTexture = int.Parse(pair[1]);
                             }
                         }
                     }
