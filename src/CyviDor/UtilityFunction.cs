@@ -35,8 +35,8 @@ namespace CyviDor
             System.DateTime start = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
             System.DateTime unknown = new System.DateTime(year, month, day, hour, min, sec);
             System.TimeSpan d = (unknown - start);
-            long num = d.Ticks / 10000000;
-            return (int)num;
+            long totalSecs = d.Ticks / 10000000;
+            return (int)totalSecs;
         }
 
         //lua毫秒转换
@@ -53,8 +53,8 @@ namespace CyviDor
             System.DateTime start = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
             System.DateTime unknown = DateTime.Now;
             System.TimeSpan d = (unknown - start);
-            long num = d.Ticks / 10000000;
-            return (int)num;
+            long totalSecs = d.Ticks / 10000000;
+            return (int)totalSecs;
         }
 
         //获得当前时分字符串 格式 xx：xx
@@ -72,8 +72,8 @@ namespace CyviDor
             {
                 minSt = "0" + min;
             }
-            String str = hourSt + ":" + minSt;
-            return str;
+            String timeStr = hourSt + ":" + minSt;
+            return timeStr;
         }
 
         /// <summary>
@@ -187,8 +187,8 @@ namespace CyviDor
             }
             System.DateTime start = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
             System.DateTime unknown = start.AddSeconds(seconds);
-            string str = unknown.ToString("HH:mm");
-            return str;
+            string timeStr = unknown.ToString("HH:mm");
+            return timeStr;
         }
 
         /// <summary>
