@@ -82,22 +82,22 @@ namespace CyviDor
 			int vipLevel = AppCC.instance.myPlayerController.getRoleData().getVipLevel();
 			int vipExp = AppCC.instance.myPlayerController.getRoleData().getVipExp();
 			VipConfigData vipConfigData = CDMC.instance.getData(56, vipLevel) as VipConfigData;
-			VipConfigData vipConfigData2 = CDMC.instance.getData(56, vipLevel + 1) as VipConfigData;
+			VipConfigData nextVipConfig = CDMC.instance.getData(56, vipLevel + 1) as VipConfigData;
 			// Top level: no next level, so the bar is drawn full with the max-level text.
-			if (vipConfigData2 == null)
+			if (nextVipConfig == null)
 			{
 				this.m_PBExp.m_label2.text = string.Empty;
 				this.m_PBExp.setValue(1L, 0L, 1L, false);
 				this.m_PBExp.setLableText(LanguageConfig.instance.getCommonString(165, new object[0]));
-				vipConfigData2 = vipConfigData;
+				nextVipConfig = vipConfigData;
 				return;
 			}
 			int totlePay = vipConfigData.getTotlePay();
-			int totlePay2 = vipConfigData2.getTotlePay();
+			int nextTotlePay = nextVipConfig.getTotlePay();
 			// Progress is counted within the current level. Example: level thresholds 100 and 300
 			// with 180 exp give 80/200 and 120 more to level up.
 			int levelExp = vipExp - totlePay;
-			int levelNeedExp = totlePay2 - totlePay;
+			int levelNeedExp = nextTotlePay - totlePay;
 			this.m_PBExp.setValue(levelExp, 0L, levelNeedExp, false);
 			this.m_PBExp.setLableText(StringUtils.combine(levelExp.ToString(), new object[]
 			{
