@@ -132,8 +132,7 @@ namespace CyviDor
 			// logic just showed.
 			if (this.m_openType == FriendSimpleMediator.FLOWER)
 			{
-				bool isSent = AppCC.instance.friendController.isCharBeSend(this.m_friendInfo.charid);
-				if (isSent)
+				if (AppCC.instance.friendController.isCharBeSend(this.m_friendInfo.charid))
 				{
 					this.m_ziLabel.show();
 					this.m_btnSelect.hide();
