@@ -881,8 +881,8 @@ namespace CyviDor
                 // Magic and script paths only count as complete in scene type 3.
                 if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == 3)
                 {
-                    IsLandBagConfigData config2 = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ISLAND_BAG, config.getParamIslandId()) as IsLandBagConfigData;
-                    if (config2 != null &&  config2.getSceneID() == ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene())
+                    IsLandBagConfigData islandConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ISLAND_BAG, config.getParamIslandId()) as IsLandBagConfigData;
+                    if (islandConfig != null &&  islandConfig.getSceneID() == ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentScene())
                     {
                         return true;
                     }
@@ -1146,11 +1146,11 @@ namespace CyviDor
                         if (copyConfig.getCopyType() == 14)
                         {
                             int challengeEnemyId = AppCC.instance.taskController.getWantedTaskRealEnterCopyID(config.getFirstCopyID());
-                            CopyConfigData copyConfig2 = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, challengeEnemyId) as CopyConfigData;
+                            CopyConfigData realCopyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, challengeEnemyId) as CopyConfigData;
 
-                            if (copyConfig2 != null)
+                            if (realCopyConfig != null)
                             {
-                                return string.Format(vDesc, copyConfig2.getCopyName());
+                                return string.Format(vDesc, realCopyConfig.getCopyName());
                             }
                         }
 
@@ -1173,34 +1173,34 @@ namespace CyviDor
                 {
                     if (config.getType() == 1)
                     {
-                        CityConfigData config2 = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CITY, config.getSceneValue()) as CityConfigData;
-                        if (config2 != null)
+                        CityConfigData cityConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CITY, config.getSceneValue()) as CityConfigData;
+                        if (cityConfig != null)
                         {
-                            return string.Format(vDesc, config2.getName());
+                            return string.Format(vDesc, cityConfig.getName());
                         }
                     }
                     else if (config.getType() == 4)
                     {
-                        SeaBagConfigData config2 = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.SEA_BAG, config.getSceneValue()) as SeaBagConfigData;
-                        if (config2 != null)
+                        SeaBagConfigData seaBagConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.SEA_BAG, config.getSceneValue()) as SeaBagConfigData;
+                        if (seaBagConfig != null)
                         {
-                            return string.Format(vDesc, config2.getName());
+                            return string.Format(vDesc, seaBagConfig.getName());
                         }
                     }
                     else if (config.getType() == 3)
                     {
-                        IsLandBagConfigData config2 = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ISLAND_BAG, config.getSceneValue()) as IsLandBagConfigData;
-                        if (config2 != null)
+                        IsLandBagConfigData islandConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ISLAND_BAG, config.getSceneValue()) as IsLandBagConfigData;
+                        if (islandConfig != null)
                         {
-                            return string.Format(vDesc, config2.getName());
+                            return string.Format(vDesc, islandConfig.getName());
                         }
                     }
                     else if (config.getType() == 2)
                     {
-                        CopyConfigData config2 = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, config.getSceneValue()) as CopyConfigData;
-                        if (config2 != null)
+                        CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, config.getSceneValue()) as CopyConfigData;
+                        if (copyConfig != null)
                         {
-                            return string.Format(vDesc, config2.getCopyName());
+                            return string.Format(vDesc, copyConfig.getCopyName());
                         }
                     }
                     else
@@ -1223,10 +1223,10 @@ namespace CyviDor
 
         public static string getFindPathTextByNPCId(int npcId)
         {
-            NPCConfigData config2 = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONFIG_NPC, npcId) as NPCConfigData;
-            if (config2 != null)
+            NPCConfigData npcConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CONFIG_NPC, npcId) as NPCConfigData;
+            if (npcConfig != null)
             {
-                return getDefaultFindPathText(config2.getNpcName());
+                return getDefaultFindPathText(npcConfig.getNpcName());
             }
             return string.Empty;
         }
@@ -1870,10 +1870,10 @@ namespace CyviDor
                 // param1 of 0 means the wanted task's copy, resolved from the quest.
                 if (param1 == 0)
                 {
-                    WantedTaskTarget config2 = AppCC.instance.taskController.getWantedTask(questID);
-                    if (config2 != null)
+                    WantedTaskTarget wantedTask = AppCC.instance.taskController.getWantedTask(questID);
+                    if (wantedTask != null)
                     {
-                        int enemyCopyId = AppCC.instance.taskController.getWantedTaskRealEnterCopyID(config2.copyid);
+                        int enemyCopyId = AppCC.instance.taskController.getWantedTaskRealEnterCopyID(wantedTask.copyid);
                         copyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, enemyCopyId) as CopyConfigData;
                     }
                 }
