@@ -701,9 +701,8 @@ namespace CyviDor
             {
                 UIImageButtonWrapper toggle = (UIImageButtonWrapper)wrapper;
                 int sysID = (int)toggle.m_imageLabel.getParam();
-                bool isOpen = AppCC.instance.myPlayerController.isSysOpen(sysID);
                 // A locked mode shows its unlock hint and stays on the current mode.
-                if (!isOpen)
+                if (!AppCC.instance.myPlayerController.isSysOpen(sysID))
                 {
                     string openTip = ConfigDataManagerCenter.getOpenStrWithoutSystemName(sysID, true);
                     AppCC.instance.promptController.showPromptGuideBox(openTip, true, PromptDefine.AudioStyle.Common);
