@@ -137,13 +137,11 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
         this.m_TotleDetailsWrapper.m_btnRank.m_userWrapper.hide();
         this.m_TotleDetailsWrapper.m_btnSpecialRank.m_userWrapper.hide();
         this.m_TotleDetailsWrapper.m_btnLevel.m_userWrapper.hide();
-        bool isOpen = AppCC.instance.myPlayerController.isSysOpen(102);
-        if (!isOpen)
+        if (!AppCC.instance.myPlayerController.isSysOpen(102))
         {
             this.m_TotleDetailsWrapper.m_btnRank.m_userWrapper.show();
         }
-        isOpen = AppCC.instance.myPlayerController.isSysOpen(169);
-        if (!isOpen)
+        if (!AppCC.instance.myPlayerController.isSysOpen(169))
         {
             this.m_TotleDetailsWrapper.m_btnSpecialRank.m_userWrapper.show();
         }
@@ -186,13 +184,13 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
     {
         for (int i = 0; i < this.m_toggleList.Count; i++)
         {
-            UIImageButtonWrapper uIImageButtonWrapper = this.m_toggleList[i];
-            SkillToggleStarWrapper skillToggleStarWrapper = this.m_toggleStarLayoutList[i];
-            int slotId = (int)uIImageButtonWrapper.getParam();
+            UIImageButtonWrapper toggle = this.m_toggleList[i];
+            SkillToggleStarWrapper starLayout = this.m_toggleStarLayoutList[i];
+            int slotId = (int)toggle.getParam();
             ClientSkillInfo slotSkillDataBy = AppCC.instance.myPlayerController.getRoleData().getSlotSkillDataBy(slotId);
             if (slotSkillDataBy != null)
             {
-                skillToggleStarWrapper.setDetails(slotSkillDataBy);
+                starLayout.setDetails(slotSkillDataBy);
             }
         }
     }
@@ -205,9 +203,9 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
         this.setMySKillStarLevel();
         for (int i = 0; i < this.m_toggleList.Count; i++)
         {
-            UIImageButtonWrapper uIImageButtonWrapper = this.m_toggleList[i];
-            SkillToggleStarWrapper skillToggleStarWrapper = this.m_toggleStarLayoutList[i];
-            int slotId = (int)uIImageButtonWrapper.getParam();
+            UIImageButtonWrapper toggle = this.m_toggleList[i];
+            SkillToggleStarWrapper starLayout = this.m_toggleStarLayoutList[i];
+            int slotId = (int)toggle.getParam();
             ClientSkillInfo slotSkillDataBy = AppCC.instance.myPlayerController.getRoleData().getSlotSkillDataBy(slotId);
             if (slotSkillDataBy != null)
             {
@@ -215,31 +213,31 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
                 if (replaceSkillConfigData != null)
                 {
                     string iconName = StringUtils.combine("skill_", replaceSkillConfigData.getIconID());
-                    uIImageButtonWrapper.m_btnIconSP.spriteName = iconName;
+                    toggle.m_btnIconSP.spriteName = iconName;
                 }
                 // The icon sprite's param holds the system id that gates this toggle.
-                int sysId = (int)uIImageButtonWrapper.m_btnIconSP.getParam();
+                int sysId = (int)toggle.m_btnIconSP.getParam();
                 bool isOpen = AppCC.instance.myPlayerController.isSysOpen(sysId);
                 bool canShow = AppCC.instance.myPlayerController.isSysCanShow(sysId);
-                uIImageButtonWrapper.m_imageLabel.hide();
+                toggle.m_imageLabel.hide();
                 // During guide 1001 slot 13 is hidden outright, even if its system is open.
                 if (this.m_curGuide == 1001 && slotId == 13)
                 {
-                    uIImageButtonWrapper.m_btnIconSP.localAlpha = 0f;
-                    skillToggleStarWrapper.hide();
+                    toggle.m_btnIconSP.localAlpha = 0f;
+                    starLayout.hide();
                 }
                 else
                 {
                     if (!isOpen || !canShow)
                     {
-                        skillToggleStarWrapper.hide();
-                        uIImageButtonWrapper.m_btnIconSP.localAlpha = 0f;
-                        uIImageButtonWrapper.m_imageLabel.show();
+                        starLayout.hide();
+                        toggle.m_btnIconSP.localAlpha = 0f;
+                        toggle.m_imageLabel.show();
                     }
                     else
                     {
-                        uIImageButtonWrapper.m_btnIconSP.localAlpha = 1f;
-                        skillToggleStarWrapper.show();
+                        toggle.m_btnIconSP.localAlpha = 1f;
+                        starLayout.show();
                     }
                 }
             }
@@ -319,7 +317,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
     /// </summary>
     public void defaultSelect()
     {
-        UIImageButtonWrapper uIImageButtonWrapper = this.m_toggleList[0];
+        UIImageButtonWrapper selected = this.m_toggleList[0];
         using (List<UIImageButtonWrapper>.Enumerator enumerator = this.m_toggleList.GetEnumerator())
         {
             while (enumerator.MoveNext())
@@ -328,15 +326,15 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
                 int slotId = (int)toggle.getParam();
                 if (slotId == this.m_lastSkillSlotID)
                 {
-                    uIImageButtonWrapper = toggle;
+                    selected = toggle;
                     break;
                 }
             }
         }
-        if (uIImageButtonWrapper && uIImageButtonWrapper.isEnabled)
+        if (selected && selected.isEnabled)
         {
-            this.setCheck(uIImageButtonWrapper);
-            int selectedSlotId = (int)uIImageButtonWrapper.getParam();
+            this.setCheck(selected);
+            int selectedSlotId = (int)selected.getParam();
             this.m_TotleDetailsWrapper.setDetails(selectedSlotId);
         }
     }
@@ -346,40 +344,40 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
         RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
         for (int i = 0; i < this.m_toggleList.Count; i++)
         {
-            UIImageButtonWrapper uIImageButtonWrapper = this.m_toggleList[i];
-            SkillToggleStarWrapper skillToggleStarWrapper = this.m_toggleStarLayoutList[i];
-            int slotId = (int)uIImageButtonWrapper.getParam();
+            UIImageButtonWrapper toggle = this.m_toggleList[i];
+            SkillToggleStarWrapper starLayout = this.m_toggleStarLayoutList[i];
+            int slotId = (int)toggle.getParam();
             ClientSkillInfo skillBy = roleData.getSkillBy(slotId);
             // A toggle is clickable only while the role owns a skill in that slot.
             if (skillBy == null)
             {
-                uIImageButtonWrapper.isEnabled = false;
+                toggle.isEnabled = false;
             }
             else
             {
-                uIImageButtonWrapper.isEnabled = true;
+                toggle.isEnabled = true;
             }
-            int sysId = (int)uIImageButtonWrapper.m_btnIconSP.getParam();
+            int sysId = (int)toggle.m_btnIconSP.getParam();
             bool isOpen = AppCC.instance.myPlayerController.isSysOpen(sysId);
             bool canShow = AppCC.instance.myPlayerController.isSysCanShow(sysId);
-            uIImageButtonWrapper.m_imageLabel.hide();
+            toggle.m_imageLabel.hide();
             if (this.m_curGuide == 1001 && slotId == 13)
             {
-                skillToggleStarWrapper.hide();
-                uIImageButtonWrapper.m_btnIconSP.localAlpha = 0f;
+                starLayout.hide();
+                toggle.m_btnIconSP.localAlpha = 0f;
             }
             else
             {
                 if (!isOpen || !canShow)
                 {
-                    skillToggleStarWrapper.hide();
-                    uIImageButtonWrapper.m_btnIconSP.localAlpha = 0f;
-                    uIImageButtonWrapper.m_imageLabel.show();
+                    starLayout.hide();
+                    toggle.m_btnIconSP.localAlpha = 0f;
+                    toggle.m_imageLabel.show();
                 }
                 else
                 {
-                    skillToggleStarWrapper.show();
-                    uIImageButtonWrapper.m_btnIconSP.localAlpha = 1f;
+                    starLayout.show();
+                    toggle.m_btnIconSP.localAlpha = 1f;
                 }
             }
         }
@@ -493,8 +491,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
             {
                 sys = 169;
             }
-            bool isOpen = AppCC.instance.myPlayerController.isSysOpen(sys);
-            if (!isOpen)
+            if (!AppCC.instance.myPlayerController.isSysOpen(sys))
             {
                 string openTip = ConfigDataManagerCenter.getOpenStrWithoutSystemName(sys, true);
                 AppCC.instance.promptController.showPromptGuideBox(openTip, true, PromptDefine.AudioStyle.Common);
@@ -613,8 +610,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
                 this.m_RankUpWrapper.setDetails(slotId, false, true);
             }
             // Without the rankup prefix sysId stays 0 and system 0 is checked.
-            bool isOpen = AppCC.instance.myPlayerController.isSysOpen(sysId);
-            if (!isOpen)
+            if (!AppCC.instance.myPlayerController.isSysOpen(sysId))
             {
                 string openTip = ConfigDataManagerCenter.getOpenStrWithoutSystemName(sysId, true);
                 // The prompt param "backDetails" plus the system id comes back in
@@ -655,8 +651,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
         }
         if (wrapper.Equals(this.m_TotleDetailsWrapper.m_btnRank))
         {
-            bool isOpen = AppCC.instance.myPlayerController.isSysOpen(102);
-            if (!isOpen)
+            if (!AppCC.instance.myPlayerController.isSysOpen(102))
             {
                 string openTip = ConfigDataManagerCenter.getOpenStrWithoutSystemName(102, true);
                 AppCC.instance.promptController.showPromptGuideBox(openTip, true, PromptDefine.AudioStyle.Common);
@@ -692,8 +687,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
             {
                 if (wrapper.Equals(this.m_TotleDetailsWrapper.m_btnSpecialRank))
                 {
-                    bool isOpen = AppCC.instance.myPlayerController.isSysOpen(169);
-                    if (!isOpen)
+                    if (!AppCC.instance.myPlayerController.isSysOpen(169))
                     {
                         string openTip = ConfigDataManagerCenter.getOpenStrWithoutSystemName(169, true);
                         AppCC.instance.promptController.showPromptGuideBox(openTip, true, PromptDefine.AudioStyle.Common);
