@@ -115,8 +115,7 @@ namespace CyviDor
             foreach (UIImageButtonWrapper wrapper in this.m_btnmySelectList)
             {
                 int vip = (int) wrapper.getParam();
-                bool canGet = AppCC.instance.uiController.canVipAwardCanGet(vip);
-                if (canGet)
+                if (AppCC.instance.uiController.canVipAwardCanGet(vip))
                 {
                     wrapper.m_btnIconSP.show();
                 }
@@ -207,12 +206,12 @@ namespace CyviDor
                 }
             }
             int funValue = 0;
-            ItemConfigData data2 = ConfigDataManagerCenter.getItemConfig(data.getItemID());
-            if ((data2 != null) && (data2.getFuncType() == 6))
+            ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig(data.getItemID());
+            if ((itemConfig != null) && (itemConfig.getFuncType() == 6))
             {
                 // Function type 6 items carry a drop id in their first function value; other items
                 // show no contents.
-                funValue = data2.getFunValueList()[0];
+                funValue = itemConfig.getFunValueList()[0];
             }
             if (funValue > 0)
             {
@@ -225,8 +224,8 @@ namespace CyviDor
                     {
                         break;
                     }
-                    ButtonHookWrapper wrapper2 = this.m_HeadList[slotIndex];
-                    UIUtility.hookLazyObject(_vo3.m_key, _vo3.m_value, wrapper2, false);
+                    ButtonHookWrapper slot = this.m_HeadList[slotIndex];
+                    UIUtility.hookLazyObject(_vo3.m_key, _vo3.m_value, slot, false);
                     slotIndex++;
                 }
             }
