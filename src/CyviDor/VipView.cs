@@ -108,20 +108,20 @@ namespace CyviDor
             this.m_vipHook.setNum(vipLevel, vipLevel, 0f, 0f, null, null, false);
             int vipExp = AppCC.instance.myPlayerController.getRoleData().getVipExp();
             VipConfigData data = CDMC.instance.getData(0x38, vipLevel) as VipConfigData;
-            VipConfigData data2 = CDMC.instance.getData(0x38, vipLevel + 1) as VipConfigData;
+            VipConfigData nextVipConfig = CDMC.instance.getData(0x38, vipLevel + 1) as VipConfigData;
             // No next level config means max VIP: bar is full and only the max-level text shows.
-            if (data2 == null)
+            if (nextVipConfig == null)
             {
                 this.m_PBExp.m_label2.text = string.Empty;
                 this.m_PBExp.setValue(1L, 0L, 1L, false);
                 this.m_PBExp.setLableText(LanguageConfig.instance.getCommonString(0xa5, new object[0]));
                 this.m_expTxt.hide();
-                data2 = data;
+                nextVipConfig = data;
             }
             else
             {
                 int totlePay = data.getTotlePay();
-                int nextTotlePay = data2.getTotlePay();
+                int nextTotlePay = nextVipConfig.getTotlePay();
                 int levelExp = vipExp - totlePay;
                 int levelNeedExp = nextTotlePay - totlePay;
                 this.m_PBExp.setValue(levelExp, 0L, levelNeedExp, false);
@@ -329,8 +329,7 @@ namespace CyviDor
         /// </summary>
         public void setAwardState()
         {
-            bool hasAward = AppCC.instance.uiController.hasVipAward();
-            if (hasAward)
+            if (AppCC.instance.uiController.hasVipAward())
             {
                 this.m_vipBtn.m_noticeSP.show();
             }
