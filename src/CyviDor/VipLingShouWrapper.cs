@@ -42,8 +42,7 @@ namespace CyviDor
 
 		public void setDetail()
 		{
-			bool isOpen = AppCC.instance.myPlayerController.isSysOpen(179);
-			if (isOpen)
+			if (AppCC.instance.myPlayerController.isSysOpen(179))
 			{
 				this.m_btnGo.show();
 			}
