@@ -137,11 +137,11 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
         this.m_TotleDetailsWrapper.m_btnRank.m_userWrapper.hide();
         this.m_TotleDetailsWrapper.m_btnSpecialRank.m_userWrapper.hide();
         this.m_TotleDetailsWrapper.m_btnLevel.m_userWrapper.hide();
-        if (!AppCC.instance.myPlayerController.isSysOpen(102))
+        if (!AppCC.instance.myPlayerController.isSysOpen((int)com.bridano.v2.enm.kSysID.enmSystemID_SkillRankUp))
         {
             this.m_TotleDetailsWrapper.m_btnRank.m_userWrapper.show();
         }
-        if (!AppCC.instance.myPlayerController.isSysOpen(169))
+        if (!AppCC.instance.myPlayerController.isSysOpen((int)com.bridano.v2.enm.kSysID.enmSystemID_Aoyi))
         {
             this.m_TotleDetailsWrapper.m_btnSpecialRank.m_userWrapper.show();
         }
@@ -209,7 +209,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
             ClientSkillInfo slotSkillDataBy = AppCC.instance.myPlayerController.getRoleData().getSlotSkillDataBy(slotId);
             if (slotSkillDataBy != null)
             {
-				ReplaceSkillConfigData replaceSkillConfigData = ConfigDataManagerCenter.getInstance().getData(137, slotSkillDataBy.realSkillID) as ReplaceSkillConfigData;
+				ReplaceSkillConfigData replaceSkillConfigData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.REPLACE_SKILL, slotSkillDataBy.realSkillID) as ReplaceSkillConfigData;
                 if (replaceSkillConfigData != null)
                 {
                     string iconName = StringUtils.combine("skill_", replaceSkillConfigData.getIconID());
@@ -482,14 +482,14 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
     {
         int index = this.m_toggleList.IndexOf(wrapper as UIImageButtonWrapper);
         int slotId = (int)wrapper.getParam();
-        CharSkillConfigData charSkillConfigData = ConfigDataManagerCenter.getInstance().getData(45, slotId) as CharSkillConfigData;
+        CharSkillConfigData charSkillConfigData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CHAR_SKILL, slotId) as CharSkillConfigData;
         ClientSkillInfo skillBy = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getSkillBy(slotId);
         if (this.m_curShowType == 2)
         {
-            int sys = 102;
+            int sys = (int)com.bridano.v2.enm.kSysID.enmSystemID_SkillRankUp;
             if (charSkillConfigData.getType() == 2)
             {
-                sys = 169;
+                sys = (int)com.bridano.v2.enm.kSysID.enmSystemID_Aoyi;
             }
             if (!AppCC.instance.myPlayerController.isSysOpen(sys))
             {
@@ -599,13 +599,13 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
             int sysId = 0;
             if (paramText.Contains("judgeSys_rankup"))
             {
-                sysId = 102;
+                sysId = (int)com.bridano.v2.enm.kSysID.enmSystemID_SkillRankUp;
                 string slotIdText = paramText.Substring("judgeSys_rankup".Length);
                 int slotId = int.Parse(slotIdText);
-				CharSkillConfigData charSkillConfigData = CDMC.instance.getData(45, slotId) as CharSkillConfigData;
+				CharSkillConfigData charSkillConfigData = CDMC.instance.getData((int)ConfigDataType.CHAR_SKILL, slotId) as CharSkillConfigData;
                 if (charSkillConfigData.getType() == 2)
                 {
-                    sysId = 169;
+                    sysId = (int)com.bridano.v2.enm.kSysID.enmSystemID_Aoyi;
                 }
                 this.m_RankUpWrapper.setDetails(slotId, false, true);
             }
@@ -631,7 +631,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
         {
             string sysIdText = paramText.Substring("backDetails".Length);
             int sysId = int.Parse(sysIdText);
-            if (sysId == 102)
+            if (sysId == (int)com.bridano.v2.enm.kSysID.enmSystemID_SkillRankUp)
             {
                 // Closing goes through a simulated click so the usual close path in
                 // onUIButtonWrapperClick runs.
@@ -651,9 +651,9 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
         }
         if (wrapper.Equals(this.m_TotleDetailsWrapper.m_btnRank))
         {
-            if (!AppCC.instance.myPlayerController.isSysOpen(102))
+            if (!AppCC.instance.myPlayerController.isSysOpen((int)com.bridano.v2.enm.kSysID.enmSystemID_SkillRankUp))
             {
-                string openTip = ConfigDataManagerCenter.getOpenStrWithoutSystemName(102, true);
+                string openTip = ConfigDataManagerCenter.getOpenStrWithoutSystemName((int)com.bridano.v2.enm.kSysID.enmSystemID_SkillRankUp, true);
                 AppCC.instance.promptController.showPromptGuideBox(openTip, true, PromptDefine.AudioStyle.Common);
                 return;
             }
@@ -673,7 +673,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
                 this.m_curShowType = 1;
                 int slotId = (int)wrapper.getParam();
                 this.m_TotleDetailsWrapper.setDetails(slotId);
-                CharSkillConfigData charSkillConfigData = ConfigDataManagerCenter.getInstance().getData(45, slotId) as CharSkillConfigData;
+                CharSkillConfigData charSkillConfigData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CHAR_SKILL, slotId) as CharSkillConfigData;
                 // Type 2 skills use tween queue 7 to return to details; other types use queue 5.
                 if (charSkillConfigData.getType() == 2)
                 {
@@ -687,9 +687,9 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
             {
                 if (wrapper.Equals(this.m_TotleDetailsWrapper.m_btnSpecialRank))
                 {
-                    if (!AppCC.instance.myPlayerController.isSysOpen(169))
+                    if (!AppCC.instance.myPlayerController.isSysOpen((int)com.bridano.v2.enm.kSysID.enmSystemID_Aoyi))
                     {
-                        string openTip = ConfigDataManagerCenter.getOpenStrWithoutSystemName(169, true);
+                        string openTip = ConfigDataManagerCenter.getOpenStrWithoutSystemName((int)com.bridano.v2.enm.kSysID.enmSystemID_Aoyi, true);
                         AppCC.instance.promptController.showPromptGuideBox(openTip, true, PromptDefine.AudioStyle.Common);
                         return;
                     }
