@@ -53,7 +53,7 @@ namespace CyviDor
 		protected override void onInitWrapperCreate()
 		{
 			this.m_mySelectList = new List<AwardTempleteWrapper>();
-			Dictionary<int, BaseConfigData> dataArray = ConfigDataManagerCenter.getInstance().getDataArray(206);
+			Dictionary<int, BaseConfigData> dataArray = ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigDataType.VIP_LEVEL_ACT);
 			if (dataArray == null)
 			{
 				return;
@@ -81,8 +81,8 @@ namespace CyviDor
 		{
 			int vipLevel = AppCC.instance.myPlayerController.getRoleData().getVipLevel();
 			int vipExp = AppCC.instance.myPlayerController.getRoleData().getVipExp();
-			VipConfigData vipConfigData = CDMC.instance.getData(56, vipLevel) as VipConfigData;
-			VipConfigData nextVipConfig = CDMC.instance.getData(56, vipLevel + 1) as VipConfigData;
+			VipConfigData vipConfigData = CDMC.instance.getData((int)ConfigDataType.VIP, vipLevel) as VipConfigData;
+			VipConfigData nextVipConfig = CDMC.instance.getData((int)ConfigDataType.VIP, vipLevel + 1) as VipConfigData;
 			// Top level: no next level, so the bar is drawn full with the max-level text.
 			if (nextVipConfig == null)
 			{
