@@ -42,7 +42,7 @@ namespace CyviDor
 
 		public void setDetail()
 		{
-			if (AppCC.instance.myPlayerController.isSysOpen(179))
+			if (AppCC.instance.myPlayerController.isSysOpen((int)com.bridano.v2.enm.kSysID.enmSystemID_LingShou))
 			{
 				this.m_btnGo.show();
 			}
@@ -54,7 +54,7 @@ namespace CyviDor
 			// Only the first param is used, as the pet config id.
 			int lingShouId = reChargeActConfigData.getParamList()[0];
 			this.m_btnGo.setParam(lingShouId);
-			LingShouConfigData lingShouConfigData = CDMC.instance.getData(237, lingShouId) as LingShouConfigData;
+			LingShouConfigData lingShouConfigData = CDMC.instance.getData((int)ConfigDataType.LINGSHOU, lingShouId) as LingShouConfigData;
 			this.m_nameTxt.text = reChargeActConfigData.getName();
 			// The avatar param caches the model shown now, so the render texture is rebuilt only
 			// when the config points to another model.
