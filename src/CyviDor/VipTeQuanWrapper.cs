@@ -81,7 +81,7 @@ namespace CyviDor
         protected override void onInitWrapperCreate()
         {
             this.m_btnmySelectList = new List<UIImageButtonWrapper>();
-            Dictionary<int, BaseConfigData> dictionary = ConfigDataManagerCenter.getInstance().getDataArray(0x38);
+            Dictionary<int, BaseConfigData> dictionary = ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigDataType.VIP);
             if (dictionary != null)
             {
                 int index = 0;
@@ -142,7 +142,7 @@ namespace CyviDor
         /// </summary>
         public void setVipAward(int mecharntItemID)
         {
-            MagicShopItemInfoConfigData data = CDMC.instance.getData(0x4e, mecharntItemID) as MagicShopItemInfoConfigData;
+            MagicShopItemInfoConfigData data = CDMC.instance.getData((int)ConfigDataType.MAGIC_SHOP_ITEM, mecharntItemID) as MagicShopItemInfoConfigData;
             int needVip = data.getNeedVip();
             int vipLevel = AppCC.instance.myPlayerController.getRoleData().getVipLevel();
             int limitCount = data.getLimitCount();
@@ -262,7 +262,7 @@ namespace CyviDor
         private void setVipInfo(int vip)
         {
             this.m_curSelectVip = vip;
-            VipConfigData data = CDMC.instance.getData(0x38, vip) as VipConfigData;
+            VipConfigData data = CDMC.instance.getData((int)ConfigDataType.VIP, vip) as VipConfigData;
             int rechargeID = data.getRechargeID();
             this.setVipAward(rechargeID);
             this.m_vipHook.setNum(vip, vip, 0f, 0f, null, null, false);
