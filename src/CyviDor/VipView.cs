@@ -107,8 +107,8 @@ namespace CyviDor
             int vipLevel = AppCC.instance.myPlayerController.getRoleData().getVipLevel();
             this.m_vipHook.setNum(vipLevel, vipLevel, 0f, 0f, null, null, false);
             int vipExp = AppCC.instance.myPlayerController.getRoleData().getVipExp();
-            VipConfigData data = CDMC.instance.getData(0x38, vipLevel) as VipConfigData;
-            VipConfigData nextVipConfig = CDMC.instance.getData(0x38, vipLevel + 1) as VipConfigData;
+            VipConfigData data = CDMC.instance.getData((int)ConfigDataType.VIP, vipLevel) as VipConfigData;
+            VipConfigData nextVipConfig = CDMC.instance.getData((int)ConfigDataType.VIP, vipLevel + 1) as VipConfigData;
             // No next level config means max VIP: bar is full and only the max-level text shows.
             if (nextVipConfig == null)
             {
