@@ -182,7 +182,7 @@ namespace CyviDor
             }
             if (type == ACTIVE)
             {
-                return AppCC.instance.myPlayerController.isSysOpen(0x89);
+                return AppCC.instance.myPlayerController.isSysOpen((int)com.bridano.v2.enm.kSysID.enmSystemID_ActiveIcon);
             }
             if (type == GROW_FUND)
             {
@@ -194,7 +194,7 @@ namespace CyviDor
                 {
                     return false;
                 }
-                Dictionary<int, BaseConfigData> dataArray = CDMC.instance.getDataArray(0x112);
+                Dictionary<int, BaseConfigData> dataArray = CDMC.instance.getDataArray((int)ConfigDataType.GROW_FUND);
                 // Once every fund tier in table 0x112 has been claimed, draw_level.Count reaches
                 // the table count and the tab hides.
                 if (growFund.draw_level.Count < dataArray.Count)
@@ -208,7 +208,7 @@ namespace CyviDor
                 int buyGoldCount = AppCC.instance.myPlayerController.getRoleData().getBuyGoldCount();
                 // The offer shows only while a config row exists for the next purchase, e.g. after
                 // 3 purchases row 4 must exist, and the activity must be live.
-                BuyGoldConfigData nextBuyConfig = CDMC.instance.getData(0x113, buyGoldCount + 1) as BuyGoldConfigData;
+                BuyGoldConfigData nextBuyConfig = CDMC.instance.getData((int)ConfigDataType.BUY_GOLD, buyGoldCount + 1) as BuyGoldConfigData;
                 if ((nextBuyConfig != null) && (buyGoldActivity != null))
                 {
                     return true;
@@ -452,7 +452,7 @@ namespace CyviDor
                 if (this.m_configList == null)
                 {
                     this.m_configList = new List<AchieveTypeConfigData>();
-                    Dictionary<int, BaseConfigData> dataArray = CDMC.instance.getDataArray(0xfd);
+                    Dictionary<int, BaseConfigData> dataArray = CDMC.instance.getDataArray((int)ConfigDataType.ACHIEVE_TYPE);
                     using (Dictionary<int, BaseConfigData>.ValueCollection.Enumerator enumerator = dataArray.Values.GetEnumerator())
                     {
                         while (enumerator.MoveNext())
@@ -475,7 +475,7 @@ namespace CyviDor
                     for (int i = 0; i < achieveType.getAchieveIDs().Count; i++)
                     {
                         int token = achieveType.getAchieveIDs()[i];
-                        AchieveConfigData achieveConfig = CDMC.instance.getData(0xfc, token) as AchieveConfigData;
+                        AchieveConfigData achieveConfig = CDMC.instance.getData((int)ConfigDataType.ACHIEVE_CONFIG, token) as AchieveConfigData;
                         if (achieveConfig != null)
                         {
                             QuestInfoBase quest = AppCC.instance.taskController.getTask(achieveConfig.getTaskID());
@@ -537,7 +537,7 @@ namespace CyviDor
             for (int i = 0; i < configx.getAchieveIDs().Count; i++)
             {
                 int token = configx.getAchieveIDs()[i];
-                AchieveConfigData data = CDMC.instance.getData(0xfc, token) as AchieveConfigData;
+                AchieveConfigData data = CDMC.instance.getData((int)ConfigDataType.ACHIEVE_CONFIG, token) as AchieveConfigData;
                 if (data != null)
                 {
                     QuestInfoBase quest = AppCC.instance.taskController.getTask(data.getTaskID());
@@ -552,7 +552,7 @@ namespace CyviDor
             for (int j = 0; j < configy.getAchieveIDs().Count; j++)
             {
                 int achieveId = configy.getAchieveIDs()[j];
-                AchieveConfigData data = CDMC.instance.getData(0xfc, achieveId) as AchieveConfigData;
+                AchieveConfigData data = CDMC.instance.getData((int)ConfigDataType.ACHIEVE_CONFIG, achieveId) as AchieveConfigData;
                 if (data != null)
                 {
                     QuestInfoBase quest = AppCC.instance.taskController.getTask(data.getTaskID());
