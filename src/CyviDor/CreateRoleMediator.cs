@@ -2392,7 +2392,7 @@ namespace CyviDor
 				// found.
 				if(wrapper.getParam() == null)
 				{
-					ConstConfigData constData = ConfigDataManagerCenter.getConstConfig(21);
+					ConstConfigData constData = ConfigDataManagerCenter.getConstConfig(ConstConfigData.MAX_ROLE_CREATE);
 					int maxSelectCharCount = 6;
 					if(constData != null)
 					{
