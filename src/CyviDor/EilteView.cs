@@ -131,7 +131,7 @@ namespace CyviDor
             {
                 // Day limit 0x15 tracks purchases. Buying is refused when no purchases remain
                 // today.
-                LimitInfo buyLimit = AppCC.instance.myPlayerController.getDayLimitInfo(0x15);
+                LimitInfo buyLimit = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_BuyEliteCopyCount);
                 int buyLeft = buyLimit.totleCount - buyLimit.doneCount;
                 if (buyLeft == 0)
                 {
@@ -147,8 +147,8 @@ namespace CyviDor
             }
             else if (wrapper.Equals(this.m_btnFight))
             {
-                LimitInfo fightLimit = AppCC.instance.myPlayerController.getDayLimitInfo(20);
-                LimitInfo buyLimit = AppCC.instance.myPlayerController.getDayLimitInfo(0x15);
+                LimitInfo fightLimit = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_EliteCopyCount);
+                LimitInfo buyLimit = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_BuyEliteCopyCount);
                 // Attempts left = bought (0x15 done) + base allowance (20 total) - used (20 done).
                 // For example, 2 + 5 - 4 gives 3.
                 int fightLeft = (buyLimit.doneCount + fightLimit.totleCount) - fightLimit.doneCount;
@@ -186,8 +186,8 @@ namespace CyviDor
                 }
                 else
                 {
-                    LimitInfo fightLimit = AppCC.instance.myPlayerController.getDayLimitInfo(20);
-                    LimitInfo buyLimit = AppCC.instance.myPlayerController.getDayLimitInfo(0x15);
+                    LimitInfo fightLimit = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_EliteCopyCount);
+                    LimitInfo buyLimit = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_BuyEliteCopyCount);
                     int fightLeft = (buyLimit.doneCount + fightLimit.totleCount) - fightLimit.doneCount;
                     // Uses the same attempts-left formula as the fight button. Reset is refused
                     // when none remain.
@@ -199,7 +199,7 @@ namespace CyviDor
                     {
                         // Day limit 40 tracks resets. resetLeft and resetLeftText are computed, but the box that
                         // is shown uses only the title and the cost.
-                        LimitInfo resetLimit = AppCC.instance.myPlayerController.getDayLimitInfo(40);
+                        LimitInfo resetLimit = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_ResetEliteCopyCount);
                         int resetLeft = resetLimit.totleCount - resetLimit.doneCount;
                         int consumeId = (int) wrapper.getParam();
                         KeyValueVO firstVO = ConsumeUtility.getComsumeListFirstVO(consumeId, 1);
@@ -295,8 +295,8 @@ namespace CyviDor
 
         public void setLimitInfo()
         {
-            LimitInfo fightLimit = AppCC.instance.myPlayerController.getDayLimitInfo(20);
-            LimitInfo buyLimit = AppCC.instance.myPlayerController.getDayLimitInfo(0x15);
+            LimitInfo fightLimit = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_EliteCopyCount);
+            LimitInfo buyLimit = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_BuyEliteCopyCount);
             // fightLeft counts attempts left (see onUIButtonWrapperClick), and buyLeft counts purchases
             // left today.
             int fightLeft = (buyLimit.doneCount + fightLimit.totleCount) - fightLimit.doneCount;
@@ -324,7 +324,7 @@ namespace CyviDor
                 }
             }
             this.m_btnBuy.show();
-            LimitInfo resetLimit = AppCC.instance.myPlayerController.getDayLimitInfo(40);
+            LimitInfo resetLimit = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_ResetEliteCopyCount);
             int resetLeft = resetLimit.totleCount - resetLimit.doneCount;
             if (resetLeft <= 0)
             {
