@@ -136,10 +136,10 @@ namespace CyviDor
 		/// </summary>
 		public void setLimit()
 		{
-			LimitInfo roundLimit = AppCC.instance.myPlayerController.getDayLimitInfo(81);
+			LimitInfo roundLimit = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_GetZhuanYunAward);
 			int roundsLeft = roundLimit.totleCount - roundLimit.doneCount;
 			this.m_leftCountTxt.m_content.text = roundsLeft.ToString();
-			LimitInfo freeLimit = AppCC.instance.myPlayerController.getDayLimitInfo(80);
+			LimitInfo freeLimit = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_FreeZhuanYunCount);
 			int freeLeft = freeLimit.totleCount - freeLimit.doneCount;
 			this.m_freeCountTxt.m_content.text = freeLeft.ToString();
 		}
@@ -163,8 +163,8 @@ namespace CyviDor
 			if (msg.set_over)
 			{
 				this.reset();
-				LimitInfo dayLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo(81);
-				int roundsLeft = dayLimitInfo.totleCount - dayLimitInfo.doneCount;
+				LimitInfo roundLimit = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_GetZhuanYunAward);
+				int roundsLeft = roundLimit.totleCount - roundLimit.doneCount;
 				if (roundsLeft > 0)
 				{
 					this.m_btnStart.show();
@@ -310,8 +310,8 @@ namespace CyviDor
 					attr33Amount
 				});
 			}
-			LimitInfo dayLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo(80);
-			int freeLeft = dayLimitInfo.totleCount - dayLimitInfo.doneCount;
+			LimitInfo freeLimit = AppCC.instance.myPlayerController.getDayLimitInfo((int)com.bridano.v2.enm.kDayLimitType.enmDayLimitType_FreeZhuanYunCount);
+			int freeLeft = freeLimit.totleCount - freeLimit.doneCount;
 			// With no free retries left, the paid price comes from consume config row m_flee_count
 			// + 1, so it rises with each paid retry. When no row exists, the only choice left is
 			// to claim.
