@@ -145,7 +145,7 @@ namespace CyviDor
             chat.chat_date = UtilityFunction.getLocalTimeSec();
             chat.viplevel = 0;
             chat.modelid = 0;
-            chat.chat_border = ConfigDataManagerCenter.getConstConfig(86).getFirstIntValue();
+            chat.chat_border = ConfigDataManagerCenter.getConstConfig(ConstConfigData.DEFAULT_GANG_BG).getFirstIntValue();
             
             RoleData data = AppCC.instance.myPlayerController.getRoleData();
 
