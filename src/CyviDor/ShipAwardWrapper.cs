@@ -133,7 +133,7 @@ namespace CyviDor
 
             // Constant 97 holds a percentage. For example, 10 with 2 boxes gives dropP 0.10 and
             // newP = 1 - 0.10*2 = 0.80.
-            int shengYu = ConfigDataManagerCenter.getConstConfig(97).getFirstIntValue();
+            int shengYu = ConfigDataManagerCenter.getConstConfig(ConstConfigData.SHIP_ROB_PERCENT).getFirstIntValue();
             float dropP = shengYu / 100f;               //随机公式中的小数
             // If dropP * boxCount reaches 1, newP becomes 0 or negative, and the divisions below
             // produce infinity or negative values before the int cast.
