@@ -159,8 +159,8 @@ namespace CyviDor
             this.m_reDoingList = new List<AliveShowConfigData>();
             this.m_reFinishList = new List<AliveShowConfigData>();
             this.m_dic = ConfigDataManagerCenter.getInstance().getDataArray(0x9c);
-            ConstConfigData constConfig = ConfigDataManagerCenter.getConstConfig(0x92);
-            ConstConfigData maibuyConfig = ConfigDataManagerCenter.getConstConfig(0x93);
+            ConstConfigData constConfig = ConfigDataManagerCenter.getConstConfig(ConstConfigData.GF_ACT);
+            ConstConfigData maibuyConfig = ConfigDataManagerCenter.getConstConfig(ConstConfigData.BUY_GOLD_ACT);
             // Only constConfig is null-checked; both ids stay 0 when it is missing.
             if (constConfig != null)
             {
