@@ -240,14 +240,14 @@ namespace CyviDor
 			ConstConfigData comConstCfgData = null;
 			
 			//可见模型总量
-			comConstCfgData = ConfigDataManagerCenter.getConstConfig(105);
+			comConstCfgData = ConfigDataManagerCenter.getConstConfig(ConstConfigData.SHIP_MODEL_TOTAL);
 			if(comConstCfgData != null) 
 			{
 				constModelTotalCount = comConstCfgData.getFirstIntValue();
 			}
 			
 			//间隔时间
-			comConstCfgData = ConfigDataManagerCenter.getConstConfig(114);
+			comConstCfgData = ConfigDataManagerCenter.getConstConfig(ConstConfigData.SHIP_VISUAL_CD);
 			if(comConstCfgData != null) 
 			{
 				constCDTime = comConstCfgData.getFirstIntValue();
