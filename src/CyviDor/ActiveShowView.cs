@@ -239,13 +239,13 @@ namespace CyviDor
                 {
                     break;
                 }
-                int token = this.m_btnTypeList[i];
+                int tabType = this.m_btnTypeList[i];
                 int id = this.m_btnTypeLanList[i];
-                if (this.isShowBtn(token))
+                if (this.isShowBtn(tabType))
                 {
                     UIImageButtonWrapper wrapper = this.m_toggleList[slotIndex];
                     wrapper.m_imageLabel.text = LanguageConfig.instance.getCommonString(id, new object[0]);
-                    wrapper.setParam(token);
+                    wrapper.setParam(tabType);
                     wrapper.show();
                     slotIndex++;
                 }
@@ -474,8 +474,8 @@ namespace CyviDor
                     // player currently has.
                     for (int i = 0; i < achieveType.getAchieveIDs().Count; i++)
                     {
-                        int token = achieveType.getAchieveIDs()[i];
-                        AchieveConfigData achieveConfig = CDMC.instance.getData((int)ConfigDataType.ACHIEVE_CONFIG, token) as AchieveConfigData;
+                        int achieveId = achieveType.getAchieveIDs()[i];
+                        AchieveConfigData achieveConfig = CDMC.instance.getData((int)ConfigDataType.ACHIEVE_CONFIG, achieveId) as AchieveConfigData;
                         if (achieveConfig != null)
                         {
                             QuestInfoBase quest = AppCC.instance.taskController.getTask(achieveConfig.getTaskID());
@@ -536,8 +536,8 @@ namespace CyviDor
             bool xCanCommit = false;
             for (int i = 0; i < configx.getAchieveIDs().Count; i++)
             {
-                int token = configx.getAchieveIDs()[i];
-                AchieveConfigData data = CDMC.instance.getData((int)ConfigDataType.ACHIEVE_CONFIG, token) as AchieveConfigData;
+                int achieveId = configx.getAchieveIDs()[i];
+                AchieveConfigData data = CDMC.instance.getData((int)ConfigDataType.ACHIEVE_CONFIG, achieveId) as AchieveConfigData;
                 if (data != null)
                 {
                     QuestInfoBase quest = AppCC.instance.taskController.getTask(data.getTaskID());
@@ -631,8 +631,8 @@ namespace CyviDor
             }
             else if (wrapper.buttonKey.Equals("act"))
             {
-                int token = (int) wrapper.getParam();
-                ApplicationFacade.getInstance().SendNotification("OPEN_ALIVE_AWARD", token, null);
+                int awardId = (int) wrapper.getParam();
+                ApplicationFacade.getInstance().SendNotification("OPEN_ALIVE_AWARD", awardId, null);
             }
             else if (wrapper.buttonKey.Equals("path"))
             {
