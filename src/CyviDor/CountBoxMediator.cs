@@ -64,7 +64,7 @@ namespace CyviDor {
 		protected void ReloadConfig()
 		{
 			int entranceId = AppCC.instance.campusApplicationcontroller().getGameId();
-			CampusGameTempleteConfigData campusConfigData = (CampusGameTempleteConfigData)ConfigDataManagerCenter.getInstance().getData(94, entranceId);
+			CampusGameTempleteConfigData campusConfigData = (CampusGameTempleteConfigData)ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ConfigDataTemplateTable, entranceId);
 		            
 			// The config id steps by getGameIdInc per won set. When that id has no entry, the
 			// count restarts at set 0 so the cycle repeats.
@@ -96,7 +96,7 @@ namespace CyviDor {
 
 			tmp.localDepth = -1;
 			int entranceId = AppCC.instance.campusApplicationcontroller().getGameId();
-			CampusGameTempleteConfigData campusConfigData = (CampusGameTempleteConfigData)ConfigDataManagerCenter.getInstance().getData(94, entranceId);
+			CampusGameTempleteConfigData campusConfigData = (CampusGameTempleteConfigData)ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ConfigDataTemplateTable, entranceId);
 			int step = m_winSetCount * campusConfigData.getGameIdInc();
 			GameBoxConfigData gameBoxConfigData = ConfigDataManagerCenter.getInstance().getData(99, campusConfigData.getGameId()+step) as GameBoxConfigData;
 			
