@@ -111,7 +111,7 @@ namespace CyviDor
                     this.m_btnClose2.buttonKey = "get";
                 }
             }
-            CopyConfigData copyConfigData = CDMC.instance.getData(9, endNoti.copyid) as CopyConfigData;
+            CopyConfigData copyConfigData = CDMC.instance.getData((int)ConfigDataType.COPY, endNoti.copyid) as CopyConfigData;
             if (sucess > 0)
             {
                 UITweenerWrapperManager.instance.playTweenerQueue("DayFightResultPF", 2, null, false, null);
