@@ -107,7 +107,7 @@ namespace CyviDor
                     this.m_actid = body.activityid;
                     // The copy's scene id is looked up in config table 9; a missing entry is
                     // logged and the scene is not entered.
-                    CopyConfigData data = CDMC.instance.getData(9, body.sceneid) as CopyConfigData;
+                    CopyConfigData data = CDMC.instance.getData((int)ConfigDataType.COPY, body.sceneid) as CopyConfigData;
                     if (data == null)
                     {
                         Debug.LogError("onEnterActivityScene Copy ID Miss:" + body.sceneid);
