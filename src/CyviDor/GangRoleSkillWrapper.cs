@@ -35,7 +35,7 @@ namespace CyviDor
                 // Item names must be plain integers or int.Parse throws and the rest of the list
                 // is left uninitialised.
                 int id = int.Parse(item.name);
-                GangRoleSkillConfigData skillCfg = CDMC.instance.getData(148, id) as GangRoleSkillConfigData;
+                GangRoleSkillConfigData skillCfg = CDMC.instance.getData((int)ConfigDataType.GANG_ROLE_SKILL, id) as GangRoleSkillConfigData;
                 // Items whose id has no config keep no param and no listener, so updateSkillInfo
                 // skips them.
                 if (skillCfg == null)
