@@ -70,7 +70,7 @@ namespace CyviDor
         {
             if (magicID > 0)
             {
-                MagicConfigData magicConfigData = ConfigDataManagerCenter.getInstance().getData(115, magicID) as MagicConfigData;
+                MagicConfigData magicConfigData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.MAGIC, magicID) as MagicConfigData;
                 if (magicConfigData != null)
                 {
                     magicName.setText(magicConfigData.getName());
