@@ -114,7 +114,7 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
 		m_view.autoCDNoneLabel.hide();
 		m_dollPackIsChangedRightNow = true;
 		
-		bool isOpenPermit = AppCC.instance.myPlayerController.isSysOpen(17);
+		bool isOpenPermit = AppCC.instance.myPlayerController.isSysOpen((int)com.bridano.v2.enm.kSysID.enmSystemID_Wipe);
 		if(!isOpenPermit)
 		{
 			m_view.gotoWipeButton.hide();
