@@ -412,7 +412,7 @@ namespace CyviDor
 				existSize = m_modelSizes.TryGetValue(info.transportid, out size);
 				m_modelCenters.TryGetValue(info.transportid, out center);
 				
-				BoatModelConfigData config = ConfigDataManagerCenter.getInstance().getData(133, info.transportid) as BoatModelConfigData;
+				BoatModelConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.Boat, info.transportid) as BoatModelConfigData;
 				
 				if(config != null)
 				{
