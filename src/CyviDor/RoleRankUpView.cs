@@ -74,18 +74,18 @@ namespace CyviDor
             int growIdBy = config.getGrowIdBy(roleData.getConfigID());
             growAttriList = RoleUtility.getGrowAttriList(roleData.getLevel(), growIdBy);
             List<KeyValueVO> extraAddonListBy = config.getExtraAddonListBy(roleData.getConfigID());
-            foreach (KeyValueVO evo in extraAddonListBy)
+            foreach (KeyValueVO addon in extraAddonListBy)
             {
-                if (growAttriList.ContainsKey(evo.m_key))
+                if (growAttriList.ContainsKey(addon.m_key))
                 {
-                    int growValue = growAttriList[evo.m_key];
+                    int growValue = growAttriList[addon.m_key];
                     // Addons add to the growth value for the same id. For example, growth 100 plus
                     // addon 20 gives 120.
-                    growAttriList[evo.m_key] = evo.m_value + growValue;
+                    growAttriList[addon.m_key] = addon.m_value + growValue;
                 }
                 else
                 {
-                    growAttriList[evo.m_key] = evo.m_value;
+                    growAttriList[addon.m_key] = addon.m_value;
                 }
             }
             return growAttriList;
@@ -116,21 +116,21 @@ namespace CyviDor
             {
                 // Items beyond the available hook slots are not shown. The coin entry is still
                 // read wherever it appears.
-                if (index >= this.m_HeadListItem.Count && comsumeList[i].m_key != 9)
+                if (index >= this.m_HeadListItem.Count && comsumeList[i].m_key != (int)com.bridano.v2.enm.kValueType.enmValueType_Coin)
                 {
                     continue;
                 }
-                KeyValueVO evo = comsumeList[i];
+                KeyValueVO consume = comsumeList[i];
                 // Consume key 9 is the coin cost. It goes to the coin label and not to an item
                 // slot.
-                if (evo.m_key == 9)
+                if (consume.m_key == (int)com.bridano.v2.enm.kValueType.enmValueType_Coin)
                 {
-                    needCoin = evo.m_value;
+                    needCoin = consume.m_value;
                 }
                 else
                 {
                     ButtonHookWrapper wrapper = this.m_HeadListItem[index];
-                    int lazyCout = UIUtility.hookLazyObjectLeftCout(evo.m_key, evo.m_value, wrapper, true);
+                    int lazyCout = UIUtility.hookLazyObjectLeftCout(consume.m_key, consume.m_value, wrapper, true);
                     // A positive count means the player lacks some of this item.
                     if (lazyCout > 0)
                     {
