@@ -1234,7 +1234,7 @@ namespace CyviDor
             }
 
             // An unknown config id leaves the current config untouched.
-            BehaviorConfigData config = ConfigDataManagerCenter.getInstance().getData(217, configID) as BehaviorConfigData;
+            BehaviorConfigData config = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.BEHAVIOR, configID) as BehaviorConfigData;
             if (config == null)
             {
                 return;
