@@ -111,7 +111,7 @@ namespace CyviDor
                 // For a random game the generic name from common string 844 is kept.
                 if (!isRandomGame)
                 {
-                    CampusGameTempleteConfigData gameTemplete = (CampusGameTempleteConfigData)ConfigDataManagerCenter.getInstance().getData(94, gameId);
+                    CampusGameTempleteConfigData gameTemplete = (CampusGameTempleteConfigData)ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ConfigDataTemplateTable, gameId);
                     // Here the game type is used directly as the language row id, without the +10
                     // offset the countdown window uses.
                     CampusLangConfigData langData = (CampusLangConfigData)ConfigDataManagerCenter.getInstance().getData(111, gameTemplete.getGameType());
