@@ -123,8 +123,7 @@ namespace CyviDor
             foreach (UIImageButtonWrapper toggle in m_toggleList)
             {
                 int sysID = (int)toggle.m_imageLabel.getParam();
-                bool b = AppCC.instance.myPlayerController.isSysOpen(sysID);
-                if (b)
+                if (AppCC.instance.myPlayerController.isSysOpen(sysID))
                 {
                     // m_userWrapper is the lock marker. It is shown only while the system is
                     // closed.
@@ -199,7 +198,7 @@ namespace CyviDor
                 RoleData playerData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
                 int myLv = playerData.getLevel();
                 int curEnergy = playerData.getEnergy();
-                RoleLevelConfigData roleLevelConfigData = ConfigDataManagerCenter.getInstance().getData(25, myLv) as RoleLevelConfigData;
+                RoleLevelConfigData roleLevelConfigData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.ROLE_LEVEL, myLv) as RoleLevelConfigData;
                 int maxEnergy = roleLevelConfigData.getMaxEnergy();
 
                 int energyNeed = m_eliteNeedEnergy;
@@ -324,7 +323,7 @@ namespace CyviDor
                     continue;
                 }
 
-                BattleConfigData battleConfigData = ConfigDataManagerCenter.getInstance().getData(82, teamList[k].battleid) as BattleConfigData;
+                BattleConfigData battleConfigData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.BATTLE, teamList[k].battleid) as BattleConfigData;
                 // Teams are listed only when their battle matches the current mode and the battle
                 // allows listing.
                 if (battleConfigData.getFightType() != m_fightType || !battleConfigData.canShowInList())
@@ -414,12 +413,12 @@ namespace CyviDor
             if (teamInfo != null)
             {
                 int myLevel = AppCC.instance.myPlayerController.getRoleData().getLevel();
-                battleData = ConfigDataManagerCenter.getInstance().getData(82, teamInfo.battleid) as BattleConfigData;
+                battleData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.BATTLE, teamInfo.battleid) as BattleConfigData;
                 if (battleData.getFightType() == (int)BattleConfigData.FIGHT_TYPE_PVE)
                 {
                     // The adventure open level comes from the first copy in the battle's copy
                     // list. The level text flashes while the player is below it.
-                    CopyConfigData copyConfigData = ConfigDataManagerCenter.getInstance().getData(9, battleData.getCopyList()[0]) as CopyConfigData;
+                    CopyConfigData copyConfigData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, battleData.getCopyList()[0]) as CopyConfigData;
 
                     if (myLevel < copyConfigData.getOpenLevel())
                     {
@@ -474,7 +473,7 @@ namespace CyviDor
 
 			foreach(TeamSimpleInfo teamInfo in teamList)
 			{
-                BattleConfigData battleData = ConfigDataManagerCenter.getInstance().getData(82, teamInfo.battleid) as BattleConfigData;
+                BattleConfigData battleData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.BATTLE, teamInfo.battleid) as BattleConfigData;
                 if (battleData.getFightType() != m_fightType || !battleData.canShowInList())
                 {
                     continue;
@@ -498,7 +497,7 @@ namespace CyviDor
                 {
                     copyID = battleData.getCopyList()[0];
                 }
-                CopyConfigData copyConfigData = ConfigDataManagerCenter.getInstance().getData(9, copyID) as CopyConfigData;
+                CopyConfigData copyConfigData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, copyID) as CopyConfigData;
 
                 if (battleData.getFightType() == (int)BattleConfigData.FIGHT_TYPE_PVE)
                 {
@@ -542,7 +541,7 @@ namespace CyviDor
                         curXiuXingID = teamInfo.vparam[0];
                     }
 
-                    XiuXingInfoConfigData xiuXingConfigData = ConfigDataManagerCenter.getInstance().getData(250, curXiuXingID) as XiuXingInfoConfigData;
+                    XiuXingInfoConfigData xiuXingConfigData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.Xiuxing, curXiuXingID) as XiuXingInfoConfigData;
                     if (xiuXingConfigData == null)
                     {
                         continue;
@@ -565,8 +564,8 @@ namespace CyviDor
                 }
                 else
                 {
-                    BattleConfigData lastBattleData = ConfigDataManagerCenter.getInstance().getData(82, lastTeamInfo.battleid) as BattleConfigData;
-                    CopyConfigData lastMonsterTypeInfo = ConfigDataManagerCenter.getInstance().getData(9, lastBattleData.getCopyList().Count > 0 ? lastBattleData.getCopyList()[0] : 0) as CopyConfigData;
+                    BattleConfigData lastBattleData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.BATTLE, lastTeamInfo.battleid) as BattleConfigData;
+                    CopyConfigData lastMonsterTypeInfo = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, lastBattleData.getCopyList().Count > 0 ? lastBattleData.getCopyList()[0] : 0) as CopyConfigData;
                     // Adventure prefers the highest open level. On a tie, the team with more
                     // members wins, and an equal count keeps the earlier team.
                     if (battleData.getFightType() == (int)BattleConfigData.FIGHT_TYPE_PVE) // 冒险 [怪物集合按等级排序]
@@ -792,7 +791,7 @@ namespace CyviDor
                     optionID = teamInfo.vparam[1];
                 }
 
-                XiuXingInfoConfigData xiuXingConfigData = ConfigDataManagerCenter.getInstance().getData(250, curXiuXingID) as XiuXingInfoConfigData;
+                XiuXingInfoConfigData xiuXingConfigData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.Xiuxing, curXiuXingID) as XiuXingInfoConfigData;
                 if (xiuXingConfigData != null)
                 {
                     return XiuXingMediator.canJoinXiuXingCopy(xiuXingConfigData, optionID, this, ignorePackCheck);
