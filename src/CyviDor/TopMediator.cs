@@ -168,7 +168,7 @@ namespace CyviDor
 		/// </summary>
 		private bool judgeGangCanDo()
 		{
-			bool gangOpen = AppCC.instance.myPlayerController.isSysOpen(113);
+			bool gangOpen = AppCC.instance.myPlayerController.isSysOpen((int)com.bridano.v2.enm.kSysID.enmSystemID_Gang);
 			
 			// With system 113 closed the badge is always hidden, whatever applicants exist.
 			if(!gangOpen)
@@ -260,7 +260,7 @@ namespace CyviDor
 		protected void initData()
 		{
 			int currentScene =  AppCC.instance.myPlayerApplicationController().getRoleData().getCurrentScene();
-			m_curSceneConfig = ConfigDataManagerCenter.getInstance().getData(10, currentScene) as SceneConfigData;
+			m_curSceneConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.SCENE, currentScene) as SceneConfigData;
 			
 			int currentSceneInt = AppCC.instance.terrainApplicationController().getCurrentScene();
 			// The scene config is looked up from the terrain controller's scene, not the role
@@ -282,7 +282,7 @@ namespace CyviDor
 			
 			m_view.judgeNoticeAct();
 			
-			bool msgOpen = AppCC.instance.myPlayerController.isSysOpen(11);
+			bool msgOpen = AppCC.instance.myPlayerController.isSysOpen((int)com.bridano.v2.enm.kSysID.enmSystemID_Friend);
 			
 			if(msgOpen)
 			{
