@@ -96,7 +96,7 @@ namespace CyviDor
 			}
 			// Both the title and the name background are looked up in config table 214. An ID with
 			// no entry clears that slot.
-			TitleConfigData titleConfig = ConfigDataManagerCenter.getInstance().getData(214, titleID) as TitleConfigData;
+			TitleConfigData titleConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.TITLE, titleID) as TitleConfigData;
 			if (titleConfig != null)
 			{
 				// The object returned by the header is handed back to the title pool.
@@ -106,7 +106,7 @@ namespace CyviDor
 			{
 				PrefabPoolManager.instance.title.recycle(m_header.setRoleHeadTitle(null));
 			}
-			titleConfig = ConfigDataManagerCenter.getInstance().getData(214, nameBGID) as TitleConfigData;
+			titleConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.TITLE, nameBGID) as TitleConfigData;
 			if (titleConfig != null)
 			{
 				PrefabPoolManager.instance.title.recycle(m_header.setRoleNameBG(PrefabPoolManager.instance.title.request(nameBGID)));
