@@ -583,10 +583,10 @@ namespace CyviDor
                 {
                     while (enumerator.MoveNext())
                     {
-                        ActiveItemWrapper current = enumerator.Current;
-                        if (current.visible)
+                        ActiveItemWrapper row = enumerator.Current;
+                        if (row.visible)
                         {
-                            current.setDetails(current.m_config);
+                            row.setDetails(row.m_config);
                         }
                     }
                 }
