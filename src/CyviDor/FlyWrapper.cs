@@ -86,19 +86,19 @@ namespace CyviDor
 		{
 			for (int i = 0; i < this.m_cardList.Count; i++)
 			{
-				TextFieldWrapper textFieldWrapper = this.m_cardList[i];
-				textFieldWrapper.m_SP.hide();
-				textFieldWrapper.m_bgSP.show();
-				textFieldWrapper.setParam(0);
-				textFieldWrapper.m_content2.hide();
+				TextFieldWrapper card = this.m_cardList[i];
+				card.m_SP.hide();
+				card.m_bgSP.show();
+				card.setParam(0);
+				card.m_content2.hide();
 				TweenScale tweenScale = this.m_rotateList[i];
 				tweenScale.ResetToBeginning();
 				tweenScale.enabled = false;
 				TweenScale bgTweenScale = this.m_rotateBgList[i];
 				bgTweenScale.ResetToBeginning();
 				bgTweenScale.enabled = false;
-				textFieldWrapper.m_label.scaleX = 1f;
-				textFieldWrapper.m_content.scaleX = 0f;
+				card.m_label.scaleX = 1f;
+				card.m_content.scaleX = 0f;
 			}
 			this.hideAllBtn();
 			this.m_resultList.Clear();
@@ -181,8 +181,8 @@ namespace CyviDor
 				UITweenerWrapperManager.instance.playTweenerQueue("FlyPF", 2, null, false, this, "onRotateBack", false, false);
 				for (int i = 0; i < this.m_cardList.Count; i++)
 				{
-					TextFieldWrapper textFieldWrapper = this.m_cardList[i];
-					int cardResult = (int)textFieldWrapper.getParam();
+					TextFieldWrapper card = this.m_cardList[i];
+					int cardResult = (int)card.getParam();
 					// Cards that already hit keep their face and do not flip again.
 					if (cardResult != 1)
 					{
@@ -202,14 +202,14 @@ namespace CyviDor
 		{
 			for (int i = 0; i < this.m_cardList.Count; i++)
 			{
-				TextFieldWrapper textFieldWrapper = this.m_cardList[i];
+				TextFieldWrapper card = this.m_cardList[i];
 				// Expects m_resultList to be at least as long as m_cardList; setCardResult checks
 				// this, but this method does not.
 				int cardResult = this.m_resultList[i];
-				textFieldWrapper.m_SP.show();
-				textFieldWrapper.m_bgSP.hide();
-				textFieldWrapper.m_SP.spriteName = StringUtils.combine("f", cardResult);
-				textFieldWrapper.setParam(cardResult);
+				card.m_SP.show();
+				card.m_bgSP.hide();
+				card.m_SP.spriteName = StringUtils.combine("f", cardResult);
+				card.setParam(cardResult);
 			}
 		}
 		/// <summary>
@@ -227,22 +227,22 @@ namespace CyviDor
 			}
 			for (int i = 0; i < this.m_cardList.Count; i++)
 			{
-				TextFieldWrapper textFieldWrapper = this.m_cardList[i];
+				TextFieldWrapper card = this.m_cardList[i];
 				int cardResult = this.m_resultList[i];
 				if (cardResult == 1)
 				{
 					hitCount++;
-					textFieldWrapper.m_content2.show();
+					card.m_content2.show();
 				}
-				textFieldWrapper.m_bgSP.hide();
-				textFieldWrapper.m_SP.show();
-				textFieldWrapper.m_SP.spriteName = StringUtils.combine("f", cardResult);
+				card.m_bgSP.hide();
+				card.m_SP.show();
+				card.m_SP.spriteName = StringUtils.combine("f", cardResult);
 				TweenScale tweenScale = this.m_rotateList[i];
 				tweenScale.ResetToBeginning();
 				tweenScale.enabled = false;
-				textFieldWrapper.m_label.scaleX = 1f;
-				textFieldWrapper.m_content.scaleX = 0f;
-				textFieldWrapper.setParam(cardResult);
+				card.m_label.scaleX = 1f;
+				card.m_content.scaleX = 0f;
+				card.setParam(cardResult);
 			}
 			// Boat level defaults to 1 when the player has no guild info, and it selects the drop
 			// tier.
@@ -270,14 +270,14 @@ namespace CyviDor
 				for (int j = 0; j < this.m_sCountList.Count; j++)
 				{
 					int starNumber = j + 1;
-					UISpriteWrapper uISpriteWrapper = this.m_sCountList[j];
+					UISpriteWrapper starSprite = this.m_sCountList[j];
 					if (hitCount >= starNumber)
 					{
-						uISpriteWrapper.show();
+						starSprite.show();
 					}
 					else
 					{
-						uISpriteWrapper.hide();
+						starSprite.hide();
 					}
 				}
 				this.m_awardCon.show();
