@@ -53,15 +53,15 @@ namespace CyviDor
                     {
                         continue;
                     }
-                    GangHouseItemWrapper component = null;
+                    GangHouseItemWrapper houseItem = null;
                     UnityEngine.GameObject itemObj = null;
                     itemObj = this.m_MyGrid.createItem();
-                    component = itemObj.GetComponent<GangHouseItemWrapper>();
+                    houseItem = itemObj.GetComponent<GangHouseItemWrapper>();
                     // This records the label's original color so it can be restored later.
-                    component.m_btnUpgrade.m_userLabel.initOrigianColor();
-                    this.m_mySelectList.Add(component);
-                    component.m_houseid = data.getId();
-                    component.setDetails();
+                    houseItem.m_btnUpgrade.m_userLabel.initOrigianColor();
+                    this.m_mySelectList.Add(houseItem);
+                    houseItem.m_houseid = data.getId();
+                    houseItem.setDetails();
                     this.m_MyGrid.activeItemAt(index);
                     index++;
                 }
