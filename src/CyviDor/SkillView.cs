@@ -454,21 +454,21 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
     /// </summary>
     private void setCheck(UIImageButtonWrapper wrapper)
     {
-        foreach (UIImageButtonWrapper current in this.m_toggleList)
+        foreach (UIImageButtonWrapper toggle in this.m_toggleList)
         {
-            TweenRotation componentInChildren = current.m_userWrapper.GetComponentInChildren<TweenRotation>();
-            UILabelWrapper userLabel = current.m_userLabel;
-            if (wrapper.Equals(current))
+            TweenRotation spinTween = toggle.m_userWrapper.GetComponentInChildren<TweenRotation>();
+            UILabelWrapper userLabel = toggle.m_userLabel;
+            if (wrapper.Equals(toggle))
             {
-                componentInChildren.enabled = true;
-                componentInChildren.method = UITweener.Method.Linear;
-                componentInChildren.PlayForward();
+                spinTween.enabled = true;
+                spinTween.method = UITweener.Method.Linear;
+                spinTween.PlayForward();
                 userLabel.show();
             }
             else
             {
-                componentInChildren.enabled = false;
-                componentInChildren.ResetToBeginning();
+                spinTween.enabled = false;
+                spinTween.ResetToBeginning();
                 userLabel.hide();
             }
         }
