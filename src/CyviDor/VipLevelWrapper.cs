@@ -62,9 +62,9 @@ namespace CyviDor
 			foreach (VipAwardConfigData awardConfig in dataArray.Values)
 			{
 				AwardTempleteWrapper awardTempleteWrapper = null;
-				GameObject gameObject = null;
-				gameObject = this.m_MyGrid.createItem();
-				awardTempleteWrapper = gameObject.GetComponent<AwardTempleteWrapper>();
+				GameObject itemObj = null;
+				itemObj = this.m_MyGrid.createItem();
+				awardTempleteWrapper = itemObj.GetComponent<AwardTempleteWrapper>();
 				awardTempleteWrapper.m_btnFun.addListener(this);
 				// All rows share the key "award", so the click handler tells rows apart by the
 				// mail id in the param, not by the key.
