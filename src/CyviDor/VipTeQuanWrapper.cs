@@ -81,11 +81,11 @@ namespace CyviDor
         protected override void onInitWrapperCreate()
         {
             this.m_btnmySelectList = new List<UIImageButtonWrapper>();
-            Dictionary<int, BaseConfigData> dictionary = ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigDataType.VIP);
-            if (dictionary != null)
+            Dictionary<int, BaseConfigData> vipTable = ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigDataType.VIP);
+            if (vipTable != null)
             {
                 int index = 0;
-                foreach (VipConfigData data in dictionary.Values)
+                foreach (VipConfigData data in vipTable.Values)
                 {
                     if (data.getId() != 0)
                     {
@@ -244,8 +244,8 @@ namespace CyviDor
         public static List<VipDescConfigData> getVipConfigList(int vip)
         {
             List<VipDescConfigData> descList = new List<VipDescConfigData>();
-            Dictionary<int, BaseConfigData> dictionary = ConfigDataManagerCenter.getInstance().getDataArray(0xdb);
-            foreach (VipDescConfigData data in dictionary.Values)
+            Dictionary<int, BaseConfigData> descTable = ConfigDataManagerCenter.getInstance().getDataArray(0xdb);
+            foreach (VipDescConfigData data in descTable.Values)
             {
                 if (vip == data.getVip())
                 {
