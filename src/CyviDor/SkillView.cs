@@ -55,7 +55,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
     protected int m_lastSkillSlotID;
 
     [HideInInspector]
-    public int m_curShowType = 1;
+    public int m_curShowType = DETAILS;
 
     public SkillMediator m_mediator;
 
@@ -221,7 +221,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
                 bool canShow = AppCC.instance.myPlayerController.isSysCanShow(sysId);
                 toggle.m_imageLabel.hide();
                 // During guide 1001 slot 13 is hidden outright, even if its system is open.
-                if (this.m_curGuide == 1001 && slotId == 13)
+                if (this.m_curGuide == GUIDE_SKILL_ID && slotId == GUIDE_HIDE_SLOT_ID)
                 {
                     toggle.m_btnIconSP.localAlpha = 0f;
                     starLayout.hide();
@@ -251,7 +251,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
     public void reset()
     {
         this.judgeLock();
-        this.m_curShowType = 1;
+        this.m_curShowType = DETAILS;
         this.m_leftContainer.show();
         this.m_TotleDetailsWrapper.show();
         this.m_TotleDetailsWrapper.m_btnSpecialRank.hide();
@@ -282,7 +282,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
     {
         this.setMySkillBtnIcon();
         RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
-        if (this.m_curShowType == 1)
+        if (this.m_curShowType == DETAILS)
         {
             int curSKillSlotID = this.m_TotleDetailsWrapper.m_curSKillSlotID;
             ClientSkillInfo skillBy = roleData.getSkillBy(curSKillSlotID);
@@ -296,13 +296,13 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
     /// </summary>
     public void updateDetails()
     {
-        if (this.m_curShowType == 1)
+        if (this.m_curShowType == DETAILS)
         {
             this.m_TotleDetailsWrapper.updateDetails();
         }
         else
         {
-            if (this.m_curShowType == 3)
+            if (this.m_curShowType == LEVEL_WRAPPER)
             {
                 this.m_LevelUpWrapper.updateDetails();
             }
@@ -361,7 +361,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
             bool isOpen = AppCC.instance.myPlayerController.isSysOpen(sysId);
             bool canShow = AppCC.instance.myPlayerController.isSysCanShow(sysId);
             toggle.m_imageLabel.hide();
-            if (this.m_curGuide == 1001 && slotId == 13)
+            if (this.m_curGuide == GUIDE_SKILL_ID && slotId == GUIDE_HIDE_SLOT_ID)
             {
                 starLayout.hide();
                 toggle.m_btnIconSP.localAlpha = 0f;
@@ -484,7 +484,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
         int slotId = (int)wrapper.getParam();
         CharSkillConfigData charSkillConfigData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CHAR_SKILL, slotId) as CharSkillConfigData;
         ClientSkillInfo skillBy = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().getSkillBy(slotId);
-        if (this.m_curShowType == 2)
+        if (this.m_curShowType == RANK_WRAPPER)
         {
             int sys = (int)com.bridano.v2.enm.kSysID.enmSystemID_SkillRankUp;
             if (charSkillConfigData.getType() == 2)
@@ -500,7 +500,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
         }
         this.m_RankUpWrapper.setCurSkillIndex(index);
         this.setCheck(wrapper as UIImageButtonWrapper);
-        if (this.m_curShowType == 1)
+        if (this.m_curShowType == DETAILS)
         {
             if (charSkillConfigData.getType() == 2)
             {
@@ -531,7 +531,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
         }
         else
         {
-            if (this.m_curShowType == 3)
+            if (this.m_curShowType == LEVEL_WRAPPER)
             {
                 // Level-up view updates only for type 1 skills; other types keep the previous
                 // panel content.
@@ -542,7 +542,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
             }
             else
             {
-                if (this.m_curShowType == 2)
+                if (this.m_curShowType == RANK_WRAPPER)
                 {
                     if (charSkillConfigData.getType() == 2)
                     {
@@ -564,13 +564,13 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
     /// </summary>
     public void onUITweenerWrapperQueueComplete(IUITWeenerWrapperQueuePlayer player, object param)
     {
-        if (this.m_curShowType == 1)
+        if (this.m_curShowType == DETAILS)
         {
             GuideNotifications.notifyGuideStart("SKILL_DETAILS_UI_PREPARED_S", 1002);
         }
         else
         {
-            if (this.m_curShowType == 3)
+            if (this.m_curShowType == LEVEL_WRAPPER)
             {
                 GuideNotifications.notifyGuideStart("SKILL_LV_UP_UI_PREPARED", new int[]
                 {
@@ -581,7 +581,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
             }
             else
             {
-                if (this.m_curShowType == 2)
+                if (this.m_curShowType == RANK_WRAPPER)
                 {
                     GuideNotifications.notifyGuideStart("SKILL_RANK_UP_UI_PREPARED_S", 1002);
                 }
@@ -657,7 +657,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
                 AppCC.instance.promptController.showPromptGuideBox(openTip, true, PromptDefine.AudioStyle.Common);
                 return;
             }
-            this.m_curShowType = 2;
+            this.m_curShowType = RANK_WRAPPER;
             int slotId = (int)wrapper.getParam();
             this.m_TotleDetailsWrapper.m_setContainer.hide();
             // The tween queue gets this window as listener and the rank-up param, so the system
@@ -670,7 +670,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
         {
             if (wrapper.Equals(this.m_RankUpWrapper.m_btnClose))
             {
-                this.m_curShowType = 1;
+                this.m_curShowType = DETAILS;
                 int slotId = (int)wrapper.getParam();
                 this.m_TotleDetailsWrapper.setDetails(slotId);
                 CharSkillConfigData charSkillConfigData = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.CHAR_SKILL, slotId) as CharSkillConfigData;
@@ -693,7 +693,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
                         AppCC.instance.promptController.showPromptGuideBox(openTip, true, PromptDefine.AudioStyle.Common);
                         return;
                     }
-                    this.m_curShowType = 2;
+                    this.m_curShowType = RANK_WRAPPER;
                     int slotId = (int)wrapper.getParam();
                     this.m_TotleDetailsWrapper.m_setContainer.hide();
                     UITweenerWrapperManager.instance.playTweenerQueue("SkillPF", 6, null, false, this, StringUtils.combine("judgeSys_rankup", slotId), false, false);
@@ -704,7 +704,7 @@ internal class SkillView : UIWindowWrapper, IUITweenerWrapperQueuePlayerEventLis
                 {
                     if (wrapper.Equals(this.m_TotleDetailsWrapper.m_btnLevel))
                     {
-                        this.m_curShowType = 3;
+                        this.m_curShowType = LEVEL_WRAPPER;
                         int slotId = (int)wrapper.getParam();
                         this.m_LevelUpWrapper.setDetails(slotId);
                         this.m_TotleDetailsWrapper.m_setContainer.hide();
