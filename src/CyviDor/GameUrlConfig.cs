@@ -206,127 +206,126 @@ namespace CyviDor
     public static string getSdkName(int configKey)
     {
       string result = "unknown";
-      int num = configKey;
-      switch (num)
+      switch (configKey)
       {
         // 1 has no SDK_ constant and stands for a build with no channel SDK.
         case 1:
           result = "NOSDK";
           break;
         // SDK_Y (7) is reported as "QQ".
-        case 7:
+        case SDK_Y:
           result = "QQ";
           break;
-        case 8:
+        case SDK_MI:
           result = "Mi";
           break;
-        case 9:
+        case SDK_360:
           result = "360";
           break;
-        case 10:
+        case SDK_ALI:
           result = "ali";
           break;
-        case 11:
+        case SDK_BAIDU:
           result = "baidu";
           break;
-        case 12:
+        case SDK_VIVO:
           result = "vivo";
           break;
-        case 13:
+        case SDK_OPPO:
           result = "oppo";
           break;
-        case 14:
+        case SDK_HUAWEI:
           result = "huawei";
           break;
-        case 15:
+        case SDK_MEIZU:
           result = "meizu";
           break;
-        case 16:
+        case SDK_JINLI:
           result = "jinli";
           break;
-        case 17:
+        case SDK_LENOVO:
           result = "lenovo";
           break;
-        case 18:
+        case SDK_COOLPAD:
           result = "coolpad";
           break;
-        case 19:
+        case SDK_AIQIYI:
           result = "aiqiyi";
           break;
-        case 20:
+        case SDK_YOUKU:
           result = "youku";
           break;
-        case 21:
+        case SDK_4399:
           result = "4399";
           break;
-        case 22:
+        case SDK_SINA:
           result = "sina";
           break;
-        case 23:
+        case SDK_YOULONG:
           result = "youlong";
           break;
-        case 24:
+        case SDK_DANGLE:
           result = "dangle";
           break;
-        case 25:
+        case SDK_LETV:
           result = "letv";
           break;
-        case 26:
+        case SDK_ZHIYOO:
           result = "zhiyoo";
           break;
-        case 27:
+        case SDK_KUGOO:
           result = "kugoo";
           break;
-        case 28:
+        case SDK_XUNLEI:
           result = "xunlei";
           break;
-        case 29:
+        case SDK_7659:
           result = "7659";
           break;
         // The name here is "muzi", not the spelling used in the constant name.
-        case 30:
+        case SDK_MUZHIWAN:
           result = "muzi";
           break;
-        case 31:
+        case SDK_PPTV:
           result = "pptv";
           break;
-        case 32:
+        case SDK_QIDIAN:
           result = "qidian";
           break;
-        case 33:
+        case SDK_TT:
           result = "tt";
           break;
-        case 34:
+        case SDK_APPCHINA:
           result = "appchina";
           break;
-        case 35:
+        case SDK_CHONGCHONG:
           result = "chongchong";
           break;
-        case 36:
+        case SDK_WANKE:
           result = "wanke";
           break;
-        case 37:
+        case SDK_HTC:
           result = "htc";
           break;
-        case 38:
+        case SDK_SOUGOU:
           result = "sougo";
           break;
-        case 39:
+        case SDK_TIANTIAN:
           result = "tiantian";
           break;
-        case 40:
+        case SDK_PAOJIAO:
           result = "paojiao";
           break;
-        case 41:
+        case SDK_XINYOU:
           result = "xinyou";
           break;
-        case 42:
+        case SDK_MEITU:
           result = "meitu";
           break;
-        case 43:
+        case SDK_PAPA:
           result = "papa";
           break;
-        case 44:
+        case SDK_GUOPAN:
           result = "guopan";
           break;
       }
