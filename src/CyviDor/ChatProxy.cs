@@ -208,7 +208,7 @@ namespace CyviDor
         /// </summary>
         private void onLastChatList(MessageLastestMsgsNoti msg)
         {
-            int displyCount = ConfigDataManagerCenter.getConstConfig((int)ConstConfigData.CHAT_LIMIT).getFirstIntValue();
+            int displyCount = ConfigDataManagerCenter.getConstConfig(ConstConfigData.CHAT_LIMIT).getFirstIntValue();
             // 最新的是放在队尾的。
             List<MessageChat> newArr = new List<MessageChat>();
             for (int i = msg.msgs.Count - 1; i >= 0; --i)
