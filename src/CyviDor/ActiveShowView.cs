@@ -541,7 +541,7 @@ namespace CyviDor
                 if (data != null)
                 {
                     QuestInfoBase quest = AppCC.instance.taskController.getTask(data.getTaskID());
-                    if ((quest != null) && (quest.status == 3))
+                    if ((quest != null) && (quest.status == TaskController.TASK_STATUS_FINISH))
                     {
                         xCanCommit = true;
                         break;
@@ -556,7 +556,7 @@ namespace CyviDor
                 if (data != null)
                 {
                     QuestInfoBase quest = AppCC.instance.taskController.getTask(data.getTaskID());
-                    if ((quest != null) && (quest.status == 3))
+                    if ((quest != null) && (quest.status == TaskController.TASK_STATUS_FINISH))
                     {
                         yCanCommit = true;
                         break;
@@ -689,27 +689,27 @@ namespace CyviDor
                     if (isShowOpen && isOpen)
                     {
                         bool isRecommend = showConfig.isRecommand();
-                        if ((questData.status == 3) && isRecommend)
+                        if ((questData.status == TaskController.TASK_STATUS_FINISH) && isRecommend)
                         {
                             this.m_reCanCommitList.Add(showConfig);
                         }
-                        else if ((questData.status == 3) && !isRecommend)
+                        else if ((questData.status == TaskController.TASK_STATUS_FINISH) && !isRecommend)
                         {
                             this.m_canCommitList.Add(showConfig);
                         }
-                        else if ((questData.status == 2) && isRecommend)
+                        else if ((questData.status == TaskController.TASK_STATUS_DOING) && isRecommend)
                         {
                             this.m_reDoingList.Add(showConfig);
                         }
-                        else if ((questData.status == 2) && !isRecommend)
+                        else if ((questData.status == TaskController.TASK_STATUS_DOING) && !isRecommend)
                         {
                             this.m_doingList.Add(showConfig);
                         }
-                        else if ((questData.status == 4) && isRecommend)
+                        else if ((questData.status == TaskController.TASK_STATUS_COMMIT) && isRecommend)
                         {
                             this.m_reFinishList.Add(showConfig);
                         }
-                        else if ((questData.status == 4) && !isRecommend)
+                        else if ((questData.status == TaskController.TASK_STATUS_COMMIT) && !isRecommend)
                         {
                             this.m_finishList.Add(showConfig);
                         }
