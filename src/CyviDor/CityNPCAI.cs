@@ -268,7 +268,7 @@ namespace CyviDor
 				case kAttrType.enmAttrType_AcceptQuest:
 				{
 					var task = ApplicationControllerCenter.getInstance().taskController.getTask((int)info.conditions[i].value);
-					if(task != null && task.status == 2)
+					if(task != null && task.status == TaskController.TASK_STATUS_DOING)
 					{
 						metCount++;
 					}
@@ -277,7 +277,7 @@ namespace CyviDor
 				case kAttrType.QUEST_ACCOMPLISHED:
 				{
 					var task = ApplicationControllerCenter.getInstance().taskController.getTask((int)info.conditions[i].value);
-					if(task != null && task.status == 4)
+					if(task != null && task.status == TaskController.TASK_STATUS_COMMIT)
 					{
 						metCount++;
 					}
@@ -286,7 +286,7 @@ namespace CyviDor
 				case kAttrType.QUEST_RECOVERED:
 				{
 					var task = ApplicationControllerCenter.getInstance().taskController.getTask((int)info.conditions[i].value);
-					if(task != null && task.status == 3)
+					if(task != null && task.status == TaskController.TASK_STATUS_FINISH)
 					{
 						metCount++;
 					}
