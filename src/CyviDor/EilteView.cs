@@ -312,7 +312,7 @@ namespace CyviDor
                 this.m_btnBuy.show();
                 // The price of the next purchase is looked up by the purchase number (done + 1) in
                 // config table 5. If there is no entry, the buy button is hidden.
-                WantedComsumeConfigData buyConsume = ConfigDataManagerCenter.getConfig(buyLimit.doneCount + 1, 5);
+                WantedComsumeConfigData buyConsume = ConfigDataManagerCenter.getConfig(buyLimit.doneCount + 1, WantedComsumeConfigData.TYPE_ELITE_BUY);
                 if (buyConsume != null)
                 {
                     this.m_btnBuy.setParam(buyConsume.getConsume());
@@ -335,7 +335,7 @@ namespace CyviDor
                 this.m_btnReset.isEnabled = true;
                 // The next reset price comes from table 6, keyed by the reset number. If there is
                 // no entry, reset is disabled.
-                WantedComsumeConfigData resetConsume = ConfigDataManagerCenter.getConfig(resetLimit.doneCount + 1, 6);
+                WantedComsumeConfigData resetConsume = ConfigDataManagerCenter.getConfig(resetLimit.doneCount + 1, WantedComsumeConfigData.TYPE_ELITE_RESET);
                 if (resetConsume == null)
                 {
                     this.m_btnReset.isEnabled = false;
