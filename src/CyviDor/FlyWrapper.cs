@@ -317,7 +317,7 @@ namespace CyviDor
 			// to claim.
 			if (freeLeft <= 0 && hitCount < this.m_cardList.Count)
 			{
-				WantedComsumeConfigData config = ConfigDataManagerCenter.getConfig(this.m_flee_count + 1, 51);
+				WantedComsumeConfigData config = ConfigDataManagerCenter.getConfig(this.m_flee_count + 1, WantedComsumeConfigData.TYPE_FLY);
 				if (config != null)
 				{
 					this.m_btnGold.show();
