@@ -170,7 +170,7 @@ namespace CyviDor
         protected bool isLastState(uint state)
         {
             // m_lastState is treated as a bit mask, so any shared bit counts as a match.
-            return (0 != ((uint)m_lastState & (uint)(state)));
+            return (0 != (m_lastState & state));
         }
 
         protected bool isKeepRunJump()
