@@ -1105,10 +1105,10 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
     /// </summary>
     private GameObject loadModel(int nModel, int roleConfigId, bool isMainChar = false)
     {
-        GameObject obj = ApplicationControllerCenter.getInstance().loadApplicationController().startLoadNow<GameObject>(LoadApplicationController.LoadAssetType.GameObject, ResourcePath.getModelPath(nModel), nModel.ToString(), false, false, true);
+        GameObject modelObject = ApplicationControllerCenter.getInstance().loadApplicationController().startLoadNow<GameObject>(LoadApplicationController.LoadAssetType.GameObject, ResourcePath.getModelPath(nModel), nModel.ToString(), false, false, true);
         if (!GameCommonInfo.bGameEditor)
         {
-            if (obj == null)
+            if (modelObject == null)
             {
                 if (DebugInfo.DEBUG)
                 {
@@ -1116,18 +1116,18 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
                 }
                 return null;
             }
-            RoleSpriteConfig config = obj.GetComponent<RoleSpriteConfig>();
+            RoleSpriteConfig config = modelObject.GetComponent<RoleSpriteConfig>();
             if (null == config)
             {
-                return obj;
+                return modelObject;
             }
             if (!isHostConfig(roleConfigId))
             {
                 filterAnimations(config, isMainChar);
             }
-            return obj;
+            return modelObject;
         }
-        return obj;
+        return modelObject;
     }
 
     public void unuseModelObject(int nModel, string sKey, GameObject obj)
@@ -1212,7 +1212,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
     public bool loadPlayerAnimationClip(int career, int behaviorType, string name, CacheManager.CacheLevel cacheLevel = CacheManager.CacheLevel.None)
     {
 		AnimationClip clip = null;
-		Object obj = null;
+		Object cachedObject = null;
 		// Only the local player's career reads from and writes to CacheManager; other careers
 		// always load from the path.
 		bool bIsMainPlayer = career == ApplicationControllerCenter.getInstance().myPlayerApplicationController().getMyCareer();
@@ -1220,9 +1220,9 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
 		{
 			if(behaviorType != -1)
 			{
-				if(CacheManager.instance.getCache(CacheManager.CacheType.AnimationClip,behaviorType,ref obj))
+				if(CacheManager.instance.getCache(CacheManager.CacheType.AnimationClip,behaviorType,ref cachedObject))
 				{
-					clip = obj as AnimationClip;
+					clip = cachedObject as AnimationClip;
 					// A behavior-id cache hit counts only if the clip name matches, since one
 					// behavior id may map to a different clip name.
 					if (clip != null && name.Equals(clip.name))
@@ -1234,9 +1234,9 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
 			}
 			else
 			{
-				if(CacheManager.instance.getCache(CacheManager.CacheType.AnimationClip,name,ref obj))
+				if(CacheManager.instance.getCache(CacheManager.CacheType.AnimationClip,name,ref cachedObject))
 				{
-					clip = obj as AnimationClip;
+					clip = cachedObject as AnimationClip;
 					if (clip != null)
 					{
 						addPlayerAnimationClip(career, name, clip);
@@ -1500,15 +1500,15 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
 			m_tmpList = null;
 			if ( sKeyMap.TryGetValue(sKey, out m_tmpList) && m_tmpList.Count > 0)
 			{
-				GameObject obj = null;
+				GameObject pooledObject = null;
 				while (m_tmpList.Count > 0)
 				{
 					// Destroying from the tail keeps each RemoveAt at O(1) instead of shifting the
 					// list.
-					obj = m_tmpList[m_tmpList.Count - 1];
+					pooledObject = m_tmpList[m_tmpList.Count - 1];
 					m_tmpList.RemoveAt(m_tmpList.Count - 1);
-					MonoBehaviour.DestroyImmediate(obj);
-					obj = null;
+					MonoBehaviour.DestroyImmediate(pooledObject);
+					pooledObject = null;
 				}
 			}
 			if (removeKeyFromList)
@@ -1531,7 +1531,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
 			{
 				return null;
 			}
-			GameObject obj = null;
+			GameObject pooledObject = null;
 			for (int i = 0, imax = sKeys.Count; i < imax; ++i)
 			{
 				m_tmpList = null;
@@ -1543,12 +1543,12 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
 				{
 					continue;
 				}
-				obj = m_tmpList[m_tmpList.Count - 1];
+				pooledObject = m_tmpList[m_tmpList.Count - 1];
 				m_tmpList.RemoveAt(m_tmpList.Count - 1);
 				break;
 			}
 			
-			return obj;
+			return pooledObject;
 		}
 
 		public GameObject getModelObjectByKey(string sKey)
@@ -1562,9 +1562,9 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
 			{
 				return null;
 			}
-			GameObject obj = m_tmpList[m_tmpList.Count - 1];
+			GameObject pooledObject = m_tmpList[m_tmpList.Count - 1];
 			m_tmpList.RemoveAt(m_tmpList.Count - 1);
-			return obj;
+			return pooledObject;
 		}
 
 		/// <summary>
@@ -1580,9 +1580,9 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
 			{
 				if (m_tmpList.Count > 0)
 				{
-					GameObject obj = m_tmpList[m_tmpList.Count - 1];
+					GameObject pooledObject = m_tmpList[m_tmpList.Count - 1];
 					m_tmpList.RemoveAt(m_tmpList.Count - 1);
-					return obj;
+					return pooledObject;
 				}
 				else
 				{
