@@ -1382,26 +1382,26 @@ namespace CyviDor
 				break;
 			//ScreenUI的特效播放完自动调用舞台魔法结束剧情的回调
 			case 7://在整个屏幕中央
-				UIEffectHookWrapper wrapper3 = effect.GetComponent<UIEffectHookWrapper>();
-				if(wrapper3 == null)
+				UIEffectHookWrapper centerHook = effect.GetComponent<UIEffectHookWrapper>();
+				if(centerHook == null)
 				{
-					wrapper3 = effect.AddComponent<UIEffectHookWrapper>();
+					centerHook = effect.AddComponent<UIEffectHookWrapper>();
 				}
 				
 				UIRootWrapper.instance.showUI(effect, UIWidget.Pivot.Center);
 				
 				effect.transform.localPosition = Vector3.zero;
 				
-				wrapper3.setParam(effectData);
+				centerHook.setParam(effectData);
 				
-				wrapper3.play(time, string.Empty, onScreenCallback);
+				centerHook.play(time, string.Empty, onScreenCallback);
 				
 				break;
 			case 8://在屏幕上面
-				UIEffectHookWrapper wrapper4 = effect.GetComponent<UIEffectHookWrapper>();
-				if(wrapper4 == null)
+				UIEffectHookWrapper topHook = effect.GetComponent<UIEffectHookWrapper>();
+				if(topHook == null)
 				{
-					wrapper4 = effect.AddComponent<UIEffectHookWrapper>();
+					topHook = effect.AddComponent<UIEffectHookWrapper>();
 				}
 				
 				UIRootWrapper.instance.showUI(effect, UIWidget.Pivot.Center);
@@ -1410,25 +1410,25 @@ namespace CyviDor
 				// with a height of 640 it sits at y = 320. z is 1.
 				effect.transform.localPosition = new Vector3(0f, GameCommonInfo.GAME_UI_HEIGHT * 0.5f, 1f);
 				
-				wrapper4.setParam(effectData);
+				topHook.setParam(effectData);
 				
-				wrapper4.play(time, string.Empty, onScreenCallback);
+				topHook.play(time, string.Empty, onScreenCallback);
 				
 				break;
 			case 9://在屏幕下面
-				UIEffectHookWrapper wrapper5 = effect.GetComponent<UIEffectHookWrapper>();
-				if(wrapper5 == null)
+				UIEffectHookWrapper bottomHook = effect.GetComponent<UIEffectHookWrapper>();
+				if(bottomHook == null)
 				{
-					wrapper5 = effect.AddComponent<UIEffectHookWrapper>();
+					bottomHook = effect.AddComponent<UIEffectHookWrapper>();
 				}
 				
 				UIRootWrapper.instance.showUI(effect, UIWidget.Pivot.Center);
 				
 				effect.transform.localPosition = new Vector3(0f, -GameCommonInfo.GAME_UI_HEIGHT * 0.5f, 1f);
 				
-				wrapper5.setParam(effectData);
+				bottomHook.setParam(effectData);
 				
-				wrapper5.play(time, string.Empty, onScreenCallback);
+				bottomHook.play(time, string.Empty, onScreenCallback);
 				
 				break;
 			}

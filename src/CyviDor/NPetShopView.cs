@@ -284,20 +284,20 @@ namespace CyviDor
 				
 				int index = 0;
 				
-				Dictionary<int,int> info1 = AppCC.instance.itemController.getNPetAddOnBy(info);
-				foreach (int attrKey in info1.Keys)
+				Dictionary<int,int> addOns = AppCC.instance.itemController.getNPetAddOnBy(info);
+				foreach (int attrKey in addOns.Keys)
 				{
 					// Bonuses beyond the available text fields are silently dropped.
 					if(index>=m_attriList.Count)
 					{
 						break;
 					}
-					int value1 = info1[attrKey];
-					TextFieldWrapper text = m_attriList[index];
-					text.m_bgSP.spriteName=StringUtils.combine("icon_pkAttr_",attrKey);
-					string str = ConfigDataUtility.getPkAttrValueStrWithouTitle(attrKey,value1,"f1");
-					text.m_content.text = str;
-					text.show();
+					int attrValue = addOns[attrKey];
+					TextFieldWrapper attrField = m_attriList[index];
+					attrField.m_bgSP.spriteName=StringUtils.combine("icon_pkAttr_",attrKey);
+					string valueStr = ConfigDataUtility.getPkAttrValueStrWithouTitle(attrKey,attrValue,"f1");
+					attrField.m_content.text = valueStr;
+					attrField.show();
 					index++;
 				}
 			}
@@ -462,8 +462,8 @@ namespace CyviDor
 		public void onTimeCount()
 		{
 			int now = ApplicationControllerCenter.instance.itemController.getMgShopRefreshLeftTime(m_mediator.m_shopType);
-			string str = GameFunction.getCountDownStr(now,true);
-			m_timeCountTxt.m_label.text = str;
+			string countDownStr = GameFunction.getCountDownStr(now,true);
+			m_timeCountTxt.m_label.text = countDownStr;
 		}
 
 		/// <summary>
@@ -612,7 +612,7 @@ namespace CyviDor
 
 			ButtonHookWrapper wrapper = null;
 
-			ButtonHookWrapper wrapper1 = null;
+			ButtonHookWrapper firstVisible = null;
 
 			foreach (PkShopItemWrapper pkWrapper in m_mySelectList)
 			{
@@ -631,9 +631,9 @@ namespace CyviDor
 					break;
 				}
 
-				if(wrapper1 == null)
+				if(firstVisible == null)
 				{
-					wrapper1 = pkWrapper;
+					firstVisible = pkWrapper;
 				}
 			}
 
@@ -641,9 +641,9 @@ namespace CyviDor
 			{
 				wrapper.notifyClick(true);
 			}
-			else if(wrapper1!=null)
+			else if(firstVisible!=null)
 			{
-				wrapper1.notifyClick(true);
+				firstVisible.notifyClick(true);
 			}
 		}
 	}
