@@ -381,9 +381,9 @@ public class UIDrawingPointWrapper : MonoBehaviour, IDispose
     /// </summary>
     public bool isPointBefore( UIDrawingPointWrapper point )
     {
-        int value1 = point.getPointWeight();
-        int value2 = getPointWeight();
-        return value1 < value2;
+        int otherWeight = point.getPointWeight();
+        int myWeight = getPointWeight();
+        return otherWeight < myWeight;
     }
 
     /// <summary>
@@ -392,23 +392,23 @@ public class UIDrawingPointWrapper : MonoBehaviour, IDispose
     /// </summary>
     public bool isPointBefore( UIDrawingPointWrapper point, int maxGap )
     {
-        int value1 = point.getPointWeight();
-        int value2 = getPointWeight();
-        return value1 < value2 && ( value2 - value1 ) <= maxGap;
+        int otherWeight = point.getPointWeight();
+        int myWeight = getPointWeight();
+        return otherWeight < myWeight && ( myWeight - otherWeight ) <= maxGap;
     }
 
     public bool isPointAfter( UIDrawingPointWrapper point )
     {
-        int value1 = point.getPointWeight();
-        int value2 = getPointWeight();
-        return value1 > value2;
+        int otherWeight = point.getPointWeight();
+        int myWeight = getPointWeight();
+        return otherWeight > myWeight;
     }
 
     public bool isPointAfter( UIDrawingPointWrapper point, int maxGap )
     {
-        int value1 = point.getPointWeight();
-        int value2 = getPointWeight();
-        return value1 > value2 && ( value1 - value2 ) <= maxGap;
+        int otherWeight = point.getPointWeight();
+        int myWeight = getPointWeight();
+        return otherWeight > myWeight && ( otherWeight - myWeight ) <= maxGap;
     }
 
     /// <summary>

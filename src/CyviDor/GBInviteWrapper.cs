@@ -240,7 +240,7 @@ namespace CyviDor
             m_btnClose.hide();
             m_countTxt.show();
 
-            TeamMemberInfo info2 = null;
+            TeamMemberInfo opponent = null;
             List<TeamMemberInfo> memberList = AppCC.instance.teamController.getMyTeamMemberList();
             // The opponent is the first team member who is not the local player.
             foreach (TeamMemberInfo info in memberList)
@@ -249,18 +249,18 @@ namespace CyviDor
                 {
                     continue;
                 }
-                info2 = info;
+                opponent = info;
                 break;
             }
 
-            if (info2 != null)
+            if (opponent != null)
             {
-                RoleData firstRole = AppCC.instance.roleDataController.getFirstRole(info2.charid,info2.zoneid);
+                RoleData firstRole = AppCC.instance.roleDataController.getFirstRole(opponent.charid,opponent.zoneid);
 
-                m_otherWrapper.setParam(info2.charid);
+                m_otherWrapper.setParam(opponent.charid);
                 // A negative char id is used for a computer opponent. It shows the player's own
                 // role data under a fixed name.
-                if (info2.charid < 0)   //人机
+                if (opponent.charid < 0)   //人机
                 {
                     RoleData roleData = AppCC.instance.myPlayerController.getRoleData();
                     setOther(roleData);
@@ -277,8 +277,8 @@ namespace CyviDor
                     // The opponent's role data is not cached, so it is requested. setOther is then
                     // called once the data arrives.
                     GetCharVO vo = new GetCharVO();
-                    vo.charId = info2.charid;
-                    vo.zoneId = info2.zoneid;
+                    vo.charId = opponent.charid;
+                    vo.zoneId = opponent.zoneid;
                     ApplicationFacade.getInstance().SendNotification("GET_CHAR_PUBLIC_INFO_DO",vo);
 
                 }

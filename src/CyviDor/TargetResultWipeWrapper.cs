@@ -167,7 +167,7 @@ namespace CyviDor
 			});
 			// Totals per attribute key over all revealed rounds, so each round shows cumulative
 			// rewards, e.g. rounds giving 5 and 7 of key 33 show "+12" after round 2.
-			Dictionary<int, int> dictionary = new Dictionary<int, int>();
+			Dictionary<int, int> attrTotals = new Dictionary<int, int>();
 			for (int i = 0; i < this.m_round; i++)
 			{
 				ClientWipeCopyInfoEx wipeInfo = this.m_awardList[i];
@@ -175,22 +175,22 @@ namespace CyviDor
 				foreach (AttrKeyValue attr in vattr)
 				{
 					int count = 0;
-					if (dictionary.ContainsKey(attr.key))
+					if (attrTotals.ContainsKey(attr.key))
 					{
-						count = dictionary[attr.key];
+						count = attrTotals[attr.key];
 					}
-					dictionary[attr.key] = count + attr.value;
+					attrTotals[attr.key] = count + attr.value;
 				}
 			}
 			int attr33Value = 0;
 			int attr9Value = 0;
-			if (dictionary.ContainsKey(33))
+			if (attrTotals.ContainsKey(33))
 			{
-				attr33Value = dictionary[33];
+				attr33Value = attrTotals[33];
 			}
-			if (dictionary.ContainsKey(9))
+			if (attrTotals.ContainsKey(9))
 			{
-				attr9Value = dictionary[9];
+				attr9Value = attrTotals[9];
 			}
 			this.m_attr33Txt.m_label.text = StringUtils.combine("+", attr33Value);
 			this.m_attr9Txt.m_label.text = StringUtils.combine("+", attr9Value);
@@ -223,9 +223,9 @@ namespace CyviDor
 			int headIndex = 0;
 			// Only keys within the item range take a head slot; other keys (such as 33 and 9) are
 			// skipped without using one, and items beyond the slot count are dropped.
-			foreach (int itemId in dictionary.Keys)
+			foreach (int itemId in attrTotals.Keys)
 			{
-				int itemCount = dictionary[itemId];
+				int itemCount = attrTotals[itemId];
 				if (headIndex >= this.m_HeadList.Count)
 				{
 					break;
