@@ -60,8 +60,8 @@ namespace CyviDor
 				bool isOpenSys = AppCC.instance.myPlayerController.isSysOpen(36);
 				if (!isOpenSys)
 				{
-				    string str = ConfigDataManagerCenter.getOpenConditonStr(36, true);
-					AppCC.instance.promptController.showPromptGuideBox(str);
+				    string conditionStr = ConfigDataManagerCenter.getOpenConditonStr(36, true);
+					AppCC.instance.promptController.showPromptGuideBox(conditionStr);
 					return;
 				}
 				
@@ -73,8 +73,8 @@ namespace CyviDor
 				bool isOpenSys = AppCC.instance.myPlayerController.isSysOpen(36);
 				if (!isOpenSys)
 				{
-                    string str = ConfigDataManagerCenter.getOpenConditonStr(36, true);
-                    AppCC.instance.promptController.showPromptGuideBox(str);
+                    string conditionStr = ConfigDataManagerCenter.getOpenConditonStr(36, true);
+                    AppCC.instance.promptController.showPromptGuideBox(conditionStr);
 					return;
 				}
 				m_showType = ActiveShowView.ACHIEVE;
@@ -172,8 +172,8 @@ namespace CyviDor
 				{
 					// The notification body is expected to be a List<ClientBuyGoldLog>; any other
 					// type throws here.
-					List<ClientBuyGoldLog> list = (List<ClientBuyGoldLog>) notification.Body;
-					m_view.m_buyGoldWrapper.updateHistory(list);
+					List<ClientBuyGoldLog> buyLogs = (List<ClientBuyGoldLog>) notification.Body;
+					m_view.m_buyGoldWrapper.updateHistory(buyLogs);
 				}
 			}
 			else if ("ITEM_CHANGE_SHOW_NOTI".Equals(notification.Name))
@@ -340,15 +340,15 @@ namespace CyviDor
 			// The guide target name is an item index; a name that does not parse returns null.
 			if (m_view != null && int.TryParse(targetName, out actItemIndex))
 			{
-				UnityEngine.GameObject obj = m_view.getItemByIndex(actItemIndex);
-				if (obj != null)
+				UnityEngine.GameObject itemObject = m_view.getItemByIndex(actItemIndex);
+				if (itemObject != null)
 				{
-					GuideTarget gt = obj.GetComponent<GuideTarget>();
+					GuideTarget gt = itemObject.GetComponent<GuideTarget>();
 					if (gt == null)
 					{
 						// The GuideTarget is added on demand and reused on later lookups; it
 						// follows the item's position because list items can move while scrolling.
-						gt = obj.AddComponent<GuideTarget>();
+						gt = itemObject.AddComponent<GuideTarget>();
 					}
 					gt.targetType = GuideTarget.TargetType.Button;
 					gt.updatePositionAlways = true;

@@ -168,22 +168,22 @@ namespace CyviDor
                 }
                 ItemConfigData data = null;
                 List<KeyValueVO> param = new List<KeyValueVO>();
-                foreach (AttrKeyValue value2 in this.m_taskAwardMsg.awards)
+                foreach (AttrKeyValue award in this.m_taskAwardMsg.awards)
                 {
                     // Entries with zero or negative amounts are skipped; unknown item IDs are kept
                     // only when their number is marked as showable.
-                    if (value2.value <= 0)
+                    if (award.value <= 0)
                     {
                         continue;
                     }
-                    data = ConfigDataManagerCenter.getInstance().getData(0x20, value2.key) as ItemConfigData;
-                    if ((data == null) && !ConfigDataUtility.isShowNumValue(value2.key))
+                    data = ConfigDataManagerCenter.getInstance().getData(0x20, award.key) as ItemConfigData;
+                    if ((data == null) && !ConfigDataUtility.isShowNumValue(award.key))
                     {
                         continue;
                     }
                     KeyValueVO item = new KeyValueVO(0, 0);
-                    item.m_key = value2.key;
-                    item.m_value = value2.value;
+                    item.m_key = award.key;
+                    item.m_value = award.value;
                     // Each entry carries the saved task ID as m_value2, so SAVE_COMMIT_TASKID must
                     // arrive before the prompt closes.
                     item.m_value2 = this.m_curtaskID;
