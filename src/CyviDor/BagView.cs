@@ -426,8 +426,8 @@ namespace CyviDor
       /// </summary>
       protected void createSingleLine()
       {
-         GameObject obj = m_MyGrid.createItem();
-         BagContainerTemplete _grid = obj.GetComponent<BagContainerTemplete>();
+         GameObject lineObject = m_MyGrid.createItem();
+         BagContainerTemplete _grid = lineObject.GetComponent<BagContainerTemplete>();
          ButtonHookWrapper _cacheWrapper = null;
          for(int i = 0, max = _grid.m_bagList.Count; i < max; i++)
          {

@@ -99,20 +99,20 @@ namespace CyviDor
 				// shows 150.
 				int addonValue = nextValue - curValue;
 				
-				TextFieldWrapper text = m_attrList[index];
-				text.m_SP.spriteName = "icon_pkAttr_"+vo.m_key;
-				text.m_label.text = ConfigDataManagerCenter.getPkAttriName(vo.m_key);
+				TextFieldWrapper attrField = m_attrList[index];
+				attrField.m_SP.spriteName = "icon_pkAttr_"+vo.m_key;
+				attrField.m_label.text = ConfigDataManagerCenter.getPkAttriName(vo.m_key);
 				string curValueStr = ConfigDataUtility.getPkAttrValueStrWithouTitle(vo.m_key,curValue,"f1");
 				string addonStr = ConfigDataUtility.getPkAttrValueStrWithouTitle(vo.m_key,addonValue,"f1");
 				if(addonValue > 0)
 				{
-					text.m_content.text = UIUtility.getCurAndAddonStrBy(curValueStr,addonStr,false,"+");
+					attrField.m_content.text = UIUtility.getCurAndAddonStrBy(curValueStr,addonStr,false,"+");
 				}					
 				else
 				{
-					text.m_content.text = ConfigDataUtility.getColorText(curValueStr,norAttriColor);
+					attrField.m_content.text = ConfigDataUtility.getColorText(curValueStr,norAttriColor);
 				}					
-				text.show();
+				attrField.show();
 				index++;
 			}
 			

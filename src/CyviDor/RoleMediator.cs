@@ -158,8 +158,8 @@ namespace CyviDor
                 // kept for the float-up prompt. The list is cleared first so a prompt never mixes
                 // in deltas from an earlier change.
                 m_attrvoList.Clear();
-                List<KeyValueVO> list = (List<KeyValueVO>)notification.Body;
-                foreach (KeyValueVO vo in list)
+                List<KeyValueVO> attrDeltas = (List<KeyValueVO>)notification.Body;
+                foreach (KeyValueVO vo in attrDeltas)
                 {
                     if (vo.m_key == UserInfoProxy.POWER_KEY)
                     {
@@ -383,8 +383,8 @@ namespace CyviDor
         /// </summary>
         protected void talentPlayCallback(UIAbstractEffectHookWrapper wrapper)
         {
-            string str = LanguageConfig.instance.getCommonString(2718);  //!全满
-            ApplicationControllerCenter.getInstance().promptApplicationController().showPromptAssistBox(str, "talentPlayCallback", this);
+            string promptStr = LanguageConfig.instance.getCommonString(2718);  //!全满
+            ApplicationControllerCenter.getInstance().promptApplicationController().showPromptAssistBox(promptStr, "talentPlayCallback", this);
         }
 
         /// <summary>
@@ -429,8 +429,8 @@ namespace CyviDor
             // the prompt.
             if (param != null)
             {
-                string str = (string)param;
-                if (str.Equals("talentPlayCallback"))
+                string callbackKey = (string)param;
+                if (callbackKey.Equals("talentPlayCallback"))
                 {
 
                     UITweenerWrapperManager.instance.playTweenerQueue("RolePF", 11, null, false, this, "ROLE_TALENT_TWEEN_END_S");
