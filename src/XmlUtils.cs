@@ -356,7 +356,7 @@ public class XmlUtils {
         // Each key becomes five comma-joined fields: time, value, inTangent, outTangent and
         // tangentMode. Two keys give ten fields and no trailing comma. A null curve or one with no
         // keys gives an empty string.
-        string value2 = string.Empty;
+        string encoded = string.Empty;
         if (value != null && value.length > 0) {
             Keyframe end;
             int count = value.keys.Length;
@@ -365,14 +365,14 @@ public class XmlUtils {
                 if (i == 0) {
                     // The fields are always joined with ',', so a curve placed in a list joined
                     // with ',' would be split apart when the list is decoded.
-                    value2 = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4}", end.time, end.value, end.inTangent, end.outTangent, end.tangentMode);
+                    encoded = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4}", end.time, end.value, end.inTangent, end.outTangent, end.tangentMode);
                 }
                 else {
-                    value2 = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4},{5}", value2, end.time, end.value, end.inTangent, end.outTangent, end.tangentMode);
+                    encoded = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4},{5}", encoded, end.time, end.value, end.inTangent, end.outTangent, end.tangentMode);
                 }
             }
         }
-        return value2;
+        return encoded;
     } 
 
     /// <summary>

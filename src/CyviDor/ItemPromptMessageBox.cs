@@ -133,14 +133,14 @@ namespace CyviDor
 			ItemConfigData item = ConfigDataManagerCenter.getInstance().getData( 32, vo.m_key ) as ItemConfigData;
 			if( item != null )
 			{
-				string str = item.getHtmlName();
+				string itemName = item.getHtmlName();
 				// 宠物卡
 				if (item.getFuncType() == 11) 
 				{
-					str = item.getPetHtmlName();
+					itemName = item.getPetHtmlName();
 				}
 
-				string s = LanguageConfig.instance.getCommonString( 358, str, vo.m_value );
+				string s = LanguageConfig.instance.getCommonString( 358, itemName, vo.m_value );
 				contents[index].setText( s );
 
 				icons[index].setHookData( ResourcePath.ITEM_ICON_ATLAS, item.getIconID().ToString() );
@@ -149,8 +149,8 @@ namespace CyviDor
 			}
 			else if( ConfigDataUtility.isShowNumValue( vo.m_key ) )
 			{
-				string str = ConfigDataManagerCenter.getNumAttriName( vo.m_key );
-				string s = LanguageConfig.instance.getCommonString( 357, vo.m_value, str );
+				string attrName = ConfigDataManagerCenter.getNumAttriName( vo.m_key );
+				string s = LanguageConfig.instance.getCommonString( 357, vo.m_value, attrName );
 				contents[index].setText( s );
 
 				icons[index].setHookData( ResourcePath.NUM_ICON_ATLAS, vo.m_key.ToString() );

@@ -74,14 +74,14 @@ namespace CyviDor
                     this.m_effects = new string[4];
                     this.m_effectLocs = new int[4];
                     pos = 0;
-                    int value2 = 1;
+                    int location = 1;
                     String eff = string.Empty;
                     for (int i = 0, len = strs.Length; i < len; ++i)
                     {
                         eff = strs[i];
                         // Location defaults to body both when no ',' is given and when the text
                         // after ',' is not an integer.
-                        value2 = BUFF_LOC_BODY;
+                        location = BUFF_LOC_BODY;
                         pos = eff.IndexOf(',');
                         if (pos != -1)
                         {
@@ -89,16 +89,16 @@ namespace CyviDor
                             // After this, eff holds only the location text, so the state below
                             // depends on that text and not on the name.
                             eff = eff.Substring(pos + 1);
-                            if (!int.TryParse(eff, out value2))
+                            if (!int.TryParse(eff, out location))
                             {
-                                value2 = BUFF_LOC_BODY;
+                                location = BUFF_LOC_BODY;
                             }
                         }
                         else
                         {
                             m_effects[i] = eff;
                         }
-                        m_effectLocs[i] = value2;
+                        m_effectLocs[i] = location;
                         // A part with no ',' is live when its name is non-empty; a "name," part
                         // with nothing after the comma is marked off.
                         m_effectStates[i] = !string.IsNullOrEmpty(eff);
