@@ -77,10 +77,10 @@ namespace CyviDor
 			int charid=m_charid;
 			if(m_stateSP!=null)
 			{
-				string str=RoleUtility.getNameIconSpriteName(charid);	
-				if(!str.Equals(string.Empty))
+				string iconName=RoleUtility.getNameIconSpriteName(charid);	
+				if(!iconName.Equals(string.Empty))
 				{
-					m_stateSP.spriteName=str;
+					m_stateSP.spriteName=iconName;
 					m_stateSP.show();
 				}
 				else

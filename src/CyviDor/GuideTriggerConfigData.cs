@@ -86,11 +86,11 @@ namespace CyviDor
             this.m_judgeLv = ConfigDataUtility.getIntXmlAttribute(xmlObj, "judge_lv");
             // Trim runs on the returned string directly, so this relies on getXmlAttribute giving
             // a non-null string for a missing func_guide or type_ex.
-            string str = ConfigDataUtility.getXmlAttribute(xmlObj, "func_guide").Trim();
+            string attrText = ConfigDataUtility.getXmlAttribute(xmlObj, "func_guide").Trim();
             // Pairs are separated by '|' and key from value by ','.
-            ConfigDataUtility.parseKeyValuePairList(str, ref this.m_funcGuides, '|', ',');
-            str = ConfigDataUtility.getXmlAttribute(xmlObj, "type_ex").Trim();
-            ConfigDataUtility.parseKeyValuePairList(str, ref this.m_extraConditions, '|', ',');
+            ConfigDataUtility.parseKeyValuePairList(attrText, ref this.m_funcGuides, '|', ',');
+            attrText = ConfigDataUtility.getXmlAttribute(xmlObj, "type_ex").Trim();
+            ConfigDataUtility.parseKeyValuePairList(attrText, ref this.m_extraConditions, '|', ',');
         }
 
         public List<KeyValuePair> getExtraConditions()

@@ -109,16 +109,16 @@ namespace CyviDor
       // The ladder is built before any int.Parse, so even if a later attribute throws, m_subList
       // is already set.
       this.m_subList = new List<KeyValueVO>();
-      List<string> list = new List<string>();
+      List<string> rankPairs = new List<string>();
       // power_rank holds several key|value pairs, each parsed into a pair.
-      ConfigDataUtility.parseMultiValue(xmlObj.Attribute("power_rank"), ref list);
-      using (List<string>.Enumerator enumerator = list.GetEnumerator())
+      ConfigDataUtility.parseMultiValue(xmlObj.Attribute("power_rank"), ref rankPairs);
+      using (List<string>.Enumerator pairEnumerator = rankPairs.GetEnumerator())
       {
-        while (enumerator.MoveNext())
+        while (pairEnumerator.MoveNext())
         {
-          string text = enumerator.Current;
+          string pairStr = pairEnumerator.Current;
           KeyValueVO item = new KeyValueVO(0, 0);
-          item.setKeyValue(text, '|');
+          item.setKeyValue(pairStr, '|');
           this.m_subList.Add(item);
         }
       }

@@ -88,11 +88,11 @@ namespace CyviDor
 				this.m_newSP.hide();
 			}
 			this.m_starContainer.hide();
-			using (List<UISpriteWrapper>.Enumerator enumerator = this.m_starList.GetEnumerator())
+			using (List<UISpriteWrapper>.Enumerator starEnumerator = this.m_starList.GetEnumerator())
 			{
-				while (enumerator.MoveNext())
+				while (starEnumerator.MoveNext())
 				{
-					enumerator.Current.hide();
+					starEnumerator.Current.hide();
 				}
 			}
 		}
