@@ -65,8 +65,8 @@ namespace CyviDor
 			{
 				return null;
 			}
-			Vector3 vector = default(Vector3);
-			vector = this.getOriginPosition();
+			Vector3 emitPosition = default(Vector3);
+			emitPosition = this.getOriginPosition();
 			Vector3 offsetPositionByIndex = this.getOffsetPositionByIndex();
 			// Type 2 sets its origin along the line to the target in getOriginPosition, so only
 			// the y offset is added here.
@@ -74,32 +74,32 @@ namespace CyviDor
 			{
 				if (this.m_isRight)
 				{
-					vector.x += offsetPositionByIndex.x;
+					emitPosition.x += offsetPositionByIndex.x;
 				}
 				else
 				{
-					vector.x -= offsetPositionByIndex.x;
+					emitPosition.x -= offsetPositionByIndex.x;
 				}
-				vector.y += offsetPositionByIndex.y;
+				emitPosition.y += offsetPositionByIndex.y;
 				// A z of -1 keeps the origin's own z; any other value replaces it before the
 				// offset is added.
 				if (this.m_z != -1)
 				{
-					vector.z = (float)this.m_z;
-					vector.z += offsetPositionByIndex.z;
+					emitPosition.z = (float)this.m_z;
+					emitPosition.z += offsetPositionByIndex.z;
 				}
 				else
 				{
-					vector.z += offsetPositionByIndex.z;
+					emitPosition.z += offsetPositionByIndex.z;
 				}
 			}
 			else
 			{
-				vector.y += offsetPositionByIndex.y;
+				emitPosition.y += offsetPositionByIndex.y;
 			}
 			Particle particle = this.m_generator.generateParticle();
-			particle.originPosition = vector;
-			particle.position = vector;
+			particle.originPosition = emitPosition;
+			particle.position = emitPosition;
 			particle.velocity = this.m_velocity;
 			// Any component set to positive infinity turns look-at off.
 			if (this.m_lookForward.x != float.PositiveInfinity && this.m_lookForward.y != float.PositiveInfinity && this.m_lookForward.z != float.PositiveInfinity && this.m_lookAngle != float.PositiveInfinity)
@@ -139,9 +139,9 @@ namespace CyviDor
 			{
 				// Moves the origin toward the target by the first offset's x. Origin (0,0,0),
 				// target (10,0,0) and x 2 give (2,0,0).
-				Vector3 vector = this.m_originTargetPosition - this.m_originPosition;
-				vector = Vector3.Normalize(vector);
-				return this.m_originPosition + vector * this.m_offsetPositionList[0].x;
+				Vector3 toTarget = this.m_originTargetPosition - this.m_originPosition;
+				toTarget = Vector3.Normalize(toTarget);
+				return this.m_originPosition + toTarget * this.m_offsetPositionList[0].x;
 			}
 			return base.getOriginPosition();
 		}
