@@ -81,8 +81,8 @@ namespace CyviDor
 		public int getAttriBy(int rank,int attriType)
 		{
 
-			List<KeyValueVO> list=m_attriList[rank];
-			foreach(KeyValueVO info in list)
+			List<KeyValueVO> rankAttris=m_attriList[rank];
+			foreach(KeyValueVO info in rankAttris)
 			{
 				if(info.m_key==attriType)
 				{
