@@ -981,7 +981,7 @@ public class RoleSpriteConfig : MonoBehaviour
     /// </summary>
     public bool addShowCondition(ShowCondition condition, bool showTime, object[] conditionValues)
     {
-        List<ShowTimeConditionBase> list = showTime ? showTimeConditionList : displayConditionList;
+        List<ShowTimeConditionBase> conditions = showTime ? showTimeConditionList : displayConditionList;
         bool judge = showTime ? needJudgeShowTimeCondition() : needJudgeDisplayCondition();
         if (!judge)
         {
@@ -989,14 +989,14 @@ public class RoleSpriteConfig : MonoBehaviour
         }
         object[] values = conditionValues ?? new object[0];
         bool complete = true;
-        for (int i = 0; i < list.Count; i++)
+        for (int i = 0; i < conditions.Count; i++)
         {
-            if (list[i] == null)
+            if (conditions[i] == null)
             {
                 continue;
             }
-            list[i].addConditionValue(condition, values);
-            if (!list[i].isComplete())
+            conditions[i].addConditionValue(condition, values);
+            if (!conditions[i].isComplete())
             {
                 complete = false;
             }

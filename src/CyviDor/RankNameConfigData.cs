@@ -31,9 +31,9 @@ public class RankNameConfigData : BaseXmlConfigData
 		public override void initData(SecurityElement xmlObj){
 			m_id = int.Parse(xmlObj.Attribute("id"));
 			m_name = xmlObj.Attribute("name");
-			String str = xmlObj.Attribute("range");
+			String rangeStr = xmlObj.Attribute("range");
 			m_range = new KeyValueVO(0, 0);
-			m_range.setKeyValue(str, '|');
+			m_range.setKeyValue(rangeStr, '|');
 		}
 
 		public String getName()

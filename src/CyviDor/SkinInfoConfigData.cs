@@ -22,9 +22,9 @@ namespace CyviDor
 			List<String> infoList = new List<String>();
 			List<String> kvList = new List<String>();
 			ConfigDataUtility.split(ConfigDataUtility.getXmlAttribute(xmlObj,"info"),',',ref infoList);
-			foreach(String str in infoList){
+			foreach(String entry in infoList){
 				kvList.Clear();
-				ConfigDataUtility.split(str,':',ref kvList);
+				ConfigDataUtility.split(entry,':',ref kvList);
 				// Entries without a colon are skipped. A key that appears twice makes
 				// Dictionary.Add throw.
 				if(kvList.Count > 1 )

@@ -131,8 +131,8 @@ namespace CyviDor
 				m_btnContain.show();
 				m_hookWrapper.m_SP2.hide();
 			}
-			string str = ConfigDataUtility.getColorText(name, colorTap);
-			m_hookWrapper.m_labelTxt.text = str;
+			string coloredName = ConfigDataUtility.getColorText(name, colorTap);
+			m_hookWrapper.m_labelTxt.text = coloredName;
 
 			int curLv = AppCC.instance.myPlayerController.getRoleData().getLevel();
 			int need = tempCD.getLevel();
