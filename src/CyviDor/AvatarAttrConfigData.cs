@@ -24,10 +24,10 @@ namespace CyviDor
             this.m_attrList = new List<KeyValueVO>();
             // The multi-value attribute is split into entries, and each entry is a key|value pair.
             ConfigDataUtility.parseMultiValue(xmlObj.Attribute(key), ref srcData);
-            foreach (string str2 in srcData)
+            foreach (string pairStr in srcData)
             {
                 KeyValueVO item = new KeyValueVO(0, 0);
-                item.setKeyValue(str2, '|');
+                item.setKeyValue(pairStr, '|');
                 this.m_attrList.Add(item);
             }
         }

@@ -88,8 +88,8 @@ namespace CyviDor
 					selectConfig = data;
 				}
 			}
-            string str = selectConfig.getTitle() + " " + selectConfig.getCopyName() + "(Lv." + selectConfig.getOpenLevel() + ")";
-            m_gateTxt.m_content.text = str;
+            string gateStr = selectConfig.getTitle() + " " + selectConfig.getCopyName() + "(Lv." + selectConfig.getOpenLevel() + ")";
+            m_gateTxt.m_content.text = gateStr;
 			kDayLimitType limitType = 0;
 			ConstConfigData configData = null;
 			// Only types 3 and 4 set configData; any other type leaves it null.

@@ -103,8 +103,8 @@ namespace CyviDor
             {
                 return;
             }
-            string str = (string)param;
-            if (str.Equals("close"))
+            string queueKey = (string)param;
+            if (queueKey.Equals("close"))
             {
                 GameFunction.hideMediator("GANG_WINDOW_MEDIATOR");
             }

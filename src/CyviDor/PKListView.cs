@@ -185,9 +185,9 @@ namespace CyviDor
 
 			int index=0;
 			// At most m_awardList.Count rewards are shown; the rest of the drop list is ignored.
-			var list =  ConsumeUtility.getDropList(config.getDayDrop() , -1, -1)	;
+			var drops =  ConsumeUtility.getDropList(config.getDayDrop() , -1, -1)	;
 
-			foreach (KeyValueVO award in list)
+			foreach (KeyValueVO award in drops)
 			{
 				if ( index >= m_awardList.Count) {
 					break;
@@ -218,8 +218,8 @@ namespace CyviDor
 		{
 			if(buttonStyle == PromptDefine.ButtonStyle.Ok)
 			{
-				string str = (string)param;
-				if (str.Equals ("buy")) {
+				string promptKey = (string)param;
+				if (promptKey.Equals ("buy")) {
 					ApplicationFacade.getInstance ().SendNotification (ApplicationNotificationCenter.PK_MATCH_BUY_DO);
 				}
 			}
