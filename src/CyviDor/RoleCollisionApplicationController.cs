@@ -74,35 +74,35 @@ namespace CyviDor
 
 		public void addCollisionListener (int uid, IRoleCollisionEventListener listener)
 		{
-			List<IRoleCollisionEventListener> list = null;
+			List<IRoleCollisionEventListener> listeners = null;
 			if (!m_listenerMap.ContainsKey (uid)) {
-				list = new List<IRoleCollisionEventListener> ();
-				m_listenerMap.Add (uid, list);
+				listeners = new List<IRoleCollisionEventListener> ();
+				m_listenerMap.Add (uid, listeners);
 			} else {
-				list = m_listenerMap [uid];
+				listeners = m_listenerMap [uid];
 			}
-			if (!list.Contains (listener)) {
-				list.Add (listener);
+			if (!listeners.Contains (listener)) {
+				listeners.Add (listener);
 			}
 		}
 
 		public void removeCollisionListener (int uid, IRoleCollisionEventListener listener)
 		{
 			if (m_listenerMap.ContainsKey (uid)) {
-				List<IRoleCollisionEventListener> list = m_listenerMap [uid];
-				if (list != null && list.Count > 0 && list.Contains (listener)) {
-					list.Remove (listener);
+				List<IRoleCollisionEventListener> listeners = m_listenerMap [uid];
+				if (listeners != null && listeners.Count > 0 && listeners.Contains (listener)) {
+					listeners.Remove (listener);
 				}
 			}
 		}
 		
 		protected void notifyCollistionStart (int uid,int targetUId) {
 			if (m_listenerMap.ContainsKey (uid)) {
-				List<IRoleCollisionEventListener> list = m_listenerMap [uid];
-				if (list != null && list.Count > 0) {
-					int count = list.Count;
+				List<IRoleCollisionEventListener> listeners = m_listenerMap [uid];
+				if (listeners != null && listeners.Count > 0) {
+					int count = listeners.Count;
 					for (int i = 0; i < count; i++) {
-						list [i].onRoleCollisionStart(uid,targetUId);
+						listeners [i].onRoleCollisionStart(uid,targetUId);
 					}
 				}
 			}
@@ -110,11 +110,11 @@ namespace CyviDor
 		
 		protected void notifyCollistionEnd (int uid,int targetUId) {
 			if (m_listenerMap.ContainsKey (uid)) {
-				List<IRoleCollisionEventListener> list = m_listenerMap [uid];
-				if (list != null && list.Count > 0) {
-					int count = list.Count;
+				List<IRoleCollisionEventListener> listeners = m_listenerMap [uid];
+				if (listeners != null && listeners.Count > 0) {
+					int count = listeners.Count;
 					for (int i = 0; i < count; i++) {
-						list [i].onRoleCollisionEnd(uid,targetUId);
+						listeners [i].onRoleCollisionEnd(uid,targetUId);
 					}
 				}
 			}
@@ -122,11 +122,11 @@ namespace CyviDor
 		
 		protected void notifyCollistionIng (int uid,int targetUId) {
 			if (m_listenerMap.ContainsKey (uid)) {
-				List<IRoleCollisionEventListener> list = m_listenerMap [uid];
-				if (list != null && list.Count > 0) {
-					int count = list.Count;
+				List<IRoleCollisionEventListener> listeners = m_listenerMap [uid];
+				if (listeners != null && listeners.Count > 0) {
+					int count = listeners.Count;
 					for (int i = 0; i < count; i++) {
-						list [i].onRoleCollisionIng(uid,targetUId);
+						listeners [i].onRoleCollisionIng(uid,targetUId);
 					}
 				}
 			}
@@ -428,11 +428,11 @@ namespace CyviDor
 			if (isInIgnoreList (uid)) {
 				return false;
 			}
-			List<string> list = m_connectionMap [uid];
+			List<string> checkKeys = m_connectionMap [uid];
 			bool isHit = false;
 			int oldState = 0;
 			int state = 0;
-			int count = list.Count;
+			int count = checkKeys.Count;
 			int i = 0;
 			int j = 0;
 			ConnectionCheckVO vo = null;
@@ -440,7 +440,7 @@ namespace CyviDor
 			string key = string.Empty;
 
 			for (i = 0; i < count; i++) {
-				key = list [i];
+				key = checkKeys [i];
 				vo = getCheckVo (key);
 				if (vo == null) {
 					removeList.Add (key);
@@ -501,7 +501,7 @@ namespace CyviDor
 			if (removeList.Count > 0) {
 				count = removeList.Count;
 				for (i = 0; i < count; i++) {
-					list.Remove (removeList [i]);
+					checkKeys.Remove (removeList [i]);
 					removeCheckVo (removeList [i]);
 				}
 				removeList.Clear ();

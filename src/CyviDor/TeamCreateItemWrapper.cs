@@ -219,9 +219,9 @@ namespace CyviDor
             // else 0.
             int count = beishu * config.getConsume().value * config.getGateCount();
             int cType = config.getConsume().key;
-            List<KeyValueVO> list = ConsumeUtility.getComsumeList(cType, count);
+            List<KeyValueVO> consumes = ConsumeUtility.getComsumeList(cType, count);
             int coinCount = 0;
-            foreach (KeyValueVO v in list)
+            foreach (KeyValueVO v in consumes)
             {
                 if (v.m_key == 9)
                 {
@@ -432,11 +432,11 @@ namespace CyviDor
                     }
                     List<int> dropIDList = copyConfig.getShowDropBag();
                     // Only the first show-drop bag is listed for secret challenges.
-                    List<KeyValueVO> list = ConsumeUtility.getDropList(dropIDList[0]);
+                    List<KeyValueVO> drops = ConsumeUtility.getDropList(dropIDList[0]);
 
-                    for (int i = 0; i < list.Count; i++)
+                    for (int i = 0; i < drops.Count; i++)
                     {
-                        KeyValueVO keyVO = list[i];
+                        KeyValueVO keyVO = drops[i];
                         if (i >= m_secAwardList.Count)
                             break;
                         ButtonHookWrapper hookW = m_secAwardList[i];
