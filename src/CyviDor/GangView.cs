@@ -99,10 +99,10 @@ namespace CyviDor
                 // in the field for the player to edit. Only text that int.TryParse accepts is sent
                 // as a guild id; an empty string or text such as "abc" shows the error prompt
                 // instead.
-                string text = this.m_nameInputTxt.getText();
+                string searchText = this.m_nameInputTxt.getText();
                 this.m_nameInputTxt.setText(string.Empty);
                 int gang_id;
-                if (text.Equals(string.Empty) || !int.TryParse(text, out gang_id))
+                if (searchText.Equals(string.Empty) || !int.TryParse(searchText, out gang_id))
                 {
                     AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(0x2ef, new object[0]), true, PromptDefine.AudioStyle.Error);
                 }

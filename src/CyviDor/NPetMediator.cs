@@ -266,22 +266,22 @@ namespace CyviDor
                 int baseid = (int)notification.Body;
                 if (baseid == 0)
                 {
-                    List<ClientItem> list = AppCC.instance.itemController.getPetSortList(1);
-                    if (list.Count == 0)
+                    List<ClientItem> pets = AppCC.instance.itemController.getPetSortList(1);
+                    if (pets.Count == 0)
                     {
                         return;
                     }
-                    ApplicationFacade.getInstance().SendNotification("FOLLOW_PET_DO", list[0].item_id);
+                    ApplicationFacade.getInstance().SendNotification("FOLLOW_PET_DO", pets[0].item_id);
 
                 }
                 else
                 {
-                    List<ClientItem> list = AppCC.instance.itemController.getItemListBy(kPackageType.kPackageType_Pet, baseid);
-                    if (list.Count == 0)
+                    List<ClientItem> pets = AppCC.instance.itemController.getItemListBy(kPackageType.kPackageType_Pet, baseid);
+                    if (pets.Count == 0)
                     {
                         return;
                     }
-                    ApplicationFacade.getInstance().SendNotification("FOLLOW_PET_DO", list[0].item_id);
+                    ApplicationFacade.getInstance().SendNotification("FOLLOW_PET_DO", pets[0].item_id);
                 }
             }
         }

@@ -157,10 +157,10 @@ namespace CyviDor
             int min = secs / 60;
             m_minSp.text = min.ToString();
             resetList();
-            List<KeyValueVO> list = ConsumeUtility.getDropList(dropID);
+            List<KeyValueVO> drops = ConsumeUtility.getDropList(dropID);
             int index = 0;
 
-            foreach (KeyValueVO value in list)
+            foreach (KeyValueVO value in drops)
             {
                 if (index >= m_HeadList.Count)
                 {

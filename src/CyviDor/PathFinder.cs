@@ -85,16 +85,16 @@ namespace CyviDor
     /// </summary>
     public List<Vector3> getSearchPositions()
     {
-      List<Vector3> list = new List<Vector3>();
-      list.Add(this.m_startPosition);
+      List<Vector3> positions = new List<Vector3>();
+      positions.Add(this.m_startPosition);
       if (this.m_searchPoints.Count > 0)
       {
         int count = this.m_searchPoints.Count;
         for (int index = 0; index < count; ++index)
-          list.Add(this.m_searchPoints[index].getPosition());
+          positions.Add(this.m_searchPoints[index].getPosition());
       }
-      list.Add(this.m_endPosition);
-      return list;
+      positions.Add(this.m_endPosition);
+      return positions;
     }
 
     protected void addTrashPoint(IPathPointData point)
