@@ -97,8 +97,7 @@ namespace CyviDor
 		public List<KeyValueVO> getAttriList(int rank)
 		{
 			
-			List<KeyValueVO> list=m_attriList[rank];
-			return list;
+			return m_attriList[rank];
 			
 			
 		}
