@@ -65,8 +65,7 @@ namespace CyviDor
 			{
 				return null;
 			}
-			Vector3 emitPosition = default(Vector3);
-			emitPosition = this.getOriginPosition();
+			Vector3 emitPosition = this.getOriginPosition();
 			Vector3 offsetPositionByIndex = this.getOffsetPositionByIndex();
 			// Type 2 sets its origin along the line to the target in getOriginPosition, so only
 			// the y offset is added here.
