@@ -977,7 +977,7 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
             tryAddModelPrefabToList(nModel);
             // Config ids 1 through MAX_CAREER-1 are player careers; their models are tracked for
             // clearMainPlayerPrefabCache.
-            bool isMainChar = roleConfigId > 0 && roleConfigId < GameCommonInfo.MAX_CAREER ? true : false;
+            bool isMainChar = roleConfigId > 0 && roleConfigId < GameCommonInfo.MAX_CAREER;
             if (isMainChar)
             {
                 m_lMainPlayerModels.Add(nModel);
