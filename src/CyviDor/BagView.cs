@@ -247,7 +247,7 @@ namespace CyviDor
       public void tryUseItem(ClientItem iteminfo)
       {
          ItemConfigData _itemConfig = ConfigDataManagerCenter.getItemConfig(iteminfo.base_id);
-         if(_itemConfig.getFuncType() == (int)ItemConfigData.FUN_TYPE_BUFF)
+         if(_itemConfig.getFuncType() == ItemConfigData.FUN_TYPE_BUFF)
          {
             // The first function value is taken as the buff id. An item whose function list is
             // empty throws here.
@@ -298,12 +298,12 @@ namespace CyviDor
                AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(630), true, PromptDefine.AudioStyle.Common);
             }
          }
-         else if(_itemConfig.getFuncType() == (int)ItemConfigData.FUN_TYPE_DIG)
+         else if(_itemConfig.getFuncType() == ItemConfigData.FUN_TYPE_DIG)
          {
             ApplicationFacade.instance.SendNotification("OPEN_DIG",iteminfo.item_id);
          }
          //緑色寶箱
-         else if(_itemConfig.getFuncType() == (int)ItemConfigData.FUN_TYPE_PICK_INDEX)
+         else if(_itemConfig.getFuncType() == ItemConfigData.FUN_TYPE_PICK_INDEX)
          {
             ApplicationFacade.instance.SendNotification("OPEN_ITEM_PICK",iteminfo.item_id);
          }
@@ -505,7 +505,7 @@ namespace CyviDor
                break;
             }
             ItemConfigData configData = ConfigDataManagerCenter.getItemConfig(item.base_id);
-            if(configData.getFuncType() == (int)ItemConfigData.FUN_TYPE_PET_FOOD)
+            if(configData.getFuncType() == ItemConfigData.FUN_TYPE_PET_FOOD)
             {
                continue;
             }
@@ -525,7 +525,7 @@ namespace CyviDor
          if(m_curShowType == TYPE_BAG)
          {
             ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig(iteminfo.base_id);
-            if(itemConfig.getFuncType() != (int)ItemConfigData.FUN_TYPE_PET_FOOD)
+            if(itemConfig.getFuncType() != ItemConfigData.FUN_TYPE_PET_FOOD)
             {//不是宝宝装备
                // A LIFE item has its hook data cleared instead of getting a lazy icon, but it
                // still gets its count label.
@@ -732,7 +732,7 @@ namespace CyviDor
          }
          //开宝箱掉落预览
          
-         if(itemData.getFuncType() == (int)ItemConfigData.FUN_TYPE_DROPID && itemData.getFunValueList()[0] > 0)
+         if(itemData.getFuncType() == ItemConfigData.FUN_TYPE_DROPID && itemData.getFunValueList()[0] > 0)
          {
             m_nonedropXianSp.hide();
             m_purposeTxt.hide();
@@ -765,7 +765,7 @@ namespace CyviDor
 
          }
          //buff预览
-         else if(itemData.getFuncType() == (int)ItemConfigData.FUN_TYPE_BUFF)
+         else if(itemData.getFuncType() == ItemConfigData.FUN_TYPE_BUFF)
          {
             m_buffTxt.show();
             m_buffTimeTxt.show();
@@ -779,7 +779,7 @@ namespace CyviDor
             m_buffTimeTxt.m_content.text = countDown;
          }
          //宝宝装备预览
-         else if(itemData.getFuncType() == (int)ItemConfigData.FUN_TYPE_PET_FOOD)
+         else if(itemData.getFuncType() == ItemConfigData.FUN_TYPE_PET_FOOD)
          {
             m_addBaoShiTxt.show();
             m_attriExpAddTxt.show();

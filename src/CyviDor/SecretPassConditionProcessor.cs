@@ -95,7 +95,7 @@ namespace CyviDor
         public SecretPassConditionProcessor()
             : base()
         {
-            addCanProcessCopyType((int)CopyDefine.COPY_TYPE_SECRET);
+            addCanProcessCopyType(CopyDefine.COPY_TYPE_SECRET);
             m_canProcessType = CopyPartConfigData.PassCondition.KILL;
             setSelfDeadEnd(false);
         }
@@ -285,7 +285,7 @@ namespace CyviDor
                 {
                     // Preloaded monsters keep the ENEMY group while hidden; addMonster2Battle
                     // switches them to SCRET_ENEMY when they enter the fight.
-                    monster.getRoleData().groupID = (int)PlayerGroupDefine.ENEMY;
+                    monster.getRoleData().groupID = PlayerGroupDefine.ENEMY;
 
                     addRandomMonster(monster.getFighter().getID());
                     monster.hide();
@@ -486,14 +486,14 @@ namespace CyviDor
         protected void addMonster2Battle(IPlayer monster)
         {
             monster.show();
-            monster.getRoleData().groupID = (int)PlayerGroupDefine.ENEMY;
+            monster.getRoleData().groupID = PlayerGroupDefine.ENEMY;
             //处理AI
             monster.getFighter().doBehavior(1);
             // The ADD_MONSTER_LIFE lemma scales base HP by (1 + value). For example, 1000 HP with
             // 0.2 gives 1200, applied before the monster joins battle.
-            if (ApplicationControllerCenter.getInstance().battleApplicationController().existCopyLemmaByType((int)CopyLemmaConfigData.TYPE_HP))
+            if (ApplicationControllerCenter.getInstance().battleApplicationController().existCopyLemmaByType(CopyLemmaConfigData.TYPE_HP))
             {
-                float monsterLifeValue = monster.getRoleData().getInitHP() * (1 + ApplicationControllerCenter.getInstance().battleApplicationController().getCopyLemmaValueByType((int)CopyLemmaConfigData.TYPE_HP));
+                float monsterLifeValue = monster.getRoleData().getInitHP() * (1 + ApplicationControllerCenter.getInstance().battleApplicationController().getCopyLemmaValueByType(CopyLemmaConfigData.TYPE_HP));
                 monster.getRoleData().setHP((int)monsterLifeValue);
                 monster.getRoleData().setCurrentHP(monster.getRoleData().getHP());
                 monster.getRoleData().saveLastHP();
