@@ -32,8 +32,8 @@ namespace CyviDor
 			name = xmlObj.Attribute("name");
 			show = false;
 			// Any positive show_in_award counts as shown. The attribute is required.
-			int temp = Int32.Parse(xmlObj.Attribute("show_in_award"));
-			if(temp > 0)
+			int showInAward = Int32.Parse(xmlObj.Attribute("show_in_award"));
+			if(showInAward > 0)
 			{	
 				show = true;
 			}

@@ -164,15 +164,15 @@ namespace CyviDor
 			m_jingJiNoticeSP.hide();
 			m_activeNoticeSP.hide();
 			
-			bool temp = false;
+			bool hasAttemptsLeft = false;
 			
 			
 			// Stops at the first system with attempts left; one is enough to light the badge.
 			foreach(int t_sysid in m_btnList)
 			{
 				int lefttime = 0;
-				temp = setSystemLeftCount(t_sysid,ref lefttime);
-				if(temp)
+				hasAttemptsLeft = setSystemLeftCount(t_sysid,ref lefttime);
+				if(hasAttemptsLeft)
 				{
 
 					break;
@@ -181,7 +181,7 @@ namespace CyviDor
 			
 			
 			bool actOpen = AppCC.instance.myPlayerController.isSysOpen(174);
-			if(temp)
+			if(hasAttemptsLeft)
 			{
 				m_activeNoticeSP.show();
 			}
@@ -223,18 +223,18 @@ namespace CyviDor
 			
 			
 			//京机图标
-			temp = false;
+			hasAttemptsLeft = false;
 			// The competitive badge follows the same first-match rule as the activity loop.
 			foreach(int t_sysid in m_jingJIList)
 			{
 				int lefttime = 0;
-				temp = setSystemLeftCount(t_sysid,ref lefttime);
-				if(temp)
+				hasAttemptsLeft = setSystemLeftCount(t_sysid,ref lefttime);
+				if(hasAttemptsLeft)
 				{
 					break;
 				}
 			}
-			if(temp)
+			if(hasAttemptsLeft)
 			{
 				m_jingJiNoticeSP.show();
 			}
