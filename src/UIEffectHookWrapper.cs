@@ -401,8 +401,8 @@ public class UIEffectHookWrapper : UIAbstractEffectHookWrapper
             // delay of the rest wins, e.g. 2s with 0.5s delay and 1.8s give 2.5s.
             if (!render.particleSystem.loop)
             {
-                float tmp = render.particleSystem.duration + render.particleSystem.startDelay;
-                m_totalTime = Mathf.Max(m_totalTime, tmp);
+                float systemTime = render.particleSystem.duration + render.particleSystem.startDelay;
+                m_totalTime = Mathf.Max(m_totalTime, systemTime);
             }
         }
         else if (render is SpriteRenderer)

@@ -983,14 +983,14 @@ public partial class PlayerApplicationController : IApplicationController, IPlay
                 m_lMainPlayerModels.Add(nModel);
             }
 
-            GameObject tmp = src as GameObject;
-            if (tmp != null)
+            GameObject prefabObject = src as GameObject;
+            if (prefabObject != null)
             {
                 // Animations are filtered for every config except the local player's own, which
                 // keeps its full set.
                 if (!isHostConfig(roleConfigId))
                 {
-                    filterAnimations(tmp.GetComponent<RoleSpriteConfig>(), isMainChar);
+                    filterAnimations(prefabObject.GetComponent<RoleSpriteConfig>(), isMainChar);
                 }
                 CacheManager.instance.addCache(CacheManager.CacheType.Model, nModel, src, cacheLevel);
             }

@@ -278,12 +278,12 @@ namespace CyviDor
                 List<KeyValueVO> dropList = ConsumeUtility.getDropList(dropID);
                 foreach (KeyValueVO v in dropList)
                 {
-                    int tmp = 0;
+                    int dropTotal = 0;
                     if (allDropDic.ContainsKey(v.m_key))
                     {
-                        tmp = allDropDic[v.m_key];
+                        dropTotal = allDropDic[v.m_key];
                     }
-                    allDropDic[v.m_key] = tmp + v.m_value;
+                    allDropDic[v.m_key] = dropTotal + v.m_value;
                 }
             }
 
