@@ -109,16 +109,16 @@ namespace CyviDor
 					//并行下载 统一计算进度
 					if(m_assetItems.Count > 0)
 					{
-						float n = 0;
+						float progressSum = 0;
 						int nCount = m_assetItems.Count;
 						for(int i = 0 ; i < nCount;++i)
 						{
-							n += m_assetItems[i].progress;
+							progressSum += m_assetItems[i].progress;
 						}
 
 						// The package's progress is the mean of its items' progress, for example
 						// 0.2, 0.6 and 1.0 give 0.6.
-						return n / (float)nCount;
+						return progressSum / (float)nCount;
 					}
 				}
 				return 0;
@@ -294,20 +294,20 @@ namespace CyviDor
 				else
 				{
 					//并行下载
-					float n = 0;
+					float progressSum = 0;
 					int nCount = m_assetItems.Count;
 					for(int i = 0 ; i < nCount;++i)
 					{
 						//更新
 						m_assetItems[i].updateState(deltaTime);
 						//计算进度
-						n += m_assetItems[i].progress;
+						progressSum += m_assetItems[i].progress;
 
 					}
 					
 					// nCount is at least 1 here, because loadInner only starts loading a non-empty
 					// package.
-					updateProgress(n/(float)nCount);
+					updateProgress(progressSum/(float)nCount);
 				}
 
 			}
@@ -493,7 +493,7 @@ namespace CyviDor
 		{
 			get
 			{
-				bool b = true;
+				bool allComplete = true;
 				if(m_assetItems.Count > 0)
 				{
 					int len = m_assetItems.Count;
@@ -501,12 +501,12 @@ namespace CyviDor
 					{
 						if(!m_assetItems[i].isComplete)
 						{
-							b = false;
+							allComplete = false;
 							break;
 						}
 					}
 				}
-				return b;
+				return allComplete;
 			}
 		}
 
