@@ -169,24 +169,24 @@ namespace CyviDor
 
 			for(int i=0;i<10;i++)
 			{
-				PKShopContainerTemplete temp = null;
+				PKShopContainerTemplete container = null;
 				GameObject item = null;
 
 				item = m_MyGrid.createItem();
-				temp = item.GetComponent<PKShopContainerTemplete>();
+				container = item.GetComponent<PKShopContainerTemplete>();
 
-				foreach (PkShopItemWrapper tiem in temp.m_bagList)
+				foreach (PkShopItemWrapper itemWrapper in container.m_bagList)
 				{
-					m_mySelectList.Add(tiem);
-					tiem.addListener(this);
-					tiem.buttonKey = "bagitem";
+					m_mySelectList.Add(itemWrapper);
+					itemWrapper.addListener(this);
+					itemWrapper.buttonKey = "bagitem";
 					// The later assignment wins, so every item reports "buy", which is the key
 					// onClickHookWrapper checks.
-					tiem.buttonKey = "buy";
-					tiem.m_selectFilter.hide();
+					itemWrapper.buttonKey = "buy";
+					itemWrapper.m_selectFilter.hide();
 					// Stores the initial y as the resting position that setCheck tweens relative
 					// to.
-					tiem.m_dragHookWrapper.setParam(tiem.m_dragHookWrapper.y);
+					itemWrapper.m_dragHookWrapper.setParam(itemWrapper.m_dragHookWrapper.y);
 				}
 			}
 		}
@@ -278,8 +278,8 @@ namespace CyviDor
 					{
 						break;
 					}
-					UIWrapper temp = m_diamondList[i];
-					temp.show();
+					UIWrapper stoneMarker = m_diamondList[i];
+					stoneMarker.show();
 				}
 				
 				int index = 0;
@@ -437,8 +437,8 @@ namespace CyviDor
 			// The stored count is the start value for the next updateMyPoint animation.
 			m_myScoreTxt.setParam(countValue);
 			//gold
-			RoleData temp = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
-			string value = GameFunction.formatNumberText(temp.getGold());
+			RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
+			string value = GameFunction.formatNumberText(roleData.getGold());
 			m_goldTxt.m_label.text = value;
 		}
 		

@@ -188,12 +188,12 @@ namespace CyviDor
                 catch (Exception)
                 {
                     string nowvalue = value;
-                    char[] temp = nowvalue.ToCharArray();
+                    char[] chars = nowvalue.ToCharArray();
                     int i = 0;
-                    foreach (char c in temp)
+                    foreach (char c in chars)
                     {
-                        String temp22 = c.ToString();
-                        if (temp22.Equals("{"))
+                        String charStr = c.ToString();
+                        if (charStr.Equals("{"))
                         {
                             i++;
                         }
