@@ -249,7 +249,7 @@ namespace CyviDor
 			this.reset();
 			int key = vo.m_key;
 			this.m_msg.copyid = key;
-			CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData(9, key) as CopyConfigData;
+			CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.COPY_TABLE, key) as CopyConfigData;
 			// Starts at 1 so the first call shows round one immediately, without waiting for the
 			// tween.
 			this.m_round = 1;

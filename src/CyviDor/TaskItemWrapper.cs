@@ -107,7 +107,7 @@ namespace CyviDor
 			this.m_mainIndexStr = mainIndexStr;
 			base.isEnabled = true;
 			base.setParam(taskInfo);
-			TaskConfigData taskConfigData = ConfigDataManagerCenter.getInstance().getData(53, taskInfo.questid) as TaskConfigData;
+			TaskConfigData taskConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.TaskConfig, taskInfo.questid) as TaskConfigData;
 			this.m_taskNameTxt.text = taskConfigData.getName();
 			this.m_movieClip.gotoAndStop(taskConfigData.getType());
 			this.m_movieClip.show();
@@ -164,7 +164,7 @@ namespace CyviDor
 			{
 				WantedTaskTarget wantedTask = AppCC.instance.taskController.getWantedTask(taskInfo.questid);
 				int wantedTaskRealEnterCopyID = AppCC.instance.taskController.getWantedTaskRealEnterCopyID(wantedTask.copyid);
-				CopyConfigData copyConfigData = ConfigDataManagerCenter.getInstance().getData(9, wantedTaskRealEnterCopyID) as CopyConfigData;
+				CopyConfigData copyConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.COPY_TABLE, wantedTaskRealEnterCopyID) as CopyConfigData;
 				this.m_taskNameTxt.text = LanguageConfig.instance.getCommonString(468, new object[]
 				{
 					copyConfigData.getCopyName()

@@ -220,7 +220,7 @@ namespace CyviDor
         private void setDetails(int id)
         {
             m_curWeaponID = id;
-            WeaponConfigData configData = ConfigDataManagerCenter.getInstance().getData(48, m_curWeaponID) as WeaponConfigData;
+            WeaponConfigData configData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.WEAPON_INFO, m_curWeaponID) as WeaponConfigData;
             m_nameTxt.m_label.text = configData.getHtmName();
             m_nameTxt.m_SP.spriteName = StringUtils.combine("quality-", configData.getQuality());
 
@@ -261,7 +261,7 @@ namespace CyviDor
                     realList.Add(path);
                 else
                 {
-                    CopyBagConfigData copyData = ConfigDataManagerCenter.getInstance().getData(17, pathData.getParam1()) as CopyBagConfigData;
+                    CopyBagConfigData copyData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.COPYBAG_TABLE, pathData.getParam1()) as CopyBagConfigData;
                     if (copyData == null) continue;
                     if (copyData.getBagType() != 1)
                     {

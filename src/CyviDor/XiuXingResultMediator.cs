@@ -46,7 +46,7 @@ namespace CyviDor
 			this.m_view.petLoseZiCon.hide ();
 			// Config table 9 is looked up again here because m_copyEndNoti is the notification
 			// stored by handleNotificationInner before the window was shown.
-			CopyConfigData tmpCopyConfigData = ConfigDataManagerCenter.getInstance().getData(9, this.m_copyEndNoti.copyid) as CopyConfigData;
+			CopyConfigData tmpCopyConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.COPY_TABLE, this.m_copyEndNoti.copyid) as CopyConfigData;
 
 			// A missing config row takes the pet branch, so an unknown copy shows no retry button
 			// and no awards.
@@ -276,7 +276,7 @@ namespace CyviDor
 			if(notification.Name.Equals("COPY_END_END")) 
 			{
 				this.m_copyEndNoti = notification.Body as com.bridano.v2.copy.MessageCopyEndNoti;
-				CopyConfigData tmpCopyConfigData = ConfigDataManagerCenter.getInstance().getData(9, this.m_copyEndNoti.copyid) as CopyConfigData;
+				CopyConfigData tmpCopyConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.COPY_TABLE, this.m_copyEndNoti.copyid) as CopyConfigData;
 				if(tmpCopyConfigData == null) 
 				{ // 没有表
 					this.m_copyEndNoti = null;
@@ -343,7 +343,7 @@ namespace CyviDor
 			// The exit is sent before the tower or pet window is queued as the scene's appended
 			// window, and GO_BACK_LAST_SCENE is sent last.
 			ApplicationFacade.getInstance().SendNotification("EXIT_BATTLE_COPY_NOTI", tmpCopyId);
-			CopyConfigData tmpCopyConfigData = ConfigDataManagerCenter.getInstance().getData(9, tmpCopyId) as CopyConfigData;
+			CopyConfigData tmpCopyConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.COPY_TABLE, tmpCopyId) as CopyConfigData;
 			if(tmpCopyConfigData != null) 
 			{
 				if(tmpCopyConfigData.getCopyType() == CopyDefine.COPY_TYPE_XIUXING) 
@@ -376,7 +376,7 @@ namespace CyviDor
 			else if(wrapper.Equals(this.m_view.fightAgainButton))
 			{
 				lockView();
-				CopyConfigData tmpCopyConfigData = ConfigDataManagerCenter.getInstance().getData(9, this.m_copyEndNoti.copyid) as CopyConfigData;
+				CopyConfigData tmpCopyConfigData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.COPY_TABLE, this.m_copyEndNoti.copyid) as CopyConfigData;
 				// For a pet copy no restart is sent, and both buttons stay locked until the window
 				// is hidden.
 				if (tmpCopyConfigData == null || tmpCopyConfigData.getCopyType () != CopyDefine.COPY_TYPE_PET) {
