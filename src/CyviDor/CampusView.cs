@@ -122,7 +122,7 @@ namespace CyviDor
             updatePlayerChange();
 
             List<AttrKeyValue> entranceList = AppCC.instance.campusApplicationcontroller().getCurEntranceList();
-            int count1 = 0;
+            int headIndex = 0;
 
             // Entrances fill m_HeadList in order. More entrances than widgets throws, and unused
             // widgets keep whatever showMc state reset left them in.
@@ -132,17 +132,17 @@ namespace CyviDor
                 // their value, which is also their game id.
                 if (entranceInfo.key == 11)
                 {
-                    m_HeadList[count1].showMc(5);
-                    m_HeadList[count1].gameId = entranceInfo.value;
-                    m_HeadList[count1].entranceId = entranceInfo.key;
+                    m_HeadList[headIndex].showMc(5);
+                    m_HeadList[headIndex].gameId = entranceInfo.value;
+                    m_HeadList[headIndex].entranceId = entranceInfo.key;
                 }
                 else
                 {
-                    m_HeadList[count1].showMc(entranceInfo.value);
-                    m_HeadList[count1].gameId = entranceInfo.value;
-                    m_HeadList[count1].entranceId = entranceInfo.key;
+                    m_HeadList[headIndex].showMc(entranceInfo.value);
+                    m_HeadList[headIndex].gameId = entranceInfo.value;
+                    m_HeadList[headIndex].entranceId = entranceInfo.key;
                 }
-                count1 = count1 + 1;
+                headIndex = headIndex + 1;
             }
             
         }

@@ -331,14 +331,14 @@ namespace CyviDor
 					LimitInfo t_sycflLimit = AppCC.instance.myPlayerController.getDayLimitInfo(29);
 					LimitInfo t_sycbdLimit = AppCC.instance.myPlayerController.getDayLimitInfo(30);
 					leftCount = t_sycbdLimit.doneCount + t_sycflLimit.totleCount - t_sycflLimit.doneCount;
-					int count2 = 0;
+					int husongLeft = 0;
 					bool guard =  AppCC.instance.myPlayerController.isSysOpen(37);//开始了侍义巷护送
 					if(guard)
 					{
 						LimitInfo t_sycHusongLimit = AppCC.instance.myPlayerController.getDayLimitInfo(36);
-						count2 = t_sycHusongLimit.totleCount - t_sycHusongLimit.doneCount;
+						husongLeft = t_sycHusongLimit.totleCount - t_sycHusongLimit.doneCount;
 					}
-					leftCount = leftCount + count2;
+					leftCount = leftCount + husongLeft;
 					if(sysOpen && leftCount>0)
 					{
 						return true;

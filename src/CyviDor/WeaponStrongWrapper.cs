@@ -253,8 +253,8 @@ namespace CyviDor
             {
                 PathConfigData pathData = ConfigDataManagerCenter.getInstance().getData(103, path) as PathConfigData;
                 if (pathData == null) continue;
-                bool blFlag = AppCC.instance.myPlayerController.isSysOpen(pathData.getSysID());
-                if (!blFlag) continue;
+                bool sysOpen = AppCC.instance.myPlayerController.isSysOpen(pathData.getSysID());
+                if (!sysOpen) continue;
                 // Routes of a type other than 3 are kept as they are. Type 3 routes point at a
                 // copy bag through param1 and are sorted by bag type.
                 if (pathData.getType() != 3)
@@ -333,8 +333,8 @@ namespace CyviDor
                 if (i >= m_pathList.Count) break;
                 UIImageButtonWrapper label = m_pathList[i];
                 if (data == null) continue;
-                bool blFlag = AppCC.instance.myPlayerController.isSysOpen(data.getSysID());
-                if (!blFlag) continue;
+                bool sysOpen = AppCC.instance.myPlayerController.isSysOpen(data.getSysID());
+                if (!sysOpen) continue;
                 label.show();
                 // The path id stored here is read back in onUIButtonWrapperClick.
                 label.setParam(data.getId());
