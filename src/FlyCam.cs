@@ -18,12 +18,12 @@ public class FlyCam : MonoBehaviour
          {
              Vector3 relativePos = transform.InverseTransformPoint(new Vector3(WaypointCam.waypoints[currentWaypoint].position.x, WaypointCam.waypoints[currentWaypoint].position.y, WaypointCam.waypoints[currentWaypoint].position.z));
 
-             Vector3 v = new Vector3(WaypointCam.waypoints[currentWaypoint].position.x, WaypointCam.waypoints[currentWaypoint].position.y, WaypointCam.waypoints[currentWaypoint].position.z);
-             Quaternion targetRotation = Quaternion.LookRotation(v - transform.position);
+             Vector3 waypointPos = new Vector3(WaypointCam.waypoints[currentWaypoint].position.x, WaypointCam.waypoints[currentWaypoint].position.y, WaypointCam.waypoints[currentWaypoint].position.z);
+             Quaternion targetRotation = Quaternion.LookRotation(waypointPos - transform.position);
              transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * rotateSpeed);
 
-             Vector3 mVector3 = transform.TransformDirection(Vector3.forward);
-             transform.position += mVector3 * moveSpeed * Time.deltaTime;
+             Vector3 forwardDir = transform.TransformDirection(Vector3.forward);
+             transform.position += forwardDir * moveSpeed * Time.deltaTime;
 
              // The distance is measured in local space, but scale aside it equals world distance;
              // with a low rotateSpeed and high moveSpeed the camera can circle a waypoint without

@@ -226,12 +226,12 @@ namespace CyviDor
             XmlElement root = xmlDoc.DocumentElement;
 
             XmlNodeList nodeList = xmlDoc.SelectNodes("config/downloads/download");
-            foreach (XmlNode node1 in nodeList)
+            foreach (XmlNode fileNode in nodeList)
             {
-                String filepath = node1.Attributes["filepath"].Value;
-                int force_down = XmlConvert.ToInt32(node1.Attributes["force_down"].Value);
-                String version = node1.Attributes["version"].Value;
-                String md5sum = node1.Attributes["md5sum"].Value;
+                String filepath = fileNode.Attributes["filepath"].Value;
+                int force_down = XmlConvert.ToInt32(fileNode.Attributes["force_down"].Value);
+                String version = fileNode.Attributes["version"].Value;
+                String md5sum = fileNode.Attributes["md5sum"].Value;
             }
             root = null;
             xmlDoc = null;

@@ -122,8 +122,8 @@ namespace CyviDor
 		/// </summary>
 		public void reset()
 		{
-			foreach (TextFieldWrapper  temp in m_attrList) {
-				temp.hide();
+			foreach (TextFieldWrapper  attrField in m_attrList) {
+				attrField.hide();
 			}
 			m_btnEquip.hide();
 			m_btnSure.hide();
@@ -187,9 +187,9 @@ namespace CyviDor
 				// Stays 0 when the creature has nothing in this slot, so any configured stone
 				// counts as not yet equipped.
 				int equipedItemId=0;
-				foreach (AttrKeyValue temp in lingshou_temp.equip_infos) {
-					if (temp.key==slot) {
-						equipedItemId=temp.value;
+				foreach (AttrKeyValue equipInfo in lingshou_temp.equip_infos) {
+					if (equipInfo.key==slot) {
+						equipedItemId=equipInfo.value;
 						break;
 					}
 				}

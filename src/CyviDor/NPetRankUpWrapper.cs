@@ -65,9 +65,9 @@ namespace CyviDor
             {
                 return;
             }
-            NPetConfigData dd = ConfigDataManagerCenter.getInstance().getData(194, data.base_id) as NPetConfigData;
-            NPetRankConfigData currentConfig = ConfigDataManagerCenter.getNpetConfigBy(dd.getRankID(), data.pet_rank);
-            NPetRankConfigData nextConfig = ConfigDataManagerCenter.getNpetConfigBy(dd.getRankID(), data.pet_rank+1);
+            NPetConfigData petConfig = ConfigDataManagerCenter.getInstance().getData(194, data.base_id) as NPetConfigData;
+            NPetRankConfigData currentConfig = ConfigDataManagerCenter.getNpetConfigBy(petConfig.getRankID(), data.pet_rank);
+            NPetRankConfigData nextConfig = ConfigDataManagerCenter.getNpetConfigBy(petConfig.getRankID(), data.pet_rank+1);
             // The pet is copied with its rank plus one, so that the next-rank bonuses come from
             // the same calculation as the current ones.
             ClientItem simulateClientItem = new ClientItem();
