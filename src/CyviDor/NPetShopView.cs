@@ -314,10 +314,10 @@ namespace CyviDor
 			}
 			else
 			{
-				int limitCount = itemInfo.getLimitCount();
+				int temp = itemInfo.getLimitCount();
 				// Remaining stock = limit minus already bought, clamped at 0; e.g. limit 3, bought
 				// 5 gives 0, which shows the sold-out sprite instead of buy.
-				int left = limitCount-shopItem.value;
+				int left = temp-shopItem.value;
 				if(left<0)
 				{
 					left =0;
@@ -358,8 +358,8 @@ namespace CyviDor
 		{
 			if(buttonStyle == PromptDefine.ButtonStyle.Ok)
 			{
-				string promptKey = (string)param;
-				if(promptKey.Equals("refresh"))
+				string temp = (string)param;
+				if(temp.Equals("refresh"))
 				{
 					ApplicationFacade.getInstance().SendNotification("REFRESH_MG_SHOP_DO",m_mediator.m_shopType);
 				}

@@ -218,8 +218,8 @@ namespace CyviDor
 		{
 			if(buttonStyle == PromptDefine.ButtonStyle.Ok)
 			{
-				string promptKey = (string)param;
-				if (promptKey.Equals ("buy")) {
+				string str = (string)param;
+				if (str.Equals ("buy")) {
 					ApplicationFacade.getInstance ().SendNotification (ApplicationNotificationCenter.PK_MATCH_BUY_DO);
 				}
 			}
