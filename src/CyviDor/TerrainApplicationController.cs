@@ -490,8 +490,8 @@ namespace CyviDor
             List<IslandLandingNPCObject> npcs = getLandingNPCs(landingId);
             if (npcs != null && npcs.Count > 0)
             {
-                int num = npcs.Count;
-                for (int i = 0; i < num; i++)
+                int count = npcs.Count;
+                for (int i = 0; i < count; i++)
                 {
                     if (npcs[i].mainLandingSpot)
                     {
@@ -507,8 +507,8 @@ namespace CyviDor
             List<IslandLandingNPCObject> npcs = getLandingNPCs(landingId);
             if (npcs != null && npcs.Count > 0)
             {
-                int num = npcs.Count;
-                for (int i = 0; i < num; i++)
+                int count = npcs.Count;
+                for (int i = 0; i < count; i++)
                 {
                     if (npcs[i].mainLandingSpot)
                     {
@@ -854,9 +854,9 @@ namespace CyviDor
                 List<int> buildings = m_pCurrentBaseCopyConfigData.getBuildings();
                 if (buildings!=null && buildings.Count > 0)
                 {
-                    int num = buildings.Count;
+                    int count = buildings.Count;
                     BuildingConfigData data = null;
-                    for (int i = 0; i < num; i++)
+                    for (int i = 0; i < count; i++)
                     {
                         //根据id查询场景数据
                         data = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigType.CT_STR_BUILDING, buildings[i]) as BuildingConfigData;
@@ -1186,7 +1186,7 @@ namespace CyviDor
                                     List<string> files = weaponConfig.getAllAvatarFiles();
                                     if (files != null && files.Count > 0)
                                     {
-                                        string str = string.Empty;
+                                        string weaponPath = string.Empty;
                                         for (int i = files.Count, j = 0; j < i; j++)
                                         {
                                             //load weapon model
@@ -1194,12 +1194,12 @@ namespace CyviDor
                                             {
                                                 vo.appendRes = new List<string>();
                                             }
-                                            str = ResourcePath.getWeaponPath(files[j]);
+                                            weaponPath = ResourcePath.getWeaponPath(files[j]);
                                             // Different avatar files may resolve to the same
                                             // weapon path, so duplicates are skipped.
-                                            if (!vo.appendRes.Contains(str))
+                                            if (!vo.appendRes.Contains(weaponPath))
                                             {
-                                                vo.appendRes.Add(str);
+                                                vo.appendRes.Add(weaponPath);
                                             }
                                         }
                                     }
@@ -1289,8 +1289,8 @@ namespace CyviDor
 
         private void preloadBoxEffects(List<int> boxes, List<string> lsAssetbundles)
         {
-            int num = boxes.Count;
-            for (int i = 0; i < num; i++)
+            int count = boxes.Count;
+            for (int i = 0; i < count; i++)
             {
                 MagicBoxConfigData cfg = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigType.CT_MAGICBOX, boxes[i]) as MagicBoxConfigData;
                 if (cfg != null)
@@ -1690,9 +1690,9 @@ namespace CyviDor
             {
                 return;
             }
-            int num = skills.Count;
+            int count = skills.Count;
 
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < count; i++)
             {
                 preloadSkillMissile(skills[i], lsAssetbundles, cacheLevel);
             }
@@ -1961,7 +1961,7 @@ namespace CyviDor
             List<int> monsters = SceneConfigManager.instance.getSceneMonsterConfigs(sres);
             if (monsters != null)
             {
-                for (int num = monsters.Count, i = 0; i < num; i++)
+                for (int count = monsters.Count, i = 0; i < count; i++)
                 {
                     preInitMonsterEffects(monsters[i], null, CacheManager.CacheLevel.Monster);
                 }
@@ -1989,7 +1989,7 @@ namespace CyviDor
             if (hitEffects != null)
             {
                 AttackEffectConfig cfg = null;
-                for (int num = hitEffects.Count, i = 0; i < num; i++)
+                for (int count = hitEffects.Count, i = 0; i < count; i++)
                 {
                     cfg = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigType.CT_ATTACK_EFFECT, hitEffects[i]) as AttackEffectConfig;
                     if (cfg == null)
@@ -2008,17 +2008,17 @@ namespace CyviDor
             if (config != null)
             {
                 List<int> effects = config.m_lHitEffects;
-                int num = effects.Count;
-                for (int i = 0; i < num; i++)
+                int count = effects.Count;
+                for (int i = 0; i < count; i++)
                 {
                     //
                     BattleEffectManger.instance.showHitEffect(effects[i], Vector3.zero, true, cacheLevel, 1,false);
                 }
 
                 effects = config.m_lBodyEffects;
-                num = effects.Count;
+                count = effects.Count;
                 AttackEffectConfig cfg;
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < count; i++)
                 {
                     cfg = (AttackEffectConfig)ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigType.CT_ATTACK_EFFECT, effects[i]);
                     if (cfg != null)
@@ -2038,8 +2038,8 @@ namespace CyviDor
 
                 Vector3 pos = Vector3.zero;
                 effects = config.m_lAttackEffects;
-                num = effects.Count;
-                for (int i = 0; i < num; i++)
+                count = effects.Count;
+                for (int i = 0; i < count; i++)
                 {
                     BattleEffectManger.instance.showAttackEffect(effects[i], false, string.Empty, null, ref pos, true, true, cacheLevel);
                     // Only ids at or above the base skill id have a config that may need a
@@ -2059,36 +2059,36 @@ namespace CyviDor
                     }
                 }
                 effects = config.m_lMissileEffects;
-                num = effects.Count;
-                for (int i = 0; i < num; i++)
+                count = effects.Count;
+                for (int i = 0; i < count; i++)
                 {
                     BattleEffectManger.instance.showAttackEffect(effects[i], false, string.Empty, null, ref pos, true, true, cacheLevel);
                 }
             }
 
-            RoleConfigData cfg2 = (RoleConfigData)ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigType.CT_STR_ROLE, nMonster);
-            if (cfg2 != null)
+            RoleConfigData roleCfg = (RoleConfigData)ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigType.CT_STR_ROLE, nMonster);
+            if (roleCfg != null)
             {
-                preInitPlayerOtherEffects(cfg2, cacheLevel);
+                preInitPlayerOtherEffects(roleCfg, cacheLevel);
 
                 List<int> skills;
 
                 // A live role's own skill lists take priority. The static config lists, read with
                 // argument 0, are used when no RoleData is given. The jump list always comes from
                 // the config.
-                skills = roleData != null ? roleData.getCommonAttackList() : cfg2.getCommonAttackList(0);
+                skills = roleData != null ? roleData.getCommonAttackList() : roleCfg.getCommonAttackList(0);
                 preInitSkillsMissile(skills, cacheLevel);
-                skills = roleData != null ? roleData.getSkillsAttackList() : cfg2.getSkillsAttackList(0);
+                skills = roleData != null ? roleData.getSkillsAttackList() : roleCfg.getSkillsAttackList(0);
                 preInitSkillsMissile(skills, cacheLevel);
-                skills = roleData != null ? roleData.getRemoteAttackList() : cfg2.getRemoteAttackList(0);
+                skills = roleData != null ? roleData.getRemoteAttackList() : roleCfg.getRemoteAttackList(0);
                 preInitSkillsMissile(skills, cacheLevel);
-                skills = roleData != null ? roleData.getCommonAttackInSkyList() : cfg2.getCommonAttackInSkyList(0);
+                skills = roleData != null ? roleData.getCommonAttackInSkyList() : roleCfg.getCommonAttackInSkyList(0);
                 preInitSkillsMissile(skills, cacheLevel);
-                skills = roleData != null ? roleData.getCommonRunAttackInSkyList() : cfg2.getCommonRunAttackInSkyList(0);
+                skills = roleData != null ? roleData.getCommonRunAttackInSkyList() : roleCfg.getCommonRunAttackInSkyList(0);
                 preInitSkillsMissile(skills, cacheLevel);
-                skills = roleData != null ? roleData.getRunAttackList() : cfg2.getRunAttackList(0);
+                skills = roleData != null ? roleData.getRunAttackList() : roleCfg.getRunAttackList(0);
                 preInitSkillsMissile(skills, cacheLevel);
-                skills = cfg2.getJumpAttackList();
+                skills = roleCfg.getJumpAttackList();
                 preInitSkillsMissile(skills, cacheLevel);
             }
         }
@@ -2156,17 +2156,17 @@ namespace CyviDor
                 player.getPlayerSprite().changeWeaponavatars(skillCfg.getBehaviorName(), false);
 
                 List<int> effects = config.m_lHitEffects;
-                int num = effects.Count;
-                for (int i = 0; i < num; i++)
+                int count = effects.Count;
+                for (int i = 0; i < count; i++)
                 {
                     //
                     BattleEffectManger.instance.showHitEffect(effects[i], Vector3.zero, true, cacheLevel, bMissile ? 1 : 6, false);
                 }
 
                 effects = config.m_lBodyEffects;
-                num = effects.Count;
+                count = effects.Count;
                 AttackEffectConfig cfg;
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < count; i++)
                 {
                     cfg = (AttackEffectConfig)ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigType.CT_ATTACK_EFFECT, effects[i]);
                     if (cfg != null)
@@ -2184,8 +2184,8 @@ namespace CyviDor
 
                 Vector3 pos = Vector3.zero;
                 effects = config.m_lAttackEffects;
-                num = effects.Count;
-                for (int i = 0; i < num; i++)
+                count = effects.Count;
+                for (int i = 0; i < count; i++)
                 {
                     BattleEffectManger.instance.showAttackEffect(effects[i], false, string.Empty, null, ref pos, true, true, cacheLevel);
                     if (effects[i] < SkillInfoConfigData.SKILL_INFO_BASE_SKILL_ID)
@@ -2203,8 +2203,8 @@ namespace CyviDor
                     }
                 }
                 effects = config.m_lMissileEffects;
-                num = effects.Count;
-                for (int i = 0; i < num; i++)
+                count = effects.Count;
+                for (int i = 0; i < count; i++)
                 {
                     BattleEffectManger.instance.showAttackEffect(effects[i], false, string.Empty, null, ref pos, true, true, cacheLevel);
                     cfg = (AttackEffectConfig)ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigType.CT_ATTACK_EFFECT, effects[i]);
@@ -2953,7 +2953,7 @@ namespace CyviDor
                 if (m_currentSceneConfig.buildings.Count > 0)
                 {
                     int type = 0;
-                    for (int num = m_currentSceneConfig.buildings.Count, i = 0; i < num; i++)
+                    for (int count = m_currentSceneConfig.buildings.Count, i = 0; i < count; i++)
                     {
                         if (null == m_currentSceneConfig.buildings[i])
                         {
@@ -3224,9 +3224,9 @@ namespace CyviDor
                 m_buildingOpeingTriggerCount = 0;
                 if (m_currentSceneBuildingConfig.openingTriggers.Count > 0)
                 {
-                    int num = m_currentSceneBuildingConfig.openingTriggers.Count;
-                    m_buildingOpeingTriggerCount = num;
-                    for (int i = 0; i < num; i++)
+                    int count = m_currentSceneBuildingConfig.openingTriggers.Count;
+                    m_buildingOpeingTriggerCount = count;
+                    for (int i = 0; i < count; i++)
                     {
                         TriggerManager.instance.startTriggerWith(TriggerManager.TRIGGER_SRC_PART_OPENING,
                             m_currentSceneBuildingConfig.openingTriggers[i], 
@@ -3389,8 +3389,8 @@ namespace CyviDor
         protected void notifyEnter(CommonEnumDefine.SceneChangeType enterType)
         {
             List<ITerrainApplicationControllerEventListener> lstListeners = m_listeners.getListenersList(true);
-            int num = lstListeners.Count;
-            for (int i = 0; i < num; i++)
+            int count = lstListeners.Count;
+            for (int i = 0; i < count; i++)
             {
                 if (lstListeners[i] != null)
                 {
@@ -3413,8 +3413,8 @@ namespace CyviDor
         protected void notifyEnterBuilding(BuildingConfigData config, SceneBuildingConfig sceneConfig, CommonEnumDefine.SceneChangeType enterType)
         {
             List<ITerrainApplicationControllerEventListener> lstListeners = m_listeners.getListenersList(true);
-            int num = lstListeners.Count;
-            for (int i = 0; i < num; i++)
+            int count = lstListeners.Count;
+            for (int i = 0; i < count; i++)
             {
                 if (lstListeners[i] != null)
                 {
@@ -3430,8 +3430,8 @@ namespace CyviDor
         protected void notifyLeaveBuilding(BuildingConfigData config, CommonEnumDefine.SceneChangeType enterType)
         {
             List<ITerrainApplicationControllerEventListener> lstListeners = m_listeners.getListenersList(true);
-            int num = lstListeners.Count;
-            for (int i = 0; i < num; i++)
+            int count = lstListeners.Count;
+            for (int i = 0; i < count; i++)
             {
                 if (lstListeners[i] != null)
                 {
@@ -3446,8 +3446,8 @@ namespace CyviDor
         protected void notifyReturnScene(BaseCopyConfigData config)
         {
             List<ITerrainApplicationControllerEventListener> lstListeners = m_listeners.getListenersList(true);
-            int num = lstListeners.Count;
-            for (int i = 0; i < num; i++)
+            int count = lstListeners.Count;
+            for (int i = 0; i < count; i++)
             {
                 if (lstListeners[i] != null)
                 {
@@ -3469,8 +3469,8 @@ namespace CyviDor
         protected void OnClickNpc(IPlayer npc)
         {
             List<ITerrainApplicationControllerEventListener> lstListeners = m_listeners.getListenersList(true);
-            int num = lstListeners.Count;
-            for (int i = 0; i < num; i++)
+            int count = lstListeners.Count;
+            for (int i = 0; i < count; i++)
             {
                 if (lstListeners[i] != null)
                 {
@@ -3484,8 +3484,8 @@ namespace CyviDor
         protected void OnClickStaticNpc(ISceneNPCObject npc)
         {
             List<ITerrainApplicationControllerEventListener> lstListeners = m_listeners.getListenersList(true);
-            int num = lstListeners.Count;
-            for (int i = 0; i < num; i++)
+            int count = lstListeners.Count;
+            for (int i = 0; i < count; i++)
             {
                 if (lstListeners[i] != null)
                 {
@@ -3499,8 +3499,8 @@ namespace CyviDor
         protected void OnClickMonster(IPlayer npc)
         {
             List<ITerrainApplicationControllerEventListener> lstListeners = m_listeners.getListenersList(true);
-            int num = lstListeners.Count;
-            for (int i = 0; i < num; i++)
+            int count = lstListeners.Count;
+            for (int i = 0; i < count; i++)
             {
                 if (lstListeners[i] != null)
                 {
@@ -3514,8 +3514,8 @@ namespace CyviDor
         protected void OnClickPlayer(IPlayer player)
         {
             List<ITerrainApplicationControllerEventListener> lstListeners = m_listeners.getListenersList(true);
-            int num = lstListeners.Count;
-            for (int i = 0; i < num; i++)
+            int count = lstListeners.Count;
+            for (int i = 0; i < count; i++)
             {
                 if (lstListeners[i] != null)
                 {
@@ -3540,8 +3540,8 @@ namespace CyviDor
             }
 
             List<ITerrainApplicationControllerEventListener> lstListeners = m_listeners.getListenersList(true);
-            int num = lstListeners.Count;
-            for (int i = 0; i < num; i++)
+            int count = lstListeners.Count;
+            for (int i = 0; i < count; i++)
             {
                 if (lstListeners[i] != null)
                 {
@@ -3561,8 +3561,8 @@ namespace CyviDor
         protected void notifyListenersEnterCityPart(int which, ScenePartConfigData part, CommonEnumDefine.SceneChangeType enterType)
         {
             List<ITerrainApplicationControllerEventListener> lstListeners = m_listeners.getListenersList(true);
-            int num = lstListeners.Count;
-            for (int i = 0; i < num; i++)
+            int count = lstListeners.Count;
+            for (int i = 0; i < count; i++)
             {
                 if (lstListeners[i] != null)
                 {
@@ -3576,8 +3576,8 @@ namespace CyviDor
         protected void notifyListenersEnterCopyPart(int which, CopyPartConfigData part, CommonEnumDefine.SceneChangeType enterType)
         {
             List<ITerrainApplicationControllerEventListener> lstListeners = m_listeners.getListenersList(true);
-            int num = lstListeners.Count;
-            for (int i = 0; i < num; i++)
+            int count = lstListeners.Count;
+            for (int i = 0; i < count; i++)
             {
                 if (lstListeners[i] != null)
                 {
@@ -3717,7 +3717,7 @@ namespace CyviDor
             if (m_currentSceneConfig == null)
                 return false;
 
-            for (int num = m_currentSceneConfig.partConfigs.Count, i = 0; i < num; i++)
+            for (int count = m_currentSceneConfig.partConfigs.Count, i = 0; i < count; i++)
             {
                 // The same character data already attached to any part is refused.
                 if (m_currentSceneConfig.partConfigs[i].characterData != null && m_currentSceneConfig.partConfigs[i].characterData.Equals(characterData))
@@ -3777,17 +3777,17 @@ namespace CyviDor
             {
                 int id = 0;
                 int idx = 0;
-                int num = 0;
+                int count = 0;
                 if (partConfig is CopyPartConfigData)
                 {
                     CopyPartConfigData copyPart = partConfig as CopyPartConfigData;
                     if (copyPart.copyCharacterData.monsterList.Count > 0)
                     {
-                        num = copyPart.copyCharacterData.monsterList.Count;
+                        count = copyPart.copyCharacterData.monsterList.Count;
                         idx = 0;
                         // Removing by id and then from the battle controller unregisters each
                         // monster from both places.
-                        while (idx < num)
+                        while (idx < count)
                         {
                             id = copyPart.copyCharacterData.monsterList[idx].uniqueID;
                             m_terrainItemProcessor.removeMonsterByID(id);
@@ -3799,9 +3799,9 @@ namespace CyviDor
 
                 if (partConfig.characterData.npcList.Count > 0)
                 {
-                    num = partConfig.characterData.npcList.Count;
+                    count = partConfig.characterData.npcList.Count;
                     idx = 0;
-                    while (idx < num)
+                    while (idx < count)
                     {
                         id = partConfig.characterData.npcList[idx].uniqueID;
                         m_terrainItemProcessor.removeNPCByID(id);
@@ -4908,11 +4908,11 @@ namespace CyviDor
         {
             if (m_currentPart != null && m_currentPart.openingTriggers.Count > 0)
             {
-                int num = m_currentPart.openingTriggers.Count;
+                int count = m_currentPart.openingTriggers.Count;
                 // The counter is set to the full count before any trigger starts. That way a
                 // trigger finishing synchronously cannot drive it to 0 early.
-                m_opeingTriggerCount = num;
-                for (int i = 0; i < num; i++)
+                m_opeingTriggerCount = count;
+                for (int i = 0; i < count; i++)
                 {
                     TriggerManager.instance.startTriggerWith(TriggerManager.TRIGGER_SRC_PHYSICAL,
                         m_currentPart.openingTriggers[i], 
