@@ -109,11 +109,11 @@ namespace CyviDor
         {
             for (int i = 0; i < this.m_knowMsg.vlevel.Count; i++)
             {
-                int num2 = i + 1;
-                int num3 = this.m_knowMsg.vlevel[i];
-                if (num2 == type)
+                int knowType = i + 1;
+                int level = this.m_knowMsg.vlevel[i];
+                if (knowType == type)
                 {
-                    return num3;
+                    return level;
                 }
             }
             return 1;
@@ -149,7 +149,7 @@ namespace CyviDor
             {
                 return true;
             }
-            int num2 = this.getKnowLevel(key);
+            int curLv = this.getKnowLevel(key);
             KnowledgeConfigData data = ConfigDataManagerCenter.getInstance().getData(180, key) as KnowledgeConfigData;
             if (data == null)
             {
@@ -159,7 +159,7 @@ namespace CyviDor
             int maxLv = data.getMaxLv();
             // Only an exact match with the max level counts; a level above the max is reported
             // closed.
-            if (num2 == maxLv)
+            if (curLv == maxLv)
             {
                 return true;
             }
@@ -189,7 +189,7 @@ namespace CyviDor
             {
                 this.tempRemoveList.Clear();
             }
-            bool flag = false;
+            bool hasCountingBuff = false;
             ClientBuffInfo item = null;
             // Walks the order list backwards so that RemoveAt on a stale id does not shift the
             // entries still to be visited. Ids present in the list but gone from the dictionary
@@ -210,7 +210,7 @@ namespace CyviDor
                 }
                 // At least one buff was still counting when this tick began, so m_timer stays set
                 // even if this tick takes that buff to zero.
-                flag = true;
+                hasCountingBuff = true;
                 item.cdendtime--;
                 // A buff reaching zero is only queued here. removeBuff runs after the loop so the
                 // dictionary is not changed while buffs are still being read. Example: cdendtime 1
@@ -244,7 +244,7 @@ namespace CyviDor
             }
             // Clears m_timer when no buff was counting. The buff STTimer itself is not stopped
             // here; judgeBuffHasLeftTime and doResetController are where it is stopped.
-            if (!flag)
+            if (!hasCountingBuff)
             {
                 this.m_timer = false;
             }
@@ -489,7 +489,7 @@ namespace CyviDor
         /// </summary>
         private void judgeBuffHasLeftTime()
         {
-            bool flag = false;
+            bool hasLeftTime = false;
             ClientBuffInfo info = null;
             int count = this.m_roleBuffList.Count;
             for (int i = 0; i < count; i++)
@@ -501,17 +501,17 @@ namespace CyviDor
                 info = this.m_roleBuffDic[this.m_roleBuffList[i]];
                 if (info.cdendtime > 0)
                 {
-                    flag = true;
+                    hasLeftTime = true;
                     break;
                 }
             }
             // isStart is checked first so an already running timer is not restarted and an already
             // stopped one is not stopped again.
-            if (flag && !this.m_buffTimer.isStart())
+            if (hasLeftTime && !this.m_buffTimer.isStart())
             {
                 this.m_buffTimer.Start();
             }
-            else if (!flag && this.m_buffTimer.isStart())
+            else if (!hasLeftTime && this.m_buffTimer.isStart())
             {
                 this.m_buffTimer.Stop();
             }
@@ -625,9 +625,9 @@ namespace CyviDor
             RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
             if (((roleData.getCurExp() > 0L) || (roleData.getLevel() > 1)) || ApplicationControllerCenter.getInstance().guideApplicationcontroller().isGuideComplete(1))
             {
-                foreach (int num in this.m_openDic.Keys)
+                foreach (int sysId in this.m_openDic.Keys)
                 {
-                    OpenSysConfigData data = ConfigDataManagerCenter.getInstance().getData(0x58, num) as OpenSysConfigData;
+                    OpenSysConfigData data = ConfigDataManagerCenter.getInstance().getData(0x58, sysId) as OpenSysConfigData;
                     if (((data != null) && (data.getShowCondition() != 0)) && !ApplicationControllerCenter.getInstance().guideApplicationcontroller().isGuideComplete(data.getShowValue()))
                     {
                         ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData().setUsedGuideID(data.getShowValue());
@@ -1180,15 +1180,15 @@ namespace CyviDor
         /// </summary>
         public void refreshDayLimit()
         {
-            foreach (int num in this.m_dayLimitDic.Keys)
+            foreach (int dayType in this.m_dayLimitDic.Keys)
             {
-                LimitInfo info = this.m_dayLimitDic[num];
+                LimitInfo info = this.m_dayLimitDic[dayType];
                 info.initData(info.type, info.doneCount);
             }
-            foreach (int num2 in this.m_weekLimitDic.Keys)
+            foreach (int weekType in this.m_weekLimitDic.Keys)
             {
-                LimitInfo info2 = this.m_weekLimitDic[num2];
-                info2.initWeekData(info2.type, info2.doneCount);
+                LimitInfo weekInfo = this.m_weekLimitDic[weekType];
+                weekInfo.initWeekData(weekInfo.type, weekInfo.doneCount);
             }
             CyviDor.ApplicationFacade.getInstance().SendNotification("DAY_LIMIT_NOTI");
         }
@@ -1201,21 +1201,21 @@ namespace CyviDor
         {
             this.m_dayLimitDic.Clear();
             this.m_weekLimitDic.Clear();
-            int num = 150;
-            for (int i = 1; i <= num; i++)
+            int dayTypeCount = 150;
+            for (int i = 1; i <= dayTypeCount; i++)
             {
                 LimitInfo info = new LimitInfo(i);
                 info.limit_type = LimitInfo.DAY;
                 info.initData(info.type, 0);
                 this.m_dayLimitDic[info.type] = info;
             }
-            int num2 = 10;
-            for (int j = 1; j <= num2; j++)
+            int weekTypeCount = 10;
+            for (int j = 1; j <= weekTypeCount; j++)
             {
-                LimitInfo info2 = new LimitInfo(j);
-                info2.limit_type = LimitInfo.WEEK;
-                info2.initWeekData(info2.type, 0);
-                this.m_weekLimitDic[info2.type] = info2;
+                LimitInfo weekInfo = new LimitInfo(j);
+                weekInfo.limit_type = LimitInfo.WEEK;
+                weekInfo.initWeekData(weekInfo.type, 0);
+                this.m_weekLimitDic[weekInfo.type] = weekInfo;
             }
         }
 
@@ -1225,7 +1225,7 @@ namespace CyviDor
         /// </summary>
         public void judgeStartCDTime()
         {
-            bool flag = false;
+            bool hasLeftTime = false;
             int length = CDTimeConfigData.CD_TYPE_LIST.Length;
             ClientCDInfo info = null;
             for (int i = 0; i < length; i++)
@@ -1237,19 +1237,19 @@ namespace CyviDor
                 info = this.m_CDInfoDic[CDTimeConfigData.CD_TYPE_LIST[i]];
                 if (info.lefttime > 0)
                 {
-                    flag = true;
+                    hasLeftTime = true;
                     break;
                 }
             }
             // Turning m_timer off does not remove this listener; onGlobalTimerLocal keeps being
             // called and UpdateCD keeps counting.
-            if (flag && !this.m_timer)
+            if (hasLeftTime && !this.m_timer)
             {
                 GlobalTimer.getInstance().addGlobalTimerLocalListener(this);
                 this.f_CurTime = 0f;
                 this.m_timer = true;
             }
-            else if (!flag && this.m_timer)
+            else if (!hasLeftTime && this.m_timer)
             {
                 this.f_CurTime = 0f;
                 this.m_timer = false;
@@ -1286,7 +1286,7 @@ namespace CyviDor
         /// </summary>
         protected void onTimeCount()
         {
-            bool flag = false;
+            bool hasLeftTime = false;
             int[] cD_TYPE_LIST = CDTimeConfigData.CD_TYPE_LIST;
             ClientCDInfo info = null;
             for (int i = 0; i < cD_TYPE_LIST.Length; i++)
@@ -1319,10 +1319,10 @@ namespace CyviDor
                 // Checked after the decrement and any restart, so a looping CD keeps m_timer on.
                 if (info.lefttime > 0)
                 {
-                    flag = true;
+                    hasLeftTime = true;
                 }
             }
-            if (!flag && this.m_timer)
+            if (!hasLeftTime && this.m_timer)
             {
                 this.m_timer = false;
                 this.f_CurTime = 0f;
@@ -1385,19 +1385,19 @@ namespace CyviDor
                 this.m_weekLimitDic[kv.type] = kv;
                 return true;
             }
-            bool flag = false;
+            bool changed = false;
             LimitInfo info = this.m_weekLimitDic[kv.type];
             if (info.doneCount != kv.doneCount)
             {
-                flag = true;
+                changed = true;
             }
             if (info.totleCount != kv.totleCount)
             {
-                flag = true;
+                changed = true;
             }
             info.totleCount = kv.totleCount;
             info.doneCount = kv.doneCount;
-            return flag;
+            return changed;
         }
 
         public LimitInfo getWeakLimitInfo(int type)
@@ -1419,19 +1419,19 @@ namespace CyviDor
                 this.m_dayLimitDic[kv.type] = kv;
                 return true;
             }
-            bool flag = false;
+            bool changed = false;
             LimitInfo info = this.m_dayLimitDic[kv.type];
             if (info.doneCount != kv.doneCount)
             {
-                flag = true;
+                changed = true;
             }
             if (info.totleCount != kv.totleCount)
             {
-                flag = true;
+                changed = true;
             }
             info.totleCount = kv.totleCount;
             info.doneCount = kv.doneCount;
-            return flag;
+            return changed;
         }
 
         public LimitInfo getDayLimitInfo(int type)
@@ -1693,8 +1693,8 @@ namespace CyviDor
             if (this.m_myPlayer != null)
             {
                 this.m_myPlayer.updateHeadTitleInfo();
-                int num = equipOrNot ? 1 : 0;
-                this.syncMyChangeData(0x15, num, titleID, 0, 0);
+                int equipValue = equipOrNot ? 1 : 0;
+                this.syncMyChangeData(0x15, equipValue, titleID, 0, 0);
             }
         }
 
@@ -2015,11 +2015,11 @@ namespace CyviDor
             {
                 return;
             }
-            List<IPlayer> list = new List<IPlayer>();
+            List<IPlayer> group = new List<IPlayer>();
             if (this.m_myPlayer != null)
             {
                 this.m_originPlayerPos = this.m_myPlayer.getPosition3();
-                list.Add(this.m_myPlayer);
+                group.Add(this.m_myPlayer);
                 List<IPlayer> followPlayers = this.m_myPlayer.getFollows();
                 if (followPlayers != null)
                 {
@@ -2030,56 +2030,56 @@ namespace CyviDor
                         // below, so it is not moved twice.
                         if (followPlayers[i] != this.m_myPlayer2)
                         {
-                            list.Add(followPlayers[i]);
+                            group.Add(followPlayers[i]);
                         }
                     }
                 }
             }
             if (this.m_myPlayer2 != null)
             {
-                list.Add(this.m_myPlayer2);
+                group.Add(this.m_myPlayer2);
             }
-            if (list.Count > 0)
+            if (group.Count > 0)
             {
                 if (hideOnStart)
                 {
-                    IPlayer player2 = null;
-                    int num3 = list.Count;
-                    for (int j = 0; j < num3; j++)
+                    IPlayer member = null;
+                    int hideCount = group.Count;
+                    for (int j = 0; j < hideCount; j++)
                     {
-                        player2 = list[j];
-                        player2.hide();
-                        player2.hideVisual();
+                        member = group[j];
+                        member.hide();
+                        member.hideVisual();
                     }
                 }
                 Vector3 lhs = bornDir;
                 lhs.y = 0f;
                 lhs.Normalize();
-                // Sideways axis on the ground plane. Because num7 is 0, the sideways offset is
+                // Sideways axis on the ground plane. Because sideSpread is 0, the sideways offset is
                 // always 0 and members line up straight behind.
-                Vector3 vector2 = Vector3.Cross(Vector3.up, lhs);
-                float num5 = 0.6f;
-                float num6 = 2f;
-                float num7 = 0f;
-                IPlayer player3 = null;
-                int num8 = list.Count;
-                for (int k = 0; k < num8; k++)
+                Vector3 side = Vector3.Cross(Vector3.up, lhs);
+                float baseDistance = 0.6f;
+                float spacing = 2f;
+                float sideSpread = 0f;
+                IPlayer walker = null;
+                int groupSize = group.Count;
+                for (int k = 0; k < groupSize; k++)
                 {
-                    player3 = list[k];
-                    player3.playBehavior(PlayerBehaviorDefine.IDLE);
+                    walker = group[k];
+                    walker.playBehavior(PlayerBehaviorDefine.IDLE);
                     // With noMove only the companion walks; task followers never walk here. The
                     // main character, at index 0, walks to bornPos itself.
-                    if (!(((this.m_myPlayer2 != player3) && noMove) || (player3 != this.m_myPlayer && player3 != this.m_myPlayer2)))
+                    if (!(((this.m_myPlayer2 != walker) && noMove) || (walker != this.m_myPlayer && walker != this.m_myPlayer2)))
                     {
                         Vector3 position = bornPos;
                         if (k != 0)
                         {
                             // Member k stops 0.6 + k units behind bornPos. Example: k 1 is 1.6
                             // units behind, k 2 is 2.6.
-                            float num10 = num7 * ((k % 2) - 0.5f);
-                            position = position - ((lhs * (num5 + ((num6 * k) / 2f))) + (vector2 * num10));
+                            float sideOffset = sideSpread * ((k % 2) - 0.5f);
+                            position = position - ((lhs * (baseDistance + ((spacing * k) / 2f))) + (side * sideOffset));
                         }
-                        player3.gotoPosition(position, null, 2, "walk", null, false, false);
+                        walker.gotoPosition(position, null, 2, "walk", null, false, false);
                     }
                 }
             }
@@ -2095,10 +2095,10 @@ namespace CyviDor
             {
                 return;
             }
-            List<IPlayer> list = new List<IPlayer>();
+            List<IPlayer> group = new List<IPlayer>();
             if (this.m_myPlayer != null)
             {
-                list.Add(this.m_myPlayer);
+                group.Add(this.m_myPlayer);
                 List<IPlayer> followPlayers = this.m_myPlayer.getFollows();
                 if (followPlayers != null)
                 {
@@ -2107,29 +2107,29 @@ namespace CyviDor
                     {
                         if (followPlayers[i] != this.m_myPlayer2)
                         {
-                            list.Add(followPlayers[i]);
+                            group.Add(followPlayers[i]);
                         }
                     }
                 }
             }
             if (this.m_myPlayer2 != null)
             {
-                list.Add(this.m_myPlayer2);
+                group.Add(this.m_myPlayer2);
             }
-            if (list.Count > 0)
+            if (group.Count > 0)
             {
                 if (showOnStart)
                 {
-                    IPlayer player2 = null;
-                    int num3 = list.Count;
-                    for (int j = 0; j < num3; j++)
+                    IPlayer member = null;
+                    int showCount = group.Count;
+                    for (int j = 0; j < showCount; j++)
                     {
-                        player2 = list[j];
-                        player2.show();
+                        member = group[j];
+                        member.show();
                         // The companion's visibility is not restored here, only its show flag.
-                        if (this.m_myPlayer2 != player2)
+                        if (this.m_myPlayer2 != member)
                         {
-                            player2.showVisual();
+                            member.showVisual();
                         }
                     }
                 }
@@ -2139,24 +2139,24 @@ namespace CyviDor
                 Vector3 lhs = Quaternion.Euler(0f, this.m_myPlayer.getVisualObject().transform.eulerAngles.y, 0f) * Vector3.forward;
                 lhs.y = 0f;
                 lhs.Normalize();
-                Vector3 vector2 = Vector3.Cross(Vector3.up, lhs);
-                float num5 = 0.6f;
-                float num6 = 2f;
-                float num7 = 0f;
-                IPlayer player3 = null;
-                int num8 = list.Count;
-                for (int k = 0; k < num8; k++)
+                Vector3 side = Vector3.Cross(Vector3.up, lhs);
+                float baseDistance = 0.6f;
+                float spacing = 2f;
+                float sideSpread = 0f;
+                IPlayer walker = null;
+                int groupSize = group.Count;
+                for (int k = 0; k < groupSize; k++)
                 {
-                    player3 = list[k];
-                    if (!(((this.m_myPlayer2 != player3) && noMove) || (player3 != this.m_myPlayer && player3 != this.m_myPlayer2)))
+                    walker = group[k];
+                    if (!(((this.m_myPlayer2 != walker) && noMove) || (walker != this.m_myPlayer && walker != this.m_myPlayer2)))
                     {
                         Vector3 position = originPlayerPos;
                         if (k != 0)
                         {
-                            float num10 = num7 * ((k % 2) - 0.5f);
-                            position = position + ((lhs * (num5 + ((num6 * k) / 2f))) + (vector2 * num10));
+                            float sideOffset = sideSpread * ((k % 2) - 0.5f);
+                            position = position + ((lhs * (baseDistance + ((spacing * k) / 2f))) + (side * sideOffset));
                         }
-                        player3.gotoPosition(position, null, 2, "walk", null, false, false);
+                        walker.gotoPosition(position, null, 2, "walk", null, false, false);
                     }
                 }
             }
