@@ -93,37 +93,37 @@ namespace CyviDor
                 // null-checked access.
                 this.m_guildeValues = xmlAttribute.Split(new char[] { '|' });
             }
-            string text2 = ConfigDataUtility.getXmlAttribute(xmlObj, "start_cond");
-            if (!string.IsNullOrEmpty(text2))
+            string startCond = ConfigDataUtility.getXmlAttribute(xmlObj, "start_cond");
+            if (!string.IsNullOrEmpty(startCond))
             {
                 // Trimming comes before the split so leading or trailing whitespace does not end
                 // up inside the first or last condition.
-                text2 = text2.Trim();
-                this.m_startConditions = text2.Split(new char[] { '|' });
+                startCond = startCond.Trim();
+                this.m_startConditions = startCond.Split(new char[] { '|' });
             }
-            string text3 = ConfigDataUtility.getXmlAttribute(xmlObj, "end_cond");
-            if (!string.IsNullOrEmpty(text3))
+            string endCond = ConfigDataUtility.getXmlAttribute(xmlObj, "end_cond");
+            if (!string.IsNullOrEmpty(endCond))
             {
                 // This flag is set from the raw attribute being non-empty, so a value made only of
                 // spaces still counts as having an end condition.
                 this.m_hasEndCondition = true;
-                text3 = text3.Trim();
-                this.m_endConditions = text3.Split(new char[] { '|' });
+                endCond = endCond.Trim();
+                this.m_endConditions = endCond.Split(new char[] { '|' });
             }
-            string str5 = ConfigDataUtility.getXmlAttribute(xmlObj, "skip_cond");
-            if (!string.IsNullOrEmpty(str5))
+            string skipCond = ConfigDataUtility.getXmlAttribute(xmlObj, "skip_cond");
+            if (!string.IsNullOrEmpty(skipCond))
             {
-                str5 = str5.Trim();
+                skipCond = skipCond.Trim();
                 // Groups are separated by '*', and each group is split on ',' into its own array,
                 // e.g. "1,2*3" gives ["1","2"] and ["3"].
-                string[] strArray = str5.Split(new char[] { '*' });
-                if ((strArray != null) && (strArray.Length > 0))
+                string[] skipGroups = skipCond.Split(new char[] { '*' });
+                if ((skipGroups != null) && (skipGroups.Length > 0))
                 {
                     this.m_skipConditions = new List<string[]>();
-                    int length = strArray.Length;
+                    int length = skipGroups.Length;
                     for (int i = 0; i < length; i++)
                     {
-                        this.m_skipConditions.Add(strArray[i].Split(new char[] { ',' }));
+                        this.m_skipConditions.Add(skipGroups[i].Split(new char[] { ',' }));
                     }
                 }
             }
@@ -154,18 +154,18 @@ namespace CyviDor
             {
                 // The target_pos format is pivot|x|y, e.g. "3|10|-5" gives pivot 3 and offset
                 // (10,-5); a value with no '|' is ignored entirely.
-                int num2 = xmlAttr.IndexOf("|");
-                if (num2 != -1)
+                int posSep = xmlAttr.IndexOf("|");
+                if (posSep != -1)
                 {
-                    this.m_targetPivot = int.Parse(xmlAttr.Substring(0, num2));
-                    xmlAttr = xmlAttr.Substring(num2 + 1);
-                    num2 = xmlAttr.IndexOf("|");
-                    if (num2 != -1)
+                    this.m_targetPivot = int.Parse(xmlAttr.Substring(0, posSep));
+                    xmlAttr = xmlAttr.Substring(posSep + 1);
+                    posSep = xmlAttr.IndexOf("|");
+                    if (posSep != -1)
                     {
                         // The offset is parsed as int and stored as a float, so fractional values
                         // in the table make int.Parse throw.
-                        this.m_targetOffset.x = int.Parse(xmlAttr.Substring(0, num2));
-                        this.m_targetOffset.y = int.Parse(xmlAttr.Substring(num2 + 1));
+                        this.m_targetOffset.x = int.Parse(xmlAttr.Substring(0, posSep));
+                        this.m_targetOffset.y = int.Parse(xmlAttr.Substring(posSep + 1));
                     }
                     else
                     {
@@ -177,58 +177,58 @@ namespace CyviDor
             this.m_guideDisplay = ConfigDataUtility.getXmlAttribute(xmlObj, "guide_display");
             if (!string.IsNullOrEmpty(this.m_guideDisplay))
             {
-                int num3 = this.m_guideDisplay.IndexOf("|");
-                if (num3 != -1)
+                int displaySep = this.m_guideDisplay.IndexOf("|");
+                if (displaySep != -1)
                 {
                     // Everything after the first '|' is kept as one parameter string, so further
                     // '|' characters survive in it.
-                    this.m_guideDisplayParam = this.m_guideDisplay.Substring(num3 + 1);
-                    this.m_guideDisplay = this.m_guideDisplay.Substring(0, num3);
+                    this.m_guideDisplayParam = this.m_guideDisplay.Substring(displaySep + 1);
+                    this.m_guideDisplay = this.m_guideDisplay.Substring(0, displaySep);
                 }
             }
-            string str4 = ConfigDataUtility.getXmlAttribute(xmlObj, "guide_tips");
-            if (!string.IsNullOrEmpty(str4))
+            string guideTips = ConfigDataUtility.getXmlAttribute(xmlObj, "guide_tips");
+            if (!string.IsNullOrEmpty(guideTips))
             {
                 // Any non-empty guide_tips enables tips; location and click flag stay 0/false
                 // unless the value has the loc|click form.
                 this.m_needGuideTips = true;
-                int index = str4.IndexOf("|");
+                int index = guideTips.IndexOf("|");
                 if (index != -1)
                 {
                     // The click flag is true only when the part after '|' equals 1.
-                    this.m_guideTipsClick = int.Parse(str4.Substring(index + 1)) == 1;
-                    this.m_guideTipsLoc = int.Parse(str4.Substring(0, index));
+                    this.m_guideTipsClick = int.Parse(guideTips.Substring(index + 1)) == 1;
+                    this.m_guideTipsLoc = int.Parse(guideTips.Substring(0, index));
                 }
             }
             this.m_npcName = ConfigDataUtility.getXmlAttribute(xmlObj, "npc");
             this.m_npcAtlasID = ConfigDataUtility.getXmlAttribute(xmlObj, "npcatlas_id");
             this.m_text = ConfigDataUtility.getXmlAttribute(xmlObj, "text");
-            string text5 = ConfigDataUtility.getXmlAttribute(xmlObj, "image");
-            if (!string.IsNullOrEmpty(text5))
+            string image = ConfigDataUtility.getXmlAttribute(xmlObj, "image");
+            if (!string.IsNullOrEmpty(image))
             {
-                // The image must be atlas|sprite; a value without '|' makes strArray2[1] throw
+                // The image must be atlas|sprite; a value without '|' makes imageParts[1] throw
                 // IndexOutOfRangeException.
-                string[] strArray2 = text5.Split(new char[] { '|' });
-                this.m_atlas = strArray2[0];
-                this.m_sprite = strArray2[1];
+                string[] imageParts = image.Split(new char[] { '|' });
+                this.m_atlas = imageParts[0];
+                this.m_sprite = imageParts[1];
             }
             this.m_playName = ConfigDataUtility.getXmlAttribute(xmlObj, "play_name");
-            string text6 = ConfigDataUtility.getXmlAttribute(xmlObj, "play_id");
-            if (!string.IsNullOrEmpty(text6))
+            string playId = ConfigDataUtility.getXmlAttribute(xmlObj, "play_id");
+            if (!string.IsNullOrEmpty(playId))
             {
                 // Defaults to -1 when play_id is empty, so callers can tell "no play" apart from
                 // id 0.
-                this.m_playID = int.Parse(text6);
+                this.m_playID = int.Parse(playId);
             }
-            string text7 = ConfigDataUtility.getXmlAttribute(xmlObj, "pause");
-            if (!string.IsNullOrEmpty(text7))
+            string pause = ConfigDataUtility.getXmlAttribute(xmlObj, "pause");
+            if (!string.IsNullOrEmpty(pause))
             {
-                this.m_pause = int.Parse(text7);
+                this.m_pause = int.Parse(pause);
             }
             // Any non-zero value turns the continue prompt on, unlike the other flags here, which
             // require exactly 1.
-            int num5 = ConfigDataUtility.getIntXmlAttribute(xmlObj, "need_continue");
-            if (num5 == 0)
+            int needContinueValue = ConfigDataUtility.getIntXmlAttribute(xmlObj, "need_continue");
+            if (needContinueValue == 0)
             {
                 this.m_needShowContinue = false;
             }
@@ -243,21 +243,21 @@ namespace CyviDor
                 this.m_targetHandler = this.m_targetHandler.Trim();
             }
             this.m_audio = ConfigDataUtility.getXmlAttribute(xmlObj, "audio");
-            string str6 = ConfigDataUtility.getXmlAttribute(xmlObj, "movie");
-            if (!string.IsNullOrEmpty(str6))
+            string movie = ConfigDataUtility.getXmlAttribute(xmlObj, "movie");
+            if (!string.IsNullOrEmpty(movie))
             {
                 // The movie format is name|length|skip, e.g. "intro|12.5|1" gives length 12.5 with
                 // skipping allowed; a bare name keeps length 0 and no skip.
-                int index = str6.IndexOf('|');
+                int index = movie.IndexOf('|');
                 if (index != -1)
                 {
-                    this.m_movie = str6.Substring(0, index);
-                    str6 = str6.Substring(index + 1);
-                    index = str6.IndexOf('|');
+                    this.m_movie = movie.Substring(0, index);
+                    movie = movie.Substring(index + 1);
+                    index = movie.IndexOf('|');
                     float result = 0f;
                     if (index != -1)
                     {
-                        string s = str6.Substring(0, index);
+                        string s = movie.Substring(0, index);
                         if (!string.IsNullOrEmpty(s))
                         {
                             // TryParse is used here so a bad length or skip value leaves the
@@ -267,32 +267,32 @@ namespace CyviDor
                                 this.m_movieLength = result;
                             }
                         }
-                        str6 = str6.Substring(index + 1);
-                        if (!string.IsNullOrEmpty(str6))
+                        movie = movie.Substring(index + 1);
+                        if (!string.IsNullOrEmpty(movie))
                         {
-                            int num6 = 0;
-                            if (int.TryParse(str6, out num6))
+                            int skipValue = 0;
+                            if (int.TryParse(movie, out skipValue))
                             {
-                                this.m_movieSkip = num6 == 1;
+                                this.m_movieSkip = skipValue == 1;
                             }
                         }
                     }
-                    else if (float.TryParse(str6, out result))
+                    else if (float.TryParse(movie, out result))
                     {
                         this.m_movieLength = result;
                     }
                 }
                 else
                 {
-                    this.m_movie = str6;
+                    this.m_movie = movie;
                 }
             }
             this.m_waitTrigger = ConfigDataUtility.getBoolXmlAttribute(xmlObj, "wait_trigger");
-            int num7 = ConfigDataUtility.getIntXmlAttribute(xmlObj, "show_follow");
-            this.m_needShowFollow = num7 == 1;
+            int showFollowValue = ConfigDataUtility.getIntXmlAttribute(xmlObj, "show_follow");
+            this.m_needShowFollow = showFollowValue == 1;
             this.m_static = ConfigDataUtility.getIntXmlAttribute(xmlObj, "static");
-            int num8 = ConfigDataUtility.getIntXmlAttribute(xmlObj, "skip_findpath");
-            this.m_skipFindPath = num8 == 1;
+            int skipFindPathValue = ConfigDataUtility.getIntXmlAttribute(xmlObj, "skip_findpath");
+            this.m_skipFindPath = skipFindPathValue == 1;
             this.m_time = ConfigDataUtility.getFloatXmlAttribute(xmlObj, "time");
             // Steps are skippable by default; only no_skip equal to 1 forbids it.
             this.m_guideCanSkip = !(ConfigDataUtility.getIntXmlAttribute(xmlObj, "no_skip") == 1);
