@@ -139,42 +139,42 @@ namespace CyviDor
 
 		public static BattleNumber getCacheNumber()
 		{
-			BattleNumber num = null;
+			BattleNumber number = null;
 
 			if (m_freeNumberList.Count > 0)
 			{
 				// Takes from the end of the free list, so the removal does not shift the list.
-				num = m_freeNumberList[m_freeNumberList.Count - 1];
+				number = m_freeNumberList[m_freeNumberList.Count - 1];
 				m_freeNumberList.RemoveAt(m_freeNumberList.Count - 1);
 
-				m_busyNumberList.Add(num);
+				m_busyNumberList.Add(number);
 			}
 			else if (m_busyNumberList.Count < MAX_NUMBER_COUNT)
 			{
-				num = createCacheNumber();
-				m_busyNumberList.Add(num);
+				number = createCacheNumber();
+				m_busyNumberList.Add(number);
 			}
 			else
 			{
 				// Pool exhausted: steals the oldest busy number (index 0) and moves it to the
 				// back, so it becomes the newest.
-				num = m_busyNumberList[0];
+				number = m_busyNumberList[0];
 				m_busyNumberList.RemoveAt(0);
-				m_busyNumberList.Add(num);
+				m_busyNumberList.Add(number);
 
 				// A destroyed entry was already dropped from the busy list, so retry until a live
 				// one is found.
-				if (num == null)
+				if (number == null)
 				{
 					return getCacheNumber();
 				}
 
 				// Kills the stolen number's running tween so its completion does not recycle it
 				// mid-reuse.
-				UITweenHelper.instance.killTween(num.gameObject);
+				UITweenHelper.instance.killTween(number.gameObject);
 			}
 
-			return num;
+			return number;
 		}
 
 		public static void recycleCacheNumber(BattleNumber num)
@@ -216,19 +216,19 @@ namespace CyviDor
 		{
 			if (m_busyNumberList.Count > 0)
 			{
-				BattleNumber num = null;
+				BattleNumber number = null;
 				while (m_busyNumberList.Count > 0)
 				{
-					num = m_busyNumberList[m_busyNumberList.Count - 1];
+					number = m_busyNumberList[m_busyNumberList.Count - 1];
 					m_busyNumberList.RemoveAt(m_busyNumberList.Count - 1);
 
-					num.stopTweens();
-					num.reset();
-					num.hide();
+					number.stopTweens();
+					number.reset();
+					number.hide();
 
 					// The number was already popped above, so the IndexOf inside
 					// recycleCacheNumber finds nothing and only adds it to the free list.
-					recycleCacheNumber(num);
+					recycleCacheNumber(number);
 				}
 			}
 		}
@@ -237,36 +237,36 @@ namespace CyviDor
 		{
 			if (m_busyNumberList.Count > 0)
 			{
-				BattleNumber num = null;
+				BattleNumber number = null;
 				while (m_busyNumberList.Count > 0)
 				{
-					num = m_busyNumberList[m_busyNumberList.Count - 1];
+					number = m_busyNumberList[m_busyNumberList.Count - 1];
 					m_busyNumberList.RemoveAt(m_busyNumberList.Count - 1);
 
 					// killTweens drops the tween wrappers for good. Without destroy the object
 					// leaves both lists and is no longer reachable by the pool.
-					num.killTweens();
+					number.killTweens();
 
 					if (destroy)
 					{
-						UIWrapperHelper.instance.destroy(num, true);
+						UIWrapperHelper.instance.destroy(number, true);
 					}
 				}
 			}
 
 			if (m_freeNumberList.Count > 0)
 			{
-				BattleNumber num = null;
+				BattleNumber number = null;
 				while (m_freeNumberList.Count > 0)
 				{
-					num = m_freeNumberList[m_freeNumberList.Count - 1];
+					number = m_freeNumberList[m_freeNumberList.Count - 1];
 					m_freeNumberList.RemoveAt(m_freeNumberList.Count - 1);
 
-					num.killTweens();
+					number.killTweens();
 
 					if (destroy)
 					{
-						UIWrapperHelper.instance.destroy(num, true);
+						UIWrapperHelper.instance.destroy(number, true);
 					}
 				}
 			}
@@ -597,14 +597,14 @@ namespace CyviDor
 				return;
 			}
 			
-			BattleNumber bossNumber = BattleNumber.getCacheNumber();
+			BattleNumber number = BattleNumber.getCacheNumber();
 			// Clears any position and scale left over from the previous use, since stolen numbers
 			// may still be mid-animation.
-			bossNumber.transform.position = UnityEngine.Vector3.zero;
-			bossNumber.transform.localScale = UnityEngine.Vector3.one;
-			bossNumber.reset();
-			bossNumber.setNumber(prefix,numHeader,num);
-			bossNumber.show();
+			number.transform.position = UnityEngine.Vector3.zero;
+			number.transform.localScale = UnityEngine.Vector3.one;
+			number.reset();
+			number.setNumber(prefix,numHeader,num);
+			number.show();
 			
 			UnityEngine.Vector3 fromPosition = owner.getPosition();
 			UnityEngine.Vector3 toPosition = fromPosition;
@@ -654,15 +654,15 @@ namespace CyviDor
 			}
 			
 			// Sorting depth comes from world z; integer division makes 35 give depth 3.
-			bossNumber.localDepth = ((int)toPosition.z)/10;
+			number.localDepth = ((int)toPosition.z)/10;
 			
 			
 			if (!GameCommonInfo.bGameEditor)
 			{
-				UIRootWrapper.instance.showDynamicNumber(bossNumber.gameObject,0,0);
+				UIRootWrapper.instance.showDynamicNumber(number.gameObject,0,0);
 			}
-			bossNumber.setPosition(uiPosition);
-			bossNumber.playTween(dataIndex);
+			number.setPosition(uiPosition);
+			number.playTween(dataIndex);
 		}
 		
 		
