@@ -110,32 +110,32 @@ namespace CyviDor
 			base.onInitWrapperCreate();
 			this.m_TimeLeftLableList = new List<UISpriteWrapper>();
 			this.m_TimeRightLableList = new List<UISpriteWrapper>();
-			GameObject gameObject = null;
+			GameObject lightObject = null;
 			// Twenty lights per side are cloned from the template. Left lights start at x=30 and
 			// step -20 (30, 10, … -350). Right lights start at x=150 and step +20 (150, 170, …
 			// 530). Index 0 on each side is nearest the centre, so lighting indices below lightNum
 			// fills outward from the middle.
 			for (int i = 0; i < 20; i++)
 			{
-				gameObject = UIWrapperHelper.instance.clone(this.m_TimeLight.gameObject, this.m_TimeCountWrapper.gameObject);
-				this.m_TimeCountWrapper.addChild(gameObject, true);
-				UISpriteWrapper component = gameObject.GetComponent<UISpriteWrapper>();
-				component.x = (float)(30 - i * 20);
-				component.y = 0f;
-				component.spriteName = string.Format("light_{0}", 0);
-				this.m_TimeLeftLableList.Add(component);
+				lightObject = UIWrapperHelper.instance.clone(this.m_TimeLight.gameObject, this.m_TimeCountWrapper.gameObject);
+				this.m_TimeCountWrapper.addChild(lightObject, true);
+				UISpriteWrapper leftLight = lightObject.GetComponent<UISpriteWrapper>();
+				leftLight.x = (float)(30 - i * 20);
+				leftLight.y = 0f;
+				leftLight.spriteName = string.Format("light_{0}", 0);
+				this.m_TimeLeftLableList.Add(leftLight);
 			}
 			// The right side is built the same way and must keep the same count as the left,
 			// because updateCountTime lights both lists by the same index.
 			for (int j = 0; j < 20; j++)
 			{
-				gameObject = UIWrapperHelper.instance.clone(this.m_TimeLight.gameObject, this.m_TimeCountWrapper.gameObject);
-				this.m_TimeCountWrapper.addChild(gameObject, true);
-				UISpriteWrapper component2 = gameObject.GetComponent<UISpriteWrapper>();
-				component2.x = (float)(150 + j * 20);
-				component2.y = 0f;
-				this.m_TimeRightLableList.Add(component2);
-				component2.spriteName = string.Format("light_{0}", 0);
+				lightObject = UIWrapperHelper.instance.clone(this.m_TimeLight.gameObject, this.m_TimeCountWrapper.gameObject);
+				this.m_TimeCountWrapper.addChild(lightObject, true);
+				UISpriteWrapper rightLight = lightObject.GetComponent<UISpriteWrapper>();
+				rightLight.x = (float)(150 + j * 20);
+				rightLight.y = 0f;
+				this.m_TimeRightLableList.Add(rightLight);
+				rightLight.spriteName = string.Format("light_{0}", 0);
 			}
 			this.m_startLabel.text = string.Empty;
 			// The template itself is hidden, so only the cloned lights are seen in the countdown
@@ -218,14 +218,14 @@ namespace CyviDor
 				// value takes the activity path below.
 				if (this.m_entranceId >= 0)
 				{
-					MessageStartGameRequest messageStartGameRequest = new MessageStartGameRequest();
-					messageStartGameRequest.entrance = this.m_entranceId;
-					messageStartGameRequest.grade = this.m_curGradeId;
-					messageStartGameRequest.gametype = this.m_groupType;
+					MessageStartGameRequest entranceRequest = new MessageStartGameRequest();
+					entranceRequest.entrance = this.m_entranceId;
+					entranceRequest.grade = this.m_curGradeId;
+					entranceRequest.gametype = this.m_groupType;
 					// The activity id is cleared to -1 so an entrance-based game is not tied to an
 					// earlier activity.
 					AppCC.instance.campusApplicationcontroller().setActivityID(-1);
-					ApplicationFacade.instance.SendNotification("START_CAMPUS_GAME_DO", messageStartGameRequest);
+					ApplicationFacade.instance.SendNotification("START_CAMPUS_GAME_DO", entranceRequest);
 				}
 				else
 				{
@@ -238,12 +238,12 @@ namespace CyviDor
 						ApplicationControllerCenter.getInstance().promptApplicationController().showBottomPromptAssistBox(commonString, null, null, string.Empty, string.Empty, true, PromptDefine.AudioStyle.Error);
 						return;
 					}
-					MessageStartGameRequest messageStartGameRequest2 = new MessageStartGameRequest();
-					messageStartGameRequest2.entrance = AppCC.instance.campusApplicationcontroller().getGameId();
-					messageStartGameRequest2.grade = -1;
-					messageStartGameRequest2.gametype = 1;
-					messageStartGameRequest2.activityid = AppCC.instance.campusApplicationcontroller().getActivityID();
-					ApplicationFacade.instance.SendNotification("START_CAMPUS_GAME_DO", messageStartGameRequest2);
+					MessageStartGameRequest activityRequest = new MessageStartGameRequest();
+					activityRequest.entrance = AppCC.instance.campusApplicationcontroller().getGameId();
+					activityRequest.grade = -1;
+					activityRequest.gametype = 1;
+					activityRequest.activityid = AppCC.instance.campusApplicationcontroller().getActivityID();
+					ApplicationFacade.instance.SendNotification("START_CAMPUS_GAME_DO", activityRequest);
 				}
 			}
 			else if (wrapper.Equals(this.m_btnInviteFriend))
@@ -262,43 +262,43 @@ namespace CyviDor
 
 		public void tryInviteWorldCampus()
 		{
-			string text = LanguageConfig.instance.getCommonString(844, new object[0]);
+			string gameName = LanguageConfig.instance.getCommonString(844, new object[0]);
 			int gameId = AppCC.instance.campusApplicationcontroller().getGameId();
 			bool isRandomGame = AppCC.instance.campusApplicationcontroller().isRandomGame();
 			CampusGameTempleteConfigData campusGameTempleteConfigData = (CampusGameTempleteConfigData)ConfigDataManagerCenter.getInstance().getData(94, gameId);
 			if (!isRandomGame)
 			{
 				CampusLangConfigData campusLangConfigData = (CampusLangConfigData)ConfigDataManagerCenter.getInstance().getData(111, campusGameTempleteConfigData.getGameType());
-				text = campusLangConfigData.getValue();
+				gameName = campusLangConfigData.getValue();
 			}
-			string text2 = LanguageConfig.instance.getCommonString(845, new object[]
+			string inviteText = LanguageConfig.instance.getCommonString(845, new object[]
 			{
-				text
+				gameName
 			});
 			int entranceId = AppCC.instance.campusApplicationcontroller().getEntranceId();
 			int curGradeId = AppCC.instance.campusApplicationcontroller().getCurGradeId();
 			// This is 1 for a random game and 0 otherwise.
-			int num = (!isRandomGame) ? 0 : 1;
+			int randomFlag = (!isRandomGame) ? 0 : 1;
 			int career = AppCC.instance.myPlayerApplicationController().getRoleData().getCareer();
 			int vipLevel = AppCC.instance.myPlayerApplicationController().getRoleData().getVipLevel();
-			int num2 = 0;
+			int copyId = 0;
 			// The copy id stays 0 when the game has no template data.
 			if (campusGameTempleteConfigData != null)
 			{
-				num2 = campusGameTempleteConfigData.getCopyId();
+				copyId = campusGameTempleteConfigData.getCopyId();
 			}
 			// The invite is one underscore-joined string whose fields are positional. Reordering
 			// or inserting a field changes the meaning of every later slot for whatever reads it.
 			string s = string.Format("{0}_{1}_{2}_{3}_{4}_{5}_{6}_{7}", new object[]
 			{
-				text2,
+				inviteText,
 				gameId,
-				num,
+				randomFlag,
 				entranceId,
 				curGradeId,
 				career,
 				vipLevel,
-				num2
+				copyId
 			});
 			ApplicationFacade.instance.SendNotification("COPY_TEAM_INVITE_CHATBOX_DO", s);
 		}
@@ -337,9 +337,8 @@ namespace CyviDor
 
 		private void updateLogoTween(int m_gameType)
 		{
-			bool flag = AppCC.instance.campusApplicationcontroller().isRandomGame();
 			// Random games always use logo 0, whatever their real type.
-			if (flag)
+			if (AppCC.instance.campusApplicationcontroller().isRandomGame())
 			{
 				m_gameType = 0;
 			}
@@ -402,12 +401,12 @@ namespace CyviDor
 		{
 			// A new random x is applied to the animation object, the logo entry and the bomb
 			// effect together, so all three stay aligned for the next drop.
-			int num = UnityEngine.Random.Range(-30, -225);
+			int randomX = UnityEngine.Random.Range(-30, -225);
 			float y = this.m_ninjiaAnimationGO.transform.localPosition.y;
 			float z = this.m_ninjiaAnimationGO.transform.localPosition.z;
-			this.m_ninjiaAnimationGO.transform.localPosition = new Vector3((float)num, y, z);
-			this.m_imgLogoList[2].x = (float)num;
-			this.m_ninjiaBombEffect.x = (float)num;
+			this.m_ninjiaAnimationGO.transform.localPosition = new Vector3((float)randomX, y, z);
+			this.m_imgLogoList[2].x = (float)randomX;
+			this.m_ninjiaBombEffect.x = (float)randomX;
 			this.m_imgLogoList[2].play("02", new UIStatic.UIDelegate<UIAbstractEffectHookWrapper>(this.onNinjiaDownComplete), false, 0f);
 		}
 
@@ -465,15 +464,15 @@ namespace CyviDor
 		/// </summary>
 		public void updatePassCount(int curLoopId, bool showResult, int nCount = -1)
 		{
-			int num = AppCC.instance.campusApplicationcontroller().getPassCount();
+			int passCount = AppCC.instance.campusApplicationcontroller().getPassCount();
 			if (nCount != -1)
 			{
-				num = nCount;
+				passCount = nCount;
 			}
 			if (showResult)
 			{
 				AppCC.instance.audioApplicationController().playUISound(this.audioId_fanpai, false, false);
-				this.m_curPassCountVal = num;
+				this.m_curPassCountVal = passCount;
 				this.m_passCountWrapper.hide();
 				// The number is hidden while the flip effect plays. completeFanpai shows it again
 				// with the controller's current count.
@@ -481,8 +480,8 @@ namespace CyviDor
 			}
 			else
 			{
-				this.m_curPassCountVal = num;
-				this.setPassCount(num);
+				this.m_curPassCountVal = passCount;
+				this.setPassCount(passCount);
 			}
 		}
 
@@ -509,12 +508,12 @@ namespace CyviDor
 		{
 			// A negative argument falls back to the controller's count. Zero and above are shown
 			// as given, e.g. 3 gives "need_3".
-			int num = AppCC.instance.campusApplicationcontroller().getPassCount();
+			int passCount = AppCC.instance.campusApplicationcontroller().getPassCount();
 			if (nPassCount >= 0)
 			{
-				num = nPassCount;
+				passCount = nPassCount;
 			}
-			this.m_PassCounts.spriteName = string.Format("need_{0}", num);
+			this.m_PassCounts.spriteName = string.Format("need_{0}", passCount);
 		}
 
 		public void updateWinCount()
@@ -544,21 +543,21 @@ namespace CyviDor
 
 		public void updateCountTimeLable(int countTime)
 		{
-			int num = 0;
-			int num2 = 0;
+			int tens = 0;
+			int units = 0;
 			// The value is split into tens and units digits, e.g. 25 gives 2 and 5, and 7 gives 0
 			// and 7. Only 0 to 99 fits two digit sprites, because 123 would ask for tens digit 12.
 			if (countTime > 9)
 			{
-				num = countTime / 10;
-				num2 = countTime % 10;
+				tens = countTime / 10;
+				units = countTime % 10;
 			}
 			else
 			{
-				num2 = countTime;
+				units = countTime;
 			}
-			this.m_TimeLabelShi.spriteName = string.Format("Combo3{0}", num);
-			this.m_TimeLabelGe.spriteName = string.Format("Combo3{0}", num2);
+			this.m_TimeLabelShi.spriteName = string.Format("Combo3{0}", tens);
+			this.m_TimeLabelGe.spriteName = string.Format("Combo3{0}", units);
 		}
 
 		/// <summary>
