@@ -353,7 +353,7 @@ namespace CyviDor
 				}
 				else
 				{
-					bool flag = true;
+					bool isStarted = true;
 					float moveTime = this.getMoveTime(this.m_pathMoveIndex);
 					ISceneCameraPoint rightHandlePoint;
 					// The previous point supplies the outgoing (right) bezier handle and the
@@ -382,7 +382,7 @@ namespace CyviDor
 						// tweening.
 						if (moveTime <= 0f)
 						{
-							flag = false;
+							isStarted = false;
 							if (this.m_currentTarget != null)
 							{
 								this.m_hostCamera.setReplaceTarget(this.m_currentTarget);
@@ -392,7 +392,7 @@ namespace CyviDor
 						}
 						else
 						{
-							flag = this.m_hostCamera.startMoveTo(currentPoint.hasCameraPosition(), currentPoint.hasCameraRotation(), currentPoint.hasCameraFOV(), currentPoint.getCameraPosition(), currentPoint.getCameraRotation(), currentPoint.getCameraFOV(), (rightHandlePoint != null) ? rightHandlePoint.hasRightHandle() : false, (rightHandlePoint != null) ? rightHandlePoint.getRightHandle() : Vector3.zero, currentPoint.hasLeftHandle(), currentPoint.getLeftHandle(), positionMethod, rotationMethod, fovMethod, moveTime, new EventDelegate.Callback(this.moveNext), this.m_currentMovePriority, false);
+							isStarted = this.m_hostCamera.startMoveTo(currentPoint.hasCameraPosition(), currentPoint.hasCameraRotation(), currentPoint.hasCameraFOV(), currentPoint.getCameraPosition(), currentPoint.getCameraRotation(), currentPoint.getCameraFOV(), (rightHandlePoint != null) ? rightHandlePoint.hasRightHandle() : false, (rightHandlePoint != null) ? rightHandlePoint.getRightHandle() : Vector3.zero, currentPoint.hasLeftHandle(), currentPoint.getLeftHandle(), positionMethod, rotationMethod, fovMethod, moveTime, new EventDelegate.Callback(this.moveNext), this.m_currentMovePriority, false);
 							if (this.m_currentTarget != null)
 							{
 								this.m_hostCamera.setReplaceTarget(this.m_currentTarget);
@@ -402,49 +402,49 @@ namespace CyviDor
 					}
 					else if (currentPoint.Equals(this.m_pauseCameraData))
 					{
-						flag = this.m_hostCamera.startFollow(positionMethod, rotationMethod, offsetMethod, fovMethod, this.m_currentEndPause, false, new EventDelegate.Callback(this.moveNext), this.m_currentMovePriority, true);
+						isStarted = this.m_hostCamera.startFollow(positionMethod, rotationMethod, offsetMethod, fovMethod, this.m_currentEndPause, false, new EventDelegate.Callback(this.moveNext), this.m_currentMovePriority, true);
 					}
 					else if (currentPoint.Equals(this.m_hostCameraData))
 					{
 						if (moveTime <= 0f)
 						{
-							flag = false;
+							isStarted = false;
 							this.m_hostCamera.resetCamera();
 						}
 						else if (this.m_currentEndState == SceneConfigEnums.CameraTriggerState.Reset || this.m_currentFollowPlayer)
 						{
-							flag = this.m_hostCamera.startFollow(positionMethod, rotationMethod, offsetMethod, fovMethod, moveTime, true, new EventDelegate.Callback(this.moveNext), this.m_currentMovePriority, false);
+							isStarted = this.m_hostCamera.startFollow(positionMethod, rotationMethod, offsetMethod, fovMethod, moveTime, true, new EventDelegate.Callback(this.moveNext), this.m_currentMovePriority, false);
 						}
 						else
 						{
 							// Without following or a reset, the return leg tweens back to the
 							// position, rotation and FOV cached at start.
-							flag = this.m_hostCamera.startMoveTo(true, true, true, this.m_movePositionCache, this.m_moveRotationCache, this.m_moveFOVCache, (rightHandlePoint != null) ? rightHandlePoint.hasRightHandle() : false, (rightHandlePoint != null) ? rightHandlePoint.getRightHandle() : Vector3.zero, currentPoint.hasLeftHandle(), currentPoint.getLeftHandle(), positionMethod, rotationMethod, fovMethod, moveTime, new EventDelegate.Callback(this.moveNext), this.m_currentMovePriority, false);
+							isStarted = this.m_hostCamera.startMoveTo(true, true, true, this.m_movePositionCache, this.m_moveRotationCache, this.m_moveFOVCache, (rightHandlePoint != null) ? rightHandlePoint.hasRightHandle() : false, (rightHandlePoint != null) ? rightHandlePoint.getRightHandle() : Vector3.zero, currentPoint.hasLeftHandle(), currentPoint.getLeftHandle(), positionMethod, rotationMethod, fovMethod, moveTime, new EventDelegate.Callback(this.moveNext), this.m_currentMovePriority, false);
 						}
 					}
 					else if (currentPoint.Equals(this.m_hostFollowCameraData))
 					{
 						if (moveTime <= 0f)
 						{
-							flag = false;
+							isStarted = false;
 							this.m_hostCamera.resetCamera();
 						}
 						else
 						{
-							flag = this.m_hostCamera.startFollow(positionMethod, rotationMethod, offsetMethod, fovMethod, moveTime, true, new EventDelegate.Callback(this.moveNext), this.m_currentMovePriority, false);
+							isStarted = this.m_hostCamera.startFollow(positionMethod, rotationMethod, offsetMethod, fovMethod, moveTime, true, new EventDelegate.Callback(this.moveNext), this.m_currentMovePriority, false);
 						}
 					}
 					else if (this.m_currentFollowPlayer)
 					{
-						flag = this.m_hostCamera.startFollow(currentPoint.hasCameraRotation(), currentPoint.hasCameraDistance(), currentPoint.hasCameraOffset(), currentPoint.hasCameraFOV(), currentPoint.getCameraRotation(), currentPoint.getCameraDistance(), currentPoint.getCameraOffset(), currentPoint.getCameraFOV(), positionMethod, rotationMethod, offsetMethod, fovMethod, moveTime, false, new EventDelegate.Callback(this.moveNext), this.m_currentMovePriority, false);
+						isStarted = this.m_hostCamera.startFollow(currentPoint.hasCameraRotation(), currentPoint.hasCameraDistance(), currentPoint.hasCameraOffset(), currentPoint.hasCameraFOV(), currentPoint.getCameraRotation(), currentPoint.getCameraDistance(), currentPoint.getCameraOffset(), currentPoint.getCameraFOV(), positionMethod, rotationMethod, offsetMethod, fovMethod, moveTime, false, new EventDelegate.Callback(this.moveNext), this.m_currentMovePriority, false);
 					}
 					else
 					{
-						flag = this.m_hostCamera.startMoveTo(currentPoint.hasCameraPosition(), currentPoint.hasCameraRotation(), currentPoint.hasCameraFOV(), currentPoint.getCameraPosition(), currentPoint.getCameraRotation(), currentPoint.getCameraFOV(), (rightHandlePoint != null) ? rightHandlePoint.hasRightHandle() : false, (rightHandlePoint != null) ? rightHandlePoint.getRightHandle() : Vector3.zero, currentPoint.hasLeftHandle(), currentPoint.getLeftHandle(), positionMethod, rotationMethod, fovMethod, moveTime, new EventDelegate.Callback(this.moveNext), this.m_currentMovePriority, false);
+						isStarted = this.m_hostCamera.startMoveTo(currentPoint.hasCameraPosition(), currentPoint.hasCameraRotation(), currentPoint.hasCameraFOV(), currentPoint.getCameraPosition(), currentPoint.getCameraRotation(), currentPoint.getCameraFOV(), (rightHandlePoint != null) ? rightHandlePoint.hasRightHandle() : false, (rightHandlePoint != null) ? rightHandlePoint.getRightHandle() : Vector3.zero, currentPoint.hasLeftHandle(), currentPoint.getLeftHandle(), positionMethod, rotationMethod, fovMethod, moveTime, new EventDelegate.Callback(this.moveNext), this.m_currentMovePriority, false);
 					}
-					// A false flag means nothing was started and no callback will come, so the
+					// A false isStarted means nothing was started and no callback will come, so the
 					// next step is advanced at once; recursion continues through zero-time steps.
-					if (!flag)
+					if (!isStarted)
 					{
 						this.moveNext();
 					}
@@ -750,15 +750,15 @@ namespace CyviDor
 				}
 				else
 				{
-					float num = this.getShakeTime(this.m_pathMoveIndex);
+					float shakeDelay = this.getShakeTime(this.m_pathMoveIndex);
 					int shakeValue = this.getShakeValue(this.m_pathMoveIndex);
 					// The stored times are absolute, so each shake starts after the gap since the
 					// time already used. Example: times 1 and 3 give gaps 1 and then 3 minus what
 					// the first shake consumed.
-					num -= this.m_timeCache;
-					this.m_timeCache += num;
+					shakeDelay -= this.m_timeCache;
+					this.m_timeCache += shakeDelay;
 					// startShake's return value is added as the time the shake itself used.
-					this.m_timeCache += this.m_hostCamera.startShake(shakeValue, num, new EventDelegate.Callback(this.moveNext));
+					this.m_timeCache += this.m_hostCamera.startShake(shakeValue, shakeDelay, new EventDelegate.Callback(this.moveNext));
 				}
 			}
 
@@ -846,10 +846,10 @@ namespace CyviDor
 			{
 				base.skip();
 				// Skipping applies only the last blur value, instantly; 0 means unblur.
-				int num = this.m_blurDelays.Count - 1;
-				if (num >= 0)
+				int lastIndex = this.m_blurDelays.Count - 1;
+				if (lastIndex >= 0)
 				{
-					int blurValue = this.getBlurValue(num);
+					int blurValue = this.getBlurValue(lastIndex);
 					if (blurValue == 0)
 					{
 						this.m_hostCamera.StartUnblur(0f, 0f, new EventDelegate.Callback(this.moveNext));
@@ -871,22 +871,22 @@ namespace CyviDor
 				}
 				else
 				{
-					float num = this.getBlurDelay(this.m_pathMoveIndex);
+					float blurDelay = this.getBlurDelay(this.m_pathMoveIndex);
 					float blurTime = this.getBlurTime(this.m_pathMoveIndex);
 					int blurValue = this.getBlurValue(this.m_pathMoveIndex);
 					// Delays are absolute; each step waits the gap remaining after the previous
 					// delay plus blur time. Example: delays 0 and 2 with time 1 give waits of 0
 					// and 1.
-					num -= this.m_timeCache;
-					this.m_timeCache += num;
+					blurDelay -= this.m_timeCache;
+					this.m_timeCache += blurDelay;
 					this.m_timeCache += blurTime;
 					if (blurValue == 0)
 					{
-						this.m_hostCamera.StartUnblur(num, blurTime, new EventDelegate.Callback(this.moveNext));
+						this.m_hostCamera.StartUnblur(blurDelay, blurTime, new EventDelegate.Callback(this.moveNext));
 					}
 					else
 					{
-						this.m_hostCamera.StartBlur(num, blurTime, (float)blurValue * 0.001f, new EventDelegate.Callback(this.moveNext));
+						this.m_hostCamera.StartBlur(blurDelay, blurTime, (float)blurValue * 0.001f, new EventDelegate.Callback(this.moveNext));
 					}
 				}
 			}
@@ -994,18 +994,18 @@ namespace CyviDor
 				TriggerCamera.TriggerCameraMoveThread triggerCameraMoveThread = thread as TriggerCamera.TriggerCameraMoveThread;
 				if (triggerCameraMoveThread.m_currentPath != null)
 				{
-					TriggerCamera.PointCacheData pointCacheData2 = null;
+					TriggerCamera.PointCacheData pathCacheData = null;
 					// Path-based runs are cached with state None and complete on the move thread
 					// alone; no action bits are combined for them.
-					if (this.m_pointStateMap.TryGetValue(triggerCameraMoveThread.m_currentPath, out pointCacheData2))
+					if (this.m_pointStateMap.TryGetValue(triggerCameraMoveThread.m_currentPath, out pathCacheData))
 					{
-						pointCacheData2 = this.m_pointStateMap[triggerCameraMoveThread.m_currentPath];
+						pathCacheData = this.m_pointStateMap[triggerCameraMoveThread.m_currentPath];
 						this.m_pointStateMap.Remove(triggerCameraMoveThread.m_currentPath);
-						if (pointCacheData2.callback != null)
+						if (pathCacheData.callback != null)
 						{
 							// m_currentPoint is null for path-based runs, so the callback receives
 							// a null point here.
-							pointCacheData2.callback(thread.m_currentPoint, pointCacheData2.param, success);
+							pathCacheData.callback(thread.m_currentPoint, pathCacheData.param, success);
 						}
 					}
 				}
@@ -1024,8 +1024,8 @@ namespace CyviDor
 				{
 					if (!component.enabled)
 					{
-						SecondPersonCamera component2 = Camera.main.gameObject.GetComponent<SecondPersonCamera>();
-						if (component2 != null && component2.enabled)
+						SecondPersonCamera secondPersonCamera = Camera.main.gameObject.GetComponent<SecondPersonCamera>();
+						if (secondPersonCamera != null && secondPersonCamera.enabled)
 						{
 							return component;
 						}
@@ -1059,27 +1059,27 @@ namespace CyviDor
 				return false;
 			}
 			this.m_host = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer();
-			List<TriggerCamera.TriggerCameraThread> list = new List<TriggerCamera.TriggerCameraThread>();
+			List<TriggerCamera.TriggerCameraThread> threads = new List<TriggerCamera.TriggerCameraThread>();
 			SceneConfigEnums.CameraActionType cameraActionType = SceneConfigEnums.CameraActionType.None;
 			// A false result means this action is not requested or is already running for this
 			// point, so its bit is pre-set and onThreadComplete does not wait for it.
-			if (!this.addToMoveThread(list, point, this.m_hostCamera, this.m_host, target))
+			if (!this.addToMoveThread(threads, point, this.m_hostCamera, this.m_host, target))
 			{
 				cameraActionType |= SceneConfigEnums.CameraActionType.Move;
 			}
-			if (!this.addToShakeThread(list, point, this.m_hostCamera, this.m_host, target))
+			if (!this.addToShakeThread(threads, point, this.m_hostCamera, this.m_host, target))
 			{
 				cameraActionType |= SceneConfigEnums.CameraActionType.Shake;
 			}
-			if (!this.addToBlurThread(list, point, this.m_hostCamera, this.m_host, target))
+			if (!this.addToBlurThread(threads, point, this.m_hostCamera, this.m_host, target))
 			{
 				cameraActionType |= SceneConfigEnums.CameraActionType.Blur;
 			}
-			if (list.Count <= 0)
+			if (threads.Count <= 0)
 			{
 				return false;
 			}
-			int count = list.Count;
+			int count = threads.Count;
 			int i = 0;
 			// A skipped trigger never enters m_pointStateMap and returns false; the parameterless
 			// trigger overload then runs the callback itself with success true.
@@ -1091,7 +1091,7 @@ namespace CyviDor
 				i = 0;
 				while (i < count)
 				{
-					list[i].skip();
+					threads[i].skip();
 					i++;
 				}
 				this.completeTrigger(point, true);
@@ -1104,7 +1104,7 @@ namespace CyviDor
 			i = 0;
 			while (i < count)
 			{
-				list[i].start();
+				threads[i].start();
 				i++;
 			}
 			ApplicationControllerCenter.getInstance().guideApplicationcontroller().showUITrigger(point.startUITriggers, point.startUITrigger, null, null, false);
