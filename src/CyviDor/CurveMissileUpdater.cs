@@ -98,11 +98,11 @@ namespace CyviDor
 			// The distance is shared by every particle that uses this updater and resets only
 			// through reset or setCurveSpeed.
 			this.m_curveDistance += deltaTime * this.m_curveSpeed;
-			float num = Vector3.Distance(particle.originPosition, this.m_destPosition);
+			float lineLength = Vector3.Distance(particle.originPosition, this.m_destPosition);
 			// Progress is the distance traveled over the straight line length; zero length keeps
 			// it at 0 and the missile never finishes.
-			float num2 = (num > 0f) ? (this.m_curveDistance / num) : 0f;
-			if (num2 > 1f)
+			float progress = (lineLength > 0f) ? (this.m_curveDistance / lineLength) : 0f;
+			if (progress > 1f)
 			{
 				// Arrival moves the skill from the cached slot onto the particle itself, or clears
 				// it when no ground skill is set.
@@ -117,7 +117,7 @@ namespace CyviDor
 					particle.skillID = -1;
 					particle.isMissileSkill = false;
 				}
-				num2 = 1f;
+				progress = 1f;
 				particle.destination = this.m_destPosition;
 				particle.motionCompleted = true;
 			}
@@ -126,12 +126,12 @@ namespace CyviDor
 				particle.cachedMissileSkillId = this.m_groundSkillID;
 				// The curve is a quadratic Bezier through raised copies of both ends. At progress
 				// 0.5 with height 4 and a flat path, the midpoint is 2 higher.
-				Vector3 b = particle.originPosition + new Vector3(0f, this.m_curveHeight, 0f);
-				Vector3 vector = this.m_destPosition + new Vector3(0f, this.m_curveHeight, 0f);
-				Vector3 a = Vector3.Lerp(particle.originPosition, b, num2);
-				Vector3 b2 = Vector3.Lerp(vector, this.m_destPosition, num2);
-				Vector3 b3 = Vector3.Lerp(a, b2, num2);
-				particle.position = b3;
+				Vector3 raisedOrigin = particle.originPosition + new Vector3(0f, this.m_curveHeight, 0f);
+				Vector3 raisedDest = this.m_destPosition + new Vector3(0f, this.m_curveHeight, 0f);
+				Vector3 startSide = Vector3.Lerp(particle.originPosition, raisedOrigin, progress);
+				Vector3 endSide = Vector3.Lerp(raisedDest, this.m_destPosition, progress);
+				Vector3 curvePoint = Vector3.Lerp(startSide, endSide, progress);
+				particle.position = curvePoint;
 				particle.destination = particle.position;
 				if (!this.m_allowRotate || particle.lastPosition.Equals(particle.position))
 				{
@@ -139,88 +139,88 @@ namespace CyviDor
 				}
 				else
 				{
-					Vector3 zero = Vector3.zero;
-					float num3 = Mathf.Abs(particle.lastPosition.x - particle.position.x);
-					float num4 = Mathf.Abs(particle.lastPosition.y - particle.position.y);
-					float num5 = Mathf.Abs(particle.lastPosition.z - particle.position.z);
+					Vector3 rotation = Vector3.zero;
+					float dx = Mathf.Abs(particle.lastPosition.x - particle.position.x);
+					float dy = Mathf.Abs(particle.lastPosition.y - particle.position.y);
+					float dz = Mathf.Abs(particle.lastPosition.z - particle.position.z);
 					// Yaw comes from the horizontal step: atan(dz/dx) in degrees, with sign and a
 					// 180-degree shift picked by quadrant. dx 1, dz 1 moving +x and -z gives 45.
-					if (num3 == 0f && num5 == 0f)
+					if (dx == 0f && dz == 0f)
 					{
-						zero.y = 0f;
+						rotation.y = 0f;
 					}
-					else if (num3 == 0f)
+					else if (dx == 0f)
 					{
 						if (particle.lastPosition.x < particle.position.x)
 						{
 							if (particle.lastPosition.z > particle.position.z)
 							{
-								zero.y = 90f;
+								rotation.y = 90f;
 							}
 							else
 							{
-								zero.y = -90f;
+								rotation.y = -90f;
 							}
 						}
 						else if (particle.lastPosition.z > particle.position.z)
 						{
-							zero.y = -90f;
+							rotation.y = -90f;
 						}
 						else
 						{
-							zero.y = 90f;
+							rotation.y = 90f;
 						}
 					}
-					else if (num5 == 0f)
+					else if (dz == 0f)
 					{
-						zero.y = 0f;
+						rotation.y = 0f;
 					}
 					else
 					{
-						float num6 = Mathf.Atan(num5 / num3);
+						float yaw = Mathf.Atan(dz / dx);
 						if (particle.lastPosition.x < particle.position.x)
 						{
 							if (particle.lastPosition.z > particle.position.z)
 							{
-								zero.y = num6 * 57.29578f;
+								rotation.y = yaw * 57.29578f;
 							}
 							else
 							{
-								zero.y = -num6 * 57.29578f;
+								rotation.y = -yaw * 57.29578f;
 							}
 						}
 						else if (particle.lastPosition.z > particle.position.z)
 						{
-							zero.y = -180f - num6 * 57.29578f;
+							rotation.y = -180f - yaw * 57.29578f;
 						}
 						else
 						{
-							zero.y = -180f + num6 * 57.29578f;
+							rotation.y = -180f + yaw * 57.29578f;
 						}
 					}
 					// Pitch is atan of the vertical step over the horizontal distance, positive
 					// when rising.
-					if (num4 == 0f)
+					if (dy == 0f)
 					{
-						zero.z = 0f;
+						rotation.z = 0f;
 					}
 					else
 					{
-						float f = num3 * num3 + num5 * num5;
-						float num7 = Mathf.Sqrt(f);
-						float num8 = Mathf.Atan(num4 / num7);
+						float horizontalSq = dx * dx + dz * dz;
+						float horizontal = Mathf.Sqrt(horizontalSq);
+						float pitch = Mathf.Atan(dy / horizontal);
 						if (particle.lastPosition.y < particle.position.y)
 						{
-							zero.z = num8 * 57.29578f;
+							rotation.z = pitch * 57.29578f;
 						}
 						else
 						{
-							zero.z = -num8 * 57.29578f;
+							rotation.z = -pitch * 57.29578f;
 						}
 					}
 					particle.faceRight = true;
 					particle.updateInnerRotation = true;
-					particle.innerRotation = zero + new Vector3(0f, 0f, 0f);
+					particle.innerRotation = rotation + new Vector3(0f, 0f, 0f);
 				}
 			}
 		}
