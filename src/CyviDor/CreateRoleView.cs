@@ -157,51 +157,51 @@ namespace CyviDor
 			m_careerDescriptTitle1Label.text = LanguageConfig.instance.getCommonString(287, new object[0]);
 			m_careerDescriptTitle2Label.text = LanguageConfig.instance.getCommonString(353, new object[0]);
 			m_careerPoint3Label.text = LanguageConfig.instance.getCommonString(752, new object[0]);
-			int num = 0;
-			int num2 = 0;
+			int count = 0;
+			int index = 0;
 			ConstConfigData constConfig = ConfigDataManagerCenter.getConstConfig(56);
 			if (constConfig != null)
 			{
 				List<int> valueList = constConfig.getValueList();
-				num = valueList.Count;
-				int num3 = Mathf.CeilToInt(num / 3);
-				m_careerPointValues = new Vector3[num3];
-				int num4 = 0;
-				num2 = 0;
-				while (num2 < num)
+				count = valueList.Count;
+				int pointCount = Mathf.CeilToInt(count / 3);
+				m_careerPointValues = new Vector3[pointCount];
+				int pointIndex = 0;
+				index = 0;
+				while (index < count)
 				{
-					m_careerPointValues[num4] = new Vector3(valueList[num2], valueList[num2 + 1], valueList[num2 + 2]);
-					num4++;
-					num2 += 3;
+					m_careerPointValues[pointIndex] = new Vector3(valueList[index], valueList[index + 1], valueList[index + 2]);
+					pointIndex++;
+					index += 3;
 				}
 			}
-			ConstConfigData constConfig2 = ConfigDataManagerCenter.getConstConfig(21);
-			int num5 = 6;
-			if (constConfig2 != null)
+			ConstConfigData maxCharConfig = ConfigDataManagerCenter.getConstConfig(21);
+			int maxSelectCharCount = 6;
+			if (maxCharConfig != null)
 			{
-				num5 = constConfig2.getFirstIntValue();
+				maxSelectCharCount = maxCharConfig.getFirstIntValue();
 			}
-			num = num5 + 1;
-			GameObject gameObject = null;
+			count = maxSelectCharCount + 1;
+			GameObject rowObject = null;
 			RoleSelectItemView roleSelectItemView = null;
-			num2 = 0;
-			while (num2 < num)
+			index = 0;
+			while (index < count)
 			{
-				if (num2 >= m_btnRoleSelectGroup.getChildrenCount())
+				if (index >= m_btnRoleSelectGroup.getChildrenCount())
 				{
-					gameObject = UIWrapperHelper.instance.clone(m_btnRoleSelectGroup.getChildWrapperByIndex(0).gameObject, m_btnRoleSelectGroup.gameObject);
-					roleSelectItemView = gameObject.GetComponent<RoleSelectItemView>();
+					rowObject = UIWrapperHelper.instance.clone(m_btnRoleSelectGroup.getChildWrapperByIndex(0).gameObject, m_btnRoleSelectGroup.gameObject);
+					roleSelectItemView = rowObject.GetComponent<RoleSelectItemView>();
 					m_btnRoleSelectGroup.addChildWrapper(roleSelectItemView);
 				}
 				else
 				{
-					roleSelectItemView = (m_btnRoleSelectGroup.getChildWrapperByIndex(num2) as RoleSelectItemView);
+					roleSelectItemView = (m_btnRoleSelectGroup.getChildWrapperByIndex(index) as RoleSelectItemView);
 				}
-				if (num2 >= m_btnRoleSelectGrid.getItemCount())
+				if (index >= m_btnRoleSelectGrid.getItemCount())
 				{
 					m_btnRoleSelectGrid.addItem(roleSelectItemView.gameObject);
 				}
-				num2++;
+				index++;
 			}
 			m_nameInput.characterLimit = 6;
 		}
