@@ -77,11 +77,11 @@ namespace CyviDor
 			{
 				return;
 			}
-			foreach (ActivityConfigData current in dataArray.Values)
+			foreach (ActivityConfigData actConfig in dataArray.Values)
 			{
-				if (current.getActType() == ActivityConfigData.ACT_GANG_BATTLE)
+				if (actConfig.getActType() == ActivityConfigData.ACT_GANG_BATTLE)
 				{
-					this.m_actConfig = (CDMC.instance.getData(187, current.getId()) as ActivityConfigData);
+					this.m_actConfig = (CDMC.instance.getData(187, actConfig.getId()) as ActivityConfigData);
 					break;
 				}
 			}
@@ -114,30 +114,30 @@ namespace CyviDor
 			this.reset();
 			this.m_contestid = contestid;
 			ContestConfigData contestConfigData = CDMC.instance.getData(276, contestid) as ContestConfigData;
-			int param = contestConfigData.getParam1();
-			this.m_islandid = param;
-			GBIslandConfigData gBIslandConfigData = CDMC.instance.getData(277, param) as GBIslandConfigData;
+			int islandId = contestConfigData.getParam1();
+			this.m_islandid = islandId;
+			GBIslandConfigData gBIslandConfigData = CDMC.instance.getData(277, islandId) as GBIslandConfigData;
 			this.m_titleTxt.text = gBIslandConfigData.getName();
 			this.m_descTxt.m_label.text = LanguageConfig.instance.getCommonString(2483, new object[]
 			{
 				gBIslandConfigData.getName()
 			});
 			this.m_descTxt.m_content.text = gBIslandConfigData.getDesc();
-			bool flag = false;
+			bool isGangLevelMet = false;
 			// Unlike updateCD, this assumes the activity config was found at init.
 			int gangLv = this.m_actConfig.getGangLv();
 			ClientGangDetailInfo clientGangDetailInfo = AppCC.instance.gangController.MyGangInfo();
 			if (clientGangDetailInfo != null && clientGangDetailInfo.general_info.boat_level >= gangLv)
 			{
-				flag = true;
+				isGangLevelMet = true;
 			}
 			ClientActivityInfo activity = AppCC.instance.mailController.getActivity(this.m_actConfig.getId());
-			int num = 0;
+			int state = 0;
 			if (activity != null)
 			{
-				num = activity.state;
+				state = activity.state;
 			}
-			if (flag && num == 2)
+			if (isGangLevelMet && state == 2)
 			{
 				this.m_btnStart.show();
 			}
@@ -167,12 +167,12 @@ namespace CyviDor
 				return;
 			}
 			ClientActivityInfo activity = AppCC.instance.mailController.getActivity(this.m_actConfig.getId());
-			int num = 0;
+			int state = 0;
 			if (activity != null)
 			{
-				num = activity.state;
+				state = activity.state;
 			}
-			if (num == 1 || num == 2)
+			if (state == 1 || state == 2)
 			{
 				if (!this.m_cdTxt.visible)
 				{
@@ -185,22 +185,22 @@ namespace CyviDor
 				return;
 			}
 			int time = 0;
-			if (num == 2)
+			if (state == 2)
 			{
 				time = activity.remaintime;
-				string countDownWithoutHourStr = GameFunction.getCountDownWithoutHourStr(time, false);
+				string remainText = GameFunction.getCountDownWithoutHourStr(time, false);
 				this.m_cdTxt.text = LanguageConfig.instance.getCommonString(1870, new object[]
 				{
-					countDownWithoutHourStr
+					remainText
 				});
 			}
 			else
 			{
 				time = activity.countdown;
-				string countDownWithoutHourStr2 = GameFunction.getCountDownWithoutHourStr(time, false);
+				string countdownText = GameFunction.getCountDownWithoutHourStr(time, false);
 				this.m_cdTxt.text = LanguageConfig.instance.getCommonString(1868, new object[]
 				{
-					countDownWithoutHourStr2
+					countdownText
 				});
 			}
 			// A zero time hides the label so no 00:00 countdown stays on screen.
@@ -228,20 +228,20 @@ namespace CyviDor
 				return;
 			}
 			List<ClientContestSingleInfo> gbMsg = CopyProxy.getGbMsg();
-			int num = 0;
-			foreach (ClientContestSingleInfo current in gbMsg)
+			int index = 0;
+			foreach (ClientContestSingleInfo singleInfo in gbMsg)
 			{
-				if (num >= this.m_mySelectList.Count)
+				if (index >= this.m_mySelectList.Count)
 				{
 					break;
 				}
-				TextFieldWrapper textFieldWrapper = this.m_mySelectList[num];
+				TextFieldWrapper textFieldWrapper = this.m_mySelectList[index];
 				// Rank is shown from 1, in the order the list comes back.
-				textFieldWrapper.m_label.text = (num + 1).ToString();
-				textFieldWrapper.m_content.text = ConfigDataManagerCenter.getServerMergeGangName(current.single_name, current.single_id, current.single_zoneid);
-				textFieldWrapper.m_content2.text = current.single_score.ToString();
-				this.m_MyGrid.activeItemAt(num);
-				num++;
+				textFieldWrapper.m_label.text = (index + 1).ToString();
+				textFieldWrapper.m_content.text = ConfigDataManagerCenter.getServerMergeGangName(singleInfo.single_name, singleInfo.single_id, singleInfo.single_zoneid);
+				textFieldWrapper.m_content2.text = singleInfo.single_score.ToString();
+				this.m_MyGrid.activeItemAt(index);
+				index++;
 			}
 			this.m_ScrollWrapper.scrollToTop(true);
 		}
