@@ -112,8 +112,8 @@ namespace CyviDor {
         {
             if (buttonStyle == PromptDefine.ButtonStyle.Ok)
             {
-                string str = (string) param;
-                if (str.Contains("resetBoss"))
+                string promptKey = (string) param;
+                if (promptKey.Contains("resetBoss"))
                 {
                     ApplicationFacade.getInstance().SendNotification("RESET_GANG_BOSS_DO", null);
                 }
@@ -238,13 +238,13 @@ namespace CyviDor {
             {
                 // The rank button's param is set to the event ID in setDetails, so this cast
                 // expects an int.
-                int num = (int) wrapper.getParam();
-                ApplicationFacade.getInstance().SendNotification("OPEN_ACTIVE_RANK", num);
+                int eventId = (int) wrapper.getParam();
+                ApplicationFacade.getInstance().SendNotification("OPEN_ACTIVE_RANK", eventId);
             }
             else if (wrapper.buttonKey.Equals("day"))
             {
-                ActivityConfigData data3 = (ActivityConfigData) wrapper.getParam();
-                this.setDetails(data3);
+                ActivityConfigData activityConfig = (ActivityConfigData) wrapper.getParam();
+                this.setDetails(activityConfig);
             }
         }
 
@@ -325,18 +325,18 @@ namespace CyviDor {
                 this.m_btnRank.hide();
             }
             List<KeyValueVO> awards = config.getAwards();
-            int num = 0;
+            int slotIndex = 0;
             foreach (KeyValueVO tvo in awards)
             {
                 // Rewards beyond the number of slots are dropped.
-                if (num >= this.m_awardList.Count)
+                if (slotIndex >= this.m_awardList.Count)
                 {
                     break;
                 }
-                ButtonHookWrapper buttonHook = this.m_awardList[num];
+                ButtonHookWrapper buttonHook = this.m_awardList[slotIndex];
                 UIUtility.hookLazyObjectWithWords(tvo.m_key, string.Empty, buttonHook);
                 buttonHook.show();
-                num++;
+                slotIndex++;
             }
             int gangID = AppCC.instance.myPlayerController.getRoleData().getGangID();
             this.m_needGangTxt.hide();
@@ -366,10 +366,10 @@ namespace CyviDor {
             else
             {
                 this.m_btnFun.m_imageLabel.text = LanguageConfig.instance.getCommonString(0x6c0);
-                bool flag2 = AppCC.instance.gangController.canBossReset();
+                bool canReset = AppCC.instance.gangController.canBossReset();
                 // The reset button appears only for the world-boss event when it is not open and
                 // the guild controller allows a reset.
-                if ((config.getActType() == ActivityConfigData.ACT_WORLD_BOSS) && flag2)
+                if ((config.getActType() == ActivityConfigData.ACT_WORLD_BOSS) && canReset)
                 {
                     this.m_btnResetGangBoss.show();
                 }
@@ -438,15 +438,15 @@ namespace CyviDor {
             else
             {
                 LimitInfo dayLimitInfo = AppCC.instance.myPlayerController.getDayLimitInfo((int) type);
-                int num = 0;
+                int doneCount = 0;
                 // With no limit info the count shown is 0.
                 if (dayLimitInfo != null)
                 {
-                    num = dayLimitInfo.doneCount;
+                    doneCount = dayLimitInfo.doneCount;
                 }
                 if (type == kDayLimitType.enmDayLimitType_2V2PKFightCount)
                 {
-                    this.m_btnFun.m_userLabel.text = LanguageConfig.instance.getCommonString(0xa7e, num);
+                    this.m_btnFun.m_userLabel.text = LanguageConfig.instance.getCommonString(0xa7e, doneCount);
                 }
             }
         }
@@ -479,8 +479,8 @@ namespace CyviDor {
             }
             if (this.m_descTxt.visible)
             {
-                ActivityConfigData data2 = (ActivityConfigData) this.m_btnFun.getParam();
-                this.setDetails(data2);
+                ActivityConfigData shownConfig = (ActivityConfigData) this.m_btnFun.getParam();
+                this.setDetails(shownConfig);
             }
         }
     }
