@@ -83,50 +83,49 @@ namespace CyviDor
             }
             this.m_data = centerVO;
             MessageChat chatMsg = centerVO.m_chatMsg;
-            string str = string.Empty;
-            string str2 = chatMsg.msg;
-            string str3 = GameFunction.getServerMergeName(chatMsg.name, chatMsg.player_id, -1);
+            string title = string.Empty;
+            string content = chatMsg.msg;
+            string senderName = GameFunction.getServerMergeName(chatMsg.name, chatMsg.player_id, -1);
             if (chatMsg.channel == 1)
             {
                 // Channel 1 gets its own title and format. Any other channel uses the second pair
                 // of strings.
-                str = LanguageConfig.instance.getCommonString(0x8cc, new object[0]);
-                str2 = LanguageConfig.instance.getCommonString(0x8d1, new object[] { str3, chatMsg.msg });
+                title = LanguageConfig.instance.getCommonString(0x8cc, new object[0]);
+                content = LanguageConfig.instance.getCommonString(0x8d1, new object[] { senderName, chatMsg.msg });
                 // A voice message replaces the text body with a format that takes only the sender
                 // name.
                 if (chatMsg.innerchannel == CenterNoticeVO.YU_YIN_INNER_CHANNEL)
                 {
-                    str2 = LanguageConfig.instance.getCommonString(0x98c, new object[] { str3 });
+                    content = LanguageConfig.instance.getCommonString(0x98c, new object[] { senderName });
                 }
             }
             else
             {
-                str = LanguageConfig.instance.getCommonString(0x8cf, new object[0]);
-                str2 = LanguageConfig.instance.getCommonString(0x8d3, new object[] { str3, chatMsg.msg });
+                title = LanguageConfig.instance.getCommonString(0x8cf, new object[0]);
+                content = LanguageConfig.instance.getCommonString(0x8d3, new object[] { senderName, chatMsg.msg });
                 if (chatMsg.innerchannel == CenterNoticeVO.YU_YIN_INNER_CHANNEL)
                 {
-                    str2 = LanguageConfig.instance.getCommonString(0x98d, new object[] { str3 });
+                    content = LanguageConfig.instance.getCommonString(0x98d, new object[] { senderName });
                 }
             }
-            ((UILabel) this.m_computeTxt).text = str2;
-            int num = (int) ((UILabel) this.m_computeTxt).printedSize.y;
+            ((UILabel) this.m_computeTxt).text = content;
+            int textHeight = (int) ((UILabel) this.m_computeTxt).printedSize.y;
             // Integer division, so a partial line is dropped. For example, 50 / 21 gives 2 rows.
-            int count = num / this.oneHeight;
-            int num3 = count;
+            int rows = textHeight / this.oneHeight;
             // Text shorter than one line height still takes one row, so the title never gets a
             // negative pad.
-            if (num3 == 0)
+            if (rows == 0)
             {
-                num3 = 1;
+                rows = 1;
             }
             // The title adds n-1 newlines for n rows. For example, 3 rows gives "title\n\n", which
             // lines up the next entry on both labels.
-            for (int i = 1; i < num3; i++)
+            for (int i = 1; i < rows; i++)
             {
-                str = StringUtils.combine(str, new object[] { "\n" });
+                title = StringUtils.combine(title, new object[] { "\n" });
             }
-            this.m_titleTxt.appendText(str);
-            this.m_contentTxt.appendText(str2);
+            this.m_titleTxt.appendText(title);
+            this.m_contentTxt.appendText(content);
         }
 
         /// <summary>
@@ -141,36 +140,35 @@ namespace CyviDor
             }
             this.m_data = centerVO;
             MessageSysMsg msg = centerVO.m_msg;
-            string str = string.Empty;
-            string str2 = string.Empty;
+            string title = string.Empty;
+            string content = string.Empty;
             // An invite shows the inviter's server-qualified name. Other notices show only
             // contentChat.
             if (centerVO.m_bInvite)
             {
                 int charid = msg.charid;
-                string str3 = GameFunction.getServerMergeName(msg.name, charid, -1);
-                str = LanguageConfig.instance.getCommonString(0x8ce, new object[0]);
-                str2 = LanguageConfig.instance.getCommonString(0x8d2, new object[] { str3, centerVO.contentChat });
+                string senderName = GameFunction.getServerMergeName(msg.name, charid, -1);
+                title = LanguageConfig.instance.getCommonString(0x8ce, new object[0]);
+                content = LanguageConfig.instance.getCommonString(0x8d2, new object[] { senderName, centerVO.contentChat });
             }
             else
             {
-                str = LanguageConfig.instance.getCommonString(0x8cb, new object[0]);
-                str2 = LanguageConfig.instance.getCommonString(0x8d0, new object[] { centerVO.contentChat });
+                title = LanguageConfig.instance.getCommonString(0x8cb, new object[0]);
+                content = LanguageConfig.instance.getCommonString(0x8d0, new object[] { centerVO.contentChat });
             }
-            ((UILabel) this.m_computeTxt).text = str2;
-            int num2 = (int) ((UILabel) this.m_computeTxt).printedSize.y;
-            int count = num2 / this.oneHeight;
-            int num4 = count;
-            if (num4 == 0)
+            ((UILabel) this.m_computeTxt).text = content;
+            int textHeight = (int) ((UILabel) this.m_computeTxt).printedSize.y;
+            int rows = textHeight / this.oneHeight;
+            if (rows == 0)
             {
-                num4 = 1;
+                rows = 1;
             }
-            for (int i = 1; i < num4; i++)
+            for (int i = 1; i < rows; i++)
             {
-                str = StringUtils.combine(str, new object[] { "\n" });
+                title = StringUtils.combine(title, new object[] { "\n" });
             }
-            this.m_titleTxt.appendText(str);
-            this.m_contentTxt.appendText(str2);
+            this.m_titleTxt.appendText(title);
+            this.m_contentTxt.appendText(content);
         }
     }
 }
