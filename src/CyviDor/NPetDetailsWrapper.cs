@@ -257,7 +257,7 @@ namespace CyviDor
                 }
             }
 
-            List<KeyValueVO> list = ConsumeUtility.getComsumeList(data.getConsume());
+            List<KeyValueVO> costs = ConsumeUtility.getComsumeList(data.getConsume());
             foreach (ButtonHookWrapper wrapper in m_HeadList)
             {
                 wrapper.reset();
@@ -268,7 +268,7 @@ namespace CyviDor
             int index = 0;
             // Cost entries beyond the available slots are not shown. The red mark is visible only
             // while the owned count is below the need.
-            foreach (KeyValueVO vo in list)
+            foreach (KeyValueVO vo in costs)
             {
                 if (index >= m_HeadList.Count)
                 {
@@ -367,7 +367,7 @@ namespace CyviDor
         {
             // Adds add-percent values by attribute key over all pets in the sort list, skipping
             // any pet whose rank row is missing.
-            List<ClientItem> list = AppCC.instance.itemController.getPetSortList(1);
+            List<ClientItem> pets = AppCC.instance.itemController.getPetSortList(1);
             if (m_addDic == null)
             {
                 m_addDic = new Dictionary<int, int>();
@@ -376,7 +376,7 @@ namespace CyviDor
             {
                 m_addDic.Clear();
             }
-            foreach (ClientItem info in list)
+            foreach (ClientItem info in pets)
             {
                 NPetConfigData config = ConfigDataManagerCenter.getInstance().getData(194, info.base_id) as NPetConfigData;
                 NPetRankConfigData data = ConfigDataManagerCenter.getNpetConfigBy(config.getRankID(), info.pet_rank);
@@ -402,8 +402,8 @@ namespace CyviDor
                     value = m_addDic[key];
                 }
                 // Config values are hundredths of a percent: 250 is shown as 2.5.
-                float num = value / 100f;
-                string info = LanguageConfig.instance.getCommonString(967, num);
+                float percent = value / 100f;
+                string info = LanguageConfig.instance.getCommonString(967, percent);
                 wrapper.m_label.text = info;
             }
         }
@@ -424,15 +424,15 @@ namespace CyviDor
             m_percenAddTxt.hide();
             m_percenAddGetTxt.hide();
             m_btnAddBtn.show();
-            float num = vo.m_value / 100f;
+            float percent = vo.m_value / 100f;
             string numtxt = string.Empty;
             if (info.item_id.Equals(string.Empty))
             {
                 string green=UIUtility.getGrayColor();
                 NPetRankConfigData nextData = ConfigDataManagerCenter.getNpetConfigBy(config.getRankID(), config.getMaxRank());
                 vo = nextData.getAddPercent();
-                num = vo.m_value / 100f;
-                numtxt = LanguageConfig.instance.getCommonString(2150, num);
+                percent = vo.m_value / 100f;
+                numtxt = LanguageConfig.instance.getCommonString(2150, percent);
                 numtxt = ConfigDataUtility.getColorText(numtxt, green);
                 m_percenAddTxt.m_content.text = numtxt;
                 m_percenAddTxt.show();
@@ -442,7 +442,7 @@ namespace CyviDor
             {
                 string green = UIUtility.getNorAttriColor();
                 NPetRankConfigData nextData = ConfigDataManagerCenter.getNpetConfigBy(config.getRankID(), config.getMaxRank());
-                numtxt = LanguageConfig.instance.getCommonString(2150, num);
+                numtxt = LanguageConfig.instance.getCommonString(2150, percent);
                 numtxt = ConfigDataUtility.getColorText(numtxt, green);
                 m_percenAddTxt.m_content.text = numtxt;
                 m_percenAddTxt.show();
@@ -453,7 +453,7 @@ namespace CyviDor
                 NPetRankConfigData nextData = ConfigDataManagerCenter.getNpetConfigBy(config.getRankID(), info.pet_rank + 1);
                 KeyValueVO nextVo = nextData.getAddPercent();
                 float nextNum = nextVo.m_value / 100f;
-                string nowPercen = LanguageConfig.instance.getCommonString(967, num);
+                string nowPercen = LanguageConfig.instance.getCommonString(967, percent);
                 string nextPercen = LanguageConfig.instance.getCommonString(967, nextNum);
                 m_percenAddGetTxt.m_content.text = nowPercen;
                 m_percenAddGetTxt.m_content2.text = nextPercen;
