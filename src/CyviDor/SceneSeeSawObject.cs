@@ -107,15 +107,15 @@ namespace CyviDor
 
             // The comparison is axis by axis in x, y, z order, so it is only meaningful when a
             // single axis differs from the limits, which initRotationRange sets up.
-            int flag = compareRotation(rotation, m_minRotation);
-            if (flag < 0)
+            int comparison = compareRotation(rotation, m_minRotation);
+            if (comparison < 0)
             {
                 m_cachedTransform.localEulerAngles = m_minRotation;
             }
-            else if (flag != 0)
+            else if (comparison != 0)
             {
-                flag = compareRotation(rotation, m_maxRotation);
-                if (flag > 0)
+                comparison = compareRotation(rotation, m_maxRotation);
+                if (comparison > 0)
                 {
                     m_cachedTransform.localEulerAngles = m_maxRotation;
                 }
