@@ -31,99 +31,99 @@ namespace CyviDor
         {
             this.m_id = ConfigDataUtility.getIntXmlAttribute(xmlObj, "id");
             this.m_triggerId = ConfigDataUtility.getIntXmlAttribute(xmlObj, "trigger_id");
-            string xmlAttribute = ConfigDataUtility.getXmlAttribute(xmlObj, "start");
-            if (!string.IsNullOrEmpty(xmlAttribute))
+            string startCond = ConfigDataUtility.getXmlAttribute(xmlObj, "start");
+            if (!string.IsNullOrEmpty(startCond))
             {
-                xmlAttribute = xmlAttribute.Trim();
-                string[] strArray = xmlAttribute.Split(new char[] { '|' });
-                if ((strArray != null) && (strArray.Length > 0))
+                startCond = startCond.Trim();
+                string[] startParts = startCond.Split(new char[] { '|' });
+                if ((startParts != null) && (startParts.Length > 0))
                 {
                     // A start key of 0 or less leaves the start condition at its default, so such
                     // rows have no start condition; a positive key requires a "key|value" pair, or
-                    // strArray[1] throws.
-                    int key = int.Parse(strArray[0]);
+                    // startParts[1] throws.
+                    int key = int.Parse(startParts[0]);
                     if (key > 0)
                     {
                         this.m_startCondition = new KeyValuePair();
                         this.m_startCondition.key = key;
-                        this.m_startCondition.value = int.Parse(strArray[1]);
+                        this.m_startCondition.value = int.Parse(startParts[1]);
                     }
                 }
             }
-            string text2 = ConfigDataUtility.getXmlAttribute(xmlObj, "end");
-            if (!string.IsNullOrEmpty(text2))
+            string endCond = ConfigDataUtility.getXmlAttribute(xmlObj, "end");
+            if (!string.IsNullOrEmpty(endCond))
             {
-                text2 = text2.Trim();
-                string[] strArray2 = text2.Split(new char[] { '|' });
-                if ((strArray2 != null) && (strArray2.Length > 0))
+                endCond = endCond.Trim();
+                string[] endParts = endCond.Split(new char[] { '|' });
+                if ((endParts != null) && (endParts.Length > 0))
                 {
                     // Unlike the start condition, the end condition is built for any key, and it
                     // always needs both parts; a value with no '|' throws.
                     this.m_endCondition = new KeyValuePair();
-                    this.m_endCondition.key = int.Parse(strArray2[0]);
-                    this.m_endCondition.value = int.Parse(strArray2[1]);
+                    this.m_endCondition.key = int.Parse(endParts[0]);
+                    this.m_endCondition.value = int.Parse(endParts[1]);
                 }
             }
-            string text3 = ConfigDataUtility.getXmlAttribute(xmlObj, "res_type");
-            if (!string.IsNullOrEmpty(text3))
+            string resType = ConfigDataUtility.getXmlAttribute(xmlObj, "res_type");
+            if (!string.IsNullOrEmpty(resType))
             {
                 // The res_type format is key|i1|i2|i3|s1|s2|i4; trailing fields may be omitted and
                 // keep their defaults, but any field that is present in an int slot must parse.
-                string[] strArray3 = text3.Split(new char[] { '|' });
-                if ((strArray3 != null) && (strArray3.Length > 0))
+                string[] resParts = resType.Split(new char[] { '|' });
+                if ((resParts != null) && (resParts.Length > 0))
                 {
                     this.m_resType = new UITriggerVO();
-                    this.m_resType.key = int.Parse(strArray3[0]);
-                    if (strArray3.Length > 1)
+                    this.m_resType.key = int.Parse(resParts[0]);
+                    if (resParts.Length > 1)
                     {
-                        this.m_resType.intValue1 = int.Parse(strArray3[1]);
+                        this.m_resType.intValue1 = int.Parse(resParts[1]);
                     }
-                    if (strArray3.Length > 2)
+                    if (resParts.Length > 2)
                     {
-                        this.m_resType.intValue2 = int.Parse(strArray3[2]);
+                        this.m_resType.intValue2 = int.Parse(resParts[2]);
                     }
-                    if (strArray3.Length > 3)
+                    if (resParts.Length > 3)
                     {
-                        this.m_resType.intValue3 = int.Parse(strArray3[3]);
+                        this.m_resType.intValue3 = int.Parse(resParts[3]);
                     }
-                    if (strArray3.Length > 4)
+                    if (resParts.Length > 4)
                     {
-                        this.m_resType.stringValue1 = strArray3[4];
+                        this.m_resType.stringValue1 = resParts[4];
                     }
-                    if (strArray3.Length > 5)
+                    if (resParts.Length > 5)
                     {
-                        this.m_resType.stringValue2 = strArray3[5];
+                        this.m_resType.stringValue2 = resParts[5];
                     }
-                    if (strArray3.Length > 6)
+                    if (resParts.Length > 6)
                     {
                         // The seventh field fills intValue4, not the next number in the sequence,
                         // so the order of the fields in the table must match these index checks.
-                        this.m_resType.intValue4 = int.Parse(strArray3[6]);
+                        this.m_resType.intValue4 = int.Parse(resParts[6]);
                     }
                 }
             }
             this.m_text = ConfigDataUtility.getXmlAttribute(xmlObj, "text");
-            string str4 = ConfigDataUtility.getXmlAttribute(xmlObj, "show_ui");
-            if (!string.IsNullOrEmpty(str4))
+            string showUI = ConfigDataUtility.getXmlAttribute(xmlObj, "show_ui");
+            if (!string.IsNullOrEmpty(showUI))
             {
                 // Only 1 counts as true; an empty attribute keeps false, and a non-numeric value
                 // throws.
-                this.m_showUI = int.Parse(str4) == 1;
+                this.m_showUI = int.Parse(showUI) == 1;
             }
-            string str5 = ConfigDataUtility.getXmlAttribute(xmlObj, "hide_ui");
-            if (!string.IsNullOrEmpty(str5))
+            string hideUI = ConfigDataUtility.getXmlAttribute(xmlObj, "hide_ui");
+            if (!string.IsNullOrEmpty(hideUI))
             {
-                this.m_hideUI = int.Parse(str5) == 1;
+                this.m_hideUI = int.Parse(hideUI) == 1;
             }
             this.m_noti = ConfigDataUtility.getXmlAttribute(xmlObj, "noti");
-            string text = ConfigDataUtility.getXmlAttribute(xmlObj, "image");
-            if (!string.IsNullOrEmpty(text))
+            string image = ConfigDataUtility.getXmlAttribute(xmlObj, "image");
+            if (!string.IsNullOrEmpty(image))
             {
                 // Needs atlas|sprite, as in the guide step table; a value with no '|' throws on
-                // strArray4[1].
-                string[] strArray4 = text.Split(new char[] { '|' });
-                this.m_atlas = strArray4[0];
-                this.m_sprite = strArray4[1];
+                // imageParts[1].
+                string[] imageParts = image.Split(new char[] { '|' });
+                this.m_atlas = imageParts[0];
+                this.m_sprite = imageParts[1];
             }
             this.m_audio = ConfigDataUtility.getXmlAttribute(xmlObj, "audio");
         }
