@@ -44,9 +44,9 @@ namespace CyviDor
 
 		public void reset()
 		{
-			foreach (ButtonHookWrapper current in this.m_awardManyList)
+			foreach (ButtonHookWrapper awardSlot in this.m_awardManyList)
 			{
-				current.reset();
+				awardSlot.reset();
 			}
 		}
 
@@ -62,8 +62,8 @@ namespace CyviDor
 		{
 			if (wrapper.Equals(this.m_btnManySure))
 			{
-				int num = (int)wrapper.getParam();
-				ApplicationFacade.instance.SendNotification("GET_TOTLE_SIGN_AWARD_DO", num);
+				int signDay = (int)wrapper.getParam();
+				ApplicationFacade.instance.SendNotification("GET_TOTLE_SIGN_AWARD_DO", signDay);
 				GameFunction.hideMediator("ALIVE_AWARD_MEDIATOR");
 			}
 			else if (wrapper.Equals(this.m_btnManyClose))
@@ -94,36 +94,35 @@ namespace CyviDor
 			this.m_needManyTxt.m_SP.snap();
 			this.m_btnManySure.setParam(totleDay);
 			KeyValueVO keyValueVO = null;
-			foreach (KeyValueVO current in risitList)
+			foreach (KeyValueVO dayAward in risitList)
 			{
-				if (current.m_key == totleDay)
+				if (dayAward.m_key == totleDay)
 				{
-					keyValueVO = current;
+					keyValueVO = dayAward;
 					break;
 				}
 			}
 			List<KeyValueVO> dropList = ConsumeUtility.getDropList(keyValueVO.m_value, -1, -1);
-			int num = 0;
+			int slotIndex = 0;
 			// As in the day popup, zero-quantity drops use no slot and overflow past the slot
 			// count is ignored.
-			foreach (KeyValueVO current2 in dropList)
+			foreach (KeyValueVO drop in dropList)
 			{
-				if (num >= this.m_awardManyList.Count)
+				if (slotIndex >= this.m_awardManyList.Count)
 				{
 					break;
 				}
-				if (current2.m_value != 0)
+				if (drop.m_value != 0)
 				{
-					ButtonHookWrapper btn = this.m_awardManyList[num];
-					UIUtility.hookLazyObjectWithWords(current2.m_key, StringUtils.combine(string.Empty, current2.m_value), btn);
-					num++;
+					ButtonHookWrapper btn = this.m_awardManyList[slotIndex];
+					UIUtility.hookLazyObjectWithWords(drop.m_key, StringUtils.combine(string.Empty, drop.m_value), btn);
+					slotIndex++;
 				}
 			}
 			// There are three states. Already claimed shows the accepted label. A reached total
 			// enables confirm, for example 10 signed days against a total of 7. Otherwise confirm
 			// is shown but disabled.
-			bool flag = signInfo.award_list.Contains(keyValueVO.m_key);
-			if (flag)
+			if (signInfo.award_list.Contains(keyValueVO.m_key))
 			{
 				this.m_btnManySure.hide();
 				this.m_acceptManyLabel.show();
