@@ -433,22 +433,22 @@ namespace CyviDor
         public void tweenHide(int index, Vector3 pos)
         {
             this.initTween();
-            float num = (0.2f * ((float) index)) - (((float) index) * 0.1f);
+            float delay = (0.2f * ((float) index)) - (((float) index) * 0.1f);
             this.m_alphaTween.from = base.localAlpha;
             // Alpha holds steady; the alpha tween acts only as a timer lasting delay + 0.2 s, so
             // its finish marks the end of the moves.
             this.m_alphaTween.to = 1f;
-            this.m_alphaTween.duration = num + 0.2f;
+            this.m_alphaTween.duration = delay + DEFAULT_SHOW_HIDE_DURATION;
             this.m_alphaTween.ResetToBeginning();
             this.m_alphaTween.PlayForward();
             this.m_moveTween.from = base.transform.localPosition;
             this.m_moveTween.to = pos;
             this.m_moveTween.duration = DEFAULT_SHOW_HIDE_DURATION;
-            this.m_moveTween.delay = num;
+            this.m_moveTween.delay = delay;
             this.m_scaleTween.from = base.transform.localScale;
             this.m_scaleTween.to = Vector3.zero;
             this.m_scaleTween.duration = DEFAULT_SHOW_HIDE_DURATION;
-            this.m_scaleTween.delay = num;
+            this.m_scaleTween.delay = delay;
             // Swaps the finish handler so an interrupted show does not fire its show-complete
             // logic.
             EventDelegate.Remove(this.m_alphaTween.onFinished, new EventDelegate.Callback(this.onTweenShowComplete));
@@ -472,20 +472,20 @@ namespace CyviDor
             // Shown first, because the tweens do not run on an inactive object.
             this.show();
             this.initTween();
-            float num = (0.2f * ((float) index)) - (((float) index) * 0.1f);
+            float delay = (0.2f * ((float) index)) - (((float) index) * 0.1f);
             this.m_alphaTween.from = 1f;
             this.m_alphaTween.to = 1f;
-            this.m_alphaTween.duration = num + 0.2f;
+            this.m_alphaTween.duration = delay + DEFAULT_SHOW_HIDE_DURATION;
             this.m_alphaTween.ResetToBeginning();
             this.m_alphaTween.PlayForward();
             this.m_moveTween.from = pos;
             this.m_moveTween.to = this.m_cachedPosition;
             this.m_moveTween.duration = DEFAULT_SHOW_HIDE_DURATION;
-            this.m_moveTween.delay = num;
+            this.m_moveTween.delay = delay;
             this.m_scaleTween.from = Vector3.zero;
             this.m_scaleTween.to = Vector3.one;
             this.m_scaleTween.duration = DEFAULT_SHOW_HIDE_DURATION;
-            this.m_scaleTween.delay = num;
+            this.m_scaleTween.delay = delay;
             EventDelegate.Remove(this.m_alphaTween.onFinished, new EventDelegate.Callback(this.onTweenHideComplete));
             EventDelegate.Add(this.m_alphaTween.onFinished, new EventDelegate.Callback(this.onTweenShowComplete));
             this.m_alphaTween.ResetToBeginning();
