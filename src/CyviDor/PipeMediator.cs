@@ -388,10 +388,10 @@ namespace CyviDor
 					if(posx<0 || posx>=wCellNum ||posy<0 ||posy>=hCellNum )continue;
 					// This is the opposite side: 0<->2 and 1<->3. A step up only links if the tile
 					// above has a down opening.
-					int flag=(i+2)%4;
+					int opposite=(i+2)%4;
 					PipePanel childPanel=allPanels[posy,posx].GetComponent<PipePanel>();
 					//只有当孩子在自己的相反方向有管道才进行递归
-					if(childPanel.pipeVal[flag]==1){
+					if(childPanel.pipeVal[opposite]==1){
 						curPanel.children.Add(childPanel);
 						bool isFound=loopPipeChild(allPanels[posy,posx]);
 						if(isFound){
@@ -455,9 +455,9 @@ namespace CyviDor
 			string sceneName="pipe_scene02";
 			string scenePath=StringUtils.combine("Config/PipeScene/",sceneName);
 			try{
-				UnityEngine.Object obj=Resources.Load(scenePath);
-				string text=obj.ToString();
-				initPanelsByScene(text);
+				UnityEngine.Object sceneAsset=Resources.Load(scenePath);
+				string sceneText=sceneAsset.ToString();
+				initPanelsByScene(sceneText);
 			}catch(UnityException ex){
 				if(DebugInfo.DEBUG){
 					UnityEngine.Debug.LogException(ex);
@@ -626,13 +626,13 @@ namespace CyviDor
 		/// returned, so the caller's array is altered as well.
 		/// </summary>
 		private int[] rotate(int[] pipeVal){
-			int num=pipeVal.Length;
-			if(num!=4)return pipeVal;
+			int length=pipeVal.Length;
+			if(length!=4)return pipeVal;
 			int first=pipeVal[0];
-			for(int i=0;i<num;i++){
+			for(int i=0;i<length;i++){
 				// Left-rotates the array in place: {1,1,0,0} becomes {1,0,0,1}, so each step moves
 				// an opening from one side to the side before it (right to up, up to left).
-				if(i==num-1){
+				if(i==length-1){
 					pipeVal[i]=first;
 				}else{
 					pipeVal[i]=pipeVal[i+1];
