@@ -311,16 +311,16 @@ namespace CyviDor
 
         protected List<int> toDynamicList(int[] arr)
         {
-            List<int> list = new List<int>();
+            List<int> values = new List<int>();
             if (arr != null)
             {
                 var length = arr.Length;
                 for (int i = 0; i < length; i++)
                 {
-                    list.Add(arr[i]);
+                    values.Add(arr[i]);
                 }
             }
-            return list;
+            return values;
         }
 
         /// <summary>
@@ -389,8 +389,8 @@ namespace CyviDor
                 {
                     // m_configLookList picks the direction. COL runs down a column, LINE runs
                     // along a row, and the _SAME variants write the ids in reverse order.
-                    var num = getServerRandom() % m_configLookList.Count;
-                    var randDirIndex = m_configLookList[num];
+                    var lookIndex = getServerRandom() % m_configLookList.Count;
+                    var randDirIndex = m_configLookList[lookIndex];
                     if (randDirIndex == GameCommonInfo.RANDOM_LIST_TYPE_COL || randDirIndex == GameCommonInfo.RANDOM_LIST_TYPE_COL_SAME)
                     {
                         var randColList = getCanRandColIndexlist(lineLength);
@@ -516,13 +516,13 @@ namespace CyviDor
                         }
                         // An empty m_randList would throw here. It keeps at least six ids, because
                         // it starts with eight and loses at most two.
-                        var num = getServerRandom() % m_randList.Count;
+                        var iconIndex = getServerRandom() % m_randList.Count;
                         FindIconGroup findIconGroup = m_iconAry[i, j].GetComponent<FindIconGroup>();
-                        findIconGroup.m_btn.spriteName = string.Format("icon{0}",m_randList[num]);
+                        findIconGroup.m_btn.spriteName = string.Format("icon{0}",m_randList[iconIndex]);
                         findIconGroup.m_btn.snap();
                         // The filler stores the icon id. The match checks compare index with
                         // answer ids.
-                        findIconGroup.index = (m_randList[num]);
+                        findIconGroup.index = (m_randList[iconIndex]);
                     }
                     m_iconAry[i, j].transform.localPosition = m_iconPos[i, j];
                     FindIconGroup findIconGroup1 = m_iconAry[i, j].GetComponent<FindIconGroup>();
@@ -559,11 +559,11 @@ namespace CyviDor
             // Here col is the grid row and row is the grid column, as set in randIconAry.
             var col = findIconGroup.col;
             var row = findIconGroup.row;
-            ArrayList list = new ArrayList();
+            ArrayList matchedCells = new ArrayList();
             for (int i = 0; i < m_cellAnswerPos.Count; i++)
             {
-                Vector2 vector2 = (Vector2)m_cellAnswerPos[i];
-                if ((int)vector2.x == col && (int)vector2.y == row)
+                Vector2 answerCell = (Vector2)m_cellAnswerPos[i];
+                if ((int)answerCell.x == col && (int)answerCell.y == row)
                 {
                     m_gameResult = CyviDorDef.GAME_RESULT_SUCCESS;
                     tellServerResult(false);
@@ -617,16 +617,16 @@ namespace CyviDor
                     m_gameResult = CyviDorDef.GAME_RESULT_FAILED;
                     break;
                 }
-                list.Add(new Vector2(col, row + i));
+                matchedCells.Add(new Vector2(col, row + i));
             }
             if (m_gameResult == CyviDorDef.GAME_RESULT_SUCCESS)
             {
                 tellServerResult(false);
-                playChooseAnswerAnimation(list, col, row);
+                playChooseAnswerAnimation(matchedCells, col, row);
                 AppCC.instance.audioApplicationController().playUISound(audioId_win, false, false);
                 return;
             }
-            list.Clear();
+            matchedCells.Clear();
             m_gameResult = CyviDorDef.GAME_RESULT_SUCCESS;
             for (var i = 0; i < ANSWER_NUM; i++)
             {
@@ -642,16 +642,16 @@ namespace CyviDor
                     m_gameResult = CyviDorDef.GAME_RESULT_FAILED;
                     break;
                 }
-                list.Add(new Vector2(col, row - i));
+                matchedCells.Add(new Vector2(col, row - i));
             }
             if (m_gameResult == CyviDorDef.GAME_RESULT_SUCCESS)
             {
                 tellServerResult(false);
-                playChooseAnswerAnimation(list, col, row);
+                playChooseAnswerAnimation(matchedCells, col, row);
                 AppCC.instance.audioApplicationController().playUISound(audioId_win, false, false);
                 return;
             }
-            list.Clear();
+            matchedCells.Clear();
             m_gameResult = CyviDorDef.GAME_RESULT_SUCCESS;
             for (var i = 0; i < ANSWER_NUM; i++)
             {
@@ -667,16 +667,16 @@ namespace CyviDor
                     m_gameResult = CyviDorDef.GAME_RESULT_FAILED;
                     break;
                 }
-                list.Add(new Vector2(col + i, row));
+                matchedCells.Add(new Vector2(col + i, row));
             }
             if (m_gameResult == CyviDorDef.GAME_RESULT_SUCCESS)
             {
                 tellServerResult(false);
-                playChooseAnswerAnimation(list, col, row);
+                playChooseAnswerAnimation(matchedCells, col, row);
                 AppCC.instance.audioApplicationController().playUISound(audioId_win, false, false);
                 return;
             }
-            list.Clear();
+            matchedCells.Clear();
             m_gameResult = CyviDorDef.GAME_RESULT_SUCCESS;
             for (var i = 0; i < ANSWER_NUM; i++)
             {
@@ -692,12 +692,12 @@ namespace CyviDor
                     m_gameResult = CyviDorDef.GAME_RESULT_FAILED;
                     break;
                 }
-                list.Add(new Vector2(col - i, row));
+                matchedCells.Add(new Vector2(col - i, row));
             }
             if (m_gameResult == CyviDorDef.GAME_RESULT_SUCCESS)
             {
                 tellServerResult(false);
-                playChooseAnswerAnimation(list, col, row);
+                playChooseAnswerAnimation(matchedCells, col, row);
                 AppCC.instance.audioApplicationController().playUISound(audioId_win, false, false);
                 return;
             }
@@ -785,7 +785,7 @@ namespace CyviDor
         /// </summary>
         private List<Vector2> getCanRandLineIndexlist(int aryLength)
         {
-            List<Vector2> list = new List<Vector2>();
+            List<Vector2> runStarts = new List<Vector2>();
             for (var i = 0; i < M_HEIGHT_NUM; i++)
             {
                 for (var j = 0; j < M_WIDTH_NUM; j++)
@@ -810,11 +810,11 @@ namespace CyviDor
                     }
                     if (canUse)
                     {
-                        list.Add(new Vector2(i, j));
+                        runStarts.Add(new Vector2(i, j));
                     }
                 }
             }
-            return list;
+            return runStarts;
         }
 
         /// <summary>
@@ -823,7 +823,7 @@ namespace CyviDor
         /// </summary>
         private List<Vector2> getCanRandColIndexlist(int aryLength)
         {
-            List<Vector2> list = new List<Vector2>();
+            List<Vector2> runStarts = new List<Vector2>();
             for (var i = 0; i < M_WIDTH_NUM; i++)
             {
                 for (var j = 0; j < M_HEIGHT_NUM; j++)
@@ -846,11 +846,11 @@ namespace CyviDor
                     }
                     if (canUse)
                     {
-                        list.Add(new Vector2(j, i));
+                        runStarts.Add(new Vector2(j, i));
                     }
                 }
             }
-            return list;
+            return runStarts;
         }
 
         private void filterColInsertIndexAry()
