@@ -1239,14 +1239,14 @@ public class PlayerDataMediator : IActivityDataMediator
 
     public bool isCommonAttack(int skillID)
     {
-        List<int> list = getCommonAttackList();
-        if (null == list)
+        List<int> skills = getCommonAttackList();
+        if (null == skills)
         {
             return false;
         }
-        for (int i = 0; i < list.Count; ++i)
+        for (int i = 0; i < skills.Count; ++i)
         {
-            if (list[i] == skillID)
+            if (skills[i] == skillID)
             {
                 return true;
             }
@@ -1256,15 +1256,15 @@ public class PlayerDataMediator : IActivityDataMediator
 
     public bool isRemoteAttack(int skillID)
     {
-        List<int> list = getRemoteAttackList();
-        if (null == list)
+        List<int> skills = getRemoteAttackList();
+        if (null == skills)
         {
             return false;
         }
-        int count = list.Count;
+        int count = skills.Count;
         for (int i = 0; i < count; ++i)
         {
-            if (list[i] == skillID)
+            if (skills[i] == skillID)
             {
                 return true;
             }
@@ -1274,15 +1274,15 @@ public class PlayerDataMediator : IActivityDataMediator
 
     public bool isCommonAttackInSky(int skillID)
     {
-        List<int> list = getCommonAttackInSkyList();
-        if (null == list)
+        List<int> skills = getCommonAttackInSkyList();
+        if (null == skills)
         {
             return false;
         }
-        int count = list.Count;
+        int count = skills.Count;
         for (int i = 0; i < count; ++i)
         {
-            if (list[i] == skillID)
+            if (skills[i] == skillID)
             {
                 return true;
             }
@@ -1296,15 +1296,15 @@ public class PlayerDataMediator : IActivityDataMediator
     /// </summary>
     public bool isJumpAttack(int skillID)
     {
-        List<int> list = getCommonAttackInSkyList();
-        if (null == list)
+        List<int> skills = getCommonAttackInSkyList();
+        if (null == skills)
         {
             return false;
         }
-        int count = list.Count;
+        int count = skills.Count;
         for (int i = 0; i < count; ++i)
         {
-            if (list[i] == skillID)
+            if (skills[i] == skillID)
             {
                 return true;
             }
@@ -1314,15 +1314,15 @@ public class PlayerDataMediator : IActivityDataMediator
 
     public bool isRunAttack(int skillID)
     {
-        List<int> list = getRunAttackList();
-        if (null == list)
+        List<int> skills = getRunAttackList();
+        if (null == skills)
         {
             return false;
         }
-        int count = list.Count;
+        int count = skills.Count;
         for (int i = 0; i < count; ++i)
         {
-            if (list[i] == skillID)
+            if (skills[i] == skillID)
             {
                 return true;
             }
@@ -1341,15 +1341,15 @@ public class PlayerDataMediator : IActivityDataMediator
 
     public bool isSkillAttack(int skillID)
     {
-        List<int> list = getSkillAttackList();
-        if (null == list)
+        List<int> skills = getSkillAttackList();
+        if (null == skills)
         {
             return false;
         }
-        int count = list.Count;
+        int count = skills.Count;
         for (int i = 0; i < count; ++i)
         {
-            if (list[i] == skillID)
+            if (skills[i] == skillID)
             {
                 return true;
             }
@@ -1359,15 +1359,15 @@ public class PlayerDataMediator : IActivityDataMediator
 
     public bool isSkillAttackInSky(int skillID)
     {
-        List<int> list = getSkillAttackInSkyList();
-        if (null == list)
+        List<int> skills = getSkillAttackInSkyList();
+        if (null == skills)
         {
             return false;
         }
-        int count = list.Count;
+        int count = skills.Count;
         for (int i = 0; i < count; ++i)
         {
-            if (list[i] == skillID)
+            if (skills[i] == skillID)
             {
                 return true;
             }
