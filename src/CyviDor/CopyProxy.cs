@@ -1517,11 +1517,11 @@ namespace CyviDor
                 || battleConfigdata.getFightType() == 7)
             {
                 m_teamPlayerIDs.Clear();
-                string str = string.Empty;
+                string memberIds = string.Empty;
                 foreach (TeamMemberInfo player in teamMemInfo.mems)
                 {
                     m_teamPlayerIDs.Add(player.charid);
-                    str = global::StringUtils.combine(str, "-", player.charid.ToString());
+                    memberIds = global::StringUtils.combine(memberIds, "-", player.charid.ToString());
                 }
 
                 //队伍是否是房主
@@ -1532,7 +1532,7 @@ namespace CyviDor
                 {
                     RongyunFactory.rongyunHelper.CreateTeamChannel(teamMemInfo.teamid.ToString(), m_teamPlayerIDs);
                 }
-                Debug.LogWarning("createTeamVoiceIn:" + str);
+                Debug.LogWarning("createTeamVoiceIn:" + memberIds);
             }
         }
 
