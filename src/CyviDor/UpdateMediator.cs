@@ -147,14 +147,14 @@ namespace CyviDor
 
         private void useItem()
         {
-            int item = ConfigDataManagerCenter.getConstConfig(ConstConfigData.UPDATE_AWARD_ITEM).getFirstIntValue();
-            ItemConfigData itemConfigData = ConfigDataManagerCenter.getItemConfig(item);
-            List<com.bridano.v2.item.ClientItem> list = AppCC.instance.itemController.getItemListBy((com.bridano.v2.item.kPackageType)itemConfigData.getPackType(), item);
+            int itemId = ConfigDataManagerCenter.getConstConfig(ConstConfigData.UPDATE_AWARD_ITEM).getFirstIntValue();
+            ItemConfigData itemConfigData = ConfigDataManagerCenter.getItemConfig(itemId);
+            List<com.bridano.v2.item.ClientItem> stacks = AppCC.instance.itemController.getItemListBy((com.bridano.v2.item.kPackageType)itemConfigData.getPackType(), itemId);
             // Nothing is used when the player holds none of the item. When several stacks are
             // found, only the first is used.
-            if (list.Count > 0)
+            if (stacks.Count > 0)
             {
-                com.bridano.v2.item.ClientItem ci = list[0];
+                com.bridano.v2.item.ClientItem ci = stacks[0];
 
                 ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.USE_ITEM_DO, ci);
             }
@@ -306,14 +306,14 @@ namespace CyviDor
 		
 	    protected bool checkStartupUpdateResources()
 	    {
-			List<VersionConfigData> list = updater.GetInstance().checkUpdateResources();
-			if (list != null && list.Count > 0)
+			List<VersionConfigData> updates = updater.GetInstance().checkUpdateResources();
+			if (updates != null && updates.Count > 0)
 			{
 				long size = 0;
-				int nl = list.Count;
-				for (int j = 0;j < nl;++j)
+				int count = updates.Count;
+				for (int j = 0;j < count;++j)
 				{
-					size += list[j].m_size;
+					size += updates[j].m_size;
 				}
 
 				m_updateStep = UpdateStep.StartupResConfirm;
@@ -669,13 +669,13 @@ namespace CyviDor
 			m_resourceView.m_btnUpdate.addListener(this);
 			
 			long sizeNeedDownload = 0;
-			List<VersionConfigData> list = updater.GetInstance().ResourcePackNeedDownloaded;
-			if (list != null && list.Count > 0)
+			List<VersionConfigData> packs = updater.GetInstance().ResourcePackNeedDownloaded;
+			if (packs != null && packs.Count > 0)
 			{
-				int n = list.Count;
-				for (int i = 0;i < n;++i)
+				int count = packs.Count;
+				for (int i = 0;i < count;++i)
 				{
-					sizeNeedDownload += list[i].m_size;
+					sizeNeedDownload += packs[i].m_size;
 				}
 			}
 			if (sizeNeedDownload > 0)
