@@ -109,8 +109,8 @@ namespace CyviDor
 		private bool isOutRange ()
 		{
 			int totleRound = this.m_view.getTotleRound ();
-			int num = (int)this.m_view.m_countTxt.getParam ();
-			if (totleRound >= num) {
+			int roundLimit = (int)this.m_view.m_countTxt.getParam ();
+			if (totleRound >= roundLimit) {
 				AppCC.instance.promptController.showPromptGuideBox (LanguageConfig.instance.getCommonString (2691, new object[0]), true, PromptDefine.AudioStyle.Common);
 				return true;
 			}
@@ -120,8 +120,7 @@ namespace CyviDor
 		public void onUIButtonWrapperClick (IUIButtonWrapper wrapper)
 		{
 			if (this.m_btnRight.Equals (wrapper)) {
-				bool flag = this.isOutRange ();
-				if (flag) {
+				if (this.isOutRange ()) {
 					return;
 				}
 				this.m_count++;
