@@ -706,7 +706,7 @@ namespace CyviDor
 					this.m_rankTxt.hide();
 				}
 				List<AttrKeyValue> awardList = endNoti.vattr;
-				int num = 0;
+				int amount = 0;
 				int type = 0;
 				int index = 0;
 				foreach (var item in awardList)
@@ -729,14 +729,14 @@ namespace CyviDor
 					{
 						continue;
 					}
-					num = item.value;
+					amount = item.value;
 					type = item.key;
 					var keyHtm = ConfigDataManagerCenter.getKeyHtmName(type);
-					view.m_content.text = keyHtm + "x" + num;
+					view.m_content.text = keyHtm + "x" + amount;
 					// The sprite name is built from the key, for example key 9 gives "attr9". The
 					// atlas needs a sprite for every numeric key that can arrive.
 					view.m_SP.spriteName = "attr" + type;
-					lossView.m_content.text = keyHtm + "x" + num;
+					lossView.m_content.text = keyHtm + "x" + amount;
 					lossView.m_SP.spriteName = "attr" + type;
 					view.show();
 					lossView.show();
