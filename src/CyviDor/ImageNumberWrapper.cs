@@ -130,7 +130,7 @@ namespace CyviDor
             // Every slot is reset to "0" first, so unused high slots show leading zeros and stale
             // digits never stay.
             int tmpLength = num.ToString().Length;
-            string str = num.ToString();
+            string digits = num.ToString();
             for(int i = 0; i < m_NumList.Count; ++i)
             {
                 UISpriteWrapper spriteWrapper = m_NumList[i];
@@ -142,7 +142,7 @@ namespace CyviDor
             // Digits are written from the right: slot 0 takes the units digit. With fewer slots
             // than digits the highest digits are dropped. A negative number would put a '-' sprite
             // name into a slot.
-            for (int i = str.Length - 1; i >= 0; --i)
+            for (int i = digits.Length - 1; i >= 0; --i)
             {
                 if(countNum >= m_NumList.Count)
                 {
@@ -150,7 +150,7 @@ namespace CyviDor
                 }
 
                 UISpriteWrapper spriteWrapper = m_NumList[countNum];
-                string readyStr = str[i].ToString();
+                string readyStr = digits[i].ToString();
                 string spName = StringUtils.combine(numberTitleStr, readyStr);
 
                 spriteWrapper.spriteName = spName;
