@@ -83,8 +83,8 @@ namespace CyviDor
         /// </summary>
         public void onScreenResize()
         {
-			int num = this.layoutSprites.Count;
-			for (int i = 0; i < num; i++)
+			int count = this.layoutSprites.Count;
+			for (int i = 0; i < count; i++)
 			{
 				if (this.layoutSprites[i] == null)
 				{
