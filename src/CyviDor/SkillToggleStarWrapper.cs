@@ -41,7 +41,7 @@ internal class SkillToggleStarWrapper : UIWrapper
         CharSkillRankConfigData skillRankConfig = ConfigDataManagerCenter.getSkillRankConfig(skillInfo.id, skillInfo.ranklevel);
         // Star count is the configured rank minus one; rank 3 lights stars 1 and 2 and hides the
         // rest.
-        int num = skillRankConfig.getRank() - 1;
+        int starCount = skillRankConfig.getRank() - 1;
         int level = skillInfo.level;
         CharSkillConfigData charSkillConfigData = ConfigDataManagerCenter.getInstance().getData(45, skillInfo.id) as CharSkillConfigData;
         // Type 2 skills have no displayed level, so the label is blanked rather than hidden.
@@ -58,15 +58,15 @@ internal class SkillToggleStarWrapper : UIWrapper
         }
         for (int i = 0; i < this.m_starList.Count; i++)
         {
-            int num2 = i + 1;
-            UISpriteWrapper item = this.m_starList[i];
-            if (num >= num2)
+            int starNumber = i + 1;
+            UISpriteWrapper star = this.m_starList[i];
+            if (starCount >= starNumber)
             {
-                item.show();
+                star.show();
             }
             else
             {
-                item.hide();
+                star.hide();
             }
         }
         // Relayout runs after show and hide so the visible stars are centred with no gaps.
