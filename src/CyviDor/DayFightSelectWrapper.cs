@@ -300,8 +300,8 @@ namespace CyviDor
          int curid = 0;
          resetList();
          CopyConfigData sc;
-         int num = list.Count;
-         for (int i = 0; i < num ; i++)
+         int count = list.Count;
+         for (int i = 0; i < count ; i++)
          {
             if(i >= m_mySelectList.Count)
             {
@@ -320,7 +320,7 @@ namespace CyviDor
             }
             m_MyGrid.activeItemAt(i);
          }
-         int totleNum = num;
+         int totleNum = count;
          // Up to 4 rows fit without scrolling.
          int OpenLimit = 4;//超过n个就边化
          int curidx = pos - OpenLimit + 1;
