@@ -92,9 +92,9 @@ public class TimeEventData : MonoBehaviour, IGlobalTimerEventListener
 		m_timeCount = 0;
 		if (m_params.Count > 0)
 		{
-			for(int i = m_params.Count, num = 0; num < i; num ++)
+			for(int count = m_params.Count, i = 0; i < count; i ++)
 			{
-				m_params[num].used = false;
+				m_params[i].used = false;
 			}
 		}
 	}
