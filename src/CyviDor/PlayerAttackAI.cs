@@ -325,13 +325,13 @@ namespace CyviDor
                 m_defaultSkill = m_commonSkills[0];
             }
 
-            List<int> list = m_self.getFighter().getSkillIDArray();
-            if (list != null)
+            List<int> fighterSkillIds = m_self.getFighter().getSkillIDArray();
+            if (fighterSkillIds != null)
             {
-                int listCount = list.Count;
+                int listCount = fighterSkillIds.Count;
                 for (int i = 0; i < listCount; i++)
                 {
-                    addSkillInfo(list[i], m_skills);
+                    addSkillInfo(fighterSkillIds[i], m_skills);
                 }
             }
         }
@@ -1021,18 +1021,18 @@ namespace CyviDor
 
         protected string printSkillIDs(List<HostSkillInfo> list)
         {
-            string str = string.Empty;
+            string idText = string.Empty;
             for (int i = 0, totalSize = list.Count; i < totalSize; i++)
             {
                 if (i > 0)
                 {
-                    str = StringUtils.combine(str, ",");
+                    idText = StringUtils.combine(idText, ",");
                 }
                 // Assumes every entry has at least one id, which holds for entries built by
                 // addSkillInfo.
-                str = StringUtils.combine(str, list[i].skillIdList[0]);
+                idText = StringUtils.combine(idText, list[i].skillIdList[0]);
             }
-            return str;
+            return idText;
         }
 
         protected void addSkillInfo(int skillId, List<int> list)
