@@ -354,8 +354,7 @@ namespace CyviDor
                 NavMeshPath cacheNavMeshPath = new NavMeshPath();
                 if (warpPosition(m_playerSprite.getPosition()))
                 {
-                    bool flag = m_agent.CalculatePath(destination, cacheNavMeshPath);
-                    if (flag)
+                    if (m_agent.CalculatePath(destination, cacheNavMeshPath))
                     {
                         return cacheNavMeshPath.status == NavMeshPathStatus.PathComplete;
                     }
