@@ -196,9 +196,9 @@ namespace CyviDor
 		{
 			if( bJudgeReset )
 			{
-				bool flag = (m_totalHp != total);
+				bool totalChanged = (m_totalHp != total);
 				m_totalHp = total;
-				if( flag )
+				if( totalChanged )
 				resetHP();
 			}
 			else
