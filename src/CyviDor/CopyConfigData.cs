@@ -674,18 +674,18 @@ namespace CyviDor
 				return;
 			}
 			
-			string[] list = value.Split(',');
+			string[] entries = value.Split(',');
 			// Splits on ',' directly. Each entry is handled on its own, so a malformed entry is
 			// skipped without dropping the rest.
-			if (list == null || list.Length <= 0)
+			if (entries == null || entries.Length <= 0)
 			{
 				return;
 			}
 			
-			int size = list.Length;
+			int size = entries.Length;
 			for (int i = 0; i < size; i++)
 			{
-				parseTypeDropValues(list[i]);
+				parseTypeDropValues(entries[i]);
 			}
         }
 
