@@ -161,7 +161,7 @@ namespace CyviDor
 			// setOnlineInfo.
 			ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.GET_ONLINE_STATE_DO,inServer);//获取在线
 			
-			int num=AppCC.instance.gangController.getCaptainTanHeMembers().Count;
+			int tanHeCount=AppCC.instance.gangController.getCaptainTanHeMembers().Count;
 			// Only the captain is shown the invite button.
 			if(GameCommonInfo.MY_UID==captainid)
 			{
@@ -189,12 +189,12 @@ namespace CyviDor
 			{
 				// The param is the string passed to showPromptMessageBox, such as "quit" for the
 				// quit prompt.
-				string str=(string)param;
-				if(str.Equals("quit"))//退出
+				string promptKey=(string)param;
+				if(promptKey.Equals("quit"))//退出
 				{
 					ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.EXIT_GANG_DO);
 				}
-				else if(str.Equals("dismiss"))//解散
+				else if(promptKey.Equals("dismiss"))//解散
 				{
 					ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.DISMISS_GANG_DO);
 				}
