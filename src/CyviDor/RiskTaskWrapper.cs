@@ -370,13 +370,13 @@ namespace CyviDor
 
 		public void updateDetails()
 		{
-			RoleData cmd = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
+			RoleData roleData = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
 
-            int vipLvl = cmd.getVipLevel();
+            int vipLvl = roleData.getVipLevel();
             VipConfigData vipData = ConfigDataManagerCenter.getInstance().getData( ConfigDataType.VIP, vipLvl ) as VipConfigData;
 
-			string coinStr = GameFunction.formatNumberText( cmd.getCoin() );
-			string goldStr = GameFunction.formatNumberText( cmd.getGold() );
+			string coinStr = GameFunction.formatNumberText( roleData.getCoin() );
+			string goldStr = GameFunction.formatNumberText( roleData.getGold() );
 		}
 
 		/// <summary>
@@ -386,13 +386,13 @@ namespace CyviDor
 		/// </summary>
 		public void updateLimit()
 		{
-			LimitInfo cmd = AppCC.instance.myPlayerController.getDayLimitInfo( (int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_FinishRoutineTaskCount );
-            int restNum = cmd.totleCount - cmd.doneCount;
+			LimitInfo taskLimit = AppCC.instance.myPlayerController.getDayLimitInfo( (int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_FinishRoutineTaskCount );
+            int restNum = taskLimit.totleCount - taskLimit.doneCount;
 			m_energyTxt.m_label.text = LanguageConfig.instance.getCommonString( 501, restNum );
             m_energyTxt.setParam( restNum );
-            LimitInfo cmd2 = AppCC.instance.myPlayerController.getDayLimitInfo( (int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_ResetRoutineTaskCount );
-            int restNum2 = cmd2.totleCount - cmd2.doneCount;
-            if ( restNum2 <= 0 )
+            LimitInfo resetLimit = AppCC.instance.myPlayerController.getDayLimitInfo( (int)global::com.bridano.v2.enm.kDayLimitType.enmDayLimitType_ResetRoutineTaskCount );
+            int restResetNum = resetLimit.totleCount - resetLimit.doneCount;
+            if ( restResetNum <= 0 )
             {
                 m_btnReset.hide();
                 return;
@@ -402,7 +402,7 @@ namespace CyviDor
                 m_btnReset.show();
             }
 			
-            WantedComsumeConfigData hotConfigData = ConfigDataManagerCenter.getConfig( cmd2.doneCount + 1, 4 );
+            WantedComsumeConfigData hotConfigData = ConfigDataManagerCenter.getConfig( resetLimit.doneCount + 1, 4 );
             if ( hotConfigData == null )
             {
                 m_btnReset.hide();
