@@ -288,8 +288,8 @@ namespace CyviDor {
 			m_levelCfgList = new List<SingleScoreLvConfigData>();
 			// Every value in the level table is cast to SingleScoreLvConfigData. The list follows
 			// the dictionary's enumeration order.
-			foreach(SingleScoreLvConfigData data2 in m_levelDic.Values){
-				m_levelCfgList.Add(data2);
+			foreach(SingleScoreLvConfigData levelConfig in m_levelDic.Values){
+				m_levelCfgList.Add(levelConfig);
 			}
 		}
 
