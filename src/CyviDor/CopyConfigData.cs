@@ -191,9 +191,9 @@ namespace CyviDor
 			ConfigDataUtility.parseMultiValue(xmlObj.Attribute("pre_id"), ref preIDList);
 			foreach (string openCondition in preIDList)
 			{
-				KeyValueVO keyValuePair = new KeyValueVO(0, 0);
-				keyValuePair.setKeyValue(openCondition, '|');
-				m_openConditionList.Add(keyValuePair);
+				KeyValueVO openCond = new KeyValueVO(0, 0);
+				openCond.setKeyValue(openCondition, '|');
+				m_openConditionList.Add(openCond);
 			}
 			
 			// 初始化扫荡消耗
@@ -249,10 +249,10 @@ namespace CyviDor
 			
 			foreach (string passCondition in passConditionList)
 			{
-				KeyValueVO keyValuePair = new KeyValueVO(0, 0);
-				keyValuePair.setKeyValue(passCondition, '|');
+				KeyValueVO passCond = new KeyValueVO(0, 0);
+				passCond.setKeyValue(passCondition, '|');
 				
-				m_passConditionList.Add(keyValuePair);
+				m_passConditionList.Add(passCond);
 			}
 			
 			m_allDropList = new List<KeyValueVO>();
