@@ -525,11 +525,11 @@ namespace CyviDor
                         findIconGroup.index = (m_randList[iconIndex]);
                     }
                     m_iconAry[i, j].transform.localPosition = m_iconPos[i, j];
-                    FindIconGroup findIconGroup1 = m_iconAry[i, j].GetComponent<FindIconGroup>();
+                    FindIconGroup cellGroup = m_iconAry[i, j].GetComponent<FindIconGroup>();
                     // Note the swap: "col" receives the row index and "row" receives the column
                     // index. onCellClick relies on this.
-                    findIconGroup1.col = i;
-                    findIconGroup1.row = j;
+                    cellGroup.col = i;
+                    cellGroup.row = j;
                     var uIEventListener = UIEventListener.Get(m_iconAry[i, j].gameObject);
                     uIEventListener.onClick = onCellClick;
                 }
