@@ -81,17 +81,17 @@ namespace CyviDor
             this.m_guideId = ConfigDataUtility.getIntXmlAttribute(xmlObj, "guide_id");
             this.m_guideType = ConfigDataUtility.getIntXmlAttribute(xmlObj, "guide_type");
             // Only the exact value 1 sets the flag; any other number leaves the frame shown.
-            int intXmlAttribute = ConfigDataUtility.getIntXmlAttribute(xmlObj, "noshow_frame");
-            if (intXmlAttribute == 1)
+            int noShowFrameValue = ConfigDataUtility.getIntXmlAttribute(xmlObj, "noshow_frame");
+            if (noShowFrameValue == 1)
             {
                 this.m_noShowFrame = true;
             }
-            string xmlAttribute = ConfigDataUtility.getXmlAttribute(xmlObj, "guide_value");
-            if (!string.IsNullOrEmpty(xmlAttribute))
+            string guideValue = ConfigDataUtility.getXmlAttribute(xmlObj, "guide_value");
+            if (!string.IsNullOrEmpty(guideValue))
             {
                 // Stays null when the attribute is empty; use getGuildValueAt for bounds- and
                 // null-checked access.
-                this.m_guildeValues = xmlAttribute.Split(new char[] { '|' });
+                this.m_guildeValues = guideValue.Split(new char[] { '|' });
             }
             string startCond = ConfigDataUtility.getXmlAttribute(xmlObj, "start_cond");
             if (!string.IsNullOrEmpty(startCond))
@@ -149,27 +149,27 @@ namespace CyviDor
                     }
                 }
             }
-            string xmlAttr = ConfigDataUtility.getXmlAttribute(xmlObj, "target_pos");
-            if (!string.IsNullOrEmpty(xmlAttr))
+            string targetPos = ConfigDataUtility.getXmlAttribute(xmlObj, "target_pos");
+            if (!string.IsNullOrEmpty(targetPos))
             {
                 // The target_pos format is pivot|x|y, e.g. "3|10|-5" gives pivot 3 and offset
                 // (10,-5); a value with no '|' is ignored entirely.
-                int posSep = xmlAttr.IndexOf("|");
+                int posSep = targetPos.IndexOf("|");
                 if (posSep != -1)
                 {
-                    this.m_targetPivot = int.Parse(xmlAttr.Substring(0, posSep));
-                    xmlAttr = xmlAttr.Substring(posSep + 1);
-                    posSep = xmlAttr.IndexOf("|");
+                    this.m_targetPivot = int.Parse(targetPos.Substring(0, posSep));
+                    targetPos = targetPos.Substring(posSep + 1);
+                    posSep = targetPos.IndexOf("|");
                     if (posSep != -1)
                     {
                         // The offset is parsed as int and stored as a float, so fractional values
                         // in the table make int.Parse throw.
-                        this.m_targetOffset.x = int.Parse(xmlAttr.Substring(0, posSep));
-                        this.m_targetOffset.y = int.Parse(xmlAttr.Substring(posSep + 1));
+                        this.m_targetOffset.x = int.Parse(targetPos.Substring(0, posSep));
+                        this.m_targetOffset.y = int.Parse(targetPos.Substring(posSep + 1));
                     }
                     else
                     {
-                        this.m_targetOffset.x = int.Parse(xmlAttr);
+                        this.m_targetOffset.x = int.Parse(targetPos);
                     }
                 }
             }
