@@ -2052,12 +2052,12 @@ namespace CyviDor
                         member.hideVisual();
                     }
                 }
-                Vector3 lhs = bornDir;
-                lhs.y = 0f;
-                lhs.Normalize();
+                Vector3 facing = bornDir;
+                facing.y = 0f;
+                facing.Normalize();
                 // Sideways axis on the ground plane. Because sideSpread is 0, the sideways offset is
                 // always 0 and members line up straight behind.
-                Vector3 side = Vector3.Cross(Vector3.up, lhs);
+                Vector3 side = Vector3.Cross(Vector3.up, facing);
                 float baseDistance = 0.6f;
                 float spacing = 2f;
                 float sideSpread = 0f;
@@ -2077,7 +2077,7 @@ namespace CyviDor
                             // Member k stops 0.6 + k units behind bornPos. Example: k 1 is 1.6
                             // units behind, k 2 is 2.6.
                             float sideOffset = sideSpread * ((k % 2) - 0.5f);
-                            position = position - ((lhs * (baseDistance + ((spacing * k) / 2f))) + (side * sideOffset));
+                            position = position - ((facing * (baseDistance + ((spacing * k) / 2f))) + (side * sideOffset));
                         }
                         walker.gotoPosition(position, null, 2, "walk", null, false, false);
                     }
@@ -2136,10 +2136,10 @@ namespace CyviDor
                 Vector3 originPlayerPos = this.m_originPlayerPos;
                 // Reads m_myPlayer without a null check, so this needs the main character to exist
                 // whenever the list is non-empty.
-                Vector3 lhs = Quaternion.Euler(0f, this.m_myPlayer.getVisualObject().transform.eulerAngles.y, 0f) * Vector3.forward;
-                lhs.y = 0f;
-                lhs.Normalize();
-                Vector3 side = Vector3.Cross(Vector3.up, lhs);
+                Vector3 facing = Quaternion.Euler(0f, this.m_myPlayer.getVisualObject().transform.eulerAngles.y, 0f) * Vector3.forward;
+                facing.y = 0f;
+                facing.Normalize();
+                Vector3 side = Vector3.Cross(Vector3.up, facing);
                 float baseDistance = 0.6f;
                 float spacing = 2f;
                 float sideSpread = 0f;
@@ -2154,7 +2154,7 @@ namespace CyviDor
                         if (k != 0)
                         {
                             float sideOffset = sideSpread * ((k % 2) - 0.5f);
-                            position = position + ((lhs * (baseDistance + ((spacing * k) / 2f))) + (side * sideOffset));
+                            position = position + ((facing * (baseDistance + ((spacing * k) / 2f))) + (side * sideOffset));
                         }
                         walker.gotoPosition(position, null, 2, "walk", null, false, false);
                     }
@@ -2166,10 +2166,10 @@ namespace CyviDor
         {
             if ((this.m_myPlayer != null) && (this.m_myPlayer.getVisualObject() != null))
             {
-                PlayerAttackAI component = this.m_myPlayer.getVisualObject().GetComponent<PlayerAttackAI>();
-                if (component != null)
+                PlayerAttackAI attackAI = this.m_myPlayer.getVisualObject().GetComponent<PlayerAttackAI>();
+                if (attackAI != null)
                 {
-                    return component.enabled;
+                    return attackAI.enabled;
                 }
             }
             return false;
