@@ -1019,15 +1019,15 @@ namespace CyviDor
 			// first enabled HostCameraBase is used, or null.
 			if (Camera.main != null)
 			{
-				HostCameraBase component = Camera.main.gameObject.GetComponent<HostCameraBase>();
-				if (component != null)
+				HostCameraBase hostCamera = Camera.main.gameObject.GetComponent<HostCameraBase>();
+				if (hostCamera != null)
 				{
-					if (!component.enabled)
+					if (!hostCamera.enabled)
 					{
 						SecondPersonCamera secondPersonCamera = Camera.main.gameObject.GetComponent<SecondPersonCamera>();
 						if (secondPersonCamera != null && secondPersonCamera.enabled)
 						{
-							return component;
+							return hostCamera;
 						}
 						HostCameraBase[] components = Camera.main.gameObject.GetComponents<HostCameraBase>();
 						for (int i = 0; i < components.Length; i++)
@@ -1040,7 +1040,7 @@ namespace CyviDor
 					}
 					else
 					{
-						return component;
+						return hostCamera;
 					}
 				}
 			}
