@@ -567,17 +567,17 @@ public class SmartWaterBrain : MonoBehaviour
 			}
 			if ((UnityEngine.Object)mysun != (UnityEngine.Object)null)
 			{
-				currentmaterial.SetColor("_SunColor", mysun.color * (float)5);
+				currentmaterial.SetColor("_SunColor", mysun.color * 5f);
 			}
 			// The shader receives 1 - sunspread here. Most cases below write it again, some with
 			// the raw value and some inverted.
-			currentmaterial.SetFloat("_SunSpread", (float)1 - sunspread);
+			currentmaterial.SetFloat("_SunSpread", 1f - sunspread);
 			currentmaterial.SetFloat("_Transparency", transparency);
 			currentmaterial.SetFloat("_Specular", specular);
 			currentmaterial.SetFloat("_MovX", movexi);
 			currentmaterial.SetFloat("_MovY", moveyi);
 			// The value is inverted against 2, so sunhalo 0.5 sends 1.5.
-			currentmaterial.SetFloat("_SunHalo", (float)2 - sunhalo);
+			currentmaterial.SetFloat("_SunHalo", 2f - sunhalo);
 			currentmaterial.SetFloat("_CausticSize", causticsize);
 			currentmaterial.SetFloat("_FoamSize", foamsize);
 			// Scaled by 100, so the default 0.5 sends 50.
@@ -599,9 +599,9 @@ public class SmartWaterBrain : MonoBehaviour
 			currentmaterial.SetTexture("_Foam", foamTexture);
 			currentmaterial.SetFloat("_FoamStrenght", foamstrenght);
 			// Inverted against 10, so depthfactor 3 sends 7.
-			currentmaterial.SetFloat("_DepthFactor", (float)10 - depthfactor);
+			currentmaterial.SetFloat("_DepthFactor", 10f - depthfactor);
 			currentmaterial.SetFloat("_DistanceFogAdjust", distancefogadjust);
-			currentmaterial.SetColor("_UnderColor", underColor * (float)4);
+			currentmaterial.SetColor("_UnderColor", underColor * 4f);
 			// Divided down to a very small number before it reaches the shader.
 			currentmaterial.SetFloat("_Disturbance", disturbance / 10000231f);
 			currentmaterial.SetFloat("_Turbulance", turbulance);
@@ -651,7 +651,7 @@ public class SmartWaterBrain : MonoBehaviour
 				currentmaterial.SetTexture("_BumpTex", causticsTexture);
 				// Index 2 uses a different property set: the caustic frame drives _BumpTex and
 				// causticpower becomes an inverted blend.
-				currentmaterial.SetFloat("_Blend", (float)1 - causticpower);
+				currentmaterial.SetFloat("_Blend", 1f - causticpower);
 				if ((UnityEngine.Object)mysun != (UnityEngine.Object)null)
 				{
 					currentmaterial.SetColor("_Color", mainColor * mysun.color);
@@ -689,13 +689,13 @@ public class SmartWaterBrain : MonoBehaviour
 			case 4:
 				currentmaterial.SetFloat("_SunPower", sunpower);
 				currentmaterial.SetFloat("_FoamStrenght", foamstrenght);
-				currentmaterial.SetFloat("_SunSpread", (float)1 - sunspread);
+				currentmaterial.SetFloat("_SunSpread", 1f - sunspread);
 				currentmaterial.SetFloat("_Gamma", gamma);
 				currentmaterial.SetFloat("_GroundPower", groundpower);
 				currentmaterial.SetFloat("_Strenght", strenght);
 				// The shader receives the reciprocal, so distance 4 sends 0.25. A distance of 0
 				// sends float infinity, not an exception.
-				currentmaterial.SetFloat("_Distance", (float)1 / distance);
+				currentmaterial.SetFloat("_Distance", 1f / distance);
 				currentmaterial.SetFloat("_Mix1", mix1 * 0.2f);
 				currentmaterial.SetFloat("_Mix2", mix2 * 0.2f);
 				currentmaterial.SetFloat("_Mix3", mix3 * 0.3f);
@@ -716,7 +716,7 @@ public class SmartWaterBrain : MonoBehaviour
 				currentmaterial.SetFloat("_WavesSpeed", wavesspeed * 0.2f);
 				currentmaterial.SetFloat("_GerstnerIntensity", wavesintensity);
 				currentmaterial.SetFloat("_BorderWave", borderwave);
-				currentmaterial.SetFloat("_Distance", (float)1 / distance);
+				currentmaterial.SetFloat("_Distance", 1f / distance);
 				break;
 			case 6:
 				currentmaterial.SetFloat("_SunPower", sunpower);
@@ -727,11 +727,11 @@ public class SmartWaterBrain : MonoBehaviour
 			case 7:
 				currentmaterial.SetFloat("_SunPower", sunpower);
 				currentmaterial.SetFloat("_FoamStrenght", foamstrenght);
-				currentmaterial.SetFloat("_SunSpread", (float)1 - sunspread);
+				currentmaterial.SetFloat("_SunSpread", 1f - sunspread);
 				currentmaterial.SetFloat("_Gamma", gamma);
 				currentmaterial.SetFloat("_GroundPower", groundpower);
 				currentmaterial.SetFloat("_Strenght", strenght);
-				currentmaterial.SetFloat("_Distance", (float)1 / distance);
+				currentmaterial.SetFloat("_Distance", 1f / distance);
 				currentmaterial.SetFloat("_Mix1", mix1 * 0.2f);
 				currentmaterial.SetFloat("_Mix2", mix2 * 0.2f);
 				currentmaterial.SetFloat("_Mix3", mix3 * 0.3f);
@@ -740,11 +740,11 @@ public class SmartWaterBrain : MonoBehaviour
 			case 8:
 				currentmaterial.SetFloat("_SunPower", sunpower);
 				currentmaterial.SetFloat("_FoamStrenght", foamstrenght);
-				currentmaterial.SetFloat("_SunSpread", (float)1 - sunspread);
+				currentmaterial.SetFloat("_SunSpread", 1f - sunspread);
 				currentmaterial.SetFloat("_Gamma", gamma);
 				currentmaterial.SetFloat("_GroundPower", groundpower);
 				currentmaterial.SetFloat("_Strenght", strenght);
-				currentmaterial.SetFloat("_Distance", (float)1 / distance);
+				currentmaterial.SetFloat("_Distance", 1f / distance);
 				currentmaterial.SetFloat("_Mix1", mix1 * 0.2f);
 				currentmaterial.SetFloat("_Mix2", mix2 * 0.2f);
 				currentmaterial.SetFloat("_Mix3", mix3 * 0.3f);
@@ -753,11 +753,11 @@ public class SmartWaterBrain : MonoBehaviour
 			case 9:
 				currentmaterial.SetFloat("_SunPower", sunpower);
 				currentmaterial.SetFloat("_FoamStrenght", foamstrenght);
-				currentmaterial.SetFloat("_SunSpread", (float)1 - sunspread);
+				currentmaterial.SetFloat("_SunSpread", 1f - sunspread);
 				currentmaterial.SetFloat("_Gamma", gamma);
 				currentmaterial.SetFloat("_GroundPower", groundpower);
 				currentmaterial.SetFloat("_Strenght", strenght);
-				currentmaterial.SetFloat("_Distance", (float)1 / distance);
+				currentmaterial.SetFloat("_Distance", 1f / distance);
 				currentmaterial.SetFloat("_Mix1", mix1 * 0.2f);
 				currentmaterial.SetFloat("_Mix2", mix2 * 0.2f);
 				currentmaterial.SetFloat("_Mix3", mix3 * 0.3f);
@@ -766,11 +766,11 @@ public class SmartWaterBrain : MonoBehaviour
 			case 10:
 				currentmaterial.SetFloat("_SunPower", sunpower);
 				currentmaterial.SetFloat("_FoamStrenght", foamstrenght);
-				currentmaterial.SetFloat("_SunSpread", (float)1 - sunspread);
+				currentmaterial.SetFloat("_SunSpread", 1f - sunspread);
 				currentmaterial.SetFloat("_Gamma", gamma);
 				currentmaterial.SetFloat("_GroundPower", groundpower);
 				currentmaterial.SetFloat("_Strenght", strenght);
-				currentmaterial.SetFloat("_Distance", (float)1 / distance);
+				currentmaterial.SetFloat("_Distance", 1f / distance);
 				currentmaterial.SetFloat("_Mix1", mix1 * 0.2f);
 				currentmaterial.SetFloat("_Mix2", mix2 * 0.2f);
 				currentmaterial.SetFloat("_Mix3", mix3 * 0.3f);
@@ -779,11 +779,11 @@ public class SmartWaterBrain : MonoBehaviour
 			case 11:
 				currentmaterial.SetFloat("_SunPower", sunpower);
 				currentmaterial.SetFloat("_FoamStrenght", foamstrenght);
-				currentmaterial.SetFloat("_SunSpread", (float)1 - sunspread);
+				currentmaterial.SetFloat("_SunSpread", 1f - sunspread);
 				currentmaterial.SetFloat("_Gamma", gamma);
 				currentmaterial.SetFloat("_GroundPower", groundpower);
 				currentmaterial.SetFloat("_Strenght", strenght);
-				currentmaterial.SetFloat("_Distance", (float)1 / distance);
+				currentmaterial.SetFloat("_Distance", 1f / distance);
 				currentmaterial.SetFloat("_Mix1", mix1 * 0.2f);
 				currentmaterial.SetFloat("_Mix2", mix2 * 0.2f);
 				currentmaterial.SetFloat("_Mix3", mix3 * 0.3f);
@@ -792,12 +792,12 @@ public class SmartWaterBrain : MonoBehaviour
 			case 12:
 				currentmaterial.SetFloat("_SunPower", sunpower);
 				currentmaterial.SetFloat("_FoamStrenght", foamstrenght);
-				currentmaterial.SetFloat("_SunSpread", (float)1 - sunspread);
+				currentmaterial.SetFloat("_SunSpread", 1f - sunspread);
 				currentmaterial.SetFloat("_Gamma", gamma);
 				currentmaterial.SetFloat("_GroundPower", groundpower);
 				currentmaterial.SetFloat("_Strenght", strenght);
 				currentmaterial.SetFloat("_Flow", flow);
-				currentmaterial.SetFloat("_Distance", (float)1 / distance);
+				currentmaterial.SetFloat("_Distance", 1f / distance);
 				currentmaterial.SetFloat("_Mix1", mix1 * 0.2f);
 				currentmaterial.SetFloat("_Mix2", mix2 * 0.2f);
 				currentmaterial.SetFloat("_Mix3", mix3 * 0.3f);
@@ -815,12 +815,12 @@ public class SmartWaterBrain : MonoBehaviour
 			case 13:
 				currentmaterial.SetFloat("_SunPower", sunpower);
 				currentmaterial.SetFloat("_FoamStrenght", foamstrenght);
-				currentmaterial.SetFloat("_SunSpread", (float)1 - sunspread);
+				currentmaterial.SetFloat("_SunSpread", 1f - sunspread);
 				currentmaterial.SetFloat("_Gamma", gamma);
 				currentmaterial.SetFloat("_GroundPower", groundpower);
 				currentmaterial.SetFloat("_Strenght", strenght);
 				currentmaterial.SetFloat("_Flow", flow);
-				currentmaterial.SetFloat("_Distance", (float)1 / distance);
+				currentmaterial.SetFloat("_Distance", 1f / distance);
 				currentmaterial.SetFloat("_Mix1", mix1 * 0.2f);
 				currentmaterial.SetFloat("_Mix2", mix2 * 0.2f);
 				currentmaterial.SetFloat("_Mix3", mix3 * 0.3f);
@@ -838,12 +838,12 @@ public class SmartWaterBrain : MonoBehaviour
 			case 14:
 				currentmaterial.SetFloat("_SunPower", sunpower);
 				currentmaterial.SetFloat("_FoamStrenght", foamstrenght);
-				currentmaterial.SetFloat("_SunSpread", (float)1 - sunspread);
+				currentmaterial.SetFloat("_SunSpread", 1f - sunspread);
 				currentmaterial.SetFloat("_Gamma", gamma);
 				currentmaterial.SetFloat("_GroundPower", groundpower);
 				currentmaterial.SetFloat("_Strenght", strenght);
 				currentmaterial.SetFloat("_Flow", flow);
-				currentmaterial.SetFloat("_Distance", (float)1 / distance);
+				currentmaterial.SetFloat("_Distance", 1f / distance);
 				currentmaterial.SetFloat("_Mix1", mix1 * 0.2f);
 				currentmaterial.SetFloat("_Mix2", mix2 * 0.2f);
 				currentmaterial.SetFloat("_Mix3", mix3 * 0.3f);
@@ -861,12 +861,12 @@ public class SmartWaterBrain : MonoBehaviour
 			case 15:
 				currentmaterial.SetFloat("_SunPower", sunpower);
 				currentmaterial.SetFloat("_FoamStrenght", foamstrenght);
-				currentmaterial.SetFloat("_SunSpread", (float)1 - sunspread);
+				currentmaterial.SetFloat("_SunSpread", 1f - sunspread);
 				currentmaterial.SetFloat("_Gamma", gamma);
 				currentmaterial.SetFloat("_GroundPower", groundpower);
 				currentmaterial.SetFloat("_Strenght", strenght);
 				currentmaterial.SetFloat("_Flow", flow);
-				currentmaterial.SetFloat("_Distance", (float)1 / distance);
+				currentmaterial.SetFloat("_Distance", 1f / distance);
 				currentmaterial.SetFloat("_Mix1", mix1 * 0.2f);
 				currentmaterial.SetFloat("_Mix2", mix2 * 0.2f);
 				currentmaterial.SetFloat("_Mix3", mix3 * 0.3f);
