@@ -175,15 +175,15 @@ namespace CyviDor
             // notification covers enhancing with and without the protect item.
             if (wrapper.Equals(m_btnSubmit))
             {
-                ApplicationFacade.getInstance().SendNotification("ENHANCE_WEAPON_DO", (int)0);
+                ApplicationFacade.getInstance().SendNotification("ENHANCE_WEAPON_DO", 0);
             }
             else if (wrapper.Equals(m_btnFailSubmit))
             {
-                ApplicationFacade.getInstance().SendNotification("ENHANCE_WEAPON_DO", (int)0);
+                ApplicationFacade.getInstance().SendNotification("ENHANCE_WEAPON_DO", 0);
             }
             else if (wrapper.Equals(m_btnHuFuSubmit))
             {
-                ApplicationFacade.getInstance().SendNotification("ENHANCE_WEAPON_DO", (int)1);
+                ApplicationFacade.getInstance().SendNotification("ENHANCE_WEAPON_DO", 1);
             }
         }
 
