@@ -735,17 +735,17 @@ namespace CyviDor
         /// </summary>
         public CharInfo getMaxLvChar()
         {
-            CharInfo info = null;
+            CharInfo maxLvChar = null;
             int level = 0;
-            foreach (CharInfo info2 in this.m_RoleList)
+            foreach (CharInfo role in this.m_RoleList)
             {
-                if (info2.level > level)
+                if (role.level > level)
                 {
-                    info = info2;
-                    level = info2.level;
+                    maxLvChar = role;
+                    level = role.level;
                 }
             }
-            return info;
+            return maxLvChar;
         }
 
         public bool isMyChar(int uid)
@@ -860,14 +860,14 @@ namespace CyviDor
         {
             if (this.m_myPlayer == null)
             {
-                GameObject gameObject = GameObject.FindGameObjectWithTag(GameCommonInfo.GAME_TAG_DEFINE_HostPlayer);
-                if (null == gameObject)
+                GameObject playerObject = GameObject.FindGameObjectWithTag(GameCommonInfo.GAME_TAG_DEFINE_HostPlayer);
+                if (null == playerObject)
                 {
                     return null;
                 }
-                global::RoleSpriteConfig data = gameObject.GetComponent<global::RoleSpriteConfig>();
+                global::RoleSpriteConfig data = playerObject.GetComponent<global::RoleSpriteConfig>();
                 GameCommonInfo.MY_UID = data.uniqueID;
-                this.m_myPlayer = ApplicationControllerCenter.getInstance().playerApplicationController().createPlayerCommonWithGameobject(gameObject, RoleData.RoleType.TYPE_PLAYER, 2, 0, 1, -1);
+                this.m_myPlayer = ApplicationControllerCenter.getInstance().playerApplicationController().createPlayerCommonWithGameobject(playerObject, RoleData.RoleType.TYPE_PLAYER, 2, 0, 1, -1);
                 this.m_myPlayer.setEnableMouseClick(false);
                 // When no role data was set beforehand, the player's own role data becomes the
                 // controller's role data.
@@ -886,11 +886,11 @@ namespace CyviDor
         {
             if (this.m_myPlayer2 == null)
             {
-                GameObject gameObject = GameObject.FindGameObjectWithTag(GameCommonInfo.GAME_TAG_DEFINE_SecondPlayer);
-                if (null != gameObject)
+                GameObject playerObject = GameObject.FindGameObjectWithTag(GameCommonInfo.GAME_TAG_DEFINE_SecondPlayer);
+                if (null != playerObject)
                 {
-                    global::RoleSpriteConfig data = gameObject.GetComponent<global::RoleSpriteConfig>();
-                    this.m_myPlayer2 = ApplicationControllerCenter.getInstance().playerApplicationController().createPlayerCommonWithGameobject(gameObject, RoleData.RoleType.TYPE_PLAYER, 2, 0, 1, -1);
+                    global::RoleSpriteConfig data = playerObject.GetComponent<global::RoleSpriteConfig>();
+                    this.m_myPlayer2 = ApplicationControllerCenter.getInstance().playerApplicationController().createPlayerCommonWithGameobject(playerObject, RoleData.RoleType.TYPE_PLAYER, 2, 0, 1, -1);
                     this.m_myPlayer2.setEnableMouseClick(false);
                 }
             }
@@ -1455,9 +1455,9 @@ namespace CyviDor
             }
             else
             {
-                ClientCDInfo info2 = this.m_CDInfoDic[info.cdtype];
-                info2.endtime = info.endtime;
-                info2.lefttime = info.lefttime;
+                ClientCDInfo heldInfo = this.m_CDInfoDic[info.cdtype];
+                heldInfo.endtime = info.endtime;
+                heldInfo.lefttime = info.lefttime;
             }
             this.judgeStartCDTime();
         }

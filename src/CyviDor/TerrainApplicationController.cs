@@ -2893,12 +2893,12 @@ namespace CyviDor
 
             if (this.getCurrentCopyType() == CopyDefine.COPY_TYPE_SECRET)
             {
-                int field = GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.CURRENT_SECRET_COPY_SCENE_ID);
-                SceneConfigData cfg = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigType.CT_STR_SCENE, field) as SceneConfigData;
+                int secretSceneId = GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.CURRENT_SECRET_COPY_SCENE_ID);
+                SceneConfigData cfg = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigType.CT_STR_SCENE, secretSceneId) as SceneConfigData;
                 if (cfg != null)
                 {
-                    BaseCopyConfigData config2 = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigType.CT_STR_SCENE, cfg.getId()) as BaseCopyConfigData;
-                    SceneConfig.defaultFootStep = cfg.getFootStep(config2);
+                    BaseCopyConfigData secretConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.ConfigType.CT_STR_SCENE, cfg.getId()) as BaseCopyConfigData;
+                    SceneConfig.defaultFootStep = cfg.getFootStep(secretConfig);
                 }
             }
 
