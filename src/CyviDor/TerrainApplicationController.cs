@@ -3610,10 +3610,10 @@ namespace CyviDor
             }
             else
             {
-                SecondPersonCamera hostcam2 = Camera.main.gameObject.GetComponent<SecondPersonCamera>();
-                if (null != hostcam2)
+                SecondPersonCamera secondCamera = Camera.main.gameObject.GetComponent<SecondPersonCamera>();
+                if (null != secondCamera)
                 {
-                    Object.Destroy(hostcam2);
+                    Object.Destroy(secondCamera);
                 }
             }
         }
