@@ -1305,9 +1305,9 @@ namespace CyviDor
                         // CD type 5 restarts at its configured total seconds the moment it reaches
                         // zero, so it keeps counting; END_CD_COUNT_DONW still fires for it with
                         // the restarted time.
-                        if (info.cdtype == 5)
+                        if (info.cdtype == CDTimeConfigData.CD_ENERGY)
                         {
-                            CDTimeConfigData data = CDMC.instance.getData(0x2c, 5) as CDTimeConfigData;
+                            CDTimeConfigData data = CDMC.instance.getData(0x2c, CDTimeConfigData.CD_ENERGY) as CDTimeConfigData;
                             if (data != null)
                             {
                                 info.lefttime = data.getTotleSces();
@@ -1335,42 +1335,42 @@ namespace CyviDor
         /// </summary>
         public void initCDInfo()
         {
-            ClientCDInfo info = new ClientCDInfo();
-            info.cdtype = 1;
-            info.lefttime = 0;
-            this.m_CDInfoDic[info.cdtype] = info;
-            ClientCDInfo info2 = new ClientCDInfo();
-            info2.cdtype = 0x3e7;
-            info2.lefttime = 0;
-            this.m_CDInfoDic[info2.cdtype] = info2;
-            ClientCDInfo info3 = new ClientCDInfo();
-            info3.cdtype = 0x3ef;
-            info3.lefttime = 0;
-            this.m_CDInfoDic[info3.cdtype] = info3;
-            ClientCDInfo info4 = new ClientCDInfo();
-            info4.cdtype = 0x270f;
-            info4.lefttime = 0;
-            this.m_CDInfoDic[info4.cdtype] = info4;
-            ClientCDInfo info5 = new ClientCDInfo();
-            info5.cdtype = 0x3e8;
-            info5.lefttime = 0;
-            this.m_CDInfoDic[info5.cdtype] = info5;
-            ClientCDInfo info6 = new ClientCDInfo();
-            info6.cdtype = 0x3e9;
-            info6.lefttime = 0;
-            this.m_CDInfoDic[info6.cdtype] = info6;
-            ClientCDInfo info7 = new ClientCDInfo();
-            info7.cdtype = 0x3ec;
-            info7.lefttime = 0;
-            this.m_CDInfoDic[info7.cdtype] = info7;
-            ClientCDInfo info8 = new ClientCDInfo();
-            info8.cdtype = 0x3ed;
-            info8.lefttime = 0;
-            this.m_CDInfoDic[info8.cdtype] = info8;
-            ClientCDInfo info9 = new ClientCDInfo();
-            info9.cdtype = 0x3ee;
-            info9.lefttime = 0;
-            this.m_CDInfoDic[info9.cdtype] = info9;
+            ClientCDInfo aoyiCD = new ClientCDInfo();
+            aoyiCD.cdtype = CDTimeConfigData.CD_AOYI;
+            aoyiCD.lefttime = 0;
+            this.m_CDInfoDic[aoyiCD.cdtype] = aoyiCD;
+            ClientCDInfo chatCD = new ClientCDInfo();
+            chatCD.cdtype = CDTimeConfigData.CLIENT_CHAT_CD;
+            chatCD.lefttime = 0;
+            this.m_CDInfoDic[chatCD.cdtype] = chatCD;
+            ClientCDInfo voiceCD = new ClientCDInfo();
+            voiceCD.cdtype = CDTimeConfigData.VOICE_CD;
+            voiceCD.lefttime = 0;
+            this.m_CDInfoDic[voiceCD.cdtype] = voiceCD;
+            ClientCDInfo stoneCD = new ClientCDInfo();
+            stoneCD.cdtype = CDTimeConfigData.CLIENT_STONE_CD;
+            stoneCD.lefttime = 0;
+            this.m_CDInfoDic[stoneCD.cdtype] = stoneCD;
+            ClientCDInfo nearRefreshCD = new ClientCDInfo();
+            nearRefreshCD.cdtype = CDTimeConfigData.CLIENT_NEAR_REFHRESH_CD;
+            nearRefreshCD.lefttime = 0;
+            this.m_CDInfoDic[nearRefreshCD.cdtype] = nearRefreshCD;
+            ClientCDInfo cargoRefreshCD = new ClientCDInfo();
+            cargoRefreshCD.cdtype = CDTimeConfigData.CLIENT_CARGO_APPLY_REFHRESH_CD;
+            cargoRefreshCD.lefttime = 0;
+            this.m_CDInfoDic[cargoRefreshCD.cdtype] = cargoRefreshCD;
+            ClientCDInfo petNorCD = new ClientCDInfo();
+            petNorCD.cdtype = CDTimeConfigData.PET_NOR_CD;
+            petNorCD.lefttime = 0;
+            this.m_CDInfoDic[petNorCD.cdtype] = petNorCD;
+            ClientCDInfo petHigCD = new ClientCDInfo();
+            petHigCD.cdtype = CDTimeConfigData.PET_HIG_CD;
+            petHigCD.lefttime = 0;
+            this.m_CDInfoDic[petHigCD.cdtype] = petHigCD;
+            ClientCDInfo singleScoreCD = new ClientCDInfo();
+            singleScoreCD.cdtype = CDTimeConfigData.SINGLE_SCORE_CD;
+            singleScoreCD.lefttime = 0;
+            this.m_CDInfoDic[singleScoreCD.cdtype] = singleScoreCD;
         }
 
         /// <summary>
