@@ -4841,7 +4841,7 @@ namespace CyviDor
             if (sceneType == BaseCopyConfigData.TYPE_CITY
                 || sceneType == BaseCopyConfigData.TYPE_COPY_ISLAND
                 || sceneType == BaseCopyConfigData.TYPE_BUILDING
-                || sceneType == 11)
+                || sceneType == BaseCopyConfigData.TYPE_GANG)
             {
                 result = UIResult.Continue;
             }
@@ -4871,9 +4871,9 @@ namespace CyviDor
             {
                 // In PK scene types the opponent's show time is forced. The opponent is the first
                 // player of group 2, if any.
-                bool isPk = sceneType == 7
-                    || sceneType == 6
-                    || sceneType == 9;
+                bool isPk = sceneType == BaseCopyConfigData.TYPE_JJC
+                    || sceneType == BaseCopyConfigData.TYPE_EXPEDITION
+                    || sceneType == BaseCopyConfigData.TYPE_SHIP;
                 //进入PK类场景时，对方此时没有加载出来，所以先这样用，以后可以改为多ShowTime事件的分别计数
                 IPlayer myPlayer = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer();
                 List<IPlayer> pkPlayers = null;
@@ -5023,7 +5023,7 @@ namespace CyviDor
             if (null == cityCam)
             {
                 // Type 9 scenes use the ship camera and keep their own defaults.
-                if (getCurrentSceneType() == 9)
+                if (getCurrentSceneType() == BaseCopyConfigData.TYPE_SHIP)
                 {
                     cityCam = Camera.main.gameObject.AddComponent<ShipSceneCamera>();
                 }
@@ -5289,9 +5289,9 @@ namespace CyviDor
                 ApplicationControllerCenter.getInstance().battleApplicationController().prepareBattleData(m_pCurrentBaseCopyConfigData);
                 notifyListenersEnterCopyPart(m_currentPart.partId, m_currentPart as CopyPartConfigData, CommonEnumDefine.SceneChangeType.None);
             }
-            else if (sceneType == 7
-            || sceneType == 6
-            || sceneType == 9)
+            else if (sceneType == BaseCopyConfigData.TYPE_JJC
+            || sceneType == BaseCopyConfigData.TYPE_EXPEDITION
+            || sceneType == BaseCopyConfigData.TYPE_SHIP)
             {
                 if (m_currentPart is CopyPartConfigData)
                 {
@@ -5312,7 +5312,7 @@ namespace CyviDor
             else
             {
                 notifyListenersEnterCityPart(m_currentPart.partId, m_currentPart, CommonEnumDefine.SceneChangeType.None);
-                if (sceneType == BaseCopyConfigData.TYPE_CITY || sceneType == BaseCopyConfigData.TYPE_COPY_ISLAND || sceneType == 11)
+                if (sceneType == BaseCopyConfigData.TYPE_CITY || sceneType == BaseCopyConfigData.TYPE_COPY_ISLAND || sceneType == BaseCopyConfigData.TYPE_GANG)
                 {
                     ApplicationControllerCenter.getInstance().aiApplicationController().switchAI(true);
                 }
@@ -5386,9 +5386,9 @@ namespace CyviDor
                     }
                 }
             }
-            else if (getCurrentSceneType() == 7
-             || getCurrentSceneType() == 6
-             || getCurrentSceneType() == 9)
+            else if (getCurrentSceneType() == BaseCopyConfigData.TYPE_JJC
+             || getCurrentSceneType() == BaseCopyConfigData.TYPE_EXPEDITION
+             || getCurrentSceneType() == BaseCopyConfigData.TYPE_SHIP)
             {
                 // PK copy parts hand control to the battle start, so keys are not enabled here.
                 if (m_currentPart is CopyPartConfigData)
@@ -5510,7 +5510,7 @@ namespace CyviDor
                     }
                 }
             }
-            else if (getCurrentSceneType() == 9 && GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.IN_CITY))
+            else if (getCurrentSceneType() == BaseCopyConfigData.TYPE_SHIP && GlobalStateCenter.getInstance().getGlobalStateBool(GlobalStateCenter.StateType.IN_CITY))
             {
                 if (TouchAssist.instance != null)
                 {
@@ -5521,7 +5521,7 @@ namespace CyviDor
                 }
             }
             else if (getCurrentSceneType() == BaseCopyConfigData.TYPE_CITY
-                || getCurrentSceneType() == 11)
+                || getCurrentSceneType() == BaseCopyConfigData.TYPE_GANG)
             {
                 // City scenes react to mouse-up with only the host role layer.
                 if (Input.GetMouseButtonUp(0) && TouchAssist.isTouchAvailable())
