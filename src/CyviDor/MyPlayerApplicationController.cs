@@ -1625,7 +1625,7 @@ namespace CyviDor
                 if (avatarType == 2)
                 {
                     this.m_myRoleData.clearBoatModel();
-                    if (((this.m_myPlayer != null) && (this.m_myPlayer.getPlayerSceneType() == 4)) && (this.m_myPlayer.getPlayerSceneMoveType() == 0))
+                    if (((this.m_myPlayer != null) && (this.m_myPlayer.getPlayerSceneType() == BaseCopyConfigData.TYPE_SEA)) && (this.m_myPlayer.getPlayerSceneMoveType() == SceneConfigData.MOVE_MODE_BOAT))
                     {
                         this.m_myPlayer.changeBoat(-1);
                         this.syncMyChangeData(14, 2, this.m_myRoleData.getExistBoat(), 0, 0);
@@ -1634,7 +1634,7 @@ namespace CyviDor
                 else if (avatarType == 3)
                 {
                     this.m_myRoleData.clearCarModel();
-                    if (((this.m_myPlayer != null) && (this.m_myPlayer.getPlayerSceneType() == 4)) && (this.m_myPlayer.getPlayerSceneMoveType() == 1))
+                    if (((this.m_myPlayer != null) && (this.m_myPlayer.getPlayerSceneType() == BaseCopyConfigData.TYPE_SEA)) && (this.m_myPlayer.getPlayerSceneMoveType() == 1))
                     {
                         this.m_myPlayer.changeCar();
                         this.syncMyChangeData(14, 3, this.m_myRoleData.getExistCar(), 0, 0);
@@ -1643,7 +1643,7 @@ namespace CyviDor
                 else if (avatarType == 4)
                 {
                     this.m_myRoleData.clearAirshipModel();
-                    if (((this.m_myPlayer != null) && (this.m_myPlayer.getPlayerSceneType() == 4)) && (this.m_myPlayer.getPlayerSceneMoveType() == 2))
+                    if (((this.m_myPlayer != null) && (this.m_myPlayer.getPlayerSceneType() == BaseCopyConfigData.TYPE_SEA)) && (this.m_myPlayer.getPlayerSceneMoveType() == SceneConfigData.MOVE_MODE_AIRBOAT))
                     {
                         this.m_myPlayer.changeAirship();
                         this.syncMyChangeData(14, 4, this.m_myRoleData.getExistAirship(), 0, 0);
@@ -1652,9 +1652,9 @@ namespace CyviDor
                 else
                 {
                     this.m_myRoleData.clearCarrierModels();
-                    if ((this.m_myPlayer != null) && (this.m_myPlayer.getPlayerSceneType() == 4))
+                    if ((this.m_myPlayer != null) && (this.m_myPlayer.getPlayerSceneType() == BaseCopyConfigData.TYPE_SEA))
                     {
-                        if (this.m_myPlayer.getPlayerSceneMoveType() == 0)
+                        if (this.m_myPlayer.getPlayerSceneMoveType() == SceneConfigData.MOVE_MODE_BOAT)
                         {
                             this.m_myPlayer.changeBoat(-1);
                             this.syncMyChangeData(14, 2, this.m_myRoleData.getExistBoat(), 0, 0);
@@ -1664,7 +1664,7 @@ namespace CyviDor
                             this.m_myPlayer.changeCar();
                             this.syncMyChangeData(14, 3, this.m_myRoleData.getExistCar(), 0, 0);
                         }
-                        else if (this.m_myPlayer.getPlayerSceneMoveType() == 2)
+                        else if (this.m_myPlayer.getPlayerSceneMoveType() == SceneConfigData.MOVE_MODE_AIRBOAT)
                         {
                             this.m_myPlayer.changeAirship();
                             this.syncMyChangeData(14, 4, this.m_myRoleData.getExistAirship(), 0, 0);
@@ -1705,7 +1705,7 @@ namespace CyviDor
         /// </summary>
         protected void syncMyChangeData(int movementType, int keycode, int param1 = 0, int param2 = 0, int param3 = 0)
         {
-            if (((this.m_myPlayer.getPlayerSceneType() == 1) || (this.m_myPlayer.getPlayerSceneType() == 4)) || (this.m_myPlayer.getPlayerSceneType() == 11))
+            if (((this.m_myPlayer.getPlayerSceneType() == BaseCopyConfigData.TYPE_CITY) || (this.m_myPlayer.getPlayerSceneType() == BaseCopyConfigData.TYPE_SEA)) || (this.m_myPlayer.getPlayerSceneType() == BaseCopyConfigData.TYPE_GANG))
             {
                 EntityMove move = new EntityMove();
                 move.entity_id = GameCommonInfo.MY_UID;
@@ -2011,7 +2011,7 @@ namespace CyviDor
         /// </summary>
         public void moveToUIScene(Vector3 bornPos, Vector3 bornDir, bool hideOnStart = false, bool noMove = false)
         {
-            if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == 3)
+            if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.TYPE_COPY_ISLAND)
             {
                 return;
             }
@@ -2091,7 +2091,7 @@ namespace CyviDor
         /// </summary>
         public void moveBackFromUIScene(bool showOnStart = false, bool noMove = false)
         {
-            if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == 3)
+            if (ApplicationControllerCenter.getInstance().terrainApplicationController().getCurrentSceneType() == BaseCopyConfigData.TYPE_COPY_ISLAND)
             {
                 return;
             }
@@ -2185,7 +2185,7 @@ namespace CyviDor
                 }
                 this.m_storyFairyMode = true;
                 this.m_myRoleData.setConfigBoatId(0x3e9);
-                if (((this.m_myPlayer != null) && (this.m_myPlayer.getPlayerSceneType() == 4)) && (this.m_myPlayer.getPlayerSceneMoveType() == 0))
+                if (((this.m_myPlayer != null) && (this.m_myPlayer.getPlayerSceneType() == BaseCopyConfigData.TYPE_SEA)) && (this.m_myPlayer.getPlayerSceneMoveType() == SceneConfigData.MOVE_MODE_BOAT))
                 {
                     this.m_myPlayer.changeBoat(0x3e9);
                 }
@@ -2202,7 +2202,7 @@ namespace CyviDor
                 }
                 this.m_storyFairyMode = false;
                 this.m_myRoleData.setConfigBoatId(-1);
-                if (((this.m_myPlayer != null) && (this.m_myPlayer.getPlayerSceneType() == 4)) && (this.m_myPlayer.getPlayerSceneMoveType() == 0))
+                if (((this.m_myPlayer != null) && (this.m_myPlayer.getPlayerSceneType() == BaseCopyConfigData.TYPE_SEA)) && (this.m_myPlayer.getPlayerSceneMoveType() == SceneConfigData.MOVE_MODE_BOAT))
                 {
                     this.m_myPlayer.changeBoat(-1);
                 }
