@@ -3378,7 +3378,7 @@ public class PlayerDataMediator : IActivityDataMediator
     /// </summary>
     public static bool isBoatMove(IActivityDataMediator dataMediator)
     {
-        if (dataMediator.getSceneType() == 2 && dataMediator.isInBoatCopy())
+        if (dataMediator.getSceneType() == BaseCopyConfigData.TYPE_COPY && dataMediator.isInBoatCopy())
         {
             return true;
         }
@@ -3403,7 +3403,7 @@ public class PlayerDataMediator : IActivityDataMediator
     /// </summary>
     public static bool isCarMove(IActivityDataMediator dataMediator)
     {
-        if (dataMediator.getSceneType() == 2 && dataMediator.isInBoatCopy())
+        if (dataMediator.getSceneType() == BaseCopyConfigData.TYPE_COPY && dataMediator.isInBoatCopy())
         {
             return false;
         }
