@@ -258,12 +258,12 @@ namespace CyviDor
             }
             //
             if ((m_pCurrentBaseCopyConfigData.getType() != BaseCopyConfigData.TYPE_COPY)
-                && m_pCurrentBaseCopyConfigData.getType() != 7
-                && m_pCurrentBaseCopyConfigData.getType() != 6)
+                && m_pCurrentBaseCopyConfigData.getType() != BaseCopyConfigData.TYPE_JJC
+                && m_pCurrentBaseCopyConfigData.getType() != BaseCopyConfigData.TYPE_EXPEDITION)
             {
                 ApplicationControllerCenter.getInstance().timerController.addPlayer(player);
             }
-            else if (m_pCurrentBaseCopyConfigData.getType() == 7 || m_pCurrentBaseCopyConfigData.getType() == 6)
+            else if (m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_JJC || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_EXPEDITION)
             {
                 if (!(m_currentPart is CopyPartConfigData))
                 {
@@ -660,7 +660,7 @@ namespace CyviDor
                     if (m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_CITY
                         || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_COPY_ISLAND
                         || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_BUILDING
-                        || m_pCurrentBaseCopyConfigData.getType() == 11
+                        || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_GANG
                         )
                         return;
                 }
@@ -947,7 +947,7 @@ namespace CyviDor
                 {
                     vo.loaderStyle = FullScreenLoaderView.LoaderStyle.Absorb;
                 }
-                else if (copyCfg.getCopyType() == 13)
+                else if (copyCfg.getCopyType() == CopyDefine.COPY_TYPE_SECRET)
                 {
                     vo.loaderStyle = FullScreenLoaderView.LoaderStyle.Whirlpool;
                 }
@@ -1083,7 +1083,7 @@ namespace CyviDor
                         }
                     }
                 }
-                else if (copyCfg.getCopyType() == 28)
+                else if (copyCfg.getCopyType() == CopyDefine.COPY_TYPE_PET)
                 {
                     List<int> model = PetCopyMediator.getCopyPetRoleIDsInBattle();
                     if (model.Count > 0)
@@ -1104,7 +1104,7 @@ namespace CyviDor
             else
             {
                 // Building scenes and type 5 are not preloaded as a scene.
-                vo.preloadScene = (m_pCurrentBaseCopyConfigData.getType() != BaseCopyConfigData.TYPE_BUILDING) && !(m_pCurrentBaseCopyConfigData.getType() == 5);
+                vo.preloadScene = (m_pCurrentBaseCopyConfigData.getType() != BaseCopyConfigData.TYPE_BUILDING) && !(m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_CAMPUS);
                 vo.additiveLoad = true;
                 vo.sceneResId = m_pCurrentBaseCopyConfigData.resID();
                 vo.buildingType = GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.NEXT_SCENE_BUILDING);
@@ -1119,7 +1119,7 @@ namespace CyviDor
                     }
                 }
                 else if (m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_CITY
-                   || m_pCurrentBaseCopyConfigData.getType() == 11)
+                   || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_GANG)
                 {
                     //load the preload windows
                     if (m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_CITY)
@@ -2794,18 +2794,18 @@ namespace CyviDor
 
                 if (m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_CITY
                     || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_COPY_ISLAND
-                    || m_pCurrentBaseCopyConfigData.getType() == 11
-                    || m_pCurrentBaseCopyConfigData.getType() == 7)
+                    || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_GANG
+                    || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_JJC)
                 {
                     ApplicationControllerCenter.getInstance().aiApplicationController().switchAI(true);
                 }
 
                 if (m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_CITY
                     || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_COPY_ISLAND
-                    || m_pCurrentBaseCopyConfigData.getType() == 11
-                    || m_pCurrentBaseCopyConfigData.getType() == 7
-                    || m_pCurrentBaseCopyConfigData.getType() == 6
-                    || m_pCurrentBaseCopyConfigData.getType() == 5)
+                    || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_GANG
+                    || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_JJC
+                    || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_EXPEDITION
+                    || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_CAMPUS)
                 {
                     ApplicationControllerCenter.getInstance().myPlayerApplicationController().enableKeyControl();
                 }
@@ -2940,7 +2940,7 @@ namespace CyviDor
                 }
                 if (m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_CITY
                     || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_COPY_ISLAND
-                    || m_pCurrentBaseCopyConfigData.getType() == 11)
+                    || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_GANG)
                 {
                     PathPointManager.loadPathPoints(m_pCurrentBaseCopyConfigData.resID(), onPathPointLoadComplete);
                 }
@@ -2989,7 +2989,7 @@ namespace CyviDor
             if (m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_COPY
                 && (m_pCurrentBaseCopyConfigData as CopyConfigData).getSubType() != CopyConfigData.COPY_SUBTYPE_PLATFORM
                 && (m_pCurrentBaseCopyConfigData as CopyConfigData).getSubType() != CopyConfigData.COPY_SUBTYPE_PLATFORM_MOVEUP
-                && (m_pCurrentBaseCopyConfigData as CopyConfigData).getCopyType() != 31
+                && (m_pCurrentBaseCopyConfigData as CopyConfigData).getCopyType() != CopyDefine.COPY_TYPE_100METER
                 )
             {
                 preInitEffects();
@@ -3055,7 +3055,7 @@ namespace CyviDor
             {
                 if (m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_CITY
                      || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_COPY_ISLAND
-                    || m_pCurrentBaseCopyConfigData.getType() == 11)
+                    || m_pCurrentBaseCopyConfigData.getType() == BaseCopyConfigData.TYPE_GANG)
                 {
                     List<IPathPointData> points = null;
                     // Landed islands use island path points when they exist, and fall back to the
@@ -5693,20 +5693,20 @@ namespace CyviDor
                 }
                 // Inside copies, only these copy types report movement for sync. Every other copy
                 // type returns before a message is built.
-                if (cfg.getCopyType() != 6 
-                    && cfg.getCopyType() != 7 
-                    && cfg.getCopyType() != 23 
-                    && cfg.getCopyType() != 22
-                    && cfg.getCopyType() != 25
-                    && cfg.getCopyType() != 36
-                    && cfg.getCopyType() != 35)
+                if (cfg.getCopyType() != CopyDefine.COPY_TYPE_TEAM_PVE 
+                    && cfg.getCopyType() != CopyDefine.COPY_TYPE_TEAM_PVP 
+                    && cfg.getCopyType() != CopyDefine.COPY_TYPE_TEAM_GVG 
+                    && cfg.getCopyType() != CopyDefine.COPY_TYPE_WORLD_BOSS
+                    && cfg.getCopyType() != CopyDefine.COPY_TYPE_DA_TI
+                    && cfg.getCopyType() != CopyDefine.COPY_TYPE_TVT
+                    && cfg.getCopyType() != CopyDefine.COPY_TYPE_GANG_BATTLE)
                 {
                     return;
                 }
             }
             else if (m_pCurrentBaseCopyConfigData.getType() != BaseCopyConfigData.TYPE_CITY && 
                 m_pCurrentBaseCopyConfigData.getType() != BaseCopyConfigData.TYPE_COPY_ISLAND
-                && m_pCurrentBaseCopyConfigData.getType() != 11)
+                && m_pCurrentBaseCopyConfigData.getType() != BaseCopyConfigData.TYPE_GANG)
             {
                 return;
             }
