@@ -2095,15 +2095,15 @@ namespace CyviDor
                 // rescue counters are reset to 0 on entry, before the type-specific snapshots are
                 // taken.
                 ApplicationControllerCenter.instance.copyController.addCopyRescueInfo(0, 0, copyData.getCopyType());
-                if (copyData.getCopyType() == 2)
+                if (copyData.getCopyType() == CopyDefine.COPY_TYPE_TOWER)
                 {
                     ApplicationControllerCenter.instance.towerController.setCopyOldScore(msg.copyid);
                 }
-                else if (copyData.getCopyType() == 13)
+                else if (copyData.getCopyType() == CopyDefine.COPY_TYPE_SECRET)
                 {
                     ApplicationControllerCenter.instance.copyController.addSecretOldCopy(msg.copyid);
                 }
-                else if (copyData.getCopyType() == 32)
+                else if (copyData.getCopyType() == CopyDefine.COPY_TYPE_PK_SCORE)
                 {
                     // For copy type 32 the current PK score is saved, or 0 if there is none, so a
                     // later screen can show the change.

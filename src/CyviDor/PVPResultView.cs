@@ -579,8 +579,8 @@ namespace CyviDor
 			// Assumes config 9 has an entry for endNoti.copyid. A null lookup throws on the next
 			// line.
 			var configData = ConfigDataManagerCenter.getInstance().getData(9, endNoti.copyid) as CopyConfigData;
-			if (configData.getCopyType() == 18 ||
-				configData.getCopyType() == 27)
+			if (configData.getCopyType() == CopyDefine.COPY_TYPE_ROB_SHIP ||
+				configData.getCopyType() == CopyDefine.COPY_TYPE_BOAT)
 			{
 				if (win > 0)
 				{
@@ -591,7 +591,7 @@ namespace CyviDor
 					UITweenerWrapperManager.instance.playTweenerQueue("PvPResultPF", 5);
 				}
 			}
-			else if (configData.getCopyType() == 7)
+			else if (configData.getCopyType() == CopyDefine.COPY_TYPE_TEAM_PVP)
 			{
 				setPvpWin(endNoti.vattr);
 				if (win > 0)
@@ -603,7 +603,7 @@ namespace CyviDor
 					UITweenerWrapperManager.instance.playTweenerQueue("PvPResultPF", 5);
 				}
 			}
-			else if (configData.getCopyType() == 36)
+			else if (configData.getCopyType() == CopyDefine.COPY_TYPE_TVT)
 			{
 				if (win > 0)
 				{
@@ -616,7 +616,7 @@ namespace CyviDor
 					UITweenerWrapperManager.instance.playTweenerQueue("PvPResultPF", 5);
 				}
 			}
-			else if (configData.getCopyType() == 35)
+			else if (configData.getCopyType() == CopyDefine.COPY_TYPE_GANG_BATTLE)
 			{
 				int cur = endNoti.daycopyscore;
 				// An empty old score is passed, so the string shows only the day score for both
@@ -634,7 +634,7 @@ namespace CyviDor
 					UITweenerWrapperManager.instance.playTweenerQueue("PvPResultPF", 5);
 				}
 			}
-			else if (configData.getCopyType() == 33)
+			else if (configData.getCopyType() == CopyDefine.COPY_TYPE_SINGLE_SCORE)
 			{
 				if (win > 0)
 				{
@@ -649,7 +649,7 @@ namespace CyviDor
 					UITweenerWrapperManager.instance.playTweenerQueue("PvPResultPF", 5);
 				}
 			}
-			else if (configData.getCopyType() == 32)
+			else if (configData.getCopyType() == CopyDefine.COPY_TYPE_PK_SCORE)
 			{
 				if (win > 0)
 				{
@@ -664,7 +664,7 @@ namespace CyviDor
 					UITweenerWrapperManager.instance.playTweenerQueue("PvPResultPF", 5);
 				}
 			}
-			else if (configData.getCopyType() == 29)
+			else if (configData.getCopyType() == CopyDefine.COPY_TYPE_PIRATE)
 			{
 				if (win > 0)
 				{
@@ -676,7 +676,7 @@ namespace CyviDor
 					UITweenerWrapperManager.instance.playTweenerQueue("PvPResultPF", 5);
 				}
 			}
-			else if (configData.getCopyType() == 8)
+			else if (configData.getCopyType() == CopyDefine.COPY_TYPE_TEAM_PK)
 			{
 				if (endNoti.sucess > 0)
 				{
