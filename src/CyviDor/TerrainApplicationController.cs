@@ -1220,7 +1220,7 @@ namespace CyviDor
                             int modelId = 0;
                             // The island move mode selects which vehicle model to preload: 0 boat,
                             // 2 airship, 1 car.
-                            if (cfg.getSceneMoveType() == 0)
+                            if (cfg.getSceneMoveType() == SceneConfigData.MOVE_MODE_BOAT)
                             {
                                 if (roleData.getBoatModel(ref modelId))
                                 {
@@ -1231,7 +1231,7 @@ namespace CyviDor
                                     vo.appendRes.Add(ResourcePath.getModelPath(modelId));
                                 }
                             }
-                            else if (cfg.getSceneMoveType() == 2)
+                            else if (cfg.getSceneMoveType() == SceneConfigData.MOVE_MODE_AIRBOAT)
                             {
                                 if (roleData.getAirshipModel(ref modelId))
                                 {
