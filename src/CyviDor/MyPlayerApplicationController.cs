@@ -810,7 +810,7 @@ namespace CyviDor
             else
             {
                 this.m_myPlayer.setSceneType(nSceneType);
-                if (nSceneType != 3)
+                if (nSceneType != BaseCopyConfigData.TYPE_COPY_ISLAND)
                 {
                     this.m_myPlayer.reInitialize();
                 }
@@ -829,7 +829,7 @@ namespace CyviDor
             {
                 return this.initSecondPlayer4Editor();
             }
-            if (((nSceneType == 2) && (nCopySubType == 4)) && (this.m_myPlayer2 == null))
+            if (((nSceneType == BaseCopyConfigData.TYPE_COPY) && (nCopySubType == 4)) && (this.m_myPlayer2 == null))
             {
                 int key = this.m_myRoleData.petid;
                 // A petid of 1 or below counts as no pet, and the default config id 700 is used.
