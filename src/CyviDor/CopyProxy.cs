@@ -734,7 +734,7 @@ namespace CyviDor
                 BattleConfigData battleConfigdata = CDMC.instance.getData(82, team.battleid) as BattleConfigData;
                 // Fight type 5 marks the global state as an elite main team. No other fight type
                 // clears this flag here.
-                if (battleConfigdata != null && battleConfigdata.getFightType() == 5)
+                if (battleConfigdata != null && battleConfigdata.getFightType() == BattleConfigData.FIGHT_TYPE_ELITE_MAIN)
                 {
                     GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.IS_ELITE_MAIN_TEAM, true);
                 }
@@ -798,7 +798,7 @@ namespace CyviDor
                                 // For battle types 2 and 105 the leaver is removed from the scene,
                                 // and the prompt uses common string 2399 instead of the name-based
                                 // text.
-                                if (battleConfigdata.getBattleType() == 2 || battleConfigdata.getBattleType() == 105)
+                                if (battleConfigdata.getBattleType() == BattleConfigData.BATTLE_TYPE_PK || battleConfigdata.getBattleType() == BattleConfigData.BATTLE_TYPE_SINGLE_SCORE)
                                 {
                                     strTeamExit = LanguageConfig.instance.getCommonString(2399);
                                     RemovePlayerVO removeVo = new RemovePlayerVO();
@@ -806,11 +806,11 @@ namespace CyviDor
                                     removeVo.id = msg.charid;
                                     sendNotification("SCENE_REMOVE_PLAYER", removeVo);
                                 }
-                                else if (battleConfigdata.getBattleType() == 3
-                                    || battleConfigdata.getBattleType() == 5
-                                    || battleConfigdata.getBattleType() == 103
-                                    || battleConfigdata.getBattleType() == 104
-                                    || battleConfigdata.getBattleType() == 106)
+                                else if (battleConfigdata.getBattleType() == BattleConfigData.BATTLE_TYPE_PVE
+                                    || battleConfigdata.getBattleType() == BattleConfigData.BATTLE_TYPE_TEAM_SECRET
+                                    || battleConfigdata.getBattleType() == BattleConfigData.BATTLE_TYPE_ELITE_MAIN
+                                    || battleConfigdata.getBattleType() == BattleConfigData.BATTLE_TYPE_CROSS_PVE
+                                    || battleConfigdata.getBattleType() == BattleConfigData.BATTLE_TYPE_WEAPON)
                                 {
                                     BattleStateDefine.BattleType battleType = ApplicationControllerCenter.getInstance().battleApplicationController().getBattleType();
                                     // For the listed battle types the scene entity is removed only
@@ -884,11 +884,11 @@ namespace CyviDor
                     if (teamMemInfo != null)
                     {
                         BattleConfigData battleConfigdata = CDMC.instance.getData(82, teamMemInfo.battleid) as BattleConfigData;
-                        if (battleConfigdata != null && battleConfigdata.getFightType() == 1)
+                        if (battleConfigdata != null && battleConfigdata.getFightType() == BattleConfigData.FIGHT_TYPE_PVP)
                         {
                             showMsg = false;
                         }
-                        else if (battleConfigdata != null && battleConfigdata.getFightType() == 8)
+                        else if (battleConfigdata != null && battleConfigdata.getFightType() == BattleConfigData.FIGHT_TYPE_GROUP)
                         {
                             showMsg = false;
                         }
@@ -936,11 +936,11 @@ namespace CyviDor
                 {
                     battleID = my_team.battleid;
                     BattleConfigData battleConfigdata = CDMC.instance.getData(82, my_team.battleid) as BattleConfigData;
-                    if (battleConfigdata != null && battleConfigdata.getFightType() == 1)
+                    if (battleConfigdata != null && battleConfigdata.getFightType() == BattleConfigData.FIGHT_TYPE_PVP)
                     {
                         is_send_exit_show = false;
                     }
-                    else if (battleConfigdata != null && battleConfigdata.getFightType() == 10)
+                    else if (battleConfigdata != null && battleConfigdata.getFightType() == BattleConfigData.FIGHT_TYPE_TEMP_GROUP)
                     {
                         is_send_exit_show = false;
                     }
@@ -1360,8 +1360,8 @@ namespace CyviDor
 
             // Fight types 2 and 4 always use the first copy in the battle config and ignore the
             // copyid argument. An empty copy list sends 0.
-            if (battleConfigdata.getFightType() == 2
-                || battleConfigdata.getFightType() == 4)
+            if (battleConfigdata.getFightType() == BattleConfigData.FIGHT_TYPE_PVE
+                || battleConfigdata.getFightType() == BattleConfigData.FIGHT_TYPE_TEAM_SECRET)
             {
                 int tempCopyID = 0;
                 if (battleConfigdata.getCopyList().Count > 0)
@@ -1511,9 +1511,9 @@ namespace CyviDor
 
             // Voice is set up only for fight types 2, 4, 5 and 7. Other fight types leave
             // m_teamPlayerIDs unchanged.
-            if (battleConfigdata.getFightType() == 2
-                || battleConfigdata.getFightType() == 4
-                || battleConfigdata.getFightType() == 5
+            if (battleConfigdata.getFightType() == BattleConfigData.FIGHT_TYPE_PVE
+                || battleConfigdata.getFightType() == BattleConfigData.FIGHT_TYPE_TEAM_SECRET
+                || battleConfigdata.getFightType() == BattleConfigData.FIGHT_TYPE_ELITE_MAIN
                 || battleConfigdata.getFightType() == 7)
             {
                 m_teamPlayerIDs.Clear();
@@ -1570,7 +1570,7 @@ namespace CyviDor
             // The request is dropped when the team is below the configured minimum size, except
             // for fight type 8. The voice channel has already been set up at this point even if
             // nothing is sent.
-            if (teamMemCount < minCount && battleConfigdata.getFightType() != 8)
+            if (teamMemCount < minCount && battleConfigdata.getFightType() != BattleConfigData.FIGHT_TYPE_GROUP)
             {
                 return;
             }
@@ -1931,7 +1931,7 @@ namespace CyviDor
             MessageChangeTeamInfoReq msg = new MessageChangeTeamInfoReq();
             msg.battleid = battleid;
             BattleConfigData battleConfigdata = CDMC.instance.getData(82, battleid) as BattleConfigData;
-            if (battleConfigdata != null && battleConfigdata.getFightType() == 4)
+            if (battleConfigdata != null && battleConfigdata.getFightType() == BattleConfigData.FIGHT_TYPE_TEAM_SECRET)
             {
                 // Fight type 4 takes the first entry of the copy list without checking its length,
                 // so the config must list at least one copy.
