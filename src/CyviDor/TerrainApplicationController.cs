@@ -5716,19 +5716,19 @@ namespace CyviDor
             // state. Any state other than the four listed sends nothing.
             if (nMoveType == -1)
             {
-                if (fighter.getState() == 2u)
+                if (fighter.getState() == PlayerStateDefine.WALK)
                 {
                     move.move_type = 1;
                 }
-                else if (fighter.getState() == 536870912u)
+                else if (fighter.getState() == PlayerStateDefine.BOAT_MOVE)
                 {
                     move.move_type = 12;
                 }
-                else if (fighter.getState() == 4u)
+                else if (fighter.getState() == PlayerStateDefine.RUN)
                 {
                     move.move_type = 2;
                 }
-                else if (fighter.getState() == 1u)
+                else if (fighter.getState() == PlayerStateDefine.IDLE)
                 {
                     move.move_type = 8;
                 }
@@ -5750,12 +5750,12 @@ namespace CyviDor
                 if (fighter.getPlayerDataMediator().getBigSkillMode())
                 {
                     //不在大招期间发一些无用消息
-                    if (nMoveType == 1
-                      || nMoveType == 2
-                      || nMoveType == 3
-                      || nMoveType == 4
-                      || nMoveType == 9
-                      || nMoveType == 13
+                    if (nMoveType == EntityMove_MoveType.MOVE_TYPE_MOVE_TO
+                      || nMoveType == EntityMove_MoveType.MOVE_TYPE_SYNC_WALK
+                      || nMoveType == EntityMove_MoveType.MOVE_TYPE_SYNC_JUMP
+                      || nMoveType == EntityMove_MoveType.MOVE_TYPE_SYNC_IDLE_POSITION
+                      || nMoveType == EntityMove_MoveType.MOVE_TYPE_SCENE_REMOVE
+                      || nMoveType == EntityMove_MoveType.MOVE_TYPE_TO_GROUND
                       || nMoveType == 24)
                     {
                         return;
