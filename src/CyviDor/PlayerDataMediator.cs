@@ -183,7 +183,7 @@ public class PlayerDataMediator : IActivityDataMediator
 
         // State bit 1 is the starting state. The last-state fields begin equal to it, so the first
         // setState does not see a spurious change.
-        m_state = m_lastState = m_lastStateExceptNone = 1u;
+        m_state = m_lastState = m_lastStateExceptNone = PlayerStateDefine.IDLE;
         m_flyUpSpeed = 0;
         m_flying = false;
         m_existFlyUpSpeed = false;
@@ -684,14 +684,14 @@ public class PlayerDataMediator : IActivityDataMediator
     {
         // m_lastStateExceptNone skips the 0 state. After a reset to 0 it still holds the last real
         // state.
-        if (state != m_state && m_state != 0u)
+        if (state != m_state && m_state != PlayerStateDefine.NONE)
         {
             m_lastStateExceptNone = m_state;
         }
         m_lastState = m_state;
         m_state = state;
 
-        if (m_state != 0u)
+        if (m_state != PlayerStateDefine.NONE)
         {
             setSubState(state);
         }
@@ -703,7 +703,7 @@ public class PlayerDataMediator : IActivityDataMediator
 
         // A jump that follows a run keeps the run-jump flag. A jump that follows a jump keeps it
         // only if running was already being kept.
-        if ((state & 8u) != 0 || isKeepStateAtLast(8u))
+        if ((state & PlayerStateDefine.JUMP) != 0 || isKeepStateAtLast(PlayerStateDefine.JUMP))
         {
             if (isKeepStateAtLast(4u))
             {
@@ -728,7 +728,7 @@ public class PlayerDataMediator : IActivityDataMediator
 
         // This only ever sets the keep-run flag. Clearing it is left to set2KeepRunJump(false)
         // above or to explicit callers.
-        if ((state & 4u) != 0 || isKeepStateAtLast(4u))
+        if ((state & PlayerStateDefine.RUN) != 0 || isKeepStateAtLast(PlayerStateDefine.RUN))
         {
             set2KeepRun(true);
         }
@@ -836,8 +836,8 @@ public class PlayerDataMediator : IActivityDataMediator
     /// </summary>
     public void resetState()
     {
-        m_state = 0u;
-        m_subState = 0u;
+        m_state = PlayerStateDefine.NONE;
+        m_subState = PlayerStateDefine.NONE;
         setFlying(false);
 
         m_inertiaUser = null;
@@ -1469,7 +1469,7 @@ public class PlayerDataMediator : IActivityDataMediator
     /// </summary>
     public bool isWalkKeepState()
     {
-        if (hasWalkKeepState() && m_lastState == 2u)
+        if (hasWalkKeepState() && m_lastState == PlayerStateDefine.WALK)
         {
             return m_walkKeepTime >= m_walkKeepTimeBeyond;
         }
@@ -1478,7 +1478,7 @@ public class PlayerDataMediator : IActivityDataMediator
 
     public bool isJumpKeepState()
     {
-        if (hasWalkKeepState() && m_lastState == 8u)
+        if (hasWalkKeepState() && m_lastState == PlayerStateDefine.JUMP)
         {
             return m_walkKeepTime >= m_walkKeepTimeBeyond;
         }
@@ -1487,7 +1487,7 @@ public class PlayerDataMediator : IActivityDataMediator
 
     public bool isWalkRunState()
     {
-        if (hasWalkKeepState() && m_state == 2u)
+        if (hasWalkKeepState() && m_state == PlayerStateDefine.WALK)
         {
             return m_walkKeepTime >= m_walkKeepTimeBeyond;
         }
@@ -1496,7 +1496,7 @@ public class PlayerDataMediator : IActivityDataMediator
 
     public bool isJumpRunState()
     {
-        if (hasWalkKeepState() && m_state == 8u)
+        if (hasWalkKeepState() && m_state == PlayerStateDefine.JUMP)
         {
             return m_walkKeepTime >= m_walkKeepTimeBeyond;
         }
@@ -1588,7 +1588,7 @@ public class PlayerDataMediator : IActivityDataMediator
         {
             // States 8 and 64 count as airborne. Multi-direction slides not marked as available in
             // jump states are skipped there.
-            bool jumpState = (getState() == 8u) || (getState() == 64u);
+            bool jumpState = (getState() == PlayerStateDefine.JUMP) || (getState() == PlayerStateDefine.JUMP_ATTACK);
 
             Vector3 absorbSpeed = Vector3.zero;
             Vector3 resultSpeed = Vector3.zero;
