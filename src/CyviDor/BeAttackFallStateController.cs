@@ -78,7 +78,7 @@ namespace CyviDor
         protected override bool activeImmediatelyInner(BaseParamsObject parames)
         {
             m_nfallState = 0;
-            ((PlayerDataMediator)m_activityDataMediator).setSubState(512u);
+            ((PlayerDataMediator)m_activityDataMediator).setSubState(PlayerStateDefine.BE_ATTACK_FALL);
             return base.activeImmediatelyInner(parames);
         }
 
