@@ -705,11 +705,11 @@ public class PlayerDataMediator : IActivityDataMediator
         // only if running was already being kept.
         if ((state & PlayerStateDefine.JUMP) != 0 || isKeepStateAtLast(PlayerStateDefine.JUMP))
         {
-            if (isKeepStateAtLast(4u))
+            if (isKeepStateAtLast(PlayerStateDefine.RUN))
             {
                 set2KeepRunJump(true);
             }
-            else if (isKeepStateAtLast(8u))
+            else if (isKeepStateAtLast(PlayerStateDefine.JUMP))
             {
                 if (isKeepRun())
                 {
