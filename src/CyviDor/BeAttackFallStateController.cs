@@ -9,11 +9,11 @@ namespace CyviDor
 	public class BeAttackFallStateController : BaseBeAttackStateController
 	{
 		public BeAttackFallStateController()
-			: base(512u,
-			       400)
+			: base(PlayerStateDefine.BE_ATTACK_FALL,
+			       PlayerBehaviorDefine.BE_ATTACK_FLY)
 		{
-			m_behaviors.Add(300);
-			m_behaviors.Add(350);
+			m_behaviors.Add(PlayerBehaviorDefine.BE_ATTACK_FALL);
+			m_behaviors.Add(PlayerBehaviorDefine.BE_ATTACK_FALL_BACK);
 		}
 		
 		protected override void tryDoWhenBehaviorCompleted()
@@ -39,11 +39,11 @@ namespace CyviDor
                 }
 				if (isBackBeAttack())
 				{
-					m_activityVisualController.doBehavior(350, this, false, 1, ((PlayerDataMediator)m_activityDataMediator).isKeepFall(), 0f, false, false);
+					m_activityVisualController.doBehavior(PlayerBehaviorDefine.BE_ATTACK_FALL_BACK, this, false, 1, ((PlayerDataMediator)m_activityDataMediator).isKeepFall(), 0f, false, false);
 				}
 				else
 				{
-					m_activityVisualController.doBehavior(300, this, false, 1, ((PlayerDataMediator)m_activityDataMediator).isKeepFall(), 0f, false, false);
+					m_activityVisualController.doBehavior(PlayerBehaviorDefine.BE_ATTACK_FALL, this, false, 1, ((PlayerDataMediator)m_activityDataMediator).isKeepFall(), 0f, false, false);
 				}
 			}
 			else if (m_nfallState == 1)
@@ -52,11 +52,11 @@ namespace CyviDor
                 ((PlayerDataMediator)m_activityDataMediator).updateVelocity(this, Vector3.zero, Vector3.zero, 0f, -1f);
 			    if (isBackBeAttack())
 			    {
-			        m_activityVisualController.doBehavior(3026, this, false, 1, ((PlayerDataMediator)m_activityDataMediator).isKeepFall(), 0f, false, false);
+			        m_activityVisualController.doBehavior(PlayerBehaviorDefine.STANDUP_BACK, this, false, 1, ((PlayerDataMediator)m_activityDataMediator).isKeepFall(), 0f, false, false);
 			    }
 			    else
 			    {
-			        m_activityVisualController.doBehavior(3025, this, false, 1, ((PlayerDataMediator)m_activityDataMediator).isKeepFall(), 0f, false, false);
+			        m_activityVisualController.doBehavior(PlayerBehaviorDefine.STANDUP, this, false, 1, ((PlayerDataMediator)m_activityDataMediator).isKeepFall(), 0f, false, false);
 			    }
 			}
 			else if (m_nfallState == 2)
@@ -94,7 +94,7 @@ namespace CyviDor
             {
                 // Back hits index from 450, front hits from the initial behavior (400), each
                 // offset by the params' fly behavior.
-                return 450 + parames.beAttackFlyBackBehavior;
+                return PlayerBehaviorDefine.BE_ATTACK_FLY_BACK + parames.beAttackFlyBackBehavior;
             }
             return m_initBehavior + parames.beAttackFlyBehavior;
         }
