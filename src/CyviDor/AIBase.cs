@@ -1114,7 +1114,7 @@ namespace CyviDor
             action.moveStraightly = true;
             // In void-warning state the dodge kind and speed picked in GetVoidWarningType replace
             // the move's default behaviour 3.
-            action.replaceBehavior = 3;
+            action.replaceBehavior = PlayerBehaviorDefine.RUN;
             if (nNowState == AIBase.STATE_VOID_WARNING)
             {
                 action.replaceBehavior = m_void_warning_behavior;
@@ -1175,7 +1175,7 @@ namespace CyviDor
 
         public virtual void HandleAttackState()
         {
-            DoAttack((uint)16);
+            DoAttack(16);
         }
 
         public void DoAttack(uint type = 16)
