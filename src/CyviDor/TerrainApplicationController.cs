@@ -2557,7 +2557,7 @@ namespace CyviDor
                             {
                                 sPlayer.setInitPosition3(pos);
                                 sPlayer.turnRight();
-                                sPlayer.playBehavior(1, true);
+                                sPlayer.playBehavior(PlayerBehaviorDefine.IDLE, true);
                             }
                         }
                     }
