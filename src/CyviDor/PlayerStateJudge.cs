@@ -28,233 +28,233 @@ public class PlayerStateJudge : SimpleActivityStateJudge
 	/// </summary>
 	protected override void initStateDictInner()
 	{
-   		// 65536 and 131072 are each paired with the other (see the block below), so they can swap
-   		// in both directions.
-   		addConvertibleRelationship(8, 65536);
-			addConvertibleRelationship(16, 65536);
-			addConvertibleRelationship(128, 65536);
-			addConvertibleRelationship(131072, 65536);
-			// 2147483648 is 2^31. It does not fit in an int, so the parameter type must accept an
-			// unsigned 32-bit or wider value. Changing the parameter to int would stop these calls
-			// from compiling.
-			addConvertibleRelationship(2147483648, 65536);
+   		// COMMON_ATTACK_IN_SKY and SKILLS_IN_SKY are each paired with the other (see the block
+   		// below), so they can swap in both directions.
+   		addConvertibleRelationship(PlayerStateDefine.JUMP, PlayerStateDefine.COMMON_ATTACK_IN_SKY);
+			addConvertibleRelationship(PlayerStateDefine.COMMON_ATTACK, PlayerStateDefine.COMMON_ATTACK_IN_SKY);
+			addConvertibleRelationship(PlayerStateDefine.SKILLS, PlayerStateDefine.COMMON_ATTACK_IN_SKY);
+			addConvertibleRelationship(PlayerStateDefine.SKILLS_IN_SKY, PlayerStateDefine.COMMON_ATTACK_IN_SKY);
+			// DODGE is 2147483648 (2^31). It does not fit in an int, so the parameter type must
+			// accept an unsigned 32-bit or wider value. Changing the parameter to int would stop
+			// these calls from compiling.
+			addConvertibleRelationship(PlayerStateDefine.DODGE, PlayerStateDefine.COMMON_ATTACK_IN_SKY);
 		
-   		addConvertibleRelationship(8, 131072);
-			addConvertibleRelationship(16, 131072);
-			addConvertibleRelationship(128, 131072);
-			addConvertibleRelationship(65536, 131072);
-			addConvertibleRelationship(2147483648, 131072);
+   		addConvertibleRelationship(PlayerStateDefine.JUMP, PlayerStateDefine.SKILLS_IN_SKY);
+			addConvertibleRelationship(PlayerStateDefine.COMMON_ATTACK, PlayerStateDefine.SKILLS_IN_SKY);
+			addConvertibleRelationship(PlayerStateDefine.SKILLS, PlayerStateDefine.SKILLS_IN_SKY);
+			addConvertibleRelationship(PlayerStateDefine.COMMON_ATTACK_IN_SKY, PlayerStateDefine.SKILLS_IN_SKY);
+			addConvertibleRelationship(PlayerStateDefine.DODGE, PlayerStateDefine.SKILLS_IN_SKY);
 		
-   		// The pairs 4 to 32 and 8 to 64 are the only ones that lead into 32 and 64 from the low
-   		// bits.
-   		addConvertibleRelationship(4, 32);
-   		addConvertibleRelationship(8, 64);
+   		// The pairs RUN to RUN_ATTACK and JUMP to JUMP_ATTACK are the only ones that lead into
+   		// RUN_ATTACK and JUMP_ATTACK from the low bits.
+   		addConvertibleRelationship(PlayerStateDefine.RUN, PlayerStateDefine.RUN_ATTACK);
+   		addConvertibleRelationship(PlayerStateDefine.JUMP, PlayerStateDefine.JUMP_ATTACK);
    		
-   		addConvertibleRelationship(1, 16);
-   		addConvertibleRelationship(2, 16);
+   		addConvertibleRelationship(PlayerStateDefine.IDLE, PlayerStateDefine.COMMON_ATTACK);
+   		addConvertibleRelationship(PlayerStateDefine.WALK, PlayerStateDefine.COMMON_ATTACK);
    		
-   		addConvertibleRelationship(1, 128);
-   		addConvertibleRelationship(2, 128);
-   		addConvertibleRelationship(4, 128);
-   		addConvertibleRelationship(8, 128);
+   		addConvertibleRelationship(PlayerStateDefine.IDLE, PlayerStateDefine.SKILLS);
+   		addConvertibleRelationship(PlayerStateDefine.WALK, PlayerStateDefine.SKILLS);
+   		addConvertibleRelationship(PlayerStateDefine.RUN, PlayerStateDefine.SKILLS);
+   		addConvertibleRelationship(PlayerStateDefine.JUMP, PlayerStateDefine.SKILLS);
    		
-   		addConvertibleRelationship(1, 134217728);
-   		addConvertibleRelationship(2, 134217728);
-   		addConvertibleRelationship(4, 134217728);
-   		addConvertibleRelationship(8, 134217728);
+   		addConvertibleRelationship(PlayerStateDefine.IDLE, PlayerStateDefine.KILL_END_SKILL);
+   		addConvertibleRelationship(PlayerStateDefine.WALK, PlayerStateDefine.KILL_END_SKILL);
+   		addConvertibleRelationship(PlayerStateDefine.RUN, PlayerStateDefine.KILL_END_SKILL);
+   		addConvertibleRelationship(PlayerStateDefine.JUMP, PlayerStateDefine.KILL_END_SKILL);
    		
    		
-   		addConvertibleRelationship(1, 2048);
-   		addConvertibleRelationship(2, 2048);
-   		addConvertibleRelationship(4, 2048);
+   		addConvertibleRelationship(PlayerStateDefine.IDLE, PlayerStateDefine.UNIQUE_SKILLS);
+   		addConvertibleRelationship(PlayerStateDefine.WALK, PlayerStateDefine.UNIQUE_SKILLS);
+   		addConvertibleRelationship(PlayerStateDefine.RUN, PlayerStateDefine.UNIQUE_SKILLS);
    		
-   		addConvertibleRelationship(1, 256);
-   		addConvertibleRelationship(2, 256);
-   		addConvertibleRelationship(4, 256);
-   		addConvertibleRelationship(8, 256);
-   		addConvertibleRelationship(64, 256);
-   		addConvertibleRelationship(32, 256);
-   		addConvertibleRelationship(65536, 256);
-   		addConvertibleRelationship(1073741824, 256);
-   		addConvertibleRelationship(1024, 256);
+   		addConvertibleRelationship(PlayerStateDefine.IDLE, PlayerStateDefine.BE_ATTACK);
+   		addConvertibleRelationship(PlayerStateDefine.WALK, PlayerStateDefine.BE_ATTACK);
+   		addConvertibleRelationship(PlayerStateDefine.RUN, PlayerStateDefine.BE_ATTACK);
+   		addConvertibleRelationship(PlayerStateDefine.JUMP, PlayerStateDefine.BE_ATTACK);
+   		addConvertibleRelationship(PlayerStateDefine.JUMP_ATTACK, PlayerStateDefine.BE_ATTACK);
+   		addConvertibleRelationship(PlayerStateDefine.RUN_ATTACK, PlayerStateDefine.BE_ATTACK);
+   		addConvertibleRelationship(PlayerStateDefine.COMMON_ATTACK_IN_SKY, PlayerStateDefine.BE_ATTACK);
+   		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_INSKY, PlayerStateDefine.BE_ATTACK);
+   		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_FLY, PlayerStateDefine.BE_ATTACK);
 	
-		// 262144 is paired both ways with 256, 1024, 1073741824 and 512 across the blocks that
-		// follow, so these states can move among each other.
-		addConvertibleRelationship(262144, 256);
+		// BE_ATTACK_BOUNCE is paired both ways with BE_ATTACK, BE_ATTACK_FLY, BE_ATTACK_INSKY and
+		// BE_ATTACK_FALL across the blocks that follow, so these states can move among each other.
+		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_BOUNCE, PlayerStateDefine.BE_ATTACK);
 
-   		addConvertibleRelationship(1, 1073741824);
-   		addConvertibleRelationship(2, 1073741824);
-   		addConvertibleRelationship(4, 1073741824);
-   		addConvertibleRelationship(8, 1073741824);
-   		addConvertibleRelationship(256, 1073741824);
-		addConvertibleRelationship(262144, 1073741824);
-		addConvertibleRelationship(64, 1073741824);
-		addConvertibleRelationship(32, 1073741824);
-		addConvertibleRelationship(65536, 1073741824);
-		addConvertibleRelationship(1024, 1073741824);
+   		addConvertibleRelationship(PlayerStateDefine.IDLE, PlayerStateDefine.BE_ATTACK_INSKY);
+   		addConvertibleRelationship(PlayerStateDefine.WALK, PlayerStateDefine.BE_ATTACK_INSKY);
+   		addConvertibleRelationship(PlayerStateDefine.RUN, PlayerStateDefine.BE_ATTACK_INSKY);
+   		addConvertibleRelationship(PlayerStateDefine.JUMP, PlayerStateDefine.BE_ATTACK_INSKY);
+   		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK, PlayerStateDefine.BE_ATTACK_INSKY);
+		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_BOUNCE, PlayerStateDefine.BE_ATTACK_INSKY);
+		addConvertibleRelationship(PlayerStateDefine.JUMP_ATTACK, PlayerStateDefine.BE_ATTACK_INSKY);
+		addConvertibleRelationship(PlayerStateDefine.RUN_ATTACK, PlayerStateDefine.BE_ATTACK_INSKY);
+		addConvertibleRelationship(PlayerStateDefine.COMMON_ATTACK_IN_SKY, PlayerStateDefine.BE_ATTACK_INSKY);
+		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_FLY, PlayerStateDefine.BE_ATTACK_INSKY);
 	
-   		addConvertibleRelationship(1, 1024);
-   		addConvertibleRelationship(2, 1024);
-   		addConvertibleRelationship(4, 1024);
-   		addConvertibleRelationship(8, 1024);
-   		addConvertibleRelationship(256, 1024);
-		addConvertibleRelationship(262144, 1024);
-		addConvertibleRelationship(64, 1024);
-		addConvertibleRelationship(32, 1024);
-		addConvertibleRelationship(65536, 1024);
-		addConvertibleRelationship(1073741824, 1024);
+   		addConvertibleRelationship(PlayerStateDefine.IDLE, PlayerStateDefine.BE_ATTACK_FLY);
+   		addConvertibleRelationship(PlayerStateDefine.WALK, PlayerStateDefine.BE_ATTACK_FLY);
+   		addConvertibleRelationship(PlayerStateDefine.RUN, PlayerStateDefine.BE_ATTACK_FLY);
+   		addConvertibleRelationship(PlayerStateDefine.JUMP, PlayerStateDefine.BE_ATTACK_FLY);
+   		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK, PlayerStateDefine.BE_ATTACK_FLY);
+		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_BOUNCE, PlayerStateDefine.BE_ATTACK_FLY);
+		addConvertibleRelationship(PlayerStateDefine.JUMP_ATTACK, PlayerStateDefine.BE_ATTACK_FLY);
+		addConvertibleRelationship(PlayerStateDefine.RUN_ATTACK, PlayerStateDefine.BE_ATTACK_FLY);
+		addConvertibleRelationship(PlayerStateDefine.COMMON_ATTACK_IN_SKY, PlayerStateDefine.BE_ATTACK_FLY);
+		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_INSKY, PlayerStateDefine.BE_ATTACK_FLY);
 		
-   		addConvertibleRelationship(1, 262144);
-   		addConvertibleRelationship(2, 262144);
-   		addConvertibleRelationship(4, 262144);
-   		addConvertibleRelationship(8, 262144);
-   		addConvertibleRelationship(256, 262144);
-		addConvertibleRelationship(1024, 262144);
-		addConvertibleRelationship(64, 262144);
-		addConvertibleRelationship(32, 262144);
-		addConvertibleRelationship(1073741824, 262144);
-		addConvertibleRelationship(65536, 262144);
+   		addConvertibleRelationship(PlayerStateDefine.IDLE, PlayerStateDefine.BE_ATTACK_BOUNCE);
+   		addConvertibleRelationship(PlayerStateDefine.WALK, PlayerStateDefine.BE_ATTACK_BOUNCE);
+   		addConvertibleRelationship(PlayerStateDefine.RUN, PlayerStateDefine.BE_ATTACK_BOUNCE);
+   		addConvertibleRelationship(PlayerStateDefine.JUMP, PlayerStateDefine.BE_ATTACK_BOUNCE);
+   		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK, PlayerStateDefine.BE_ATTACK_BOUNCE);
+		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_FLY, PlayerStateDefine.BE_ATTACK_BOUNCE);
+		addConvertibleRelationship(PlayerStateDefine.JUMP_ATTACK, PlayerStateDefine.BE_ATTACK_BOUNCE);
+		addConvertibleRelationship(PlayerStateDefine.RUN_ATTACK, PlayerStateDefine.BE_ATTACK_BOUNCE);
+		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_INSKY, PlayerStateDefine.BE_ATTACK_BOUNCE);
+		addConvertibleRelationship(PlayerStateDefine.COMMON_ATTACK_IN_SKY, PlayerStateDefine.BE_ATTACK_BOUNCE);
 		
-   		addConvertibleRelationship(1, 512);
-   		addConvertibleRelationship(2, 512);
-   		addConvertibleRelationship(4, 512);
-   		addConvertibleRelationship(8, 512);
-   		addConvertibleRelationship(256, 512);
-		addConvertibleRelationship(1024, 512);
-		addConvertibleRelationship(1073741824, 512);
-		addConvertibleRelationship(262144, 512);
-		addConvertibleRelationship(64, 512);
-		addConvertibleRelationship(32, 512);
-		addConvertibleRelationship(65536, 512);
+   		addConvertibleRelationship(PlayerStateDefine.IDLE, PlayerStateDefine.BE_ATTACK_FALL);
+   		addConvertibleRelationship(PlayerStateDefine.WALK, PlayerStateDefine.BE_ATTACK_FALL);
+   		addConvertibleRelationship(PlayerStateDefine.RUN, PlayerStateDefine.BE_ATTACK_FALL);
+   		addConvertibleRelationship(PlayerStateDefine.JUMP, PlayerStateDefine.BE_ATTACK_FALL);
+   		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK, PlayerStateDefine.BE_ATTACK_FALL);
+		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_FLY, PlayerStateDefine.BE_ATTACK_FALL);
+		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_INSKY, PlayerStateDefine.BE_ATTACK_FALL);
+		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_BOUNCE, PlayerStateDefine.BE_ATTACK_FALL);
+		addConvertibleRelationship(PlayerStateDefine.JUMP_ATTACK, PlayerStateDefine.BE_ATTACK_FALL);
+		addConvertibleRelationship(PlayerStateDefine.RUN_ATTACK, PlayerStateDefine.BE_ATTACK_FALL);
+		addConvertibleRelationship(PlayerStateDefine.COMMON_ATTACK_IN_SKY, PlayerStateDefine.BE_ATTACK_FALL);
    		
-   		// This block and the next pair almost every state into 4096 and 2147483648, so both can be
+   		// This block and the next pair almost every state into DEADING and DODGE, so both can be
    		// entered from nearly anywhere.
-   		addConvertibleRelationship(1, 4096);
-   		addConvertibleRelationship(2, 4096);
-   		addConvertibleRelationship(4, 4096);
-   		addConvertibleRelationship(8, 4096);
-   		addConvertibleRelationship(16, 4096);
-   		addConvertibleRelationship(32, 4096);
-   		addConvertibleRelationship(64, 4096);
-   		addConvertibleRelationship(128, 4096);
-   		addConvertibleRelationship(2048, 4096);
-   		addConvertibleRelationship(256, 4096);
-   		addConvertibleRelationship(512, 4096);
-   		addConvertibleRelationship(1024, 4096);
-   		addConvertibleRelationship(1073741824, 4096);
-   		addConvertibleRelationship(16384, 4096);
-   		addConvertibleRelationship(65536, 4096);
-   		addConvertibleRelationship(262144, 4096);
-   		addConvertibleRelationship(67108864, 4096);
-   		addConvertibleRelationship(1073741824, 4096);
+   		addConvertibleRelationship(PlayerStateDefine.IDLE, PlayerStateDefine.DEADING);
+   		addConvertibleRelationship(PlayerStateDefine.WALK, PlayerStateDefine.DEADING);
+   		addConvertibleRelationship(PlayerStateDefine.RUN, PlayerStateDefine.DEADING);
+   		addConvertibleRelationship(PlayerStateDefine.JUMP, PlayerStateDefine.DEADING);
+   		addConvertibleRelationship(PlayerStateDefine.COMMON_ATTACK, PlayerStateDefine.DEADING);
+   		addConvertibleRelationship(PlayerStateDefine.RUN_ATTACK, PlayerStateDefine.DEADING);
+   		addConvertibleRelationship(PlayerStateDefine.JUMP_ATTACK, PlayerStateDefine.DEADING);
+   		addConvertibleRelationship(PlayerStateDefine.SKILLS, PlayerStateDefine.DEADING);
+   		addConvertibleRelationship(PlayerStateDefine.UNIQUE_SKILLS, PlayerStateDefine.DEADING);
+   		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK, PlayerStateDefine.DEADING);
+   		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_FALL, PlayerStateDefine.DEADING);
+   		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_FLY, PlayerStateDefine.DEADING);
+   		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_INSKY, PlayerStateDefine.DEADING);
+   		addConvertibleRelationship(PlayerStateDefine.CALL_SERVANT, PlayerStateDefine.DEADING);
+   		addConvertibleRelationship(PlayerStateDefine.COMMON_ATTACK_IN_SKY, PlayerStateDefine.DEADING);
+   		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_BOUNCE, PlayerStateDefine.DEADING);
+   		addConvertibleRelationship(PlayerStateDefine.DO_BEHAVIOUR, PlayerStateDefine.DEADING);
+   		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_INSKY, PlayerStateDefine.DEADING);
    		
-   		addConvertibleRelationship(1, 2147483648);
-   		addConvertibleRelationship(2, 2147483648);
-   		addConvertibleRelationship(4, 2147483648);
-   		addConvertibleRelationship(8, 2147483648);
-   		addConvertibleRelationship(16, 2147483648);
-   		addConvertibleRelationship(32, 2147483648);
-   		addConvertibleRelationship(64, 2147483648);
-   		addConvertibleRelationship(128, 2147483648);
-   		addConvertibleRelationship(2048, 2147483648);
-   		addConvertibleRelationship(256, 2147483648);
-   		addConvertibleRelationship(512, 2147483648);
-   		addConvertibleRelationship(1024, 2147483648);
-   		addConvertibleRelationship(1073741824, 2147483648);
-   		addConvertibleRelationship(16384, 2147483648);
-   		addConvertibleRelationship(65536, 2147483648);
-   		addConvertibleRelationship(262144, 2147483648);
-   		addConvertibleRelationship(67108864, 2147483648);
-   		addConvertibleRelationship(1073741824, 2147483648);
+   		addConvertibleRelationship(PlayerStateDefine.IDLE, PlayerStateDefine.DODGE);
+   		addConvertibleRelationship(PlayerStateDefine.WALK, PlayerStateDefine.DODGE);
+   		addConvertibleRelationship(PlayerStateDefine.RUN, PlayerStateDefine.DODGE);
+   		addConvertibleRelationship(PlayerStateDefine.JUMP, PlayerStateDefine.DODGE);
+   		addConvertibleRelationship(PlayerStateDefine.COMMON_ATTACK, PlayerStateDefine.DODGE);
+   		addConvertibleRelationship(PlayerStateDefine.RUN_ATTACK, PlayerStateDefine.DODGE);
+   		addConvertibleRelationship(PlayerStateDefine.JUMP_ATTACK, PlayerStateDefine.DODGE);
+   		addConvertibleRelationship(PlayerStateDefine.SKILLS, PlayerStateDefine.DODGE);
+   		addConvertibleRelationship(PlayerStateDefine.UNIQUE_SKILLS, PlayerStateDefine.DODGE);
+   		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK, PlayerStateDefine.DODGE);
+   		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_FALL, PlayerStateDefine.DODGE);
+   		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_FLY, PlayerStateDefine.DODGE);
+   		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_INSKY, PlayerStateDefine.DODGE);
+   		addConvertibleRelationship(PlayerStateDefine.CALL_SERVANT, PlayerStateDefine.DODGE);
+   		addConvertibleRelationship(PlayerStateDefine.COMMON_ATTACK_IN_SKY, PlayerStateDefine.DODGE);
+   		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_BOUNCE, PlayerStateDefine.DODGE);
+   		addConvertibleRelationship(PlayerStateDefine.DO_BEHAVIOUR, PlayerStateDefine.DODGE);
+   		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_INSKY, PlayerStateDefine.DODGE);
 		
 
   
 
    		
-   		// 0 is paired with every bit state listed here. Removing a line blocks the move between 0
-   		// and that one state.
-   		addConvertibleRelationship(0, 1);
-   		addConvertibleRelationship(0, 2);
-   		addConvertibleRelationship(0, 4);
-   		addConvertibleRelationship(0, 8);
-   		addConvertibleRelationship(0, 16);
-   		addConvertibleRelationship(0, 32);
-   		addConvertibleRelationship(0, 64);
-   		addConvertibleRelationship(0, 128);
-   		addConvertibleRelationship(0, 2048);
-   		addConvertibleRelationship(0, 256);
-   		addConvertibleRelationship(0, 512);
-   		addConvertibleRelationship(0, 1024);
-   		addConvertibleRelationship(0, 1073741824);
-   		addConvertibleRelationship(0, 4096);
-   		addConvertibleRelationship(0, 8192);
-   		addConvertibleRelationship(0, 16384);
-		addConvertibleRelationship(0, 32768);
-		addConvertibleRelationship(0, 67108864);
-		addConvertibleRelationship(0, 536870912);
+   		// NONE (0) is paired with every bit state listed here. Removing a line blocks the move
+   		// between NONE and that one state.
+   		addConvertibleRelationship(PlayerStateDefine.NONE, PlayerStateDefine.IDLE);
+   		addConvertibleRelationship(PlayerStateDefine.NONE, PlayerStateDefine.WALK);
+   		addConvertibleRelationship(PlayerStateDefine.NONE, PlayerStateDefine.RUN);
+   		addConvertibleRelationship(PlayerStateDefine.NONE, PlayerStateDefine.JUMP);
+   		addConvertibleRelationship(PlayerStateDefine.NONE, PlayerStateDefine.COMMON_ATTACK);
+   		addConvertibleRelationship(PlayerStateDefine.NONE, PlayerStateDefine.RUN_ATTACK);
+   		addConvertibleRelationship(PlayerStateDefine.NONE, PlayerStateDefine.JUMP_ATTACK);
+   		addConvertibleRelationship(PlayerStateDefine.NONE, PlayerStateDefine.SKILLS);
+   		addConvertibleRelationship(PlayerStateDefine.NONE, PlayerStateDefine.UNIQUE_SKILLS);
+   		addConvertibleRelationship(PlayerStateDefine.NONE, PlayerStateDefine.BE_ATTACK);
+   		addConvertibleRelationship(PlayerStateDefine.NONE, PlayerStateDefine.BE_ATTACK_FALL);
+   		addConvertibleRelationship(PlayerStateDefine.NONE, PlayerStateDefine.BE_ATTACK_FLY);
+   		addConvertibleRelationship(PlayerStateDefine.NONE, PlayerStateDefine.BE_ATTACK_INSKY);
+   		addConvertibleRelationship(PlayerStateDefine.NONE, PlayerStateDefine.DEADING);
+   		addConvertibleRelationship(PlayerStateDefine.NONE, PlayerStateDefine.DEAD);
+   		addConvertibleRelationship(PlayerStateDefine.NONE, PlayerStateDefine.CALL_SERVANT);
+		addConvertibleRelationship(PlayerStateDefine.NONE, PlayerStateDefine.DA_ZUO);
+		addConvertibleRelationship(PlayerStateDefine.NONE, PlayerStateDefine.DO_BEHAVIOUR);
+		addConvertibleRelationship(PlayerStateDefine.NONE, PlayerStateDefine.BOAT_MOVE);
 		
-		addConvertibleRelationship(0, 65536);
-		addConvertibleRelationship(0, 262144);
+		addConvertibleRelationship(PlayerStateDefine.NONE, PlayerStateDefine.COMMON_ATTACK_IN_SKY);
+		addConvertibleRelationship(PlayerStateDefine.NONE, PlayerStateDefine.BE_ATTACK_BOUNCE);
 		
-   		// 4096 is the only state paired with 8192.
-   		addConvertibleRelationship(4096, 8192);
-   		addConvertibleRelationship(16, 256);
-   		addConvertibleRelationship(16, 512);
-   		addConvertibleRelationship(16, 1024);
-   		addConvertibleRelationship(16, 1073741824);
+   		// DEADING is the only state paired with DEAD.
+   		addConvertibleRelationship(PlayerStateDefine.DEADING, PlayerStateDefine.DEAD);
+   		addConvertibleRelationship(PlayerStateDefine.COMMON_ATTACK, PlayerStateDefine.BE_ATTACK);
+   		addConvertibleRelationship(PlayerStateDefine.COMMON_ATTACK, PlayerStateDefine.BE_ATTACK_FALL);
+   		addConvertibleRelationship(PlayerStateDefine.COMMON_ATTACK, PlayerStateDefine.BE_ATTACK_FLY);
+   		addConvertibleRelationship(PlayerStateDefine.COMMON_ATTACK, PlayerStateDefine.BE_ATTACK_INSKY);
 		
-		addConvertibleRelationship(16, 262144);
+		addConvertibleRelationship(PlayerStateDefine.COMMON_ATTACK, PlayerStateDefine.BE_ATTACK_BOUNCE);
 		
-   	    addConvertibleRelationship(1, 16384);
-   	    addConvertibleRelationship(2, 16384);
-   	    addConvertibleRelationship(4, 16384);
+   	    addConvertibleRelationship(PlayerStateDefine.IDLE, PlayerStateDefine.CALL_SERVANT);
+   	    addConvertibleRelationship(PlayerStateDefine.WALK, PlayerStateDefine.CALL_SERVANT);
+   	    addConvertibleRelationship(PlayerStateDefine.RUN, PlayerStateDefine.CALL_SERVANT);
 
-   	    addConvertibleRelationship(1, 67108864);
-   	    addConvertibleRelationship(2, 67108864);
-   	    addConvertibleRelationship(4, 67108864);
-   	    addConvertibleRelationship(8, 67108864);
-   	    addConvertibleRelationship(16, 67108864);
-   	    addConvertibleRelationship(32, 67108864);
-   	    addConvertibleRelationship(64, 67108864);
-   	    addConvertibleRelationship(128, 67108864);
-   	    addConvertibleRelationship(2048, 67108864);
-   	    addConvertibleRelationship(256, 67108864);
-   	    addConvertibleRelationship(512, 67108864);
-   	    addConvertibleRelationship(1024, 67108864);
-   	    addConvertibleRelationship(16384, 67108864);
-   	    addConvertibleRelationship(65536, 67108864);
-   	    addConvertibleRelationship(262144, 67108864);
-		addConvertibleRelationship(134217728, 67108864);
- 		addConvertibleRelationship(131072, 67108864);
+   	    addConvertibleRelationship(PlayerStateDefine.IDLE, PlayerStateDefine.DO_BEHAVIOUR);
+   	    addConvertibleRelationship(PlayerStateDefine.WALK, PlayerStateDefine.DO_BEHAVIOUR);
+   	    addConvertibleRelationship(PlayerStateDefine.RUN, PlayerStateDefine.DO_BEHAVIOUR);
+   	    addConvertibleRelationship(PlayerStateDefine.JUMP, PlayerStateDefine.DO_BEHAVIOUR);
+   	    addConvertibleRelationship(PlayerStateDefine.COMMON_ATTACK, PlayerStateDefine.DO_BEHAVIOUR);
+   	    addConvertibleRelationship(PlayerStateDefine.RUN_ATTACK, PlayerStateDefine.DO_BEHAVIOUR);
+   	    addConvertibleRelationship(PlayerStateDefine.JUMP_ATTACK, PlayerStateDefine.DO_BEHAVIOUR);
+   	    addConvertibleRelationship(PlayerStateDefine.SKILLS, PlayerStateDefine.DO_BEHAVIOUR);
+   	    addConvertibleRelationship(PlayerStateDefine.UNIQUE_SKILLS, PlayerStateDefine.DO_BEHAVIOUR);
+   	    addConvertibleRelationship(PlayerStateDefine.BE_ATTACK, PlayerStateDefine.DO_BEHAVIOUR);
+   	    addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_FALL, PlayerStateDefine.DO_BEHAVIOUR);
+   	    addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_FLY, PlayerStateDefine.DO_BEHAVIOUR);
+   	    addConvertibleRelationship(PlayerStateDefine.CALL_SERVANT, PlayerStateDefine.DO_BEHAVIOUR);
+   	    addConvertibleRelationship(PlayerStateDefine.COMMON_ATTACK_IN_SKY, PlayerStateDefine.DO_BEHAVIOUR);
+   	    addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_BOUNCE, PlayerStateDefine.DO_BEHAVIOUR);
+		addConvertibleRelationship(PlayerStateDefine.KILL_END_SKILL, PlayerStateDefine.DO_BEHAVIOUR);
+ 		addConvertibleRelationship(PlayerStateDefine.SKILLS_IN_SKY, PlayerStateDefine.DO_BEHAVIOUR);
 		
-   	    // 32768 is paired with a wide set of states but not with 1 or 16.
-   	    addConvertibleRelationship(32768, 2);
-   	    addConvertibleRelationship(32768, 4);
-   	    addConvertibleRelationship(32768, 8);
-   	    addConvertibleRelationship(32768, 256);
-   	    addConvertibleRelationship(32768, 512);
-   	    addConvertibleRelationship(32768, 1024);
-   	    addConvertibleRelationship(32768, 128);
-   	    addConvertibleRelationship(32768, 2048);
-   	    addConvertibleRelationship(32768, 32);
-   	    addConvertibleRelationship(32768, 64);
-   	    addConvertibleRelationship(32768, 16384);
-		addConvertibleRelationship(32768, 536870912);
+   	    // DA_ZUO is paired with a wide set of states but not with IDLE or COMMON_ATTACK.
+   	    addConvertibleRelationship(PlayerStateDefine.DA_ZUO, PlayerStateDefine.WALK);
+   	    addConvertibleRelationship(PlayerStateDefine.DA_ZUO, PlayerStateDefine.RUN);
+   	    addConvertibleRelationship(PlayerStateDefine.DA_ZUO, PlayerStateDefine.JUMP);
+   	    addConvertibleRelationship(PlayerStateDefine.DA_ZUO, PlayerStateDefine.BE_ATTACK);
+   	    addConvertibleRelationship(PlayerStateDefine.DA_ZUO, PlayerStateDefine.BE_ATTACK_FALL);
+   	    addConvertibleRelationship(PlayerStateDefine.DA_ZUO, PlayerStateDefine.BE_ATTACK_FLY);
+   	    addConvertibleRelationship(PlayerStateDefine.DA_ZUO, PlayerStateDefine.SKILLS);
+   	    addConvertibleRelationship(PlayerStateDefine.DA_ZUO, PlayerStateDefine.UNIQUE_SKILLS);
+   	    addConvertibleRelationship(PlayerStateDefine.DA_ZUO, PlayerStateDefine.RUN_ATTACK);
+   	    addConvertibleRelationship(PlayerStateDefine.DA_ZUO, PlayerStateDefine.JUMP_ATTACK);
+   	    addConvertibleRelationship(PlayerStateDefine.DA_ZUO, PlayerStateDefine.CALL_SERVANT);
+		addConvertibleRelationship(PlayerStateDefine.DA_ZUO, PlayerStateDefine.BOAT_MOVE);
 		
-		addConvertibleRelationship(1, 536870912);
-		addConvertibleRelationship(262144, 524288);
-		addConvertibleRelationship(512, 524288);
-		addConvertibleRelationship(1024, 524288);
-		addConvertibleRelationship(1073741824, 524288);
-		// This pair runs the opposite way to the ones just above, 524288 to 256, which lets 524288
-		// lead on into 256.
-		addConvertibleRelationship(524288, 256);
+		addConvertibleRelationship(PlayerStateDefine.IDLE, PlayerStateDefine.BOAT_MOVE);
+		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_BOUNCE, PlayerStateDefine.STAND_UP);
+		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_FALL, PlayerStateDefine.STAND_UP);
+		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_FLY, PlayerStateDefine.STAND_UP);
+		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_INSKY, PlayerStateDefine.STAND_UP);
+		// This pair runs the opposite way to the ones just above, STAND_UP to BE_ATTACK, which lets
+		// STAND_UP lead on into BE_ATTACK.
+		addConvertibleRelationship(PlayerStateDefine.STAND_UP, PlayerStateDefine.BE_ATTACK);
 		 
-		// When set, 512 may also move to 256. 256 already moves to 512 above, so the flag makes
-		// that link work both ways.
+		// When set, BE_ATTACK_FALL may also move to BE_ATTACK. BE_ATTACK already moves to
+		// BE_ATTACK_FALL above, so the flag makes that link work both ways.
 		if(m_noProtected)
 		{
-			addConvertibleRelationship(512, 256);
+			addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_FALL, PlayerStateDefine.BE_ATTACK);
 		}
 	}
 }
