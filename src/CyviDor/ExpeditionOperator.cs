@@ -96,7 +96,7 @@ namespace CyviDor
 		    {
 		        // This id is used both to check the config table and to create the NPC, so the two
 		        // must match.
-		        int boxResId = 5103001;
+		        int boxResId = GameCommonInfo.EXPEDITION_BOX_ID;
 		        NPCConfigData tmpData = ConfigDataManagerCenter.getInstance().getData(8, boxResId) as NPCConfigData;
 		        if (null == tmpData)
 		        {
