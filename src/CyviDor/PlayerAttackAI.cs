@@ -723,7 +723,7 @@ namespace CyviDor
             SkillInfoConfigData skill = player.getFighter().getCurrentSkillInfoConfig();
             if (skill != null)
             {
-                AttackFrameData attackframe = skill.getAttackFrame(99);
+                AttackFrameData attackframe = skill.getAttackFrame(GameCommonInfo.BIG_SKILL_FRAME);
                 if (attackframe != null)
                 {
                     player.playBehavior(PlayerBehaviorDefine.BIGSKILL, false);
