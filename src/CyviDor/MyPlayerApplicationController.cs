@@ -2184,10 +2184,10 @@ namespace CyviDor
                     return;
                 }
                 this.m_storyFairyMode = true;
-                this.m_myRoleData.setConfigBoatId(0x3e9);
+                this.m_myRoleData.setConfigBoatId(GameCommonInfo.STORY_FAIRY_BOAT_ID);
                 if (((this.m_myPlayer != null) && (this.m_myPlayer.getPlayerSceneType() == BaseCopyConfigData.TYPE_SEA)) && (this.m_myPlayer.getPlayerSceneMoveType() == SceneConfigData.MOVE_MODE_BOAT))
                 {
-                    this.m_myPlayer.changeBoat(0x3e9);
+                    this.m_myPlayer.changeBoat(GameCommonInfo.STORY_FAIRY_BOAT_ID);
                 }
             }
         }
