@@ -514,11 +514,11 @@ namespace CyviDor
         {
             // CD type 1003 is reused if it exists. Otherwise it is created, and its left time is
             // set from the server's cd_time.
-            ClientCDInfo info = AppCC.instance.myPlayerController.getCDInfo(1003);
+            ClientCDInfo info = AppCC.instance.myPlayerController.getCDInfo(CDTimeConfigData.ANSWER_CD);
             if (info == null)
             {
                 info = new ClientCDInfo();
-                info.cdtype = 1003;
+                info.cdtype = CDTimeConfigData.ANSWER_CD;
             }
             info.lefttime = msg.cd_time;
             AppCC.instance.myPlayerController.addCDInfo(info);
