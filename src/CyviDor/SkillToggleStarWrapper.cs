@@ -45,7 +45,7 @@ internal class SkillToggleStarWrapper : UIWrapper
         int level = skillInfo.level;
         CharSkillConfigData charSkillConfigData = ConfigDataManagerCenter.getInstance().getData(45, skillInfo.id) as CharSkillConfigData;
         // Type 2 skills have no displayed level, so the label is blanked rather than hidden.
-        if (charSkillConfigData.getType() == 2)
+        if (charSkillConfigData.getType() == CharSkillConfigData.TYPE_AOYI)
         {
             this.m_levelTxt.text = string.Empty;
         }
