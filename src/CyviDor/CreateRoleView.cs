@@ -159,7 +159,7 @@ namespace CyviDor
 			m_careerPoint3Label.text = LanguageConfig.instance.getCommonString(752, new object[0]);
 			int count = 0;
 			int index = 0;
-			ConstConfigData constConfig = ConfigDataManagerCenter.getConstConfig(56);
+			ConstConfigData constConfig = ConfigDataManagerCenter.getConstConfig(ConstConfigData.CAREER_POINTS);
 			if (constConfig != null)
 			{
 				List<int> valueList = constConfig.getValueList();
@@ -175,7 +175,7 @@ namespace CyviDor
 					index += 3;
 				}
 			}
-			ConstConfigData maxCharConfig = ConfigDataManagerCenter.getConstConfig(21);
+			ConstConfigData maxCharConfig = ConfigDataManagerCenter.getConstConfig(ConstConfigData.MAX_ROLE_CREATE);
 			int maxSelectCharCount = 6;
 			if (maxCharConfig != null)
 			{

@@ -442,7 +442,7 @@ namespace CyviDor
 			if (awardList.Count == 0)
 			{
 				m_noPvpAwardTxt.show();
-				var constData = ConfigDataManagerCenter.getConstConfig(148);
+				var constData = ConfigDataManagerCenter.getConstConfig(ConstConfigData.PVP_QIECUO_WIN_COUNT);
 				var power = constData.getValueBy(0);
 				m_noPvpAwardTxt.m_label.text = LanguageConfig.instance.getCommonString(2716, power);
 				return;
@@ -476,7 +476,7 @@ namespace CyviDor
 			// search runs again on every call.
 			if (m_tvtMaxCount == 0)
 			{
-				var constData = ConfigDataManagerCenter.getConstConfig(144);
+				var constData = ConfigDataManagerCenter.getConstConfig(ConstConfigData.TVT);
 				var templeteId = constData.getValueBy(1);
 				var baseData = CDMC.instance.getData(82, templeteId) as BattleConfigData;
 				var awardTempId = baseData.getAwardTemp();

@@ -558,7 +558,7 @@ public class PlayerDataMediator : IActivityDataMediator
                     // cityWalk * 60 * 0.01, the same as the 0.6 fallback.
                     if (m_walkSpeedOnIsland.x == 0)
                     {
-                        ConstConfigData speedRate = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataManagerCenter.ConfigDataType.CONFIG_DATA_CONST_VALUE, 89) as ConstConfigData;
+                        ConstConfigData speedRate = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataManagerCenter.ConfigDataType.CONFIG_DATA_CONST_VALUE, ConstConfigData.WALK_SPEED_IN_ISLAND_SCALE) as ConstConfigData;
                         if (null != speedRate)
                         {
                             m_walkSpeedOnIsland = m_data.getCityWalkSpeed() * (float)speedRate.getValueBy(0) * 0.01f;
