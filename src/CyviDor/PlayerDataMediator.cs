@@ -274,7 +274,7 @@ public class PlayerDataMediator : IActivityDataMediator
         {
             ConstConfigData constData = ConfigDataManagerCenter.getInstance().getData(
                 (int)ConfigDataManagerCenter.ConfigDataType.CONFIG_DATA_CONST_VALUE,
-                87) as ConstConfigData;
+                ConstConfigData.BEATTACK_FLOAT_TIME_DELAY) as ConstConfigData;
             if (null != constData)
             {
                 ms_beattackFlyDelayTime = 1.0f - constData.getValueBy(0) * 0.01f;
@@ -285,7 +285,7 @@ public class PlayerDataMediator : IActivityDataMediator
             }
             constData = ConfigDataManagerCenter.getInstance().getData(
                 (int)ConfigDataManagerCenter.ConfigDataType.CONFIG_DATA_CONST_VALUE,
-                88) as ConstConfigData;
+                ConstConfigData.JUMP_FLOAT_TIME_DELAY) as ConstConfigData;
             if (null != constData)
             {
                 // A const value of 15 yields 1.0 - 0.15 = 0.85, which matches the fallback below.
