@@ -91,8 +91,8 @@ namespace CyviDor
 			{
 				return;
 			}
-			string text = (string)param;
-			if (text.Equals("deltask"))
+			string promptTag = (string)param;
+			if (promptTag.Equals("deltask"))
 			{
 				QuestInfoBase questInfoBase = (QuestInfoBase)base.getParam();
 				ApplicationFacade.getInstance().SendNotification("ABADON_TASK_DO", questInfoBase.questid);
@@ -143,9 +143,9 @@ namespace CyviDor
 		/// </summary>
 		private void resetHook()
 		{
-			foreach(ButtonHookWrapper current in this.m_HeadList)
+			foreach(ButtonHookWrapper headHook in this.m_HeadList)
 			{
-				current.reset();
+				headHook.reset();
 			}
 			this.m_normalNeedContainer.hide();
 			this.m_riskExpNumberWrapper.hide();
@@ -313,7 +313,7 @@ namespace CyviDor
 					this.m_wantLvTxt.m_label.text = copyLevel.ToString();
 				}
 			}
-			List<KeyValueVO> list = new List<KeyValueVO>();
+			List<KeyValueVO> rewardList = new List<KeyValueVO>();
 			int dropId = taskConfigData.getDropID();
 			// Type 5 rewards come from the server-side wanted target's award_infos. Other types
 			// expand their configured drop id. The dropId reassignment is not read again after
@@ -322,17 +322,17 @@ namespace CyviDor
 			{
 				WantedTaskTarget wantedTarget = AppCC.instance.taskController.getWantedTask(taskInfo.questid);
 				dropId = wantedTarget.dropid;
-				foreach (com.bridano.v2.character.AttrKeyValue current in wantedTarget.award_infos)
+				foreach (com.bridano.v2.character.AttrKeyValue award in wantedTarget.award_infos)
 				{
 					KeyValueVO keyValueVO = new KeyValueVO(0, 0);
-					keyValueVO.m_key = current.key;
-					keyValueVO.m_value = current.value;
-					list.Add(keyValueVO);
+					keyValueVO.m_key = award.key;
+					keyValueVO.m_value = award.value;
+					rewardList.Add(keyValueVO);
 				}
 			}
 			else
 			{
-				list = ConsumeUtility.getDropList(dropId, -1, -1);
+				rewardList = ConsumeUtility.getDropList(dropId, -1, -1);
 			}
 			int hookIndex = 0;
 			bool hasCoin = false;
@@ -343,34 +343,34 @@ namespace CyviDor
 			// an icon slot. Items with a non-zero count take the next free slot. The loop stops
 			// once every slot in m_HeadList is used, so later entries, coins and experience
 			// included, are dropped.
-			foreach (KeyValueVO current2 in list)
+			foreach (KeyValueVO reward in rewardList)
 			{
 				if (hookIndex >= this.m_HeadList.Count)
 				{
 					break;
 				}
-				if (current2.m_key == 9)
+				if (reward.m_key == 9)
 				{
-					coinValue = current2.m_value;
-					this.m_coinTxt.m_label.text = current2.m_value.ToString();
+					coinValue = reward.m_value;
+					this.m_coinTxt.m_label.text = reward.m_value.ToString();
 					hasCoin = true;
 				}
-				else if (current2.m_key == 30)
+				else if (reward.m_key == 30)
 				{
-					gangRewardValue = current2.m_value;
+					gangRewardValue = reward.m_value;
 				}
-				else if (current2.m_key == 2)
+				else if (reward.m_key == 2)
 				{
-					this.m_expTxt.m_label.text = current2.m_value.ToString();
-					this.m_riskExpNumberWrapper.m_label.text = current2.m_value.ToString();
+					this.m_expTxt.m_label.text = reward.m_value.ToString();
+					this.m_riskExpNumberWrapper.m_label.text = reward.m_value.ToString();
 					hasExp = true;
 				}
-				else if (ItemConfigData.isItemRange(current2.m_key))
+				else if (ItemConfigData.isItemRange(reward.m_key))
 				{
-					if (current2.m_value != 0)
+					if (reward.m_value != 0)
 					{
 						ButtonHookWrapper buttonHookWrapper = this.m_HeadList[hookIndex];
-						UIUtility.hookLazyObject(current2.m_key, current2.m_value, buttonHookWrapper, false);
+						UIUtility.hookLazyObject(reward.m_key, reward.m_value, buttonHookWrapper, false);
 						hookIndex++;
 					}
 				}
@@ -422,20 +422,20 @@ namespace CyviDor
 				this.m_copyStarTxt.show();
 				hideTarget = true;
 				int gotStarCount = 0;
-				CopyConfigData copyConfigData2 = ConfigDataManagerCenter.getInstance().getData(9, taskTargetConfigData.getParam1()) as CopyConfigData;
-				List<KeyValueVO> passConditionList = copyConfigData2.getPassConditionList();
+				CopyConfigData wipeCopyConfigData = ConfigDataManagerCenter.getInstance().getData(9, taskTargetConfigData.getParam1()) as CopyConfigData;
+				List<KeyValueVO> passConditionList = wipeCopyConfigData.getPassConditionList();
 				int copyStarIndex = 0;
 				// One clip per pass condition: frame 1 if that star is earned, frame 0 if not.
 				// Conditions beyond the clip count are ignored. At 3 or more earned stars the hint
 				// text is cleared.
-				foreach (KeyValueVO current3 in passConditionList)
+				foreach (KeyValueVO passCondition in passConditionList)
 				{
 					if (copyStarIndex >= this.m_copyStarList.Count)
 					{
 						break;
 					}
 					UIMovieClipWrapper copyStarClip = this.m_copyStarList[copyStarIndex];
-					bool isStarGot = ApplicationControllerCenter.getInstance().copyApplicationController().isCopyStarGet(current3.m_key, copyConfigData2.getID());
+					bool isStarGot = ApplicationControllerCenter.getInstance().copyApplicationController().isCopyStarGet(passCondition.m_key, wipeCopyConfigData.getID());
 					if (!isStarGot)
 					{
 						copyStarClip.gotoAndStop(0);
