@@ -188,95 +188,95 @@ namespace CyviDor {
         }
 
         void releasePools(Dictionary<int, List<ParticleEffect>> dicEffectPool) {
-            foreach (List<ParticleEffect> list in dicEffectPool.Values) {
-                int nCount = list.Count;
+            foreach (List<ParticleEffect> pool in dicEffectPool.Values) {
+                int nCount = pool.Count;
                 for (int i = 0; i < nCount; ++i) {
-                    if (null != list[i]) {
-                        GameObject.Destroy(list[i].gameObject);
+                    if (null != pool[i]) {
+                        GameObject.Destroy(pool[i].gameObject);
                     }
                 }
-                list.Clear();
+                pool.Clear();
             }
             dicEffectPool.Clear();
         }
 
         void releasePools(Dictionary<string, List<ParticleEffect>> dicEffectPool) {
-            foreach (List<ParticleEffect> list in dicEffectPool.Values) {
-                int nCount = list.Count;
+            foreach (List<ParticleEffect> pool in dicEffectPool.Values) {
+                int nCount = pool.Count;
                 for (int i = 0; i < nCount; ++i) {
-                    if (null != list[i]) {
-                        GameObject.Destroy(list[i].gameObject);
+                    if (null != pool[i]) {
+                        GameObject.Destroy(pool[i].gameObject);
                     }
                 }
-                list.Clear();
+                pool.Clear();
             }
             dicEffectPool.Clear();
         }
 
         void releasePools(Dictionary<int, List<ParticleHintEffect>> dicEffectPool) {
-            foreach (List<ParticleHintEffect> list in dicEffectPool.Values) {
-                int nCount = list.Count;
+            foreach (List<ParticleHintEffect> pool in dicEffectPool.Values) {
+                int nCount = pool.Count;
                 for (int i = 0; i < nCount; ++i) {
-                    if (null != list[i]) {
-                        GameObject.Destroy(list[i].gameObject);
+                    if (null != pool[i]) {
+                        GameObject.Destroy(pool[i].gameObject);
                     }
                 }
-                list.Clear();
+                pool.Clear();
             }
             dicEffectPool.Clear();
         }
 
         void releasePools(Dictionary<string, ParticleHintEffect> dicEffectPool) {
-            foreach (ParticleHintEffect obj in dicEffectPool.Values) {
-                if (null != obj) {
-                    GameObject.Destroy(obj.gameObject);
+            foreach (ParticleHintEffect hintEffect in dicEffectPool.Values) {
+                if (null != hintEffect) {
+                    GameObject.Destroy(hintEffect.gameObject);
                 }
             }
             dicEffectPool.Clear();
         }
 
         void releasePools(Dictionary<int, List<SceneEffectObject>> dicEffectPool) {
-            foreach (List<SceneEffectObject> list in dicEffectPool.Values) {
-                int nCount = list.Count;
+            foreach (List<SceneEffectObject> pool in dicEffectPool.Values) {
+                int nCount = pool.Count;
                 for (int i = 0; i < nCount; ++i) {
-                    if (null != list[i]) {
-                        GameObject.Destroy(list[i].gameObject);
+                    if (null != pool[i]) {
+                        GameObject.Destroy(pool[i].gameObject);
                     }
                 }
-                list.Clear();
+                pool.Clear();
             }
             dicEffectPool.Clear();
         }
 
         void releasePools(Dictionary<int, List<MonoBehaviour>> dicEffectPool) {
-            foreach (List<MonoBehaviour> list in dicEffectPool.Values) {
-                int nCount = list.Count;
+            foreach (List<MonoBehaviour> pool in dicEffectPool.Values) {
+                int nCount = pool.Count;
                 for (int i = 0; i < nCount; ++i) {
-                    if (null != list[i]) {
-                        GameObject.Destroy(list[i].gameObject);
+                    if (null != pool[i]) {
+                        GameObject.Destroy(pool[i].gameObject);
                     }
                 }
-                list.Clear();
+                pool.Clear();
             }
             dicEffectPool.Clear();
         }
 
         void releasePools(Dictionary<int, List<GameObject>> dicEffectPool) {
-            foreach (List<GameObject> list in dicEffectPool.Values) {
-                int nCount = list.Count;
+            foreach (List<GameObject> pool in dicEffectPool.Values) {
+                int nCount = pool.Count;
                 for (int i = 0; i < nCount; ++i) {
-                    if (null != list[i]) {
-                        GameObject.Destroy(list[i]);
+                    if (null != pool[i]) {
+                        GameObject.Destroy(pool[i]);
                     }
                 }
-                list.Clear();
+                pool.Clear();
             }
             dicEffectPool.Clear();
         }
 
         void releasePools(Dictionary<string, GameObject> dicEffectPool) {
-            foreach (GameObject obj in dicEffectPool.Values) {
-                UIWrapperHelper.instance.destroy(obj, true, true);
+            foreach (GameObject effectObject in dicEffectPool.Values) {
+                UIWrapperHelper.instance.destroy(effectObject, true, true);
             }
             dicEffectPool.Clear();
         }
@@ -303,14 +303,14 @@ namespace CyviDor {
         }
 
         void gcEffectDic(Dictionary<string, List<ParticleEffect>> dic, int nMin = 1) {
-            foreach (List<ParticleEffect> list in dic.Values) {
-                gcEffectList(list, nMin);
+            foreach (List<ParticleEffect> pool in dic.Values) {
+                gcEffectList(pool, nMin);
             }
         }
 
         void gcEffectDic(Dictionary<int, List<ParticleEffect>> dic, int nMin = 1) {
-            foreach (List<ParticleEffect> list in dic.Values) {
-                gcEffectList(list, nMin);
+            foreach (List<ParticleEffect> pool in dic.Values) {
+                gcEffectList(pool, nMin);
             }
         }
 
