@@ -1167,10 +1167,10 @@ namespace CyviDor
 			}
 			
 			
-			ClientWeapon info2 = AppCC.instance.itemController.getCurEquipWeapon();
-			if( info2 != null )
+			ClientWeapon curWeapon = AppCC.instance.itemController.getCurEquipWeapon();
+			if( curWeapon != null )
 			{
-				foreach( int stoneID in info2.vStone )
+				foreach( int stoneID in curWeapon.vStone )
 				{
 					if( stoneID <= 0 )
 					{
@@ -1792,9 +1792,9 @@ namespace CyviDor
 		{
 			foreach( System.Collections.Generic.KeyValuePair< kPackageType , List<ClientItem> > listKeyValue in this.m_itemPackList )
 			{
-				List<ClientItem> list = listKeyValue.Value ;
+				List<ClientItem> packItemList = listKeyValue.Value ;
 				
-				foreach( ClientItem itemInfo in list )
+				foreach( ClientItem itemInfo in packItemList )
 				{
 					if( itemInfo.item_id.Equals( uniqueid ) )
 					{
@@ -1808,9 +1808,9 @@ namespace CyviDor
 		
 		public ClientItem getItemBy( kPackageType type , int position )
 		{
-			System.Collections.Generic.List<ClientItem> list = this.m_itemPackList[ type ];
+			System.Collections.Generic.List<ClientItem> packItemList = this.m_itemPackList[ type ];
 			
-			foreach( ClientItem itemInfo in list )	
+			foreach( ClientItem itemInfo in packItemList )	
 			{
 				if( itemInfo.positon.position == position )
 				{
@@ -1823,8 +1823,7 @@ namespace CyviDor
 		
 		public System.Collections.Generic.List<ClientItem> getPackageItemList( kPackageType type )
 		{
-			System.Collections.Generic.List<ClientItem> list = this.m_itemPackList[ type ];
-			return list;
+			return this.m_itemPackList[ type ];
 		}
 		
 		/**
@@ -1836,9 +1835,9 @@ namespace CyviDor
 			
 			int curPackType = this.m_funTypePackageDic[(int)ItemConfigData.FUN_TYPE_AVATAR];
 
-			List<ClientItem> list = this.m_itemPackList[ (kPackageType)curPackType ];
+			List<ClientItem> packItemList = this.m_itemPackList[ (kPackageType)curPackType ];
 			
-			foreach( ClientItem itemInfo in list )
+			foreach( ClientItem itemInfo in packItemList )
 			{
 				ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig( itemInfo.base_id );
 				
@@ -1869,9 +1868,9 @@ namespace CyviDor
 			int packType = this.m_funTypePackageDic[itemFuncType];
 			this.m_tempList.Clear();
 			
-			List<ClientItem> list = this.m_itemPackList[ (kPackageType)packType ];
+			List<ClientItem> packItemList = this.m_itemPackList[ (kPackageType)packType ];
 			
-			foreach( ClientItem itemInfo in list )
+			foreach( ClientItem itemInfo in packItemList )
 			{
 				ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig( itemInfo.base_id );
 				
@@ -1888,9 +1887,9 @@ namespace CyviDor
 
 		public System.Collections.Generic.List<ClientItem> getItemListBy( kPackageType type , int item_base_id )
 		{
-			System.Collections.Generic.List<ClientItem> list = this.m_itemPackList[ type ];
+			System.Collections.Generic.List<ClientItem> packItemList = this.m_itemPackList[ type ];
 			this.m_tempList.Clear();
-			foreach( ClientItem itemInfo in list )	
+			foreach( ClientItem itemInfo in packItemList )	
 			{
 				if( itemInfo.base_id == item_base_id )
 				{
@@ -3836,12 +3835,12 @@ namespace CyviDor
 			if( m_TLNeedEnhanceLv == -1 )
 			{
 				ConstConfigData configData = ConfigDataManagerCenter.getConstConfig( 108 ) ;
-				ConstConfigData configData2 = ConfigDataManagerCenter.getConstConfig( 109 ) ;
+				ConstConfigData needConsumeConfig = ConfigDataManagerCenter.getConstConfig( 109 ) ;
 				
 				this.m_TLNeedQuality = configData.getValueBy(0) ;
 				this.m_TLNeedEnhanceLv = configData.getValueBy(1) ;
 				
-				this.m_TLNeedConsume = configData2.getValueBy(0) ;
+				this.m_TLNeedConsume = needConsumeConfig.getValueBy(0) ;
 				
 			}
 			
