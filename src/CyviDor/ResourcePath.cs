@@ -252,9 +252,7 @@ namespace CyviDor
         /// </summary>
         public static string getBehaviorPath(int career, string name)
         {
-            string str = string.Empty;
-            str = string.Format("behavior/{0}/{1}", career, name);
-            return str;
+            return string.Format("behavior/{0}/{1}", career, name);
         }
 
         private static Dictionary<string, string> m_npcPathCache = new Dictionary<string, string>();
