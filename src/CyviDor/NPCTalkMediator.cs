@@ -530,26 +530,26 @@ namespace CyviDor
 			// Items are taken from the front, so queued talks play in the order they arrived.
 			if (m_waitQueue.Count > 0)
 			{
-				object obj = m_waitQueue[0];
+				object queuedTalk = m_waitQueue[0];
 				m_waitQueue.RemoveAt(0);
 				
-				if (obj is StoryTalkVO)
+				if (queuedTalk is StoryTalkVO)
 				{
-					tryShowStoryTalk(obj as StoryTalkVO, true);
+					tryShowStoryTalk(queuedTalk as StoryTalkVO, true);
 				}
-				else if (obj is GuideBag)
+				else if (queuedTalk is GuideBag)
 				{
-					tryShowGuideTalk(obj as GuideBag, true);
+					tryShowGuideTalk(queuedTalk as GuideBag, true);
 				}
-				else if (obj is NPCTalkVO)
+				else if (queuedTalk is NPCTalkVO)
 				{
-					if ((obj as NPCTalkVO).isFunction)
+					if ((queuedTalk as NPCTalkVO).isFunction)
 					{
-						tryShowFunctionTalk(obj as NPCTalkVO, true);
+						tryShowFunctionTalk(queuedTalk as NPCTalkVO, true);
 					}
 					else
 					{
-						tryShowCommonTalk(obj as NPCTalkVO, true);
+						tryShowCommonTalk(queuedTalk as NPCTalkVO, true);
 					}
 				}
 				
