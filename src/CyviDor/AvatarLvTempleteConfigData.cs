@@ -32,10 +32,10 @@ namespace CyviDor
             string key = "attr";
             List<string> srcData = new List<string>();
             ConfigDataUtility.parseMultiValue(xmlObj.Attribute(key), ref srcData);
-            foreach (string str3 in srcData)
+            foreach (string entry in srcData)
             {
                 KeyValueVO item = new KeyValueVO(0, 0);
-                item.setKeyValue(str3, '|');
+                item.setKeyValue(entry, '|');
                 this.m_attriList.Add(item);
             }
         }

@@ -39,19 +39,19 @@ namespace CyviDor
             }
             this.m_subCountList = new List<KeyValueVO>();
             this.m_subList = new List<KeyValueVO>();
-            List<string> list2 = new List<string>();
-            ConfigDataUtility.parseMultiValue(xmlObj.Attribute("s"), ref list2);
-            count = list2.Count;
+            List<string> subData = new List<string>();
+            ConfigDataUtility.parseMultiValue(xmlObj.Attribute("s"), ref subData);
+            count = subData.Count;
             for (int j = 0; j < count; j++)
             {
                 // Each sub entry is parsed twice into separate objects, so m_subList and
                 // m_subCountList never share instances; changing one does not affect the other.
-                KeyValueVO vo3 = new KeyValueVO(0, 0);
-                vo3.setKeyValue(list2[j], '|');
-                this.m_subList.Add(vo3);
-                KeyValueVO vo4 = new KeyValueVO(0, 0);
-                vo4.setKeyValue(list2[j], '|');
-                this.m_subCountList.Add(vo4);
+                KeyValueVO subVO = new KeyValueVO(0, 0);
+                subVO.setKeyValue(subData[j], '|');
+                this.m_subList.Add(subVO);
+                KeyValueVO subCountVO = new KeyValueVO(0, 0);
+                subCountVO.setKeyValue(subData[j], '|');
+                this.m_subCountList.Add(subCountVO);
             }
         }
 

@@ -23,13 +23,13 @@ namespace CyviDor
 
             // extra_award
             m_extraAwardList = new List<KeyValueVO>();
-            List<string> list = new List<string>();
-            ConfigDataUtility.parseMultiValue(xmlObj.Attribute("extra_award"), ref list);
-            foreach (string str in list)
+            List<string> srcData = new List<string>();
+            ConfigDataUtility.parseMultiValue(xmlObj.Attribute("extra_award"), ref srcData);
+            foreach (string entry in srcData)
             {
                 // Each "key|value" entry becomes one pair.
                 KeyValueVO vo = new KeyValueVO(0, 0);
-                vo.setKeyValue(str, '|');
+                vo.setKeyValue(entry, '|');
                 m_extraAwardList.Add(vo);
             }
 
