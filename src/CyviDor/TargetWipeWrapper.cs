@@ -120,38 +120,38 @@ namespace CyviDor
 			UIUtility.hookLazyObjectWithWords(itemConfig.getId(), words, this.m_targetHook);
 			this.m_msg.copyid = key;
 			CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData(9, key) as CopyConfigData;
-			List<int> list = null;
+			List<int> dropBagIdList = null;
 			// Starts from the monster drops and adds the drop-bag contents, keyed by item id, so
 			// repeated items are summed once.
-			Dictionary<int, int> dictionary = ConsumeUtility.getDropDicBy(copyConfig.getAllMonsterDropList());
+			Dictionary<int, int> dropCountDic = ConsumeUtility.getDropDicBy(copyConfig.getAllMonsterDropList());
 			int copyStar = AppCC.instance.copyController.getCopyStar(copyConfig.getId());
 			// Stages with no stars yet use the first-clear drop bags; stages already starred use
 			// the regular ones.
 			if (copyStar > 0)
 			{
-				list = copyConfig.getShowDropBag();
+				dropBagIdList = copyConfig.getShowDropBag();
 			}
 			else
 			{
-				list = copyConfig.getFirstShowDropBag();
+				dropBagIdList = copyConfig.getFirstShowDropBag();
 			}
-			foreach (int dropBagId in list)
+			foreach (int dropBagId in dropBagIdList)
 			{
 				List<KeyValueVO> dropList = ConsumeUtility.getDropList(dropBagId, -1, -1);
 				foreach (KeyValueVO drop in dropList)
 				{
 					int count = 0;
-					if (dictionary.ContainsKey(drop.m_key))
+					if (dropCountDic.ContainsKey(drop.m_key))
 					{
-						count = dictionary[drop.m_key];
+						count = dropCountDic[drop.m_key];
 					}
-					dictionary[drop.m_key] = count + drop.m_value;
+					dropCountDic[drop.m_key] = count + drop.m_value;
 				}
 			}
 			int headIndex = 0;
-			foreach (int itemId in dictionary.Keys)
+			foreach (int itemId in dropCountDic.Keys)
 			{
-				int itemCount = dictionary[itemId];
+				int itemCount = dropCountDic[itemId];
 				if (headIndex >= this.m_HeadList.Count)
 				{
 					break;
