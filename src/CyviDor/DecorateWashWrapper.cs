@@ -368,10 +368,10 @@ namespace CyviDor
                 {
                     btn.m_btnIconSP.spriteName = StringUtils.combine("icon_pkAttr_", value.key);
                     btn.m_btnIconSP.show();
-                    string str = DecorateTipsWrapper.getColorAttrWashStr(value.key, value.value, leftTemplete);
+                    string labelStr = DecorateTipsWrapper.getColorAttrWashStr(value.key, value.value, leftTemplete);
                     int quality = DecorateTipsWrapper.getColorAttrWashQuality(value.key, value.value, leftTemplete);
 
-                    btn.m_imageLabel.text = str;
+                    btn.m_imageLabel.text = labelStr;
                     btn.m_noticeSP.setParam(quality);
 
                     btn.m_imageLabel.show();
@@ -383,10 +383,10 @@ namespace CyviDor
                 {
                     btn.m_btnIconSP.hide();
 
-                    string str = LanguageConfig.instance.getCommonString(1906);
+                    string labelStr = LanguageConfig.instance.getCommonString(1906);
                     //由于支持富文本，导致btn.m_userLabel2在没有显示文字的情况下依然会挂起一个EzlayoutText的组件，会导致其他控件在EzRefreshLayout对象里无法完成坐标更新
                     
-                    btn.m_imageLabel.text = str;
+                    btn.m_imageLabel.text = labelStr;
                     btn.m_imageLabel.hide();
 
                     btn.m_userLabel2.show();
@@ -452,7 +452,7 @@ namespace CyviDor
                 btn.m_btnIconSP.spriteName = StringUtils.combine("icon_pkAttr_", value.key);
 
 
-                string str = DecorateTipsWrapper.getColorAttrWashStr(value.key, value.value, rightTemplete);
+                string labelStr = DecorateTipsWrapper.getColorAttrWashStr(value.key, value.value, rightTemplete);
                 int quality = DecorateTipsWrapper.getColorAttrWashQuality(value.key, value.value, rightTemplete);
                 if (quality >= 1)
                 {
@@ -464,7 +464,7 @@ namespace CyviDor
                 }
 
                 btn.m_noticeSP.setParam(quality);
-                btn.m_imageLabel.text = str;
+                btn.m_imageLabel.text = labelStr;
                 btn.m_imageLabel.setParam(value);
 
                 btn.show();
