@@ -116,12 +116,12 @@ namespace CyviDor
 				BattleConfigData battleData = CDMC.instance.getData(82, tvtDataId) as BattleConfigData;
 				// 被模版temple分的值
 				int templete = battleData.getAwardTemp();
-				Dictionary<int, BaseConfigData> list = ConfigDataManagerCenter.getInstance().getDataArray(280);
-				if (list == null)
+				Dictionary<int, BaseConfigData> awardTempleteDic = ConfigDataManagerCenter.getInstance().getDataArray(280);
+				if (awardTempleteDic == null)
 					return;
 				// The maximum is the largest range value among award templates that match this
 				// battle's template. For example, ranges 3, 5 and 10 give 10.
-				foreach (BattleAwardTempleteConfigData temple in list.Values) {
+				foreach (BattleAwardTempleteConfigData temple in awardTempleteDic.Values) {
 					if (templete != temple.getTemplete())
 						continue;
 					int cur = temple.getRange().m_value;
@@ -306,8 +306,8 @@ namespace CyviDor
 
 				if (item.groupid != captain.groupid || item.charid == GameCommonInfo.MY_UID)
 					continue;
-				TextFieldWrapper wrapper1 = m_myGroupList[index];
-				setRoleInfo(item, wrapper1);
+				TextFieldWrapper memberField = m_myGroupList[index];
+				setRoleInfo(item, memberField);
 				index++;
 			}
 
@@ -318,8 +318,8 @@ namespace CyviDor
 
 				if (item.groupid == captain.groupid || item.charid == GameCommonInfo.MY_UID)
 					continue;
-				TextFieldWrapper wrapper1 = m_otherGroupList[index];
-				setRoleInfo(item, wrapper1);
+				TextFieldWrapper memberField = m_otherGroupList[index];
+				setRoleInfo(item, memberField);
 				index++;
 			}
 		}
@@ -463,9 +463,9 @@ namespace CyviDor
 
 		public void onPromptResponse(PromptDefine.ButtonStyle buttonStyle, object param)
 		{
-			string obj = (string)param;
+			string promptTag = (string)param;
 
-			if (obj.Equals("quit")) {
+			if (promptTag.Equals("quit")) {
 				if (buttonStyle == PromptDefine.ButtonStyle.Ok) {
 					ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.EXIT_TEAM_DO);
 					GameFunction.hideMediator("GB_WINDOW_MEDIATOR");
