@@ -194,9 +194,9 @@ namespace CyviDor
 			}
 			else if (notification.Name.Equals("ADD_SYSTEM_MSG_IN_CHAT"))
 			{
-				string str = (string)notification.Body;
+				string systemMsg = (string)notification.Body;
 
-				this.addSystemOneString(str);
+				this.addSystemOneString(systemMsg);
 			}
 			else if (notification.Name.Equals("BACK_ONLINE_NOTI"))
 			{
@@ -419,9 +419,9 @@ namespace CyviDor
 			// either one is enough.
 			if (vipLevel < this.m_needVip && level < this.m_needLv && loudSpeaker)
 			{
-				string str = LanguageConfig.instance.getCommonString(2357, m_needLv, m_needVip);
+				string tipStr = LanguageConfig.instance.getCommonString(2357, m_needLv, m_needVip);
 
-				AppCC.instance.promptController.showPromptGuideBox(str, true, PromptDefine.AudioStyle.Common);
+				AppCC.instance.promptController.showPromptGuideBox(tipStr, true, PromptDefine.AudioStyle.Common);
 
 				return;
 			}

@@ -119,8 +119,8 @@ namespace CyviDor
 			BattleConfigData battleConfigData = getPkBattleConfigData ();//取得此时的场景的配置表
 			if (battleConfigData == null)
 			{
-				string str = LanguageConfig.instance.getCommonString(837);
-				AppCC.instance.promptController.showPromptGuideBox (str,true, PromptDefine.AudioStyle.Common);
+				string tipStr = LanguageConfig.instance.getCommonString(837);
+				AppCC.instance.promptController.showPromptGuideBox (tipStr,true, PromptDefine.AudioStyle.Common);
 				return;
 			}
 			
@@ -182,9 +182,9 @@ namespace CyviDor
 		
 		public static void processClickNickName(PopbtnInfo info)
 		{
-			string str = info.obj.ToString();
+			string charIdStr = info.obj.ToString();
 			// info.obj must hold a char id as text; a non-number makes int.Parse throw.
-			int charid = int.Parse(str);
+			int charid = int.Parse(charIdStr);
 
 			if(info.m_subtype == 1)//查看资料
 			{
