@@ -532,15 +532,15 @@ public class UIScriptParser
     {
         content = content.Trim();
         if (string.IsNullOrEmpty(content)) return null;
-        int value = 0;
-        if (int.TryParse(content, out value))
+        int intValue = 0;
+        if (int.TryParse(content, out intValue))
         {
-            return new UIIntVariable(value);
+            return new UIIntVariable(intValue);
         }
-        float value2 = 0f;
-        if (float.TryParse(content, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value2))
+        float floatValue = 0f;
+        if (float.TryParse(content, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out floatValue))
         {
-            return new UIFloatVariable(value2);
+            return new UIFloatVariable(floatValue);
         }
         else if (content.Equals("true"))
         {
