@@ -157,20 +157,20 @@ namespace CyviDor
             m_btnWeapon.m_userWrapper.hide();
 
             //符文打造是否开启    true是开启，false是关闭              
-            bool sign3 = AppCC.instance.myPlayerController.isSysOpen(166);
-            if (!sign3)
+            bool isFuWenOpen = AppCC.instance.myPlayerController.isSysOpen(166);
+            if (!isFuWenOpen)
             { m_btnFuWen.m_userWrapper.show(); }
             //神兵锻造
 
-            bool sign1 = AppCC.instance.myPlayerController.isSysOpen(165);
-            if (!sign1)
+            bool isWeaponOpen = AppCC.instance.myPlayerController.isSysOpen(165);
+            if (!isWeaponOpen)
             {  m_btnWeapon.m_userWrapper.show(); }
 
             // The ready markers are set independently of the lock checks, so a locked button can
             // still show its marker.
-            bool sign2 = AppCC.instance.uiController.canWeaponCompose();
+            bool weaponReady = AppCC.instance.uiController.canWeaponCompose();
 
-            if (sign2)
+            if (weaponReady)
             {
                 m_btnWeapon.m_noticeSP.show();
             }
@@ -179,9 +179,9 @@ namespace CyviDor
                 m_btnWeapon.m_noticeSP.hide();
             }
 
-            bool sign4 = AppCC.instance.uiController.canNPetCompose();
+            bool nPetReady = AppCC.instance.uiController.canNPetCompose();
 
-            if (sign4)
+            if (nPetReady)
             {
                 m_btnPet.m_noticeSP.show();
             }
@@ -190,9 +190,9 @@ namespace CyviDor
                 m_btnPet.m_noticeSP.hide();
             }
 
-            bool sign5 = AppCC.instance.uiController.canFoodCompose();
+            bool foodReady = AppCC.instance.uiController.canFoodCompose();
 
-            if (sign5)
+            if (foodReady)
             {
                 m_btnFood.m_noticeSP.show();
             }
@@ -202,9 +202,9 @@ namespace CyviDor
             }
 
 
-            bool sign6 = AppCC.instance.uiController.canStoneCompose();
+            bool stoneReady = AppCC.instance.uiController.canStoneCompose();
 
-            if (sign6)
+            if (stoneReady)
             {
                 m_btnFuWen.m_noticeSP.show();
             }
@@ -224,13 +224,13 @@ namespace CyviDor
             if (wrapper.Equals(m_btnFuWen))
             {
                 //符文打造是否开启    true是开启，false是关闭              
-                bool sign3 = AppCC.instance.myPlayerController.isSysOpen(166);
+                bool isFuWenOpen = AppCC.instance.myPlayerController.isSysOpen(166);
                 // A locked system shows the unlock-condition prompt for system 166 and returns
                 // early, so no tween plays and m_curShopType stays unchanged.
-                if (!sign3 )
+                if (!isFuWenOpen )
                 {
-                    String info3 = ConfigDataManagerCenter.getOpenStrWithoutSystemName(166, true);
-                    AppCC.instance.promptController.showPromptGuideBox(info3, true, PromptDefine.AudioStyle.Common);
+                    String openTip = ConfigDataManagerCenter.getOpenStrWithoutSystemName(166, true);
+                    AppCC.instance.promptController.showPromptGuideBox(openTip, true, PromptDefine.AudioStyle.Common);
 
                     return;
                 }
@@ -250,12 +250,12 @@ namespace CyviDor
             {
 
                 //神兵锻造是否开启    true是开启，false是关闭              
-                bool sign1 = AppCC.instance.myPlayerController.isSysOpen(165);
+                bool isWeaponOpen = AppCC.instance.myPlayerController.isSysOpen(165);
                 // Same early return for system 165: the weapon panel is neither reset nor
                 // refreshed while locked.
-                if (!sign1 ){
-                    String info3 = ConfigDataManagerCenter.getOpenStrWithoutSystemName(165, true);
-                    AppCC.instance.promptController.showPromptGuideBox(info3, true, PromptDefine.AudioStyle.Common);
+                if (!isWeaponOpen ){
+                    String openTip = ConfigDataManagerCenter.getOpenStrWithoutSystemName(165, true);
+                    AppCC.instance.promptController.showPromptGuideBox(openTip, true, PromptDefine.AudioStyle.Common);
                     
                     return;
                 }
