@@ -37,8 +37,8 @@ namespace CyviDor
             {
                 // Button names must be "bottle" followed by a number, such as "bottle3" giving id
                 // 3. Any other name makes int.Parse throw.
-                string str = btn.name.Substring("bottle".Length);
-                int id = int.Parse(str);
+                string idStr = btn.name.Substring("bottle".Length);
+                int id = int.Parse(idStr);
                 BottleConfigData data = ConfigDataManagerCenter.getInstance().getData(
                     184, id) as BottleConfigData;
                 // A bottle button with no config entry gets no param or listener, so it stays
@@ -58,8 +58,8 @@ namespace CyviDor
             {
                 // Delete buttons are named "btnDel" plus a 1-based slot number. delItem converts
                 // that number to a 0-based index.
-                string str = btn.name.Substring("btnDel".Length);
-                int index = int.Parse(str);
+                string indexStr = btn.name.Substring("btnDel".Length);
+                int index = int.Parse(indexStr);
                 btn.setParam(index);
 
                 btn.buttonKey = "del";

@@ -54,8 +54,8 @@ namespace CyviDor
                 var isSysOpen = AppCC.instance.myPlayerController.isSysOpen(39);
                 if (!isSysOpen)
                 {
-                    var str = ConfigDataManagerCenter.getOpenConditonStr(39, true);
-                    AppCC.instance.promptController.showPromptGuideBox(str, true, PromptDefine.AudioStyle.Common);
+                    var openTip = ConfigDataManagerCenter.getOpenConditonStr(39, true);
+                    AppCC.instance.promptController.showPromptGuideBox(openTip, true, PromptDefine.AudioStyle.Common);
                     return;
                 }
 
