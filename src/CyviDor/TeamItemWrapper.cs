@@ -136,9 +136,9 @@ namespace CyviDor
                 }
 
                 // The open level comes from the battle's first copy, not from teamInfo.copyid.
-                CopyConfigData config2 = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, config.getCopyList()[0]) as CopyConfigData;
+                CopyConfigData firstCopyConfig = ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.COPY, config.getCopyList()[0]) as CopyConfigData;
                 int playerLv = AppCC.instance.myPlayerController.getRoleData().getLevel();
-                int reqLv = config2.getOpenLevel();
+                int reqLv = firstCopyConfig.getOpenLevel();
                 m_noOpenTxt.text = LanguageConfig.instance.getCommonString(605, reqLv);
                 if (playerLv >= reqLv)
                 {
@@ -187,20 +187,20 @@ namespace CyviDor
             else if (config.getFightType() == 4 && m_floorTxt != null)
             { //秘境挑战
                 int floor = config.getFloor();
-                string color1 = UIUtility.getRedAttriColor();
-                string color2 = UIUtility.getNextAttriColor();
+                string lockedColor = UIUtility.getRedAttriColor();
+                string openColor = UIUtility.getNextAttriColor();
                 int bID = AppCC.instance.teamController.getCurTeamSecretBattleID();
                 // A current secret battle id at or past this battle, or a negative one, means the
                 // floor is reached and joinable; otherwise it is shown in the red colour with a
                 // locked notice.
                 if (bID >= config.getId() || bID < 0)
                 {
-                    m_floorTxt.text = ConfigDataUtility.getColorText(LanguageConfig.instance.getCommonString(85, floor), color2);
+                    m_floorTxt.text = ConfigDataUtility.getColorText(LanguageConfig.instance.getCommonString(85, floor), openColor);
                     m_btnJoin.show();
                 }
                 else
                 {
-                    m_floorTxt.text = ConfigDataUtility.getColorText(LanguageConfig.instance.getCommonString(85, floor),color1);
+                    m_floorTxt.text = ConfigDataUtility.getColorText(LanguageConfig.instance.getCommonString(85, floor),lockedColor);
                     m_noOpenTxt.show();
                     m_noOpenTxt.text = LanguageConfig.instance.getCommonString(2374);
                 }
