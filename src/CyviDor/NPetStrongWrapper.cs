@@ -159,9 +159,9 @@ public class NPetStrongWrapper : UIWrapper , IUIButtonWrapperEventListener , IBu
 		{
 			int petType = m_typeList[i];
 			NPetExchangeTemplete wrapper = null;
-			GameObject obj = null;
-			obj = m_MyGrid.createItem();
-			wrapper = obj.GetComponent<NPetExchangeTemplete>();
+			GameObject itemObj = null;
+			itemObj = m_MyGrid.createItem();
+			wrapper = itemObj.GetComponent<NPetExchangeTemplete>();
 			wrapper.setAttrType(petType);
 			m_mySelectList.Add(wrapper);
 			
