@@ -253,14 +253,14 @@ namespace CyviDor
                     total = info.total_hurt;
             }
 
-            List<ClientBattleFightPlayerInfo> list = AppCC.instance.teamController.getBattleFighterList();
+            List<ClientBattleFightPlayerInfo> fighterList = AppCC.instance.teamController.getBattleFighterList();
 
             bool bSelfIn = false;
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < fighterList.Count; i++)
             {
                 if (i >= this.rankListIDLabels.Count)
                     break;
-                ClientBattleFightPlayerInfo fighter = list[i];
+                ClientBattleFightPlayerInfo fighter = fighterList[i];
                 string name = GameFunction.getServerMergeName(fighter.name, fighter.playerid, -1);
                 int hurt = fighter.hurt;
                 string percent = ConfigDataUtility.getPercentStr(total, hurt);
