@@ -29,8 +29,7 @@ namespace CyviDor
                 sb = "0" + sb;
             }
 
-            String str = "[" + sr + sg + sb + "]";
-            return str;
+            return "[" + sr + sg + sb + "]";
         }
         /// <summary>
         /// 按照字符串艺术字格式获取颜色
