@@ -80,9 +80,9 @@ namespace CyviDor
 			m_finshiSP.hide();
 			m_notFinshTxt.hide();
 			m_awardCon.hide();
-			foreach (ButtonHookWrapper obj in m_HeadList)
+			foreach (ButtonHookWrapper headHook in m_HeadList)
 			{
-			    obj.reset();
+			    headHook.reset();
  			}
 	    }
 	    
@@ -184,9 +184,9 @@ namespace CyviDor
 	        
 	        // 这里显示掉落物品
 	        int dropId = task.getDropID();
-	        List<KeyValueVO> list = ConsumeUtility.getDropList(dropId);
+	        List<KeyValueVO> dropList = ConsumeUtility.getDropList(dropId);
 	        int j = 0;
-	        foreach(KeyValueVO pkv in list)
+	        foreach(KeyValueVO pkv in dropList)
 	        {
 	            if (j >= m_HeadList.Count)
 	                break;
@@ -195,7 +195,7 @@ namespace CyviDor
                 wrapper.show();
                 j++;
 	        }
-	        if(list.Count > 0)
+	        if(dropList.Count > 0)
 	        {
 	            m_awardCon.show();
 	        }
