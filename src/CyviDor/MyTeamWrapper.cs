@@ -370,10 +370,10 @@ namespace CyviDor
 				}
 				m_battleNameTxt.text = copyConfigData.getCopyName();
 			}
-			List<TeamMemberInfo> list = ApplicationControllerCenter.instance.teamController.getMyTeamMemberList();
+			List<TeamMemberInfo> teamMembers = ApplicationControllerCenter.instance.teamController.getMyTeamMemberList();
 			int count = 0;
 			int charid = 0;
-			foreach (TeamMemberInfo v in list) {
+			foreach (TeamMemberInfo v in teamMembers) {
 				// Members beyond the number of slots are not shown.
 				if (count >= m_memberList.Count) {
 					break;

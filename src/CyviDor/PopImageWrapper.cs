@@ -68,11 +68,11 @@ namespace CyviDor
                 
             }
             int index = 0;
-            foreach (UIImageButtonWrapper mc2 in m_BtnList)
+            foreach (UIImageButtonWrapper pageBtn in m_BtnList)
             {
-                mc2.buttonKey = "btn";
-                mc2.addListener(this);
-                mc2.setParam(index);
+                pageBtn.buttonKey = "btn";
+                pageBtn.addListener(this);
+                pageBtn.setParam(index);
                 index++;
             }
             m_MyGrid.onCenterOnChild = onCenterEvent;

@@ -291,12 +291,12 @@ namespace CyviDor
 		protected void playEnhanceEffect()
 		{
 			com.bridano.v2.item.ClientWeapon enhanceWeapon = AppCC.instance.itemController.getCurEquipWeapon();
-			int lavel1 = enhanceWeapon.enhance_level;
+			int curLevel = enhanceWeapon.enhance_level;
 			// The name label's param holds the enhance level the view last displayed; comparing it
 			// with the weapon's current level tells whether the level went down, stayed the same
 			// or went up.
-			int lavel2 = (int)m_view.m_enhanceWrapper.m_NameTxt.getParam();
-			if(lavel1 < lavel2)
+			int shownLevel = (int)m_view.m_enhanceWrapper.m_NameTxt.getParam();
+			if(curLevel < shownLevel)
 			{
 				m_view.updateDetails();
 				AppCC.instance.promptController.showPromptGuideBox(
@@ -305,7 +305,7 @@ namespace CyviDor
 				// view and shows its own prompt string.
 				return;
 			}
-			if(lavel1 == lavel2)
+			if(curLevel == shownLevel)
 			{
 				m_view.updateDetails();
 				AppCC.instance.promptController.showPromptGuideBox(
