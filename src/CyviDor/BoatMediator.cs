@@ -39,7 +39,7 @@ public class BoatMediator : BaseFullScreenApplicationViewMediator, IPromptEventL
 
         // The guide target handler registered here is removed in doDestroyWindowInner; registering
         // twice without destroying in between would depend on the guide controller's behaviour.
-        m_view.setSceneScript(m_scene);(ApplicationControllerCenter.instance as ApplicationControllerCenter).guideApplicationcontroller().registerGuideTargetHandler(GuideTargetHandlers.BOAT_BUY_ITEM_BY_INDEX, onGetBoatBuyItemByIndex);
+        m_view.setSceneScript(m_scene);ApplicationControllerCenter.instance.guideApplicationcontroller().registerGuideTargetHandler(GuideTargetHandlers.BOAT_BUY_ITEM_BY_INDEX, onGetBoatBuyItemByIndex);
     }
 
     protected override void listNotificationInterestsInner(List<string> listInnerNotifies)
@@ -164,8 +164,8 @@ public class BoatMediator : BaseFullScreenApplicationViewMediator, IPromptEventL
         {
 
             m_scene.gameObject.SetActive(true);
-            (ApplicationControllerCenter.instance as ApplicationControllerCenter).terrainApplicationController().switchUIMode(true, m_scene.m_sceneRegion, m_scene);
-            (ApplicationControllerCenter.instance as ApplicationControllerCenter).myPlayerApplicationController().moveToUIScene(Vector3.zero, new Vector3(1, 0, 0), false, true);
+            ApplicationControllerCenter.instance.terrainApplicationController().switchUIMode(true, m_scene.m_sceneRegion, m_scene);
+            ApplicationControllerCenter.instance.myPlayerApplicationController().moveToUIScene(Vector3.zero, new Vector3(1, 0, 0), false, true);
             TriggerManager.instance.applyUIBornTrigger(m_scene.m_bornTrigger);
 
             // Selects the boat tab and starts the camera move whose completion tells the guide
@@ -186,13 +186,13 @@ public class BoatMediator : BaseFullScreenApplicationViewMediator, IPromptEventL
 
     protected override bool onInitPreFirstLoadInner()
     {
-        (ApplicationControllerCenter.instance as ApplicationControllerCenter).loadApplicationController().addPackageLoadAsset(m_loadId, LoadApplicationController.LoadAssetType.Scene, "SceneCarrier", "SceneCarrier", null, false, false);
+        ApplicationControllerCenter.instance.loadApplicationController().addPackageLoadAsset(m_loadId, LoadApplicationController.LoadAssetType.Scene, "SceneCarrier", "SceneCarrier", null, false, false);
         return true;
     }
 
     protected override void onUnInitLoadAssetsInner()
     {
-        (ApplicationControllerCenter.instance as ApplicationControllerCenter).loadApplicationController().destroyAsset(LoadApplicationController.LoadAssetType.Scene, "SceneCarrier");
+        ApplicationControllerCenter.instance.loadApplicationController().destroyAsset(LoadApplicationController.LoadAssetType.Scene, "SceneCarrier");
     }
 
     /// <summary>
@@ -204,8 +204,8 @@ public class BoatMediator : BaseFullScreenApplicationViewMediator, IPromptEventL
         base.doPrepareHideWindow();
         if (m_scene != null)
         {
-            (ApplicationControllerCenter.instance as ApplicationControllerCenter).myPlayerApplicationController().moveBackFromUIScene(false, true);
-            (ApplicationControllerCenter.instance as ApplicationControllerCenter).terrainApplicationController().switchUIMode(false, m_scene.m_sceneRegion, m_scene);
+            ApplicationControllerCenter.instance.myPlayerApplicationController().moveBackFromUIScene(false, true);
+            ApplicationControllerCenter.instance.terrainApplicationController().switchUIMode(false, m_scene.m_sceneRegion, m_scene);
         }
     }
 
