@@ -104,7 +104,7 @@ namespace CyviDor
 		{
 			// petList is the shared m_tempList. Nothing below may call a method that clears it
 			// while the loop is running.
-			List<ClientItem> petList = this.getItemListByFuncType( (int)ItemConfigData.FUN_TYPE_PET );
+			List<ClientItem> petList = this.getItemListByFuncType( ItemConfigData.FUN_TYPE_PET );
 
 			if( m_petSortList == null )
 			{
@@ -237,7 +237,7 @@ namespace CyviDor
 		
 		public bool hasExpPet()
 		{
-			List<ClientItem> petList = this.getItemListByFuncType( (int)ItemConfigData.FUN_TYPE_PET );
+			List<ClientItem> petList = this.getItemListByFuncType( ItemConfigData.FUN_TYPE_PET );
 			
 			NPetConfigData tmpPetData = null ;
 			
@@ -914,7 +914,7 @@ namespace CyviDor
 				}
 
 				if( itemConfig.getFuncType() !=
-				   ( (int)ItemConfigData.FUN_TYPE_LS_STONE ))
+				   ( ItemConfigData.FUN_TYPE_LS_STONE ))
 				{
 					continue;
 				}
@@ -1218,7 +1218,7 @@ namespace CyviDor
 			foreach( int itemID in m_equipStoneDic.Keys )
 			{
 				ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig( itemID );
-				if( itemConfig == null || itemConfig.getFuncType() != ( int )ItemConfigData.FUN_TYPE_DIAMOND )
+				if( itemConfig == null || itemConfig.getFuncType() != ItemConfigData.FUN_TYPE_DIAMOND )
 				{
 					continue;
 				}
@@ -1515,7 +1515,7 @@ namespace CyviDor
 			info.positon.pack_type = itemConfig.getPackType();
 			
 			//这里缩写：把原来的外部调用整合进这个接口中来了。
-			if( info.pet_expSpecified && itemConfig.getFuncType() == (int)ItemConfigData.FUN_TYPE_PET /* 11 */ )
+			if( info.pet_expSpecified && itemConfig.getFuncType() == ItemConfigData.FUN_TYPE_PET /* 11 */ )
 			{
 				NPetConfigData tmpPetData = ConfigDataManagerCenter.getInstance().getData( (int)ConfigDataType.NPET , info.base_id ) as NPetConfigData ;
 				
@@ -1753,7 +1753,7 @@ namespace CyviDor
 			
 			ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig( info.base_id );
 			
-			if( itemConfig.getFuncType() == (int)ItemConfigData.FUN_TYPE_PET )
+			if( itemConfig.getFuncType() == ItemConfigData.FUN_TYPE_PET )
 			{
 				NPetConfigData tmpPetData = CDMC.instance.getData( (int)ConfigDataType.NPET , info.base_id ) as NPetConfigData ;
 				//如果扔了的是攻击能力是真实宠物
@@ -1833,7 +1833,7 @@ namespace CyviDor
 		{
 			this.m_tempList.Clear();
 			
-			int curPackType = this.m_funTypePackageDic[(int)ItemConfigData.FUN_TYPE_AVATAR];
+			int curPackType = this.m_funTypePackageDic[ItemConfigData.FUN_TYPE_AVATAR];
 
 			List<ClientItem> packItemList = this.m_itemPackList[ (kPackageType)curPackType ];
 			
@@ -1841,7 +1841,7 @@ namespace CyviDor
 			{
 				ItemConfigData itemConfig = ConfigDataManagerCenter.getItemConfig( itemInfo.base_id );
 				
-				if( itemConfig.getFuncType() != ( int )ItemConfigData.FUN_TYPE_AVATAR )
+				if( itemConfig.getFuncType() != ItemConfigData.FUN_TYPE_AVATAR )
 				{
 					continue;
 				}
@@ -1928,7 +1928,7 @@ namespace CyviDor
 				return null;
 			}
 
-			PackageVolomeVO volome = this.m_packVolomeList[ type ] as PackageVolomeVO ;
+			PackageVolomeVO volome = this.m_packVolomeList[ type ] ;
 			
 			return volome ;
 		}
@@ -2169,7 +2169,7 @@ namespace CyviDor
 		
 		public bool hasCanEmbedDiamond( int diamondType , kEquipType equipid )
 		{
-			System.Collections.Generic.List<ClientItem> diamondList = this.getPackageItemList( (kPackageType)kPackageType.kPackageType_DiamondPack );
+			System.Collections.Generic.List<ClientItem> diamondList = this.getPackageItemList( kPackageType.kPackageType_DiamondPack );
 			
 			foreach( ClientItem info in diamondList )
 			{
@@ -2179,7 +2179,7 @@ namespace CyviDor
 				
 				int itemFuncType = itemConfig.getFuncType();
 				
-				if( itemFuncType != (int)ItemConfigData.FUN_TYPE_DIAMOND )
+				if( itemFuncType != ItemConfigData.FUN_TYPE_DIAMOND )
 				{
 					continue;
 				}
