@@ -101,7 +101,7 @@ namespace CyviDor
             {
                 for (int j = 0; j < cellTypeNum; j++)
                 {
-                    this.cells[i, j] = (UISpriteWrapper)Instantiate(this.tmpSprite);
+                    this.cells[i, j] = Instantiate(this.tmpSprite);
                     this.cells[i, j].spriteName = StringUtils.combine(i, "_", j);
                     this.cells[i, j].name = StringUtils.combine("cell_", i, "_", j);
                     BoxCollider boxColider = this.cells[i, j].GetComponent<BoxCollider>();
@@ -286,7 +286,7 @@ namespace CyviDor
         private void startGame()
         {
             playShowLabelContent(false, LanguageConfig.instance.getCommonString(882));
-            this.countTime = (float)m_countSecs;
+            this.countTime = m_countSecs;
 
             //所有的列表数据重置
             if (this.selectedAnswerMap.Count > 0)

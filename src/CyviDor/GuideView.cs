@@ -217,7 +217,7 @@ namespace CyviDor
                     }
                     if (null == m_skipTween)
                     {
-                        m_skipTween = skipButton.gameObject.AddComponent<TweenPause>() as TweenPause;
+                        m_skipTween = skipButton.gameObject.AddComponent<TweenPause>();
                     }
                     // The finish handler is hooked only when the tween is first acquired, so
                     // repeated CG shows do not register it twice.
