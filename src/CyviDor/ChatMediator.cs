@@ -473,7 +473,7 @@ namespace CyviDor
 
 			// Reuses the existing cooldown entry, or creates one, and sets it to the chat cooldown
 			// from the player's VIP level config.
-			ClientCDInfo cd = (ClientCDInfo)AppCC.instance.myPlayerController.getCDInfo(ChatMediator.CHAT_SPEAK_CD_TYPE);
+			ClientCDInfo cd = AppCC.instance.myPlayerController.getCDInfo(ChatMediator.CHAT_SPEAK_CD_TYPE);
 
 			if (cd == null)
 			{

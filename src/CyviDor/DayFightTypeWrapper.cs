@@ -300,7 +300,7 @@ namespace CyviDor
 			// 2 gives 2 left.
 			int leftCount = buyInfo.doneCount + limitInfo.totleCount - limitInfo.doneCount;
 			m_btnOneKey.setParam(leftCount);
-			bool isSysOpen = AppCC.instance.myPlayerController.isSysOpen((int)openId);
+			bool isSysOpen = AppCC.instance.myPlayerController.isSysOpen(openId);
 			m_countTxt.setParam(0);
 			if (isSysOpen)
 			{

@@ -986,7 +986,7 @@ namespace CyviDor
 				{
 					continue;
 				}
-				if ((int)pathConfig.getType() != PathConfigData.TYPE_COPY_BAG)
+				if (pathConfig.getType() != PathConfigData.TYPE_COPY_BAG)
 				{
 					continue;
 				}

@@ -181,7 +181,7 @@ public class RotateKaiFuWrapper : UIWrapper,IPromptEventListener,IUIButtonWrappe
         
 		//开服时间
 		int serverSecs = roleData.getServerStartTime();
-		int showDataZero = (int)UtilityFunction.getZeorDateSecs(serverSecs);
+		int showDataZero = UtilityFunction.getZeorDateSecs(serverSecs);
 		// Start day is 1-based and counts from server start; end day counts from the zero hour of
 		// the start date.
 		int minSecs = (config.getStartDay() - 1) * 3600 * 24;
