@@ -295,7 +295,7 @@ namespace CyviDor
 			m_btnStart.isEnabled = true;
 			m_btnInviteWorld.hide();
 			m_btnInviteFri.hide();
-			if ((UnityEngine.Object)m_weaponBeiTxt != (UnityEngine.Object)null) {
+			if (m_weaponBeiTxt != null) {
 				m_weaponBeiTxt.hide();
 			}
 		}

@@ -263,7 +263,7 @@ namespace CyviDor
         {
             if (wrapper.buttonKey.Equals("btn"))
             {
-                int index = (int)((IUIParamWrapper)wrapper).getParam();
+                int index = (int)wrapper.getParam();
                 setCheck(index);
                 m_MyGrid.lookAt(index);
             }
@@ -277,7 +277,7 @@ namespace CyviDor
                 // A stored day equal to today's means the option is on, so sending 0 turns it off;
                 // otherwise today's day of week is stored. The checkbox refreshes only on the next
                 // setCheckState.
-                int check =(int) ((IUIParamWrapper)wrapper).getParam();
+                int check =(int) wrapper.getParam();
                 AttrKeyValue kv = new AttrKeyValue();
                 m_msg.vars.Clear();
                 kv.key= 9;

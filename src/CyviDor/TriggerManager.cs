@@ -109,7 +109,7 @@ namespace CyviDor
                 {
                     // This writes both lock flags onto the point itself, so the change stays for
                     // every later start of that point, not just this one.
-                    if (replaceLockControl && ((point as object) is SceneCameraTriggerPoint))
+                    if (replaceLockControl && (point is SceneCameraTriggerPoint))
                     {
                         (point as SceneCameraTriggerPoint).lockPlayerControl = lockPlayerControl;
                         (point as SceneCameraTriggerPoint).endLockPlayerControl = lockPlayerControl;
