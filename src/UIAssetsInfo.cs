@@ -86,7 +86,7 @@ public class UIAssetsInfo : MonoBehaviour
         }
         else if ((ui as UISpriteWrapper))
         {
-            ((UISprite)(ui as UISpriteWrapper)).atlas = UIAssetsManager.instance.getAtlas(assetName);
+            (ui as UISpriteWrapper).atlas = UIAssetsManager.instance.getAtlas(assetName);
         }
 		else if ((ui as MeshUIWrapper))
         {

@@ -238,7 +238,7 @@ public class UIScriptParser
         varName = varName.Trim();
         varType = varType.Trim();
         varValue = varValue.Trim();
-        if (!varMap.ContainsKey((varName as string)))
+        if (!varMap.ContainsKey(varName))
         {
             if (string.IsNullOrEmpty(varType))
             {

@@ -934,7 +934,7 @@ public class UIWrapperLayout
         {
             if (wrapper.width < screenW)
             {
-                wrapper.width = (int)screenW;
+                wrapper.width = screenW;
                 // The int cast truncates, so the non-driving side can be up to 1 px short of the
                 // exact ratio.
                 wrapper.height = (int)(screenW / aspect);
@@ -942,7 +942,7 @@ public class UIWrapperLayout
 
             if (wrapper.height < screenH)
             {
-                wrapper.height = (int)screenH;
+                wrapper.height = screenH;
                 wrapper.width = (int)(screenH * aspect);
             }
         }
@@ -957,7 +957,7 @@ public class UIWrapperLayout
         float aspect = wrapper.height > 0 ? (float)wrapper.width / wrapper.height : 0;
         if (aspect > 0)
         {
-            wrapper.width = (int)screenW;
+            wrapper.width = screenW;
             wrapper.height = (int)(screenW / aspect);
         }
     }
@@ -971,7 +971,7 @@ public class UIWrapperLayout
         float aspect = wrapper.height > 0 ? (float)wrapper.width / wrapper.height : 0;
         if (aspect > 0)
         {
-            wrapper.height = (int)screenH;
+            wrapper.height = screenH;
             wrapper.width = (int)(screenH * aspect);
         }
     }

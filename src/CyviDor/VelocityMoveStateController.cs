@@ -41,7 +41,7 @@ namespace CyviDor
 		#endregion
 
 		public VelocityMoveStateController():
-			base((uint)(1U<<28))
+			base(1U<<28)
 		{ }
 
 		protected PlayerDataMediator pM;
