@@ -324,10 +324,10 @@ namespace CyviDor
 				dropId = wantedTarget.dropid;
 				foreach (com.bridano.v2.character.AttrKeyValue award in wantedTarget.award_infos)
 				{
-					KeyValueVO keyValueVO = new KeyValueVO(0, 0);
-					keyValueVO.m_key = award.key;
-					keyValueVO.m_value = award.value;
-					rewardList.Add(keyValueVO);
+					KeyValueVO awardVO = new KeyValueVO(0, 0);
+					awardVO.m_key = award.key;
+					awardVO.m_value = award.value;
+					rewardList.Add(awardVO);
 				}
 			}
 			else
@@ -369,8 +369,8 @@ namespace CyviDor
 				{
 					if (reward.m_value != 0)
 					{
-						ButtonHookWrapper buttonHookWrapper = this.m_HeadList[hookIndex];
-						UIUtility.hookLazyObject(reward.m_key, reward.m_value, buttonHookWrapper, false);
+						ButtonHookWrapper itemHook = this.m_HeadList[hookIndex];
+						UIUtility.hookLazyObject(reward.m_key, reward.m_value, itemHook, false);
 						hookIndex++;
 					}
 				}
