@@ -535,8 +535,8 @@ namespace CyviDor
             int count = this.m_grid.getItemCount();
             for (int i = 0; i < count; i++)
             {
-                GameObject obj = this.m_grid.getItemAt(i);
-                FriendItemWrapper itemWrapper = obj.GetComponent<FriendItemWrapper>();
+                GameObject row = this.m_grid.getItemAt(i);
+                FriendItemWrapper itemWrapper = row.GetComponent<FriendItemWrapper>();
                 if (itemWrapper.visible == false)
                 {
                     continue;
@@ -681,11 +681,11 @@ namespace CyviDor
         public void updateOnlineState()
         {
             int friendCount = ApplicationControllerCenter.getInstance().friendController.getFriendCount();
-            List<ClientFriendInfo> list = ApplicationControllerCenter.getInstance().friendController.getFriendListBy(kTargetStatusType.enmTargetStatusType_Friend);
+            List<ClientFriendInfo> friendList = ApplicationControllerCenter.getInstance().friendController.getFriendListBy(kTargetStatusType.enmTargetStatusType_Friend);
             List<ClientFriendInfo> blacklist = ApplicationControllerCenter.getInstance().friendController.getFriendListBy(kTargetStatusType.enmTargetStatusType_Black);
             //统计在线人数
             int onlinecount = 0;
-            foreach (ClientFriendInfo info in list)
+            foreach (ClientFriendInfo info in friendList)
             {
                 bool online = ApplicationControllerCenter.getInstance().friendController.isCharOnLine(info.charid);
                 if (online)
@@ -704,7 +704,7 @@ namespace CyviDor
                 }
             }
 
-            m_toggleFriend.text = LanguageConfig.instance.getCommonString(56, onlinecount, list.Count);
+            m_toggleFriend.text = LanguageConfig.instance.getCommonString(56, onlinecount, friendList.Count);
             m_toggleBlack.text = LanguageConfig.instance.getCommonString(638, blackonlinecount, blacklist.Count);
         }
         /// <summary>
@@ -768,10 +768,10 @@ namespace CyviDor
             {
                 status = kTargetStatusType.enmTargetStatusType_Black;
             }
-            List<ClientFriendInfo> list = ApplicationControllerCenter.getInstance().friendController.getFriendListBy(status);
+            List<ClientFriendInfo> friendList = ApplicationControllerCenter.getInstance().friendController.getFriendListBy(status);
             List<ClientRecentTalkInfo> recent = ApplicationControllerCenter.getInstance().friendController.getRecentTalkInfo();
             List<RoleData> nearlist = PlayerWithTerrainMediator.getNearByPlayersStatic();
-            foreach (ClientFriendInfo info in list)
+            foreach (ClientFriendInfo info in friendList)
             {
                 uids.Add(info.charid);
             }

@@ -100,9 +100,9 @@ namespace CyviDor
 			for (int i = 0; i < m_typeList.Count; i++) {
 				int type = m_typeList [i];
 				NPetExchangeTemplete templat = null;
-				GameObject obj = null;
-				obj = this.m_MyGrid.createItem ();
-				templat = obj.GetComponent<NPetExchangeTemplete> ();
+				GameObject row = null;
+				row = this.m_MyGrid.createItem ();
+				templat = row.GetComponent<NPetExchangeTemplete> ();
 				templat.setAttrType (type);
 				m_mySelectList.Add (templat);
 				foreach (ButtonHookWrapper wrapper in templat.m_bagList) {

@@ -160,10 +160,10 @@ namespace CyviDor
 			for(int i=0;i<10;i++){
 				
 				PKShopContainerTemplete gridWrapper=null;
-				GameObject obj=null;
+				GameObject row=null;
 				
-				obj = m_MyGrid.createItem();
-				gridWrapper = obj.GetComponent<PKShopContainerTemplete>();
+				row = m_MyGrid.createItem();
+				gridWrapper = row.GetComponent<PKShopContainerTemplete>();
 				
 				foreach(PkShopItemWrapper wrapper in gridWrapper.m_bagList){
 

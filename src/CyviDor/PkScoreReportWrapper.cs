@@ -59,14 +59,14 @@ namespace CyviDor
                 ClientPKScoreSingleMatchInfo item = list[i];
 				
 				PkScoreReportItemWrapper btn = null;
-				GameObject obj = null;
+				GameObject row = null;
 				if (count>=m_mySelectList.Count)
 				{
 					// The grid item must carry a PkScoreReportItemWrapper; it is cached so later
 					// fills reuse it instead of creating another.
-					obj = m_MyGrid.createItem();
+					row = m_MyGrid.createItem();
 					
-					btn = obj.GetComponent<PkScoreReportItemWrapper>();
+					btn = row.GetComponent<PkScoreReportItemWrapper>();
 					m_mySelectList.Add(btn);
 				}
 				else

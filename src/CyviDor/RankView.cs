@@ -156,14 +156,14 @@ namespace CyviDor
             {
 
                 RankItemWrapper wrapper = null;
-                GameObject obj = null;
+                GameObject row = null;
                 // Rows past the pooled count are created and wired once. Later lists reuse them by
                 // index, so listeners are never added twice.
                 if (sum >= m_mySelectList.Count)
                 {
 
-                    obj = (GameObject)m_MyGrid.createItem();
-                    wrapper = obj.GetComponent<RankItemWrapper>();
+                    row = m_MyGrid.createItem();
+                    wrapper = row.GetComponent<RankItemWrapper>();
                     wrapper.m_btnZan.addListener(this);
                     wrapper.m_btnZan.buttonKey = "zan";
                     wrapper.addListener(this);
