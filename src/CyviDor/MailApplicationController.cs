@@ -76,8 +76,8 @@ namespace CyviDor
             // throws for them.
             for (int i = KaiFuConfigData.LEVEL_RANK; i <= KaiFuConfigData.MOLI_RANK; i++)
             {
-                List<com.bridano.v2.gmactivity.RushAwardInfo> list = new List<com.bridano.v2.gmactivity.RushAwardInfo>();
-                m_rushDic[i] = list;
+                List<com.bridano.v2.gmactivity.RushAwardInfo> rankList = new List<com.bridano.v2.gmactivity.RushAwardInfo>();
+                m_rushDic[i] = rankList;
             }
             // Both pray indices start at -1, so getPrayState reports PRAY_HAS until the server
             // sends the pray data.
@@ -299,11 +299,11 @@ namespace CyviDor
             {
                 return;
             }
-            List<com.bridano.v2.gmactivity.RushAwardInfo> list = m_rushDic[rushTYpe];
+            List<com.bridano.v2.gmactivity.RushAwardInfo> rankList = m_rushDic[rushTYpe];
             // The rank list is replaced, not merged. The same list object is kept, so references
             // already handed out by getRushNameList see the new entries.
-            list.Clear();
-            list.AddRange(infos);
+            rankList.Clear();
+            rankList.AddRange(infos);
         }
 
         public List<com.bridano.v2.gmactivity.RushAwardInfo> getRushNameList(int rushTYpe)
@@ -313,8 +313,8 @@ namespace CyviDor
 
         public com.bridano.v2.gmactivity.RushAwardInfo getRushNameBy(int rushType, int rushid)
         {
-            List<com.bridano.v2.gmactivity.RushAwardInfo> list = getRushNameList(rushType);
-            foreach (var tnode in list)
+            List<com.bridano.v2.gmactivity.RushAwardInfo> rankList = getRushNameList(rushType);
+            foreach (var tnode in rankList)
             {
                 if (tnode.rushid == rushid)
                 {

@@ -494,12 +494,12 @@ namespace CyviDor
             if (m_curType == 2)
             {
                 bool isGangLeader = false;
-				com.bridano.v2.gang.ClientGangMemberInfo info4 = AppCC.instance.gangController.getGangMember(GameCommonInfo.MY_UID);
-                if (info4 != null)
+				com.bridano.v2.gang.ClientGangMemberInfo myMember = AppCC.instance.gangController.getGangMember(GameCommonInfo.MY_UID);
+                if (myMember != null)
                 {
 					// Leader and vice may use action 6. Only the leader gets action 9, and
 					// ignoring subtype 6 also hides action 9.
-					if (info4.job == kGangJobType.GangJobType_Captain || info4.job == kGangJobType.kGangJobType_Vice)
+					if (myMember.job == kGangJobType.GangJobType_Captain || myMember.job == kGangJobType.kGangJobType_Vice)
                     {
                         isGangLeader = true;
                     }
@@ -512,7 +512,7 @@ namespace CyviDor
                     m_popupList.Add(info);
                 }
                 //gang transfer
-				if (info4 != null && info4.job ==kGangJobType.GangJobType_Captain && !show)
+				if (myMember != null && myMember.job ==kGangJobType.GangJobType_Captain && !show)
                 {
                     info = PopUpSubyTypeDefine.createData(1, 9, m_curUserObj);
                     m_popupList.Add(info);

@@ -430,8 +430,8 @@ namespace CyviDor
 			{
 				return ;
 			}
-			List<int> list = m_taskNpcDic[npcid];
-			foreach(int configid in list)
+			List<int> configIds = m_taskNpcDic[npcid];
+			foreach(int configid in configIds)
 			{
 				m_tempNpcList.Add(configid);
 			}
@@ -461,18 +461,18 @@ namespace CyviDor
 				{
 					continue ;
 				}
-				List<int> list = null;
+				List<int> configIds = null;
 				int npcId = config.getNpcID();
 				if(m_taskNpcDic.ContainsKey(npcId)==false)
 				{
-					list = new List<int>();
+					configIds = new List<int>();
 				}
 				else
 				{
-					list = m_taskNpcDic[npcId];
+					configIds = m_taskNpcDic[npcId];
 				}
-				list.Add(iConfigId);
-				m_taskNpcDic[npcId] = list;
+				configIds.Add(iConfigId);
+				m_taskNpcDic[npcId] = configIds;
 			}
 		}
 		
@@ -713,18 +713,18 @@ namespace CyviDor
 					statVo.nType = 10;
 					statVo.nValue = taskInfo.questid;
 					ApplicationFacade.getInstance().SendNotification("POST_STATISTICS_MESSAGE",statVo);
-					string str = string.Empty;
+					string noticeText = string.Empty;
 					if(taskConfigData.getType()==TaskConfigData.TYPE_DAILY)
 					{
-						str = LanguageConfig.instance.getCommonString(355,taskConfigData.getName());
+						noticeText = LanguageConfig.instance.getCommonString(355,taskConfigData.getName());
 					}
 					else if(taskConfigData.getEndNpc() >0)
 					{
-						str = LanguageConfig.instance.getCommonString(360,taskConfigData.getName());
+						noticeText = LanguageConfig.instance.getCommonString(360,taskConfigData.getName());
 					}
 					else if(taskConfigData.isRealSubTask() == true)
 					{
-						str = LanguageConfig.instance.getCommonString(360,taskConfigData.getName());
+						noticeText = LanguageConfig.instance.getCommonString(360,taskConfigData.getName());
 					}
 					else if(taskConfigData.getType()==TaskConfigData.TYPE_WANTED)
 					{
@@ -746,17 +746,17 @@ namespace CyviDor
 							isShowMsgInMsgBar = true;
 						}
 						isShowMsgInMsgBar = false;
-						str = LanguageConfig.instance.getCommonString(2104,taskConfigData.getName());
+						noticeText = LanguageConfig.instance.getCommonString(2104,taskConfigData.getName());
 					}
 					else
 					{
-						str = LanguageConfig.instance.getCommonString(356,taskConfigData.getName());
+						noticeText = LanguageConfig.instance.getCommonString(356,taskConfigData.getName());
 					}
 					if(isShowMsgInMsgBar == true)
 					{
 						KeyValueVO vo = new KeyValueVO(0,0);
 						vo.m_key = taskInfo.questid;
-						vo.m_param = str;
+						vo.m_param = noticeText;
 						ApplicationFacade.getInstance().SendNotification("ADD_ONE_COMPLETE_TASK_NOTICE",vo);
 					}
 				}
@@ -982,11 +982,11 @@ namespace CyviDor
 		{
 			if(m_npcTaskMap.ContainsKey(npcId))
 			{
-				List<QuestInfoBase> list = m_npcTaskMap[npcId];
+				List<QuestInfoBase> npcTasks = m_npcTaskMap[npcId];
 				QuestInfoBase task = null;
-				for(int i=0,length = list.Count;i<length;i++)
+				for(int i=0,length = npcTasks.Count;i<length;i++)
 				{
-					task = list[i];
+					task = npcTasks[i];
 					if(task.status==TASK_COMPLETE)
 					{
 						return task;
@@ -1010,12 +1010,12 @@ namespace CyviDor
 		{
 			if(m_npcTaskMap.ContainsKey(npcId))
 			{
-				List<QuestInfoBase> list = m_npcTaskMap[npcId];
-				for(int i=0,length = list.Count;i<length;i++)
+				List<QuestInfoBase> npcTasks = m_npcTaskMap[npcId];
+				for(int i=0,length = npcTasks.Count;i<length;i++)
 				{
-					if(list[i].status==state)
+					if(npcTasks[i].status==state)
 					{
-						return list[i].questid;
+						return npcTasks[i].questid;
 					}
 				}
 			}
@@ -1037,38 +1037,38 @@ namespace CyviDor
 			bool hasShowState = false;
 			if(m_npcTaskMap.ContainsKey(npcId))
 			{
-				List<QuestInfoBase> list = m_npcTaskMap[npcId];
-				for(int i=0,length = list.Count;i<length;i++)
+				List<QuestInfoBase> npcTasks = m_npcTaskMap[npcId];
+				for(int i=0,length = npcTasks.Count;i<length;i++)
 				{
-					TaskConfigData taskData =  ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_TASK,list[i].questid) as TaskConfigData;
+					TaskConfigData taskData =  ConfigDataManagerCenter.getInstance().getData(ConfigDataType.CONFIG_TASK,npcTasks[i].questid) as TaskConfigData;
 					int startnpc = taskData.getStartNpc();
 					int overnpc = taskData.getEndNpc();
-					if(list[i].status==TASK_COMPLETE)
+					if(npcTasks[i].status==TASK_COMPLETE)
 					{
 						if(overnpc ==  npcId)
 						{
 							hasGiveState = true;
                         }
 					}
-					else if(list[i].status==TASK_ACCEPT)
+					else if(npcTasks[i].status==TASK_ACCEPT)
 					{
 						if(startnpc == npcId)
 						{
 							hasAcceptState = true;
 						}
 					}
-					else if(list[i].status==TASK_GOING)
+					else if(npcTasks[i].status==TASK_GOING)
 					{
 						if(overnpc == npcId)
 						{
 							hasCompleteState = true;
 						}
 					}
-					else if(list[i].status==TASK_SUBMIT)
+					else if(npcTasks[i].status==TASK_SUBMIT)
 					{
 						hasCommitState = true;
 					}
-					else if(list[i].status==TASK_SHOW)
+					else if(npcTasks[i].status==TASK_SHOW)
 					{
 						hasShowState = true;
 					}
