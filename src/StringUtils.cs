@@ -136,20 +136,20 @@ public class StringUtils{
 	 */
 	public static string toString(string separator , List<int> list){
 		
-		string str = string.Empty;
+		string result = string.Empty;
 		
-		// A separator is only added once str is non-empty, so a list item turning into an empty
+		// A separator is only added once result is non-empty, so a list item turning into an empty
 		// string would drop its separator.
 		for (int i = 0, imax = list.Count; i < imax; i++){
 			
-			if( string.IsNullOrEmpty( str ) == false ){
-				str = StringUtils.combine ( str , separator );
+			if( string.IsNullOrEmpty( result ) == false ){
+				result = StringUtils.combine ( result , separator );
 			}
 			
-			str = StringUtils.combine ( str , list[i].ToString () );
+			result = StringUtils.combine ( result , list[i].ToString () );
 		}
 		
-		return str;
+		return result;
 	}
 
 }

@@ -453,12 +453,12 @@ public class UIScrollViewWrapper : UIPureEventWrapper<IUIScrollViewWrapperEventL
     {
         if (m_uiPanel != null)
         {
-            Vector4 vector = m_uiPanel.baseClipRegion;
+            Vector4 clipRegion = m_uiPanel.baseClipRegion;
             // The clip centre sits at half the width so the region starts at the left edge, e.g.
             // width 300 gives x 150, z 300; the (int) cast drops the half pixel of an odd width.
-            vector.x = (int)(width * 0.5f);
-            vector.z = width;
-            m_uiPanel.baseClipRegion = vector;
+            clipRegion.x = (int)(width * 0.5f);
+            clipRegion.z = width;
+            m_uiPanel.baseClipRegion = clipRegion;
             m_uiPanel.clipOffset = Vector2.zero;
         }
         if(m_background != null)
@@ -482,12 +482,12 @@ public class UIScrollViewWrapper : UIPureEventWrapper<IUIScrollViewWrapperEventL
     {
         if (m_uiPanel != null)
         {
-            Vector4 vector = m_uiPanel.baseClipRegion;
+            Vector4 clipRegion = m_uiPanel.baseClipRegion;
             // The y axis points up, so the centre is negative: height 200 gives y -100, w 200. The
             // clip offset is cleared so the new region is not shifted by an earlier scroll.
-            vector.y = (int)(-height * 0.5);
-            vector.w = height;
-            m_uiPanel.baseClipRegion = vector;
+            clipRegion.y = (int)(-height * 0.5);
+            clipRegion.w = height;
+            m_uiPanel.baseClipRegion = clipRegion;
             m_uiPanel.clipOffset = Vector2.zero;
         }
         if(m_background != null)
