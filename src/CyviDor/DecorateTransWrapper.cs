@@ -200,8 +200,8 @@ namespace CyviDor
 				TextFieldWrapper item = m_WashList[i];
 				AttrKeyValue attr = info.vdecoreation_attr[i];
 				
-				string str = DecorateTipsWrapper.getColorAttrWashStr(attr.key,attr.value,config);
-				item.m_label.text = str;
+				string washText = DecorateTipsWrapper.getColorAttrWashStr(attr.key,attr.value,config);
+				item.m_label.text = washText;
 				item.m_SP.spriteName = StringUtils.combine("icon_pkAttr_",attr.key);
 				item.show();
 			}
@@ -220,8 +220,8 @@ namespace CyviDor
 			if(slot_pos2>=0)
 			{
 				string hexColor = QualityDefine.getQualityColorTap(bconfigB.getQuality());
-				string str1 = ConfigDataUtility.getColorText(LanguageConfig.instance.getCommonString(1899,new object[]{bconfigB.getName()}),hexColor);
-				UIUtility.hookLazyObjectWithWords(info.base_id,str1,m_hookRight);
+				string compareLabel = ConfigDataUtility.getColorText(LanguageConfig.instance.getCommonString(1899,new object[]{bconfigB.getName()}),hexColor);
+				UIUtility.hookLazyObjectWithWords(info.base_id,compareLabel,m_hookRight);
 			}
 			else
 			{
@@ -246,8 +246,8 @@ namespace CyviDor
 				TextFieldWrapper item = m_ShiList[i];
 				AttrKeyValue attr = compareItem.vdecoreation_attr[i];
 				
-				string str = DecorateTipsWrapper.getColorAttrWashStr(attr.key,attr.value,configB);
-				item.m_label.text = str;
+				string washText = DecorateTipsWrapper.getColorAttrWashStr(attr.key,attr.value,configB);
+				item.m_label.text = washText;
 				item.m_SP.spriteName = StringUtils.combine("icon_pkAttr_",attr.key);
 				item.show();
 			}

@@ -93,31 +93,31 @@ namespace CyviDor
 			reset();
 			m_msg.copyid = copyid;
 			CopyConfigData copyConfig = ConfigDataManagerCenter.getInstance().getData(9,copyid) as CopyConfigData;
-			Dictionary<int,int> list = ConsumeUtility.getDropDicBy(copyConfig.getAllMonsterDropList());
-			List<int> list2 = null;
+			Dictionary<int,int> dropCounts = ConsumeUtility.getDropDicBy(copyConfig.getAllMonsterDropList());
+			List<int> dropBagIds = null;
 			int star = AppCC.instance.copyController.getCopyStar(copyConfig.getId());
 			// Stages with at least one star show the regular drop bag, uncleared ones the
 			// first-clear bag.
 			if(star > 0){
-				list2 = copyConfig.getShowDropBag();
+				dropBagIds = copyConfig.getShowDropBag();
 			}else{
-				list2 = copyConfig.getFirstShowDropBag();
+				dropBagIds = copyConfig.getFirstShowDropBag();
 			}
-			foreach(int id in list2){
+			foreach(int id in dropBagIds){
 				List<KeyValueVO> mlist = ConsumeUtility.getDropList(id,-1,-1);
 				foreach(KeyValueVO item in mlist){
 					int tempCount = 0;
-					if(list.ContainsKey(item.m_key)){
-						tempCount = list[item.m_key];
+					if(dropCounts.ContainsKey(item.m_key)){
+						tempCount = dropCounts[item.m_key];
 					}
 					// Counts from drop bags are added onto the monster drops for the same id, e.g.
 					// 2 from monsters plus 3 from a bag gives 5.
-					list[item.m_key] = tempCount + item.m_value;
+					dropCounts[item.m_key] = tempCount + item.m_value;
 				}
 			}
 			int count = 0;
-			foreach(int itemID in list.Keys){
-				int itemCount = list[itemID];
+			foreach(int itemID in dropCounts.Keys){
+				int itemCount = dropCounts[itemID];
 				// Drops beyond the number of head slots are never shown.
 				if(count >= m_HeadList.Count){
 					break;

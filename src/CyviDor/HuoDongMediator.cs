@@ -207,13 +207,13 @@ namespace CyviDor
 			int sysID = 0;
 			if(m_view!=null && int.TryParse(targetName,out sysID))
 			{
-				GameObject obj = m_view.m_huodongWrapper.getItemBySystemID(sysID);
-				if(obj != null)
+				GameObject itemObject = m_view.m_huodongWrapper.getItemBySystemID(sysID);
+				if(itemObject != null)
 				{
-					GuideTarget guild = obj.GetComponent<GuideTarget>();
+					GuideTarget guild = itemObject.GetComponent<GuideTarget>();
 					if(guild == null)
 					{
-						guild = obj.AddComponent<GuideTarget>();
+						guild = itemObject.AddComponent<GuideTarget>();
 					}
 					guild.targetType = GuideTarget.TargetType.Button;
 					guild.updatePositionAlways = true;

@@ -187,10 +187,10 @@ namespace CyviDor
                 this.m_maxCount = data.getFirstIntValue();
             }
 
-            ConstConfigData data1 = CDMC.instance.getData(43, 137) as ConstConfigData;
-            if (data1 != null)
+            ConstConfigData checkInData = CDMC.instance.getData(43, 137) as ConstConfigData;
+            if (checkInData != null)
             {
-                this.m_checkInSecs = data1.getFirstIntValue();
+                this.m_checkInSecs = checkInData.getFirstIntValue();
             }
         }
 
@@ -219,13 +219,13 @@ namespace CyviDor
             // index-aligned, match count to drop id.
             if (this.m_countList == null)
             {
-                ConstConfigData data1 = CDMC.instance.getData(43, 132) as ConstConfigData;
-                ConstConfigData data2 = CDMC.instance.getData(43, 133) as ConstConfigData; 
+                ConstConfigData countData = CDMC.instance.getData(43, 132) as ConstConfigData;
+                ConstConfigData dropData = CDMC.instance.getData(43, 133) as ConstConfigData; 
                 m_countList = new List<int>();
                 m_dropList = new List<int>();
 
-                m_countList.AddRange(data1.getValueList());
-                m_dropList.AddRange(data2.getValueList());       
+                m_countList.AddRange(countData.getValueList());
+                m_dropList.AddRange(dropData.getValueList());       
             }
 
             LimitInfo countInfo = ApplicationControllerCenter.instance.myPlayerApplicationController().getDayLimitInfo(95);

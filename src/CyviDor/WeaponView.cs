@@ -295,16 +295,16 @@ namespace CyviDor
            
             m_sortList.Sort(compare);
             ButtonHookWrapper temp = null;
-            ClientWeapon item1 = null;
+            ClientWeapon weapon = null;
             for (int i = 0, max = m_mySelectList.Count; i < max; i++)
             {
                 temp = m_mySelectList[i];
-                item1 = null;
+                weapon = null;
                 if (i < m_sortList.Count)
                 {
-                    item1 = m_sortList[i];
+                    weapon = m_sortList[i];
                 }
-                setHookDate(temp, item1);
+                setHookDate(temp, weapon);
             }
         }
 

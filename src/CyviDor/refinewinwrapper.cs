@@ -134,12 +134,12 @@ namespace CyviDor {
                    //计算可以获得的总的衣服
                    List<KeyValueVO> dropList = ConsumeUtility.getDropList(dropTmp, -1, -1);
 
-                   foreach (KeyValueVO vo2 in dropList) {
-                       int tmpID = vo2.m_key;
+                   foreach (KeyValueVO drop in dropList) {
+                       int tmpID = drop.m_key;
                        // Each drop amount is multiplied by the refine multiplier and added up per
                        // item id. Example: a drop of 4 with multiplier 3, plus 2 already stored,
                        // gives 14.
-                       int tmpNum = vo2.m_value * dropNum;
+                       int tmpNum = drop.m_value * dropNum;
 
                        int oldNum = 0;
                        if (refineAwardDic.ContainsKey(tmpID)) {
