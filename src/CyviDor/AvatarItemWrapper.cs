@@ -233,8 +233,8 @@ namespace CyviDor
 
         protected void setCountDown(int leftSec)
         {
-            string str = GameFunction.getCountDownStr(leftSec, true);
-            m_countDownTxt.m_content.text = str;
+            string countDownText = GameFunction.getCountDownStr(leftSec, true);
+            m_countDownTxt.m_content.text = countDownText;
         }
 
 

@@ -122,8 +122,8 @@ namespace CyviDor
 		}
 
 		public void onPromptResponse(PromptDefine.ButtonStyle buttonStyle, object param) {
-			string str = (string)param;
-			if(str.Contains("backDetails")){
+			string promptKey = (string)param;
+			if(promptKey.Contains("backDetails")){
 			}
 		}
 

@@ -59,10 +59,10 @@ namespace CyviDor {
 			// config order, and duplicate keys are all kept.
 			ConfigDataUtility.parseMultiValue( xmlObj.Attribute("vattrs"), ref lst);
 			
-			foreach(string str in lst)
+			foreach(string pair in lst)
 			{
 				KeyValueVO vo = new KeyValueVO(0,0);
-				vo.setKeyValue(str, '|');
+				vo.setKeyValue(pair, '|');
 				
 				m_attrList.Add(vo);
 			}

@@ -149,14 +149,14 @@ namespace CyviDor
             }
 
             string effect1 = ResourcePath.getEffectPath("fx_xiaobcsong");
-            GameObject go1 = ApplicationControllerCenter.getInstance().loadApplicationController().startLoadNow
+            GameObject effectObject = ApplicationControllerCenter.getInstance().loadApplicationController().startLoadNow
 				<GameObject>(LoadApplicationController.LoadAssetType.GameObject, effect1, effect1);
-            if (go1 != null)
+            if (effectObject != null)
             {
-                SceneEffectObject so = go1.GetComponent<SceneEffectObject>();
+                SceneEffectObject so = effectObject.GetComponent<SceneEffectObject>();
                 if (so == null)
                 {
-                    so = go1.AddComponent<SceneEffectObject>();
+                    so = effectObject.AddComponent<SceneEffectObject>();
                 }
                 return so;
             }

@@ -35,10 +35,10 @@ namespace CyviDor {
             m_maxInnerStar = int.Parse(xmlObj.Attribute("max_inner_star"));
             m_iconScale = int.Parse(xmlObj.Attribute("icon_scale"));
             m_sendAvatarItemDic = new Dictionary<int, int>();
-            List<string> list = new List<string>();
-            ConfigDataUtility.parseMultiValue(xmlObj.Attribute("item_id"), ref list);
+            List<string> itemPairs = new List<string>();
+            ConfigDataUtility.parseMultiValue(xmlObj.Attribute("item_id"), ref itemPairs);
 
-            foreach (string s in list) {
+            foreach (string s in itemPairs) {
                 KeyValueVO tmp = new KeyValueVO();
                 tmp.setKeyValue(s, '|');
                 // A repeated career key overwrites the earlier item id.

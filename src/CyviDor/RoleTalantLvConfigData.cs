@@ -31,9 +31,9 @@ namespace CyviDor
             m_needRoleLevel = int.Parse(xmlObj.Attribute("need_role_level"));
             m_attriDic = new Dictionary<int, int>();
             m_attriList = new List<KeyValueVO>();
-            List<string> list = new List<string>();
-            ConfigDataUtility.parseMultiValue(xmlObj.Attribute("attr_add"), ref list);
-            foreach (string s in list)
+            List<string> attrPairs = new List<string>();
+            ConfigDataUtility.parseMultiValue(xmlObj.Attribute("attr_add"), ref attrPairs);
+            foreach (string s in attrPairs)
             {
                 KeyValueVO tmp = new KeyValueVO();
                 tmp.setKeyValue(s, '|');

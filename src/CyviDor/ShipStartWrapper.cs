@@ -103,8 +103,8 @@ namespace CyviDor
             ConstConfigData constConfigData = ConfigDataManagerCenter.getConstConfig(95);
             int countIndex = constConfigData.getFirstIntValue();
             // Run time is the first int of const config 95, shown as a countdown string.
-            string str = GameFunction.getCountDownStr(countIndex, true);
-            this.m_needTimeTxt.m_label.text = str;
+            string runTimeText = GameFunction.getCountDownStr(countIndex, true);
+            this.m_needTimeTxt.m_label.text = runTimeText;
 
             // Picks the unlocked transport with the highest id; ids are assumed positive, so none
             // unlocked leaves 0.

@@ -92,8 +92,8 @@ namespace CyviDor
                 }
                 else
                 {
-                    string str = (string) notification.Body;
-                    this.m_vo.m_key = int.Parse(str);
+                    string copyIdText = (string) notification.Body;
+                    this.m_vo.m_key = int.Parse(copyIdText);
                 }
                 if (CopyConfigData.isEliteCopy(this.m_vo.m_key))
                 {
