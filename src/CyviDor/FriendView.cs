@@ -837,11 +837,11 @@ namespace CyviDor
                 this.m_scrollView.show();
                 if (status == (int)kTargetStatusType.enmTargetStatusType_Friend || status == (int)kTargetStatusType.enmTargetStatusType_Black)
                 {
-                    List<ClientFriendInfo> list = ApplicationControllerCenter.getInstance().friendController.getFriendListBy((kTargetStatusType)status);
-                    list.Sort(new System.Comparison<ClientFriendInfo>(CompareFriend));
-                    list.Reverse();
+                    List<ClientFriendInfo> friends = ApplicationControllerCenter.getInstance().friendController.getFriendListBy((kTargetStatusType)status);
+                    friends.Sort(new System.Comparison<ClientFriendInfo>(CompareFriend));
+                    friends.Reverse();
                     int i = 0;
-                    foreach (ClientFriendInfo info in list)
+                    foreach (ClientFriendInfo info in friends)
                     {
                         GameObject item = null;
                         if (i < this.m_grid.getItemCount())
@@ -855,18 +855,18 @@ namespace CyviDor
                         //添加
                         this.m_grid.activeItemAt(i);
 
-                        FriendItemWrapper wrapper2 = item.GetComponent<FriendItemWrapper>();
-                        wrapper2.setDetails(info.charid);
+                        FriendItemWrapper rowWrapper = item.GetComponent<FriendItemWrapper>();
+                        rowWrapper.setDetails(info.charid);
                         i++;
                     }
                 }
                 else if (status == 0)
                 {
-                    List<ClientRecentTalkInfo> list = ApplicationControllerCenter.getInstance().friendController.getRecentTalkInfo();
-                    list.Sort(new System.Comparison<ClientRecentTalkInfo>(Compare));
-                    list.Reverse();
+                    List<ClientRecentTalkInfo> recentTalks = ApplicationControllerCenter.getInstance().friendController.getRecentTalkInfo();
+                    recentTalks.Sort(new System.Comparison<ClientRecentTalkInfo>(Compare));
+                    recentTalks.Reverse();
                     int i = 0;
-                    foreach (ClientRecentTalkInfo info in list)
+                    foreach (ClientRecentTalkInfo info in recentTalks)
                     {
                         GameObject item = null;
                         if (i < this.m_grid.getItemCount())
@@ -880,8 +880,8 @@ namespace CyviDor
                         //添加
                         this.m_grid.activeItemAt(i);
 
-                        FriendItemWrapper wrapper2 = item.GetComponent<FriendItemWrapper>();
-                        wrapper2.setDetails(info.charid);
+                        FriendItemWrapper rowWrapper = item.GetComponent<FriendItemWrapper>();
+                        rowWrapper.setDetails(info.charid);
                         i++;
                     }
 
@@ -895,24 +895,24 @@ namespace CyviDor
                 FriendItemWrapper firstWrapper = null;
                 if (this.m_grid.getItemCount() > 0)
                 {
-                    FriendItemWrapper wrapper3 = this.m_grid.getItemAt(0).GetComponent<FriendItemWrapper>();
-                    if (wrapper3.visible)
+                    FriendItemWrapper topWrapper = this.m_grid.getItemAt(0).GetComponent<FriendItemWrapper>();
+                    if (topWrapper.visible)
                     {
-                        firstWrapper = wrapper3;
+                        firstWrapper = topWrapper;
                     }
                 }
                 for (int i = 0; i < this.m_grid.getItemCount(); i++)
                 {
-                    FriendItemWrapper wrapper4 = this.m_grid.getItemAt(i).GetComponent<FriendItemWrapper>();
-                    if (wrapper4.visible == false)
+                    FriendItemWrapper rowWrapper = this.m_grid.getItemAt(i).GetComponent<FriendItemWrapper>();
+                    if (rowWrapper.visible == false)
                     {
                         continue;
                     }
                     // Rows store their char id as the button param.
-                    int charid = (int)wrapper4.getParam();
+                    int charid = (int)rowWrapper.getParam();
                     if (charid == m_curSelectCharID)
                     {
-                        selectWrapper = wrapper4;
+                        selectWrapper = rowWrapper;
                         break;
                     }
                 }
@@ -939,7 +939,7 @@ namespace CyviDor
 				int friendnum = 0;
 				int gangnum = 0;
 				int nonenum = 0;
-                foreach (RoleData role2 in nearPlayers)
+                foreach (RoleData role in nearPlayers)
                 {
                     GameObject item = null;
                     if (index < this.m_nearGrid.getItemCount())
@@ -956,8 +956,8 @@ namespace CyviDor
                         wrapper.m_btnLook.buttonKey = "look";
                         m_nearList.Add(wrapper);
                     }
-					ClientFriendInfo info = ApplicationControllerCenter.getInstance().friendController.getFriend(role2.getUID());
-					ClientGangMemberInfo gangmenberinfo = AppCC.instance.gangController.getGangMember(role2.getUID());
+					ClientFriendInfo info = ApplicationControllerCenter.getInstance().friendController.getFriend(role.getUID());
+					ClientGangMemberInfo gangmenberinfo = AppCC.instance.gangController.getGangMember(role.getUID());
 					// Each nearby player is counted once. A friend with status 1 takes priority
 					// over a guild member, so the three counts always add up to nearPlayers.Count.
 					if (info != null && info.status == 1 )
@@ -972,18 +972,18 @@ namespace CyviDor
 					{
 						nonenum++;
 					}
-                    NearItemWrapper item2 = item.GetComponent<NearItemWrapper>();
+                    NearItemWrapper nearWrapper = item.GetComponent<NearItemWrapper>();
                     this.m_nearGrid.activeItemAt(index);
-                    item2.setDetails(role2);
+                    nearWrapper.setDetails(role);
                     // Rows alternate between two background sprites: even indexes get one, odd
                     // indexes the other.
                     if (index % 2 == 0)
                     {
-                        item2.m_bgSp.spriteName = "create-hengB";
+                        nearWrapper.m_bgSp.spriteName = "create-hengB";
                     }
                     else
                     {
-                        item2.m_bgSp.spriteName = "create-hengA";
+                        nearWrapper.m_bgSp.spriteName = "create-hengA";
                     }
                     index++;
                 }

@@ -767,8 +767,8 @@ namespace CyviDor
 			}
 			
 
-			ButtonHookWrapper wrapper=null;
-			ButtonHookWrapper wrapper1=null;
+			ButtonHookWrapper lastBuyWrapper=null;
+			ButtonHookWrapper firstWrapper=null;
 			
 			
 			foreach(PkShopItemWrapper sWrapper in m_mySelectList)
@@ -785,27 +785,27 @@ namespace CyviDor
 				
 				int key = (int)sWrapper.getParam();
 
-				// Breaks early, so the fallback wrapper1 is only used when no match is found.
+				// Breaks early, so the fallback firstWrapper is only used when no match is found.
 				if(key==lastBuyShopKey)
 				{
-					wrapper=sWrapper;
+					lastBuyWrapper=sWrapper;
 					break;
 				}
 				
 				
-				if(wrapper1==null){
-					wrapper1=sWrapper;
+				if(firstWrapper==null){
+					firstWrapper=sWrapper;
 				}
 				
 			}
 			
-			if(wrapper!=null)
+			if(lastBuyWrapper!=null)
 			{
-				wrapper.notifyClick();
+				lastBuyWrapper.notifyClick();
 			}
-			else if(wrapper1!=null)
+			else if(firstWrapper!=null)
 			{
-				wrapper1.notifyClick();
+				firstWrapper.notifyClick();
 			}
 
 			else {

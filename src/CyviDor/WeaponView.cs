@@ -294,17 +294,17 @@ namespace CyviDor
             
            
             m_sortList.Sort(compare);
-            ButtonHookWrapper temp = null;
+            ButtonHookWrapper slot = null;
             ClientWeapon weapon = null;
             for (int i = 0, max = m_mySelectList.Count; i < max; i++)
             {
-                temp = m_mySelectList[i];
+                slot = m_mySelectList[i];
                 weapon = null;
                 if (i < m_sortList.Count)
                 {
                     weapon = m_sortList[i];
                 }
-                setHookDate(temp, weapon);
+                setHookDate(slot, weapon);
             }
         }
 
