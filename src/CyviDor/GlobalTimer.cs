@@ -695,12 +695,12 @@ namespace CyviDor
 			bool handled = false;
 			// Each fetch with true is paired with unlockListeners after the loop. Null entries are
 			// skipped.
-			var list = m_listeners.getListenersListFast(true);
-			for (int i = 0, cnt = list.Count; i < cnt; ++i)
+			var listeners = m_listeners.getListenersListFast(true);
+			for (int i = 0, cnt = listeners.Count; i < cnt; ++i)
 			{
-				if (list[i] != null)
+				if (listeners[i] != null)
 				{
-					list[i].onGlobalTimerEvent(param);
+					listeners[i].onGlobalTimerEvent(param);
 				}
 			}
 			m_listeners.unlockListeners();
@@ -710,12 +710,12 @@ namespace CyviDor
 		protected bool notifyListenersTimerLocal(GlobalTimerParam param)
 		{
 			bool handled = false;
-			var list = m_localListeners.getListenersListFast(true);
-			for (int i = 0, cnt = list.Count; i < cnt; ++i)
+			var listeners = m_localListeners.getListenersListFast(true);
+			for (int i = 0, cnt = listeners.Count; i < cnt; ++i)
 			{
-				if (list[i] != null)
+				if (listeners[i] != null)
 				{
-					list[i].onGlobalTimerLocal(param);
+					listeners[i].onGlobalTimerLocal(param);
 				}
 			}
 			m_localListeners.unlockListeners();
@@ -725,12 +725,12 @@ namespace CyviDor
 		protected bool notifyListenersTimerLate(GlobalTimerParam param)
 		{
 			bool handled = false;
-			var list = m_lateListeners.getListenersListFast(true);
-			for (int i = 0, cnt = list.Count; i < cnt; ++i)
+			var listeners = m_lateListeners.getListenersListFast(true);
+			for (int i = 0, cnt = listeners.Count; i < cnt; ++i)
 			{
-				if (list[i] != null)
+				if (listeners[i] != null)
 				{
-					list[i].onGlobalTimerLate(param);
+					listeners[i].onGlobalTimerLate(param);
 				}
 			}
 			m_lateListeners.unlockListeners();
@@ -740,12 +740,12 @@ namespace CyviDor
 		protected bool notifyListenersTimerSync(GlobalTimerParam param)
 		{
 			bool handled = false;
-			var list = m_syncListeners.getListenersListFast(true);
-			for (int i = 0, cnt = list.Count; i < cnt; ++i)
+			var listeners = m_syncListeners.getListenersListFast(true);
+			for (int i = 0, cnt = listeners.Count; i < cnt; ++i)
 			{
-				if (list[i] != null)
+				if (listeners[i] != null)
 				{
-					list[i].onGlobalTimerSync(param);
+					listeners[i].onGlobalTimerSync(param);
 				}
 			}
 			m_syncListeners.unlockListeners();

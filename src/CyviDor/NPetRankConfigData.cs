@@ -42,12 +42,12 @@ namespace CyviDor
             m_addAttrList = new List<KeyValueVO>();
             String attri = "ea";
 
-            List<string> list = new List<string>();
-            ConfigDataUtility.parseMultiValue(xmlObj.Attribute(attri), ref list);
+            List<string> attrPairs = new List<string>();
+            ConfigDataUtility.parseMultiValue(xmlObj.Attribute(attri), ref attrPairs);
 
             // This list is never filled or read.
             List<KeyValueVO> list1 = new List<KeyValueVO>();
-            foreach (String large in list)
+            foreach (String large in attrPairs)
             {
                 KeyValueVO kvo = new KeyValueVO(0, 0);
                 kvo.setKeyValue(large, '|');

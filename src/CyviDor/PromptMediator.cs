@@ -237,11 +237,11 @@ namespace CyviDor
             {
                 if (m_promptListMap.ContainsKey(type))
                 {
-                    List<PromptInfo> list = m_promptListMap[type];
-                    if (list != null && list.Count > 0)
+                    List<PromptInfo> queue = m_promptListMap[type];
+                    if (queue != null && queue.Count > 0)
                     {
                         CurrentPrompt = type;
-                        PromptInfo promptInfo = list[0];
+                        PromptInfo promptInfo = queue[0];
                         AutoDisappear = promptInfo.autoDisappear;
 						// An auto-disappearing prompt never takes the control panel or the NPC
 						// dialog away, whatever its type.
@@ -249,7 +249,7 @@ namespace CyviDor
                         bool neetShowNPCEvent = getPromptNeetShowNPCEvent(type) || promptInfo.autoDisappear;
                         // The entry is dequeued before the box is filled, so a re-entrant call
                         // from setData or tweenShow sees the rest of the queue.
-                        list.RemoveAt(0);
+                        queue.RemoveAt(0);
                         applyAudioStyle(messageBox, promptInfo);
                         messageBox.addUser(type);
                         messageBox.setData(promptInfo);
@@ -533,9 +533,9 @@ namespace CyviDor
             }
             else
             {
-				List<PromptInfo> list = new List<PromptInfo>();
-                list.Add(info);
-                m_promptListMap.Add(type, list);
+				List<PromptInfo> queue = new List<PromptInfo>();
+                queue.Add(info);
+                m_promptListMap.Add(type, queue);
             }
             if (!isWindowVisibled())
             {
@@ -562,9 +562,9 @@ namespace CyviDor
             }
             else
             {
-				List<PromptInfo> list = new List<PromptInfo>();
-                list.Add(info);
-                m_promptListMap.Add(type, list);
+				List<PromptInfo> queue = new List<PromptInfo>();
+                queue.Add(info);
+                m_promptListMap.Add(type, queue);
             }
 
             if (!isWindowVisibled())

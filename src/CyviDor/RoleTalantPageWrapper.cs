@@ -98,8 +98,8 @@ namespace CyviDor
                 color = QualityDefine.getQualityColorTap(2);
             }
 
-            string text = value.ToString() + "/" + maxValue.ToString();
-            wrapper.m_labelTxt.text = ConfigDataUtility.getColorText(text, color);
+            string progressText = value.ToString() + "/" + maxValue.ToString();
+            wrapper.m_labelTxt.text = ConfigDataUtility.getColorText(progressText, color);
 
             int preID = data.getPreID();
             // A prerequisite ID of 0 means the talent has no prerequisite, so it is always
