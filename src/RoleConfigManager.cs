@@ -237,7 +237,7 @@ public class RoleBehaviorXMLData
 		behaviorId = ConfigDataUtility.getIntXmlAttribute( xmlElement, "behaviorId" );
 		time = ConfigDataUtility.getIntXmlAttribute( xmlElement, "time" );
 		// Only a loop value of 1 turns looping on; any other value means no loop.
-		loop = ConfigDataUtility.getIntXmlAttribute( xmlElement, "loop" ) == 1 ? true : false;
+		loop = ConfigDataUtility.getIntXmlAttribute( xmlElement, "loop" ) == 1;
 	}
 }
 /** 角色XML特效轨道数据 */
@@ -347,10 +347,10 @@ public class RoleCurveXMLData
 	/** 读取关键帧值整形 */
 	protected int readKeyFrameValueInt( string value )
 	{
-		int tmp = 0;
-		if ( int.TryParse( value, out tmp ) )
+		int parsed = 0;
+		if ( int.TryParse( value, out parsed ) )
 		{
-			return tmp;
+			return parsed;
 		}
 		// Text that does not parse, such as a decimal, becomes 0.
 		return 0;
@@ -358,8 +358,8 @@ public class RoleCurveXMLData
 	/** 读取关键帧值浮点 */
 	protected float readKeyFrameValueFloat( string value, float val )
 	{
-		int tmp = readKeyFrameValueInt( value );
-		return tmp * val;
+		int parsed = readKeyFrameValueInt( value );
+		return parsed * val;
 	}
 }
 /**
