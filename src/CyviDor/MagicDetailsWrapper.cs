@@ -93,7 +93,7 @@ namespace CyviDor
         protected override void onInitWrapper()
         {
             base.onInitWrapper();
-            this.m_timer = new STTimer((float) 1f, new STTimer.EventHandler(this.onTimeCount));
+            this.m_timer = new STTimer(1f, new STTimer.EventHandler(this.onTimeCount));
             this.m_timer.Stop();
             this.m_btnPath.addListener(this);
         }
