@@ -255,7 +255,7 @@ namespace CyviDor
             int magic = ConsumeUtility.getMyCountBy(100, string.Empty);
             VipConfigData vipConfig = ConfigDataManagerCenter.getInstance().getData(0x38, AppCC.instance.myPlayerController.getRoleData().getVipLevel()) as VipConfigData;
             int maxMagicValue = vipConfig.getMaxMagicValue();
-            this.m_myMgPB.setValue((long) magic, 0L, (long) maxMagicValue, false);
+            this.m_myMgPB.setValue(magic, 0L, maxMagicValue, false);
             this.m_myMgPB.setLableText(magic.ToString() + "/" + maxMagicValue.ToString());
         }
 
