@@ -302,8 +302,8 @@ namespace CyviDor
             List<ClientItem> slist = AppCC.instance.itemController.getItemListByFuncType(17);
             foreach (ClientItem item in slist)
             {
-                bool res1 = AppCC.instance.itemController.canStoneBeEat(item.base_id, attrindex);
-                if (!res1)
+                bool canEat = AppCC.instance.itemController.canStoneBeEat(item.base_id, attrindex);
+                if (!canEat)
                     continue;
                 RefineShitVO vo = new RefineShitVO();
                 vo.initStone(item, key);
@@ -469,13 +469,13 @@ namespace CyviDor
 
             WeaponRefineConfigData wrcd = ConfigDataManagerCenter.getWeaponRefConfigBy(wctd.getRefineTemplete(),
                 nowLevel);
-            WeaponRefineConfigData wrcd1 = ConfigDataManagerCenter.getWeaponRefConfigBy(wctd.getRefineTemplete(),
+            WeaponRefineConfigData nextWrcd = ConfigDataManagerCenter.getWeaponRefConfigBy(wctd.getRefineTemplete(),
                 nowLevel + 1);
             int attrValue = 0;
             // attrValue stays 0 at the top refine level, which skips the next-level enhance check
             // below.
-            if (wrcd1 != null)
-                attrValue = wrcd1.getAttrMinValue(kv.key);
+            if (nextWrcd != null)
+                attrValue = nextWrcd.getAttrMinValue(kv.key);
 
             int newVlaue = kv.value + 1;
 
@@ -490,10 +490,10 @@ namespace CyviDor
                 m_btnSubmit.isEnabled = false;
                 m_noticeTxt.m_label.text = LanguageConfig.instance.getCommonString(1949, wrcd.getNeedEnhanceLv());
             }
-            else if (attrValue != 0 && newVlaue >= attrValue && cw.his_enhance < wrcd1.getNeedEnhanceLv())
+            else if (attrValue != 0 && newVlaue >= attrValue && cw.his_enhance < nextWrcd.getNeedEnhanceLv())
             {
                 m_btnSubmit.isEnabled = false;
-                m_noticeTxt.m_label.text = LanguageConfig.instance.getCommonString(1949, wrcd1.getNeedEnhanceLv());
+                m_noticeTxt.m_label.text = LanguageConfig.instance.getCommonString(1949, nextWrcd.getNeedEnhanceLv());
             }
             else if (m_msg.be_refineid.Equals(string.Empty))
             {
@@ -531,7 +531,7 @@ namespace CyviDor
 
             WeaponRefineConfigData wrcd = ConfigDataManagerCenter.getWeaponRefConfigBy(wctd.getRefineTemplete(),
                 nowLevel);
-            WeaponRefineConfigData wrcd1 = ConfigDataManagerCenter.getWeaponRefConfigBy(wctd.getRefineTemplete(),
+            WeaponRefineConfigData nextWrcd = ConfigDataManagerCenter.getWeaponRefConfigBy(wctd.getRefineTemplete(),
                 nowLevel + 1);
             int maxValue = wrcd.getAttrMaxValue(kv.key);
             int minValue = wrcd.getAttrMinValue(kv.key);
@@ -541,21 +541,21 @@ namespace CyviDor
             m_attrPB.setValue(nowValue, 0, totalValue, false);
             m_attrPB.setLableText(StringUtils.combine(nowValue, "/", totalValue));
             object prevParam = m_attrPB.getParam();
-            int nowValue1 = prevParam is int ? (int) prevParam : nowValue;
+            int prevValue = prevParam is int ? (int) prevParam : nowValue;
             m_attrPB.setParam(nowValue);
             int lackValue = totalValue - nowValue;
             m_addVO.m_value2 = lackValue;
             m_addVO.m_bool = false;
-            if (wrcd1 != null && cw.enhance_level < wrcd1.getNeedEnhanceLv())
+            if (nextWrcd != null && cw.enhance_level < nextWrcd.getNeedEnhanceLv())
             {
                 m_addVO.m_bool = true;
             }
 
-            rtv = nowValue - nowValue1;
+            rtv = nowValue - prevValue;
 
             string name = ConfigDataManagerCenter.getPkAttriName(kv.key);
-            int level1 = nowLevel + 1;
-            m_attrPB.m_label2.text = LanguageConfig.instance.getCommonString(1950, level1, name);
+            int nextLevel = nowLevel + 1;
+            m_attrPB.m_label2.text = LanguageConfig.instance.getCommonString(1950, nextLevel, name);
             m_attrPB.m_label1.text = StringUtils.combine("+", kv.value.ToString());
             m_attrPB.m_userSP.spriteName = StringUtils.combine("icon_pkAttr_", kv.key);
 
