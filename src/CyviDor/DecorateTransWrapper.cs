@@ -186,8 +186,8 @@ namespace CyviDor
 			KeyValueVO a = config.getSelfAttr();
 			m_baseLeft.m_SP.spriteName = StringUtils.combine("icon_pkAttr_",a.m_key);
 			m_baseLeft.m_content.text = ConfigDataManagerCenter.getPkAttriName(a.m_key);
-			string hexColor1 = QualityDefine.getQualityColorTap(bconfig.getQuality());
-			string baseStr = ConfigDataUtility.getColorText(a.m_value.ToString(),hexColor1);
+			string baseHexColor = QualityDefine.getQualityColorTap(bconfig.getQuality());
+			string baseStr = ConfigDataUtility.getColorText(a.m_value.ToString(),baseHexColor);
 			m_baseLeft.m_label.text = baseStr;
 			
 			for(int i=0;i<info.vdecoreation_attr.Count;i++)
@@ -232,8 +232,8 @@ namespace CyviDor
 			m_hookRight.m_Txt.text = LanguageConfig.instance.getCommonString(1900,new object[]{configB.getLevel()});
 			m_baseRight.m_SP.spriteName = StringUtils.combine("icon_pkAttr_",bv.m_key);
 			m_baseRight.m_content.text = ConfigDataManagerCenter.getPkAttriName(bv.m_key);
-			hexColor1 = QualityDefine.getQualityColorTap(bconfig.getQuality());
-			baseStr = ConfigDataUtility.getColorText(bv.m_value.ToString(),hexColor1);
+			baseHexColor = QualityDefine.getQualityColorTap(bconfig.getQuality());
+			baseStr = ConfigDataUtility.getColorText(bv.m_value.ToString(),baseHexColor);
 			m_baseRight.m_label.text = baseStr;
 			
 			for(int i=0;i<compareItem.vdecoreation_attr.Count;i++)

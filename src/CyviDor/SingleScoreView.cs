@@ -324,9 +324,9 @@ namespace CyviDor
 
             float per = ((float)info.wincount / (float)totalCount) * 100;
 
-            string per1 = per.ToString("f1");
+            string rateText = per.ToString("f1");
 
-            m_rateTxt.m_content.text = LanguageConfig.instance.getCommonString(967, per1);
+            m_rateTxt.m_content.text = LanguageConfig.instance.getCommonString(967, rateText);
         }
 
 

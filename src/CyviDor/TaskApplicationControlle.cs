@@ -214,16 +214,16 @@ namespace CyviDor
 			List<int> taskList = constData.getValueList();
 			if(taskList.Count>0)
 			{
-				int taskId1 = taskList[0];
-				int curState = this.getTaskState(taskId1);
+				int firstTaskId = taskList[0];
+				int curState = this.getTaskState(firstTaskId);
 				if(curState<=TASK_ACCEPT)
 				{
 					forceType = 0;
 				}
 				else
 				{
-					int taskId2 = taskList[taskList.Count-1];
-					curState = this.getTaskState(taskId2);
+					int lastTaskId = taskList[taskList.Count-1];
+					curState = this.getTaskState(lastTaskId);
 					if(curState<TASK_COMPLETE)
 					{
 						forceType = 1;
@@ -1244,13 +1244,13 @@ namespace CyviDor
 					int needcount = targetData.getTargetNeedCount();
 					return needcount;
 				}
-				QuestTargetBase targetData2 = null;
+				QuestTargetBase progressTarget = null;
 				for(int i=0,iCount =info.progress.Count;i<iCount;i++)
 				{
-					targetData2 = info.progress[i];
-					if(targetData2.id==targetID)
+					progressTarget = info.progress[i];
+					if(progressTarget.id==targetID)
 					{
-						count = targetData2.count;
+						count = progressTarget.count;
 						break;
 					}
 				}
