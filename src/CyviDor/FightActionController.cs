@@ -149,8 +149,8 @@ namespace CyviDor
 
             // A direct cast throws unless action is a BeAttackAction or null. A null action skips
             // the whole block and null is returned at the end.
-            BeAttackAction a = (BeAttackAction)action;
-            if (a != null)
+            BeAttackAction template = (BeAttackAction)action;
+            if (template != null)
             {
                 BeAttackAction newAction = null;
                 if (m_lBeAttackActions.Count > 0)
@@ -166,11 +166,11 @@ namespace CyviDor
 
                 // State and speeds are copied from the template before any per-target rule. Each
                 // rule below then overrides them, and the first matching rule that returns wins.
-                newAction.beAttackState = a.beAttackState;
-                newAction.beAttackParams.xSpeed = a.beAttackParams.xSpeed;
-                newAction.beAttackParams.ySpeed = a.beAttackParams.ySpeed;
-                newAction.beAttackParams.zSpeed = a.beAttackParams.zSpeed;
-                newAction.beAttackParams.zSpeed2 = a.beAttackParams.zSpeed2;
+                newAction.beAttackState = template.beAttackState;
+                newAction.beAttackParams.xSpeed = template.beAttackParams.xSpeed;
+                newAction.beAttackParams.ySpeed = template.beAttackParams.ySpeed;
+                newAction.beAttackParams.zSpeed = template.beAttackParams.zSpeed;
+                newAction.beAttackParams.zSpeed2 = template.beAttackParams.zSpeed2;
 
                 newAction.beAttackParams.beAttackBehavior = vo.skillInfo.beAttackBehaviorByFrame(vo.frameIndex);
                 newAction.beAttackParams.beAttackBackBehavior = vo.skillInfo.beAttackBackBehaviorByFrame(vo.frameIndex);
@@ -289,10 +289,10 @@ namespace CyviDor
                     // falls through to the generic handling below.
                     if (targetFighter.isGrounded())
                     {
-                        if (a.beAttackState == 256u)
+                        if (template.beAttackState == 256u)
                         {
-                            Vector3 v = targetFighter.getPlayerData().getRoleConfig().getBeAttackMoveSpeed();
-                            if (v.x != 0 || v.z != 0)
+                            Vector3 configSpeed = targetFighter.getPlayerData().getRoleConfig().getBeAttackMoveSpeed();
+                            if (configSpeed.x != 0 || configSpeed.z != 0)
                             {
                                 if (targetFighter.isStatic())
                                 {
@@ -302,19 +302,19 @@ namespace CyviDor
                                 }
                                 else
                                 {
-                                    newAction.beAttackParams.xSpeed = vo.faceRight ? v.x : -v.x;
+                                    newAction.beAttackParams.xSpeed = vo.faceRight ? configSpeed.x : -configSpeed.x;
                                     // The knockback case writes the role's z into ySpeed, added to
                                     // the skill's in-air y. The other states write it into zSpeed
                                     // instead.
-                                    newAction.beAttackParams.ySpeed = vo.skillInfo.beAttackSpeedInFly(vo.frameIndex).y + v.z;
+                                    newAction.beAttackParams.ySpeed = vo.skillInfo.beAttackSpeedInFly(vo.frameIndex).y + configSpeed.z;
                                 }
                                 return newAction;
                             }
                         }
-                        else if (a.beAttackState == 1024u)
+                        else if (template.beAttackState == 1024u)
                         {
-                            Vector3 v = targetFighter.getPlayerData().getRoleConfig().getBeAttackFlyMoveSpeed();
-                            if (v.x != 0 || v.z != 0)
+                            Vector3 configSpeed = targetFighter.getPlayerData().getRoleConfig().getBeAttackFlyMoveSpeed();
+                            if (configSpeed.x != 0 || configSpeed.z != 0)
                             {
                                 if (targetFighter.isStatic())
                                 {
@@ -324,16 +324,16 @@ namespace CyviDor
                                 }
                                 else
                                 {
-                                    newAction.beAttackParams.xSpeed = vo.faceRight ? v.x : -v.x;
-                                    newAction.beAttackParams.zSpeed = v.z;
+                                    newAction.beAttackParams.xSpeed = vo.faceRight ? configSpeed.x : -configSpeed.x;
+                                    newAction.beAttackParams.zSpeed = configSpeed.z;
                                 }
                                 return newAction;
                             }
                         }
-                        else if (a.beAttackState == 512u)
+                        else if (template.beAttackState == 512u)
                         {
-                            Vector3 v = targetFighter.getPlayerData().getRoleConfig().getBeAttackFallMoveSpeed();
-                            if (v.x != 0 || v.z != 0)
+                            Vector3 configSpeed = targetFighter.getPlayerData().getRoleConfig().getBeAttackFallMoveSpeed();
+                            if (configSpeed.x != 0 || configSpeed.z != 0)
                             {
                                 if (targetFighter.isStatic())
                                 {
@@ -343,16 +343,16 @@ namespace CyviDor
                                 }
                                 else
                                 {
-                                    newAction.beAttackParams.xSpeed = vo.faceRight ? v.x : -v.x;
-                                    newAction.beAttackParams.zSpeed = v.z;
+                                    newAction.beAttackParams.xSpeed = vo.faceRight ? configSpeed.x : -configSpeed.x;
+                                    newAction.beAttackParams.zSpeed = configSpeed.z;
                                 }
                                 return newAction;
                             }
                         }
-                        else if (a.beAttackState == 262144u)
+                        else if (template.beAttackState == 262144u)
                         {
-                            Vector3 v = targetFighter.getPlayerData().getRoleConfig().getBeAttackFallMoveSpeed();
-                            if (v.x != 0 || v.z != 0)
+                            Vector3 configSpeed = targetFighter.getPlayerData().getRoleConfig().getBeAttackFallMoveSpeed();
+                            if (configSpeed.x != 0 || configSpeed.z != 0)
                             {
                                 if (targetFighter.isStatic())
                                 {
@@ -362,8 +362,8 @@ namespace CyviDor
                                 }
                                 else
                                 {
-                                    newAction.beAttackParams.xSpeed = vo.faceRight ? v.x : -v.x;
-                                    newAction.beAttackParams.zSpeed = v.z;
+                                    newAction.beAttackParams.xSpeed = vo.faceRight ? configSpeed.x : -configSpeed.x;
+                                    newAction.beAttackParams.zSpeed = configSpeed.z;
                                 }
                                 return newAction;
                             }
@@ -384,24 +384,24 @@ namespace CyviDor
                         // before mirroring. For example, an in-air x of 4 plus a role x of 1 gives
                         // xSpeed -5 when facing left. A knockback in the air becomes state
                         // 1073741824.
-                        if (a.beAttackState == 256u)
+                        if (template.beAttackState == 256u)
                         {
-                            Vector3 v = targetFighter.getPlayerData().getRoleConfig().getBeAttackMoveSpeed();
-                            newAction.beAttackParams.xSpeed = vo.faceRight ? vo.skillInfo.beAttackSpeedInFly(vo.frameIndex).x + v.x : -(vo.skillInfo.beAttackSpeedInFly(vo.frameIndex).x + v.x);
-                            newAction.beAttackParams.ySpeed = vo.skillInfo.beAttackSpeedInFly(vo.frameIndex).y + v.z;
+                            Vector3 configSpeed = targetFighter.getPlayerData().getRoleConfig().getBeAttackMoveSpeed();
+                            newAction.beAttackParams.xSpeed = vo.faceRight ? vo.skillInfo.beAttackSpeedInFly(vo.frameIndex).x + configSpeed.x : -(vo.skillInfo.beAttackSpeedInFly(vo.frameIndex).x + configSpeed.x);
+                            newAction.beAttackParams.ySpeed = vo.skillInfo.beAttackSpeedInFly(vo.frameIndex).y + configSpeed.z;
                             newAction.beAttackState = 1073741824u;
                         }
-                        else if (a.beAttackState == 1024u)
+                        else if (template.beAttackState == 1024u)
                         {
-                            Vector3 v = targetFighter.getPlayerData().getRoleConfig().getBeAttackFlyMoveSpeed();
-                            newAction.beAttackParams.xSpeed = vo.faceRight ? vo.skillInfo.beAttackFlySpeedInFly(vo.frameIndex).x + v.x : -(vo.skillInfo.beAttackFlySpeedInFly(vo.frameIndex).x + v.x);
-                            newAction.beAttackParams.ySpeed = vo.skillInfo.beAttackFlySpeedInFly(vo.frameIndex).y + v.z;
+                            Vector3 configSpeed = targetFighter.getPlayerData().getRoleConfig().getBeAttackFlyMoveSpeed();
+                            newAction.beAttackParams.xSpeed = vo.faceRight ? vo.skillInfo.beAttackFlySpeedInFly(vo.frameIndex).x + configSpeed.x : -(vo.skillInfo.beAttackFlySpeedInFly(vo.frameIndex).x + configSpeed.x);
+                            newAction.beAttackParams.ySpeed = vo.skillInfo.beAttackFlySpeedInFly(vo.frameIndex).y + configSpeed.z;
                         }
-                        else if (a.beAttackState == 512u)
+                        else if (template.beAttackState == 512u)
                         {
-                            Vector3 v = targetFighter.getPlayerData().getRoleConfig().getBeAttackFallMoveSpeed();
-                            newAction.beAttackParams.xSpeed = vo.faceRight ? vo.skillInfo.beAttackFallSpeedInFly(vo.frameIndex).x + v.x : -(vo.skillInfo.beAttackFallSpeedInFly(vo.frameIndex).x + v.x);
-                            newAction.beAttackParams.ySpeed = vo.skillInfo.beAttackFallSpeedInFly(vo.frameIndex).y + v.z;
+                            Vector3 configSpeed = targetFighter.getPlayerData().getRoleConfig().getBeAttackFallMoveSpeed();
+                            newAction.beAttackParams.xSpeed = vo.faceRight ? vo.skillInfo.beAttackFallSpeedInFly(vo.frameIndex).x + configSpeed.x : -(vo.skillInfo.beAttackFallSpeedInFly(vo.frameIndex).x + configSpeed.x);
+                            newAction.beAttackParams.ySpeed = vo.skillInfo.beAttackFallSpeedInFly(vo.frameIndex).y + configSpeed.z;
                         }
                         if (fighter.isKeepRun())
                         {
@@ -446,27 +446,27 @@ namespace CyviDor
                 action = new BeAttackAction();
             }
 
-            Vector2 v = new Vector2();
-            v.x = 5;
-            v.y = 12;
+            Vector2 flySpeed = new Vector2();
+            flySpeed.x = 5;
+            flySpeed.y = 12;
             if (target != null && target.getPlayerData().getRoleConfig() != null)
             {
-                Vector2 vv = target.getPlayerData().getRoleConfig().getDeadFlySpeed();
-                if (vv.x != System.Single.PositiveInfinity)
+                Vector2 configSpeed = target.getPlayerData().getRoleConfig().getDeadFlySpeed();
+                if (configSpeed.x != System.Single.PositiveInfinity)
                 {
-                    v.x = vv.x;
-                    v.y = vv.y;
+                    flySpeed.x = configSpeed.x;
+                    flySpeed.y = configSpeed.y;
                 }
             }
             // Without vo, the direction comes from bFaceRight and is inverted. A right-facing
             // victim flies left, that is, backwards.
             if (vo == null)
             {
-                action.beAttackParams.xSpeed = bFaceRight ? -v.x : v.x;
+                action.beAttackParams.xSpeed = bFaceRight ? -flySpeed.x : flySpeed.x;
             }
             else
             {
-                action.beAttackParams.xSpeed = vo.faceRight ? v.x : -v.x;
+                action.beAttackParams.xSpeed = vo.faceRight ? flySpeed.x : -flySpeed.x;
             }
 
             if (fighter != null)
@@ -486,7 +486,7 @@ namespace CyviDor
                 action.beAttackParams.beAttackFallBackBehavior = vo.skillInfo.beAttackFallBackBehaviorByFrame(vo.frameIndex);
             }
 
-            action.beAttackParams.ySpeed = v.y;
+            action.beAttackParams.ySpeed = flySpeed.y;
             action.beAttackState = 4096u;
             // In big-skill mode the target stays in place. The listed subtypes keep only their
             // vertical flight.
@@ -534,25 +534,25 @@ namespace CyviDor
             {
                 action = new BeAttackAction();
             }
-            Vector2 v = new Vector2();
-            v.x = 5;
-            v.y = 12;
+            Vector2 flySpeed = new Vector2();
+            flySpeed.x = 5;
+            flySpeed.y = 12;
             if (target != null && target.getPlayerData().getRoleConfig() != null)
             {
-                Vector2 vv = target.getPlayerData().getRoleConfig().getDeadFlySpeed();
-                if (vv.x != System.Single.PositiveInfinity)
+                Vector2 configSpeed = target.getPlayerData().getRoleConfig().getDeadFlySpeed();
+                if (configSpeed.x != System.Single.PositiveInfinity)
                 {
-                    v.x = vv.x;
-                    v.y = vv.y;
+                    flySpeed.x = configSpeed.x;
+                    flySpeed.y = configSpeed.y;
                 }
             }
             if (vo == null)
             {
-                action.beAttackParams.xSpeed = v.x;
+                action.beAttackParams.xSpeed = flySpeed.x;
             }
             else
             {
-                action.beAttackParams.xSpeed = vo.faceRight ? v.x : -v.x;
+                action.beAttackParams.xSpeed = vo.faceRight ? flySpeed.x : -flySpeed.x;
             }
 
             if (vo != null && vo.skillInfo != null)
@@ -567,7 +567,7 @@ namespace CyviDor
                 action.beAttackParams.beAttackFallBackBehavior = vo.skillInfo.beAttackFallBackBehaviorByFrame(vo.frameIndex);
             }
 
-            action.beAttackParams.ySpeed = v.y;
+            action.beAttackParams.ySpeed = flySpeed.y;
             action.beAttackState = 1024u;
             if (target != null && target.isStatic())
             {
@@ -585,9 +585,9 @@ namespace CyviDor
         /// </summary>
         public void unuseAction(IFightAction action)
         {
-            Type t = action.GetType();
+            Type actionType = action.GetType();
             action.reset();
-            if (t.Equals(typeof(BeAttackAction)))
+            if (actionType.Equals(typeof(BeAttackAction)))
             {
                 m_lBeAttackActions.Add((BeAttackAction)action);
             }
