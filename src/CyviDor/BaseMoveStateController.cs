@@ -221,7 +221,7 @@ namespace CyviDor
             dataMediator.setAngularVelocity(0);
 
             Vector3 currentPosition = m_activityVisualController.getPosition();
-            Vector3 dest2 = currentPosition;
+            Vector3 nextPosition = currentPosition;
             Vector3 moveOffset = Vector3.zero;
             Vector3 deltaSpeed = m_vSpeed * deltaTime;
             Vector3 dest = Vector3.zero;
@@ -245,16 +245,16 @@ namespace CyviDor
                 }
             }
 
-            dest2.x = Mathf.MoveTowards(currentPosition.x, dest.x, deltaSpeed.x);
-            dest2.z = Mathf.MoveTowards(currentPosition.z, dest.z, deltaSpeed.z);
+            nextPosition.x = Mathf.MoveTowards(currentPosition.x, dest.x, deltaSpeed.x);
+            nextPosition.z = Mathf.MoveTowards(currentPosition.z, dest.z, deltaSpeed.z);
             float moveDistance = Mathf.Sqrt(deltaSpeed.x * deltaSpeed.x + deltaSpeed.z * deltaSpeed.z);
-            float remainDistance = Vector2.Distance(new Vector2(dest.x, dest.z), new Vector2(dest2.x, dest2.z));
+            float remainDistance = Vector2.Distance(new Vector2(dest.x, dest.z), new Vector2(nextPosition.x, nextPosition.z));
 
             // When this step would overshoot, the position snaps to the destination and the agent
             // advances to the next point.
             if (remainDistance < moveDistance)
             {
-                dest2 = dest;
+                nextPosition = dest;
             } else
             {
                 if (otherPlayerInTown)
@@ -273,8 +273,8 @@ namespace CyviDor
                         } else
                         {
                             float maxDeltaSpeed = cw * deltaTime * 2;
-                            Vector3 v = Vector3.RotateTowards(right, m_boatParamDir, maxDeltaSpeed, 0);
-                            m_activityVisualController.getVisualObject().transform.right = v;
+                            Vector3 heading = Vector3.RotateTowards(right, m_boatParamDir, maxDeltaSpeed, 0);
+                            m_activityVisualController.getVisualObject().transform.right = heading;
                         }
                     }
                     float m_vSpeedxz = Mathf.Sqrt(m_vSpeed.x * m_vSpeed.x + m_vSpeed.z * m_vSpeed.z);
@@ -293,8 +293,8 @@ namespace CyviDor
                     {
                         deltaSpeed.z = -deltaSpeed.z;
                     }
-                    dest2.x = Mathf.MoveTowards(currentPosition.x, dest.x, deltaSpeed.x);
-                    dest2.z = Mathf.MoveTowards(currentPosition.z, dest.z, deltaSpeed.z);
+                    nextPosition.x = Mathf.MoveTowards(currentPosition.x, dest.x, deltaSpeed.x);
+                    nextPosition.z = Mathf.MoveTowards(currentPosition.z, dest.z, deltaSpeed.z);
                 } else
                 {
                     m_boatParamDir = Vector3.Normalize(dest - currentPosition);
@@ -302,19 +302,19 @@ namespace CyviDor
                     float maxDeltaSpeed = cw * deltaTime;
 
                     Vector3 right = m_activityVisualController.getVisualObject().transform.right;
-                    Vector3 v = Vector3.RotateTowards(right, m_boatParamDir, maxDeltaSpeed, 0);
+                    Vector3 heading = Vector3.RotateTowards(right, m_boatParamDir, maxDeltaSpeed, 0);
 
-                    m_activityVisualController.getVisualObject().transform.right = v;
+                    m_activityVisualController.getVisualObject().transform.right = heading;
 
                     float m_vSpeedxz = Mathf.Sqrt(m_vSpeed.x * m_vSpeed.x + m_vSpeed.z * m_vSpeed.z);
                     // Speed ramps linearly from 0 to full over cv seconds of acc time, e.g. cv 0.2
                     // and 0.1 s elapsed gives half speed.
                     m_vSpeedxz = Mathf.MoveTowards(0, m_vSpeedxz, m_vSpeedxz * m_boatParamAccTimeCount / cv);
 
-                    float angle = Mathf.Abs(Vector3.Angle(v, m_boatParamDir));
+                    float angle = Mathf.Abs(Vector3.Angle(heading, m_boatParamDir));
 
                     dataMediator.setBoatStateIsDirty(true);
-                    dataMediator.setBoatForward(v);
+                    dataMediator.setBoatForward(heading);
 
                     bool lastStep = (angle == 0);
                     // Once aligned within 5 degrees the boat moves straight at the destination;
@@ -322,10 +322,10 @@ namespace CyviDor
                     if (!lastStep && angle < DEFAULT_CAMERA_PARAM_MIN_ANGLE)
                     {
                         lastStep = true;
-                        v = m_boatParamDir;
+                        heading = m_boatParamDir;
 
-                        m_activityVisualController.getVisualObject().transform.right = v;
-                        dataMediator.setBoatForward(v);
+                        m_activityVisualController.getVisualObject().transform.right = heading;
+                        dataMediator.setBoatForward(heading);
                     }
                     if (lastStep)
                     {
@@ -340,20 +340,20 @@ namespace CyviDor
                         {
                             deltaSpeed.z = -deltaSpeed.z;
                         }
-                        dest2.x = Mathf.MoveTowards(currentPosition.x, dest.x, deltaSpeed.x);
-                        dest2.z = Mathf.MoveTowards(currentPosition.z, dest.z, deltaSpeed.z);
+                        nextPosition.x = Mathf.MoveTowards(currentPosition.x, dest.x, deltaSpeed.x);
+                        nextPosition.z = Mathf.MoveTowards(currentPosition.z, dest.z, deltaSpeed.z);
                     } else
                     {
-                        deltaSpeed = v * m_vSpeedxz;
+                        deltaSpeed = heading * m_vSpeedxz;
                         deltaSpeed = deltaSpeed * deltaTime;
                         deltaSpeed.y = 0;
-                        dest2.x = currentPosition.x + deltaSpeed.x;
-                        dest2.z = currentPosition.z + deltaSpeed.z;
+                        nextPosition.x = currentPosition.x + deltaSpeed.x;
+                        nextPosition.z = currentPosition.z + deltaSpeed.z;
                     }
                 }
             }
 
-            moveOffset = dest2 - currentPosition;
+            moveOffset = nextPosition - currentPosition;
             moveOffset.y = 0;
             this.m_activityVisualController.setPositionOffset(moveOffset);
 
@@ -363,11 +363,11 @@ namespace CyviDor
                 // arrival uses the unrotated step.
                 if (remainDistance < moveDistance)
                 {
-                    agent.warpPosition(dest2);
+                    agent.warpPosition(nextPosition);
                     agent.moveOn();
                 } else
                 {
-                    agent.updatePosition(dest2, true);
+                    agent.updatePosition(nextPosition, true);
                 }
             }
 
@@ -391,7 +391,7 @@ namespace CyviDor
                 }
 
                 Vector3 currentPosition = this.m_activityVisualController.getPosition();
-                Vector3 dest2 = currentPosition;
+                Vector3 nextPosition = currentPosition;
                 Vector3 moveOffset = Vector3.zero;
                 Vector3 deltaSpeed = m_vSpeed * deltaTime;
 
@@ -399,10 +399,10 @@ namespace CyviDor
                 {
                     // x and z advance independently, so with different speeds the path is not a
                     // straight line until one axis arrives.
-                    dest2.x = Mathf.MoveTowards(currentPosition.x, m_moveParams.destPoint().x, deltaSpeed.x);
-                    dest2.z = Mathf.MoveTowards(currentPosition.z, m_moveParams.destPoint().z, deltaSpeed.z);
+                    nextPosition.x = Mathf.MoveTowards(currentPosition.x, m_moveParams.destPoint().x, deltaSpeed.x);
+                    nextPosition.z = Mathf.MoveTowards(currentPosition.z, m_moveParams.destPoint().z, deltaSpeed.z);
 
-                    moveOffset = dest2 - currentPosition;
+                    moveOffset = nextPosition - currentPosition;
                     moveOffset.y = 0;
 
                     this.m_activityVisualController.setPositionOffset(moveOffset);
@@ -435,23 +435,23 @@ namespace CyviDor
                             dest = agent.getCurrentOffLinkEndPoint();
                         }
 
-                        dest2.x = Mathf.MoveTowards(currentPosition.x, dest.x, deltaSpeed.x);
-                        dest2.z = Mathf.MoveTowards(currentPosition.z, dest.z, deltaSpeed.z);
+                        nextPosition.x = Mathf.MoveTowards(currentPosition.x, dest.x, deltaSpeed.x);
+                        nextPosition.z = Mathf.MoveTowards(currentPosition.z, dest.z, deltaSpeed.z);
                         float moveDistance = Mathf.Sqrt(deltaSpeed.x * deltaSpeed.x + deltaSpeed.z * deltaSpeed.z);
-                        float remainDistance = Vector2.Distance(new Vector2(dest.x, dest.z), new Vector2(dest2.x, dest2.z));
+                        float remainDistance = Vector2.Distance(new Vector2(dest.x, dest.z), new Vector2(nextPosition.x, nextPosition.z));
 
                         if (remainDistance < moveDistance)
                         {
-                            dest2 = dest;
+                            nextPosition = dest;
                         }
 
-                        moveOffset = dest2 - currentPosition;
+                        moveOffset = nextPosition - currentPosition;
                         moveOffset.y = 0;
                         if (m_moveParams.target != null && !m_moveParams.target.isDead())
                         {
                             // With a live target the character keeps facing the target instead of
                             // the move direction.
-                            setDirection(m_moveParams.target.getPosition() - dest2);
+                            setDirection(m_moveParams.target.getPosition() - nextPosition);
                         } else
                         {
                             setDirection(moveOffset);
@@ -462,16 +462,16 @@ namespace CyviDor
                             this.m_activityVisualController.setPositionOffset(moveOffset);
                         } else
                         {
-                            this.m_activityVisualController.setPositionDirectly(dest2);
+                            this.m_activityVisualController.setPositionDirectly(nextPosition);
                         }
 
                         if (remainDistance < moveDistance)
                         {
-                            agent.warpPosition(dest2);
+                            agent.warpPosition(nextPosition);
                             agent.moveOn();
                         } else
                         {
-                            agent.updatePosition(dest2, true);
+                            agent.updatePosition(nextPosition, true);
                         }
 
                     }
