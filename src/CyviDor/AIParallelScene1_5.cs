@@ -239,18 +239,18 @@ namespace CyviDor{
 		
 		private void Move2Pos(Vector3 v3)
 		{
-			MoveAction a = new MoveAction();
-			a.moveState = 4u;
-			a.origin = transform.position;
-			a.dest = v3;
-			a.timeDelay = 0.0d;
-			a.needBounce = false;
-			a.used = false;
+			MoveAction moveAction = new MoveAction();
+			moveAction.moveState = 4u;
+			moveAction.origin = transform.position;
+			moveAction.dest = v3;
+			moveAction.timeDelay = 0.0d;
+			moveAction.needBounce = false;
+			moveAction.used = false;
 			
 			// HandleChaseState watches m_dest_pos to detect arrival, so it must be set together
 			// with the move.
-			this.m_dest_pos = a.dest;
-			this.m_self.doAction(a);
+			this.m_dest_pos = moveAction.dest;
+			this.m_self.doAction(moveAction);
 		}
 		
 		private void HandleChaseState()

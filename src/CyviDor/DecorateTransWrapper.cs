@@ -183,11 +183,11 @@ namespace CyviDor
 			
 			UIUtility.hookLazyObjectWithWords(info.base_id,bconfig.getHtmlName(1),m_hookLeft);
 			
-			KeyValueVO a = config.getSelfAttr();
-			m_baseLeft.m_SP.spriteName = StringUtils.combine("icon_pkAttr_",a.m_key);
-			m_baseLeft.m_content.text = ConfigDataManagerCenter.getPkAttriName(a.m_key);
+			KeyValueVO selfAttr = config.getSelfAttr();
+			m_baseLeft.m_SP.spriteName = StringUtils.combine("icon_pkAttr_",selfAttr.m_key);
+			m_baseLeft.m_content.text = ConfigDataManagerCenter.getPkAttriName(selfAttr.m_key);
 			string baseHexColor = QualityDefine.getQualityColorTap(bconfig.getQuality());
-			string baseStr = ConfigDataUtility.getColorText(a.m_value.ToString(),baseHexColor);
+			string baseStr = ConfigDataUtility.getColorText(selfAttr.m_value.ToString(),baseHexColor);
 			m_baseLeft.m_label.text = baseStr;
 			
 			for(int i=0;i<info.vdecoreation_attr.Count;i++)
@@ -228,12 +228,12 @@ namespace CyviDor
 				UIUtility.hookLazyObjectWithWords(compareItem.base_id,bconfigB.getHtmlName(1),m_hookRight);
 			}
 
-			KeyValueVO bv = configB.getSelfAttr();
+			KeyValueVO selfAttrB = configB.getSelfAttr();
 			m_hookRight.m_Txt.text = LanguageConfig.instance.getCommonString(1900,new object[]{configB.getLevel()});
-			m_baseRight.m_SP.spriteName = StringUtils.combine("icon_pkAttr_",bv.m_key);
-			m_baseRight.m_content.text = ConfigDataManagerCenter.getPkAttriName(bv.m_key);
+			m_baseRight.m_SP.spriteName = StringUtils.combine("icon_pkAttr_",selfAttrB.m_key);
+			m_baseRight.m_content.text = ConfigDataManagerCenter.getPkAttriName(selfAttrB.m_key);
 			baseHexColor = QualityDefine.getQualityColorTap(bconfig.getQuality());
-			baseStr = ConfigDataUtility.getColorText(bv.m_value.ToString(),baseHexColor);
+			baseStr = ConfigDataUtility.getColorText(selfAttrB.m_value.ToString(),baseHexColor);
 			m_baseRight.m_label.text = baseStr;
 			
 			for(int i=0;i<compareItem.vdecoreation_attr.Count;i++)

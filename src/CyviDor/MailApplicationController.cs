@@ -1062,22 +1062,22 @@ namespace CyviDor
             m_needDelList.Clear();
             foreach (int tmpMailId in m_mailDic.Keys)
             {
-                com.bridano.v2.mail.ClientMailInfo tmp = this.m_mailDic[tmpMailId];
+                com.bridano.v2.mail.ClientMailInfo mail = this.m_mailDic[tmpMailId];
                 // An expire time of 0 or below means the mail never expires.
-                if (tmp.expiretime <= 0)
+                if (mail.expiretime <= 0)
                 {
                     continue;
                 }
                 int nowTime = GlobalStateCenter.getInstance().getGlobalStateInt(GlobalStateCenter.StateType.SERVER_TIME);
-                int t = tmp.expiretime - nowTime;
+                int leftTime = mail.expiretime - nowTime;
                 // A mail is removed once the server time reaches its expire time, exactly at the
                 // boundary included. Removal is done after the scan so that the dictionary is not
                 // changed while it is being enumerated.
-                if (t > 0)
+                if (leftTime > 0)
                 {
                     continue;
                 }
-                m_needDelList.Add(tmp.mailid);
+                m_needDelList.Add(mail.mailid);
             }
             foreach (int node in m_needDelList)
             {
@@ -1106,8 +1106,8 @@ namespace CyviDor
                 {
                     continue;
                 }
-                com.bridano.v2.mail.ClientMailInfo tmp = this.m_mailDic[tmpMailId];
-                m_tempList.Add(tmp);
+                com.bridano.v2.mail.ClientMailInfo mail = this.m_mailDic[tmpMailId];
+                m_tempList.Add(mail);
             }
             return m_tempList;
         }
@@ -1136,10 +1136,10 @@ namespace CyviDor
             m_tempList.Clear();
             foreach (int tmpMailId in m_mailDic.Keys)
             {
-                com.bridano.v2.mail.ClientMailInfo tmp = this.m_mailDic[tmpMailId];
-                if (tmp.mailtype == mailType)
+                com.bridano.v2.mail.ClientMailInfo mail = this.m_mailDic[tmpMailId];
+                if (mail.mailtype == mailType)
                 {
-                    m_tempList.Add(tmp);
+                    m_tempList.Add(mail);
                 }
             }
             return m_tempList;
@@ -1147,13 +1147,13 @@ namespace CyviDor
 
         public bool isMailBoxMail(int mailid)
         {
-            com.bridano.v2.mail.ClientMailInfo tmp = this.getMail(mailid);
-            if (tmp == null)
+            com.bridano.v2.mail.ClientMailInfo mail = this.getMail(mailid);
+            if (mail == null)
             {
                 return false;
             }
 
-            LanguageMailConfigData mailData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.GROUP_CODE_LANG_MAIL, tmp.mailtype) as LanguageMailConfigData;
+            LanguageMailConfigData mailData = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.GROUP_CODE_LANG_MAIL, mail.mailtype) as LanguageMailConfigData;
 
             return mailData != null;
 
