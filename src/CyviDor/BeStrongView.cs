@@ -114,7 +114,7 @@ namespace CyviDor
 		/// </summary>
 		public void onUIButtonWrapperClick(IUIButtonWrapper wrapper) {
 			if (wrapper.buttonKey.Equals("toggle")) {
-				int type = (int)((IUIParamWrapper)wrapper).getParam();
+				int type = (int)wrapper.getParam();
 				showWrapper(type);
 			}else if(wrapper.buttonKey.Equals("close")){
 				showWrapper(0);

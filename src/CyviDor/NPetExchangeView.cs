@@ -227,7 +227,7 @@ namespace CyviDor
 			if (wrapper.Equals (m_btnBuy)) {
 				// The button parameter is the shop item key; m_buyVO keeps shop id 8 as its key
 				// from reset.
-				int key = (int)((IUIParamWrapper)wrapper).getParam ();
+				int key = (int)wrapper.getParam ();
 				m_buyVO.m_value = key;
 				ApplicationFacade.getInstance ().SendNotification (ApplicationNotificationCenter.BUY_MG_SHOP_DO, m_buyVO);
 			}

@@ -529,7 +529,7 @@ namespace CyviDor
         {
             if (wrapper.Equals(m_nameTxt))
             {
-                int charid = (int)((IUIParamWrapper)wrapper).getParam();
+                int charid = (int)wrapper.getParam();
                 ApplicationControllerCenter.getInstance().popUpController.showPopupMenu(1, this, charid.ToString());
             }
             else if (wrapper.Equals(m_btnTitle))
@@ -538,19 +538,19 @@ namespace CyviDor
             }
             else if (wrapper.buttonKey.Equals("rank"))
             {
-                ClientRankInfo info = (ClientRankInfo)((IUIParamWrapper)wrapper).getParam();
+                ClientRankInfo info = (ClientRankInfo)wrapper.getParam();
                 tryShowRole(info.playerid, info.rank);
             }
             else if (wrapper.buttonKey.Equals("toggle"))
             {
-                int rank = (int)((IUIParamWrapper)wrapper).getParam();
+                int rank = (int)wrapper.getParam();
                 getRankData(rank);
             }
 			else if (wrapper.buttonKey.Equals("zan"))
 			{
 				// The like button's parameter is read as the liked player's id and sent as the
 				// key, with the current rank type as the value.
-				int rank = (int)((IUIParamWrapper)wrapper).getParam();
+				int rank = (int)wrapper.getParam();
 				// The button is hidden at once so one click sends one like. The count is raised
 				// locally without waiting for the server.
 				wrapper.hide();

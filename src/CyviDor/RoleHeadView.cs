@@ -726,7 +726,7 @@ namespace CyviDor
 			if (wrapper.Equals(m_btnOpenSys))
 			{
 				// The parameter holds the system ID set by setOpenBtnState.
-				int sysOpenID = (int)((IUIParamWrapper)wrapper).getParam();
+				int sysOpenID = (int)wrapper.getParam();
 				ApplicationFacade.getInstance().SendNotification("OPEN_NEW_SYSTEM_OPEN", sysOpenID);
 			}
 			else if (wrapper.Equals(m_btnMgBox))
