@@ -33,30 +33,30 @@ namespace CyviDor
             m_vipAwardList = new List<KeyValueVO>();
             List<string> lstStr = new List<string>();
             ConfigDataUtility.parseMultiValue(xmlObj.Attribute("vip_drops"), ref lstStr);
-            foreach (string str in lstStr)
+            foreach (string pair in lstStr)
             {
                 KeyValueVO outKV = new KeyValueVO(0, 0);
-                outKV.setKeyValue(str, '|');
+                outKV.setKeyValue(pair, '|');
                 m_vipAwardList.Add(outKV);
             }
 
             m_resistList = new List<KeyValueVO>();
             List<string> lstrStr = new List<string>();
             ConfigDataUtility.parseMultiValue(xmlObj.Attribute("resist_day_drop"), ref lstrStr);
-            foreach (string str in lstrStr)
+            foreach (string pair in lstrStr)
             {
                 KeyValueVO outKV = new KeyValueVO(0, 0);
-                outKV.setKeyValue(str, '|');
+                outKV.setKeyValue(pair, '|');
                 m_resistList.Add(outKV);
             }
 
             m_iconList = new List<KeyValueVO>();
             List<string> lsticonStr = new List<string>();
             ConfigDataUtility.parseMultiValue(xmlObj.Attribute("resist_day_icon"), ref lsticonStr);
-            foreach (string str in lsticonStr)
+            foreach (string pair in lsticonStr)
             {
                 KeyValueVO outKV = new KeyValueVO(0, 0);
-                outKV.setKeyValue(str, '|');
+                outKV.setKeyValue(pair, '|');
                 m_iconList.Add(outKV);
             }
         }
