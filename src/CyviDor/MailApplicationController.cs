@@ -451,7 +451,7 @@ namespace CyviDor
         {
             foreach (var tnode in m_readActList)
             {
-                if (mailType == (int)tnode.key && param == tnode.value)
+                if (mailType == tnode.key && param == tnode.value)
                 {
                     return true;
                 }

@@ -1467,7 +1467,7 @@ namespace CyviDor
 				}
 				else if(bMainTask==false && taskData.getAchieveID() ==0)
 				{
-					if(taskData.getType() != (int)taskType)
+					if(taskData.getType() != taskType)
 					{
 						continue ;
 					}
@@ -1508,7 +1508,7 @@ namespace CyviDor
 				}
 				else if(bMainTask==false && taskData.getAchieveID() ==0)
 				{
-					if(taskData.getType() != (int)taskType)
+					if(taskData.getType() != taskType)
 					{
 						continue ;
 					}

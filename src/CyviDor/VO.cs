@@ -625,7 +625,7 @@ namespace CyviDor
             }
             else if(key == 2)
             {
-				GangConstConfigData bossData = (CDMC.instance.getData((int)ConfigDataType.GANG_CONST , (int)GangConstConfigData.BOSS_RESET) as GangConstConfigData);
+				GangConstConfigData bossData = (CDMC.instance.getData((int)ConfigDataType.GANG_CONST , GangConstConfigData.BOSS_RESET) as GangConstConfigData);
 				
 				// If the boss constant row is missing, the allowed count stays at its old value, 0
 				// from the constructor.
@@ -660,7 +660,7 @@ namespace CyviDor
             }
             else if (key == 80)//剿匪奖励
             {
-                GangConstConfigData normalLimit = (CDMC.instance.getData((int)ConfigDataType.GANG_CONST , (int)GangConstConfigData.NORMAL_LIMIT) as GangConstConfigData);
+                GangConstConfigData normalLimit = (CDMC.instance.getData((int)ConfigDataType.GANG_CONST , GangConstConfigData.NORMAL_LIMIT) as GangConstConfigData);
 
                 // Index 1 of the same constant row is the reward limit and index 0 is the count
                 // limit.
@@ -668,7 +668,7 @@ namespace CyviDor
             }
 			else if (key == 81)//剿匪次数
             {
-				GangConstConfigData normalLimit = (CDMC.instance.getData((int)ConfigDataType.GANG_CONST , (int)GangConstConfigData.NORMAL_LIMIT) as GangConstConfigData);
+				GangConstConfigData normalLimit = (CDMC.instance.getData((int)ConfigDataType.GANG_CONST , GangConstConfigData.NORMAL_LIMIT) as GangConstConfigData);
 				totleCount = normalLimit.getValueBy(0);
 			}
             else if (key == 79)//增加帮战buff
