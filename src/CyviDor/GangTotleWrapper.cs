@@ -87,11 +87,11 @@ namespace CyviDor
             // The activity list is rebuilt from config each init; only entries whose isOpen() is
             // true get a grid item.
             m_mySelectList = new List<GangTypeItemWrapper>();
-            Dictionary<int, BaseConfigData> dict = ConfigDataManagerCenter.getInstance().getDataArray(152) ;
-            if (dict == null)
+            Dictionary<int, BaseConfigData> gangActTable = ConfigDataManagerCenter.getInstance().getDataArray(152) ;
+            if (gangActTable == null)
                 return;
             int idx = 0; 
-            foreach (GangActConfigData data in dict.Values)
+            foreach (GangActConfigData data in gangActTable.Values)
             {
                 if (!data.isOpen())
                     continue;

@@ -626,8 +626,8 @@ namespace CyviDor
             }
 
             bool showactProt = false;
-            Dictionary<int, BaseConfigData> dic = CDMC.instance.getDataArray(187);
-            foreach (ActivityConfigData configdata in dic.Values)
+            Dictionary<int, BaseConfigData> activityTable = CDMC.instance.getDataArray(187);
+            foreach (ActivityConfigData configdata in activityTable.Values)
             {
                 if (configdata.showInList() == false)
                 {

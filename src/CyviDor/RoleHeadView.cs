@@ -434,8 +434,8 @@ namespace CyviDor
 
 			// Only systems with a positive sort index take part in the next-unlock preview,
 			// ordered from low to high index.
-			Dictionary<int, BaseConfigData> dic = CDMC.instance.getDataArray(CONFIG_OPEN_SYS);
-			foreach (OpenSysConfigData item in dic.Values)
+			Dictionary<int, BaseConfigData> openSysTable = CDMC.instance.getDataArray(CONFIG_OPEN_SYS);
+			foreach (OpenSysConfigData item in openSysTable.Values)
 			{
 				if (item.getSortIndex() > 0)
 				{

@@ -1317,8 +1317,8 @@ namespace CyviDor
 			if(m_mainTaskConfigIDList==null)
 			{
 				m_mainTaskConfigIDList = new List<int>();
-				Dictionary<int,BaseConfigData> dic = ConfigDataManagerCenter.getInstance().getDataArray(ConfigDataType.CONFIG_TASK);
-                foreach(TaskConfigData config in dic.Values)
+				Dictionary<int,BaseConfigData> taskTable = ConfigDataManagerCenter.getInstance().getDataArray(ConfigDataType.CONFIG_TASK);
+                foreach(TaskConfigData config in taskTable.Values)
 				{
 					if(config.getType() != TaskConfigData.TYPE_SUB)
 					{

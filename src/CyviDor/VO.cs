@@ -133,10 +133,10 @@ namespace CyviDor
 				int neededSkillLevel = data.getSkillLvRequire();
 				string lowSkillStr = string.Empty;
 				bool hasLowerSkill = false;
-				Dictionary<int,BaseConfigData> dic = ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigDataType.CONFIG_DATA_SKILL );
+				Dictionary<int,BaseConfigData> skillTable = ConfigDataManagerCenter.getInstance().getDataArray((int)ConfigDataType.CONFIG_DATA_SKILL );
 				// The foreach casts every skill row to CharSkillConfigData, so every row in the
 				// skill table must be that type or the loop throws.
-				foreach(CharSkillConfigData skilldata in dic.Values)
+				foreach(CharSkillConfigData skilldata in skillTable.Values)
 				{
 					// Only type 1 skills are counted. Skills the role has not learned are skipped,
 					// so they never count as too low.
