@@ -307,32 +307,32 @@ namespace CyviDor
 			BattleConfigData battleConfigData = ConfigDataManagerCenter.getInstance().getData(82, data.param1) as BattleConfigData;
 			CopyConfigData copyConfigData = null;
 			// Params are applied in order, so a later duplicate id overwrites an earlier value.
-			foreach (ParamInfo current in data.vparam)
+			foreach (ParamInfo paramInfo in data.vparam)
 			{
-				if (current.id == kParamID.kParamID_PK_challenge_params && msgType == kClientMsgType.kClientMsgType_pk_challeng)
+				if (paramInfo.id == kParamID.kParamID_PK_challenge_params && msgType == kClientMsgType.kClientMsgType_pk_challeng)
 				{
-					string challengeParams = current.name;
-					List<string> list = new List<string>();
+					string challengeParams = paramInfo.name;
+					List<string> challengeFields = new List<string>();
 					// The challenge string is split on '_'. Type 1 needs at least 5 fields, and
 					// the career, vip and copy fields are read only when there are exactly 8. The
 					// other listed battle types need 6 fields. Fewer fields throws.
-					ConfigDataUtility.split(challengeParams, '_', ref list);
+					ConfigDataUtility.split(challengeParams, '_', ref challengeFields);
 					int copyId = 0;
 					if (battleConfigData != null && battleConfigData.getBattleType() == 1)
 					{
-						challengeName = list[0];
-						gameTempletID = int.Parse(list[1]);
+						challengeName = challengeFields[0];
+						gameTempletID = int.Parse(challengeFields[1]);
 						charId = data.charid;
 						charName = GameFunction.getServerMergeName(data.name, data.charid, -1);
 						nFaction = data.param2;
-						nType = int.Parse(list[2]);
-						resultType = int.Parse(list[3]);
-						gradeId = int.Parse(list[4]);
-						if (list.Count == 8)
+						nType = int.Parse(challengeFields[2]);
+						resultType = int.Parse(challengeFields[3]);
+						gradeId = int.Parse(challengeFields[4]);
+						if (challengeFields.Count == 8)
 						{
-							career = int.Parse(list[5]);
-							vip = int.Parse(list[6]);
-							copyId = int.Parse(list[7]);
+							career = int.Parse(challengeFields[5]);
+							vip = int.Parse(challengeFields[6]);
+							copyId = int.Parse(challengeFields[7]);
 							vo.career = career;
 							vo.vip = vip;
 						}
@@ -341,12 +341,12 @@ namespace CyviDor
 					{
 						charId = data.charid;
 						charName = GameFunction.getServerMergeName(data.name, data.charid, -1);
-						challengeName = list[0];
-						battleParam = int.Parse(list[1]);
-						nFaction = int.Parse(list[2]);
-						career = int.Parse(list[3]);
-						vip = int.Parse(list[4]);
-						copyId = int.Parse(list[5]);
+						challengeName = challengeFields[0];
+						battleParam = int.Parse(challengeFields[1]);
+						nFaction = int.Parse(challengeFields[2]);
+						career = int.Parse(challengeFields[3]);
+						vip = int.Parse(challengeFields[4]);
+						copyId = int.Parse(challengeFields[5]);
 						vo.career = career;
 						vo.vip = vip;
 					}
@@ -354,81 +354,81 @@ namespace CyviDor
 					// copyConfigData without checking it.
 					copyConfigData = (ConfigDataManagerCenter.getInstance().getData(9, copyId) as CopyConfigData);
 				}
-				else if (current.id == kParamID.kParamID_CareerParam)
+				else if (paramInfo.id == kParamID.kParamID_CareerParam)
 				{
-					career = current.value;
+					career = paramInfo.value;
 				}
-				else if (current.id == kParamID.kParamID_TaskID)
+				else if (paramInfo.id == kParamID.kParamID_TaskID)
 				{
-					taskId = current.value;
+					taskId = paramInfo.value;
 				}
-				else if (current.id == kParamID.kParamID_DonateID)
+				else if (paramInfo.id == kParamID.kParamID_DonateID)
 				{
-					donateId = current.value;
+					donateId = paramInfo.value;
 				}
-				else if (current.id == kParamID.kParamID_ShopID)
+				else if (paramInfo.id == kParamID.kParamID_ShopID)
 				{
-					shopId = current.value;
+					shopId = paramInfo.value;
 				}
-				else if (current.id == kParamID.kParamID_Role)
+				else if (paramInfo.id == kParamID.kParamID_Role)
 				{
-					roleId = current.value;
+					roleId = paramInfo.value;
 				}
-				else if (current.id == kParamID.kParamID_ActivityID)
+				else if (paramInfo.id == kParamID.kParamID_ActivityID)
 				{
-					activityId = current.value;
+					activityId = paramInfo.value;
 				}
-				else if (current.id == kParamID.kNickName)
+				else if (paramInfo.id == kParamID.kNickName)
 				{
-					noticeIndex = current.value;
+					noticeIndex = paramInfo.value;
 				}
-				else if (current.id == kParamID.kSimulateNPC)
+				else if (paramInfo.id == kParamID.kSimulateNPC)
 				{
-					nickName = current.name;
-					simulateNpcValue = current.value;
+					nickName = paramInfo.name;
+					simulateNpcValue = paramInfo.value;
 				}
-				else if (current.id == kParamID.kNickNameSimulate)
+				else if (paramInfo.id == kParamID.kNickNameSimulate)
 				{
-					nickNameSimulateValue = current.value;
+					nickNameSimulateValue = paramInfo.value;
 				}
-				else if (current.id == kParamID.kParamID_VIPLevel)
+				else if (paramInfo.id == kParamID.kParamID_VIPLevel)
 				{
-					level = current.value;
+					level = paramInfo.value;
 				}
-				else if (current.id == kParamID.kLevel)
+				else if (paramInfo.id == kParamID.kLevel)
 				{
-					vip = current.value;
+					vip = paramInfo.value;
 				}
-				else if (current.id == kParamID.kLev)
+				else if (paramInfo.id == kParamID.kLev)
 				{
-					vip = current.value;
+					vip = paramInfo.value;
 				}
-				else if (current.id == kParamID.kParamID_GangParam)
+				else if (paramInfo.id == kParamID.kParamID_GangParam)
 				{
-					gangId = current.value;
+					gangId = paramInfo.value;
 					vo.gangid = gangId;
-					strServerMerge = ConfigDataManagerCenter.getServerMergeGangName(current.name, current.value, -1);
+					strServerMerge = ConfigDataManagerCenter.getServerMergeGangName(paramInfo.name, paramInfo.value, -1);
 				}
-				else if (current.id == kParamID.kParamID_Item)
+				else if (paramInfo.id == kParamID.kParamID_Item)
 				{
-					itemID = current.value;
+					itemID = paramInfo.value;
 				}
-				else if (current.id == kParamID.kParamID_Char)
+				else if (paramInfo.id == kParamID.kParamID_Char)
 				{
-					charId = current.value;
-					charName = GameFunction.getServerMergeName(current.name, charId, -1);
+					charId = paramInfo.value;
+					charName = GameFunction.getServerMergeName(paramInfo.name, charId, -1);
 				}
-				else if (current.id == kParamID.kR)
+				else if (paramInfo.id == kParamID.kR)
 				{
-					rValue = current.value;
+					rValue = paramInfo.value;
 				}
-				else if (current.id == kParamID.kG)
+				else if (paramInfo.id == kParamID.kG)
 				{
-					gValue = current.value;
+					gValue = paramInfo.value;
 				}
-				else if (current.id == kParamID.kB)
+				else if (paramInfo.id == kParamID.kB)
 				{
-					bValue = current.value;
+					bValue = paramInfo.value;
 				}
 			}
 			// These overwrite any career and vip set inside the loop, using the last values
@@ -450,7 +450,7 @@ namespace CyviDor
 					CampusLangConfigData campusLangConfigData = (CampusLangConfigData)ConfigDataManagerCenter.getInstance().getData(111, gameType);
 					string gameTypeName = campusLangConfigData.getValue();
 					CampusGradeConfigData campusGradeConfigData = ConfigDataManagerCenter.getInstance().getData(93, gradeId) as CampusGradeConfigData;
-					string label = campusGradeConfigData.getName();
+					string gradeName = campusGradeConfigData.getName();
 					// A positive nType replaces the game type name with common string 493.
 					if (nType > 0)
 					{
@@ -459,7 +459,7 @@ namespace CyviDor
 					chatContent = LanguageConfig.instance.getCommonString(922, new object[]
 					{
 						gameTypeName,
-						label,
+						gradeName,
 						string.Empty
 					});
 				}

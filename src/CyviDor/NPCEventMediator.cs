@@ -686,7 +686,7 @@ namespace CyviDor
 		{
 			if (m_view != null && m_view.eventLabel != null && m_currentNpcConfig != null)
 			{
-				string str = m_currentNpcConfig.getEventText();
+				string hintText = m_currentNpcConfig.getEventText();
 
 				switch (m_currentNpcConfig.getType())
 				{
@@ -699,7 +699,7 @@ namespace CyviDor
 							CampusNPCObject campusNpc = m_currentNpc as CampusNPCObject;
 							if (campusNpc != null)
 							{
-								str = string.Format(m_currentNpcConfig.getEventText(),campusNpc.getCurGameName());
+								hintText = string.Format(m_currentNpcConfig.getEventText(),campusNpc.getCurGameName());
 							}
 						}
 						else if (m_currentNpcConfig.getNPCFuncParam() == 1)
@@ -707,7 +707,7 @@ namespace CyviDor
 							string name = AppCC.instance.campusApplicationcontroller().getNextGradeName();
 							if (name != null && name != string.Empty)
 							{
-								str = string.Format(m_currentNpcConfig.getEventText(), name);
+								hintText = string.Format(m_currentNpcConfig.getEventText(), name);
 							}
 							else
 							{
@@ -715,11 +715,11 @@ namespace CyviDor
 								int curSchoolId = AppCC.instance.campusApplicationcontroller().getCurGradeId();
 								if ( curSchoolId == maxSchoolId) 
 								{
-									str = "新学园暂未开放";
+									hintText = "新学园暂未开放";
 								}
 								else
 								{
-									str = "升学积分不足";
+									hintText = "升学积分不足";
 								}
 							}
 						}
@@ -728,11 +728,11 @@ namespace CyviDor
 							string name = AppCC.instance.campusApplicationcontroller().getLastGradeName();
 							if (name != null && name != string.Empty)
 							{
-								str = string.Format(m_currentNpcConfig.getEventText(), name);
+								hintText = string.Format(m_currentNpcConfig.getEventText(), name);
 							}
 							else
 							{
-								str = string.Empty;
+								hintText = string.Empty;
 							}
 						}
 						break;
@@ -741,7 +741,7 @@ namespace CyviDor
 						TaskTargetNPCObject taskNPC = m_currentNpc as TaskTargetNPCObject;
 						if (null != taskNPC && taskNPC.getNPCState() == QuestInfoNPC.NPC_STATUS_GETTED)
 						{
-							str = m_currentNpcConfig.getUnEventText();
+							hintText = m_currentNpcConfig.getUnEventText();
 						}
 						break;
 					case NPCConfigData.TYPE_COPYSPOT:
@@ -754,7 +754,7 @@ namespace CyviDor
 								int leageState = AppCC.instance.taskController.getWantedCopySpotState(currentBagConfig.getID());
 								if (leageState == QuestInfoNPC.NPC_STATUS_GETTED)
 								{
-									str = LanguageConfig.instance.getCommonString(2675);
+									hintText = LanguageConfig.instance.getCommonString(2675);
 								}
 							}
 						}
@@ -768,11 +768,11 @@ namespace CyviDor
 							{
 								if (curPlayer.getLandingId() != 0)
 								{
-									str = m_currentNpcConfig.getUnEventText();
+									hintText = m_currentNpcConfig.getUnEventText();
 								}
 								else
 								{
-									str = m_currentNpcConfig.getEventText();
+									hintText = m_currentNpcConfig.getEventText();
 								}
 							}
 						}
@@ -791,7 +791,7 @@ namespace CyviDor
 
 					if (task != null)
 					{
-						str = task.getEventHint();
+						hintText = task.getEventHint();
 					}
 				}
 				else if (npc_state == QuestInfoNPC.NPC_STATUS_CAN_HEAD && bPlayer_state != CrossPlayer.NPC_TASK_TRIGGER_NPC )
@@ -802,7 +802,7 @@ namespace CyviDor
 						LanguageTaskConfigData task = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.CONFIG_TYPE_LANGUAGE_TASK, taskID) as LanguageTaskConfigData;
 						if (task != null)
 						{
-							str = task.getEventHint();
+							hintText = task.getEventHint();
 						}
 					}
 				}
@@ -816,14 +816,14 @@ namespace CyviDor
 						TaskTargetConfigData config = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.CONFIG_TYPE_TASK_TARGET, taskTargetID) as TaskTargetConfigData;
 						if (config != null)
 						{
-							str = config.getNpcPop();
+							hintText = config.getNpcPop();
 						}
 					}
 				}
-				if (!string.IsNullOrEmpty(str))
+				if (!string.IsNullOrEmpty(hintText))
 				{
 					m_view.eventLabel.show();
-					m_view.eventLabel.setText(str, true);
+					m_view.eventLabel.setText(hintText, true);
 				}
 				else
 				{
