@@ -88,13 +88,13 @@ namespace CyviDor
 			m_compareUID = string.Empty;
 			m_taoContain.hide();
 
-			foreach(TextFieldWrapper item in m_attrList)
+			foreach(TextFieldWrapper attrField in m_attrList)
 			{
-				item.hide();
+				attrField.hide();
 			}
-			foreach(TextFieldWrapper item in m_taoList)
+			foreach(TextFieldWrapper taoField in m_taoList)
 			{
-				item.hide();
+				taoField.hide();
 			}
 			m_errorTxt.text = string.Empty;
 			m_btnLayout.hide();
@@ -129,9 +129,9 @@ namespace CyviDor
 			ConstConfigData cData = ConfigDataManagerCenter.getConstConfig(111);
 			int quality = config.getAttrQualityBy(value ,key,cData);
 			string hexColor = QualityDefine.getQualityColorTap(quality);
-			string str1 = StringUtils.combine("+",value);
-			string str2 = ConfigDataUtility.getColorText(str1,hexColor);
-			return str2;
+			string valueText = StringUtils.combine("+",value);
+			string coloredText = ConfigDataUtility.getColorText(valueText,hexColor);
+			return coloredText;
 		}
 		/// <summary>
 		/// Same colouring as above, but the text is common string 1901 filled with the attribute
@@ -144,8 +144,8 @@ namespace CyviDor
 			int quality = config.getAttrQualityBy(value ,key,cData);
 			string hexColor = QualityDefine.getQualityColorTap(quality);
 			string tstr = LanguageConfig.instance.getCommonString(1901,new object[]{name,value});
-			string str = ConfigDataUtility.getColorText(tstr,hexColor);
-			return str;
+			string coloredText = ConfigDataUtility.getColorText(tstr,hexColor);
+			return coloredText;
 		}
 		/// <summary>
 		/// Joins the coloured lines with "\n" between them and none after the last; an empty list
@@ -153,22 +153,22 @@ namespace CyviDor
 		/// </summary>
 		public static string getColorWashStr(List<AttrKeyValue> attrList,DecorateTempleteConfigData config)
 		{
-			string str = string.Empty;
+			string washText = string.Empty;
 			int i=1;
-			foreach(AttrKeyValue item in attrList)
+			foreach(AttrKeyValue attr in attrList)
 			{
-				string txt = getColorAttrWashStr(item.key,item.value,config);
+				string txt = getColorAttrWashStr(attr.key,attr.value,config);
 				if(i<attrList.Count)
 				{
-					str = StringUtils.combine(str,txt,"\n");
+					washText = StringUtils.combine(washText,txt,"\n");
 				}
 				else
 				{
-					str = StringUtils.combine(str,txt);
+					washText = StringUtils.combine(washText,txt);
 				}
 				i++;
 			}
-			return str;
+			return washText;
 		}
 
 		/// <summary>
@@ -236,39 +236,39 @@ namespace CyviDor
 					break;
 				}
 				
-				TextFieldWrapper item = m_taoList[i];
-				KeyValueVO vo = attrs[i];
-				string name = ConfigDataManagerCenter.getPkAttriName(vo.m_value);
-				item.m_label.text = LanguageConfig.instance.getCommonString(1981,new object[]{vo.m_key});
-				item.m_content.text = name;
-				item.m_SP.spriteName = StringUtils.combine("icon_pkAttr_",vo.m_value);
-				item.m_content2.text = StringUtils.combine("+",vo.m_value2);
+				TextFieldWrapper taoField = m_taoList[i];
+				KeyValueVO bonus = attrs[i];
+				string name = ConfigDataManagerCenter.getPkAttriName(bonus.m_value);
+				taoField.m_label.text = LanguageConfig.instance.getCommonString(1981,new object[]{bonus.m_key});
+				taoField.m_content.text = name;
+				taoField.m_SP.spriteName = StringUtils.combine("icon_pkAttr_",bonus.m_value);
+				taoField.m_content2.text = StringUtils.combine("+",bonus.m_value2);
 				
 				// m_key is the piece count a bonus needs; its background shows once that many
 				// pieces are owned, e.g. 2 owned lights the 2-piece row but not the 4-piece row.
-				if(haveitems>= vo.m_key)
+				if(haveitems>= bonus.m_key)
 				{
-					item.m_bgSP.show();
+					taoField.m_bgSP.show();
 				}
 				else
 				{
-					item.m_bgSP.hide();
+					taoField.m_bgSP.hide();
 				}
-				if(vo.m_key>maxkey)
+				if(bonus.m_key>maxkey)
 				{
-					maxkey = vo.m_key;
+					maxkey = bonus.m_key;
 				}
-				item.show();
+				taoField.show();
 				m++;
 			}
 			
 			// Title shows owned pieces against the largest requirement, e.g. "2/4"; maxkey stays 0
 			// when the set has no bonus rows.
-			string str1 = LanguageConfig.instance.getCommonString(1919,new object[]{haveitems,maxkey});
-			string str2 = ConfigDataUtility.getColorText(str1,lightColor);
+			string titleText = LanguageConfig.instance.getCommonString(1919,new object[]{haveitems,maxkey});
+			string coloredTitle = ConfigDataUtility.getColorText(titleText,lightColor);
 			
 			m_taoZuangTxt.text = idstr;
-			m_taoTitleTxt.text = str1;
+			m_taoTitleTxt.text = titleText;
 		}
 
 		/// <summary>
@@ -297,7 +297,7 @@ namespace CyviDor
 
 			string lightColor = QualityDefine.getQualityColorTap(bconfig.getQuality());
 
-			string str1 = bconfig.getName();
+			string itemName = bconfig.getName();
 
 			if(slot_pos>=0)
 			{
@@ -318,7 +318,7 @@ namespace CyviDor
 
 			m_baseAttrTxt.m_content.text = baseStr;
 
-			m_hookWrapper.m_labelTxt.text= ConfigDataUtility.getColorText(str1,lightColor);
+			m_hookWrapper.m_labelTxt.text= ConfigDataUtility.getColorText(itemName,lightColor);
 			
 			m_hookWrapper.m_Txt.text = LanguageConfig.instance.getCommonString(1900,new object[]{config.getLevel()});
 			
@@ -341,13 +341,13 @@ namespace CyviDor
 					break;
 				}
 				
-				TextFieldWrapper item = m_attrList[i];
+				TextFieldWrapper attrField = m_attrList[i];
 				AttrKeyValue attr = info.vdecoreation_attr[i];
-				string str = getColorAttrWashStrWithoutTitle(attr.key,attr.value,config);
-				item.m_SP.spriteName = StringUtils.combine("icon_pkAttr_",attr.key);
-				item.m_content.text = ConfigDataManagerCenter.getPkAttriName(attr.key);
-				item.m_label.text = str;
-				item.show();
+				string attrText = getColorAttrWashStrWithoutTitle(attr.key,attr.value,config);
+				attrField.m_SP.spriteName = StringUtils.combine("icon_pkAttr_",attr.key);
+				attrField.m_content.text = ConfigDataManagerCenter.getPkAttriName(attr.key);
+				attrField.m_label.text = attrText;
+				attrField.show();
 			}
 			getTaoZhuangStr(bconfig);
 
@@ -541,7 +541,7 @@ namespace CyviDor
 				else
 				{
 					int money = bconfig.getSoldCoin();
-					string str = LanguageConfig.instance.getCommonString(1922,new object[]{money});
+					string sellPrompt = LanguageConfig.instance.getCommonString(1922,new object[]{money});
 
 					ApplicationFacade.getInstance().SendNotification("SELL_SINGLE_ITEM_DO",m_UID);
 					GameFunction.hideMediator("DECORATE_TIPS_MEDIATOR");

@@ -369,8 +369,8 @@ namespace CyviDor
             // after any click.
             if (wrapper.Equals(m_btnSpe))
             {
-                PopbtnInfo info2 = wrapper.getParam() as PopbtnInfo;
-                iterateListener<PopbtnInfo>(processButtonClick, info2);
+                PopbtnInfo popInfo = wrapper.getParam() as PopbtnInfo;
+                iterateListener<PopbtnInfo>(processButtonClick, popInfo);
             }
             else
             {
