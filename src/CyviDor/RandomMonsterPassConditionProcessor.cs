@@ -427,10 +427,10 @@ public class RandomMonsterPassConditionProcessor : KillPassConditionProcessor
     {
         if (m_monsterEffectCache.Count > 0)
         {
-            SceneEffectObject obj = m_monsterEffectCache[0];
+            SceneEffectObject cachedEffect = m_monsterEffectCache[0];
             m_monsterEffectCache.RemoveAt(0);
 
-            return obj;
+            return cachedEffect;
         }
         else
         {
@@ -457,10 +457,10 @@ public class RandomMonsterPassConditionProcessor : KillPassConditionProcessor
     {
         if (m_bossEffectCache.Count > 0)
         {
-            SceneEffectObject obj = m_bossEffectCache[0];
+            SceneEffectObject cachedEffect = m_bossEffectCache[0];
             m_bossEffectCache.RemoveAt(0);
 
-            return obj;
+            return cachedEffect;
         }
         else
         {

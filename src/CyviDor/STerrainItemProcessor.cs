@@ -302,7 +302,7 @@ namespace CyviDor
 		
 		public List<int> getMainCitySceneIds()
 		{
-			List<int> list = new List<int>();
+			List<int> sceneIds = new List<int>();
 			int nCount = 0;
 			int i = 0;
 			NPCConfigData npcData = null;
@@ -327,9 +327,9 @@ namespace CyviDor
 						continue;
 					if (cityData.getUpScene() > 0)
 						continue;
-					if (list.Contains(cityData.getFirstCityScene()))
+					if (sceneIds.Contains(cityData.getFirstCityScene()))
 						continue;
-					list.Add(cityData.getFirstCityScene());
+					sceneIds.Add(cityData.getFirstCityScene());
 				}
 			}
 			else
@@ -349,18 +349,18 @@ namespace CyviDor
 						continue;
 					if (cityData.getUpScene() > 0)
 						continue;
-					if (list.Contains(cityData.getFirstCityScene()))
+					if (sceneIds.Contains(cityData.getFirstCityScene()))
 						continue;
-					list.Add(cityData.getFirstCityScene());
+					sceneIds.Add(cityData.getFirstCityScene());
 				}
 			}
 			
-			return list;
+			return sceneIds;
 		}
 		
 		public List<int> getSeaSceneIds()
 		{
-			List<int> list = new List<int>();
+			List<int> sceneIds = new List<int>();
 			int nCount = 0;
 			int i = 0;
 			NPCConfigData npcData = null;
@@ -379,9 +379,9 @@ namespace CyviDor
 					seaBagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.SEA_BAG, npcData.getNPCFuncParam()) as SeaBagConfigData;
 					if (seaBagData == null)
 						continue;
-					if (list.Contains(seaBagData.getSceneID()))
+					if (sceneIds.Contains(seaBagData.getSceneID()))
 						continue;
-					list.Add(seaBagData.getSceneID());
+					sceneIds.Add(seaBagData.getSceneID());
 				}
 			}
 			else
@@ -397,13 +397,13 @@ namespace CyviDor
 					seaBagData = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.SEA_BAG, npcData.getNPCFuncParam()) as SeaBagConfigData;
 					if (seaBagData == null)
 						continue;
-					if (list.Contains(seaBagData.getSceneID()))
+					if (sceneIds.Contains(seaBagData.getSceneID()))
 						continue;
-					list.Add(seaBagData.getSceneID());
+					sceneIds.Add(seaBagData.getSceneID());
 				}
 			}
 			
-			return list;
+			return sceneIds;
 		}
 		#endregion
 		/// <summary>
