@@ -596,17 +596,17 @@ public class UITweenQueueWrapper : IUITweenWrapper
 	{
 		if (list != null && list.Count > 0)
 		{
-			IUITweenWrapper obj = null;
+			IUITweenWrapper tweenWrapper = null;
 			while (list.Count > 0)
 			{
 				// Removes from the end before recycling, so the list stays consistent while each
 				// child recycles itself.
-				obj = list[list.Count - 1];
+				tweenWrapper = list[list.Count - 1];
 				list.RemoveAt(list.Count - 1);
 
-				if (obj != null)
+				if (tweenWrapper != null)
 				{
-					obj.doRecycleDirectly();
+					tweenWrapper.doRecycleDirectly();
 				}
 			}
 		}

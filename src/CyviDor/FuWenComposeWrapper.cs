@@ -100,17 +100,17 @@ namespace CyviDor
                     continue;
                 }
 
-                List<ItemConfigData> list = null;
+                List<ItemConfigData> typeList = null;
                 if (!m_fuwenTypeList.ContainsKey(type))
                 {
-                    list = new List<ItemConfigData>();
+                    typeList = new List<ItemConfigData>();
                 }
                 else
                 {
-                    list = m_fuwenTypeList[type];
+                    typeList = m_fuwenTypeList[type];
                 }
-                list.Add(v);
-                m_fuwenTypeList[type] = list;
+                typeList.Add(v);
+                m_fuwenTypeList[type] = typeList;
             }
             hideFuwenComposeItem();
             hideWeaponResultItem();
@@ -356,16 +356,16 @@ namespace CyviDor
                     int coin = 0;
                     int itemID = 0;
                     int itemCount = 0;
-                    foreach (KeyValueVO item2 in comsumeList)
+                    foreach (KeyValueVO consume in comsumeList)
                     {
-                        if (item2.m_key == 9)
+                        if (consume.m_key == 9)
                         {
-                            coin = item2.m_value;
+                            coin = consume.m_value;
                         }
-                        else if (ItemConfigData.isItemRange(item2.m_key))
+                        else if (ItemConfigData.isItemRange(consume.m_key))
                         {
-                            itemID = item2.m_key;
-                            itemCount = item2.m_value;
+                            itemID = consume.m_key;
+                            itemCount = consume.m_value;
                         }
                     }
 

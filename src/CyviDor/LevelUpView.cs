@@ -76,8 +76,8 @@ namespace CyviDor
             RoleRankConfigData rankdata = ConfigDataManagerCenter.getInstance().getData(26, curRank) as RoleRankConfigData;
             int nCurGrow = rankdata.getGrowIdBy(mydata.getConfigID());
 
-            System.Collections.Generic.Dictionary<int, int> data1 = RoleUtility.getGrowAttriList(oldLv, nCurGrow);
-            System.Collections.Generic.Dictionary<int, int> data2 = RoleUtility.getGrowAttriList(roleLevel, nCurGrow);
+            System.Collections.Generic.Dictionary<int, int> oldGrowAttrs = RoleUtility.getGrowAttriList(oldLv, nCurGrow);
+            System.Collections.Generic.Dictionary<int, int> newGrowAttrs = RoleUtility.getGrowAttriList(roleLevel, nCurGrow);
 
             this.m_headInfoTxt.m_content.text = LanguageConfig.instance.getCommonString(873, oldLv);
             this.m_nextLvHook.show();
@@ -88,14 +88,14 @@ namespace CyviDor
                 int value = mydata.getRealPkAttr((com.bridano.v2.enm.kPKAttr)attr);
                 wrapper.m_label.text = value.ToString();
                 int v1 = 0;
-                if (data1.ContainsKey(attr))
+                if (oldGrowAttrs.ContainsKey(attr))
                 {
-                    v1 = data1[attr];
+                    v1 = oldGrowAttrs[attr];
                 }
                 int v2 = 0;
-                if (data2.ContainsKey(attr))
+                if (newGrowAttrs.ContainsKey(attr))
                 {
-                    v2 = data2[attr];
+                    v2 = newGrowAttrs[attr];
                 }
                 // Attributes missing from a growth table count as 0. Example: 40 at the old level
                 // and 52 now show 12.

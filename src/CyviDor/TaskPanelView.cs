@@ -715,8 +715,8 @@ namespace CyviDor
             isOpen = AppCC.instance.myPlayerController.isSysOpen(sysId);
             if (!isOpen)
             {
-                string str = ConfigDataManagerCenter.getOpenConditonStr(sysId, true);
-                AppCC.instance.promptController.showPromptGuideBox(str, true, PromptDefine.AudioStyle.Common);
+                string conditionText = ConfigDataManagerCenter.getOpenConditonStr(sysId, true);
+                AppCC.instance.promptController.showPromptGuideBox(conditionText, true, PromptDefine.AudioStyle.Common);
             }
 
             return isOpen;
