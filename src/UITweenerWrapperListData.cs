@@ -268,17 +268,17 @@ public class UITweenerWrapperListData: IUITweenerWrapperList
 			return null;
 		}
 
-		List<NotificationData> list = new List<NotificationData>();
+		List<NotificationData> notifications = new List<NotificationData>();
 		// Times and names are paired by position; a time without a matching name is dropped.
 		for(int i = 0, iMax = optionalNotificationTimes.Count; i < iMax; ++i)
 		{
 			if(i < optionalNotificationNames.Count)
 			{
-				list.Add(new NotificationData(optionalNotificationTimes[i], optionalNotificationNames[i]));
+				notifications.Add(new NotificationData(optionalNotificationTimes[i], optionalNotificationNames[i]));
 			}
 		}
 
-		return list;
+		return notifications;
 	}
 
 	/// <summary>

@@ -58,14 +58,14 @@ namespace CyviDor
             ConfigDataUtility.parseMultiValueInt(xmlObj.Attribute("list"), ref m_List);
             // conditions
             m_openConditionList = new List<KeyValueVO>();
-            List<string> list = new List<string>();
+            List<string> entries = new List<string>();
             // Each "type|value" entry in pre_id is one open condition. The lookups below search
             // these by type.
-            ConfigDataUtility.parseMultiValue(xmlObj.Attribute("pre_id"), ref list);
-            foreach (string str in list)
+            ConfigDataUtility.parseMultiValue(xmlObj.Attribute("pre_id"), ref entries);
+            foreach (string entry in entries)
             {
                 KeyValueVO vo = new KeyValueVO(0, 0);
-                vo.setKeyValue(str, '|');
+                vo.setKeyValue(entry, '|');
                 m_openConditionList.Add(vo);
             }
 
@@ -73,12 +73,12 @@ namespace CyviDor
             m_sysID = int.Parse(xmlObj.Attribute("open_id"));
             // star awards
             m_starAwardList = new List<KeyValueVO>();
-            list = new List<string>();
-            ConfigDataUtility.parseMultiValue(xmlObj.Attribute("star_award"), ref list);
-            foreach (string str in list)
+            entries = new List<string>();
+            ConfigDataUtility.parseMultiValue(xmlObj.Attribute("star_award"), ref entries);
+            foreach (string entry in entries)
             {
                 KeyValueVO vo = new KeyValueVO(0, 0);
-                vo.setKeyValue(str, '|');
+                vo.setKeyValue(entry, '|');
                 m_starAwardList.Add(vo);
             }
 

@@ -380,13 +380,13 @@ namespace CyviDor
             string red = UIUtility.getRedAttriColor();
             string green = UIUtility.getNextAttriColor();
             UIUtility.hookLazyObjectWithWords(itemid, string.Empty, m_hookPiece);
-            List<ClientItem> list = AppCC.instance.itemController.getItemListBy(com.bridano.v2.item.kPackageType.kPackageType_Pet, petBaseID);
+            List<ClientItem> petItems = AppCC.instance.itemController.getItemListBy(com.bridano.v2.item.kPackageType.kPackageType_Pet, petBaseID);
             ClientItem nowInfo = null;
             // When several of this pet are owned, only the first returned entry decides the
             // display.
-            if (list.Count > 0)
+            if (petItems.Count > 0)
             {
-                nowInfo = list[0];
+                nowInfo = petItems[0];
             }
             //没有精灵
             if (nowInfo == null)
@@ -400,15 +400,15 @@ namespace CyviDor
             }
             else
             {
-                NPetConfigData config1 = ConfigDataManagerCenter.getInstance().getData(194, nowInfo.base_id) as NPetConfigData;
-                int maxRank = config1.getMaxRank();
+                NPetConfigData npetConfig = ConfigDataManagerCenter.getInstance().getData(194, nowInfo.base_id) as NPetConfigData;
+                int maxRank = npetConfig.getMaxRank();
                 int rank = nowInfo.pet_rank;
                 if (rank < maxRank)
                 {
                     m_hookPiece.m_labelTxt.text = LanguageConfig.instance.getCommonString(1270);//升阶
-                    NPetRankConfigData data = ConfigDataManagerCenter.getNpetConfigBy(config1.getRankID(), rank + 1);
-                    List<KeyValueVO> list1 = ConsumeUtility.getComsumeList(data.getConsume());
-                    foreach (KeyValueVO vo in list1)
+                    NPetRankConfigData data = ConfigDataManagerCenter.getNpetConfigBy(npetConfig.getRankID(), rank + 1);
+                    List<KeyValueVO> rankConsumes = ConsumeUtility.getComsumeList(data.getConsume());
+                    foreach (KeyValueVO vo in rankConsumes)
                     {
                         // If the next rank's cost does not include this piece, the count text
                         // stays empty from reset.

@@ -108,36 +108,36 @@ namespace CyviDor
 				m_countTxt.show();
 				m_countTxt.m_content.text = LanguageConfig.instance.getCommonString(557,leftCount);
 			}
-			List<int> list2 = null;
-			Dictionary<int,int> list = ConsumeUtility.getDropDicBy(copyConfig.getAllMonsterDropList());
+			List<int> dropBagIds = null;
+			Dictionary<int,int> dropCounts = ConsumeUtility.getDropDicBy(copyConfig.getAllMonsterDropList());
 			int star = AppCC.instance.copyController.getCopyStar(copyConfig.getId());
 			if(star > 0){
-				list2 = copyConfig.getShowDropBag();
+				dropBagIds = copyConfig.getShowDropBag();
 			}else{
-				list2 = copyConfig.getFirstShowDropBag();
+				dropBagIds = copyConfig.getFirstShowDropBag();
 			}
-			foreach(int id in list2){
+			foreach(int id in dropBagIds){
 				List<KeyValueVO> mlist = ConsumeUtility.getDropList(id,-1,-1);
 				foreach(KeyValueVO item in mlist){
 					int tempCount = 0;
-					if(list.ContainsKey(item.m_key)){
-						tempCount = list[item.m_key];
+					if(dropCounts.ContainsKey(item.m_key)){
+						tempCount = dropCounts[item.m_key];
 					}
-					list[item.m_key] = tempCount + item.m_value;
+					dropCounts[item.m_key] = tempCount + item.m_value;
 				}
 			}
 			// These base values are cleared first, so a stage without the reward shows zero for it.
 			attr2BaseValue = 0;
 			attr9BaseValue = 0;
 			attr20BaseValue = 0;
-			if(list.ContainsKey((int)AttributeType.ATT_EXP)){
-				attr2BaseValue = list[(int)AttributeType.ATT_EXP];		
+			if(dropCounts.ContainsKey((int)AttributeType.ATT_EXP)){
+				attr2BaseValue = dropCounts[(int)AttributeType.ATT_EXP];		
 			}
-			if(list.ContainsKey((int)AttributeType.ATT_GOLD)){
-				attr9BaseValue = list[(int)AttributeType.ATT_GOLD];		
+			if(dropCounts.ContainsKey((int)AttributeType.ATT_GOLD)){
+				attr9BaseValue = dropCounts[(int)AttributeType.ATT_GOLD];		
 			}
-			if(list.ContainsKey((int)AttributeType.ATT_MYSTICAL_COIN)){
-				attr20BaseValue = list[(int)AttributeType.ATT_MYSTICAL_COIN];		
+			if(dropCounts.ContainsKey((int)AttributeType.ATT_MYSTICAL_COIN)){
+				attr20BaseValue = dropCounts[(int)AttributeType.ATT_MYSTICAL_COIN];		
 			}
 			RoleData rd = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getRoleData();
 			int level = rd.getLevel();
