@@ -51,8 +51,8 @@ namespace CyviDor
         protected void onTimeCount()
         {
             // Text is drawn before the check, so 0 shows once before the window hides.
-            string str = GameFunction.getCountDownStr(m_countIndex, true);
-            this.m_timeCountTxt.m_label.text = str;
+            string countDownText = GameFunction.getCountDownStr(m_countIndex, true);
+            this.m_timeCountTxt.m_label.text = countDownText;
             if (m_countIndex <= 0)
             {
                 m_countIndex = 0;
@@ -79,8 +79,8 @@ namespace CyviDor
             {
                 if (!m_timer.isStart())
                 { m_timer.Start(); }
-                string str = GameFunction.getCountDownStr(m_countIndex, true);
-                this.m_timeCountTxt.m_label.text = str;
+                string countDownText = GameFunction.getCountDownStr(m_countIndex, true);
+                this.m_timeCountTxt.m_label.text = countDownText;
             }
         }
     }

@@ -182,7 +182,7 @@ namespace CyviDor
                     {
                         string name = GameFunction.getServerMergeName(item.role_name, item.role_id);
                         // The formatted kick message is built here but not used in this branch.
-                        string str = LanguageConfig.instance.getCommonString(383, name);
+                        string kickText = LanguageConfig.instance.getCommonString(383, name);
                         AppCC.instance.gangController.addBeKick(item.role_id);
                     }
 
@@ -194,7 +194,7 @@ namespace CyviDor
                     if (item != null)
                     {
                         string name = GameFunction.getServerMergeName(item.role_name, item.role_id);
-                        string str = LanguageConfig.instance.getCommonString(383, name);
+                        string kickText = LanguageConfig.instance.getCommonString(383, name);
                         AppCC.instance.gangController.addBeKick(item.role_id);
                     }
 
@@ -211,7 +211,7 @@ namespace CyviDor
                 if (item != null)
                 {
                     string name = GameFunction.getServerMergeName(item.role_name, item.role_id);
-                    string str = LanguageConfig.instance.getCommonString(382, name);
+                    string cancelKickText = LanguageConfig.instance.getCommonString(382, name);
                     AppCC.instance.gangController.removeBeKick(item.role_id);
                 }
 

@@ -60,12 +60,12 @@ namespace CyviDor
         {
             if (param is string)
             {
-                string str = (string) param;
-                if (str.Equals("target_result"))
+                string queueKey = (string) param;
+                if (queueKey.Equals("target_result"))
                 {
                     ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideStart("ELITE_WIPE_TARGET_RESULT_UI_PREPARED");
                 }
-                else if (str.Equals("target_wipe"))
+                else if (queueKey.Equals("target_wipe"))
                 {
                     ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideStart("ELITE_WIPT_TARGET_UI_PREPARED");
                 }
