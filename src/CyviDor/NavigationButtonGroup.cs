@@ -134,15 +134,15 @@ namespace CyviDor
 		// 包含了一个按钮吗?
 		public bool containsButton(int systemId, bool guideMode)
 		{
-			List<NavigationButton> list = getChildren();
-			int count = list.Count;
+			List<NavigationButton> buttons = getChildren();
+			int count = buttons.Count;
 			for (int i = 0; i < count; ++i)
 			{
-				if (!guideMode && list[i].guideOpen)
+				if (!guideMode && buttons[i].guideOpen)
 				{
 					continue;
 				}
-				if (list[i].systemId == systemId)
+				if (buttons[i].systemId == systemId)
 				{
 					return true;
 				}
@@ -323,13 +323,13 @@ namespace CyviDor
 		// 获取名字是xxx的按钮
 		public NavigationButton getButtonByKey(string key)
 		{
-			List<NavigationButton> list = getChildren();
-			int count = list.Count;
+			List<NavigationButton> buttons = getChildren();
+			int count = buttons.Count;
 			for(int i = 0; i < count; ++i)
 			{
-				if(list[i].buttonKey.Equals(key))
+				if(buttons[i].buttonKey.Equals(key))
 				{
-					return list[i];
+					return buttons[i];
 				}
 			}
 
@@ -339,13 +339,13 @@ namespace CyviDor
 		// 根据系统Id获取按钮
 		public NavigationButton getButtonBySystemId(int sysId)
 		{
-			List<NavigationButton> list = getChildren();
-			int count = list.Count;
+			List<NavigationButton> buttons = getChildren();
+			int count = buttons.Count;
 			for(int i = 0; i < count; ++i)
 			{
-				if(list[i].systemId == sysId)
+				if(buttons[i].systemId == sysId)
 				{
-					return list[i];
+					return buttons[i];
 				}
 			}
 			
@@ -462,71 +462,71 @@ namespace CyviDor
 		// 更新按钮状态
 		public void updateButtonStates()
 		{
-			List<NavigationButton> list = getChildren();
-			int count = list.Count;
+			List<NavigationButton> buttons = getChildren();
+			int count = buttons.Count;
 
 			for(int i = 0; i < count; ++i)
 			{
-				if (list[i] == null)
+				if (buttons[i] == null)
 				{
 					continue;
 				}
 
 				// Secondary overlays start hidden on every pass and are shown again only for a
 				// closed system that is set to show its not-open icon.
-				if (list[i].m_userWrapper != null)
+				if (buttons[i].m_userWrapper != null)
 				{
-					list[i].m_userWrapper.hide();
+					buttons[i].m_userWrapper.hide();
 				}
 
 				// Buttons already disabled stay hidden and skip the system checks.
-				if (m_disableButtonList.Contains(list[i].buttonKey))
+				if (m_disableButtonList.Contains(buttons[i].buttonKey))
 				{
-					list[i].hide();
+					buttons[i].hide();
 					continue;
 				}
 
 				// A systemId of zero or less means the button is not tied to a system and is
 				// always shown.
-				if (list[i].systemId > 0)
+				if (buttons[i].systemId > 0)
 				{
 					bool isShowNotOpenIcon = false;
-					OpenSysConfigData opneSysConfig = ConfigDataManagerCenter.getOpenSysConfig(list[i].systemId);
+					OpenSysConfigData opneSysConfig = ConfigDataManagerCenter.getOpenSysConfig(buttons[i].systemId);
 					if (opneSysConfig != null)
 					{
 						isShowNotOpenIcon = opneSysConfig.isShowNotOpenIcon();
 					}
 
-					if(!ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen(list[i].systemId))
+					if(!ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysOpen(buttons[i].systemId))
 					{
 						if (!isShowNotOpenIcon)
 						{
 							// A closed system without a not-open icon is added to the disable
-							// list, so a later activeButton call can animate it in.
-							m_disableButtonList.Add(list[i].buttonKey);
-                            list[i].hide();
+							// buttons, so a later activeButton call can animate it in.
+							m_disableButtonList.Add(buttons[i].buttonKey);
+                            buttons[i].hide();
 						}
                         else
                         {
-                            list[i].show();
-                            if (list[i].m_userWrapper != null)
-                                list[i].m_userWrapper.show();
+                            buttons[i].show();
+                            if (buttons[i].m_userWrapper != null)
+                                buttons[i].m_userWrapper.show();
                         }
 						
 						continue;
 					} 
-					else if(!ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysCanShow(list[i].systemId))
+					else if(!ApplicationControllerCenter.getInstance().myPlayerApplicationController().isSysCanShow(buttons[i].systemId))
 					{
 						if (!isShowNotOpenIcon)
 						{
-							m_disableButtonList.Add(list[i].buttonKey);
-							list[i].hide();
+							m_disableButtonList.Add(buttons[i].buttonKey);
+							buttons[i].hide();
 						}
 						else
 						{
-							list[i].show();
-							if (list[i].m_userWrapper != null)
-								list[i].m_userWrapper.hide();
+							buttons[i].show();
+							if (buttons[i].m_userWrapper != null)
+								buttons[i].m_userWrapper.hide();
 						}
 						continue;
 					}
@@ -534,22 +534,22 @@ namespace CyviDor
 					{
 						if (!isShowNotOpenIcon)
 						{
-							m_disableButtonList.Add(list[i].buttonKey);
-							list[i].hide();
+							m_disableButtonList.Add(buttons[i].buttonKey);
+							buttons[i].hide();
 						}
 						else
 						{
-							list[i].show();
-							if (list[i].m_userWrapper != null)
-								list[i].m_userWrapper.hide();
+							buttons[i].show();
+							if (buttons[i].m_userWrapper != null)
+								buttons[i].m_userWrapper.hide();
 						}
 						continue;
 					}
 				}
 
-                list[i].show();
-                if (list[i].m_userWrapper != null)
-                    list[i].m_userWrapper.hide();
+                buttons[i].show();
+                if (buttons[i].m_userWrapper != null)
+                    buttons[i].m_userWrapper.hide();
 			}
 		}
 
@@ -571,61 +571,61 @@ namespace CyviDor
 
 			m_shrinkNow = value;
 
-			List<NavigationButton> list = getChildren();
-			int count = list.Count;
+			List<NavigationButton> buttons = getChildren();
+			int count = buttons.Count;
 
 			for (int i = 0; i < count; ++i)
 			{
-				if (list[i] == null)
+				if (buttons[i] == null)
 				{
 					continue;
 				}
 
-				if (m_disableButtonList.Contains(list[i].buttonKey))
+				if (m_disableButtonList.Contains(buttons[i].buttonKey))
 				{
 					continue;
 				}
 
 				// The collapse toggle itself never hides; only its icon switches between extend
 				// and shrink.
-				if(list[i].buttonKey.Equals(BUTTON_KEY_SHRINK))
+				if(buttons[i].buttonKey.Equals(BUTTON_KEY_SHRINK))
 				{
 					if(m_shrinkNow)
 					{
 						// 设置图片
-						if(list[i].m_btnIconSP != null)
+						if(buttons[i].m_btnIconSP != null)
 						{
-							list[i].m_btnIconSP.spriteName = "btn_extend";
+							buttons[i].m_btnIconSP.spriteName = "btn_extend";
 						}
 					}
 					else
 					{
 						// 设置图片
-						if(list[i].m_btnIconSP != null)
+						if(buttons[i].m_btnIconSP != null)
 						{
-							list[i].m_btnIconSP.spriteName = "btn_shrink";
+							buttons[i].m_btnIconSP.spriteName = "btn_shrink";
 						}
 					}
 
 					continue;
 				}
 
-				if(!list[i].canShrink)
+				if(!buttons[i].canShrink)
 				{
 					continue;
 				}
 
 				// Running tweens are stopped first so they cannot overwrite the scale set here.
-				list[i].stopTweens();
+				buttons[i].stopTweens();
 				if(m_shrinkNow)
 				{
-					list[i].transform.localScale = Vector3.zero;
-					list[i].hide();
+					buttons[i].transform.localScale = Vector3.zero;
+					buttons[i].hide();
 				}
 				else
 				{
-					list[i].transform.localScale = Vector3.one;
-					list[i].show();
+					buttons[i].transform.localScale = Vector3.one;
+					buttons[i].show();
 				}
 			}
 		}
@@ -729,29 +729,29 @@ namespace CyviDor
 		// 添加监听器
 		public void addListener(IUIButtonWrapperEventListener listener)
 		{
-			List<NavigationButton> list = getChildren();
-			int count = list.Count;
+			List<NavigationButton> buttons = getChildren();
+			int count = buttons.Count;
 
 			for(int i = 0; i < count; ++i)
 			{
-				if (list[i] == null)
+				if (buttons[i] == null)
 				{
 					continue;
 				}
-				if(m_disableButtonList.Contains(list[i].buttonKey))
+				if(m_disableButtonList.Contains(buttons[i].buttonKey))
 				{
 					continue;
 				}
-				list[i].addListener(listener);
+				buttons[i].addListener(listener);
 
 				// A key containing "path" must have a number after the prefix; int.Parse throws on
 				// anything else, so, for example, "path12" gets the parameter 12.
-				if (list[i].buttonKey.Contains("path"))
+				if (buttons[i].buttonKey.Contains("path"))
 				{
-					string keyStr = list[i].buttonKey.Substring("path".Length);
+					string keyStr = buttons[i].buttonKey.Substring("path".Length);
 					int id = int.Parse(keyStr);
 
-					list[i].setParam(id);
+					buttons[i].setParam(id);
 				}
 			}
 		}
@@ -759,16 +759,16 @@ namespace CyviDor
 		// 移除监听器
 		public void removeListener(IUIButtonWrapperEventListener listener)
 		{
-			List<NavigationButton> list = getChildren();
-			int count = list.Count;
+			List<NavigationButton> buttons = getChildren();
+			int count = buttons.Count;
 			
 			for(int i = 0; i < count; ++i)
 			{
-				if (list[i] == null)
+				if (buttons[i] == null)
 				{
 					continue;
 				}
-				list[i].removeListener(listener);
+				buttons[i].removeListener(listener);
 			}
 		}
 	}
