@@ -66,10 +66,10 @@ namespace CyviDor {
 			// Entries are keyed by attribute id, so a repeated key keeps only its last value; for
 			// example "1|5" then "1|8" leaves 1 mapped to 8.
 			ConfigDataUtility.parseMultiValue(xmlObj.Attribute("attr"), ref lst); 
-			foreach(string str in lst)
+			foreach(string entry in lst)
 			{
 				KeyValueVO vo = new KeyValueVO(0, 0);
-				vo.setKeyValue(str, '|');
+				vo.setKeyValue(entry, '|');
 			
 				m_AttDic[vo.m_key] = vo.m_value;
 			}

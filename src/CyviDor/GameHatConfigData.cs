@@ -34,9 +34,9 @@ namespace CyviDor
             // Format "moves:hats,moves:hats", e.g. "3:4,6:5" maps 3 to 4 and 6 to 5. Pieces
             // without exactly one colon are skipped, but non-numeric parts throw.
             string[] strs = moveTimesHats.Split(',');
-            foreach (string str in strs)
+            foreach (string pair in strs)
             {
-                string[] temp = str.Split(':');
+                string[] temp = pair.Split(':');
                 if (temp.Length != 2)
                 {
                     continue;

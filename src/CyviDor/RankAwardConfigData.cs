@@ -20,9 +20,9 @@ public class RankAwardConfigData : BaseXmlConfigData
 			m_dropBag = int.Parse(xmlObj.Attribute("dropbag"));
 			m_name = xmlObj.Attribute("name");
 			// param1 is a "low|high" pair read into m_range as key and value.
-			String str = xmlObj.Attribute("param1");
+			String rangeText = xmlObj.Attribute("param1");
 			m_range  = new KeyValueVO(0, 0);
-			m_range.setKeyValue(str, '|');
+			m_range.setKeyValue(rangeText, '|');
 		}
 	
 		public int getType()
