@@ -165,8 +165,8 @@ namespace CyviDor
 			if(energy < needEnergy){
 				this.m_btnFight.buttonKey = "no";
 				this.m_btnTeamFight.buttonKey = "no";
-				string str = ConfigDataUtility.getColorText(energy.ToString(), "[ff0000]");
-				this.m_energyTxt.m_label.text = StringUtils.combine(str, "/" , maxEnergy.ToString());
+				string energyText = ConfigDataUtility.getColorText(energy.ToString(), "[ff0000]");
+				this.m_energyTxt.m_label.text = StringUtils.combine(energyText, "/" , maxEnergy.ToString());
 			} else {
 				this.m_btnFight.buttonKey = "yes";
 				this.m_btnTeamFight.buttonKey = "yes";

@@ -108,8 +108,8 @@ namespace CyviDor
                 ConstConfigData constData = CDMC.instance.getData(43, 94) as ConstConfigData;
                 if (constData != null && vipLevel < constData.getFirstIntValue())
                 {
-                    string str = LanguageConfig.instance.getCommonString(2349, constData.getFirstIntValue());
-                    AppCC.instance.promptController.showPromptGuideBox(str, true, PromptDefine.AudioStyle.Common);
+                    string vipTip = LanguageConfig.instance.getCommonString(2349, constData.getFirstIntValue());
+                    AppCC.instance.promptController.showPromptGuideBox(vipTip, true, PromptDefine.AudioStyle.Common);
                     return;
                 }
                 string content=m_nameInputTxt.getText();

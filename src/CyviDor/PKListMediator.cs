@@ -50,8 +50,8 @@ namespace CyviDor
 			{
 				if (!isWindowVisibled())
 					return;
-				var list =(List<ClientPKMatchSingleMatchInfo>) notification.Body;
-				m_view.setHistory(list);
+				var history =(List<ClientPKMatchSingleMatchInfo>) notification.Body;
+				m_view.setHistory(history);
 			}
 			else if (notification.Name.Equals("CHAR_NUM_VALUE_CHANGE")) {
 				if (!isWindowVisibled())

@@ -186,9 +186,9 @@ namespace CyviDor {
                 m_leftCountTxt.m_content2.text = string.Empty;
                 return;
             }
-            string str = GameFunction.getCountDownStr(left,true);
+            string countDownText = GameFunction.getCountDownStr(left,true);
             // Example: with a countdown string of 05:00 the text reads "(05:00)".
-            m_leftCountTxt.m_content2.setText("(" + str + ")");
+            m_leftCountTxt.m_content2.setText("(" + countDownText + ")");
         }
         public void setMyBandInfo()
         {
