@@ -184,10 +184,10 @@ namespace CyviDor
 			else if( wrapper.Equals(m_btnOneKey) )
 			{
 				int key = (int)wrapper.getParam();
-				List<ClientMailInfo> list = ApplicationControllerCenter.instance.mailController.getMailBoxList();
+				List<ClientMailInfo> mails = ApplicationControllerCenter.instance.mailController.getMailBoxList();
 				List<int> listCanOpen = new List<int>();
 				List<int> listNeedRead = new List<int>();
-				foreach( ClientMailInfo mailInfo in list )
+				foreach( ClientMailInfo mailInfo in mails )
 				{
 					if( mailInfo.vkv.Count > 0 )
 						listCanOpen.Add(mailInfo.mailid);
@@ -368,16 +368,16 @@ namespace CyviDor
 		{
             resetList();
 
-			List<ClientMailInfo> list = ApplicationControllerCenter.instance.mailController.getMailBoxList();
-			// Sorts the list returned by the controller in place, so its order changes for every
-			// other holder of that list.
-			list.Sort(Compare);			
+			List<ClientMailInfo> mails = ApplicationControllerCenter.instance.mailController.getMailBoxList();
+			// Sorts the mails returned by the controller in place, so its order changes for every
+			// other holder of that mails.
+			mails.Sort(Compare);			
 			// Shows current count against the limit read from const config 40, e.g. 3 mails and a
 			// limit of 50 read "3/50".
-			m_count.text = StringUtils.combine( list.Count, "/", m_config.getFirstIntValue().ToString() );
-			createitem( list );
+			m_count.text = StringUtils.combine( mails.Count, "/", m_config.getFirstIntValue().ToString() );
+			createitem( mails );
 			// The one-key button stays hidden from resetList when the mailbox is empty.
-			if( list.Count > 0 )
+			if( mails.Count > 0 )
             {
                 m_btnOneKey.show();
             }
