@@ -76,22 +76,22 @@ namespace CyviDor
             m_maxLevel = maxLvConfig.getFirstIntValue();
             m_mySelectList = new List<FuWenTapWrapper>();
             m_fuwenTypeList = new Dictionary<int, List<ItemConfigData>>();
-            var dict = ConfigDataManagerCenter.getInstance().getDataArray(32);
-            if (dict == null)
+            var itemConfigs = ConfigDataManagerCenter.getInstance().getDataArray(32);
+            if (itemConfigs == null)
             {
                 return;
             }
-            foreach (int key in dict.Keys)
+            foreach (int key in itemConfigs.Keys)
             {
-                var v = (ItemConfigData)dict[key];
+                var itemConfig = (ItemConfigData)itemConfigs[key];
                 // Only function type 2 items are gathered here; everything else in config table 32
                 // is skipped.
-                if (v.getFuncType() != 2)
+                if (itemConfig.getFuncType() != 2)
                 {
                     continue;
                 }
-                int type = v.getDiamondType();
-                int lv = v.getDiamondLevel();
+                int type = itemConfig.getDiamondType();
+                int lv = itemConfig.getDiamondLevel();
                 // Level 1 gems are left out because they cannot be made by composing, and anything
                 // above the max level from const config 75 is dropped too, so each list holds at
                 // most m_maxLevel - 1 entries.
@@ -109,7 +109,7 @@ namespace CyviDor
                 {
                     typeList = m_fuwenTypeList[type];
                 }
-                typeList.Add(v);
+                typeList.Add(itemConfig);
                 m_fuwenTypeList[type] = typeList;
             }
             hideFuwenComposeItem();

@@ -87,20 +87,20 @@ namespace CyviDor
                 int attr = (int)wrapper.getParam();
                 int value = mydata.getRealPkAttr((com.bridano.v2.enm.kPKAttr)attr);
                 wrapper.m_label.text = value.ToString();
-                int v1 = 0;
+                int oldValue = 0;
                 if (oldGrowAttrs.ContainsKey(attr))
                 {
-                    v1 = oldGrowAttrs[attr];
+                    oldValue = oldGrowAttrs[attr];
                 }
-                int v2 = 0;
+                int newValue = 0;
                 if (newGrowAttrs.ContainsKey(attr))
                 {
-                    v2 = newGrowAttrs[attr];
+                    newValue = newGrowAttrs[attr];
                 }
                 // Attributes missing from a growth table count as 0. Example: 40 at the old level
                 // and 52 now show 12.
-                int v3 = v2 - v1;
-                wrapper.m_content.text = v3.ToString();
+                int increase = newValue - oldValue;
+                wrapper.m_content.text = increase.ToString();
 
                 wrapper.show();
             }            
