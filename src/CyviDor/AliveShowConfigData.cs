@@ -27,8 +27,8 @@ public class AliveShowConfigData : BaseXmlConfigData
 		isRecommad = false;
 		// Only an exact value of 1 marks the entry as recommended. Any other number means not
 		// recommended, but a missing attribute throws.
-		int temp = Int32.Parse(xmlObj.Attribute("recommand"));
-		if(temp == 1)
+		int recommend = Int32.Parse(xmlObj.Attribute("recommand"));
+		if(recommend == 1)
 		{	
 			isRecommad = true;
 		}

@@ -367,10 +367,10 @@ namespace CyviDor
             // Answer positions are drawn independently, so two answers can land on the same cell.
             for (int i = 0; i < m_questionNum; ++i)
             {
-                int v = (getServerRandom()); 
-                randXIndex[i] = v % wCellNum;
-                v = (getServerRandom());
-                randYIndex[i] = v % hCellNum;
+                int randomValue = (getServerRandom()); 
+                randXIndex[i] = randomValue % wCellNum;
+                randomValue = (getServerRandom());
+                randYIndex[i] = randomValue % hCellNum;
             }
             question = LanguageConfig.instance.getCommonString(883);
             ConfigDataManagerCenter ccdm = ConfigDataManagerCenter.getInstance(); 
@@ -546,10 +546,10 @@ namespace CyviDor
             // Offsetting by the cell's colour index picks a code that depends on both the server
             // value and the real colour.
             randColor = (randColor + color) % colorLen;
-            string temp = colorAary[randColor].ToString();
+            string colorCode = colorAary[randColor].ToString();
             // Wrapped in brackets so the code can act as an NGUI colour tag in the label.
-            temp = StringUtils.combine("[", StringUtils.combine(temp, "]"));
-            return temp;
+            colorCode = StringUtils.combine("[", StringUtils.combine(colorCode, "]"));
+            return colorCode;
         }
         
         private void playShapeRotateAnimation(GuessShapeItem cell, bool isRight, int which)

@@ -150,8 +150,8 @@ namespace CyviDor
                 int index = -1;
                 for (int i = 0; i < m_msg.lingshouids.Count; i++)
                 {
-                    int t = m_msg.lingshouids[i];
-                    if (t == config.getId())
+                    int slotPetId = m_msg.lingshouids[i];
+                    if (slotPetId == config.getId())
                     {
                         index = i;
                         break;
@@ -176,7 +176,7 @@ namespace CyviDor
             resetList();
             int count = 0;
             int containCount = 0;
-            foreach (LingShouConfigData t in m_Dic.Values)
+            foreach (LingShouConfigData lingShouConfig in m_Dic.Values)
             {
                 // Creatures beyond the cells that were built are not shown.
                 if (count >= m_mySelectList.Count)
@@ -184,7 +184,7 @@ namespace CyviDor
                     break;
                 }
                 ButtonHookWrapper wrapper = m_mySelectList[count];
-                setPetDetails(t, wrapper);
+                setPetDetails(lingShouConfig, wrapper);
                 wrapper.show();
                 // The first creature of each row activates that row, so rows only become visible
                 // as they are filled.
@@ -259,10 +259,10 @@ namespace CyviDor
             int holdenIndex = -1;
             for (int i = 0; i < m_msg.lingshouids.Count; i++)
             {
-                int t = m_msg.lingshouids[i];
+                int slotPetId = m_msg.lingshouids[i];
                 // Only the first unlocked empty slot is kept, but the loop keeps going so it can
                 // still find a later slot that holds this creature.
-                if (emptySlotIndex == -1 && t == 0)
+                if (emptySlotIndex == -1 && slotPetId == 0)
                 {
                     NPetSlotConfigData slotConfig = CDMC.instance.getData(198, i) as NPetSlotConfigData;
                     if (role.getLevel() >= slotConfig.getShouSkillSetOpenLv())
@@ -270,7 +270,7 @@ namespace CyviDor
                         emptySlotIndex = i;
                     }
                 }
-                if (lingShouID == t)
+                if (lingShouID == slotPetId)
                 {
                     holdenIndex = i;
                 }
