@@ -258,7 +258,7 @@ public class UITweenerWrapperListData: IUITweenerWrapperList
 		}
 		// Default matches the parser: only queues of type -1 skip hidden tweeners unless
 		// configured otherwise.
-		return (queueType == -1) ? true : false;
+		return queueType == -1;
 	}
 
 	public List<NotificationData> getOptionalNotifications()

@@ -145,7 +145,7 @@ namespace CyviDor
 		/// </summary>
 		public void disableIcon()
 		{
-			if(ignoreDisableIcon == true)
+			if(ignoreDisableIcon)
 			{
 				return;
 			}
@@ -167,7 +167,7 @@ namespace CyviDor
 
 		public void enableIcon()
 		{
-			if(ignoreDisableIcon == true)
+			if(ignoreDisableIcon)
 			{
 				return;
 			}

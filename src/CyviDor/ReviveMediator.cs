@@ -193,7 +193,7 @@ namespace CyviDor
                     }
 
                     //! 获取等级
-                    if (testData.isInLvRange(copyLv) == true)
+                    if (testData.isInLvRange(copyLv))
                     {
                         reviveAttrConfigData = testData;
                         break;

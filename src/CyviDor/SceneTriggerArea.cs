@@ -105,7 +105,7 @@ namespace CyviDor
         /// </summary>
         public void updateMovable(bool forced = false)
         {
-            if (movable == true)
+            if (movable)
             {
                 if (forced || m_rigidbody == null)
                 {
@@ -199,7 +199,7 @@ namespace CyviDor
         /// </summary>
         protected void checkMovable()
         {
-            if (movable == true)
+            if (movable)
             {
                 if (m_rigidbody == null)
                 {
