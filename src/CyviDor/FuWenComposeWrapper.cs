@@ -288,37 +288,37 @@ namespace CyviDor
         }
         void setCheck(FuWenTapWrapper wrapper)
         {
-            foreach (var v in m_mySelectList)
+            foreach (var tab in m_mySelectList)
             {
-                if (wrapper.Equals(v))
+                if (wrapper.Equals(tab))
                 {
-                    v.m_noticeSP.show();
+                    tab.m_noticeSP.show();
                 }
                 else
                 {
-                    v.m_noticeSP.hide();
+                    tab.m_noticeSP.hide();
                 }
             }
         }
         void setBigCheck(UIImageButtonWrapper wrapper)
         {
-            foreach (var v in m_btnList)
+            foreach (var toggle in m_btnList)
             {
-                float offect = (float)v.m_btnIconSP.getParam();
-                if (wrapper.Equals(v))
+                float offect = (float)toggle.m_btnIconSP.getParam();
+                if (wrapper.Equals(toggle))
                 {
-                    v.m_noticeSP.show();
-                    v.localDepth = m_toggleDefaultLocalDepth + 1;
+                    toggle.m_noticeSP.show();
+                    toggle.localDepth = m_toggleDefaultLocalDepth + 1;
                     // The selected toggle is drawn one depth above the others and its icon is
                     // shifted by BagView.OFFECT from the stored resting x. Unselected toggles go
                     // back to the default depth and position.
-                    v.m_btnIconSP.x = offect - BagView.OFFECT;
+                    toggle.m_btnIconSP.x = offect - BagView.OFFECT;
                 }
                 else
                 {
-                    v.m_noticeSP.hide();
-                    v.localDepth = m_toggleDefaultLocalDepth;
-                    v.m_btnIconSP.x = offect;
+                    toggle.m_noticeSP.hide();
+                    toggle.localDepth = m_toggleDefaultLocalDepth;
+                    toggle.m_btnIconSP.x = offect;
                 }
             }
             int attType = (int)wrapper.getParam();
@@ -328,14 +328,14 @@ namespace CyviDor
 
         public void updateFuWenList()
         {
-            foreach (var v in m_mySelectList)
+            foreach (var tab in m_mySelectList)
             {
-                if (!v.visible)
+                if (!tab.visible)
                 {
                     continue;
                 }
-                ItemConfigData config = (ItemConfigData)v.getParam();
-                v.setDetails(config);
+                ItemConfigData config = (ItemConfigData)tab.getParam();
+                tab.setDetails(config);
             }
         }
         /// <summary>

@@ -453,9 +453,9 @@ namespace CyviDor
 			if (m_activeCallback != null)
 			{
 				// 先保存下来,只调用一次
-				EventDelegate.Callback temp = m_activeCallback;
+				EventDelegate.Callback callback = m_activeCallback;
 				m_activeCallback = null;
-				temp();
+				callback();
 			}
 		}
 

@@ -458,12 +458,12 @@ namespace CyviDor
 			foreach (com.bridano.v2.quest.QuestInfoBase questInfo in list)
 			{
 				WantedTaskItemWrapper wantedTaskItemWrapper = null;
-				GameObject temp = null;
+				GameObject itemGo = null;
 
 				if (idx >= m_mySelectList.Count)
 				{
-					temp = m_MyGrid.createItem();
-					wantedTaskItemWrapper = temp.GetComponent<WantedTaskItemWrapper>();
+					itemGo = m_MyGrid.createItem();
+					wantedTaskItemWrapper = itemGo.GetComponent<WantedTaskItemWrapper>();
 					wantedTaskItemWrapper.m_view = this;
 					m_mySelectList.Add(wantedTaskItemWrapper);
 				}
