@@ -397,7 +397,7 @@ public class RoleHeaderSprite : MonoBehaviour
     public GameObject setRoleHeadTitle(GameObject go)
     {
         if (m_headTitleGo != go) {
-            GameObject ret = m_headTitleGo;
+            GameObject oldTitleGo = m_headTitleGo;
             if (m_headTitleGo != null) {
                 m_headTitleGo.SetActive(false);
             }
@@ -411,7 +411,7 @@ public class RoleHeaderSprite : MonoBehaviour
                 m_headTitleGo.transform.localEulerAngles = Vector3.zero;
                 m_headTitleGo.SetActive(true);
             }
-            return ret;
+            return oldTitleGo;
         }
         return null;
     }
@@ -423,7 +423,7 @@ public class RoleHeaderSprite : MonoBehaviour
     public GameObject setRoleNameBG(GameObject go)
     {
         if (m_nameBGGo != go) {
-            GameObject ret = m_nameBGGo;
+            GameObject oldNameBGGo = m_nameBGGo;
             if (m_nameBGGo != null) {
                 m_nameBGGo.SetActive(false);
                 m_nameBGSprite = null;
@@ -442,7 +442,7 @@ public class RoleHeaderSprite : MonoBehaviour
                     m_nameBGSprite.resize(nameLabel.textWidth, nameLabel.textHeight);
                 }
             }
-            return ret;
+            return oldNameBGGo;
         }
         return null;
     }

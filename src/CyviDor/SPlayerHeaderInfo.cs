@@ -71,7 +71,7 @@ namespace CyviDor
 			bool needShowGang = roleData.getGangID() > 0;
 			int index = 0;
 			float pos = 0f;
-			Vector3 temp = Vector3.zero;
+			Vector3 localPos = Vector3.zero;
 
 			pos += header.getLayoutOffset(index);
 			pos += header.nameLabel.transform.localPosition.y + header.nameLabel.textHeight;
@@ -83,19 +83,19 @@ namespace CyviDor
 			if (needShowGang)
 			{
 				pos += header.getLayoutOffset(index);
-				temp = header.gangLabel.transform.localPosition;
-				temp.y = pos;
-				header.gangLabel.transform.localPosition = temp;
+				localPos = header.gangLabel.transform.localPosition;
+				localPos.y = pos;
+				header.gangLabel.transform.localPosition = localPos;
 				pos += header.gangLabel.textHeight;
 			}
 			index++;
-			temp = header.headTitleContainer.transform.localPosition;
-			temp.y = pos;
-			header.headTitleContainer.transform.localPosition = temp;
+			localPos = header.headTitleContainer.transform.localPosition;
+			localPos.y = pos;
+			header.headTitleContainer.transform.localPosition = localPos;
 
-			temp = header.nameLabel.transform.localPosition;
-			temp.y += header.nameLabel.textHeight * 0.5f;
-			header.nameBGContainer.transform.localPosition = temp;
+			localPos = header.nameLabel.transform.localPosition;
+			localPos.y += header.nameLabel.textHeight * 0.5f;
+			header.nameBGContainer.transform.localPosition = localPos;
 		}
 
 		// 刷新头饰的位置
@@ -512,21 +512,21 @@ namespace CyviDor
 			/*
 			 * HP是特殊的
 			 */
-			Vector3 temp = Vector3.zero;
+			Vector3 localPos = Vector3.zero;
 			if (m_needShowHp)
 			{
 				if (m_needShowName)
 				{
-					temp = m_roleHeaderSprite.hpContainer.transform.localPosition;
-					temp.x = m_needShowLv ? m_roleHeaderSprite.hpLvOffset : m_roleHeaderSprite.hpOffset;
-					temp.y = m_roleHeaderSprite.nameLabel.transform.localPosition.y + m_roleHeaderSprite.nameLabel.textHeight + m_roleHeaderSprite.hpBackground.realHeight;
-					m_roleHeaderSprite.hpContainer.transform.localPosition = temp;
+					localPos = m_roleHeaderSprite.hpContainer.transform.localPosition;
+					localPos.x = m_needShowLv ? m_roleHeaderSprite.hpLvOffset : m_roleHeaderSprite.hpOffset;
+					localPos.y = m_roleHeaderSprite.nameLabel.transform.localPosition.y + m_roleHeaderSprite.nameLabel.textHeight + m_roleHeaderSprite.hpBackground.realHeight;
+					m_roleHeaderSprite.hpContainer.transform.localPosition = localPos;
 				}
 				else
 				{
-					temp = m_roleHeaderSprite.hpContainer.transform.localPosition;
-					temp.x = m_needShowLv ? m_roleHeaderSprite.hpLvOffset : m_roleHeaderSprite.hpOffset;
-					m_roleHeaderSprite.hpContainer.transform.localPosition = temp;
+					localPos = m_roleHeaderSprite.hpContainer.transform.localPosition;
+					localPos.x = m_needShowLv ? m_roleHeaderSprite.hpLvOffset : m_roleHeaderSprite.hpOffset;
+					m_roleHeaderSprite.hpContainer.transform.localPosition = localPos;
 				}
 			}
 			/*
@@ -534,9 +534,9 @@ namespace CyviDor
 			 */
 			if (m_needShowStateIcon && m_needShowName)
 			{
-				temp = m_roleHeaderSprite.stateIcon.transform.localPosition;
-				temp.x = m_roleHeaderSprite.nameLabel.transform.localPosition.x - m_roleHeaderSprite.nameLabel.textWidth * 0.5f;
-				m_roleHeaderSprite.stateIcon.transform.localPosition = temp;
+				localPos = m_roleHeaderSprite.stateIcon.transform.localPosition;
+				localPos.x = m_roleHeaderSprite.nameLabel.transform.localPosition.x - m_roleHeaderSprite.nameLabel.textWidth * 0.5f;
+				m_roleHeaderSprite.stateIcon.transform.localPosition = localPos;
 			}
 
 			/*
@@ -556,9 +556,9 @@ namespace CyviDor
 			// counts only when titles and the name are both shown.
 			if (m_needShowTitle && m_needShowName)
 			{
-				temp = m_roleHeaderSprite.nameLabel.transform.localPosition;
-				temp.y += m_roleHeaderSprite.nameLabel.textHeight * 0.5f;
-				m_roleHeaderSprite.nameBGContainer.transform.localPosition = temp;
+				localPos = m_roleHeaderSprite.nameLabel.transform.localPosition;
+				localPos.y += m_roleHeaderSprite.nameLabel.textHeight * 0.5f;
+				m_roleHeaderSprite.nameBGContainer.transform.localPosition = localPos;
 				if (m_roleHeaderSprite.hasRoleNameBG())
 				{
 					headerLayoutPos += m_roleHeaderSprite.nameBGOffset;
@@ -567,25 +567,25 @@ namespace CyviDor
 			if (m_needShowGang)
 			{
 				headerLayoutPos += m_roleHeaderSprite.getLayoutOffset(index);
-				temp = m_roleHeaderSprite.gangLabel.transform.localPosition;
-				temp.y = headerLayoutPos;
-				m_roleHeaderSprite.gangLabel.transform.localPosition = temp;
+				localPos = m_roleHeaderSprite.gangLabel.transform.localPosition;
+				localPos.y = headerLayoutPos;
+				m_roleHeaderSprite.gangLabel.transform.localPosition = localPos;
 				headerLayoutPos += m_roleHeaderSprite.gangLabel.textHeight;
 			}
 			index++;
 			if (m_needShowTitle)
 			{
 				headerLayoutPos += m_roleHeaderSprite.getLayoutOffset(index);
-				temp = m_roleHeaderSprite.headTitleContainer.transform.localPosition;
-				temp.y = headerLayoutPos;
-				m_roleHeaderSprite.headTitleContainer.transform.localPosition = temp;
+				localPos = m_roleHeaderSprite.headTitleContainer.transform.localPosition;
+				localPos.y = headerLayoutPos;
+				m_roleHeaderSprite.headTitleContainer.transform.localPosition = localPos;
 			}
 			// The prompt always sits at the final running height, so it stays above whichever rows
 			// are visible.
 			index++;
-			temp = m_roleHeaderSprite.promptContainer.transform.localPosition;
-			temp.y = headerLayoutPos;
-			m_roleHeaderSprite.promptContainer.transform.localPosition = temp;
+			localPos = m_roleHeaderSprite.promptContainer.transform.localPosition;
+			localPos.y = headerLayoutPos;
+			m_roleHeaderSprite.promptContainer.transform.localPosition = localPos;
 		}
 
 		/// <summary>
