@@ -192,14 +192,14 @@ namespace CyviDor
 				}
 				List<KeyValueVO> avatarKV=avatarData.getAttrList();
 				foreach (KeyValueVO kv in avatarKV) {
-					int c=0;
+					int prevValue=0;
 					if(attriList.ContainsKey(kv.m_key))
 					{
-						c=attriList[kv.m_key];						
+						prevValue=attriList[kv.m_key];						
 					}
 					// Sums per stat key. For example, two owned costumes giving +5 and +7 to the
 					// same key show 12.
-					int totleValue=c+kv.m_value;
+					int totleValue=prevValue+kv.m_value;
 					attriList[kv.m_key]=totleValue;					
 				}				
 			}

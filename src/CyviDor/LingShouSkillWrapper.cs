@@ -93,13 +93,13 @@ namespace CyviDor
         {
             GameObject item = m_MyGrid.createItem();
             BagContainerTemplete wrapper = item.GetComponent<BagContainerTemplete>();
-            ButtonHookWrapper tem = null;
+            ButtonHookWrapper cell = null;
             for (int t = 0, tlen = wrapper.m_bagList.Count; t < tlen; t++)
             {
-                tem = wrapper.m_bagList[t];
-                tem.addListener(this);
-                tem.buttonKey = "bagitem";
-                m_mySelectList.Add(tem);
+                cell = wrapper.m_bagList[t];
+                cell.addListener(this);
+                cell.buttonKey = "bagitem";
+                m_mySelectList.Add(cell);
             }
         }
 
@@ -107,12 +107,12 @@ namespace CyviDor
         {
             m_ScrollWrapper.scrollToTop(true);
             m_MyGrid.deactiveItems();
-            foreach (ButtonHookWrapper tem in m_mySelectList)
+            foreach (ButtonHookWrapper cell in m_mySelectList)
             {
-                tem.hide();
+                cell.hide();
                 // Clearing the state stops hidden cells left over from an earlier fill from
                 // reacting to clicks.
-                tem.m_SP2.setParam(NONE);
+                cell.m_SP2.setParam(NONE);
             }
         }
 

@@ -273,9 +273,9 @@ namespace CyviDor
             int percent = fullLevelConfigData.getAddonPercent();
             // The config percent is stored in hundredths, so a value of 250 displays as 2.5%.
             float pf = percent / 100.0f;
-            string p = StringUtils.combine(string.Empty, pf.ToString(), "%");
+            string percentText = StringUtils.combine(string.Empty, pf.ToString(), "%");
 
-            m_skillAddOnTxt.m_content.text = p;
+            m_skillAddOnTxt.m_content.text = percentText;
             m_skillAddOnTxt.m_content2.text = string.Empty;
             m_skillAddOnTxt.m_SP.hide();
 

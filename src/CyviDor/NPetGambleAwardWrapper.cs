@@ -568,10 +568,10 @@ namespace CyviDor
 				// setFosterUID.
 				if(petConfig2 != null && petConfig2.getPetType() == 1 && vo.value > 5)
 				{
-					KeyValueVO temp = new KeyValueVO();
-					temp.m_key = vo.key;
-					temp.m_value = vo.value;
-					m_getPetVOList.Add(temp);
+					KeyValueVO fosterVO = new KeyValueVO();
+					fosterVO.m_key = vo.key;
+					fosterVO.m_value = vo.value;
+					m_getPetVOList.Add(fosterVO);
 				}
 				
 				

@@ -440,13 +440,13 @@ public class RandomMonsterPassConditionProcessor : KillPassConditionProcessor
                 path, path, true, false, false);
             if (eff != null)
             {
-                SceneEffectObject ret = eff.GetComponent<SceneEffectObject>();
-                if (ret == null)
+                SceneEffectObject effect = eff.GetComponent<SceneEffectObject>();
+                if (effect == null)
                 {
-                    ret = eff.AddComponent<SceneEffectObject>();
+                    effect = eff.AddComponent<SceneEffectObject>();
                 }
 
-                return ret;
+                return effect;
             }
 
             return null;
@@ -470,13 +470,13 @@ public class RandomMonsterPassConditionProcessor : KillPassConditionProcessor
                 path, path, true, false, false);
             if (eff != null)
             {
-                SceneEffectObject ret = eff.GetComponent<SceneEffectObject>();
-                if (ret == null)
+                SceneEffectObject effect = eff.GetComponent<SceneEffectObject>();
+                if (effect == null)
                 {
-                    ret = eff.AddComponent<SceneEffectObject>();
+                    effect = eff.AddComponent<SceneEffectObject>();
                 }
 
-                return ret;
+                return effect;
             }
 
             return null;
