@@ -143,8 +143,8 @@ namespace CyviDor
 			ConstConfigData cData = ConfigDataManagerCenter.getConstConfig(111);
 			int quality = config.getAttrQualityBy(value ,key,cData);
 			string hexColor = QualityDefine.getQualityColorTap(quality);
-			string tstr = LanguageConfig.instance.getCommonString(1901,new object[]{name,value});
-			string coloredText = ConfigDataUtility.getColorText(tstr,hexColor);
+			string plainText = LanguageConfig.instance.getCommonString(1901,new object[]{name,value});
+			string coloredText = ConfigDataUtility.getColorText(plainText,hexColor);
 			return coloredText;
 		}
 		/// <summary>
@@ -205,8 +205,8 @@ namespace CyviDor
 			{			
 				string name = ConfigDataManagerCenter.getKeyName(id,false);
 				string color = normal;
-				bool t1 = roleData.isEquipDecorateItemID(id);
-				if(id==currentID || t1)
+				bool isEquipped = roleData.isEquipDecorateItemID(id);
+				if(id==currentID || isEquipped)
 				{
 					haveitems++;
 					color = lightColor;
@@ -415,8 +415,8 @@ namespace CyviDor
 			}
 			else if(slot_pos>=0 && compareItem!=null)
 			{
-				bool t1 = AppCC.instance.itemController.canTransfer(slot_pos,compareItem.item_id);
-				bool t2 = AppCC.instance.itemController.canWash(slot_pos,compareItem.item_id);
+				bool transferable = AppCC.instance.itemController.canTransfer(slot_pos,compareItem.item_id);
+				bool washable = AppCC.instance.itemController.canWash(slot_pos,compareItem.item_id);
 				ItemConfigData cbconfig = ConfigDataManagerCenter.getInstance().getData(32,compareItem.base_id) as ItemConfigData;
 				DecorateTempleteConfigData cconfig = ConfigDataManagerCenter.getInstance().getData(233,cbconfig.getDecorateTemplete()) as DecorateTempleteConfigData;
 			
@@ -435,7 +435,7 @@ namespace CyviDor
 					w.m_imageLabel.text = LanguageConfig.instance.getCommonString(1903);
 					w.buttonKey = "wash";
 					w.show();
-					if(t2)
+					if(washable)
 					{
 						UIEffectHookWrapper hook = m_btnEffectList[0];
 						hook.show();
@@ -443,7 +443,7 @@ namespace CyviDor
 					}
 				}
 
-				if(t1)
+				if(transferable)
 				{
 					btnindex++;
 					UIImageButtonWrapper w = m_btnList[1];
@@ -452,10 +452,10 @@ namespace CyviDor
 					w.show();
 
 					bool betterTrans = AppCC.instance.itemController.betterTransfer(slot_pos,compareItem.item_id);
-					// The transfer effect uses slot 1 only when t2 is true, which shows slot 0 for
+					// The transfer effect uses slot 1 only when washable is true, which shows slot 0 for
 					// the wash button.
 					UIEffectHookWrapper hook = m_btnEffectList[0];
-					if(t2)
+					if(washable)
 					{
 						hook = m_btnEffectList[1];
 					}
@@ -480,7 +480,7 @@ namespace CyviDor
 					m_btnOne.show();
 					m_btnOne.m_imageLabel.text = LanguageConfig.instance.getCommonString(canWash ? 1903 : 1902);
 					m_btnOne.buttonKey = canWash ? "wash" : "transfer";
-					if(t2)
+					if(washable)
 					{
 						m_oneEffect.show();
 					}
