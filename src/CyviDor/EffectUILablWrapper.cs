@@ -101,8 +101,8 @@ namespace CyviDor
             if(tween.getParam() != null)
             {
                 // The cast throws if some other tween on this listener passes a non-string param.
-                string strTmp = (string)tween.getParam();
-                if(strTmp.Equals("end"))
+                string tweenKey = (string)tween.getParam();
+                if(tweenKey.Equals("end"))
                 {
                     UIWrapperHelper.instance.destroy(this, true, true);
                 }

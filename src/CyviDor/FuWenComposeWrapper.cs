@@ -419,8 +419,8 @@ namespace CyviDor
                 {
                     firstItem = wrapper;
                 }
-                int ctt = wrapper.setDetails(item);
-                if (canComposeItem == null && ctt > 0)
+                int composeCount = wrapper.setDetails(item);
+                if (canComposeItem == null && composeCount > 0)
                 {
                     canComposeItem = wrapper;
                 }
