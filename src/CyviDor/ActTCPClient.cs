@@ -70,8 +70,8 @@ namespace CyviDor {
 		
 		protected void onConnectComplete(IAsyncResult asyncConnect) {
 			try {
-				Socket tmp = (Socket)asyncConnect.AsyncState;
-				tmp.EndConnect(asyncConnect);
+				Socket connectingSocket = (Socket)asyncConnect.AsyncState;
+				connectingSocket.EndConnect(asyncConnect);
 			} catch (Exception) {
 				onConnectFailed (ConnectFailReason.Exception);
 				return;

@@ -272,8 +272,8 @@ namespace CyviDor
 
             int percent = fullLevelConfigData.getAddonPercent();
             // The config percent is stored in hundredths, so a value of 250 displays as 2.5%.
-            float pf = percent / 100.0f;
-            string percentText = StringUtils.combine(string.Empty, pf.ToString(), "%");
+            float percentValue = percent / 100.0f;
+            string percentText = StringUtils.combine(string.Empty, percentValue.ToString(), "%");
 
             m_skillAddOnTxt.m_content.text = percentText;
             m_skillAddOnTxt.m_content2.text = string.Empty;
@@ -383,8 +383,8 @@ namespace CyviDor
                 List<KeyValueVO> nextAttrList = nextLevelConfigData.getAttrList();
                 int nextAttrValue = nextAttrList[0].m_value;
                 int nextPercent = nextLevelConfigData.getAddonPercent();
-                float npf = nextPercent / 100.0f;
-                string np = StringUtils.combine(string.Empty, npf.ToString(), "%");
+                float nextPercentValue = nextPercent / 100.0f;
+                string nextPercentText = StringUtils.combine(string.Empty, nextPercentValue.ToString(), "%");
 
                 // The ids are equal only when there is no next level. In that case the max-level
                 // panel is shown instead of costs.
@@ -393,7 +393,7 @@ namespace CyviDor
                     m_attrAddOnTxt.m_content2.text = nextAttrValue.ToString();
                     m_attrAddOnTxt.m_SP.show();
 
-                    m_skillAddOnTxt.m_content2.text = np;
+                    m_skillAddOnTxt.m_content2.text = nextPercentText;
                     m_skillAddOnTxt.m_SP.show();
 
                     m_fullCon.hide();

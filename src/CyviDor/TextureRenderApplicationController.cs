@@ -771,7 +771,7 @@ namespace CyviDor
             if (m_loadingList.Count > 0)
             {
                 int len = m_loadingList.Count;
-                string tempUrl = string.Empty;
+                string loadingUrl = string.Empty;
                 for (int i = 0; i < len; i++)
                 {
                     // Negative entries are model ids stored negated and are cancelled by model
@@ -779,8 +779,8 @@ namespace CyviDor
                     // cancels the path of model 1203.
                     if (m_loadingList[i] < 0)
                     {
-                        tempUrl = ResourcePath.getModelPath(-m_loadingList[i]);
-                        ApplicationControllerCenter.getInstance().loadApplicationController().cancelBackgroundLoad(LoadApplicationController.LoadAssetType.GameObject, tempUrl);
+                        loadingUrl = ResourcePath.getModelPath(-m_loadingList[i]);
+                        ApplicationControllerCenter.getInstance().loadApplicationController().cancelBackgroundLoad(LoadApplicationController.LoadAssetType.GameObject, loadingUrl);
                     }
                     else
                     {
@@ -1225,7 +1225,7 @@ namespace CyviDor
             m_rendererList.Add(key);
             len = wrapperList.Count;
             GameObject modelGo = null;
-            GameObject tempGo = null;
+            GameObject loadedGo = null;
             RoleData roleData = null;
             IPlayer player = null;
             List<IPlayer> players = new List<IPlayer>();
@@ -1288,35 +1288,35 @@ namespace CyviDor
                         {
                             // The first model wrapper takes the loaded object. Later wrappers
                             // share it without rendering again.
-                            if (tempGo == null)
+                            if (loadedGo == null)
                             {
                                 m_loadingUrlList.Remove(asset.url);
-                                tempGo = asset.getAssetData<GameObject>();
-                                if (tempGo == null)
+                                loadedGo = asset.getAssetData<GameObject>();
+                                if (loadedGo == null)
                                 {
                                     // A failed load still resets the wrapper, through the
                                     // null-model path.
-                                    applyRenderResults(renderer, wrapperList[renderCountI], tempGo, true, true);
+                                    applyRenderResults(renderer, wrapperList[renderCountI], loadedGo, true, true);
                                 }
                                 else
                                 {
-                                    tempGo.transform.parent = renderer.getContainer();
-                                    tempGo.transform.localPosition = Vector3.zero;
-                                    renderer.addModel(tempGo);
-                                    applyRenderResults(renderer, wrapperList[renderCountI], tempGo, false, true);
+                                    loadedGo.transform.parent = renderer.getContainer();
+                                    loadedGo.transform.localPosition = Vector3.zero;
+                                    renderer.addModel(loadedGo);
+                                    applyRenderResults(renderer, wrapperList[renderCountI], loadedGo, false, true);
                                     // Tags the object with its url so releaseModels can put it
                                     // back into the cache under that url.
-                                    ParameterData paramData = tempGo.GetComponent<ParameterData>();
+                                    ParameterData paramData = loadedGo.GetComponent<ParameterData>();
                                     if (paramData == null)
                                     {
-                                        paramData = tempGo.AddComponent<ParameterData>();
+                                        paramData = loadedGo.AddComponent<ParameterData>();
                                     }
                                     paramData.setParam(asset.url);
                                 }
                             }
                             else
                             {                            
-                                applyRenderResults(renderer, wrapperList[renderCountI], tempGo, true, true);
+                                applyRenderResults(renderer, wrapperList[renderCountI], loadedGo, true, true);
                             }
                         }
                     }
@@ -1375,7 +1375,7 @@ namespace CyviDor
             m_rendererList.Add(key);
             len = wrapperList.Count;
             GameObject modelGo = null;
-            GameObject tempGo = null;
+            GameObject loadedGo = null;
             RoleData roleData = null;
             IPlayer player = null;
             List<IPlayer> players = new List<IPlayer>();
@@ -1429,20 +1429,20 @@ namespace CyviDor
                         int renderQueueSplitIndex = paramStr.IndexOf("__");
                         if (renderQueueSplitIndex != -1)
                         {
-                            if (tempGo == null)
+                            if (loadedGo == null)
                             {
 								// A cache hit removes the url from the pending list so
 								// releaseRender will not cancel it.
 								m_loadingUrlList.Remove(modelUrl);
-                                    tempGo = go;
-                                    tempGo.transform.parent = renderer.getContainer();
-                                    tempGo.transform.localPosition = Vector3.zero;
-                                    renderer.addModel(tempGo);
-                                    applyRenderResults(renderer, wrapperList[renderCountI], tempGo, false, true);
+                                    loadedGo = go;
+                                    loadedGo.transform.parent = renderer.getContainer();
+                                    loadedGo.transform.localPosition = Vector3.zero;
+                                    renderer.addModel(loadedGo);
+                                    applyRenderResults(renderer, wrapperList[renderCountI], loadedGo, false, true);
                             }
                             else
                             {
-                                applyRenderResults(renderer, wrapperList[renderCountI], tempGo, true, true);
+                                applyRenderResults(renderer, wrapperList[renderCountI], loadedGo, true, true);
                             }
                         }
                     }
