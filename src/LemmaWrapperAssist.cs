@@ -106,7 +106,7 @@ public class LemmaWrapperAssist : WrapperAssist, IUIButtonWrapperEventListener
             if (string.IsNullOrEmpty(m_tipsContentStr))
             {
                 // The template is a format string whose {0} takes the summed value.
-                m_tipsContentStr = string.Format(m_tipsTemplateStr, (object)m_tipsValue);
+                m_tipsContentStr = string.Format(m_tipsTemplateStr, m_tipsValue);
             }
             CyviDor.AppCC.instance.popUpController.showPopInfo(1, m_tipsContentStr);
         }
