@@ -109,14 +109,14 @@ namespace CyviDor
 			// m_rate is the team-energy multiplier, read as a percentage from config. A value of
 			// 50 gives 0.5, so a stage costing 12 energy costs 6 for the team button. If the
 			// config is missing, m_rate stays 0 and team entry always shows as affordable.
-			m_constConfig = ConfigDataManagerCenter.getConstConfig((int)ConstConfigData.ENERGY);
+			m_constConfig = ConfigDataManagerCenter.getConstConfig(ConstConfigData.ENERGY);
 			if(m_constConfig != null)
 			{
 				m_rate = m_constConfig.getFirstIntValue() / 100f;
 			}
 			// The value list of this config holds the stage ids that use the single-fight layout
 			// even when they are elite stages.
-			m_constTeamConfig = ConfigDataManagerCenter.getConstConfig((int)ConstConfigData.TEAM_CAPY_PERCENT_ENERGY);
+			m_constTeamConfig = ConfigDataManagerCenter.getConstConfig(ConstConfigData.TEAM_CAPY_PERCENT_ENERGY);
 		}
 
 		public void setAwardEnergyState()
