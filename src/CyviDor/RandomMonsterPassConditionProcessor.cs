@@ -515,8 +515,8 @@ public class RandomMonsterPassConditionProcessor : KillPassConditionProcessor
         {
             // Type-1 lemma value v scales HP by 1 + v. For example, init HP 1000 with v 0.2 gives
             // 1200, which is truncated to an int.
-            float nhp = (float)monster.getRoleData().getInitHP() * 
-                (1f + ApplicationControllerCenter.getInstance().battleApplicationController().getCopyLemmaValueByType(1));
+            float nhp = monster.getRoleData().getInitHP() * 
+                (1f + ApplicationControllerCenter.getInstance().battleApplicationController().getCopyLemmaValueByType(CopyLemmaConfigData.TYPE_HP));
             monster.getRoleData().setHP((int)nhp);
             monster.getRoleData().setCurrentHP(monster.getRoleData().getHP());
             monster.getRoleData().saveLastHP();
