@@ -213,13 +213,13 @@ namespace CyviDor
 					m_btnWipe.isEnabled = true;
 				}
 			}
-			PackageVolomeVO pvo = AppCC.instance.itemController.getPackBagVolome(kPackageType.kPackageType_DecorationPack);
+			PackageVolomeVO packVolume = AppCC.instance.itemController.getPackBagVolome(kPackageType.kPackageType_DecorationPack);
 			// Decorate capacity excludes MAX_SLOT and equipped decorations; when the rest is full,
 			// running is blocked and the decorate button offered instead.
-			int newMaxshow = pvo.totleCount - DecorateTempleteConfigData.MAX_SLOT;
+			int newMaxshow = packVolume.totleCount - DecorateTempleteConfigData.MAX_SLOT;
 			RoleData rd = AppCC.instance.myPlayerController.getRoleData();
-			int hvae = pvo.useCount - rd.getEquipDecorateCount();
-			if(hvae >= newMaxshow){
+			int unequippedCount = packVolume.useCount - rd.getEquipDecorateCount();
+			if(unequippedCount >= newMaxshow){
 				m_btnWipe.hide();
 				m_btnDall.hide();
 				m_btnDecorate.show();

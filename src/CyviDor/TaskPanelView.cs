@@ -352,8 +352,8 @@ namespace CyviDor
             {
                 // Gang quests are merged into the risks tab, skipping status 1 and 4, and the
                 // merged list is then sorted by status group.
-                List<QuestInfoBase> rlist = ApplicationControllerCenter.getInstance().taskController.getTaskListBy(TaskConfigData.TYPE_GANG,true);
-                foreach (QuestInfoBase item in rlist)
+                List<QuestInfoBase> gangTasks = ApplicationControllerCenter.getInstance().taskController.getTaskListBy(TaskConfigData.TYPE_GANG,true);
+                foreach (QuestInfoBase item in gangTasks)
                 {
                     if (item.status == 1 || item.status == 4)
                     {
@@ -512,13 +512,13 @@ namespace CyviDor
                 int aim = completeLen;
                 int total = divisor;
                 // This scrolls so the current row sits near the bottom of a 7-row view. For 20
-                // rows with the current quest at index 9: dir = 10 - 7 + 1 = 4, dij = 20 - 7 = 13,
+                // rows with the current quest at index 9: scrollRows = 10 - 7 + 1 = 4, hiddenRows = 20 - 7 = 13,
                 // giving a ratio of about 0.31.
-                int dir = aim - maxLen + 1;
-                int dij = total - maxLen;
-                if (dij > 0)
+                int scrollRows = aim - maxLen + 1;
+                int hiddenRows = total - maxLen;
+                if (hiddenRows > 0)
                 {
-                    m_taskListWrapper.scrollTo(0, (float)dir / (float)dij);
+                    m_taskListWrapper.scrollTo(0, (float)scrollRows / (float)hiddenRows);
                 }
                 else
                 {
