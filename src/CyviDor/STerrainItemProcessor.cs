@@ -1608,10 +1608,10 @@ namespace CyviDor
 			}
 			initNpcsInSceneWith(partConfig.characterData.npcList, m_partCharacterMap[partConfig.partIndex], nSceneType);
 			initStaticNpcsInSceneWith(partConfig.characterData.staticNpcList, m_partCharacterMap[partConfig.partIndex]);
-			CopyPartCharacterData cpccd = partConfig.characterData as CopyPartCharacterData;
-			if (cpccd != null)
+			CopyPartCharacterData copyPartCharacterData = partConfig.characterData as CopyPartCharacterData;
+			if (copyPartCharacterData != null)
 			{
-				initMonstersInCopyWith(cpccd.monsterList, m_partCharacterMap[partConfig.partIndex]);
+				initMonstersInCopyWith(copyPartCharacterData.monsterList, m_partCharacterMap[partConfig.partIndex]);
 			}
 		}
 		
@@ -1899,8 +1899,8 @@ namespace CyviDor
 			}
 			monster.getRoleData().setPkAttriByDict(newattrs);
 
-			GrowAttriConfigData growAttriDtaf = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.GROW_ATTRI, monster.getRoleData().growID()) as GrowAttriConfigData;
-			if (growAttriDtaf == null)
+			GrowAttriConfigData growAttriConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataType.GROW_ATTRI, monster.getRoleData().growID()) as GrowAttriConfigData;
+			if (growAttriConfig == null)
 			{
 				if (DebugInfo.DEBUG)
 				    DebugInfo.LogError(string.Format("Miss GrowAttriConfigData with Monster ID: {0}", monster.getRoleData().getConfigID()));
@@ -1909,11 +1909,11 @@ namespace CyviDor
 			// Monster maximum HP is the energy level times the grow row's HPMAX growth value,
 			// truncated to int. For example, energy level 3 with a growth value of 120.5 gives
 			// 361.5, stored as 361.
-			float hpMax = monster.getRoleData().energyLevel() * growAttriDtaf.getGrowValueBy(GrowAttriConfigData.COLUMN_HP);
+			float hpMax = monster.getRoleData().energyLevel() * growAttriConfig.getGrowValueBy(GrowAttriConfigData.COLUMN_HP);
 			monster.getRoleData().setHP((int)hpMax);
 			monster.getRoleData().setCurrentHP(monster.getRoleData().getHP());
 			monster.getRoleData().saveLastHP();
-			monster.getRoleData().setMp((int)growAttriDtaf.getGrowValueBy(GrowAttriConfigData.COLUMN_MP));			
+			monster.getRoleData().setMp((int)growAttriConfig.getGrowValueBy(GrowAttriConfigData.COLUMN_MP));			
 			monster.getRoleData().setCurrentMP(monster.getRoleData().getMP());
 			monster.getRoleData().setSP(monster.getRoleData().getSP());
 			monster.getRoleData().setCurrentSP(0);

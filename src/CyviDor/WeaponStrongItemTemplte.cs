@@ -31,33 +31,33 @@ namespace CyviDor
 			m_buffTxt.setParam(buffType);
 			var index = 0;
 			for (var i = 0; i < list.Count; i++) {
-				var wd = list[i];
+				var weaponConfig = list[i];
 				if (index >= m_bagList.Count) {
 					break;
 				}
 
 				// Each pass reads the buff entry (key 49) that the current weapon's template (key 246)
 				// lists first.
-				var wtd = ConfigDataManagerCenter.getInstance().getData(246 , wd.getTemplete()) as WeaponTempleteConfigData;
-				var wbd = wtd == null ? null : ConfigDataManagerCenter.getInstance().getData(49 , wtd.getFirstBuff()) as WeaponBuffConfigData;
-				if (wbd == null) {
+				var templeteConfig = ConfigDataManagerCenter.getInstance().getData(246 , weaponConfig.getTemplete()) as WeaponTempleteConfigData;
+				var buffConfig = templeteConfig == null ? null : ConfigDataManagerCenter.getInstance().getData(49 , templeteConfig.getFirstBuff()) as WeaponBuffConfigData;
+				if (buffConfig == null) {
 					continue;
 				}
 
-				if (wbd.getBuffType() != buffType) {
+				if (buffConfig.getBuffType() != buffType) {
 					continue;
 				}
 
 				var item = m_bagList[index];
-				item.m_labelTxt.setParam(wd.getId());
+				item.m_labelTxt.setParam(weaponConfig.getId());
 				item.m_selectFilter.hide();
-				item.m_SP.spriteName = StringUtils.combine("quality-" , wd.getQuality());
-				UIUtility.hookLazyObjectWithWords(wd.getId() , string.Empty , item);
+				item.m_SP.spriteName = StringUtils.combine("quality-" , weaponConfig.getQuality());
+				UIUtility.hookLazyObjectWithWords(weaponConfig.getId() , string.Empty , item);
 
 				// The header label and icon are rewritten for each match, so the last shown weapon
 				// decides them.
-				m_buffTxt.m_label.text = wbd.getName();
-				m_buffTxt.m_SP.spriteName = StringUtils.combine("weapon-buff" , wbd.getIcon());
+				m_buffTxt.m_label.text = buffConfig.getName();
+				m_buffTxt.m_SP.spriteName = StringUtils.combine("weapon-buff" , buffConfig.getIcon());
 
 				index ++;
 			}
