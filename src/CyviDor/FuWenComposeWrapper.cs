@@ -356,16 +356,16 @@ namespace CyviDor
                     int coin = 0;
                     int itemID = 0;
                     int itemCount = 0;
-                    foreach (KeyValueVO consume in comsumeList)
+                    foreach (KeyValueVO item2 in comsumeList)
                     {
-                        if (consume.m_key == 9)
+                        if (item2.m_key == 9)
                         {
-                            coin = consume.m_value;
+                            coin = item2.m_value;
                         }
-                        else if (ItemConfigData.isItemRange(consume.m_key))
+                        else if (ItemConfigData.isItemRange(item2.m_key))
                         {
-                            itemID = consume.m_key;
-                            itemCount = consume.m_value;
+                            itemID = item2.m_key;
+                            itemCount = item2.m_value;
                         }
                     }
 

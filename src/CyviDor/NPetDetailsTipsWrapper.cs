@@ -407,8 +407,8 @@ namespace CyviDor
                 {
                     m_hookPiece.m_labelTxt.text = LanguageConfig.instance.getCommonString(1270);//升阶
                     NPetRankConfigData data = ConfigDataManagerCenter.getNpetConfigBy(npetConfig.getRankID(), rank + 1);
-                    List<KeyValueVO> rankConsumes = ConsumeUtility.getComsumeList(data.getConsume());
-                    foreach (KeyValueVO vo in rankConsumes)
+                    List<KeyValueVO> list1 = ConsumeUtility.getComsumeList(data.getConsume());
+                    foreach (KeyValueVO vo in list1)
                     {
                         // If the next rank's cost does not include this piece, the count text
                         // stays empty from reset.
