@@ -134,12 +134,12 @@ namespace CyviDor
 			} else if(wrapper.Equals(m_view.m_btnFight)){
 				
 				int charid = (int)((IUIParamWrapper)wrapper).getParam();				
-				MessageStartPKRequest sp = new MessageStartPKRequest();
-				sp.pkcharid = charid;
+				MessageStartPKRequest startRequest = new MessageStartPKRequest();
+				startRequest.pkcharid = charid;
 				GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.CURRENT_PK_SCENE, GameCommonInfo.JJC_SCENE);
 				// 先清空上一次战斗数据
 				ApplicationFacade.getInstance().SendNotification("CLEAR_PK_RECORDS");
-				ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.PK_MATCH_START_PK_DO,sp);		
+				ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.PK_MATCH_START_PK_DO,startRequest);		
 				
 				// Disabled to block a second start request until the window hides or shows again.
 				m_view.m_btnFight.isEnabled = false;

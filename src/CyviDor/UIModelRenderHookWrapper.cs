@@ -107,11 +107,11 @@ namespace CyviDor
                 UIWrapperHelper.instance.destroy(roleSprite, false, true);
                 roleSprite = null;
 
-                Projector ProComponent = model.GetComponentInChildren<Projector>();
-                if (ProComponent != null)
+                Projector projector = model.GetComponentInChildren<Projector>();
+                if (projector != null)
                 {
-                    UIWrapperHelper.instance.destroy(ProComponent, true, true);
-                    ProComponent = null;
+                    UIWrapperHelper.instance.destroy(projector, true, true);
+                    projector = null;
                 }
                 CharacterController charComponent = model.GetComponent<CharacterController>();
                 if (charComponent != null)
@@ -212,10 +212,10 @@ namespace CyviDor
                 // load are skipped.
                 if (!roleSprite.hasAnimation(aniName))
                 {
-                    AnimationClip ac = ApplicationControllerCenter.getInstance().playerApplicationController().getPlayerAnimationClip(career, -1, aniName, cacheLevel);
-                    if (ac != null)
+                    AnimationClip animationClip = ApplicationControllerCenter.getInstance().playerApplicationController().getPlayerAnimationClip(career, -1, aniName, cacheLevel);
+                    if (animationClip != null)
                     {
-                        roleSprite.addAnimation(ac);
+                        roleSprite.addAnimation(animationClip);
                     }
                 }
             }
