@@ -595,16 +595,16 @@ namespace CyviDor
             resultRightItem[index].show();
             resultRightItem[index].transform.position = selectObjects[index].transform.position;
             resultRightItem[index].localDepth = LAYER_CELL;
-            TweenScale scale3 = resultRightItem[index].gameObject.GetComponent<TweenScale>();
-            if (scale3 == null)
+            TweenScale scaleTween = resultRightItem[index].gameObject.GetComponent<TweenScale>();
+            if (scaleTween == null)
             {
-                scale3 = resultRightItem[index].gameObject.AddComponent<TweenScale>();
+                scaleTween = resultRightItem[index].gameObject.AddComponent<TweenScale>();
             }
-            scale3.from = new UnityEngine.Vector3(0.05f, 1, 1);
-            scale3.to = UnityEngine.Vector3.one;
-            scale3.duration = 0.4f;
-            scale3.ResetToBeginning();
-            scale3.PlayForward();
+            scaleTween.from = new UnityEngine.Vector3(0.05f, 1, 1);
+            scaleTween.to = UnityEngine.Vector3.one;
+            scaleTween.duration = 0.4f;
+            scaleTween.ResetToBeginning();
+            scaleTween.PlayForward();
         }
 
         private void playWrongRotateAnimation()
@@ -617,18 +617,18 @@ namespace CyviDor
             resultWrongItem[index].transform.position = selectObject.transform.position;
             resultWrongItem[index].localDepth = LAYER_CELL;
             selectObject.transform.localPosition = defaultPos;
-            TweenScale scale3 = resultWrongItem[index].gameObject.GetComponent<TweenScale>();
-            if (scale3 == null)
+            TweenScale scaleTween = resultWrongItem[index].gameObject.GetComponent<TweenScale>();
+            if (scaleTween == null)
             {
-                scale3 = resultWrongItem[index].gameObject.AddComponent<TweenScale>();
+                scaleTween = resultWrongItem[index].gameObject.AddComponent<TweenScale>();
             }
-            scale3.from = new UnityEngine.Vector3(0.05f, 1, 1);
-            scale3.to = UnityEngine.Vector3.one;
-            scale3.duration = 0.4f;
-            scale3.ResetToBeginning();
+            scaleTween.from = new UnityEngine.Vector3(0.05f, 1, 1);
+            scaleTween.to = UnityEngine.Vector3.one;
+            scaleTween.duration = 0.4f;
+            scaleTween.ResetToBeginning();
             // Once the wrong mark appears, the missed answers are revealed.
-            scale3.AddOnFinished(new EventDelegate(this, "playAllRightShapeAnimation"));
-            scale3.PlayForward();
+            scaleTween.AddOnFinished(new EventDelegate(this, "playAllRightShapeAnimation"));
+            scaleTween.PlayForward();
         }
 
         private void playAudioSound()

@@ -330,9 +330,9 @@ public class RandomMonsterPassConditionProcessor : KillPassConditionProcessor
                 residueCount--;
 
                 //登場效果
-                SceneEffectObject event0 = getMonsterAppearEffect();
-                event0.hide();
-                m_monsterEffectCache.Add(event0);
+                SceneEffectObject appearEffect = getMonsterAppearEffect();
+                appearEffect.hide();
+                m_monsterEffectCache.Add(appearEffect);
             }
         }
     }
@@ -357,9 +357,9 @@ public class RandomMonsterPassConditionProcessor : KillPassConditionProcessor
             m_preloadBoss.Add(monster);
 
             //登場效果
-            SceneEffectObject event0 = getBossAppearEffect();
-            event0.hide();
-            m_bossEffectCache.Add(event0);
+            SceneEffectObject appearEffect = getBossAppearEffect();
+            appearEffect.hide();
+            m_bossEffectCache.Add(appearEffect);
         }
     }
 
@@ -528,31 +528,31 @@ public class RandomMonsterPassConditionProcessor : KillPassConditionProcessor
 
         if (monster.getRoleData().getSubType() == CopyItemConfig.ItemSubType.ITEM_SUBTYPE_BOSS)
         {
-            SceneEffectObject event0 = getBossAppearEffect();
-            if (event0 != null)
+            SceneEffectObject appearEffect = getBossAppearEffect();
+            if (appearEffect != null)
             {
-                event0.setParam(monster);
-                event0.transform.position = monster.getPosition3();
-                TimeEventData tData = event0.GetComponent<TimeEventData>(); // 过场特效时间
+                appearEffect.setParam(monster);
+                appearEffect.transform.position = monster.getPosition3();
+                TimeEventData tData = appearEffect.GetComponent<TimeEventData>(); // 过场特效时间
                 if (tData == null)
                 {
-                    tData = event0.gameObject.AddComponent<TimeEventData>();
+                    tData = appearEffect.gameObject.AddComponent<TimeEventData>();
                 }
                 // For 4 seconds the boss has AI off and is invincible. The timed event then
                 // restores normal protection and AI, but only if the boss is still alive.
                 tData.addEvent(4.0f, onBossEffectEventComplete, monster);
                 ApplicationControllerCenter.getInstance().aiApplicationController().switchAI(monster.getFighter().getID(), false);
                 monster.getFighter().setProtectedState(RoleConfigData.ProtecType.PROTECT_TYPE_WUDI, 4);
-                event0.play(onBossEffectComplete);
+                appearEffect.play(onBossEffectComplete);
             }
         }
         else
         {
-            SceneEffectObject event0 = getMonsterAppearEffect();
-            if (event0 != null)
+            SceneEffectObject appearEffect = getMonsterAppearEffect();
+            if (appearEffect != null)
             {
-                event0.transform.position = monster.getPosition3();
-                event0.play(onMonsterEffectComplete);
+                appearEffect.transform.position = monster.getPosition3();
+                appearEffect.play(onMonsterEffectComplete);
             }
         }
     }
