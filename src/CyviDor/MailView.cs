@@ -369,8 +369,8 @@ namespace CyviDor
             resetList();
 
 			List<ClientMailInfo> mails = ApplicationControllerCenter.instance.mailController.getMailBoxList();
-			// Sorts the mails returned by the controller in place, so its order changes for every
-			// other holder of that mails.
+			// Sorts the list returned by the controller in place, so its order changes for every
+			// other holder of that list.
 			mails.Sort(Compare);			
 			// Shows current count against the limit read from const config 40, e.g. 3 mails and a
 			// limit of 50 read "3/50".

@@ -502,7 +502,7 @@ namespace CyviDor
 						if (!isShowNotOpenIcon)
 						{
 							// A closed system without a not-open icon is added to the disable
-							// buttons, so a later activeButton call can animate it in.
+							// list, so a later activeButton call can animate it in.
 							m_disableButtonList.Add(buttons[i].buttonKey);
                             buttons[i].hide();
 						}

@@ -512,8 +512,8 @@ namespace CyviDor
                 int aim = completeLen;
                 int total = divisor;
                 // This scrolls so the current row sits near the bottom of a 7-row view. For 20
-                // rows with the current quest at index 9: scrollRows = 10 - 7 + 1 = 4, hiddenRows = 20 - 7 = 13,
-                // giving a ratio of about 0.31.
+                // rows with the current quest at index 9: scrollRows = 10 - 7 + 1 = 4,
+                // hiddenRows = 20 - 7 = 13, giving a ratio of about 0.31.
                 int scrollRows = aim - maxLen + 1;
                 int hiddenRows = total - maxLen;
                 if (hiddenRows > 0)
