@@ -438,13 +438,13 @@ namespace CyviDor
 			Vector3 dir = m_currentCell.getMoveDir(m_sceneLayout.getCurrentGoalIndex());
 			int xDir = (int)dir.x;
 			int zDir = (int)dir.z;
-			int calcXDir1 = xDir > 0 ? step : (xDir < 0 ? -step : 0);
-			int calcZDir1 = zDir > 0 ? step : (zDir < 0 ? -step : 0);
+			int cellXDir = xDir > 0 ? step : (xDir < 0 ? -step : 0);
+			int cellZDir = zDir > 0 ? step : (zDir < 0 ? -step : 0);
 			
 			// Current held direction in cell terms: DOWN is +z, UP is -z, the reverse of how the
 			// move direction maps keys.
-			int calcXDir2 = m_keyController.containsDownKey(PlayerControlKeyCodeDefine.RIGHT) ? 1 : (m_keyController.containsDownKey(PlayerControlKeyCodeDefine.LEFT) ? -1 : 0);
-			int calcZDir2 = m_keyController.containsDownKey(PlayerControlKeyCodeDefine.DOWN) ? 1 : (m_keyController.containsDownKey(PlayerControlKeyCodeDefine.UP) ? -1 : 0);
+			int heldXDir = m_keyController.containsDownKey(PlayerControlKeyCodeDefine.RIGHT) ? 1 : (m_keyController.containsDownKey(PlayerControlKeyCodeDefine.LEFT) ? -1 : 0);
+			int heldZDir = m_keyController.containsDownKey(PlayerControlKeyCodeDefine.DOWN) ? 1 : (m_keyController.containsDownKey(PlayerControlKeyCodeDefine.UP) ? -1 : 0);
 			
 			Vector3 speed = Vector3.zero;
 			// Walk speed y is the z speed; scaled by deltaTime it becomes this frame's step, used
@@ -455,26 +455,26 @@ namespace CyviDor
 			Vector3 checkPos = Vector3.zero;
 			CubeSceneCell checkCell = null;
 			// No direction held yet: start moving along the cell's direction.
-			if (calcXDir2 == 0 && calcZDir2 == 0)
+			if (heldXDir == 0 && heldZDir == 0)
 			{
-				m_currentXDir = calcXDir1;
-				m_currentZDir = calcZDir1;
+				m_currentXDir = cellXDir;
+				m_currentZDir = cellZDir;
 				
-				if (calcXDir1 < 0)
+				if (cellXDir < 0)
 				{
 					speed.x = -speed.x;
 				}
-				else if (calcXDir1 == 0)
+				else if (cellXDir == 0)
 				{
 					speed.x = 0;
 				}
 				// Positive cell z means pressing UP, which lowers world z, so the z probe is
 				// negated.
-				if (calcZDir1 > 0)
+				if (cellZDir > 0)
 				{
 					speed.z = -speed.z;
 				}
-				else if (calcZDir1 == 0)
+				else if (cellZDir == 0)
 				{
 					speed.z = 0;
 				}
@@ -499,66 +499,66 @@ namespace CyviDor
 						{
 							// A yOffset of 1 makes addKeyDown tap jump whenever the step offset is
 							// below 1.
-							addKeyDown(calcXDir1, calcZDir1, 1);
+							addKeyDown(cellXDir, cellZDir, 1);
 						}
 						else
 						{
-							addKeyDown(calcXDir1, calcZDir1, checkCell.center.y - m_currentCell.center.y);
+							addKeyDown(cellXDir, cellZDir, checkCell.center.y - m_currentCell.center.y);
 						}
 					}
 					return;
 				}
 				
-				addKeyDown(calcXDir1, calcZDir1, checkCell.center.y - m_currentCell.center.y);
+				addKeyDown(cellXDir, cellZDir, checkCell.center.y - m_currentCell.center.y);
 				
 				return;
 			}
 			
 			// Already moving: release keys that disagree with the cell direction and adopt it.
-			if (calcXDir1 != 0 || calcZDir1 != 0)
+			if (cellXDir != 0 || cellZDir != 0)
 			{
-				if (calcXDir2 > 0 && calcXDir1 <= 0)
+				if (heldXDir > 0 && cellXDir <= 0)
 				{
 					m_keyController.removeDownKey(PlayerControlKeyCodeDefine.RIGHT);
 				}
-				else if (calcXDir2 < 0 && calcXDir1 >= 0)
+				else if (heldXDir < 0 && cellXDir >= 0)
 				{
 					m_keyController.removeDownKey(PlayerControlKeyCodeDefine.LEFT);
 				}
-				if (calcZDir2 > 0 && calcZDir1 <= 0)
+				if (heldZDir > 0 && cellZDir <= 0)
 				{
 					m_keyController.removeDownKey(PlayerControlKeyCodeDefine.UP);
 				}
-				else if (calcZDir2 < 0 && calcZDir1 >= 0)
+				else if (heldZDir < 0 && cellZDir >= 0)
 				{
 					m_keyController.removeDownKey(PlayerControlKeyCodeDefine.DOWN);
 				}
-				calcXDir2 = calcXDir1;
-				calcZDir2 = calcZDir1;
+				heldXDir = cellXDir;
+				heldZDir = cellZDir;
 			}
 			else
 			{
-				calcXDir2 = 0;
-				calcZDir2 = 0;
+				heldXDir = 0;
+				heldZDir = 0;
 			}
 			
 			
-			m_currentXDir = calcXDir2;
-			m_currentZDir = calcZDir2;
+			m_currentXDir = heldXDir;
+			m_currentZDir = heldZDir;
 
-			if (calcXDir2 < 0)
+			if (heldXDir < 0)
 			{
 				speed.x = -speed.x;
 			}
-			else if (calcXDir2 == 0)
+			else if (heldXDir == 0)
 			{
 				speed.x = 0;
 			}
-			if (calcZDir2 > 0)
+			if (heldZDir > 0)
 			{
 				speed.z = -speed.z;
 			}
-			else if (calcZDir2 == 0)
+			else if (heldZDir == 0)
 			{
 				speed.z = 0;
 			}
@@ -590,7 +590,7 @@ namespace CyviDor
 				return;
 			}
 			
-			addKeyDown(calcXDir2, calcZDir2, checkCell.center.y - m_currentCell.center.y);
+			addKeyDown(heldXDir, heldZDir, checkCell.center.y - m_currentCell.center.y);
 		}
 		
 		/// <summary>
