@@ -69,25 +69,25 @@ namespace CyviDor
                 int index = 0;
                 // Only as many configs as there are prebuilt buttons are shown. Extra configs are
                 // silently dropped.
-                foreach (ReplaceSkillConfigData tmpConfig in m_configList)
+                foreach (ReplaceSkillConfigData replaceConfig in m_configList)
                 {
                     if (index >= m_skillSetList.Count)
                     {
                         break;
                     }
-                    UIImageButtonWrapper tmpWrapper = m_skillSetList[index];
-                    tmpWrapper.setParam(tmpConfig);
-                    tmpWrapper.m_btnIconSP.hide();
-                    if (tmpWrapper.m_userLabel != null)
+                    UIImageButtonWrapper setButton = m_skillSetList[index];
+                    setButton.setParam(replaceConfig);
+                    setButton.m_btnIconSP.hide();
+                    if (setButton.m_userLabel != null)
                     {
-                        tmpWrapper.m_userLabel.hide();
+                        setButton.m_userLabel.hide();
                     }
-                    setSkillIcon(tmpWrapper);
-                    tmpWrapper.show();
-                    tmpWrapper.addListener(this);
+                    setSkillIcon(setButton);
+                    setButton.show();
+                    setButton.addListener(this);
                     // The "set" key is how the click handler tells list buttons apart from the
                     // fixed buttons.
-                    tmpWrapper.buttonKey = "set";
+                    setButton.buttonKey = "set";
                     index++;
                 }
             }
@@ -95,8 +95,8 @@ namespace CyviDor
 
         void setSkillIcon(UIImageButtonWrapper wrapper)
         {
-            ReplaceSkillConfigData tmpConfig = (ReplaceSkillConfigData)wrapper.getParam();
-            string iconName = StringUtils.combine("skill_", tmpConfig.getIconID());
+            ReplaceSkillConfigData replaceConfig = (ReplaceSkillConfigData)wrapper.getParam();
+            string iconName = StringUtils.combine("skill_", replaceConfig.getIconID());
 
             wrapper.m_noticeSP.atlas = BattleMediator.getSkillIconAtlas();
             wrapper.m_noticeSP.spriteName = iconName;
@@ -110,8 +110,8 @@ namespace CyviDor
         /// </summary>
         private void setEquipState(UIImageButtonWrapper wrapper)
         {
-            ReplaceSkillConfigData tmpConfig = (ReplaceSkillConfigData)wrapper.getParam();
-            int setSlot = AppCC.instance.myPlayerController.getRoleData().getSkillSetSlot(tmpConfig.getId());
+            ReplaceSkillConfigData replaceConfig = (ReplaceSkillConfigData)wrapper.getParam();
+            int setSlot = AppCC.instance.myPlayerController.getRoleData().getSkillSetSlot(replaceConfig.getId());
             if (setSlot > 0)
             {
                 if ((m_view != null) && (m_view.m_curGuide == 1001) && (setSlot == 13))
@@ -128,7 +128,7 @@ namespace CyviDor
                 wrapper.m_userWrapper.hide();
             }
 
-            bool isOpen = AppCC.instance.myPlayerController.getRoleData().isSkillOpen(tmpConfig.getId());
+            bool isOpen = AppCC.instance.myPlayerController.getRoleData().isSkillOpen(replaceConfig.getId());
             if (!isOpen)
             {
                 UIUtility.grayColorUISprite(wrapper.m_noticeSP);
@@ -139,7 +139,7 @@ namespace CyviDor
             }
             if (wrapper.m_userLabel != null)
             {
-                bool isNew = AppCC.instance.uiController.isNewSkill(tmpConfig.getId());
+                bool isNew = AppCC.instance.uiController.isNewSkill(replaceConfig.getId());
                 if (isNew)
                 {
                     wrapper.m_userLabel.show();
@@ -157,13 +157,13 @@ namespace CyviDor
         /// </summary>
         public void refreshEquipSkillState()
         {
-            foreach (UIImageButtonWrapper tmpWrapper in m_skillSetList)
+            foreach (UIImageButtonWrapper setButton in m_skillSetList)
             {
-                if (!tmpWrapper.visible)
+                if (!setButton.visible)
                 {
                     continue;
                 }
-                setEquipState(tmpWrapper);
+                setEquipState(setButton);
             }
         }
 
@@ -215,13 +215,13 @@ namespace CyviDor
         {
             if (wrapper.buttonKey.Equals("set"))
             {
-                ReplaceSkillConfigData tmpConfig = (ReplaceSkillConfigData)((IUIParamWrapper)wrapper).getParam();
-                if (tmpConfig == null)
+                ReplaceSkillConfigData replaceConfig = (ReplaceSkillConfigData)((IUIParamWrapper)wrapper).getParam();
+                if (replaceConfig == null)
                 {
                     return;
                 }
                 setSlotCheck((UIImageButtonWrapper)wrapper);
-                setSkillDetails(tmpConfig.getId());
+                setSkillDetails(replaceConfig.getId());
             }
             else if (wrapper.Equals(m_btnEquip))
             {
@@ -264,19 +264,19 @@ namespace CyviDor
                 // current skill is clicked, which marks it and fills its details.
                 if ((m_view.m_curGuide == 1001) && (m_curSKillSlotID == 13))
                 {
-                    foreach (UIImageButtonWrapper tmpWrapper in m_skillSetList)
+                    foreach (UIImageButtonWrapper setButton in m_skillSetList)
                     {
-                        tmpWrapper.m_btnIconSP.hide();
+                        setButton.m_btnIconSP.hide();
                     }
                 }
                 else
                 {
-                    foreach (UIImageButtonWrapper tmpWrapper in m_skillSetList)
+                    foreach (UIImageButtonWrapper setButton in m_skillSetList)
                     {
-                        ReplaceSkillConfigData tmpConfig = (ReplaceSkillConfigData)tmpWrapper.getParam();
-                        if ((tmpConfig != null) && (curSkillInfo.realSkillID == tmpConfig.getId()))
+                        ReplaceSkillConfigData replaceConfig = (ReplaceSkillConfigData)setButton.getParam();
+                        if ((replaceConfig != null) && (curSkillInfo.realSkillID == replaceConfig.getId()))
                         {
-                            tmpWrapper.notifyClickButton(true);
+                            setButton.notifyClickButton(true);
                             break;
                         }
                     }
@@ -289,15 +289,15 @@ namespace CyviDor
         /// </summary>
         private void setSlotCheck(UIImageButtonWrapper wrapper)
         {
-            foreach (UIImageButtonWrapper tmpWrapper in m_skillSetList)
+            foreach (UIImageButtonWrapper setButton in m_skillSetList)
             {
-                if (tmpWrapper.Equals(wrapper))
+                if (setButton.Equals(wrapper))
                 {
-                    tmpWrapper.m_btnIconSP.show();
+                    setButton.m_btnIconSP.show();
                 }
                 else
                 {
-                    tmpWrapper.m_btnIconSP.hide();
+                    setButton.m_btnIconSP.hide();
                 }
             }
         }
@@ -500,8 +500,8 @@ namespace CyviDor
             // Every star is drawn with the same star 1 and colour 1 values.
             for (int i = 0; i < m_starList.Count; i++)
             {
-                SkillStarWrapper tmpWrapper = m_starList[i];
-                tmpWrapper.setDetails(curStar, curColor, false);
+                SkillStarWrapper starWrapper = m_starList[i];
+                starWrapper.setDetails(curStar, curColor, false);
             }
 
             m_btnRank.setParam(skillISlotD);
