@@ -628,10 +628,10 @@ public class UIDrawingLineRenderer : MonoBehaviour,IDispose
             // Half the angle between this segment's end side and the next segment's start side.
             // Rotating by it gives the bisector, so both quads meet on one shared edge at the
             // joint.
-            var angle1 = Vector3.Angle(segmentData.cachedEndLeftDir, nextSegmentData.cachedStartLeftDir)*0.5f * Mathf.Deg2Rad;
-            var angle2 = Vector3.Angle(segmentData.cachedEndRightDir, nextSegmentData.cachedStartRightDir)*0.5f * Mathf.Deg2Rad;
-            segmentData.cachedEndLeftDir = Vector3.RotateTowards(segmentData.cachedEndLeftDir, nextSegmentData.cachedStartLeftDir, angle1, angle1);
-            segmentData.cachedEndRightDir = Vector3.RotateTowards(segmentData.cachedEndRightDir, nextSegmentData.cachedStartRightDir, angle2, angle2);
+            var leftAngle = Vector3.Angle(segmentData.cachedEndLeftDir, nextSegmentData.cachedStartLeftDir)*0.5f * Mathf.Deg2Rad;
+            var rightAngle = Vector3.Angle(segmentData.cachedEndRightDir, nextSegmentData.cachedStartRightDir)*0.5f * Mathf.Deg2Rad;
+            segmentData.cachedEndLeftDir = Vector3.RotateTowards(segmentData.cachedEndLeftDir, nextSegmentData.cachedStartLeftDir, leftAngle, leftAngle);
+            segmentData.cachedEndRightDir = Vector3.RotateTowards(segmentData.cachedEndRightDir, nextSegmentData.cachedStartRightDir, rightAngle, rightAngle);
 
             // Copies the bisector to the next segment so its start edge matches this end edge
             // exactly.
