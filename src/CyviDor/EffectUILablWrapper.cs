@@ -29,8 +29,8 @@ namespace CyviDor
             text = strTxt;
             localDepth = 8;
 
-            UITweenDataQueue queue1 = new UITweenDataQueue();
-            queue1.setQueueType(UITweenDataQueue.QueueType.Abreast);
+            UITweenDataQueue parallelQueue = new UITweenDataQueue();
+            parallelQueue.setQueueType(UITweenDataQueue.QueueType.Abreast);
             UITweenData dataPosion = new UITweenData(UITweenData.TweenType.Position);
             dataPosion.fromCurrentX = UITweenData.TweenFromType.Current;
             dataPosion.fromCurrentY = UITweenData.TweenFromType.Current;
@@ -45,11 +45,11 @@ namespace CyviDor
             dataPosion.duration = secs;
             dataPosion.ignoreTimeScale = false;
 
-            queue1.addData(dataPosion);
+            parallelQueue.addData(dataPosion);
 
-            // queue2 takes the default queue type; the grow and shrink steps are meant to run one
-            // after the other while the move keeps going beside them.
-            UITweenDataQueue queue2 = new UITweenDataQueue();
+            // scaleQueue takes the default queue type; the grow and shrink steps are meant to run
+            // one after the other while the move keeps going beside them.
+            UITweenDataQueue scaleQueue = new UITweenDataQueue();
             dataPosion = new UITweenData(UITweenData.TweenType.Scale);
             dataPosion.fromCurrentX = UITweenData.TweenFromType.Current;
             dataPosion.fromCurrentY = UITweenData.TweenFromType.Current;
@@ -59,7 +59,7 @@ namespace CyviDor
             dataPosion.duration = zoneBigSecs;
             dataPosion.ignoreTimeScale = false;
 
-            queue2.addData(dataPosion);
+            scaleQueue.addData(dataPosion);
 
             dataPosion = new UITweenData(UITweenData.TweenType.Scale);
             dataPosion.fromCurrentX = UITweenData.TweenFromType.Current;
@@ -70,12 +70,12 @@ namespace CyviDor
             dataPosion.duration = zoneSmallSecs;
             dataPosion.ignoreTimeScale = false;
 
-            queue2.addData(dataPosion);
+            scaleQueue.addData(dataPosion);
 
 
-            // The nested scale queue counts as one branch of the parallel queue1, so the pop runs
+            // The nested scale queue counts as one branch of parallelQueue, so the pop runs
             // during the move.
-            queue1.addData(queue2);
+            parallelQueue.addData(scaleQueue);
 
             UITweenData dataAlpha = new UITweenData(UITweenData.TweenType.Alpha);
             dataAlpha.fromCurrentX = UITweenData.TweenFromType.Current;
@@ -87,9 +87,9 @@ namespace CyviDor
             dataAlpha.delay = zoneBigSecs + zoneSmallSecs;
             dataAlpha.ignoreTimeScale = false;
 
-            queue1.addData(dataAlpha);
+            parallelQueue.addData(dataAlpha);
 
-            UITweenHelper.instance.startTween(gameObject, queue1, "end", this);
+            UITweenHelper.instance.startTween(gameObject, parallelQueue, "end", this);
         }
 
         /// <summary>
