@@ -375,10 +375,10 @@ namespace CyviDor
             question = LanguageConfig.instance.getCommonString(883);
             ConfigDataManagerCenter ccdm = ConfigDataManagerCenter.getInstance(); 
             for(int i = 0 ; i < 50 ; ++i){
-                int cellType1 = randit[i];
+                int poolValue = randit[i];
                 // Example: pool value 37 gives colour 37 / 16 = 2 and shape 37 % 16 = 5.
-                int spriteY = cellType1/cellTypeNum;
-                int spriteX = cellType1%cellTypeNum;
+                int spriteY = poolValue/cellTypeNum;
+                int spriteX = poolValue%cellTypeNum;
                 
                 // Board slot i fills row by row: i = 23 goes to row 2, column 3.
                 int cellIndex = i%wCellNum;

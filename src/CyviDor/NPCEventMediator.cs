@@ -1126,9 +1126,9 @@ namespace CyviDor
 					if (treasureNPCObject != null)
 					{
 						// A hidden box cannot be opened or clicked.
-						bool check = !(treasureNPCObject.getCurrentState() == TreasureNPCObject.STATE_HIDDEN);
+						bool isShown = !(treasureNPCObject.getCurrentState() == TreasureNPCObject.STATE_HIDDEN);
 
-						if (check)
+						if (isShown)
 						{
 							int boxID = treasureNPCObject.getCurrentBoxId();
 							MagicBoxConfigData boxConfig = ConfigDataManagerCenter.getInstance().getData(ConfigDataManagerCenter.CONFIG_TYPE_MAGICBOX, boxID) as MagicBoxConfigData;
@@ -1163,13 +1163,13 @@ namespace CyviDor
 						
 					break;
 				case NPCConfigData.TYPE_ONCE_TREASURE:
-					TreasureNPCObject treasureNPCObject1 = npcObject as TreasureNPCObject;
+					TreasureNPCObject onceTreasureNpc = npcObject as TreasureNPCObject;
 
-					if (treasureNPCObject1 != null)
+					if (onceTreasureNpc != null)
 					{
-						bool check = !(treasureNPCObject1.getCurrentState() == TreasureNPCObject.STATE_HIDDEN);
+						bool isShown = !(onceTreasureNpc.getCurrentState() == TreasureNPCObject.STATE_HIDDEN);
 
-						if (check)
+						if (isShown)
 						{
 							NPCTalkVO notifyVO = new NPCTalkVO();
 							notifyVO.npcId = npcId;
