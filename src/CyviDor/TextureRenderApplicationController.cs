@@ -1225,7 +1225,7 @@ namespace CyviDor
             m_rendererList.Add(key);
             len = wrapperList.Count;
             GameObject modelGo = null;
-            GameObject loadedGo = null;
+            GameObject sharedModelGo = null;
             RoleData roleData = null;
             IPlayer player = null;
             List<IPlayer> players = new List<IPlayer>();
@@ -1288,35 +1288,35 @@ namespace CyviDor
                         {
                             // The first model wrapper takes the loaded object. Later wrappers
                             // share it without rendering again.
-                            if (loadedGo == null)
+                            if (sharedModelGo == null)
                             {
                                 m_loadingUrlList.Remove(asset.url);
-                                loadedGo = asset.getAssetData<GameObject>();
-                                if (loadedGo == null)
+                                sharedModelGo = asset.getAssetData<GameObject>();
+                                if (sharedModelGo == null)
                                 {
                                     // A failed load still resets the wrapper, through the
                                     // null-model path.
-                                    applyRenderResults(renderer, wrapperList[renderCountI], loadedGo, true, true);
+                                    applyRenderResults(renderer, wrapperList[renderCountI], sharedModelGo, true, true);
                                 }
                                 else
                                 {
-                                    loadedGo.transform.parent = renderer.getContainer();
-                                    loadedGo.transform.localPosition = Vector3.zero;
-                                    renderer.addModel(loadedGo);
-                                    applyRenderResults(renderer, wrapperList[renderCountI], loadedGo, false, true);
+                                    sharedModelGo.transform.parent = renderer.getContainer();
+                                    sharedModelGo.transform.localPosition = Vector3.zero;
+                                    renderer.addModel(sharedModelGo);
+                                    applyRenderResults(renderer, wrapperList[renderCountI], sharedModelGo, false, true);
                                     // Tags the object with its url so releaseModels can put it
                                     // back into the cache under that url.
-                                    ParameterData paramData = loadedGo.GetComponent<ParameterData>();
+                                    ParameterData paramData = sharedModelGo.GetComponent<ParameterData>();
                                     if (paramData == null)
                                     {
-                                        paramData = loadedGo.AddComponent<ParameterData>();
+                                        paramData = sharedModelGo.AddComponent<ParameterData>();
                                     }
                                     paramData.setParam(asset.url);
                                 }
                             }
                             else
                             {                            
-                                applyRenderResults(renderer, wrapperList[renderCountI], loadedGo, true, true);
+                                applyRenderResults(renderer, wrapperList[renderCountI], sharedModelGo, true, true);
                             }
                         }
                     }
@@ -1375,7 +1375,7 @@ namespace CyviDor
             m_rendererList.Add(key);
             len = wrapperList.Count;
             GameObject modelGo = null;
-            GameObject loadedGo = null;
+            GameObject sharedModelGo = null;
             RoleData roleData = null;
             IPlayer player = null;
             List<IPlayer> players = new List<IPlayer>();
@@ -1429,20 +1429,20 @@ namespace CyviDor
                         int renderQueueSplitIndex = paramStr.IndexOf("__");
                         if (renderQueueSplitIndex != -1)
                         {
-                            if (loadedGo == null)
+                            if (sharedModelGo == null)
                             {
 								// A cache hit removes the url from the pending list so
 								// releaseRender will not cancel it.
 								m_loadingUrlList.Remove(modelUrl);
-                                    loadedGo = go;
-                                    loadedGo.transform.parent = renderer.getContainer();
-                                    loadedGo.transform.localPosition = Vector3.zero;
-                                    renderer.addModel(loadedGo);
-                                    applyRenderResults(renderer, wrapperList[renderCountI], loadedGo, false, true);
+                                    sharedModelGo = go;
+                                    sharedModelGo.transform.parent = renderer.getContainer();
+                                    sharedModelGo.transform.localPosition = Vector3.zero;
+                                    renderer.addModel(sharedModelGo);
+                                    applyRenderResults(renderer, wrapperList[renderCountI], sharedModelGo, false, true);
                             }
                             else
                             {
-                                applyRenderResults(renderer, wrapperList[renderCountI], loadedGo, true, true);
+                                applyRenderResults(renderer, wrapperList[renderCountI], sharedModelGo, true, true);
                             }
                         }
                     }
