@@ -2109,14 +2109,14 @@ public class UIApplicationController : IApplicationController,
             {
                 continue;
             }
-            int curPetLv = item.pet_rank;
+            int curPetRank = item.pet_rank;
             int diValue = scoreConfig.getNpetRank();
             if (diValue <= 0)
             {
                 diValue = 1;
             }
             // This score uses pet rank, and the star score uses pet star, against their own config targets.
-            float rate = (float)curPetLv / diValue;
+            float rate = (float)curPetRank / diValue;
             int score = (int)(rate * 100);
             if (score > 100)
             {
@@ -2144,13 +2144,13 @@ public class UIApplicationController : IApplicationController,
             {
                 continue;
             }
-            int curPetLv = item.pet_star;
+            int curPetStar = item.pet_star;
             int diValue = scoreConfig.getNpetStar();
             if (diValue <= 0)
             {
                 diValue = 1;
             }
-            float rate = (float)curPetLv / diValue;
+            float rate = (float)curPetStar / diValue;
             int score = (int)(rate * 100);
             if (score > 100)
             {
