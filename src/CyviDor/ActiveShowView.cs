@@ -117,14 +117,14 @@ namespace CyviDor
                     // "btn40" gives param 40; any other name makes int.Parse throw and stops
                     // initialisation.
                     string awardIdText = wrapper.name.Substring("btn".Length);
-                    int result = int.Parse(awardIdText);
+                    int awardId = int.Parse(awardIdText);
                     if (wrapper.m_userWrapper != null)
                     {
                         wrapper.m_userWrapper.hide();
                     }
                     // The parsed id is the award id later read back by setAliveBtnState and sent
                     // with OPEN_ALIVE_AWARD.
-                    wrapper.setParam(result);
+                    wrapper.setParam(awardId);
                     wrapper.buttonKey = "act";
                     wrapper.addListener(this);
                 }

@@ -597,14 +597,14 @@ namespace CyviDor
 				return;
 			}
 			
-			BattleNumber number = BattleNumber.getCacheNumber();
+			BattleNumber battleNumber = BattleNumber.getCacheNumber();
 			// Clears any position and scale left over from the previous use, since stolen numbers
 			// may still be mid-animation.
-			number.transform.position = UnityEngine.Vector3.zero;
-			number.transform.localScale = UnityEngine.Vector3.one;
-			number.reset();
-			number.setNumber(prefix,numHeader,num);
-			number.show();
+			battleNumber.transform.position = UnityEngine.Vector3.zero;
+			battleNumber.transform.localScale = UnityEngine.Vector3.one;
+			battleNumber.reset();
+			battleNumber.setNumber(prefix,numHeader,num);
+			battleNumber.show();
 			
 			UnityEngine.Vector3 fromPosition = owner.getPosition();
 			UnityEngine.Vector3 toPosition = fromPosition;
@@ -654,15 +654,15 @@ namespace CyviDor
 			}
 			
 			// Sorting depth comes from world z; integer division makes 35 give depth 3.
-			number.localDepth = ((int)toPosition.z)/10;
+			battleNumber.localDepth = ((int)toPosition.z)/10;
 			
 			
 			if (!GameCommonInfo.bGameEditor)
 			{
-				UIRootWrapper.instance.showDynamicNumber(number.gameObject,0,0);
+				UIRootWrapper.instance.showDynamicNumber(battleNumber.gameObject,0,0);
 			}
-			number.setPosition(uiPosition);
-			number.playTween(dataIndex);
+			battleNumber.setPosition(uiPosition);
+			battleNumber.playTween(dataIndex);
 		}
 		
 		

@@ -153,8 +153,8 @@ namespace CyviDor
                 for (int i = 0; i < m_baoSPList.Count; i++)
                 {
                     UISpriteWrapper uispriteWrapper = m_baoSPList[i];
-                    int iconCount = i + 1;
-                    if (baoShiIconNum >= iconCount)
+                    int iconNumber = i + 1;
+                    if (baoShiIconNum >= iconNumber)
                     {
                         uispriteWrapper.show();
                     }
@@ -167,8 +167,8 @@ namespace CyviDor
                 for (int j = 0; j < m_growSPList.Count; j++)
                 {
                     UISpriteWrapper uispriteWrapper = m_growSPList[j];
-                    int expIconCount = j + 1;
-                    if (expIconNum >= expIconCount)
+                    int expIconNumber = j + 1;
+                    if (expIconNum >= expIconNumber)
                     {
                         uispriteWrapper.show();
                     }

@@ -288,15 +288,15 @@ namespace CyviDor
         }
         void setCheck(FuWenTapWrapper wrapper)
         {
-            foreach (var tab in m_mySelectList)
+            foreach (var cell in m_mySelectList)
             {
-                if (wrapper.Equals(tab))
+                if (wrapper.Equals(cell))
                 {
-                    tab.m_noticeSP.show();
+                    cell.m_noticeSP.show();
                 }
                 else
                 {
-                    tab.m_noticeSP.hide();
+                    cell.m_noticeSP.hide();
                 }
             }
         }
@@ -328,14 +328,14 @@ namespace CyviDor
 
         public void updateFuWenList()
         {
-            foreach (var tab in m_mySelectList)
+            foreach (var cell in m_mySelectList)
             {
-                if (!tab.visible)
+                if (!cell.visible)
                 {
                     continue;
                 }
-                ItemConfigData config = (ItemConfigData)tab.getParam();
-                tab.setDetails(config);
+                ItemConfigData config = (ItemConfigData)cell.getParam();
+                cell.setDetails(config);
             }
         }
         /// <summary>

@@ -150,8 +150,8 @@ namespace CyviDor
                 int index = -1;
                 for (int i = 0; i < m_msg.lingshouids.Count; i++)
                 {
-                    int slotPetId = m_msg.lingshouids[i];
-                    if (slotPetId == config.getId())
+                    int slotLingShouId = m_msg.lingshouids[i];
+                    if (slotLingShouId == config.getId())
                     {
                         index = i;
                         break;
@@ -259,10 +259,10 @@ namespace CyviDor
             int holdenIndex = -1;
             for (int i = 0; i < m_msg.lingshouids.Count; i++)
             {
-                int slotPetId = m_msg.lingshouids[i];
+                int slotLingShouId = m_msg.lingshouids[i];
                 // Only the first unlocked empty slot is kept, but the loop keeps going so it can
                 // still find a later slot that holds this creature.
-                if (emptySlotIndex == -1 && slotPetId == 0)
+                if (emptySlotIndex == -1 && slotLingShouId == 0)
                 {
                     NPetSlotConfigData slotConfig = CDMC.instance.getData(198, i) as NPetSlotConfigData;
                     if (role.getLevel() >= slotConfig.getShouSkillSetOpenLv())
@@ -270,7 +270,7 @@ namespace CyviDor
                         emptySlotIndex = i;
                     }
                 }
-                if (lingShouID == slotPetId)
+                if (lingShouID == slotLingShouId)
                 {
                     holdenIndex = i;
                 }

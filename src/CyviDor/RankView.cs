@@ -550,17 +550,17 @@ namespace CyviDor
 			{
 				// The like button's parameter is read as the liked player's id and sent as the
 				// key, with the current rank type as the value.
-				int rank = (int)wrapper.getParam();
+				int likedCharId = (int)wrapper.getParam();
 				// The button is hidden at once so one click sends one like. The count is raised
 				// locally without waiting for the server.
 				wrapper.hide();
 				
 				KeyValueVO vo = new KeyValueVO(0, 0);
-				vo.m_key = rank;
+				vo.m_key = likedCharId;
 				vo.m_value = m_curRankType;
 				ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ZAN_DO, vo);
 				
-				updateZanCount(rank);
+				updateZanCount(likedCharId);
 			}
 
           

@@ -59,7 +59,7 @@ namespace CyviDor
 			int roleRankLevel = roleData.getRoleRankLevel();
 			RoleRankConfigData roleRankConfigData = (RoleRankConfigData)ConfigDataManagerCenter.getInstance().getData(26, roleRankLevel);
 			int rank = roleRankConfigData.getRank();
-			int innerLevel = roleRankConfigData.getInnerLevel() - 1;
+			int innerIndex = roleRankConfigData.getInnerLevel() - 1;
 		}
 	}
 }

@@ -254,7 +254,7 @@ namespace CyviDor
             if (promptKey.Contains("backDetails"))
             {
                 string systemIdText = promptKey.Substring("backDetails".Length);
-                int infoid = int.Parse(systemIdText);
+                int systemId = int.Parse(systemIdText);
             }
         }
 

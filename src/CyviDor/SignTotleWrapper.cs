@@ -62,8 +62,8 @@ namespace CyviDor
 		{
 			if (wrapper.Equals(this.m_btnManySure))
 			{
-				int signDay = (int)wrapper.getParam();
-				ApplicationFacade.instance.SendNotification("GET_TOTLE_SIGN_AWARD_DO", signDay);
+				int totleDay = (int)wrapper.getParam();
+				ApplicationFacade.instance.SendNotification("GET_TOTLE_SIGN_AWARD_DO", totleDay);
 				GameFunction.hideMediator("ALIVE_AWARD_MEDIATOR");
 			}
 			else if (wrapper.Equals(this.m_btnManyClose))

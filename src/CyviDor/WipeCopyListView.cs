@@ -264,28 +264,28 @@ namespace CyviDor
                 List<KeyValueVO> dropList = ConsumeUtility.getDropList(dropBagID, -1, -1);
                 foreach (KeyValueVO drop in dropList)
                 {
-                    int key = 0;
+                    int prevCount = 0;
                     if (dropDic.ContainsKey(drop.m_key))
                     {
-                        key = dropDic[drop.m_key];
+                        prevCount = dropDic[drop.m_key];
                     }
-                    dropDic[drop.m_key] = key + drop.m_value;
+                    dropDic[drop.m_key] = prevCount + drop.m_value;
                 }
             }
-            foreach (int dropID in dropDic.Keys)
+            foreach (int rewardKey in dropDic.Keys)
             {
-                int dropCount = dropDic[dropID];
+                int rewardCount = dropDic[rewardKey];
                 // Item ids fill the item slots and every other key is treated as an attribute;
                 // surplus entries of either kind are skipped without showing anything.
-                if (ItemConfigData.isItemRange(dropID))
+                if (ItemConfigData.isItemRange(rewardKey))
                 {
                     if (itemIndex >= this.m_itemAwardList.Count)
                     {
                         continue;
                     }
                     ButtonHookWrapper itemHook = this.m_itemAwardList[itemIndex];
-                    UIUtility.hookLazyObjectWithWords(dropID, string.Empty, itemHook);
-                    itemHook.m_bgSP.spriteName = ConfigDataManagerCenter.getItemBgSpriteName(dropID);
+                    UIUtility.hookLazyObjectWithWords(rewardKey, string.Empty, itemHook);
+                    itemHook.m_bgSP.spriteName = ConfigDataManagerCenter.getItemBgSpriteName(rewardKey);
                     itemIndex++;
                     continue;
                 }
@@ -294,12 +294,12 @@ namespace CyviDor
                     continue;
                 }
                 // Attribute rewards that sum to zero take no slot.
-                if (dropCount != 0)
+                if (rewardCount != 0)
                 {
                     TextFieldWrapper attrTxt = this.m_attrAwardList[attrIndex];
                     attrTxt.show();
-                    attrTxt.m_label.text = dropCount.ToString();
-                    attrTxt.m_bgSP.spriteName = StringUtils.combine("attr", new object[] { dropID.ToString() });
+                    attrTxt.m_label.text = rewardCount.ToString();
+                    attrTxt.m_bgSP.spriteName = StringUtils.combine("attr", new object[] { rewardKey.ToString() });
                     attrIndex++;
                 }
             }

@@ -886,13 +886,13 @@ namespace com.bridano.v2.copy
                 System.Nullable<kCopy> stored = this._id;
                 if (shouldExist != (stored != null))
                 {
-                    MessageGetPetCopyRequet requet1;
+                    MessageGetPetCopyRequet self;
                     if (value)
                     {
-                        requet1 = this;
+                        self = this;
                         // Switching the flag on for an unset field stores
                         // kMessageCopy_GetPetCopyReq_C, so field 1 is then sent.
-                        requet1._id = new System.Nullable<kCopy>(this.id);
+                        self._id = new System.Nullable<kCopy>(this.id);
                     }
                     else
                     {
@@ -1304,13 +1304,13 @@ namespace com.bridano.v2.copy
                 System.Nullable<kCopy> stored = this._id;
                 if (shouldExist != (stored != null))
                 {
-                    MessageRefreshPetCopyRequet requet1;
+                    MessageRefreshPetCopyRequet self;
                     if (value)
                     {
-                        requet1 = this;
+                        self = this;
                         // Switching the flag on for an unset field stores
                         // kMessageCopy_RefreshPetCopyReq_C, so field 1 is then sent.
-                        requet1._id = new System.Nullable<kCopy>(this.id);
+                        self._id = new System.Nullable<kCopy>(this.id);
                     }
                     else
                     {
@@ -1359,13 +1359,13 @@ namespace com.bridano.v2.copy
                 System.Nullable<int> stored = this._free_refresh;
                 if (shouldExist != (stored != null))
                 {
-                    MessageRefreshPetCopyRequet requet1;
+                    MessageRefreshPetCopyRequet self;
                     if (value)
                     {
-                        requet1 = this;
+                        self = this;
                         // Stores 0 when the flag is switched on for an unset field, so an explicit
                         // 0 is then sent.
-                        requet1._free_refresh = new System.Nullable<int>(this.free_refresh);
+                        self._free_refresh = new System.Nullable<int>(this.free_refresh);
                     }
                     else
                     {
