@@ -269,8 +269,8 @@ class MagicChuanSongWrapper : UIWrapper,IUIButtonWrapperEventListener
 			//classify
 			CopyBagConfigData copyBagCfg = ConfigDataManagerCenter.getInstance ().getData (17, copybagid) as CopyBagConfigData;
 			KeyValueVO bagStar = AppCC.instance.copyController.getCopyBagStar (copybagid);
-			// Per copy bag, the key of the star flag is added to the stars earned and the value to
-			// the stars available.
+			// Per copy bag, the key of bagStar is added to the stars earned and the value to the
+			// stars available.
 			cown += bagStar.m_key;
 			cownt += bagStar.m_value;
 			CopyConfigData copyRealCfg = ConfigDataManagerCenter.getInstance ().getData (9, copyBagCfg.getFirstCopyID ()) as CopyConfigData;

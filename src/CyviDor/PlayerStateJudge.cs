@@ -34,9 +34,8 @@ public class PlayerStateJudge : SimpleActivityStateJudge
 			addConvertibleRelationship(PlayerStateDefine.COMMON_ATTACK, PlayerStateDefine.COMMON_ATTACK_IN_SKY);
 			addConvertibleRelationship(PlayerStateDefine.SKILLS, PlayerStateDefine.COMMON_ATTACK_IN_SKY);
 			addConvertibleRelationship(PlayerStateDefine.SKILLS_IN_SKY, PlayerStateDefine.COMMON_ATTACK_IN_SKY);
-			// DODGE is 2147483648 (2^31). It does not fit in an int, so the parameter type must
-			// accept an unsigned 32-bit or wider value. Changing the parameter to int would stop
-			// these calls from compiling.
+			// The state ids are uint constants, and DODGE is 2147483648 (2^31), which does not fit
+			// in an int, so addConvertibleRelationship must keep its uint parameters.
 			addConvertibleRelationship(PlayerStateDefine.DODGE, PlayerStateDefine.COMMON_ATTACK_IN_SKY);
 		
    		addConvertibleRelationship(PlayerStateDefine.JUMP, PlayerStateDefine.SKILLS_IN_SKY);
@@ -78,8 +77,8 @@ public class PlayerStateJudge : SimpleActivityStateJudge
    		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_INSKY, PlayerStateDefine.BE_ATTACK);
    		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_FLY, PlayerStateDefine.BE_ATTACK);
 	
-		// BE_ATTACK_BOUNCE is paired both ways with BE_ATTACK, BE_ATTACK_FLY, BE_ATTACK_INSKY and
-		// BE_ATTACK_FALL across the blocks that follow, so these states can move among each other.
+		// BE_ATTACK_BOUNCE is paired both ways with BE_ATTACK, BE_ATTACK_FLY and BE_ATTACK_INSKY,
+		// and leads into BE_ATTACK_FALL, across the blocks that follow.
 		addConvertibleRelationship(PlayerStateDefine.BE_ATTACK_BOUNCE, PlayerStateDefine.BE_ATTACK);
 
    		addConvertibleRelationship(PlayerStateDefine.IDLE, PlayerStateDefine.BE_ATTACK_INSKY);
@@ -196,7 +195,7 @@ public class PlayerStateJudge : SimpleActivityStateJudge
 		addConvertibleRelationship(PlayerStateDefine.NONE, PlayerStateDefine.COMMON_ATTACK_IN_SKY);
 		addConvertibleRelationship(PlayerStateDefine.NONE, PlayerStateDefine.BE_ATTACK_BOUNCE);
 		
-   		// DEADING is the only state paired with DEAD.
+   		// Apart from NONE, DEADING is the only state paired with DEAD.
    		addConvertibleRelationship(PlayerStateDefine.DEADING, PlayerStateDefine.DEAD);
    		addConvertibleRelationship(PlayerStateDefine.COMMON_ATTACK, PlayerStateDefine.BE_ATTACK);
    		addConvertibleRelationship(PlayerStateDefine.COMMON_ATTACK, PlayerStateDefine.BE_ATTACK_FALL);
