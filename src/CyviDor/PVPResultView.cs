@@ -442,7 +442,7 @@ namespace CyviDor
 			if (awardList.Count == 0)
 			{
 				m_noPvpAwardTxt.show();
-				var constData = ConfigDataManagerCenter.getConstConfig(ConstConfigData.PVP_QIECUO_WIN_COUNT);
+				var constData = ConfigDataManagerCenter.getConstConfig(148);
 				var power = constData.getValueBy(0);
 				m_noPvpAwardTxt.m_label.text = LanguageConfig.instance.getCommonString(2716, power);
 				return;
