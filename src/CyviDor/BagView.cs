@@ -157,15 +157,9 @@ namespace CyviDor
             {
                maxLine = _maxLine;
             }
-            // The loop stops at the BAG entry, and only BAG is written to m_bagShowLineDic. Keys
-            // visited before it only feed the unused maxLine. setShowLineCount and setVolume index
-            // the dictionary by the current bag type, so any other type raises
-            // KeyNotFoundException.
-            if(k == (int)kPackageType.kPackageType_MainPack)
-            {
-               m_bagShowLineDic[k] = _maxLine;
-               break;
-            }
+            // Every bag type gets its line count, because setShowLineCount and setVolume index the
+            // dictionary by the current bag type.
+            m_bagShowLineDic[k] = _maxLine;
          }
       }
 
