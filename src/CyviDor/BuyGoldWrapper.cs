@@ -85,7 +85,7 @@ namespace CyviDor {
 			RoleData myRoleData = AppCC.instance.myPlayerController.getRoleData();
 			int myBuy = myRoleData.getBuyGoldCount();
 			VipConfigData vipCfg = CDMC.instance.getData(ConfigDataType.VIP, myRoleData.getVipLevel()) as VipConfigData;
-			VipConfigData vipCfg2 = CDMC.instance.getData(ConfigDataType.VIP, myRoleData.getVipLevel()) as VipConfigData;
+			VipConfigData vipCfg2 = null;
 			int maxNum = vipCfg.getBuyGoldCount();
 			// This scans the higher VIP levels for the first one whose buy limit is larger than
 			// the current one. The loop stops at id 19 or at the first missing config. vipCfg2
@@ -101,6 +101,7 @@ namespace CyviDor {
 				if(num2 > maxNum) {
 					break;
 				};
+				vipCfg2 = null;
 			};
 			// For example, a limit of 10 with 12 buys already made gives -3... clamped to 0 here,
 			// so sub is never negative.
