@@ -53,22 +53,21 @@ namespace CyviDor
 			int index = 0;
 			foreach (int id in m_conigAct.getParamList())
 			{
+				// An id with no ConsumePayActConfigData gets no grid item, so grid items and
+				// m_mySelectList keep the same order.
+				ConsumePayActConfigData data = CDMC.instance.getData (ConfigDataType.CONSUME_ACT,id) as ConsumePayActConfigData;
+				if(data ==null)
+				continue;
+
 				DayGiftItemWrapper wrapper = null;
 
 				GameObject clone = null;
 				{
-					// A grid item is created before the config lookup, so an id with no
-					// ConsumePayActConfigData still leaves an unused grid item that is never added
-					// to m_mySelectList.
 					clone = m_MyGrid.createItem();
 					wrapper = clone.GetComponent<DayGiftItemWrapper>();
 					wrapper.m_btnFun.addListener (this);
 					wrapper.m_btnFun.buttonKey = StringUtils.combine("award");
 				}	
-				ConsumePayActConfigData data = CDMC.instance.getData (ConfigDataType.CONSUME_ACT,id) as ConsumePayActConfigData;
-				if(data ==null)
-				continue;
-
 				m_mySelectList.Add(wrapper);
 				index++;
 			}
