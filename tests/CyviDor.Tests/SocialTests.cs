@@ -793,5 +793,18 @@ namespace CyviDor.Tests
             Assert.False(LoggedInGame.IsWindowShown("RANK_UP_PROMPT_MEDIATOR"));
             Assert.Empty(EngineHost.Exceptions);
         }
+
+        [Fact]
+        public void The_skill_rank_up_prompt_shows_the_skill_section()
+        {
+            // Slash (skill 11) reaching its first rank.
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.OPEN_SKILL_RANK_UP_PROMPT, new KeyValueVO(1, 11));
+            LoggedInGame.Until("the rank-up prompt", () => LoggedInGame.IsWindowShown("RANK_UP_PROMPT_MEDIATOR"));
+            string prompt = Social.Window("RankUpPromptPF");
+            Assert.Equal(Social.Str(588, "Slash", 0), Social.Text(prompt + "noticeLabel"));
+            Assert.True(LoggedInGame.Shown(prompt + "skillUI") && !LoggedInGame.Shown(prompt + "roleUI"));
+            Assert.Equal(RankUpPromptMediator.TYPE_SKILL, (int)Social.Listen(ApplicationNotificationCenter.RANK_UP_PROMPT_CLOSE, () => LoggedInGame.Input("click " + prompt + "clickMask")));
+            Assert.Empty(EngineHost.Exceptions);
+        }
     }
 }
