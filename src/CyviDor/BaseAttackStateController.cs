@@ -607,13 +607,13 @@ namespace CyviDor
                     
                     if (m_currentSkillConfigData.canMoveUpDown())
                     {
-                        m_autoVelocity.x = m_currentSkillConfigData.getCanMoveSpeed().x;
+                        m_autoVelocity.z = m_currentSkillConfigData.getCanMoveSpeed().y;
                         m_canMoveVelocity.z = m_currentSkillConfigData.getCanMoveSpeed().y;
                         m_canOpSkill = true;
                     }
                     if (m_currentSkillConfigData.canMoveFront() || m_currentSkillConfigData.canMoveBack())
                     {
-                        m_autoVelocity.z = m_currentSkillConfigData.getCanMoveSpeed().y;
+                        m_autoVelocity.x = m_currentSkillConfigData.getCanMoveSpeed().x;
                         m_canMoveVelocity.x = m_currentSkillConfigData.getCanMoveSpeed().x;
                         m_canOpSkill = true;
                     }

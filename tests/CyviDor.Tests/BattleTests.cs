@@ -419,6 +419,49 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>A skill whose row lets it move only up and down (can_move 0,0,1) or only forward (1,1,0), cast with no key
+        /// held, moves the role on no axis its row does not name: the slash, made up-down-only, keeps its x; the whirl, made
+        /// forward-only, keeps its depth.</summary>
+        [Fact]
+        public void A_skill_that_moves_only_up_down_or_only_forward_drifts_on_no_other_axis()
+        {
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ENTER_SINGLE_COPY_DO, 10401);
+            SkillInfoConfigData slash = (SkillInfoConfigData)ConfigDataManagerCenter.getInstance().getData(1, 1101);
+            SkillInfoConfigData whirl = (SkillInfoConfigData)ConfigDataManagerCenter.getInstance().getData(1, 1201);
+            try
+            {
+                LoggedInGame.Until("the fight", () => Battle.Controller.getBattleState() == BattleStateDefine.BattleState.TYPE_BATTLE_FIGHTING && LoggedInGame.Shown(Battle.Skill1));
+                RoleData pirate = Battle.Fighter(Battle.Pirate).getRoleData();
+                pirate.setHP(1000);
+                pirate.setCurrentHP(1000f);
+                IFightPlayer role = Battle.Fighter(GameCommonInfo.MY_UID).getFighter();
+                slash.m_canMoveUpDown = true;
+                slash.m_canMoveSpeed = new Vector2(6f, 4f);
+                whirl.m_canMoveFront = whirl.m_canMoveBack = true;
+                whirl.m_canMoveSpeed = new Vector2(6f, 4f);
+                Func<string, int, Vector3> cast = (button, skill) =>
+                {
+                    Vector3 from = role.getPosition();
+                    UICamera.Notify(GameObject.Find(button), "OnPress", true);
+                    LoggedInGame.Until("the skill", () => role.getState() == PlayerStateDefine.SKILLS && role.getPlayerDataMediator().getCurrentSkillInfoID() == skill);
+                    UICamera.Notify(GameObject.Find(button), "OnPress", false);
+                    LoggedInGame.Until("the skill's end", () => role.getState() != PlayerStateDefine.SKILLS);
+                    return role.getPosition() - from;
+                };
+                Assert.InRange(cast(Battle.Skill1, 1101).x, -0.01f, 0.01f);
+                Assert.InRange(cast("UIRoot/Camera/center/BattlePF(Clone)/toolsBar/ToolSkill2", 1201).z, -0.01f, 0.01f);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                slash.m_canMoveUpDown = false;
+                whirl.m_canMoveFront = whirl.m_canMoveBack = false;
+                slash.m_canMoveSpeed = whirl.m_canMoveSpeed = Vector2.zero;
+                Battle.Leave();
+            }
+        }
+
         /// <summary>The role's skills come with its login, in each skill slot the real skill its career has there (char_skill's
         /// default_skill: career 2 the slash 1101 in slot 11, the whirl 1201 in slot 12, the arrow storm 1401 in slot 14), and a skill's blow takes its attack from
         /// the skill's level row: the whirl at level 1 adds 15 (1.2 % of the role's attack of 50 is nothing), 15 x 15 / (15 + 5)
