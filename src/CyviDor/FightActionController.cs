@@ -132,9 +132,9 @@ namespace CyviDor
 
         /// <summary>
         /// Adapts the generic action from createFightActionByAttackDataVO to one particular target.
-        /// It returns null for static things and for skipped hits, returns the input unchanged for
-        /// missile targets, and otherwise returns a fresh pooled copy, so the shared input action
-        /// is never modified.
+        /// It returns null for static things, for skipped hits and for an action that is no
+        /// BeAttackAction, returns the input unchanged for missile targets, and otherwise returns a
+        /// fresh pooled copy, so the shared input action is never modified.
         /// </summary>
         public IFightAction createBeAttackActionByTargetFighter(IFightAction action, IFightPlayer fighter, IFightPlayer targetFighter, AttackDataVo vo)
         {
@@ -147,9 +147,9 @@ namespace CyviDor
                 return action;
             }
 
-            // A direct cast throws unless action is a BeAttackAction or null. A null action skips
-            // the whole block and null is returned at the end.
-            BeAttackAction template = (BeAttackAction)action;
+            // A null action, or one that is no BeAttackAction (a missile or summon), skips the
+            // whole block and null is returned at the end.
+            BeAttackAction template = action as BeAttackAction;
             if (template != null)
             {
                 BeAttackAction newAction = null;
