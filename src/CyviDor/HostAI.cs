@@ -441,10 +441,10 @@ namespace CyviDor
 			int cellXDir = xDir > 0 ? step : (xDir < 0 ? -step : 0);
 			int cellZDir = zDir > 0 ? step : (zDir < 0 ? -step : 0);
 			
-			// Current held direction in cell terms: DOWN is +z, UP is -z, the reverse of how the
-			// move direction maps keys.
+			// Current held direction in cell terms: UP is +z, DOWN is -z, as addKeyDown maps the
+			// move direction to keys.
 			int heldXDir = m_keyController.containsDownKey(PlayerControlKeyCodeDefine.RIGHT) ? 1 : (m_keyController.containsDownKey(PlayerControlKeyCodeDefine.LEFT) ? -1 : 0);
-			int heldZDir = m_keyController.containsDownKey(PlayerControlKeyCodeDefine.DOWN) ? 1 : (m_keyController.containsDownKey(PlayerControlKeyCodeDefine.UP) ? -1 : 0);
+			int heldZDir = m_keyController.containsDownKey(PlayerControlKeyCodeDefine.UP) ? 1 : (m_keyController.containsDownKey(PlayerControlKeyCodeDefine.DOWN) ? -1 : 0);
 			
 			Vector3 speed = Vector3.zero;
 			// Walk speed y is the z speed; scaled by deltaTime it becomes this frame's step, used
