@@ -776,8 +776,8 @@ namespace CyviDor
 			m_pressedAngle = 0;
 			// State 1 is made active after the key mask is cleared, so the fighter goes back to
 			// its base state with no keys held.
-			activityState (1u);
 			if (m_stateActivityController != null) {
+				activityState (1u);
 				m_stateActivityController.resetKeyState ();
 			}
 		}
