@@ -68,15 +68,15 @@ public class SceneDynamicGroundObject : SceneTriggerControlObject, IGlobalTimerE
 
 		if (m_boxCollider == null) {
 			m_boxCollider = GetComponent<BoxCollider> ();
+		}
 
-			if(m_boxCollider != null) {
-				// Offsets are scaled by local scale only, so parent scale or rotation is not
-				// included.
-				m_heightOffset = (m_boxCollider.center.y - m_boxCollider.size.y * 0.5f) * m_transform.localScale.y;
-				
-				m_leftOffset = (m_boxCollider.center.x - m_boxCollider.size.x * 0.5f) * m_transform.localScale.x;
-				m_rightOffset = (m_boxCollider.center.x + m_boxCollider.size.x * 0.5f) * m_transform.localScale.x;
-			}
+		if(m_boxCollider != null) {
+			// Offsets are scaled by local scale only, so parent scale or rotation is not
+			// included.
+			m_heightOffset = (m_boxCollider.center.y - m_boxCollider.size.y * 0.5f) * m_transform.localScale.y;
+			
+			m_leftOffset = (m_boxCollider.center.x - m_boxCollider.size.x * 0.5f) * m_transform.localScale.x;
+			m_rightOffset = (m_boxCollider.center.x + m_boxCollider.size.x * 0.5f) * m_transform.localScale.x;
 		}
 	}
 

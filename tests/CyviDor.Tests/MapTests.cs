@@ -260,6 +260,32 @@ namespace CyviDor.Tests
             Assert.Empty(EngineHost.Exceptions);
         }
 
+        /// <summary>A moving ground whose collider is set before it starts, as the scene sets it, holds its players on the
+        /// collider's bottom and between its sides, not at its pivot.</summary>
+        [Fact]
+        public void A_moving_grounds_height_and_sides_come_from_its_collider()
+        {
+            GameObject ground = new GameObject("movingGround");
+            try
+            {
+                ground.transform.position = new Vector3(4f, 3f, 0f);
+                BoxCollider box = ground.AddComponent<BoxCollider>();
+                box.center = new Vector3(0f, 0.5f, 0f);
+                box.size = new Vector3(2f, 2f, 2f);
+                SceneDynamicGroundObject moving = ground.AddComponent<SceneDynamicGroundObject>();
+                moving.m_boxCollider = box;
+                Play.Frames(2);
+                Assert.Equal(2.5f, moving.getGroundHeight());
+                Assert.Equal(3f, moving.getGroundSidesLeft());
+                Assert.Equal(5f, moving.getGroundSidesRight());
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                UnityEngine.Object.Destroy(ground);
+            }
+        }
+
         [Fact]
         public void The_risk_activitys_time_shows_on_the_small_map_whose_risk_button_opens_the_adventure_board()
         {
