@@ -305,8 +305,9 @@ namespace CyviDor
 		}
 		
 		/// <summary>
-		/// State 0 is hidden, 1 is the left edge and 2 is the right edge. Nothing is done while the
-		/// state is unchanged, so per frame calls stay cheap.
+		/// State 0 is hidden, 1 is the left edge and 2 is the right edge. While the state is
+		/// unchanged only a waiting marker that a freed slot promoted is shown, so per frame calls
+		/// stay cheap.
 		/// </summary>
 		protected void setActiveState(int state)
 		{
@@ -318,6 +319,10 @@ namespace CyviDor
 			{
 				if (m_activeState == state)
 				{
+					if (state != 0 && !m_alwaysShow && isActivated(id))
+					{
+						show();
+					}
 					return;
 				}
 				

@@ -528,5 +528,43 @@ namespace CyviDor.Tests
                 Battle.Leave(10102);
             }
         }
+
+        /// <summary>The battle window's markers at the screen's edge (BattleLocateIcon, its pool): a side shows up to its cap
+        /// (const 47), the next marker there waits hidden; once a shown one goes, the waiting one takes the free place and shows
+        /// on its next update.</summary>
+        [Fact]
+        public void A_marker_waiting_at_a_full_edge_shows_once_a_shown_one_goes()
+        {
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
+            Battle.Enter();
+            List<BattleLocateIcon> used = new List<BattleLocateIcon>();
+            try
+            {
+                BattleLocateIcon template = GameObject.Find("UIRoot/Camera/center/BattlePF(Clone)").GetComponent<BattleView>().locateIconTemplate;
+                Vector3 left = Camera.main.ViewportToWorldPoint(new Vector3(-1f, 0.5f, 10f));
+                BattleLocateIcon waiting = null;
+                foreach (BattleLocateIcon icon in template.transform.parent.GetComponentsInChildren<BattleLocateIcon>(true))
+                {
+                    if (waiting != null || icon == template || BattleLocateIcon.isActivated(icon.id))
+                        continue;
+                    used.Add(icon);
+                    icon.activeItem();
+                    icon.updateLocate(left);
+                    if (!BattleLocateIcon.isActivated(icon.id))
+                        waiting = icon;
+                }
+                Assert.False(waiting.visible);
+                used[0].deactiveItem();
+                Assert.True(BattleLocateIcon.isActivated(waiting.id));
+                waiting.updateLocate(left);
+                Assert.True(waiting.visible);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                used.ForEach(icon => icon.deactiveItem());
+                Battle.Leave();
+            }
+        }
     }
 }
