@@ -85,9 +85,10 @@ namespace CyviDor
         {
             if (isStart)
             {
-                // Moves are exhausted, so the phase switches from the shuffle to the countdown;
-                // isStart is cleared so this branch runs once.
-                if (loopTimes <= 0)
+                // Moves are exhausted and the last one has landed, its call having marked the
+                // answer board, so the phase switches from the shuffle to the countdown; isStart
+                // is cleared so this branch runs once.
+                if (loopTimes <= 0 && !IsInvoking("replaceNinjiaPos"))
                 {
                     isCountStart = true;
                     isStart = false;
