@@ -296,7 +296,7 @@ namespace CyviDor
 
         protected void checkAndstopAnimator(UIEffectHookWrapper animator, float completeNormalizedTime =0.9f)
         {
-			animation.Play();
+			animator.stop();
         }
 
         public void playTimeUpAnswerAnimator()
