@@ -393,15 +393,15 @@ namespace CyviDor
 				}
 				else if (paramInfo.id == kParamID.kParamID_VIPLevel)
 				{
-					level = paramInfo.value;
+					vip = paramInfo.value;
 				}
 				else if (paramInfo.id == kParamID.kLevel)
 				{
-					vip = paramInfo.value;
+					level = paramInfo.value;
 				}
 				else if (paramInfo.id == kParamID.kLev)
 				{
-					vip = paramInfo.value;
+					level = paramInfo.value;
 				}
 				else if (paramInfo.id == kParamID.kParamID_GangParam)
 				{

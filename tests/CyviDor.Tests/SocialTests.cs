@@ -208,6 +208,25 @@ namespace CyviDor.Tests
             Assert.Empty(EngineHost.Exceptions);
         }
 
+        [Fact]
+        public void A_VIP_notice_takes_the_VIP_level_param_as_the_VIP_and_the_level_param_as_the_level()
+        {
+            Mono.Xml.SecurityParser parser = new Mono.Xml.SecurityParser();
+            parser.LoadXml("<n id=\"22\" msgtype=\"22\" showplace=\"3\" content_tv=\"{0} reached VIP {1}\" content_chat=\"{0} reached VIP {1}\"/>");
+            System.Security.SecurityElement row = parser.ToXml();
+            LanguageNoticeConfigData config = new LanguageNoticeConfigData(row);
+            config.initData(row);
+            MessageSysMsg msg = new MessageSysMsg { msgtype = 22 };
+            msg.vparam.Add(new ParamInfo { id = kParamID.kParamID_Char, value = Social.Other, name = "Bob" });
+            msg.vparam.Add(new ParamInfo { id = kParamID.kParamID_VIPLevel, value = 5 });
+            msg.vparam.Add(new ParamInfo { id = kParamID.kLevel, value = 30 });
+            CenterNoticeVO vo = new CenterNoticeVO();
+            CenterNoticeVO.getMsgFormatStr(kClientMsgType.kClientMessageType_ReachVIP, ref msg, config, ref vo);
+            Assert.Equal("Bob reached VIP 5", vo.content);
+            Assert.Equal(5, vo.vip);
+            Assert.Equal(30, vo.level);
+        }
+
         private static string Text(string path)
         {
             return Social.Text(Chat + path);
