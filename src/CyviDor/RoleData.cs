@@ -1599,7 +1599,7 @@ namespace CyviDor
 				{
 					m_charBaseInfo.career = info.career;
 				}
-				if (info.serverlocaltimeSpecified)
+				if (info.serverstarttimeSpecified)
 				{
 					m_charBaseInfo.serverstarttime = info.serverstarttime;
 				}

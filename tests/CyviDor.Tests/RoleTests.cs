@@ -404,6 +404,24 @@ namespace CyviDor.Tests
         }
 
         [Fact]
+        public void A_later_base_info_keeps_the_server_start_time_it_does_not_name_and_takes_one_it_names()
+        {
+            ClientCharBaseInfo own = AppCC.instance.myPlayerController.getRoleData().getCharBase();
+            int start = own.serverstarttime, local = own.serverlocaltime;
+            try
+            {
+                Social.Push(new MessageCharDetails { charbase = new ClientCharBaseInfo { serverlocaltime = local } }, 4614);
+                Assert.Equal(start, AppCC.instance.myPlayerController.getRoleData().getServerStartTime());
+                Social.Push(new MessageCharDetails { charbase = new ClientCharBaseInfo { serverstarttime = start - 86400 } }, 4614);
+                Assert.Equal(start - 86400, AppCC.instance.myPlayerController.getRoleData().getServerStartTime());
+            }
+            finally
+            {
+                Social.Push(new MessageCharDetails { charbase = new ClientCharBaseInfo { serverstarttime = start } }, 4614);
+            }
+        }
+
+        [Fact]
         public void Another_roles_details_open_from_a_chat_rows_name_and_show_what_the_server_sends()
         {
             FriendTests.NameMenu(5005, "Erin");
