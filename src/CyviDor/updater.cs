@@ -1467,6 +1467,12 @@ namespace CyviDor
                 }
                 else
                 {
+                    // The library runs only when the file matches the md5sum the version file lists for it.
+                    VersionConfigData config = m_pNewVer != null && m_pNewVer.ContainsKey(m_filename) ? m_pNewVer[m_filename] as VersionConfigData : null;
+                    if (config == null || !MD5Util.GetFileMd5(Application.persistentDataPath + m_filename).Equals(config.m_md5sum))
+                    {
+                        return;
+                    }
                     AssetBundle assetbundle1 = m_www.assetBundle;
                     TextAsset t0 = assetbundle1.Load("ClassLibrary1", typeof(TextAsset)) as TextAsset;
 
