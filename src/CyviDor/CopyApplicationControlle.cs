@@ -420,10 +420,8 @@ public class CopyApplicationControlle : IApplicationController, ICopyApplication
             m_eliteCopyFinishDic[eliteFinish.copyid] = eliteFinish;
         }
 
-        // The open copy list is filled from opencopybag, the same source as the open bag list, not
-        // from a copy list.
         m_openEliteCopyID.Clear();
-        foreach (int cid in msg.opencopybag)
+        foreach (int cid in msg.opencopyid)
         {
             m_openEliteCopyID.Add(cid);
         }

@@ -869,6 +869,19 @@ namespace CyviDor.Tests
         }
 
         [Fact]
+        public void The_elite_info_opens_its_bags_and_its_copies_each_by_their_own_ids()
+        {
+            MessageOtherIslandInfoNoti island = new MessageOtherIslandInfoNoti { islandid = 500 };
+            island.opencopybag.Add(105);
+            island.opencopyid.Add(10501);
+            Play.Feed(island, MessageOtherIslandInfoNoti.msgIdentifity);
+            ICopyApplicationController copies = AppCC.instance.copyApplicationController();
+            Assert.Equal(CopyConfigData.NOT_FINISH, copies.getEliteCopyBagState(105));
+            Assert.Equal(CopyConfigData.NOT_FINISH, copies.getEliteCopyState(10501));
+            Assert.Equal(CopyConfigData.NOT_START, copies.getEliteCopyState(105));
+        }
+
+        [Fact]
         public void An_elite_spot_enters_its_floor_where_the_picked_bosses_are_fought_while_fights_are_left()
         {
             using (Play.Heard heard = new Play.Heard("ENTER_SINGLE_COPY_DO", "REQ_SERVER_ENTER_SCENE_DO", "ADD_DYNAMIC_KILL_TARGET", "TRY_ENTER_REAL_ELITE_COPY"))
