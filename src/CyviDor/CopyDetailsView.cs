@@ -480,7 +480,7 @@ namespace CyviDor
             {
                 string key = (string)param;
                 // For the low bag-space prompt, OK opens the bag screen and Cancel enters the
-                // stage anyway, skipping the remaining-attempts check done in the click handler.
+                // stage anyway; the click handler checked the remaining attempts before the prompt.
                 if (key.Contains("bag"))
                 {
                     GameFunction.showMediator("DECORATE_MEDIATOR");
@@ -511,6 +511,13 @@ namespace CyviDor
 					return ;
 				}
 
+                // 0 is set by updateCount when no attempts are left.
+                int count = (int)m_countTxt.getParam();
+                if (count == 0)
+                {
+                    return;
+                }
+
                 RoleData roleData=AppCC.instance.myPlayerController.getRoleData();
                 PackageVolomeVO package = AppCC.instance.itemController.getPackBagVolome(com.bridano.v2.item.kPackageType.kPackageType_EquipPack);
 
@@ -528,12 +535,6 @@ namespace CyviDor
                     return;
                 }
                 int copyid = (int)wrapper.getParam();
-                // 0 is set by updateCount when no attempts are left.
-                int count = (int)m_countTxt.getParam();
-                if (count == 0)
-                {
-                    return;
-                }
                 ApplicationFacade.instance.SendNotification("ENTER_SINGLE_COPY_DO", copyid);
                 ApplicationControllerCenter.getInstance().guideApplicationcontroller().notifyGuideComplete("COPY_CLICK_FIGHT");
             }

@@ -164,6 +164,23 @@ namespace CyviDor.Tests
                 Play.Click(Details + "btnFight");
                 Play.Frames(10);
                 Assert.False(heard.Has("ENTER_SINGLE_COPY_DO"));
+                // Nor with the equipment bag full: no bag prompt, whose cancel would enter the copy.
+                PackageVolomeVO equips = AppCC.instance.itemController.getPackBagVolome(com.bridano.v2.item.kPackageType.kPackageType_EquipPack);
+                int used = equips.useCount;
+                equips.useCount = equips.totleCount;
+                try
+                {
+                    Play.Click(Details + "btnFight");
+                    Play.Frames(10);
+                    if (Play.Find("PromptPF(Clone)/confirm/container/cancel") != null)
+                        Play.Click("PromptPF(Clone)/confirm/container/cancel");
+                    Play.Frames(10);
+                    Assert.False(heard.Has("ENTER_SINGLE_COPY_DO"));
+                }
+                finally
+                {
+                    equips.useCount = used;
+                }
                 Progress(10101, 0);
             }
             Play.Hide(WindowMediatorNameDefine.COPY_DETAILS_MEDIATOR);
