@@ -630,9 +630,15 @@ namespace CyviDor
 				}
 				else
 				{
-					// This branch sends m_digUID unchanged, even when it holds the copy-end marker
-					// rather than a real unique id.
-					ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.END_DIG_DO, m_digUID);
+					if(m_digUID.Equals(DIG_BY_COPY_END))
+					{
+						string uid = (string)GlobalStateCenter.getInstance().getGlobalStateObject(GlobalStateCenter.StateType.COPY_END_DIG_UID);
+						ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.END_DIG_DO, uid);
+					}
+					else
+					{
+						ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.END_DIG_DO, m_digUID);
+					}
 					
 					GameFunction.hideMediator(WindowMediatorNameDefine.COMMON_WINDOW2_MEDIATOR);
 				}

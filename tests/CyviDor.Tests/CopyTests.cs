@@ -510,6 +510,32 @@ namespace CyviDor.Tests
             Assert.Empty(UnityEngine.EngineHost.Exceptions);
         }
 
+        /// <summary>A pet copy won with its chest to dig (item 1010, no free card, the server's details of its cards first): the
+        /// dig shows at the copy's end, and once its cards are dealt its close ends the dig with the copy end's dig id.</summary>
+        [Fact]
+        public void A_chest_dug_at_a_copys_end_is_ended_by_its_close_with_the_copy_ends_dig_id()
+        {
+            const string Dig = "CommonWindowp2PF(Clone)/digWrapper/";
+            GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.COPY_END_DIG_UID, "dig-7");
+            com.bridano.v2.item.MessageDigItemDetailNoti chest = new com.bridano.v2.item.MessageDigItemDetailNoti { itemid = 1010 };
+            chest.dropinfos.Add(new AttrKeyValue { key = 1001, value = 2 });
+            Play.Feed(chest, 5445);
+            MessageCopyEndNoti won = End(12801, 1);
+            won.diguniqueid = "dig-7";
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.COPY_END_END, won);
+            Play.Shown("COMMON_WINDOW2_MEDIATOR");
+            using (Play.Heard heard = new Play.Heard("END_DIG_DO"))
+            {
+                Play.Click(Dig + "btnStart");
+                Play.RunUntil(() => Play.Find(Dig + "btnClose") != null);
+                Play.Click(Dig + "btnClose");
+                Play.RunUntil(() => !Play.Visible("COMMON_WINDOW2_MEDIATOR"));
+                Assert.Equal("dig-7", heard.Body("END_DIG_DO"));
+            }
+            GlobalStateCenter.getInstance().setGlobalState(GlobalStateCenter.StateType.COPY_END_DIG_UID, string.Empty);
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
+
         private static void WantedTask(int status)
         {
             Play.Feed(new com.bridano.v2.quest.MessageQuestProgress { progress = new com.bridano.v2.quest.QuestInfoBase { questid = 11401, status = status } }, 6150);
