@@ -36,10 +36,10 @@ namespace CyviDor
             if (isTeamCopy)
             {
                 isTeamCopy = (config as CopyConfigData).getCopyType() == COPY_TYPE.PERSON_BATTLE_TEAM || (config as CopyConfigData).getCopyType() == COPY_TYPE.BATTLE_35_3;
-                if (!isTeamCopy)
-                {
-                    isTeamCopy = ApplicationControllerCenter.getInstance().battleApplicationController().getBattleType() == BattleStateDefine.BattleType.BATTLE_TYPE_TEAM_SINGLE;
-                }
+            }
+            if (!isTeamCopy)
+            {
+                isTeamCopy = ApplicationControllerCenter.getInstance().battleApplicationController().getBattleType() == BattleStateDefine.BattleType.BATTLE_TYPE_TEAM_SINGLE;
             }
             if (isTeamCopy)
             {
