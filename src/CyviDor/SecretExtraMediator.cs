@@ -166,11 +166,11 @@ namespace CyviDor
         {
             if (wrapper.Equals(m_view.m_extraCloseBtn))
             {
-                // hideWindow runs before the flag is set; the continue or return logic depends on
+                // The flag is set before hideWindow; the continue or return logic depends on
                 // doHideWindowInner seeing it as true.
-                this.hideWindow(false);
-
                 m_processOnHide = true;
+
+                this.hideWindow(false);
             }
         }
 
