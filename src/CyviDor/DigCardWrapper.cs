@@ -630,17 +630,8 @@ namespace CyviDor
 				}
 				else
 				{
-					if(m_digUID.Equals(DIG_BY_COPY_END))
-					{
-						string uid = (string)GlobalStateCenter.getInstance().getGlobalStateObject(GlobalStateCenter.StateType.COPY_END_DIG_UID);
-						ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.END_DIG_DO, uid);
-					}
-					else
-					{
-						ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.END_DIG_DO, m_digUID);
-					}
-					
-					GameFunction.hideMediator(WindowMediatorNameDefine.COMMON_WINDOW2_MEDIATOR);
+					// Ends the dig as the "digout" prompt's OK does.
+					onPromptResponse(PromptDefine.ButtonStyle.Ok, "digout");
 				}
 			}
 			else if(wrapper.Equals(m_btnStart))
