@@ -542,15 +542,25 @@ namespace CyviDor
             p.Add("token", token);
             p.Add("a", "auth");
 
-            // This request and the parse have no try block here, unlike the other login handlers.
-            HttpWebResponse response = HttpWebResponseUtility.CreatePostHttpResponse(urlStr, p, 10000, String.Empty, Encoding.UTF8, null);
+            // The request and the parse sit in one try block, as in the other login handlers, so a
+            // network error or a reply that is not JSON is reported as SDK_LOGIN_FAILED.
+            JsonData jResult;
+            try
+            {
+                HttpWebResponse response = HttpWebResponseUtility.CreatePostHttpResponse(urlStr, p, 10000, String.Empty, Encoding.UTF8, null);
 
-            StreamReader postResult = new StreamReader(response.GetResponseStream());
-            string result = postResult.ReadToEnd();
-            response.Close();
-            Debug.Log(result);
+                StreamReader postResult = new StreamReader(response.GetResponseStream());
+                string result = postResult.ReadToEnd();
+                response.Close();
+                Debug.Log(result);
 
-            JsonData jResult = JsonMapper.ToObject(result);
+                jResult = JsonMapper.ToObject(result);
+            }
+            catch (Exception)
+            {
+                ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED);
+                return;
+            }
             // Nothing is sent unless the reply contains msg_code. Login success needs a msg_code
             // of 2000, but the age state and its notification below are processed for any
             // msg_code.

@@ -1,3 +1,5 @@
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
 using UnityEngine;
 using Xunit;
 
@@ -68,6 +70,32 @@ namespace CyviDor.Tests
             CampusTests.WalkUpToTheGate();
             AreaSteps.BackToCity();
             Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void A_Djoy_login_whose_login_address_fails_is_reported_as_a_failed_login()
+        {
+            // The login window's answer (a reset of the logged-in game) is kept out; the ids the callback sets are restored.
+            IMediator login = ApplicationFacade.getInstance().RetrieveMediator(WindowMediatorNameDefine.NEW_LOGIN_MEDIATOR);
+            string account = GameCommonInfo.ACCOUNT_ID, user = GameCommonInfo.USER_ID, token = GameCommonInfo.TOKEN;
+            PureMVC.Core.View.Instance.RemoveObserver(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED, login);
+            try
+            {
+                using (Heard heard = new Heard(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED))
+                {
+                    // The stand-in answers the login address 404.
+                    TraditionalProxy.instance.SendMessage("OnDjoyLoginSuccess", "{\"memberId\":\"m1\",\"token\":\"t1\"}");
+                    Assert.Empty(EngineHost.Exceptions);
+                    Assert.True(heard.Bodies.ContainsKey(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED));
+                }
+            }
+            finally
+            {
+                PureMVC.Core.View.Instance.RegisterObserver(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED, new Observer("HandleNotification", login));
+                GameCommonInfo.ACCOUNT_ID = account;
+                GameCommonInfo.USER_ID = user;
+                GameCommonInfo.TOKEN = token;
+            }
         }
 
         [Fact]
