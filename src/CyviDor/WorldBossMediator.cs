@@ -461,14 +461,14 @@ namespace CyviDor
 
 				setActivityState((kActivityState)m_activityInfo.state);
 			}
-			// The true argument marks the first update on opening. Finish and PreStart then lock
-			// controls instead of resetting the scene.
-			updateActivityState(true);
-
 			// Key control is enabled and then AI is switched off. updateActivityState may lock the
 			// keys again, depending on state.
 			ApplicationControllerCenter.getInstance().myPlayerApplicationController().enableKeyControl();
 			ApplicationControllerCenter.getInstance().aiApplicationController().switchAI(false);
+
+			// The true argument marks the first update on opening. Finish and PreStart then lock
+			// controls instead of resetting the scene.
+			updateActivityState(true);
 
 			// The server is told that loading has finished, with the team id as the body.
 			SendNotification("TELL_SERVER_ENTER_LOAD_FINISH_DO", ApplicationControllerCenter.getInstance().teamController.getMyTeamID());

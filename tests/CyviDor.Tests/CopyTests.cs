@@ -982,6 +982,8 @@ namespace CyviDor.Tests
                 Play.Feed(new MessageBossCopyEnterNoti { sceneid = 2022 }, MessageBossCopyEnterNoti.msgIdentifity);
                 Play.RunUntil(() => Play.Visible(WindowMediatorNameDefine.WORLD_BOSS_MEDIATOR), 60);
                 Assert.Equal(2022, heard.Body("REQ_SERVER_ENTER_SCENE_DO"));
+                // The activity runs, but no boss phase has reached its fight: the window keeps the keys locked.
+                Assert.False(ApplicationControllerCenter.getInstance().myPlayerApplicationController().isEnableKeyControl());
 
                 // The server's damage ranking: Bob 300, Alice 100.
                 MessageBattleFightInfoNoti ranking = new MessageBattleFightInfoNoti { total_hurt = 400 };
