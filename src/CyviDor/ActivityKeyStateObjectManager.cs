@@ -216,6 +216,8 @@ namespace CyviDor
 			
 			pTempStateObject.setKeyDeep(++m_keyDeepCount);
 			pTempStateObject.setKeyCode(keyCode);
+			pTempStateObject.setKeepTime(0);
+			pTempStateObject.setKeyDownKeepTime(-1);
 			pTempStateObject.setKeyState(state);
             pTempStateObject.setKeyDirection(dir);
 

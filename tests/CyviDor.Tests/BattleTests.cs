@@ -566,5 +566,24 @@ namespace CyviDor.Tests
                 Battle.Leave();
             }
         }
+
+        /// <summary>The role's key history (ActivityKeyStateObjectManager): a key pressed on an entry a held and freed key gave
+        /// back to the pool starts anew, just pressed, with no time kept.</summary>
+        [Fact]
+        public void A_key_pressed_after_another_was_freed_counts_as_just_pressed()
+        {
+            ActivityKeyStateObjectManager keys = new ActivityKeyStateObjectManager();
+            keys.addActivityKeyStateBy(PlayerControlKeyCodeDefine.JUMP, (int)ActivityState.AS_DOWM, 0f);
+            keys.updateKeyStateObjectsKeepTime(0.5);
+            keys.removeActivityKeyState(PlayerControlKeyCodeDefine.JUMP);
+
+            keys.addActivityKeyStateBy(PlayerControlKeyCodeDefine.ATTACK, (int)ActivityState.AS_UP, 0f);
+            Assert.Equal(-1.0, keys.getKeyStateObjectByCode(PlayerControlKeyCodeDefine.ATTACK).getKeyDownKeepTime());
+            keys.removeActivityKeyState(PlayerControlKeyCodeDefine.ATTACK);
+            keys.addActivityKeyStateBy(PlayerControlKeyCodeDefine.ATTACK, (int)ActivityState.AS_DOWM, 0f);
+            Assert.True(keys.isKeyPressed(PlayerControlKeyCodeDefine.ATTACK, true));
+            keys.removeStateObjectBeyondTime(0.3);
+            Assert.NotNull(keys.getKeyStateObjectByCode(PlayerControlKeyCodeDefine.ATTACK));
+        }
     }
 }
