@@ -2695,8 +2695,8 @@ namespace CyviDor
 		
 		/// <summary>
 		/// The whole drain runs under m_syncPlayerlocker, so threads cannot add entries while a
-		/// list is replayed. Only the first count entries are removed. The revive list is guarded
-		/// elsewhere by a separate lock object.
+		/// list is replayed. Only the first count entries are removed. The revive list's adds take
+		/// the same lock.
 		/// </summary>
 		protected void updatePlayersInSyncMode()
 		{
@@ -3585,7 +3585,7 @@ namespace CyviDor
 		{
 			if(bFromThread)
 			{
-				lock(this.m_syncRevivePlayerlocker)
+				lock(this.m_syncPlayerlocker)
 				{
 					// In this loop has is true while the id is not yet queued, so a duplicate
 					// request keeps the first entry's flag.
