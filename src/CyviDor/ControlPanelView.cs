@@ -481,8 +481,8 @@ namespace CyviDor
 				}
 				
 				// The arrow keys drive the sub stick through the same edge-triggered logic, with
-				// their own last count and angle. The direction and press are still sent through
-				// the index-less EasyJoystick calls.
+				// their own last count and angle. The direction and press go to the sub stick's
+				// key index.
 				if (m_subJoystick.isActivated())
 				{
 					keyWPressed = Input.GetKey(KeyCode.UpArrow);
@@ -550,19 +550,19 @@ namespace CyviDor
 						if (lastSubKeyNum == 0 && keyNum > 0)
 						{
 							m_subJoystick.checkKeycode(PlayerControlKeyCodeDefine.MOVE, keyAngle);
-							EasyJoystick.setKeyDirection(keyAngle);
-							EasyJoystick.setKeyPressed(PlayerControlKeyCodeDefine.MOVE);
+							EasyJoystick.setKeyDirection(keyAngle, m_subJoystick.keyIndex);
+							EasyJoystick.setKeyPressed(PlayerControlKeyCodeDefine.MOVE, m_subJoystick.keyIndex);
 						}
 						else if (lastSubKeyNum > 0 && keyNum <= 0)
 						{
 							m_subJoystick.uncheckKeycode(PlayerControlKeyCodeDefine.MOVE);
-							EasyJoystick.setKeyPressed(0);
-							EasyJoystick.setKeyDirection(0);
+							EasyJoystick.setKeyPressed(0, m_subJoystick.keyIndex);
+							EasyJoystick.setKeyDirection(0, m_subJoystick.keyIndex);
 						}
 						else if (lastSubKeyAngle != keyAngle)
 						{
 							m_subJoystick.checkKeycode(PlayerControlKeyCodeDefine.MOVE, keyAngle);
-							EasyJoystick.setKeyDirection(keyAngle);
+							EasyJoystick.setKeyDirection(keyAngle, m_subJoystick.keyIndex);
 						}
 						lastSubKeyNum = keyNum;
 						lastSubKeyAngle = keyAngle;
@@ -575,7 +575,7 @@ namespace CyviDor
 							{
 								m_subJoystick.checkKeycode(PlayerControlKeyCodeDefine.MOVE, keyAngle);
 							}
-							EasyJoystick.setKeyDirection(keyAngle);
+							EasyJoystick.setKeyDirection(keyAngle, m_subJoystick.keyIndex);
 							
 							lastSubKeyAngle = keyAngle;
 						}

@@ -260,6 +260,31 @@ namespace CyviDor.Tests
             Assert.Empty(EngineHost.Exceptions);
         }
 
+        /// <summary>With the second stick in use (a companion's), the arrow keys set that stick's direction and press and
+        /// leave the main stick's, which W sets.</summary>
+        [Fact]
+        public void The_arrow_keys_steer_the_second_stick_and_leave_the_main_sticks_direction()
+        {
+            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.ACTIVE_SUB_CONTROLPANEL);
+            try
+            {
+                Input.keysHeld.Add(KeyCode.W);
+                Input.keysHeld.Add(KeyCode.LeftArrow);
+                Play.Frames(1);
+                Assert.Equal(360f, EasyJoystick.getKeyDirection(GameCommonType.JOYSTICK_TYPE_Main));
+                Assert.Equal(-90f, EasyJoystick.getKeyDirection(GameCommonType.JOYSTICK_TYPE_Sub));
+                Assert.True(EasyJoystick.isKeyPressed(PlayerControlKeyCodeDefine.MOVE, GameCommonType.JOYSTICK_TYPE_Sub));
+            }
+            finally
+            {
+                Input.keysHeld.Remove(KeyCode.W);
+                Input.keysHeld.Remove(KeyCode.LeftArrow);
+                Play.Frames(1);
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.DEACTIVE_SUB_CONTROLPANEL);
+            }
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
         /// <summary>A moving ground whose collider is set before it starts, as the scene sets it, holds its players on the
         /// collider's bottom and between its sides, not at its pivot.</summary>
         [Fact]
