@@ -86,11 +86,6 @@ namespace CyviDor
 
 			foreach (int id in m_conigAct.getParamList())
 			{
-				// The row is taken before the null-data and no-activity checks, and index only
-				// advances on rows that get shown, so a skipped id leaves its row for the next
-				// shown id.
-				DayGiftItemWrapper btnHook = m_mySelectList[index];
-
 				ConsumePayActConfigData data = CDMC.instance.getData (ConfigDataType.CONSUME_ACT,id) as ConsumePayActConfigData;
 				if(data ==null)
 					continue;
@@ -100,6 +95,11 @@ namespace CyviDor
 				// Ids with neither a running activity nor a pending mail are left out of the list.
 				if(act ==null && clientMail ==null)
 					continue;      
+
+				// The row is taken after the null-data and no-activity checks, and index only
+				// advances on rows that get shown, so a skipped id leaves its row for the next
+				// shown id.
+				DayGiftItemWrapper btnHook = m_mySelectList[index];
 
 				int days=data .getStartDay ();
 				int moneyF= data.getFunValue ();

@@ -662,6 +662,35 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>The daily gift (recharge activity 14) shows a row for each pay row it lists whose activity runs; an id it lists
+        /// last with no pay row is passed over once those rows are shown.</summary>
+        [Fact]
+        public void A_daily_gift_whose_last_id_has_no_pay_row_shows_the_rows_before_it()
+        {
+            Mono.Xml.SecurityParser parser = new Mono.Xml.SecurityParser();
+            parser.LoadXml("<r id=\"14\" param=\"0\" sys_id=\"23\" sort=\"2\" isopen=\"1\" name=\"Daily gift\" desc=\"\" param_ids=\"6,30,99\"/>");
+            ReChargeActConfigData gift = new ReChargeActConfigData(parser.ToXml());
+            gift.initData(parser.ToXml());
+            Dictionary<int, BaseConfigData> acts = ConfigDataManagerCenter.getInstance().getDataArray(ConfigDataType.RECHARGE_ACT);
+            acts.Add(14, gift);
+            Operating.Activities(6, 30);
+            try
+            {
+                Social.Open(Social.Map + "act", "RECHARGE_ACT_MEDIATOR");
+                string window = Social.Window("RechargeActPF");
+                Social.Click(Social.Row(window + "MyGrid", "imageLabel", "Daily gift").gameObject);
+                Transform grid = GameObject.Find(window + "dayGiftWrapper/MyGrid").transform;
+                Assert.Equal(2, grid.Cast<Transform>().Count(row => row.gameObject.activeInHierarchy));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                Social.Close("RECHARGE_ACT_MEDIATOR");
+                acts.Remove(14);
+                Operating.Activities();
+            }
+        }
+
         [Fact]
         public void An_open_server_level_award_is_taken_once_its_award_mail_comes_and_one_not_reached_is_not_offered()
         {
