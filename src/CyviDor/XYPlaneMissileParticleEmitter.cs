@@ -30,9 +30,8 @@ namespace CyviDor
 		{
 			base.setParticleVelocity(velocity);
 			this.m_rightVelocity = new Vector3(velocity.x, velocity.y, velocity.z);
-			// Facing left flips both x and y of the velocity, unlike the point emitter, which
-			// flips only x.
-			this.m_leftVelocity = new Vector3(-velocity.x, -velocity.y, velocity.z);
+			// Facing left flips only the x component of the velocity, as in the point emitter.
+			this.m_leftVelocity = new Vector3(-velocity.x, velocity.y, velocity.z);
 		}
 
 		public override Particle emitParticle()

@@ -299,6 +299,21 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>A plane emitter (a missile emitter row of type 2) turned to the left mirrors its particles' velocity across x
+        /// only: a missile that rises to the right rises to the left too.</summary>
+        [Fact]
+        public void A_plane_missile_emitter_turned_left_mirrors_its_velocity_only_across_x()
+        {
+            XYPlaneMissileParticleEmitter emitter = new XYPlaneMissileParticleEmitter();
+            emitter.setParticleVelocity(new Vector3(3f, 4f, 0f));
+            emitter.setEmitterOffset(Vector3.zero);
+            emitter.attachGenerator(new SimpleParticleGenerator());
+            emitter.turnLeft();
+            Assert.Equal(new Vector3(-3f, 4f, 0f), emitter.emitParticle().velocity);
+            emitter.turnRight();
+            Assert.Equal(new Vector3(3f, 4f, 0f), emitter.emitParticle().velocity);
+        }
+
         [Fact]
         public void The_copys_monster_beats_a_weak_role_and_the_loss_goes_to_the_server_and_the_result_window()
         {
