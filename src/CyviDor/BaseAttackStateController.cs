@@ -402,6 +402,12 @@ namespace CyviDor
                     SkillInfoConfigData skillConfigData = (SkillInfoConfigData)ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.SKILLINFO, skillID);
                     if (null != skillConfigData)
                     {
+                        // A later skill of the same attack state takes the place of the one before it, so
+                        // that skill's gravity is removed here before the new one's is added.
+                        if (m_bActive && null != m_currentSkillConfigData && 0 != m_currentSkillConfigData.getGravity())
+                        {
+                            ((PlayerDataMediator)m_activityDataMediator).removeAccelerated(new Vector3(0f, m_currentSkillConfigData.getGravity(), 0f));
+                        }
                         m_currentSkillConfigData = skillConfigData;
 
                         m_risingState = false;
@@ -504,6 +510,12 @@ namespace CyviDor
             SkillInfoConfigData skillConfigData = (SkillInfoConfigData)ConfigDataManagerCenter.getInstance().getData((int)ConfigDataType.SKILLINFO, skillID);
             if (null != skillConfigData)
             {
+                // A later skill of the same attack state takes the place of the one before it, so
+                // that skill's gravity is removed here before the new one's is added.
+                if (m_bActive && null != m_currentSkillConfigData && 0 != m_currentSkillConfigData.getGravity())
+                {
+                    ((PlayerDataMediator)m_activityDataMediator).removeAccelerated(new Vector3(0f, m_currentSkillConfigData.getGravity(), 0f));
+                }
                 m_currentSkillConfigData = skillConfigData;
 
                 m_risingState = false;

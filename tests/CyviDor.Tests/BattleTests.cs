@@ -314,6 +314,51 @@ namespace CyviDor.Tests
             Assert.Equal(new Vector3(3f, 4f, 0f), emitter.emitParticle().velocity);
         }
 
+        /// <summary>A combo of the archer's shot 201 and the slash 1101, each with its own gravity (its row's gravity), pulls the
+        /// role with one skill's gravity at a time, and with none once the combo has ended.</summary>
+        [Fact]
+        public void A_combo_of_skills_with_their_own_gravity_leaves_no_gravity_once_it_ends()
+        {
+            Battle.RoleFromServer(1, 50, 2, 10, 3, 500, 4, 0, 5, 10, 6, 60, 7, 20, 8, 100, 9, 500, 10, 100);
+            Battle.Enter();
+            SkillInfoConfigData shot = (SkillInfoConfigData)ConfigDataManagerCenter.getInstance().getData(1, 201);
+            SkillInfoConfigData slash = (SkillInfoConfigData)ConfigDataManagerCenter.getInstance().getData(1, 1101);
+            IFightPlayer role = Battle.Fighter(GameCommonInfo.MY_UID).getFighter();
+            PlayerDataMediator data = role.getPlayerDataMediator();
+            List<int> combo = data.getCommonAttackList();
+            try
+            {
+                RoleData pirate = Battle.Fighter(Battle.Pirate).getRoleData();
+                pirate.setHP(1000);
+                pirate.setCurrentHP(1000f);
+                shot.m_gravity = -2f;
+                slash.m_gravity = -3f;
+                combo.Add(1101);
+                GameObject button = GameObject.Find(Battle.Attack);
+                UICamera.Notify(button, "OnPress", true);
+                LoggedInGame.Until("the shot", () => role.getState() == PlayerStateDefine.COMMON_ATTACK);
+                UICamera.Notify(button, "OnPress", false);
+                EngineHost.RunFrames(1);
+                Assert.Equal(-2f, data.getAcceleratedSpeed().y);
+                // A second touch during the shot queues the combo's next step, which follows in the same attack.
+                UICamera.Notify(button, "OnPress", true);
+                EngineHost.RunFrames(1);
+                UICamera.Notify(button, "OnPress", false);
+                LoggedInGame.Until("the combo's slash", () => data.getCurrentSkillInfoID() == 1101);
+                Assert.Equal(PlayerStateDefine.COMMON_ATTACK, role.getState());
+                Assert.Equal(-3f, data.getAcceleratedSpeed().y);
+                LoggedInGame.Until("the combo's end", () => role.getState() != PlayerStateDefine.COMMON_ATTACK);
+                Assert.Equal(Vector3.zero, data.getAcceleratedSpeed());
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                shot.m_gravity = slash.m_gravity = 0f;
+                combo.Remove(1101);
+                Battle.Leave();
+            }
+        }
+
         [Fact]
         public void The_copys_monster_beats_a_weak_role_and_the_loss_goes_to_the_server_and_the_result_window()
         {
