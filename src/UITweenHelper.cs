@@ -1051,10 +1051,9 @@ public class UITweenHelper : ITrueUITweenController
 		{
 			if(m_executingList[index].isComplete())
 			{
-				// The removal is queued before complete() is called. If complete() recycles or
-				// restarts the wrapper, the queued removal is already in place; and because
-				// addExecuteTween skips wrappers already in the list, a restart during this call
-				// does not re-add it, so the deferred removal then takes it off the list.
+				// The removal is queued before complete() is called. If complete() recycles the
+				// wrapper, the queued removal is already in place; a restart during this call
+				// goes through addExecuteTween, which drops the queued removal, so it stays listed.
 				removeExecuteTween(m_executingList[index]);
 				m_executingList[index].complete();
 			}
@@ -1067,6 +1066,7 @@ public class UITweenHelper : ITrueUITweenController
 	
 	protected void addExecuteTween(IUITweenWrapper tween)
 	{
+		m_removeList.Remove(tween);
 		if(!m_executingList.Contains(tween))
 		{
 			m_executingList.Add(tween);

@@ -121,6 +121,40 @@ namespace CyviDor.Tests
     {
         public BattleTests(LoggedInGame game) { }
 
+        /// <summary>A tween's listener that plays the tween once more at its first completion.</summary>
+        private sealed class Replayer : IUITweenWrapperEventListener
+        {
+            public int Completions;
+
+            public void onUITweenWrapperComplete(IUITweenWrapper tween)
+            {
+                if (++Completions == 1)
+                    UITweenHelper.instance.playTween(tween);
+            }
+        }
+
+        /// <summary>What the combo's and the numbers' kept tweens do (played again on their wrapper): one played again as it
+        /// completes runs again and completes a second time.</summary>
+        [Fact]
+        public void A_tween_played_again_at_its_completion_runs_and_completes_again()
+        {
+            GameObject target = new GameObject("tweened");
+            UITweenData grow = new UITweenData(UITweenData.TweenType.Scale);
+            grow.setTo(new Vector3(2f, 2f, 1f));
+            Replayer listener = new Replayer();
+            try
+            {
+                Assert.True(UITweenHelper.instance.startTween(target, grow, listener: listener, recycleType: UITweenDefines.RecycleType.Kill));
+                Play.Frames(5);
+                Assert.Equal(2, listener.Completions);
+            }
+            finally
+            {
+                UITweenHelper.instance.killTween(target);
+                UnityEngine.Object.DestroyImmediate(target);
+            }
+        }
+
         [Fact]
         public void The_attack_button_beats_the_copys_monster_and_the_win_goes_to_the_server_and_the_result_window()
         {
