@@ -425,9 +425,6 @@ public class UIItemContainerWrapper<T> : UIPureEventWrapper<IUIItemContainerWrap
         }
         if (this.m_items.Count > 0)
         {
-            // When destroy is true this loop is skipped: listeners get no remove events and only
-            // the list is emptied.
-            if (!destroy)
             {
                 IUIWrapper wrapper = null;
                 for (int i = 0; i < this.m_items.Count; i++)

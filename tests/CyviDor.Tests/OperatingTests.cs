@@ -490,6 +490,48 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>A grid's listener that counts the removals it hears.</summary>
+        private sealed class Removals : IUIItemContainerWrapperEventListener
+        {
+            public int Count;
+
+            public void onUIItemContainerWrapperItemCreate(IUIItemContainerWrapper wrapper, GameObject item, int index) { }
+
+            public void onUIItemContainerWrapperItemCreateAt(IUIItemContainerWrapper wrapper, GameObject item, int index) { }
+
+            public void onUIItemContainerWrapperItemRemove(IUIItemContainerWrapper wrapper, GameObject item, int index) { Count++; }
+
+            public void onUIItemContainerWrapperItemRemoveAt(IUIItemContainerWrapper wrapper, GameObject item, int index) { }
+        }
+
+        /// <summary>The activity list is an item grid of rows made from its template; all its items removed with destroy leave
+        /// with their objects, and its listeners hear each removal.</summary>
+        [Fact]
+        public void An_item_grid_emptied_with_destroy_destroys_its_items_and_tells_each_removal()
+        {
+            GameObject grid = new GameObject("grid");
+            try
+            {
+                GameObject template = new GameObject("item");
+                template.transform.parent = grid.transform;
+                UIItemGridWrapper wrapper = grid.AddComponent<UIItemGridWrapper>();
+                wrapper.itemTemplate = template;
+                GameObject first = wrapper.createItem();
+                GameObject second = wrapper.createItem();
+                Removals removals = new Removals();
+                wrapper.addListener(removals);
+                wrapper.removeAllItems(true);
+                Assert.Equal(0, wrapper.getItemCount());
+                Assert.True(first == null && second == null);
+                Assert.Equal(1, grid.transform.childCount);
+                Assert.Equal(2, removals.Count);
+            }
+            finally
+            {
+                UnityEngine.Object.DestroyImmediate(grid);
+            }
+        }
+
         private static void GangBattle(int state)
         {
             com.bridano.v2.activity.MessageActivityInfoNoti info = new com.bridano.v2.activity.MessageActivityInfoNoti();
