@@ -223,9 +223,8 @@ public class UISliderWrapper : UICollideWrapper
 	
 	public long getCurrentValue()
 	{
-		// Uses only the max value and ignores the minimum; e.g. max 200 at 0.5 gives 100 even when
-		// min is 50.
-		return (long)(m_maxValue * m_slider.value);
+		// The fraction of the range above the minimum; e.g. min 50, max 200 at 0.5 gives 125.
+		return (long)(m_minValue + (m_maxValue - m_minValue) * m_slider.value);
 	}
 	
 	public long getMinValue()

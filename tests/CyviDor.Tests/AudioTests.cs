@@ -77,6 +77,27 @@ namespace CyviDor.Tests
             Assert.Empty(EngineHost.Exceptions);
         }
 
+        /// <summary>The settings' volume sliders read their value back from the slider's fill (SysSetMediator); a slider whose
+        /// range does not start at 0 gives the value within its range.</summary>
+        [Fact]
+        public void A_slider_reads_back_the_value_of_its_fill_within_its_range()
+        {
+            GameObject parent = new GameObject("sliders");
+            try
+            {
+                UISliderWrapper slider = NGUITools.AddChild<UIHorizonSliderWrapper>(parent);
+                slider.initImmediate();
+                slider.setValue(50, 50, 200);
+                slider.setCurrentPercent(0.5f);
+                Assert.Equal(0.5f, slider.getCurrentPercent(), 4);
+                Assert.Equal(125, slider.getCurrentValue());
+            }
+            finally
+            {
+                UnityEngine.Object.DestroyImmediate(parent);
+            }
+        }
+
         [Fact]
         public void The_city_and_the_sea_play_their_music_and_a_close_button_its_sound_on_the_device()
         {
