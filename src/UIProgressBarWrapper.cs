@@ -517,7 +517,7 @@ public class UIProgressBarWrapper : UICollideWrapper
 						m_foreground.flip = UIBasicSprite.Flip.Horizontally;
 					}
 				} else {
-					m_progress.fillDirection = UIProgressBar.FillDirection.TopToBottom;
+					m_progress.fillDirection = UIProgressBar.FillDirection.BottomToTop;
 				}
 			} else {
 				if (m_layout == UIWrapper.UILayout.Horizon) {
@@ -526,7 +526,7 @@ public class UIProgressBarWrapper : UICollideWrapper
 						m_foreground.flip = UIBasicSprite.Flip.Nothing;
 					}
 				} else {
-					m_progress.fillDirection = UIProgressBar.FillDirection.BottomToTop;
+					m_progress.fillDirection = UIProgressBar.FillDirection.TopToBottom;
 				}
 			}
 		}

@@ -164,15 +164,15 @@ public class UISliderWrapper : UICollideWrapper
 			m_reverse = value;
 			if(m_reverse)
 			{
-				// A reversed vertical slider fills top to bottom, and a non-reversed one bottom to
-				// top.
+				// A reversed vertical slider fills bottom to top, and a non-reversed one top to
+				// bottom, as onInit creates it.
 				if(m_layout == UILayout.Horizon)
 				{
 					m_slider.fillDirection = UIProgressBar.FillDirection.RightToLeft;
 				}
 				else
 				{
-					m_slider.fillDirection = UIProgressBar.FillDirection.TopToBottom;
+					m_slider.fillDirection = UIProgressBar.FillDirection.BottomToTop;
 				}
 			}
 			else
@@ -183,7 +183,7 @@ public class UISliderWrapper : UICollideWrapper
 				}
 				else
 				{
-					m_slider.fillDirection = UIProgressBar.FillDirection.BottomToTop;
+					m_slider.fillDirection = UIProgressBar.FillDirection.TopToBottom;
 				}	
 			}
 		}

@@ -98,6 +98,28 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>The settings' sliders are of the vertical layout; one set reversed, or set back, fills the other way than
+        /// the plain one it was made as.</summary>
+        [Fact]
+        public void A_vertical_slider_set_reversed_fills_the_other_way()
+        {
+            GameObject parent = new GameObject("sliders");
+            try
+            {
+                UISliderWrapper slider = NGUITools.AddChild<UIVerticalSliderWrapper>(parent);
+                slider.initImmediate();
+                Assert.Equal(UIProgressBar.FillDirection.TopToBottom, slider.slider.fillDirection);
+                slider.reverse = true;
+                Assert.Equal(UIProgressBar.FillDirection.BottomToTop, slider.slider.fillDirection);
+                slider.reverse = false;
+                Assert.Equal(UIProgressBar.FillDirection.TopToBottom, slider.slider.fillDirection);
+            }
+            finally
+            {
+                UnityEngine.Object.DestroyImmediate(parent);
+            }
+        }
+
         [Fact]
         public void The_city_and_the_sea_play_their_music_and_a_close_button_its_sound_on_the_device()
         {

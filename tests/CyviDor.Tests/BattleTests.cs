@@ -155,6 +155,27 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>The battle window's HP and MP bars are progress bars of the vertical layout; one made reversed, or set back,
+        /// fills the other way than a plain one.</summary>
+        [Fact]
+        public void A_vertical_progress_bar_set_reversed_fills_the_other_way()
+        {
+            GameObject parent = new GameObject("bars");
+            try
+            {
+                UIProgressBarWrapper plain = UIWrapperCreator.instance.createUIProgressBarWrapper(parent, UIWrapper.UILayout.Vertical, false, null, "", "", 0, 0, 0, 0, 0);
+                UIProgressBarWrapper reversed = UIWrapperCreator.instance.createUIProgressBarWrapper(parent, UIWrapper.UILayout.Vertical, true, null, "", "", 0, 0, 0, 0, 0);
+                Assert.Equal(UIProgressBar.FillDirection.TopToBottom, plain.getProgressBar().fillDirection);
+                Assert.Equal(UIProgressBar.FillDirection.BottomToTop, reversed.getProgressBar().fillDirection);
+                reversed.reverse = false;
+                Assert.Equal(UIProgressBar.FillDirection.TopToBottom, reversed.getProgressBar().fillDirection);
+            }
+            finally
+            {
+                UnityEngine.Object.DestroyImmediate(parent);
+            }
+        }
+
         [Fact]
         public void The_attack_button_beats_the_copys_monster_and_the_win_goes_to_the_server_and_the_result_window()
         {
