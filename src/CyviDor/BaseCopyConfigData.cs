@@ -87,6 +87,7 @@ namespace CyviDor
             ConfigDataUtility.splitInt(xmlObj.Attribute("buildings"), ',', ref m_buildingList);
             m_enterStyle = IntUtils.parse(xmlObj.Attribute("enter_style"));
             m_footStep = ConfigDataUtility.getXmlAttribute(xmlObj,"footstep");
+            m_bossID = IntUtils.parse(xmlObj.Attribute("boss_id"));
         }
 
 

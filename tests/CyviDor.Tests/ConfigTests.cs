@@ -48,5 +48,17 @@ namespace CyviDor.Tests
             Assert.NotNull(ConfigDataManagerCenter.getConstConfig(21));
             Assert.Null(ConfigDataManagerCenter.getConstConfig(9999));
         }
+
+        [Fact]
+        public void A_copy_row_gives_its_boss_id_also_as_a_base_copy_row()
+        {
+            string xml = File.ReadAllText(Path.Combine(m_game.Assets, "Resources", "Config", "copy.xml")).Replace("boss_id=\"0\"", "boss_id=\"7\"");
+            Mono.Xml.SecurityParser parser = new Mono.Xml.SecurityParser();
+            parser.LoadXml(xml);
+            System.Security.SecurityElement row = parser.ToXml().SearchForChildByTag("copy").SearchForChildByTag("c");
+            CopyConfigData copy = new CopyConfigData(row);
+            copy.initData(row);
+            Assert.Equal(7, ((BaseCopyConfigData)copy).getBossID());
+        }
     }
 }
