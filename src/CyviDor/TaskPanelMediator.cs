@@ -165,8 +165,8 @@ namespace CyviDor
                 TaskTargetConfigData targetCfg = ConfigDataManagerCenter.getInstance().getData
                     ((int)ConfigDataType.CONFIG_TASK_TARGET, taskTargetID) as TaskTargetConfigData;
 
-                // Both quest kinds below hand over to the daily tab, even for a wanted-type
-                // target, as long as the player holds at least one accepted quest of that kind.
+                // Both quest kinds below hand over to their own tab, as long as the player holds
+                // at least one accepted quest of that kind.
                 if (targetCfg.getType() == TaskTargetConfigData.TYPE_WANTED_TASK)
                 {
                     List<QuestInfoBase> wantedQuestInfos = AppCC.instance.taskController.getTaskStateListBy(TaskConfigData.TYPE_WANTED, TaskController.STATE_ACCEPTED); ;
@@ -177,13 +177,13 @@ namespace CyviDor
                         // the panel.
                         if (directCommit)
                         {
-                            mediator.getView().setTaskList(TaskConfigData.TYPE_DAILY);
+                            mediator.getView().setTaskList(TaskConfigData.TYPE_WANTED);
                         }
                         else
                         {
-                            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_OPEN_TASK_TAP, TaskConfigData.TYPE_DAILY.ToString());
+                            ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.TRY_OPEN_TASK_TAP, TaskConfigData.TYPE_WANTED.ToString());
                         }
-                        // Returning here means no path is sought while the daily tab is shown;
+                        // Returning here means no path is sought while the wanted tab is shown;
                         // with zero accepted quests of the kind, the code instead falls through to
                         // pathfinding.
                         return;

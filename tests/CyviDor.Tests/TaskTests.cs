@@ -306,5 +306,30 @@ namespace CyviDor.Tests
             ApplicationFacade.getInstance().SendNotification("NPC_FIND_END");
             Play.RunUntil(() => !Play.Visible(WindowMediatorNameDefine.NPC_FIND_MEDIATOR));
         }
+
+        /// <summary>Side task 10103 under way, whose target (type 10) asks for wanted quests, with the wanted quest 11402 (its
+        /// hunt in copy 11401) taken: going on with it opens the task window on the wanted tab, which lists that quest.</summary>
+        [Fact]
+        public void Going_on_with_a_task_that_asks_for_wanted_quests_opens_the_wanted_tab()
+        {
+            MessageSendShowWantedQuestNoti wanted = new MessageSendShowWantedQuestNoti();
+            wanted.targetlist.Add(new WantedTaskTarget { taskid = 11402, copyid = 11401, dropid = 2001 });
+            Play.Feed(wanted, 6159);
+            Play.Feed(new MessageQuestProgress { progress = new QuestInfoBase { questid = 10103, status = 2 } }, 6150);
+            Play.Feed(new MessageQuestProgress { progress = new QuestInfoBase { questid = 11402, status = 2 } }, 6150);
+            try
+            {
+                ApplicationFacade.getInstance().SendNotification(ApplicationNotificationCenter.MAIN_TASK_FIND_TAEGET, 10103);
+                Play.Shown(WindowMediatorNameDefine.TASK_PANEL_MEDIATOR);
+                Assert.NotNull(Social.Row(Social.Window("NewTaskPF") + "Grid", "taskNameTxt", "Bounty: Bounty Hunt"));
+            }
+            finally
+            {
+                if (Play.Visible(WindowMediatorNameDefine.TASK_PANEL_MEDIATOR))
+                    Play.Hide(WindowMediatorNameDefine.TASK_PANEL_MEDIATOR);
+                Play.Feed(new MessageDeleteQuestProgressNoti { questids = { 10103, 11402 } }, 6151);
+                AppCC.instance.taskController.removeWantedTask(11402);
+            }
+        }
     }
 }
