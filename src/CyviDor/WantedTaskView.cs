@@ -447,8 +447,8 @@ namespace CyviDor
 		}
 
 		/// <summary>
-		/// Rows are reused by index and only new ones are created. Rows past the list length are
-		/// not hidden here; callers deactivate grid items first when switching tabs.
+		/// Rows are reused by index and only new ones are created. resetList hides every row first,
+		/// so only the rows filled here are shown.
 		/// </summary>
 		private void createitem(List<com.bridano.v2.quest.QuestInfoBase> list, bool scroll)
 		{
@@ -479,10 +479,7 @@ namespace CyviDor
 
 				wantedTaskItemWrapper.setDetails(questInfo);
 
-				if (scroll)
-				{
-					m_MyGrid.activeItemAt(idx);
-				}
+				m_MyGrid.activeItemAt(idx);
 
 				idx++;
 			}
@@ -529,6 +526,7 @@ namespace CyviDor
 		private void resetList()
 		{
 			m_maskSP.hide();
+			m_MyGrid.deactiveItems();
 		}
 
 		/// <summary>

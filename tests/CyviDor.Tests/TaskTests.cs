@@ -331,5 +331,48 @@ namespace CyviDor.Tests
                 AppCC.instance.taskController.removeWantedTask(11402);
             }
         }
+
+        /// <summary>The server's wanted quests 11401 and 11402 (both of rank 1, hunts in copy 11401), under way.</summary>
+        private static void WantedQuests(params int[] ids)
+        {
+            MessageSendShowWantedQuestNoti wanted = new MessageSendShowWantedQuestNoti();
+            foreach (int id in ids)
+            {
+                wanted.targetlist.Add(new WantedTaskTarget { taskid = id, copyid = 11401, dropid = 2001 });
+                Play.Feed(new MessageQuestProgress { progress = new QuestInfoBase { questid = id, status = 2 } }, 6150);
+            }
+            Play.Feed(wanted, 6159);
+        }
+
+        /// <summary>The risk board's wanted tab (its system 114 open) lists the rank's wanted quests: one gone (the server's word
+        /// that it is, then its new wanted list) leaves one row shown, not the row it had.</summary>
+        [Fact]
+        public void A_wanted_quest_gone_leaves_its_row_off_the_risk_boards_wanted_tab()
+        {
+            WantedQuests(11401, 11402);
+            Play.Feed(new MessageSysOpenNoti { sysids = { 114 } }, 4620);
+            try
+            {
+                Play.Show(WindowMediatorNameDefine.RISK_MEDIATOR);
+                Play.Click(Social.Window("RiskPF") + "btnWanted");
+                Play.RunUntil(() => Play.Find(Social.Window("RiskPF") + "wantedWrapper/MyGrid") != null);
+                Transform grid = Play.Find(Social.Window("RiskPF") + "wantedWrapper/MyGrid").transform;
+                System.Func<int> rows = () => System.Linq.Enumerable.Count(System.Linq.Enumerable.Range(0, grid.childCount),
+                    i => grid.GetChild(i).name == "item(Clone)" && grid.GetChild(i).gameObject.activeSelf);
+                Assert.Equal(2, rows());
+                Play.Feed(new MessageDeleteQuestProgressNoti { questids = { 11402 } }, 6151);
+                AppCC.instance.taskController.removeWantedTask(11402);
+                WantedQuests(11401);
+                Assert.Equal(1, rows());
+            }
+            finally
+            {
+                Play.Hide(WindowMediatorNameDefine.RISK_MEDIATOR);
+                AppCC.instance.myPlayerController.removeOpenID(114);
+                Play.Feed(new MessageDeleteQuestProgressNoti { questids = { 11401, 11402 } }, 6151);
+                AppCC.instance.taskController.removeWantedTask(11401);
+                AppCC.instance.taskController.removeWantedTask(11402);
+            }
+        }
     }
 }
