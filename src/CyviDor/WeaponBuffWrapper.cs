@@ -58,7 +58,7 @@ namespace CyviDor
             m_tempList.Clear();
             foreach (ClientWeapon clientBuff in selectList)
             {
-                int weaponBuffId= 0;
+                int weaponBuffId= clientBuff.buffs.Count > 0 ? clientBuff.buffs[0] : 0;
                 // m_tempList keeps each id at most once.
                 if (!m_tempList.Contains(weaponBuffId))
                 {
