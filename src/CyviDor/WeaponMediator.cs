@@ -425,14 +425,14 @@ namespace CyviDor
 				{
 					// Show types 2 and 3 play a leave trigger; onCloseLeaveComplete later puts the
 					// upgrade NPC back.
-					TriggerManager.instance.startTrigger(9, m_scene.advanceLeaveTrigger, onCloseLeaveComplete);
+					TriggerManager.instance.startTrigger(9, m_scene.enhanceLeaveTrigger, onCloseLeaveComplete);
 					UIRootWrapper.instance.enableGlobalEvent(WindowMediatorNameDefine.WEAPON_MEDIATOR);
 					hideWindow();
 					
 				}
 				else if(m_view.m_curShowType == 3)
 				{
-					TriggerManager.instance.startTrigger(9, m_scene.enhanceLeaveTrigger, onCloseLeaveComplete);
+					TriggerManager.instance.startTrigger(9, m_scene.advanceLeaveTrigger, onCloseLeaveComplete);
 					UIRootWrapper.instance.enableGlobalEvent(WindowMediatorNameDefine.WEAPON_MEDIATOR);
 					hideWindow();
 				}

@@ -221,6 +221,36 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>Closing the window from the enhance panel plays the scene's enhance leave trigger (here a point of the
+        /// test's own, as the level has none), not the refine panel's.</summary>
+        [Fact]
+        public void Closing_the_window_from_the_enhance_panel_plays_the_enhance_leave_trigger()
+        {
+            Items.Weapons(("wp-1", 20001, 1), ("wp-2", 20002, 0));
+            Social.Open(Items.Main + "weapon", "WEAPON_MEDIATOR");
+            WeaponScene scene = Object.FindObjectOfType<WeaponScene>();
+            SceneTriggerPoint enhance = new GameObject("enhanceLeave").AddComponent<SceneTriggerPoint>();
+            SceneTriggerPoint advance = new GameObject("advanceLeave").AddComponent<SceneTriggerPoint>();
+            scene.enhanceLeaveTrigger = enhance;
+            scene.advanceLeaveTrigger = advance;
+            try
+            {
+                Items.Click(Weapon + "btnEnhance");
+                LoggedInGame.Until("the enhance panel", () => LoggedInGame.Shown(Weapon + "enhanceWrapper/btnSubmit"));
+                Items.Click(Weapon + "btnClose");
+                LoggedInGame.Until("closing the window", () => !LoggedInGame.IsWindowShown("WEAPON_MEDIATOR"));
+                Assert.Equal((1, 0), (enhance.getTriggerCount(), advance.getTriggerCount()));
+            }
+            finally
+            {
+                scene.enhanceLeaveTrigger = null;
+                scene.advanceLeaveTrigger = null;
+                Object.Destroy(enhance.gameObject);
+                Object.Destroy(advance.gameObject);
+                Social.Close("WEAPON_MEDIATOR");
+            }
+        }
+
         /// <summary>The server's worn weapon at its enhance level, with the refine attributes given (key, value).</summary>
         private static void Enhanced(int level, params (int key, int value)[] refine)
         {
