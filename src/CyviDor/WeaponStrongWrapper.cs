@@ -89,7 +89,6 @@ namespace CyviDor
             m_mySelectList = new List<ButtonHookWrapper>();
             m_templeteList = new List<WeaponStrongItemTemplte>();
             m_WeaponConfigList = new List<WeaponConfigData>();
-            m_WeaponConfigList.Sort(Compare);
             RoleData roleData = AppCC.instance.myPlayerController.getRoleData();
             if (roleData == null) return;
             int career = roleData.getCareer();
@@ -105,6 +104,7 @@ namespace CyviDor
                 }
                 m_WeaponConfigList.Add(data);
             }
+            m_WeaponConfigList.Sort(Compare);
             // Collects each buff type once, in the order first seen. The grid rows created below
             // follow this order.
             Dictionary<int, BaseConfigData> dictList = ConfigDataManagerCenter.getInstance().getDataArray(49);

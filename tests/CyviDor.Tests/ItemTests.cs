@@ -251,6 +251,28 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>The become-stronger window's weapon section (what its weapon toggle fills) lists the career's weapons by
+        /// quality, the best first: the Steel Bow (quality 3) before the Iron Bow (quality 2).</summary>
+        [Fact]
+        public void The_become_stronger_weapon_list_puts_the_best_quality_first()
+        {
+            Play.Show(WindowMediatorNameDefine.BE_STRONG_MEDIATOR);
+            try
+            {
+                WeaponStrongWrapper weapons = Object.FindObjectOfType<BeStrongView>().m_weaponWrapper;
+                weapons.reset();
+                weapons.setList();
+                Transform line = weapons.m_MyGrid.transform.Find("line(Clone)");
+                ButtonHookWrapper first = line.Find("bagList/0").GetComponent<ButtonHookWrapper>();
+                ButtonHookWrapper second = line.Find("bagList/1").GetComponent<ButtonHookWrapper>();
+                Assert.Equal((20002, 20001), ((int)first.m_labelTxt.getParam(), (int)second.m_labelTxt.getParam()));
+            }
+            finally
+            {
+                Social.Close("BE_STRONG_MEDIATOR");
+            }
+        }
+
         /// <summary>The server's worn weapon at its enhance level, with the refine attributes given (key, value).</summary>
         private static void Enhanced(int level, params (int key, int value)[] refine)
         {
