@@ -711,8 +711,9 @@ namespace CyviDor.Tests
         {
             Mono.Xml.SecurityParser parser = new Mono.Xml.SecurityParser();
             parser.LoadXml("<r id=\"14\" param=\"0\" sys_id=\"23\" sort=\"2\" isopen=\"1\" name=\"Daily gift\" desc=\"\" param_ids=\"6,30,99\"/>");
-            ReChargeActConfigData gift = new ReChargeActConfigData(parser.ToXml());
-            gift.initData(parser.ToXml());
+            System.Security.SecurityElement row = parser.ToXml();
+            ReChargeActConfigData gift = new ReChargeActConfigData(row);
+            gift.initData(row);
             Dictionary<int, BaseConfigData> acts = ConfigDataManagerCenter.getInstance().getDataArray(ConfigDataType.RECHARGE_ACT);
             acts.Add(14, gift);
             Operating.Activities(6, 30);
