@@ -1049,7 +1049,7 @@ namespace CyviDor
 
                 if (isMeJoinBand)
                 {
-                    info.m_param = "PLAYER_ME_JOIN_GANG_NOTI";
+                    info.m_param = "PLAYER_ME_JOIN_BAND_NOTI";
                     addMyBandInfo(msg.own_gang_detail_info);
                     string gangName = ConfigDataManagerCenter.getServerMergeGangName(msg.own_gang_detail_info.general_info.gang_name, msg.own_gang_detail_info.general_info.gang_id);
                     AppCC.instance.promptController.showPromptGuideBox(LanguageConfig.instance.getCommonString(2095, gangName), true, PromptDefine.AudioStyle.Common);

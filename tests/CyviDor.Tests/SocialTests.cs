@@ -676,6 +676,29 @@ namespace CyviDor.Tests
                 Items.Values((com.bridano.v2.enm.kValueType.enmValueType_Gold, had));
             }
         }
+
+        [Fact]
+        public void Joining_a_band_tells_the_band_join_and_not_a_gang_join()
+        {
+            com.bridano.v2.gang.MessageChangeInfoNoti dismiss = new com.bridano.v2.gang.MessageChangeInfoNoti { gang_type = com.bridano.v2.gang.kGangType.kGangType_Band, changetype = com.bridano.v2.gang.kGangChangeType.GangChangeType_Demission };
+            Social.Push(dismiss, 17433);
+            com.bridano.v2.gang.ClientGangDetailInfo info = new com.bridano.v2.gang.ClientGangDetailInfo { general_info = new com.bridano.v2.gang.ClientGangGeneralInfo { gang_id = 602, gang_name = "Terns", gang_type = com.bridano.v2.gang.kGangType.kGangType_Band, captain_id = Social.Other, member_amount = 2 } };
+            info.member_list.Add(new com.bridano.v2.gang.ClientGangMemberInfo { role_id = GameCommonInfo.MY_UID, role_name = LoggedInGame.RoleName, gang_id = 602 });
+            try
+            {
+                using (Heard heard = new Heard(ApplicationNotificationCenter.PLAYER_ME_JOIN_BAND_NOTI, ApplicationNotificationCenter.PLAYER_ME_JOIN_GANG_NOTI))
+                {
+                    Social.Push(new com.bridano.v2.gang.MessageChangeInfoNoti { gang_type = com.bridano.v2.gang.kGangType.kGangType_Band, changetype = com.bridano.v2.gang.kGangChangeType.GangChangeType_Join, own_gang_detail_info = info }, 17433);
+                    Assert.True(heard.Bodies.ContainsKey(ApplicationNotificationCenter.PLAYER_ME_JOIN_BAND_NOTI));
+                    Assert.False(heard.Bodies.ContainsKey(ApplicationNotificationCenter.PLAYER_ME_JOIN_GANG_NOTI));
+                }
+            }
+            finally
+            {
+                ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
+                Social.Push(dismiss, 17433);
+            }
+        }
     }
 }
 
