@@ -561,8 +561,8 @@ namespace CyviDor
                 ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED);
                 return;
             }
-            // Nothing is sent unless the reply contains msg_code. Login success needs a msg_code
-            // of 2000, but the age state and its notification below are processed for any
+            // Login success needs a msg_code of 2000; any other msg_code, or none, is reported as
+            // SDK_LOGIN_FAILED. The age state and its notification below are processed for any
             // msg_code.
             if (jResult.Keys.Contains("msg_code"))
             {
@@ -573,6 +573,10 @@ namespace CyviDor
                     vo.pid = GameCommonInfo.ACCOUNT_ID;
                     vo.username = GameCommonInfo.USER_ID;
                     ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_SUCCESS, vo);
+                }
+                else
+                {
+                    ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED);
                 }
 
                 // is_adult takes precedence over is_certified. An is_certified value of 1 leaves
@@ -597,6 +601,10 @@ namespace CyviDor
                 }
 
                 ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.ANTI_ADDICTION_STATE_CHANGE, GameCommonInfo.AntiAddictionState);
+            }
+            else
+            {
+                ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED);
             }
         }
 

@@ -75,6 +75,30 @@ namespace CyviDor.Tests
         [Fact]
         public void A_Djoy_login_whose_login_address_fails_is_reported_as_a_failed_login()
         {
+            // The stand-in answers the login address 404.
+            DjoyLoginIsReportedFailed();
+        }
+
+        [Fact]
+        public void A_Djoy_login_whose_reply_is_not_the_success_code_is_reported_as_a_failed_login()
+        {
+            string served = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "cyvidor-djoy-" + System.Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(served);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(served, "login.php"), "{\"msg_code\":4001}");
+            GameServer.Server.Files = served;
+            try
+            {
+                DjoyLoginIsReportedFailed();
+            }
+            finally
+            {
+                GameServer.Server.Files = null;
+                System.IO.Directory.Delete(served, true);
+            }
+        }
+
+        private static void DjoyLoginIsReportedFailed()
+        {
             // The login window's answer (a reset of the logged-in game) is kept out; the ids the callback sets are restored.
             IMediator login = ApplicationFacade.getInstance().RetrieveMediator(WindowMediatorNameDefine.NEW_LOGIN_MEDIATOR);
             string account = GameCommonInfo.ACCOUNT_ID, user = GameCommonInfo.USER_ID, token = GameCommonInfo.TOKEN;
@@ -83,7 +107,6 @@ namespace CyviDor.Tests
             {
                 using (Heard heard = new Heard(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED))
                 {
-                    // The stand-in answers the login address 404.
                     TraditionalProxy.instance.SendMessage("OnDjoyLoginSuccess", "{\"memberId\":\"m1\",\"token\":\"t1\"}");
                     Assert.Empty(EngineHost.Exceptions);
                     Assert.True(heard.Bodies.ContainsKey(ApplicationNotificationCenter.COMMON_SDK_LOGIN_FAILED));
