@@ -175,7 +175,7 @@ namespace CyviDor
         /// <summary>
         /// 编码整数列表，并将编码结果存入pList
         /// </summary>
-        public static int EncodeIntList(string pList, int size, string sep, ref System.Collections.Generic.List<int> vIDList)
+        public static int EncodeIntList(ref string pList, int size, string sep, ref System.Collections.Generic.List<int> vIDList)
         {
             // Returns 256 as soon as the accumulated text reaches size, and 0 otherwise. The check
             // counts the separator just added. For example, [12,3] with "," and size 4 gives "12,"
@@ -190,7 +190,7 @@ namespace CyviDor
             }
             if (vIDList.Count > 0)
             {
-                pList.Remove(pList.Length - 1);
+                pList = pList.Remove(pList.Length - 1);
             }
             return 0;
         }
@@ -240,7 +240,7 @@ namespace CyviDor
         /// <summary>
         /// 编码字符串列表，并将编码结果存入pList
         /// </summary>
-        public static int EncodeStringList(string pField, int size, string sep, ref System.Collections.Generic.List<string> vFields)
+        public static int EncodeStringList(ref string pField, int size, string sep, ref System.Collections.Generic.List<string> vFields)
         {
             foreach (string vField in vFields)
             {  
@@ -252,7 +252,7 @@ namespace CyviDor
             }
             if (vFields.Count > 0)
             {
-                pField.Remove(pField.Length - 1);
+                pField = pField.Remove(pField.Length - 1);
             }
             return 0;
         }
@@ -260,7 +260,7 @@ namespace CyviDor
         /// <summary>
         /// 编码键值向量列表，并将编码结果存入pList
         /// </summary>
-        public static int EncodeKeyValueVector(string pField, int size, string sep1, string sep2, ref System.Collections.Generic.List<KeyValue> vFields)
+        public static int EncodeKeyValueVector(ref string pField, int size, string sep1, string sep2, ref System.Collections.Generic.List<KeyValue> vFields)
         {
             // Each pair is written as key, sep1, value, sep2. For example, key 1 and value 5 with
             // ":" and ";" give "1:5;". The size check works as in EncodeIntList.
@@ -274,7 +274,7 @@ namespace CyviDor
                         return 256;
                     }
                 }
-                pField.Remove(pField.Length - 1);
+                pField = pField.Remove(pField.Length - 1);
             }
             return 0;
         }

@@ -50,6 +50,15 @@ namespace CyviDor.Tests
         }
 
         [Fact]
+        public void A_string_list_is_encoded_into_its_separated_text()
+        {
+            string text = string.Empty;
+            List<string> fields = new List<string> { "a", "b" };
+            Assert.Equal(0, CUtility.EncodeStringList(ref text, 64, ",", ref fields));
+            Assert.Equal("a,b", text);
+        }
+
+        [Fact]
         public void A_copy_row_gives_its_boss_id_also_as_a_base_copy_row()
         {
             string xml = File.ReadAllText(Path.Combine(m_game.Assets, "Resources", "Config", "copy.xml")).Replace("boss_id=\"0\"", "boss_id=\"7\"");
