@@ -1669,7 +1669,7 @@ namespace CyviDor
 				}
 				foreach (com.bridano.v2.character.AttrKeyValue kv in info.gangroleskilllist)
 				{
-					com.bridano.v2.character.AttrKeyValue oldkv = new com.bridano.v2.character.AttrKeyValue();
+					com.bridano.v2.character.AttrKeyValue oldkv = m_charBaseInfo.gangroleskilllist.Find(x => x.key == kv.key);
 					if (oldkv != null)
 					{
 						oldkv.value = kv.value;

@@ -422,6 +422,27 @@ namespace CyviDor.Tests
         }
 
         [Fact]
+        public void A_later_base_info_adds_a_new_gang_skill_and_changes_a_held_one()
+        {
+            RoleData role = AppCC.instance.myPlayerController.getRoleData();
+            try
+            {
+                ClientCharBaseInfo added = new ClientCharBaseInfo();
+                added.gangroleskilllist.Add(new AttrKeyValue { key = 9001, value = 2 });
+                Social.Push(new MessageCharDetails { charbase = added }, 4614);
+                Assert.Equal(2, role.getGangRoleSkillLv(9001));
+                ClientCharBaseInfo changed = new ClientCharBaseInfo();
+                changed.gangroleskilllist.Add(new AttrKeyValue { key = 9001, value = 3 });
+                Social.Push(new MessageCharDetails { charbase = changed }, 4614);
+                Assert.Equal(3, role.getGangRoleSkillLv(9001));
+            }
+            finally
+            {
+                role.getCharBase().gangroleskilllist.RemoveAll(kv => kv.key == 9001);
+            }
+        }
+
+        [Fact]
         public void Another_roles_details_open_from_a_chat_rows_name_and_show_what_the_server_sends()
         {
             FriendTests.NameMenu(5005, "Erin");
