@@ -613,7 +613,18 @@ namespace CyviDor
                     bool active = point.activate;
                     if (point.toggle)
                     {
-                        active = !m_dataMediator.existInertia();
+                        // Toggling stops the scripts when a listed monster runs one and starts
+                        // them otherwise.
+                        active = true;
+                        for (int i = 0, count = config.monsterIdList.Count; i < count; ++i)
+                        {
+                            IPlayer monster = ApplicationControllerCenter.getInstance().battleApplicationController().getPlayerByID(config.monsterIdList[i]);
+                            if (monster != null && monster.getFighter() is SGamePlayer && (monster.getFighter() as SGamePlayer).isAIScriptTime())
+                            {
+                                active = false;
+                                break;
+                            }
+                        }
                     }
                     if (active)
                     {

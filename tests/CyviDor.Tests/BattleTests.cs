@@ -682,6 +682,39 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>A toggling AI point (SceneAIStateTriggerConfig naming the pirate) the role meets starts the pirate's
+        /// replacing script; met again, it stops the script and gives the pirate its own AI back.</summary>
+        [Fact]
+        public void A_toggling_ai_point_met_twice_starts_then_stops_the_monsters_script()
+        {
+            Battle.Enter();
+            GameObject holder = new GameObject("aiPoint");
+            try
+            {
+                SceneAIStateTriggerConfig config = holder.AddComponent<SceneAIStateTriggerConfig>();
+                config.monsterIdList.Add(Battle.Pirate);
+                config.replaceScript = holder.AddComponent<ShowTimeActionScript>();
+                SceneStateTriggerPoint point = holder.AddComponent<SceneStateTriggerPoint>();
+                point.config = config;
+                point.toggle = true;
+                point.triggerBase = SceneConfigEnums.TriggerBase.RoundTable;
+                SGamePlayer role = (SGamePlayer)Battle.Fighter(GameCommonInfo.MY_UID).getFighter();
+                SGamePlayer pirate = (SGamePlayer)Battle.Fighter(Battle.Pirate).getFighter();
+
+                role.onTriggerStart(null, point);
+                Assert.True(pirate.isAIScriptTime());
+                role.onTriggerStart(null, point);
+                Assert.False(pirate.isAIScriptTime());
+                Assert.True(ApplicationControllerCenter.getInstance().aiApplicationController().aiAvailable(Battle.Pirate));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                UnityEngine.Object.Destroy(holder);
+                Battle.Leave();
+            }
+        }
+
         /// <summary>The role's key history (ActivityKeyStateObjectManager): a key pressed on an entry a held and freed key gave
         /// back to the pool starts anew, just pressed, with no time kept.</summary>
         [Fact]
