@@ -411,8 +411,8 @@ namespace CyviDor
         {
             if (m_dynamicGrounds != null && m_dynamicGrounds.hasUser())
             {
-                // This uses the same smallest-x choice as the left side. The result is the right
-                // edge closest to negative x, not the largest one.
+                // Mirrors the left side: later grounds replace the result only when their right
+                // edge is larger, so it holds the rightmost edge.
                 Vector3 v3SideData = new Vector3( float.PositiveInfinity, float.PositiveInfinity, float.PositiveInfinity );
                 int nUserCount = m_dynamicGrounds.getUserCount(); 
                 for ( int i = 0; i < nUserCount; i++ )
@@ -423,7 +423,7 @@ namespace CyviDor
                         v3SideData.y        = m_dynamicGrounds.getUserAt(i).getGroundHeight();
                         v3SideData.z        = m_dynamicGrounds.getUserAt(i).transform.position.z;
                     }
-                    else if (v3SideData.x > m_dynamicGrounds.getUserAt(i).getGroundSidesRight())
+                    else if (v3SideData.x < m_dynamicGrounds.getUserAt(i).getGroundSidesRight())
                     {
                         v3SideData.x        = m_dynamicGrounds.getUserAt(i).getGroundSidesRight();
                         v3SideData.y        = m_dynamicGrounds.getUserAt(i).getGroundHeight();

@@ -311,6 +311,35 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>A role standing on two moving grounds at once lies between the leftmost left side and the rightmost right
+        /// side of the two.</summary>
+        [Fact]
+        public void A_role_on_two_moving_grounds_lies_between_their_outer_sides()
+        {
+            IFightPlayer role = ApplicationControllerCenter.getInstance().myPlayerApplicationController().getPlayer().getFighter();
+            GameObject left = new GameObject("leftGround"), right = new GameObject("rightGround");
+            try
+            {
+                left.transform.position = new Vector3(4f, 3f, 0f);
+                right.transform.position = new Vector3(7f, 3f, 0f);
+                foreach (GameObject ground in new[] { right, left })
+                {
+                    ground.AddComponent<BoxCollider>().size = new Vector3(2f, 2f, 2f);
+                    role.setDynamicGround(true, ground.AddComponent<SceneDynamicGroundObject>());
+                }
+                Play.Frames(2);
+                Assert.Equal(3f, role.getDynamicGroundSidesLeft().x);
+                Assert.Equal(8f, role.getDynamicGroundSidesRight().x);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                role.clearDynamicGround();
+                UnityEngine.Object.Destroy(left);
+                UnityEngine.Object.Destroy(right);
+            }
+        }
+
         [Fact]
         public void The_risk_activitys_time_shows_on_the_small_map_whose_risk_button_opens_the_adventure_board()
         {
