@@ -140,6 +140,22 @@ namespace CyviDor
 
             Vector3 initialRotation = m_cachedTransform.localEulerAngles;
             m_lastRotation = initialRotation;
+            // Folded to -180 to 180 as updateRotation folds the current angle before comparing.
+            if (initialRotation.x > 180f)
+            {
+                initialRotation.x -= 360f;
+            }
+
+            if (initialRotation.y > 180f)
+            {
+                initialRotation.y -= 360f;
+            }
+
+            if (initialRotation.z > 180f)
+            {
+                initialRotation.z -= 360f;
+            }
+
             m_minRotation = initialRotation;
             m_maxRotation = initialRotation;
             if (axisX)

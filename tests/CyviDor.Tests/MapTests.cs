@@ -340,6 +340,31 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>A seesaw turning on z whose fixed y stands past 180 degrees keeps a turn within its range.</summary>
+        [Fact]
+        public void A_seesaw_whose_fixed_angle_is_past_180_keeps_a_turn_within_its_range()
+        {
+            GameObject seesaw = new GameObject("seesaw");
+            try
+            {
+                seesaw.SetActive(false);
+                seesaw.transform.localEulerAngles = new Vector3(0f, 200f, 0f);
+                seesaw.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
+                SceneSeeSawObject board = seesaw.AddComponent<SceneSeeSawObject>();
+                board.rotationRange = new Vector2(-10f, 10f);
+                seesaw.SetActive(true);
+
+                seesaw.transform.localEulerAngles = new Vector3(0f, 200f, 5f);
+                board.OnCollisionEnter(null);
+                Assert.Equal(5f, seesaw.transform.localEulerAngles.z, 3);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally
+            {
+                UnityEngine.Object.Destroy(seesaw);
+            }
+        }
+
         [Fact]
         public void The_risk_activitys_time_shows_on_the_small_map_whose_risk_button_opens_the_adventure_board()
         {
