@@ -214,6 +214,7 @@ namespace CyviDor
             m_leftcountTxt.m_content.text = LanguageConfig.instance.getCommonString(436, realleftcount);
 			
 			m_btnBuy.show();
+			m_btnReset.show();
 
 			if(canbuycount >0)
 			{

@@ -332,6 +332,25 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>The risk board's wanted tab (its system 114 open) shows its reset button beside its buy button.</summary>
+        [Fact]
+        public void The_risk_boards_wanted_tab_shows_its_reset_button()
+        {
+            Play.Feed(new MessageSysOpenNoti { sysids = { 114 } }, 4620);
+            try
+            {
+                Play.Show(WindowMediatorNameDefine.RISK_MEDIATOR);
+                Play.Click(Social.Window("RiskPF") + "btnWanted");
+                Play.RunUntil(() => Play.Find(Social.Window("RiskPF") + "wantedWrapper/btnBuy") != null);
+                Assert.NotNull(Play.Find(Social.Window("RiskPF") + "wantedWrapper/btnReset"));
+            }
+            finally
+            {
+                Play.Hide(WindowMediatorNameDefine.RISK_MEDIATOR);
+                AppCC.instance.myPlayerController.removeOpenID(114);
+            }
+        }
+
         /// <summary>The server's wanted quests 11401 and 11402 (both of rank 1, hunts in copy 11401), under way.</summary>
         private static void WantedQuests(params int[] ids)
         {
