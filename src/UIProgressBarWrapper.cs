@@ -707,11 +707,12 @@ public class UIProgressBarWrapper : UICollideWrapper
 
 	/// <summary>
 	/// Maps the current value into 0..1 for the NGUI bar, then shows or hides the foreground and
-	/// refreshes the label. Example: min 0, max 10000, current 5 gives 0.0005.
+	/// refreshes the label. Example: min 0, max 10000, current 5 gives 0.0005. An empty range
+	/// (min equal to max) gives 0, as clearValue leaves it.
 	/// </summary>
 	protected void updateValue()
 	{
-		float percent = (m_currentValue - m_minValue) / (float)(m_maxValue - m_minValue);
+		float percent = m_maxValue == m_minValue ? 0 : (m_currentValue - m_minValue) / (float)(m_maxValue - m_minValue);
 		
 		// Any non-zero progress is raised to at least 0.001, so tiny values still move the bar.
 		if (percent > 0 && percent < 0.001f)

@@ -155,6 +155,24 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>The battle window's HP bar set at once (setHPFrom directly) to 0 of a total of 0 shows no fill.</summary>
+        [Fact]
+        public void A_progress_bar_of_an_empty_range_shows_no_fill()
+        {
+            GameObject parent = new GameObject("bars");
+            try
+            {
+                UIProgressBarWrapper bar = UIWrapperCreator.instance.createUIProgressBarWrapper(parent, UIWrapper.UILayout.Vertical, false, null, "", "", 0, 0, 0, 0, 0);
+                bar.setValue(0, 0, 0, true);
+                Assert.Equal(0f, bar.getProgressBar().value);
+                Assert.False(bar.getProgressBar().foregroundWidget.gameObject.activeSelf);
+            }
+            finally
+            {
+                UnityEngine.Object.DestroyImmediate(parent);
+            }
+        }
+
         /// <summary>The battle window's HP and MP bars are progress bars of the vertical layout; one made reversed, or set back,
         /// fills the other way than a plain one.</summary>
         [Fact]
