@@ -321,8 +321,8 @@ public class UISliderWrapper : UICollideWrapper
 	
 	protected void updateValue()
 	{
-		// With min equal to max the divisor is zero, giving NaN or infinity for the slider value.
-		float value = ((float)(m_currentValue - m_minValue)) / (m_maxValue - m_minValue);
+		// With min equal to max the range is empty and the value is 0.
+		float value = m_maxValue == m_minValue ? 0 : ((float)(m_currentValue - m_minValue)) / (m_maxValue - m_minValue);
 		
 		m_slider.value = value;
 

@@ -98,6 +98,25 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>A slider made with its range at 0 to 0 whose minimum is set above its maximum (kept at it) shows no fill.</summary>
+        [Fact]
+        public void A_slider_of_an_empty_range_shows_no_fill()
+        {
+            GameObject parent = new GameObject("sliders");
+            try
+            {
+                UISliderWrapper slider = NGUITools.AddChild<UIHorizonSliderWrapper>(parent);
+                slider.initImmediate();
+                slider.setMinValue(10);
+                Assert.Equal(0f, slider.getCurrentPercent());
+                Assert.False(slider.slider.foregroundWidget.gameObject.activeSelf);
+            }
+            finally
+            {
+                UnityEngine.Object.DestroyImmediate(parent);
+            }
+        }
+
         /// <summary>The settings' sliders are of the vertical layout; one set reversed, or set back, fills the other way than
         /// the plain one it was made as.</summary>
         [Fact]
