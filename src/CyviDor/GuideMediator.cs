@@ -943,6 +943,10 @@ namespace CyviDor
                                 m_currentDisplay.hide();
                             }
                         }
+                        else
+                        {
+                            m_currentDisplay.hide();
+                        }
                     }
                     m_currentDisplay = display;
                 }
