@@ -191,10 +191,11 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
 	
 	/// <summary>
 	/// Releases one render per model id, stopping at whichever is shorter, dollIDs or dollRenders.
+	/// After a reset the list is gone and the renders were released with it.
 	/// </summary>
 	protected void destroyDollRenders(bool recycle)
 	{
-		if(m_view == null)
+		if(m_view == null || dollIDs == null)
 		{
 			return;
 		}
@@ -244,6 +245,7 @@ public class PocketWipeMediator : BaseFullScreenApplicationViewMediator, IPrompt
     {
         if(notification.Name.Equals(ApplicationNotificationCenter.RESET_GAME_NOTI))
         {
+            destroyDollRenders(false);
             dollIDs = null;
         }
         else if (notification.Name.Equals(ApplicationNotificationCenter.ITEM_INFO_NOTI))

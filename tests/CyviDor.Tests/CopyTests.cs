@@ -388,6 +388,19 @@ namespace CyviDor.Tests
                     Play.Hide(window);
         }
 
+        /// <summary>The game reset (LoadMediator's RESET_GAME_NOTI) with the pocket open, then its window destroyed with the
+        /// others, as the reset does: nothing throws.</summary>
+        [Fact]
+        public void The_pocket_open_at_a_game_reset_is_destroyed_with_the_other_windows()
+        {
+            Play.Show(WindowMediatorNameDefine.POCKET_WIPE_MEDIATOR);
+            ApplicationFacade.getInstance().RetrieveMediator(WindowMediatorNameDefine.POCKET_WIPE_MEDIATOR)
+                .HandleNotification(new PureMVC.Patterns.Notification(ApplicationNotificationCenter.RESET_GAME_NOTI));
+            ((WindowApplicationController)ApplicationControllerCenter.getInstance().windowApplicationController()).destroyWindow(WindowMediatorNameDefine.POCKET_WIPE_MEDIATOR, true);
+            Play.Frames(2);
+            Assert.Empty(UnityEngine.EngineHost.Exceptions);
+        }
+
         [Fact]
         public void The_pocket_buys_wine_at_its_price_only_with_a_buy_left_today_and_the_buy_draws_it()
         {
