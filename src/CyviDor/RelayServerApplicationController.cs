@@ -287,10 +287,10 @@ public class RelayServerApplicationController : IApplicationController, IPromptE
 
 	/// <summary>
 	/// Frames already buffered are skipped, and frames with no inputs are not stored but still
-	/// advance the max frame. An empty list sets m_currentMaxFrame to 0.
+	/// advance the max frame. The max frame never moves back, so a resent or empty batch keeps it.
 	/// </summary>
 	public void onReceiveFrames (List<FrameData> frames) {
-		int maxFrame = 0;
+		int maxFrame = m_currentMaxFrame;
 		FrameData find = null;
 		for (int i = 0, imax = frames.Count; i < imax; i ++) {
 			if (m_frameMap.TryGetValue(frames[i].frame, out find)) {

@@ -236,6 +236,25 @@ namespace CyviDor.Tests
             }
         }
 
+        private sealed class RelayFrames : RelayServerApplicationController
+        {
+            public int Max { get { return m_currentMaxFrame; } }
+        }
+
+        /// <summary>Frames the relay sends again (a reconnect's) or an empty batch leave the highest frame received, which a
+        /// reconnect resumes from and the sync runs to.</summary>
+        [Fact]
+        public void Frames_sent_again_or_an_empty_batch_keep_the_highest_frame_received()
+        {
+            RelayFrames relay = new RelayFrames();
+            FrameData last = new FrameData { frame = 4, inputs = { new PlayerInput() } };
+            relay.onReceiveFrames(new List<FrameData> { new FrameData { frame = 3, inputs = { new PlayerInput() } }, last });
+            relay.onReceiveFrames(new List<FrameData> { last });
+            Assert.Equal(4, relay.Max);
+            relay.onReceiveFrames(new List<FrameData>());
+            Assert.Equal(4, relay.Max);
+        }
+
         /// <summary>A relay that does not answer (a port on 127.0.0.1 that takes the connect and says nothing): the connect's
         /// countdown (the server list's sync conn_cd, 5 s) runs out, the client connects once more without asking (conn_app_retry
         /// 1), and when that runs out too it asks whether to retry; its back button leaves the duel for the city.</summary>
