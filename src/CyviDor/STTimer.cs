@@ -66,7 +66,6 @@ namespace CyviDor
 		/// </summary>
 		public void Stop()
 		{
-			f_CurTime = 0;
 			b_Tricking = false;
 			GlobalTimer.getInstance().removeGlobalTimerLocalListener(this);
 		}
@@ -100,8 +99,7 @@ namespace CyviDor
 		/// </summary>
 		public void Continue()
 		{
-			// Unlike Start and Restart, the elapsed time is kept, though Stop has already zeroed
-			// it.
+			// Unlike Start and Restart, the elapsed time kept by Stop is not zeroed.
 			GlobalTimer.getInstance().addGlobalTimerLocalListener(this);
 			b_Tricking = true;
 		}

@@ -795,6 +795,28 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>The invite windows' countdown timer (a tick a second) stopped partway through a second and continued ticks
+        /// at the rest of that second, not a whole second later.</summary>
+        [Fact]
+        public void A_countdown_timer_stopped_and_continued_ticks_at_the_rest_of_its_second()
+        {
+            int ticks = 0;
+            STTimer timer = new STTimer(1f, () => ticks++);
+            try
+            {
+                timer.Start();
+                EngineHost.RunFrames(21);
+                timer.Stop();
+                timer.Continue();
+                EngineHost.RunFrames(12);
+                Assert.Equal(1, ticks);
+            }
+            finally
+            {
+                timer.unregisterEvent();
+            }
+        }
+
         private static string Invited()
         {
             Social.Push(new MessageInvitePKNoti { inviterid = Social.Other, inviter_name = "Bob", career = 1, inviter_level = 12, inviter_pkpower = 150 }, MessageInvitePKNoti.msgIdentifity);
