@@ -26,8 +26,7 @@ namespace CyviDor
             }
 
             particle.holdXAccelerate = true;
-            // A particle facing right speeds up along +x. One facing left is accelerated along -x
-            // only while its x velocity is already negative, and is otherwise left unchanged.
+            // A particle facing right speeds up along +x, and one facing left along -x.
             if (particle.faceRight)
             {
                 // This adds the ½·a·t² term on top of the base updater's v·t. For example, with a
@@ -35,7 +34,7 @@ namespace CyviDor
                 particle.position.x += 0.5f * m_xA * deltaTime * deltaTime;
                 particle.velocity.x += m_xA * deltaTime;
             }
-            else if (particle.velocity.x < 0.0f)
+            else
             {
                 particle.position.x -= 0.5f * m_xA * deltaTime * deltaTime;
                 particle.velocity.x -= m_xA * deltaTime;

@@ -387,6 +387,18 @@ namespace CyviDor.Tests
             Assert.Equal(new Vector3(3f, 4f, 0f), emitter.emitParticle().velocity);
         }
 
+        /// <summary>A missile's x acceleration (an updater row of type 2) speeds a particle turned left from rest along -x, as it
+        /// speeds one turned right along +x.</summary>
+        [Fact]
+        public void A_missiles_x_acceleration_speeds_a_particle_turned_left_from_rest()
+        {
+            XAccelerateParticleUpdater updater = new XAccelerateParticleUpdater();
+            updater.setXAccelerate(10f);
+            Particle particle = new Particle { faceRight = false };
+            updater.updateParticle(0.1f, particle);
+            Assert.Equal(-1f, particle.velocity.x, 3);
+        }
+
         /// <summary>A combo of the archer's shot 201 and the slash 1101, each with its own gravity (its row's gravity), pulls the
         /// role with one skill's gravity at a time, and with none once the combo has ended.</summary>
         [Fact]
