@@ -82,30 +82,6 @@ public class DynamicRenderObjectUpdater
             return;
         }
 
-        m_updaters.Clear();
-        // A property that is none of the three handled kinds gets no updater, which shifts the
-        // index pairing used by reset.
-        for (int i = 0, iMax = m_object.renderProperties.Count; i < iMax; ++i)
-        {
-            // Start values are read from m_objectMaterials, which is only refilled below, so the
-            // first prepare for an object reads the previous object's materials or falls back to
-            // the defaults.
-            if (addColorUpdater(m_object.renderProperties[i] as DynamicRenderObjectColorProperty))
-            {
-                continue;
-            }
-            
-            if (addFloatUpdater(m_object.renderProperties[i] as DynamicRenderObjectFloatProperty))
-            {
-                continue;
-            }
-            
-            if (addAdvancedUpdater(m_object.renderProperties[i] as DynamicRenderObjectTextureProperty))
-            {
-                continue;
-            }
-        }
-
         m_objectMaterials.Clear();
         Material mtrl = null;
         for (int i = 0, iMax = m_object.renderObjects.Count; i < iMax; ++i)
@@ -126,6 +102,28 @@ public class DynamicRenderObjectUpdater
             if (!m_objectMaterials.Contains(mtrl))
             {
                 m_objectMaterials.Add(mtrl);
+            }
+        }
+
+        m_updaters.Clear();
+        // A property that is none of the three handled kinds gets no updater, which shifts the
+        // index pairing used by reset.
+        for (int i = 0, iMax = m_object.renderProperties.Count; i < iMax; ++i)
+        {
+            // Start values are read from m_objectMaterials, refilled above for this object.
+            if (addColorUpdater(m_object.renderProperties[i] as DynamicRenderObjectColorProperty))
+            {
+                continue;
+            }
+            
+            if (addFloatUpdater(m_object.renderProperties[i] as DynamicRenderObjectFloatProperty))
+            {
+                continue;
+            }
+            
+            if (addAdvancedUpdater(m_object.renderProperties[i] as DynamicRenderObjectTextureProperty))
+            {
+                continue;
             }
         }
     }

@@ -70,6 +70,31 @@ namespace CyviDor.Tests
             Assert.Empty(EngineHost.Exceptions);
         }
 
+        /// <summary>An environment's render object (a value of its renderers' material blended to a target) starts its blend
+        /// from the value its material shows.</summary>
+        [Fact]
+        public void A_render_objects_blend_starts_from_the_value_its_material_shows()
+        {
+            GameObject lamp = new GameObject("lamp");
+            try
+            {
+                MeshRenderer renderer = lamp.AddComponent<MeshRenderer>();
+                renderer.material = new Material(Shader.Find("Unlit/Texture"));
+                renderer.material.SetFloat("_Glow", 0.5f);
+                DynamicRenderObject blend = new DynamicRenderObject();
+                blend.renderObjects.Add(renderer);
+                blend.renderProperties.Add(new DynamicRenderObjectFloatProperty { propertyName = "_Glow", propertyValue = 1f, duration = 1f, method = UITweener.Method.Linear });
+                DynamicRenderObjectUpdater updater = new DynamicRenderObjectUpdater();
+                updater.setObject(blend);
+                updater.update(0.5f);
+                Assert.Equal(0.75f, renderer.material.GetFloat("_Glow"), 3);
+            }
+            finally
+            {
+                UnityEngine.Object.DestroyImmediate(lamp);
+            }
+        }
+
         [Fact]
         public void The_role_windows_model_renders_off_screen_and_a_hit_monsters_header_shows_and_fades_its_hp_bar()
         {
