@@ -640,10 +640,9 @@ public class UITweenHelper : ITrueUITweenController
 			
 			if(gameUIWrapper != null)
 			{
-				// The add-versus-set test reads toCurrentX even in the "from" path. When that
-				// field is not FIXED, the from value is added to the current alpha; for example,
-				// 0.8 plus -0.3 gives 0.5.
-				if(data.toCurrentX != UITweenData.TweenFromType.None)
+				// When fromCurrentX is not FIXED, the from value is added to the current alpha; for
+				// example, 0.8 plus -0.3 gives 0.5.
+				if(data.fromCurrentX != UITweenData.TweenFromType.None)
 				{
 					gameUIWrapper.localAlpha += data.getFloatFrom();
 				}
@@ -669,7 +668,7 @@ public class UITweenHelper : ITrueUITweenController
 				}
 				if(meshUIWrapper != null)
 				{
-					if(data.toCurrentX != UITweenData.TweenFromType.None)
+					if(data.fromCurrentX != UITweenData.TweenFromType.None)
 					{
 						meshUIWrapper.localAlpha += data.getFloatFrom();
 					}
@@ -687,7 +686,7 @@ public class UITweenHelper : ITrueUITweenController
 					}
 					if(rect != null)
 					{
-						if(data.toCurrentX != UITweenData.TweenFromType.None)
+						if(data.fromCurrentX != UITweenData.TweenFromType.None)
 						{
 							rect.alpha += data.getFloatFrom();
 						}

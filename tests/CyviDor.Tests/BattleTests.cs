@@ -173,6 +173,28 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>A fade whose start alpha is fixed and whose end is relative to the current alpha sets its start alpha
+        /// instead of adding it to the current one.</summary>
+        [Fact]
+        public void A_fade_with_a_fixed_start_and_a_relative_end_starts_at_its_start_alpha()
+        {
+            GameObject target = new GameObject("faded");
+            try
+            {
+                UIWidget widget = target.AddComponent<UIWidget>();
+                UITweenData fade = new UITweenData(UITweenData.TweenType.Alpha);
+                fade.setFrom(0.3f);
+                fade.setTo(-0.3f);
+                fade.toCurrentX = UITweenData.TweenFromType.Current;
+                UITweenHelper.instance.applyTweenFromValue(target, fade, null, null);
+                Assert.Equal(0.3f, widget.alpha, 3);
+            }
+            finally
+            {
+                UnityEngine.Object.DestroyImmediate(target);
+            }
+        }
+
         /// <summary>The battle window's HP and MP bars are progress bars of the vertical layout; one made reversed, or set back,
         /// fills the other way than a plain one.</summary>
         [Fact]
