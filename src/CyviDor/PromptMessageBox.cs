@@ -81,10 +81,10 @@ namespace CyviDor
                         if (itemIndex >= 0 && itemIndex < itemInfo.items.Count)
                         {
                             setIcon(m_label, itemInfo.items[itemIndex].m_key);
+                            // The value is appended even when the sprite is missing; an index
+                            // outside items gives only the space.
+                            m_label.appendText(itemInfo.items[itemIndex].m_value.ToString());
                         }
-                        // The value is appended even when the icon is skipped. This runs outside
-                        // the range check, so an index outside items throws here.
-                        m_label.appendText(itemInfo.items[itemIndex].m_value.ToString());
                         m_label.appendText(" ");
                         customContent = false;
                     }

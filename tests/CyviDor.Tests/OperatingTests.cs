@@ -846,13 +846,34 @@ namespace CyviDor.Tests
 
     /// <summary>The common windows, each from where the game opens it: the chat window's loudspeaker and speaker, the role
     /// head's buff icon, next-system button and treasure button, a pet's food slot, the role window's power rise, a system
-    /// opened in the city (its guide).</summary>
+    /// opened in the city (its guide), an item prompt's content.</summary>
     [Collection("loggedin")]
     public class CommonWindowTests
     {
         private const string Chat = Social.Center + "ChatPF(Clone)/";
 
         public CommonWindowTests(LoggedInGame game) { }
+
+        [Fact]
+        public void An_item_prompt_naming_an_index_past_its_items_leaves_a_space_there()
+        {
+            GameObject box = new GameObject("box");
+            try
+            {
+                PromptMessageBox prompt = box.AddComponent<PromptMessageBox>();
+                prompt.m_label = box.AddComponent<UILabelWrapper>();
+                prompt.m_okButton = new GameObject("ok").AddComponent<UIButtonWrapper>();
+                prompt.m_cancelButton = new GameObject("cancel").AddComponent<UIButtonWrapper>();
+                prompt.m_okButton.transform.parent = prompt.m_cancelButton.transform.parent = box.transform;
+                // Item 1 is not there: its place gets only the space.
+                prompt.setData(new PromptItemConfirmMessageInfo("Need {0}{1} now", "", new List<KeyValueVO> { new KeyValueVO(1, 5) }, PromptDefine.ButtonStyle.None));
+                Assert.Equal("Need 5   now", prompt.m_label.text);
+            }
+            finally
+            {
+                UnityEngine.Object.DestroyImmediate(box);
+            }
+        }
 
         [Fact]
         public void The_loudspeaker_needs_its_item_and_a_text_and_sends_to_the_loud_channel_closing_on_the_servers_acknowledgement()
