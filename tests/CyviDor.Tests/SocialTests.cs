@@ -845,6 +845,8 @@ namespace CyviDor.Tests
             string prompt = Social.Window("RankUpPromptPF");
             Assert.Equal(Social.Str(588, "Slash", 0), Social.Text(prompt + "noticeLabel"));
             Assert.True(LoggedInGame.Shown(prompt + "skillUI") && !LoggedInGame.Shown(prompt + "roleUI"));
+            // Its one added attribute fills the first row; the row past it stays hidden.
+            Assert.True(LoggedInGame.Shown(prompt + "skillAddAttrListTxt0") && !LoggedInGame.Shown(prompt + "skillAddAttrListTxt1"));
             Assert.Equal(RankUpPromptMediator.TYPE_SKILL, (int)Social.Listen(ApplicationNotificationCenter.RANK_UP_PROMPT_CLOSE, () => LoggedInGame.Input("click " + prompt + "clickMask")));
             Assert.Empty(EngineHost.Exceptions);
         }
