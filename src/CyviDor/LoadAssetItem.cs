@@ -344,11 +344,11 @@ namespace CyviDor
 						{
 							setStateLoading();
 							string databasePath = PathUtils.combine(Application.persistentDataPath, m_url);
-							// A copy under persistentDataPath is loaded in preference to the one
-							// built into the game.
+							// Resources loads only what is built into the game, so with a copy under
+							// persistentDataPath the asset is loaded by its resource path too.
 							if (File.Exists(databasePath))
 							{
-								m_request = Resources.LoadAsync(PathUtils.combine(Application.persistentDataPath, m_url));
+								m_request = Resources.LoadAsync(m_url);
 							}
 
 							else
@@ -433,11 +433,11 @@ namespace CyviDor
 					}
 				break;
 				case updater.ResourceType.Resource_LocalResource:
-					//数据库里面的优先
+					// As in loadInner: a copy under persistentDataPath is loaded by its resource path.
 					string databasePath = PathUtils.combine(Application.persistentDataPath, m_url);
 					if (File.Exists(databasePath))
 					{
-						m_assetSrc = Resources.Load(PathUtils.combine(Application.persistentDataPath, m_url));
+						m_assetSrc = Resources.Load(m_url);
 					}
 					else
  					{

@@ -24,6 +24,23 @@ namespace CyviDor.Tests
         }
 
         [Fact]
+        public void A_resource_loads_now_with_a_file_of_its_path_in_the_persistent_folder()
+        {
+            string copy = Path.Combine(m_game.Persistent, "ui", "RankUpPromptPF");
+            Directory.CreateDirectory(Path.GetDirectoryName(copy));
+            File.WriteAllText(copy, string.Empty);
+            try
+            {
+                Assert.NotNull(ApplicationControllerCenter.getInstance().loadApplicationController().startLoadNow<UnityEngine.GameObject>(
+                    LoadApplicationController.LoadAssetType.GameObject, "ui/RankUpPromptPF", "RankUpPromptPF", false, false, true));
+            }
+            finally
+            {
+                File.Delete(copy);
+            }
+        }
+
+        [Fact]
         public void An_unregistered_table_gives_no_rows()
         {
             Assert.Null(ConfigDataManagerCenter.getInstance().getDataArray(9999));
