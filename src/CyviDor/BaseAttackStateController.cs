@@ -404,9 +404,9 @@ namespace CyviDor
                     {
                         // A later skill of the same attack state takes the place of the one before it, so
                         // that skill's gravity is removed here before the new one's is added.
-                        if (m_bActive && null != m_currentSkillConfigData && 0 != m_currentSkillConfigData.getGravity())
+                        if (m_bActive)
                         {
-                            ((PlayerDataMediator)m_activityDataMediator).removeAccelerated(new Vector3(0f, m_currentSkillConfigData.getGravity(), 0f));
+                            removeSkillGravity();
                         }
                         m_currentSkillConfigData = skillConfigData;
 
@@ -512,9 +512,9 @@ namespace CyviDor
             {
                 // A later skill of the same attack state takes the place of the one before it, so
                 // that skill's gravity is removed here before the new one's is added.
-                if (m_bActive && null != m_currentSkillConfigData && 0 != m_currentSkillConfigData.getGravity())
+                if (m_bActive)
                 {
-                    ((PlayerDataMediator)m_activityDataMediator).removeAccelerated(new Vector3(0f, m_currentSkillConfigData.getGravity(), 0f));
+                    removeSkillGravity();
                 }
                 m_currentSkillConfigData = skillConfigData;
 
@@ -776,6 +776,17 @@ namespace CyviDor
             return false;
         }
 
+        /// <summary>
+        /// Removes the gravity acceleration that the current skill added when it started.
+        /// </summary>
+        protected void removeSkillGravity()
+        {
+            if (null != m_currentSkillConfigData && 0 != m_currentSkillConfigData.getGravity())
+            {
+                ((PlayerDataMediator)m_activityDataMediator).removeAccelerated(new Vector3(0f, m_currentSkillConfigData.getGravity(), 0f));
+            }
+        }
+
         protected void tryClearAttackHint()
         {
             BattleEffectManger.instance.hideAttackHintEffect(m_attackHintRes, ((PlayerDataMediator)m_activityDataMediator).getPlayerData().uniqueID, this);
@@ -951,13 +962,7 @@ namespace CyviDor
 
             // Removes the same gravity acceleration that was added when the skill started, so the
             // extra force does not pile up across skills.
-            if (null != m_currentSkillConfigData)
-            {
-                if (0 != m_currentSkillConfigData.getGravity())
-                {
-                    ((PlayerDataMediator)m_activityDataMediator).removeAccelerated(new Vector3(0f, m_currentSkillConfigData.getGravity(), 0f));
-                }
-            }
+            removeSkillGravity();
 
             resetDirectionState();
 
