@@ -90,20 +90,7 @@ namespace CyviDor
             m_lastRotation = rotation;
 
             // 修整旋转角度到正负180度
-            if (rotation.x > 180f)
-            {
-                rotation.x -= 360f;
-            }
-
-            if (rotation.y > 180f)
-            {
-                rotation.y -= 360f;
-            }
-
-            if (rotation.z > 180f)
-            {
-                rotation.z -= 360f;
-            }
+            rotation = foldRotation(rotation);
 
             // The comparison is axis by axis in x, y, z order, so it is only meaningful when a
             // single axis differs from the limits, which initRotationRange sets up.
@@ -141,21 +128,7 @@ namespace CyviDor
             Vector3 initialRotation = m_cachedTransform.localEulerAngles;
             m_lastRotation = initialRotation;
             // Folded to -180 to 180 as updateRotation folds the current angle before comparing.
-            if (initialRotation.x > 180f)
-            {
-                initialRotation.x -= 360f;
-            }
-
-            if (initialRotation.y > 180f)
-            {
-                initialRotation.y -= 360f;
-            }
-
-            if (initialRotation.z > 180f)
-            {
-                initialRotation.z -= 360f;
-            }
-
+            initialRotation = foldRotation(initialRotation);
             m_minRotation = initialRotation;
             m_maxRotation = initialRotation;
             if (axisX)
@@ -175,6 +148,29 @@ namespace CyviDor
                 m_minRotation.z = rotationRange.x;
                 m_maxRotation.z = rotationRange.y;
             }
+        }
+
+        /// <summary>
+        /// Folds each Euler angle from 0..360 to -180..180, e.g. 350 becomes -10.
+        /// </summary>
+        protected static Vector3 foldRotation(Vector3 rotation)
+        {
+            if (rotation.x > 180f)
+            {
+                rotation.x -= 360f;
+            }
+
+            if (rotation.y > 180f)
+            {
+                rotation.y -= 360f;
+            }
+
+            if (rotation.z > 180f)
+            {
+                rotation.z -= 360f;
+            }
+
+            return rotation;
         }
 
         protected int compareRotation(Vector3 rotationA, Vector3 rotationB)
