@@ -913,7 +913,7 @@ namespace CyviDor
         }
         public void OnGuoPanPayCancel(string info)
         {
-            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_EXIT_GAME_CANCEL);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_COMMON_PAY_CANCEL);
         }
 
         public void OnGuoPanPayFailed(string info)

@@ -177,6 +177,24 @@ namespace CyviDor.Tests
         }
 
         [Fact]
+        public void A_payment_cancelled_in_the_SDK_is_told_as_a_pay_cancel()
+        {
+            foreach (string cancel in new[] { "OnGuoPanPayCancel", "OnTwAPayCancel" })
+            {
+                try
+                {
+                    TraditionalProxy.instance.SendMessage(cancel, string.Empty);
+                    Social.Prompted(Social.Str(1823));
+                    Assert.Empty(EngineHost.Exceptions);
+                }
+                finally
+                {
+                    ApplicationControllerCenter.getInstance().promptApplicationController().clearAllPrompts();
+                }
+            }
+        }
+
+        [Fact]
         public void With_recharge_forbidden_the_pay_button_only_tells_so()
         {
             GameCommonInfo.FORBIT_RECHARGE = true;
