@@ -998,7 +998,7 @@ namespace CyviDor
             OnCommonSdkPayFailed(info);
         }
         private void OnTwAPayCancel(string info) {
-            OnCommonSdkExitCancel(info);
+            ApplicationFacade.instance.SendNotification(ApplicationNotificationCenter.SDK_COMMON_PAY_CANCEL);
         }
 
         #endregion
