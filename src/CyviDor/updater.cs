@@ -1636,12 +1636,12 @@ namespace CyviDor
 
             if (loadingAbs.Contains(realUrl))
             {
-                if (!sameLoaditems.ContainsKey(url))
+                if (!sameLoaditems.ContainsKey(realUrl))
                 {
-                    sameLoaditems.Add(url, new List<LoadAssetItem>());
+                    sameLoaditems.Add(realUrl, new List<LoadAssetItem>());
                 }
 
-                List<LoadAssetItem> items = sameLoaditems[url];
+                List<LoadAssetItem> items = sameLoaditems[realUrl];
                 items.Add(loader);
 
                 return;
@@ -1716,12 +1716,12 @@ namespace CyviDor
 
             if (loadingAbs.Contains(realUrl))
             {
-                if (!sameLoaditems.ContainsKey(url))
+                if (!sameLoaditems.ContainsKey(realUrl))
                 {
-                    sameLoaditems.Add(url, new List<LoadAssetItem>());
+                    sameLoaditems.Add(realUrl, new List<LoadAssetItem>());
                 }
 
-                List<LoadAssetItem> items = sameLoaditems[url];
+                List<LoadAssetItem> items = sameLoaditems[realUrl];
                 items.Add(loader);
 
                 return;

@@ -155,6 +155,24 @@ namespace CyviDor.Tests
             return null;
         }
 
+        /// <summary>In a new process: two loaders of the academy scene's name, which maps to its bundle, the second asked
+        /// while the first's bundle loads; both complete.</summary>
+        public static string LoadTheAcademyTwice()
+        {
+            LoadAssetItem first = new LoadAssetItem("first");
+            LoadAssetItem second = new LoadAssetItem("second");
+            first.setAsset(LoadApplicationController.LoadAssetType.GameObject, "Scene200001");
+            second.setAsset(LoadApplicationController.LoadAssetType.GameObject, "Scene200001");
+            first.load();
+            second.load();
+            EngineHost.RunFrames(3);
+            first.updateState(0f);
+            second.updateState(0f);
+            Assert.True(first.isComplete);
+            Assert.True(second.isComplete);
+            return null;
+        }
+
         private static string Md5(byte[] content)
         {
             return Convert.ToHexString(MD5.HashData(content)).ToLowerInvariant();
@@ -232,6 +250,24 @@ namespace CyviDor.Tests
             WriteVersion(Path.Combine(m_served, "version", "VersionMD5.xml"), "1.0.1", new KeyValuePair<string, byte[]>("/Assets/resourcePack.kpz", pack));
 
             new NewProcess().Call("EnterTheAcademy", pack.Length + "B");
+        }
+
+        /// <summary>A new process's startup update with nothing to download, then a method of this class run in there.</summary>
+        private void AfterTheStartupUpdate(string method, params object[] args)
+        {
+            WriteVersion(Path.Combine(m_served, "version", "VersionMD5.xml"), "1.0.0");
+            NewProcess start = new NewProcess();
+            start.Call("Start", m_assets, m_persistent);
+            Assert.Equal(Complete, start.Call("RunUntil", Complete));
+            start.Call(method, args);
+        }
+
+        [Fact]
+        public void A_second_loader_of_a_name_whose_bundle_is_loading_gets_the_bundle_too()
+        {
+            Directory.CreateDirectory(Persistent(""));
+            File.WriteAllText(Persistent("scene200001.kassetbundle"), "academy");
+            AfterTheStartupUpdate("LoadTheAcademyTwice");
         }
 
         [Fact]
