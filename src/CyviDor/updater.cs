@@ -1967,7 +1967,7 @@ namespace CyviDor
 
                     if (hasAssetbundle)
                     {
-                        AsyncLoadAssetbundPreloadScene(basedir, baseFileName, filename, additive);
+                        StartCoroutine(AsyncLoadAssetbundPreloadScene(basedir, baseFileName, filename, additive));
                     }
                     else
                     {

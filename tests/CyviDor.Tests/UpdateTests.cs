@@ -155,6 +155,19 @@ namespace CyviDor.Tests
             return null;
         }
 
+        /// <summary>In a new process: the academy's preload level started while its bundle file is missing, then once it
+        /// is there; the level loaded after each.</summary>
+        public static string PreloadTheAcademy(string bundle)
+        {
+            ApplicationControllerCenter.getInstance().loadApplicationController().startPreloadLevel(200001);
+            EngineHost.RunFrames(3);
+            Assert.NotEqual("Scene200001_preload", Application.loadedLevelName);
+            File.WriteAllText(bundle, "academy");
+            EngineHost.RunFrames(3);
+            Assert.Equal("Scene200001_preload", Application.loadedLevelName);
+            return null;
+        }
+
         /// <summary>In a new process: two loaders of the academy scene's name, which maps to its bundle, the second asked
         /// while the first's bundle loads; both complete.</summary>
         public static string LoadTheAcademyTwice()
@@ -260,6 +273,12 @@ namespace CyviDor.Tests
             start.Call("Start", m_assets, m_persistent);
             Assert.Equal(Complete, start.Call("RunUntil", Complete));
             start.Call(method, args);
+        }
+
+        [Fact]
+        public void A_preload_level_whose_bundle_failed_to_load_is_loaded_once_the_bundle_loads()
+        {
+            AfterTheStartupUpdate("PreloadTheAcademy", Persistent("scene200001.kassetbundle"));
         }
 
         [Fact]
