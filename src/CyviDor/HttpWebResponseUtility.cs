@@ -77,11 +77,11 @@ namespace CyviDor
                 {
                     if (i > 0)
                     {
-                        buffer.AppendFormat("&{0}={1}", key, parameters[key]);
+                        buffer.AppendFormat("&{0}={1}", key, WebUtility.UrlEncode(parameters[key]));
                     }
                     else
                     {
-                        buffer.AppendFormat("?{0}={1}", key, parameters[key]);
+                        buffer.AppendFormat("?{0}={1}", key, WebUtility.UrlEncode(parameters[key]));
                     }
                     i++;
                 }
@@ -157,7 +157,7 @@ namespace CyviDor
             //如果需要POST数据
             if (!(parameters == null || parameters.Count == 0))
             {
-                // Body has the form "k1=v1&k2=v2", in dictionary order and without URL encoding,
+                // Body has the form "k1=v1&k2=v2", in dictionary order with each value URL-encoded,
                 // and is then turned into bytes with requestEncoding.
                 StringBuilder buffer = new StringBuilder();
                 int i = 0;
@@ -165,11 +165,11 @@ namespace CyviDor
                 {
                     if (i > 0)
                     {
-                        buffer.AppendFormat("&{0}={1}", key, parameters[key]);
+                        buffer.AppendFormat("&{0}={1}", key, WebUtility.UrlEncode(parameters[key]));
                     }
                     else
                     {
-                        buffer.AppendFormat("{0}={1}", key, parameters[key]);
+                        buffer.AppendFormat("{0}={1}", key, WebUtility.UrlEncode(parameters[key]));
                     }
                     i++;
                 }

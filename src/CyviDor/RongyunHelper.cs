@@ -76,10 +76,10 @@ namespace CyviDor {
 				m_userid = string.Format("{0}{1}", GetRongYunIdPrefix(), playerid.ToString());
 			Debug.Log("RongYun userid " + m_userid);
 			Dictionary<string, string> parameters = new Dictionary<string, string>();
-			parameters.Add("method", UtilityFunction.ToUrlEncode("/user/getToken"));
-			parameters.Add("userId", UtilityFunction.ToUrlEncode(m_userid));
-			parameters.Add("name", UtilityFunction.ToUrlEncode(playername));
-			parameters.Add("portraitUri", UtilityFunction.ToUrlEncode("http://up.qqjia.com/z/face01/face06/facejunyong/junyong04.jpg"));
+			parameters.Add("method", "/user/getToken");
+			parameters.Add("userId", m_userid);
+			parameters.Add("name", playername);
+			parameters.Add("portraitUri", "http://up.qqjia.com/z/face01/face06/facejunyong/junyong04.jpg");
 
 			HttpWebResponse response = null;
 			try {
@@ -139,8 +139,8 @@ namespace CyviDor {
 				return;
 
 			Dictionary<string, string> parameters = new Dictionary<string, string>();
-			parameters.Add("method", UtilityFunction.ToUrlEncode("/group/sync"));
-			parameters.Add("userId", UtilityFunction.ToUrlEncode(m_userid));
+			parameters.Add("method", "/group/sync");
+			parameters.Add("userId", m_userid);
 			int gangId = roleData.getGangID();
 			if (gangId > 0) {
 				parameters.Add(string.Format("group[{0}{1}]", GetRongYunIdPrefix(), gangId.ToString()), roleData.getGangName());

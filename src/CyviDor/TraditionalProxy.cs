@@ -83,11 +83,11 @@ namespace CyviDor
 
                 Dictionary<string, string> p = new Dictionary<string, string>();
                 Debug.Log(string.Format("{0} {1} {2}", sSdkNumber, sAppId, username));
-                // 统一使用urlencode
-                p.Add("sdk", UtilityFunction.ToUrlEncode(sSdkNumber));
-                p.Add("app", UtilityFunction.ToUrlEncode(sAppId));
-                p.Add("uin", UtilityFunction.ToUrlEncode(username));
-                p.Add("sess", UtilityFunction.ToUrlEncode(sElsestr));
+                // CreatePostHttpResponse URL-encodes each value.
+                p.Add("sdk", sSdkNumber);
+                p.Add("app", sAppId);
+                p.Add("uin", username);
+                p.Add("sess", sElsestr);
                 p.Add("a", "auth");
 
                 // 处理认证回调信息
@@ -688,8 +688,7 @@ namespace CyviDor
 
 
                 Dictionary<string, string> p = new Dictionary<string, string>();
-                // Only the token is URL-encoded here; the id is sent as it is.
-                p.Add("token", UtilityFunction.ToUrlEncode(GameCommonInfo.TOKEN));
+                p.Add("token", GameCommonInfo.TOKEN);
                 p.Add("ssoid", GameCommonInfo.USER_ID);
                 p.Add("a", "auth");
 

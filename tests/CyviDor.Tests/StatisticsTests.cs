@@ -66,5 +66,16 @@ namespace CyviDor.Tests
             Assert.NotNull(Received("903"));
             Assert.DoesNotContain(Server.Statistics(), r => r.ContainsKey("type") && (r["type"] == "901" || r["type"] == "902"));
         }
+
+        /// <summary>A value with the form's own signs (HttpWebResponseUtility's POST body) arrives whole in its own field.</summary>
+        [Fact]
+        public void A_record_value_with_ampersand_equals_plus_and_percent_arrives_as_one_field()
+        {
+            StatisticsVo.send(904, "a&b=c+d 50%");
+            Dictionary<string, string> record = Received("904");
+            Assert.NotNull(record);
+            Assert.Equal("a&b=c+d 50%", System.Net.WebUtility.UrlDecode(record["value1"]));
+            Assert.False(record.ContainsKey("b"));
+        }
     }
 }
