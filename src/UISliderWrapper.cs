@@ -49,11 +49,11 @@ public class UISliderWrapper : UICollideWrapper
 			
 			if(m_layout == UILayout.Horizon)
 			{
-				m_slider.fillDirection = UIProgressBar.FillDirection.LeftToRight;
+				m_slider.fillDirection = m_reverse ? UIProgressBar.FillDirection.RightToLeft : UIProgressBar.FillDirection.LeftToRight;
 			}
 			else
 			{
-				m_slider.fillDirection = UIProgressBar.FillDirection.TopToBottom;
+				m_slider.fillDirection = m_reverse ? UIProgressBar.FillDirection.BottomToTop : UIProgressBar.FillDirection.TopToBottom;
 			}
 		}
 	}

@@ -139,6 +139,27 @@ namespace CyviDor.Tests
             }
         }
 
+        /// <summary>A slider whose prefab has it reversed fills the reversed way from its start, and setting it reversed keeps it so.</summary>
+        [Fact]
+        public void A_vertical_slider_made_reversed_fills_bottom_to_top()
+        {
+            GameObject parent = new GameObject("sliders");
+            try
+            {
+                parent.SetActive(false);
+                UISliderWrapper slider = NGUITools.AddChild<UIVerticalSliderWrapper>(parent);
+                typeof(UISliderWrapper).GetField("m_reverse", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(slider, true);
+                parent.SetActive(true);
+                Assert.Equal(UIProgressBar.FillDirection.BottomToTop, slider.slider.fillDirection);
+                slider.reverse = true;
+                Assert.Equal(UIProgressBar.FillDirection.BottomToTop, slider.slider.fillDirection);
+            }
+            finally
+            {
+                UnityEngine.Object.DestroyImmediate(parent);
+            }
+        }
+
         [Fact]
         public void The_city_and_the_sea_play_their_music_and_a_close_button_its_sound_on_the_device()
         {
