@@ -371,6 +371,24 @@ namespace CyviDor
 			{
 			    if (!ApplicationControllerCenter.getInstance().myPlayerApplicationController().isEnableKeyControl())
 				{
+					// While key control is off, a stick still pressed by keys is released once, so
+					// keys still held press it again when control comes back.
+					if (lastKeyNum > 0)
+					{
+						m_mainJoystick.uncheckKeycode(PlayerControlKeyCodeDefine.MOVE);
+						EasyJoystick.setKeyPressed(0);
+						EasyJoystick.setKeyDirection(0);
+						lastKeyNum = 0;
+						lastKeyAngle = 0;
+					}
+					if (lastSubKeyNum > 0)
+					{
+						m_subJoystick.uncheckKeycode(PlayerControlKeyCodeDefine.MOVE);
+						EasyJoystick.setKeyPressed(0, m_subJoystick.keyIndex);
+						EasyJoystick.setKeyDirection(0, m_subJoystick.keyIndex);
+						lastSubKeyNum = 0;
+						lastSubKeyAngle = 0;
+					}
 					return;
 				}
 

@@ -260,6 +260,35 @@ namespace CyviDor.Tests
             Assert.Empty(EngineHost.Exceptions);
         }
 
+        /// <summary>Key control turned off while D is held in the city lets the stick go; turned on again with D still held,
+        /// the role walks again.</summary>
+        [Fact]
+        public void Key_control_turned_off_while_a_key_is_held_lets_the_stick_go_and_the_held_key_walks_again_after()
+        {
+            IMyPlayerApplicationController me = ApplicationControllerCenter.getInstance().myPlayerApplicationController();
+            // A touch on the stick first, which gives the stick the role it steers.
+            Walk(Vector2.down, 1);
+            try
+            {
+                Input.keysHeld.Add(KeyCode.D);
+                Play.Frames(5);
+                me.disableKeyControl();
+                Play.Frames(5);
+                Assert.False(EasyJoystick.isKeyPressed(PlayerControlKeyCodeDefine.MOVE, GameCommonType.JOYSTICK_TYPE_Main));
+                me.enableKeyControl();
+                Play.Frames(5);
+                Assert.Equal(PlayerStateDefine.WALK, me.getPlayer().getFighter().getState());
+            }
+            finally
+            {
+                Input.keysHeld.Remove(KeyCode.D);
+                me.enableKeyControl();
+                Play.Frames(5);
+                me.setPositionDirectly(Vector3.zero);
+            }
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
         /// <summary>With the second stick in use (a companion's), the arrow keys set that stick's direction and press and
         /// leave the main stick's, which W sets.</summary>
         [Fact]
