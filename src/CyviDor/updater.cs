@@ -1207,6 +1207,10 @@ namespace CyviDor
                     {
                         m_download_over = true;
                     }
+                    else
+                    {
+                        StartCoroutine(loadasset(url, bGameStarting));
+                    }
                 }
                 else
                 {

@@ -118,6 +118,37 @@ namespace CyviDor.Tests
             return State();
         }
 
+        /// <summary>In a new process: at the download prompt, the OK to download on a mobile network (the startup's chain of
+        /// downloads) instead; the file served at <paramref name="to"/> once the chain's first try has failed, then frames until
+        /// the chain is over, at most 20 s; whether it is.</summary>
+        public static string DownloadOnTheMobileNetwork(string to, string text)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (GameObject.Find(PromptOk) == null && watch.Elapsed.TotalSeconds < 20)
+            {
+                EngineHost.Step();
+                Thread.Sleep(5);
+            }
+            UIButtonWrapper ok = new GameObject("ok").AddComponent<UIButtonWrapper>();
+            ok.buttonKey = "downloadOk";
+            updater.GetInstance().onUIButtonWrapperClick(ok);
+            string file;
+            int percent, index, count, zipIndex, zipCount;
+            while (updater.GetInstance().getDownloadGameinfo(out file, out percent, out index, out count, out zipIndex, out zipCount) != 0 && watch.Elapsed.TotalSeconds < 20)
+            {
+                Thread.Sleep(5);
+            }
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.WriteAllText(to, text);
+            while (!updater.GetInstance().IsDownloadOver() && watch.Elapsed.TotalSeconds < 20)
+            {
+                EngineHost.Step();
+                Thread.Sleep(5);
+            }
+            Assert.Empty(EngineHost.Exceptions);
+            return updater.GetInstance().IsDownloadOver() ? "over" : "waiting";
+        }
+
         private static string State()
         {
             GameObject label = GameObject.Find("UIRoot/Camera/staticLayer/StartupUpdatePF(Clone)/updateLabel");
@@ -252,6 +283,18 @@ namespace CyviDor.Tests
             NewProcess second = new NewProcess();
             second.Call("Start", m_assets, m_persistent);
             Assert.Equal(Complete, second.Call("RunUntil", Complete));
+            Assert.Equal("changed resource", File.ReadAllText(Persistent("changed.txt")));
+        }
+
+        [Fact]
+        public void The_mobile_network_download_chain_tries_a_failed_file_again_and_is_over_once_it_comes()
+        {
+            byte[] changed = Encoding.UTF8.GetBytes("changed resource");
+            WriteVersion(Path.Combine(m_served, "version", "VersionMD5.xml"), "1.0.1", new KeyValuePair<string, byte[]>("/Assets/changed.txt", changed));
+
+            NewProcess start = new NewProcess();
+            start.Call("Start", m_assets, m_persistent);
+            Assert.Equal("over", start.Call("DownloadOnTheMobileNetwork", Path.Combine(m_served, "res", "Assets", "changed.txt"), "changed resource"));
             Assert.Equal("changed resource", File.ReadAllText(Persistent("changed.txt")));
         }
 
