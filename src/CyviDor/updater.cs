@@ -1620,7 +1620,7 @@ namespace CyviDor
 		
 			m_www = new WWW(url);
 			yield return m_www;
-			if(m_www.isDone)
+			if(m_www.isDone && m_www.error == null)
 			{
 				byte[] model = m_www.bytes;
 				int length = model.Length;

@@ -199,6 +199,22 @@ namespace CyviDor.Tests
             return null;
         }
 
+        /// <summary>In a new process: a task's download of a file the server does not serve; no success told, no file.</summary>
+        public static string DownloadAnUnservedTask()
+        {
+            string file;
+            int percent, index, count, zipIndex, zipCount;
+            using (Play.Heard heard = new Play.Heard(ApplicationNotificationCenter.DOWNLOAD_ASSET_SUCCESS))
+            {
+                updater.GetInstance().StartDownLoadTask("Assets/task.txt");
+                Play.RunUntil(() => updater.GetInstance().getDownloadGameinfo(out file, out percent, out index, out count, out zipIndex, out zipCount) == 0, 10);
+                Play.Frames(2);
+                Assert.False(heard.Has(ApplicationNotificationCenter.DOWNLOAD_ASSET_SUCCESS));
+            }
+            Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "Assets", "task.txt")));
+            return null;
+        }
+
         /// <summary>In a new process: two loaders of the academy scene's name, which maps to its bundle, the second asked
         /// while the first's bundle loads; both complete.</summary>
         public static string LoadTheAcademyTwice()
@@ -296,6 +312,12 @@ namespace CyviDor.Tests
             start.Call("Start", m_assets, m_persistent);
             Assert.Equal("over", start.Call("DownloadOnTheMobileNetwork", Path.Combine(m_served, "res", "Assets", "changed.txt"), "changed resource"));
             Assert.Equal("changed resource", File.ReadAllText(Persistent("changed.txt")));
+        }
+
+        [Fact]
+        public void A_task_download_the_server_does_not_serve_writes_no_file_and_tells_no_success()
+        {
+            AfterTheStartupUpdate("DownloadAnUnservedTask");
         }
 
         [Fact]
