@@ -3161,8 +3161,16 @@ namespace CyviDor
         {
             string url = m_imageMD5URL;
 
-            StartCoroutine(this.LoadTextFile(url, (string txt) =>
+            StartCoroutine(this.LoadTextFileWithError(url, (bool success, string txt) =>
             {
+                if (!success)
+                {
+                    if (retry > 0)
+                    {
+                        this.LoadDynamicTextureMD5FileInner(retry - 1);
+                    }
+                    return;
+                }
                 Eltania.XmlReader.ReadXmlNodes(txt, OnReadDynamicTextreMD5, null);
 
                 m_dynamicMD5Loaded = true;

@@ -84,6 +84,30 @@ namespace CyviDor.Tests
             public override void HandleNotification(INotification notification) { Complete = true; }
         }
 
+        /// <summary>The console, that writes a file to be served once the server stand-in has logged that it does not serve the
+        /// URL with this path (before its answer goes out).</summary>
+        private sealed class ServedAfterRefusal : StringWriter
+        {
+            private readonly string m_path, m_file, m_text;
+
+            public ServedAfterRefusal(string path, string file, string text)
+            {
+                m_path = path;
+                m_file = file;
+                m_text = text;
+            }
+
+            public override void WriteLine(string value)
+            {
+                if (value.Contains(m_path) && value.EndsWith("not served"))
+                {
+                    Directory.CreateDirectory(Path.GetDirectoryName(m_file));
+                    File.WriteAllText(m_file, m_text);
+                }
+                base.WriteLine(value);
+            }
+        }
+
         private static Listener s_listener;
         private static global::Player.InputFile s_click;
 
@@ -147,6 +171,33 @@ namespace CyviDor.Tests
             }
             Assert.Empty(EngineHost.Exceptions);
             return updater.GetInstance().IsDownloadOver() ? "over" : "waiting";
+        }
+
+        /// <summary>In a new process: the program's start with the image list served only after a first try of it was refused,
+        /// an image asked for after the start's first frame; frames until the image has come, at most 20 s; its name, or null.</summary>
+        public static string LoadAnImage(string assets, string persistent, string list, string listText, string image)
+        {
+            TextWriter console = Console.Out;
+            Console.SetOut(new ServedAfterRefusal("/image/ImageMD5.xml", list, listText));
+            try
+            {
+                Start(assets, persistent);
+                EngineHost.Step();
+                Texture loaded = null;
+                updater.GetInstance().LoadDynamicTexture(image, t => loaded = t);
+                Stopwatch watch = Stopwatch.StartNew();
+                while (loaded == null && watch.Elapsed.TotalSeconds < 20)
+                {
+                    EngineHost.Step();
+                    Thread.Sleep(5);
+                }
+                Assert.Empty(EngineHost.Exceptions);
+                return loaded == null ? null : loaded.name;
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
         }
 
         private static string State()
@@ -318,6 +369,16 @@ namespace CyviDor.Tests
         public void A_task_download_the_server_does_not_serve_writes_no_file_and_tells_no_success()
         {
             AfterTheStartupUpdate("DownloadAnUnservedTask");
+        }
+
+        [Fact]
+        public void An_image_asked_for_while_the_image_list_failed_once_comes_when_the_list_is_tried_again()
+        {
+            Serve("/image/test.png", Encoding.UTF8.GetBytes("image"));
+            string list = Path.Combine(m_served, "image", "ImageMD5.xml");
+
+            string name = new NewProcess().Call("LoadAnImage", m_assets, m_persistent, list, "<images><image path=\"image/test.png\" type=\"0\" md5sum=\"0\"/></images>", "image/test.png");
+            Assert.Equal("test", name);
         }
 
         [Fact]
