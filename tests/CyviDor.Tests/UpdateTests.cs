@@ -147,28 +147,20 @@ namespace CyviDor.Tests
         /// the chain is over, at most 20 s; whether it is.</summary>
         public static string DownloadOnTheMobileNetwork(string to, string text)
         {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (GameObject.Find(PromptOk) == null && watch.Elapsed.TotalSeconds < 20)
-            {
-                EngineHost.Step();
-                Thread.Sleep(5);
-            }
+            Play.RunUntil(() => GameObject.Find(PromptOk) != null);
             UIButtonWrapper ok = new GameObject("ok").AddComponent<UIButtonWrapper>();
             ok.buttonKey = "downloadOk";
             updater.GetInstance().onUIButtonWrapperClick(ok);
             string file;
             int percent, index, count, zipIndex, zipCount;
+            Stopwatch watch = Stopwatch.StartNew();
             while (updater.GetInstance().getDownloadGameinfo(out file, out percent, out index, out count, out zipIndex, out zipCount) != 0 && watch.Elapsed.TotalSeconds < 20)
             {
                 Thread.Sleep(5);
             }
             Directory.CreateDirectory(Path.GetDirectoryName(to));
             File.WriteAllText(to, text);
-            while (!updater.GetInstance().IsDownloadOver() && watch.Elapsed.TotalSeconds < 20)
-            {
-                EngineHost.Step();
-                Thread.Sleep(5);
-            }
+            Play.RunUntil(() => updater.GetInstance().IsDownloadOver());
             Assert.Empty(EngineHost.Exceptions);
             return updater.GetInstance().IsDownloadOver() ? "over" : "waiting";
         }
@@ -185,12 +177,7 @@ namespace CyviDor.Tests
                 EngineHost.Step();
                 Texture loaded = null;
                 updater.GetInstance().LoadDynamicTexture(image, t => loaded = t);
-                Stopwatch watch = Stopwatch.StartNew();
-                while (loaded == null && watch.Elapsed.TotalSeconds < 20)
-                {
-                    EngineHost.Step();
-                    Thread.Sleep(5);
-                }
+                Play.RunUntil(() => loaded != null);
                 Assert.Empty(EngineHost.Exceptions);
                 return loaded == null ? null : loaded.name;
             }
